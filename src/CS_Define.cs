@@ -1,0 +1,14 @@
+internal enum CHANGE_SETUP
+{
+	Name = 1,
+}
+
+public enum CONNECTION_STATUS
+{
+	eCS_WAIT = 0,
+	eCS_CONNECTING,
+	eCS_CONNECTED,
+	eCS_AUTH,
+	eCS_DISCONNECTED,
+	eCS_INVALID,
+}

@@ -1,0 +1,12 @@
+namespace Card
+{
+	/// <summary>
+	/// None = 0 means no slot is selected.
+	/// </summary>
+	public enum SelectType
+	{
+		None,
+		Dest,
+		Src
+	}
+}

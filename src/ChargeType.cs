@@ -1,0 +1,7 @@
+public enum ChargeType : int
+{
+	Cash = 1,
+	MontylyPass,
+	DirectIAP,
+	MissionPackage,
+}

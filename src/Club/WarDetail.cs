@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace Club
+{
+	using Collections;
+	using Global;
+
+	/// <summary>
+	/// Rank and point entry for one uID.
+	/// </summary>
+	public class WarDetail
+	{
+		public int			uID;
+		public int			rank;
+		public int			point;
+	}
+}

@@ -1,0 +1,4 @@
+public enum CommentarySoundType : int
+{
+	Max = 0
+}

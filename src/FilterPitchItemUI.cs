@@ -1,0 +1,105 @@
+using System;
+using UnityEngine;
+using System.Collections.Generic;
+using Manage;
+
+
+/// <summary>
+/// 필터 - 구질
+/// FilterPitchItemUI.cs
+/// </summary>
+public class FilterPitchItemUI : FrameFilterSortItem
+{
+	/// <summary>
+	/// Sends this item's serialized pitch type when it is clicked.
+	/// </summary>
+	public Action<PlayerDefinePitch.PitchDetailType> onClickType;
+
+	[SerializeField]
+	PlayerDefinePitch.PitchDetailType						filterType;
+
+	public override void Init()
+	{
+		base.Init();
+		SetColors();
+	}
+	
+	public override void OnPressItem()
+	{
+		base.OnPressItem();
+	}
+
+	public override void OnReleaseItem()
+	{
+		base.OnReleaseItem();
+	}
+
+	/// <summary>
+	/// Plays the sound, runs the base click handling, then notifies the owner.
+	/// </summary>
+	public override void OnClickItem()
+	{
+		AppSound.PlayUISound(UIEffectSound.MenuSelect);
+
+		base.OnClickItem();
+
+		if(onClickType != null)
+		{
+			onClickType(filterType);
+		}
+	}
+
+	/// <summary>
+	/// Wraps the single value in a one-element list so both overloads share the same selection
+	/// check.
+	/// </summary>
+	public void Apply(PlayerDefinePitch.PitchDetailType type)
+	{
+		List<PlayerDefinePitch.PitchDetailType> lstType = new List<PlayerDefinePitch.PitchDetailType>();
+		lstType.Add(type);
+		Apply(lstType);
+	}
+
+	public void Apply(List<PlayerDefinePitch.PitchDetailType> lstTypes)
+	{
+		UIUtil.SetLabel(label_Name, GetString());
+		SetSelType(GetSelected(lstTypes));
+	}
+
+	/// <summary>
+	/// Selected only when filterType is in the list. A null or empty list leaves the item at
+	/// Default.
+	/// </summary>
+	SelectType GetSelected(List<PlayerDefinePitch.PitchDetailType> lstTypes)
+	{
+		if(lstTypes != null && 0 < lstTypes.Count && lstTypes.Contains(filterType) == true)
+			return SelectType.Select;
+
+		return SelectType.Default;
+	}
+
+	string GetString()
+	{
+		// The label comes from the pitch table. A pitch type with no table row shows a dash.
+		PlayerDefinePitch pitch = PlayerDefinePitchTBL.GetDataByDetailPitch(filterType);
+		if(pitch != null)
+		{
+			return Utility.GetString(pitch.commonStrID);
+		}
+
+		return "-";
+	}
+
+	#region color
+	protected override void SetColors()
+	{
+		// The colour IDs are the same as in the other filter items.
+		color_DefaultBG = ContentsColorTBL.GetColor(5);
+		color_PressBG = ContentsColorTBL.GetColor(20);
+		color_DefaultLabel = ContentsColorTBL.GetColor(10);
+		color_PressLabel = ContentsColorTBL.GetColor(7);
+		color_SelectLabel = ContentsColorTBL.GetColor(7);
+	}
+	#endregion
+	
+}

@@ -1,0 +1,4 @@
+//--------------------------------------------
+// Common
+//--------------------------------------------
+public delegate UnityEngine.Vector3 GetFrontDelegate();

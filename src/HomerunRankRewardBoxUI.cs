@@ -1,0 +1,91 @@
+using Crosstales;
+using UnityEngine;
+
+public class HomerunRankRewardBoxUI : UIBase
+{
+    [SerializeField] private HomerunRankRewardListUI uiList = null;
+    [SerializeField] private HomerunRankRewardInfoUI uiInfo = null;
+
+    // Member Variables
+    private HomerunManager homerunMgr
+    {
+        get
+        {
+            return Singleton<HomerunManager>.Inst;
+        }
+    }
+
+    // Methods
+    public override void Init()
+    {
+        base.Init();
+
+        if (uiList != null)
+            uiList.Init();
+
+        if (uiInfo != null)
+            uiInfo.Init();
+    }
+
+    public override void Clear()
+    {
+        base.Clear();
+    }
+
+    /// <summary>
+    /// Returning true after closing marks the shut request as handled.
+    /// </summary>
+    public override bool Shuts()
+    {
+        OnClickClose();
+        return true;
+    }   
+
+    public void Apply(HomerunManager hMgr)
+    {
+        if (null != uiList)
+            uiList.Apply(hMgr);
+
+        // GetRankInfo is not null-checked here, unlike in HomerunRankInfoUI.
+        if (null != uiInfo)
+            uiInfo.Apply(hMgr.GetRankInfo().myRankInfo);
+    }
+
+    public void Refresh()
+    {
+        uiList.Apply(homerunMgr);
+        uiInfo.Apply(homerunMgr.GetRankInfo().myRankInfo);
+    }
+
+    private void SetChangeTap()
+    {
+        Refresh();
+    }
+
+    public void OnClickClose()
+    {
+        AppSound.PlayUISound(UIEffectSound.Cancel);
+
+        SetActive(false);
+        // The list is reset on close so stale rows are not shown when the dialog is opened again.
+        uiList.Reset();
+    }
+
+    public static HomerunRankRewardBoxUI OpenDialog(HomerunManager hMgr)
+    {
+        // Opens the shared dialog instance and fills it on every open, so its data is always
+        // current.
+        HomerunRankRewardBoxUI clone = MainUI.ActiveUI<HomerunRankRewardBoxUI>(MainUI.UI.HomerunRankRewardBox, new UIResc("Homerun/HomerunRewardRankBoxUI"), true, false);
+        if (null != clone)
+        {
+            clone.Apply(hMgr);
+        }
+
+        return clone;
+    }
+
+    public static void CloseDialog()
+    {
+        MainUI.InactiveUI<HomerunRankRewardBoxUI>(MainUI.UI.HomerunRankRewardBox);
+    }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component with no table logic.
+/// </summary>
+public class ManageAwakenPointTBL : MonoBehaviour {
+
+	void Start () 
+	{
+	
+	}
+	
+	void Update () 
+	{
+	
+	}
+}

@@ -1,0 +1,11 @@
+namespace Match
+{
+	/// <summary>
+	/// Left = 0 is the default.
+	/// </summary>
+	public enum BuntType
+	{
+		Left,
+		Right
+	}
+}

@@ -1,0 +1,14 @@
+namespace Match
+{
+	/// <summary>
+	/// fovSpeed is get-only.
+	/// </summary>
+	public interface ICameraFov
+	{
+		float fovSpeed { get; }
+
+		void SetRangeFovSpeed();
+
+		void OnUpdateFov();
+	}
+}

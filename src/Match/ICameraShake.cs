@@ -1,0 +1,12 @@
+namespace Match
+{
+	/// <summary>
+	/// OnStartShake comes first, then OnUpdateShake runs.
+	/// </summary>
+	public interface ICameraShake
+	{
+		void OnStartShake();
+
+		void OnUpdateShake();
+	}
+}

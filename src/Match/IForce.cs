@@ -1,0 +1,10 @@
+namespace Match
+{
+	/// <summary>
+	/// Reset is the only member.
+	/// </summary>
+	public interface IForce
+	{
+		void Reset();
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using System;
+using BestHTTP.JSON;
+
+[Serializable]
+public class PlayerDefineLevelData
+{
+    public int ID;
+    public int min;
+    public int max;
+    public int stringID;
+    public int colorID;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using Manage.App;
+using GameData;
+
+/// <summary>
+/// Empty screen class; behaviour comes from UIBase only.
+/// </summary>
+public class RouletteCrankUI : UIBase
+{
+	
+}

@@ -1,0 +1,17 @@
+namespace Staff.Expup
+{
+	public enum ExpModeType
+    {
+        CardPack,
+        StaffCard
+    };
+
+    /// <summary>
+    /// Only HighExp and LowExp are defined.
+    /// </summary>
+    public enum SortTypeByCardPack
+    {
+        HighExp,
+        LowExp,
+    }
+}

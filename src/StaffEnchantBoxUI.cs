@@ -1,0 +1,49 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// StaffEnchantBoxUI
+/// </summary>
+public class StaffEnchantBoxUI : UIBase
+{
+	public Action onOK;
+
+	/// <summary>
+	/// 開く
+	/// </summary>
+	public static StaffEnchantBoxUI Open ()
+	{
+		StaffEnchantBoxUI enchantBox = MainUI.ActiveUI<StaffEnchantBoxUI> (MainUI.UI.StaffEnchantBoxUI, new UIResc ("TeamManage/StaffEnchantBoxUI"));
+
+		// Always returns null, even though enchantBox holds the opened UI.
+		return null;
+	}
+
+	/// <summary>
+	/// 閉じる
+	/// </summary>
+	public static void Close ()
+	{
+		MainUI.InactiveUI<StaffEnchantBoxUI> (MainUI.UI.StaffEnchantBoxUI);
+	}
+
+	/// <summary>
+	/// OKが押された時
+	/// </summary>
+	public void OnOK ()
+	{
+		// The OK callback runs before the dialog closes.
+		if (null != this.onOK) {
+			this.onOK ();
+		}
+
+		AppSound.PlayUISound (UIEffectSound.Ok);
+		Close ();
+	}
+
+	public void OnClose ()
+	{
+		AppSound.PlayUISound (UIEffectSound.Cancel);
+		Close ();
+	}
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// isReregist is true when the box opens to register an item again.
+/// </summary>
+public delegate void dgAuctionRegistBoxOpen(bool isReregist);

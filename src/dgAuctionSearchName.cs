@@ -1,0 +1,4 @@
+/// <summary>
+/// Passes the name text to search for.
+/// </summary>
+public delegate void dgAuctionSearchName(string name);

@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives the event that finished.
+/// </summary>
+public delegate void dgEventFinish(IEvent _event);

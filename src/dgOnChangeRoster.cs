@@ -1,0 +1,4 @@
+/// <summary>
+/// Passes the roster number switched to.
+/// </summary>
+public delegate void dgOnChangePlayRoster(int roster);

@@ -1,0 +1,4 @@
+/// <summary>
+/// Passes the index of the clicked element.
+/// </summary>
+public delegate void dgOnClickEventIndex(int nIndex);

@@ -1,0 +1,4 @@
+/// <summary>
+/// Passes the ID of the buff the event applies to.
+/// </summary>
+public delegate void dgOnEventBuffItem(int buffID);

@@ -1,0 +1,4 @@
+/// <summary>
+/// Passes a single int index.
+/// </summary>
+public delegate void dgOnIndexEvent(int index);

@@ -1,0 +1,4 @@
+/// <summary>
+/// Passes the selected roster number.
+/// </summary>
+public delegate void dgOnSelectRoster(int roster);

@@ -1,0 +1,4 @@
+/// <summary>
+/// Has no parameters and no return value.
+/// </summary>
+public delegate void dgOnUIEvent();
