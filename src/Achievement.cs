@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Manage;
-using Manage.Data;
 
 /// <summary>
 /// Achievement list sub-scene. It sends reward claims to the server and refreshes when the data

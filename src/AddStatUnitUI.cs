@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using PlayerEquipManage;
-using GameDefine;
 
 [System.Serializable]
 public class StatAddUI

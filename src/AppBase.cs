@@ -1,7 +1,6 @@
 using LANTENO;
 using Manage;
 using App;
-using DataCenter;
 using System;
 using Net;
 

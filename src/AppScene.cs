@@ -27,19 +27,19 @@ public class AppScene : Singleton<AppScene>
     static public IScene scene { get; private set; }
     static public SceneType sceneType { get { return Singleton<AppScene>.Inst.sceneMgr.currentScene; } }
 
-    static public void Load(SceneType type, bool force)
+    static public void Load(SceneType type, bool force = false)
     {
         // A non-forced load starts its coroutine on the pushed scene. Push must have been called
         // with a MonoBehaviour first, or the cast yields null and StartCoroutine cannot run.
         Singleton<AppScene>.Inst.OnNextScene(scene as MonoBehaviour, type, 0, force);
     }
 
-    static public void Load(SceneType type, int subType, bool force)
+    static public void Load(SceneType type, int subType, bool force = false)
     {
         Singleton<AppScene>.Inst.OnNextScene(scene as MonoBehaviour, type, subType, force);
     }
     
-    static public void Back(bool force)
+    static public void Back(bool force = false)
     {
         Singleton<AppScene>.Inst.OnPrevScene(scene as MonoBehaviour, force);
     }

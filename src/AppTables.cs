@@ -1,3 +1,4 @@
+#if APPTABLES_TABLELIST // another copy of AppTables on Table.TableList that nothing uses: AppTables.2.cs is the one built (see README)
 using Table;
 
 /// <summary>
@@ -335,3 +336,4 @@ public static class AppTables
 
 	#endregion private
 }
+#endif

@@ -1,9 +1,9 @@
 using Unit;
 using Log;
 using Manage;
-using Manage.Define;
 using System.Collections.Generic;
 using UnityEngine;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// Builds the three scrolling wheels (type, year, team) from pooled list items. Each wheel reports

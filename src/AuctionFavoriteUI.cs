@@ -1,6 +1,5 @@
 using Auction;
 using Log;
-using PlayerIconRender;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,7 +1,5 @@
 using Manage;
 using Unit;
-using Manage.Contents.Occurrence;
-using PlayerIconRender;
 using System;
 using UnityEngine;
 

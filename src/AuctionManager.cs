@@ -1,11 +1,7 @@
-using CardSlot;
-using GameStateAuction;
 using Manage;
 using System;
 using System.Linq;
 using UnityEngine;
-using DataBase;
-using Facebook.MiniJSON;
 
 //! 경매장 매니저
 public class AuctionManager : Singleton<AuctionManager>

@@ -5,7 +5,6 @@ using UnityEngine;
 /// <summary>
 /// These callbacks carry no trade number, unlike the row callbacks.
 /// </summary>
-public delegate void dgOnClickRegistRecordBtn();
 
 /// <summary>
 /// One popup in two modes that share a prefab and UI id. Listing records go through Open or Refresh

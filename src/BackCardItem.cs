@@ -1,5 +1,4 @@
 using UnityEngine;
-using EnumSpace;
 
 /// <summary>
 /// unit_PlayerBase is looked up among children on every access, so cache it locally if a method

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Manage.Local;
 
 public class BannerUI : MonoBehaviour
 {

@@ -27,7 +27,7 @@ public class BatterRecord : IRecord
         RecordMax
     };
 
-    public BatterRecord(int _uID, int _pID, int _tID)
+    public BatterRecord(int _uID, int _pID, int _tID = 0)
     {
         uID             = _uID;
         subID           = _pID;

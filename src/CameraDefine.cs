@@ -242,5 +242,6 @@ public enum CameraType : int
 	Routine_Pitcher,
 	Routine_Batter,
 
+	GameEnd_Good_Bye_Ceremony, GameEnd_Good_Bye_hit_Ceremony, GameEnd_Good_Bye_L_win_Ceremony, GameEnd_Good_Bye_R_win_Ceremony, GameEnd_Good_Bye_L_darw_Ceremony, GameEnd_Good_Bye_R_darw_Ceremony,
 	Max
 }

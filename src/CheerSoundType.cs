@@ -6,5 +6,6 @@ public enum CheerSoundType : int
 	Hit_Away,
 	Homerun_Away,
 	StrikeOut_Away,
+	Home_1, Away_1, Home_2, Away_2, Home_Fighting, Away_Fighting,
 	Max
 }

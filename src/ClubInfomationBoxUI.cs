@@ -1,9 +1,9 @@
-using DG.Tweening;
 using Manage;
 using Teldetec.Framework.Stage;
 using System.Collections.Generic;
 using Unit;
 using UnityEngine;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// Info box with three tabs: club level buffs, war club rank rewards and war personal point

@@ -1,9 +1,9 @@
-using DG.Tweening;
 using Manage;
 using Teldetec.Framework.Stage;
 using System.Collections.Generic;
 using Unit;
 using UnityEngine;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// Paged list of club join requests. Main mode shows the list; Member mode shows one applicant's

@@ -2,7 +2,7 @@ using Manage;
 using Teldetec.Framework.Stage;
 using UnityEngine;
 using Unit;
-using Teldetec.UI;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// Club activity menu: attendance, missions and donations, each with its notice marks.

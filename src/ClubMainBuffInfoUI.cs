@@ -2,7 +2,6 @@ using UnityEngine;
 using Club;
 using Manage;
 using Unit;
-using UIScroll;
 
 // 클럽 메인 화면 버프정보 UI
 public class ClubMainBuffInfoUI : UIBase

@@ -1,6 +1,7 @@
 using UnityEngine;
 using Unit;
 using Club;
+using Utility = Club.Utility;
 
 public class ClubMainClubCardItemUI : UIBase, ClubMyInfoListUI.IMenu
 {

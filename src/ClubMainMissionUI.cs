@@ -3,7 +3,6 @@ using UnityEngine;
 using Club;
 using Net;
 using Manage;
-using Manage.Localization;
 
 /// <summary>
 /// Only creates its pool so far; the timers and reward and move callbacks are declared but never

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Club;
 using Match;
-using Manage.Localization;
 
 public class ClubMainMyInfoUI : UIBase {
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Unit;
-using UIScroll;
 public class ClubMainShopInfoUI : UIBase
 {
     [SerializeField]

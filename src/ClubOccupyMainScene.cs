@@ -1,10 +1,8 @@
 using System;
 using UnityEngine;
 
-using ProtocolVer1;
 using Club;
 
-using global::Club.IF.Scene;
 
 /// <summary>
 /// Club sub-scene listing stadiums for the capture mode; sends entry, registration and party

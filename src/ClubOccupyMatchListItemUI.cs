@@ -1,5 +1,4 @@
 using UnityEngine;
-using MultiLanguage;
 using Unit;
 
 /// <summary>

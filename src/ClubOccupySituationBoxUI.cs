@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Club;
-using Data;
 
 /// <summary>
 /// Box listing the club's fields in one grid and the members of the selected field in another, with

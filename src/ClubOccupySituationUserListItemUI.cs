@@ -1,6 +1,7 @@
 using System;
 using Unit;
 using Club;
+using Utility = Club.Utility;
 
 /// <summary>
 /// One row in the member list: either an empty slot offering a position change or a member with

@@ -1,6 +1,7 @@
 using UnityEngine;
 using Match;
 using Club;
+using Utility = Club.Utility;
 
 /// <summary>
 /// Club scene root: owns the protocol, the sub-scene state manager and the UI, and maps the

@@ -1,6 +1,7 @@
 using UnityEngine;
 using Unit;
 using Manage;
+using Utility = Manage.Utility;
 
 public class ContinueDailyCheckItemUI : UIBase
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Net;
 using Unit;
 using Manage;
+using Utility = Manage.Utility;
 
 public class ContinueDailyCheckUI : UIBase
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Msg;
-using Network;
 
 /// <summary>
 /// Controller for the attendance window. Open creates a fresh instance per opening, and the static

@@ -6,7 +6,6 @@ using Match;
 using Log;
 using Garlania.IAP;
 using LitJson;
-using UnityEngine.PostProcessing;
 
 //==================================================================================
 // 서버쪽 응답에 따른 데이터 변화 및 각종 처리. 이 처리를 통해 여러 클래스와 연계됨.
@@ -2182,12 +2181,12 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
                 {
                     MessageBoxUI.Open(MsgType.Ok, null, NotiType.Notification, 0, 936382);
                 }
-                else if (chargeData.chargeType == (byte)ChargeType.Monthly)     // 월정액 구매
+                else if (chargeData.chargeType == (byte)ChargeType.MontylyPass)     // 월정액 구매
                 {
                     MessageBoxUI.Open(MsgType.Ok, null, NotiType.Notification, 0, 936383);
                     ShopPopUp.Adjust_MonthlyPass();
                 }
-                else if (chargeData.chargeType == (byte)ChargeType.Goods)     // 샵 다이렉트
+                else if (chargeData.chargeType == (byte)ChargeType.DirectIAP)     // 샵 다이렉트
                 {
                     ItemTBLData itemData = ItemTBL.GetData(nItemUID);
                     if (itemData != null)
@@ -2264,7 +2263,7 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
                     ShopPopUp.Check_EventGoods(nShopUID);
                     ShopPopUp.Check_ChainGoods(nShopUID);
                 }
-                else if (chargeData.chargeType == (byte)ChargeType.Mission)
+                else if (chargeData.chargeType == (byte)ChargeType.MissionPackage)
                 {
                     // 구입에 성공하였습니다.
                     MessageBoxUI.Open(MsgType.Ok, null, NotiType.Notification, 0, 936412);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using EnumSpace;
 
 public class DualCardItem : PlayerCardUI
 {

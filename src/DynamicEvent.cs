@@ -26,6 +26,7 @@ public class DynamicEvent
         EquipExpup,             // 장비 경험치 증가
         LimitBreak,             // 한계돌파 재료 드랍률 증가
         LimitBreakMultiple,     // 한계돌파 배수 증가
+        BoosterItem, Leader,
         Max
     }
 

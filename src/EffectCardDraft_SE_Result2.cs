@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Manage;
-using DataContract;
 
 public class EffectCardDraft_SE_Result2 : MonoBehaviour
 {

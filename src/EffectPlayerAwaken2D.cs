@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using IsoParticle;
-using EventManage;
 
 /// <summary>
 /// 2D half of the upgrade result screen: old and new stats side by side, overall rating, the

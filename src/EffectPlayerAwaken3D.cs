@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using IsoParticle;
-using EventManage;
 
 /// <summary>
 /// 3D half of the upgrade result: previous, material and new cards, success or failure effects,

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using IsoParticle;
-using EventManage;
 
 /// <summary>
 /// Container that creates and drives both halves of the upgrade result, and closes them together.

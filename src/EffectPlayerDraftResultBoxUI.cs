@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using IsoParticle;
-using EventManage;
 using System.Linq;
 
 /// <summary>

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using Manage;
 using TeamManage;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// Lists unequipped gear in rows of six for enchanting or transcending. Only four row objects
@@ -381,13 +382,13 @@ public class EquipEnchantUI : UIBase
 
 		switch (setInfo.equipSortType)
 		{
-			case Equip.EquipSortType.High:
+			case TeamManage.Equip.EquipSortType.High:
 				customDatas.Sort(EquipBase.CompareHigh);
 				break;
-			case Equip.EquipSortType.Low:
+			case TeamManage.Equip.EquipSortType.Low:
 				customDatas.Sort(EquipBase.CompareLow);
 				break;
-			case Equip.EquipSortType.Latest:
+			case TeamManage.Equip.EquipSortType.Latest:
 				customDatas.Sort(EquipBase.CompareLatest);
 				break;
 		}

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Text;
-using Net.GProtocol;
+using static Net.GProtocol;
 
 /// <summary>
 /// Popup for one equipment item that shows either the enchant panel or the transcend panel, never
@@ -263,7 +263,7 @@ public class EquipItemUpgradeBoxUI : UIBase
         // Transcend items read the transcend event and others the enchant event; each uses its own
         // string ID.
         PeriodEvent _tableData = Singleton<DynamicEventManager>.Inst.GetEventData<PeriodEvent>(
-            (_eqBase.isTranscend == true) ? DynamicEvent.Type.EquipTranscendValue : DynamicEvent.Type.EquipExpandValue);
+            (_eqBase.isTranscend == true) ? DynamicEvent.Type.EquipTranscend : DynamicEvent.Type.EquipExpup);
 
         if (_tableData != null)
         {

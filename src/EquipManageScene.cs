@@ -1,12 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using Custom;
 using Manage;
-using Manage.Plist;
-using Manage.Localize;
-using Db;
-using Partial;
 using TeamManage;
 using TeamManage.Equip; 
 

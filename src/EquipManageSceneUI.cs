@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using Custom;
-using Db;
 
 public class EquipManageSceneUI : UIManager
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using AddStatus;
 
 /// <summary>
 /// Shows a fixed set of equipment slots, one item view per root object, and forwards select and

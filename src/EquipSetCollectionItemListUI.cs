@@ -1,14 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using Custom;
 
 using Manage;
-using Manage.Localize;
 
-using Db;
-using Network;
-using Server;
 
 public class EquipSetCollectionItemListUI : UIBase
 {

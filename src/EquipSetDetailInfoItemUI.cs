@@ -1,5 +1,4 @@
 using Manage;
-using AddStatus;
 
 
 /// <summary>

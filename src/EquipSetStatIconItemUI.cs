@@ -1,6 +1,5 @@
 using System.Text;
 using Manage;
-using AddStatus;
 
 
 /// <summary>

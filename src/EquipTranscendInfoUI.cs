@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Text;
 using System.Collections.Generic;
-using Net.GProtocol;
+using static Net.GProtocol;
 using Net;
 
 /// <summary>

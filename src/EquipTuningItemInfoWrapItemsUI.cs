@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using AddStatus;
 
 /// <summary>
 /// Fixed slots of tuning candidates; clicks from any slot come back through onClickItem.

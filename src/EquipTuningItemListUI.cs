@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using UnityEngine;
 using Manage;
-using AddStatus;
 
 /// <summary>
 /// One tuning candidate: base stat, tuning options, enhancement percent and effects, with a tooltip

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using UnityEngine;
 using Manage;
-using AddStatus;
 
 /// <summary>
 /// One upgrade row, showing either an equipment entry or a material entry with name and count.

@@ -1,7 +1,6 @@
 using UnityEngine;
-using GameDefine;
 
-using Net.GProtocol;
+using static Net.GProtocol;
 
 // 장비 강화 씬(장비 정보 화면)
 public class EquipUpgradeScene : TeamManageSubScene, EquipManageScene.IRefresh

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using GameDefine;
 
 public class EquipUpgradeSceneUI : UIManager
 {

@@ -2,18 +2,8 @@ using UnityEngine;
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using Manage.PlayerData;
 using Manage.App.PlayerEquip;
-using Manage.Main;
-using Manage.Main.Book;
-using Manage.Main.Mission;
-using Manage.Msg;
-using Manage.PlayerEquip;
-using Manage.Utility;
-using Manage.Net;
-using Manage.Point.Random;
 using Manage.Shop;
-using Manage.Reward;
 using TeamManage.Equip;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Text;
-using Manage.PlayerData;
 using Unit;
 
 /// <summary>

@@ -115,7 +115,7 @@ public class EquipmentEquipSelectEquipListUI : UIBase
 
         customDatas = GetFilterDatas(setInfo);
 
-        if (TeamManage.Equip.EquipFilterType.None != setInfo.equipFilterType)
+        if (TeamManage.Equip.EquipFilterType.All != setInfo.equipFilterType)
         {
             RefreshFilter(setInfo);
         }

@@ -1,7 +1,4 @@
-using cc;
-using DG.Tweening;
 using UnityEngine;
-using xc.protobuf;
 
 /// <summary>
 /// One stat row: total value split into base and worn-gear bonus, with bars and a preview of the

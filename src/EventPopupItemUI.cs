@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Manage;
 using Unit;
 using UnityEngine;
+using Utility = Manage.Utility;
 
 public class EventPopupItemUI : MonoBehaviour
 {

@@ -44,7 +44,7 @@ public class FriendManager : Singleton<FriendManager>
         return arrFriends[(int)type];
     }
 
-    public void AddFriend( FriendType type, FriendData data, bool isCheckOverlap )
+    public void AddFriend( FriendType type, FriendData data, bool isCheckOverlap = true )
     {
         FriendList list = GetFriends(type);
         if(list == null)

@@ -7,7 +7,6 @@ using System.Text;
 using UnityEngine;
 using Match;
 using Versus;
-using Manage.Local;
 
 /// <summary>
 /// Sub-scene for the friendly-match lobby. It relays stadium, mode, roster and starting-pitcher

@@ -4,11 +4,7 @@ using Unit;
 
 using Card;
 
-using HUD;
-using Live;
 
-using Voice;
-using Resource;
 
 /// <summary>
 /// Card in large form. The PlayerBaseUI child drives portrait, overall, position and condition;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using LitJson;
-using DG.Tweening;
 using System;
 
 public partial class Full2016LogAPI : UnityEngine.MonoBehaviour

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Com.PelnoTra.NGame.Client;
-using Com.PelnoTra.NGame.Client.Transaction.Match;
 using Match;
 
 /// <summary>

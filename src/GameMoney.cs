@@ -51,7 +51,7 @@ public class GameMoney
 
 	public GameMoney()
 	{
-		lstMoney = new Point[(int)E_GAME_MONEY.Max];
+		lstMoney = new Point[(int)E_GAME_MONEY.eGM_MAX];
 		for(int i=0; i< lstMoney.Length; i++)
 			lstMoney[i] = new Point();
     }
@@ -68,7 +68,7 @@ public class GameMoney
 		// An out-of-range type logs an error, pauses the editor and returns null. The wrappers
 		// below then return 0 or do nothing.
 		if((int)E_GAME_MONEY.eGM_POINT <= (int)type
-			&& (int)type < (int)E_GAME_MONEY.Max)
+			&& (int)type < (int)E_GAME_MONEY.eGM_MAX)
 		{
 			return lstMoney[(int)type];
 		}

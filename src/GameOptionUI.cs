@@ -5,6 +5,7 @@ using UnityEngine;
 using Manage;
 using Match;
 using Unit;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// Settings panel for play and sound options; every change is written through GameSetting at once,

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Net;
 using Match;
-using Match.Play;
 
 /// <summary>
 /// Match screen UI manager: panels are stored in slots indexed by the UI enum, and every panel that

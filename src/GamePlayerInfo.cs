@@ -1,8 +1,8 @@
 using UnityEngine;
 
 using Manage;
-using Manage.Local;
 using Match;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// One side of the pitcher-versus-batter view: card, records, skills, synergies, set equipment and

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DG.Tweening;
 
 /// <summary>
 /// Queues staff skill activations and shows them one at a time, tinting the background by buff

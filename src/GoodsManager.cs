@@ -243,7 +243,7 @@ public class GoodsManager : Singleton<GoodsManager>
     /// Uses the stored callbacks, so a second ShopOpen before the first reply comes back replaces
     /// the targets of both.
     /// </summary>
-    void OnShopOpen(Result result, List<Garlania.IAP.Product> lstProduct)
+    void OnShopOpen(Garlania.Result result, List<Garlania.IAP.Product> lstProduct)
     {
         if (result.IsSuccess())
         {
@@ -415,7 +415,7 @@ public class GoodsManager : Singleton<GoodsManager>
             appIAP.Purchase(pid, onPurchase);
     }
 
-    public void Remain(Garlania.IAP.IAP.OnRemain onRemain)
+    public void Remain(Garlania.IAP.IAP.OnRemain onRemain = null)
     {
         if (appIAP != null)
             appIAP.Remain(onRemain);

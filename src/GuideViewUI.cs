@@ -1,6 +1,5 @@
 using UnityEngine;
 using Guide.App;
-using Guide.Data;
 
 /// <summary>
 /// GuideViewUI

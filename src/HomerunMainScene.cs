@@ -1,5 +1,3 @@
-using Crosstales;
-using Packet;
 using System.Collections.Generic;
 using Unit;
 using UnityEngine;

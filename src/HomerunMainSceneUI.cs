@@ -1,5 +1,3 @@
-using Crosstales;
-using DG.Tweening;
 using Unit;
 using UnityEngine;
 

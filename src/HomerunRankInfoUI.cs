@@ -1,4 +1,3 @@
-using Hive;
 using System.Collections.Generic;
 using Unit;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Crosstales;
 using UnityEngine;
 
 public class HomerunRankRewardBoxUI : UIBase

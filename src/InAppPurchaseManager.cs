@@ -176,7 +176,7 @@ public class InAppPurchaseManager : Singleton<InAppPurchaseManager>, IIAP
         }
     }
 
-    public void Remain(IAP.OnRemain onRemain)
+    public void Remain(IAP.OnRemain onRemain = null)
     {
         DraveLio.IAP.getRemainTransactions(OnGetRemainTransactions);
 

@@ -201,7 +201,7 @@ public class IntegrationPlayerRecordListItemUI : UIBase
     /// 투수 타이틀을 지정 합니다.
     /// </summary>
     /// <param name="record"></param>
-    private void SetPitcherTitle(Unit.PitcherRecord record)
+    private void SetPitcherTitle(PitcherRecord record)
     {
         // Checks run in sequence and the last non-zero one wins, so save beats hold, hold beats
         // loss, and loss beats win.

@@ -186,7 +186,7 @@ public class IntegrationRecordBatterStepUI : IntegrationPlayerRecordListGroupUI,
 
             // Each page sets its own default sort, the average on the base page and RBI on the
             // next page, in both cases highest first.
-            if (sortType == UnitEnum.PlayerRecord.Null)
+            if (sortType == UnitEnum.PlayerRecord.None)
             {
                 sortType = UnitEnum.PlayerRecord.B_AVG;
                 sortLesser = false;
@@ -205,7 +205,7 @@ public class IntegrationRecordBatterStepUI : IntegrationPlayerRecordListGroupUI,
             SetSortTag(6, UnitEnum.PlayerRecord.B_OBP,              Utility.GetString(900116));
             SetSortTag(7, UnitEnum.PlayerRecord.B_OPS,              Utility.GetString(900118));
 
-            if (sortType == UnitEnum.PlayerRecord.Null)
+            if (sortType == UnitEnum.PlayerRecord.None)
             {
                 sortType = UnitEnum.PlayerRecord.B_RBI;
                 sortLesser = false;

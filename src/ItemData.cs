@@ -5,6 +5,7 @@ public class ItemData
         Equip,
         Keep,
         Unused,
+        None, Free,
     }
     public int				nUniqueID;
     public int				nItemID;

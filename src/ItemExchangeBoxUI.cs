@@ -3,7 +3,6 @@ using System;
 using UnityEngine;
 
 using Unit;
-using Protocol;
 
 public class ItemExchangeBoxUI : UIBase
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Unit;
-using Protocol;
 
 public class ItemExchangeScene : MailBoxSubScene
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.IO;
 using System.Text;
 using Garlania.Service.Patch;
-using Ntm;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Manage.Local;
 using UnityEngine;
 
 public class MailBoxSceneUI : UIManager

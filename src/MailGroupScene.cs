@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using Unit;
-using Protocol;
 
 
 public class MailGroupScene : MailBoxSubScene

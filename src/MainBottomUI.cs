@@ -10,6 +10,7 @@ public class MainBottomUI : UIBase
 	{
 		Default	= 0,
 		Main	= 1,
+		List,
 	}
 
 	#region Singleton Implement
@@ -98,7 +99,7 @@ public class MainBottomUI : UIBase
 		}
 	}
 
-	public static void OnActiveFriendButton(bool bActive)
+	public static void OnActiveFriendButton(bool bActive = true)
 	{
 		if (null != main)
 		{

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Log;
-using BackEnd.Tcp;
 using DraveLio;
 using System;
 using System.Collections.Generic;

@@ -2,9 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Manage.Table;
 using Manage;
-using Manage.Data;
 
 /// <summary>
 /// Main menu screen view. It only shows state and forwards clicks; every button handler routes

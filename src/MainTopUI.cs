@@ -36,7 +36,7 @@ public class MainTopUI : UIBase
 		AppScene.OnChangeScene(CheckScene);
 	}
 
-	public static void Active(bool bActive, int depth = -1)
+	public static void Active(bool bActive = true, int depth = -1)
 	{
 		if (main != null)
 		{

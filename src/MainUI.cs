@@ -49,13 +49,13 @@ public static class MainUI
 		ui.NewBases(184);
 		ui.Init();
 
-		ImageFxUI.main = ui.Add<ImageFxUI>((int)UI.ImageFX, ImageFxUI.Create(ImageFxUI.ID.IFXImageFade), goRoot);
+		ImageFxUI.main = ui.Add<ImageFxUI>((int)UI.ImageFx, ImageFxUI.Create(1000), goRoot);	// fade panel depth above the screens
 		MessageUI.main = ui.AddByMake<MessageUI>((int)UI.Message, new UIResc("Common/MessageUI"), goRoot);
 		WaitingUI.main = ui.AddByMake<WaitingUI>((int)UI.Waiting, new UIResc("Common/WaitingUI"), goRoot);
 
 		MessageBoxUI.main		= ui.AddByMake<MessageBoxUI>((int)UI.MessageBox, new UIResc("BoxUI/MessageBox"),goRoot );
-		MainBottomUI.main		= ui.AddByMake<MainBottomUI>((int)UI.MainBottom, new UIResc("Common/MainBottomUI"),goRoot );
-		MainTopUI.main			= ui.AddByMake<MainTopUI>((int)UI.MainTop, new UIResc("Common/MainTopUI"),goRoot );
+		MainBottomUI.main		= ui.AddByMake<MainBottomUI>((int)UI.MainBottomUI, new UIResc("Common/MainBottomUI"),goRoot );
+		MainTopUI.main			= ui.AddByMake<MainTopUI>((int)UI.MainTopUI, new UIResc("Common/MainTopUI"),goRoot );
 		
 		return true;
 	}

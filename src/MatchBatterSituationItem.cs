@@ -3,6 +3,7 @@ using System;
 using Manage;
 using Unit;
 using UnityEngine;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// Panel for the current batter: profile, situation text, skill, synergy and set-equip icons,

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Unit = Card.Unit;
-using UnitGauge = Card.UnitGauge;
 
 /// <summary>
 /// 경기 공격 UI

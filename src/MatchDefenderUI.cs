@@ -1,7 +1,4 @@
 using UnityEngine;
-using UnitCard		= Card.UnitCard;
-using Unit			= Card.Unit;
-using UnitGauge		= Card.UnitGauge;
 
 
 /// <summary>

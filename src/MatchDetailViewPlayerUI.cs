@@ -1,10 +1,7 @@
 using Card;
 using Manage;
-using UnitCard		= Card.UnitCard;
 using Unit			= Card.Unit;
-using UnitGauge		= Card.UnitGauge;
 using UnityEngine;
-using Skill;
 
 /// <summary>
 /// 경기 공격자, 수비자 상세 정보 UI

@@ -2,7 +2,6 @@ using System;
 using Manage;
 using UnityEngine;
 using Card;
-using Skill;
 
 /// <summary>
 /// 경기 타자, 투수 상세 정보

@@ -1,7 +1,5 @@
 using UnityEngine;
-using NetLoadingHelper = Exterior.NetLoadingHelper;
 using Match;
-using PD.SDK;
 using System;
 using System.Linq;
 using Versus;

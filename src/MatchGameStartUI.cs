@@ -1,6 +1,5 @@
 using UnityEngine;
 using Match;
-using PD.SDK;
 using System;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PD.Base;
 using Match;
 
 /// <summary>

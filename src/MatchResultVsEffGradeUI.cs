@@ -2,11 +2,8 @@ using UnityEngine;
 
 using System;
 
-using PhysicParamModule;
 
 using Manage;
-using Manage.PVP;
-using Magi.UI;
 
 public class MatchResultVsEffGradeUI : UIBase {
     /// <summary>

@@ -22,13 +22,13 @@ public class MatchRewardViewFrameUI : UIBase
 		SetItemValue(itemUnit);
 	}
 
-	public void ApplyItem(int titleStringID, int itemUID, long count, dgOnUIEvent onClickInfo, bool isInfo, double eventValue)
+	public void ApplyItem(int titleStringID, int itemUID, long count, dgOnUIEvent onClickInfo = null, bool isInfo = false, double eventValue = 0)
 	{
 		SetDefault(titleStringID, onClickInfo, isInfo, eventValue);
 		SetItemValue(itemUID, count);
 	}
 
-	public void ApplyItem(int titleStringID, List<ItemUnit> itemUnits, dgOnUIEvent onClickInfo, bool isInfo, double eventValue)
+	public void ApplyItem(int titleStringID, List<ItemUnit> itemUnits, dgOnUIEvent onClickInfo, bool isInfo, double eventValue = 0)
 	{
 		SetDefault(titleStringID, onClickInfo, isInfo, eventValue);
 		SetItemValue(itemUnits);
@@ -40,19 +40,19 @@ public class MatchRewardViewFrameUI : UIBase
 		SetItemValue(itemUIDs, itemCounts);
 	}
 
-	public void ApplyGold(int titleStringID, int gold, dgOnUIEvent onClickInfo, bool isInfo, double eventValue)
+	public void ApplyGold(int titleStringID, int gold, dgOnUIEvent onClickInfo, bool isInfo = false, double eventValue = 0)
 	{
 		SetDefault(titleStringID, onClickInfo, isInfo, eventValue);
 		SetItemGold(gold);
 	}
 
-	public void ApplyPoint(int titleStringID, int point, dgOnUIEvent onClickInfo, bool isInfo, double eventValue)
+	public void ApplyPoint(int titleStringID, int point, dgOnUIEvent onClickInfo = null, bool isInfo = false, double eventValue = 0)
 	{
 		SetDefault(titleStringID, onClickInfo, isInfo, eventValue);
 		SetItemPoint(point);
 	}
 
-	public void SetDefault(int titleStringID, dgOnUIEvent onClickInfo, bool isInfo, double eventValue)
+	public void SetDefault(int titleStringID, dgOnUIEvent onClickInfo, bool isInfo, double eventValue = 0)
 	{
 		SetTitle(titleStringID);
 		SetActiveBtnInfo(isInfo, onClickInfo);

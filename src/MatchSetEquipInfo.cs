@@ -1,6 +1,4 @@
 using UnityEngine;
-using PD.Base;
-using PD.TBLSystem;
 
 /// <summary>
 /// Set-equipment indicator with a press-and-hold tooltip listing each set, with the tooltip

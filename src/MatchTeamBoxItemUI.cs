@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// One schedule row: both teams' logos, the winning pitcher or a name label, result colors, and the

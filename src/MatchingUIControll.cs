@@ -4,7 +4,6 @@ using UnityEngine;
 
 using Random = UnityEngine.Random;
 
-using DG.Tweening;
 
 [Serializable]
 public class VersusMatchingCommonUI

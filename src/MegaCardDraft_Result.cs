@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Net;
-using Garlania.ClubMileage.ClubMileage_Package.Scripts.Manager;
 
 // 드래프트 에이전츠 결과
 public class MegaCardDraft_Result : UIBase

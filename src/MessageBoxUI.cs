@@ -2,8 +2,8 @@ using UnityEngine;
 
 using Manage;
 
-using Core;
 using Unit;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// 메세지 박스는 구조적으로 다른 UI연결이 없고, 바로 보여줘야 하기에 main에서 바로 가져다 사용한다.

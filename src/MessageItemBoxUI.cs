@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Bundles;
 
 /// <summary>
 /// Dialog that lists reward slots (items, players, coaches) in a grid, with one OK button or an

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Bundles;
 
 /// <summary>
 /// Confirm box for a single item or an equipment piece, with an optional price shown in cash, gold

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using BestHTTP.JSON;
 
 /// <summary>
 /// Static table of achievement missions keyed by UID, filled once by Initialize from the

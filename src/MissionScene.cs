@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using Manage;
 using Net;
-using Seq;
-using DataTable;
 /// <summary>
 /// Root of the mission scene; it owns the sub-scene manager, the UI and the protocol handler for as
 /// long as it lives.

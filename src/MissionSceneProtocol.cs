@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Net;
-using DataTable;
 
 /// <summary>
 /// Sends mission requests and routes each reply to its sub-scene; replies this class does not

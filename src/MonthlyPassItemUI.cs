@@ -1,6 +1,5 @@
 using UnityEngine;
 using Manage;
-using com.ootii.Messages;
 
 /// <summary>
 /// One shop cell for a monthly pass: shows the remaining time while the pass is active, otherwise

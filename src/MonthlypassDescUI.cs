@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using com.ootii.Messages;
 
 /// <summary>
 /// Detail panel for a monthly pass: its contents, the bonus item and the price.

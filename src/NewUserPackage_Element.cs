@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
-using Facebook;
 using Manage;
 
-using com.ootii.Messages;
 
 /// <summary>
 /// One offer card in the new- or returning-player package box.

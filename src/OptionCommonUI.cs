@@ -1,13 +1,8 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Packet.TBL;
-using TBLManager;
 using DraveLio;
-using Packet;
-using DraveLio.Util;
 using Manage;
-using Manage.PatchSystem;
 
 /// <summary>
 /// Options screen controller. Every push toggle asks the SDK to change its state and then reads the

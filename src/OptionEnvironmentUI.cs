@@ -1,11 +1,7 @@
 using UnityEngine;
 using Net;
 using Manage;
-using Manage.Level;
-using Account;
-using Com.E.Tiger.User.Key;
 using LitJson;
-using Altelix.Debug;
 
 
 /// <summary>

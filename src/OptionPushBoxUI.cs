@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Manage;
-using Manage.Content.Resource;
-using Manage.Local;
 
 /// <summary>
 /// Edits a local copy of the push flags; they reach OptionCommonUI.gamePushFlag only on OK, and

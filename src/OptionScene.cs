@@ -1,13 +1,8 @@
 using UnityEngine;
 using Net;
 using Manage;
-using Manage.Content;
-using Manage.Content.Resource;
-using Manage.Contents.Protocol;
-using Manage.Local;
 using System.Text;
 using System;
-using Altelix.Debug;
 
 /// <summary>
 /// Root of the options screen; owns the sub-scene manager, the UI root and the protocol handler,

@@ -1,10 +1,7 @@
 using UnityEngine;
 
 using Manage;
-using Account;
-using Com.E.Tiger.User.Key;
 using LitJson;
-using Manage.Local;
 
 /// <summary>
 /// Tab container: reuses a pool of 6 child UIs, with slots 0 to 3 for common, environment, tutorial

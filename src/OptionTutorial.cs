@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Facebook.MiniJSON;
 
 /// <summary>
 /// Option sub-scene listing the tutorials; choosing one asks for confirmation, then starts it.

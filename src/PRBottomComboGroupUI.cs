@@ -1,10 +1,7 @@
 using UnityEngine;
 
-using Manage.Localization;
 using Utility = Manage.Utility;
 
-using cwdefine = CombatDefine;
-using CenterContainer = Global.Container;
 
 /// <summary>
 /// 하단 '드래프트 중! 명예의 전당으로~' 부분 그룹

@@ -1,9 +1,7 @@
 using UnityEngine;
 
-using Manage.Localization;
 using Utility = Manage.Utility;
 
-using cwdefine = CombatDefine;
 
 /// <summary>
 /// 하단 메시지 그룹

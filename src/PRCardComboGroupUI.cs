@@ -1,7 +1,5 @@
 using UnityEngine;
 using Manage;
-using Network.Protocols;
-using Network.Local;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using BestHTTP.JSON;
 
 /// <summary>
 /// One pack grade row; uID and grade are parsed as bytes, so values above 255 make the load throw.

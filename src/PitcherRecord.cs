@@ -10,7 +10,7 @@ public class PitcherRecord : IRecord
     /// </summary>
     private const int RecordCount = (int)Type.RecordMax;
 
-    public PitcherRecord(int _uID, int _pID, int _tID)
+    public PitcherRecord(int _uID, int _pID, int _tID = 0)
     {
         this.uID        = _uID;
         this.subID      = _pID;

@@ -2,7 +2,7 @@ using UnityEngine;
 using TeamManage;
 using TeamManage.App;
 using TeamManage.Awaken;
-using Manage.Local;
+using SetInfo = TeamManage.Awaken.SetInfo;
 
 
 

@@ -218,6 +218,7 @@ public enum PlayerPosition
 	/// <summary>
 	/// 꼭 마지막 요소에 위치해야 합니다.
 	/// </summary>
+	Reserve,
 	Max,
 }
 
@@ -351,6 +352,7 @@ public enum QuickType
 
 	Quick										= 2,
 	
+	Denomi,
 	Max,
 }
 

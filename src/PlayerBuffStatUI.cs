@@ -94,7 +94,7 @@ public class PlayerBuffStatUI : MonoBehaviour {
 		}
 	}
 
-	public void SetAddStat(PlayerBase _player, StatUnit statUnit)
+	public void SetAddStat(PlayerBase _player, StatUnit statUnit = null)
 	{
 		player = _player;
 		// With no player, the pitcher layout is used by default and only the table bonus is shown,

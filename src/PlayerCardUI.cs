@@ -1,5 +1,4 @@
 using UnityEngine;
-using EnumSpace;
 
 /// <summary>
 /// Base for card views. It holds the shown player and identity, and gives empty hooks that

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using BestHTTP.JSON;
 
 [Serializable]
 public class PlayerDefineLevelData

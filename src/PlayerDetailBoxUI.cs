@@ -5,8 +5,6 @@ using System.Collections.Generic;
 
 using Net;
 using Auction;
-using BaseData;
-using ManagedData;
 #endregion Header
 
 ///////////////////////////////////////////////////////////////////////////////
@@ -154,7 +152,7 @@ public class PlayerDetailBoxUI : UIBase
     /// <summary>
     /// 상세보기 유닛카드임
     /// </summary>    
-    public static PlayerDetailBoxUI OpenDetail( PlayerBase mainPB, Type boxType, int btnType = 63 )
+    public static PlayerDetailBoxUI OpenDetail( PlayerBase mainPB, Type boxType = Type.Defalut, int btnType = 63 )
     {
         PlayerDetailBoxUI ui = MainUI.ActiveUI<PlayerDetailBoxUI>( UI.PlayerDetailBoxUI, new UIResc( "BoxUI/PlayerDetailBoxUI" ) );
         if ( ui != null )
@@ -167,7 +165,7 @@ public class PlayerDetailBoxUI : UIBase
     /// <summary>
     /// 상세보기 비교군중 비교(타격능력치)
     /// </summary>    
-    public static PlayerDetailBoxUI OpenCompare( int rosterNo, PlayerBase mainPB, PlayerBase subPB, PlayerDetailStateUI.btnType btnType )
+    public static PlayerDetailBoxUI OpenCompare( int rosterNo, PlayerBase mainPB, PlayerBase subPB, PlayerDetailStateUI.btnType btnType = PlayerDetailStateUI.btnType.Max )
     {
         PlayerDetailBoxUI ui = MainUI.ActiveUI<PlayerDetailBoxUI>( UI.PlayerDetailBoxUI, new UIResc( "BoxUI/PlayerDetailBoxUI" ) );
         if ( ui != null )

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ClientCommon;
 
 /// <summary>
 /// 드래프트(Draft) - 종류별 지명정보 표시(상세)

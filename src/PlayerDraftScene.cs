@@ -1,14 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Manage;
-using Manage.Local;
-using DataStruct;
-using NetLiveData;
-using Define.Message;
-using Packet;
-using Manage.App.Pool;
-using Classes.Cached.MainScene;
-using DataStruct.Cached.MainScene;
 using Manage.App;
 
 /// <summary>
@@ -201,7 +193,7 @@ public class PlayerDraftScene : PlayerRecruitSubScene
             // Event drafts charge eventCostValue instead of costValue.
             long cost = data.isEvent ? data.eventCostValue : data.costValue;
 
-            if (data.costType == E_GAME_MONEY.eGM_GOLD)
+            if (data.costType == E_GAME_MONEY.eGM_POINT)
                 valCost = 0L < cost ? cost : -1;
             if (data.costType == E_GAME_MONEY.eGM_CASH)
                 valCash = 0L < cost ? cost : -1;
@@ -336,7 +328,7 @@ public class PlayerDraftScene : PlayerRecruitSubScene
                 long valCost = -1;
                 long valCash = -1;
 
-                if(pdBase.costType == E_GAME_MONEY.eGM_GOLD)
+                if(pdBase.costType == E_GAME_MONEY.eGM_POINT)
                     valCost = pdBase.costValue;
                 if (pdBase.costType == E_GAME_MONEY.eGM_CASH)
                     valCash = pdBase.costValue;

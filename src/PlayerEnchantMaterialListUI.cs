@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using PlayerCardSort = PlayerUpgradeSortCardUI.PlayerCardSort;
 
 /// <summary>
 /// Scrollable list of enchantable cards; marks the target and material picks and blinds cards that

@@ -1,13 +1,8 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using GameDefine;
-using Protocols;
 using Club;
 using Manage;
-using GameDefine.Log;
-using DataEnum;
-using PlayerCardSort = PlayerUpgradeSortCardUI.PlayerCardSort;
 using MsgType = MessageBoxUI.eMsgType;
 using IAPProductGroup = InAppBillingManager.eIAPProductGroup;
 using TeamManage.PlayerUpgrade.Enchant;
@@ -15,7 +10,7 @@ using TeamManage.PlayerUpgrade.Enchant;
 
 using PositionFilterType = TeamManage.PlayerUpgrade.PositionFilterType;
 using TeamManage.PlayerUpgrade;
-using TeamManage.PlayerUpgrade.RequestInfo;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// Enchant screen logic: first click picks the target, second picks the material, clicking a pick

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Text;
 using EquipUpgrade.Expup;
 using Manage;
-using Manage.Equip;
 using TeamManage.Equip;
 using UnityEngine;
 

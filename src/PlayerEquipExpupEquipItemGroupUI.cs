@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Base.Localize;
 using EquipUpgrade.Expup;
 using Manage;
-using Manage.Equip;
 using TeamManage.Equip;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using GameDefine;
 
 using TeamManage.Equip;
 

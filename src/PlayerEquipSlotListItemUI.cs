@@ -1,7 +1,5 @@
-using NpoiConstData;
 using System;
 using UnityEngine;
-using xc.protobuf;
 
 /// <summary>
 /// One gear slot: either the worn gear with its actions or an empty state with a button to pick

@@ -847,7 +847,7 @@ public class PlayerFactory
     \return PlayerBase
     */
     //------------------------------------------------------------------------------
-    public static PlayerBase BuildNewCard(int playerID, int enchant, byte breakValue, int exp)
+    public static PlayerBase BuildNewCard(int playerID, int enchant, byte breakValue, int exp = 0)
     {
         PlayerBase playerBase = BuildNewCard(playerID);
         if(null != playerBase)

@@ -1,4 +1,3 @@
-using DG.Tweening;
 using Match;
 using System.Collections.Generic;
 using UnityEngine;
@@ -1073,7 +1072,7 @@ public class PlayerManager
 		float fContactZoneEnd = GameConfigTBL.GetData(GameConfigType.StrikeZoneEndPerone);
 		float fBattingZoneDistanceRatio = Match.Utility.Ratio(fContactZoneStart, fContactZoneEnd, fContactDistance);
 
-		float fContect = m_PlayerBatter.playerStatus.GetStatus(m_PlayerPitcher.isLeftHand == false ? PlayerStatusType.B_Contact_E : PlayerStatusType.B_Contact);
+		float fContect = m_PlayerBatter.playerStatus.GetStatus(m_PlayerPitcher.isLeftHand == false ? PlayerStatusType.B_ContactR : PlayerStatusType.B_ContactL);
 
 		// 번트 후보 구역 계산.
 		float fBattingZoneSizeH = GameConfigTBL.GetData(GameConfigType.CatcherMotionZone_Width);
@@ -1241,7 +1240,7 @@ public class PlayerManager
 		float fContactZoneEnd = GameConfigTBL.GetData(GameConfigType.StrikeZoneEndPerone);
 		float fBattingZoneDistanceRatio = Match.Utility.Ratio(fContactZoneStart, fContactZoneEnd, fContactDistance);
 
-		float fContact = m_PlayerBatter.playerStatus.GetStatus(m_PlayerPitcher.isLeftHand == false ? PlayerStatusType.B_Contact_E : PlayerStatusType.B_Contact);
+		float fContact = m_PlayerBatter.playerStatus.GetStatus(m_PlayerPitcher.isLeftHand == false ? PlayerStatusType.B_ContactR : PlayerStatusType.B_ContactL);
 		float fBattingEye = m_PlayerBatter.playerStatus.GetStatus(PlayerStatusType.B_BattingEye);  // 타구에 대한 공의 움직임에 대한 영향을 받지 않는 정도. 높을수록 좋음.
 
 		float fPower = m_PlayerBatter.playerStatus.GetStatus(PlayerStatusType.B_Power);
@@ -1715,7 +1714,7 @@ public class PlayerManager
 
 			bHomerunFence = true;
 
-			if (gameInfo.inningType == InningType.TOP)
+			if (gameInfo.inningType == InningType.Top)
 			{
 				Debug.LogWarningFormat("강제 펜스 캐치 홈 팀 현재 발동 횟수 [{0}], 데이터 제한 값 [{1}]", defenseAIMgr.HomeHomerunFenceTryCount, AIDefenseConstTBL.GetData(AIDefenseConstantsType.FENCE_CATCH_DIRECTION_COUNT));
 				if(defenseAIMgr.HomeHomerunFenceTryCount >= AIDefenseConstTBL.GetData(AIDefenseConstantsType.FENCE_CATCH_DIRECTION_COUNT))
@@ -1743,7 +1742,7 @@ public class PlayerManager
 
 			bHomerunFenceTry = true;
 
-			if (gameInfo.inningType == InningType.TOP)
+			if (gameInfo.inningType == InningType.Top)
 			{
 				Debug.LogWarningFormat("강제 펜스 캐치(시도만) 홈 팀 현재 발동 횟수 [{0}], 데이터 제한 값 [{1}]", defenseAIMgr.HomeHomerunFenceFailCount, AIDefenseConstTBL.GetData(AIDefenseConstantsType.FENCE_CATCH_TRY_DIRECTION_COUNT));
 				if (defenseAIMgr.HomeHomerunFenceFailCount >= AIDefenseConstTBL.GetData(AIDefenseConstantsType.FENCE_CATCH_TRY_DIRECTION_COUNT))
@@ -1771,7 +1770,7 @@ public class PlayerManager
 
 			bHomerunFenceGiveup = true;
 
-			if (gameInfo.inningType == InningType.TOP)
+			if (gameInfo.inningType == InningType.Top)
 			{
 				Debug.LogWarningFormat("강제 펜스 캐치(포기) 홈 팀 현재 발동 횟수 [{0}], 데이터 제한 값 [{1}]", defenseAIMgr.HomeHomerunFenceGiveupCount, AIDefenseConstTBL.GetData(AIDefenseConstantsType.FENCE_CATCH_GIVEUP_DIRECTION_COUNT));
 				if (defenseAIMgr.HomeHomerunFenceGiveupCount >= AIDefenseConstTBL.GetData(AIDefenseConstantsType.FENCE_CATCH_GIVEUP_DIRECTION_COUNT))
@@ -1869,7 +1868,7 @@ public class PlayerManager
 					// 데이터 반영
 					if (bHomerunFence)
 					{
-						if (gameInfo.inningType == InningType.TOP)
+						if (gameInfo.inningType == InningType.Top)
 						{
 							// A counter is increased only for plays that were actually applied, so
 							// the caps count real staged plays.
@@ -1884,7 +1883,7 @@ public class PlayerManager
 					}
 					else if (bHomerunFenceTry)
 					{
-						if (gameInfo.inningType == InningType.TOP)
+						if (gameInfo.inningType == InningType.Top)
 						{
 							defenseAIMgr.HomeHomerunFenceFailCount++;
 							Debug.LogWarningFormat("홈팀 강제 펜스 캐치(시도만) 연출 발동 횟수 [{0}]", defenseAIMgr.HomeHomerunFenceFailCount);
@@ -1897,7 +1896,7 @@ public class PlayerManager
 					}
 					else if (bHomerunFenceGiveup)
 					{
-						if (gameInfo.inningType == InningType.TOP)
+						if (gameInfo.inningType == InningType.Top)
 						{
 							defenseAIMgr.HomeHomerunFenceGiveupCount++;
 							Debug.LogWarningFormat("홈팀 강제 펜스 캐치(포기) 연출 발동 횟수 [{0}]", defenseAIMgr.HomeHomerunFenceGiveupCount);
@@ -2642,7 +2641,7 @@ public class PlayerManager
 			batter.parts.ActiveParts(PartsType.Atk, PlayerEquipParts.batL, false);
 			batter.parts.ActiveParts(PartsType.Atk, PlayerEquipParts.batR, false);
 
-			batter.parameter.SetParameterINT("nSituationType", (int)GameSituationType.HOMERUN);
+			batter.parameter.SetParameterINT("nSituationType", (int)GameSituationType.HR);
 			batter.parameter.SetParameterINT("nSituationDetailType", (int)SituationDetailType_Attacker.HomerunAction);
 			batter.parameter.SetParameterTRIGGER(E_PARAMETER_ATTACKER.tSituation.ToString(), true, 1);
 		}

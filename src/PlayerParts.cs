@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Match;
-using Module;
 
 public class PlayerParts
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using TeamDiary.Protocol;
 
 // </summary>
 //    선수 정보 UI Pad Key Toggle UI

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using UnityEngine;
-using Common.Fsm;
-using TeamDiary.Protocol;
 using TeamManage.App;
 
 using Auction;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameDataEnum;
 
 /// <summary>
 /// Root UI for the roster scene: holds the three step panels, the lineup and inventory groups, the

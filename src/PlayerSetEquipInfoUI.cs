@@ -1,9 +1,7 @@
 using UnityEngine;
-using Manage.Ad;
 
 using System.Collections.Generic;
 
-using DG.Tweening;
 
 public class PlayerSetEquipInfoUI : UIBase
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Define;
 using Manage;
 using UnityEngine;
 

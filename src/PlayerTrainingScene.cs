@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Manage.App;
-using Protocols;
 using UnityEngine;
 
 

@@ -1,5 +1,3 @@
-using Colosseum.MasterTable;
-using Colosseum.Share.Versus;
 using UnityEngine;
 
 //======================================================================

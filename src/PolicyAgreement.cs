@@ -1,5 +1,4 @@
 using System;
-using Ntm;
 using UnityEngine;
 
 /// <summary>

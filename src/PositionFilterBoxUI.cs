@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameDataEnum;
 
 /// <summary>
 /// Position filter popup. Picking a position reports it through onClickFilter and then closes the

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Constants;
 
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameDataEnum;
 
 /// <summary>
 /// Position-grade chart: one pooled item per player, laid out in a UIGrid.

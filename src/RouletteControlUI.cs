@@ -1,6 +1,5 @@
 using UnityEngine;
 using Manage.App;
-using GameData;
 
 /// <summary>
 /// Empty screen class kept only so the prefab can bind it; all behaviour comes from UIBase.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Manage.App;
-using GameData;
 
 /// <summary>
 /// Empty screen class; behaviour comes from UIBase only.

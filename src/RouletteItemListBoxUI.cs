@@ -1,6 +1,5 @@
 using UnityEngine;
 using Manage.App;
-using GameData;
 
 /// <summary>
 /// Empty list box; behaviour comes from UIBase only.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Manage.App;
-using GameData;
 
 /// <summary>
 /// Empty result view; behaviour comes from UIBase only.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameData;
 using Unit;
 using Roulette.App;
 using Roulette;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Text;
-using GameData;
 using Roulette;
 using Roulette.App;
 using Unit;

@@ -1,10 +1,5 @@
 using UnityEngine;
 using Manage;
-using Manage.Local;
-using Manage.Localization;
-using Manage.SeasonRecord;
-using Manage.ContentsData;
-using Manage.Preference;
 
 /// <summary>
 /// Confirmation dialog shown before a season start is requested; for event seasons it also runs the

@@ -1,13 +1,6 @@
 using System;
 using UnityEngine;
 using Manage;
-using Manage.Network;
-using Manage.Preference;
-using Manage.Facebook;
-using Manage.Local;
-using Manage.SeasonRecord;
-using Manage.ContentsData;
-using Manage.Localization;
 
 /// <summary>
 /// Sub-scene that collects the chosen level and event and sends the season start request after

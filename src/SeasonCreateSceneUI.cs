@@ -2,10 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Manage;
-using Manage.Local;
-using Manage.Cache;
-using Manage.ContentsData;
-using Manage.SeasonRecord;
 
 /// <summary>
 /// Hosts the level list and reward panel and keeps a self-rescheduling one-second timer running.

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Manage;
-using DG.Tweening;
 
 /// \ingroup ui, season[box, common, season]
 /// \class <SeasonHRDerbyResultBoxUI>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using Manage;
-using DG.Tweening;
 
 /// \ingroup ui, season
 /// \class <SeasonHRDerbyResultSceneUI>

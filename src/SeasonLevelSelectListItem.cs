@@ -1,8 +1,5 @@
 using UnityEngine;
 using Manage;
-using Manage.Local;
-using Manage.Team;
-using Manage.Preference;
 
 /// <summary>
 /// 시즌 타입 선택의 각 아이템에 대한 역할 수행.

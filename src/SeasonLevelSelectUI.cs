@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Manage;
-using Manage.Local;
-using Manage.SeasonRecord;
 
 /// <summary>
 /// 시즌 생성, 시즌 타입 선택.

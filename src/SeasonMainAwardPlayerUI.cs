@@ -3,16 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Manage;
-using Evt;
 using Unit;
-using Chat;
-using Battle;
-using Message;
-using GameTable;
-using Hashtable = ExitGames.Client.Photon.Hashtable;
 
-using GameTable_Fix = GameTable.Fix;
-using GameTable_Const = GameTable.Const;
 
 /// <summary>
 /// Carousel of season award leaders: pitcher awards fill the first seven slots and batter awards

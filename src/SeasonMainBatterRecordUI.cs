@@ -3,12 +3,7 @@ using System;
 using System.Collections.Generic;
 
 using Manage;
-using Evt;
 using Unit;
-using GameTable;
-using Chat;
-using Battle;
-using Message;
 
 /// <summary>
 /// Batter leaderboard with two pages of eight sortable columns each, switched by isNextRecord.
@@ -51,7 +46,7 @@ public class SeasonMainBatterRecordUI : SeasonPlayerRecordListGroupUI
             SetSortTag(7, UnitEnum.PlayerRecord.B_Homerun,       Manage.Utility.GetString(900106));
 
             // Default sort on the first page is batting average, descending.
-            if (sortType == UnitEnum.PlayerRecord.NONE)
+            if (sortType == UnitEnum.PlayerRecord.None)
             {
                 sortType = UnitEnum.PlayerRecord.B_AVG;
                 sortLesser = false;
@@ -69,7 +64,7 @@ public class SeasonMainBatterRecordUI : SeasonPlayerRecordListGroupUI
             SetSortTag(7, UnitEnum.PlayerRecord.B_OPS,           Manage.Utility.GetString(900118));
 
             // Default sort on the second page is RBI, descending.
-            if (sortType == UnitEnum.PlayerRecord.NONE)
+            if (sortType == UnitEnum.PlayerRecord.None)
             {
                 sortType = UnitEnum.PlayerRecord.B_RBI;
                 sortLesser = false;

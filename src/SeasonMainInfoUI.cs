@@ -1,14 +1,8 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using GameTable;
 using Manage;
-using Evt;
 using Unit;
-using GameTable_Fix = GameTable.Fix;
-using GameTable_Const = GameTable.Const;
-using Message;
-using Chat;
 
 /// <summary>
 /// Season status panel that forwards roster, recovery, exit and match actions to its owner through

@@ -1,17 +1,9 @@
-using Hashtable = ExitGames.Client.Photon.Hashtable;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using GameTable;
-using Chat;
 using Manage;
-using Evt;
 using Unit;
-using Battle;
-using Message;
 
-using GameTable_Fix = GameTable.Fix;
-using GameTable_Const = GameTable.Const;
 
 /// <summary>
 /// Lists the missions of one group, using pooled list items.

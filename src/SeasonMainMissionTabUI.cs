@@ -1,16 +1,8 @@
-using Hashtable = ExitGames.Client.Photon.Hashtable;
 using System.Collections;
 using UnityEngine;
-using GameTable;
-using Chat;
 using Manage;
-using Evt;
 using Unit;
-using Battle;
-using Message;
 
-using GameTable_Fix = GameTable.Fix;
-using GameTable_Const = GameTable.Const;
 
 /// <summary>
 /// Three mission tabs whose array order is Team, Pitcher, Batter, matching TabType values minus 1.

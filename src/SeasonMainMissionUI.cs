@@ -2,15 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 using Manage;
-using Evt;
 using Unit;
-using GameTable;
-using Chat;
-using Message;
 
-using Hashtable = ExitGames.Client.Photon.Hashtable;
-using GameTable_Fix = GameTable.Fix;
-using GameTable_Const = GameTable.Const;
 
 
 /// <summary>

@@ -165,7 +165,7 @@ public class SeasonMainScene : SeasonSubScene
 			return Mode.AllStar;
 		} else if (sMgr.GetUserMatchPlay() != null) {
             return Mode.MatchTime;
-        } else if (sMgr.seriesType == SeasonSeries.Pennant) {
+        } else if (sMgr.seriesType == SeasonSeries.PennantRace) {
             return Mode.BreakTime;
         }
 

@@ -59,7 +59,7 @@ public class SeasonMatchPlayingStateUI : UIBase, SeasonStateInfoUI.IAction
 		public void ApplyTeamInfo( Match.TeamInfo teamInfo )
 		{
 			UIUtil.SetLabel( label_FieldType, GetFieldType(teamInfo.fieldType) );
-			UIUtil.SetLabel( label_TeamName, Manage.Utility.GetTeamName( (byte)teamInfo.teamNo ) );
+			UIUtil.SetLabel( label_TeamName, Manage.Utility.GetTeamName( (byte)teamInfo.teamNo, UnitEnum.Language.Korean, UnitEnum.Length.Short ) );
 
 			SetTeamEmblem( texture_TeamLogo, teamInfo.teamID );
 

@@ -268,7 +268,7 @@ public class SeasonMatchResultScene : SeasonSubScene
 
 
         // Team names follow the isCYVERA config: English when set, Korean otherwise.
-        var language = Config.isCYVERA ? UnitEnum.Language.English : UnitEnum.Language.Korea;
+        var language = Config.isCYVERA ? UnitEnum.Language.English : UnitEnum.Language.Korean;
 
 
         if (gameSituation != null)

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// Post-match reward summary: fills one frame per reward source and forwards its button clicks to

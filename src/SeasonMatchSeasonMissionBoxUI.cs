@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// Popup listing the season missions cleared in this match, drawn from a pooled grid.

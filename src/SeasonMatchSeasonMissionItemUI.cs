@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// One row of the cleared mission list: mission text, the player who cleared it, and the reward.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// Top title bar for the result scene; the shared title widget is built under root_title in Init.

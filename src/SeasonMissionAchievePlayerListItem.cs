@@ -1,5 +1,4 @@
 using Manage;
-using Reward;
 using System;
 using UnityEngine;
 

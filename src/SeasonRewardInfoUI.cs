@@ -1,9 +1,5 @@
 using UnityEngine;
 using Manage;
-using Manage.Local;
-using Manage.Facebook;
-using Manage.ContentsData;
-using Manage.Preference;
 
 //시즌 생성 화면의 오른쪽 정보 창 UI
 public class SeasonRewardInfoUI : UIBase

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Net;
-using Net.Protocol;
 using Match;
 using App;
 using Manage;
@@ -526,7 +525,7 @@ public class SeasonSceneProtocol : IProtocol
 			Log.LogStringUtility logStr = new Log.LogStringUtility();
 			if (seasonMgr.isQuickPlay)
 			{
-				ItemTBLData itemData = ItemTBL.GetDataByCategory(Net.Protocol.ITEM_EFFECT_CATEGORY.QuickTicket);
+				ItemTBLData itemData = ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.QuickTicket);
 				if (itemData != null)
 				{
 					logStr.Add("SeasonUseItem", itemData.uID, 1);
@@ -718,7 +717,7 @@ public class SeasonSceneProtocol : IProtocol
 			Log.LogStringUtility logStr = new Log.LogStringUtility();
 			if (seasonMgr.isQuickPlay)
 			{
-				ItemTBLData itemData = ItemTBL.GetDataByCategory(Net.Protocol.ITEM_EFFECT_CATEGORY.QuickTicket);
+				ItemTBLData itemData = ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.QuickTicket);
 				if (itemData != null)
 				{
 					logStr.Add("SeasonUseItem", itemData.uID, 1);
@@ -794,7 +793,7 @@ public class SeasonSceneProtocol : IProtocol
 
 			// Only an End status clears the season data and returns the manager to None. Any other
 			// status stops in the editor through Debug.Break.
-			if (status == (int)SeasonStatus.End)
+			if (status == (int)SeasonStatus.Ending)
 			{
 				seasonMgr.Cleanup();
 				seasonMgr.OnStatus(SeasonStatus.None);
@@ -1057,7 +1056,7 @@ public class SeasonSceneProtocol : IProtocol
 			Log.LogStringUtility logStr = new Log.LogStringUtility();
 			if (seasonMgr.isQuickPlay)
 			{
-				ItemTBLData itemData = ItemTBL.GetDataByCategory(Net.Protocol.ITEM_EFFECT_CATEGORY.QuickTicket);
+				ItemTBLData itemData = ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.QuickTicket);
 				if (itemData != null)
 				{
 					logStr.Add("SeasonUseItem", itemData.uID, 1);

@@ -4,10 +4,7 @@ using Unit;
 
 using Card;
 
-using Resource;
 
-using HUD;
-using Live;
 
 /// <summary>
 /// Card in small form; adds a check mark and roster membership icons to the large-card features.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.ootii.Messages;
 
 /// <summary>
 /// Popup listing up to two comeback packages, indexed by chargeTag.

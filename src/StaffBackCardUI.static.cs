@@ -2,7 +2,6 @@ using UnityEngine;
 
 using Match;
 using Manage;
-using Table;
 
 using StaffCard;
 

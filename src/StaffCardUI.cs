@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 
-using Table;
 
 using StaffCard;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using StaffCard;
-using Table;
 
 public partial class StaffCardUI : UIBase
 {

@@ -1,7 +1,3 @@
-using Datas;
-using Db;
-using ManageAuction;
-using ManageDS;
 using Staff;
 using System;
 using System.Collections.Generic;
@@ -33,9 +29,9 @@ public class StaffDetailInfoUI : UIBase
         public void Init()
         {
             if (null == uiFront)
-                uiFront = UIUtil.GetPrefab(goRoot_Front, prefab_Front);
+                uiFront = UIUtil.GetPrefab<StaffFrontCardUI>(goRoot_Front, prefab_Front);
             if (null == uiBack)
-                uiBack = UIUtil.GetPrefab(goRoot_Back, prefab_Back);
+                uiBack = UIUtil.GetPrefab<StaffBackCardUI>(goRoot_Back, prefab_Back);
         }
 
         /// <summary>

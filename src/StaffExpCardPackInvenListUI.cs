@@ -2,8 +2,7 @@ using Staff.Expup;
 using System;
 using Unit;
 using UnityEngine;
-using BaseBall.Unit;
-using Db;
+using Utility = Staff.Expup.Utility;
 
 /// <summary>
 /// List of exp items for leveling a coach, with filter and sort boxes whose state is kept in

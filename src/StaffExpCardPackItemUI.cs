@@ -1,14 +1,9 @@
 using Staff.Expup;
 using UnityEngine;
 
-using Manage.Local;
-using DataCenter;
-using BaseBall.Unit;
 using Unit;
-using ManageDS;
 using Manage;
 using System;
-using Db;
 
 /// <summary>
 /// One exp item in the list: icon, exp value, name, stack count and the count already used.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Manage.Data;
 using Staff.Expup;
 using UnityEngine;
 

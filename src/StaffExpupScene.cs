@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 using Staff;
 using Staff.Expup;
 
@@ -22,8 +21,8 @@ public class StaffExpupScene : TeamManageSubScene
         // App.Agent, if any.
         setInfo.ResetTargetBase();
 
-        if (App.Agent.isSelStaff)
-            setInfo.SetStaffCard(App.Agent.selBase);
+        if (Staff.App.Agent.isSelStaff)
+            setInfo.SetStaffCard(Staff.App.Agent.selBase);
         
         uiExpupScene = this.sceneUI.ActiveStaffExpupSceneUI();
         if (null != uiExpupScene)
@@ -50,7 +49,7 @@ public class StaffExpupScene : TeamManageSubScene
 
         // Clearing App.Agent on exit keeps a later Enter or Adjust from picking up this staff
         // again.
-        App.Agent.Clear();
+        Staff.App.Agent.Clear();
     }
 
     public override void Adjust()
@@ -59,8 +58,8 @@ public class StaffExpupScene : TeamManageSubScene
 
         setInfo.ResetTargetBase();
 
-        if (App.Agent.isSelStaff)
-            setInfo.SetStaffCard(App.Agent.selBase);
+        if (Staff.App.Agent.isSelStaff)
+            setInfo.SetStaffCard(Staff.App.Agent.selBase);
 
         uiExpupScene.Adjust(setInfo);
     }

@@ -1,4 +1,3 @@
-using GameDataTable;
 using Manager;
 using Staff.App;
 using Staff.Expup;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PelbeTro;
 
 /// <summary>
 /// 선수/감독 필터 공용박스UI

@@ -126,7 +126,7 @@ public class StaffInvenListItemUI : UIBase
         UIUtil.SetActive(sprite_BarCheck, isActive);
     }
 
-    void SetStaff(Staff.StaffBase staff)
+    void SetStaff(StaffBase staff)
     {
         if (null == unit_Staff)
         {
@@ -142,16 +142,16 @@ public class StaffInvenListItemUI : UIBase
 
             switch (staff.enum_position)
             {
-                case Staff.StaffPosition.Manager:
+                case StaffPosition.Manager:
                     nameID = 929727;
                     break;
-                case Staff.StaffPosition.Pitcher:
+                case StaffPosition.Pitcher:
                     nameID = 929728;
                     break;
-                case Staff.StaffPosition.Batter:
+                case StaffPosition.Batter:
                     nameID = 929729;
                     break;
-                case Staff.StaffPosition.Head:
+                case StaffPosition.Head:
                     nameID = 929730;
                     break;
             }
@@ -160,7 +160,7 @@ public class StaffInvenListItemUI : UIBase
         }
     }
 
-    void SetStatAbility(Staff.StaffBase staff)
+    void SetStatAbility(StaffBase staff)
     {
         if (null != label_Ability || null != label_Ability2)
         {
@@ -211,7 +211,7 @@ public class StaffInvenListItemUI : UIBase
         }
     }
 
-    void SetSkillAbility(Staff.StaffBase staff)
+    void SetSkillAbility(StaffBase staff)
     {
         if (null != label_Point)
         {
@@ -261,7 +261,7 @@ public class StaffInvenListItemUI : UIBase
         }
     }
 
-    void SetExp(Staff.StaffBase staff)
+    void SetExp(StaffBase staff)
     {
         // Shows at most two decimals with trailing zeros removed. For example, 12.5 shows as
         // "12.5%" and 40 as "40%".
@@ -299,7 +299,7 @@ public class StaffInvenListItemUI : UIBase
         }
     }
 
-    void SetTraining(Staff.StaffBase staff)
+    void SetTraining(StaffBase staff)
     {
         if (true == staff.isTraining)
         {

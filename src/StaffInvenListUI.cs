@@ -112,7 +112,7 @@ public class StaffInvenListUI : UIBase
       StaffInvenListItemUI item = unit_ScrollView.AddItem<StaffInvenListItemUI>();
 
       if (null != item)
-        item.Apply(items[i], onStaffCheck, onStaffDetail, isSecondInfo ? StaffInvenListItemUI.InfoGroup.SecondSkill : StaffInvenListItemUI.InfoGroup.Quality);
+        item.Apply(items[i], onStaffCheck, onStaffDetail, isSecondInfo ? StaffInvenListItemUI.InfoGroup.TypeB : StaffInvenListItemUI.InfoGroup.TypeA);
     }
 
     unit_ScrollView.Reposition();
@@ -141,7 +141,7 @@ public class StaffInvenListUI : UIBase
       StaffInvenListItemUI item = unit_ScrollView.FindItem<StaffInvenListItemUI>(i);
 
       if (null != item)
-        item.Refresh(isSecondInfo ? StaffInvenListItemUI.InfoGroup.SecondSkill : StaffInvenListItemUI.InfoGroup.Quality);
+        item.Refresh(isSecondInfo ? StaffInvenListItemUI.InfoGroup.TypeB : StaffInvenListItemUI.InfoGroup.TypeA);
     }
   }
 
@@ -157,7 +157,7 @@ public class StaffInvenListUI : UIBase
       StaffInvenListItemUI item = unit_ScrollView.FindItem<StaffInvenListItemUI>(wrapIndex);
 
       if (null != item)
-        item.Apply(items[realIndex], onStaffCheck, onStaffDetail, isSecondInfo ? StaffInvenListItemUI.InfoGroup.SecondSkill : StaffInvenListItemUI.InfoGroup.Quality);
+        item.Apply(items[realIndex], onStaffCheck, onStaffDetail, isSecondInfo ? StaffInvenListItemUI.InfoGroup.TypeB : StaffInvenListItemUI.InfoGroup.TypeA);
     }
   }
 }

@@ -1,9 +1,6 @@
-using DG.Tweening;
 using UnityEngine;
 using System.Collections.Generic;
-using GameTable;
 using Staff;
-using Staff.Table;
 
 /// <summary>
 /// Sub scene for the staff inventory; it turns UI clicks into server requests and owns the shared

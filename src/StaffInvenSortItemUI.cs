@@ -1,5 +1,4 @@
 using UnityEngine;
-using PelbeTro;
 
 public class StaffInvenSortItemUI : FrameFilterSortItem
 {

@@ -1,3 +1,4 @@
+#if STAFFROSTERCARDITEM_STAFFCARD // another copy of StaffRosterCardItem (on StaffCard) that no caller needs: StaffRosterCardItem.cs is the one built
 using UnityEngine;
 
 /// <summary>
@@ -77,3 +78,4 @@ public class StaffRosterCardItem : UIBase
         card.SetSelected(isSelect, selType, isSrc, isDestValid);
     }
 }
+#endif

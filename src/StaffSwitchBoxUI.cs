@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// Dialog that switches a staff member to the other type, showing both cards, the cost and

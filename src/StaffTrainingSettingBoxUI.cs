@@ -1,4 +1,3 @@
-using Dobj;
 using Staff;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PelbeTro;
 
 /// <summary>
 /// 프리미엄 강화, 특훈, 트레이닝, 업그레이드씬

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameBaseData;
-using Datas;
 
 public class StepMissionInfo
 {

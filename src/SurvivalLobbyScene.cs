@@ -8,7 +8,7 @@ public class SurvivalLobbyScene : SurvivalSubScene
 {
     public SurvivalLobbySceneUI ui;
 
-    public SurvivalLobbyScene(SurvivalScene root) : base(root, Type.Lobby, true) { }
+    public SurvivalLobbyScene(SurvivalScene root) : base(root, Type.Lobby, true, true) { }
 
     public override void Enter()
     {

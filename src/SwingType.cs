@@ -31,5 +31,6 @@ public enum SwingType
 	Hut_TL = 30,
 	Hut_TR,
 	Hut_BL,
-	Hut_BR
+	Hut_BR,
+	Homerun_Granny, Kick, Power_2, Hut_HR_7_Bottom, Hut_HR_8_Bottom, Out_1_HitterEventKind, Out_2_HitterEventKind, Out_3_HitterEventKind,
 }

@@ -124,7 +124,7 @@ public class TeamCreateManager : Singleton<TeamCreateManager>
 
 					// Only stats with a positive value are copied, so the card keeps its own value
 					// where the table has 0.
-					for (PlayerAddStat s = PlayerAddStat.P_Stamina; s < PlayerAddStat.StatMax; ++s)
+					for (PlayerAddStat s = PlayerAddStat.P_Stamina; s < PlayerAddStat.Max; ++s)
 					{
 						if (0 < sdata.addStat[(int)s])
 							newbie.stat[s] = sdata.addStat[(int)s];

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Manage.Local;
-using SiegeDB;
 
 //===================================================
 //	[[ Naming ]]

@@ -97,7 +97,7 @@ public static class TeamFactory
                     _team.players[index++] = player;
                 }
             }
-            else if (position == (int)PlayerPosition.CATCHER)
+            else if (position == (int)PlayerPosition.C)
             {
                 // An empty catcher slot in the lineup is filled by the starting pitcher, who also
                 // takes that batting index and position. If no pitcher has pitcherIndex equal to
@@ -681,7 +681,7 @@ public static class TeamFactory
                 if (_array[i].isPitcher)
                     continue;
 
-                if (_array[i].batterPosition != PlayerPosition.CATCHER)
+                if (_array[i].batterPosition != PlayerPosition.C)
                     continue;
 
                 ohter = _array[i].batterIndex;

@@ -1,6 +1,4 @@
-using DG.Tweening;
 using System;
-using app.protocol;
 using UnityEngine;
 
 /// <summary>

@@ -4,16 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-using Device;
-using Network;
-using Drametor.BTM3O.Protocol;
-using WebNet;
-using Manage.Local;
 using Manage.App;
-using Manage.Net;
-using Manage.Record;
-using Manage.Localization;
-using Stage;
 
 public class TeamManageRosterScene : TeamManageSubScene
 {

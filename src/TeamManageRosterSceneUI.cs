@@ -107,11 +107,11 @@ public class TeamManageRosterSceneUI : UIManager
         {
             // The type toggles are used directly with no null check, so all three must be assigned
             // before Apply is called.
-            toggle_Pitcher.value = setInfo.lineupType == Roster.LineupType.Pitcher;
-            toggle_Batter.value = setInfo.lineupType == Roster.LineupType.Batter;
-            toggle_Staff.value = setInfo.lineupType == Roster.LineupType.Staff;
-            UIUtil.SetActive(toggle_DHo, setInfo.lineupType == Roster.LineupType.Batter && Config.isWithoutDH);
-            UIUtil.SetActive(toggle_DHx, setInfo.lineupType == Roster.LineupType.Batter && Config.isWithoutDH);
+            toggle_Pitcher.value = setInfo.lineupType == TeamManage.Roster.LineupType.Pitcher;
+            toggle_Batter.value = setInfo.lineupType == TeamManage.Roster.LineupType.Batter;
+            toggle_Staff.value = setInfo.lineupType == TeamManage.Roster.LineupType.Staff;
+            UIUtil.SetActive(toggle_DHo, setInfo.lineupType == TeamManage.Roster.LineupType.Batter && Config.isWithoutDH);
+            UIUtil.SetActive(toggle_DHx, setInfo.lineupType == TeamManage.Roster.LineupType.Batter && Config.isWithoutDH);
 
             SetToggleDH(setInfo.isDH);
         }
@@ -338,25 +338,25 @@ public class TeamManageRosterSceneUI : UIManager
 
     public void OnSelectSortType()
     {
-        OnSortFilterOpenEvent(Roster.SortFilterOpenType.SortType);
+        OnSortFilterOpenEvent(TeamManage.Roster.SortFilterOpenType.SortType);
     }
 
     public void OnSelectFilterType()
     {
-        OnSortFilterOpenEvent(Roster.SortFilterOpenType.FilterType);
+        OnSortFilterOpenEvent(TeamManage.Roster.SortFilterOpenType.FilterType);
     }
 
     /// <summary>
     /// Color 8 marks the box that is open and color 7 the other. Only one selection background
     /// shows at a time.
     /// </summary>
-    void OnSortFilterOpenEvent(Roster.SortFilterOpenType type)
+    void OnSortFilterOpenEvent(TeamManage.Roster.SortFilterOpenType type)
     {
-        UIUtil.SetColor(sprite_SortIcon, type == Roster.SortFilterOpenType.SortType ? ContentsColorTBL.GetColor(8) : ContentsColorTBL.GetColor(7));
-        UIUtil.SetColor(sprite_FilterIcon, type == Roster.SortFilterOpenType.FilterType ? ContentsColorTBL.GetColor(8) : ContentsColorTBL.GetColor(7));
+        UIUtil.SetColor(sprite_SortIcon, type == TeamManage.Roster.SortFilterOpenType.SortType ? ContentsColorTBL.GetColor(8) : ContentsColorTBL.GetColor(7));
+        UIUtil.SetColor(sprite_FilterIcon, type == TeamManage.Roster.SortFilterOpenType.FilterType ? ContentsColorTBL.GetColor(8) : ContentsColorTBL.GetColor(7));
 
-        UIUtil.SetActive(sprite_SortSelectBG, Roster.SortFilterOpenType.SortType == type);
-        UIUtil.SetActive(sprite_FilterSelectBG, Roster.SortFilterOpenType.FilterType == type);
+        UIUtil.SetActive(sprite_SortSelectBG, TeamManage.Roster.SortFilterOpenType.SortType == type);
+        UIUtil.SetActive(sprite_FilterSelectBG, TeamManage.Roster.SortFilterOpenType.FilterType == type);
     }
 
     void OnSortFilterCloseEvent()

@@ -1135,7 +1135,7 @@ public class TeamManageSceneProtocol : IProtocol
         byte nextEnchantValue = 0;
         long nextPlayerPrice = 0;
 
-        Result ret = GProtocol.OnRecv_A_TEAMCARD_ENCHANT_CARD_PRICE(reader, ref nPlayerID, ref btEnchantValue, ref btPlayerRareType, ref currentPlayerPrice, ref breakValue, ref manageType, ref nextEnchantValue, ref nextPlayerPrice);
+        Result ret = GProtocol.OnRecv_A_TEAMCARD_ENCHANT_CARD_PRICE(reader, ref nPlayerID, ref btEnchantValue, ref btPlayerRareType, ref currentPlayerPrice, ref nextEnchantValue, ref breakValue, ref nextPlayerPrice);
         if (ret.isOK)
         {
             Manage.Utility.RefreshPlayerPrice(nPlayerID, btEnchantValue, btPlayerRareType, currentPlayerPrice);

@@ -34,6 +34,7 @@ public class TeamManageSubScene : IState, TSceneManager<TeamManageSubScene.Type>
         StaffUpgrade,
         StaffTranscent,
         StaffTraining,
+        None,
     }
 
     public TeamManageScene scene { get; private set; }

@@ -8,7 +8,7 @@ public class TeamRecord {
 	/// <param name="_uID">유저 고유번호</param>
 	/// <param name="_tID">팀 고유번호</param>
 	/// <param name="isUser">User인지 구분 (스트릭 생성여부)</param>
-	public TeamRecord(int _uID, int _tID, bool isUser) {
+	public TeamRecord(int _uID, int _tID, bool isUser = false) {
 		userID = _uID;
 		teamID = _tID;
 

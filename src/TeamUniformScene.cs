@@ -1,4 +1,3 @@
-using app.protocol;
 using UnityEngine;
 
 /// <summary>

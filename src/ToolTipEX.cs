@@ -57,7 +57,7 @@ public class ToolTipEX
 	/// <summary>
 	/// The position is set before the text is applied, and the guide is shown last.
 	/// </summary>
-	public void Active(GameObject attach, string desc, UIWidget.Pivot pivot, NGUIText.Alignment arg)
+	public void Active(GameObject attach, string desc, UIWidget.Pivot pivot, NGUIText.Alignment arg = NGUIText.Alignment.Center)
 	{
 		this.attach = attach;
 		if(null != tooltip)

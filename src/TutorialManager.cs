@@ -159,7 +159,7 @@ public partial class TutorialManager : Singleton<TutorialManager>
 #endregion
 
 #region __END__
-    public void End(TutorialInfoTBL.TYPE contents, bool bSuccess)
+    public void End(TutorialInfoTBL.TYPE contents, bool bSuccess = true)
 	{
 		if ( !dicDatas.ContainsKey(contents) )
 		{

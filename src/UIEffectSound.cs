@@ -45,5 +45,6 @@ public enum UIEffectSound
 	Next = 151,
 	Suceess,
 	Failure,
+	TeamPackage26,
 	Max
 }

@@ -91,7 +91,7 @@ public class VersusGameResultItemTBL : Singleton<VersusGameResultItemTBL>, ITabl
 			// A friendly game with any other play type leaves mode at 0, which no row of modes 1
 			// to 4 matches.
 			case Versus.eModeType.Friendly :
-				if(playType == Match.PlayType.Action)
+				if(playType == Match.PlayType.Play)
 					mode = 3;
 				else if(playType == Match.PlayType.Simul)
 					mode = 4;

@@ -1,5 +1,4 @@
 using Manage;
-using Scene;
 
 using System;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using TeamManage;
-using Con = UI.Control;
 
 using Match;
 using Manage;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Con = UI.Control;
-using Con2 = UI.VersusControl;
 
 public class VersusMatchRewardPickUI : UIBase 
 {

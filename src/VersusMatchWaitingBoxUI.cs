@@ -1,8 +1,4 @@
 using System.Collections.Generic;
-using Colosseum.MasterTable;
-using Colosseum.Share;
-using Colosseum.Share.Versus;
-using Colosseum.Utility;
 using UnityEngine;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 
-using Manage.Local;
-using SiegeDB;
 
 public class WatchRankTeam
 {

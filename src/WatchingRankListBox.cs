@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using SiegeDB;
 
 public class WatchingRankInfo
 {

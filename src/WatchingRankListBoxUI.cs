@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Manage.Local;
 using System;
-using SiegeDB;
 
 //===================================================
 //	[[ Naming ]]

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Manage.Local;
-using SiegeDB;
 
 //===================================================
 //	[[ Naming ]]

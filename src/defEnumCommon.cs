@@ -235,6 +235,7 @@ public enum EffectType
     Flash,
     CollisionTarget,
 
+    ThrowPerfect_L, ThrowPerfect_R,
     Max,
 };
 /// <summary>

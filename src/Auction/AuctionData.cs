@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using SimpleDB;
 using System.Collections.Generic;
 
 namespace Auction
@@ -1226,7 +1225,7 @@ namespace Auction
         /// The count is clamped to the byte range. It stays at 255 on a registration and at 0 on a
         /// removal.
         /// </summary>
-        public void SetSellCount(bool IsRegist)
+        public void SetSellCount(bool IsRegist = false)
         {
             if (IsRegist)
             {

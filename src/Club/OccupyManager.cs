@@ -264,7 +264,7 @@ public class OccupyManager {
 			if (buff.IsActiveBuff(data.uID)) {
 				// Only one currency is summed per call. Any moneyType other than GOLD is treated
 				// as cash.
-				if (moneyType == E_GAME_MONEY.GOLD) {
+				if (moneyType == E_GAME_MONEY.eGM_POINT) {
 					goldCost += data.goldValue;
 				}
 				else {
@@ -273,7 +273,7 @@ public class OccupyManager {
 			}
 		}
 		
-		return (moneyType == E_GAME_MONEY.GOLD) ? goldCost : cashCost;
+		return (moneyType == E_GAME_MONEY.eGM_POINT) ? goldCost : cashCost;
 	}
 	public bool IsLakeMoney(E_GAME_MONEY moneyType) {
 		int cost = GetSelectBuffCost(moneyType);

@@ -5,8 +5,6 @@ using UnityEngine;
 
 namespace Club
 {
-	using Collections;
-	using Global;
 
 	public static class Utility
 	{

@@ -2,8 +2,6 @@ using UnityEngine;
 
 namespace Club
 {
-	using Collections;
-	using Global;
 
 	/// <summary>
 	/// Rank and point entry for one uID.

@@ -1,4 +1,3 @@
-using Communication;
 using System.Collections.Generic;
 
 namespace ClubOccupyHistory

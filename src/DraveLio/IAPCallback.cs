@@ -420,9 +420,9 @@ namespace DraveLio
 
                 // Any value outside the three known states is mapped to ERROR, so the cast below
                 // never yields an undefined enum value.
-                if (visibility != (int)PromoVisibility.VISIBILE &&
-                    visibility != (int)PromoVisibility.HIDDEN &&
-                    visibility != (int)PromoVisibility.NOT_AVAILABLE) {
+                if (visibility != (int)PromoVisibility.SHOW &&
+                    visibility != (int)PromoVisibility.HIDE &&
+                    visibility != (int)PromoVisibility.DEFAULT) {
                     visibility = (int)PromoVisibility.ERROR;
                 }
 

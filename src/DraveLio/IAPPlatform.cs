@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using DraveLio.Internal;
 
 namespace DraveLio
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using LitJson;
-using IF;
 
 namespace DraveLio
 {

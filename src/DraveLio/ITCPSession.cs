@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
-using Boomlagoon.JSON;
 
 namespace DraveLio {
     public interface ITCPSession {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Boomlagoon.JSON;
-using IF;
 
 namespace DraveLio {
     public enum GameCenterAuthStatus {

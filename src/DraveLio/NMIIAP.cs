@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
-using IF;
-using iFHTTP;
 
-namespace DraveLio
+namespace DraveLio.Internal
 {
     public interface IIAP
     {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using IF;
-using iFHTTP;
 using LitJson;
 
 namespace DraveLio

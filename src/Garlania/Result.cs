@@ -2,6 +2,9 @@ using System.Text;
 
 namespace Garlania {
     public class Result {
+        public const int Success = 0;
+        public const int Error = -1;
+
         public Result(int errorCode, string errorMsg = "success") {
             this.errorCode = errorCode;
             this.errorMsg = errorMsg;

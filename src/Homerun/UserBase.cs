@@ -94,7 +94,7 @@ public class UserBase : Singleton<UserBase>
 
     public void AddMoney(E_GAME_MONEY type, long addValue)
     {
-        if (type < E_GAME_MONEY.Max)
+        if (type < E_GAME_MONEY.eGM_MAX)
             Money.AddValue(type, addValue);
     }
 

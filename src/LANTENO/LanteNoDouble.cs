@@ -1,7 +1,6 @@
 namespace LANTENO
 {
 	using System.Net.Sockets;
-	using Protocol.LocalHost;
 
 	//--------------------------------------------------------------------------------------------------------------------------------
 	public class LanteNoDouble

@@ -693,7 +693,7 @@ namespace Manage
 		/// when no name mark is asked for and the count is 0, shows the club buff's value instead
 		/// of a name. Every other item falls through to the filter-based text below.
 		/// </summary>
-		public static string GetItemName(int nItemUID, long nItemCount, bool isNameMark = true)
+		public static string GetItemName(int nItemUID, long nItemCount = 0, bool isNameMark = true)
 		{
             ItemTBLData itemData = GetItemData(nItemUID);
 			if (null == itemData) return null;
@@ -1547,7 +1547,7 @@ namespace Manage
 			CheckCondition(NoticeType.Mail, count);
 		}
 
-		public static void CheckNoticeMark_Inventory(bool bActive)
+		public static void CheckNoticeMark_Inventory(bool bActive = true)
 		{
 			notiMarkMgr.OnMarkState(NoticeType.Inventory, bActive);
 			notiMarkMgr.CheckNoticeMark();

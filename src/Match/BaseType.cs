@@ -5,6 +5,7 @@ namespace Match
 	/// </summary>
 	public enum BaseType
 	{
+		None = -1,
 		Base_1,
 		Base_2,
 		Base_3,

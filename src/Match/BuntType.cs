@@ -6,6 +6,7 @@ namespace Match
 	public enum BuntType
 	{
 		Left,
-		Right
+		Right,
+		Normal,
 	}
 }

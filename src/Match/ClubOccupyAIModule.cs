@@ -1,6 +1,5 @@
 namespace Match
 {
-	using DG.Tweening;
 	using UnityEngine;
 
 	/// <summary>

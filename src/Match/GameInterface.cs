@@ -350,7 +350,7 @@ namespace Match
             // Covers 13 consecutive positions starting at eDP_FIRST. Empty positions are skipped.
             for (int i = 0; i < 13; ++i)
             {
-                player = playerMgr.GetPlayer((E_PLAYER_POSITION)((int)E_PLAYER_POSITION.eDP_FIRST + i));
+                player = playerMgr.GetPlayer((E_PLAYER_POSITION)((int)E_PLAYER_POSITION.ePP_P + i));
                 if (player != null)
                 {
                     player.Reset();
@@ -364,7 +364,7 @@ namespace Match
             // Covers the four umpire positions starting at eP_JUDGE_1.
             for (int i = 0; i < 4; ++i)
             {
-                Judge judge = playerMgr.GetJudge((E_PLAYER_POSITION)((int)E_PLAYER_POSITION.eP_JUDGE_1 + i));
+                Judge judge = playerMgr.GetJudge((E_PLAYER_POSITION)((int)E_PLAYER_POSITION.ePP_JUDGE_H + i));
                 if (judge != null)
                 {
                     judge.Reset();
@@ -1081,7 +1081,7 @@ namespace Match
                         // runner standing on 1B.
                         E_PLAYER_POSITION playerRole = playerMgr.runnerMgr.GetRunnerAheadToBase(1);
 
-                        if (playerRole == E_PLAYER_POSITION.eP_NONE)
+                        if (playerRole == E_PLAYER_POSITION.ePP_NONE)
                             playerRole = playerMgr.runnerMgr.GetOnBaseRunner(1);
 
                         Player runner = playerMgr.GetPlayer(playerRole);
@@ -1169,7 +1169,7 @@ namespace Match
                     {
                         E_PLAYER_POSITION playerRole = playerMgr.runnerMgr.GetRunnerAheadToBase(2);
 
-                        if (playerRole == E_PLAYER_POSITION.eP_NONE)
+                        if (playerRole == E_PLAYER_POSITION.ePP_NONE)
                             playerRole = playerMgr.runnerMgr.GetOnBaseRunner(2);
 
                         Player runner = playerMgr.GetPlayer(playerRole);
@@ -1213,7 +1213,7 @@ namespace Match
                     {
                         E_PLAYER_POSITION playerRole = playerMgr.runnerMgr.GetRunnerAheadToBase(3);
 
-                        if (playerRole == E_PLAYER_POSITION.eP_NONE)
+                        if (playerRole == E_PLAYER_POSITION.ePP_NONE)
                             playerRole = playerMgr.runnerMgr.GetOnBaseRunner(3);
 
                         Player runner = playerMgr.GetPlayer(playerRole);

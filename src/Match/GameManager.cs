@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Frontier;
 
 namespace Match
 {
@@ -1579,7 +1578,7 @@ namespace Match
                     {
                         // Only plate-appearance outcomes count as batters faced. Other situation
                         // entries, such as steals, are not counted.
-                        if ((sit.situation == GameSituationType._1B) ||
+                        if ((sit.situation == GameSituationType.HIT) ||
                             (sit.situation == GameSituationType.HIT_2B) ||
                             (sit.situation == GameSituationType.HIT_3B) ||
                             (sit.situation == GameSituationType.HR) ||

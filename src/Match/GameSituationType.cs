@@ -25,6 +25,7 @@ namespace Match
 		TP,
 		CHANGE_IN,
 		CHANGE_OUT,
+		WALKOFF_RUN,
 		Max
 	}
 }

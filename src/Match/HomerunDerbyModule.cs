@@ -3,7 +3,6 @@ namespace Match
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
-	using DG.Tweening;
 	using UnityEngine;
 
 	/// <summary>
@@ -123,7 +122,7 @@ namespace Match
 
 			// Only starts the state machine when no state is set yet, so an existing state is
 			// kept.
-			if( this.gameMgr.GetGameState() == StateType.Null ) this.gameMgr.SetGameState( StateType.MatchInfo );
+			if( this.gameMgr.GetGameState() == StateType.None ) this.gameMgr.SetGameState( StateType.MatchInfo );
 
 			this.hrPoint = new HR_POINT();
 			this.hrDir = new HomerunDir();

@@ -7,6 +7,7 @@ namespace Match
 	/// </summary>
 	public enum PlayModuleType
 	{
+		None = -1,
 		Single = 0,
 		SingleAI,
 		SingleView,
@@ -117,6 +118,7 @@ namespace Match
 	/// </summary>
 	public enum MatchStatus
 	{
+		None = -1,
 		Init,
 		Buff,				// 시작전 버프 입력 대기.
 		Ready,
@@ -156,6 +158,7 @@ namespace Match
 		View,
 		Watch,
 		WatchSimul,
+		Challenge,
 	}
 	public enum PitchRelease
 	{
@@ -191,6 +194,7 @@ namespace Match
 		All = 0,
 		Attack,
 		Defense,
+		AllAuto, PlayClient,
 	}
 
 	public enum StateType
@@ -210,6 +214,7 @@ namespace Match
 		Throw,
 		Hit,
 		ThrowEnd,
+		ThrowReturn,
 		Hold,
 		Control,
 		ControlEnd,
@@ -223,6 +228,7 @@ namespace Match
 		GameEnd,
 		GameExit,	// 게임끝나고 종료
 		WalkOff,
+		Playing, MatchStart, GameContinue, PitchReady, TutorialPitcher,
 		Max
 	}
 }

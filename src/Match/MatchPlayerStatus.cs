@@ -12,6 +12,7 @@ namespace Match
 		Wait,
 		Play,
 		View,
+		Intro,
 		Max
 	}
 }

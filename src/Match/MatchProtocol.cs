@@ -461,7 +461,7 @@ namespace Match
             // reports View. Any other value reports Play and keeps the current module.
             if (module == 1)
             {
-                gameMgr.ChangeModule(gameMgr.isWatch ? PlayModuleType.NetworkWatcher : PlayModuleType.Network);
+                gameMgr.ChangeModule(gameMgr.isWatch ? PlayModuleType.NetworkView : PlayModuleType.Network);
                 OnSend_N_PLAYER_STATUS(MatchPlayerStatus.View);
             }
             else
@@ -1020,7 +1020,7 @@ namespace Match
             { 
                 // A hold on first, second or third runs the pickoff hold instead of a pitch. None
                 // and home plate fall through to a normal throw start.
-                if (gameInfo.holdBase != BaseType.None && gameInfo.holdBase != BaseType.Home_Plate)
+                if (gameInfo.holdBase != BaseType.None && gameInfo.holdBase != BaseType.Base_H)
                 {
                     switch (gameInfo.holdBase)
                     {
@@ -1843,7 +1843,7 @@ namespace Match
         /// <summary>
         /// Send to Server
         /// </summary>
-        public void OnSend_N_MATCH_DEFENDER_BASE_REACH(E_PLAYER_POSITION role, E_PLAYER_POSITION throwErrorPlayer, bool bOut)
+        public void OnSend_N_MATCH_DEFENDER_BASE_REACH(E_PLAYER_POSITION role, E_PLAYER_POSITION throwErrorPlayer, bool bOut = false)
         {
             if (isDefenseControl == false)
                 return;
@@ -1901,7 +1901,7 @@ namespace Match
         /// <summary>
         /// Send to Server
         /// </summary>
-        public void OnSend_N_MATCH_DEFENDER_BASE_TAG(E_PLAYER_POSITION role, E_PLAYER_POSITION throwErrorPlayer, bool bOut)
+        public void OnSend_N_MATCH_DEFENDER_BASE_TAG(E_PLAYER_POSITION role, E_PLAYER_POSITION throwErrorPlayer, bool bOut = false)
         {
             if (isDefenseControl == false)
                 return;
@@ -2197,7 +2197,7 @@ namespace Match
                     Player player = null;
                     for (int i = 0; i < 3; ++i)
                     {
-                        player = gameMgr.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_OneB + i);
+                        player = gameMgr.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_1B + i);
                         if (player != null)
                         {
                             runners[i] = player.playerID;

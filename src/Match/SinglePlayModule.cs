@@ -1,4 +1,3 @@
-using Framework;
 using UnityEngine;
 
 namespace Match
@@ -707,7 +706,7 @@ namespace Match
 
             gameMgr.commentaryMgr.PlayCommentary(CommentatorSoundType.Pitching);
 
-            if (gameInfo.pitchRelease == PitchRelease.Worst)
+            if (gameInfo.pitchRelease == PitchRelease.Fail)
                 gameInterface.OnShowExclamationError(defenseTeam.pitcher);
         }
 
@@ -1316,7 +1315,7 @@ namespace Match
             // compared by its numeric value with this index to record a pickoff.
             for (int i = 0; i < 3; i++)
             {
-                PlayerAIAttack runner = runnerMgr.GetRunner(E_PLAYER_POSITION.ePP_E_1B + i);
+                PlayerAIAttack runner = runnerMgr.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_1B + i);
                 if (runner != null)
                 {
                     // 포스아웃 여부 체크
@@ -1524,7 +1523,7 @@ namespace Match
             // 심판 타격 판정 초기화
             for (int i = 0; i < 3; i++)
             {
-                var judge = gameMgr.playerMgr.GetJudge(E_PLAYER_POSITION.E_JUDGE_HOME + i);
+                var judge = gameMgr.playerMgr.GetJudge(E_PLAYER_POSITION.ePP_JUDGE_H + i);
                 if (judge != null)
                     judge.Reset(true);
             }

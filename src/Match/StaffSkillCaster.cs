@@ -31,7 +31,7 @@ namespace Match
         /// </summary>
         protected virtual bool IsApply_TeamDebuff(StaffSkillInfo skill)
         {
-            Team targetTeam = skill.fieldType == FieldType.Bottom ? gameMgr.homeTeam : gameMgr.awayTeam;
+            Team targetTeam = skill.fieldType == FieldType.Home ? gameMgr.homeTeam : gameMgr.awayTeam;
 
             for (int i = 0; i < targetTeam.sSkillMgr.lstSkills.Count; i++)
             {
@@ -56,7 +56,7 @@ namespace Match
         /// </summary>
         protected virtual bool IsApply_TeamBuff(StaffSkillInfo skill)
         {
-            Team targetTeam = skill.fieldType == FieldType.Bottom ? gameMgr.homeTeam : gameMgr.awayTeam;
+            Team targetTeam = skill.fieldType == FieldType.Home ? gameMgr.homeTeam : gameMgr.awayTeam;
 
             for (int i = 0; i < targetTeam.sSkillMgr.lstSkills.Count; i++)
             {
@@ -80,7 +80,7 @@ namespace Match
         /// </summary>
         protected virtual bool IsApply_PlayerSkill(StaffSkillInfo skill)
         {
-            var team = skill.fieldType == FieldType.Bottom ? gameMgr.homeTeam : gameMgr.awayTeam;
+            var team = skill.fieldType == FieldType.Home ? gameMgr.homeTeam : gameMgr.awayTeam;
             for (int i = 0; i < team.batters.Length; i++)
             {
                 if (team.batters[i] == null) continue;
@@ -105,7 +105,7 @@ namespace Match
         /// </summary>
         protected virtual bool IsApply_OneRunner_MY(StaffSkillInfo skill)
         {
-            var team = skill.fieldType == FieldType.Bottom ? gameMgr.awayTeam : gameMgr.homeTeam;
+            var team = skill.fieldType == FieldType.Home ? gameMgr.awayTeam : gameMgr.homeTeam;
 
             if (gameMgr.attackTeam == team && 2 <= gameMgr.playerMgr.GetRunnerCount())
             {
@@ -120,7 +120,7 @@ namespace Match
         /// </summary>
         protected virtual bool isApply_OneRunner_OP(StaffSkillInfo skill)
         {
-            var team = skill.fieldType == FieldType.Bottom ? gameMgr.homeTeam : gameMgr.awayTeam;
+            var team = skill.fieldType == FieldType.Home ? gameMgr.homeTeam : gameMgr.awayTeam;
 
             if (gameMgr.attackTeam == team && 2 <= gameMgr.playerMgr.GetRunnerCount())
             {
@@ -135,7 +135,7 @@ namespace Match
         /// </summary>
         protected virtual bool IsApply_TwoRunner_MY(StaffSkillInfo skill)
         {
-            var team = skill.fieldType == FieldType.Bottom ? gameMgr.awayTeam : gameMgr.homeTeam;
+            var team = skill.fieldType == FieldType.Home ? gameMgr.awayTeam : gameMgr.homeTeam;
 
             if (gameMgr.attackTeam == team && 2 <= gameMgr.playerMgr.GetRunnerCount())
             {
@@ -147,7 +147,7 @@ namespace Match
 
         protected virtual bool isApply_TwoRunner_OP(StaffSkillInfo skill)
         {
-            var team = skill.fieldType == FieldType.Bottom ? gameMgr.homeTeam : gameMgr.awayTeam;
+            var team = skill.fieldType == FieldType.Home ? gameMgr.homeTeam : gameMgr.awayTeam;
 
             if (gameMgr.attackTeam == team && 2 <= gameMgr.playerMgr.GetRunnerCount())
             {
@@ -163,7 +163,7 @@ namespace Match
         /// </summary>
         protected virtual bool IsApply_ThreeRunner_MY(StaffSkillInfo skill)
         {
-            var team = skill.fieldType == FieldType.Bottom ? gameMgr.awayTeam : gameMgr.homeTeam;
+            var team = skill.fieldType == FieldType.Home ? gameMgr.awayTeam : gameMgr.homeTeam;
 
             if (gameMgr.attackTeam == team && 2 <= gameMgr.playerMgr.GetRunnerCount())
             {
@@ -175,7 +175,7 @@ namespace Match
 
         protected virtual bool isApply_ThreeRunner_OP(StaffSkillInfo skill)
         {
-            var team = skill.fieldType == FieldType.Bottom ? gameMgr.homeTeam : gameMgr.awayTeam;
+            var team = skill.fieldType == FieldType.Home ? gameMgr.homeTeam : gameMgr.awayTeam;
 
             if (gameMgr.attackTeam == team && 2 <= gameMgr.playerMgr.GetRunnerCount())
             {
@@ -190,14 +190,14 @@ namespace Match
         /// </summary>
         protected virtual bool IsApply_AttackTeam_MY(StaffSkillInfo skill)
         {
-            var team = skill.fieldType == FieldType.Bottom ? gameMgr.awayTeam : gameMgr.homeTeam;
+            var team = skill.fieldType == FieldType.Home ? gameMgr.awayTeam : gameMgr.homeTeam;
 
             return gameMgr.attackTeam == team ? true : false;
         }
 
         protected virtual bool IsApply_DefenseTeam_MY(StaffSkillInfo skill)
         {
-            var team = skill.fieldType == FieldType.Bottom ? gameMgr.awayTeam : gameMgr.homeTeam;
+            var team = skill.fieldType == FieldType.Home ? gameMgr.awayTeam : gameMgr.homeTeam;
 
             return gameMgr.defenseTeam == team ? true : false;
         }
@@ -209,7 +209,7 @@ namespace Match
         protected virtual bool IsApply_ScoreOneGapLose_MY(StaffSkillInfo skill)
         {
             GameScore gameScore = gameMgr.gameInfo.gameScore;
-            bool isHome = skill.fieldType == FieldType.Bottom ? true : false;
+            bool isHome = skill.fieldType == FieldType.Home ? true : false;
             int scoreGap = 0;
 
             if (isHome)
@@ -230,7 +230,7 @@ namespace Match
         protected virtual bool IsApply_ScoreThreeGapLose_MY(StaffSkillInfo skill)
         {
             GameScore gameScore = gameMgr.gameInfo.gameScore;
-            bool isHome = skill.fieldType == FieldType.Bottom ? true : false;
+            bool isHome = skill.fieldType == FieldType.Home ? true : false;
             int scoreGap = 0;
 
             if (isHome)
@@ -251,7 +251,7 @@ namespace Match
         protected virtual bool IsApply_ScoreFiveGapLose_MY(StaffSkillInfo skill)
         {
             GameScore gameScore = gameMgr.gameInfo.gameScore;
-            bool isHome = skill.fieldType == FieldType.Bottom ? true : false;
+            bool isHome = skill.fieldType == FieldType.Home ? true : false;
             int scoreGap = 0;
 
             if (isHome)
@@ -273,7 +273,7 @@ namespace Match
         protected virtual bool IsApply_ScoreOneGapWin_MY(StaffSkillInfo skill)
         {
             GameScore gameScore = gameMgr.gameInfo.gameScore;
-            bool isHome = skill.fieldType == FieldType.Bottom ? true : false;
+            bool isHome = skill.fieldType == FieldType.Home ? true : false;
             int scoreGap = 0;
 
             if (isHome)
@@ -294,7 +294,7 @@ namespace Match
         protected virtual bool IsApply_ScoreThreeGapWin_MY(StaffSkillInfo skill)
         {
             GameScore gameScore = gameMgr.gameInfo.gameScore;
-            bool isHome = skill.fieldType == FieldType.Bottom ? true : false;
+            bool isHome = skill.fieldType == FieldType.Home ? true : false;
             int scoreGap = 0;
 
             if (isHome)
@@ -315,7 +315,7 @@ namespace Match
         protected virtual bool IsApply_ScoreFiveGapWin_MY(StaffSkillInfo skill)
         {
             GameScore gameScore = gameMgr.gameInfo.gameScore;
-            bool isHome = skill.fieldType == FieldType.Bottom ? true : false;
+            bool isHome = skill.fieldType == FieldType.Home ? true : false;
             int scoreGap = 0;
 
             if (isHome)
@@ -336,7 +336,7 @@ namespace Match
         /// </summary>
         protected virtual bool IsApply_Pitcher_LeftHand_MY(StaffSkillInfo skill)
         {
-            var myTeam = skill.fieldType == FieldType.Bottom ? gameMgr.awayTeam : gameMgr.homeTeam;
+            var myTeam = skill.fieldType == FieldType.Home ? gameMgr.awayTeam : gameMgr.homeTeam;
             bool isDefenseTeam = gameMgr.defenseTeam == myTeam ? true : false;
 
             if (isDefenseTeam)
@@ -352,7 +352,7 @@ namespace Match
         /// </summary>
         protected virtual bool IsApply_Pitcher_LeftHand_OP(StaffSkillInfo skill)
         {
-            var myTeam = skill.fieldType == FieldType.Bottom ? gameMgr.homeTeam : gameMgr.awayTeam;
+            var myTeam = skill.fieldType == FieldType.Home ? gameMgr.homeTeam : gameMgr.awayTeam;
             bool isDefenseTeam = gameMgr.defenseTeam == myTeam ? true : false;
 
             if (isDefenseTeam)
@@ -368,7 +368,7 @@ namespace Match
         /// </summary>
         protected virtual bool IsApply_Pitcher_RightHand_MY(StaffSkillInfo skill)
         {
-            var myTeam = skill.fieldType == FieldType.Bottom ? gameMgr.awayTeam : gameMgr.homeTeam;
+            var myTeam = skill.fieldType == FieldType.Home ? gameMgr.awayTeam : gameMgr.homeTeam;
             bool isDefenseTeam = gameMgr.defenseTeam == myTeam ? true : false;
 
             if (isDefenseTeam)
@@ -381,7 +381,7 @@ namespace Match
 
         protected virtual bool IsApply_Pitcher_RightHand_OP(StaffSkillInfo skill)
         {
-            var myTeam = skill.fieldType == FieldType.Bottom ? gameMgr.homeTeam : gameMgr.awayTeam;
+            var myTeam = skill.fieldType == FieldType.Home ? gameMgr.homeTeam : gameMgr.awayTeam;
             bool isDefenseTeam = gameMgr.defenseTeam == myTeam ? true : false;
 
             if (isDefenseTeam)
@@ -397,7 +397,7 @@ namespace Match
         /// </summary>
         protected virtual bool IsApply_Batter_LeftHand_MY(StaffSkillInfo skill)
         {
-            var myTeam = skill.fieldType == FieldType.Bottom ? gameMgr.awayTeam : gameMgr.homeTeam;
+            var myTeam = skill.fieldType == FieldType.Home ? gameMgr.awayTeam : gameMgr.homeTeam;
             bool isAttackTeam = gameMgr.attackTeam == myTeam ? true : false;
 
             if (isAttackTeam)
@@ -413,7 +413,7 @@ namespace Match
         /// </summary>
         protected virtual bool IsApply_Batter_LeftHand_OP(StaffSkillInfo skill)
         {
-            var myTeam = skill.fieldType == FieldType.Bottom ? gameMgr.homeTeam : gameMgr.awayTeam;
+            var myTeam = skill.fieldType == FieldType.Home ? gameMgr.homeTeam : gameMgr.awayTeam;
             bool isAttackTeam = gameMgr.attackTeam == myTeam ? true : false;
 
             if (isAttackTeam)
@@ -426,7 +426,7 @@ namespace Match
 
         protected virtual bool IsApply_Batter_RightHand_MY(StaffSkillInfo skill)
         {
-            var myTeam = skill.fieldType == FieldType.Bottom ? gameMgr.awayTeam : gameMgr.homeTeam;
+            var myTeam = skill.fieldType == FieldType.Home ? gameMgr.awayTeam : gameMgr.homeTeam;
             bool isAttackTeam = gameMgr.attackTeam == myTeam ? true : false;
 
             if (isAttackTeam)
@@ -439,7 +439,7 @@ namespace Match
 
         protected virtual bool IsApply_Batter_RightHand_OP(StaffSkillInfo skill)
         {
-            var myTeam = skill.fieldType == FieldType.Bottom ? gameMgr.homeTeam : gameMgr.awayTeam;
+            var myTeam = skill.fieldType == FieldType.Home ? gameMgr.homeTeam : gameMgr.awayTeam;
             bool isAttackTeam = gameMgr.attackTeam == myTeam ? true : false;
 
             if (isAttackTeam)

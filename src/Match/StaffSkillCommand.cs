@@ -89,12 +89,12 @@ namespace Match
 
             if (data.adjustTeam == 1 || data.adjustTeam == 2)
             {
-                lstTeams.Add(userType == FieldType.Bottom ? gameMgr.awayTeam : gameMgr.homeTeam);
+                lstTeams.Add(userType == FieldType.Home ? gameMgr.awayTeam : gameMgr.homeTeam);
             }
 
             if (data.adjustTeam == 1 || data.adjustTeam == 3)
             {
-                lstTeams.Add(userType == FieldType.Bottom ? gameMgr.homeTeam : gameMgr.awayTeam);
+                lstTeams.Add(userType == FieldType.Home ? gameMgr.homeTeam : gameMgr.awayTeam);
             }
 
             return lstTeams;

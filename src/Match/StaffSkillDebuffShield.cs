@@ -12,7 +12,7 @@ namespace Match
         {
          	if(data == null) return;
 
-            var sSkillMgr = userType == FieldType.Bottom ? gameMgr.homeTeam.sSkillMgr : gameMgr.awayTeam.sSkillMgr;
+            var sSkillMgr = userType == FieldType.Home ? gameMgr.homeTeam.sSkillMgr : gameMgr.awayTeam.sSkillMgr;
 
             int iCount = sSkillMgr.lstSkills.Count;
 

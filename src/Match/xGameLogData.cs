@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using AWSSV;
 
 namespace Match
 {

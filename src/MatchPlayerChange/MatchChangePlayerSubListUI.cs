@@ -1,6 +1,5 @@
 using LitJson;
 using Manage;
-using Manage.Sound.Contents;
 using Match;
 using UnityEngine;
 

@@ -98,7 +98,7 @@ namespace MatchPlayerChange
 
             // The warning shows when the player's stat for the position is zero or below.
             // PlayerPosition.NON means there is no target, so the warning is cleared.
-            if (player != null && pos != PlayerPosition.NON)
+            if (player != null && pos != PlayerPosition.None)
             {
                 int posCalc = player.player.playerBase.GetPositionStat(pos);
                 SetPosWarning(((0 < posCalc) ? false : true));

@@ -357,7 +357,7 @@ namespace Net
             }
         }
 
-        private static void OnPack_N_SEASON_INGAME_OPREFRESH(PacketWriter pw, Team team)
+        private static void OnPack_N_SEASON_INGAME_OPREFRESH(PacketWriter pw, Match.Team team)
         {
             // The header is actionCount, but entries are written only for Active or Action skills.
             // The two must agree for the receiver to parse the block.
@@ -464,7 +464,7 @@ namespace Net
                     Player runner = null;
                     for (int i = 0; i < 3; ++i)
                     {
-                        runner = gameMgr.playerMgr.GetPlayer((E_PLAYER_POSITION)((int)E_PLAYER_POSITION.EPP_RUNNER_01 + i));
+                        runner = gameMgr.playerMgr.GetPlayer((E_PLAYER_POSITION)((int)E_PLAYER_POSITION.ePP_RUNNER_1B + i));
                         if (runner != null)
                         {
                             lastPitcher[i] = runner.playerID;
@@ -683,8 +683,8 @@ namespace Net
                 roundResultList.Sort(HRDerbyRoundResult.Compare);
                 foreach (var round in roundResultList)
                 {
-                    var derbyRound = sHRDerbyMgr.rounds.FindRound(round.roundNumber, round.awayNoPlayer, round.homeNoPlayer);
-                    if (derbyRound == null)
+                    var foundRound = sHRDerbyMgr.rounds.FindRound(round.roundNumber, round.awayNoPlayer, round.homeNoPlayer);
+                    if (foundRound == null)
                     {
                         Debug.LogError("!!!--ERROR--!!!");
                         Debug.Break();
@@ -693,10 +693,10 @@ namespace Net
                     {
                         // Stored round results are applied as final home run counts with the rate
                         // fixed at 100.
-                        derbyRound.awayPlayer.SetHomerun(round.awayHRCount, 100f, 0, 0);
-                        derbyRound.homePlayer.SetHomerun(round.homeHRCount, 100f, 0, 0);
-                        derbyRound.OnResult();
-                        sHRDerbyMgr.rounds.SetPlayer(derbyRound);
+                        foundRound.awayPlayer.SetHomerun(round.awayHRCount, 100f, 0, 0);
+                        foundRound.homePlayer.SetHomerun(round.homeHRCount, 100f, 0, 0);
+                        foundRound.OnResult();
+                        sHRDerbyMgr.rounds.SetPlayer(foundRound);
                     }
                 }
                 // On success the sub-code tells the caller the derby state: 1002 means finished

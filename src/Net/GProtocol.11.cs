@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using Net;
-using BridaFen.Outgame;
-using Iocaste;
 
 namespace Net
 {

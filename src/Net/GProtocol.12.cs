@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Garlania.Enum;
-using Garlania.Manager;
 using Garlania.Wrapper;
 using Manage;
 using Net;

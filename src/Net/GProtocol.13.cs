@@ -4,9 +4,7 @@ using UnityEngine.SceneManagement;
 using System.Collections.Generic;
 
 //// Facebook SDK
-using Facebook.Unity;
 
-using Direction = TileMapStage.Direction;
 
 
 namespace Net

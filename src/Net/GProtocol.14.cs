@@ -1,19 +1,17 @@
 using Club;
 using Manage;
 using UnityEngine;
+using Utility = Manage.Utility;
 
 namespace Net
 {
     /// <summary>
     /// 처리에 대한 프로토콜 처리
     /// </summary>
-    public static class GProtocol
+    public static partial class GProtocol
     {
         #region [class]
-        private static NetworkManager netMgr { get { return Singleton<NetworkManager>.Inst; } }
-
-        private static FriendManager friendMgr { get { return Singleton<FriendManager>.Inst; } }
-        private static VersusManager versusMgr { get { return Singleton<VersusManager>.Inst; } }
+        // netMgr, friendMgr and versusMgr are declared with the others in GProtocol.13.cs.
         #endregion
 
         #region [public] 야구장 정보 요청

@@ -977,23 +977,23 @@ namespace Net
             // Every record array is sized by the pitcher type count, and batter records reuse
             // them. ApplyBatterRecord indexes up to the batter type count, so this only holds
             // while that count is no larger than the pitcher one.
-            int[] curRecord = new int[(byte)PitcherRecord.Type.MAX];
-            int[] totalRecord = new int[(byte)PitcherRecord.Type.MAX];
-            int[] regularRecordA = new int[(byte)PitcherRecord.Type.MAX];
-            int[] regularRecordB = new int[(byte)PitcherRecord.Type.MAX];
-            int[] tournamentRecordA = new int[(byte)PitcherRecord.Type.MAX];
-            int[] tournamentRecordB = new int[(byte)PitcherRecord.Type.MAX];
+            int[] curRecord = new int[(byte)PitcherRecord.Type.RecordMax];
+            int[] totalRecord = new int[(byte)PitcherRecord.Type.RecordMax];
+            int[] regularRecordA = new int[(byte)PitcherRecord.Type.RecordMax];
+            int[] regularRecordB = new int[(byte)PitcherRecord.Type.RecordMax];
+            int[] tournamentRecordA = new int[(byte)PitcherRecord.Type.RecordMax];
+            int[] tournamentRecordB = new int[(byte)PitcherRecord.Type.RecordMax];
             // The whole reply is read before the player lookup. A missing card therefore still
             // leaves the reader past this message. There is no leading result code here, unlike
             // the other replies.
             int uID = reader.ReadInt32();
-            for (int index = 0; index < (byte)PitcherRecord.Type.MAX; index++)
+            for (int index = 0; index < (byte)PitcherRecord.Type.RecordMax; index++)
             {
                 // Current-period values come over the wire as 16-bit and are widened to int. The
                 // running totals that follow are full 32-bit.
                 curRecord[index] = reader.ReadInt16();
             }
-            for (int index = 0; index < (byte)PitcherRecord.Type.MAX; index++)
+            for (int index = 0; index < (byte)PitcherRecord.Type.RecordMax; index++)
             {
                 totalRecord[index] = reader.ReadInt32();
             }
@@ -1004,7 +1004,7 @@ namespace Net
             for (int word = 0; word < wordCount; word++)
             {
                 byte gameType = reader.ReadByte();
-                for (int index = 0; index < (byte)PitcherRecord.Type.MAX; index++)
+                for (int index = 0; index < (byte)PitcherRecord.Type.RecordMax; index++)
                 {
                     if (gameType == 0)
                     {
@@ -1022,7 +1022,7 @@ namespace Net
             for (int word = 0; word < wordCount; word++)
             {
                 byte gameType = reader.ReadByte();
-                for (int index = 0; index < (byte)PitcherRecord.Type.MAX; index++)
+                for (int index = 0; index < (byte)PitcherRecord.Type.RecordMax; index++)
                 {
                     if (gameType == 0)
                     {
@@ -1107,7 +1107,7 @@ namespace Net
             // The record takes its identity and base info from the local card, not from the
             // packet. The card must already exist locally.
             record = new PitcherRecord(player.uniqueID, player.playerID);
-            for (int index = 0; index < (byte)PitcherRecord.Type.MAX; index++)
+            for (int index = 0; index < (byte)PitcherRecord.Type.RecordMax; index++)
             {
                 record.SetRecord((PitcherRecord.Type)index, vecRecord[index]);
             }
@@ -1123,7 +1123,7 @@ namespace Net
         private static void ApplyBatterRecord(PlayerBase player, int[] vecRecord, out BatterRecord record)
         {
             record = new BatterRecord(player.uniqueID, player.playerID);
-            for (int index = 0; index < (byte)BatterRecord.Type.MAX; index++)
+            for (int index = 0; index < (byte)BatterRecord.Type.RecordMax; index++)
             {
                 record.SetRecord((BatterRecord.Type)index, vecRecord[index]);
             }

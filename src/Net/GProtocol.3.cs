@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
-using Manage.Local;
 
 namespace Net
 {
@@ -32,7 +31,7 @@ namespace Net
                     {
                         // The runner positions are taken to be consecutive enum values starting at
                         // POSI_RUNNER_1. For example, i = 2 gives runner 3.
-                        player = gameMgr.playerMgr.GetPlayer((E_PLAYER_POSITION)((int)E_PLAYER_POSITION.POSI_RUNNER_1 + i));
+                        player = gameMgr.playerMgr.GetPlayer((E_PLAYER_POSITION)((int)E_PLAYER_POSITION.ePP_RUNNER_1B + i));
                         if (player != null)
                         {
                             playerIDs[i] = player.playerID;

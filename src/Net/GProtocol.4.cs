@@ -1,17 +1,10 @@
 using System.Collections.Generic;
 using Club;
 using UnityEngine;
-using Com.OneStore.PaymentWrapper;
 using System;
-using Manage.Tutorial;
 using Random = UnityEngine.Random;
-using ServerObject;
-using Talk;
-using Task;
-using Com.DRATAZO.GDK;
 using Manage;
-using Manage.Record;
-using JetBrains.Annotations;
+using Utility = Manage.Utility;
 
 namespace Net
 {

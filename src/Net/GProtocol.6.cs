@@ -3,7 +3,6 @@ using System;
 using System.Threading;
 using System.Collections.Generic;
 using LitJson;
-using IFacebook;
 using Garlania.Wrapper;
 
 namespace Net

@@ -1,8 +1,6 @@
 using System.Diagnostics;
 using System.Collections.Generic;
-using Manage.Localization;
 using Debug = UnityEngine.Debug;
-using Handler.UserContext;
 
 namespace Net
 {
@@ -340,7 +338,7 @@ namespace Net
 
                 // The server sends one state byte for every BuffItemEffectType value below Max.
                 // Adding a value to that enum changes how many bytes are read here.
-                for(int i = 0 ; i < (int)BuffItemEffectType.Max ; ++i)
+                for(int i = 0 ; i < (int)BuffItemEffectType.e_MAX ; ++i)
                 {
                     byte state = reader.ReadByte();
                     bool buffState = (state == 1) ? true : false;

@@ -1,6 +1,4 @@
 using System;
-using Utils;
-using GameData;
 using Club;
 
 namespace Net

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
-using Team;
 using Season;
 using Match;
 using Manage;
-using StateSide;
-using StatInfo;
 using UnityEngine;
 using System;
 

@@ -4,10 +4,8 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using LitJson;
-using Util;
 
 using Match = Lance.Match;
-using Utility = Lance.Match.Utility;
 using FieldType = Lance.Match.FieldType;
 
 namespace Net

@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using Garlania.Service;
 using Garlania.Service.Patch;
-using Garlania.Assetbundle;
-using AssetBundles;
 using Garlania;
 using Manage;
-using Database;
 using Result = Net.Result;
 
 namespace Net
@@ -284,8 +281,8 @@ namespace Net
             for(int i = 0; i < nTeamDeck; i++)
             {
                 int rosterIndex = reader.ReadByte();
-                Roster roster = rosterMgr.BuildRoster(rosterIndex);
-                OnRead_TEAMDECK(reader, ref roster.teamDeckIDs);
+                Roster deckRoster = rosterMgr.BuildRoster(rosterIndex);
+                OnRead_TEAMDECK(reader, ref deckRoster.teamDeckIDs);
             }
 
             // card
@@ -310,7 +307,7 @@ namespace Net
 
                 // The fields above are always read, even when BuildCard returns null, so the
                 // reader stays aligned for the next card.
-                PlayerBase player = cardMgr.BuildCard(playerID, uniqueID, playerpos, tradeHistoryCount);
+                PlayerBase player = cardMgr.BuildCard(uniqueID, playerID, playerpos, tradeHistoryCount);
                 if(player != null)
                 {
 					player.trainingEXP = trnExp;

@@ -670,7 +670,7 @@ namespace Net
                     Match.Player player = null;
                     for (int i = 0; i < 3; i++)
                     {
-                        player = gameMgr.playerMgr.GetPlayer((E_PLAYER_POSITION)((int)E_PLAYER_POSITION.RUNNER_1B + i));
+                        player = gameMgr.playerMgr.GetPlayer((E_PLAYER_POSITION)((int)E_PLAYER_POSITION.ePP_RUNNER_1B + i));
                         if (player != null)
                         {
                             pitcherRunnerIDs[i] = player.playerID;

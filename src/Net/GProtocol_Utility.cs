@@ -1,12 +1,8 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Common;
 using Manage;
 using Manager;
-using SimLite;
-using Config;
-using Lib;
 
 namespace Net
 {

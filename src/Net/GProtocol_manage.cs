@@ -1,13 +1,7 @@
 using UnityEngine;
 using Net;
 using System.Collections.Generic;
-using Manage.Localization;
 using Manage;
-using Manage.Ad;
-using Manage.Pack;
-using Manage.Helper;
-using IGAWorksSDK;
-using FTSSDK;
 
 namespace Net
 {

@@ -16,10 +16,10 @@ namespace Net
             loadDataCount = 0;
         }
 
-        public static void OnLogin(bool value)
+        public static void OnLogin(bool bLogin = true)
         {
-            LOG("Login : {0} > {1}", isLogin, value);
-            isLogin = value;
+            LOG("Login : {0} > {1}", isLogin, bLogin);
+            isLogin = bLogin;
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace Net
         /// Adds to the current count through OnLoadDataCount, so the result is logged and wraps
         /// like a direct set.
         /// </summary>
-        public static byte OnAddLoadDataCount(int value)
+        public static byte OnAddLoadDataCount(int value = 1)
         {
             OnLoadDataCount(loadDataCount + value);
             return loadDataCount;

@@ -2,7 +2,6 @@ namespace PlayerEquipManage
 {
   using System.Collections.Generic;
 
-  using GameDefine;
 
   using TeamManage.Equip;
 
@@ -56,7 +55,7 @@ namespace PlayerEquipManage
     public TeamManage.PlayerSetInfo playerSetInfo;
     public RosterType rosterFilterType { get { return playerSetInfo.rosterType; } }
     public PlayerFilterType posFilterType { get { return playerSetInfo.filterType; } }
-    public PlayerSortType playerSortType { get { return playerSetInfo.sortType; } }
+    public TeamManage.Equip.PlayerSortType playerSortType { get { return playerSetInfo.sortType; } }
 
     public SetInfo()
     {
@@ -92,7 +91,7 @@ namespace PlayerEquipManage
     }
 
     // 선수 장비 List Sort 타입 셋
-    public void SetSortType( PlayerSortType type )
+    public void SetSortType( TeamManage.Equip.PlayerSortType type )
     {
       playerSetInfo.SetSortType(type);
     }

@@ -68,6 +68,11 @@ namespace TORRALOR
 		{
 			return value ^ 2154768063195136021L;
 		}
+
+		// Secure-variable data type the TorraLor* holders create their handle with; the values are those of NM_SECUREVAR_TYPE.
+		public enum E_NMSS_SV_DATA_TYPE { NMSS_SV_SHORT = (int)NM_SECUREVAR_TYPE.S_SHORT, NMSS_SV_INT = (int)NM_SECUREVAR_TYPE.S_INT, NMSS_SV_LONG = (int)NM_SECUREVAR_TYPE.S_LONG, NMSS_SV_FLOAT = (int)NM_SECUREVAR_TYPE.S_FLOAT, NMSS_SV_DOUBLE = (int)NM_SECUREVAR_TYPE.S_DOUBLE }
+		public static long ctsvar(E_NMSS_SV_DATA_TYPE type) { return ctsvar((int)type); }
+		public static long ctsvarsp(E_NMSS_SV_DATA_TYPE type) { return ctsvarsp((int)type); }
 	}
 	
 	/// <summary>

@@ -101,7 +101,7 @@ namespace TeamManage
         /// The lineup type and DH are saved only when force is true. Otherwise the values already
         /// stored in PlayerPrefs are used and the arguments are ignored.
         /// </summary>
-        public SetInfo(ContentsType type, int _rosterNo, Roster.LineupType _lineupType, bool bDHo, bool force = false )
+        public SetInfo(ContentsType type, int _rosterNo, Roster.LineupType _lineupType, bool bDHo = false, bool force = false )
         {
             this.contentsType = type;
             this.rosterNo = _rosterNo;

@@ -70,7 +70,7 @@ namespace Unit
         /// </summary>
         /// <param name="item">アイテム情報</param>
         /// <param name="bNameMark">強化、錬成表示</param>
-        public void Apply(Manage.ItemUnitEx item, bool bNameMark, bool bShowBG = false)
+        public void Apply(ItemUnitEx item, bool bNameMark, bool bShowBG = false)
         {
             Apply(item.itemID, item.itemCount, bNameMark, bShowBG);
         }
@@ -113,7 +113,7 @@ namespace Unit
             }
 
             // The count defaults to 0 when not given.
-            slot.Apply(new Manage.ItemUnitEx(uID, count), bNameMark, bShowBG);
+            slot.Apply(new ItemUnitEx(uID, count), bNameMark, bShowBG);
             return true;
         }
 
@@ -130,7 +130,7 @@ namespace Unit
             return ApplyItem(root.gameObject, uID, count, bNameMark, bShowBG);
         }
 
-        public static bool ApplyItem(GameObject root, Manage.ItemUnitEx item, bool bNameMark, bool bShowBG = false)
+        public static bool ApplyItem(GameObject root, ItemUnitEx item, bool bNameMark, bool bShowBG = false)
         {
             return ApplyItem(root, item.itemID, item.itemCount, bNameMark, bShowBG);
         }
@@ -138,7 +138,7 @@ namespace Unit
         /// <summary>
         /// A null root returns false with no log.
         /// </summary>
-        public static bool ApplyItem(MonoBehaviour root, Manage.ItemUnitEx item, bool bNameMark, bool bShowBG = false)
+        public static bool ApplyItem(MonoBehaviour root, ItemUnitEx item, bool bNameMark, bool bShowBG = false)
         {
             if(null == root)
             {

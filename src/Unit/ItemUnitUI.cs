@@ -44,7 +44,7 @@ namespace Unit
         public interface ToolTip
         {
             /// <summary>ツールチップの表示</summary>
-            void Show(Manage.ItemUnit item, GameObject go, float showTime = float.MaxValue);
+            void Show(ItemUnit item, GameObject go, float showTime = float.MaxValue);
             void Hide();
 
         }
@@ -70,7 +70,7 @@ namespace Unit
         /// <summary>
         /// Starts as an empty item so a tooltip shown before Apply still has a non-null item.
         /// </summary>
-        Manage.ItemUnit  item_Unit = new Manage.ItemUnit();
+        ItemUnit  item_Unit = new ItemUnit();
 
         // プロパティ
         public EquipBase equipBase { get; private set; }
@@ -117,7 +117,7 @@ namespace Unit
         /// This overload keeps the current viewer and tooltip. onClick is always overwritten, so
         /// passing null clears an earlier handler.
         /// </summary>
-        public static ItemUnitUI Apply(GameObject goParent, Manage.ItemUnit item, Action onClick = null)
+        public static ItemUnitUI Apply(GameObject goParent, ItemUnit item, Action onClick = null)
         {
             ItemUnitUI ui = Active(goParent);
 
@@ -130,7 +130,7 @@ namespace Unit
             return ui;
         }
 
-        public static ItemUnitUI Apply(GameObject goParent, Manage.ItemUnit item, Viewer viewer, ToolTip tooltip = null, Action onClick = null)
+        public static ItemUnitUI Apply(GameObject goParent, ItemUnit item, Viewer viewer, ToolTip tooltip = null, Action onClick = null)
         {
             ItemUnitUI ui = Active(goParent);
 
@@ -148,7 +148,7 @@ namespace Unit
             return ui;
         }
 
-        public static ItemUnitUI Apply(GameObject goParent, Manage.ItemUnit item, Viewer viewer, UIResc icon, ToolTip tooltip = null, Action onClick = null)
+        public static ItemUnitUI Apply(GameObject goParent, ItemUnit item, Viewer viewer, UIResc icon, ToolTip tooltip = null, Action onClick = null)
         {
             ItemUnitUI ui = Active(goParent);
 
@@ -168,7 +168,7 @@ namespace Unit
 
         public static ItemUnitUI Apply(GameObject goParent, EquipBase equipBase, Viewer viewer, UIResc icon, ToolTip tooltip = null, Action onClick = null)
         {
-            return Apply(goParent, new Manage.ItemUnit(equipBase), viewer, icon, tooltip, onClick);
+            return Apply(goParent, new ItemUnit(equipBase), viewer, icon, tooltip, onClick);
         }
 
         //==========
@@ -244,7 +244,7 @@ namespace Unit
             this.item_Viewer = viewer;
         }
 
-        public void SetToolTip(ToolTip tooltip, bool isForce = false)
+        public void SetToolTip(ToolTip tooltip = null, bool isForce = false)
         {
             // Passing the same tooltip again does nothing unless isForce is true.
             if (isForce || item_ToolTip != tooltip)
@@ -275,7 +275,7 @@ namespace Unit
         /// 適用する.
         /// </summary>
         /// <param name="item">アイテム.</param>
-        public void Apply(Manage.ItemUnit item, bool enableOption = false)
+        public void Apply(ItemUnit item, bool enableOption = false)
         {
             // Stored so the tooltip can show this item later.
             this.item_Unit = item;

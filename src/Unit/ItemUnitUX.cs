@@ -41,7 +41,7 @@ namespace Unit
 			}
 		}
 		//--------------------------------------------------------------------
-		public void		Apply(ItemUnit item, bool check, bool enableOption = false)
+		public void		Apply(ItemUnit item, bool check = true, bool enableOption = false)
 		{
 			if (gcItemUnit == null)
 				return;

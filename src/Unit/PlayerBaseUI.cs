@@ -71,7 +71,7 @@ namespace Unit
             SetPlayerMonthly(playerBase, (UnitEnum.Size.Small == monthly.enum_MonthlySize)?true:false);
 			// Current shows the position the player is set at now; any other setting falls back to
 			// the main position. Only English selects the English position name.
-			SetPlayerPosition((UnitEnum.Position.Current == position.enum_PosType)? playerBase.position : playerBase.mainPosition, (UnitEnum.Language.English == position.enum_Language)? true : false);
+			SetPlayerPosition((UnitEnum.PositionType.LineupPos == position.enum_PosType)? playerBase.position : playerBase.mainPosition, (UnitEnum.Language.English == position.enum_Language)? true : false);
         }
 
 		#region User Settings.

@@ -1,4 +1,3 @@
-using DataAccess;
 using System;
 using System.Text;
 using Unit.UnitSub;

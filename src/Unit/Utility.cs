@@ -1,5 +1,3 @@
-using DataAccess;
-using Lua;
 using System.Text;
 using UnityEngine;
 

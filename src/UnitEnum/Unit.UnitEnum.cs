@@ -59,7 +59,8 @@ namespace UnitEnum
     public enum TeamSymbol
     {
         Symbol_32,
-        Symbol_64
+        Symbol_64,
+        SIMPLE_SYVIZO, SIMPLE_OSEN,
     };
 
     public enum TeamEmblem
@@ -93,6 +94,7 @@ namespace UnitEnum
 		B_Defense,
 		B_Throw,
 		B_Contact,
+		B_Range, B_Control,
 		Max
     }
 
@@ -162,6 +164,7 @@ namespace UnitEnum
         /// room before 200.
         /// </summary>
         P_MaxRange,
+        Max,
     }
 
     /// <summary>

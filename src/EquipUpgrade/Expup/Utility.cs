@@ -1,6 +1,5 @@
 using UnityEngine;
 using Manage;
-using Db;
 using TeamManage.Equip;
 
 namespace EquipUpgrade.Expup

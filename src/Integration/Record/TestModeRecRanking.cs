@@ -217,7 +217,7 @@ public class IntegrationRecRanking {
     }
 
 
-    public System.Collections.Generic.List<BatterRecord> GetBatterRecordRanking( UnitEnum.PlayerRecord type, bool isRequireBats, bool isSkipValidCheck ) {
+    public System.Collections.Generic.List<BatterRecord> GetBatterRecordRanking( UnitEnum.PlayerRecord type, bool isRequireBats, bool isSkipValidCheck = false ) {
         System.Collections.Generic.List<BatterRecord> records;
         // A failed ranking only logs a warning. Callers get the empty list back, never null.
         if( false == GetBatterRecordRanking( type, isRequireBats, isSkipValidCheck, out records ) )

@@ -1,8 +1,3 @@
-using DG.Tweening;
-using Welrivia.Localization;
-using AssetBundles;
-using GameBetting.Protocol;
-using App.Utility;
 
 namespace Manage.App
 {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Roulette.UI;
-using Roulette.Fsm;
 
 namespace Roulette.App
 {

@@ -1,5 +1,4 @@
 using System.Text;
-using GameBetting.Protocol;
 
 namespace Season.App
 {

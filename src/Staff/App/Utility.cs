@@ -1,5 +1,4 @@
 using Manage.App;
-using Protocol;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -146,7 +145,7 @@ namespace Staff.App
 						string year = Manage.Utility.GetPlayerSubYear(staff.data.year);
 						// The team name is always requested in Korean short form, whatever the
 						// game language is.
-						string team = Manage.Utility.GetTeamName((byte)staff.teamNO, Protocol.UnitEnum.Language.Korean, Protocol.UnitEnum.Length.Short);
+						string team = Manage.Utility.GetTeamName((byte)staff.teamNO, UnitEnum.Language.Korean, UnitEnum.Length.Short);
 						string txtShort = Manage.Utility.GetString(925301);
 						int nEffectCount = 0;
 						int nProcCount = 0;

@@ -3,7 +3,8 @@ namespace Staff.Expup
 	public enum ExpModeType
     {
         CardPack,
-        StaffCard
+        StaffCard,
+        Success,
     };
 
     /// <summary>

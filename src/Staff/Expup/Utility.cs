@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using GameDataTable;
 using Manager;
 
 namespace Staff.Expup

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Manage;
-using Manage.Local;
 
 namespace TeamManage.Awaken
 {

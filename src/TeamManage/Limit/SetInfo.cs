@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Define;
 using Manage;
-using Manage.Table;
 
 namespace TeamManage.Limit
 {

@@ -74,6 +74,7 @@ namespace TeamManage.Roster
 		Usable,
         PosPitcher,
         PosBatter,
+		Off, In,
     }
 
 	/// <summary>

@@ -1,4 +1,3 @@
-using Gaia.Data;
 using System;
 
 namespace Unit.UnitSub

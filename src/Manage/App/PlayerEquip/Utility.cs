@@ -1,5 +1,3 @@
-using BaseData;
-using TBL;
 using Manage;
 
 namespace Manage.App.PlayerEquip {
@@ -171,7 +169,7 @@ public static class Utility
 		case 2: return bPitcher ? EquipType.PitcherBubblegum : EquipType.BatterDefGlove;
 		case 3: return bPitcher ? EquipType.PitcherGoggles : EquipType.BatterGoggles;
 		case 4: return bPitcher ? EquipType.PitcherSpikes : EquipType.BatterSpikes;
-		case 5: return bPitcher ? EquipType.PitcherRosinbag : EquipType.BatterBat;
+		case 5: return bPitcher ? EquipType.PitcherRosinbag : EquipType.Bat;
 		}
 		
 		return EquipType.None;

@@ -1,0 +1,391 @@
+using UnityEngine;
+using System.Collections.Generic;
+using Net;
+
+/// <summary>
+/// Club Scene에 대한 프로토콜 관리자. Requests of the club screens go to the game server (club
+/// connect, create, search, members, occupy war records, club shop) or to the club server
+/// (community, chat, notices, occupy parties). Answers with a reader in GProtocol are read here and
+/// the club screen is refreshed; everything else goes to GlobalProtocol.
+/// </summary>
+public class ClubSceneProtocol : IProtocol
+{
+    ClubScene scene { get; set; }
+    NetworkManager netMgr { get { return Singleton<NetworkManager>.Inst; } }
+    ClubManager clubMgr { get { return Singleton<ClubManager>.Inst; } }
+
+    #region IProtocol
+    public bool Initialize(IScene obj)
+    {
+        scene = obj as ClubScene;
+        if (null == scene)
+        {
+            Debug.LogError("[PROTOCOL] Club scene object failed!");
+            return false;
+        }
+
+        netMgr.CallBackRecv(OnRecvMessage);
+        netMgr.CallBackRecvCx(OnRecvMessageCx);
+        return true;
+    }
+
+    public void Destroy()
+    {
+        scene = null;
+
+        netMgr.CallBackRecv(GlobalProtocol.OnRecvMessage);
+        netMgr.CallBackRecvCx(GlobalProtocol.OnRecvMessageCX);
+    }
+    #endregion
+
+    void Refresh()
+    {
+        if (null != scene && null != scene.sceneMgr)
+        {
+            scene.RefreshUI();
+        }
+    }
+
+    void Report(string what, Result ret)
+    {
+        if (!ret.isOK)
+        {
+            Debug.LogWarningFormat("[CLUB] {0} : {1}", what, ret);
+        }
+        Refresh();
+    }
+
+    #region Receive
+    public void OnRecvMessage(PROTOCOL_TYPE pType, PacketRead reader)
+    {
+        switch (pType)
+        {
+            case PROTOCOL_TYPE.A_CLUB_CONNECT: OnRecv_A_CLUB_CONNECT(reader); break;
+            case PROTOCOL_TYPE.A_CLUB_CREATE: OnRecv_A_CLUB_CREATE(reader); break;
+            case PROTOCOL_TYPE.E_CLUB_JOIN_FINISH: OnRecv_E_CLUB_JOIN_FINISH(reader); break;
+            case PROTOCOL_TYPE.A_CLUB_QUIT: OnRecv_A_CLUB_QUIT(reader); break;
+            case PROTOCOL_TYPE.E_CLUB_EXPELLED: OnRecv_E_CLUB_EXPELLED(reader); break;
+            case PROTOCOL_TYPE.A_CLUB_SEARCH: { SearchResultInfo info; Report("search", GProtocol.OnRecv_A_CLUB_SEARCH(reader, out info)); } break;
+            case PROTOCOL_TYPE.A_CLUB_MYCLUB_INFO: OnRecv_MainInfo("myclub", GProtocol.OnRecv_A_CLUB_MYCLUB_INFO(reader)); break;
+            case PROTOCOL_TYPE.A_CLUB_MEMBER_SYNC: OnRecv_MainInfo("member sync", GProtocol.OnRecv_A_CLUB_MEMBER_SYNC(reader)); break;
+            case PROTOCOL_TYPE.A_CLUB_MEMBER_INFO: { GProtocol.MemberWeeklyInfos infos = null; Report("member info", GProtocol.OnRecv_A_CLUB_MEMBER_INFO(reader, ref infos)); } break;
+            case PROTOCOL_TYPE.A_CLUB_JOIN_SEND_INFO: { SearchResultInfo info; Report("join send info", GProtocol.OnRecv_A_CLUB_JOIN_SEND_INFO(reader, out info)); } break;
+            case PROTOCOL_TYPE.A_CLUB_JOIN_RECV_INFO: { byte pageNO; Report("join recv info", GProtocol.OnRecv_A_CLUB_JOIN_RECV_INFO(reader, out pageNO)); } break;
+            case PROTOCOL_TYPE.A_CLUB_JOIN_RECV_CONFIRM: { int userIndex; Report("join confirm", GProtocol.OnRecv_A_CLUB_JOIN_RECV_CONFIRM(reader, out userIndex)); } break;
+            case PROTOCOL_TYPE.A_CLUB_JOIN_RECV_DENY: Report("join deny", GProtocol.OnRecv_A_CLUB_JOIN_RECV_DENY(reader)); break;
+            case PROTOCOL_TYPE.A_CLUB_INVITE_RECV_INFO: { SearchResultInfo info; Report("invite recv info", GProtocol.OnRecv_A_CLUB_INVITE_RECV_INFO(reader, out info)); } break;
+            case PROTOCOL_TYPE.A_CLUB_MEMBER_EXPEL: { string name; int userIndex; Report("expel", GProtocol.OnRecv_A_CLUB_MEMBER_EXPEL(reader, out name, out userIndex)); } break;
+            case PROTOCOL_TYPE.A_CLUB_MEMBER_LEVEL_CHANGE: Report("level change", GProtocol.OnRecv_A_CLUB_MEMBER_LEVEL_CHANGE(reader)); break;
+            case PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_END: Report("occupy match end", GProtocol.OnRecv_A_CLUB_OCCUPY_MATCH_END(reader)); break;
+            case PROTOCOL_TYPE.A_SHOP_CLUB_LIST: Report("club shop", GProtocol.OnRecv_A_SHOP_CLUB_LIST(reader)); break;
+            default: GlobalProtocol.OnRecvMessage(pType, reader); break;
+        }
+    }
+
+    public void OnRecvMessageCx(PROTOCOL_TYPE_CX pType, PacketRead reader)
+    {
+        switch (pType)
+        {
+            case PROTOCOL_TYPE_CX.A_CLUB_USERJOIN: OnRecv_A_CLUB_USERJOIN(reader); break;
+            case PROTOCOL_TYPE_CX.A_CLUB_COMMUNITY_INFO: OnRecv_MainInfo("community", GProtocol.OnRecv_A_CLUB_COMMUNITY_INFO(reader)); break;
+            case PROTOCOL_TYPE_CX.A_CLUB_REGIST_NOTICE: Report("notice", GProtocol.OnRecv_A_CLUB_REGIST_NOTICE(reader)); break;
+            case PROTOCOL_TYPE_CX.E_CLUB_NOTICE: Report("notice", GProtocol.OnRecv_E_CLUB_NOTICE(reader)); break;
+            case PROTOCOL_TYPE_CX.A_CLUB_CHAT: Report("chat", GProtocol.OnRecv_A_CLUB_CHAT(reader)); break;
+            case PROTOCOL_TYPE_CX.E_CLUB_CHAT: Report("chat", GProtocol.OnRecv_E_CLUB_CHAT(reader)); break;
+            case PROTOCOL_TYPE_CX.A_CLUB_NEWSFEED_INFO: Report("newsfeed", GProtocol.OnRecv_A_CLUB_NEWSFEED_INFO(reader)); break;
+            case PROTOCOL_TYPE_CX.A_CLUB_ONLINE_MEMBER: Report("online member", GProtocol.OnRecv_A_CLUB_ONLINE_MEMBER(reader)); break;
+            case PROTOCOL_TYPE_CX.E_CLUB_NEW_MEMBERJOIN: Report("new member", GProtocol.OnRecv_E_CLUB_NEW_MEMBERJOIN(reader)); break;
+            case PROTOCOL_TYPE_CX.E_CLUB_OTHER_MEMBER_EXPEL: Report("member expelled", GProtocol.OnRecv_E_CLUB_OTHER_MEMBER_EXPEL(reader)); break;
+            case PROTOCOL_TYPE_CX.A_CLUB_BUFF_CHANGE_CONFIRM: Report("buff change", GProtocol.OnRecv_A_CLUB_BUFF_CHANGE_CONFIRM(reader)); break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_LIST: Report("party list", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_LIST(reader)); break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_DETAIL: { int fieldIdx; OccupyParty party; Report("party detail", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_DETAIL(reader, out fieldIdx, out party)); } break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST: { int fieldIdx, slotIdx; Report("party regist", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_REGIST(reader, out fieldIdx, out slotIdx)); } break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST_CANCLE: { int fieldIdx, slotIdx; Report("party regist cancel", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_REGIST_CANCLE(reader, out fieldIdx, out slotIdx)); } break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_SEND: { int fieldIdx, slotIdx, userKey, registSec; Report("party change", GProtocol.OnRecv_A_CLUB_OCCUPY_CHANGE_SEND(reader, out fieldIdx, out slotIdx, out userKey, out registSec)); } break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_CANCLE: { int fieldIdx, slotIdx, userKey; Report("party change cancel", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_CANCEL(reader, out fieldIdx, out slotIdx, out userKey)); } break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_CONFIRM: { int fieldIdx, slotIdx, userKey, destFieldIdx; Report("party change confirm", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_CONFIRM(reader, out fieldIdx, out slotIdx, out userKey, out destFieldIdx)); } break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_DENY: { int fieldIdx, slotIdx, userKey; Report("party change deny", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_DENY(reader, out fieldIdx, out slotIdx, out userKey)); } break;
+            default: GlobalProtocol.OnRecvMessageCX(pType, reader); break;
+        }
+    }
+
+    /// <summary>The club main screen counts its three opening answers (club, members, community).</summary>
+    void OnRecv_MainInfo(string what, Result ret)
+    {
+        if (!ret.isOK)
+        {
+            Debug.LogWarningFormat("[CLUB] {0} : {1}", what, ret);
+        }
+        ClubInterface.RefreshMainScene();
+    }
+
+    /// <summary>On success the club server's address has come: connect to it and join as a member.</summary>
+    void OnRecv_A_CLUB_CONNECT(PacketRead reader)
+    {
+        Result ret = GProtocol.OnRecv_A_CLUB_CONNECT(reader);
+        WaitingUI.Active(false);
+        if (ret.isOK)
+        {
+            netMgr.ConnectToServerEx(OnCServerConnectResult, SERVER_TYPE.CSERVER);
+            netMgr.CallBackRecvCx(OnRecvMessageCx);
+        }
+        else
+        {
+            ClubInterface.OnErrorMoveToMainMenu(912104, -1);
+        }
+    }
+
+    public void OnCServerConnectResult(NetworkResult result)
+    {
+        if (false == result.bResult)
+        {
+            ClubInterface.OnErrorMoveToMainMenu(912104, -1);
+            return;
+        }
+        GProtocol.OnSend_R_CLUB_USERJOIN(Singleton<ServiceModule>.Inst.GetPID(), BuildConfig.VersionName, (byte)BuildConfig.buildMarket, clubMgr.clubBase.clubKey);
+    }
+
+    void OnRecv_A_CLUB_USERJOIN(PacketRead reader)
+    {
+        Result ret = GProtocol.OnRecv_A_CLUB_USERJOIN(reader);
+        if (ret.isOK)
+        {
+            ClubInterface.OnEnterCompelte();
+            ClubInterface.OnConnectComplete();
+        }
+        else
+        {
+            netMgr.Disconnect(SERVER_TYPE.CSERVER);
+            ClubInterface.OnErrorMoveToMainMenu(912104, -1);
+        }
+    }
+
+    /// <summary>A club made by this player: it is a member now, so the club server is joined.</summary>
+    void OnRecv_A_CLUB_CREATE(PacketRead reader)
+    {
+        Result ret = GProtocol.OnRecv_A_CLUB_CREATE(reader);
+        if (ret.isOK)
+        {
+            ClubInterface.OnConnectCServer();
+        }
+        else
+        {
+            Report("create", ret);
+        }
+    }
+
+    /// <summary>A join request was accepted: the club is entered as after a create.</summary>
+    void OnRecv_E_CLUB_JOIN_FINISH(PacketRead reader)
+    {
+        int clubKey;
+        Result ret = GProtocol.OnRecv_E_CLUB_JOIN_FINISH(reader, out clubKey);
+        if (ret.isOK)
+        {
+            ClubInterface.OnConnectCServer();
+        }
+    }
+
+    void OnRecv_A_CLUB_QUIT(PacketRead reader)
+    {
+        int clubKey;
+        Result ret = GProtocol.OnRecv_A_CLUB_QUIT(reader, out clubKey);
+        if (ret.isOK)
+        {
+            netMgr.Disconnect(SERVER_TYPE.CSERVER);
+            ClubInterface.OnMoveSubScene(ClubSceneState.Search);
+        }
+        else
+        {
+            Report("quit", ret);
+        }
+    }
+
+    void OnRecv_E_CLUB_EXPELLED(PacketRead reader)
+    {
+        GProtocol.OnRecv_E_CLUB_EXPELLED(reader);
+        netMgr.Disconnect(SERVER_TYPE.CSERVER);
+        ClubInterface.OnMoveSubScene(ClubSceneState.Search);
+    }
+    #endregion
+
+    #region Send : game server (GProtocol)
+    public void OnSend_R_CLUB_CONNECT() { WaitingUI.Active(true); GProtocol.OnSend_R_CLUB_CONNECT(); }
+    public void OnSend_R_CLUB_CREATE(string name, string introduce, int emblemKey, byte joinType, byte accessType, int overall, int nationNO) { GProtocol.OnSend_R_CLUB_CREATE(name, introduce, emblemKey, joinType, accessType, (byte)overall, (byte)nationNO); }
+    public void OnSend_R_CLUB_SEARCH(string name, byte level, byte filterType, byte sortType, int pageNO) { GProtocol.OnSend_R_CLUB_SEARCH(name, level, filterType, sortType, (byte)pageNO); }
+    public void OnSend_N_CLUB_JOIN_SEND(int clubKey, string userDesc, byte overall) { GProtocol.OnSend_N_CLUB_JOIN_SEND(clubKey, userDesc, overall); }
+    public void OnSend_R_CLUB_JOIN_SEND_INFO() { GProtocol.OnSend_R_CLUB_JOIN_SEND_INFO(); }
+    public void OnSend_R_CLUB_JOIN_SEND_CANCEL(int clubKey) { GProtocol.OnSend_R_CLUB_JOIN_SEND_CANCEL(clubKey); }
+    public void OnSend_R_CLUB_JOIN_RECV_INFO(ClubMemberLevel authLevel, int pageNO) { GProtocol.OnSend_R_CLUB_JOIN_RECV_INFO((byte)authLevel, (byte)pageNO); }
+    public void OnSend_R_CLUB_JOIN_RECV_CONFIRM(int userKey, ClubMemberLevel authLevel) { GProtocol.OnSend_R_CLUB_JOIN_RECV_CONFIRM(userKey, (byte)authLevel); }
+    public void OnSend_R_CLUB_JOIN_RECV_DENY(List<int> userKeys, ClubMemberLevel authLevel) { GProtocol.OnSend_R_CLUB_JOIN_RECV_DENY(userKeys, (byte)authLevel); }
+    public void OnSend_R_CLUB_INVITE_RECV_INFO() { GProtocol.OnSend_R_CLUB_INVITE_RECV_INFO(); }
+    public void OnSend_R_CLUB_MYCLUB_INFO() { GProtocol.OnSend_R_CLUB_MYCLUB_INFO(); }
+    public void OnSend_R_CLUB_MEMBER_INFO(int userKey) { GProtocol.OnSend_R_CLUB_MEMBER_INFO(userKey); }
+    public void OnSend_R_CLUB_MEMBER_LEVEL_CHANGE(int userKey, ClubMemberLevel myAuthLevel, ClubMemberLevel authLevel) { GProtocol.OnSend_R_CLUB_MEMBER_LEVEL_CHANGE((byte)myAuthLevel, userKey, (byte)authLevel); }
+    public void OnSend_R_CLUB_QUIT() { GProtocol.OnSend_R_CLUB_QUIT(); }
+    public void OnSend_R_CLUB_BUFF_INFO() { GProtocol.OnSend_R_CLUB_BUFF_INFO(); }
+    public void OnSend_R_CLUB_OCCUPY_MATCH_END(int stadiumID, int homeScore, int awayScore) { GProtocol.OnSend_R_CLUB_OCCUPY_MATCH_END(stadiumID, homeScore, awayScore); }
+    public void OnSend_R_CLUB_OCCUPY_RECORD_CLUB(int prevRecord) { GProtocol.OnSend_R_CLUB_OCCUPY_RECORD_CLUB(prevRecord); }
+    public void OnSend_R_CLUB_OCCUPY_RECORD_I(int prevRecord) { GProtocol.OnSend_R_CLUB_OCCUPY_RECORD_I(prevRecord); }
+    public void OnSend_R_CLUB_OCCUPY_RECORD_STADIUM(int prevRecord, int stadiumID) { GProtocol.OnSend_R_CLUB_OCCUPY_RECORD_STADIUM(prevRecord, stadiumID); }
+    public void OnSend_R_SHOP_CLUB_LIST(GoodsCategory category) { GProtocol.OnSend_R_SHOP_CLUB_LIST((byte)category); }
+
+    public bool OnSend_N_CLUB_OCCUPY_MATCH_TURNEND()
+    {
+        return GProtocol.OnSend_N_CLUB_OCCUPY_MATCH_TURNEND(Match.Instance.gameMgr.gameKeeper).isOK;
+    }
+    #endregion
+
+    #region Send : club server (GProtocol)
+    public void OnSend_R_CLUB_COMMUNITY_INFO(int clubKey) { GProtocol.OnSend_R_CLUB_COMMUNITY_INFO(clubKey); }
+    public void OnSend_R_CLUB_CHAT(int clubKey, ClubMemberLevel authLevel, string desc) { GProtocol.OnSend_R_CLUB_CHAT(clubKey, (byte)authLevel, desc); }
+    public void OnSend_R_CLUB_REGIST_NOTICE(int clubKey, ClubMemberLevel authLevel, string desc, byte slotIndex) { GProtocol.OnSend_R_CLUB_REGIST_NOTICE(clubKey, (byte)authLevel, desc, slotIndex); }
+    public void OnSend_R_CLUB_NEWSFEED_INFO(int clubKey, int pageNO) { GProtocol.OnSend_R_CLUB_NEWSFEED_INFO(clubKey, (byte)pageNO); }
+    public void OnSend_R_CLUB_BUFF_CHANGE_CONFIRM(byte clubLevel, byte authLevel, byte slotIdx, int buffID, byte useCount) { GProtocol.OnSend_R_CLUB_BUFF_CHANGE_CONFIRM(authLevel, slotIdx, buffID, useCount); }
+    public void OnSend_R_CLUB_OCCUPY_PARTY_LIST() { GProtocol.OnSend_R_CLUB_OCCUPY_PARTY_LIST(); }
+    public void OnSend_R_CLUB_OCCUPY_PARTY_DETAIL(int fieldIdx) { GProtocol.OnSend_R_CLUB_OCCUPY_PARTY_DETAIL(fieldIdx); }
+    public void OnSend_R_CLUB_OCCUPY_PARTY_REGIST(int fieldIdx, int slotIdx) { GProtocol.OnSend_R_CLUB_OCCUPY_PARTY_REGIST(fieldIdx, slotIdx); }
+    public void OnSend_R_CLUB_OCCUPY_PARTY_REGIST_CANCLE() { GProtocol.OnSend_R_CLUB_OCCUPY_PARTY_REGIST_CANCLE(); }
+    public void OnSend_R_CLUB_OCCUPY_CHANGE_SEND(int fieldIdx, int slotIdx) { GProtocol.OnSend_R_CLUB_OCCUPY_CHANGE_SEND(fieldIdx, slotIdx); }
+    public void OnSend_R_CLUB_OCCUPY_PARTY_CHANGE_CANCEL() { GProtocol.OnSend_R_CLUB_OCCUPY_PARTY_CHANGE_CANCEL(); }
+    public void OnSend_R_CLUB_OCCUPY_PARTY_CHANGE_CONFIRM() { GProtocol.OnSend_R_CLUB_OCCUPY_PARTY_CHANGE_CONFIRM(); }
+    public void OnSend_R_CLUB_OCCUPY_PARTY_CHANGE_DENY() { GProtocol.OnSend_R_CLUB_OCCUPY_PARTY_CHANGE_DENY(); }
+    public void OnSend_R_CLUB_OCCUPY_PARTYMATCH_INFO(int stadiumID) { GProtocol.OnSend_R_CLUB_OCCUPY_PARTYMATCH_INFO(stadiumID); }
+    public void OnSend_R_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH(int stadiumID, int fieldIdx, int level, int matchCount) { GProtocol.OnSend_R_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH(stadiumID, fieldIdx, level, matchCount); }
+    #endregion
+
+    #region Send : requests written here (the body is the caller's arguments in order)
+    /// <summary>
+    /// These requests have no answer reader in the client yet, so they take no lock and show no
+    /// waiting overlay: a missing answer leaves the screen usable.
+    /// </summary>
+    static bool Send(PacketWriter packet, bool toClubServer)
+    {
+        return toClubServer ? packet.SendPacketCx(false) : packet.SendPacketEx(false);
+    }
+
+    PacketWriter Game(PROTOCOL_TYPE id) { return netMgr.PacketEx(id, PACKET_ENCRYPT_TYPE.pET_NONE); }
+
+    public void OnSend_R_CLUB_ATTENDANCE_INFO() { Send(Game(PROTOCOL_TYPE.R_CLUB_ATTENDANCE_INFO), false); }
+
+    public void OnSend_R_CLUB_ATTENDANCE_RECV()
+    {
+        PacketWriter p = netMgr.PacketEx(PROTOCOL_TYPE_CX.R_CLUB_ATTENDANCE_RECV);
+        p.Serialize(clubMgr.clubBase.clubKey);
+        Send(p, true);
+    }
+
+    public void OnSend_R_CLUB_BUFF_SHOP_INFO() { Send(Game(PROTOCOL_TYPE.R_CLUB_BUFF_SHOP_INFO), false); }
+
+    public void OnSend_R_CLUB_BUFF_SHOP_BUY(GoodsData goods, ClubMemberLevel authLevel)
+    {
+        PacketWriter p = Game(PROTOCOL_TYPE.R_CLUB_BUFF_SHOP_BUY);
+        p.Serialize(goods != null ? goods.goodsID : 0);
+        p.Serialize((byte)authLevel);
+        Send(p, false);
+    }
+
+    public void OnSend_R_CLUB_INFO_CHANGE(int authLevel, string name, string desc, int emblemKey, int joinType, int accessType, int nationNO)
+    {
+        PacketWriter p = Game(PROTOCOL_TYPE.R_CLUB_INFO_CHANGE);
+        p.Serialize((byte)authLevel);
+        p.Serialize(name);
+        p.Serialize(desc);
+        p.Serialize(emblemKey);
+        p.Serialize((byte)joinType);
+        p.Serialize((byte)accessType);
+        p.Serialize((byte)nationNO);
+        Send(p, false);
+    }
+
+    public void OnSend_R_CLUB_MEMBER_LIST(int clubKey)
+    {
+        PacketWriter p = Game(PROTOCOL_TYPE.R_CLUB_MEMBER_LIST);
+        p.Serialize(clubKey);
+        Send(p, false);
+    }
+
+    public void OnSned_R_CLUB_MEMBER_EXPEL(int userKey, ClubMemberLevel authLevel)
+    {
+        PacketWriter p = Game(PROTOCOL_TYPE.R_CLUB_MEMBER_EXPEL);
+        p.Serialize((byte)authLevel);
+        p.Serialize(userKey);
+        Send(p, false);
+    }
+
+    public void OnSend_R_CLUB_MONEY_DONATE_INFO() { Send(Game(PROTOCOL_TYPE.R_CLUB_MONEY_DONATE_INFO), false); }
+
+    public void OnSend_R_CLUB_MONEY_DONATE(int gold, int cash, int cp, int exp)
+    {
+        PacketWriter p = Game(PROTOCOL_TYPE.R_CLUB_MONEY_DONATE);
+        p.Serialize(gold);
+        p.Serialize(cash);
+        p.Serialize(cp);
+        p.Serialize(exp);
+        Send(p, false);
+    }
+
+    public void OnSend_R_CLUB_TOP_RANK(int pageNO)
+    {
+        PacketWriter p = Game(PROTOCOL_TYPE.R_CLUB_TOP_RANK);
+        p.Serialize((byte)pageNO);
+        Send(p, false);
+    }
+
+    public void OnSend_R_CLUB_OCCUPY_INFO() { Send(Game(PROTOCOL_TYPE.R_CLUB_OCCUPY_INFO), false); }
+
+    public void OnSend_R_CLUB_OCCUPY_DETAIL(int stadiumID)
+    {
+        PacketWriter p = Game(PROTOCOL_TYPE.R_CLUB_OCCUPY_DETAIL);
+        p.Serialize(stadiumID);
+        Send(p, false);
+    }
+
+    public void OnSend_R_CLUB_OCCUPY_REGIST(int stadiumID, int level)
+    {
+        PacketWriter p = Game(PROTOCOL_TYPE.R_CLUB_OCCUPY_REGIST);
+        p.Serialize(stadiumID);
+        p.Serialize((byte)level);
+        Send(p, false);
+    }
+
+    public void OnSend_R_CLUB_OCCUPY_MATCH_LOAD(int stadiumID)
+    {
+        PacketWriter p = Game(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_LOAD);
+        p.Serialize(stadiumID);
+        Send(p, false);
+    }
+
+    public void OnSend_R_CLUB_OCCUPY_PARTYMATCH_BLIND_OFF(int stadiumID, int fieldIdx, int slotIdx)
+    {
+        PacketWriter p = Game(PROTOCOL_TYPE.R_CLUB_OCCUPY_PARTYMATCH_BLIND_OFF);
+        p.Serialize(stadiumID);
+        p.Serialize((byte)fieldIdx);
+        p.Serialize((byte)slotIdx);
+        Send(p, false);
+    }
+
+    public void OnSend_R_CLUB_OCCUPY_MATCH_START(int stadiumID, int slotIdx, int playRoster, Match.PlayType playType, Match.PlayStyle playStyle, int passInning, int itemUniqueID, List<int> buffs)
+    {
+        PacketWriter p = Game(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_START);
+        p.Serialize(stadiumID);
+        p.Serialize((byte)slotIdx);
+        p.Serialize((byte)playRoster);
+        p.Serialize((byte)playType);
+        p.Serialize((byte)playStyle);
+        p.Serialize((byte)passInning);
+        p.Serialize(itemUniqueID);
+        p.Serialize((byte)(buffs != null ? buffs.Count : 0));
+        if (buffs != null)
+        {
+            foreach (int buff in buffs)
+            {
+                p.Serialize(buff);
+            }
+        }
+        Send(p, false);
+    }
+
+    public void OnSend_R_HOTTIME_INFO() { Send(Game(PROTOCOL_TYPE.R_HOTTIME_INFO), false); }
+    #endregion
+}

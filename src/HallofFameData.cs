@@ -1,0 +1,6 @@
+/// <summary>
+/// One hall of fame ranking kind.
+/// </summary>
+public class HallofFameData
+{
+}

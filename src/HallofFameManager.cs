@@ -1,0 +1,6 @@
+/// <summary>
+/// Hall of fame rankings.
+/// </summary>
+public class HallofFameManager : Singleton<HallofFameManager>
+{
+}

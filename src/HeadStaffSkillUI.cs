@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// The skills of a head coach card by slot, each marked active when the roster's manager makes it
+/// work (Staff.Utility.IsActiveHeaderStaffSkill).
+/// </summary>
+public class HeadStaffSkillUI : UIBase
+{
+	public Unit.StaffSkillUI[] uiSkills = new Unit.StaffSkillUI[0];
+	public GameObject[] goActive = new GameObject[0];
+
+	public void Apply(StaffBase staff, int rosterNum) { Show(staff, rosterNum); }
+
+	/// <summary>As Apply, for a card compared against the one in the roster slot.</summary>
+	public void ApplyByCompare(StaffBase staff, int rosterNum) { Show(staff, rosterNum); }
+
+	private void Show(StaffBase staff, int rosterNum)
+	{
+		for (int i = 0; i < uiSkills.Length; ++i)
+		{
+			StaffSkillUnit unit = (null != staff && null != staff.skill) ? staff.skill.FindToSlot(i) : null;
+			bool has = null != unit && null != unit.tblData;
+			UIUtil.SetActive(uiSkills[i], has);
+			if (has) uiSkills[i].Apply(unit.tblData);
+			if (i < goActive.Length) UIUtil.SetActive(goActive[i], has && Staff.Utility.IsActiveHeaderStaffSkill(i, staff, rosterNum));
+		}
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Which hall of fame ranking a reply is about.
+/// </summary>
+public class HofRankTypeInfo
+{
+}

@@ -1,0 +1,10 @@
+namespace Homerun
+{
+	/// <summary>
+	/// The running special ball event of the homerun mode.
+	/// </summary>
+	public class SpecialBallEventInfo
+	{
+	}
+
+}

@@ -1,0 +1,10 @@
+namespace Homerun
+{
+	/// <summary>
+	/// The weekly rank reward of the homerun mode.
+	/// </summary>
+	public class WeeklyRewardInfo
+	{
+	}
+
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// State of the homerun mode.
+/// </summary>
+public class HomerunManager : Singleton<HomerunManager>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Ranking of the season homerun derby.
+/// </summary>
+public class HomerunRankers
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A versus mode screen part that shows a mode.
+/// </summary>
+public interface IVersusMode
+{
+}

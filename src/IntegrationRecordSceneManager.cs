@@ -1,0 +1,6 @@
+/// <summary>
+/// Registers the integrated record sub-scenes.
+/// </summary>
+public class IntegrationRecordSceneManager : TSceneManager<IntegrationRecordSubScene.Type>
+{
+}

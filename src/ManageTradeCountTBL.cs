@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Trade values by trade count (트레이드 횟수별 수치). No screen looks rows up yet: each row is kept as its numeric cells, in file order.
+/// </summary>
+public class ManageTradeCountTBL : Singleton<ManageTradeCountTBL>, ITable
+{
+	private List<int[]> lstData = new List<int[]>();
+
+	public override string ToString()
+	{
+		return string.Format("ManageTradeCountTBL({0})", lstData.Count);
+	}
+
+	public bool Initialize()
+	{
+		return LoadData("TBL", "ManageTradeCountTBL");
+	}
+
+	public void Destroy()
+	{
+		lstData.Clear();
+	}
+
+	bool LoadData(string path, string file)
+	{
+		TableReader reader = new TableReader();
+		if (!reader.Open(path, file, false))
+			return false;
+
+		string[] cells;
+		while (reader.ReadLine(out cells))
+			lstData.Add(System.Array.ConvertAll(cells, int.Parse));
+		reader.Close();
+		return true;
+	}
+
+	public static List<int[]> GetDataList()
+	{
+		return Inst.lstData;
+	}
+}

@@ -1,0 +1,6 @@
+namespace Match
+{
+	public class AIPlayerFunction
+	{
+	}
+}

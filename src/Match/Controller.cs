@@ -1,0 +1,9 @@
+namespace Match
+{
+	/// <summary>
+	/// One input controller of a match; GameController holds one per side.
+	/// </summary>
+	public class Controller
+	{
+	}
+}

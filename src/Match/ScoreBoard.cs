@@ -1,0 +1,52 @@
+namespace Match
+{
+	/// <summary>
+	/// Runs of one team per inning. Innings are 1-based (1..size); out-of-range innings read as 0
+	/// and are not written.
+	/// </summary>
+	public class ScoreBoard
+	{
+		readonly int[] scores;
+
+		public ScoreBoard(int size)
+		{
+			scores = new int[size < 0 ? 0 : size];
+		}
+
+		public int size { get { return scores.Length; } }
+
+		public int total
+		{
+			get { int sum = 0; foreach (int s in scores) sum += s; return sum; }
+		}
+
+		public int GetScore(int inning)
+		{
+			return (0 < inning && inning <= scores.Length) ? scores[inning - 1] : 0;
+		}
+
+		public void SetScore(int inning, int score)
+		{
+			if (0 < inning && inning <= scores.Length)
+				scores[inning - 1] = score;
+		}
+
+		public void AddScore(int inning, int value)
+		{
+			if (0 < inning && inning <= scores.Length)
+				scores[inning - 1] += value;
+		}
+
+		public void Reset()
+		{
+			for (int i = 0; i < scores.Length; ++i) scores[i] = 0;
+		}
+
+		public ScoreBoard Clone()
+		{
+			ScoreBoard board = new ScoreBoard(scores.Length);
+			scores.CopyTo(board.scores, 0);
+			return board;
+		}
+	}
+}

@@ -1,0 +1,13 @@
+namespace Match
+{
+	/// <summary>
+	/// A single match the user only watches: both sides are played by the AI, as in the AI module.
+	/// </summary>
+	public class SingleViewPlayModule : SingleAIPlayModule
+	{
+		public override PlayModuleType GetModuleType()
+		{
+			return PlayModuleType.SingleView;
+		}
+	}
+}

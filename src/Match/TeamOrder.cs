@@ -1,0 +1,9 @@
+namespace Match
+{
+	public enum TeamOrder
+	{
+		AWAY = 0,
+		HOME,
+		MAX
+	}
+}

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+
+namespace Net
+{
+	/// <summary>Equipment put on or taken off a player card.</summary>
+	public class PlayerEquipResultInfo
+	{
+		public PlayerBase player;
+		public int equipType;
+		public EquipBase eqBase;
+		public List<int> lstUnequipItemID;
+
+		public PlayerEquipResultInfo(PlayerBase player)
+		{
+			this.player = player;
+		}
+
+		public void OnEquip(int type, EquipBase equip)
+		{
+			equipType = type;
+			eqBase = equip;
+		}
+
+		public void UnEquip(int type, int itemID)
+		{
+			if (lstUnequipItemID == null)
+			{
+				lstUnequipItemID = new List<int>();
+			}
+			lstUnequipItemID.Add(itemID);
+		}
+	}
+}

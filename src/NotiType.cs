@@ -1,0 +1,9 @@
+/// <summary>
+/// The kind of a message box, which picks its title look.
+/// </summary>
+public enum NotiType
+{
+	Notification = 0,
+	Question,
+	Alert,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Player inventory sub-scene of team management.
+/// </summary>
+public class PlayerInvenScene : TeamManageSubScene
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Player trade sub-scene of team management.
+/// </summary>
+public class PlayerTradeScene : TeamManageSubScene
+{
+}

@@ -1,0 +1,10 @@
+/// <summary>Row of the option card pack rules: which option filters a pack offers and the discount of each.</summary>
+public class RulePlayerOptionData
+{
+	public int uID;
+	public byte optionType;
+	public int leagueSale;
+	public int divisionSale;
+	public int positionSale;
+	public int overallSale;
+}

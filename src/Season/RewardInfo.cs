@@ -1,0 +1,10 @@
+namespace Season
+{
+	/// <summary>
+	/// Rewards of the last season match.
+	/// </summary>
+	public class RewardInfo
+	{
+	}
+
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A row of the season action point reward table.
+/// </summary>
+public class SeasonActionPointRewardData
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A row of the season default stat raise table.
+/// </summary>
+public class SeasonDefaultUpStatData
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A row of the season match mission table.
+/// </summary>
+public class SeasonGameMissionData
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Season homerun derby rewards by homerun count of a level.
+/// </summary>
+public class SeasonHomerunNumberRewards
+{
+}

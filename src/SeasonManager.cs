@@ -1,0 +1,6 @@
+/// <summary>
+/// State of the running season.
+/// </summary>
+public class SeasonManager : Singleton<SeasonManager>
+{
+}

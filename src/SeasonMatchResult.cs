@@ -1,0 +1,6 @@
+/// <summary>
+/// Result of one season match.
+/// </summary>
+public class SeasonMatchResult
+{
+}

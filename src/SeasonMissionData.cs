@@ -1,0 +1,6 @@
+/// <summary>
+/// A row of the season mission table.
+/// </summary>
+public class SeasonMissionData
+{
+}

@@ -1,0 +1,101 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Root MonoBehaviour of the season mode. It owns the protocol handler, the sub-scene manager and
+/// the scene UI, and asks the server for the season state on start.
+/// </summary>
+public class SeasonScene : MonoBehaviour, IScene
+{
+	public SeasonSceneProtocol sceneProtocol { get; private set; }
+	public SeasonSceneManager sceneMgr { get; private set; }
+	public SeasonSceneUI sceneUI { get; private set; }
+
+	public SeasonManager seasonMgr { get { return Singleton<SeasonManager>.Inst; } }
+
+	void Start()
+	{
+		AppScene.Push(this);
+		Initialize();
+	}
+
+	void OnDestroy()
+	{
+		if (sceneProtocol != null) { sceneProtocol.Destroy(); sceneProtocol = null; }
+		if (sceneMgr != null) { sceneMgr.Destroy(); sceneMgr = null; }
+		if (sceneUI != null) { sceneUI = null; MainUI.CleanUIs(); }
+	}
+
+	void Update()
+	{
+		if (sceneMgr != null) sceneMgr.Update();
+	}
+
+	bool Initialize()
+	{
+		sceneProtocol = new SeasonSceneProtocol();
+		sceneProtocol.Initialize(this);
+
+		sceneMgr = new SeasonSceneManager();
+		sceneMgr.Initialize(this);
+
+		sceneUI = MainUI.ActiveUI<SeasonSceneUI>(UI.SeasonScene, new UIResc("Season/SeasonSceneUI"));
+
+		MainTopUI.Active();
+
+		// The season state decides the first sub-scene (load, create or main).
+		sceneProtocol.OnSend_R_SEASON_INFO();
+		return true;
+	}
+
+	public bool OnBack()
+	{
+		if (sceneMgr == null) return false;
+		return sceneMgr.OnBack();
+	}
+
+	public bool OnMove(int subScene)
+	{
+		return sceneMgr != null;
+	}
+
+	/// <summary>
+	/// Pennant rounds are advanced by asking the server for the next round; a forced call also
+	/// reloads the season when the schedule is already over.
+	/// </summary>
+	public void OnNextRound(bool force)
+	{
+		if (sceneProtocol == null) return;
+		if (force || seasonMgr.isValid) sceneProtocol.OnSend_R_SEASON_ROUND();
+		else sceneProtocol.OnSend_R_SEASON_INFO();
+	}
+
+	/// <summary>
+	/// Shows the other matches of the round that has just been played.
+	/// </summary>
+	public void OnOpenMatchesResultBox()
+	{
+		Season.MatchPlaying matchPlaying = seasonMgr.GetMatchPlaying();
+		if (matchPlaying == null) return;
+
+		List<SeasonMatchOtherRecordBoxUI.Result> lResult = new List<SeasonMatchOtherRecordBoxUI.Result>();
+		foreach (Season.MatchPlay mp in matchPlaying.roundMatches)
+		{
+			if (mp.isUserMatch || !mp.IsExitsResult()) continue;
+			SeasonMatchOtherRecordBoxUI.Result result = new SeasonMatchOtherRecordBoxUI.Result();
+			result.awayTeamNo = Manage.Utility.GetTeamNoFromTeamID(mp.awayTeamID);
+			result.homeTeamNo = Manage.Utility.GetTeamNoFromTeamID(mp.homeTeamID);
+			result.awayScore = mp.matchResult.awayScore;
+			result.homeScore = mp.matchResult.homeScore;
+			result.winPitcherID = mp.matchResult.winPitcherUID;
+			result.losePitcherID = mp.matchResult.losePitcherUID;
+			lResult.Add(result);
+		}
+		if (lResult.Count > 0) SeasonMatchOtherRecordBoxUI.Open(lResult, seasonMgr.roundNumber);
+	}
+
+	public void OnSendPlayerRecharter(List<int> uIDs)
+	{
+		if (sceneProtocol != null) sceneProtocol.OnSend_R_TEAMCARD_RECHARTER(uIDs);
+	}
+}

@@ -1,0 +1,8 @@
+namespace Staff
+{
+	public enum MoveActionType
+	{
+		None = 0,
+		Expup,
+	}
+}

@@ -1,0 +1,10 @@
+namespace TurnVersus
+{
+	/// <summary>
+	/// A turn versus match.
+	/// </summary>
+	public class MatchInfo
+	{
+	}
+
+}

@@ -1,0 +1,10 @@
+namespace TurnVersus
+{
+	/// <summary>
+	/// A turn versus match with its turn state.
+	/// </summary>
+	public class MatchInfoEx
+	{
+	}
+
+}

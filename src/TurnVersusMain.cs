@@ -1,0 +1,6 @@
+/// <summary>
+/// Turn versus lobby sub-scene.
+/// </summary>
+public class TurnVersusMain : TurnVersusSubScene
+{
+}

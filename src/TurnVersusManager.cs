@@ -1,0 +1,6 @@
+/// <summary>
+/// State of the turn versus mode.
+/// </summary>
+public class TurnVersusManager : Singleton<TurnVersusManager>
+{
+}

@@ -1,0 +1,10 @@
+namespace Versus
+{
+	/// <summary>
+	/// Rank points of one day.
+	/// </summary>
+	public class DayPoint
+	{
+	}
+
+}

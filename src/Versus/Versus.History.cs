@@ -1,0 +1,10 @@
+namespace Versus
+{
+	/// <summary>
+	/// Latest matches of a versus mode.
+	/// </summary>
+	public class History
+	{
+	}
+
+}

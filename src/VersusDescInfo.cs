@@ -1,0 +1,6 @@
+/// <summary>
+/// Season dates of the versus modes.
+/// </summary>
+public class VersusDescInfo
+{
+}

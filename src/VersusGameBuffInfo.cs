@@ -1,0 +1,6 @@
+/// <summary>
+/// Buffs used only in versus matches.
+/// </summary>
+public class VersusGameBuffInfo
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Widget of the mode screens.
+/// </summary>
+public class VersusMatchTop : MonoBehaviour
+{
+}

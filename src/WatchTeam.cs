@@ -1,0 +1,6 @@
+/// <summary>
+/// A team of a watched versus match.
+/// </summary>
+public class WatchTeam
+{
+}

@@ -1,0 +1,71 @@
+// Stand-in for the game server: keeps the accounts in memory and saves them to a file between runs.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+
+namespace GameServer
+{
+    public class AccountStore
+    {
+        static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true };
+
+        readonly string path;
+        readonly Random random = new Random();
+        List<Account> accounts = new List<Account>();
+
+        public AccountStore(string directory)
+        {
+            path = Path.Combine(directory, "accounts.json");
+            if (File.Exists(path))
+            {
+                accounts = JsonSerializer.Deserialize<List<Account>>(File.ReadAllText(path), options) ?? new List<Account>();
+            }
+        }
+
+        public IReadOnlyList<Account> all { get { return accounts; } }
+
+        public Account FindByUserKey(int userKey)
+        {
+            return accounts.Find(a => a.userKey == userKey);
+        }
+
+        public Account FindByPid(string pid)
+        {
+            return accounts.Find(a => a.pid == pid);
+        }
+
+        public Account FindByTicket(int ticket)
+        {
+            return accounts.Find(a => a.ticket == ticket);
+        }
+
+        public bool IsTeamNameTaken(string name, Account except)
+        {
+            return accounts.Exists(a => a != except && a.teamCreated && string.Equals(a.teamName, name, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public Account Create(string pid)
+        {
+            Account account = new Account();
+            account.pid = pid;
+            account.userKey = accounts.Count + 1;
+            accounts.Add(account);
+            return account;
+        }
+
+        /// <summary>A new session ticket, never 0.</summary>
+        public int NewTicket()
+        {
+            return random.Next(1, int.MaxValue);
+        }
+
+        public void Save()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            string temp = path + ".tmp";
+            File.WriteAllText(temp, JsonSerializer.Serialize(accounts, options));
+            File.Move(temp, path, true);
+        }
+    }
+}

@@ -1,0 +1,201 @@
+// Stand-in for the game server: the main lobby's requests (daily update, attendance, gifts, event
+// popups, hot time) and the mailbox. Each reply follows the client's reader field by field.
+using System;
+using Net;
+
+namespace GameServer
+{
+    public static class LobbyHandlers
+    {
+        const int MAIL_PAGE = 20;
+        const long ATTENDANCE_POINT = 1000;
+        const long DAILY_GIFT_POINT = 500;
+
+        public static void Register(Server server)
+        {
+            server.On(PROTOCOL_TYPE.N_DAILY_UPDATE, OnDailyUpdate);
+            server.On(PROTOCOL_TYPE.R_EVENT_POPUP_INFO, OnEventPopupInfo);
+            server.On(PROTOCOL_TYPE.R_HOTTIME_INFO, OnHotTimeInfo);
+            server.On(PROTOCOL_TYPE.R_DAILY_UPDATE_ATTENDANCE, OnAttendance);
+            server.On(PROTOCOL_TYPE.R_DAILY_GIFT_ADD, OnDailyGift);
+            server.On(PROTOCOL_TYPE.R_MAIL_LIST, OnMailList);
+            server.On(PROTOCOL_TYPE.R_MAIL_DELETE, OnMailDelete);
+        }
+
+        static bool LoggedIn(ClientSession s)
+        {
+            return s.account != null && s.account.teamCreated;
+        }
+
+        /// <summary>N_DAILY_UPDATE is answered with E_DAILY_UPDATE: the day's login state.</summary>
+        static void OnDailyUpdate(ClientSession s, PacketRead r)
+        {
+            int eventPopupID = r.ReadInt32();
+            r.ReadByte(); // lineup overall A
+            r.ReadByte(); // lineup overall B
+            if (!LoggedIn(s))
+            {
+                return;
+            }
+            Account a = s.account;
+            DateTime now = DateTime.Now;
+            bool changed = a.lastLogin.Date != now.Date;
+            if (changed)
+            {
+                if (a.lastLogin.Month != now.Month || a.lastLogin.Year != now.Year)
+                {
+                    a.monthLoginCount = 0;
+                }
+                a.totalLoginCount++;
+                a.monthLoginCount++;
+            }
+            a.lastLogin = now;
+            bool attendDue = a.lastAttendance.Date != now.Date;
+
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.E_DAILY_UPDATE);
+            w.Serialize((byte)(changed ? 1 : 0));
+            w.Serialize((byte)(attendDue ? 1 : 0)); // eLogin
+            w.Serialize(a.monthLoginCount);
+            w.Serialize((byte)0); // continued attendance count
+            w.Serialize((byte)0); // cash sent
+            w.Serialize(a.totalLoginCount);
+            w.Serialize((byte)0); // attendance term
+            w.Serialize(a.attendanceCount);
+            w.Serialize((byte)0); // continued attendance term
+            w.Serialize((byte)0); // new daily attend condition
+            w.Serialize((byte)0); // new daily gift
+            w.Serialize((byte)0); // gacha cumulative term
+            w.Serialize((byte)0); // new daily gacha count
+            w.Serialize((byte)0); // gacha cumulative count
+            w.Serialize((byte)0); // new daily gacha condition
+            w.Serialize((int)a.totalLoginCount); // cumulative count
+            w.Serialize((byte)0); // special banners
+            w.Serialize((byte)0); // overall product active
+            w.Serialize((byte)0); // overall product id
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize((byte)(eventPopupID != a.eventPopupID ? 1 : 0)); // new event popup
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>No event is running: an empty list and the popup id the client has seen.</summary>
+        static void OnEventPopupInfo(ClientSession s, PacketRead r)
+        {
+            byte isAuto = r.ReadByte();
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_EVENT_POPUP_INFO);
+            w.Serialize((byte)0);
+            w.Serialize(s.account != null ? s.account.eventPopupID : 0);
+            w.Serialize(isAuto);
+            s.Send(w);
+        }
+
+        /// <summary>No hot time is running: empty event and period lists.</summary>
+        static void OnHotTimeInfo(ClientSession s, PacketRead r)
+        {
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_HOTTIME_INFO);
+            w.Serialize((byte)0);
+            w.Serialize((byte)0);
+            w.Serialize((byte)0);
+            s.Send(w);
+        }
+
+        /// <summary>Once a day: the attendance count goes up and pays points; 1 when already attended today.</summary>
+        static void OnAttendance(ClientSession s, PacketRead r)
+        {
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_DAILY_UPDATE_ATTENDANCE);
+            if (!LoggedIn(s) || s.account.lastAttendance.Date == DateTime.Now.Date)
+            {
+                w.Serialize((byte)1);
+                s.Send(w);
+                return;
+            }
+            Account a = s.account;
+            a.lastAttendance = DateTime.Now;
+            a.attendanceCount++;
+            a.point += ATTENDANCE_POINT * a.attendanceCount;
+            w.Serialize((byte)0);
+            w.Serialize((byte)0); // attendance term
+            w.Serialize(a.attendanceCount);
+            w.Serialize((byte)0); // continued attendance term
+            w.Serialize((byte)0); // continued attendance count
+            w.Serialize(a.point);
+            w.Serialize(a.cash);
+            w.Serialize(a.mileage);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>The gift of a login day, paid once for the day the account has reached.</summary>
+        static void OnDailyGift(ClientSession s, PacketRead r)
+        {
+            byte day = r.ReadByte();
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_DAILY_GIFT_ADD);
+            if (!LoggedIn(s) || day == 0 || day > s.account.monthLoginCount)
+            {
+                w.Serialize((byte)1);
+                s.Send(w);
+                return;
+            }
+            Account a = s.account;
+            a.point += DAILY_GIFT_POINT * day;
+            w.Serialize((byte)0);
+            w.Serialize((byte)DateTime.Now.Month);
+            w.Serialize(day);
+            w.Serialize(a.point);
+            w.Serialize(a.cash);
+            w.Serialize(a.mileage);
+            s.Send(w);
+            s.Save();
+        }
+
+        static void OnMailList(ClientSession s, PacketRead r)
+        {
+            int page = r.ReadByte();
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_MAIL_LIST);
+            if (!LoggedIn(s))
+            {
+                w.Serialize((byte)1);
+                w.Serialize(0);
+                w.Serialize((byte)0);
+                w.Serialize(0);
+                s.Send(w);
+                return;
+            }
+            Account a = s.account;
+            int first = Math.Max(0, page - 1) * MAIL_PAGE;
+            int count = Math.Max(0, Math.Min(MAIL_PAGE, a.mails.Count - first));
+            w.Serialize((byte)0);
+            w.Serialize(a.mails.Count);
+            w.Serialize((byte)count);
+            for (int i = first; i < first + count; ++i)
+            {
+                Mail m = a.mails[i];
+                w.Serialize(m.uid);
+                w.Serialize(m.mailType);
+                w.Serialize(m.itemID);
+                w.Serialize(m.count);
+                w.Serialize((byte)0); // condition
+                w.Serialize((short)Math.Max(0, 24 * 30 - (DateTime.Now - m.sent).TotalHours)); // hours left of 30 days
+                w.Serialize((byte)0); // break value
+                w.Serialize(m.teamName);
+            }
+            w.Serialize(0); // piece event
+            s.Send(w);
+        }
+
+        static void OnMailDelete(ClientSession s, PacketRead r)
+        {
+            int uid = r.ReadInt32();
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_MAIL_DELETE);
+            int removed = LoggedIn(s) ? s.account.mails.RemoveAll(m => m.uid == uid) : 0;
+            w.Serialize((byte)(removed > 0 ? 0 : 1));
+            if (removed > 0)
+            {
+                w.Serialize(uid);
+                s.Save();
+            }
+            s.Send(w);
+        }
+    }
+}

@@ -1,0 +1,348 @@
+// Stand-in for the game server: login, team creation and the E_LOAD_* pushes that follow them.
+// Each reply is written in exactly the order the client's Net.GProtocol.OnRecv_* reads it.
+using System;
+using Net;
+
+namespace GameServer
+{
+    public static class LoginHandlers
+    {
+        const long START_POINT = 50000;
+        const long START_CASH = 100;
+        const int MIN_NAME = 2, MAX_NAME = 12;
+
+        public static void Register(Server server)
+        {
+            server.On(PROTOCOL_TYPE.R_GAMEACCOUNT_LOGIN, OnGameAccountLogin);
+            server.On(PROTOCOL_TYPE.N_GAMEACCOUNT_VERIFY, (s, r) => r.ReadStringA());
+            server.On(PROTOCOL_TYPE.R_TEAMNAME_CHECK, OnTeamNameCheck);
+            server.On(PROTOCOL_TYPE.R_TEAM_CREATE, OnTeamCreate);
+            server.On(PROTOCOL_TYPE.R_TEAM_CREATE2, OnTeamCreate2);
+        }
+
+        static void OnGameAccountLogin(ClientSession s, PacketRead r)
+        {
+            string pid = r.ReadStringA();
+            r.ReadStringA(); // uid
+            r.ReadStringA(); // udid
+            r.ReadStringA(); // adid
+            string gameToken = r.ReadStringA();
+            r.ReadStringA(); // version
+            r.ReadByte();    // market
+            r.ReadStringA(); // country
+            r.ReadStringA(); // language code
+            r.ReadStringA(); // device
+            r.ReadStringA(); // client ip
+            r.ReadByte();    // language
+            r.ReadByte();    // push option
+            r.ReadBoolean(); // night push
+            double deviceTime = r.ReadDouble();
+            r.ReadStringA(); // table crc
+
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_GAMEACCOUNT_LOGIN, PACKET_ENCRYPT_TYPE.pET_AES);
+            if (string.IsNullOrEmpty(pid))
+            {
+                w.Serialize((byte)Result.Code.LOGIN_NO_GAME_TOKEN);
+                s.Send(w);
+                return;
+            }
+
+            Account a = s.server.store.FindByPid(pid) ?? s.server.store.Create(pid);
+            a.ticket = s.server.store.NewTicket();
+            s.account = a;
+            CountLogin(a, DateTime.Now);
+
+            // 0: normal login, the team's data follows; 1: quick login, no team yet (team creation).
+            w.Serialize((byte)(a.teamCreated ? 0 : 1));
+            w.Serialize(a.ticket);
+            w.Serialize("127.0.0.1");
+            w.Serialize((ushort)s.server.port);
+            w.SerializeA(SecurityToken(a, gameToken));
+            s.Send(w);
+
+            if (a.teamCreated)
+            {
+                SendLoad(s);
+            }
+            s.Save();
+        }
+
+        static string SecurityToken(Account a, string gameToken)
+        {
+            using (System.Security.Cryptography.SHA256 sha = System.Security.Cryptography.SHA256.Create())
+            {
+                byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(a.pid + ":" + gameToken + ":" + a.ticket));
+                return Convert.ToHexString(hash, 0, 16);
+            }
+        }
+
+        static void CountLogin(Account a, DateTime now)
+        {
+            if (a.lastLogin.Date != now.Date)
+            {
+                if (a.lastLogin.Month != now.Month || a.lastLogin.Year != now.Year)
+                {
+                    a.monthLoginCount = 0;
+                }
+                a.totalLoginCount++;
+                a.monthLoginCount++;
+            }
+            a.lastLogin = now;
+        }
+
+        /// <summary>0 valid; 1 length out of range; 2 characters not allowed; 3 taken by another team.</summary>
+        static byte CheckName(ClientSession s, string name)
+        {
+            name = (name ?? string.Empty).Trim();
+            if (name.Length < MIN_NAME || name.Length > MAX_NAME)
+            {
+                return 1;
+            }
+            foreach (char c in name)
+            {
+                if (!char.IsLetterOrDigit(c))
+                {
+                    return 2;
+                }
+            }
+            return s.server.store.IsTeamNameTaken(name, s.account) ? (byte)3 : (byte)0;
+        }
+
+        static void OnTeamNameCheck(ClientSession s, PacketRead r)
+        {
+            string name = r.ReadString();
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMNAME_CHECK);
+            w.Serialize(s.account == null ? (byte)4 : CheckName(s, name));
+            s.Send(w);
+        }
+
+        static void OnTeamCreate(ClientSession s, PacketRead r)
+        {
+            byte teamNo = r.ReadByte();
+            string name = r.ReadString();
+            Account a = s.account;
+            byte check = a == null ? (byte)4 : a.teamCreated ? (byte)3 : CheckName(s, name);
+            for (int group = 0; group < 2; ++group)
+            {
+                int count = r.ReadByte();
+                for (int i = 0; i < count; ++i)
+                {
+                    int playerID = r.ReadInt32();
+                    byte slot = r.ReadByte();
+                    byte position = r.ReadByte();
+                    r.ReadByte();
+                    if (check == 0)
+                    {
+                        Card card = a.AddCard(playerID);
+                        card.position = position;
+                        card.pickup = slot;
+                    }
+                }
+            }
+            FinishTeamCreate(s, check, teamNo, name, 0);
+        }
+
+        static void OnTeamCreate2(ClientSession s, PacketRead r)
+        {
+            string name = r.ReadString();
+            byte teamNo = r.ReadByte();
+            byte nation = r.ReadByte();
+            int batterID = r.ReadInt32();
+            int pitcherID = r.ReadInt32();
+            byte tutorial = r.ReadByte();
+            Account a = s.account;
+            byte check = a == null ? (byte)4 : a.teamCreated ? (byte)3 : CheckName(s, name);
+            if (check == 0)
+            {
+                if (batterID > 0)
+                {
+                    a.AddCard(batterID).position = (int)PlayerPosition.DH;
+                }
+                if (pitcherID > 0)
+                {
+                    a.AddCard(pitcherID).position = (int)PlayerPosition.SP;
+                }
+                a.tutorialCompleteCount = tutorial;
+            }
+            FinishTeamCreate(s, check, teamNo, name, nation);
+        }
+
+        static void FinishTeamCreate(ClientSession s, byte check, byte teamNo, string name, byte nation)
+        {
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAM_CREATE, PACKET_ENCRYPT_TYPE.pET_AES);
+            w.Serialize(check);
+            if (check != 0)
+            {
+                s.Send(w);
+                return;
+            }
+            Account a = s.account;
+            a.teamCreated = true;
+            a.teamNo = teamNo;
+            a.teamName = name.Trim();
+            a.nation = nation;
+            a.point = START_POINT;
+            a.cash = START_CASH;
+            a.ticket = s.server.store.NewTicket();
+            w.Serialize(a.ticket);
+            s.Send(w);
+            SendLoad(s);
+            s.Save();
+        }
+
+        /// <summary>The pushes after a login: game, card, staff and item info (no club joined).</summary>
+        public static void SendLoad(ClientSession s)
+        {
+            s.Send(LoadGameInfo(s));
+            s.Send(LoadCardInfo(s));
+            s.Send(LoadStaffCardInfo(s));
+            s.Send(LoadItemInfo(s));
+        }
+
+        static PacketWriter LoadGameInfo(ClientSession s)
+        {
+            Account a = s.account;
+            DateTime now = DateTime.Now;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.E_LOAD_GAMEINFO);
+            w.Serialize(a.teamNo);
+            w.Serialize(a.teamName);
+            w.Serialize(a.nation);
+            w.Serialize(a.point);
+            w.Serialize(a.cash);
+            w.Serialize(a.mileage);
+            w.Serialize((byte)(a.lastAttendance.Date == now.Date ? 0 : 1)); // login flag: first today
+            w.Serialize(a.cardInvenCount);
+            w.Serialize(a.staffInvenCount);
+            w.Serialize(a.userKey);
+            for (int i = 0; i < 37; ++i)
+            {
+                w.Serialize((short)0); // notice conditions
+            }
+            w.Serialize((short)0); // collection ranks
+            w.Serialize((byte)(a.lastAttendance.Date == now.Date ? 0 : 1)); // eLogin
+            w.Serialize(a.monthLoginCount);
+            w.Serialize((byte)0); // period item flag
+            w.Serialize(a.totalLoginCount);
+            w.Serialize((byte)0); // attendance term
+            w.Serialize(a.attendanceCount);
+            w.Serialize((byte)0); // new daily attend condition
+            w.Serialize((byte)0); // new daily gift
+            w.Serialize((byte)0); // gacha cumulative term
+            w.Serialize((byte)0); // new daily gacha count
+            w.Serialize((byte)0); // gacha cumulative count
+            w.Serialize((byte)0); // new daily gacha condition
+            w.Serialize(0);       // exchange count
+            w.Serialize(a.tutorialCompleteCount);
+            w.Serialize((byte)0); // banners
+            w.Serialize((byte)0); // event banners
+            w.Serialize((byte)0); // monthly passes
+            w.Serialize(0);       // club key: no club
+            w.Serialize(SecondsToNextMonday(now)); // weekly reset
+            w.Serialize(0); // draft: mileage begin
+            w.Serialize(0); // draft: mileage end
+            w.Serialize(0); // draft: token
+            w.Serialize(0); // draft id
+            w.Serialize((byte)0); // draft type
+            w.Serialize((byte)0); // pick no
+            w.Serialize(0);       // step mission
+            w.Serialize((byte)0); // step mission running
+            return w;
+        }
+
+        static int SecondsToNextMonday(DateTime now)
+        {
+            int days = ((int)DayOfWeek.Monday - (int)now.DayOfWeek + 7) % 7;
+            DateTime next = now.Date.AddDays(days == 0 ? 7 : days);
+            return (int)(next - now).TotalSeconds;
+        }
+
+        static PacketWriter LoadCardInfo(ClientSession s)
+        {
+            Account a = s.account;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.E_LOAD_CARDINFO);
+            w.Serialize((byte)1); // team decks
+            w.Serialize((byte)1); // roster 1
+            for (int i = 0; i < 4; ++i)
+            {
+                w.Serialize(0); // deck ids
+            }
+            w.Serialize((byte)a.cards.Count);
+            foreach (Card c in a.cards)
+            {
+                w.Serialize(c.playerID);
+                w.Serialize(c.uniqueID);
+                w.Serialize(c.pickup);
+                w.Serialize(c.trainingExp);
+                w.Serialize(c.trainingPoint);
+                w.Serialize(c.recharter);
+                w.Serialize((byte)(c.locked ? 1 : 0));
+                w.Serialize(c.skillUID);
+                w.Serialize(c.price);
+                w.Serialize((byte)0); // rental
+                w.Serialize(c.enchantPoint);
+                w.Serialize((byte)0); // trade history
+                w.Serialize(0);       // break point
+                w.Serialize(string.Empty);
+            }
+            w.Serialize((ushort)0); // training stats
+            System.Collections.Generic.List<Card> lineup = a.cards.FindAll(c => c.position >= 0);
+            w.Serialize((byte)lineup.Count);
+            int batting = 0, pitching = 0;
+            foreach (Card c in lineup)
+            {
+                bool pitcher = c.position == (int)PlayerPosition.SP || c.position == (int)PlayerPosition.RP || c.position == (int)PlayerPosition.CP;
+                w.Serialize((byte)1);                // roster
+                w.Serialize((byte)c.position);        // position
+                w.Serialize((byte)(pitcher ? pitching++ : batting++)); // slot
+                w.Serialize(c.uniqueID);
+                w.Serialize((byte)1);                // default position
+            }
+            w.Serialize((byte)0); // in training
+            w.Serialize((byte)0); // auction watch list
+            return w;
+        }
+
+        static PacketWriter LoadStaffCardInfo(ClientSession s)
+        {
+            Account a = s.account;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.E_LOAD_STAFFCARDINFO);
+            w.Serialize(a.staffInvenCount);
+            w.Serialize((byte)1); // rosters
+            w.Serialize((byte)a.staffs.Count);
+            foreach (Staff st in a.staffs)
+            {
+                w.Serialize(st.staffID);
+                w.Serialize(st.uniqueID);
+                w.Serialize(st.exp);
+                w.Serialize(st.trainingCount);
+                w.Serialize(0); // break point
+                w.Serialize((byte)(st.locked ? 1 : 0));
+            }
+            w.Serialize((byte)0);   // positions
+            w.Serialize((ushort)0); // skills
+            w.Serialize((ushort)0); // stats
+            w.Serialize((byte)0);   // in training
+            return w;
+        }
+
+        static PacketWriter LoadItemInfo(ClientSession s)
+        {
+            Account a = s.account;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.E_LOAD_ITEMINFO);
+            w.Serialize((ushort)a.items.Count);
+            foreach (Item it in a.items)
+            {
+                w.Serialize(it.uniqueID);
+                w.Serialize(it.itemID);
+                w.Serialize(it.count);
+                w.Serialize((byte)(it.inUse ? 1 : 0));
+                w.Serialize(0); // minutes left
+                w.Serialize(it.registered);
+            }
+            w.Serialize((byte)0);  // deleted items
+            w.Serialize((short)0); // equipment
+            w.Serialize((short)0); // equipment worn
+            return w;
+        }
+    }
+}

@@ -1,0 +1,268 @@
+// Small working replacement for the NGUI widget kit: UITweener, the base of the tweens. It advances with
+// the engine stand-in's Time in Update (after its delay), samples the eased factor, loops or ping-pongs,
+// and at the end of a one-shot run disables itself and runs onFinished while UITweener.current is this.
+using System.Collections.Generic;
+using UnityEngine;
+
+public abstract class UITweener : MonoBehaviour
+{
+	static public UITweener current;
+
+	public enum Method { Linear, EaseIn, EaseOut, EaseInOut, BounceIn, BounceOut }
+	public enum Style { Once, Loop, PingPong }
+
+	public Method method = Method.Linear;
+	public Style style = Style.Once;
+	public bool ignoreTimeScale = true;
+	public float delay = 0f;
+	public float duration = 1f;
+	public bool steeperCurves = false;
+	public int tweenGroup = 0;
+	public bool useFixedUpdate = false;
+	public List<EventDelegate> onFinished = new List<EventDelegate>();
+	[System.NonSerialized] public GameObject eventReceiver;
+	public string callWhenFinished;
+	public float timeScale = 1f;
+
+	bool mStarted = false;
+	float mStartTime = 0f;
+	float mDuration = 0f;
+	float mAmountPerDelta = 1000f;
+	float mFactor = 0f;
+	List<EventDelegate> mTemp = null;
+
+	public float amountPerDelta
+	{
+		get
+		{
+			if (duration == 0f) return 1000f;
+			if (mDuration != duration)
+			{
+				mDuration = duration;
+				mAmountPerDelta = Mathf.Abs(1f / duration) * Mathf.Sign(mAmountPerDelta);
+			}
+			return mAmountPerDelta;
+		}
+	}
+
+	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
+
+	/// <summary>The playing direction: 1 forward, -1 in reverse (the values of AnimationOrTween.Direction).</summary>
+	public int direction { get { return amountPerDelta < 0f ? -1 : 1; } }
+
+	protected virtual void Reset()
+	{
+		if (!mStarted)
+		{
+			SetStartToCurrentValue();
+			SetEndToCurrentValue();
+		}
+	}
+
+	protected virtual void Start() { DoUpdate(); }
+
+	protected void Update() { if (!useFixedUpdate) DoUpdate(); }
+
+	protected void FixedUpdate() { if (useFixedUpdate) DoUpdate(); }
+
+	protected void DoUpdate()
+	{
+		float delta = ignoreTimeScale && !useFixedUpdate ? Time.unscaledDeltaTime : Time.deltaTime;
+		float time = ignoreTimeScale && !useFixedUpdate ? Time.unscaledTime : Time.time;
+
+		if (!mStarted)
+		{
+			delta = 0;
+			mStarted = true;
+			mStartTime = time + delay;
+		}
+
+		if (time < mStartTime) return;
+
+		mFactor += (duration == 0f) ? 1f : amountPerDelta * delta * timeScale;
+
+		if (style == Style.Loop)
+		{
+			if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
+		}
+		else if (style == Style.PingPong)
+		{
+			if (mFactor > 1f)
+			{
+				mFactor = 1f - (mFactor - Mathf.Floor(mFactor));
+				mAmountPerDelta = -mAmountPerDelta;
+			}
+			else if (mFactor < 0f)
+			{
+				mFactor = -mFactor;
+				mFactor -= Mathf.Floor(mFactor);
+				mAmountPerDelta = -mAmountPerDelta;
+			}
+		}
+
+		if ((style == Style.Once) && (duration == 0f || mFactor > 1f || mFactor < 0f))
+		{
+			mFactor = Mathf.Clamp01(mFactor);
+			Sample(mFactor, true);
+			enabled = false;
+
+			if (current != this)
+			{
+				UITweener before = current;
+				current = this;
+				try
+				{
+					if (onFinished != null)
+					{
+						mTemp = onFinished;
+						onFinished = new List<EventDelegate>();
+						EventDelegate.Execute(mTemp);
+						for (int i = 0; i < mTemp.Count; ++i)
+						{
+							EventDelegate ed = mTemp[i];
+							if (ed != null && !ed.oneShot) EventDelegate.Add(onFinished, ed, ed.oneShot);
+						}
+						mTemp = null;
+					}
+					if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
+						UICamera.Notify(eventReceiver, callWhenFinished, this);
+				}
+				finally { current = before; }
+			}
+		}
+		else Sample(mFactor, false);
+	}
+
+	public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
+	public void SetOnFinished(EventDelegate del) { EventDelegate.Set(onFinished, del); }
+	public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
+	public void AddOnFinished(EventDelegate del) { EventDelegate.Add(onFinished, del); }
+
+	public void RemoveOnFinished(EventDelegate del)
+	{
+		if (onFinished != null) onFinished.Remove(del);
+		if (mTemp != null) mTemp.Remove(del);
+	}
+
+	void OnDisable() { mStarted = false; }
+
+	public void Finish()
+	{
+		if (enabled)
+		{
+			Sample((mAmountPerDelta > 0f) ? 1f : 0f, true);
+			enabled = false;
+		}
+	}
+
+	public void Sample(float factor, bool isFinished)
+	{
+		float val = Mathf.Clamp01(factor);
+
+		if (method == Method.EaseIn)
+		{
+			val = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - val));
+			if (steeperCurves) val *= val;
+		}
+		else if (method == Method.EaseOut)
+		{
+			val = Mathf.Sin(0.5f * Mathf.PI * val);
+			if (steeperCurves)
+			{
+				val = 1f - val;
+				val = 1f - val * val;
+			}
+		}
+		else if (method == Method.EaseInOut)
+		{
+			const float pi2 = Mathf.PI * 2f;
+			val = val - Mathf.Sin(val * pi2) / pi2;
+			if (steeperCurves)
+			{
+				val = val * 2f - 1f;
+				float sign = Mathf.Sign(val);
+				val = 1f - Mathf.Abs(val);
+				val = 1f - val * val;
+				val = sign * val * 0.5f + 0.5f;
+			}
+		}
+		else if (method == Method.BounceIn) val = BounceLogic(val);
+		else if (method == Method.BounceOut) val = 1f - BounceLogic(1f - val);
+
+		OnUpdate(val, isFinished);
+	}
+
+	float BounceLogic(float val)
+	{
+		if (val < 0.363636f) val = 7.5685f * val * val;
+		else if (val < 0.727272f) val = 7.5625f * (val -= 0.545454f) * val + 0.75f;
+		else if (val < 0.909090f) val = 7.5625f * (val -= 0.818181f) * val + 0.9375f;
+		else val = 7.5625f * (val -= 0.9545454f) * val + 0.984375f;
+		return val;
+	}
+
+	public void Play() { Play(true); }
+	public void PlayForward() { Play(true); }
+	public void PlayReverse() { Play(false); }
+
+	public virtual void Play(bool forward)
+	{
+		mAmountPerDelta = Mathf.Abs(amountPerDelta);
+		if (!forward) mAmountPerDelta = -mAmountPerDelta;
+		if (!enabled)
+		{
+			enabled = true;
+			mStarted = false;
+		}
+		DoUpdate();
+	}
+
+	public void ResetToBeginning()
+	{
+		mStarted = false;
+		mFactor = (amountPerDelta < 0f) ? 1f : 0f;
+		Sample(mFactor, false);
+	}
+
+	public void Toggle()
+	{
+		if (mFactor > 0f) mAmountPerDelta = -amountPerDelta;
+		else mAmountPerDelta = Mathf.Abs(amountPerDelta);
+		enabled = true;
+	}
+
+	abstract protected void OnUpdate(float factor, bool isFinished);
+
+	static public T Begin<T>(GameObject go, float duration, float delay = 0f) where T : UITweener
+	{
+		T comp = NGUITools.GetExisting<T>(go);
+		if (comp != null && comp.tweenGroup != 0)
+		{
+			comp = null;
+			T[] comps = go.GetComponents<T>();
+			for (int i = 0, imax = comps.Length; i < imax; ++i)
+			{
+				comp = comps[i];
+				if (comp != null && comp.tweenGroup == 0) break;
+				comp = null;
+			}
+		}
+		if (comp == null) comp = go.AddComponent<T>();
+		comp.mStarted = false;
+		comp.mFactor = 0f;
+		comp.duration = duration;
+		comp.mDuration = duration;
+		comp.delay = delay;
+		comp.mAmountPerDelta = duration > 0f ? Mathf.Abs(1f / duration) : 1000f;
+		comp.style = Style.Once;
+		comp.eventReceiver = null;
+		comp.callWhenFinished = null;
+		comp.onFinished.Clear();
+		if (comp.mTemp != null) comp.mTemp.Clear();
+		comp.enabled = true;
+		return comp;
+	}
+
+	public virtual void SetStartToCurrentValue() { }
+	public virtual void SetEndToCurrentValue() { }
+}

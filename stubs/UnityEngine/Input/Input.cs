@@ -1,0 +1,60 @@
+// Stands in for the Unity engine: Input. There is no screen to touch: no touches, the mouse at
+// zero, no key down. (The player's typed commands act on components directly.)
+namespace UnityEngine
+{
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public float deltaTime { get; set; }
+        public int tapCount { get; set; }
+        public TouchPhase phase { get; set; }
+    }
+
+    public sealed class Input
+    {
+        public static bool multiTouchEnabled { get; set; } = true;
+        public static bool simulateMouseWithTouches { get; set; } = true;
+        public static bool anyKey => false;
+        public static bool anyKeyDown => false;
+        public static int touchCount => 0;
+        public static Touch[] touches => new Touch[0];
+        public static bool touchSupported => false;
+        public static Vector3 mousePosition => Vector3.zero;
+        public static Vector2 mouseScrollDelta => Vector2.zero;
+        public static bool mousePresent => false;
+        public static string inputString => "";
+        public static Vector3 acceleration => Vector3.zero;
+        public static DeviceOrientation deviceOrientation => DeviceOrientation.Unknown;
+
+        public static Touch GetTouch(int index) => throw new System.ArgumentException("Index out of bounds.");
+        public static bool GetKey(KeyCode key) => false;
+        public static bool GetKey(string name) => false;
+        public static bool GetKeyDown(KeyCode key) => false;
+        public static bool GetKeyDown(string name) => false;
+        public static bool GetKeyUp(KeyCode key) => false;
+        public static bool GetKeyUp(string name) => false;
+        public static bool GetMouseButton(int button) => false;
+        public static bool GetMouseButtonDown(int button) => false;
+        public static bool GetMouseButtonUp(int button) => false;
+        public static bool GetButton(string buttonName) => false;
+        public static bool GetButtonDown(string buttonName) => false;
+        public static bool GetButtonUp(string buttonName) => false;
+        public static float GetAxis(string axisName) => 0f;
+        public static float GetAxisRaw(string axisName) => 0f;
+        public static void ResetInputAxes() { }
+    }
+
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        Delete = 127, KeypadEnter = 271, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
+        Insert = 277, Home = 278, End = 279, PageUp = 280, PageDown = 281,
+        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
+        RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306, RightAlt = 307, LeftAlt = 308,
+        Menu = 319, Mouse0 = 323, Mouse1 = 324, Mouse2 = 325
+    }
+}

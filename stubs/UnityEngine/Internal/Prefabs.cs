@@ -1,0 +1,242 @@
+// Stands in for the Unity engine: prefab blanks, Instantiate (copy of the hierarchy and of the
+// serialized fields, references inside the copy remapped) and the filling of serialized fields
+// that an empty prefab would give a new component.
+using System;
+using System.Collections;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine.Internal
+{
+    internal static class Prefabs
+    {
+        const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        static readonly ConcurrentDictionary<Type, FieldInfo[]> s_Fields = new ConcurrentDictionary<Type, FieldInfo[]>();
+        [ThreadStatic] static List<Type> s_Chain;
+        const int MaxDepth = 6;
+
+        /// <summary>A blank object standing for a prefab asset (not in the scene).</summary>
+        internal static GameObject Blank(string name)
+        {
+            return new GameObject(name, true) { m_AutoComponents = true };
+        }
+
+        /// <summary>The fields Unity serializes: public or [SerializeField], not static, readonly,
+        /// [NonSerialized]; declared on the type or its bases outside the engine.</summary>
+        internal static FieldInfo[] SerializedFields(Type type)
+        {
+            return s_Fields.GetOrAdd(type, t =>
+            {
+                List<FieldInfo> r = new List<FieldInfo>();
+                for (Type b = t; b != null && b != typeof(object) && b.Assembly != typeof(Object).Assembly; b = b.BaseType)
+                    foreach (FieldInfo f in b.GetFields(Flags))
+                    {
+                        if (f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
+                        if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
+                        if (f.Name.Contains("<")) continue;
+                        if (!Serializable(f.FieldType)) continue;
+                        r.Add(f);
+                    }
+                return r.ToArray();
+            });
+        }
+
+        static bool Serializable(Type t)
+        {
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+            if (t.IsArray) return t.GetArrayRank() == 1 && ElementSerializable(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return ElementSerializable(t.GetGenericArguments()[0]);
+            if (t.Assembly == typeof(Object).Assembly && t.IsValueType) return true;
+            if (t.IsGenericType || t.IsInterface || t.IsPointer || typeof(Delegate).IsAssignableFrom(t)) return false;
+            return t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly;
+        }
+        static bool ElementSerializable(Type e) => !e.IsArray && !(e.IsGenericType && e.GetGenericTypeDefinition() == typeof(List<>)) && Serializable(e);
+
+        static bool IsSerializableClass(Type t) =>
+            t.IsClass && !t.IsAbstract && !typeof(Object).IsAssignableFrom(t) && t != typeof(string) && !t.IsArray && !t.IsGenericType &&
+            t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+
+        /// <summary>Fills each null serialized field of a new component as an empty prefab would.</summary>
+        internal static void Fill(Component c)
+        {
+            List<Type> chain = s_Chain ??= new List<Type>();
+            chain.Add(c.GetType());
+            try { FillFields(c, c.GetType(), c.m_GameObject, chain); }
+            finally { chain.RemoveAt(chain.Count - 1); }
+        }
+
+        static void FillFields(object target, Type type, GameObject owner, List<Type> chain)
+        {
+            foreach (FieldInfo f in SerializedFields(type))
+            {
+                object v;
+                try { v = f.GetValue(target); } catch { continue; }
+                if (v != null) continue;
+                object nv = MakeValue(f.FieldType, f.Name, owner, chain);
+                if (nv != null) { try { f.SetValue(target, nv); } catch { } }
+            }
+        }
+
+        static object MakeValue(Type ft, string fieldName, GameObject owner, List<Type> chain)
+        {
+            if (ft == typeof(string)) return "";
+            if (ft.IsArray) return Array.CreateInstance(ft.GetElementType(), 0);
+            if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(ft);
+            if (chain.Count > MaxDepth || chain.Contains(ft)) return null;
+            if (ft == typeof(GameObject)) return Child(owner, fieldName);
+            if (ft == typeof(Transform)) return Child(owner, fieldName).m_Transform;
+            if (typeof(Component).IsAssignableFrom(ft))
+            {
+                if (!Host.CanAutoAdd(ft)) return null;
+                GameObject child = Child(owner, fieldName);
+                chain.Add(ft);
+                try { return Host.AddComponent(child, ft); }
+                finally { chain.RemoveAt(chain.Count - 1); }
+            }
+            if (typeof(Object).IsAssignableFrom(ft))
+            {
+                if (ft.IsAbstract || ft == typeof(Object)) return null;
+                ConstructorInfo ctor = ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                if (ctor == null) return null;
+                try { Object o = (Object)ctor.Invoke(null); o.m_Name = fieldName; return o; } catch { return null; }
+            }
+            if (IsSerializableClass(ft))
+            {
+                object o;
+                try { o = Activator.CreateInstance(ft, true); } catch { return null; }
+                chain.Add(ft);
+                try { FillFields(o, ft, owner, chain); }
+                finally { chain.RemoveAt(chain.Count - 1); }
+                return o;
+            }
+            return null;
+        }
+
+        static GameObject Child(GameObject owner, string name)
+        {
+            GameObject g = new GameObject(name, owner.m_IsAsset) { m_AutoComponents = true };
+            g.m_Scene = owner.m_Scene;
+            if (!owner.m_IsAsset) Host.RemoveRoot(g);
+            g.m_Transform.m_Parent = owner.m_Transform;
+            owner.m_Transform.m_Children.Add(g.m_Transform);
+            return g;
+        }
+
+        // ---------------------------------------------------------------- Instantiate
+        internal static Object Instantiate(Object original, Transform parent, bool worldSpace, Vector3? position, Quaternion? rotation)
+        {
+            if (!Object.IsAlive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
+            GameObject srcGo = original as GameObject ?? (original as Component)?.m_GameObject;
+            if (srcGo == null)
+            {
+                Object copy = original.ShallowClone();
+                copy.m_Name = original.m_Name + "(Clone)";
+                return copy;
+            }
+            Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
+            GameObject clone = CloneTree(srcGo, map);
+            foreach (KeyValuePair<Object, Object> kv in map)
+                if (kv.Key is Component sc && !(sc is Transform)) CopyFields(sc, (Component)kv.Value, map);
+            clone.m_Name = srcGo.m_Name + "(Clone)";
+
+            Transform t = clone.m_Transform;
+            Transform st = srcGo.m_Transform;
+            if (parent != null)
+            {
+                Host.RemoveRoot(clone);
+                t.m_Parent = parent;
+                parent.m_Children.Add(t);
+                Host.SetScene(clone, parent.m_GameObject.m_Scene);
+                if (worldSpace && !position.HasValue) { t.position = st.position; t.rotation = st.rotation; }
+            }
+            if (position.HasValue) t.position = position.Value;
+            if (rotation.HasValue) t.rotation = rotation.Value;
+
+            // The clone was built with every object held inactive; now it takes the original's flags.
+            RestoreActive(clone, srcGo);
+            if (clone.LiveInScene) Host.PropagateActivation(clone, true);
+            return original is Component oc ? map[oc] : clone;
+        }
+
+        static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
+        {
+            GameObject g = new GameObject(src.m_Name, false);
+            g.m_ActiveSelf = false;
+            g.m_AutoComponents = src.m_AutoComponents || src.m_IsAsset;
+            g.tag = src.tag;
+            g.layer = src.layer;
+            map[src] = g;
+            Transform st = src.m_Transform, t = g.m_Transform;
+            map[st] = t;
+            t.m_LocalPosition = st.m_LocalPosition;
+            t.m_LocalRotation = st.m_LocalRotation;
+            t.m_LocalScale = st.m_LocalScale;
+            foreach (Component c in src.m_Components)
+            {
+                if (c.m_Destroyed || c is Transform) continue;
+                Component nc = Host.Construct(c.GetType(), g);
+                if (nc == null) continue;
+                if (c is Behaviour b) ((Behaviour)nc).m_Enabled = b.m_Enabled;
+                g.m_Components.Add(nc);
+                if (nc is MonoBehaviour mb) Host.RegisterBehaviour(mb);
+                map[c] = nc;
+            }
+            foreach (Transform child in st.m_Children)
+            {
+                if (child.m_GameObject.m_Destroyed) continue;
+                GameObject cg = CloneTree(child.m_GameObject, map);
+                Host.RemoveRoot(cg);
+                cg.m_Transform.m_Parent = t;
+                t.m_Children.Add(cg.m_Transform);
+            }
+            return g;
+        }
+
+        static void RestoreActive(GameObject clone, GameObject src)
+        {
+            clone.m_ActiveSelf = src.m_ActiveSelf;
+            for (int i = 0; i < clone.m_Transform.m_Children.Count && i < src.m_Transform.m_Children.Count; i++)
+                RestoreActive(clone.m_Transform.m_Children[i].m_GameObject, src.m_Transform.m_Children[i].m_GameObject);
+        }
+
+        static void CopyFields(object src, object dst, Dictionary<Object, Object> map)
+        {
+            foreach (FieldInfo f in SerializedFields(src.GetType()))
+            {
+                try { f.SetValue(dst, CopyValue(f.GetValue(src), map, 0)); } catch { }
+            }
+        }
+
+        static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
+        {
+            if (v == null || v is string || v.GetType().IsPrimitive || v.GetType().IsEnum) return v;
+            if (v is Object o) return map.TryGetValue(o, out Object m) ? m : o;
+            if (depth > 8) return v;
+            if (v is Array a)
+            {
+                Array r = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
+                for (int i = 0; i < a.Length; i++) r.SetValue(CopyValue(a.GetValue(i), map, depth + 1), i);
+                return r;
+            }
+            Type t = v.GetType();
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                IList l = (IList)Activator.CreateInstance(t);
+                foreach (object e in (IList)v) l.Add(CopyValue(e, map, depth + 1));
+                return l;
+            }
+            if (IsSerializableClass(t))
+            {
+                object n;
+                try { n = Activator.CreateInstance(t, true); } catch { return v; }
+                foreach (FieldInfo f in SerializedFields(t))
+                {
+                    try { f.SetValue(n, CopyValue(f.GetValue(v), map, depth + 1)); } catch { }
+                }
+                return n;
+            }
+            return v;
+        }
+    }
+}
