@@ -302,8 +302,8 @@ public class BallBounce
 			{
 				if (i == 0)
 				{
-					float fPosTime = m_BallBounceItem[i].GetZPosTime(fDistFromCenter);
-					v3Result = GetPosition(i, fPosTime);
+					float fFirstPosTime = m_BallBounceItem[i].GetZPosTime(fDistFromCenter);
+					v3Result = GetPosition(i, fFirstPosTime);
 					return true;
 				}
 

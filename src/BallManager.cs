@@ -137,7 +137,7 @@ public class BallManager
     /// Same two-pass placement as BuildSplinePoint, but it orients the helper object instead of the
     /// real ball and records the zero-time point in lstBallData.
     /// </summary>
-    public Spline BuildSplinePoint_Sample(BallData ballData, float fRatio, Vector3 beginPos, Vector3 endPos, bool bAI)
+    public Spline BuildSplinePoint_Sample(BallData ballData, float fRatio, Vector3 beginPos, Vector3 endPos, bool bAI = false)
 	{
 		pitchRatio = 0;
 
@@ -186,7 +186,7 @@ public class BallManager
 	/// Switching to PitchBall first clears the parent, scale and rotation, so the look-at below
 	/// starts from a clean transform.
 	/// </summary>
-	public Spline BuildSplinePoint(BallData ballData, float fRatio, Vector3 beginPos, Vector3 endPos, bool bAI)
+	public Spline BuildSplinePoint(BallData ballData, float fRatio, Vector3 beginPos, Vector3 endPos, bool bAI = false)
 	{
 		SetBallType(BallType.PitchBall);
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 /// <summary>
 /// Kinds of a season team's best records, numbered as the server sends their index.
 /// </summary>

@@ -26,7 +26,7 @@ public class ClubEmblemDesignTBL : Singleton<ClubEmblemDesignTBL>, ITable
 	}
 
 	/// <summary>
-	/// Columns: uID, name string, tooltip string, show (1), texture.
+	/// Columns: uID, tooltip string, show (1), texture.
 	/// </summary>
 	bool LoadData(string path, string file)
 	{
@@ -40,7 +40,6 @@ public class ClubEmblemDesignTBL : Singleton<ClubEmblemDesignTBL>, ITable
 			EmblemDesignData data = new EmblemDesignData();
 			int i = 0;
 			data.uID = int.Parse(cells[i++]);
-			data.nameID = int.Parse(cells[i++]);
 			data.tooltipNO = int.Parse(cells[i++]);
 			data.isShow = int.Parse(cells[i++]) == 1;
 			data.rescName = cells[i++];

@@ -41,7 +41,7 @@ public class ClubInterface {
 		get {
 			// Returns the main screen only while the club scene's state manager is in Main. On sub
 			// screens this is null even though clubScene is not.
-			if( clubScene != null && clubScene.sceneMgr.currentState == SceneStateManager.State.Main ) {
+			if( clubScene != null && clubScene.sceneMgr.currentState == ClubSubScene.Type.Main ) {
 				return clubScene.sceneMgr.currentObject as ClubMainScene;
 			}
 			return null;

@@ -70,12 +70,12 @@ public class ClubOccupyMyHistoryInfoUI : UIBase, IState
                 SetTitleAndValue(RecordType.HIT, 900114, totalBatter.HIT.ToString());
                 // Home runs and steals are read from the raw record array by the BatterRecord
                 // index.
-                SetTitleAndValue(RecordType.Homerun, 900106, totalBatter.record[(int)BatterRecord.Index.Homerun].ToString());
-                SetTitleAndValue(RecordType.Steal, 900112, totalBatter.record[(int)BatterRecord.Index.SB].ToString());
+                SetTitleAndValue(RecordType.Homerun, 900106, totalBatter.record[(int)BatterRecord.Type.Homerun].ToString());
+                SetTitleAndValue(RecordType.Steal, 900112, totalBatter.record[(int)BatterRecord.Type.StealSuccess].ToString());
                 SetTitleAndValue(RecordType.ERA, 900143, totalPitcher.ERA.ToString("F2"));
 
-                SetTitleAndValue(RecordType.StrikeOut, 900129, totalPitcher.record[(int)PitcherRecord.Index.StrikeOut].ToString());
-                SetTitleAndValue(RecordType.Balls, 900110, totalPitcher.record[(int)PitcherRecord.Index.Balls].ToString());
+                SetTitleAndValue(RecordType.StrikeOut, 900129, totalPitcher.record[(int)PitcherRecord.Type.PStrikeOut].ToString());
+                SetTitleAndValue(RecordType.Balls, 900110, totalPitcher.record[(int)PitcherRecord.Type.Balls].ToString());
             }
             else
             {

@@ -109,7 +109,7 @@ public class FrontCardItem : PlayerCardUI
         SetLimitBreak((int)playerBase.breakValue, playerBase.breakTeamName);
     }
 
-    public override bool Adjust(Live.Match.Player player)
+    public override bool Adjust(Match.Player player)
     {
         if (base.Adjust(player))
         {
@@ -218,7 +218,7 @@ public class FrontCardItem : PlayerCardUI
         Card.Utility.AllSetPlayerCardIconAtlas(gameObject);
     }
 
-    void SetCardUI(Live.Match.Player player)
+    void SetCardUI(Match.Player player)
     {
         // realOverall is applied after the base UI so the match rating replaces whatever the plain
         // PlayerBase apply showed.

@@ -1,3 +1,60 @@
+using System.IO;
+using UnityEngine;
+
+/// <summary>
+/// Match-wide figures and helpers: the distances that tell infield, outfield, big hits and
+/// big homeruns apart (m), the batting timings, the status scale, the camera limit, the time
+/// scale to restore after a pause, and the match log file.
+/// </summary>
 public class GameGlobal
 {
+	public static float timeScale = 1f;
+
+	public Match.GameManager gameMgr	{ get { return Match.Instance.gameMgr; } }
+	public PlayerManager playerMgr		{ get { return gameMgr != null ? gameMgr.playerMgr : null; } }
+
+	public float inFieldDistance		{ get; private set; }
+	public float outFieldDistance		{ get; private set; }
+	public float bigHitDistance			{ get; private set; }
+	public float bigHomerunDistance		{ get; private set; }
+	/// <summary>Time the swing motion takes from start to contact (s).</summary>
+	public float hitMotionTime			{ get; private set; }
+	/// <summary>Time the bunt motion takes to meet the ball (s).</summary>
+	public float buntTiming				{ get; private set; }
+	/// <summary>The range player statuses are scaled in.</summary>
+	public float minStatusLimit			{ get; private set; }
+	public float maxStatusLimit			{ get; private set; }
+	/// <summary>How far the camera may turn sideways (degrees).</summary>
+	public float limitAngleX			{ get; private set; }
+
+	string logPath;
+
+	public void Initialize()
+	{
+		inFieldDistance = 38f;
+		outFieldDistance = 60f;
+		bigHitDistance = 90f;
+		bigHomerunDistance = 130f;
+		hitMotionTime = 0.15f;
+		buntTiming = 0.1f;
+		minStatusLimit = 0f;
+		maxStatusLimit = 100f;
+		limitAngleX = 45f;
+		timeScale = Time.timeScale > 0f ? Time.timeScale : 1f;
+		logPath = Path.Combine(Application.persistentDataPath, "match.log");
+	}
+
+	public void LogFile(string text)
+	{
+		if (string.IsNullOrEmpty(logPath))
+			logPath = Path.Combine(Application.persistentDataPath, "match.log");
+		try
+		{
+			File.AppendAllText(logPath, System.DateTime.Now.ToString("s") + " " + text + "\n");
+		}
+		catch (IOException e)
+		{
+			Debug.LogWarning("GameGlobal.LogFile: " + e.Message);
+		}
+	}
 }

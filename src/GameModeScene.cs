@@ -125,7 +125,7 @@ public class GameModeScene : MonoBehaviour, IScene
             case GameModeSelectUI.BTN.TurnVersus:
                 // Turn versus and home run open on their main sub scene. Survival and season take
                 // no sub scene argument.
-                AppScene.Load(SceneType.TurnVersusScene, (int)TurnVersusScene.SubScene.Main);
+                AppScene.Load(SceneType.TurnVersusScene, (int)TurnVersusSubScene.Type.Main);
                 break;
             case GameModeSelectUI.BTN.Homerun:
                 AppScene.Load(SceneType.HomerunScene, (int)HomerunScene.SubScene.Main);

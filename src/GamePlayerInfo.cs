@@ -56,7 +56,7 @@ public class GamePlayerInfo : UIBase
 		if ( unit_PlayerBaseUI != null )
 		{
 			unit_PlayerBaseUI.Apply(player.playerBase);
-			unit_PlayerBaseUI.SetPlayerSlotIndex(player.lineupData.batter_idx);
+			unit_PlayerBaseUI.SetPlayerSlotIndex(player.lineupData.batter_idx, false);
 			unit_PlayerBaseUI.SetPlayerPosition(player.lineupData.pitcher_pos, true);
 		}
 

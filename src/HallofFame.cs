@@ -1,6 +1,59 @@
+using System.Collections.Generic;
+
 /// <summary>
-/// Hall of fame sub-scene of the mission scene.
+/// Hall of fame sub-scene of the mission scene: asks for the leaders on entry, then for the
+/// ranking of the record kind the user opens.
 /// </summary>
 public class HallofFame : MissionSubScene
 {
+	HallofFameUI hofUI;
+
+	public HallofFame(MissionScene root, bool bRootScene, bool bBackScene)
+		: base(root, MissionSubScene.Type.HallofFame, bRootScene, bBackScene)
+	{
+	}
+
+	HallofFameManager hofMgr { get { return Singleton<HallofFameManager>.Inst; } }
+
+	public override void Enter()
+	{
+		base.Enter();
+		hofUI = sceneUI.ActiveUI(MissionSubScene.Type.HallofFame) as HallofFameUI;
+		if (hofUI != null) hofUI.onClickRank = OnClickRank;
+		sceneProtocol.OnSend_R_HALLOFFAME_LIST();
+	}
+
+	public override void Exit()
+	{
+		hofUI = null;
+		sceneUI.InActiveUI(MissionSubScene.Type.HallofFame);
+		base.Exit();
+	}
+
+	void OnClickRank(HallofFameManager.TYPE type, int subType)
+	{
+		sceneProtocol.OnSend_R_HALLOFFAME_RANK((byte)type, subType, hofMgr.Weekly);
+	}
+
+	/// <summary>
+	/// The leaders arrived: the list of record kinds is drawn again.
+	/// </summary>
+	public void RefreshTotalRank()
+	{
+		if (hofUI != null) hofUI.ApplyList(hofMgr);
+	}
+
+	public void RefreshRankingList(HallofFameManager.TYPE type, int subType)
+	{
+		if (hofUI != null) hofUI.ApplyRanking(hofMgr.GetData(subType), type);
+	}
+
+	/// <summary>
+	/// The weekly rewards were handed out: the total is shown.
+	/// </summary>
+	public void RecvReward(int total, List<HallofFameRankingData> ranks)
+	{
+		if (0 < total) MessageUI.Active(Manage.Utility.GetMoneyText(total));
+		RefreshTotalRank();
+	}
 }

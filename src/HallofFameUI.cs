@@ -1,8 +1,40 @@
+using System;
 using UnityEngine;
 
 /// <summary>
-/// Widget of the mode screens.
+/// Hall of fame screen: the record kinds with their leaders, and the ranking of the kind opened.
 /// </summary>
 public class HallofFameUI : UIBase
 {
+	[SerializeField] UILabel label_Weekly = null;
+	[SerializeField] UILabel label_RankCount = null;
+	[SerializeField] UILabel label_MyRank = null;
+
+	public Action<HallofFameManager.TYPE, int> onClickRank;
+
+	public void ApplyList(HallofFameManager mgr)
+	{
+		UIUtil.SetLabel(label_Weekly, mgr.Weekly.ToString());
+	}
+
+	public void ApplyRanking(HallofFameData data, HallofFameManager.TYPE type)
+	{
+		if (data == null) return;
+		int count = (type == HallofFameManager.TYPE.TOTAL) ? data.totalRanking.Count : data.weeklyRanking.Count;
+		UIUtil.SetLabel(label_RankCount, count.ToString());
+		UIUtil.SetLabel(label_MyRank, data.myRank[type == HallofFameManager.TYPE.TOTAL ? 1 : 0].ToString());
+	}
+
+	/// <summary>
+	/// Opens the total ranking of the first record kind.
+	/// </summary>
+	public void OnClickTotalRank()
+	{
+		if (onClickRank != null) onClickRank(HallofFameManager.TYPE.TOTAL, 1);
+	}
+
+	public void OnClickWeeklyRank()
+	{
+		if (onClickRank != null) onClickRank(HallofFameManager.TYPE.WEEKLY, 1);
+	}
 }

@@ -1,8 +1,27 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Widget of the mode screens.
+/// The batters of the roster on the homerun start screen; one is picked for the run.
 /// </summary>
 public class HomerunLineupInfoUI : UIBase
 {
+	public TeamManageLineupGroupUI uiLineupGroup;
+
+	public System.Action<int> onClickLineupCard { get; set; }
+
+	List<PlayerBase> players = new List<PlayerBase>();
+
+	public void RefreshLineup(List<PlayerBase> list)
+	{
+		players = (list != null) ? list : new List<PlayerBase>();
+	}
+
+	/// <summary>
+	/// Picks the first batter of the lineup.
+	/// </summary>
+	public void SetSelectFirstPlayer()
+	{
+		if (0 < players.Count && players[0] != null && onClickLineupCard != null) onClickLineupCard(players[0].uniqueID);
+	}
 }

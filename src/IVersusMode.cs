@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 /// <summary>
 /// A versus mode screen part that shows a mode.
 /// </summary>
 public interface IVersusMode
 {
+	void SetRoster(int roster);
 }

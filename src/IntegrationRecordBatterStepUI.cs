@@ -250,7 +250,7 @@ public class IntegrationRecordBatterStepUI : IntegrationPlayerRecordListGroupUI,
     }
 
     // 베스트 선수 정보 반환.
-    private PlayerBase GetBestPlayer(System.Collections.Generic.List<Unit.BatterRecord> records)
+    private PlayerBase GetBestPlayer(System.Collections.Generic.List<BatterRecord> records)
     {
         if (null != records && 0 < records.Count)
         {            

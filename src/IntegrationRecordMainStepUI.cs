@@ -1,8 +1,39 @@
+using System;
 using UnityEngine;
 
 /// <summary>
-/// Widget of the mode screens.
+/// Main tab of an integrated record mode: the mode's record line (games, wins, draws, losses);
+/// a player line opens the player's detail.
 /// </summary>
-public class IntegrationRecordMainStepUI : UIBase
+public class IntegrationRecordMainStepUI : UIBase, IState
 {
+	[SerializeField] UILabel label_Record = null;
+
+	public Action onEnterEvent = null;
+	public Action<int> onPlayerDetail = null;
+
+	public void Apply(Integration.Record.SetInfo setInfo)
+	{
+		Integration.Record.ModeRecordInfo mode = (setInfo != null) ? setInfo.GetModeRecordInfo() : null;
+		if (mode == null || mode.otherRecord == null) { UIUtil.SetLabel(label_Record, "-"); return; }
+		UIUtil.SetLabel(label_Record, mode.otherRecord.ToString());
+	}
+
+	public void OnClickPlayer(int uniqueID)
+	{
+		if (onPlayerDetail != null) onPlayerDetail(uniqueID);
+	}
+
+	public void Enter()
+	{
+		SetActive(true);
+		if (onEnterEvent != null) onEnterEvent();
+	}
+
+	public void Execute() { }
+
+	public void Exit()
+	{
+		SetActive(false);
+	}
 }

@@ -59,7 +59,7 @@ public class ItemExchangeBoxUI : UIBase
     /// </summary>
     public static ItemExchangeBoxUI Open(ItemExchangeData data, Action<ItemExchangeData, int> onExchange)
     {
-        ItemExchangeBoxUI instance = UIBase.MainUI
+        ItemExchangeBoxUI instance = MainUI
             .ActiveUI<ItemExchangeBoxUI>(UI.ItemExchangeBoxUI, new UIResc("MailBox/ItemExchangeBoxUI"));
         // When ActiveUI returns null, the SetActive call after this block still dereferences the
         // instance.
@@ -75,7 +75,7 @@ public class ItemExchangeBoxUI : UIBase
 
     public static void Close()
     {
-        UIBase.MainUI
+        MainUI
             .InactiveUI<ItemExchangeBoxUI>(UI.ItemExchangeBoxUI);
     }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 /// <summary>
 /// Kind of a reward item in the season match end reply.
 /// </summary>

@@ -151,7 +151,7 @@ public class LineupViewCardItemUI : UIBase
 		{
 			// In a game lineup a pitcher shows the rotation slot, otherwise the batting slot. Both
 			// are 0-based, so index 0 displays as "1".
-			if (setInfo.lineupType == BoxLineup.PTYPE.GAME)	UIUtil.SetLabel(label_SlotNo, (player.pitcherIndex + 1).ToString());
+			if (setInfo.lineupType == LineupBoxSetInfo.LineupType.Pitcher)	UIUtil.SetLabel(label_SlotNo, (player.pitcherIndex + 1).ToString());
 			else											UIUtil.SetLabel(label_SlotNo, (player.batterIndex + 1).ToString());
 
             // The position name always comes from pitcherIndex, even when the slot number came

@@ -302,7 +302,7 @@ public class MainMenuScene : MonoBehaviour, IScene
 		
 		case MainMenuSceneUI.BTN.Inventory:
 		{
-			AppScene.Load(SceneType.MailBoxScene, MailBoxScene.INVENTORY);
+			AppScene.Load(SceneType.MailBoxScene, (int)MailBoxSubScene.Type.Inventory);
 		}
 		break;
 
@@ -321,13 +321,13 @@ public class MainMenuScene : MonoBehaviour, IScene
 		
 		case MainMenuSceneUI.BTN.Mail:
 		{
-			AppScene.Load(SceneType.MailBoxScene, MailBoxScene.MAIL);
+			AppScene.Load(SceneType.MailBoxScene, (int)MailBoxSubScene.Type.Mail);
 		} 
 		break;
 
 		case MainMenuSceneUI.BTN.Friend:
 		{
-			AppScene.Load(SceneType.FriendScene, FriendProtocol.TYPE.RECOMMEND);
+			AppScene.Load(SceneType.FriendScene, (int)FriendSubScene.Type.relation);
 		}
 		break;
 

@@ -346,7 +346,7 @@ public class MatchActionScoreBoardUI : UIBase, IGameStateUI
 
         if (item_Innings != null)
         {
-            bool b = gameScore.inningType == GameScore.InningType.Top ? true : false;
+            bool b = gameScore.inningType == InningType.Top ? true : false;
             item_Innings.Apply(gameScore.inning, b, gameInfo.ballCount, gameInfo.strikeCount, gameInfo.outCount);
         }
 
@@ -365,7 +365,7 @@ public class MatchActionScoreBoardUI : UIBase, IGameStateUI
     {
         if (item_Innings != null)
         {
-            bool b = gameScore.inningType == GameScore.InningType.Top ? true : false;
+            bool b = gameScore.inningType == InningType.Top ? true : false;
             item_Innings.Apply(gameScore.inning, b, gameInfo.ballCount, gameInfo.strikeCount, gameInfo.outCount);
         }
 

@@ -1,6 +1,5 @@
 using Card;
 using Manage;
-using Unit			= Card.Unit;
 using UnityEngine;
 
 /// <summary>

@@ -1,3 +1,4 @@
+using UnityEngine;
 /// <summary>
 /// Shows one team on the match intro: the start pitcher card, names, overall ratings, logo, color
 /// and nation.

@@ -209,7 +209,7 @@ public class MegaCardDraft_Result : UIBase
         // SYVIZO build when the session country is "KR".
         if (!Config.isSYVIZO)
         {
-            if (Config.isCYVERA && GameSetting.Language == LanguageType.LanguageType_ENG)
+            if (Config.isCYVERA && GameSetting.Language == GameSetting.LANGUAGE.ENG)
             {
                 go_Withdrawal.SetActive(true);
             }

@@ -54,7 +54,7 @@ public class MissionPackagePurchaseBoxUI : UIBase
         // SYVIZO builds; a null country code hides it.
         if (Config.isSYVIZO == false)
         {
-            if(Config.isCYVERA && GameSetting.Language == CountryCode.US)
+            if(Config.isCYVERA && GameSetting.Language == GameSetting.LANGUAGE.ENG)
             {
                 UIUtil.SetActive(go_WithdrawalGroup, true);
                 UIUtil.SetLabel(label_Withdrawal, 936331);

@@ -48,7 +48,7 @@ public class MonthlyPassBoxUI : UIBase
 
         if(Config.isSYVIZO == false)
         {
-            if(Config.isCYVERA && GameSetting.Language == CountryCode.US)
+            if(Config.isCYVERA && GameSetting.Language == GameSetting.LANGUAGE.ENG)
             {
                 UIUtil.SetActive(withdrawalGroup, true);
                 UIUtil.SetLabel(label_withdrawal, 936331);

@@ -292,7 +292,7 @@ public class PlayerDetailBoxUI : UIBase
     /// Passing two non-null players forces the compare layout whatever type was requested, but
     /// boxType still stores the requested type.
     /// </summary>
-    public static PlayerDetailBoxUI Open( PlayerBase info, PlayerBase info2, Type type = Type.Defalut, int btnType = 63, int rosterID = 0 )
+    public static PlayerDetailBoxUI Open( PlayerBase info, PlayerBase info2 = null, Type type = Type.Defalut, int btnType = 63, int rosterID = 0 )
     {
         PlayerDetailBoxUI ui = MainUI.ActiveUI<PlayerDetailBoxUI>( UI.PlayerDetailBoxUI, new UIResc( "BoxUI/PlayerDetailBoxUI" ) );
         if ( ui != null )

@@ -372,7 +372,7 @@ public class PlayerDraftManager : Singleton<PlayerDraftManager>
 	/// <summary>
 	/// 지명 순서가 잠금 해제된 슬롯이 있는지 여부 변경.
 	/// </summary>
-	public void SetPickSlotLock( int slotNo, byte btLock )
+	public void SetPickSlotLock( int slotNo, int btLock )
 	{
 		// Any nonzero byte counts as locked.
 		SetPickSlotLock( slotNo, 0 < btLock );

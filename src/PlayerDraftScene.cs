@@ -241,7 +241,7 @@ public class PlayerDraftScene : PlayerRecruitSubScene
             SetActivePickStepGuide(false);
             // The front court lineup is priced first so the box has data before any search is
             // made.
-            List<PlayerBase> lineupPlayers = Singleton<RosterManager>.Inst.GetLineupPlayer(Define.LineupListType.FrontCourt);
+            List<PlayerBase> lineupPlayers = Singleton<RosterManager>.Inst.GetLineupPlayer(Roster.defRosterNo);
             if (null != lineupPlayers)
             {
                 List<int> players = new List<int>();

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using Club;
 using Manage;
-using MsgType = MessageBoxUI.eMsgType;
 using IAPProductGroup = InAppBillingManager.eIAPProductGroup;
 using TeamManage.PlayerUpgrade.Enchant;
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Widget of the mode screens.
+/// List of inventory cards on the player select popup.
 /// </summary>
 public class PlayerInvenListUI : MonoBehaviour
 {

@@ -1,8 +1,55 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Widget of the mode screens.
+/// The cards that can be given in a trade, drawn from a card prefab under a grid.
 /// </summary>
 public class PlayerTradeListUI : MonoBehaviour
 {
+	[SerializeField] GameObject prefab_Card = null;
+
+	GameObject goGrid;
+	List<PlayerBase> players = new List<PlayerBase>();
+	List<PlayerCardUI> cards = new List<PlayerCardUI>();
+
+	public Vector3 cardScale { get; set; }
+	public dgOnUIEventArg1 onDetail { get; set; }
+	public int count { get { return players.Count; } }
+
+	public void Init(GameObject grid)
+	{
+		goGrid = grid;
+		cardScale = Vector3.one;
+	}
+
+	public void Clear()
+	{
+		foreach (PlayerCardUI c in cards) if (c != null) Destroy(c.gameObject);
+		cards.Clear();
+		players.Clear();
+	}
+
+	public void Apply(List<PlayerBase> list, object option, PlayerCardUI.dgOnClickCard onClick)
+	{
+		Clear();
+		if (list == null) return;
+		foreach (PlayerBase pb in list) Add(pb, onClick);
+	}
+
+	public void Add(PlayerBase pb, PlayerCardUI.dgOnClickCard onClick)
+	{
+		if (pb == null) return;
+		players.Add(pb);
+		if (prefab_Card == null) return;
+		GameObject go = (GameObject)Instantiate(prefab_Card);
+		if (goGrid != null) go.transform.parent = goGrid.transform;
+		go.transform.localScale = cardScale;
+		PlayerCardUI card = go.GetComponent<PlayerCardUI>();
+		if (card != null)
+		{
+			card.Apply(pb);
+			card.onClick = onClick;
+			cards.Add(card);
+		}
+	}
 }

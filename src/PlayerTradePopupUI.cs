@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Widget of the mode screens.
+/// Options popup of the player trade (the prefab AppBase loads for it).
 /// </summary>
 public class PlayerTradePopupUI : UIBase
 {

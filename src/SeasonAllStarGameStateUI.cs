@@ -92,7 +92,7 @@ public class SeasonAllStarGameStateUI : UIBase, SeasonStateInfoUI.IAction
         if( null != frame_Reward )
         {
             frame_Reward.SetTitle( 911803 );   // 개인 보상
-            frame_Reward.SetItemIcon( info, new UIResc( UIBase.AppResc.uiItemIcon64 ), null );
+            frame_Reward.SetItemIcon( info, new UIResc( AppResc.uiItemIcon64 ), null );
             frame_Reward.SetItemValue( info.itemID, info.itemCount );
             frame_Reward.SetActiveBtnInfo( false, null );
         }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 /// <summary>
 /// A row of the season match mission table.
 /// </summary>

@@ -78,7 +78,7 @@ public class SeasonHomerunDerbyStateUI : UIBase, SeasonStateInfoUI.IAction
         if( null != frame_Reward )
         {
             frame_Reward.SetTitle( 911705 );    // 홈런더비 개인 보상
-            frame_Reward.SetItemIcon( info, new UIResc( UIBase.AppResc.uiItemIcon64 ), null );
+            frame_Reward.SetItemIcon( info, new UIResc( AppResc.uiItemIcon64 ), null );
             frame_Reward.SetItemValue( info.itemID, info.itemCount );
             // Unlike the all-star panel, this frame turns on the info button so the whole reward
             // table can be opened.

@@ -290,7 +290,7 @@ public class SeasonLineupViewBoxUI : LineupViewGroupUI
 			int num2 = 0;
 			foreach (PlayerBase current in lstPlayers)
 			{
-				if (current.condition < CONDITION.LITTLE_NORMAL)
+				if (current.condition < ConditionState.Normal)
 				{
 					num++;
 				}

@@ -165,7 +165,7 @@ using UnityEngine;
 		private void SetRoundNumber(SeasonSeries type, int roundNum = 0)
 		{
 			var label = string.Empty;
-			if (type < SeasonSeries.SeasonPlayOff)
+			if (type < SeasonSeries.PostSeason_C)
 				label = Manage.Utility.GetStringFormat(940031, roundNum - 1);
 			else
 				label = Manage.Utility.GetString(940033);
@@ -262,7 +262,7 @@ using UnityEngine;
 		private void SetRoundNumerTitle(SeasonSeries type, int roundNum = 0)
 		{
 			var label = string.Empty;
-			if (type < SeasonSeries.SeasonPlayOff)
+			if (type < SeasonSeries.PostSeason_C)
 				label = Manage.Utility.GetStringFormat(911073, roundNum - 1);
 			else
 				label = Manage.Utility.GetString(911044);

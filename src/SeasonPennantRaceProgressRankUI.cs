@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Widget of the mode screens.
+/// Rank part of the pennant race progress box (the prefab AppBase loads for it).
 /// </summary>
 public class SeasonPennantRaceProgressRankUI : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Widget of the mode screens.
+/// Post-season bracket of the season result (the prefab AppBase loads for it).
 /// </summary>
 public class SeasonResultPostSeasonTournamentUI : MonoBehaviour
 {

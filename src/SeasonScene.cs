@@ -98,4 +98,55 @@ public class SeasonScene : MonoBehaviour, IScene
 	{
 		if (sceneProtocol != null) sceneProtocol.OnSend_R_TEAMCARD_RECHARTER(uIDs);
 	}
+	/// <summary>
+	/// The match is played in the play scene; coming back opens the season main screen, where the
+	/// protocol reports the result.
+	/// </summary>
+	public void OnMatchStart()
+	{
+		Singleton<AppScene>.Inst.ChangeSubSceneType((int)SeasonSubScene.Type.SeasonMain);
+		GameData.OnMatchMode(Match.GameMode.Season);
+		AppScene.Load(SceneType.GamePlayScene, false);
+		AppSound.StopBGMSound();
+	}
+
+	/// <summary>
+	/// The derby of this season is open: the entrants are asked for.
+	/// </summary>
+	public void OnHRDerbyOpen()
+	{
+		seasonMgr.hrDerbyMgr.ApplyStatus(Season.HRDerbyStatus.Ready);
+		if (seasonMgr.ApplyHomerunRankers()) sceneProtocol.OnSend_R_SEASON_HRDERBY_START();
+	}
+
+	/// <summary>
+	/// The derby round is loaded: it is played in the play scene as a homerun derby.
+	/// </summary>
+	public void OnHRDerbyStart()
+	{
+		seasonMgr.hrDerbyMgr.ApplyStatus(Season.HRDerbyStatus.Playing);
+		Singleton<AppScene>.Inst.ChangeSubSceneType((int)SeasonSubScene.Type.HRDerbyFinish);
+		GameData.OnMatchMode(Match.GameMode.Season);
+		AppScene.Load(SceneType.GamePlayScene, false);
+	}
+
+	/// <summary>
+	/// The all-star game could not start: the season goes on from the main screen.
+	/// </summary>
+	public void OnAllStarBreak()
+	{
+		seasonMgr.SetAllStar(0);
+		if (sceneMgr != null) sceneMgr.ChangeState(SeasonSubScene.Type.SeasonMain, true);
+	}
+
+	/// <summary>
+	/// Answer to the question whether to go back to the season result: the season is ended and
+	/// the season info asked for again.
+	/// </summary>
+	public void OnNextSeason(MsgID msgID)
+	{
+		if (msgID != MsgID.Ok || sceneProtocol == null) return;
+		seasonMgr.Cleanup();
+		sceneProtocol.OnSend_R_SEASON_INFO();
+	}
 }

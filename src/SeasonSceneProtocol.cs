@@ -632,7 +632,7 @@ public class SeasonSceneProtocol : IProtocol
 		}
 	}
 
-	public void OnSend_R_SEASON_POSTSEASON_SIMULATION(Season.SeasonSeries seriesType, int sendStartRoundIndex)
+	public void OnSend_R_SEASON_POSTSEASON_SIMULATION(SeasonSeries seriesType, int sendStartRoundIndex)
 	{
 		GProtocol.OnSend_R_SEASON_POSTSEASON_SIMULATION(seriesType, sendStartRoundIndex);
 	}

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 /// <summary>
 /// Holds the season screens, one slot a sub-scene type.
 /// </summary>

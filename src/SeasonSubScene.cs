@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 /// <summary>
 /// Base state for the season sub-scenes. It gives access to the owning scene, its UI, protocol
 /// and manager, and the season manager.

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Widget of the mode screens.
+/// Team ranking list of the season (the prefab AppBase loads for it).
 /// </summary>
 public class SeasonTeamRankScrollViewUI : MonoBehaviour
 {

@@ -167,7 +167,7 @@ public class SmallCardItem : PlayerCardUI
         return false;
     }
 
-    public override void Apply(Live.Match.Player player = null)
+    public override void Apply(Match.Player player = null)
     {
         base.Apply(player);
         if (playerBase == null)
@@ -189,7 +189,7 @@ public class SmallCardItem : PlayerCardUI
     /// Roster icons are hidden even when base.Adjust returns false, and unlike the PlayerBase
     /// overload their content is not refreshed here.
     /// </summary>
-    public override bool Adjust(Live.Match.Player player)
+    public override bool Adjust(Match.Player player)
     {
         SetActiveRosterIcon(false);
         if (base.Adjust(player))
@@ -274,7 +274,7 @@ public class SmallCardItem : PlayerCardUI
         SetTrainingActive(player.isTraining);
     }
 
-    void SetCardUI(Live.Match.Player player)
+    void SetCardUI(Match.Player player)
     {
         SetCardUI(player.playerBase);
         SetOverall(player.realOverall);

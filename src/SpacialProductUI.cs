@@ -391,7 +391,7 @@ public class SpacialProductUI : UIBase
             case GoodsBuyMethod.Directly:
                 if (!Config.isSYVIZO)
                 {
-                    if (Config.isCYVERA && GameSetting.Language == s_LanguageType.KO)
+                    if (Config.isCYVERA && GameSetting.Language == GameSetting.LANGUAGE.KOR)
                     {
 						group_Withdrawal.SetActive(true);
 					}

@@ -70,7 +70,7 @@ public class SpecialUserPakageBoxUI : UIBase {
 
 	private void Setup_Withdrawal(){
 		if( !Config.isSYVIZO ){
-			if( Config.isCYVERA && GameSetting.Language == Language.en ){
+			if( Config.isCYVERA && GameSetting.Language == GameSetting.LANGUAGE.ENG ){
 				UIUtil.SetActive( withdrawalGroup, true );
 				UIUtil.SetLabel( label_withdrawal, 936331 );
 			} else {

@@ -181,7 +181,7 @@ public class SurvivalPremiumPopupUI : UIBase
 		// shows it.
 		if (!Config.isSYVIZO)
 		{
-			if (Config.isCYVERA && GameSetting.Language == LanguageCode.eLC_KOREA)
+			if (Config.isCYVERA && GameSetting.Language == GameSetting.LANGUAGE.KOR)
 			{
 				go_Withdrawal.SetActive(true);
 			}

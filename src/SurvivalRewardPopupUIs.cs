@@ -282,7 +282,7 @@ public class SurvivalRewardPopupUIs : UIBase
         if (!Config.isSYVIZO)
         {
             // 영어에서만 크레딧 출금 버튼 보이기 (게임상 영어에서는 KR 언어 사용 불가능하기 때문)
-            if (Config.isCYVERA && GameSetting.Language == eDefined.E_EN)
+            if (Config.isCYVERA && GameSetting.Language == GameSetting.LANGUAGE.ENG)
                 UIUtil.SetActive(bt_Withdrawal, true);
             else
                 UIUtil.SetActive(bt_Withdrawal, false);

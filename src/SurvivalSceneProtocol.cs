@@ -18,8 +18,8 @@ public class SurvivalSceneProtocol : IProtocol
     SurvivalSceneUI sceneUI { get { return scene.sceneUI; } }
     SurvivalSceneManager sceneMgr { get { return scene.sceneMgr; } }
 
-    Survival.SurvivalManager survivalMgr { get { return Singleton<Survival.SurvivalManager>.Inst; } }
-    Versus.VersusManager versusMgr { get { return Singleton<Versus.VersusManager>.Inst; } }
+    SurvivalManager survivalMgr { get { return Singleton<SurvivalManager>.Inst; } }
+    VersusManager versusMgr { get { return Singleton<VersusManager>.Inst; } }
     NetworkManager netMgr { get { return Singleton<NetworkManager>.Inst; } }
 
     SurvivalMainScene mainScene

@@ -26,7 +26,7 @@ public class TableManager
 
 	/// <summary>
 	/// Loads every registered table; a failing or throwing table is logged and the others still
-	/// load.
+	/// load. Each table is cleared first, so a second Initialize reloads rather than adds rows.
 	/// </summary>
 	public bool Initialize()
 	{
@@ -36,6 +36,7 @@ public class TableManager
 			bool ok;
 			try
 			{
+				table.Destroy();
 				ok = table.Initialize();
 			}
 			catch (Exception e)

@@ -65,7 +65,9 @@ public class TableReader
 		}
 		else
 		{
-			if (!res && Config.isPatchMode)
+			// The bundle named by path ("tbl") is opened once and kept; without it the file comes
+			// from Resources.
+			if (!res && Config.isPatchMode && AssetLoader.LoadAssetBundle(path.ToLowerInvariant(), true))
 				asset = AssetLoader.LoadAsset<TextAsset>(path, file);
 			if (asset == null)
 				asset = Resources.Load<TextAsset>(string.IsNullOrEmpty(path) ? file : path + "/" + file);

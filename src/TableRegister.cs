@@ -54,6 +54,14 @@ public static class TableRegister
 		Singleton<TableManager>.Inst.Register(Singleton<PlayerDefinePositionPenaltyTBL>.Inst);
 		Singleton<TableManager>.Inst.Register(Singleton<TeamColorTBL>.Inst);
 		Singleton<TableManager>.Inst.Register(Singleton<CameraDataTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<PlayerDefinePitchTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<BallDataTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<AISituationTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<IngameDirectionConditionTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<AutoDefenseFormationTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<PlayerReportPitcherTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<ScaleDataTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<ShaderTBL>.Inst);
 	}
 
 	/// <summary>
@@ -65,6 +73,12 @@ public static class TableRegister
 		Singleton<TableManager>.Inst.Register(Singleton<TutorialStepTBL>.Inst);
 		Singleton<TableManager>.Inst.Register(Singleton<TutorialTrainingTBL>.Inst);
 		Singleton<TableManager>.Inst.Register(Singleton<TutorialTrainingItemTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<TutorialInGameLineupTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<TutorialInGamePlayerPositionTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<TutorialCompleteRewardTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<TutorialEnchantTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<TutorialGameConfigTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<TutorialInGameTBL>.Inst);
 	}
 
 	/// <summary>
@@ -93,6 +107,7 @@ public static class TableRegister
 		Singleton<TableManager>.Inst.Register(Singleton<SeasonPostSeasonRewardTBL>.Inst);
 		Singleton<TableManager>.Inst.Register(Singleton<SeasonHomerunDefineTBL>.Inst);
 		Singleton<TableManager>.Inst.Register(Singleton<SeasonAllStarBonusRewardTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<SeasonMissionTBL>.Inst);
 	}
 
 	/// <summary>
@@ -133,6 +148,7 @@ public static class TableRegister
 		Singleton<TableManager>.Inst.Register(Singleton<ClubEmblemColorListTBL>.Inst);
 		Singleton<TableManager>.Inst.Register(Singleton<ClubEmblemRankColorTBL>.Inst);
 		Singleton<TableManager>.Inst.Register(Singleton<ClubEmblemLevelImageTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<ClubVersusStadiumTBL>.Inst);
 	}
 
 	/// <summary>
@@ -178,6 +194,7 @@ public static class TableRegister
 		Singleton<TableManager>.Inst.Register(Singleton<StaffTrainingProtectCostTBL>.Inst);
 		Singleton<TableManager>.Inst.Register(Singleton<StaffTranscentTBL>.Inst);
 		Singleton<TableManager>.Inst.Register(Singleton<StaffTranscentKindTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<StaffSkillEffectTBL>.Inst);
 	}
 
 	/// <summary>

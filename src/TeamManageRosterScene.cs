@@ -118,7 +118,7 @@ public class TeamManageRosterScene : TeamManageSubScene
 
 		// The management-enter notice is sent only from roster A, and only when daily data reports
 		// a case to handle.
-		if (sceneType == TeamManageSubScene.Type.Roster_A && userBase.newDailyData.userCase != Common.Protocol.RtnCaseType.NONE)
+		if (sceneType == TeamManageSubScene.Type.Roster_A && userBase.newDailyData.userCase != (int)DailyCheckBoxUI.RemainTime.UserType.BASIC)
 		{
 			sceneProtocol.OnSend_N_MANAGEMENT_ENTER();
 		}

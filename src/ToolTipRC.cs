@@ -51,7 +51,7 @@ public class ToolTipRC : MonoBehaviour
 		group_Guide.SetActive(false);
     }
 
-	public void Apply(string szdesc, UIWidget.Pivot pivot, NGUIText.Alignment alignment)
+	public void Apply(string szdesc, UIWidget.Pivot pivot, NGUIText.Alignment alignment = NGUIText.Alignment.Center)
 	{
 		if (null != label_ToolTip)
 		{

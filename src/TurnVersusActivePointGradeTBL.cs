@@ -39,7 +39,7 @@ public class TurnVersusActivePointGradeTBL : Singleton<TurnVersusActivePointGrad
 			int i = 0;
 			lstMinPoint.Add(int.Parse(cells[i++]));
 			TurnVersusActivePointGrade data = new TurnVersusActivePointGrade();
-			data.GradeName = cells[i++];
+			data.GradeName = int.Parse(cells[i++]);
 			data.MainGradeIcon = cells[i++];
 			data.SubGradeIcon = cells[i++];
 			lstData.Add(data);

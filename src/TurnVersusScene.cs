@@ -1,3 +1,4 @@
+using UnityEngine;
 /// <summary>
 /// Root MonoBehaviour of the mode. It owns the protocol handler, the sub-scene manager and the
 /// scene UI.

@@ -109,7 +109,7 @@ public class TutorialAction_Training : TutorialAction
     {
 
         long itemUID = TutorialTrainingItemTBL.GetData()[0].ItemUID;
-        ItemTBLData itemData = ItemTBL.GetData(itemUID);
+        ItemTBLData itemData = ItemTBL.GetData((int)itemUID);
 
         if (itemData == null)
             return null;

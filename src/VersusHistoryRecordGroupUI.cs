@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Widget of the mode screens.
+/// Base of the record groups of the versus history and the club occupy screens.
 /// </summary>
 public class VersusHistoryRecordGroupUI : UIBase
 {

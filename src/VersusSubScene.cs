@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 /// <summary>
 /// Base state for the versus sub-scenes. The first three types match the sub-scene numbers that
 /// AppScene passes to the versus scene.

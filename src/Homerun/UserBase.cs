@@ -324,8 +324,8 @@ namespace Homerun
         public void Clear()
         {
             // Clear creates a new array, so BuffItemMax sets the size and every buff starts off.
-            buffInfo = new bool[(int)Homerun.BuffItemEffectType.BuffItemMax];
-            for (int i = 0; i < (int)Homerun.BuffItemEffectType.BuffItemMax; ++i)
+            buffInfo = new bool[(int)BuffItemEffectType.e_MAX];
+            for (int i = 0; i < (int)BuffItemEffectType.e_MAX; ++i)
             {
                 buffInfo[i] = false;
             }

@@ -16,7 +16,7 @@ namespace Match
 		{
 			base.Initialize();
 
-			if( this.gameInfo.playStyle == GameInfo.PlayStyle.Auto )
+			if( this.gameInfo.playStyle == PlayStyle.AllAuto )
 			{
 				GameKeeper.OnSend_INGAME_PLAYTYPE( PlayType.View );
 			}

@@ -1,6 +1,322 @@
+using System.Collections.Generic;
+using UnityEngine;
+
 namespace Match
 {
+	/// <summary>
+	/// The fielders as a unit: the formation, who goes for the batted or thrown ball and when
+	/// he gets it, errors (fumble, catch and throw errors), base covering and tags, the fence
+	/// catch counts per team, and what the runners should do seeing the ball.
+	/// </summary>
 	public class DefenseAIManager
 	{
+		readonly Dictionary<E_PLAYER_POSITION, DefenseAI> defenders = new Dictionary<E_PLAYER_POSITION, DefenseAI>();
+
+		GameManager gameMgr { get { return Instance.gameMgr; } }
+
+		public int							formationId				{ get; private set; }
+		public bool							Play					{ get; set; }
+		public int							CurTime					{ get; set; }
+		public bool							SIMULATION_TIME_BASE	{ get; set; }
+		public BALL_CATCH_TYPE				CatchType				{ get; set; }
+		public HITBALL_CATCH_TYPE			HitBallCatchType		{ get; set; }
+		public E_PLAYER_POSITION			CatchPlayerPosition		{ get; set; }
+		public float						CatchTargetTime			{ get; set; }
+		public Vector3						BallCatchTargetPosition	{ get; set; }
+		public bool							BallCatchDone			{ get; set; }
+		public E_PLAYER_POSITION			CatchErrorPlayerPosition{ get; set; }
+		public float						CatchErrorTargetTime	{ get; set; }
+		public E_PLAYER_POSITION			FumblePlayer			{ get; set; }
+		public E_PLAYER_POSITION			ThrowTargetPlayer		{ get; set; }
+		public DEFENSE_ACTION_BASE			ErrorJudgeBase			{ get; set; }
+		public E_PLAYER_POSITION			ErrorJudgeThrowPlayer	{ get; set; }
+		public DefenseAI					ThrowErrorJudgeTargetPlayer { get; set; }
+		public bool							IsInfieldFly			{ get; private set; }
+		public bool							DoublePlaySituation		{ get; private set; }
+		public Vector3						CatcherTarget_For_Camera { get; private set; }
+
+		public int HomeHomerunFenceTryCount		{ get; set; }
+		public int HomeHomerunFenceFailCount	{ get; set; }
+		public int HomeHomerunFenceGiveupCount	{ get; set; }
+		public int AwayHomerunFenceTryCount		{ get; set; }
+		public int AwayHomerunFenceFailCount	{ get; set; }
+		public int AwayHomerunFenceGiveupCount	{ get; set; }
+
+		public void Initialize()
+		{
+			defenders.Clear();
+			SIMULATION_TIME_BASE = true;
+			HomeHomerunFenceTryCount = HomeHomerunFenceFailCount = HomeHomerunFenceGiveupCount = 0;
+			AwayHomerunFenceTryCount = AwayHomerunFenceFailCount = AwayHomerunFenceGiveupCount = 0;
+			Reset();
+		}
+
+		public void Reset()
+		{
+			Play = false;
+			CurTime = 0;
+			CatchType = BALL_CATCH_TYPE.None;
+			HitBallCatchType = HITBALL_CATCH_TYPE.None;
+			CatchPlayerPosition = E_PLAYER_POSITION.ePP_NONE;
+			CatchErrorPlayerPosition = E_PLAYER_POSITION.ePP_NONE;
+			FumblePlayer = E_PLAYER_POSITION.ePP_NONE;
+			ThrowTargetPlayer = E_PLAYER_POSITION.ePP_NONE;
+			ErrorJudgeThrowPlayer = E_PLAYER_POSITION.ePP_NONE;
+			ErrorJudgeBase = DEFENSE_ACTION_BASE.None;
+			ThrowErrorJudgeTargetPlayer = null;
+			CatchTargetTime = CatchErrorTargetTime = 0f;
+			BallCatchDone = false;
+			IsInfieldFly = false;
+			DoublePlaySituation = false;
+			foreach (DefenseAI d in defenders.Values) d.Reset();
+		}
+
+		/// <summary>Takes the fielders now on the field (pitcher to right field) from the player manager.</summary>
+		public void SetDefensePlayer()
+		{
+			defenders.Clear();
+			if (gameMgr == null || gameMgr.playerMgr == null) return;
+			for (E_PLAYER_POSITION pos = E_PLAYER_POSITION.ePP_P; pos <= E_PLAYER_POSITION.ePP_RF; ++pos)
+			{
+				Player p = gameMgr.playerMgr.GetPlayer(pos);
+				if (p != null) defenders[pos] = new DefenseAI(p, pos);
+			}
+		}
+
+		public DefenseAI GetDefensePlayer(E_PLAYER_POSITION pos)
+		{
+			DefenseAI d;
+			return defenders.TryGetValue(pos, out d) ? d : null;
+		}
+
+		public void SetFormation(int id, bool force)
+		{
+			formationId = id;
+		}
+
+		public void SetPlay(bool play) { Play = play; }
+
+		public void Update()
+		{
+			if (!Play) return;
+			CurTime += Mathf.RoundToInt(Time.deltaTime * 1000f);
+			if (!BallCatchDone && CatchPlayerPosition != E_PLAYER_POSITION.ePP_NONE && CurTime / 1000f >= CatchTargetTime)
+				BallCatchDone = true;
+		}
+
+		static int FieldingStat(DefenseAI d)
+		{
+			return d.m_Player != null && d.m_Player.playerStatus != null ? Mathf.RoundToInt(d.m_Player.playerStatus.GetStatus(PlayerStatusType.C_Defense)) : 50;
+		}
+
+		/// <summary>
+		/// The batted ball: the fielder who can be first where the ball comes down (or to its
+		/// path) goes for it; a fly he reaches in time is caught, an infield fly with runners on
+		/// first and second and fewer than two outs is called; a ground ball with a runner on first
+		/// and fewer than two outs is a double play chance.
+		/// </summary>
+		public void MakeDefenseSenario_HitBall(bool bBuntDefense)
+		{
+			Reset();
+			Play = true;
+			CatchType = BALL_CATCH_TYPE.Hitball;
+			BallPhysics physics = gameMgr.ballMgr.ballPhysics;
+			BallBounceItem first = physics.GetBallBounceItem(0);
+			Vector3 land = first.GetImpactPos();
+			float flight = first.GetEndTime();
+			bool fly = physics.GetLHDegree() > 15f;
+
+			DefenseAI best = null;
+			float bestTime = float.MaxValue;
+			foreach (DefenseAI d in defenders.Values)
+			{
+				if (bBuntDefense && !(d.position == E_PLAYER_POSITION.ePP_P || d.position == E_PLAYER_POSITION.ePP_C || d.position == E_PLAYER_POSITION.ePP_1B || d.position == E_PLAYER_POSITION.ePP_3B))
+					continue;
+				float t = d.Calc_ReachTime_WithAccelerate(Vector3.Distance(d.m_Player.GetFootStepPos_YZero(), new Vector3(land.x, 0f, land.z)), -1, -1);
+				if (t < bestTime) { bestTime = t; best = d; }
+			}
+			if (best == null) return;
+
+			CatchPlayerPosition = best.position;
+			BallCatchTargetPosition = land;
+			CatcherTarget_For_Camera = land;
+			bool inTime = bestTime <= flight;
+			if (fly && inTime)
+			{
+				HitBallCatchType = HITBALL_CATCH_TYPE.Fly;
+				CatchTargetTime = flight;
+				best.SetAction(DEFENSE_ACTION.eDR_CATCH_FLY_BALL, land, flight, DEFENSE_ACTION.eDR_THROW_BALL);
+			}
+			else
+			{
+				HitBallCatchType = fly ? HITBALL_CATCH_TYPE.Liner : HITBALL_CATCH_TYPE.Ground;
+				CatchTargetTime = Mathf.Max(bestTime, flight);
+				best.SetAction(fly ? DEFENSE_ACTION.eDR_CATCH_LINEDRIVE_GROUND_BALL : DEFENSE_ACTION.eDR_RUNNING_CATCH_GROUND_BALL, land, CatchTargetTime, DEFENSE_ACTION.eDR_THROW_BALL);
+			}
+
+			// errors: a fielder misplays about 2% of his chances, less with a high defense status
+			float errorRate = Mathf.Lerp(0.04f, 0.005f, FieldingStat(best) / 100f);
+			if (Random.value < errorRate)
+			{
+				FumblePlayer = best.position;
+				best.AddCurrentTurnErrorCount();
+			}
+
+			GameInfo info = gameMgr.gameInfo;
+			AttackAIManager runners = gameMgr.playerMgr.runnerMgr;
+			BaseRunnerState state = runners.GetBaseRunnerState();
+			bool firstAndSecond = state == BaseRunnerState.Base1B2B || state == BaseRunnerState.BaseFull;
+			IsInfieldFly = fly && inTime && best.IsInFielder && firstAndSecond && info.outCount < 2 && !bBuntDefense;
+			bool onFirst = state == BaseRunnerState.Base1B || state == BaseRunnerState.Base1B2B || state == BaseRunnerState.Base1B3B || state == BaseRunnerState.BaseFull;
+			DoublePlaySituation = !fly && best.IsInFielder && onFirst && info.outCount < 2;
+
+			// the others cover their bases
+			foreach (DefenseAI d in defenders.Values)
+			{
+				if (d == best) continue;
+				DEFENSE_ACTION_BASE b = CoverBase(d.position);
+				if (b != DEFENSE_ACTION_BASE.None)
+				{
+					d.SetBase(b);
+					d.SetAction(DEFENSE_ACTION.eDR_BASE_FAST_COVER, Utility.GetBasePos((int)b), 0f, DEFENSE_ACTION.eDR_ON_BASE);
+				}
+			}
+		}
+
+		static DEFENSE_ACTION_BASE CoverBase(E_PLAYER_POSITION pos)
+		{
+			switch (pos)
+			{
+				case E_PLAYER_POSITION.ePP_1B: return DEFENSE_ACTION_BASE.Base1;
+				case E_PLAYER_POSITION.ePP_2B: return DEFENSE_ACTION_BASE.Base2;
+				case E_PLAYER_POSITION.ePP_SS: return DEFENSE_ACTION_BASE.Base2;
+				case E_PLAYER_POSITION.ePP_3B: return DEFENSE_ACTION_BASE.Base3;
+				case E_PLAYER_POSITION.ePP_C: return DEFENSE_ACTION_BASE.BaseH;
+			}
+			return DEFENSE_ACTION_BASE.None;
+		}
+
+		/// <summary>The fielder covering the base takes the throw.</summary>
+		public void MakeDefenseSenario_ThrowBall(DEFENSE_ACTION_BASE target)
+		{
+			CatchType = BALL_CATCH_TYPE.Throwball;
+			foreach (DefenseAI d in defenders.Values)
+			{
+				if (d.ActionBase == target || (target != DEFENSE_ACTION_BASE.None && CoverBase(d.position) == target))
+				{
+					ThrowTargetPlayer = d.position;
+					d.SetAction(DEFENSE_ACTION.eDR_CATCH_THROW_BALL, Utility.GetBasePos((int)target), 0f, DEFENSE_ACTION.eDR_TAG);
+					return;
+				}
+			}
+		}
+
+		/// <summary>Fielders stay near their bases to hold the runner.</summary>
+		public void Excute_RunnerHold(DEFENSE_ACTION_BASE b)
+		{
+			foreach (DefenseAI d in defenders.Values)
+				if (CoverBase(d.position) == b)
+					d.SetAction(DEFENSE_ACTION.eDR_FAST_MOVE_NEAR_BASE, Utility.GetBasePos((int)b), 0f, DEFENSE_ACTION.eDR_ON_BASE);
+		}
+
+		/// <summary>The live runner who must reach the base (the one heading there).</summary>
+		public PlayerAIAttack GetBaseAheadRunner(DEFENSE_ACTION_BASE b, bool liveOnly)
+		{
+			int baseNo = b == DEFENSE_ACTION_BASE.BaseH ? 4 : (int)b;
+			PlayerAIAttack r = gameMgr.playerMgr.runnerMgr.GetRunnerByCurrentTargetBase(baseNo, !liveOnly);
+			return r;
+		}
+
+		/// <summary>
+		/// Whether the throw that would put the runner out goes wild: returns the thrower when it
+		/// does (ePP_NONE otherwise); rarer with a good arm.
+		/// </summary>
+		public E_PLAYER_POSITION Judge_ThrowPlayerError(DefenseAI tagPlayer, PlayerAIAttack runner = null)
+		{
+			DefenseAI thrower = GetDefensePlayer(CatchPlayerPosition);
+			if (thrower == null || tagPlayer == null || thrower == tagPlayer) return E_PLAYER_POSITION.ePP_NONE;
+			float arm = thrower.m_Player != null && thrower.m_Player.playerStatus != null ? thrower.m_Player.playerStatus.GetStatus(PlayerStatusType.C_Throw) : 50f;
+			if (Random.value < Mathf.Lerp(0.02f, 0.003f, arm / 100f))
+			{
+				thrower.AddCurrentTurnErrorCount();
+				ErrorJudgeThrowPlayer = thrower.position;
+				ThrowErrorJudgeTargetPlayer = tagPlayer;
+				ErrorJudgeBase = tagPlayer.ActionBase;
+				return thrower.position;
+			}
+			return E_PLAYER_POSITION.ePP_NONE;
+		}
+
+		/// <summary>Runners go at once on a ground ball or when the fly will not be caught; they hold on a catchable fly.</summary>
+		public bool RunnerJudgment_HitBall(RunnerBallJudgmentTiming timing, HITBALL_CATCH_TYPE type)
+		{
+			if (type == HITBALL_CATCH_TYPE.None) type = HitBallCatchType;
+			return type != HITBALL_CATCH_TYPE.Fly;
+		}
+
+		public void OnRunnerOut(bool isOut)
+		{
+			if (isOut) BallCatchDone = true;
+		}
+
+		/// <summary>On a steal the middle infielder covers second, the third baseman third.</summary>
+		public void OnSteal()
+		{
+			Excute_RunnerHold(DEFENSE_ACTION_BASE.Base2);
+		}
+
+		public void CreateErrorBall()
+		{
+			if (FumblePlayer == E_PLAYER_POSITION.ePP_NONE) return;
+			CatchErrorPlayerPosition = FumblePlayer;
+			CatchErrorTargetTime = CatchTargetTime + 1f;
+		}
+
+		public void Setting_AfterCatchPlayerSelect()
+		{
+			DefenseAI d = GetDefensePlayer(CatchPlayerPosition);
+			if (d != null) CatcherTarget_For_Camera = d.targetPosition;
+		}
+
+		public void Receive_Error_DefenseSenario(DEFENSE_ACTION catchAction, DEFENSE_ACTION errorAction)
+		{
+			DefenseAI d = GetDefensePlayer(CatchPlayerPosition);
+			if (d != null) d.SetAction(catchAction, BallCatchTargetPosition, CatchTargetTime, DEFENSE_ACTION.eDR_NONE);
+			DefenseAI e = GetDefensePlayer(CatchErrorPlayerPosition);
+			if (e != null) e.SetAction(errorAction, BallCatchTargetPosition, CatchErrorTargetTime, DEFENSE_ACTION.eDR_NONE);
+		}
+
+		public void Setup_BaseTag(E_PLAYER_POSITION tagPlayer, DEFENSE_ACTION_BASE tagBase, BASE_TAG_TYPE tagType)
+		{
+			DefenseAI d = GetDefensePlayer(tagPlayer);
+			if (d == null) return;
+			d.SetBase(tagBase);
+			d.SetAction(tagType == BASE_TAG_TYPE.Runner ? DEFENSE_ACTION.eDR_TAG : DEFENSE_ACTION.eDR_BASE_STEP, Utility.GetBasePos((int)tagBase), 0f, DEFENSE_ACTION.eDR_NONE);
+		}
+
+		public void Setup_Defender_RunTo_Base(E_PLAYER_POSITION role, Vector3 target, DEFENSE_ACTION_BASE tagToBase, float fTargetTime, float fDelay, E_PLAYER_POSITION giveUpPlayer, bool bRunTag)
+		{
+			DefenseAI d = GetDefensePlayer(role);
+			if (d == null) return;
+			d.SetBase(tagToBase);
+			d.ForceNextAction(bRunTag ? DEFENSE_ACTION.eDR_BASE_RUN_AND_TAG : DEFENSE_ACTION.eDR_BASE_RUN_AND_STEP, target, fTargetTime + fDelay, fTargetTime, tagToBase);
+			DefenseAI g = GetDefensePlayer(giveUpPlayer);
+			if (g != null) g.SetAction(DEFENSE_ACTION.eDR_GIVEUP_BASE, g.targetPosition, 0f, DEFENSE_ACTION.eDR_NONE);
+		}
+
+		public void Setup_Defender_Throw(E_PLAYER_POSITION thrower, E_PLAYER_POSITION target, DEFENSE_ACTION_BASE targetBase, Vector3 targetPos,
+			float startTime, float targetTime, float angle, float speed, MOVE_CATCH_TYPE catchType, bool bOpenBaseCatch, THROW_ERROR_TYPE throwError)
+		{
+			DefenseAI t = GetDefensePlayer(thrower);
+			if (t != null) t.SetAction(DEFENSE_ACTION.eDR_THROW_BALL, targetPos, startTime, DEFENSE_ACTION.eDR_NONE);
+			DefenseAI c = GetDefensePlayer(target);
+			if (c != null)
+			{
+				c.SetBase(targetBase);
+				c.SetAction(DEFENSE_ACTION.eDR_CATCH_THROW_BALL, targetPos, targetTime, DEFENSE_ACTION.eDR_NONE);
+			}
+			ThrowTargetPlayer = target;
+			CatchType = BALL_CATCH_TYPE.Throwball;
+		}
 	}
 }

@@ -2807,7 +2807,7 @@ namespace Match
             return PlayDirection(type, out temp, false, E_PLAYER_POSITION.TOTAL);
         }
 
-        public bool PlayDirection(IngameDirectionType type, out float playTime, int routine)
+        public bool PlayDirection(IngameDirectionType type, out float playTime, int routine = 0)
         {
             return PlayDirection(type, out playTime, false, E_PLAYER_POSITION.TOTAL, routine);
         }

@@ -1,6 +1,87 @@
+using System.Collections.Generic;
+using UnityEngine;
+
 namespace Match
 {
+	/// <summary>
+	/// The homerun derby as the match plays it: the round being played (roundNumber), the
+	/// bracket (rounds), the play clock and concentration (info) and the user's derby items
+	/// (hrInfo: buffs, shields, the burning gauge).
+	/// </summary>
 	public class HRDerby
 	{
+		public class Info
+		{
+			public float	playTime;
+			public int		concentrate;
+			public bool		isDrawRound;
+			public bool		isEnding;
+		}
+
+		public class HRInfo
+		{
+			public List<HomerunBuffItemData> buffs = new List<HomerunBuffItemData>();
+			public int		shieldCount;
+			/// <summary>The burning gauge (0..1) runs down over the play time; at 0 the burning bonus ends.</summary>
+			public float	burning;
+			public float	burningTime = 10f;
+
+			public void UpdateBurning()
+			{
+				if (burning <= 0f) return;
+				burning = Mathf.Max(0f, burning - Time.deltaTime / Mathf.Max(0.1f, burningTime));
+			}
+		}
+
+		public Info				info			{ get; private set; }
+		public HRInfo			hrInfo			{ get; private set; }
+		public HRDerbyRounds	rounds			{ get; private set; }
+		public int				roundNumber		{ get; set; }
+		public int				resultRound		{ get; set; }
+		public int				homerunCount	{ get; set; }
+		public bool				isEnding		{ get { return info.isEnding; } set { info.isEnding = value; } }
+		public int				noMaxRound		{ get { return rounds.noMaxRound; } }
+
+		public HRDerby()
+		{
+			info = new Info();
+			hrInfo = new HRInfo();
+			rounds = new HRDerbyRounds();
+			roundNumber = 1;
+		}
+
+		public void ApplyRounds(HRDerbyRounds bracket)
+		{
+			if (bracket != null) rounds = bracket;
+		}
+
+		/// <summary>The user's match in the current round.</summary>
+		public HRDerbyRound GetPlayerRound()
+		{
+			foreach (HRDerbyRound r in rounds.GetRounds(roundNumber))
+				if (r.isUserCtrl) return r;
+			return null;
+		}
+
+		/// <summary>The other matches of the current round (simulated).</summary>
+		public List<HRDerbyRound> GetOhterRounds()
+		{
+			return rounds.GetRounds(roundNumber).FindAll(r => !r.isUserCtrl);
+		}
+
+		/// <summary>Puts the user's opponent of the round in the field: his card is the AI batter's.</summary>
+		public void AdjustAIPlayer(GameManager gameMgr, int round)
+		{
+			roundNumber = round;
+			HRDerbyRound r = GetPlayerRound();
+			if (r == null) return;
+			r.OnPlaying();
+			float playTime = info.isDrawRound ? SeasonHomerunDefineTBL.GetData(SeasonHomerunDefine.PlayTime_Rematch) : SeasonHomerunDefineTBL.GetData(SeasonHomerunDefine.PlayTime);
+			info.playTime = playTime;
+			HRDerbyPlayerEx user = r.GetUserPlayer();
+			if (user != null && user.remainTime <= 0f) user.remainTime = playTime;
+			HRDerbyPlayerEx ai = r.GetAIPlayer();
+			if (ai != null && ai.remainTime <= 0f) ai.remainTime = playTime;
+		}
 	}
 }

@@ -159,6 +159,7 @@ namespace Match
 		Watch,
 		WatchSimul,
 		Challenge,
+		Interact,
 	}
 	public enum PitchRelease
 	{

@@ -1,6 +1,309 @@
+using System.Collections.Generic;
+using UnityEngine;
+
 namespace Match
 {
+	/// <summary>
+	/// Plays a whole match without the field (season and versus simulation): each plate
+	/// appearance is decided from the batter's contact, power and eye against the pitcher's
+	/// spirit and stamina, the runners move by the hit, and the counts, outs, innings, runs,
+	/// records and game end go through the game's own GameInfo, GameScore and GameRecorder.
+	/// </summary>
 	public class MatchSimulator
 	{
+		public enum Result { Out, GroundOut, FlyOut, StrikeOut, Walk, HitByPitch, Single, Double, Triple, Homerun }
+
+		GameManager gameMgr { get { return Instance.gameMgr; } }
+		GameInfo gameInfo { get { return gameMgr.gameInfo; } }
+
+		/// <summary>Runners on 1st, 2nd, 3rd (null = empty).</summary>
+		readonly Player[] bases = new Player[3];
+		public int plateAppearances { get; private set; }
+		public List<Result> log { get; private set; }
+
+		/// <summary>Stops a broken match from looping forever (no game lasts this many batters).</summary>
+		const int maxPlateAppearances = 400;
+
+		public MatchSimulator()
+		{
+			log = new List<Result>();
+		}
+
+		public void Start()
+		{
+			if (gameMgr == null) return;
+			plateAppearances = 0;
+			log.Clear();
+			for (int i = 0; i < bases.Length; ++i) bases[i] = null;
+			gameMgr.ChangeInning(gameInfo.inningType, true);
+
+			while (plateAppearances < maxPlateAppearances)
+			{
+				if (gameInfo.outCount >= 3)
+				{
+					if (gameInfo.IsGameEnd()) break;
+					NextHalf();
+					continue;
+				}
+				PlateAppearance();
+				if (gameInfo.IsGameEnd()) break;
+			}
+
+			DecidePitchers();
+			GameRecorder.OnGameEnd();
+			if (Instance.dataMgr != null && Instance.dataMgr.gameResult != null)
+				Instance.dataMgr.gameResult.GatherBy(gameMgr);
+		}
+
+		void NextHalf()
+		{
+			for (int i = 0; i < bases.Length; ++i) bases[i] = null;
+			gameInfo.ChangeInning();
+			gameMgr.ChangeInning(gameInfo.inningType, true);
+			if (GameRecorder.InningPitcherRecord() != null)
+				GameRecorder.InningPitcherRecord().Reset();
+		}
+
+		static float Stat(Player p, PlayerStatusType type, float fallback = 50f)
+		{
+			if (p == null || p.playerStatus == null) return fallback;
+			float v = p.playerStatus.GetStatus(type);
+			return v > 0f ? v : fallback;
+		}
+
+		/// <summary>Chances of each result for this batter against this pitcher (sum 1).</summary>
+		public static float[] Chances(Player batter, Player pitcher)
+		{
+			bool leftPitcher = pitcher != null && pitcher.isLeftHand;
+			float contact = Stat(batter, leftPitcher ? PlayerStatusType.B_ContactL : PlayerStatusType.B_ContactR) / 50f;
+			float power = Stat(batter, PlayerStatusType.B_Power) / 50f;
+			float eye = Stat(batter, PlayerStatusType.B_BattingEye) / 50f;
+			float arm = Stat(pitcher, PlayerStatusType.P_Spirit) / 50f * (pitcher != null ? Mathf.Lerp(0.7f, 1f, pitcher.StaminaRate) : 1f);
+
+			float[] c = new float[(int)Result.Homerun + 1];
+			c[(int)Result.Walk] = 0.08f * eye / arm;
+			c[(int)Result.HitByPitch] = 0.01f;
+			c[(int)Result.StrikeOut] = 0.22f * arm / Mathf.Max(0.3f, contact);
+			c[(int)Result.Single] = 0.15f * contact / arm;
+			c[(int)Result.Double] = 0.045f * contact * Mathf.Sqrt(power) / arm;
+			c[(int)Result.Triple] = 0.005f * contact / arm;
+			c[(int)Result.Homerun] = 0.03f * power * power / arm;
+			float used = 0f;
+			foreach (float v in c) used += v;
+			float rest = Mathf.Max(0.1f, 1f - used);
+			c[(int)Result.GroundOut] = rest * 0.55f;
+			c[(int)Result.FlyOut] = rest * 0.45f;
+			float sum = 0f;
+			foreach (float v in c) sum += v;
+			for (int i = 0; i < c.Length; ++i) c[i] /= sum;
+			return c;
+		}
+
+		public static Result Pick(float[] chances, float roll)
+		{
+			for (int i = 0; i < chances.Length; ++i)
+			{
+				if (roll < chances[i]) return (Result)i;
+				roll -= chances[i];
+			}
+			return Result.FlyOut;
+		}
+
+		void PlateAppearance()
+		{
+			Team attack = gameMgr.attackTeam, defense = gameMgr.defenseTeam;
+			Player batter = attack.curBatter;
+			Player pitcher = defense.pitcher;
+			++plateAppearances;
+			GameRecorder.OnEnterAtBat(batter, pitcher);
+			ChangePitcherIfTired(defense);
+			pitcher = defense.pitcher;
+
+			Result r = Pick(Chances(batter, pitcher), Random.value);
+			log.Add(r);
+			if (pitcher != null)
+			{
+				int pitches = r == Result.Walk ? 6 : r == Result.StrikeOut ? 5 : 4;
+				pitcher.IncPitchCount(pitches);
+				pitcher.StaminaValue = Mathf.Max(0f, pitcher.StaminaValue - pitches * 0.9f);
+			}
+			gameInfo.SetBallCount(0);
+			gameInfo.SetStrikeCount(0);
+
+			int runs = 0;
+			switch (r)
+			{
+				case Result.StrikeOut:
+					GameRecorder.OnStrikeOut(batter);
+					GameRecorder.OnSituation(GameSituationType.SO, batter);
+					gameInfo.IncOutCount();
+					break;
+				case Result.GroundOut:
+					runs = GroundOut(batter);
+					break;
+				case Result.FlyOut:
+				case Result.Out:
+					runs = FlyOut(batter);
+					break;
+				case Result.Walk:
+				case Result.HitByPitch:
+					if (r == Result.Walk) { GameRecorder.OnBaseOnBalls(batter); GameRecorder.OnSituation(GameSituationType.BB, batter); }
+					else { GameRecorder.OnHitByPitchedBall(batter); GameRecorder.OnSituation(GameSituationType.HBP, batter); }
+					runs = Force(batter);
+					break;
+				case Result.Single:
+					GameRecorder.OnSingleHit(batter);
+					GameRecorder.OnSituation(GameSituationType.HIT, batter);
+					runs = Advance(batter, 1);
+					break;
+				case Result.Double:
+					GameRecorder.OnDoubleHit(batter);
+					GameRecorder.OnSituation(GameSituationType.HIT_2B, batter);
+					runs = Advance(batter, 2);
+					break;
+				case Result.Triple:
+					GameRecorder.OnTripleHit(batter);
+					GameRecorder.OnSituation(GameSituationType.HIT_3B, batter);
+					runs = Advance(batter, 3);
+					break;
+				case Result.Homerun:
+					GameRecorder.OnHomeRun(batter);
+					GameRecorder.OnSituation(GameSituationType.HR, batter);
+					runs = Advance(batter, 4);
+					break;
+			}
+			if (runs > 0)
+				GameRecorder.OnRunsBattedIn(batter, runs);
+			attack.IncBattingOrder();
+			gameMgr.gameRecorder.ChangeScore();
+		}
+
+		void Score(Player runner)
+		{
+			GameRecorder.OnRunsSocred(runner);
+			gameInfo.AddScore(1);
+		}
+
+		/// <summary>Runners forced by a walk; returns the runs.</summary>
+		int Force(Player batter)
+		{
+			int runs = 0;
+			if (bases[0] != null)
+			{
+				if (bases[1] != null)
+				{
+					if (bases[2] != null) { Score(bases[2]); ++runs; }
+					bases[2] = bases[1];
+				}
+				bases[1] = bases[0];
+			}
+			bases[0] = batter;
+			return runs;
+		}
+
+		/// <summary>A hit of n bases: runners move n bases (one more from 2nd on a single, from 1st on a double, sometimes).</summary>
+		int Advance(Player batter, int n)
+		{
+			int runs = 0;
+			for (int b = 2; b >= 0; --b)
+			{
+				Player runner = bases[b];
+				if (runner == null) continue;
+				bases[b] = null;
+				int extra = (n == 1 && b == 1 && Random.value < 0.6f) || (n == 2 && b == 0 && Random.value < 0.4f) ? 1 : 0;
+				int to = b + n + extra;
+				if (to >= 3) { Score(runner); ++runs; }
+				else bases[to] = runner;
+			}
+			if (n >= 4) { Score(batter); ++runs; }
+			else bases[n - 1] = batter;
+			return runs;
+		}
+
+		int GroundOut(Player batter)
+		{
+			int runs = 0;
+			if (bases[0] != null && gameInfo.outCount < 2 && Random.value < 0.5f)
+			{
+				// double play: the runner from first and the batter
+				Player runner = bases[0];
+				bases[0] = null;
+				GameRecorder.OnRunnerOut(gameMgr.defenseTeam.pitcher);
+				gameInfo.IncOutCount();
+				GameRecorder.OnHitOut(batter);
+				GameRecorder.OnSituation(GameSituationType.GDP, batter);
+				gameInfo.IncOutCount();
+				if (gameInfo.outCount < 3 && bases[2] != null) { Score(bases[2]); bases[2] = null; ++runs; }
+				return runs;
+			}
+			GameRecorder.OnHitOut(batter);
+			GameRecorder.OnSituation(GameSituationType.GO, batter);
+			gameInfo.IncOutCount();
+			if (gameInfo.outCount < 3)
+			{
+				// runners move up one on the ground ball
+				if (bases[2] != null) { Score(bases[2]); bases[2] = null; ++runs; }
+				if (bases[1] != null) { bases[2] = bases[1]; bases[1] = null; }
+				if (bases[0] != null) { bases[1] = bases[0]; bases[0] = null; }
+			}
+			return runs;
+		}
+
+		int FlyOut(Player batter)
+		{
+			int runs = 0;
+			if (bases[2] != null && gameInfo.outCount < 2 && Random.value < 0.5f)
+			{
+				GameRecorder.OnSacrificeHit(batter);
+				GameRecorder.OnSituation(GameSituationType.SF, batter);
+				gameInfo.IncOutCount();
+				Score(bases[2]); bases[2] = null; ++runs;
+				return runs;
+			}
+			GameRecorder.OnHitOut(batter);
+			GameRecorder.OnSituation(GameSituationType.AO, batter);
+			gameInfo.IncOutCount();
+			return runs;
+		}
+
+		/// <summary>A tired pitcher (a quarter of his stamina left) gives way to a fresh reliever.</summary>
+		void ChangePitcherIfTired(Team defense)
+		{
+			Player pitcher = defense.pitcher;
+			if (pitcher == null || pitcher.StaminaRate > 0.25f) return;
+			List<Player> subs = defense.GetChangeableSubPitchers();
+			if (subs == null || subs.Count == 0) return;
+			Player best = null;
+			foreach (Player p in subs)
+				if (p != null && p != pitcher && (best == null || p.StaminaValue > best.StaminaValue)) best = p;
+			if (best == null) return;
+			if (defense.ChangePlayer(pitcher.playerID, best.playerID))
+			{
+				GameRecorder.OnSituation(GameSituationType.CHANGE_OUT, pitcher);
+				GameRecorder.OnSituation(GameSituationType.CHANGE_IN, best);
+			}
+		}
+
+		/// <summary>Win to the winning side's starter, else its last reliever; loss to the losing starter.</summary>
+		void DecidePitchers()
+		{
+			int away = gameInfo.awayScore, home = gameInfo.homeScore;
+			if (away == home || gameMgr.gameRecorder == null) return;
+			Team win = away > home ? gameMgr.awayTeam : gameMgr.homeTeam;
+			Team lose = away > home ? gameMgr.homeTeam : gameMgr.awayTeam;
+			Player winP = null, loseP = null, last = win.pitcher;
+			foreach (Player p in win.pitchers)
+				if (p != null && p.recorder.pitcherOrder == 1) winP = p;
+			if (winP == null || winP.pitcherRec.GetRecord(PitcherRecord.Type.Outs) < 15) winP = last;
+			foreach (Player p in lose.pitchers)
+				if (p != null && p.recorder.pitcherOrder == 1) loseP = p;
+			if (loseP == null) loseP = lose.pitcher;
+			int save = (last != null && last != winP && Mathf.Abs(away - home) <= 3) ? last.playerID : 0;
+			if (winP != null) winP.recorder.AddRecord(PitcherRecord.Type.Win);
+			if (loseP != null) loseP.recorder.AddRecord(PitcherRecord.Type.Lose);
+			if (save != 0) last.recorder.AddRecord(PitcherRecord.Type.Save);
+			gameMgr.gameRecorder.ApplyPitchers(winP != null ? winP.playerID : 0, loseP != null ? loseP.playerID : 0, save,
+				gameMgr.gameRecorder.homeTeam.holdCondition, gameMgr.gameRecorder.awayTeam.holdCondition);
+		}
 	}
 }

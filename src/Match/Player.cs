@@ -178,6 +178,14 @@ namespace Match
 			if (playerObject != null) playerObject.SetActive(active);
 		}
 
+		/// <summary>Where his feet are, on the ground.</summary>
+		public Vector3 GetFootStepPos_YZero()
+		{
+			Vector3 p = GetPosition();
+			p.y = 0f;
+			return p;
+		}
+
 		public Vector3 GetPosition()
 		{
 			return playerObject != null ? playerObject.transform.position : Vector3.zero;
@@ -197,6 +205,36 @@ namespace Match
 			dir.y = 0f;
 			if (dir.sqrMagnitude > 0.0001f)
 				playerObject.transform.rotation = Quaternion.LookRotation(dir);
+		}
+
+		readonly List<PlayerStateMachineBase> stateMachines = new List<PlayerStateMachineBase>();
+
+		/// <summary>The state machine behaviour watching the path, made for this player the first time.</summary>
+		public T FindStateMachine<T>(string path) where T : PlayerStateMachineBase, new()
+		{
+			foreach (PlayerStateMachineBase sm in stateMachines)
+				if (sm is T && sm.m_szHashPath == path) return (T)sm;
+			T made = new T();
+			made.SetPlayer(this);
+			stateMachines.Add(made);
+			return made;
+		}
+
+		/// <summary>Puts the shadow under the player's feet.</summary>
+		public void UpdateShadow()
+		{
+			if (playerShadow != null && playerObject != null)
+				playerShadow.transform.position = GetFootStepPos_YZero();
+		}
+
+		/// <summary>Sets the player's root back on the ground where the motion left him (keepHeight: only x/z).</summary>
+		public void RepositionFootStep(bool keepHeight = true)
+		{
+			if (playerObject == null || playerRootDummy == null || playerRootDummy == playerObject) return;
+			Vector3 root = playerRootDummy.transform.position;
+			Vector3 p = playerObject.transform.position;
+			playerObject.transform.position = new Vector3(root.x, keepHeight ? p.y : 0f, root.z);
+			UpdateShadow();
 		}
 
 		public void PlayAnimationState(string state)

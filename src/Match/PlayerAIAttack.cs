@@ -1,6 +1,119 @@
+using UnityEngine;
+
 namespace Match
 {
+	/// <summary>
+	/// The running of one batter-runner: the base he started from, the base he runs to, the
+	/// last base he reached safely, and whether he is out or scored. Bases: 0 home (batter),
+	/// 1..3, 4 = home (scored).
+	/// </summary>
 	public class PlayerAIAttack
 	{
+		public Player	m_Player		{ get; private set; }
+		public int		startBase		{ get; private set; }
+		public int		targetBase		{ get; private set; }
+		public int		safeBase		{ get; private set; }
+		public bool		isOut			{ get; private set; }
+		public bool		isScore			{ get { return safeBase >= 4 && !isOut; } }
+		/// <summary>Forced: every base behind him is taken, so he must run.</summary>
+		public bool		isForce			{ get; set; }
+		/// <summary>Between bases (left his base, not yet at the target).</summary>
+		public bool		isHalfWay		{ get { return status == AttackStatus.run && !isBaseReach; } }
+		public bool		isBaseReach		{ get; private set; }
+		/// <summary>Reached the base after the fielder had the ball there (out by the catch).</summary>
+		public bool		isBaseCatchOutState { get; set; }
+		/// <summary>Close play at the base (the judge decides).</summary>
+		public bool		isCompete		{ get; set; }
+		public float	leadDistance	{ get; private set; }
+		public float	speed			{ get; private set; }
+
+		AttackStatus status = AttackStatus.wait;
+		float runStart;
+
+		public PlayerAIAttack(Player player, int startBase)
+		{
+			m_Player = player;
+			this.startBase = startBase;
+			targetBase = startBase;
+			safeBase = startBase;
+			// 100m time 11s (slow) .. 10s (fast) from the speed status
+			float stat = player != null && player.playerStatus != null ? player.playerStatus.GetStatus(PlayerStatusType.C_Speed) : 50f;
+			speed = Mathf.Lerp(8.0f, 9.5f, Mathf.Clamp01(stat / 100f));
+			if (player != null) player.aiAttack = this;
+		}
+
+		public AttackStatus GetActionStatus() { return status; }
+
+		public void SetActionStatus(AttackStatus value)
+		{
+			status = value;
+			if (value == AttackStatus.returnbase)
+			{
+				targetBase = safeBase;
+				isBaseReach = false;
+				runStart = Time.time;
+			}
+		}
+
+		/// <summary>Sends him from his safe base toward base; not backward past his start.</summary>
+		public void RunTo(int toBase)
+		{
+			if (isOut) return;
+			targetBase = Mathf.Clamp(toBase, 0, 4);
+			status = AttackStatus.run;
+			isBaseReach = false;
+			runStart = Time.time;
+		}
+
+		/// <summary>Moves the run on with the clock: he reaches his target after TimeToTarget.</summary>
+		public void Refresh()
+		{
+			if (status == AttackStatus.run && Time.time - runStart >= TimeToTarget())
+				ReachBase();
+			else if (status == AttackStatus.returnbase && Time.time - runStart >= 0.5f)
+				ReachBase();
+		}
+
+		/// <summary>He arrives at his target base.</summary>
+		public void ReachBase()
+		{
+			if (isOut) return;
+			safeBase = targetBase;
+			isBaseReach = true;
+			status = AttackStatus.wait;
+		}
+
+		/// <summary>A runner may go back while he has not passed the half of the way.</summary>
+		public bool IsEnableReturnRun()
+		{
+			return !isOut && status == AttackStatus.run && targetBase > safeBase;
+		}
+
+		public void SetOut(bool value)
+		{
+			isOut = value;
+			if (value) status = AttackStatus.moveStop;
+		}
+
+		public void SetLeadPosition(float distance)
+		{
+			leadDistance = distance;
+			if (m_Player != null && safeBase >= 1 && safeBase <= 3)
+			{
+				Vector3 from = Utility.GetBasePos(safeBase), to = Utility.GetBasePos(safeBase + 1);
+				m_Player.SetPosition(from + (to - from).normalized * distance);
+			}
+		}
+
+		public void SetPlayerPosition(Vector3 pos)
+		{
+			if (m_Player != null) m_Player.SetPosition(pos);
+		}
+
+		/// <summary>Seconds he needs from his safe base to the target (27.4 m between bases).</summary>
+		public float TimeToTarget()
+		{
+			return Mathf.Max(0, targetBase - safeBase) * Utility.baseDistance / speed;
+		}
 	}
 }

@@ -707,7 +707,7 @@ namespace Match
             gameMgr.commentaryMgr.PlayCommentary(CommentatorSoundType.Pitching);
 
             if (gameInfo.pitchRelease == PitchRelease.Fail)
-                gameInterface.OnShowExclamationError(defenseTeam.pitcher);
+                gameInterface.OnShowExclamationError(defenseTeam.pitcher, true);
         }
 
         protected virtual void OnUpdateThrowStart()

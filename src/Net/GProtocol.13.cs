@@ -92,7 +92,7 @@ namespace Net
 
 			versusMgr.SetVersusDescInfo( 0, seasonNo, seasonProgress, seasonRemainDay, playableEndDay );
 
-			Versus.VersusInfo vsInfo = versusMgr.GetVersusInfo( Versus.Utility.GetModeType(modeType) );
+			VersusInfo vsInfo = versusMgr.GetVersusInfo( Versus.Utility.GetModeType(modeType) );
 			if ( vsInfo == null )
 			{
 				Debug.LogErrorFormat("[VERSUS] versusType({0}) is error!", modeType);
@@ -183,7 +183,7 @@ namespace Net
 			// so only the reward list and point change are applied.
 			if ( prevSeasonNo > 0 )
 			{
-				Versus.VersusInfo vsInfo = versusMgr.GetVersusInfo( modeType );
+				VersusInfo vsInfo = versusMgr.GetVersusInfo( modeType );
 				if ( vsInfo == null )
 				{
 					Debug.LogErrorFormat("[VERSUS] versusType({0}) is error!", versusType);
@@ -221,7 +221,7 @@ namespace Net
 				int itemCount							= reader.ReadInt32();
 				byte tagIndex							= reader.ReadByte();
 
-				Versus.VersusInfo vsInfo				= versusMgr.GetVersusInfo( Versus.Utility.GetModeType( versusType ) );
+				VersusInfo vsInfo				= versusMgr.GetVersusInfo( Versus.Utility.GetModeType( versusType ) );
 				if ( vsInfo != null && vsInfo.rewardInfo != null )
 				{
 					Versus.RewardInfo.RewardItemEx item	= new Versus.RewardInfo.RewardItemEx( (Versus.RewardInfo.Type)tagIndex, rewardItemID, itemCount );
@@ -261,7 +261,7 @@ namespace Net
 
 			versusMgr.ResetPlayerRecords();
 
-			Versus.VersusInfo vsInfo			= null;
+			VersusInfo vsInfo			= null;
 			int myTeamID						= Versus.Utility.userTeamID;
 			// One buffer is reused for every record row; each row overwrites all 18 entries before
 			// use, so no stale values carry over.
@@ -292,12 +292,12 @@ namespace Net
 				// it here does not break the read order.
 				if ( player != null && vsInfo != null )
 				{
-					Versus.BatterRecord record	= vsInfo.MakeBatterRecord( player.uniqueID, player.playerID, myTeamID );
+					BatterRecord record	= vsInfo.MakeBatterRecord( player.uniqueID, player.playerID, myTeamID );
 					// The 18 values were all read above to keep the stream aligned, but only the
 					// first 15 apply to a batter record; pitchers use all 18.
 					for ( int k=0; k<15; ++k )
 					{
-						record.SetRecord( (Versus.BatterRecord.Type)k, recordValues[k] );
+						record.SetRecord( (BatterRecord.Type)k, recordValues[k] );
 					}
 
 					record.SetBaseInfo( player.playerEnchant, (int)player.mainPosition, player.breakValue );
@@ -325,10 +325,10 @@ namespace Net
 				PlayerBase player				= Manage.Utility.FindPlayerCard( uniqueID );
 				if ( player != null && vsInfo != null )
 				{
-					Versus.PitcherRecord record	= vsInfo.MakePitcherRecord( player.uniqueID, player.playerID, myTeamID );
+					PitcherRecord record	= vsInfo.MakePitcherRecord( player.uniqueID, player.playerID, myTeamID );
 					for ( int k=0; k<18; ++k )
 					{
-						record.SetRecord( (Versus.PitcherRecord.Type)k, recordValues[k] );
+						record.SetRecord( (PitcherRecord.Type)k, recordValues[k] );
 					}
 
 					record.SetBaseInfo( player.playerEnchant, (int)player.mainPosition, player.breakValue );
@@ -365,7 +365,7 @@ namespace Net
 
 				if ( prevSeasonNo > 0 )
 				{
-					Versus.VersusInfo vsInfo			= versusMgr.GetVersusInfo( Versus.Utility.GetModeType(versusType) );
+					VersusInfo vsInfo			= versusMgr.GetVersusInfo( Versus.Utility.GetModeType(versusType) );
 					if ( vsInfo == null )
 					{
 						Debug.LogErrorFormat("[VERSUS] versusType({0}) is error!", versusType);
@@ -401,7 +401,7 @@ namespace Net
 				int rewardItemID						= reader.ReadInt32();
 				int itemCount							= reader.ReadInt32();
 
-				Versus.VersusInfo vsInfo				= versusMgr.GetVersusInfo( Versus.Utility.GetModeType( modeType ) );
+				VersusInfo vsInfo				= versusMgr.GetVersusInfo( Versus.Utility.GetModeType( modeType ) );
 				if ( vsInfo != null && vsInfo.rewardInfo != null )
 				{
 					Versus.RewardInfo.RewardItemEx item	= new Versus.RewardInfo.RewardItemEx( (Versus.RewardInfo.Type)tagIndex, rewardItemID, itemCount );
@@ -553,7 +553,7 @@ namespace Net
 
 			modeType = Versus.Utility.GetModeType( versusType );
 
-			Versus.VersusInfo vsInfo				= versusMgr.GetVersusInfo(modeType);
+			VersusInfo vsInfo				= versusMgr.GetVersusInfo(modeType);
 			// When the mode has no history holder, the reply is left unread and Failed is
 			// returned.
 			if (vsInfo == null || vsInfo.vsHistory == null)

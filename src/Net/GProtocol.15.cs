@@ -337,7 +337,7 @@ namespace Net
                 }
 
                 pData.listEquipData = new List<Match.xEquipData>();
-                for (int equipSlotIndex = 0; equipSlotIndex < (int)ePlayerEquip.e_equip_max; ++equipSlotIndex)
+                for (int equipSlotIndex = 0; equipSlotIndex < 6; ++equipSlotIndex)
                 {
                     // C# evaluates arguments left to right, so the wire order is an int followed
                     // by two bytes.
@@ -426,7 +426,7 @@ namespace Net
 
                 batterSeason = new BatterRecord(batterID, batterID, team.teamID);
 
-                for (int j = 0; j < (int)eBatterRecord.Max; ++j)
+                for (int j = 0; j < (int)BatterRecord.Type.RecordMax; ++j)
                     batterSeason[j] = reader.ReadInt16();
 
                 team.seasonRecords.Add(batterSeason);
@@ -440,7 +440,7 @@ namespace Net
 
                 pitcherSeason = new PitcherRecord(pitcherID, pitcherID, team.teamID);
 
-                for (int j = 0; j < (int)ePitcherRecord.Max; ++j)
+                for (int j = 0; j < (int)PitcherRecord.Type.RecordMax; ++j)
                     pitcherSeason[j] = reader.ReadInt16();
 
                 team.seasonRecords.Add(pitcherSeason);

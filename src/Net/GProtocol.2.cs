@@ -780,7 +780,7 @@ namespace Net
                 resultInfo = new PlayerStatResultInfo(player);
                 {
                     // Every stat type is zeroed locally. The reply does not list the stats.
-                    for (byte i = 0; i < (byte)net.PlayerStat.STAT_TYPE.MAX; i++)
+                    for (byte i = 0; i < (byte)PlayerAddStat.Max; i++)
                     {
                         resultInfo.SetStat(i, 0);
                     }

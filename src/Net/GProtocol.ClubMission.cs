@@ -43,7 +43,7 @@ namespace Net
 			int dailyCount = reader.ReadByte();
 			for (int i = 0; i < dailyCount; ++i)
 			{
-				MissionDailyData daily = new MissionDailyData();
+				Club.MissionDailyData daily = new Club.MissionDailyData();
 				daily.uID = reader.ReadInt32();
 				daily.condition = reader.ReadInt32();
 				daily.btRecv = reader.ReadByte();
@@ -56,7 +56,7 @@ namespace Net
 			int weeklyCount = reader.ReadByte();
 			for (int i = 0; i < weeklyCount; ++i)
 			{
-				MissionWeeklyData weekly = new MissionWeeklyData();
+				Club.MissionWeeklyData weekly = new Club.MissionWeeklyData();
 				weekly.uID = reader.ReadInt32();
 				weekly.condition = reader.ReadInt32();
 				weekly.btRecv = reader.ReadByte();

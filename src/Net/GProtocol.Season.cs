@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
 
-using Match = Lance.Match;
-using FieldType = Lance.Match.FieldType;
 
 namespace Net
 {

@@ -262,7 +262,7 @@ namespace Net
 
                 // Grand_Final is the ceiling: after any earlier series the manager moves to the
                 // next one, but after the final it stays on Grand_Final.
-                if (seasonSeries < SeasonSeries.Grand_Final)
+                if (seasonSeries < SeasonSeries.PostSeason_S)
                 {
                     seasonSeries = seasonSeries + 1;
                 }

@@ -483,7 +483,7 @@ namespace Net
                 // The result passes 0 as the first value together with an invalid-deck client
                 // error when the roster is unknown.
                 if (roster == null)
-                    return new Result(0, (int)ExceptionManager.CLIENT_EXCEPTION.net_errorInvaildDeck);
+                    return new Result(0, Result.Code.InvalidData101);
 
                 // The previous IDs are copied out before the roster's own IDs are overwritten in
                 // place.

@@ -5,6 +5,17 @@ namespace Season
 	/// </summary>
 	public class PlayerAwardInfo
 	{
-	}
+		public PlayerAwardInfo(int awardType, int rank, int pID, int tID)
+		{
+			type = awardType;
+			ranking = rank;
+			playerID = pID;
+			teamID = tID;
+		}
 
+		public int type { get; private set; }
+		public int ranking { get; private set; }
+		public int playerID { get; private set; }
+		public int teamID { get; private set; }
+	}
 }

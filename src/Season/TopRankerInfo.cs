@@ -5,6 +5,16 @@ namespace Season
 	/// </summary>
 	public class TopRankerInfo
 	{
-	}
+		public TopRankerInfo(IRecord rec, int rank, bool userTeam)
+		{
+			record = rec;
+			ranking = rank;
+			isUserTeam = userTeam;
+		}
 
+		public IRecord record { get; private set; }
+		public int ranking { get; private set; }
+		public bool isUserTeam { get; private set; }
+		public int uniqueID { get { return record != null ? record.uID : 0; } }
+	}
 }

@@ -280,14 +280,14 @@ namespace TeamManage
                         if (1 < uIDs.Count)
                         {
                             MessageBoxUI.Open(MsgType.Ok
-                                , (uint)995005
+                                , (int)995005
                                 , null
                                 , NotiType.Notification);
                         }
                         else
                         {
                             MessageBoxUI.Open(MsgType.Ok
-                                , (uint)995004
+                                , (int)995004
                                 , null
                                 , NotiType.Notification);
                         }

@@ -1,10 +1,11 @@
 namespace Versus
 {
 	/// <summary>
-	/// Rank points of one day.
+	/// Rank point at the end of one day of the season.
 	/// </summary>
 	public class DayPoint
 	{
+		public int matchDay;
+		public int rankPoint;
 	}
-
 }

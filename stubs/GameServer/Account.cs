@@ -19,6 +19,40 @@ namespace GameServer
         public int enchantPoint;
         /// <summary>Lineup position (PlayerPosition) in roster 1, or -1 when not in the lineup.</summary>
         public int position = -1;
+        /// <summary>Index in the lineup (batting order or pitching slot), -1 when not set.</summary>
+        public int slot = -1;
+        /// <summary>The card's enchant value (the client's "playerpos" byte of E_LOAD_CARDINFO).</summary>
+        public byte enchant;
+        public byte breakValue;
+        public int breakPoint;
+        public int exp;
+        public int statPoint;
+        /// <summary>Training stats added by the team: (stat type, value) pairs.</summary>
+        public Dictionary<byte, byte> stats = new Dictionary<byte, byte>();
+        /// <summary>Equipment worn, by slot (item unique ids).</summary>
+        public int[] equips = new int[6];
+    }
+
+    /// <summary>One piece of equipment; cardUID is the card wearing it (0 when none).</summary>
+    public class Equip
+    {
+        public int uniqueID;
+        public int itemID;
+        public int enchant;
+        public byte transcend;
+        public byte slot;
+        public int cardUID;
+    }
+
+    /// <summary>A card in a training slot.</summary>
+    public class TrainingSlot
+    {
+        public byte slotNo;
+        public int cardUID;
+        public byte enchantStep;
+        public byte trainStep;
+        public DateTime end;
+        public bool staff;
     }
 
     /// <summary>One inventory item stack.</summary>
@@ -39,6 +73,9 @@ namespace GameServer
         public int exp;
         public byte trainingCount;
         public bool locked;
+        /// <summary>Staff lineup position in roster 1, or -1 when not in the lineup.</summary>
+        public int position = -1;
+        public int breakPoint;
     }
 
     /// <summary>One mail waiting in the mailbox.</summary>
@@ -102,12 +139,41 @@ namespace GameServer
         public List<Item> items = new List<Item>();
         public List<Staff> staffs = new List<Staff>();
         public List<Mail> mails = new List<Mail>();
+        public List<Equip> equipment = new List<Equip>();
         public ModeProgress progress = new ModeProgress();
 
         // friends, by user key
         public int friendShipPoint;
         public List<int> friends = new List<int>();
         public List<int> friendRequestsSent = new List<int>();
+        /// <summary>Friends the team sent friendship points to today (user keys), and points waiting.</summary>
+        public List<int> friendGiftsSent = new List<int>();
+        public List<int> friendGiftsWaiting = new List<int>();
+        public DateTime friendGiftDay;
+
+        public List<TrainingSlot> trainings = new List<TrainingSlot>();
+        public byte trainingSlotCount = 2;
+        /// <summary>Missions: id to progress count, and the ids rewarded.</summary>
+        public Dictionary<int, int> missionCount = new Dictionary<int, int>();
+        public List<int> missionRewarded = new List<int>();
+        public DateTime missionDay;
+        public int stepMission;
+        public bool stepMissionRunning;
+        public int luckyBallCount;
+        public DateTime luckyDay;
+        public List<int> luckyBalls = new List<int>();
+        public DateTime rouletteDay;
+        public int clubKey;
+        /// <summary>Match results by mode: wins, losses, draws, runs for, runs against.</summary>
+        public Dictionary<string, int[]> records = new Dictionary<string, int[]>();
+        public int seasonNo;
+        public bool seasonStarted;
+        public bool inMatch;
+        public int homerunTicket = 5;
+        public int pieceCount;
+        /// <summary>Uniform item unique id worn by each roster (index = roster no).</summary>
+        public int[] uniforms = new int[8];
+        public List<int> hallOfFame = new List<int>();
 
         public int NewUniqueID()
         {
@@ -117,6 +183,74 @@ namespace GameServer
         public Card FindCard(int uniqueID)
         {
             return cards.Find(c => c.uniqueID == uniqueID);
+        }
+
+        public Item FindItem(int uniqueID)
+        {
+            return items.Find(i => i.uniqueID == uniqueID);
+        }
+
+        public Staff FindStaff(int uniqueID)
+        {
+            return staffs.Find(st => st.uniqueID == uniqueID);
+        }
+
+        /// <summary>Adds count of an item to its stack (a new stack when the account has none).</summary>
+        public Item AddItem(int itemID, int count)
+        {
+            Item it = items.Find(i => i.itemID == itemID);
+            if (it == null)
+            {
+                it = new Item();
+                it.uniqueID = NewUniqueID();
+                it.itemID = itemID;
+                items.Add(it);
+            }
+            it.count += count;
+            return it;
+        }
+
+        /// <summary>Takes count from a stack; false when it holds fewer. An emptied stack is removed.</summary>
+        public bool UseItem(int uniqueID, int count)
+        {
+            Item it = FindItem(uniqueID);
+            if (it == null || it.count < count || count < 0)
+            {
+                return false;
+            }
+            it.count -= count;
+            if (it.count == 0)
+            {
+                items.Remove(it);
+            }
+            return true;
+        }
+
+        public int ItemCount(int uniqueID)
+        {
+            Item it = FindItem(uniqueID);
+            return it == null ? 0 : it.count;
+        }
+
+        /// <summary>Pays game money (point); false when the account has too little.</summary>
+        public bool Pay(long cost)
+        {
+            if (cost < 0 || point < cost)
+            {
+                return false;
+            }
+            point -= cost;
+            return true;
+        }
+
+        public int[] Record(string mode)
+        {
+            int[] r;
+            if (!records.TryGetValue(mode, out r))
+            {
+                records[mode] = r = new int[5];
+            }
+            return r;
         }
 
         public Card AddCard(int playerID)

@@ -135,7 +135,7 @@ namespace GameServer
                     {
                         Card card = a.AddCard(playerID);
                         card.position = position;
-                        card.pickup = slot;
+                        card.slot = slot;
                     }
                 }
             }
@@ -271,7 +271,7 @@ namespace GameServer
             {
                 w.Serialize(c.playerID);
                 w.Serialize(c.uniqueID);
-                w.Serialize(c.pickup);
+                w.Serialize(c.enchant);
                 w.Serialize(c.trainingExp);
                 w.Serialize(c.trainingPoint);
                 w.Serialize(c.recharter);
@@ -280,11 +280,25 @@ namespace GameServer
                 w.Serialize(c.price);
                 w.Serialize((byte)0); // rental
                 w.Serialize(c.enchantPoint);
-                w.Serialize((byte)0); // trade history
-                w.Serialize(0);       // break point
-                w.Serialize(string.Empty);
+                w.Serialize(c.breakValue);
+                w.Serialize(c.breakPoint);
+                w.Serialize(c.breakPoint > 0 ? a.teamName : string.Empty);
             }
-            w.Serialize((ushort)0); // training stats
+            int statRows = 0;
+            foreach (Card c in a.cards)
+            {
+                statRows += c.stats.Count;
+            }
+            w.Serialize((ushort)statRows); // training stats, grouped by card
+            foreach (Card c in a.cards)
+            {
+                foreach (System.Collections.Generic.KeyValuePair<byte, byte> st in c.stats)
+                {
+                    w.Serialize(c.uniqueID);
+                    w.Serialize(st.Key);
+                    w.Serialize(st.Value);
+                }
+            }
             System.Collections.Generic.List<Card> lineup = a.cards.FindAll(c => c.position >= 0);
             w.Serialize((byte)lineup.Count);
             int batting = 0, pitching = 0;
@@ -293,11 +307,18 @@ namespace GameServer
                 bool pitcher = c.position == (int)PlayerPosition.SP || c.position == (int)PlayerPosition.RP || c.position == (int)PlayerPosition.CP;
                 w.Serialize((byte)1);                // roster
                 w.Serialize((byte)c.position);        // position
-                w.Serialize((byte)(pitcher ? pitching++ : batting++)); // slot
+                w.Serialize((byte)(c.slot >= 0 ? c.slot : pitcher ? pitching++ : batting++)); // slot
                 w.Serialize(c.uniqueID);
                 w.Serialize((byte)1);                // default position
             }
-            w.Serialize((byte)0); // in training
+            System.Collections.Generic.List<TrainingSlot> training = a.trainings.FindAll(t => !t.staff);
+            w.Serialize((byte)training.Count); // in training
+            foreach (TrainingSlot t in training)
+            {
+                w.Serialize(t.slotNo);
+                w.Serialize(t.cardUID);
+                w.Serialize((int)Math.Max(0, Math.Ceiling((t.end - DateTime.Now).TotalMinutes)));
+            }
             w.Serialize((byte)0); // auction watch list
             return w;
         }
@@ -315,10 +336,17 @@ namespace GameServer
                 w.Serialize(st.uniqueID);
                 w.Serialize(st.exp);
                 w.Serialize(st.trainingCount);
-                w.Serialize(0); // break point
+                w.Serialize(st.breakPoint);
                 w.Serialize((byte)(st.locked ? 1 : 0));
             }
-            w.Serialize((byte)0);   // positions
+            System.Collections.Generic.List<Staff> placed = a.staffs.FindAll(st => st.position >= 0);
+            w.Serialize((byte)placed.Count); // positions
+            foreach (Staff st in placed)
+            {
+                w.Serialize((byte)1);
+                w.Serialize((byte)st.position);
+                w.Serialize(st.uniqueID);
+            }
             w.Serialize((ushort)0); // skills
             w.Serialize((ushort)0); // stats
             w.Serialize((byte)0);   // in training
@@ -340,8 +368,23 @@ namespace GameServer
                 w.Serialize(it.registered);
             }
             w.Serialize((byte)0);  // deleted items
-            w.Serialize((short)0); // equipment
-            w.Serialize((short)0); // equipment worn
+            w.Serialize((short)a.equipment.Count); // equipment
+            foreach (Equip e in a.equipment)
+            {
+                w.Serialize(e.uniqueID);
+                w.Serialize(e.itemID);
+                w.Serialize(e.enchant);
+                w.Serialize(e.transcend);
+                w.Serialize((byte)0); // tuning type
+                w.Serialize((byte)0); // tuning value
+            }
+            System.Collections.Generic.List<Equip> worn = a.equipment.FindAll(e => e.cardUID != 0);
+            w.Serialize((short)worn.Count); // equipment worn
+            foreach (Equip e in worn)
+            {
+                w.Serialize(e.cardUID);
+                w.Serialize(e.uniqueID);
+            }
             return w;
         }
     }

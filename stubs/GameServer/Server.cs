@@ -33,6 +33,10 @@ namespace GameServer
             LobbyHandlers.Register(this);
             ModeHandlers.Register(this);
             MiscHandlers.Register(this);
+            TeamManageHandlers.Register(this);
+            InventoryHandlers.Register(this);
+            ShopHandlers.Register(this);
+            MailHandlers.Register(this);
         }
 
         public void On(PROTOCOL_TYPE request, Handler handler)

@@ -1,0 +1,7 @@
+public enum AchievementState
+{
+    None,
+    Progress,
+    Complete,
+    Reward,
+}

@@ -1,0 +1,8 @@
+namespace Auction
+{
+    public enum ListTabType
+    {
+        TabRegistState,
+        TabBuyHistory,
+    }
+}

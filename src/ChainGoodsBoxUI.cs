@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The chain goods box: goods sold one after another, the next opening when the current one is
+/// bought, for the time left. "Not today" keeps it from opening by itself until the day changes.
+/// </summary>
+public class ChainGoodsBoxUI : UIBase
+{
+    private const string TodayKey = "ChainGoodsTodayDisable";
+
+    /// <summary>True while the box is asked for by the player, false when it pops up by itself.</summary>
+    public static bool isCheckTodayDisable { get; set; }
+
+    /// <summary>True when the player closed it "for today".</summary>
+    public static bool isTodayDisable
+    {
+        get { return PlayerPrefs.GetString(TodayKey, "") == DateTime.Now.ToString("yyyyMMdd"); }
+    }
+
+    [SerializeField] UILabel label_Name;
+    [SerializeField] UILabel label_Order;
+    [SerializeField] UILabel label_Time;
+
+    public GoodsData curGoods { get; private set; }
+
+    public static ChainGoodsBoxUI Open()
+    {
+        if (isCheckTodayDisable && isTodayDisable) return null;
+        ChainGoodsBoxUI ui = MainUI.ActiveUI<ChainGoodsBoxUI>(UI.ChainGoodsBoxUI, new UIResc("Shop/ChainGoodsBoxUI"), true, false);
+        if (null != ui) ui.Apply();
+        return ui;
+    }
+
+    public static void Refresh()
+    {
+        ChainGoodsBoxUI ui = MainUI.GetUI<ChainGoodsBoxUI>(UI.ChainGoodsBoxUI);
+        if (null != ui && ui.isActive) ui.Apply();
+    }
+
+    public override bool Shuts()
+    {
+        OnClose();
+        return true;
+    }
+
+    /// <summary>Shows the chain good to buy now (the one after those already bought).</summary>
+    public void Apply()
+    {
+        GoodsManager goodsMgr = Singleton<GoodsManager>.Inst;
+        List<GoodsData> list = goodsMgr.GetGoodsList(GoodsCategory.Chain);
+        int idx = goodsMgr.chainGoodsPurchaseCount;
+        curGoods = (list != null && 0 <= idx && idx < list.Count) ? list[idx] : null;
+        if (curGoods == null)
+        {
+            OnClose();
+            return;
+        }
+        ItemTBLData item = ItemTBL.GetData(curGoods.itemUID);
+        UIUtil.SetLabel(label_Name, item != null ? Manage.Utility.GetItemName(item.uID, 1, false) : string.Empty);
+        UIUtil.SetLabel(label_Order, string.Format("{0}/{1}", goodsMgr.chainGoodsPurchaseOrger, list.Count));
+        TimeSpan remain = goodsMgr.chainGoodsRemainTime;
+        UIUtil.SetLabel(label_Time, string.Format("{0:00}:{1:00}:{2:00}", (int)remain.TotalHours, remain.Minutes, remain.Seconds));
+    }
+
+    public void OnClickBuy()
+    {
+        if (curGoods != null) PurchaseManager.Purchase(curGoods);
+    }
+
+    public void OnClickTodayDisable()
+    {
+        PlayerPrefs.SetString(TodayKey, DateTime.Now.ToString("yyyyMMdd"));
+        PlayerPrefs.Save();
+        OnClose();
+    }
+
+    public void OnClose()
+    {
+        MainUI.InactiveUI<ChainGoodsBoxUI>(UI.ChainGoodsBoxUI);
+    }
+}

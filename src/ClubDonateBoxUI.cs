@@ -1,0 +1,84 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Club donation box: the gold (ClubDonateTBL uID 1) and diamond (uID 2) donation options; a
+/// donation gives the club points (reward 1) and exp (reward 2) of its row.
+/// </summary>
+public class ClubDonateBoxUI : UIBase
+{
+    public const int GoldID = 1;
+    public const int CashID = 2;
+
+    [SerializeField] UILabel label_Gold;
+    [SerializeField] UILabel label_Cash;
+
+    List<ClubDonateData> lstGold = new List<ClubDonateData>();
+    List<ClubDonateData> lstCash = new List<ClubDonateData>();
+
+    public int selectGold { get; set; }
+    public int selectCash { get; set; }
+
+    public static ClubDonateBoxUI Open()
+    {
+        ClubDonateBoxUI ui = MainUI.ActiveUI<ClubDonateBoxUI>(UI.ClubDonateBoxUI, new UIResc("Club/BoxUI/ClubDonateBoxUI"), true, false);
+        if (null != ui) { ui.Apply(); }
+        return ui;
+    }
+
+    public static void Close()
+    {
+        ClubDonateBoxUI ui = MainUI.GetUI<ClubDonateBoxUI>(UI.ClubDonateBoxUI);
+        if (null != ui) { ui.OnClose(); }
+    }
+
+    public override bool Shuts()
+    {
+        OnClose();
+        return true;
+    }
+
+    public void Apply()
+    {
+        lstGold = ClubDonateTBL.GetMoneyList(GoldID);
+        lstCash = ClubDonateTBL.GetMoneyList(CashID);
+        selectGold = selectCash = 0;
+        Refresh();
+        ClubInterface.OnClubDonateInfo();
+    }
+
+    public void Refresh()
+    {
+        ClubDonateData gold = Get(lstGold, selectGold);
+        ClubDonateData cash = Get(lstCash, selectCash);
+        UIUtil.SetLabel(label_Gold, gold != null ? Manage.Utility.GetMoneyText(gold.unit, false) : string.Empty);
+        UIUtil.SetLabel(label_Cash, cash != null ? Manage.Utility.GetMoneyText(cash.unit, false) : string.Empty);
+    }
+
+    static ClubDonateData Get(List<ClubDonateData> lst, int idx)
+    {
+        return (lst != null && 0 <= idx && idx < lst.Count) ? lst[idx] : null;
+    }
+
+    public void OnClickNextGold() { if (0 < lstGold.Count) { selectGold = (selectGold + 1) % lstGold.Count; Refresh(); } }
+    public void OnClickNextCash() { if (0 < lstCash.Count) { selectCash = (selectCash + 1) % lstCash.Count; Refresh(); } }
+
+    public void OnClickDonateGold()
+    {
+        ClubDonateData data = Get(lstGold, selectGold);
+        if (data == null) return;
+        ClubInterface.OnClubDonate(data.unit, 0, data.rewardValue1, data.rewardValue2);
+    }
+
+    public void OnClickDonateCash()
+    {
+        ClubDonateData data = Get(lstCash, selectCash);
+        if (data == null) return;
+        ClubInterface.OnClubDonate(0, data.unit, data.rewardValue1, data.rewardValue2);
+    }
+
+    public void OnClose()
+    {
+        MainUI.InactiveUI<ClubDonateBoxUI>(UI.ClubDonateBoxUI);
+    }
+}

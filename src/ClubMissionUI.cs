@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Club;
+
+/// <summary>
+/// The club mission page of the mission screen: daily and weekly club missions with their
+/// rewards; a cleared mission's reward is taken one by one or all at once.
+/// </summary>
+public class ClubMissionUI : UIBase
+{
+    [SerializeField] UILabel label_DailyCount;
+    [SerializeField] UILabel label_WeeklyCount;
+
+    public Action<List<int>> onClickReward_Daily { get; set; }
+    public Action<List<int>> onClickReward_Weekly { get; set; }
+    public Action<int, int> onClickMove { get; set; }
+    public Action<Club.Mission.ClubMissionType> onClickRecieveAll { get; set; }
+
+    public Club.Mission.ClubMissionType curType { get; private set; }
+
+    Club.Mission mission { get { return Singleton<ClubManager>.Inst.mission; } }
+
+    public void Apply()
+    {
+        if (mission == null) return;
+        UIUtil.SetLabel(label_DailyCount, CountCleared(mission.GetMissionList(Club.Mission.ClubMissionType.Daily)).ToString());
+        UIUtil.SetLabel(label_WeeklyCount, CountCleared(mission.GetMissionList(Club.Mission.ClubMissionType.Weekly)).ToString());
+    }
+
+    static int CountCleared(List<IMission> lst)
+    {
+        int count = 0;
+        if (lst != null) foreach (IMission m in lst) if (m.state == MissionState.Reward) ++count;
+        return count;
+    }
+
+    public void OnClickDailyTap() { curType = Club.Mission.ClubMissionType.Daily; Apply(); }
+    public void OnClickWeeklyTap() { curType = Club.Mission.ClubMissionType.Weekly; Apply(); }
+
+    /// <summary>Takes the first reward waiting in the current tab.</summary>
+    public void OnClickReward()
+    {
+        if (mission == null) return;
+        List<int> uIDs = mission.GetClearReward(curType);
+        if (uIDs == null || uIDs.Count == 0) return;
+        List<int> one = new List<int>() { uIDs[0] };
+        if (curType == Club.Mission.ClubMissionType.Daily) { if (onClickReward_Daily != null) onClickReward_Daily(one); }
+        else if (onClickReward_Weekly != null) onClickReward_Weekly(one);
+    }
+
+    public void OnClickRecieveAll()
+    {
+        if (onClickRecieveAll != null) onClickRecieveAll(curType);
+    }
+}

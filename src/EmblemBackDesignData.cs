@@ -1,0 +1,9 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class EmblemBackDesignData
+{
+    public int uID;
+    public string rescName;
+}

@@ -1,0 +1,9 @@
+public enum GoodsBuyMethod
+{
+    None,
+    Gold,
+    Diamond,
+    Mileage,
+    ClubGold,
+    Directly,
+}

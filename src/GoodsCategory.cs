@@ -1,0 +1,22 @@
+public enum GoodsCategory
+{
+    Package,
+    Item,
+    PlayerPack,
+    Charge,
+    Uniform,
+    Mileage,
+    Hot,
+    Spacial,
+    Chain,
+    Monthly,
+    MissionPackage,
+    ComebackPakage,
+    UserCase,
+    SurvivalItem,
+    Club,
+    ClubItem,
+    ClubPlayerPack,
+    ClubOccupy,
+    Max,
+}

@@ -1,0 +1,12 @@
+public enum GoodsEventType
+{
+    None,
+    Period,
+    TotalCount,
+    PersonalCount,
+    FreeNormal,
+    FreeLuxury,
+    FreeForce,
+    Agent,
+    PayBack,
+}

@@ -1,0 +1,6 @@
+public enum GoodsState
+{
+    None,
+    Ing,
+    CoolTime,
+}

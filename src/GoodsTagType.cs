@@ -1,0 +1,9 @@
+public enum GoodsTagType
+{
+    None,
+    Red,
+    Yellow,
+    Green,
+    Blue,
+    Orange,
+}

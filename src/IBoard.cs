@@ -1,0 +1,5 @@
+public interface IBoard
+{
+    void SetText(string str);
+    string GetText();
+}

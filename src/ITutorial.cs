@@ -1,0 +1,4 @@
+/// <summary>One step of the tutorial (a scene, an action or an in-game part) in the tutorial list.</summary>
+public interface ITutorial
+{
+}

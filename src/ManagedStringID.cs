@@ -1,0 +1,25 @@
+/// <summary>
+/// String IDs (StringTBL) of the draft and auction search boxes and their error messages.
+/// </summary>
+public static class ManagedStringID
+{
+	public const int AUCTION_SEARCH_LIST_AUCTION_PRICE = 905000;
+	public const int AUCTION_SEARCH_LIST_OVERALL = 905001;
+	public const int AUCTION_SEARCH_LIST_PLAYER_KIND = 905002;
+	public const int AUCTION_SEARCH_LIST_PLAYER_NAME = 905003;
+	public const int AUCTION_SEARCH_LIST_POSITION = 905004;
+	public const int AUCTION_SEARCH_LIST_TEAM_NAME = 905005;
+	public const int AUCTION_SEARCH_LIST_YEAR = 905006;
+	public const int COMMON_SEARCH_CONDITION = 905007;
+	public const int ERR_AU_SEARCH_NAME_INVALID = 905008;
+	public const int ERR_AU_SEARCH_NAME_NULL = 905009;
+	public const int ERR_PLAYERDRAFT_NOMINATION_CHECK = 905010;
+	public const int ERR_PLAYERDRAFT_NOMINATION_CHECK_MAXCOUNT = 905011;
+	public const int ERR_PLAYERDRAFT_NOMINATION_CHECK_SELECTCOUNT = 905012;
+	public const int PLAYERDRAFT_SEARCH_BOX_BTN_SELECT = 905013;
+	public const int PLAYERDRAFT_SEARCH_BOX_DRPLAYERLIST_DESC = 905014;
+	public const int PLAYERDRAFT_SEARCH_BOX_NOMINATION_BASIC = 905015;
+	public const int PLAYERDRAFT_SEARCH_BOX_NOMINATION_PREMIUM = 905016;
+	public const int PLAYERDRAFT_SEARCH_RESULT_NONE = 905017;
+	public const int PLAYERDRAFT_SELECT_COND_STATE = 905018;
+}

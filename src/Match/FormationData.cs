@@ -1,6 +1,0 @@
-namespace Match
-{
-	public class FormationData
-	{
-	}
-}

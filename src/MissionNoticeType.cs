@@ -1,0 +1,11 @@
+public enum MissionNoticeType
+{
+    eNone,
+    eDailyMission,
+    eAchivementMission,
+    eClubDailyMission,
+    eClubWeeklyMission,
+    eNewReturnMission,
+    eDraftGageFull,
+    eDraftDayFull,
+}

@@ -1,0 +1,6 @@
+public enum NEWDAILY_STATE
+{
+    NONE,
+    NEW,
+    USE,
+}

@@ -1,0 +1,5 @@
+/// <summary>Result byte of the club occupy war answers.</summary>
+public enum PROTOCOL_RESULT : byte
+{
+	RESULT_OK = 0,
+}

@@ -1,0 +1,5 @@
+public enum PaymentType
+{
+    SILVER,
+    GOLD,
+}

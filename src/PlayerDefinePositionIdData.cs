@@ -1,0 +1,9 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class PlayerDefinePositionIdData
+{
+    public int stringID;
+    public int commonStrID;
+}

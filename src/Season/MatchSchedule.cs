@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+
+namespace Season
+{
+	/// <summary>
+	/// The pennant race schedule: the matches of each round.
+	/// </summary>
+	public class MatchSchedule
+	{
+		List<List<MatchInfo>> rounds = new List<List<MatchInfo>>();
+
+		public int roundCount { get { return rounds.Count; } }
+
+		public void Clear() { rounds.Clear(); }
+
+		public void AddMatch(int roundNumber, int awayID, int homeID)
+		{
+			while (rounds.Count < roundNumber) rounds.Add(new List<MatchInfo>());
+			rounds[roundNumber - 1].Add(new MatchInfo(roundNumber, awayID, homeID));
+		}
+
+		public List<MatchInfo> GetRound(int roundNumber)
+		{
+			return (0 < roundNumber && roundNumber <= rounds.Count) ? rounds[roundNumber - 1] : null;
+		}
+
+		/// <summary>
+		/// Whether the round exists in the schedule (the pennant race result round counts as the
+		/// one after the last).
+		/// </summary>
+		public bool IsValid(int roundNumber, bool isResult)
+		{
+			if (isResult) return roundNumber == rounds.Count + 1 || GetRound(roundNumber) != null;
+			return GetRound(roundNumber) != null;
+		}
+	}
+}

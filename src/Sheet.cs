@@ -1,0 +1,40 @@
+/// <summary>
+/// Slot indexes of the StringUIs label sheets, one enum a screen, in the order the screen fills them.
+/// </summary>
+public static class Sheet
+{
+	public enum AUCTIONROSTER_TEXT
+	{
+		TITLE,
+		BUTTON_LEFT,
+		BUTTON_RIGHT,
+		ROSTER_BTN,
+		BTN_SELECT_RECRUIT_ROASTER_A,
+		BTN_SELECT_RECRUIT_ROASTER_B,
+		BTN_SELECT_RECRUIT_ROASTER_B_LOCK,
+		BTN_RECRUIT_ROASTER_A,
+		BTN_RECRUIT_ROASTER_B,
+		BTN_RECRUIT_NO_SUB_ROASTER_B,
+		BTN_RECRUIT_SUB_ROASTER_B,
+		BTN_CHANGE_ROASTER,
+	}
+
+	public enum AUCTIONSERCH_TEXT
+	{
+		TITLE,
+		CLOSE_UI,
+		REFRESH_UI,
+		ADD_FAVORTIE_UI,
+		DELETE_FAVORTIE_UI,
+		FIND_SELECT_UI,
+		CLOSE_DETAIL_UI,
+		RECRUIT_UI,
+		RECRUIT_RATE_UI,
+		FAVORITE_UI,
+	}
+
+	public enum MACROCHECK_TEXT
+	{
+		TITLE,
+	}
+}

@@ -1,0 +1,244 @@
+// Stand-in for the game server: equipment, uniforms, inventory items and the staff lineup.
+// Each reply follows the client's reader field by field.
+using System;
+using System.Collections.Generic;
+using Net;
+using static GameServer.Reply;
+
+namespace GameServer
+{
+    public static class InventoryHandlers
+    {
+        const int EQUIP_SLOTS = 6;
+
+        public static void Register(Server server)
+        {
+            server.On(PROTOCOL_TYPE.R_TEAMCARD_EQUIP_ITEM, OnEquip);
+            server.On(PROTOCOL_TYPE.R_TEAMCARD_UNEQUIP_ITEM, OnUnequip);
+            server.On(PROTOCOL_TYPE.R_EQUIP_UNIFORM, OnEquipUniform);
+            server.On(PROTOCOL_TYPE.R_UNEQUIP_UNIFORM, OnUnequipUniform);
+            server.On(PROTOCOL_TYPE.R_ITEM_USE, OnItemUse);
+            server.On(PROTOCOL_TYPE.R_ITEM_DELETE, OnItemDelete);
+            server.On(PROTOCOL_TYPE.R_STAFF_LINEUP_REGIST, OnStaffRegist);
+            server.On(PROTOCOL_TYPE.R_STAFF_LINEUP_REGIST_CANCLE, OnStaffRegistCancel);
+        }
+
+        /// <summary>Puts a piece of equipment on a card, in the slot it had or the first free one.</summary>
+        static void OnEquip(ClientSession s, PacketRead r)
+        {
+            int cardUID = r.ReadInt32();
+            int equipUID = r.ReadInt32();
+            Account a = s.account;
+            Card c = LoggedIn(s) ? a.FindCard(cardUID) : null;
+            Equip e = LoggedIn(s) ? a.equipment.Find(x => x.uniqueID == equipUID) : null;
+            if (c == null || e == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_EQUIP_ITEM);
+                return;
+            }
+            List<Equip> worn = a.equipment.FindAll(x => x.cardUID == cardUID && x != e);
+            byte slot = e.slot;
+            if (worn.Exists(x => x.slot == slot))
+            {
+                worn.Find(x => x.slot == slot).cardUID = 0; // the piece in that slot comes off
+            }
+            e.cardUID = cardUID;
+            c.equips[slot % EQUIP_SLOTS] = equipUID;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_EQUIP_ITEM);
+            w.Serialize((byte)0);
+            w.Serialize(cardUID);
+            w.Serialize(equipUID);
+            w.Serialize(slot);
+            w.Serialize(e.transcend);
+            w.Serialize((byte)0);
+            s.Send(w);
+            s.Save();
+        }
+
+        static void OnUnequip(ClientSession s, PacketRead r)
+        {
+            int cardUID = r.ReadInt32();
+            int count = r.ReadByte();
+            List<int> ids = new List<int>();
+            for (int i = 0; i < count; ++i)
+            {
+                ids.Add(r.ReadInt32());
+            }
+            Account a = s.account;
+            Card c = LoggedIn(s) ? a.FindCard(cardUID) : null;
+            List<Equip> off = c == null ? new List<Equip>() : a.equipment.FindAll(x => x.cardUID == cardUID && ids.Contains(x.uniqueID));
+            if (c == null || off.Count != ids.Count)
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_UNEQUIP_ITEM);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_UNEQUIP_ITEM);
+            w.Serialize((byte)0);
+            w.Serialize(a.point);
+            w.Serialize(a.cash);
+            w.Serialize(cardUID);
+            w.Serialize((byte)off.Count);
+            foreach (Equip e in off)
+            {
+                e.cardUID = 0;
+                c.equips[e.slot % EQUIP_SLOTS] = 0;
+                w.Serialize(e.uniqueID);
+            }
+            s.Send(w);
+            s.Save();
+        }
+
+        static void OnEquipUniform(ClientSession s, PacketRead r)
+        {
+            int count = r.ReadByte();
+            List<int[]> rows = new List<int[]>();
+            for (int i = 0; i < count; ++i)
+            {
+                rows.Add(new int[] { r.ReadInt32(), r.ReadByte() });
+            }
+            Account a = s.account;
+            if (!LoggedIn(s) || rows.Exists(x => a.FindItem(x[0]) == null || x[1] >= a.uniforms.Length))
+            {
+                Fail(s, PROTOCOL_TYPE.A_EQUIP_UNIFORM);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_EQUIP_UNIFORM);
+            w.Serialize((byte)0);
+            w.Serialize((byte)rows.Count);
+            foreach (int[] x in rows)
+            {
+                a.uniforms[x[1]] = x[0];
+                w.Serialize(x[0]);
+                w.Serialize(a.FindItem(x[0]).itemID); // skin
+                w.Serialize((byte)x[1]);
+            }
+            s.Send(w);
+            s.Save();
+        }
+
+        static void OnUnequipUniform(ClientSession s, PacketRead r)
+        {
+            int count = r.ReadByte();
+            List<int[]> rows = new List<int[]>();
+            for (int i = 0; i < count; ++i)
+            {
+                rows.Add(new int[] { r.ReadInt32(), r.ReadByte() });
+            }
+            Account a = s.account;
+            if (!LoggedIn(s) || rows.Exists(x => x[1] >= a.uniforms.Length || a.uniforms[x[1]] != x[0]))
+            {
+                Fail(s, PROTOCOL_TYPE.A_UNEQUIP_UNIFORM);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_UNEQUIP_UNIFORM);
+            w.Serialize((byte)0);
+            w.Serialize((byte)rows.Count);
+            foreach (int[] x in rows)
+            {
+                a.uniforms[x[1]] = 0;
+                w.Serialize(x[0]);
+                w.Serialize((byte)x[1]);
+            }
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>Uses count of an item stack (no alert); 1 when the stack holds too few.</summary>
+        static void OnItemUse(ClientSession s, PacketRead r)
+        {
+            int uid = r.ReadInt32();
+            int count = r.ReadInt32();
+            r.ReadInt32();
+            r.ReadInt32();
+            Account a = s.account;
+            bool ok = LoggedIn(s) && count > 0 && a.ItemCount(uid) >= count;
+            Item it = ok ? a.FindItem(uid) : null;
+            if (ok)
+            {
+                it.count -= count; // a used-up stack stays listed with 0 until the next load
+                it.inUse = true;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_ITEM_USE);
+            w.Serialize((byte)(ok ? 0 : 1));
+            w.Serialize(uid);
+            w.Serialize(ok ? it.count : a == null ? 0 : a.ItemCount(uid));
+            w.Serialize((byte)0);
+            s.Send(w);
+            if (ok)
+            {
+                if (it.count == 0)
+                {
+                    a.items.Remove(it);
+                }
+                s.Save();
+            }
+        }
+
+        static void OnItemDelete(ClientSession s, PacketRead r)
+        {
+            int uid = r.ReadInt32();
+            int count = r.ReadInt32();
+            Account a = s.account;
+            if (!LoggedIn(s) || !a.UseItem(uid, count))
+            {
+                Fail(s, PROTOCOL_TYPE.A_ITEM_DELETE);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_ITEM_DELETE);
+            w.Serialize((byte)0);
+            w.Serialize(uid);
+            w.Serialize(count);
+            w.Serialize(a.ItemCount(uid));
+            s.Send(w);
+            s.Save();
+        }
+
+        static void OnStaffRegist(ClientSession s, PacketRead r)
+        {
+            int uid = r.ReadInt32();
+            byte rosterNo = r.ReadByte();
+            byte position = r.ReadByte();
+            Account a = s.account;
+            Staff st = LoggedIn(s) ? a.FindStaff(uid) : null;
+            if (st == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_STAFF_LINEUP_REGIST);
+                return;
+            }
+            foreach (Staff other in a.staffs)
+            {
+                if (other.position == position)
+                {
+                    other.position = -1;
+                }
+            }
+            st.position = position;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_STAFF_LINEUP_REGIST);
+            w.Serialize((byte)0);
+            w.Serialize(uid);
+            w.Serialize(rosterNo);
+            w.Serialize(position);
+            s.Send(w);
+            s.Save();
+        }
+
+        static void OnStaffRegistCancel(ClientSession s, PacketRead r)
+        {
+            byte rosterNo = r.ReadByte();
+            byte position = r.ReadByte();
+            Staff st = LoggedIn(s) ? s.account.staffs.Find(x => x.position == position) : null;
+            if (st == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_STAFF_LINEUP_REGIST_CANCLE);
+                return;
+            }
+            st.position = -1;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_STAFF_LINEUP_REGIST_CANCLE);
+            w.Serialize((byte)0);
+            w.Serialize(rosterNo);
+            w.Serialize(position);
+            s.Send(w);
+            s.Save();
+        }
+    }
+}

@@ -1,0 +1,130 @@
+// Stand-in for the game server: taking mail. Money mails pay the account, item mails go to the
+// inventory, player card mails become cards. The reply follows the client's reader section by section.
+using System;
+using System.Collections.Generic;
+using Net;
+using static GameServer.Reply;
+
+namespace GameServer
+{
+    public static class MailHandlers
+    {
+        public static void Register(Server server)
+        {
+            server.On(PROTOCOL_TYPE.R_MAIL_RECV, OnMailRecv);
+        }
+
+        /// <summary>Puts a mail in the account's mailbox.</summary>
+        public static Mail Send(Account a, int mailType, int itemID, int count, string teamName)
+        {
+            Mail m = new Mail();
+            m.uid = a.nextMailUID++;
+            m.mailType = mailType;
+            m.itemID = itemID;
+            m.count = count;
+            m.teamName = teamName ?? string.Empty;
+            m.sent = DateTime.Now;
+            a.mails.Add(m);
+            return m;
+        }
+
+        static void OnMailRecv(ClientSession s, PacketRead r)
+        {
+            int count = r.ReadByte();
+            List<int> uids = new List<int>();
+            for (int i = 0; i < count; ++i)
+            {
+                r.ReadInt32(); // type
+                r.ReadInt32(); // item
+                r.ReadInt32(); // count
+                uids.Add(r.ReadInt32());
+                r.ReadByte();
+                r.ReadByte();
+                r.ReadString();
+            }
+            Account a = s.account;
+            List<Mail> taken = LoggedIn(s) ? a.mails.FindAll(m => uids.Contains(m.uid)) : new List<Mail>();
+            if (taken.Count == 0)
+            {
+                Fail(s, PROTOCOL_TYPE.A_MAIL_RECV);
+                return;
+            }
+            int gold = 0, cash = 0, mileage = 0;
+            List<Item> items = new List<Item>();
+            List<int> itemCounts = new List<int>();
+            List<Card> cards = new List<Card>();
+            foreach (Mail m in taken)
+            {
+                a.mails.Remove(m);
+                if (m.itemID == ShopHandlers.ITEM_GOLD) gold += m.count;
+                else if (m.itemID == ShopHandlers.ITEM_CASH) cash += m.count;
+                else if (m.itemID == ShopHandlers.ITEM_MILEAGE) mileage += m.count;
+                else if (Tables.IsPlayer(m.itemID))
+                {
+                    for (int i = 0; i < Math.Max(1, m.count); ++i)
+                    {
+                        Card c = a.AddCard(m.itemID);
+                        c.price = CardPrice(0, 0);
+                        cards.Add(c);
+                    }
+                }
+                else
+                {
+                    items.Add(a.AddItem(m.itemID, m.count));
+                    itemCounts.Add(m.count);
+                }
+            }
+            a.point += gold;
+            a.cash += cash;
+            a.mileage += mileage;
+
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_MAIL_RECV);
+            w.Serialize((byte)0);
+            // money
+            w.Serialize(gold);
+            w.Serialize(cash);
+            w.Serialize(mileage);
+            w.Serialize(a.point);
+            w.Serialize(a.cash);
+            w.Serialize(a.mileage);
+            // mails opened
+            w.Serialize((byte)taken.Count);
+            foreach (Mail m in taken)
+            {
+                w.Serialize(m.uid);
+                w.Serialize(m.itemID);
+                w.Serialize(m.count);
+                w.Serialize((byte)0);
+            }
+            // items
+            w.Serialize((byte)items.Count);
+            for (int i = 0; i < items.Count; ++i)
+            {
+                w.Serialize(items[i].uniqueID);
+                w.Serialize(items[i].itemID);
+                w.Serialize(itemCounts[i]);
+                w.Serialize((byte)0); // not a period item
+            }
+            // player cards
+            w.Serialize((byte)cards.Count);
+            foreach (Card c in cards)
+            {
+                w.Serialize(c.uniqueID);
+                w.Serialize(c.playerID);
+                w.Serialize(c.enchant);
+                w.Serialize(c.recharter);
+                w.Serialize(c.skillUID);
+                w.Serialize(c.price);
+                w.Serialize((byte)0); // rental
+                w.Serialize(c.breakValue);
+                w.Serialize(string.Empty);
+            }
+            w.Serialize((byte)0); // equipment
+            w.Serialize((byte)0); // staff cards
+            w.Serialize((byte)0); // staff stats
+            w.Serialize((byte)0); // staff skills
+            s.Send(w);
+            s.Save();
+        }
+    }
+}

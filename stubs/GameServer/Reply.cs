@@ -1,0 +1,40 @@
+// Stand-in for the game server: helpers the request handlers share.
+using System;
+using Net;
+
+namespace GameServer
+{
+    public static class Reply
+    {
+        public static readonly Random random = new Random();
+
+        public static bool LoggedIn(ClientSession s)
+        {
+            return s.account != null && s.account.teamCreated;
+        }
+
+        /// <summary>Sends an answer holding only a nonzero result byte.</summary>
+        public static void Fail(ClientSession s, PROTOCOL_TYPE id, byte code = 1)
+        {
+            PacketWriter w = s.Packet(id);
+            w.Serialize(code);
+            s.Send(w);
+        }
+
+        /// <summary>A card's price: grows with its enchant and limit break.</summary>
+        public static long CardPrice(int enchant, int breakValue)
+        {
+            return 1000L * (1 + enchant) * (1 + enchant) + 5000L * breakValue;
+        }
+
+        public static bool IsPitcherPosition(int position)
+        {
+            return position == (int)PlayerPosition.SP || position == (int)PlayerPosition.RP || position == (int)PlayerPosition.CP || position == (int)PlayerPosition.P;
+        }
+
+        public static int Clamp(double seconds)
+        {
+            return (int)Math.Max(0, Math.Min(int.MaxValue, seconds));
+        }
+    }
+}

@@ -1,0 +1,242 @@
+// Stand-in for the game server: the shop (goods lists, buying with game money) and in-app purchase.
+// Bought goods go to the mailbox. The billing stand-in never pays, so no purchase verifies.
+using System;
+using System.Collections.Generic;
+using Net;
+using static GameServer.Reply;
+
+namespace GameServer
+{
+    public static class ShopHandlers
+    {
+        public const int ITEM_GOLD = 1, ITEM_CASH = 2, ITEM_MILEAGE = 3;
+        /// <summary>Mail type of goods bought in the shop.</summary>
+        public const int MAIL_SHOP = 1;
+
+        /// <summary>One goods the shop sells: what it gives for what price (one slot).</summary>
+        public class Goods
+        {
+            public int goodsID;
+            public GoodsCategory category;
+            public GoodsBuyMethod method;
+            /// <summary>Item id given; 0 gives a random player card.</summary>
+            public int itemID;
+            public int count;
+            public int price;
+            public int order;
+        }
+
+        /// <summary>What the stand-in's shop sells.</summary>
+        public static readonly Goods[] catalogue =
+        {
+            new Goods { goodsID = 10001, category = GoodsCategory.PlayerPack, method = GoodsBuyMethod.Gold, itemID = 0, count = 1, price = 5000, order = 1 },
+            new Goods { goodsID = 10002, category = GoodsCategory.PlayerPack, method = GoodsBuyMethod.Diamond, itemID = 0, count = 1, price = 10, order = 2 },
+            new Goods { goodsID = 10003, category = GoodsCategory.Item, method = GoodsBuyMethod.Gold, itemID = ITEM_MILEAGE, count = 100, price = 2000, order = 1 },
+            new Goods { goodsID = 10004, category = GoodsCategory.Item, method = GoodsBuyMethod.Diamond, itemID = ITEM_GOLD, count = 10000, price = 10, order = 2 },
+            new Goods { goodsID = 10005, category = GoodsCategory.Mileage, method = GoodsBuyMethod.Mileage, itemID = 0, count = 1, price = 300, order = 1 },
+        };
+
+        public static void Register(Server server)
+        {
+            server.On(PROTOCOL_TYPE.R_SHOP_LIST, OnShopList);
+            server.On(PROTOCOL_TYPE.R_SHOP_SPACIAL_LIST, (s, r) => { r.ReadByte(); SendEmptyList(s, PROTOCOL_TYPE.A_SHOP_SPACIAL_LIST, false); });
+            server.On(PROTOCOL_TYPE.R_SHOP_MONTHLY_LIST, (s, r) => SendEmptyList(s, PROTOCOL_TYPE.A_SHOP_MONTHLY_LIST, false));
+            server.On(PROTOCOL_TYPE.R_SHOP_USERCASE_LIST, (s, r) => SendEmptyList(s, PROTOCOL_TYPE.A_SHOP_USERCASE_LIST, false));
+            server.On(PROTOCOL_TYPE.R_SHOP_COMEBACK_LIST, (s, r) => SendEmptyList(s, PROTOCOL_TYPE.A_SHOP_COMEBACK_LIST, true));
+            server.On(PROTOCOL_TYPE.R_SHOP_MISSION_LIST, OnMissionList);
+            server.On(PROTOCOL_TYPE.R_SHOP_BUY, OnBuy);
+            server.On(PROTOCOL_TYPE.R_IAP_INIT, OnIapInit);
+            server.On(PROTOCOL_TYPE.R_IAP_VERIFY, OnIapVerify);
+        }
+
+        /// <summary>Seconds to the next midnight, when the mileage shop resets.</summary>
+        static int SecondsToMidnight()
+        {
+            return Clamp((DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds);
+        }
+
+        static void OnShopList(ClientSession s, PacketRead r)
+        {
+            GoodsCategory category = (GoodsCategory)r.ReadByte();
+            List<Goods> list = new List<Goods>(Array.FindAll(catalogue, g => g.category == category));
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SHOP_LIST);
+            w.Serialize(SecondsToMidnight());
+            w.Serialize((byte)list.Count);
+            foreach (Goods g in list)
+            {
+                w.Serialize(g.goodsID);
+                w.Serialize((byte)g.category);
+                w.Serialize((byte)0); // sub category
+                w.Serialize((byte)g.method);
+                w.Serialize(g.itemID);
+                w.Serialize(0); // charge id
+                for (int j = 0; j < GoodsManagerSlots; ++j)
+                {
+                    bool used = j == 0;
+                    w.Serialize(used ? g.count : 0);
+                    w.Serialize(used ? g.price : 0);
+                    w.Serialize(used ? g.price : 0);
+                    w.Serialize(0); // bonus item
+                    w.Serialize(0);
+                    w.Serialize(0); // bonus mileage
+                }
+                w.Serialize((byte)0); // charge tag
+                w.Serialize((byte)0); // tag
+                w.Serialize(string.Empty);
+                w.Serialize(string.Empty);
+                w.Serialize((byte)0); // background
+                w.Serialize(g.order);
+                w.Serialize((byte)0); // event type
+                w.Serialize(0); // limits
+                w.Serialize(0);
+                w.Serialize(0); // end of sale
+                w.Serialize(0);
+                w.Serialize(0);
+                w.Serialize((byte)0); // state
+                w.Serialize((byte)1); // shown
+                w.Serialize((byte)0); // club level
+            }
+            w.Serialize((byte)0); // next overall
+            s.Send(w);
+        }
+
+        const int GoodsManagerSlots = 3;
+
+        /// <summary>Special, monthly, user case and comeback goods are not sold by the stand-in.</summary>
+        static void SendEmptyList(ClientSession s, PROTOCOL_TYPE answer, bool withResult)
+        {
+            PacketWriter w = s.Packet(answer);
+            if (withResult)
+            {
+                w.Serialize((byte)0);
+            }
+            w.Serialize((byte)0);
+            s.Send(w);
+        }
+
+        static void OnMissionList(ClientSession s, PacketRead r)
+        {
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SHOP_MISSION_LIST);
+            w.Serialize((byte)0); // packages
+            w.Serialize((byte)0); // purchases
+            w.Serialize(0);       // remain time
+            s.Send(w);
+        }
+
+        /// <summary>Pays the price in the goods' money and mails the goods to the account.</summary>
+        static void OnBuy(ClientSession s, PacketRead r)
+        {
+            int goodsID = r.ReadInt32();
+            byte slot = r.ReadByte();
+            for (int i = 0; i < 4; ++i)
+            {
+                r.ReadByte();
+            }
+            r.ReadByte(); // club authority
+            Account a = s.account;
+            Goods g = Array.Find(catalogue, x => x.goodsID == goodsID);
+            byte result = 0;
+            if (!LoggedIn(s) || g == null || slot != 0)
+            {
+                result = 10; // unknown goods
+            }
+            else if (!Charge(a, g))
+            {
+                result = 11; // not enough money, or paid with real money
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SHOP_BUY);
+            w.Serialize(result);
+            w.Serialize((byte)(result == 0 ? 1 : 0)); // refresh money
+            w.Serialize(goodsID);
+            w.Serialize(slot);
+            w.Serialize(a != null ? a.point : -1L);
+            w.Serialize(a != null ? a.cash : -1L);
+            w.Serialize(a != null ? a.mileage : -1L);
+            w.Serialize(0L); // club gold
+            w.Serialize(0);
+            w.Serialize(0); // goods go to the mailbox, not to the inventory
+            w.Serialize(g != null ? g.itemID : 0);
+            w.Serialize(g != null ? g.count : 0);
+            w.Serialize(0);
+            w.Serialize((byte)0);
+            s.Send(w);
+            if (result == 0)
+            {
+                if (g.itemID == 0)
+                {
+                    MailHandlers.Send(a, MAIL_SHOP, Tables.RandomPlayer(random), 1, "");
+                }
+                else
+                {
+                    MailHandlers.Send(a, MAIL_SHOP, g.itemID, g.count, "");
+                }
+                s.Save();
+            }
+        }
+
+        static bool Charge(Account a, Goods g)
+        {
+            switch (g.method)
+            {
+                case GoodsBuyMethod.Gold:
+                    return a.Pay(g.price);
+                case GoodsBuyMethod.Diamond:
+                    if (a.cash < g.price) return false;
+                    a.cash -= g.price;
+                    return true;
+                case GoodsBuyMethod.Mileage:
+                    if (a.mileage < g.price) return false;
+                    a.mileage -= g.price;
+                    return true;
+                default:
+                    return false; // real money goes through the in-app purchase, never here
+            }
+        }
+
+        /// <summary>Opens a purchase: the product id is echoed; payment is the billing's part.</summary>
+        static void OnIapInit(ClientSession s, PacketRead r)
+        {
+            r.ReadStringA(); // player id
+            string productID = r.ReadStringA();
+            r.ReadStringA(); // item id
+            r.ReadStringA(); // phone
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_IAP_INIT);
+            if (!LoggedIn(s) || string.IsNullOrEmpty(productID))
+            {
+                w.Serialize((byte)1); // unable to purchase
+                s.Send(w);
+                return;
+            }
+            w.Serialize((byte)0);
+            w.Serialize((int)Math.Min(int.MaxValue, s.account.mileage));
+            w.SerializeA(productID);
+            w.SerializeA(productID);
+            s.Send(w);
+        }
+
+        /// <summary>The billing stand-in never pays: no receipt verifies, the account is not credited.</summary>
+        static void OnIapVerify(ClientSession s, PacketRead r)
+        {
+            r.ReadStringA(); // player id
+            r.ReadStringA(); // purchases
+            r.ReadStringA(); // phone
+            byte isRemain = r.ReadByte();
+            Account a = s.account;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_IAP_VERIFY);
+            w.Serialize((byte)1); // not verified
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize((byte)0); // nothing remains to give
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(a != null ? a.cash : 0L);
+            w.Serialize((byte)0);
+            w.SerializeA("unpaid");
+            w.SerializeA("no payment was made");
+            s.Send(w);
+        }
+    }
+}

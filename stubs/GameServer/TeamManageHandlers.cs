@@ -1,0 +1,754 @@
+// Stand-in for the game server: team management (lineup, card lock, enchant, awaken, limit break,
+// training, stats, inventory, staff lock and release). Each reply follows the client's reader.
+using System;
+using System.Collections.Generic;
+using Net;
+using static GameServer.Reply;
+
+namespace GameServer
+{
+    public static class TeamManageHandlers
+    {
+        const int TRAINING_MINUTES = 30;
+        const long TRAINING_COST = 2000;
+        const long INVEN_EXTEND_CASH = 10;
+
+        public static void Register(Server server)
+        {
+            server.On(PROTOCOL_TYPE.R_TEAMCARD_LOCK, OnCardLock);
+            server.On(PROTOCOL_TYPE.R_TEAMCARD_SWAPLINEUP, (s, r) => OnSwapLineup(s, r, PROTOCOL_TYPE.A_TEAMCARD_SWAPLINEUP));
+            server.On(PROTOCOL_TYPE.R_TEAMCARD_SWAPLINEUP_POSITION, (s, r) => OnSwapLineup(s, r, PROTOCOL_TYPE.A_TEAMCARD_SWAPLINEUP_POSITION));
+            server.On(PROTOCOL_TYPE.R_TEAMCARD_SWAPINVEN, OnSwapInven);
+            server.On(PROTOCOL_TYPE.R_LINEUP_OPTIMIZE, OnLineupOptimize);
+            server.On(PROTOCOL_TYPE.R_TEAMCARD_ENCHANT, OnEnchant);
+            server.On(PROTOCOL_TYPE.R_TEAMCARD_ENCHANT_CARD_PRICE, OnEnchantCardPrice);
+            server.On(PROTOCOL_TYPE.R_TEAMCARD_RELEASE, OnRelease);
+            server.On(PROTOCOL_TYPE.R_TEAMCARD_AWAKEN, OnAwaken);
+            server.On(PROTOCOL_TYPE.R_TEAMCARD_LIMITBREAK, OnLimitBreak);
+            server.On(PROTOCOL_TYPE.R_TRAINING_INFO, OnTrainingInfo);
+            server.On(PROTOCOL_TYPE.R_TRAINING_START, OnTrainingStart);
+            server.On(PROTOCOL_TYPE.R_TRAINING_END, OnTrainingEnd);
+            server.On(PROTOCOL_TYPE.R_TRAINING_CANCEL, OnTrainingCancel);
+            server.On(PROTOCOL_TYPE.R_TEAMCARD_UPDATE_STAT, OnUpdateStat);
+            server.On(PROTOCOL_TYPE.R_TEAMCARD_RESET_STAT, OnResetStat);
+            server.On(PROTOCOL_TYPE.R_TEAMCARD_USE_EXPITEM, OnUseExpItem);
+            server.On(PROTOCOL_TYPE.R_PLAYER_INVENTORY_EXTEND, OnInventoryExtend);
+            server.On(PROTOCOL_TYPE.R_STAFF_LOCK, OnStaffLock);
+            server.On(PROTOCOL_TYPE.R_STAFF_RELEASE, OnStaffRelease);
+            server.On(PROTOCOL_TYPE.R_STAFF_INVENTORY_EXTEND, OnStaffInventoryExtend);
+        }
+
+        static List<int> ReadUIDs(PacketRead r)
+        {
+            int count = r.ReadByte();
+            List<int> ids = new List<int>(count);
+            for (int i = 0; i < count; ++i)
+            {
+                ids.Add(r.ReadInt32());
+            }
+            return ids;
+        }
+
+        static void OnCardLock(ClientSession s, PacketRead r)
+        {
+            List<int> ids = ReadUIDs(r);
+            bool isLock = r.ReadInt32() != 0;
+            if (!LoggedIn(s))
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_LOCK);
+                return;
+            }
+            List<Card> cards = new List<Card>();
+            foreach (int id in ids)
+            {
+                Card c = s.account.FindCard(id);
+                if (c != null)
+                {
+                    c.locked = isLock;
+                    cards.Add(c);
+                }
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_LOCK);
+            w.Serialize((byte)0);
+            w.Serialize((byte)(isLock ? 1 : 0));
+            w.Serialize((byte)cards.Count);
+            foreach (Card c in cards)
+            {
+                w.Serialize(c.uniqueID);
+            }
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>Two lineup cards trade places (position and order).</summary>
+        static void OnSwapLineup(ClientSession s, PacketRead r, PROTOCOL_TYPE answer)
+        {
+            byte rosterNo = r.ReadByte();
+            int destUID = r.ReadInt32();
+            r.ReadInt32();
+            int srcUID = r.ReadInt32();
+            r.ReadInt32();
+            byte dh = r.ReadByte();
+            Card dest = LoggedIn(s) ? s.account.FindCard(destUID) : null;
+            Card src = LoggedIn(s) ? s.account.FindCard(srcUID) : null;
+            if (dest == null || src == null)
+            {
+                Fail(s, answer);
+                return;
+            }
+            int p = dest.position, i = dest.slot;
+            dest.position = src.position;
+            dest.slot = src.slot;
+            src.position = p;
+            src.slot = i;
+            PacketWriter w = s.Packet(answer);
+            w.Serialize((byte)0);
+            w.Serialize(rosterNo);
+            w.Serialize(dest.uniqueID);
+            w.Serialize((byte)dest.position);
+            w.Serialize((byte)Math.Max(0, dest.slot));
+            w.Serialize(src.uniqueID);
+            w.Serialize((byte)src.position);
+            w.Serialize((byte)Math.Max(0, src.slot));
+            w.Serialize(dh);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>A card from the inventory (src) takes the lineup place of dest, which leaves the lineup.</summary>
+        static void OnSwapInven(ClientSession s, PacketRead r)
+        {
+            byte rosterNo = r.ReadByte();
+            int destUID = r.ReadInt32();
+            r.ReadInt32();
+            int srcUID = r.ReadInt32();
+            r.ReadInt32();
+            Card dest = LoggedIn(s) ? s.account.FindCard(destUID) : null;
+            Card src = LoggedIn(s) ? s.account.FindCard(srcUID) : null;
+            if (dest == null || src == null || dest.position < 0)
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_SWAPINVEN);
+                return;
+            }
+            int srcOldPos = src.position >= 0 ? src.position : dest.position;
+            int srcOldSlot = src.position >= 0 ? src.slot : dest.slot;
+            src.position = dest.position;
+            src.slot = dest.slot;
+            dest.position = -1;
+            dest.slot = -1;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_SWAPINVEN);
+            w.Serialize((byte)0);
+            w.Serialize(rosterNo);
+            w.Serialize(dest.uniqueID);
+            w.Serialize(src.uniqueID);
+            w.Serialize((byte)src.position);
+            w.Serialize((byte)Math.Max(0, src.slot));
+            w.Serialize((byte)srcOldPos);
+            w.Serialize((byte)Math.Max(0, srcOldSlot));
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>Stores the lineup the client optimized: each card's position and order.</summary>
+        static void OnLineupOptimize(ClientSession s, PacketRead r)
+        {
+            byte rosterNo = r.ReadByte();
+            r.ReadByte(); // lineup selection
+            int count = r.ReadByte();
+            List<int[]> rows = new List<int[]>();
+            for (int i = 0; i < count; ++i)
+            {
+                rows.Add(new int[] { r.ReadInt32(), r.ReadByte(), r.ReadByte(), r.ReadByte() });
+            }
+            if (!LoggedIn(s) || rows.Exists(x => s.account.FindCard(x[0]) == null))
+            {
+                Fail(s, PROTOCOL_TYPE.A_LINEUP_OPTIMIZE);
+                return;
+            }
+            foreach (Card c in s.account.cards)
+            {
+                if (rows.Exists(x => x[0] == c.uniqueID))
+                {
+                    int[] x = rows.Find(y => y[0] == c.uniqueID);
+                    c.position = x[1];
+                    c.slot = x[2];
+                }
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_LINEUP_OPTIMIZE);
+            w.Serialize((byte)0);
+            w.Serialize(rosterNo);
+            w.Serialize((byte)rows.Count);
+            foreach (int[] x in rows)
+            {
+                w.Serialize(x[0]);
+                w.Serialize((byte)x[1]);
+                w.Serialize((byte)x[2]);
+                w.Serialize((byte)x[3]);
+            }
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>Enchant: the material card is used up, the cost in points paid; success grows
+        /// the enchant by one, failure adds enchant points (and keeps the material when protected).</summary>
+        static void OnEnchant(ClientSession s, PacketRead r)
+        {
+            int destUID = r.ReadInt32();
+            int srcUID = r.ReadInt32();
+            int protectUID = r.ReadInt32();
+            byte protect = r.ReadByte();
+            int protectCost = r.ReadInt32();
+            Account a = s.account;
+            Card dest = LoggedIn(s) ? a.FindCard(destUID) : null;
+            Card src = LoggedIn(s) ? a.FindCard(srcUID) : null;
+            if (dest == null || src == null || dest == src || src.locked || dest.enchant >= 10)
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_ENCHANT);
+                return;
+            }
+            long cost = 1000L * (dest.enchant + 1);
+            bool protecting = protect != 0 && protectUID != 0;
+            if (protecting && a.ItemCount(protectUID) < Math.Max(1, protectCost))
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_ENCHANT, 2);
+                return;
+            }
+            if (!a.Pay(cost))
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_ENCHANT, 3);
+                return;
+            }
+            int rate = Math.Max(10, 100 - 9 * dest.enchant) + dest.enchantPoint / 2;
+            bool success = random.Next(100) < rate;
+            if (protecting)
+            {
+                a.UseItem(protectUID, Math.Max(1, protectCost));
+            }
+            bool srcUsed = success || !protecting;
+            if (success)
+            {
+                dest.enchant++;
+                dest.enchantPoint = 0;
+            }
+            else
+            {
+                dest.enchantPoint = Math.Min(100, dest.enchantPoint + 10);
+            }
+            if (srcUsed)
+            {
+                a.cards.Remove(src);
+            }
+            dest.price = CardPrice(dest.enchant, dest.breakValue);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_ENCHANT);
+            w.Serialize((byte)0);
+            w.Serialize((byte)(success ? 1 : 0));
+            w.Serialize((byte)(success ? 0 : 1)); // enchant points kept on failure
+            w.Serialize(dest.uniqueID);
+            w.Serialize(dest.enchant);
+            w.Serialize(src.uniqueID);
+            w.Serialize((byte)(srcUsed ? 1 : 0));
+            w.Serialize(protecting ? protectUID : 0);
+            w.Serialize(protecting ? a.ItemCount(protectUID) : 0);
+            w.Serialize(a.point);
+            w.Serialize(a.cash);
+            w.Serialize(dest.price);
+            w.Serialize(dest.enchantPoint);
+            s.Send(w);
+            s.Save();
+        }
+
+        static void OnEnchantCardPrice(ClientSession s, PacketRead r)
+        {
+            r.ReadByte(); // manage type
+            int playerID = r.ReadInt32();
+            byte enchant = r.ReadByte();
+            byte breakValue = r.ReadByte();
+            byte nextEnchant = (byte)Math.Min(10, enchant + 1);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_ENCHANT_CARD_PRICE);
+            w.Serialize(playerID);
+            w.Serialize(enchant);
+            w.Serialize(breakValue);
+            w.Serialize(CardPrice(enchant, breakValue));
+            w.Serialize(nextEnchant);
+            w.Serialize(breakValue);
+            w.Serialize(CardPrice(nextEnchant, breakValue));
+            s.Send(w);
+        }
+
+        /// <summary>Releases unlocked cards outside the lineup; each pays back a share of its price in points.</summary>
+        static void OnRelease(ClientSession s, PacketRead r)
+        {
+            List<int> ids = ReadUIDs(r);
+            if (!LoggedIn(s))
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_RELEASE);
+                return;
+            }
+            Account a = s.account;
+            List<Card> gone = new List<Card>();
+            foreach (int id in ids)
+            {
+                Card c = a.FindCard(id);
+                if (c != null && !c.locked && c.position < 0)
+                {
+                    gone.Add(c);
+                }
+            }
+            if (gone.Count == 0)
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_RELEASE, 2);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_RELEASE);
+            w.Serialize((byte)0);
+            w.Serialize((byte)gone.Count);
+            foreach (Card c in gone)
+            {
+                a.point += Math.Max(100, CardPrice(c.enchant, c.breakValue) / 10);
+                a.cards.Remove(c);
+                w.Serialize(c.uniqueID);
+            }
+            w.Serialize(a.cash);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>Awaken: a card of the same player is used up for one enchant step more.</summary>
+        static void OnAwaken(ClientSession s, PacketRead r)
+        {
+            int baseUID = r.ReadInt32();
+            int materialUID = r.ReadInt32();
+            byte protect = r.ReadByte();
+            r.ReadInt64(); // price the client saw
+            Account a = s.account;
+            Card c = LoggedIn(s) ? a.FindCard(baseUID) : null;
+            Card m = LoggedIn(s) ? a.FindCard(materialUID) : null;
+            long cost = c == null ? 0 : 5000L * (c.enchant + 1);
+            if (c == null || m == null || c == m || m.locked || c.playerID != m.playerID || !a.Pay(cost))
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_AWAKEN);
+                return;
+            }
+            bool success = random.Next(100) < Math.Max(20, 90 - 7 * c.enchant);
+            if (success)
+            {
+                c.enchant = (byte)Math.Min(15, c.enchant + 1);
+            }
+            if (success || protect == 0)
+            {
+                a.cards.Remove(m);
+            }
+            int trainPoint = success ? 0 : 1;
+            c.trainingPoint += trainPoint;
+            c.price = CardPrice(c.enchant, c.breakValue);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_AWAKEN);
+            w.Serialize((byte)0);
+            w.Serialize(c.uniqueID);
+            w.Serialize(m.uniqueID);
+            w.Serialize(protect);
+            w.Serialize((byte)(success ? 1 : 0));
+            w.Serialize(c.enchant);
+            w.Serialize(c.enchantPoint);
+            w.Serialize(c.price);
+            w.Serialize(c.breakValue);
+            w.Serialize(c.breakPoint);
+            w.Serialize(c.breakPoint > 0 ? a.teamName : string.Empty);
+            w.Serialize(trainPoint);
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(a.point);
+            w.Serialize(a.cash);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>Limit break: material cards and items add break points; a full bar raises the break value.</summary>
+        static void OnLimitBreak(ClientSession s, PacketRead r)
+        {
+            int uid = r.ReadInt32();
+            int invenID = r.ReadInt32();
+            int itemCount = r.ReadInt32();
+            List<int> used = ReadUIDs(r);
+            Account a = s.account;
+            Card c = LoggedIn(s) ? a.FindCard(uid) : null;
+            if (c == null || used.Contains(uid) || used.Exists(x => a.FindCard(x) == null || a.FindCard(x).locked)
+                || (invenID != 0 && a.ItemCount(invenID) < itemCount) || c.breakValue >= 5)
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_LIMITBREAK);
+                return;
+            }
+            long cost = 10000L * (c.breakValue + 1);
+            if (!a.Pay(cost))
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_LIMITBREAK, 2);
+                return;
+            }
+            Item item = invenID != 0 ? a.FindItem(invenID) : null;
+            int itemID = item != null ? item.itemID : 0;
+            if (invenID != 0)
+            {
+                a.UseItem(invenID, itemCount);
+            }
+            int gain = 20 * used.Count + 10 * (invenID != 0 ? itemCount : 0);
+            int probability = Math.Min(100, c.breakPoint + gain);
+            bool success = random.Next(100) < probability;
+            if (success)
+            {
+                c.breakValue++;
+                c.breakPoint = 0;
+            }
+            else
+            {
+                c.breakPoint = Math.Min(100, c.breakPoint + gain);
+            }
+            foreach (int x in used)
+            {
+                a.cards.Remove(a.FindCard(x));
+            }
+            c.price = CardPrice(c.enchant, c.breakValue);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_LIMITBREAK);
+            w.Serialize((byte)0);
+            w.Serialize((byte)(success ? 1 : 0));
+            w.Serialize(c.uniqueID);
+            w.Serialize(gain);
+            w.Serialize(c.price);
+            w.Serialize(c.breakValue);
+            w.Serialize(c.breakPoint);
+            w.Serialize(a.teamName);
+            w.Serialize((byte)used.Count);
+            foreach (int x in used)
+            {
+                w.Serialize(x);
+            }
+            w.Serialize(invenID);
+            w.Serialize(invenID != 0 ? itemCount : 0);
+            w.Serialize(a.ItemCount(invenID));
+            w.Serialize((byte)0); // normal item kind
+            w.Serialize(itemID);
+            w.Serialize(a.point);
+            w.Serialize(probability);
+            w.Serialize(0); // booster
+            s.Send(w);
+            s.Save();
+        }
+
+        static void OnTrainingInfo(ClientSession s, PacketRead r)
+        {
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TRAINING_INFO);
+            List<TrainingSlot> list = LoggedIn(s) ? s.account.trainings.FindAll(t => !t.staff) : new List<TrainingSlot>();
+            w.Serialize((byte)list.Count);
+            foreach (TrainingSlot t in list)
+            {
+                w.Serialize(t.slotNo);
+                w.Serialize(t.cardUID);
+                w.Serialize(t.enchantStep);
+                w.Serialize(t.trainStep);
+                w.Serialize(Clamp((t.end - DateTime.Now).TotalSeconds));
+            }
+            s.Send(w);
+        }
+
+        /// <summary>Puts a card in a free training slot; pays points and uses the trainer items.</summary>
+        static void OnTrainingStart(ClientSession s, PacketRead r)
+        {
+            byte slotNo = r.ReadByte();
+            int cardUID = r.ReadInt32();
+            int trainerUID = r.ReadInt32();
+            int trainerCount = r.ReadInt32();
+            Account a = s.account;
+            Card c = LoggedIn(s) ? a.FindCard(cardUID) : null;
+            if (c == null || slotNo >= a.trainingSlotCount || a.trainings.Exists(t => !t.staff && (t.slotNo == slotNo || t.cardUID == cardUID))
+                || (trainerUID != 0 && a.ItemCount(trainerUID) < trainerCount))
+            {
+                Fail(s, PROTOCOL_TYPE.A_TRAINING_START);
+                return;
+            }
+            if (!a.Pay(TRAINING_COST))
+            {
+                Fail(s, PROTOCOL_TYPE.A_TRAINING_START, 2);
+                return;
+            }
+            if (trainerUID != 0)
+            {
+                a.UseItem(trainerUID, trainerCount);
+            }
+            TrainingSlot slot = new TrainingSlot();
+            slot.slotNo = slotNo;
+            slot.cardUID = cardUID;
+            slot.enchantStep = (byte)(c.enchant + 1);
+            slot.trainStep = 1;
+            int minutes = Math.Max(1, TRAINING_MINUTES - 5 * Math.Max(0, trainerCount));
+            slot.end = DateTime.Now.AddMinutes(minutes);
+            a.trainings.Add(slot);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TRAINING_START);
+            w.Serialize((byte)0);
+            w.Serialize(trainerUID);
+            w.Serialize(a.ItemCount(trainerUID));
+            w.Serialize(a.point);
+            w.Serialize(slotNo);
+            w.Serialize(cardUID);
+            w.Serialize(slot.enchantStep);
+            w.Serialize(slot.trainStep);
+            w.Serialize(minutes * 60);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>Ends a training whose time is up: the card gains a training point and exp.</summary>
+        static void OnTrainingEnd(ClientSession s, PacketRead r)
+        {
+            byte slotNo = r.ReadByte();
+            Account a = s.account;
+            TrainingSlot t = LoggedIn(s) ? a.trainings.Find(x => !x.staff && x.slotNo == slotNo) : null;
+            Card c = t != null ? a.FindCard(t.cardUID) : null;
+            if (t == null || c == null || t.end > DateTime.Now)
+            {
+                Fail(s, PROTOCOL_TYPE.A_TRAINING_END);
+                return;
+            }
+            a.trainings.Remove(t);
+            c.trainingPoint++;
+            c.trainingExp += 100;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TRAINING_END);
+            w.Serialize((byte)0);
+            w.Serialize(c.uniqueID);
+            w.Serialize(c.price);
+            w.Serialize((byte)1); // finished
+            w.Serialize(slotNo);
+            w.Serialize(t.enchantStep);
+            w.Serialize((byte)(t.trainStep + 1));
+            s.Send(w);
+            s.Save();
+        }
+
+        static void OnTrainingCancel(ClientSession s, PacketRead r)
+        {
+            byte slotNo = r.ReadByte();
+            int removed = LoggedIn(s) ? s.account.trainings.RemoveAll(x => !x.staff && x.slotNo == slotNo) : 0;
+            if (removed == 0)
+            {
+                Fail(s, PROTOCOL_TYPE.A_TRAINING_CANCEL);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TRAINING_CANCEL);
+            w.Serialize((byte)0);
+            w.Serialize(slotNo);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>Spends training points on stats: each point adds one to the chosen stat.</summary>
+        static void OnUpdateStat(ClientSession s, PacketRead r)
+        {
+            int uid = r.ReadInt32();
+            int count = r.ReadByte();
+            List<byte[]> adds = new List<byte[]>();
+            int total = 0;
+            for (int i = 0; i < count; ++i)
+            {
+                byte[] x = new byte[] { r.ReadByte(), r.ReadByte() };
+                adds.Add(x);
+                total += x[1];
+            }
+            Card c = LoggedIn(s) ? s.account.FindCard(uid) : null;
+            if (c == null || total > c.trainingPoint)
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_UPDATE_STAT);
+                return;
+            }
+            c.trainingPoint -= total;
+            foreach (byte[] x in adds)
+            {
+                byte v;
+                c.stats.TryGetValue(x[0], out v);
+                c.stats[x[0]] = (byte)Math.Min(255, v + x[1]);
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_UPDATE_STAT);
+            w.Serialize((byte)0);
+            w.Serialize(uid);
+            w.Serialize((byte)adds.Count);
+            foreach (byte[] x in adds)
+            {
+                w.Serialize(x[0]);
+                w.Serialize(c.stats[x[0]]);
+            }
+            w.Serialize(c.trainingPoint);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>Gives back the training points spent on stats, for cash.</summary>
+        static void OnResetStat(ClientSession s, PacketRead r)
+        {
+            int uid = r.ReadInt32();
+            Account a = s.account;
+            Card c = LoggedIn(s) ? a.FindCard(uid) : null;
+            const long cost = 10;
+            if (c == null || c.stats.Count == 0 || a.cash < cost)
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_RESET_STAT);
+                return;
+            }
+            a.cash -= cost;
+            foreach (byte v in c.stats.Values)
+            {
+                c.trainingPoint += v;
+            }
+            c.stats.Clear();
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_RESET_STAT);
+            w.Serialize((byte)0);
+            w.Serialize(uid);
+            w.Serialize(a.cash);
+            w.Serialize(c.trainingPoint);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>Exp items: 100 exp each; every 1000 exp gives a training point.</summary>
+        static void OnUseExpItem(ClientSession s, PacketRead r)
+        {
+            int uid = r.ReadInt32();
+            int count = r.ReadByte();
+            List<int[]> uses = new List<int[]>();
+            for (int i = 0; i < count; ++i)
+            {
+                uses.Add(new int[] { r.ReadInt32(), r.ReadInt32() });
+            }
+            Account a = s.account;
+            Card c = LoggedIn(s) ? a.FindCard(uid) : null;
+            if (c == null || uses.Exists(x => a.ItemCount(x[0]) < x[1] || x[1] <= 0))
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_USE_EXPITEM);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_USE_EXPITEM);
+            w.Serialize((byte)0);
+            w.Serialize(uid);
+            w.Serialize((byte)uses.Count);
+            foreach (int[] x in uses)
+            {
+                a.UseItem(x[0], x[1]);
+                c.trainingExp += 100 * x[1];
+                w.Serialize(x[0]);
+                w.Serialize(x[1]);
+            }
+            while (c.trainingExp >= 1000)
+            {
+                c.trainingExp -= 1000;
+                c.trainingPoint++;
+            }
+            w.Serialize(c.trainingExp);
+            w.Serialize(c.trainingPoint);
+            s.Send(w);
+            s.Save();
+        }
+
+        static void OnInventoryExtend(ClientSession s, PacketRead r)
+        {
+            byte count = r.ReadByte();
+            Account a = s.account;
+            long cost = INVEN_EXTEND_CASH * Math.Max(1, count / 5);
+            if (!LoggedIn(s) || count == 0 || a.cardInvenCount + count > 255 || a.cash < cost)
+            {
+                Fail(s, PROTOCOL_TYPE.A_PLAYER_INVENTORY_EXTEND);
+                return;
+            }
+            a.cash -= cost;
+            a.cardInvenCount += count;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_PLAYER_INVENTORY_EXTEND);
+            w.Serialize((byte)0);
+            w.Serialize(a.cardInvenCount);
+            w.Serialize(a.cash);
+            s.Send(w);
+            s.Save();
+        }
+
+        static void OnStaffLock(ClientSession s, PacketRead r)
+        {
+            List<int> ids = ReadUIDs(r);
+            byte isLock = r.ReadByte();
+            if (!LoggedIn(s))
+            {
+                Fail(s, PROTOCOL_TYPE.A_STAFF_LOCK);
+                return;
+            }
+            List<Staff> list = new List<Staff>();
+            foreach (int id in ids)
+            {
+                Staff st = s.account.FindStaff(id);
+                if (st != null)
+                {
+                    st.locked = isLock != 0;
+                    list.Add(st);
+                }
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_STAFF_LOCK);
+            w.Serialize((byte)0);
+            w.Serialize(isLock);
+            w.Serialize((byte)list.Count);
+            foreach (Staff st in list)
+            {
+                w.Serialize(st.uniqueID);
+            }
+            s.Send(w);
+            s.Save();
+        }
+
+        static void OnStaffRelease(ClientSession s, PacketRead r)
+        {
+            List<int> ids = ReadUIDs(r);
+            Account a = s.account;
+            List<Staff> gone = LoggedIn(s) ? a.staffs.FindAll(st => ids.Contains(st.uniqueID) && !st.locked) : new List<Staff>();
+            if (gone.Count == 0)
+            {
+                Fail(s, PROTOCOL_TYPE.A_STAFF_RELEASE);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_STAFF_RELEASE);
+            w.Serialize((byte)0);
+            w.Serialize((byte)gone.Count);
+            foreach (Staff st in gone)
+            {
+                a.staffs.Remove(st);
+                a.point += 500;
+                w.Serialize(st.uniqueID);
+            }
+            w.Serialize((int)a.staffInvenCount);
+            w.Serialize(Math.Max(0, a.staffs.Count - a.staffInvenCount));
+            w.Serialize(a.cash);
+            w.Serialize(a.point);
+            s.Send(w);
+            s.Save();
+        }
+
+        static void OnStaffInventoryExtend(ClientSession s, PacketRead r)
+        {
+            Account a = s.account;
+            const int STEP = 5;
+            long cost = INVEN_EXTEND_CASH;
+            if (!LoggedIn(s) || a.staffInvenCount + STEP > 255 || a.cash < cost)
+            {
+                PacketWriter f = s.Packet(PROTOCOL_TYPE.A_STAFF_INVENTORY_EXTEND);
+                f.Serialize((byte)1);
+                f.Serialize(a != null ? a.staffInvenCount : (byte)0);
+                f.Serialize(0);
+                f.Serialize((int)cost);
+                f.Serialize(a != null ? a.cash : 0L);
+                f.Serialize(a != null ? a.point : 0L);
+                s.Send(f);
+                return;
+            }
+            a.cash -= cost;
+            a.staffInvenCount += STEP;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_STAFF_INVENTORY_EXTEND);
+            w.Serialize((byte)0);
+            w.Serialize(a.staffInvenCount);
+            w.Serialize((255 - a.staffInvenCount) / STEP);
+            w.Serialize((int)cost);
+            w.Serialize(a.cash);
+            w.Serialize(a.point);
+            s.Send(w);
+            s.Save();
+        }
+    }
+}
