@@ -163,7 +163,7 @@ public class AuctionLineupViewBoxUI : LineupViewGroupUI
 
 			if ( null != groupPlayerList.uiObject )
 			{
-				groupPlayerList.uiObject.Apply( setInfo, pList );
+				groupPlayerList.uiObject.Apply( setInfo, pList, null, false, true );
 				groupPlayerList.uiObject.SetSelectActive( setInfo );
 			}
 

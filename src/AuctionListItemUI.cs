@@ -35,6 +35,18 @@ public class AuctionListItemUI : UIBase
         return true;
     }
 
+    /// <summary>A value row for an owned card (the lineup list): the card's own player.</summary>
+    public bool ApplyRecruitValueListItem(PlayerBase player, int index, bool isNew = false)
+    {
+        if (player == null) return false;
+        this.playerID = player.playerID;
+        this.index = index;
+        UIUtil.SetLabel(label_Name, player.name);
+        UIUtil.SetLabel(label_Rank, (index + 1).ToString());
+        UIUtil.SetActive(go_New, isNew);
+        return true;
+    }
+
     public bool ApplyRecruitPriceListItem(Auction.DefaultInfo info, int index = 0)
     {
         if (info == null || info.playerID <= 0) return false;

@@ -1,3 +1,6 @@
+/// <summary>
+/// Result of a shop purchase the server sends.
+/// </summary>
 public enum BUYRESULT_TYPE
 {
     BUY_SUCCESS,

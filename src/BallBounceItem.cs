@@ -25,6 +25,7 @@ public class BallBounceItem
 	bool			m_bFenceCollision;
 	bool			m_bOverFence;
 	bool			m_bValid;
+	float			m_fOverFenceTime;
 
 	const float		cfAirDrag = 0.005f;		// speed lost per metre flown with air resistance
 	const float		cfRollDecel = 6f;		// deceleration of a rolling ball (m/s^2)
@@ -45,6 +46,7 @@ public class BallBounceItem
 		m_fImpactLHDegree = m_fImpactLRDegree = 0f;
 		m_eImpactMesh = MeshAttribute.Max;
 		m_bFenceCollision = m_bOverFence = m_bValid = false;
+		m_fOverFenceTime = 0f;
 	}
 
 	public void SetMass(float fMass)				{ m_fMass = fMass; }
@@ -63,6 +65,8 @@ public class BallBounceItem
 	public MeshAttribute GetImapctMeshAttribute() { return m_eImpactMesh; }
 	public bool GetFenceCollision()		{ return m_bFenceCollision; }
 	public bool IsOverFence()			{ return m_bOverFence; }
+	/// <summary>Time in the segment when the ball clears the fence (0 when it does not).</summary>
+	public float GetOverFenceTime()		{ return m_bOverFence ? m_fOverFenceTime : 0f; }
 	/// <summary>Horizontal distance the segment covers.</summary>
 	public float GetImpactZPos()		{ return m_bValid ? Flat(m_v3ImpactPos - m_v3StartPos).magnitude : 0f; }
 	public bool CheckMyTimeRange(float fTime) { return m_bValid && m_fStartTime <= fTime && fTime <= GetEndTime(); }
@@ -142,6 +146,7 @@ public class BallBounceItem
 		if (at.y > PhysicsUtil.cfFenceHeight)
 		{
 			m_bOverFence = true;
+			m_fOverFenceTime = hi;
 			m_eImpactMesh = MeshAttribute.HR_HomerunChecker;
 		}
 		else

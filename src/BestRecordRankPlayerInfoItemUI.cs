@@ -1,3 +1,4 @@
+using Manage;
 using System;
 using UnityEngine;
 using System.Collections.Generic;

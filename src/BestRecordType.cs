@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 /// <summary>
 /// Kinds of a season team's best records, numbered as the server sends their index.
 /// </summary>

@@ -20,13 +20,13 @@ public class CardManager : Singleton<CardManager>
 
 	public void ResetInvenCount(int count) { invenCount = count; }
 
-	public PlayerBase BuildCard(int uniqueID, int playerID, int enchant, byte breakValue)
+	public PlayerBase BuildCard(int uniqueID, int playerID, int enchant, int breakValue)
 	{
 		RemoveCard(uniqueID);
 		PlayerBase card = PlayerFactory.BuildNewCard(uniqueID, playerID);
 		if (null == card) return null;
 		card.playerEnchant = enchant;
-		card.breakValue = breakValue;
+		card.breakValue = (byte)breakValue;
 		cards.AddCard(card);
 		return card;
 	}
@@ -50,7 +50,9 @@ public class CardManager : Singleton<CardManager>
 	public List<PlayerBase> GetPlayers() { return cards.GetPlayers(PlayerBaseList.IsPlayer); }
 	public List<PlayerBase> GetBatters() { return cards.GetPlayers(PlayerBaseList.IsBatter); }
 	public List<PlayerBase> GetPitchers() { return cards.GetPlayers(PlayerBaseList.IsPitcher); }
+	public List<PlayerBase> GetRosterPlayers() { return cards.GetPlayers(PlayerBaseList.IsRosterPlayer); }
 	public List<PlayerBase> GetRosterPlayers(int rosterNo) { return cards.GetPlayers(PlayerBaseList.IsPlayer, rosterNo); }
+	public List<PlayerBase> GetRosterBatters() { return cards.GetPlayers(PlayerBaseList.IsRosterBatter); }
 	public List<PlayerBase> GetRosterBatters(int rosterNo) { return cards.GetPlayers(PlayerBaseList.IsBatter, rosterNo); }
 	public List<PlayerBase> GetRosterPitchers(int rosterNo) { return cards.GetPlayers(PlayerBaseList.IsPitcher, rosterNo); }
 	public List<PlayerBase> GetNonRosterPlayers() { return cards.GetPlayers(PlayerBaseList.IsNonRostetPlayer); }

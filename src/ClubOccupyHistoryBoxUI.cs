@@ -116,7 +116,7 @@ public class ClubOccupyHistoryBoxUI : UIManager
 
 	public static void CloseBox()
 	{
-		ClubOccupyHistoryBoxUI clubOccupyHistoryBoxUI = MainUI.ActiveUI<ClubOccupyHistoryBoxUI>(UI.ClubOccupyHistoryBoxUI, new UIResc("Club/BoxUI/ClubOccupyHistoryBox/ClubOccupyHistoryBoxUI"), active: false);
+		ClubOccupyHistoryBoxUI clubOccupyHistoryBoxUI = MainUI.ActiveUI<ClubOccupyHistoryBoxUI>(UI.ClubOccupyHistoryBoxUI, new UIResc("Club/BoxUI/ClubOccupyHistoryBox/ClubOccupyHistoryBoxUI"), _active: false);
 		if (null != clubOccupyHistoryBoxUI)
 		{
 			clubOccupyHistoryBoxUI.OnClose();
@@ -181,7 +181,7 @@ public class ClubOccupyHistoryBoxUI : UIManager
 
 	public override bool Shuts()
 	{
-		AppSound.PlayUISound(UIEffectSound.Cancel, myTransForm: true);
+		AppSound.PlayUISound(UIEffectSound.Cancel, true);
 		OnClose();
 		return true;
 	}
@@ -204,7 +204,7 @@ public class ClubOccupyHistoryBoxUI : UIManager
 	{
 		setInfo.SetStepType(selStepType);
 		// changeNow forces the switch at once so the entered view's apply runs within this call.
-		this.stateMgr.ChangeState(selStepType, changeNow: true);
+		this.stateMgr.ChangeState(selStepType, true);
 	}
 
 	public void OnClose()
@@ -268,7 +268,7 @@ public class ClubOccupyHistoryBoxUI : UIManager
 	/// </summary>
 	public void OnClickClubHistory()
 	{
-		AppSound.PlayUISound(UIEffectSound.MenuSelect, myTransForm: true);
+		AppSound.PlayUISound(UIEffectSound.MenuSelect, true);
 		setInfo.SetStepType(ClubOccupyHistory.StepType.ClubHistory);
 		if (onClickClubHistory != null)
 		{
@@ -278,7 +278,7 @@ public class ClubOccupyHistoryBoxUI : UIManager
 
 	public void OnClickTeamHistory()
 	{
-		AppSound.PlayUISound(UIEffectSound.MenuSelect, myTransForm: true);
+		AppSound.PlayUISound(UIEffectSound.MenuSelect, true);
 		setInfo.SetStepType(ClubOccupyHistory.StepType.TeamHistory);
 		if (onClickMyTeamHistory != null)
 		{
@@ -288,7 +288,7 @@ public class ClubOccupyHistoryBoxUI : UIManager
 
 	public void OnClickStadiumHistory()
 	{
-		AppSound.PlayUISound(UIEffectSound.MenuSelect, myTransForm: true);
+		AppSound.PlayUISound(UIEffectSound.MenuSelect, true);
 		setInfo.SetStepType(ClubOccupyHistory.StepType.StadiumHistory);
 		// The default stadium from the occupy table is requested when the tab is first picked; a
 		// filter choice later replaces it.

@@ -12,6 +12,7 @@ public class ClubOccupyInfoData
 	public int		teamID;
 	public int		stadiumNameID;
 	public int		stadiumShortNameID;
+	public int		stadiumDescID;
 	public string	stadiumResc;
 	public int[]	fieldNameID;
 }
@@ -44,7 +45,7 @@ public class ClubOccupyInfoTBL : Singleton<ClubOccupyInfoTBL>, ITable
 	}
 
 	/// <summary>
-	/// Columns: uID, stadium ID, team ID, name string, short name string, texture, then one field
+	/// Columns: uID, stadium ID, team ID, name string, short name string, description string, texture, then one field
 	/// name string a column.
 	/// </summary>
 	bool LoadData(string path, string file)
@@ -63,6 +64,7 @@ public class ClubOccupyInfoTBL : Singleton<ClubOccupyInfoTBL>, ITable
 			data.teamID = int.Parse(cells[i++]);
 			data.stadiumNameID = int.Parse(cells[i++]);
 			data.stadiumShortNameID = int.Parse(cells[i++]);
+			data.stadiumDescID = int.Parse(cells[i++]);
 			data.stadiumResc = cells[i++];
 			data.fieldNameID = new int[cells.Length - i];
 			for (int f = 0; f < data.fieldNameID.Length; ++f)

@@ -62,7 +62,7 @@ public class ClubOccupySituationBoxUI : UIBase
     {
         // Opens or reuses the box; the field list is built after the caller's actions are copied
         // in so the auto-selected field's click reaches them.
-        ClubOccupySituationBoxUI instance            = MainUI.ActiveUI<ClubOccupySituationBoxUI>( Data.UI.ClubOccupySituationBoxUI, new UIResc("Club/BoxUI/ClubOccupySituationBoxUI"), true );
+        ClubOccupySituationBoxUI instance            = MainUI.ActiveUI<ClubOccupySituationBoxUI>( UI.ClubOccupySituationBoxUI, new UIResc("Club/BoxUI/ClubOccupySituationBoxUI"), true );
         if( null != instance )
         {
             instance.actions.CopyTo( actions );
@@ -85,7 +85,7 @@ public class ClubOccupySituationBoxUI : UIBase
     /// </summary>
     public static ClubOccupySituationBoxUI Open( List<OccupyUser> users, OccupyField field )
     {
-        ClubOccupySituationBoxUI instance            = MainUI.GetUI<ClubOccupySituationBoxUI>(Data.UI.ClubOccupySituationBoxUI);
+        ClubOccupySituationBoxUI instance            = MainUI.GetUI<ClubOccupySituationBoxUI>(UI.ClubOccupySituationBoxUI);
         if( null != instance )
         {
             instance.isApply = true;
@@ -100,7 +100,7 @@ public class ClubOccupySituationBoxUI : UIBase
     /// </summary>
     public static ClubOccupySituationBoxUI Refresh( List<OccupyUser> users, int selectIdx )
     {
-        ClubOccupySituationBoxUI instance            = MainUI.GetUI<ClubOccupySituationBoxUI>(Data.UI.ClubOccupySituationBoxUI);
+        ClubOccupySituationBoxUI instance            = MainUI.GetUI<ClubOccupySituationBoxUI>(UI.ClubOccupySituationBoxUI);
         if( null != instance )
         {
             instance.isApply = true;

@@ -65,18 +65,19 @@ public class ClubSceneProtocol : IProtocol
             case PROTOCOL_TYPE.E_CLUB_JOIN_FINISH: OnRecv_E_CLUB_JOIN_FINISH(reader); break;
             case PROTOCOL_TYPE.A_CLUB_QUIT: OnRecv_A_CLUB_QUIT(reader); break;
             case PROTOCOL_TYPE.E_CLUB_EXPELLED: OnRecv_E_CLUB_EXPELLED(reader); break;
-            case PROTOCOL_TYPE.A_CLUB_SEARCH: { SearchResultInfo info; Report("search", GProtocol.OnRecv_A_CLUB_SEARCH(reader, out info)); } break;
+            case PROTOCOL_TYPE.A_CLUB_SEARCH: { GProtocol.SearchResultInfo info; Report("search", GProtocol.OnRecv_A_CLUB_SEARCH(reader, out info)); if (null != info && null != scene && null != scene.sceneMgr) (scene.sceneMgr.currentObject as ClubSearchScene)?.OnSearchResult(info.lstSearch); } break;
             case PROTOCOL_TYPE.A_CLUB_MYCLUB_INFO: OnRecv_MainInfo("myclub", GProtocol.OnRecv_A_CLUB_MYCLUB_INFO(reader)); break;
             case PROTOCOL_TYPE.A_CLUB_MEMBER_SYNC: OnRecv_MainInfo("member sync", GProtocol.OnRecv_A_CLUB_MEMBER_SYNC(reader)); break;
             case PROTOCOL_TYPE.A_CLUB_MEMBER_INFO: { GProtocol.MemberWeeklyInfos infos = null; Report("member info", GProtocol.OnRecv_A_CLUB_MEMBER_INFO(reader, ref infos)); } break;
-            case PROTOCOL_TYPE.A_CLUB_JOIN_SEND_INFO: { SearchResultInfo info; Report("join send info", GProtocol.OnRecv_A_CLUB_JOIN_SEND_INFO(reader, out info)); } break;
+            case PROTOCOL_TYPE.A_CLUB_JOIN_SEND_INFO: { GProtocol.SearchResultInfo info; Report("join send info", GProtocol.OnRecv_A_CLUB_JOIN_SEND_INFO(reader, out info)); } break;
             case PROTOCOL_TYPE.A_CLUB_JOIN_RECV_INFO: { byte pageNO; Report("join recv info", GProtocol.OnRecv_A_CLUB_JOIN_RECV_INFO(reader, out pageNO)); } break;
             case PROTOCOL_TYPE.A_CLUB_JOIN_RECV_CONFIRM: { int userIndex; Report("join confirm", GProtocol.OnRecv_A_CLUB_JOIN_RECV_CONFIRM(reader, out userIndex)); } break;
             case PROTOCOL_TYPE.A_CLUB_JOIN_RECV_DENY: Report("join deny", GProtocol.OnRecv_A_CLUB_JOIN_RECV_DENY(reader)); break;
-            case PROTOCOL_TYPE.A_CLUB_INVITE_RECV_INFO: { SearchResultInfo info; Report("invite recv info", GProtocol.OnRecv_A_CLUB_INVITE_RECV_INFO(reader, out info)); } break;
+            case PROTOCOL_TYPE.A_CLUB_INVITE_RECV_INFO: { GProtocol.SearchResultInfo info; Report("invite recv info", GProtocol.OnRecv_A_CLUB_INVITE_RECV_INFO(reader, out info)); } break;
             case PROTOCOL_TYPE.A_CLUB_MEMBER_EXPEL: { string name; int userIndex; Report("expel", GProtocol.OnRecv_A_CLUB_MEMBER_EXPEL(reader, out name, out userIndex)); } break;
             case PROTOCOL_TYPE.A_CLUB_MEMBER_LEVEL_CHANGE: Report("level change", GProtocol.OnRecv_A_CLUB_MEMBER_LEVEL_CHANGE(reader)); break;
             case PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_END: Report("occupy match end", GProtocol.OnRecv_A_CLUB_OCCUPY_MATCH_END(reader)); break;
+            case PROTOCOL_TYPE.A_CLUB_TOP_RANK: { GProtocol.Top100Info info; Report("top rank", GProtocol.OnRecv_A_CLUB_TOP_RANK(reader, out info)); if (null != info) ClubTopRankBoxUI.Refresh(new ClubTopRankBoxUI.SetInfo { lstRanker = info.lstRank, pageNO = topRankPageNO, myClubRank = info.myClubRanking }); } break;
             case PROTOCOL_TYPE.A_SHOP_CLUB_LIST: Report("club shop", GProtocol.OnRecv_A_SHOP_CLUB_LIST(reader)); break;
             default: GlobalProtocol.OnRecvMessage(pType, reader); break;
         }
@@ -98,7 +99,7 @@ public class ClubSceneProtocol : IProtocol
             case PROTOCOL_TYPE_CX.E_CLUB_OTHER_MEMBER_EXPEL: Report("member expelled", GProtocol.OnRecv_E_CLUB_OTHER_MEMBER_EXPEL(reader)); break;
             case PROTOCOL_TYPE_CX.A_CLUB_BUFF_CHANGE_CONFIRM: Report("buff change", GProtocol.OnRecv_A_CLUB_BUFF_CHANGE_CONFIRM(reader)); break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_LIST: Report("party list", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_LIST(reader)); break;
-            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_DETAIL: { int fieldIdx; OccupyParty party; Report("party detail", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_DETAIL(reader, out fieldIdx, out party)); } break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_DETAIL: { int fieldIdx; Club.OccupyParty party; Report("party detail", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_DETAIL(reader, out fieldIdx, out party)); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST: { int fieldIdx, slotIdx; Report("party regist", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_REGIST(reader, out fieldIdx, out slotIdx)); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST_CANCLE: { int fieldIdx, slotIdx; Report("party regist cancel", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_REGIST_CANCLE(reader, out fieldIdx, out slotIdx)); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_SEND: { int fieldIdx, slotIdx, userKey, registSec; Report("party change", GProtocol.OnRecv_A_CLUB_OCCUPY_CHANGE_SEND(reader, out fieldIdx, out slotIdx, out userKey, out registSec)); } break;
@@ -325,8 +326,11 @@ public class ClubSceneProtocol : IProtocol
         Send(p, false);
     }
 
+    int topRankPageNO;   // the page the last top rank request asked for; its answer fills it
+
     public void OnSend_R_CLUB_TOP_RANK(int pageNO)
     {
+        topRankPageNO = pageNO;
         PacketWriter p = Game(PROTOCOL_TYPE.R_CLUB_TOP_RANK);
         p.Serialize((byte)pageNO);
         Send(p, false);

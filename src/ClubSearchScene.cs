@@ -21,6 +21,7 @@ public class ClubSearchScene : ClubSubScene
         subSceneUI = sceneUI.ActiveClubSceneUI<ClubSearchSceneUI>(ClubSceneUI.UIType.Search);
         if (null != subSceneUI)
         {
+            subSceneUI.scene = this;
             subSceneUI.onClickSearch = OnClickSearch;
             subSceneUI.onClickCreate = OnClickCreate;
             subSceneUI.onClickEnter = OnClickEnter;

@@ -14,14 +14,14 @@ public class ClubSearchSceneUI : UIBase
     public Action onClickCreate { get; set; }
     public Action<Club.ClubSearch> onClickEnter { get; set; }
 
+    /// <summary>The sub-scene whose search result is drawn.</summary>
+    public ClubSearchScene scene { get; set; }
+
     List<Club.ClubSearch> lstSearch = new List<Club.ClubSearch>();
 
     /// <summary>Draws the clubs of the current search.</summary>
     public void Apply()
     {
-        ClubSearchScene scene = null;
-        ClubScene clubScene = UnityEngine.Object.FindObjectOfType<ClubScene>();
-        if (clubScene != null && clubScene.sceneMgr != null) scene = clubScene.sceneMgr.currentObject as ClubSearchScene;
         lstSearch = scene != null && scene.lstSearch != null ? scene.lstSearch : new List<Club.ClubSearch>();
 
         if (unit_ScrollView == null) return;

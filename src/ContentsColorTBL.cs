@@ -18,7 +18,7 @@ public class ContentsColorData
 	#endregion
 }
 
-public class ContentsColorTBL : Singleton<ContentsColorTBL>, ITable
+public partial class ContentsColorTBL : Singleton<ContentsColorTBL>, ITable
 {
 	private Dictionary<int, ContentsColorData>	dicData;
 

@@ -22,7 +22,7 @@ public class DailyCheckBox
     /// </summary>
     static public DailyCheckBox Open(DailyCheckBoxTapType type = DailyCheckBoxTapType.DailyCheck)
     {
-        var ui = MainUI.ActiveUI<DailyCheckBoxUI>(UI.DailyCheckBox, new UIResc("BoxUI/DailyCheckBox/DailyCheckBoxUI"), generateUI: true);
+        var ui = MainUI.ActiveUI<DailyCheckBoxUI>(UI.DailyCheckBox, new UIResc("BoxUI/DailyCheckBox/DailyCheckBoxUI"), _active: true);
         if (null != ui)
         {
             DailyCheckBox DailyCheckBox = new DailyCheckBox();

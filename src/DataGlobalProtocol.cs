@@ -914,7 +914,7 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
             var lineupViewBox = UserLineupViewBoxUI.Open(selLineupType);
             if (lineupViewBox != null)
             {
-                lineupViewBox.ApplyLineup(REGISTERED_GROUP_TYPE.LineUp, resultInfo);
+                lineupViewBox.ApplyLineup(Roster.defRosterNo, resultInfo);
                 lineupViewBox.SetActiveByFriendButton();
             }
             return true;
@@ -1446,8 +1446,8 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
             {
                 // GetLineupTotalOverall is cast to byte, so a total above 255 wraps. For example,
                 // 300 is sent as 44.
-                Net.GProtocol.OnSend_N_DAILY_UPDATE((byte)Manage.Utility.GetLineupTotalOverall(REGISTERED_GROUP_TYPE.LineUp),
-                                                    (byte)Manage.Utility.GetLineupTotalOverall(REGISTERED_GROUP_TYPE.SecondLineUp),
+                Net.GProtocol.OnSend_N_DAILY_UPDATE((byte)Manage.Utility.GetLineupTotalOverall(Roster.defRosterNo),
+                                                    (byte)Manage.Utility.GetLineupTotalOverall(Roster.maxRosterNo),
                                                     Singleton<BannerManager>.Inst.eventPopupID);
             }
         }
@@ -2458,6 +2458,6 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
         if (AppScene.sceneType == SceneType.VersusScene)
             AppScene.Load(SceneType.MainMenuScene, true);
 
-        AppScene.Load(SceneType.VersusScene, Manage.Utility.FriendlyType.Start, false);
+        AppScene.Load(SceneType.VersusScene, (int)VersusSubScene.Type.FriendShipMain, false);
     }
 }

@@ -46,10 +46,12 @@ public class EquipListTBL : Singleton<EquipListTBL>, ITable
 			data.gradeIcon = cells[i++];
 			if (i < cells.Length && !string.IsNullOrEmpty(cells[i]))
 			{
-				foreach (string entry in cells[i].Split(','))
+				string[] entries = cells[i].Split(',');
+				data.addStat = new AddStatData[entries.Length];
+				for (int e = 0; e < entries.Length; ++e)
 				{
-					string[] v = entry.Split(':');
-					data.addStat.Add(new AddStatData((AddStatType)int.Parse(v[0]), int.Parse(v[1])));
+					string[] v = entries[e].Split(':');
+					data.addStat[e] = new AddStatData((AddStatType)int.Parse(v[0]), int.Parse(v[1]));
 				}
 			}
 			dicData.Add(data.uniqueID, data);
@@ -86,7 +88,7 @@ public class EquipListTBL : Singleton<EquipListTBL>, ITable
 		List<PlayerEquipData> list = new List<PlayerEquipData>();
 		foreach (PlayerEquipData data in Inst.dicData.Values)
 		{
-			if (data.equipType == equipType && data.grade == grade && 0 < data.addStat.Count && (int)data.addStat[0].statType == statType)
+			if (data.equipType == equipType && data.grade == grade && 0 < data.addStat.Length && (int)data.addStat[0].statType == statType)
 				list.Add(data);
 		}
 		list.Sort((a, b) => a.uniqueID.CompareTo(b.uniqueID));

@@ -17,9 +17,9 @@ public class EquipManageSceneUI : UIManager
         base.Init();
 
         // The ids 11 to 13 must match the values ChangePage and Apply expect.
-        UIActionButton.Active(tapList[0], 11, OnChange, Manage.Utility.GetString(929034), null); // 選手装備
-        UIActionButton.Active(tapList[1], 12, OnChange, Manage.Utility.GetString(929149), null); // 装備進化
-        UIActionButton.Active(tapList[2], 13, OnChange, Manage.Utility.GetString(929001), null); // 制服装備
+        UIActionButton.Active(tapList[0], 11, OnChange, Manage.Utility.GetString(929034)); // 選手装備
+        UIActionButton.Active(tapList[1], 12, OnChange, Manage.Utility.GetString(929149)); // 装備進化
+        UIActionButton.Active(tapList[2], 13, OnChange, Manage.Utility.GetString(929001)); // 制服装備
     }
 
     #endregion

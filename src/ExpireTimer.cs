@@ -1,11 +1,14 @@
 using System;
 
 /// <summary>
-/// Counts down to a moment set by Active(seconds from now), on the wall clock.
+/// Counts down to a moment set by Active(seconds from now), on the wall clock. A value type, as
+/// its holders use it: fields of this type are armed in place without being assigned (Club
+/// OccupyTimer, GoodsManager.MileageResetTimer, PlayerDraftManager, ...), passed by ref, and the
+/// default value (DateTime.MinValue) counts as expired.
 /// </summary>
-public class ExpireTimer
+public struct ExpireTimer
 {
-	DateTime expireTime = DateTime.MinValue;
+	DateTime expireTime;
 
 	public void Active(double remainSeconds)
 	{

@@ -65,7 +65,7 @@ public class FriendData
         set
         {
             // A value of 1 maps to TWO; every other value, including 0, maps to FOUR.
-            versusType = (value == 1) ? FriendVersusType.TWO : FriendVersusType.FOUR;
+            versusType = (value == 1) ? FriendVersusType.Action : FriendVersusType.Simul;
         }
     }
 

@@ -353,7 +353,7 @@ public class GameFailTutorialUI : UIBase, Match.IGameStateUI
                         if ((gameMgr.isSingleGame && gameMgr.isManualGame))
                         {
                             // 수동으로 입력한 투구일 경우만 처리
-                            isShow = (gameMgr.gameInfo.pitchRelease == Match.GameInfo.PitchRelease.Player ? true : false);
+                            isShow = (gameMgr.gameInfo.pitchRelease == Match.PitchRelease.Fail ? true : false);
                             if (isShow)
                             {
                                 Apply();

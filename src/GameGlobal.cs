@@ -9,6 +9,7 @@ using UnityEngine;
 public class GameGlobal
 {
 	public static float timeScale = 1f;
+	public static GameGlobal Inst { get { return Singleton<GameGlobal>.Inst; } }
 
 	public Match.GameManager gameMgr	{ get { return Match.Instance.gameMgr; } }
 	public PlayerManager playerMgr		{ get { return gameMgr != null ? gameMgr.playerMgr : null; } }
@@ -27,6 +28,16 @@ public class GameGlobal
 	/// <summary>How far the camera may turn sideways (degrees).</summary>
 	public float limitAngleX			{ get; private set; }
 
+	/// <summary>Field of view range of the tracing camera (attack / defense view) and how fast it zooms.</summary>
+	public float fovAttackMin			{ get; private set; }
+	public float fovAttackMax			{ get; private set; }
+	public float fovDefenseMin			{ get; private set; }
+	public float fovDefenseMax			{ get; private set; }
+	public float fovSpeedMin			{ get; private set; }
+	public float fovSpeedMax			{ get; private set; }
+	/// <summary>Height the tracing camera rises to over a batted ball (m).</summary>
+	public float moveCameraY			{ get; private set; }
+
 	string logPath;
 
 	public void Initialize()
@@ -40,8 +51,17 @@ public class GameGlobal
 		minStatusLimit = 0f;
 		maxStatusLimit = 100f;
 		limitAngleX = 45f;
+		fovAttackMin = 25f; fovAttackMax = 50f;
+		fovDefenseMin = 30f; fovDefenseMax = 60f;
+		fovSpeedMin = 10f; fovSpeedMax = 20f;
+		moveCameraY = 12f;
 		timeScale = Time.timeScale > 0f ? Time.timeScale : 1f;
 		logPath = Path.Combine(Application.persistentDataPath, "match.log");
+
+		// The match finds its effects on the "EffectManager" object of the stadium; the match
+		// scene gets one when the stadium did not bring it.
+		if (GameObject.Find("EffectManager") == null)
+			new GameObject("EffectManager").AddComponent<EffectManager>();
 	}
 
 	public void LogFile(string text)

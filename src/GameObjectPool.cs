@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Reuses instances of one prefab. AddChild hands out an instance under a parent; Remove takes an
-/// instance (or every instance under a parent) back, hidden under the pool's object.
+/// instance (or every instance under a parent) back, hidden under the pool's object, and says whether it took any.
 /// </summary>
 public class GameObjectPool : MonoBehaviour
 {
@@ -61,14 +61,16 @@ public class GameObjectPool : MonoBehaviour
 	/// <summary>
 	/// go itself when it came from this pool, else every instance under go.
 	/// </summary>
-	public void Remove(GameObject go)
+	public bool Remove(GameObject go)
 	{
-		foreach (GameObject item in Take(go))
+		List<GameObject> items = Take(go);
+		foreach (GameObject item in items)
 		{
 			item.SetActive(false);
 			GameObjectUtil.AttachObject(gameObject, item);
 			free.Push(item);
 		}
+		return 0 < items.Count;
 	}
 
 	/// <summary>

@@ -33,7 +33,7 @@ public static class GameObjectUtil
 		return (null != found) ? found.gameObject : null;
 	}
 
-	public static T FindChildComponentByName<T>(Transform root, string name) where T : Component
+	public static T FindChildComponentByName<T>(this Transform root, string name) where T : Component
 	{
 		Transform found = FindChildByName(root, name);
 		return (null != found) ? found.GetComponent<T>() : null;
@@ -47,7 +47,7 @@ public static class GameObjectUtil
 	/// <summary>
 	/// The first T on root or below it, inactive children included.
 	/// </summary>
-	public static T FindChildInComponent<T>(Transform root)
+	public static T FindChildInComponent<T>(this Transform root)
 	{
 		if (null == root)
 			return default(T);

@@ -130,7 +130,7 @@ public class GamePlaySceneProtocol : IProtocol
 
 			// While the game is in GameReady, slow replies are not counted, so loading time does
 			// not add to the weak-connection counts.
-			if(GameManager.EGameState.GameReady != gameMgr.GetGameState())
+			if(StateType.StartWait != gameMgr.GetGameState())
 			{
 				// Two separate thresholds from GameCommonTBL: with a limit of 300, replies of 350,
 				// 400 and 320 give a count of 3, and a reply of 250 resets it to 0.

@@ -1,3 +1,6 @@
+/// <summary>
+/// Client-side codes of a goods list reply: the chain list is empty, or all its goods are bought.
+/// </summary>
 public enum GoodsError
 {
     None = 0,

@@ -1,3 +1,6 @@
+/// <summary>
+/// Sale event of goods: a sale period, a total or per-user count limit, free offers, the agent, or pay-back.
+/// </summary>
 public enum GoodsEventType
 {
     None,

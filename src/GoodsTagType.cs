@@ -1,3 +1,6 @@
+/// <summary>
+/// Colour of the tag shown on goods (the tag byte the server sends).
+/// </summary>
 public enum GoodsTagType
 {
     None,

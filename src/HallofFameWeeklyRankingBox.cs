@@ -63,7 +63,7 @@ public class HallofFameWeeklyRankingBox : UIBase
     /// </summary>
     static public void Open(int subtype, List<HallofFameRankingData> list, Action<int, byte> onLineUp)
     {
-        HallofFameWeeklyRankingBox inst = MainUI.ActiveUI<HallofFameWeeklyRankingBox>(UI.HallofFameWeeklyRankingBoxUI, new UIResc("Mission/HallofFameWeeklyRankingBoxUI"), isBack: true);
+        HallofFameWeeklyRankingBox inst = MainUI.ActiveUI<HallofFameWeeklyRankingBox>(UI.HallofFameWeeklyRankingBoxUI, new UIResc("Mission/HallofFameWeeklyRankingBoxUI"), _active: true);
         if (null != inst)
         {
             inst.onLineupView = onLineUp;

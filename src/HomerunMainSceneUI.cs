@@ -82,7 +82,7 @@ public class HomerunMainSceneUI : UIManager
     {
         AppSound.PlayUISound(UIEffectSound.Ok); // 버튼 사운드
 
-        ShopPopUp.Open(ShopIAPManager.ShopIAPTab.Multi_Donation, ShopPopUp.MenuCategoryType.None);
+        ShopPopUp.Open(ShopTabName.eST_Item, 0);
     }
 
     public void OnClickRankRewardInfo()

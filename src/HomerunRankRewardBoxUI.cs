@@ -74,7 +74,7 @@ public class HomerunRankRewardBoxUI : UIBase
     {
         // Opens the shared dialog instance and fills it on every open, so its data is always
         // current.
-        HomerunRankRewardBoxUI clone = MainUI.ActiveUI<HomerunRankRewardBoxUI>(MainUI.UI.HomerunRankRewardBox, new UIResc("Homerun/HomerunRewardRankBoxUI"), true, false);
+        HomerunRankRewardBoxUI clone = MainUI.ActiveUI<HomerunRankRewardBoxUI>(UI.HomerunRankRewardBox, new UIResc("Homerun/HomerunRewardRankBoxUI"), true, false);
         if (null != clone)
         {
             clone.Apply(hMgr);
@@ -85,6 +85,6 @@ public class HomerunRankRewardBoxUI : UIBase
 
     public static void CloseDialog()
     {
-        MainUI.InactiveUI<HomerunRankRewardBoxUI>(MainUI.UI.HomerunRankRewardBox);
+        MainUI.InactiveUI<HomerunRankRewardBoxUI>(UI.HomerunRankRewardBox);
     }
 }

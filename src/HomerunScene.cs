@@ -6,6 +6,15 @@ using UnityEngine;
 /// </summary>
 public class HomerunScene : MonoBehaviour, IScene
 {
+	/// <summary>
+	/// Sub-scene numbers other scenes load this scene with.
+	/// </summary>
+	public enum SubScene
+	{
+		Main = (int)HomerunSubScene.Type.HomerunMain,
+		Start = (int)HomerunSubScene.Type.HomerunStart,
+	}
+
 	public HomerunSceneProtocol sceneProtocol { get; private set; }
 	public HomerunSceneManager sceneMgr { get; private set; }
 	public HomerunSceneUI sceneUI { get; private set; }

@@ -1,3 +1,4 @@
+using Manage;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

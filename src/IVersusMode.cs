@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 /// <summary>
 /// A versus mode screen part that shows a mode.
 /// </summary>

@@ -1,3 +1,5 @@
+using VersusModeType = Versus.eModeType;
+using Utility = Manage.Utility;
 using Integration.Record;
 using UnityEngine;
 

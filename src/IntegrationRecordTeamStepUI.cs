@@ -71,7 +71,7 @@ public class IntegrationRecordTeamStepUI : UIBase, IState
             for (int i = 0; i < TeamRecordNum; i++)
             {
                 var type = Integration.Record.Utility.TranslatePitcherRankRecordType(i);
-                var datas = modeRecord.recRanking.GetTopPlayers(type, bMy: false, nLimit: 5);
+                var datas = modeRecord.recRanking.GetTopPlayers(type, false, 5);
 
                 if (null == datas)
                 {

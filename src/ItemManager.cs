@@ -24,6 +24,12 @@ public class ItemManager : Singleton<ItemManager>
 		return item;
 	}
 
+	public ItemData GetItemByUniqueID(int uniqueID)
+	{
+		ItemData item;
+		return GetItemByUniqueID(uniqueID, out item) ? item : null;
+	}
+
 	public bool GetItemByUniqueID(int uniqueID, out ItemData item)
 	{
 		item = items.Find(i => i.nUniqueID == uniqueID);

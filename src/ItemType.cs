@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 /// <summary>
 /// Kind of a reward item in the season match end reply.
 /// </summary>

@@ -8,6 +8,7 @@ public class ItemUnit
 	public ItemUnit() { }
 	public ItemUnit(int itemID, long itemCount = 0) { this.itemID = itemID; this.itemCount = itemCount; }
 	public ItemUnit(ItemTBLData data, long itemCount) : this(null != data ? data.uID : 0, itemCount) { }
+	public ItemUnit(ItemData data, long itemCount) : this(null != data ? data.nItemID : 0, itemCount) { uniqueID = null != data ? data.nUniqueID : 0; }
 	public ItemUnit(EquipBase equip) : this(null != equip ? equip.itemID : 0, 1) { uniqueID = null != equip ? equip.uniqueID : 0; }
 
 	/// <summary>An item id alone stands for one unit of no amount (as passed to GetItemName).</summary>

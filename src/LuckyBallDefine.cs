@@ -1,3 +1,6 @@
+/// <summary>
+/// Settings of the lucky ball (roulette): the columns of LuckyBallDefineTBL in this order.
+/// </summary>
 public enum LuckyBallDefine
 {
     Roulette_NeedCost_GOLD_1,

@@ -82,7 +82,7 @@ public static class MainUI
 	/// This is the only accessor that builds the manager on demand. The other accessors below that
 	/// do not null-check require Initialize to have run first.
 	/// </summary>
-	public static T ActiveUI<T>(UI type, UIResc resc, bool _active = false, bool _static = false) where T : UIBase
+	public static T ActiveUI<T>(UI type, UIResc resc, bool _active = true, bool _static = false) where T : UIBase
 	{
 		if( null == UIManager.uiMainMgr )
 		{

@@ -79,8 +79,8 @@ public class MatchActionPlayUI : UIManager, IGameStateUI
     private GameStateUI   stateUIs { get; set; }
 
 
-	DataManager dataMgr { get { return Match.Match.Instance.dataMgr; } }
-    GameManager gameMgr { get { return Match.Match.Instance.gameMgr; } }
+	DataManager dataMgr { get { return Match.Instance.dataMgr; } }
+    GameManager gameMgr { get { return Match.Instance.gameMgr; } }
     GameInfo    gameInfo { get { return gameMgr.gameInfo; } }
     GameInterface gameInterface { get { return gameMgr.gameInterface; } }
     PlayModuleType playModule { get { return gameMgr.curModuleType; } }

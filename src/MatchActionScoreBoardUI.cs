@@ -284,7 +284,7 @@ public class MatchActionScoreBoardUI : UIBase, IGameStateUI
     [SerializeField]
     private BaseInfo item_Bases;      // 루상 정보
 
-    private GameManager gameMgr { get { return Match.Match.Instance.gameMgr; } }
+    private GameManager gameMgr { get { return Match.Instance.gameMgr; } }
     private PlayerManager playerMgr { get { return gameMgr.playerMgr; } }
     private GameInfo    gameInfo { get { return gameMgr.gameInfo; } }
     private GameScore   gameScore { get { return gameMgr.gameInfo.gameScore; } }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 /// <summary>
 /// Which season match a log row belongs to; the name is the first cell of the row.
 /// </summary>

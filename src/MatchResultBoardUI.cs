@@ -169,6 +169,8 @@ public class MatchResultBoardUI : UIBase {
         uiGameResult.Apply(gScore, homeTeam.isUserTeam, gReward, isWatch);
     }
 
+    public void Apply(Match.TeamInfo awayTeam, Match.TeamInfo homeTeam, Match.GameScore gScore, bool isWatch = false) { Apply(awayTeam, homeTeam, gScore, null, isWatch); }
+
     public void Apply(Season.Team awayTeam, Season.Team homeTeam, Match.GameScore gScore, bool isWatch = false)
     {
         uiAwayTeam.Apply(awayTeam, false);

@@ -1,3 +1,14 @@
+using UnityEngine;
+/// <summary>The versus grade and points after a versus match.</summary>
 public class MatchResultVsPointGradeUI : UIBase
 {
+	[SerializeField] UILabel label_Point;
+
+	public VersusInfo info { get; private set; }
+
+	public void Apply(VersusInfo vsInfo, bool isWatch)
+	{
+		info = vsInfo;
+		SetActive(vsInfo != null && !isWatch);
+	}
 }

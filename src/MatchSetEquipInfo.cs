@@ -1,4 +1,5 @@
 using UnityEngine;
+using Match;
 
 /// <summary>
 /// Set-equipment indicator with a press-and-hold tooltip listing each set, with the tooltip

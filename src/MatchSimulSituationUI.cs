@@ -1,3 +1,21 @@
-public class MatchSimulSituationUI : UIBase
+using UnityEngine;
+using Match;
+
+/// <summary>The play-by-play line of the simulation view: the last situation of the log.</summary>
+public class MatchSimulSituationUI : UIBase, IGameStateUI
 {
+	GameManager gameMgr { get { return Match.Instance.gameMgr; } }
+	[SerializeField] UILabel label_Situation;
+
+	public virtual void OnEnter(StateType type)
+	{
+		ShowFor(type);
+		if (gameMgr == null || gameMgr.gameSituation.count == 0) return;
+		GameSituationInfo info = gameMgr.gameSituation[gameMgr.gameSituation.count - 1];
+		SetLabel(label_Situation, string.Format("{0}{1} {2}", info.inning, info.inningType == InningType.Top ? "^" : "v", info.situation));
+	}
+
+	void ShowFor(StateType type) { SetActive(type == StateType.TurnEnd || type == StateType.ChangeInning); }
+	public virtual void OnUpdate(StateType type) { }
+	public virtual void OnExit(StateType type) {  }
 }

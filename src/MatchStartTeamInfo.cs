@@ -1,3 +1,4 @@
+using Manage;
 using UnityEngine;
 /// <summary>
 /// Shows one team on the match intro: the start pitcher card, names, overall ratings, logo, color

@@ -1,3 +1,6 @@
+/// <summary>
+/// Kind of a mission notice on the lobby bottom bar.
+/// </summary>
 public enum MissionNoticeType
 {
     eNone,

@@ -146,7 +146,7 @@ public class PlayerBase
 	public long price { get; set; }
 	public int remainRecharter { get; set; }
 	public bool isMaxRecharter { get { return (int)PlayerConst.RecharterMax <= remainRecharter; } }
-	public bool isRentalCard { get; private set; }
+	public bool isRentalCard { get; set; }
 	public void SetRentalState(byte rental) { isRentalCard = 0 < rental; }
 	public void SetRentalState(bool rental) { isRentalCard = rental; }
 	public int trainingEXP { get; set; }

@@ -19,6 +19,7 @@ public class PlayerData
 	public int foreigner;
 	public int human;
 	public int partsID;
+	public int backNO;	// the number on the uniform back (PlayerParts draws it)
 	public int reportPitcherID;
 	public int statSpecialID;
 	public int safeEnchant;

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 /// <summary>Row of EquipListTBL: one equipment piece, its grade, set and the stats it adds.</summary>
 public class PlayerEquipData
 {
@@ -9,7 +7,7 @@ public class PlayerEquipData
 	public int setID;
 	public int transcendItemID;
 	public string gradeIcon = string.Empty;
-	public List<AddStatData> addStat = new List<AddStatData>();
+	public AddStatData[] addStat = new AddStatData[0];
 
 	public EquipType enum_EquipType { get { return (EquipType)equipType; } }
 	public bool isPitcher { get { return (int)EquipType.PitcherGoggles <= equipType && equipType < (int)EquipType.Max; } }

@@ -384,7 +384,7 @@ public class PlayerEquipExpupBoxUI : UIBase
 
         [SerializeField] GameObject goEventInfo = null;
         [SerializeField] UILabel label_EventDesc = null;
-        [SerializeField] Unit.ItemUnitUX uiItemUnit = null;
+        [SerializeField] Unit.ItemUnitUX uiItemUnit;
         [SerializeField] UILabel label_ItemName = null;
         [SerializeField] UILabel label_ItemStat = null;
         [SerializeField] GameObject goEffTuning = null;

@@ -20,7 +20,7 @@ public class PlayerListGroupUI : UIBase
 	public Action onCheckPlayerCard;
 	public Action<bool> onAllCheck;
 
-	public Type sortType { get; private set; } = Type.Overall;
+	public Type sortType { get; set; } = Type.Overall;
 	public bool sortLesser { get; private set; }
 	public bool isMultiSelect { get; private set; }
 

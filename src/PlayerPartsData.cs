@@ -4,8 +4,8 @@ public class PlayerPartsData
 	public int uID;
 	public int nBodyType;
 	public int nScaleUID;
-	public int nAtkEquip;
-	public int nDefEquip;
+	public int[] nAtkEquip = new int[0];	// default parts of the batting model, one a slot
+	public int[] nDefEquip = new int[0];	// and of the fielding model
 	public int nPantsType;
 	public int nCapType;
 	public string szNameTexture = string.Empty;

@@ -40,8 +40,8 @@ public class PlayerPartsTBL : Singleton<PlayerPartsTBL>, ITable
 			data.uID = int.Parse(cells[i++]);
 			data.nBodyType = int.Parse(cells[i++]);
 			data.nScaleUID = int.Parse(cells[i++]);
-			data.nAtkEquip = int.Parse(cells[i++]);
-			data.nDefEquip = int.Parse(cells[i++]);
+			data.nAtkEquip = System.Array.ConvertAll(cells[i++].Split(','), int.Parse);
+			data.nDefEquip = System.Array.ConvertAll(cells[i++].Split(','), int.Parse);
 			data.nPantsType = int.Parse(cells[i++]);
 			data.nCapType = int.Parse(cells[i++]);
 			data.szNameTexture = cells[i++];

@@ -162,11 +162,11 @@ public class PlayerRosterSceneUI : UIManager
     /// </summary>
     public override void Init()
     {
-        NewBases((int)RosterStepType.Max);
+        NewBases((int)TeamManage.Roster.StepType.Max);
         base.Init();
-        Active<RosterWaitStepUI>((int)RosterStepType.WaitStep, new UIResc(uiWaitStep), null, true);
-        Active<RosterSelectStepUI>((int)RosterStepType.SelectStep, new UIResc(uiSelectStep), null, true);
-        Active<RosterChangeStepUI>((int)RosterStepType.ChangeStep, new UIResc(uiChangeStep), null, true);
+        Active<RosterWaitStepUI>((int)TeamManage.Roster.StepType.Wait, new UIResc(uiWaitStep), null, true);
+        Active<RosterSelectStepUI>((int)TeamManage.Roster.StepType.Select, new UIResc(uiSelectStep), null, true);
+        Active<RosterChangeStepUI>((int)TeamManage.Roster.StepType.Change, new UIResc(uiChangeStep), null, true);
         SetActiveAll(false);
 
         if (null != uiLineupGroup)

@@ -20,10 +20,16 @@ public class PlayerStateMachineBase
 
 	public void SetPlayer(Player player) { m_Player = player; }
 
-	/// <summary>Hash of a motion under this state machine ("path.name").</summary>
-	protected int AddHash(string name)
+	/// <summary>Hash of a motion under this state machine ("path.name"); underPath false: the name is a full path.</summary>
+	protected int AddHash(string name, bool underPath = true)
 	{
-		return Animator.StringToHash(m_szHashPath + "." + name);
+		return Animator.StringToHash(underPath ? m_szHashPath + "." + name : name);
+	}
+
+	/// <summary>Full path of a state under this state machine.</summary>
+	protected string GetHashPath(string name)
+	{
+		return m_szHashPath + "." + name;
 	}
 
 	/// <summary>Re-places the player's shadow when a new state starts.</summary>

@@ -107,6 +107,7 @@ public class PlayerTBL : Singleton<PlayerTBL>, ITable
 			ReadArray(cells[i++], data.positionStats);
 			ReadPitches(cells[i++], data.pitchStat);
 			ReadArray(cells[i++], data.baseRecord);
+			if (i < cells.Length && 0 < cells[i].Length) data.backNO = int.Parse(cells[i]);	// optional last column: back number
 			dicData.Add(data.playerID, data);
 		}
 		reader.Close();

@@ -36,6 +36,16 @@ public class PlayerTradeListUI : MonoBehaviour
 		foreach (PlayerBase pb in list) Add(pb, onClick);
 	}
 
+	/// <summary>Takes out the card of the player with this uniqueID.</summary>
+	public void Remove(int uniqueID)
+	{
+		players.RemoveAll(p => p.uniqueID == uniqueID);
+		PlayerCardUI card = cards.Find(c => c != null && c.uniqueID == uniqueID);
+		if (card == null) return;
+		cards.Remove(card);
+		Destroy(card.gameObject);
+	}
+
 	public void Add(PlayerBase pb, PlayerCardUI.dgOnClickCard onClick)
 	{
 		if (pb == null) return;

@@ -170,7 +170,7 @@ public class PlayerTradeSuggestItemUI : MonoBehaviour
 		if(null != frontCard)
 		{
 			UIUtil.SetActive(frontCard, true);
-			frontCard.Apply(playerUID, Card.SelectType.None, CardPopup.PopupType.NoViewBottomButton);
+			frontCard.Apply(playerUID, 0);
 			// Both faces get the same player; the front starts visible and the back starts hidden.
 			UIUtil.SetActive(frontCardPos, true);
 		}
@@ -178,7 +178,7 @@ public class PlayerTradeSuggestItemUI : MonoBehaviour
 		if(null != backCard)
 		{
 			UIUtil.SetActive(backCard, true);
-			backCard.Apply(playerUID, Card.SelectType.None, CardPopup.PopupType.NoViewBottomButton);
+			backCard.Apply(playerUID, 0);
 			UIUtil.SetActive(backCardPos, false);
 		}
 

@@ -167,7 +167,7 @@ public class PlayerTraining
 		ManageLevelupNeedPointData data = ManageLevelupNeedPointTBL.GetData(stat);
 
 		var vulue = new Bit32Flag();
-		vulue.Active((int)PlayerStatType.EnchantNStack);
+		vulue.Active((int)UnitEnum.PlayerStatType.Training);
 
 		if (null != data)
 		{

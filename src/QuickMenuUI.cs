@@ -178,7 +178,7 @@ public class QuickMenuUI : UIBase
             // Searched from the end so a Sub goes to the most recent Denomi, not the first one.
             for (int i = lstItem.Count - 1; i >= 0; --i)
             {
-                if (lstItem[i].itemType == QuickType.Denomi)
+                if (lstItem[i].data.type == QuickType.Denomi)
                 {
                     lstItem[i].AddItem(qmItem);
 

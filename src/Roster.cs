@@ -147,6 +147,15 @@ public class Roster
 
 	public List<PlayerBase> GetLineupPitchers() { return new List<PlayerBase>(pitchers.Values); }
 
+	/// <summary>The players of a game without DH: the DH sits out when the starter pitcher is there to bat, then the pitchers.</summary>
+	public List<PlayerBase> GetLineupPlayers(int starter)
+	{
+		var list = new List<PlayerBase>(batters.Values);
+		if (null != GetLineupPitcherByIndex(starter)) list.RemoveAll(p => p.batterPosition == PlayerPosition.DH);
+		list.AddRange(pitchers.Values);
+		return list;
+	}
+
 	public List<PlayerBase> GetLineupPlayers()
 	{
 		var list = new List<PlayerBase>(batters.Values);

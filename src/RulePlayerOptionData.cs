@@ -3,8 +3,8 @@ public class RulePlayerOptionData
 {
 	public int uID;
 	public byte optionType;
-	public int leagueSale;
-	public int divisionSale;
-	public int positionSale;
-	public int overallSale;
+	public byte leagueSale;
+	public byte divisionSale;
+	public byte positionSale;
+	public byte overallSale;
 }

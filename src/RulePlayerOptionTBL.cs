@@ -39,10 +39,10 @@ public class RulePlayerOptionTBL : Singleton<RulePlayerOptionTBL>, ITable
 			int i = 0;
 			data.uID = int.Parse(cells[i++]);
 			data.optionType = byte.Parse(cells[i++]);
-			data.leagueSale = int.Parse(cells[i++]);
-			data.divisionSale = int.Parse(cells[i++]);
-			data.positionSale = int.Parse(cells[i++]);
-			data.overallSale = int.Parse(cells[i++]);
+			data.leagueSale = byte.Parse(cells[i++]);
+			data.divisionSale = byte.Parse(cells[i++]);
+			data.positionSale = byte.Parse(cells[i++]);
+			data.overallSale = byte.Parse(cells[i++]);
 			dicData[data.uID] = data;
 		}
 		reader.Close();

@@ -1,8 +1,24 @@
 using System.Collections.Generic;
+
 /// <summary>
-/// A row of the season action point reward table.
+/// Action point rewards of a season level: each step gives its item once the points reach it.
 /// </summary>
 public class SeasonActionPointRewardData
 {
-	public void GetRewardStep(int i, int actionPoint) { }
+	public class Step
+	{
+		public int actionPoint;
+		public ItemUnit rewardItem = new ItemUnit();
+	}
+
+	public List<Step> steps = new List<Step>();
+
+	/// <summary>
+	/// Step i, with an empty item while the action points have not reached it.
+	/// </summary>
+	public Step GetRewardStep(int index, int actionPoint)
+	{
+		if (index < 0 || index >= steps.Count || steps[index].actionPoint > actionPoint) return new Step();
+		return steps[index];
+	}
 }

@@ -27,7 +27,7 @@ public class SeasonCreateConfirmBoxUI : UIBase
     /// </summary>
     public static SeasonCreateConfirmBoxUI Open(Season.CreateBaseInfo info, dgMsgInvoke onMsg)
     {
-        SeasonCreateConfirmBoxUI ui = MainUI.ActiveUI<SeasonCreateConfirmBoxUI>(MainUI.UI.SeasonCreateConfirmBoxUI, new UIResc("Season/SeasonCreateConfirmBoxUI"));
+        SeasonCreateConfirmBoxUI ui = MainUI.ActiveUI<SeasonCreateConfirmBoxUI>(UI.SeasonCreateConfirmBoxUI, new UIResc("Season/SeasonCreateConfirmBoxUI"));
         if (ui != null)
         {
             ui.Apply(info);
@@ -39,7 +39,7 @@ public class SeasonCreateConfirmBoxUI : UIBase
 
     public static void Close()
     {
-        MainUI.InactiveUI<SeasonCreateConfirmBoxUI>(MainUI.UI.SeasonCreateConfirmBoxUI);
+        MainUI.InactiveUI<SeasonCreateConfirmBoxUI>(UI.SeasonCreateConfirmBoxUI);
     }
 
     dgMsgInvoke onMessage { get; set; }

@@ -8,7 +8,7 @@ using Manage;
 /// </summary>
 public class SeasonCreateScene : SeasonSubScene 
 {
-    SeasonSetInfo setInfo = null;    
+    SeasonSetInfo setInfo;    
 
     Season.CreateBaseInfo createInfo = null;
 

@@ -18,6 +18,7 @@ public enum SeasonSeries
 
 		SeasonResult,
 		SeasonEnd,
+		Reset,
 }
 
 /// <summary>

@@ -1,9 +1,19 @@
 using System.Collections.Generic;
+
 /// <summary>
-/// A row of the season match mission combo reward table.
+/// Rewards of a combo of season match missions.
 /// </summary>
 public class SeasonGameMissionComboRewardData
 {
-	public void GetRewardItem(int a0, out int itemTid, out int itemValue) { itemTid = default(int); itemValue = default(int); }
-	public int missionCombo { get; private set; }
+	public int missionCombo;
+	public List<ItemUnit> rewardItems = new List<ItemUnit>();
+
+	public void GetRewardItem(int index, out int itemID, out int itemValue)
+	{
+		itemID = 0;
+		itemValue = 0;
+		if (index < 0 || index >= rewardItems.Count || rewardItems[index] == null) return;
+		itemID = rewardItems[index].itemID;
+		itemValue = (int)rewardItems[index].itemCount;
+	}
 }

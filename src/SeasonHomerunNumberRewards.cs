@@ -1,9 +1,24 @@
 using System.Collections.Generic;
+
 /// <summary>
-/// Season homerun derby rewards by homerun count of a level.
+/// Season homerun derby rewards of a level by homerun count: each step gives its item once
+/// that many homeruns are hit.
 /// </summary>
 public class SeasonHomerunNumberRewards
 {
-	public void GetRewards(int homerunCount, ref List<ItemUnit> rewards) { }
-	public object rewards { get; private set; }
+	public class RewardStep
+	{
+		public int number;
+		public int itemID;
+		public int itemValue;
+	}
+
+	public List<RewardStep> rewards = new List<RewardStep>();
+
+	public void GetRewards(int homerunCount, ref List<ItemUnit> items)
+	{
+		if (items == null) items = new List<ItemUnit>();
+		foreach (RewardStep step in rewards)
+			if (step.number <= homerunCount) items.Add(new ItemUnit(step.itemID, (long)step.itemValue));
+	}
 }

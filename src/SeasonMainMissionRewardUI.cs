@@ -118,7 +118,7 @@ public class SeasonMainMissionRewardUI : UIBase
 
     private void SetMissionRewardInfo(ItemUnit itemInfo)
     {
-        uxItemSlot.Apply(itemInfo, showItemName: true, itemQualityBg: false);
+        uxItemSlot.Apply(itemInfo);
     }
 
     private void SetMissionAchievePlayerEmptyDesc(int missionGroup)

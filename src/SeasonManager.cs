@@ -150,7 +150,43 @@ public class SeasonManager : Singleton<SeasonManager>
 	{
 		if (isNew) Cleanup();
 		seasonInfo.Start(new SeasonSetInfo(year, level, teamID, eventIndex));
+		BuildTeams();
+		BuildPennantSchedule();
 		status = SeasonStatus.Playing;
+	}
+
+	/// <summary>
+	/// The teams of the season level from the season spec table; the season team the user picked
+	/// is played as the user's own team.
+	/// </summary>
+	void BuildTeams()
+	{
+		teamMgr.Clear();
+		teamRanking.Clear();
+		SeasonSpecData spec = SeasonSpecTBL.GetData(seasonLevel);
+		if (spec == null) return;
+		for (int i = 0; i < spec.teams.Count; ++i)
+		{
+			bool isUser = spec.teams[i] == seasonInfo.seasonTeamID;
+			int tID = isUser ? userTeamID : spec.teams[i];
+			TeamGroupData group = Manage.Utility.GetTeamGroupData(Manage.Utility.GetTeamNoFromTeamID(spec.teams[i]));
+			int league = (group != null) ? group.teamLeague : 0;
+			Season.Team team = new Season.Team(tID, i, league, (group != null) ? group.teamDivision : 0, isUser);
+			teamMgr.AddTeam(team);
+			teamRanking.Add(team.rankInfo);
+		}
+	}
+
+	/// <summary>
+	/// The pennant race schedule of the season level from the schedule table.
+	/// </summary>
+	void BuildPennantSchedule()
+	{
+		pennantRace.Clear();
+		List<SeasonScheduleData> schedule = SeasonScheduleTBL.GetSchedule(seasonLevel);
+		if (schedule == null) return;
+		foreach (SeasonScheduleData s in schedule)
+			pennantRace.matchSchedule.AddMatch(s.round, ConvertToUserTeamID(s.awayTeamID), ConvertToUserTeamID(s.homeTeamID));
 	}
 
 	public void Reset(SeasonSeries type, int round, SeasonMatchStatus matchStatus)
@@ -257,7 +293,7 @@ public class SeasonManager : Singleton<SeasonManager>
 	/// <summary>
 	/// The ranking is rebuilt from the team records after a round.
 	/// </summary>
-	public void ApplyRoundResult()
+	public bool ApplyRoundResult()
 	{
 		if (isPennantRace)
 		{
@@ -265,9 +301,14 @@ public class SeasonManager : Singleton<SeasonManager>
 			teamRanking.ApplyGameBehind();
 		}
 		RefreshPlayerRecRanking();
+		return true;
 	}
 
-	public bool ApplyRoundFinish(bool isNext)
+	/// <summary>
+	/// The round is over; with isNext the next round is made. isRandom is passed on from the
+	/// finish screen and does not change how the round is made.
+	/// </summary>
+	public bool ApplyRoundFinish(bool isNext, bool isRandom = false)
 	{
 		seasonInfo.OnMatchStatus(SeasonMatchStatus.Waiting);
 		status = SeasonStatus.MatchFinish;

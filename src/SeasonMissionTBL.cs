@@ -23,7 +23,7 @@ public class SeasonMissionTBL : Singleton<SeasonMissionTBL>, ITable
 	}
 
 	/// <summary>
-	/// Columns: uID, group, text string, reward item, reward count, then the goal values the text
+	/// Columns: uID, group, text string, reward item, reward count, then the goal value the text
 	/// shows.
 	/// </summary>
 	bool LoadData(string path, string file)
@@ -41,9 +41,7 @@ public class SeasonMissionTBL : Singleton<SeasonMissionTBL>, ITable
 			data.group = int.Parse(cells[i++]);
 			data.stringID = int.Parse(cells[i++]);
 			data.reward = new ItemUnit(int.Parse(cells[i++]), long.Parse(cells[i++]));
-			data.goals = new object[cells.Length - i];
-			for (int g = 0; g < data.goals.Length; ++g)
-				data.goals[g] = int.Parse(cells[i++]);
+			data.goals = (i < cells.Length) ? int.Parse(cells[i++]) : 0;
 			dicData[data.uID] = data;
 		}
 		reader.Close();

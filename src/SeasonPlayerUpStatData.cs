@@ -1,9 +1,8 @@
-using System.Collections.Generic;
 /// <summary>
-/// A row of the season player stat raise table.
+/// A row of the season player stat raise table: the level it needs and the stat raises.
 /// </summary>
 public class SeasonPlayerUpStatData
 {
-	public int level { get; private set; }
-	public byte[] stats { get; private set; }
+	public int level;
+	public byte[] stats = new byte[0];
 }

@@ -52,7 +52,7 @@ public class SeasonPostSeasonInfoUI : UIBase
         // Once the pennant race result is in, the full game count from the difficulty data is
         // shown instead of the live round number.
         int roundNumber = (seasonInfo.isPennantRaceResult) ? seasonDiff.gameCount : seasonInfo.roundNumber;
-        UIUtil.SetLabel(label_Series, Manage.Utility.GetStringFormat(911226, App.Utility.GetSeasonSeriesName(seasonInfo.seriesType), roundNumber));
+        UIUtil.SetLabel(label_Series, Manage.Utility.GetStringFormat(911226, Season.App.Utility.GetSeasonSeriesName(seasonInfo.seriesType), roundNumber));
     }
 
     /// <summary>

@@ -116,7 +116,7 @@ public class SeasonPostSeasonProgressInfoUI : UIBase
             flg = true;
         }
 
-        UIUtil.SetLabel(labelName, App.Utility.GetPostSeasonSeriseTypeNameID(schedule.seriesType, true), color);
+        UIUtil.SetLabel(labelName, Season.App.Utility.GetPostSeasonSeriseTypeNameID(schedule.seriesType, true), color);
         if (flg)
         {
             UIUtil.SetLabel(labelResult, "-", color);
@@ -150,7 +150,7 @@ public class SeasonPostSeasonProgressInfoUI : UIBase
             case 4: type = SeasonSeries.PostSeason_C; break;
         }
 
-        int stringID = App.Utility.GetPostSeasonSeriseTypeNameID(type, true);
+        int stringID = Season.App.Utility.GetPostSeasonSeriseTypeNameID(type, true);
         return Manage.Utility.GetString(stringID);
     }
 

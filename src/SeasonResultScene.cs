@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 /// <summary>
 /// End of a season: the ranking is final, so the season is closed on the server and the lobby's
 /// season state comes back with the end reply.

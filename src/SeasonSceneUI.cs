@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 /// <summary>
 /// Holds the season screens, one slot a sub-scene type.
 /// </summary>

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 /// <summary>
 /// Base state for the season sub-scenes. It gives access to the owning scene, its UI, protocol
 /// and manager, and the season manager.
@@ -17,6 +16,7 @@ public class SeasonSubScene : IState, TSceneManager<SeasonSubScene.Type>.IScene
 		SeasonResult,
 		HRDerbyFinish,
 		HRDerbyResult,
+		AllStarGame,
 
 		Max,
 	}

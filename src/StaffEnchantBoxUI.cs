@@ -13,7 +13,7 @@ public class StaffEnchantBoxUI : UIBase
 	/// </summary>
 	public static StaffEnchantBoxUI Open ()
 	{
-		StaffEnchantBoxUI enchantBox = MainUI.ActiveUI<StaffEnchantBoxUI> (MainUI.UI.StaffEnchantBoxUI, new UIResc ("TeamManage/StaffEnchantBoxUI"));
+		StaffEnchantBoxUI enchantBox = MainUI.ActiveUI<StaffEnchantBoxUI> (UI.StaffEnchantBoxUI, new UIResc ("TeamManage/StaffEnchantBoxUI"));
 
 		// Always returns null, even though enchantBox holds the opened UI.
 		return null;
@@ -24,7 +24,7 @@ public class StaffEnchantBoxUI : UIBase
 	/// </summary>
 	public static void Close ()
 	{
-		MainUI.InactiveUI<StaffEnchantBoxUI> (MainUI.UI.StaffEnchantBoxUI);
+		MainUI.InactiveUI<StaffEnchantBoxUI> (UI.StaffEnchantBoxUI);
 	}
 
 	/// <summary>

@@ -120,7 +120,7 @@ public class StaffInvenScene : TeamManageSubScene
 
     if (0 == uIDs.Count)
     {
-      MessageUI.Active(929723, isPopup: true);
+      MessageUI.Active(929723, isAlert: true);
       return;
     }
 
@@ -134,7 +134,7 @@ public class StaffInvenScene : TeamManageSubScene
 
       if (null != sb && sb.isTraining)
       {
-        MessageUI.Active(929724, isPopup: true);
+        MessageUI.Active(929724, isAlert: true);
         return;
       }
 
@@ -183,7 +183,7 @@ public class StaffInvenScene : TeamManageSubScene
     
     if (0 == uIDs.Count)
     {
-      MessageUI.Active(929726, isPopup: true);
+      MessageUI.Active(929726, isAlert: true);
       return;
     }
 

@@ -1,3 +1,5 @@
+using Manage;
+using Utility = Manage.Utility;
 using Unit;
 using UnityEngine;
 

@@ -22,6 +22,8 @@ public class StaffData
     public int nIsSkill;
     public int nIsDeck;
     public int fixedSkillID;
+    public string name { get { return Manage.Utility.GetString(nameID); } }
+    public bool isSkill { get { return 0 != nIsSkill; } }
 }
 
 /// <summary>

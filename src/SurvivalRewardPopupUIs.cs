@@ -1,3 +1,4 @@
+using Manage;
 using UnityEngine;
 using System.Collections.Generic;
 
@@ -358,7 +359,7 @@ public class SurvivalRewardPopupUIs : UIBase
         if (IsBuy())
         {
             // 결제 처리
-            if (PurchaseManager.Purchase(goodsData,  Club.ClubMemberLevel.None))
+            if (PurchaseManager.Purchase(goodsData,  ClubMemberLevel.None))
             {
                 SurvivalRewardPopupUI.Close();
             }

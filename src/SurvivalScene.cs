@@ -1,3 +1,4 @@
+using Manage;
 using UnityEngine;
 
 /// <summary>

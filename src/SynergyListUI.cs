@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>The player synergies with how many of their players a roster holds; filter 0 shows all, 1 only those in force.</summary>
 public class SynergyListUI : UIBase
 {
-	public SynergyListItemUI.dgOnClickSynergy onClickSynergy;
+	public dgOnClickSynergy onClickSynergy;
 	public SynergyData selSynergyData { get; private set; }
 	public int curfilter { get; private set; }
 	public int rosterNo { get; private set; }

@@ -50,6 +50,15 @@ public class TableReader
 		return false;
 	}
 
+	/// <summary>The next row as one line, for tables that keep one value a line (StadiumOptionColorTBL).</summary>
+	public bool ReadLine(out string line)
+	{
+		string[] cells;
+		bool ok = ReadLine(out cells);
+		line = ok ? string.Join("\t", cells) : null;
+		return ok;
+	}
+
 	public void Close()
 	{
 		lines = null;

@@ -79,6 +79,7 @@ public static class TableRegister
 		Singleton<TableManager>.Inst.Register(Singleton<TutorialEnchantTBL>.Inst);
 		Singleton<TableManager>.Inst.Register(Singleton<TutorialGameConfigTBL>.Inst);
 		Singleton<TableManager>.Inst.Register(Singleton<TutorialInGameTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<TutorialRosterLineupTBL>.Inst);
 	}
 
 	/// <summary>
@@ -108,6 +109,13 @@ public static class TableRegister
 		Singleton<TableManager>.Inst.Register(Singleton<SeasonHomerunDefineTBL>.Inst);
 		Singleton<TableManager>.Inst.Register(Singleton<SeasonAllStarBonusRewardTBL>.Inst);
 		Singleton<TableManager>.Inst.Register(Singleton<SeasonMissionTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<SeasonDefaultUpStatTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<SeasonPlayerUpStatTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<SeasonActionPointRewardTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<SeasonHomerunResultRewardTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<SeasonHomerunNumberRewardTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<SeasonGameMissionTBL>.Inst);
+		Singleton<TableManager>.Inst.Register(Singleton<SeasonGameMissionComboRewardTBL>.Inst);
 	}
 
 	/// <summary>

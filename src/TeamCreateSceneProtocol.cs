@@ -136,7 +136,7 @@ public class TeamCreateSceneProtocol : IProtocol
 	private void OnRecv_A_TEAM_CREATE(PacketRead reader)
 	{
 		Net.Result result = Net.GProtocol.OnRecv_A_TEAM_CREATE(reader);
-		sbyte server = result.server;
+		sbyte server = (sbyte)result.server;
 		if (server != 0)
 		{
 			if (server == 1)
@@ -188,7 +188,7 @@ public class TeamCreateSceneProtocol : IProtocol
 			}
 		}
 		int szResult = 0;
-		sbyte server = result.server;
+		sbyte server = (sbyte)result.server;
 		switch (server)
 		{
 		case 0:

@@ -235,9 +235,9 @@ public static class TeamFactory
 
                 // Each player is only a pitcher or only a batter; the unused side is set to None
                 // with index -1.
-                if (Manage.Utility.IsPitcherPosition(p.position))
+                if (Manage.Utility.IsPitcherPosition((PlayerPosition)p.position))
                 {
-                    copyPlayer.pitcherPosition = p.position;
+                    copyPlayer.pitcherPosition = (PlayerPosition)p.position;
                     copyPlayer.pitcherIndex = p.lineup;
                     copyPlayer.batterPosition = PlayerPosition.None;
                     copyPlayer.batterIndex = -1;
@@ -246,7 +246,7 @@ public static class TeamFactory
                 {
                     copyPlayer.pitcherPosition = PlayerPosition.None;
                     copyPlayer.pitcherIndex = -1;
-                    copyPlayer.batterPosition = p.position;
+                    copyPlayer.batterPosition = (PlayerPosition)p.position;
                     copyPlayer.batterIndex = p.lineup;
                 }
 

@@ -265,6 +265,8 @@ public class TeamManageCardItem : UIBase
 		}
     }
 
+    public void SetSelected( bool bSelect, Card.SelectType type ) { if (null != uiCard) uiCard.SetSelected( bSelect, type ); }
+
     public void OnClickPlayerChange()
     {
         if(onPlayerChangeEvent != null)

@@ -125,6 +125,11 @@ public class TeamManageLineupGroupUI : UIBase
 		}
 	}
 
+	public void SetSelectCard(int uID, bool bSelect, Card.SelectType type)
+	{
+		TeamManageCardItem card;
+		if (null != dicCardList && dicCardList.TryGetValue(uID, out card)) card.SetSelected(bSelect, type);
+	}
 	#endregion // Apply
 
 	#region OnClick =========================================================

@@ -1,3 +1,4 @@
+using Manage;
 /// <summary>
 /// Scene controller for uniforms: each action stores its target in tmp fields, asks for
 /// confirmation, then sends the request.

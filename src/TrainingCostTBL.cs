@@ -12,7 +12,7 @@ public class TrainingCostData
 		public long trainingCostMoney;
 		public int trainingCostItemKind;
 		public int trainingCostItemCount;
-		public int trainingTime;
+		public int trainingClearTime;
 	}
 
 	public int cardKind;
@@ -87,7 +87,7 @@ public class TrainingCostTBL : Singleton<TrainingCostTBL>, ITable
 			cost.trainingCostMoney = long.Parse(cells[i++]);
 			cost.trainingCostItemKind = int.Parse(cells[i++]);
 			cost.trainingCostItemCount = int.Parse(cells[i++]);
-			cost.trainingTime = int.Parse(cells[i++]);
+			cost.trainingClearTime = int.Parse(cells[i++]);
 			data.lstCost.Add(cost);
 		}
 		reader.Close();

@@ -16,12 +16,12 @@ public class TurnVersusManager : Singleton<TurnVersusManager>
 	Dictionary<uint, MatchInfoEx> matchInfoExs = new Dictionary<uint, MatchInfoEx>();
 
 	public int weeklyNo { get { return weeklyInfo.weeklyNo; } }
-	public int gradePoint { get { return weeklyInfo.activePoint; } }
+	public int gradePoint { get { return weeklyInfo.activePoint; } set { weeklyInfo.activePoint = value; } }
 
 	/// <summary>
 	/// The active point the last inning played brought.
 	/// </summary>
-	public int curInningPoint { get; private set; }
+	public int curInningPoint { get; set; }
 
 	public List<MatchInfo> matches { get { return matchInfos; } }
 	public List<MatchInfo> historyMatches { get { return historyInfos; } }

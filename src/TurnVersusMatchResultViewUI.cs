@@ -1,3 +1,4 @@
+using UnityEngine;
 /// <summary>
 /// Result panel of the versus mode. Each section is filled only when its group is present, so a
 /// prefab may leave any of them out.

@@ -1,3 +1,4 @@
+using Manage;
 /// <summary>
 /// Sub-scene that shows the match result. Its one page is ResultView.
 /// </summary>

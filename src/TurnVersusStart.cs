@@ -1,3 +1,4 @@
+using Manage;
 using UnityEngine;
 /// <summary>
 /// Start sub-scene. It counts down from 5 seconds and then launches the match once.

@@ -1,3 +1,5 @@
+using UnityEngine;
+using Manage;
 /// <summary>
 /// Intro panel with the season rules, week number, stadium and both teams.
 /// </summary>

@@ -34,6 +34,12 @@ public class UIColor
 		return string.Format("{0:X2}{1:X2}{2:X2}", Part(r), Part(g), Part(b));
 	}
 
+	/// <summary>The text wrapped in this colour's NGUI colour tags: [rrggbb]text[-].</summary>
+	public string ToString(object text)
+	{
+		return "[" + ToString() + "]" + text + "[-]";
+	}
+
 	static int Part(float v)
 	{
 		return Mathf.Clamp(Mathf.RoundToInt(v * 255f), 0, 255);

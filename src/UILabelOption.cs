@@ -1,7 +1,7 @@
 using UnityEngine;
 
 // UILabel特殊配置列表
-public class UILabelOption : MonoBehaviour
+public partial class UILabelOption : MonoBehaviour
 {
 	[SerializeField]
     private bool isUsed = false;

@@ -34,7 +34,7 @@ public class UIUtil
 			go.SetActive(value);
 	}
 
-	public static void SetActive(MonoBehaviour gc, bool value)
+	public static void SetActive(MonoBehaviour gc, bool value = true)
 	{
 		if (gc != null)
 			gc.gameObject.SetActive(value);

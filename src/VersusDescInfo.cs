@@ -13,7 +13,7 @@ public class VersusDescInfo
 	public int seasonNo;
 	public byte dayCount;
 	public ExpireTimer seasonExpireTime { get; private set; }
-	public int ticketCount { get; private set; }
+	public int ticketCount { get; set; }
 	public ExpireTimer ticketRefillTime { get; private set; }
 
 	/// <summary>

@@ -1,8 +1,86 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Base of the record groups of the versus history and the club occupy screens.
+/// Base of the player record tables (versus history, club occupy): a title, sort tags over the
+/// columns and the record rows in the chosen order. Subclasses name the columns and fill the rows.
 /// </summary>
 public class VersusHistoryRecordGroupUI : UIBase
 {
+	[SerializeField] protected UILabel label_Title = null;
+	[SerializeField] protected Unit.SortRecordTagUI[] uiSortTag = new Unit.SortRecordTagUI[8];
+	[SerializeField] protected UIScrollView scrollView = null;
+
+	public UnitEnum.PlayerRecord sortType { get; set; }
+	public bool sortLesser { get; set; }
+
+	/// <summary>
+	/// The rows in display order, with their numbers.
+	/// </summary>
+	protected List<KeyValuePair<int, IRecord>> rows = new List<KeyValuePair<int, IRecord>>();
+
+	public override void Init()
+	{
+		base.Init();
+		sortType = UnitEnum.PlayerRecord.None;
+		foreach (Unit.SortRecordTagUI tag in uiSortTag)
+		{
+			if (tag == null) continue;
+			tag.Init();
+			tag.onClickSortTag = OnClickSortTag;
+		}
+	}
+
+	public override void Clear()
+	{
+		ClearRecords();
+		base.Clear();
+	}
+
+	public void SetTitle(int stringID)
+	{
+		UIUtil.SetLabel(label_Title, Manage.Utility.GetString(stringID));
+	}
+
+	public void SetSortTag(int index, UnitEnum.PlayerRecord type, string name)
+	{
+		if (index < 0 || index >= uiSortTag.Length || uiSortTag[index] == null) return;
+		uiSortTag[index].recType = type;
+		UIUtil.SetLabel(uiSortTag[index].GetComponentInChildren<UILabel>(), name);
+	}
+
+	/// <summary>
+	/// Sorts by a column: the tags show the choice and the rows are filled again.
+	/// </summary>
+	public void SortList(UnitEnum.PlayerRecord type, bool lesser)
+	{
+		sortType = type;
+		sortLesser = lesser;
+		foreach (Unit.SortRecordTagUI tag in uiSortTag)
+			if (tag != null) tag.Apply(tag.recType == type, lesser);
+		RefreshRecordList();
+	}
+
+	void OnClickSortTag(UnitEnum.PlayerRecord type, Unit.SortRecordTagUI tag)
+	{
+		SortList(type, (sortType == type) ? !sortLesser : false);
+	}
+
+	public void ClearRecords() { rows.Clear(); }
+
+	public void ApplyRecord(int index, BatterRecord record) { if (record != null) rows.Add(new KeyValuePair<int, IRecord>(index, record)); }
+	public void ApplyRecord(int index, PitcherRecord record, bool isInning = false) { if (record != null) rows.Add(new KeyValuePair<int, IRecord>(index, record)); }
+
+	public void RefreshUI()
+	{
+		if (scrollView != null) scrollView.ResetPosition();
+	}
+
+	public void SetEnableByScrollView(bool enable)
+	{
+		if (scrollView != null) scrollView.enabled = enable;
+	}
+
+	protected virtual void RefreshRecordTitle() { }
+	protected virtual void RefreshRecordList() { }
 }

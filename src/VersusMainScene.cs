@@ -250,7 +250,7 @@ public class VersusMainScene : VersusSubScene
 	{
 		if (id == MsgID.Ok)
 		{
-			ShopPopUp.Open(ShopPopUp.Tab.ITEM, 0);
+			ShopPopUp.Open(ShopTabName.eST_Item, 0);
 		}
 	}
 

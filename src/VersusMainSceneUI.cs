@@ -85,7 +85,7 @@ public class VersusMainSceneUI : UIManager
 	{
 		AppSound.PlayUISound(UIEffectSound.Ok);
 
-		ShopPopUp.Open(ShopPopUp.Tab.ITEM, 0);
+		ShopPopUp.Open(ShopTabName.eST_Item, 0);
 	}
 
 	/// <summary>

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Root MonoBehaviour of the versus and friendly match modes. The sub-scene to open comes from
-/// AppScene (0 versus main, 1 action, 2 simulation, 3 friendly match).
+/// AppScene (0 action, 1 simulation as Versus.eModeType numbers them, 2 versus main, 3 friendly
+/// match).
 /// </summary>
 public class VersusScene : MonoBehaviour, IScene
 {
@@ -44,7 +45,7 @@ public class VersusScene : MonoBehaviour, IScene
 		MainTopUI.Active();
 
 		VersusSubScene.Type type = (VersusSubScene.Type)Singleton<AppScene>.Inst.subSceneType;
-		if (type < VersusSubScene.Type.VersusMain || type > VersusSubScene.Type.FriendShipMain) type = VersusSubScene.Type.VersusMain;
+		if (type < VersusSubScene.Type.VersusAction || type > VersusSubScene.Type.FriendShipMain) type = VersusSubScene.Type.VersusMain;
 		sceneMgr.Change(type, true);
 		return true;
 	}
@@ -59,7 +60,7 @@ public class VersusScene : MonoBehaviour, IScene
 	{
 		if (sceneMgr == null) return false;
 		VersusSubScene.Type type = (VersusSubScene.Type)subScene;
-		if (type >= VersusSubScene.Type.VersusMain && type <= VersusSubScene.Type.FriendShipMain)
+		if (type >= VersusSubScene.Type.VersusAction && type <= VersusSubScene.Type.FriendShipMain)
 			sceneMgr.Change(type);
 		return true;
 	}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// Receives lobby packets through OnRecvMessage and match-server packets through OnRecvMessageAX,
@@ -507,7 +506,7 @@ public class VersusSceneProtocol : IProtocol
             }
             else
             {
-                MessageBoxUI.Open(MsgType.OkCancel, OnEnterVersus, notiType: NotiType.Notification, text: Manage.Utility.GetString(912074));// 구버전. 입장 할지 선택                
+                MessageBoxUI.Open(MsgType.OkCancel, OnEnterVersus, notiType: NotiType.Notification, msg: Manage.Utility.GetString(912074));// 구버전. 입장 할지 선택                
             }
         }
     }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 /// <summary>
 /// Holds the versus screens, one slot a sub-scene type.
 /// </summary>

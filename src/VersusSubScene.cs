@@ -1,15 +1,14 @@
-using System.Collections.Generic;
 /// <summary>
-/// Base state for the versus sub-scenes. The first three types match the sub-scene numbers that
-/// AppScene passes to the versus scene.
+/// Base state for the versus sub-scenes. The mode sub-scenes take the numbers of their
+/// Versus.eModeType, which the mode select passes to the versus scene.
 /// </summary>
-public class VersusSubScene : IState, TSceneManager<VersusSubScene.Type>.IScene
+public class VersusSubScene : IState, TSceneManager<VersusSubScene.Type>.IScene, VersusMode.IRefresh
 {
 	public enum Type
 	{
-		VersusMain = 0,
-		VersusAction = 1,
-		VersusSimul = 2,
+		VersusAction = (int)Versus.eModeType.Action,
+		VersusSimul = (int)Versus.eModeType.Simulation,
+		VersusMain = 2,
 		FriendShipMain = 3,
 		MatchStart,
 		MatchFinish,
@@ -56,5 +55,12 @@ public class VersusSubScene : IState, TSceneManager<VersusSubScene.Type>.IScene
 	public virtual bool OnBack()
 	{
 		return false;
+	}
+
+	/// <summary>
+	/// Redraws the sub-scene from the versus manager; sub-scenes that show versus info override it.
+	/// </summary>
+	public virtual void Refresh()
+	{
 	}
 }

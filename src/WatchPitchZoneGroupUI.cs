@@ -282,7 +282,7 @@ public class WatchPitchZoneGroupUI : UIBase, IGameStateUI
 
         int active = 0;
 
-        if (WatchPitchzoneTBL.GetData(state, out active))
+        if (WatchPitchzoneTBL.GetData(state, ref active))
         {
             // The table can return values other than OFF or ON, such as NONE, which leave the
             // current visibility unchanged.

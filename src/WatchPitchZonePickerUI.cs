@@ -193,7 +193,7 @@ public class WatchPitchZonePickerUI : UIBase, IGameStateUI
     {
         int active = 0;
 
-        if (WatchPitchzoneTBL.GetData(state, out active))
+        if (WatchPitchzoneTBL.GetData(state, ref active))
         {
             if(active == (int)CameraAcitve.OFF || active == (int)CameraAcitve.ON)
             {

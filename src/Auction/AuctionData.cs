@@ -377,7 +377,7 @@ namespace Auction
         public long avgPrice = 0;
         public long userPrice = 0;
         public long oldTradeNo = 0;
-        public ExpireTimer expireTimer = null;
+        public ExpireTimer expireTimer;
 
         public byte btEventSell = 0;
         public byte btEventFees = 0;

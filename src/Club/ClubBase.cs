@@ -16,7 +16,7 @@ namespace Club
         public Emblem emblem = new Emblem();
         public byte nationNO;
         public byte level;
-        public byte curMemberCnt;
+        public uint curMemberCnt;
         public byte maxMemberCnt;
         public byte overall;
         public long clubExp;
@@ -37,7 +37,8 @@ namespace Club
             clubName = string.Empty;
             emblemKey = 0;
             emblem = new Emblem();
-            nationNO = level = curMemberCnt = maxMemberCnt = overall = 0;
+            nationNO = level = maxMemberCnt = overall = 0;
+            curMemberCnt = 0;
             ranking = division = 0;
             clubExp = actionPoint = clubPoint = 0;
             description = string.Empty;

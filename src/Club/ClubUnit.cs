@@ -9,7 +9,7 @@ namespace Club
     /// </summary>
     public class ClubUnit
     {
-        public ClubBase clubBase { get; set; }
+        public ClubBase clubBase;   // a field: GProtocol reads the club into it by ref
         public Buffs buffs { get; private set; }
         public Users members { get; private set; }
         public Users online { get; private set; }

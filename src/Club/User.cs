@@ -30,7 +30,7 @@ namespace Club
 		/// gives false or TEST.
 		/// </summary>
 		public byte			btVersusPlay		{ set {isVersusPlay = (value == 1) ? true : false;}}
-		public byte			btVersusType		{ set {versusType = (value == 1) ? FriendVersusType.FRIEND : FriendVersusType.TEST;}}
+		public byte			btVersusType		{ set {versusType = (value == 1) ? FriendVersusType.Action : FriendVersusType.Simul;}}
 		
 		//! 접속 예약 정보
 		public int			lastLoginTime		{ get { return lastExpireTime.seconds; } set { lastExpireTime.Active(value); } }

@@ -10,11 +10,14 @@ namespace Match
 	public class GameModule
 	{
 		public Module			curModule		{ get; private set; }
+		/// <summary>The type the current module was made for (a shared module class may report its own).</summary>
+		public PlayModuleType	curModuleType	{ get; private set; }
 		public PlayModuleType	nextModuleType	{ get; private set; }
 
 		public GameModule()
 		{
 			curModule = null;
+			curModuleType = PlayModuleType.Max;
 			nextModuleType = PlayModuleType.Max;
 		}
 
@@ -60,7 +63,7 @@ namespace Match
 		{
 			if (nextModuleType == PlayModuleType.Max)
 				return;
-			if (curModule != null && curModule.GetModuleType() == nextModuleType)
+			if (curModule != null && curModuleType == nextModuleType)
 				return;
 
 			Module module = Create(nextModuleType);
@@ -73,6 +76,7 @@ namespace Match
 			if (curModule != null)
 				curModule.Destroy();
 			curModule = module;
+			curModuleType = nextModuleType;
 			curModule.Initialize();
 		}
 
@@ -85,6 +89,7 @@ namespace Match
 			if (curModule != null)
 				curModule.Destroy();
 			curModule = null;
+			curModuleType = PlayModuleType.Max;
 			nextModuleType = PlayModuleType.Max;
 		}
 	}

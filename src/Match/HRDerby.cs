@@ -26,6 +26,12 @@ namespace Match
 			public float	burning;
 			public float	burningTime = 10f;
 
+			/// <summary>A shield spent: a miss that does not break the combo.</summary>
+			public void DecShieldCount()
+			{
+				if (shieldCount > 0) --shieldCount;
+			}
+
 			public void UpdateBurning()
 			{
 				if (burning <= 0f) return;

@@ -9,6 +9,8 @@ namespace Match
 		public PlayerBase	player			{ get; private set; }
 		public int			no				{ get; private set; }
 		public int			realTeamID		{ get; private set; }
+		/// <summary>The team he plays the derby for (his real team).</summary>
+		public int			teamID			{ get { return realTeamID != 0 ? realTeamID : (player != null ? player.teamID : 0); } }
 		public bool			isUserCtrl		{ get; private set; }
 		public int			playerID		{ get { return player != null ? player.uniqueID : 0; } }
 		public int			homerunCount	{ get; private set; }

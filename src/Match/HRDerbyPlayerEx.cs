@@ -19,6 +19,10 @@ namespace Match
 		/// <summary>Homeruns a simulated side hits in the round.</summary>
 		public int				simulCount	{ get; private set; }
 		public int				result		{ get; set; }
+		/// <summary>The entrant's bracket number.</summary>
+		public int				number		{ get { return player != null ? player.no : 0; } }
+		/// <summary>Swings taken that were not homeruns (as the server counts them).</summary>
+		public int				walkCount	{ get; private set; }
 
 		public HRDerbyPlayerEx(HRDerbyPlayer player, float playTime)
 		{
@@ -42,6 +46,23 @@ namespace Match
 			maxDistance = Mathf.Max(maxDistance, distance);
 			curPoint = point;
 			comboCount = combo;
+		}
+
+		public void Reset()
+		{
+			totalCount = 0;
+			maxDistance = 0f;
+			curPoint = 0;
+			comboCount = 0;
+			walkCount = 0;
+			result = -1;
+		}
+
+		/// <summary>Resumes a round in progress with the counts the server kept.</summary>
+		public void SetPlaying(int hrCount, int walks)
+		{
+			totalCount = hrCount;
+			walkCount = walks;
 		}
 
 		public void SetSimul(int simul, float remain)

@@ -13,6 +13,8 @@ namespace Match
 		public bool				isPlaying	{ get; private set; }
 		public bool				isResult	{ get; private set; }
 		public bool				isValid		{ get { return awayPlayer != null && homePlayer != null && awayPlayer.player != null && homePlayer.player != null; } }
+		/// <summary>Decided with both sides level on homeruns (a rematch is played).</summary>
+		public bool				isDraw		{ get { return isResult && isValid && awayPlayer.totalCount == homePlayer.totalCount; } }
 		public bool				isUserCtrl	{ get { return (awayPlayer != null && awayPlayer.isUserCtrl) || (homePlayer != null && homePlayer.isUserCtrl); } }
 
 		public HRDerbyRound(int noRound, int playIndex)

@@ -36,6 +36,9 @@ namespace Match
 			log.Clear();
 			for (int i = 0; i < bases.Length; ++i) bases[i] = null;
 			gameMgr.ChangeInning(gameInfo.inningType, true);
+			// a match not restored by a loader starts its records here
+			if (Instance.dataMgr != null && Instance.dataMgr.gameLoader == null)
+				GameRecorder.OnGameStart();
 
 			while (plateAppearances < maxPlateAppearances)
 			{

@@ -151,6 +151,14 @@ namespace Match
 			return Mathf.Lerp(t, min, Mathf.Clamp01(speed / 100f) * 0.5f);
 		}
 
+		// callers in namespace Match reach these through this class
+		public static int CompareByStaffGrade(StaffBase left, StaffBase right) { return global::Staff.Utility.CompareByStaffGrade(left, right); }
+		public static int CompareByStaffKind(StaffBase left, StaffBase right) { return global::Staff.Utility.CompareByStaffKind(left, right); }
+		public static int CompareByStaffPosition(StaffBase left, StaffBase right) { return global::Staff.Utility.CompareByStaffPosition(left, right); }
+		public static ItemTBLData GetItemData(int itemID) { return global::Manage.Utility.GetItemData(itemID); }
+		public static int GetMaxPlayerLevel(int playerKind, int breakValue) { return global::Manage.Utility.GetMaxPlayerLevel(playerKind, breakValue); }
+		public static float GetFovValue(float shakeTime, float shakeCycleTime) { return CameraShake.Utility.GetFovValue(shakeTime, shakeCycleTime); }
+
 		/// <summary>The pitcher's mood leaving the field, from his team's margin after the half inning.</summary>
 		public static INNING_END_EMOTION_TYPE GetInningEndEmotionType(int homeScore, int awayScore, int inningScore, bool isHomeTeam, int inning)
 		{

@@ -17,7 +17,6 @@ namespace Match
 			this.playerBase = playerBase;
 			this.bTool = bTool;
 			lineupData = new LineupData(playerBase);
-			realOverall = playerBase;
 			playerStatus = new PlayerStatus();
 			recorder = new PlayerRecorder(playerBase);
 			batterRec = recorder.batterRecord;
@@ -31,6 +30,8 @@ namespace Match
 				playerStatus.Init(this);
 		}
 
+		public static implicit operator PlayerBase(Player p) { return p != null ? p.playerBase : null; }
+
 		public Player(Player source) : this(source.playerBase, source.bTool)
 		{
 			isHomeTeam = source.isHomeTeam;
@@ -39,8 +40,8 @@ namespace Match
 
 		#region card and lineup
 		public PlayerBase		playerBase		{ get; private set; }
-		/// <summary>The card whose overall is shown (the same card unless a tool swaps it).</summary>
-		public PlayerBase		realOverall		{ get; private set; }
+		/// <summary>The overall rating of the card as it plays in this match.</summary>
+		public int				realOverall		{ get { return playerBase != null ? playerBase.overall : 0; } }
 		public bool				bTool			{ get; private set; }
 		public int				playerID		{ get { return playerBase != null ? playerBase.uniqueID : 0; } }
 		public int				playerNo		{ get { return playerBase != null ? playerBase.playerNO : 0; } }
@@ -117,7 +118,7 @@ namespace Match
 		public GameObject			playerShadow	{ get; private set; }
 		public GameObject			playerShadowPJ	{ get; private set; }
 		public GameObject			playerNameCard	{ get; set; }
-		public int					playerBody		{ get; set; }
+		public GameObject			playerBody		{ get; set; }
 		public int					hitParamID		{ get; set; }
 		public bool					isLeftHand		{ get; private set; }
 		public PlayerParameter		parameter		{ get; private set; }
@@ -143,6 +144,7 @@ namespace Match
 				playerThrowHand = FindChild(t, bLeftThrow ? "Bip01 L Hand" : "Bip01 R Hand") ?? goPlayer;
 				playerShadow = FindChild(t, "Shadow") ?? new GameObject("Shadow");
 				playerShadowPJ = FindChild(t, "ShadowPJ") ?? new GameObject("ShadowPJ");
+				playerBody = FindChild(t, "Bip01 Spine") ?? goPlayer;
 			}
 		}
 

@@ -10,9 +10,9 @@ namespace Match
 	public class PlayerAIAttack
 	{
 		public Player	m_Player		{ get; private set; }
-		public int		startBase		{ get; private set; }
+		public int		startBase		{ get; set; }
 		public int		targetBase		{ get; private set; }
-		public int		safeBase		{ get; private set; }
+		public int		safeBase		{ get; set; }
 		public bool		isOut			{ get; private set; }
 		public bool		isScore			{ get { return safeBase >= 4 && !isOut; } }
 		/// <summary>Forced: every base behind him is taken, so he must run.</summary>
@@ -26,6 +26,29 @@ namespace Match
 		public bool		isCompete		{ get; set; }
 		public float	leadDistance	{ get; private set; }
 		public float	speed			{ get; private set; }
+
+		/// <summary>The base he stands on or last touched, and the one he runs to.</summary>
+		public int		currentBase		{ get { return safeBase; } }
+		public int		nextBase		{ get { return targetBase; } }
+		/// <summary>Holds near his base while a catchable fly is in the air.</summary>
+		public bool		isCatchRunHold	{ get; set; }
+		/// <summary>May run past the base (first base and home only).</summary>
+		public bool		isEnableOverRun	{ get { return targetBase == 1 || targetBase == 4; } }
+		public float	moveTime		{ get; set; }
+		public HeadLookController HeadLookComponent
+		{
+			get
+			{
+				if (headLook == null && m_Player != null && m_Player.playerObject != null)
+				{
+					headLook = m_Player.playerObject.GetComponent<HeadLookController>();
+					if (headLook == null) headLook = m_Player.playerObject.AddComponent<HeadLookController>();
+				}
+				return headLook ?? (headLook = new HeadLookController());
+			}
+		}
+		HeadLookController headLook;
+		Vector3 moveFrom, moveTo;
 
 		AttackStatus status = AttackStatus.wait;
 		float runStart;
@@ -43,6 +66,13 @@ namespace Match
 		}
 
 		public AttackStatus GetActionStatus() { return status; }
+
+		/// <summary>Sets the status; force: even when he is out.</summary>
+		public void SetActionStatus(AttackStatus value, bool force)
+		{
+			if (isOut && !force) return;
+			SetActionStatus(value);
+		}
 
 		public void SetActionStatus(AttackStatus value)
 		{
@@ -81,6 +111,32 @@ namespace Match
 			safeBase = targetBase;
 			isBaseReach = true;
 			status = AttackStatus.wait;
+		}
+
+		public bool IsEnableOverRun() { return isEnableOverRun && !isOut; }
+
+		/// <summary>Takes the base he reached as safe (the judge confirmed it).</summary>
+		public void IsSuccessScore()
+		{
+			if (!isOut) ReachBase();
+		}
+
+		public void SetNextBase(int b) { RunTo(b); }
+
+		/// <summary>Walks him in a straight line from one point to another over moveTime seconds.</summary>
+		public void SetLinearMoveAny(Vector3 from, Vector3 to)
+		{
+			moveFrom = from;
+			moveTo = to;
+			runStart = Time.time;
+			if (m_Player != null) m_Player.SetPosition(from);
+		}
+
+		/// <summary>Where the straight move has him now.</summary>
+		public Vector3 GetLinearMovePosition()
+		{
+			float t = moveTime > 0f ? Mathf.Clamp01((Time.time - runStart) / moveTime) : 1f;
+			return Vector3.Lerp(moveFrom, moveTo, t);
 		}
 
 		/// <summary>A runner may go back while he has not passed the half of the way.</summary>

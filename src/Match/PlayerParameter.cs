@@ -33,6 +33,11 @@ namespace Match
 			if (animator != null) animator.SetBool(name, value != 0);
 		}
 
+		public void SetParameterBOOL(string name, bool value)
+		{
+			SetParameterBOOL(name, value ? 1 : 0);
+		}
+
 		public bool GetParameterBOOL(string name)
 		{
 			int v; return ints.TryGetValue(name, out v) && v != 0;
@@ -52,7 +57,20 @@ namespace Match
 		public void SetParameterTRIGGER(string name)
 		{
 			if (animator != null) animator.SetTrigger(name);
+			++triggerCount;
+			lastTrigger = name;
 		}
+
+		/// <summary>Sets the trigger; reset first clears one still pending, value goes to the int of the same name.</summary>
+		public void SetParameterTRIGGER(string name, bool reset, int value)
+		{
+			if (reset && animator != null) animator.ResetTrigger(name);
+			ints[name] = value;
+			SetParameterTRIGGER(name);
+		}
+
+		public int triggerCount { get; private set; }
+		public string lastTrigger { get; private set; }
 
 		public void Clear()
 		{

@@ -13,6 +13,8 @@ namespace Match
 		public IRecord			seasonPitcher	{ get; private set; }
 		public BatterRecord		totalBatter		{ get; private set; }
 		public PitcherRecord	totalPitcher	{ get; private set; }
+		/// <summary>Season plus this match, as a batter.</summary>
+		public BatterRecord		totalRecord		{ get { return totalBatter; } }
 		/// <summary>The pitcher the batter faces in the current at bat.</summary>
 		public Player			opponentPitcher	{ get; set; }
 		/// <summary>1 for the starting pitcher, then 2, 3 ... for each reliever in order.</summary>
@@ -51,6 +53,9 @@ namespace Match
 			if (add) pitcherRecord.AddRecord(type, value);
 			else pitcherRecord.SetRecord(type, value);
 		}
+		public void SetRecord(PitcherRecord.Type type, int value) { SetRecord(type, value, false); }
+		public void SetRecord(StreakRecord.Type type, StreakRecord.Value value) { streakRecord.SetRecord(type, value); }
+
 		public void SetRecord(StreakRecord.Type type, int value)
 		{
 			StreakRecord.Value v = streakRecord.GetRecord(type);

@@ -60,7 +60,7 @@ namespace Match
                     // The speed setting is added as an offset from SimulGameVerySlow. This relies
                     // on the speed table entries being consecutive in GameCommonData, so setting 2
                     // reads the entry two past VerySlow.
-                    return GameCommonTBL.GetData((GameCommonData)((int)GameCommonData.SimulGameVerySlow + gameInfo.simulaionSpeed));
+                    return GameCommonTBL.GetData((GameCommonData)((int)GameCommonData.SimulationDefaultSpeed + gameInfo.simulaionSpeed));
             }
         }
 

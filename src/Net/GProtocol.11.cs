@@ -55,7 +55,7 @@ namespace Net
                 int remainSecond = reader.ReadInt32();
                 int playState = reader.ReadInt32();
 
-                Manage.Match.HRDerbyRound hrdRound = sHRDerbyMgr.GetUserPlayRound();
+                Match.HRDerbyRound hrdRound = sHRDerbyMgr.GetUserPlayRound();
                 
                 // The state is applied only when the local play round is valid and its home and
                 // away numbers match the listed numbers sent by the server. Otherwise the packet
@@ -129,7 +129,7 @@ namespace Net
 
             PacketWriter writer = netMgr.PacketEx(PROTOCOL_TYPE.R_SEASON_HRDERBY_MATCHEND, PACKET_ENCRYPT_TYPE.pET_NONE);
 
-            Manage.Match.HRDerbyRound currRound = sHRDerbyMgr.GetUserPlayRound();
+            Match.HRDerbyRound currRound = sHRDerbyMgr.GetUserPlayRound();
             // When the current round has a result and it is a draw, the packet body takes a
             // different shape from the list form used below.
             if(currRound != null && currRound.isResult == true && currRound.isDraw == true)
@@ -140,7 +140,7 @@ namespace Net
             {
                 // Every play round is listed in order. Each entry is the home number, the away
                 // number, then the two total counts.
-                List<Manage.Match.HRDerbyRound> listRounds = sHRDerbyMgr.GetPlayRounds(true);
+                List<Match.HRDerbyRound> listRounds = sHRDerbyMgr.GetPlayRounds(true);
 
                 // The round count is written as a byte, so the list must hold no more than 255
                 // rounds.
@@ -148,7 +148,7 @@ namespace Net
 
                 for(int i = 0, count = listRounds.Count; i < count; ++i)
                 {
-                    Manage.Match.HRDerbyRound round = listRounds[i];
+                    Match.HRDerbyRound round = listRounds[i];
 
                     writer.Serialize((byte)round.homePlayer.number);
                     writer.Serialize((byte)round.awayPlayer.number);

@@ -483,7 +483,7 @@ namespace Net
                 // check, unlike the training loop below.
                 if (pitcherPartsID > 0)
                 {
-                    EquipBase equip = new EquipBase((EquipBase.eEquipType)i, pitcherPartsID);
+                    EquipBase equip = new EquipBase(0, pitcherPartsID);
                     AddStatData data = new AddStatData((PlayerAddStat)pitcherArcadeType, pitcherBonus);
                     equip.SetTuning(new AddStatData[] { data });
                     p.OnEquip(equip);
@@ -544,7 +544,7 @@ namespace Net
 
                 if (pitcherPartsID > 0)
                 {
-                    EquipBase equip = new EquipBase((EquipBase.eEquipType)i, pitcherPartsID);
+                    EquipBase equip = new EquipBase(0, pitcherPartsID);
                     AddStatData data = new AddStatData((PlayerAddStat)pitcherArcadeType, pitcherBonus);
                     equip.SetTuning(new AddStatData[] { data });
                     p2.OnEquip(equip);
@@ -670,7 +670,7 @@ namespace Net
 
                     if (pitcherPartsID > 0)
                     {
-                        EquipBase equip = new EquipBase((EquipBase.eEquipType)i, pitcherPartsID);
+                        EquipBase equip = new EquipBase(0, pitcherPartsID);
                         AddStatData data = new AddStatData((PlayerAddStat)pitcherArcadeType, pitcherBonus);
                         equip.SetTuning(new AddStatData[] { data });
                         p.OnEquip(equip);
@@ -713,7 +713,7 @@ namespace Net
 
                     if (pitcherPartsID > 0)
                     {
-                        EquipBase equip = new EquipBase((EquipBase.eEquipType)i, pitcherPartsID);
+                        EquipBase equip = new EquipBase(0, pitcherPartsID);
                         AddStatData data = new AddStatData((PlayerAddStat)pitcherArcadeType, pitcherBonus);
                         equip.SetTuning(new AddStatData[] { data });
                         p2.OnEquip(equip);

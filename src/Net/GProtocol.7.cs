@@ -1,9 +1,9 @@
 using System.Diagnostics;
 using System.Collections.Generic;
-using Debug = UnityEngine.Debug;
 
 namespace Net
 {
+	using Debug = UnityEngine.Debug;
 	public static partial class GProtocol
 	{
 		// R_HOF_LIST
@@ -630,7 +630,7 @@ namespace Net
                     BatterRecord batterRecord = new BatterRecord(player.uniqueID, player.playerID, userBase.TeamID);
                     // Only the types below AverageHit are taken from the packet. The higher batter
                     // slots are read but dropped.
-                    for( int k = 0 ; k < ((int)BatterRecord.Type.AverageHit) ; ++k )
+                    for( int k = 0 ; k < ((int)BatterRecord.Type.RecordMax) ; ++k )
                     {
                         batterRecord.SetRecord((BatterRecord.Type)k, data[k]);
                     }
@@ -677,7 +677,7 @@ namespace Net
             for(int i = 0 ; i < 18; ++i)
             {
                 int value = reader.ReadInt32();
-                if(i < (int)BatterRecord.Type.AverageHit)
+                if(i < (int)BatterRecord.Type.RecordMax)
                 {
                     total.batterRecords.SetRecord((BatterRecord.Type)i, value);
                 }

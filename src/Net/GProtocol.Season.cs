@@ -453,7 +453,7 @@ namespace Net
 					seasonMgr.SetUserAllStarTeamID(allStarTeamIDSelected);
 
 
-				dLoader.gameNo					= (uint)seasonMgr.GetMatchPlayNo();
+				dLoader.gameNo					= (int)seasonMgr.GetMatchPlayNo();
 				dLoader.awayTeamData.starter	= reader.ReadByte();
 				dLoader.homeTeamData.starter	= reader.ReadByte();
 

@@ -539,7 +539,7 @@ namespace Net
 
             for(int i = 0; i < nNotiCount; ++i)
             {
-                Club.ClubNoticeType noticeType = (Club.ClubNoticeType)reader.ReadByte();
+                ClubNoticeType noticeType = (ClubNoticeType)reader.ReadByte();
                 int val = reader.ReadInt16();
                 Utility.CheckCondition(noticeType, val);
             }

@@ -954,7 +954,7 @@ namespace Net
                     return new Result(0, 1001);
                 }
 
-                dataLoader.gameNo = seasonMgr.GetMatchPlayNo();
+                dataLoader.gameNo = (int)seasonMgr.GetMatchPlayNo();
                 dataLoader.gameRule = Match.GameRule.Normal;
                 dataLoader.gameLevel = Season.Utility.GetSeasonDifficultAISensitive(seasonMgr.seasonLevel);
                 dataLoader.gameInning = Season.Utility.gamePlayInning;

@@ -694,7 +694,7 @@ namespace Net
 
                 // The state change is forced so the change-player state runs even if it is already
                 // current.
-                gameMgr.SetGameState(Match.StateType.ChangePlayer, isForceUpdate: true);
+                gameMgr.SetGameState(Match.StateType.ChangePlayer, force: true);
             }
 
             return new Result((int)btResult);

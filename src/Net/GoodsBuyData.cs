@@ -25,6 +25,10 @@ namespace Net
         public int expireTime;
 
         /// <summary>Balances are taken from this reply only when the server set the refresh flag.</summary>
+        /// <summary>Club gold the purchase spent (a negative change) or gave (a positive one).</summary>
+        public int useClubMoney { get { return changeClubGold < 0 ? -changeClubGold : 0; } }
+        public int rewardClubMoney { get { return 0 < changeClubGold ? changeClubGold : 0; } }
+
         public bool isRefreshMoney { get { return refreshMoney != 0; } }
     }
 }

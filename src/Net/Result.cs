@@ -10,7 +10,7 @@ namespace Net
 		/// <summary>Result codes the server answers with; InvalidData* are client-side codes.</summary>
 		public enum Code
 		{
-			// Server codes fit the result byte as read (sbyte), so they stay below 128.
+			// Server codes fit the result byte as read, so they stay below 256.
 			OK = 0,
 			OK_POINT = 1,
 			OK_RECOMMAND = 2,
@@ -106,7 +106,7 @@ namespace Net
 		public static readonly Result Failed = new Result(0, 1);
 		public static readonly Result Locked = new Result(0, 2);
 
-		public sbyte server { get; private set; }
+		public ushort server { get; private set; }
 		public ushort client { get; private set; }
 
 		public bool isServerOK { get { return server == 0; } }
@@ -114,11 +114,11 @@ namespace Net
 		public bool isOK { get { return isServerOK && isClientOK; } }
 
 		/// <summary>The client code when the client found a fault, otherwise the server's.</summary>
-		public int code { get { return client != 0 ? client : (byte)server; } }
+		public int code { get { return client != 0 ? client : server; } }
 
 		public Result(int server, ushort client = 0)
 		{
-			this.server = (sbyte)server;
+			this.server = (ushort)server;
 			this.client = client;
 		}
 

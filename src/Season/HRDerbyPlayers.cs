@@ -22,6 +22,15 @@ namespace Season
 
 		public Match.HRDerbyPlayer FindUserControlPlayer() { return userPlayer; }
 
+		/// <summary>
+		/// The player with this player id, else the player of this (one-based) round slot.
+		/// </summary>
+		public Match.HRDerbyPlayer GetPlayer(int key)
+		{
+			Match.HRDerbyPlayer p = players.Find(x => x != null && x.playerID == key);
+			return p ?? At(key - 1);
+		}
+
 		public void Clear() { players.Clear(); userPlayer = null; }
 	}
 }

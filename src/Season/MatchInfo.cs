@@ -23,6 +23,21 @@ namespace Season
 		public int homePitcherUID { get; private set; }
 		public bool isMatchEnd { get; private set; }
 
+		/// <summary>
+		/// The all-star match is played by the all-star teams, whose ids come with the match start.
+		/// </summary>
+		public void ResetAwayTeamID(int teamID, bool clearResult)
+		{
+			awayTeamID = teamID;
+			if (clearResult) isMatchEnd = false;
+		}
+
+		public void ResetHomeTeamID(int teamID, bool clearResult)
+		{
+			homeTeamID = teamID;
+			if (clearResult) isMatchEnd = false;
+		}
+
 		public bool IsMatchTeam(int awayID, int homeID)
 		{
 			return awayTeamID == awayID && homeTeamID == homeID;

@@ -6,15 +6,35 @@ namespace Season
 	/// </summary>
 	public class MatchMission
 	{
-		public GameMission playMission { get; private set; }
-		public GameMission prevMission { get; private set; }
+		/// <summary>
+		/// One in-match mission: the table row, its level and goals, how far it got, the player it
+		/// is about (0 for the team) and the combo it belongs to.
+		/// </summary>
+		public class Info
+		{
+			public int uID;
+			public int level;
+			public int[] goals = new int[0];
+			public int currCount;
+			public int playerID;
+			public int comboCount;
+
+			public void CopyTo(Info other)
+			{
+				other.uID = uID; other.level = level; other.goals = goals; other.currCount = currCount;
+				other.playerID = playerID; other.comboCount = comboCount;
+			}
+		}
+
+		public Info playMission { get; private set; }
+		public Info prevMission { get; private set; }
 		public bool isSucceeded { get; private set; }
 		public int comboCount { get { return playMission.comboCount; } }
 
 		public MatchMission()
 		{
-			playMission = new GameMission();
-			prevMission = new GameMission();
+			playMission = new Info();
+			prevMission = new Info();
 		}
 
 		/// <summary>

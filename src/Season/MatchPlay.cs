@@ -12,7 +12,7 @@ namespace Season
 			matchInfo = info;
 			isUserMatch = userMatch;
 			isAllStar = allStar;
-			matchResult = new MatchResult();
+			matchResult = new GameResult();
 		}
 
 		public MatchInfo matchInfo { get; private set; }
@@ -22,7 +22,7 @@ namespace Season
 		public TeamInfo homeTeam { get; private set; }
 		public bool isUserMatch { get; private set; }
 		public bool isAllStar { get; private set; }
-		public MatchResult matchResult { get; private set; }
+		public GameResult matchResult { get; private set; }
 		public GameReward matchReward { get; private set; }
 
 		public void SetTeams(TeamInfo away, TeamInfo home)

@@ -25,6 +25,18 @@ namespace Season
 
 		public void Add(MatchPlay play) { roundMatches.Add(play); }
 
+		public int roundNumber { get { return (0 < roundMatches.Count) ? roundMatches[0].matchInfo.roundNumber : 0; } }
+
+		/// <summary>
+		/// Every match of the round has its result.
+		/// </summary>
+		public bool IsRoundEnd()
+		{
+			if (roundMatches.Count == 0) return false;
+			foreach (MatchPlay m in roundMatches) if (!m.IsExitsResult()) return false;
+			return true;
+		}
+
 		public MatchPlay FindUserMatch()
 		{
 			return roundMatches.Find(m => m.isUserMatch);

@@ -24,6 +24,12 @@ namespace Season
 			return (0 < roundNumber && roundNumber <= rounds.Count) ? rounds[roundNumber - 1] : null;
 		}
 
+		public MatchInfo Find(int roundNumber, int awayID, int homeID)
+		{
+			List<MatchInfo> round = GetRound(roundNumber);
+			return (round != null) ? round.Find(m => m.IsMatchTeam(awayID, homeID)) : null;
+		}
+
 		/// <summary>
 		/// Whether the round exists in the schedule (the pennant race result round counts as the
 		/// one after the last).

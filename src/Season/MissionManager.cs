@@ -3,28 +3,27 @@ using System.Collections.Generic;
 namespace Season
 {
 	/// <summary>
-	/// The season missions of the table and the ones cleared in the last match.
+	/// The season missions of the table with the cards that cleared them, and the ones cleared in
+	/// the last match.
 	/// </summary>
 	public class MissionManager
 	{
 		public List<MissionClear> lstClear { get; private set; }
-		Dictionary<int, SeasonMissionData> missions = new Dictionary<int, SeasonMissionData>();
-		HashSet<int> cleared = new HashSet<int>();
+		Dictionary<int, MissionInfo> missions = new Dictionary<int, MissionInfo>();
 
 		public bool isValid { get { return 0 < missions.Count; } }
 
 		public MissionManager() { lstClear = new List<MissionClear>(); }
 
 		/// <summary>
-		/// Takes the missions of the season mission table.
+		/// One entry for each mission of the season mission table.
 		/// </summary>
 		public bool BuildMissionInfo()
 		{
 			missions.Clear();
-			cleared.Clear();
 			Dictionary<int, SeasonMissionData> dic = SeasonMissionTBL.GetDataList();
 			if (dic == null) return false;
-			foreach (KeyValuePair<int, SeasonMissionData> kv in dic) missions[kv.Key] = kv.Value;
+			foreach (KeyValuePair<int, SeasonMissionData> kv in dic) missions[kv.Key] = new MissionInfo(kv.Value);
 			return true;
 		}
 
@@ -35,28 +34,34 @@ namespace Season
 
 		public void AddMissionClear(int missionID, PlayerBase player)
 		{
-			SeasonMissionData data;
-			missions.TryGetValue(missionID, out data);
-			if (data == null) SeasonMissionTBL.GetDataList().TryGetValue(missionID, out data);
-			lstClear.Add(new MissionClear(data, player));
-			cleared.Add(missionID);
+			MissionInfo info = GetMissionInfo(missionID);
+			if (info == null)
+			{
+				SeasonMissionData data;
+				if (!SeasonMissionTBL.GetDataList().TryGetValue(missionID, out data)) return;
+				info = new MissionInfo(data);
+				missions[missionID] = info;
+			}
+			lstClear.Add(new MissionClear(info.data, player));
 		}
 
 		/// <summary>
-		/// The cleared missions of the last reply are kept as done.
+		/// The cards of the last clears are kept on their missions.
 		/// </summary>
 		public void ApplyMissionInfo()
 		{
 			foreach (MissionClear c in lstClear)
-				if (c.data != null) cleared.Add(c.data.uID);
+			{
+				if (c.data == null) continue;
+				MissionInfo info = GetMissionInfo(c.data.uID);
+				if (info != null && c.player != null && !info.players.Contains(c.player)) info.players.Add(c.player);
+			}
 		}
 
-		public SeasonMissionData GetMissionInfo(int uID)
+		public MissionInfo GetMissionInfo(int uID)
 		{
-			SeasonMissionData data;
-			return missions.TryGetValue(uID, out data) ? data : null;
+			MissionInfo info;
+			return missions.TryGetValue(uID, out info) ? info : null;
 		}
-
-		public bool IsCleared(int uID) { return cleared.Contains(uID); }
 	}
 }

@@ -76,7 +76,10 @@ namespace Season
 			return s != null && s.isSeriesEnding;
 		}
 
-		public int GetTeamIDByResult(SeasonSeries type, int rank)
+		/// <summary>
+		/// With checkEnding, 0 is given while the series goes on (the schedule does so anyway).
+		/// </summary>
+		public int GetTeamIDByResult(SeasonSeries type, int rank, bool checkEnding = true)
 		{
 			PostSeasonSchedule s = FindSchedule(type);
 			return (s != null) ? s.GetTeamIDByResult(rank) : 0;

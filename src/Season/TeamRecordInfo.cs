@@ -146,7 +146,7 @@ namespace Season
 			if (record.streakRecords != null)
 			{
 				foreach (var other in record.streakRecords)
-					this.CopyStreakRecord(other, treatExtra: true);
+					this.CopyStreakRecord(other, true);
 			}
 		}
 

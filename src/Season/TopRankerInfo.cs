@@ -16,5 +16,6 @@ namespace Season
 		public int ranking { get; private set; }
 		public bool isUserTeam { get; private set; }
 		public int uniqueID { get { return record != null ? record.uID : 0; } }
+		public int teamID { get { return record != null ? record.teamID : 0; } }
 	}
 }

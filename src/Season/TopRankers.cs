@@ -37,5 +37,20 @@ namespace Season
 		}
 
 		public TopRankerInfo GetFirstRanker() { return At(0); }
+
+		/// <summary>
+		/// Keeps the ranking order; among players of the same rank the user's team comes first.
+		/// </summary>
+		public void Sort()
+		{
+			List<TopRankerInfo> sorted = new List<TopRankerInfo>(rankers);
+			sorted.Sort((a, b) =>
+			{
+				if (a.ranking != b.ranking) return a.ranking.CompareTo(b.ranking);
+				if (a.isUserTeam != b.isUserTeam) return a.isUserTeam ? -1 : 1;
+				return rankers.IndexOf(a).CompareTo(rankers.IndexOf(b));
+			});
+			rankers = sorted;
+		}
 	}
 }

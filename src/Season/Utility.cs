@@ -261,10 +261,9 @@ namespace Season
 			return first;
 		}
 
-		public static SeasonMissionData GetSeasonMissionInfoByID(int missionID)
+		public static MissionInfo GetSeasonMissionInfoByID(int missionID)
 		{
-			SeasonMissionData data;
-			return SeasonMissionTBL.GetDataList().TryGetValue(missionID, out data) ? data : null;
+			return Singleton<SeasonManager>.Inst.missionMgr.GetMissionInfo(missionID);
 		}
 	}
 }

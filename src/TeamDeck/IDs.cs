@@ -36,6 +36,20 @@ namespace TeamDeck
 			}
 		}
 
+		public void SetDeckID(TeamDeckData data)
+		{
+			if (null != data) SetDeckID(data.groupType, data.uID);
+		}
+
+		/// <summary>
+		/// Takes the next id of a packet that sends the four in group order (year, team, kind,
+		/// enchant): each call shifts the ids one group down, so four calls leave them in order.
+		/// </summary>
+		public void SetDeckID(int id)
+		{
+			yearID = teamID; teamID = kindID; kindID = enchantID; enchantID = id;
+		}
+
 		/// <summary>Bonus of every deck in force, indexed by the row's statType.</summary>
 		public int[] GetTotalStatsArray()
 		{

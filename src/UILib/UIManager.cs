@@ -73,6 +73,14 @@ namespace UILib
 			}
 		}
 
+		/// <summary>Shows or hides the UI of one slot; an empty slot is left alone.</summary>
+		public void SetActive(bool isActive, int index)
+		{
+			UIBase ui = At(index);
+			if (null != ui)
+				ui.SetActive(isActive);
+		}
+
 		//------------------------------------------------------------------------------------------
 		// slots
 
@@ -180,6 +188,21 @@ namespace UILib
 			if (null == go)
 				return null;
 			return Add<T>(index, go, goParent, false, true);
+		}
+
+		/// <summary>
+		/// Keeps in the slot the UI found under goParent (this object when null) by resc's name,
+		/// made from resc there when it is missing.
+		/// </summary>
+		public T AddByFind<T>(int index, UIResc resc, GameObject goParent, bool active = true, bool bStatic = true) where T : UIBase
+		{
+			if (null == goParent)
+				goParent = gameObject;
+			T ui = FindChild<T>(goParent, resc);
+			GameObject go = null != ui ? ui.gameObject : MakeOBJ(resc, goParent);
+			if (null == go)
+				return null;
+			return Add<T>(index, go, null != ui ? go.transform.parent.gameObject : goParent, active, bStatic);
 		}
 
 		public void Remove(int index)

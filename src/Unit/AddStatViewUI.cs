@@ -38,7 +38,7 @@ namespace Unit
 			{
 				if (null != stat.uiStatName)
 				{
-					stat.uiStatName.text = Utility.GetAddStatName(stat.statType);
+					stat.uiStatName.text = Manage.Utility.GetAddStatName(stat.statType);
 				}
 			}
 		}

@@ -76,7 +76,7 @@ namespace Unit
 		{
 			if (null != clubBaseUI && null != clubBaseUI.label_Exp)
 			{
-				UIUtil.SetLabel(clubBaseUI.label_Exp, string.Format("{0}P", Utility.GetMoneyText(actionPoint, false)));
+				UIUtil.SetLabel(clubBaseUI.label_Exp, string.Format("{0}P", Manage.Utility.GetMoneyText(actionPoint, false)));
 			}
 		}
 
@@ -87,7 +87,7 @@ namespace Unit
 		{
 			if(null != clubBaseUI && null != clubBaseUI.label_AccExp)
 			{ 
-				UIUtil.SetLabel(clubBaseUI.label_AccExp, string.Format("{0}P", Utility.GetMoneyText(exp, false)));
+				UIUtil.SetLabel(clubBaseUI.label_AccExp, string.Format("{0}P", Manage.Utility.GetMoneyText(exp, false)));
 			}
 		}
 
@@ -141,7 +141,7 @@ namespace Unit
 				}
 				else
 				{
-					Utility.SetNationIcon(clubBaseUI.sprite_Nation, nationNO, true);
+					Manage.Utility.SetNationIcon(clubBaseUI.sprite_Nation, nationNO, true);
 
 					if (bPixelPerfect)
 					{

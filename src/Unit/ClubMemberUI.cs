@@ -79,7 +79,7 @@ namespace Unit
 				}
 				else
 				{
-					Utility.SetNationIcon(clubMember.sprite_Nation, nationID, true);
+					Manage.Utility.SetNationIcon(clubMember.sprite_Nation, nationID, true);
 
 					if (bPixelPerfect)
 					{
@@ -109,11 +109,11 @@ namespace Unit
 					switch (symbolType)
 					{
 						case UnitEnum.TeamSymbol.Symbol_32:
-							clubMember.sprite_TeamSymbol.atlas = Utility.GetTeamSymbolAtlas();
+							clubMember.sprite_TeamSymbol.atlas = Manage.Utility.GetTeamSymbolAtlas();
 							UIUtil.SetSprite(clubMember.sprite_TeamSymbol, teamData.teamSymbol, pixelPerfect);
 							break;
 						case UnitEnum.TeamSymbol.Symbol_64:
-							clubMember.sprite_TeamSymbol.atlas = Utility.GetTeamSymbolAtlas_64();
+							clubMember.sprite_TeamSymbol.atlas = Manage.Utility.GetTeamSymbolAtlas_64();
 							UIUtil.SetSprite(clubMember.sprite_TeamSymbol, teamData.teamLogo_Temp01, pixelPerfect);
 							break;
 					}
@@ -129,7 +129,7 @@ namespace Unit
 		public void SetTeamSymbolFromTeamNO(byte teamNO, UnitEnum.TeamSymbol symbolType = UnitEnum.TeamSymbol.Symbol_32, bool pixelPerfect = true)
 		{
 			// Team numbers are converted to table IDs before the lookup.
-			SetTeamSymbolFromTeamID(Utility.GetTeamIDFromTeamNO(teamNO), symbolType, pixelPerfect);
+			SetTeamSymbolFromTeamID(Manage.Utility.GetTeamIDFromTeamNO(teamNO), symbolType, pixelPerfect);
 		}
 		//*---------------------------------------------------------------------
 		//*---------------------------------------------------------------------
@@ -142,7 +142,7 @@ namespace Unit
 		{
 			if (null != clubMember && null != clubMember.label_WeekExp)
 			{
-				UIUtil.SetLabel(clubMember.label_WeekExp, Utility.GetMoneyText(weekExp, false));
+				UIUtil.SetLabel(clubMember.label_WeekExp, Manage.Utility.GetMoneyText(weekExp, false));
 			}
 		}
 
@@ -153,7 +153,7 @@ namespace Unit
 			// setter runs last decides what shows.
 			if (null != clubMember && null != clubMember.label_WeekExp)
 			{
-				UIUtil.SetLabel(clubMember.label_WeekExp, string.Format("{0} / {1}", Utility.GetMoneyText(weekExp, false), Utility.GetMoneyText(accExp, false)));
+				UIUtil.SetLabel(clubMember.label_WeekExp, string.Format("{0} / {1}", Manage.Utility.GetMoneyText(weekExp, false), Manage.Utility.GetMoneyText(accExp, false)));
 			}
 		}
 

@@ -18,7 +18,7 @@ namespace Unit
         protected TeamBase teamBase;
 
         [SerializeField]
-        protected UserBase userBase;
+        protected UnitSub.UserBase userBase;
 
         [SerializeField]
         protected UnitSub.TeamDeck teamDeck;

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Match;
 
@@ -31,7 +30,11 @@ namespace Versus
 		/// <summary>
 		/// Emoticons are shown in versus matches unless the user turned them off.
 		/// </summary>
-		public static bool emoticonShow { get { return PlayerPrefs.GetInt("VERSUS_EMOTICON_SHOW", 1) == 1; } }
+		public static bool emoticonShow
+		{
+			get { return PlayerPrefs.GetInt("VERSUS_EMOTICON_SHOW", 1) == 1; }
+			set { PlayerPrefs.SetInt("VERSUS_EMOTICON_SHOW", value ? 1 : 0); PlayerPrefs.Save(); }
+		}
 
 		//-----------------------------------------------------------------------------//
 		// server numbers: versus type 1 action, 2 simulation, 3 friendly, 4 survival
@@ -40,6 +43,21 @@ namespace Versus
 			int mode = versusType - 1;
 			if (mode < (int)eModeType.Action || mode >= (int)eModeType.Max) return eModeType.Action;
 			return (eModeType)mode;
+		}
+
+		/// <summary>
+		/// The match server's join and result replies name the mode by the match type; their rule and
+		/// stadium type bytes do not change it.
+		/// </summary>
+		public static eModeType GetModeType(byte matchType, byte matchRule, byte stadiumType) { return GetModeType(matchType); }
+
+		/// <summary>
+		/// The ranked mode a play type is counted in: simulated and watched simulated matches in
+		/// Simulation, every other in Action.
+		/// </summary>
+		public static eModeType GetModeType(PlayType playType)
+		{
+			return (playType == PlayType.Simul || playType == PlayType.WatchSimul) ? eModeType.Simulation : eModeType.Action;
 		}
 
 		public static byte GetVersusType(PlayType playType)

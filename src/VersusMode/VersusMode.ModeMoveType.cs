@@ -1,5 +1,3 @@
-using System;
-using System.Collections.Generic;
 namespace VersusMode
 {
 	/// <summary>

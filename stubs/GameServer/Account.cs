@@ -44,6 +44,17 @@ namespace GameServer
         public int cardUID;
     }
 
+    /// <summary>A turn versus match: the opponent team and the runs of each half inning played.</summary>
+    public class TurnMatch
+    {
+        public uint matchID;
+        public int opponentKey;
+        public byte inning = 1;
+        /// <summary>0 top (the team bats), 1 bottom (the opponent bats).</summary>
+        public byte inningType;
+        public List<int> halfScores = new List<int>();
+    }
+
     /// <summary>A card in a training slot.</summary>
     public class TrainingSlot
     {
@@ -53,6 +64,8 @@ namespace GameServer
         public byte trainStep;
         public DateTime end;
         public bool staff;
+        /// <summary>Staff training: the stats it raises.</summary>
+        public List<byte> stats = new List<byte>();
     }
 
     /// <summary>One inventory item stack.</summary>
@@ -76,6 +89,8 @@ namespace GameServer
         /// <summary>Staff lineup position in roster 1, or -1 when not in the lineup.</summary>
         public int position = -1;
         public int breakPoint;
+        /// <summary>Stats added by training: stat index to value.</summary>
+        public Dictionary<byte, byte> stats = new Dictionary<byte, byte>();
     }
 
     /// <summary>One mail waiting in the mailbox.</summary>
@@ -104,6 +119,11 @@ namespace GameServer
         public int turnVersusActivePoint;
         public byte turnCount;
         public byte survivalState;
+        public byte survivalTeam;
+        public byte survivalStep;
+        public byte survivalPlayCount;
+        /// <summary>SurvivalRosterTBL indexes picked for the survival lineup.</summary>
+        public List<int> survivalPicks = new List<int>();
         public int survivalWin;
         public byte survivalLose;
     }
@@ -164,13 +184,24 @@ namespace GameServer
         public List<int> luckyBalls = new List<int>();
         public DateTime rouletteDay;
         public int clubKey;
-        /// <summary>Match results by mode: wins, losses, draws, runs for, runs against.</summary>
+        /// <summary>Results by mode: wins, losses, draws, current streak, best streak (homerun: homeruns, -, best distance).</summary>
         public Dictionary<string, int[]> records = new Dictionary<string, int[]>();
         public int seasonNo;
         public bool seasonStarted;
+        public ushort seasonYear;
+        /// <summary>Season standings by team id: wins, losses, draws, streak (+ wins, - losses).</summary>
+        public Dictionary<int, int[]> seasonStandings = new Dictionary<int, int[]>();
         public bool inMatch;
         public int homerunTicket = 5;
+        public DateTime homerunDay;
+        public int homerunPlayer;
         public int pieceCount;
+        public TurnMatch turnMatch;
+        /// <summary>Waiting in the versus matching queue (cleared at login).</summary>
+        public bool versusWaiting;
+        public uint nextMatchID = 1;
+        /// <summary>Trade offers waiting for a choice: type (0 player, 1 money, 2 both), money, player id.</summary>
+        public List<int[]> tradeOffers = new List<int[]>();
         /// <summary>Uniform item unique id worn by each roster (index = roster no).</summary>
         public int[] uniforms = new int[8];
         public List<int> hallOfFame = new List<int>();

@@ -11,15 +11,22 @@ namespace GameServer
         static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true };
 
         readonly string path;
+        readonly string clubPath;
+        public List<ClubData> clubs = new List<ClubData>();
         readonly Random random = new Random();
         List<Account> accounts = new List<Account>();
 
         public AccountStore(string directory)
         {
             path = Path.Combine(directory, "accounts.json");
+            clubPath = Path.Combine(directory, "clubs.json");
             if (File.Exists(path))
             {
                 accounts = JsonSerializer.Deserialize<List<Account>>(File.ReadAllText(path), options) ?? new List<Account>();
+            }
+            if (File.Exists(clubPath))
+            {
+                clubs = JsonSerializer.Deserialize<List<ClubData>>(File.ReadAllText(clubPath), options) ?? new List<ClubData>();
             }
         }
 
@@ -33,6 +40,11 @@ namespace GameServer
         public Account FindByPid(string pid)
         {
             return accounts.Find(a => a.pid == pid);
+        }
+
+        public ClubData FindClub(int clubKey)
+        {
+            return clubKey == 0 ? null : clubs.Find(c => c.clubKey == clubKey);
         }
 
         public Account FindByTicket(int ticket)
@@ -66,6 +78,8 @@ namespace GameServer
             string temp = path + ".tmp";
             File.WriteAllText(temp, JsonSerializer.Serialize(accounts, options));
             File.Move(temp, path, true);
+            File.WriteAllText(temp, JsonSerializer.Serialize(clubs, options));
+            File.Move(temp, clubPath, true);
         }
     }
 }

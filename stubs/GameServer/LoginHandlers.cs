@@ -49,6 +49,7 @@ namespace GameServer
 
             Account a = s.server.store.FindByPid(pid) ?? s.server.store.Create(pid);
             a.ticket = s.server.store.NewTicket();
+            a.versusWaiting = false;
             s.account = a;
             CountLogin(a, DateTime.Now);
 
@@ -156,11 +157,11 @@ namespace GameServer
             {
                 if (batterID > 0)
                 {
-                    a.AddCard(batterID).position = (int)PlayerPosition.DH;
+                    a.AddCard(batterID).position = Reply.POS_DH;
                 }
                 if (pitcherID > 0)
                 {
-                    a.AddCard(pitcherID).position = (int)PlayerPosition.SP;
+                    a.AddCard(pitcherID).position = Reply.POS_SP;
                 }
                 a.tutorialCompleteCount = tutorial;
             }
@@ -197,6 +198,10 @@ namespace GameServer
             s.Send(LoadCardInfo(s));
             s.Send(LoadStaffCardInfo(s));
             s.Send(LoadItemInfo(s));
+            if (ClubHandlers.ClubOf(s) != null)
+            {
+                s.Send(ClubHandlers.LoadClubInfo(s));
+            }
         }
 
         static PacketWriter LoadGameInfo(ClientSession s)
@@ -236,7 +241,7 @@ namespace GameServer
             w.Serialize((byte)0); // banners
             w.Serialize((byte)0); // event banners
             w.Serialize((byte)0); // monthly passes
-            w.Serialize(0);       // club key: no club
+            w.Serialize(s.server.store.FindClub(a.clubKey) != null ? a.clubKey : 0); // club key
             w.Serialize(SecondsToNextMonday(now)); // weekly reset
             w.Serialize(0); // draft: mileage begin
             w.Serialize(0); // draft: mileage end
@@ -304,7 +309,7 @@ namespace GameServer
             int batting = 0, pitching = 0;
             foreach (Card c in lineup)
             {
-                bool pitcher = c.position == (int)PlayerPosition.SP || c.position == (int)PlayerPosition.RP || c.position == (int)PlayerPosition.CP;
+                bool pitcher = Reply.IsPitcherPosition(c.position);
                 w.Serialize((byte)1);                // roster
                 w.Serialize((byte)c.position);        // position
                 w.Serialize((byte)(c.slot >= 0 ? c.slot : pitcher ? pitching++ : batting++)); // slot
@@ -348,7 +353,18 @@ namespace GameServer
                 w.Serialize(st.uniqueID);
             }
             w.Serialize((ushort)0); // skills
-            w.Serialize((ushort)0); // stats
+            int staffStats = 0;
+            foreach (Staff st in a.staffs) staffStats += st.stats.Count;
+            w.Serialize((ushort)staffStats); // stats
+            foreach (Staff st in a.staffs)
+            {
+                foreach (System.Collections.Generic.KeyValuePair<byte, byte> kv in st.stats)
+                {
+                    w.Serialize(st.uniqueID);
+                    w.Serialize(kv.Key);
+                    w.Serialize(kv.Value);
+                }
+            }
             w.Serialize((byte)0);   // in training
             return w;
         }

@@ -1,5 +1,5 @@
-// Stand-in for the game server: small requests of several jobs (tutorial, club buffs without a
-// club). Each reply follows the client's reader field by field.
+// Stand-in for the game server: small requests of several jobs (tutorial).
+// Each reply follows the client's reader field by field.
 using Net;
 
 namespace GameServer
@@ -9,7 +9,6 @@ namespace GameServer
         public static void Register(Server server)
         {
             server.On(PROTOCOL_TYPE.R_TUTORIAL_COMPLETE, OnTutorialComplete);
-            server.On(PROTOCOL_TYPE.R_CLUB_BUFF_INFO, OnClubBuffInfo);
         }
 
         /// <summary>Records the tutorial step as done; 1 when there is no team yet.</summary>
@@ -31,14 +30,6 @@ namespace GameServer
             w.Serialize(tutorialID);
             s.Send(w);
             s.Save();
-        }
-
-        /// <summary>The account belongs to no club (the stand-in runs no club server): answer 1.</summary>
-        static void OnClubBuffInfo(ClientSession s, PacketRead r)
-        {
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_BUFF_INFO);
-            w.Serialize((byte)1);
-            s.Send(w);
         }
     }
 }

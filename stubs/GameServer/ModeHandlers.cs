@@ -130,8 +130,8 @@ namespace GameServer
                 w.Serialize((byte)0);
                 w.Serialize(f.teamName);
                 w.Serialize(f.nation);
-                w.Serialize((byte)1); // can send
-                w.Serialize((byte)0); // nothing to receive
+                w.Serialize((byte)(a.friendGiftDay.Date == DateTime.Now.Date && a.friendGiftsSent.Contains(f.userKey) ? 0 : 1)); // can send
+                w.Serialize((byte)(a.friendGiftsWaiting.Contains(f.userKey) ? 1 : 0)); // gift to receive
                 w.Serialize((int)Math.Min(int.MaxValue, (DateTime.Now - f.lastLogin).TotalSeconds));
                 w.Serialize((byte)0); // online
                 w.Serialize(0);       // club

@@ -27,9 +27,14 @@ namespace GameServer
             return 1000L * (1 + enchant) * (1 + enchant) + 5000L * breakValue;
         }
 
+        /// <summary>Lineup positions as the game's PlayerPosition numbers them.</summary>
+        public const int POS_DH = 0, POS_P = 1, POS_SP = 10, POS_RP = 11, POS_CP = 12;
+        /// <summary>The buff kinds of the homerun derby (BuffItemEffectType.e_MAX).</summary>
+        public const int HOMERUN_BUFFS = 4;
+
         public static bool IsPitcherPosition(int position)
         {
-            return position == (int)PlayerPosition.SP || position == (int)PlayerPosition.RP || position == (int)PlayerPosition.CP || position == (int)PlayerPosition.P;
+            return position == POS_SP || position == POS_RP || position == POS_CP || position == POS_P;
         }
 
         public static int Clamp(double seconds)

@@ -37,9 +37,30 @@ namespace GameServer
             InventoryHandlers.Register(this);
             ShopHandlers.Register(this);
             MailHandlers.Register(this);
+            MissionHandlers.Register(this);
+            SocialHandlers.Register(this);
+            LuckyHandlers.Register(this);
+            LobbyInfoHandlers.Register(this);
+            RecruitHandlers.Register(this);
+            MatchHandlers.Register(this);
+            RecordHandlers.Register(this);
+            SeasonHandlers.Register(this);
+            ClubHandlers.Register(this);
+            TradeHandlers.Register(this);
+            StaffHandlers.Register(this);
+            LineupViewHandlers.Register(this);
+            SurvivalHandlers.Register(this);
+            InfoHandlers.Register(this);
+            TurnVersusHandlers.Register(this);
         }
 
         public void On(PROTOCOL_TYPE request, Handler handler)
+        {
+            handlers[(ushort)request] = handler;
+        }
+
+        /// <summary>A request of the club server (the same listener serves it).</summary>
+        public void On(PROTOCOL_TYPE_CX request, Handler handler)
         {
             handlers[(ushort)request] = handler;
         }
@@ -134,7 +155,7 @@ namespace GameServer
         void Dispatch(ClientSession session, PacketRead request)
         {
             Handler handler;
-            string name = ((PROTOCOL_TYPE)request.id).ToString();
+            string name = request.id >= (ushort)PROTOCOL_TYPE_CX.PROTOCOL_BEGIN && request.id < 12000 ? ((PROTOCOL_TYPE_CX)request.id).ToString() : ((PROTOCOL_TYPE)request.id).ToString();
             if (!handlers.TryGetValue(request.id, out handler))
             {
                 Console.WriteLine("GameServer: no handler for {0} ({1})", name, request.id);

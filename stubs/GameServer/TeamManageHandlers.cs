@@ -12,6 +12,8 @@ namespace GameServer
         const int TRAINING_MINUTES = 30;
         const long TRAINING_COST = 2000;
         const long INVEN_EXTEND_CASH = 10;
+        const long TRAINING_SLOT_CASH = 20;
+        const int MAX_TRAINING_SLOTS = 5;
 
         public static void Register(Server server)
         {
@@ -36,6 +38,9 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_STAFF_LOCK, OnStaffLock);
             server.On(PROTOCOL_TYPE.R_STAFF_RELEASE, OnStaffRelease);
             server.On(PROTOCOL_TYPE.R_STAFF_INVENTORY_EXTEND, OnStaffInventoryExtend);
+            server.On(PROTOCOL_TYPE.R_TRAINING_SLOT_ADD, OnTrainingSlotAdd);
+            server.On(PROTOCOL_TYPE.R_TEAM_CHANGE, OnTeamChange);
+            server.On(PROTOCOL_TYPE.R_CARD_PRICE, OnCardPrice);
         }
 
         static List<int> ReadUIDs(PacketRead r)
@@ -749,6 +754,60 @@ namespace GameServer
             w.Serialize(a.point);
             s.Send(w);
             s.Save();
+        }
+
+        /// <summary>Opens the next training slot for cash.</summary>
+        static void OnTrainingSlotAdd(ClientSession s, PacketRead r)
+        {
+            int index = r.ReadInt32();
+            Account a = s.account;
+            long cost = TRAINING_SLOT_CASH * (a != null ? a.trainingSlotCount : 1);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TRAINING_SLOT_ADD);
+            bool ok = LoggedIn(s) && index == a.trainingSlotCount && a.trainingSlotCount < MAX_TRAINING_SLOTS && a.cash >= cost;
+            if (ok)
+            {
+                a.cash -= cost;
+                a.trainingSlotCount++;
+                s.Save();
+            }
+            w.Serialize((byte)(ok ? 0 : 1));
+            w.Serialize((byte)index);
+            w.Serialize(a != null ? a.cash : 0L);
+            s.Send(w);
+        }
+
+        /// <summary>Changes the team for a team change item (one is used).</summary>
+        static void OnTeamChange(ClientSession s, PacketRead r)
+        {
+            byte teamNo = r.ReadByte();
+            int itemUID = r.ReadInt32();
+            Account a = s.account;
+            if (!LoggedIn(s) || teamNo == 0 || teamNo == a.teamNo || !a.UseItem(itemUID, 1))
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAM_CHANGE);
+                return;
+            }
+            a.teamNo = teamNo;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAM_CHANGE);
+            w.Serialize((byte)0);
+            w.Serialize(teamNo);
+            w.Serialize(itemUID);
+            w.Serialize(a.ItemCount(itemUID));
+            s.Send(w);
+            s.Save();
+        }
+
+        static void OnCardPrice(ClientSession s, PacketRead r)
+        {
+            int playerID = r.ReadInt32();
+            byte enchant = r.ReadByte();
+            byte breakValue = r.ReadByte();
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CARD_PRICE);
+            w.Serialize(playerID);
+            w.Serialize(enchant);
+            w.Serialize(breakValue);
+            w.Serialize(CardPrice(enchant, breakValue));
+            s.Send(w);
         }
     }
 }

@@ -2,6 +2,8 @@
 // runs frames, prints each scene it loads and each UI that opens, and reads typed commands that
 // act as taps:
 //   click Type.Method   call that public method on the active component of class Type
+//                       (values after it are passed as the method's parameters)
+//   type TEXT           set the text of the focused (else the first active) input field
 //   wait N              run N seconds of game frames
 //   scene               print the loaded scene and the active UI components
 //   quit                stop
@@ -189,8 +191,12 @@ namespace UnityPlayer
                     Host.Post(() => Click(arg));
                     Frame();
                     return true;
+                case "type":
+                    Host.Post(() => TypeText(arg));
+                    Frame();
+                    return true;
                 default:
-                    Console.WriteLine("commands: click Type.Method | wait N | scene | quit");
+                    Console.WriteLine("commands: click Type.Method | type TEXT | wait N | scene | quit");
                     return true;
             }
         }
@@ -203,6 +209,16 @@ namespace UnityPlayer
                 Console.WriteLine("click: give Type.Method, e.g. click LoginSceneUI.OnStart");
                 return;
             }
+            // "Type.Method arg ..." passes the values an EventDelegate's parameters would carry.
+            string[] words = target.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            target = words[0];
+            dot = target.LastIndexOf('.');
+            if (dot <= 0 || dot == target.Length - 1)
+            {
+                Console.WriteLine("click: give Type.Method, e.g. click LoginSceneUI.OnStart");
+                return;
+            }
+            string[] given = words.Skip(1).ToArray();
             string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
             MonoBehaviour comp = Host.FindActive(typeName);
             if (comp == null)
@@ -217,6 +233,17 @@ namespace UnityPlayer
                          .OrderBy(m => m.GetParameters().Length))
             {
                 ParameterInfo[] ps = m.GetParameters();
+                if (given.Length > 0)
+                {
+                    if (ps.Length < given.Length || !ps.Skip(given.Length).All(p => p.IsOptional)) continue;
+                    try
+                    {
+                        args = ps.Select((p, i) => i < given.Length ? ConvertArg(given[i], p.ParameterType) : p.DefaultValue).ToArray();
+                        method = m;
+                        break;
+                    }
+                    catch (Exception) { continue; }
+                }
                 if (ps.All(p => p.IsOptional))
                 {
                     method = m;
@@ -237,6 +264,26 @@ namespace UnityPlayer
             }
             try { method.Invoke(comp, args); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+        }
+
+        static object ConvertArg(string v, Type t)
+        {
+            if (t.IsEnum) return Enum.Parse(t, v, true);
+            return Convert.ChangeType(v, t, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>The person types into the focused input field (UIInput.selection), or else the
+        /// first active one, as the on-screen keyboard would.</summary>
+        static void TypeText(string text)
+        {
+            UIInput input = UIInput.selection != null && UIInput.selection.isActiveAndEnabled ? UIInput.selection : Host.FindActive("UIInput") as UIInput;
+            if (input == null)
+            {
+                Console.WriteLine("type: no active input field");
+                return;
+            }
+            input.value = text;
+            Console.WriteLine("type: " + Host.PathOf(input.gameObject) + " = " + input.value);
         }
 
         static bool IsUI(MonoBehaviour mb)

@@ -6,6 +6,10 @@ using Xunit;
 
 namespace Game.Tests
 {
+    /// <summary>
+    /// The packet format (issue 8): a request written by the game's PacketWriter crosses a real
+    /// loopback connection, key exchange and AES included, and reads back through PacketRead.
+    /// </summary>
     public class NetPacketTests
     {
         static PacketWriter Sample()
@@ -42,15 +46,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BodyRoundTrip()
-        {
-            PacketWriter w = Sample();
-            byte[] body = w.ToArray();
-            Assert.Equal(new byte[] { 6, 0, 0x00, 0xD3 }, new[] { body[0], body[1], body[2], body[3] }); // 6 characters, then UTF-16LE
-            Check(new PacketRead(w.id, body));
-        }
-
-        [Fact]
         public async Task FramedAesRoundTripOverLoopback()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
@@ -63,6 +58,11 @@ namespace Game.Tests
                 Assert.Equal(42, server.ticket);
                 client.Send(Sample());
                 Check(server.Receive());
+
+                // The server's read loop ends when the client goes away.
+                client.Close();
+                Assert.Null(server.Receive());
+                Assert.False(server.connected);
             }
             listener.Stop();
         }

@@ -57,7 +57,7 @@ namespace Garlania.Wrapper
         /// <summary>Free goods: the notification fires when the goods' cool-down ends.</summary>
         public void SendGoods(GoodsData goods)
         {
-            if (goods == null || goods.expireTimer == null)
+            if (goods == null)
                 return;
             ItemTBLData item = ItemTBL.GetData(goods.itemUID);
             string name = (item != null) ? item.GetItemName() : string.Empty;

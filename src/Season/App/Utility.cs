@@ -32,10 +32,10 @@ namespace Season.App
 			return "-";
 		}
 
-		public static string GetSeasonInningTypeName(int inning, GameBetting.Protocol.Match.InningType inningType)
+		public static string GetSeasonInningTypeName(int inning, Match.InningType inningType)
 		{
 			return Manage.Utility.GetStringFormat(911043,
-				inning, (inningType == GameBetting.Protocol.Match.InningType.Upper) ? Manage.Utility.GetString(910020) : Manage.Utility.GetString(910021));
+				inning, (inningType == Match.InningType.Top) ? Manage.Utility.GetString(910020) : Manage.Utility.GetString(910021));
 		}
 
 		public static int GetPostSeasonSeriseTypeNameID(SeasonSeries type, bool isShortName)

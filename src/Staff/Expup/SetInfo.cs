@@ -676,12 +676,12 @@ namespace Staff.Expup
 
         int CompareAutoSelect(StaffBase left, StaffBase right)
         {
-            int result = Utility.CompareByStaffKind(left, right);
+            int result = global::Staff.Utility.CompareByStaffKind(left, right);
             if (result == 0)
-                result = Utility.CompareByStaffGrade(right, left);
+                result = global::Staff.Utility.CompareByStaffGrade(right, left);
 
             if (result == 0)
-                result = Utility.CompareByStaffPosition(left, right);
+                result = global::Staff.Utility.CompareByStaffPosition(left, right);
 
             return result;
         }

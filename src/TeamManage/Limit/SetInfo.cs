@@ -32,7 +32,7 @@ namespace TeamManage.Limit
 		public LimitBreakItemData limitBreakItemData { get { return isTarget ? LimitBreakItemTBL.GetData(targetBase.cardKind) : null; } }
 		public ItemData itemData { get { return null != limitBreakItemData ? itemMgr.GetItemByItemID(limitBreakItemData.itemID) : null; } }
 		public int itemInveID { get { return null != itemData && isPersentItem ? itemData.nUniqueID : 0; } }
-		public ItemTBLData itemTBLData { get { return null != limitBreakItemData ? Utility.GetItemData(limitBreakItemData.itemID) : null; } }
+		public ItemTBLData itemTBLData { get { return null != limitBreakItemData ? Manage.Utility.GetItemData(limitBreakItemData.itemID) : null; } }
 		public bool isItemData { get { return null != limitBreakItemData && null != itemData && null != itemTBLData ? true : false; } }
 		public LimitBreakPerData persentData { get { return isTarget ? LimitBreakPerTBL.GetData(targetBase.cardKind, targetBase.playerEnchant, targetBase.breakValue) : null; } }
 		public List<PlayerBase> selMaterialBases { get; private set; }
@@ -73,7 +73,7 @@ namespace TeamManage.Limit
 		public long breakCost { get { return persentData != null ? persentData.cost : 0; } }
 		public int breakCostType { get { return persentData != null ? persentData.cosType : 0; } }
 		public float addPersent { get; private set; }
-		public int playerMaxLevel { get { return Utility.GetMaxPlayerLevel(targetBase.cardKind, targetBase.breakValue); } }
+		public int playerMaxLevel { get { return Manage.Utility.GetMaxPlayerLevel(targetBase.cardKind, targetBase.breakValue); } }
 		public int breakMaxLevel { get { return 3; } }
 		public int unLockUID { get; set; }
 		public float totalBasicMaxPer { get { return 100; } }

@@ -84,7 +84,7 @@ namespace UnityEngine
         internal Component FindOrAdd(Type type)
         {
             Component c = Find(type);
-            if (c == null && m_AutoComponents && Host.CanAutoAdd(type)) c = AddComponent(type);
+            if (c == null && m_AutoComponents && Host.CanAutoAdd(type)) c = AddComponent(Host.PrefabScript(type, name));
             return c;
         }
 
@@ -111,7 +111,7 @@ namespace UnityEngine
         {
             List<Component> l = Collect(type, true, false, includeInactive, true);
             if (l.Count > 0) return l[0];
-            return m_AutoComponents && Host.CanAutoAdd(type) ? AddComponent(type) : null;
+            return m_AutoComponents && Host.CanAutoAdd(type) ? AddComponent(Host.PrefabScript(type, name)) : null;
         }
         public T GetComponentInChildren<T>() => (T)(object)GetComponentInChildren(typeof(T), false);
         public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);

@@ -142,6 +142,18 @@ namespace UnityEngine.Internal
             typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition &&
             t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(Transform);
 
+        /// <summary>The class a prefab named for its script holds: asked for a base class on a blank
+        /// named "TeamSelectSceneUI_CPBL", the blank gets that subclass, as the prefab had it.</summary>
+        static readonly ConcurrentDictionary<string, Type> s_ScriptByName = new ConcurrentDictionary<string, Type>();
+        internal static Type PrefabScript(Type asked, string objectName)
+        {
+            if (string.IsNullOrEmpty(objectName)) return asked;
+            int k = objectName.IndexOf("(Clone)", StringComparison.Ordinal);
+            string n = (k >= 0 ? objectName.Substring(0, k) : objectName).Trim();
+            Type t = s_ScriptByName.GetOrAdd(n, FindType);
+            return t != null && t != asked && asked.IsAssignableFrom(t) && CanAutoAdd(t) ? t : asked;
+        }
+
         internal static Component AddComponent(GameObject g, Type type)
         {
             if (g == null || g.m_Destroyed) return null;
@@ -463,7 +475,7 @@ namespace UnityEngine.Internal
             MonoBehaviour fallback = null;
             foreach (MonoBehaviour mb in s_Behaviours)
             {
-                if (mb.m_Destroyed || !mb.isActiveAndEnabled) continue;
+                if (mb.m_Destroyed || !mb.m_Awoken || !mb.isActiveAndEnabled) continue;   // not the prefab assets
                 Type t = mb.GetType();
                 if (t.Name == typeName || t.FullName == typeName) return mb;
                 if (fallback == null)

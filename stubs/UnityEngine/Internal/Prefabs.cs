@@ -72,8 +72,18 @@ namespace UnityEngine.Internal
             {
                 object v;
                 try { v = f.GetValue(target); } catch { continue; }
+                if (v is Array given && IsSerializableClass(given.GetType().GetElementType()))
+                {
+                    // An array of [Serializable] entries the script sized (new Slot[4]): Unity never
+                    // leaves such an entry null; the prefab holds one in each place.
+                    for (int i = 0; i < given.Length; i++)
+                        if (given.GetValue(i) == null) given.SetValue(MakeValue(given.GetType().GetElementType(), f.Name + i, owner, chain), i);
+                    continue;
+                }
                 if (v != null) continue;
-                object nv = MakeValue(f.FieldType, f.Name, owner, chain);
+                object nv = f.FieldType.IsArray && ArraySize(target.GetType(), f.Name) is int n && n > 0
+                    ? MakeArray(f.FieldType.GetElementType(), f.Name, n, owner, chain)
+                    : MakeValue(f.FieldType, f.Name, owner, chain);
                 if (nv != null) { try { f.SetValue(target, nv); } catch { } }
             }
         }
@@ -111,6 +121,37 @@ namespace UnityEngine.Internal
                 return o;
             }
             return null;
+        }
+
+        // A prefab's arrays of widgets (toggles, slots, ...) have the length the prefab was made with,
+        // which a blank cannot know: Resources/Prefabs/<Class>.txt gives it, one "field count" a line.
+        static readonly ConcurrentDictionary<Type, Dictionary<string, int>> s_Sizes = new ConcurrentDictionary<Type, Dictionary<string, int>>();
+        static int? ArraySize(Type type, string field)
+        {
+            for (Type t = type; t != null && t != typeof(object) && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+            {
+                Dictionary<string, int> d = s_Sizes.GetOrAdd(t, k =>
+                {
+                    Dictionary<string, int> r = new Dictionary<string, int>();
+                    string file = Resources.FindFile(System.IO.Path.Combine(Resources.Folder, "Prefabs"), k.Name);
+                    if (file != null)
+                        foreach (string line in System.IO.File.ReadAllLines(file))
+                        {
+                            string[] c = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+                            if (c.Length == 2 && !c[0].StartsWith("#") && int.TryParse(c[1], out int n)) r[c[0]] = n;
+                        }
+                    return r;
+                });
+                if (d.TryGetValue(field, out int size)) return size;
+            }
+            return null;
+        }
+
+        static Array MakeArray(Type et, string field, int n, GameObject owner, List<Type> chain)
+        {
+            Array a = Array.CreateInstance(et, n);
+            for (int i = 0; i < n; i++) a.SetValue(et.IsValueType ? Activator.CreateInstance(et) : MakeValue(et, field + i, owner, chain), i);
+            return a;
         }
 
         static GameObject Child(GameObject owner, string name)

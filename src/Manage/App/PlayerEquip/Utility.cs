@@ -104,13 +104,13 @@ public static class Utility
 	{
 		switch(index)
 		{
-		case 0:	return bPitcher ? PlayerAddStat.Mental : PlayerAddStat.Eye;
-		case 1:	return bPitcher ? PlayerAddStat.Control : PlayerAddStat.Bat_Control;
-		case 2:	return bPitcher ? PlayerAddStat.Ball_Circle : PlayerAddStat.Swing;
-		case 3:	return bPitcher ? PlayerAddStat.Virtue : PlayerAddStat.Hit_Probability;
-		case 4: return bPitcher ? PlayerAddStat.Ball_Speed : PlayerAddStat.Better_Activement;
-		case 5:	return bPitcher ? PlayerAddStat.Movement : PlayerAddStat.MaxDefence;
-		case 6:	return bPitcher ? PlayerAddStat.Physical : PlayerAddStat.Speed;
+		case 0:	return bPitcher ? PlayerAddStat.P_Spirits : PlayerAddStat.B_Eye;
+		case 1:	return bPitcher ? PlayerAddStat.P_Control : PlayerAddStat.B_LContact;
+		case 2:	return bPitcher ? PlayerAddStat.P_Power : PlayerAddStat.B_Power;
+		case 3:	return bPitcher ? PlayerAddStat.P_Recovery : PlayerAddStat.B_RContact;
+		case 4: return bPitcher ? PlayerAddStat.P_Speed : PlayerAddStat.B_Throw;
+		case 5:	return bPitcher ? PlayerAddStat.P_Movement : PlayerAddStat.B_Defense;
+		case 6:	return bPitcher ? PlayerAddStat.P_Stamina : PlayerAddStat.B_Speed;
 		}
 		
 		return PlayerAddStat.Max;

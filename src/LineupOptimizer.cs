@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The auto lineup of the roster screen. Pitchers: the best 5 by overall start (SP, slots 0-4),
+/// the next 5 relieve (RP, 5-9), the next closes (CP, 10). Batters: each field position takes the
+/// best-rated player left there, the best hitter left is the DH, and the next 5 sit on the bench
+/// (Reserve); the batting order is by overall. Without DH the pitcher bats ninth (an empty slot,
+/// uniqueId 0) and the DH joins the bench. A short list means too few players.
+/// </summary>
+public static class LineupOptimizer
+{
+	static readonly PlayerPosition[] fields = { PlayerPosition.C, PlayerPosition.FB, PlayerPosition.SB, PlayerPosition.TB, PlayerPosition.SS, PlayerPosition.LF, PlayerPosition.CF, PlayerPosition.RF };
+	const int benchCount = 5;
+
+	static List<PlayerBase> ByOverall(List<PlayerBase> cards)
+	{
+		List<PlayerBase> list = null != cards ? new List<PlayerBase>(cards) : new List<PlayerBase>();
+		list.RemoveAll(p => null == p);
+		list.Sort((a, b) => b.overall != a.overall ? b.overall.CompareTo(a.overall) : a.uniqueID.CompareTo(b.uniqueID));
+		return list;
+	}
+
+	public static List<OptimizerData> PitcherOptimize(List<PlayerBase> pitchers)
+	{
+		List<PlayerBase> list = ByOverall(pitchers);
+		List<OptimizerData> result = new List<OptimizerData>();
+		for (int i = 0; i < list.Count && i < 11; i++)
+			result.Add(new OptimizerData(list[i], i < 5 ? PlayerPosition.SP : i < 10 ? PlayerPosition.RP : PlayerPosition.CP, i));
+		return result;
+	}
+
+	public static List<OptimizerData> BatterOptimize(List<PlayerBase> batters, bool isDH)
+	{
+		List<PlayerBase> left = ByOverall(batters);
+		List<KeyValuePair<PlayerBase, PlayerPosition>> starters = new List<KeyValuePair<PlayerBase, PlayerPosition>>();
+		foreach (PlayerPosition pos in fields)
+		{
+			PlayerBase best = null;
+			foreach (PlayerBase p in left)
+				if (null == best || p.GetPositionStat(pos) > best.GetPositionStat(pos)) best = p;
+			if (null == best) break;
+			left.Remove(best);
+			starters.Add(new KeyValuePair<PlayerBase, PlayerPosition>(best, pos));
+		}
+		PlayerBase dh = 0 < left.Count ? left[0] : null;
+		if (null != dh) left.RemoveAt(0);
+		if (isDH && null != dh) starters.Add(new KeyValuePair<PlayerBase, PlayerPosition>(dh, PlayerPosition.DH));
+		starters.Sort((a, b) => b.Key.overall.CompareTo(a.Key.overall));
+
+		List<OptimizerData> result = new List<OptimizerData>();
+		foreach (var s in starters) result.Add(new OptimizerData(s.Key, s.Value, result.Count));
+		if (!isDH) result.Add(new OptimizerData(null, PlayerPosition.P, result.Count));
+		List<PlayerBase> bench = new List<PlayerBase>();
+		if (!isDH && null != dh) bench.Add(dh);
+		for (int i = 0; i < left.Count && i < benchCount; i++) bench.Add(left[i]);
+		foreach (PlayerBase p in bench) result.Add(new OptimizerData(p, PlayerPosition.Reserve, result.Count));
+		return result;
+	}
+}

@@ -1,0 +1,458 @@
+// Stand-in for the game server: clubs between the accounts the server keeps (create, search, join,
+// quit, info, chat). The club server is this same listener: R_CLUB_CONNECT answers 127.0.0.1 and its
+// port, and the club (CX) requests come on that second connection.
+using System;
+using System.Collections.Generic;
+using Net;
+using static GameServer.Reply;
+
+namespace GameServer
+{
+    public static class ClubHandlers
+    {
+        const long CREATE_COST = 10000;
+        const int MAX_MEMBERS = 30;
+        const int PAGE = 10;
+
+        public static void Register(Server server)
+        {
+            server.On(PROTOCOL_TYPE.R_CLUB_CONNECT, OnConnect);
+            server.On(PROTOCOL_TYPE.R_CLUB_MYCLUB_INFO, OnMyClubInfo);
+            server.On(PROTOCOL_TYPE.R_CLUB_CREATE, OnCreate);
+            server.On(PROTOCOL_TYPE.R_CLUB_SEARCH, OnSearch);
+            server.On(PROTOCOL_TYPE.N_CLUB_JOIN_SEND, OnJoinSend);
+            server.On(PROTOCOL_TYPE.R_CLUB_QUIT, OnQuit);
+            server.On(PROTOCOL_TYPE.R_CLUB_JOIN_RECV_INFO, OnJoinRecvInfo);
+            server.On(PROTOCOL_TYPE.R_CLUB_JOIN_RECV_CONFIRM, OnJoinRecvConfirm);
+            server.On(PROTOCOL_TYPE.R_CLUB_MISSION_INFO, OnMissionInfo);
+            server.On(PROTOCOL_TYPE.R_CLUB_JOIN_SEND_INFO, OnJoinSendInfo);
+            server.On(PROTOCOL_TYPE.R_CLUB_JOIN_SEND_CANCEL, OnJoinSendCancel);
+            server.On(PROTOCOL_TYPE.R_CLUB_JOIN_RECV_DENY, OnJoinRecvDeny);
+            server.On(PROTOCOL_TYPE.R_CLUB_BUFF_INFO, OnBuffInfo);
+            server.On(PROTOCOL_TYPE_CX.R_CLUB_USERJOIN, OnUserJoin);
+            server.On(PROTOCOL_TYPE_CX.R_CLUB_CHAT, OnChat);
+        }
+
+        public static ClubData ClubOf(ClientSession s)
+        {
+            return s.account == null ? null : s.server.store.FindClub(s.account.clubKey);
+        }
+
+        static void OnConnect(ClientSession s, PacketRead r)
+        {
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_CONNECT);
+            if (!LoggedIn(s))
+            {
+                w.Serialize((byte)1);
+                s.Send(w);
+                return;
+            }
+            w.Serialize((byte)0);
+            w.SerializeA("127.0.0.1");
+            w.Serialize((ushort)s.server.port);
+            s.Send(w);
+        }
+
+        static int Rank(ClientSession s, ClubData c)
+        {
+            int rank = 1;
+            foreach (ClubData o in s.server.store.clubs)
+            {
+                if (o.exp > c.exp) ++rank;
+            }
+            return rank;
+        }
+
+        static void WriteDetail(ClientSession s, PacketWriter w, ClubData c)
+        {
+            w.Serialize(c.clubKey);
+            w.Serialize(c.name);
+            w.Serialize(c.emblemKey);
+            w.Serialize(0); // stadium
+            w.Serialize((byte)0);
+            w.Serialize(c.nation);
+            w.Serialize(c.level);
+            w.Serialize((byte)c.members.Count);
+            w.Serialize((byte)MAX_MEMBERS);
+            w.Serialize(c.overall);
+            w.Serialize(c.exp);
+            w.Serialize(0L); // action point
+            w.Serialize(c.introduce);
+            w.Serialize((int)(c.created - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).ToLocalTime()).TotalSeconds);
+            w.Serialize(c.joinType);
+            w.Serialize(c.accessType);
+            w.Serialize(Rank(s, c));
+        }
+
+        /// <summary>The E_LOAD_CLUBINFO push of a login, for a team in a club.</summary>
+        public static PacketWriter LoadClubInfo(ClientSession s)
+        {
+            ClubData c = ClubOf(s);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.E_LOAD_CLUBINFO);
+            if (c != null)
+            {
+                w.Serialize(c.clubPoint);
+                w.Serialize(c.name);
+                w.Serialize(c.emblemKey);
+                w.Serialize(0);
+                w.Serialize((byte)0);
+                w.Serialize(c.level);
+                w.Serialize((byte)c.members.Count);
+                w.Serialize((byte)MAX_MEMBERS);
+            }
+            for (int i = 0; i < 5; ++i)
+            {
+                w.Serialize(0); // buffs
+                w.Serialize(0);
+            }
+            bool master = c != null && c.members.Count > 0 && c.members[0] == s.account.userKey;
+            w.Serialize((byte)(master ? 1 : 0)); // authority
+            w.Serialize(0L);
+            w.Serialize(0);
+            w.Serialize((byte)0);
+            w.Serialize((byte)0); // notices
+            return w;
+        }
+
+        static void OnMyClubInfo(ClientSession s, PacketRead r)
+        {
+            ClubData c = ClubOf(s);
+            if (c == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_MYCLUB_INFO);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_MYCLUB_INFO);
+            w.Serialize((byte)0);
+            WriteDetail(s, w, c);
+            w.Serialize(c.clubPoint);
+            w.Serialize((byte)0); // attendance
+            w.Serialize((byte)c.joinRequests.Count);
+            for (int i = 0; i < 5; ++i)
+            {
+                w.Serialize(0);
+                w.Serialize(0);
+            }
+            w.Serialize((byte)0); // emblems
+            s.Send(w);
+        }
+
+        static void OnCreate(ClientSession s, PacketRead r)
+        {
+            byte overall = r.ReadByte();
+            string name = r.ReadString().Trim();
+            string introduce = r.ReadString();
+            int emblem = r.ReadInt32();
+            byte joinType = r.ReadByte();
+            byte accessType = r.ReadByte();
+            byte nation = r.ReadByte();
+            Account a = s.account;
+            List<ClubData> clubs = s.server.store.clubs;
+            if (!LoggedIn(s) || a.clubKey != 0 || name.Length < 2 || name.Length > 12
+                || clubs.Exists(c => string.Equals(c.name, name, StringComparison.OrdinalIgnoreCase)) || !a.Pay(CREATE_COST))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_CREATE);
+                return;
+            }
+            ClubData club = new ClubData { clubKey = clubs.Count == 0 ? 1 : clubs[clubs.Count - 1].clubKey + 1, name = name, introduce = introduce, emblemKey = emblem, joinType = joinType, accessType = accessType, nation = nation, overall = overall, created = DateTime.Now };
+            club.members.Add(a.userKey);
+            clubs.Add(club);
+            a.clubKey = club.clubKey;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_CREATE);
+            w.Serialize((byte)0);
+            w.Serialize(club.clubKey);
+            w.Serialize(a.point);
+            w.Serialize(a.cash);
+            s.Send(w);
+            s.Save();
+        }
+
+        static void OnSearch(ClientSession s, PacketRead r)
+        {
+            string name = r.ReadString();
+            r.ReadByte(); // level
+            byte filter = r.ReadByte();
+            r.ReadByte(); // search type
+            int page = r.ReadByte();
+            List<ClubData> found = s.server.store.clubs.FindAll(c => (string.IsNullOrEmpty(name) || c.name.IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0)
+                && (filter == 0 || c.joinType == filter - 1));
+            int first = Math.Max(0, page - 1) * PAGE;
+            int n = Math.Max(0, Math.Min(PAGE, found.Count - first));
+            List<ClubData> sent = s.account == null ? new List<ClubData>() : s.server.store.clubs.FindAll(c => c.joinRequests.Contains(s.account.userKey));
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_SEARCH);
+            w.Serialize((byte)0);
+            w.Serialize((byte)0); // invitations
+            w.Serialize((byte)n);
+            for (int i = first; i < first + n; ++i)
+            {
+                WriteDetail(s, w, found[i]);
+                for (int j = 0; j < 5; ++j) w.Serialize(0);
+            }
+            w.Serialize((byte)sent.Count);
+            foreach (ClubData c in sent) w.Serialize(c.clubKey);
+            s.Send(w);
+        }
+
+        /// <summary>Asks to join: an open club (join type 0) takes the team at once, others keep the request.</summary>
+        static void OnJoinSend(ClientSession s, PacketRead r)
+        {
+            int clubKey = r.ReadInt32();
+            byte overall = r.ReadByte();
+            string introduce = r.ReadString();
+            Account a = s.account;
+            ClubData c = s.server.store.FindClub(clubKey);
+            if (!LoggedIn(s) || c == null || a.clubKey != 0 || c.members.Count >= MAX_MEMBERS || c.joinRequests.Contains(a.userKey))
+            {
+                return;
+            }
+            if (c.joinType == 0)
+            {
+                c.members.Add(a.userKey);
+                a.clubKey = c.clubKey;
+            }
+            else
+            {
+                c.joinRequests.Add(a.userKey);
+                c.joinIntroduce[a.userKey] = introduce ?? string.Empty;
+                c.joinOverall[a.userKey] = overall;
+            }
+            s.Save();
+        }
+
+        static void OnQuit(ClientSession s, PacketRead r)
+        {
+            ClubData c = ClubOf(s);
+            if (c == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_QUIT);
+                return;
+            }
+            c.members.Remove(s.account.userKey);
+            s.account.clubKey = 0;
+            if (c.members.Count == 0)
+            {
+                s.server.store.clubs.Remove(c);
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_QUIT);
+            w.Serialize((byte)0);
+            w.Serialize(c.clubKey);
+            s.Send(w);
+            s.Save();
+        }
+
+        static bool IsMaster(ClientSession s, ClubData c)
+        {
+            return c != null && c.members.Count > 0 && c.members[0] == s.account.userKey;
+        }
+
+        /// <summary>The teams asking to join, for the master.</summary>
+        static void OnJoinRecvInfo(ClientSession s, PacketRead r)
+        {
+            r.ReadByte(); // authority
+            byte page = r.ReadByte();
+            ClubData c = ClubOf(s);
+            if (!IsMaster(s, c))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_JOIN_RECV_INFO);
+                return;
+            }
+            int first = Math.Max(0, page - 1) * PAGE;
+            int n = Math.Max(0, Math.Min(PAGE, c.joinRequests.Count - first));
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_JOIN_RECV_INFO);
+            w.Serialize((byte)0);
+            w.Serialize(page);
+            w.Serialize((byte)n);
+            for (int i = first; i < first + n; ++i)
+            {
+                int key = c.joinRequests[i];
+                Account u = s.server.store.FindByUserKey(key);
+                string intro;
+                byte overall;
+                c.joinIntroduce.TryGetValue(key, out intro);
+                c.joinOverall.TryGetValue(key, out overall);
+                w.Serialize(key);
+                w.Serialize((byte)0);
+                w.Serialize(u != null ? u.teamName : string.Empty);
+                w.Serialize(u != null ? u.teamNo : (byte)0);
+                w.Serialize(u != null ? u.nation : (byte)0);
+                w.Serialize(intro ?? string.Empty);
+                w.Serialize(overall);
+            }
+            w.Serialize((byte)c.joinRequests.Count);
+            s.Send(w);
+        }
+
+        /// <summary>The clubs the team asked to join.</summary>
+        static void OnJoinSendInfo(ClientSession s, PacketRead r)
+        {
+            if (!LoggedIn(s))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_JOIN_SEND_INFO);
+                return;
+            }
+            List<ClubData> asked = s.server.store.clubs.FindAll(c => c.joinRequests.Contains(s.account.userKey));
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_JOIN_SEND_INFO);
+            w.Serialize((byte)0);
+            w.Serialize((byte)asked.Count);
+            w.Serialize((byte)0); // invitations
+            w.Serialize((byte)asked.Count);
+            foreach (ClubData c in asked)
+            {
+                WriteDetail(s, w, c);
+                for (int j = 0; j < 5; ++j) w.Serialize(c.buffs[2 * j]);
+            }
+            s.Send(w);
+        }
+
+        static void OnJoinSendCancel(ClientSession s, PacketRead r)
+        {
+            int clubKey = r.ReadInt32();
+            ClubData c = s.server.store.FindClub(clubKey);
+            bool ok = LoggedIn(s) && c != null && c.joinRequests.Remove(s.account.userKey);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_JOIN_SEND_CANCEL);
+            w.Serialize((byte)(ok ? 0 : 1));
+            w.Serialize(clubKey);
+            s.Send(w);
+            if (ok) s.Save();
+        }
+
+        static void OnJoinRecvDeny(ClientSession s, PacketRead r)
+        {
+            r.ReadByte(); // authority
+            int n = r.ReadByte();
+            List<int> keys = new List<int>();
+            for (int i = 0; i < n; ++i) keys.Add(r.ReadInt32());
+            ClubData c = ClubOf(s);
+            if (!IsMaster(s, c))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_JOIN_RECV_DENY);
+                return;
+            }
+            List<int> denied = keys.FindAll(k => c.joinRequests.Remove(k));
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_JOIN_RECV_DENY);
+            w.Serialize((byte)0);
+            w.Serialize((byte)denied.Count);
+            foreach (int k in denied) w.Serialize(k);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>The master takes a team that asked; 2 when it joined another club meanwhile.</summary>
+        static void OnJoinRecvConfirm(ClientSession s, PacketRead r)
+        {
+            int key = r.ReadInt32();
+            r.ReadByte();
+            ClubData c = ClubOf(s);
+            Account u = s.server.store.FindByUserKey(key);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_JOIN_RECV_CONFIRM);
+            if (!IsMaster(s, c) || !c.joinRequests.Contains(key) || u == null || c.members.Count >= MAX_MEMBERS)
+            {
+                w.Serialize((byte)1);
+                w.Serialize(key);
+                s.Send(w);
+                return;
+            }
+            c.joinRequests.Remove(key);
+            if (u.clubKey != 0)
+            {
+                w.Serialize((byte)2);
+                w.Serialize(key);
+                s.Send(w);
+                s.Save();
+                return;
+            }
+            c.members.Add(key);
+            u.clubKey = c.clubKey;
+            w.Serialize((byte)0);
+            w.Serialize(key);
+            w.Serialize(u.teamName);
+            w.Serialize(u.teamNo);
+            w.Serialize(u.nation);
+            w.Serialize((byte)0); // member
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>Club missions come from MissionClubDailyTBL and MissionClubWeeklyTBL, counted by the members' wins.</summary>
+        static void OnMissionInfo(ClientSession s, PacketRead r)
+        {
+            r.ReadInt32(); // club key
+            ClubData c = ClubOf(s);
+            if (c == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_MISSION_INFO);
+                return;
+            }
+            int wins = 0;
+            foreach (int key in c.members)
+            {
+                Account m = s.server.store.FindByUserKey(key);
+                if (m != null) wins += m.Record("season")[0] + m.Record("turnversus")[0] + m.Record("versus0")[0] + m.Record("versus1")[0];
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_MISSION_INFO);
+            w.Serialize((byte)0);
+            foreach (string table in new[] { "MissionClubDailyTBL", "MissionClubWeeklyTBL" })
+            {
+                List<string[]> rows = Tables.Rows(table);
+                w.Serialize((byte)rows.Count);
+                foreach (string[] row in rows)
+                {
+                    w.Serialize(Tables.Int(row, 0));
+                    w.Serialize(wins);
+                    w.Serialize((byte)0);
+                }
+            }
+            s.Send(w);
+        }
+
+        static void OnBuffInfo(ClientSession s, PacketRead r)
+        {
+            ClubData c = ClubOf(s);
+            if (c == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_BUFF_INFO); // no club
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_BUFF_INFO);
+            w.Serialize((byte)0);
+            for (int i = 0; i < 10; ++i) w.Serialize(c.buffs[i]);
+            s.Send(w);
+        }
+
+        /// <summary>The club connection names its account by the sign-in id.</summary>
+        static void OnUserJoin(ClientSession s, PacketRead r)
+        {
+            string pid = r.ReadStringA();
+            r.ReadStringA();
+            r.ReadByte();
+            int clubKey = r.ReadInt32();
+            Account a = s.server.store.FindByPid(pid);
+            bool ok = a != null && a.teamCreated && a.clubKey == clubKey && clubKey != 0;
+            if (ok)
+            {
+                s.account = a;
+            }
+            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_CX.A_CLUB_USERJOIN);
+            w.Serialize((byte)(ok ? 0 : 1));
+            s.Send(w);
+        }
+
+        static void OnChat(ClientSession s, PacketRead r)
+        {
+            int clubKey = r.ReadInt32();
+            r.ReadByte();
+            string text = r.ReadString();
+            ClubData c = ClubOf(s);
+            bool ok = c != null && c.clubKey == clubKey && !string.IsNullOrWhiteSpace(text);
+            if (ok)
+            {
+                c.chat.Add(s.account.teamName + ": " + text);
+                if (c.chat.Count > 50) c.chat.RemoveAt(0);
+                s.Save();
+            }
+            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_CX.A_CLUB_CHAT);
+            w.Serialize((byte)(ok ? 0 : 1));
+            s.Send(w);
+        }
+    }
+}

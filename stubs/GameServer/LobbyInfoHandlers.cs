@@ -1,0 +1,244 @@
+// Stand-in for the game server: the lobby pages of team management, recruit, homerun, survival,
+// turn versus and versus, computed from the account's progress and the other accounts (ranks).
+// No event runs in the stand-in, so every event list is empty. Replies follow the client's readers.
+using System;
+using System.Collections.Generic;
+using Net;
+using static GameServer.Reply;
+
+namespace GameServer
+{
+    public static class LobbyInfoHandlers
+    {
+        public static void Register(Server server)
+        {
+            server.On(PROTOCOL_TYPE.R_MANAGE_LOBBY_INFO, OnManageLobby);
+            server.On(PROTOCOL_TYPE.N_MANAGEMENT_ENTER, (s, r) => { });
+            server.On(PROTOCOL_TYPE.R_RECRUIT_LOBBY_INFO, OnRecruitLobby);
+            server.On(PROTOCOL_TYPE.R_HOMERUNMODE_INFO, OnHomerunInfo);
+            server.On(PROTOCOL_TYPE.R_SURVIVAL_INFO, OnSurvivalInfo);
+            server.On(PROTOCOL_TYPE.R_TURNVERSUS_USER_INFO, OnTurnVersusInfo);
+            server.On(PROTOCOL_TYPE.R_VERSUS_INFO, OnVersusInfo);
+        }
+
+        public static int WeekNo()
+        {
+            return (int)((DateTime.Now - new DateTime(2017, 1, 2)).TotalDays / 7) + 1;
+        }
+
+        public static int SecondsToNextMonday()
+        {
+            DateTime now = DateTime.Now;
+            int days = ((int)DayOfWeek.Monday - (int)now.DayOfWeek + 7) % 7;
+            return Clamp((now.Date.AddDays(days == 0 ? 7 : days) - now).TotalSeconds);
+        }
+
+        /// <summary>Teams ranked by a value, best first (teams with none left out).</summary>
+        public static List<Account> Ranking(ClientSession s, Func<Account, int> value)
+        {
+            List<Account> list = new List<Account>();
+            foreach (Account a in s.server.store.all)
+            {
+                if (a.teamCreated && value(a) > 0) list.Add(a);
+            }
+            list.Sort((x, y) => value(y).CompareTo(value(x)));
+            return list;
+        }
+
+        public static int RankOf(ClientSession s, Func<Account, int> value)
+        {
+            return Ranking(s, value).IndexOf(s.account) + 1;
+        }
+
+        static void OnManageLobby(ClientSession s, PacketRead r)
+        {
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_MANAGE_LOBBY_INFO);
+            w.Serialize((byte)(LoggedIn(s) ? 0 : 1));
+            w.Serialize((byte)0); // GM level
+            w.Serialize(0); w.Serialize(0); w.Serialize(0); // enchant event
+            w.Serialize((byte)0); w.Serialize((byte)0);     // limit break event counts
+            w.Serialize((byte)0);                           // enchant steps
+            w.Serialize(0); w.Serialize(0);                 // staff exp event
+            w.Serialize(0); w.Serialize(0); w.Serialize((byte)0); // equipment exp event
+            w.Serialize(0); w.Serialize(0); w.Serialize((byte)0); // transcend event
+            w.Serialize(0); w.Serialize(0);                 // equipment transcend event
+            w.Serialize(0); w.Serialize(0); w.Serialize((byte)0);
+            w.Serialize((byte)0);                           // event type
+            w.Serialize(0); w.Serialize(0);                 // limit break event
+            w.Serialize((byte)0);                           // limit break multiples
+            s.Send(w);
+        }
+
+        static void OnRecruitLobby(ClientSession s, PacketRead r)
+        {
+            Account a = s.account;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_RECRUIT_LOBBY_INFO);
+            w.Serialize((byte)(a == null ? 0 : Math.Min(255, RecruitHandlers.ListedBy(s, a))));
+            w.Serialize((byte)RecruitHandlers.MAX_LISTED);
+            w.Serialize((ushort)0); // sold today
+            w.Serialize((byte)0);
+            w.Serialize((byte)0);
+            for (int i = 0; i < 3; ++i) w.Serialize((byte)0); // notices
+            w.Serialize((byte)0); // scouters out
+            w.Serialize((byte)0); // scout events
+            w.Serialize((byte)RecruitHandlers.PIECE_SLOTS);
+            w.Serialize(Clamp((DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds));
+            w.Serialize((ushort)RecruitHandlers.auction.Count);
+            w.Serialize(0);       // draft player
+            w.Serialize((byte)0);
+            w.Serialize((byte)0);
+            w.Serialize(0);
+            w.Serialize(0);
+            s.Send(w);
+        }
+
+        static void OnHomerunInfo(ClientSession s, PacketRead r)
+        {
+            if (!LoggedIn(s)) return;
+            Account a = s.account;
+            int[] rec = a.Record("homerun"); // wins = homeruns, draws = best distance
+            List<Account> rank = Ranking(s, x => x.progress.homerunPoint);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_HOMERUNMODE_INFO);
+            w.Serialize(WeekNo());
+            w.Serialize(SecondsToNextMonday());
+            w.Serialize(a.progress.homerunPoint);
+            w.Serialize(rec[0]);
+            w.Serialize(rec[2]);
+            w.Serialize((byte)0); // combo
+            w.Serialize((byte)Math.Max(0, Math.Min(255, a.homerunTicket)));
+            w.Serialize(0);
+            w.Serialize(string.Empty);
+            w.Serialize(0);
+            int n = Math.Min(10, rank.Count);
+            w.Serialize((byte)n);
+            for (int i = 0; i < n; ++i)
+            {
+                Account x = rank[i];
+                w.Serialize(x.progress.homerunPoint);
+                w.Serialize(x.Record("homerun")[2]);
+                w.Serialize(x.userKey);
+                w.Serialize((byte)0);
+                w.Serialize(x.nation);
+                w.Serialize(x.progress.homerunPoint);
+                w.Serialize((byte)(i + 1));
+                w.Serialize(x.teamName);
+                w.Serialize((byte)2);
+            }
+            s.Send(w);
+        }
+
+        static void OnSurvivalInfo(ClientSession s, PacketRead r)
+        {
+            if (!LoggedIn(s)) return;
+            Account a = s.account;
+            ModeProgress p = a.progress;
+            int[] rec = a.Record("survival");
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SURVIVAL_INFO);
+            w.Serialize(WeekNo());
+            w.Serialize(a.teamNo);
+            w.Serialize(p.survivalState);
+            w.Serialize((byte)0);
+            w.Serialize((byte)0);
+            w.Serialize((byte)Math.Min(255, p.survivalWin));
+            w.Serialize(p.survivalPlayCount);
+            w.Serialize(rec[0]);
+            w.Serialize(rec[2]);
+            w.Serialize(rec[1]);
+            w.Serialize(Math.Max(p.survivalWin, rec[0]));
+            w.Serialize(RankOf(s, x => x.Record("survival")[0]));
+            w.Serialize(0); // special reward
+            w.Serialize((byte)0); // league
+            w.Serialize(3);
+            w.Serialize((byte)1); // restart paid in gold
+            w.Serialize(1000);
+            int week = SecondsToNextMonday();
+            w.Serialize(Math.Max(0, week - 2 * 86400));
+            w.Serialize(week);
+            w.Serialize(week);
+            w.Serialize(60000);
+            List<Account> rank = Ranking(s, x => x.Record("survival")[0]);
+            int n = Math.Min(10, rank.Count);
+            w.Serialize((byte)n);
+            for (int i = 0; i < n; ++i)
+            {
+                w.Serialize(i + 1);
+                w.Serialize(rank[i].Record("survival")[0]);
+                w.Serialize(rank[i].teamName);
+                w.Serialize(rank[i].teamNo);
+            }
+            s.Send(w);
+        }
+
+        static void OnTurnVersusInfo(ClientSession s, PacketRead r)
+        {
+            if (!LoggedIn(s))
+            {
+                Fail(s, PROTOCOL_TYPE.A_TURNVERSUS_USER_INFO);
+                return;
+            }
+            Account a = s.account;
+            int[] rec = a.Record("turnversus");
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TURNVERSUS_USER_INFO);
+            w.Serialize((byte)0);
+            w.Serialize(WeekNo());
+            w.Serialize(a.progress.turnVersusActivePoint);
+            for (int i = 0; i < 8; ++i)
+            {
+                w.Serialize(i < rec.Length ? rec[i] : 0);
+            }
+            w.Serialize(SecondsToNextMonday());
+            w.Serialize((byte)0); // matches in play
+            w.Serialize((byte)0); // history
+            s.Send(w);
+        }
+
+        static void OnVersusInfo(ClientSession s, PacketRead r)
+        {
+            byte mode = r.ReadByte();
+            if (!LoggedIn(s)) return;
+            Account a = s.account;
+            string key = "versus" + mode;
+            int[] rec = a.Record(key);
+            Func<Account, int> point = x => mode == 0 ? x.progress.actionRankPoint : x.progress.simulRankPoint;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_VERSUS_INFO);
+            w.Serialize(mode);
+            w.Serialize(WeekNo());
+            w.Serialize((int)DateTime.Now.DayOfWeek);
+            w.Serialize(SecondsToNextMonday() / 86400);
+            w.Serialize(SecondsToNextMonday() / 86400);
+            w.Serialize(point(a));
+            w.Serialize(RankOf(s, point));
+            w.Serialize(rec[3]); // streak
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(rec[0]);
+            w.Serialize(rec[2]);
+            w.Serialize(rec[1]);
+            w.Serialize(rec[3]);
+            w.Serialize(rec[4]);
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(0); // penalty
+            List<Account> rank = Ranking(s, point);
+            int n = Math.Min(10, rank.Count);
+            w.Serialize((byte)n);
+            for (int i = 0; i < n; ++i)
+            {
+                w.Serialize(i + 1);
+                w.Serialize(point(rank[i]));
+                w.Serialize(0);
+                w.Serialize(rank[i].userKey);
+                w.Serialize((byte)0);
+                w.Serialize(rank[i].teamNo);
+                w.Serialize(rank[i].nation);
+                w.Serialize(rank[i].teamName);
+            }
+            w.Serialize((byte)0); // last results
+            s.Send(w);
+        }
+    }
+}

@@ -1,0 +1,153 @@
+// Stand-in for the game server: the lucky ball (one free draw a day, then draws for game money,
+// prizes drawn by LuckyBallListTBL's probabilities) (the roulette has no answer ids in the protocol).
+using System;
+using System.Collections.Generic;
+using Net;
+using static GameServer.Reply;
+
+namespace GameServer
+{
+    public static class LuckyHandlers
+    {
+        const int GOLD_DRAWS_A_DAY = 5;
+        const long DRAW_COST = 1000;
+        const int COL_TYPE = 1, COL_ITEM = 2, COL_COUNT = 3, COL_PROB = 4;
+
+        /// <summary>The jackpot: a share of every paid draw, kept for the server's run.</summary>
+        static long jackpot = 100000;
+        static int jackpotRound = 1;
+
+        public static void Register(Server server)
+        {
+            server.On(PROTOCOL_TYPE.R_LUCKY_INFO, OnInfo);
+            server.On(PROTOCOL_TYPE.R_LUCKY_BALL, OnDraw);
+            server.On(PROTOCOL_TYPE.N_LUCKY_REFRESH, (s, r) => r.ReadInt32());
+        }
+
+        static void NewDay(Account a)
+        {
+            if (a.luckyDay.Date != DateTime.Now.Date)
+            {
+                a.luckyDay = DateTime.Now;
+                a.luckyBallCount = 0;
+                a.luckyBalls.Clear(); // holds 1 once the day's free draw is used
+            }
+        }
+
+        static bool FreeLeft(Account a)
+        {
+            return a.luckyBalls.Count == 0;
+        }
+
+        static int SecondsToFree(Account a)
+        {
+            return FreeLeft(a) ? 0 : Clamp((DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds);
+        }
+
+        static void OnInfo(ClientSession s, PacketRead r)
+        {
+            if (!LoggedIn(s))
+            {
+                Fail(s, PROTOCOL_TYPE.A_LUCKY_INFO);
+                return;
+            }
+            Account a = s.account;
+            NewDay(a);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_LUCKY_INFO);
+            w.Serialize((byte)0);
+            w.Serialize((byte)(FreeLeft(a) ? 1 : 0));
+            w.Serialize((byte)Math.Max(0, GOLD_DRAWS_A_DAY - a.luckyBallCount));
+            w.Serialize(SecondsToFree(a));
+            w.Serialize(jackpotRound);
+            w.Serialize(jackpot);
+            w.Serialize((byte)0); // winners
+            w.Serialize(0);       // bonus
+            w.Serialize(0);
+            w.Serialize(0);
+            s.Send(w);
+        }
+
+        static string[] Draw()
+        {
+            List<string[]> rows = Tables.Rows("LuckyBallListTBL");
+            int total = 0;
+            foreach (string[] row in rows) total += Tables.Int(row, COL_PROB);
+            int roll = total > 0 ? random.Next(total) : 0;
+            foreach (string[] row in rows)
+            {
+                roll -= Tables.Int(row, COL_PROB);
+                if (roll < 0) return row;
+            }
+            return null;
+        }
+
+        static void OnDraw(ClientSession s, PacketRead r)
+        {
+            bool free = r.ReadByte() != 0;
+            r.ReadByte(); // gold
+            int count = Math.Max(1, (int)r.ReadByte());
+            Account a = s.account;
+            if (!LoggedIn(s))
+            {
+                Fail(s, PROTOCOL_TYPE.A_LUCKY_BALL);
+                return;
+            }
+            NewDay(a);
+            if (free)
+            {
+                if (!FreeLeft(a) || count != 1)
+                {
+                    Fail(s, PROTOCOL_TYPE.A_LUCKY_BALL, 2);
+                    return;
+                }
+                a.luckyBalls.Add(1);
+            }
+            else
+            {
+                if (a.luckyBallCount + count > GOLD_DRAWS_A_DAY || !a.Pay(DRAW_COST * count))
+                {
+                    Fail(s, PROTOCOL_TYPE.A_LUCKY_BALL, 3);
+                    return;
+                }
+                a.luckyBallCount += count;
+                jackpot += DRAW_COST * count / 10;
+            }
+            List<string[]> prizes = new List<string[]>();
+            for (int i = 0; i < count; ++i)
+            {
+                string[] row = Draw();
+                if (row == null) continue;
+                prizes.Add(row);
+                int item = Tables.Int(row, COL_ITEM), n = Tables.Int(row, COL_COUNT);
+                if (item == ShopHandlers.ITEM_GOLD) a.point += n;
+                else if (item == ShopHandlers.ITEM_CASH) a.cash += n;
+                else if (item == ShopHandlers.ITEM_MILEAGE) a.mileage += n;
+                else MailHandlers.Send(a, ShopHandlers.MAIL_SHOP, item, n, "");
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_LUCKY_BALL);
+            w.Serialize((byte)0);
+            w.Serialize((byte)prizes.Count);
+            w.Serialize((byte)(FreeLeft(a) ? 1 : 0));
+            w.Serialize((byte)Math.Max(0, GOLD_DRAWS_A_DAY - a.luckyBallCount));
+            w.Serialize(SecondsToFree(a));
+            w.Serialize(jackpot);
+            w.Serialize((byte)prizes.Count);
+            foreach (string[] row in prizes)
+            {
+                w.Serialize((byte)Tables.Int(row, COL_TYPE));
+                w.Serialize(Tables.Int(row, COL_ITEM));
+                w.Serialize(Tables.Int(row, COL_COUNT));
+            }
+            w.Serialize(0); // bonus item
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(a.point);
+            w.Serialize(a.cash);
+            w.Serialize(a.mileage);
+            w.Serialize(jackpot);
+            s.Send(w);
+            s.Save();
+        }
+    }
+}

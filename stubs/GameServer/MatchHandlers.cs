@@ -1,0 +1,167 @@
+// Stand-in for the game server: starting and ending the matches of the homerun mode, and recording
+// match results for the modes (records, rank points, daily mission counts).
+using System;
+using System.Collections.Generic;
+using Net;
+using static GameServer.Reply;
+
+namespace GameServer
+{
+    public static class MatchHandlers
+    {
+        const int HOMERUN_TICKETS_A_DAY = 5;
+
+        public static void Register(Server server)
+        {
+            server.On(PROTOCOL_TYPE.R_HOMERUNMODE_TICKET, OnHomerunTicket);
+            server.On(PROTOCOL_TYPE.R_HOMERUNMODE_START, OnHomerunStart);
+            server.On(PROTOCOL_TYPE.R_HOMERUNMODE_END, OnHomerunEnd);
+            server.On(PROTOCOL_TYPE.N_HOMERUNMODE_DATA, (s, r) => { });
+            server.On(PROTOCOL_TYPE.R_VERSUS_JOIN, OnVersusJoin);
+            server.On(PROTOCOL_TYPE.R_VERSUS_CANCEL, OnVersusCancel);
+        }
+
+        /// <summary>Records a finished match of a mode: win/loss/draw, streaks and the daily missions.</summary>
+        public static void RecordResult(Account a, string mode, int myScore, int otherScore)
+        {
+            int[] rec = a.Record(mode);
+            if (myScore > otherScore)
+            {
+                rec[0]++;
+                rec[3] = Math.Max(0, rec[3]) + 1;
+                rec[4] = Math.Max(rec[4], rec[3]);
+                MissionHandlers.Count(a, MissionHandlers.WIN, 1);
+            }
+            else if (myScore < otherScore)
+            {
+                rec[1]++;
+                rec[3] = 0;
+            }
+            else
+            {
+                rec[2]++;
+            }
+            MissionHandlers.Count(a, MissionHandlers.PLAY, 1);
+        }
+
+        /// <summary>Joins the versus matching queue with a lineup. Matching needs a second player on
+        /// the match server, which the stand-in does not run, so the team waits until it cancels.</summary>
+        static void OnVersusJoin(ClientSession s, PacketRead r)
+        {
+            r.ReadByte(); // roster
+            r.ReadByte(); // versus type
+            r.ReadByte(); // rule
+            r.ReadByte(); // innings
+            r.ReadByte(); // overall
+            Account a = s.account;
+            bool ok = LoggedIn(s) && !a.versusWaiting && a.cards.Exists(c => c.position >= 0);
+            if (ok)
+            {
+                a.versusWaiting = true;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_VERSUS_JOIN);
+            w.Serialize((byte)(ok ? 0 : 1));
+            s.Send(w);
+        }
+
+        static void OnVersusCancel(ClientSession s, PacketRead r)
+        {
+            Account a = s.account;
+            bool ok = LoggedIn(s) && a.versusWaiting;
+            if (ok)
+            {
+                a.versusWaiting = false;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_VERSUS_CANCEL);
+            w.Serialize((byte)(ok ? 0 : 1));
+            s.Send(w);
+        }
+
+        static void RefillTickets(Account a)
+        {
+            if (a.homerunDay.Date != DateTime.Now.Date)
+            {
+                a.homerunDay = DateTime.Now;
+                a.homerunTicket = Math.Max(a.homerunTicket, HOMERUN_TICKETS_A_DAY);
+            }
+        }
+
+        static void OnHomerunTicket(ClientSession s, PacketRead r)
+        {
+            if (!LoggedIn(s)) return;
+            RefillTickets(s.account);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_HOMERUNMODE_TICKET);
+            w.Serialize(s.account.homerunTicket);
+            s.Send(w);
+        }
+
+        /// <summary>Uses a ticket and pays the buffs chosen.</summary>
+        static void OnHomerunStart(ClientSession s, PacketRead r)
+        {
+            byte[] buffs = new byte[HOMERUN_BUFFS];
+            for (int i = 0; i < buffs.Length; ++i)
+            {
+                buffs[i] = r.ReadByte();
+            }
+            r.ReadInt32(); // special ball group
+            int pointCost = r.ReadInt32();
+            int cashCost = r.ReadInt32();
+            Account a = s.account;
+            if (!LoggedIn(s))
+            {
+                Fail(s, PROTOCOL_TYPE.A_HOMERUNMODE_START);
+                return;
+            }
+            RefillTickets(a);
+            if (a.homerunTicket <= 0 || pointCost < 0 || cashCost < 0 || a.point < pointCost || a.cash < cashCost)
+            {
+                Fail(s, PROTOCOL_TYPE.A_HOMERUNMODE_START, 2);
+                return;
+            }
+            a.homerunTicket--;
+            a.point -= pointCost;
+            a.cash -= cashCost;
+            a.inMatch = true;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_HOMERUNMODE_START);
+            w.Serialize((byte)0);
+            foreach (byte b in buffs)
+            {
+                w.Serialize(b);
+            }
+            w.Serialize(a.point);
+            w.Serialize(a.cash);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>Records the derby: best point, homeruns and distance; pays gold by the point made.
+        /// The protocol names no answer the client dispatches for it, so none is sent.</summary>
+        static void OnHomerunEnd(ClientSession s, PacketRead r)
+        {
+            int point = r.ReadInt32();
+            int homeruns = r.ReadInt32();
+            r.ReadInt32(); // combo
+            int distance = r.ReadInt32();
+            int playerUID = r.ReadInt32();
+            int balls = r.ReadByte();
+            for (int i = 0; i < balls; ++i)
+            {
+                r.ReadInt32();
+            }
+            Account a = s.account;
+            if (!LoggedIn(s) || !a.inMatch || a.FindCard(playerUID) == null || point < 0 || homeruns < 0)
+            {
+                return;
+            }
+            a.inMatch = false;
+            a.homerunPlayer = playerUID;
+            int[] rec = a.Record("homerun");
+            rec[0] = Math.Max(rec[0], homeruns);
+            rec[2] = Math.Max(rec[2], distance);
+            a.progress.homerunPoint = Math.Max(a.progress.homerunPoint, point);
+            MissionHandlers.Count(a, MissionHandlers.PLAY, 1);
+            a.point += 10 * homeruns + point / 10;
+            s.Save();
+        }
+    }
+}

@@ -1,0 +1,410 @@
+// Stand-in for the game server: the season (pennant race) between the team and the other teams of
+// TeamListTBL: the seasons open to start, starting one, its standings, each round's results as the
+// client reports them, exit and end. Replies follow the client's readers field by field.
+using System;
+using System.Collections.Generic;
+using Net;
+using static GameServer.Reply;
+
+namespace GameServer
+{
+    public static class SeasonHandlers
+    {
+        const int LEVELS = 3;
+        const int ROUNDS = 30;
+        const long START_COST = 0;
+
+        public static void Register(Server server)
+        {
+            server.On(PROTOCOL_TYPE.R_SEASON_LIST, OnList);
+            server.On(PROTOCOL_TYPE.R_SEASON_INFO, OnInfo);
+            server.On(PROTOCOL_TYPE.R_SEASON_START, OnStart);
+            server.On(PROTOCOL_TYPE.R_SEASON_ROUND, OnRound);
+            server.On(PROTOCOL_TYPE.R_SEASON_MATCHEND, OnMatchEnd);
+            server.On(PROTOCOL_TYPE.R_SEASON_EXIT, OnExit);
+            server.On(PROTOCOL_TYPE.R_SEASON_END, OnEnd);
+            server.On(PROTOCOL_TYPE.R_SEASON_STAMINA, (s, r) => OnRecover(s, r, PROTOCOL_TYPE.A_SEASON_STAMINA));
+            server.On(PROTOCOL_TYPE.R_SEASON_CONDITION, (s, r) => OnRecover(s, r, PROTOCOL_TYPE.A_SEASON_CONDITION));
+            server.On(PROTOCOL_TYPE.R_SEASON_MISSION_LIST, OnMissionList);
+            server.On(PROTOCOL_TYPE.N_SEASON_PLAYTYPE, (s, r) => { });
+            server.On(PROTOCOL_TYPE.N_SEASON_MATCHEND, (s, r) => { });
+        }
+
+        /// <summary>The team ids of TeamListTBL.</summary>
+        static List<int> Teams()
+        {
+            List<int> ids = new List<int>();
+            foreach (string[] row in Tables.Rows("TeamListTBL"))
+            {
+                ids.Add(Tables.Int(row, 0));
+            }
+            return ids;
+        }
+
+        /// <summary>The account's own team id: the TeamListTBL row of its team number.</summary>
+        static int MyTeamID(Account a)
+        {
+            foreach (string[] row in Tables.Rows("TeamListTBL"))
+            {
+                if (Tables.Int(row, 1) == a.teamNo) return Tables.Int(row, 0);
+            }
+            return 100 + a.teamNo;
+        }
+
+        static int[] Standing(Account a, int teamID)
+        {
+            int[] st;
+            if (!a.seasonStandings.TryGetValue(teamID, out st))
+            {
+                a.seasonStandings[teamID] = st = new int[4];
+            }
+            return st;
+        }
+
+        static void OnList(ClientSession s, PacketRead r)
+        {
+            Account a = s.account;
+            int end = Clamp((new DateTime(DateTime.Now.Year + 1, 1, 1) - DateTime.Now).TotalSeconds);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_LIST);
+            w.Serialize((byte)LEVELS);
+            for (int level = 1; level <= LEVELS; ++level)
+            {
+                w.Serialize((byte)(DateTime.Now.Year % 100));
+                w.Serialize((byte)level);
+                w.Serialize(end);
+                w.Serialize(0);
+                w.Serialize((byte)(a != null && a.progress.seasonLevel >= level && !a.seasonStarted ? 1 : 0));
+            }
+            w.Serialize((byte)0); // no event season
+            s.Send(w);
+        }
+
+        static void WriteHead(PacketWriter w, Account a)
+        {
+            ModeProgress p = a.progress;
+            int[] mine = Standing(a, MyTeamID(a));
+            w.Serialize(MyTeamID(a));
+            w.Serialize(a.seasonYear);
+            w.Serialize(p.seasonSeriesType);
+            w.Serialize(p.seasonLevel);
+            w.Serialize(p.seasonRound);
+            w.Serialize((byte)0); // no match in play
+            w.Serialize((byte)0);
+            w.Serialize((byte)0);
+            w.Serialize((byte)Math.Max(0, -mine[3]));
+            w.Serialize((byte)Math.Max(0, mine[3]));
+            w.Serialize((byte)0);
+            w.Serialize(p.seasonWin * 3 + p.seasonDraw); // season point
+            w.Serialize((byte)(p.seasonRound == 0 ? 1 : 0));
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize((byte)0);
+            w.Serialize(0);
+            w.Serialize(0);
+        }
+
+        static void OnInfo(ClientSession s, PacketRead r)
+        {
+            Account a = s.account;
+            if (!LoggedIn(s) || !a.seasonStarted)
+            {
+                Fail(s, PROTOCOL_TYPE.A_SEASON_INFO);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_INFO);
+            w.Serialize((byte)0);
+            WriteHead(w, a);
+            List<int> teams = Teams();
+            teams.Sort((x, y) => Standing(a, y)[0].CompareTo(Standing(a, x)[0]));
+            int topWins = teams.Count > 0 ? Standing(a, teams[0])[0] : 0;
+            int topLosses = teams.Count > 0 ? Standing(a, teams[0])[1] : 0;
+            w.Serialize((byte)teams.Count);
+            for (int i = 0; i < teams.Count; ++i)
+            {
+                int[] st = Standing(a, teams[i]);
+                int games = st[0] + st[1] + st[2];
+                w.Serialize(teams[i]);
+                w.Serialize((byte)st[0]);
+                w.Serialize((byte)st[2]);
+                w.Serialize((byte)0);
+                w.Serialize((short)(games == 0 ? 0 : 1000 * st[0] / games));
+                w.Serialize((byte)Math.Max(0, ((topWins - st[0]) + (st[1] - topLosses)) / 2));
+                w.Serialize((byte)Math.Max(0, st[3]));
+                w.Serialize((byte)(i + 1));
+            }
+            w.Serialize((byte)0); // player conditions
+            w.Serialize((byte)0); // no match saved
+            w.Serialize((byte)0);
+            w.Serialize(0);
+            w.Serialize(0);
+            s.Send(w);
+        }
+
+        /// <summary>Starts a season of the level chosen; the standings start from zero.</summary>
+        static void OnStart(ClientSession s, PacketRead r)
+        {
+            ushort year = r.ReadUInt16();
+            byte level = r.ReadByte();
+            int eventIndex = r.ReadInt32();
+            Account a = s.account;
+            if (!LoggedIn(s) || a.seasonStarted || level == 0 || level > LEVELS || !a.Pay(START_COST))
+            {
+                Fail(s, PROTOCOL_TYPE.A_SEASON_START);
+                return;
+            }
+            a.seasonStarted = true;
+            a.seasonNo++;
+            a.seasonYear = year;
+            a.seasonStandings.Clear();
+            ModeProgress p = a.progress;
+            p.seasonLevel = level;
+            p.seasonRound = 0;
+            p.seasonWin = p.seasonLose = p.seasonDraw = 0;
+            p.seasonSeriesType = 1;
+            int[] best = a.Record("season");
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_START);
+            w.Serialize((byte)0);
+            w.Serialize(MyTeamID(a));
+            w.Serialize(year);
+            w.Serialize(level);
+            w.Serialize(eventIndex);
+            w.Serialize(0);
+            w.Serialize((byte)0);
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize((byte)1); // best records
+            w.Serialize((byte)0);
+            w.Serialize(best[4]);
+            w.Serialize(DateTime.Now.ToOADate());
+            w.Serialize(a.point);
+            w.Serialize(a.cash);
+            w.Serialize(a.mileage);
+            w.Serialize(0);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>The round's pairings: the team against the next team in turn, the others against each other.</summary>
+        static void OnRound(ClientSession s, PacketRead r)
+        {
+            Account a = s.account;
+            if (!LoggedIn(s) || !a.seasonStarted)
+            {
+                PacketWriter f = s.Packet(PROTOCOL_TYPE.A_SEASON_ROUND);
+                f.Serialize((byte)1);
+                s.Send(f);
+                return;
+            }
+            bool last = a.progress.seasonRound >= ROUNDS;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_ROUND);
+            w.Serialize((byte)(last ? 1 : 0));
+            List<int> teams = Teams();
+            int me = MyTeamID(a);
+            teams.Remove(me);
+            List<int[]> pairs = new List<int[]>();
+            if (!last && teams.Count > 0)
+            {
+                int round = a.progress.seasonRound;
+                int other = teams[round % teams.Count];
+                pairs.Add(round % 2 == 0 ? new[] { other, me } : new[] { me, other });
+                List<int> rest = teams.FindAll(t => t != other);
+                for (int i = 0; i + 1 < rest.Count; i += 2)
+                {
+                    pairs.Add(new[] { rest[i], rest[i + 1] });
+                }
+            }
+            w.Serialize((ushort)pairs.Count);
+            foreach (int[] p in pairs)
+            {
+                w.Serialize((byte)(a.progress.seasonRound + 1));
+                w.Serialize(p[0]);
+                w.Serialize(p[1]);
+                w.Serialize((short)Standing(a, p[0])[0]);
+                w.Serialize((short)Standing(a, p[1])[0]);
+                w.Serialize(0);
+                w.Serialize(0);
+            }
+            s.Send(w);
+        }
+
+        static void Apply(Account a, int home, int away, int homeScore, int awayScore)
+        {
+            int[] h = Standing(a, home), v = Standing(a, away);
+            if (homeScore == awayScore)
+            {
+                h[2]++; v[2]++;
+                return;
+            }
+            int[] win = homeScore > awayScore ? h : v, lose = homeScore > awayScore ? v : h;
+            win[0]++; lose[1]++;
+            win[3] = Math.Max(0, win[3]) + 1;
+            lose[3] = Math.Min(0, lose[3]) - 1;
+        }
+
+        /// <summary>Records the round's results the client played or simulated; pays the team's reward.</summary>
+        static void OnMatchEnd(ClientSession s, PacketRead r)
+        {
+            int count = r.ReadByte();
+            List<int[]> games = new List<int[]>();
+            for (int i = 0; i < count; ++i)
+            {
+                int home = r.ReadByte(), away = r.ReadByte();
+                int hs = r.ReadUInt16(), vs = r.ReadUInt16();
+                r.ReadInt32();
+                r.ReadInt32();
+                games.Add(new[] { home, away, hs, vs });
+            }
+            if (r.remain >= 4) r.ReadInt32(); // mvp
+            Account a = s.account;
+            if (!LoggedIn(s) || !a.seasonStarted || games.Count == 0)
+            {
+                Fail(s, PROTOCOL_TYPE.A_SEASON_MATCHEND);
+                return;
+            }
+            int me = MyTeamID(a);
+            byte userResult = 0; // 0 none, 1 win, 2 loss, 3 draw
+            int reward = 0;
+            foreach (int[] g in games)
+            {
+                int home = FullID(g[0]), away = FullID(g[1]);
+                Apply(a, home, away, g[2], g[3]);
+                if (home == me || away == me)
+                {
+                    int mine = home == me ? g[2] : g[3], other = home == me ? g[3] : g[2];
+                    MatchHandlers.RecordResult(a, "season", mine, other);
+                    ModeProgress p = a.progress;
+                    if (mine > other) { p.seasonWin++; userResult = 1; reward = 300 * p.seasonLevel; }
+                    else if (mine < other) { p.seasonLose++; userResult = 2; reward = 100 * p.seasonLevel; }
+                    else { p.seasonDraw++; userResult = 3; reward = 150 * p.seasonLevel; }
+                }
+            }
+            a.progress.seasonRound++;
+            a.point += reward;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_MATCHEND);
+            w.Serialize((byte)0);
+            w.Serialize((byte)0); // played
+            w.Serialize(a.progress.seasonRound);
+            w.Serialize(a.progress.seasonSeriesType);
+            w.Serialize((byte)0);
+            w.Serialize((byte)0);
+            w.Serialize((byte)0);
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(reward);
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(0); // action point
+            w.Serialize(a.point);
+            w.Serialize(0);
+            w.Serialize(userResult);
+            w.Serialize((byte)0); // conditions
+            w.Serialize((byte)0); // missions
+            w.Serialize((byte)0); // items
+            w.Serialize(0);
+            w.Serialize((byte)0);
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(0.0);
+            w.Serialize(0.0);
+            w.Serialize((byte)0); // deco items
+            w.Serialize((byte)0); // draft
+            w.Serialize(0);
+            w.Serialize(0);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>The request carries a team as one byte (its team number, or its id's low byte): back to the TeamListTBL id.</summary>
+        static int FullID(int id)
+        {
+            foreach (string[] row in Tables.Rows("TeamListTBL"))
+            {
+                if (Tables.Int(row, 1) == id || Tables.Int(row, 0) % 256 == id) return Tables.Int(row, 0);
+            }
+            return id;
+        }
+
+        static void OnExit(ClientSession s, PacketRead r)
+        {
+            byte exitType = r.ReadByte();
+            Account a = s.account;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_EXIT);
+            bool ok = LoggedIn(s) && a.seasonStarted;
+            w.Serialize((byte)(ok ? 0 : 1));
+            w.Serialize(exitType);
+            s.Send(w);
+            if (ok)
+            {
+                a.seasonStarted = false;
+                s.Save();
+            }
+        }
+
+        /// <summary>Ends a season: a level is opened when the team won more than it lost.</summary>
+        static void OnEnd(ClientSession s, PacketRead r)
+        {
+            Account a = s.account;
+            if (!LoggedIn(s) || !a.seasonStarted)
+            {
+                Fail(s, PROTOCOL_TYPE.A_SEASON_END);
+                return;
+            }
+            ModeProgress p = a.progress;
+            a.seasonStarted = false;
+            if (p.seasonWin > p.seasonLose && p.seasonLevel < LEVELS)
+            {
+                p.seasonLevel++;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_END);
+            w.Serialize((byte)0);
+            w.Serialize(p.seasonSeriesType);
+            w.Serialize(0);
+            w.Serialize(0);
+            s.Send(w);
+            s.Save();
+        }
+
+        const ushort FULL_STAMINA = 1000;
+        const byte BEST_CONDITION = 4;
+
+        /// <summary>An item (one a player) brings players back to full stamina or best condition.</summary>
+        static void OnRecover(ClientSession s, PacketRead r, PROTOCOL_TYPE answer)
+        {
+            int itemUID = r.ReadInt32();
+            int n = r.ReadByte();
+            List<int> ids = new List<int>();
+            for (int i = 0; i < n; ++i) ids.Add(r.ReadInt32());
+            Account a = s.account;
+            List<Card> cards = LoggedIn(s) ? a.cards.FindAll(c => ids.Contains(c.uniqueID)) : new List<Card>();
+            if (cards.Count == 0 || cards.Count != ids.Count || !a.UseItem(itemUID, cards.Count))
+            {
+                Fail(s, answer);
+                return;
+            }
+            PacketWriter w = s.Packet(answer);
+            w.Serialize((byte)0);
+            w.Serialize(itemUID);
+            w.Serialize(a.ItemCount(itemUID));
+            w.Serialize((byte)cards.Count);
+            foreach (Card c in cards)
+            {
+                w.Serialize(c.uniqueID);
+                if (answer == PROTOCOL_TYPE.A_SEASON_STAMINA) w.Serialize(FULL_STAMINA);
+                else w.Serialize(BEST_CONDITION);
+            }
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>Season missions come from SeasonMissionTBL; none is cleared without its rows.</summary>
+        static void OnMissionList(ClientSession s, PacketRead r)
+        {
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_MISSION_LIST);
+            w.Serialize((ushort)0);
+            s.Send(w);
+        }
+    }
+}

@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Gets the person to the lobby: start, touch to start, and on the first start of the run (a
+    /// new account) the team creation steps. Job tests of the lobby's screens begin here.
+    /// </summary>
+    public static class Lobby
+    {
+        public const string TeamName = "Owls";
+
+        /// <summary>The scenes the first login of this run went through (a new account).</summary>
+        public static List<string> firstLogin;
+
+        /// <summary>Leaves the person in MainMenuScene, logged in; returns the scenes loaded on the way.</summary>
+        public static List<string> Enter()
+        {
+            // From another screen the person goes back to the lobby with the back button.
+            for (int i = 0; i < 3 && firstLogin != null && Net.GServer.isLogin && Person.Scene != "MainMenuScene"
+                    && Person.Screen<MainBottomUI>() != null; i++)
+            {
+                Person.Tap<MainBottomUI>(nameof(MainBottomUI.OnLeftClick));
+                Person.Wait(1);
+            }
+            if (firstLogin != null && Person.Scene == "MainMenuScene" && Net.GServer.isLogin) return new List<string>();
+            List<string> scenes = StartAndLogin();
+            if (firstLogin == null) firstLogin = scenes;
+            return scenes;
+        }
+
+        public static List<string> StartAndLogin()
+        {
+            List<string> scenes = new List<string>();
+            UnityAction<Scene, LoadSceneMode> seen = (s, m) => scenes.Add(s.name);
+            SceneManager.sceneLoaded += seen;
+            try
+            {
+                Person.Start();
+                Assert.True(Person.WaitFor(() => Person.Scene == "LoginScene" && Net.GServer.isLogin, 60),
+                    "no account login: " + Person.Scene + " " + string.Join(",", scenes));
+                Person.Wait(2);   // "touch to start" shows; the pushes after login arrive
+                Person.Tap<LoginSceneUI>(nameof(LoginSceneUI.OnClick_EnterGame));
+                Person.WaitFor(() => Person.Scene != "LoginScene", 10);
+                if (Person.Scene == "TeamCreateScene") CreateTeam();
+                Assert.True(Person.WaitFor(() => Person.Scene == "MainMenuScene" && Person.Screen<MainMenuSceneUI>() != null, 20),
+                    "no lobby: " + Person.Scene + " " + string.Join(",", scenes));
+            }
+            finally { SceneManager.sceneLoaded -= seen; }
+            return scenes;
+        }
+
+        /// <summary>From the lobby, taps the button and waits for the scene it opens to settle.</summary>
+        public static void Open(string lobbyButton, string scene)
+        {
+            Enter();
+            Person.Tap<MainMenuSceneUI>(lobbyButton);
+            Assert.True(Person.WaitFor(() => Person.Scene == scene, 10), "not opened: " + Person.Shown());
+            Settle();
+        }
+
+        /// <summary>Waits until no request waits for its answer (the waiting screen is gone).</summary>
+        public static void Settle()
+        {
+            Person.Wait(2);
+            Assert.True(Person.WaitFor(() => Person.Screen<WaitingUI>() == null, 10), "no answer: " + Person.Shown());
+        }
+
+        /// <summary>The team creation steps as a new user takes them.</summary>
+        static void CreateTeam()
+        {
+            Assert.True(Person.WaitFor(() => Person.Screen<TeamSelectSceneUI_CPBL>() != null, 5), "no team choice");
+            Person.Tap<TeamSelectSceneUI_CPBL>(nameof(TeamSelectSceneUI_CPBL.OnSelectTeam1));
+            Person.Tap<TeamSelectSceneUI_CPBL>(nameof(TeamSelectSceneUI_CPBL.OnCreateTeam_OK));
+            if (Person.WaitFor(() => Person.Screen<TeamSelectBoxUI>() != null, 1))
+                Person.Tap<TeamSelectBoxUI>(nameof(TeamSelectBoxUI.OnClose));   // no tutorial match now
+
+            Assert.True(Person.WaitFor(() => Person.Screen<TeamNameSelectSceneUI>() != null, 5), "no team name step");
+            UIInput input = (UIInput)typeof(TeamNameSelectSceneUI).GetField("input", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(Person.Screen<TeamNameSelectSceneUI>());
+            input.value = TeamName;   // typed
+            Person.Tap<TeamNameSelectSceneUI>(nameof(TeamNameSelectSceneUI.OnNext));
+            Person.Wait(1);           // the name check answers
+            Assert.True(Person.WaitFor(() => Person.Screen<PlayerSelectSceneUI>() != null, 5), "the team name step does not go on");
+
+            // One pitcher card, then one batter card.
+            Person.Tap<PlayerSelectSceneUI>(nameof(PlayerSelectSceneUI.OnClickPlayerCard), TeamCreateManager.Inst.PitcherList[0].uniqueID);
+            Person.Tap<PlayerSelectSceneUI>(nameof(PlayerSelectSceneUI.OnNext));
+            Person.Tap<PlayerSelectSceneUI>(nameof(PlayerSelectSceneUI.OnClickPlayerCard), TeamCreateManager.Inst.BatterList[0].uniqueID);
+            Person.Tap<PlayerSelectSceneUI>(nameof(PlayerSelectSceneUI.OnNext));
+
+            Assert.True(Person.WaitFor(() => Person.Screen<TeamCreateStaffSceneUI>() != null, 5), "no staff step");
+            Person.Tap<TeamCreateStaffSceneUI>(nameof(TeamCreateStaffSceneUI.OnNext));
+            if (Person.WaitFor(() => Person.Screen<TeamNationSelectSceneUI>() != null, 1))
+                Person.Tap<TeamNationSelectSceneUI>(nameof(TeamNationSelectSceneUI.OnNext));
+
+            Assert.True(Person.WaitFor(() => Person.Screen<TeamCreateFinalSceneUI>() != null, 5), "no final step");
+            Person.Tap<TeamCreateFinalSceneUI>(nameof(TeamCreateFinalSceneUI.OnNext));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageLogoBoxUI>() != null, 2), "no confirmation box");
+            Person.Tap<MessageLogoBoxUI>(nameof(MessageLogoBoxUI.OnOk));
+        }
+    }
+}

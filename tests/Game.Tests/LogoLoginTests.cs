@@ -1,0 +1,29 @@
+using System.Reflection;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Logo to login (issue 7): the logo sequence runs and loads LoginScene, whose login states
+    /// then reach the game server connection.
+    /// </summary>
+    public class LogoLoginTests
+    {
+        [Fact]
+        public void LogoLoadsLoginAndLoginReachesServerConnect()
+        {
+            Person.Start();
+            Assert.True(Person.WaitFor(() => Person.Scene == "LoginScene", 20), "stayed on " + Person.Scene);
+
+            var login = Person.Screen<LoginScene>();
+            var states = (TStateManager<LoginSceneSeq>)typeof(LoginScene)
+                .GetField("loginStateMgr", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(login);
+
+            // The login states start 3 seconds after the scene starts.
+            Person.WaitFor(() => states.currentState >= LoginSceneSeq.ServerConnect, 20);
+            LoginSceneSeq reached = states.currentState == LoginSceneSeq.Error ? states.previousState : states.currentState;
+            Assert.True(reached >= LoginSceneSeq.ServerConnect && states.currentState != LoginSceneSeq.Error,
+                "login stopped at " + reached + (states.currentState == LoginSceneSeq.Error ? " with an error" : ""));
+        }
+    }
+}

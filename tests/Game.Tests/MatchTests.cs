@@ -1,0 +1,151 @@
+using System;
+using Match;
+using UnityEngine;
+using Xunit;
+
+// The rules the match rests on (issue 11): count, outs, innings and game end, scoring, the
+// records a play writes, the simulated plate appearance and the ball flight.
+namespace Game.Tests
+{
+public class MatchTests
+{
+	private static Player NewPlayer(int uid, int position)
+	{
+		var data = new PlayerData { playerID = uid, mainPosition = position };
+		return new Player(new PlayerBase(uid, data), false);
+	}
+
+	[Fact]
+	public void CountAndOutsStopAtTheirLimits()
+	{
+		var info = new GameInfo();
+		for (int i = 0; i < 5; ++i) { info.IncBallCount(); info.IncStrikeCount(); info.IncOutCount(); }
+		Assert.Equal(4, info.ballCount);
+		Assert.Equal(3, info.strikeCount);
+		Assert.Equal(3, info.outCount);
+	}
+
+	[Fact]
+	public void RunsGoToTheBattingSideAndItsInning()
+	{
+		var score = new GameScore();
+		score.Reset(1, 12);
+		score.AddScore(2);                   // top of the 1st: away bats
+		score.ChangeInning();                // bottom of the 1st
+		score.AddScore(1);
+		score.ChangeInning();                // top of the 2nd
+		Assert.Equal(2, score.inning);
+		Assert.Equal(InningType.Top, score.inningType);
+		Assert.Equal(2, score.awayScore);
+		Assert.Equal(1, score.homeScore);
+		Assert.Equal(2, score.awayInningScore.GetScore(1));
+		Assert.Equal(1, score.GetInningScore(1, InningType.Bottom));
+		Assert.Equal(0, score.GetInningScore(2, InningType.Top));
+	}
+
+	[Fact]
+	public void GameEndsAfterNineWithALeaderOrAtTheInningLimit()
+	{
+		var score = new GameScore();
+		score.Reset(9, 12);
+		score.ChangeInning();                // bottom of the 9th, 0:0
+		Assert.False(score.IsGameEnd(3));    // tie after nine: extra innings
+		score.AddScore(1);                   // walk-off run
+		Assert.True(score.IsGameEnd(0));
+
+		var top = new GameScore();
+		top.Reset(9, 12);
+		top.ChangeInning();
+		top.AddScore(1);                     // home leads 1:0 ...
+		top.ChangeInning();                  // ... into the 10th
+		Assert.False(top.IsGameEnd(2));
+		Assert.True(top.IsGameEnd(3));       // home still ahead after the top half
+
+		var early = new GameScore();
+		early.Reset(1, 12);
+		early.AddScore(10);
+		Assert.False(early.IsGameEnd(3));    // never before the 9th
+	}
+
+	[Fact]
+	public void ScoreBoardIsOneBasedAndClonesApart()
+	{
+		var board = new ScoreBoard(12);
+		board.AddScore(1, 2);
+		board.AddScore(12, 1);
+		board.AddScore(13, 5);               // out of range: ignored
+		board.SetScore(0, 9);
+		Assert.Equal(2, board.GetScore(1));
+		Assert.Equal(1, board.GetScore(12));
+		Assert.Equal(0, board.GetScore(13));
+		Assert.Equal(3, board.total);
+
+		ScoreBoard copy = board.Clone();
+		copy.AddScore(1, 1);
+		Assert.Equal(2, board.GetScore(1));
+		Assert.Equal(3, copy.GetScore(1));
+	}
+
+	[Fact]
+	public void PlaysWriteBatterAndPitcherRecords()
+	{
+		Player pitcher = NewPlayer(1, (int)PlayerPosition.P);
+		Player batter = NewPlayer(2, (int)PlayerPosition.CF);
+		GameRecorder.OnEnterAtBat(batter, pitcher);
+
+		GameRecorder.OnSingleHit(batter);
+		GameRecorder.OnHomeRun(batter);
+		GameRecorder.OnRunsBattedIn(batter, 3);
+		GameRecorder.OnBaseOnBalls(batter);
+		GameRecorder.OnStrikeOut(batter);
+		GameRecorder.OnSacrificeHit(batter);
+
+		Assert.Equal(5, batter.batterRec.GetRecord(BatterRecord.Type.Bat));      // plate appearances
+		Assert.Equal(3, batter.batterRec.AB);                                     // walk and sacrifice are no at bats
+		Assert.Equal(2, batter.batterRec.HIT);
+		Assert.Equal(3, batter.batterRec.GetRecord(BatterRecord.Type.RBI));
+		Assert.Equal(1, batter.batterRec.GetRecord(BatterRecord.Type.StrikeOut));
+
+		Assert.Equal(2, pitcher.pitcherRec.GetRecord(PitcherRecord.Type.PHit));
+		Assert.Equal(1, pitcher.pitcherRec.GetRecord(PitcherRecord.Type.PHomerun));
+		Assert.Equal(1, pitcher.pitcherRec.GetRecord(PitcherRecord.Type.PStrikeOut));
+		Assert.Equal(2, pitcher.pitcherRec.GetRecord(PitcherRecord.Type.Outs));  // strikeout and sacrifice
+		Assert.Equal(1, pitcher.pitcherRec.GetRecord(PitcherRecord.Type.Balls));
+	}
+
+	[Fact]
+	public void SimulatedPlateAppearanceChancesFollowTheStatuses()
+	{
+		float[] even = MatchSimulator.Chances(null, null);
+		float sum = 0f;
+		foreach (float c in even) sum += c;
+		Assert.InRange(sum, 0.999f, 1.001f);
+		float beforeWalk = 0f;
+		for (int i = 0; i < (int)MatchSimulator.Result.Walk; ++i) beforeWalk += even[i];
+		Assert.Equal(MatchSimulator.Result.Walk, MatchSimulator.Pick(even, beforeWalk + 0.0001f));
+		Assert.Equal(MatchSimulator.Result.FlyOut, MatchSimulator.Pick(even, 2f));
+	}
+
+	[Fact]
+	public void BallFlightLandsWhereProjectileMotionSays()
+	{
+		var item = new BallBounceItem();
+		item.Initialize();
+		item.SetLHDegree(45f);
+		item.SetRotate(Quaternion.identity);
+		item.SetStartPos(Vector3.zero);
+		Assert.True(item.AddForce(20f, true, false, 0, 0f));
+		float expected = 20f * 20f / PhysicsUtil.cfGravity;     // range at 45 degrees
+		Assert.InRange(item.GetImpactZPos(), expected * 0.99f, expected * 1.01f);
+		Assert.False(item.IsOverFence());
+
+		var homerun = new BallBounceItem();
+		homerun.Initialize();
+		homerun.SetLHDegree(35f);
+		homerun.SetRotate(Quaternion.identity);
+		homerun.SetStartPos(new Vector3(0f, 1f, 0f));
+		homerun.AddForce(45f, true, false, 0, 0f);
+		Assert.True(homerun.IsOverFence());
+	}
+}
+}
