@@ -3,6 +3,7 @@
 // act as taps:
 //   click Type.Method   call that public method on the active component of class Type
 //                       (values after it are passed as the method's parameters)
+//   show Type           print the label texts under the active component of class Type
 //   type TEXT           set the text of the focused (else the first active) input field
 //   wait N              run N seconds of game frames
 //   scene               print the loaded scene and the active UI components
@@ -191,12 +192,15 @@ namespace UnityPlayer
                     Host.Post(() => Click(arg));
                     Frame();
                     return true;
+                case "show":
+                    ShowLabels(arg);
+                    return true;
                 case "type":
                     Host.Post(() => TypeText(arg));
                     Frame();
                     return true;
                 default:
-                    Console.WriteLine("commands: click Type.Method | type TEXT | wait N | scene | quit");
+                    Console.WriteLine("commands: click Type.Method | type TEXT | show Type | wait N | scene | quit");
                     return true;
             }
         }
@@ -264,6 +268,19 @@ namespace UnityPlayer
             }
             try { method.Invoke(comp, args); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+        }
+
+        /// <summary>What the screen reads: the text of each label with text under the active Type.</summary>
+        static void ShowLabels(string typeName)
+        {
+            MonoBehaviour comp = Host.FindActive(typeName);
+            if (comp == null)
+            {
+                Console.WriteLine("show: no active " + typeName);
+                return;
+            }
+            foreach (UILabel l in comp.GetComponentsInChildren<UILabel>(false))
+                if (!string.IsNullOrEmpty(l.text)) Console.WriteLine("  " + Host.PathOf(l.gameObject) + ": " + l.text);
         }
 
         static object ConvertArg(string v, Type t)

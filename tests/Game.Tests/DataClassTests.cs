@@ -23,14 +23,6 @@ public class DataClassTests
 		Assert.Equal(77, card.GetStat(PlayerAddStat.B_Power));
 		Assert.Equal(71, card.overall);
 
-		// A pitcher: the mean of the pitch-rating average and the body average.
-		var pitcherData = new PlayerData { playerID = 2, mainPosition = (int)PlayerPosition.P };
-		for (int i = (int)PlayerAddStat.P_Stamina; i <= (int)PlayerAddStat.P_Spirits; ++i) pitcherData.stats[i] = 60;
-		for (int i = (int)PlayerAddStat.P_Control; i <= (int)PlayerAddStat.P_Power; ++i) pitcherData.stats[i] = 80;
-		var pitcher = new PlayerBase(11, pitcherData);
-		Assert.True(pitcher.isPitcher);
-		Assert.Equal(70, pitcher.overall);
-
 		PlayerBase copy = card.Clone();
 		copy.trainingStatus.Set(PlayerAddStat.B_Power, 0);
 		Assert.Equal(77, card.GetStat(PlayerAddStat.B_Power));

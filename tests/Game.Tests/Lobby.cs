@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests
@@ -16,41 +14,36 @@ namespace Game.Tests
         /// <summary>The scenes the first login of this run went through (a new account).</summary>
         public static List<string> firstLogin;
 
-        /// <summary>Leaves the person in MainMenuScene, logged in; returns the scenes loaded on the way.</summary>
-        public static List<string> Enter()
+        /// <summary>Leaves the person in MainMenuScene, logged in: at the first call of the run the
+        /// game starts and logs in; later, the person goes back to the lobby with the back button.</summary>
+        public static void Enter()
         {
-            // From another screen the person goes back to the lobby with the back button.
-            for (int i = 0; i < 3 && firstLogin != null && Net.GServer.isLogin && Person.Scene != "MainMenuScene"
-                    && Person.Screen<MainBottomUI>() != null; i++)
+            Person.Start();
+            if (firstLogin == null)
+            {
+                firstLogin = new List<string>();
+                Login();
+                firstLogin.AddRange(Person.loaded);
+            }
+            for (int i = 0; i < 3 && Person.Scene != "MainMenuScene" && Person.Screen<MainBottomUI>() != null; i++)
             {
                 Person.Tap<MainBottomUI>(nameof(MainBottomUI.OnLeftClick));
                 Person.Wait(1);
             }
-            if (firstLogin != null && Person.Scene == "MainMenuScene" && Net.GServer.isLogin) return new List<string>();
-            List<string> scenes = StartAndLogin();
-            if (firstLogin == null) firstLogin = scenes;
-            return scenes;
+            Assert.True(Person.Scene == "MainMenuScene" && Net.GServer.isLogin, "not back in the lobby: " + Person.Shown());
         }
 
-        public static List<string> StartAndLogin()
+        static void Login()
         {
-            List<string> scenes = new List<string>();
-            UnityAction<Scene, LoadSceneMode> seen = (s, m) => scenes.Add(s.name);
-            SceneManager.sceneLoaded += seen;
-            try
-            {
-                Person.Start();
-                Assert.True(Person.WaitFor(() => Person.Scene == "LoginScene" && Net.GServer.isLogin, 60),
-                    "no account login: " + Person.Scene + " " + string.Join(",", scenes));
-                Person.Wait(2);   // "touch to start" shows; the pushes after login arrive
-                Person.Tap<LoginSceneUI>(nameof(LoginSceneUI.OnClick_EnterGame));
-                Person.WaitFor(() => Person.Scene != "LoginScene", 10);
-                if (Person.Scene == "TeamCreateScene") CreateTeam();
-                Assert.True(Person.WaitFor(() => Person.Scene == "MainMenuScene" && Person.Screen<MainMenuSceneUI>() != null, 20),
-                    "no lobby: " + Person.Scene + " " + string.Join(",", scenes));
-            }
-            finally { SceneManager.sceneLoaded -= seen; }
-            return scenes;
+            Assert.True(Person.WaitFor(() => Person.Scene == "LoginScene" && Net.GServer.isLogin, 60),
+                "no account login: " + Person.Shown());
+            Person.Wait(2);   // "touch to start" shows; the pushes after login arrive
+            Person.Tap<LoginSceneUI>(nameof(LoginSceneUI.OnClick_EnterGame));
+            Person.WaitFor(() => Person.Scene != "LoginScene", 10);
+            if (Person.Scene == "TeamCreateScene") CreateTeam();
+            Assert.True(Person.WaitFor(() => Person.Scene == "MainMenuScene" && Person.Screen<MainMenuSceneUI>() != null, 20),
+                "no lobby: " + Person.Shown() + " after " + string.Join(",", Person.loaded)
+                + " (login " + Net.GServer.isLogin + ", loads " + Net.GServer.loadDataCount + ")");
         }
 
         /// <summary>From the lobby, taps the button and waits for the scene it opens to settle.</summary>

@@ -4,7 +4,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// The login job (issue 8): a new account goes through team creation to the lobby, which shows
-    /// the team the server keeps; the next start of the same account goes straight to the lobby.
+    /// the team the server keeps; the next start of the same account (the player program again, on
+    /// the same device) goes straight to the lobby.
     /// </summary>
     public class LoginTests
     {
@@ -15,10 +16,9 @@ namespace Game.Tests
             Assert.Contains("TeamCreateScene", Lobby.firstLogin);
             Assert.Equal(Lobby.TeamName, Singleton<UserBase>.Inst.TeamName);
 
-            var again = Lobby.StartAndLogin();
-            Assert.DoesNotContain("TeamCreateScene", again);
-            Assert.Equal("MainMenuScene", Person.Scene);
-            Assert.Equal(Lobby.TeamName, Singleton<UserBase>.Inst.TeamName);
+            string again = Person.Run("wait 20;click LoginSceneUI.OnClick_EnterGame;wait 5;scene;quit");
+            Assert.DoesNotContain("scene: TeamCreateScene", again);
+            Assert.Contains("scene: MainMenuScene", again);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using Xunit;
 
@@ -13,12 +14,18 @@ namespace Game.Tests
         public void LogoLoadsLoginAndLoginReachesServerConnect()
         {
             Person.Start();
-            Assert.True(Person.WaitFor(() => Person.Scene == "LoginScene", 20), "stayed on " + Person.Scene);
+            Assert.True(Person.WaitFor(() => Person.loaded.Contains("LoginScene"), 20), "stayed on " + Person.Shown());
+            Assert.Equal(new[] { "LogoScene", "LoginScene" }, Person.loaded.Take(2));
+            if (Person.Scene != "LoginScene")
+            {
+                // An earlier test went on: only the account login leads out of LoginScene.
+                Assert.Contains(Person.loaded[2], new[] { "TeamCreateScene", "MainMenuScene" });
+                return;
+            }
 
             var login = Person.Screen<LoginScene>();
             var states = (TStateManager<LoginSceneSeq>)typeof(LoginScene)
                 .GetField("loginStateMgr", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(login);
-
             // The login states start 3 seconds after the scene starts.
             Person.WaitFor(() => states.currentState >= LoginSceneSeq.ServerConnect, 20);
             LoginSceneSeq reached = states.currentState == LoginSceneSeq.Error ? states.previousState : states.currentState;

@@ -61,6 +61,12 @@ public class MatchTests
 		Assert.False(top.IsGameEnd(2));
 		Assert.True(top.IsGameEnd(3));       // home still ahead after the top half
 
+		var limit = new GameScore();
+		limit.Reset(12, 12);
+		limit.ChangeInning();                // bottom of the 12th, the inning limit, tied
+		Assert.False(limit.IsGameEnd(2));
+		Assert.True(limit.IsGameEnd(3));     // a tie at the limit ends the game
+
 		var early = new GameScore();
 		early.Reset(1, 12);
 		early.AddScore(10);
@@ -116,10 +122,15 @@ public class MatchTests
 	[Fact]
 	public void SimulatedPlateAppearanceChancesFollowTheStatuses()
 	{
-		float[] even = MatchSimulator.Chances(null, null);
+		Player slugger = NewPlayer(3, (int)PlayerPosition.CF);
+		slugger.playerStatus.SetStatus(PlayerStatusType.B_Power, 90f);
+		float[] even = MatchSimulator.Chances(NewPlayer(2, (int)PlayerPosition.CF), null);
+		float[] strong = MatchSimulator.Chances(slugger, null);
 		float sum = 0f;
-		foreach (float c in even) sum += c;
+		foreach (float c in strong) sum += c;
 		Assert.InRange(sum, 0.999f, 1.001f);
+		Assert.True(strong[(int)MatchSimulator.Result.Homerun] > even[(int)MatchSimulator.Result.Homerun]);
+
 		float beforeWalk = 0f;
 		for (int i = 0; i < (int)MatchSimulator.Result.Walk; ++i) beforeWalk += even[i];
 		Assert.Equal(MatchSimulator.Result.Walk, MatchSimulator.Pick(even, beforeWalk + 0.0001f));

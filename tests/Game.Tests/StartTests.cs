@@ -29,6 +29,7 @@ namespace Game.Tests
             string root = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
             Environment.SetEnvironmentVariable("UNITY_PERSISTENT_PATH", Path.Combine(root, "player"));
             Environment.SetEnvironmentVariable("GAMESERVER_DATA", Path.Combine(root, "server"));
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { Directory.Delete(root, true); } catch (Exception) { } };
             // The player and the server stand-in both read the port from Resources/server_config.json
             // beside the tests: give this run a free one, away from any player running on the machine.
             string config = Path.Combine(AppContext.BaseDirectory, "Resources", "server_config.json");
@@ -40,23 +41,47 @@ namespace Game.Tests
             File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), "\"serverPort\"\\s*:\\s*\"\\d+\"", "\"serverPort\": \"" + port + "\""));
         }
 
-        /// <summary>Runs the player with typed commands; returns what it printed.</summary>
-        public static string Play(string commands)
+        /// <summary>Starts the player program (a process of its own, as a person starts it) with
+        /// typed commands; returns what it printed.</summary>
+        public static string Run(string commands)
         {
-            TextWriter console = Console.Out;
-            StringWriter shown = new StringWriter();
-            Console.SetOut(TextWriter.Synchronized(shown));
-            int code;
-            try { code = UnityPlayer.Program.Main(new[] { "--commands", commands, "--tail", "0" }); }
-            finally { Console.SetOut(console); }
-            Assert.True(code == 0, shown.ToString());
-            return shown.ToString();
+            var start = new System.Diagnostics.ProcessStartInfo("dotnet")
+            {
+                WorkingDirectory = AppContext.BaseDirectory,
+                RedirectStandardOutput = true,
+                RedirectStandardInput = true,
+                UseShellExecute = false,
+            };
+            foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "UnityPlayer.dll"), "--commands", commands, "--tail", "0" })
+                start.ArgumentList.Add(a);
+            using (var player = System.Diagnostics.Process.Start(start))
+            {
+                player.StandardInput.Close();
+                var shown = player.StandardOutput.ReadToEndAsync();
+                bool ended = player.WaitForExit(180000);
+                if (!ended) player.Kill(true);
+                Assert.True(ended && player.ExitCode == 0, shown.Result);
+                return shown.Result;
+            }
         }
 
-        /// <summary>Starts the game as the player does: the server stand-in, then the first scene.</summary>
+        /// <summary>The last errors and exceptions the engine logged (what the frames threw).</summary>
+        static readonly System.Collections.Generic.List<string> faults = new System.Collections.Generic.List<string>();
+
+        /// <summary>The scenes loaded since the game started in this test run.</summary>
+        public static readonly System.Collections.Generic.List<string> loaded = new System.Collections.Generic.List<string>();
+
+        /// <summary>Starts the game in this process as the player does (the server stand-in, then
+        /// the first scene), once a run: the game loads its first scene only at a start.</summary>
         public static void Start()
         {
+            if (loaded.Count > 0) return;
+            Application.logMessageReceived += (text, stack, type) =>
+            {
+                if (type == LogType.Exception || type == LogType.Error) lock (faults) { faults.Add(text); if (faults.Count > 5) faults.RemoveAt(0); }
+            };
             GameServer.ServerHost.EnsureRunning();
+            SceneManager.sceneLoaded += (s, m) => loaded.Add(s.name);
             Assert.True(Host.LoadFirstScene("LogoScene"), "LogoScene is not in the build");
         }
 
@@ -83,7 +108,7 @@ namespace Game.Tests
             var names = new System.Collections.Generic.List<string>();
             foreach (MonoBehaviour mb in Host.ActiveBehaviours())
                 if (mb.GetType().Name.EndsWith("UI", StringComparison.Ordinal)) names.Add(mb.GetType().Name);
-            return Scene + ": " + string.Join(", ", names);
+            lock (faults) return Scene + ": " + string.Join(", ", names) + (faults.Count > 0 ? "; logged: " + string.Join(" | ", faults) : "");
         }
 
         /// <summary>Taps the button wired to T.method (with the arguments an NGUI event passes), in
@@ -111,7 +136,7 @@ namespace Game.Tests
         [Fact]
         public void PlayerPrintsTheFirstScene()
         {
-            string shown = Person.Play("wait 1;scene;quit");
+            string shown = Person.Run("wait 1;scene;quit");
             if (Host.FindType("LogoScene") == null)
                 Assert.Contains("LogoScene class is not in the build yet", shown);
             else

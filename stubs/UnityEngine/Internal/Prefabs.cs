@@ -84,6 +84,7 @@ namespace UnityEngine.Internal
                 object nv = f.FieldType.IsArray && ArraySize(target.GetType(), f.Name) is int n && n > 0
                     ? MakeArray(f.FieldType.GetElementType(), f.Name, n, owner, chain)
                     : MakeValue(f.FieldType, f.Name, owner, chain);
+                if (nv is Object made) SetMembers(target.GetType(), f.Name, made);
                 if (nv != null) { try { f.SetValue(target, nv); } catch { } }
             }
         }
@@ -124,27 +125,67 @@ namespace UnityEngine.Internal
         }
 
         // A prefab's arrays of widgets (toggles, slots, ...) have the length the prefab was made with,
-        // which a blank cannot know: Resources/Prefabs/<Class>.txt gives it, one "field count" a line.
-        static readonly ConcurrentDictionary<Type, Dictionary<string, int>> s_Sizes = new ConcurrentDictionary<Type, Dictionary<string, int>>();
-        static int? ArraySize(Type type, string field)
+        // which a blank cannot know: Resources/Prefabs/<Class>.txt gives it, one "field count" a line;
+        // a line "field member value" gives a value the prefab set on that widget (a label's text).
+        static readonly ConcurrentDictionary<Type, Dictionary<string, string>> s_Layout = new ConcurrentDictionary<Type, Dictionary<string, string>>();
+        static string Layout(Type type, string key)
         {
             for (Type t = type; t != null && t != typeof(object) && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
             {
-                Dictionary<string, int> d = s_Sizes.GetOrAdd(t, k =>
+                Dictionary<string, string> d = s_Layout.GetOrAdd(t, k =>
                 {
-                    Dictionary<string, int> r = new Dictionary<string, int>();
+                    Dictionary<string, string> r = new Dictionary<string, string>();
                     string file = Resources.FindFile(System.IO.Path.Combine(Resources.Folder, "Prefabs"), k.Name);
                     if (file != null)
                         foreach (string line in System.IO.File.ReadAllLines(file))
                         {
-                            string[] c = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-                            if (c.Length == 2 && !c[0].StartsWith("#") && int.TryParse(c[1], out int n)) r[c[0]] = n;
+                            string[] c = line.Split((char[])null, 3, StringSplitOptions.RemoveEmptyEntries);
+                            if (c.Length < 2 || c[0].StartsWith("#")) continue;
+                            if (c.Length == 2) r[c[0]] = c[1];
+                            else r[c[0] + " " + c[1]] = c[2];
                         }
                     return r;
                 });
-                if (d.TryGetValue(field, out int size)) return size;
+                if (d.TryGetValue(key, out string v)) return v;
             }
             return null;
+        }
+        static int? ArraySize(Type type, string field) => int.TryParse(Layout(type, field), out int n) ? n : (int?)null;
+
+        static void SetMembers(Type owner, string field, Object target)
+        {
+            if (!HasMemberLines(owner, field, out List<string> keys)) return;
+            foreach (string key in keys)
+            {
+                // "label_Gold UILabel.text 0": a member of another component on the widget's object.
+                string member = key.Substring(field.Length + 1);
+                int dot = member.IndexOf('.');
+                if (dot > 0) SetMember((target as GameObject ?? (target as Component)?.gameObject)?.GetComponent(member.Substring(0, dot)), member.Substring(dot + 1), Layout(owner, key));
+                else SetMember(target, member, Layout(owner, key));
+            }
+        }
+        static void SetMember(object target, string name, string v)
+        {
+            if (target == null) return;
+            foreach (MemberInfo m in target.GetType().GetMember(name, BindingFlags.Instance | BindingFlags.Public))
+            {
+                if (v == null) continue;
+                try
+                {
+                    if (m is PropertyInfo p && p.CanWrite) p.SetValue(target, Convert.ChangeType(v, p.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
+                    else if (m is FieldInfo fi) fi.SetValue(target, Convert.ChangeType(v, fi.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                }
+                catch (Exception) { }
+            }
+        }
+        static bool HasMemberLines(Type owner, string field, out List<string> keys)
+        {
+            keys = null;
+            Layout(owner, "\0");   // reads the layout files of the chain
+            for (Type t = owner; t != null && s_Layout.TryGetValue(t, out Dictionary<string, string> d); t = t.BaseType)
+                foreach (string k in d.Keys)
+                    if (k.StartsWith(field + " ", StringComparison.Ordinal)) (keys ??= new List<string>()).Add(k);
+            return keys != null;
         }
 
         static Array MakeArray(Type et, string field, int n, GameObject owner, List<Type> chain)

@@ -1,3 +1,4 @@
+// Publisher SDK stand-in: the crash reporter plugin of the SDK.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
