@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class GameObjectPool : MonoBehaviour
 {
-	GameObject prefab;
+	[SerializeField] GameObject prefab;	// set in the prefab holding the pool, or by MakeComponent
 	int growSize = 1;
 	readonly Stack<GameObject> free = new Stack<GameObject>();
 	readonly List<GameObject> used = new List<GameObject>();

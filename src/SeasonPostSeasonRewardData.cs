@@ -23,11 +23,12 @@ public class SeasonPostSeasonRewardData
 	}
 
 	/// <summary>
-	/// False (item null) for an index outside the three slots or an invalid item.
+	/// False (item empty, never null: the reward screens fill three slots) for an index outside the
+	/// three slots or an invalid item.
 	/// </summary>
 	public bool GetRewardItem(int index, out ItemUnit item)
 	{
-		item = (0 <= index && index < rewardItems.Length) ? rewardItems[index] : null;
+		item = ((0 <= index && index < rewardItems.Length) ? rewardItems[index] : null) ?? new ItemUnit();
 		return item != null && item.isValid;
 	}
 }

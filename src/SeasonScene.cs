@@ -60,14 +60,18 @@ public class SeasonScene : MonoBehaviour, IScene
 	}
 
 	/// <summary>
-	/// Pennant rounds are advanced by asking the server for the next round; a forced call also
-	/// reloads the season when the schedule is already over.
+	/// Sets up the next round and shows the season main screen; without force, a season that is not
+	/// loaded is asked for again.
 	/// </summary>
 	public void OnNextRound(bool force)
 	{
 		if (sceneProtocol == null) return;
-		if (force || seasonMgr.isValid) sceneProtocol.OnSend_R_SEASON_ROUND();
-		else sceneProtocol.OnSend_R_SEASON_INFO();
+		if (!force && !seasonMgr.isValid) { sceneProtocol.OnSend_R_SEASON_INFO(); return; }
+		// The round is set up from the schedule the client holds; the main screen then asks the
+		// server for the results so far (its reply refreshes the schedule shown).
+		if (seasonMgr.ApplyNextRound()) seasonMgr.OnStatus(SeasonStatus.Playing);
+		if (sceneMgr != null) sceneMgr.ChangeState(SeasonSubScene.Type.SeasonMain, force);
+		sceneProtocol.OnSend_R_SEASON_ROUND();
 	}
 
 	/// <summary>

@@ -191,6 +191,8 @@ namespace GameServer
         public ushort seasonYear;
         /// <summary>Season standings by team id: wins, losses, draws, streak (+ wins, - losses).</summary>
         public Dictionary<int, int[]> seasonStandings = new Dictionary<int, int[]>();
+        /// <summary>The season's games played: round, away id, home id, away score, home score.</summary>
+        public List<int[]> seasonGames = new List<int[]>();
         public bool inMatch;
         public int homerunTicket = 5;
         public DateTime homerunDay;

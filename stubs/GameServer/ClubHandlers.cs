@@ -31,6 +31,7 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_CLUB_BUFF_INFO, OnBuffInfo);
             server.On(PROTOCOL_TYPE_CX.R_CLUB_USERJOIN, OnUserJoin);
             server.On(PROTOCOL_TYPE_CX.R_CLUB_CHAT, OnChat);
+            server.On(PROTOCOL_TYPE_CX.R_CLUB_COMMUNITY_INFO, OnCommunityInfo);
         }
 
         public static ClubData ClubOf(ClientSession s)
@@ -434,6 +435,32 @@ namespace GameServer
             }
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_CX.A_CLUB_USERJOIN);
             w.Serialize((byte)(ok ? 0 : 1));
+            s.Send(w);
+        }
+
+        /// <summary>The club board: no notices, the chat kept as "team: text" lines (oldest first), no
+        /// news feed.</summary>
+        static void OnCommunityInfo(ClientSession s, PacketRead r)
+        {
+            int clubKey = r.ReadInt32();
+            ClubData c = ClubOf(s);
+            bool ok = c != null && c.clubKey == clubKey;
+            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_CX.A_CLUB_COMMUNITY_INFO);
+            w.Serialize((byte)(ok ? 0 : 1));
+            if (ok)
+            {
+                w.Serialize((byte)0);
+                w.Serialize((byte)c.chat.Count);
+                for (int i = 0; i < c.chat.Count; ++i)
+                {
+                    int cut = c.chat[i].IndexOf(": ", StringComparison.Ordinal);
+                    w.Serialize(i + 1);
+                    w.Serialize(cut < 0 ? string.Empty : c.chat[i].Substring(0, cut));
+                    w.Serialize(cut < 0 ? c.chat[i] : c.chat[i].Substring(cut + 2));
+                    w.Serialize(i + 1);
+                }
+                w.Serialize((byte)0);
+            }
             s.Send(w);
         }
 

@@ -47,6 +47,14 @@ namespace GameServer
                 return;
             }
 
+            // The operator closes the server for maintenance by leaving a file named "maintenance" in its data folder.
+            if (System.IO.File.Exists(System.IO.Path.Combine(ServerHost.DataDirectory(), "maintenance")))
+            {
+                w.Serialize((byte)Result.Code.S_ERROR_MAINTENANCE);
+                s.Send(w);
+                return;
+            }
+
             Account a = s.server.store.FindByPid(pid) ?? s.server.store.Create(pid);
             a.ticket = s.server.store.NewTicket();
             a.versusWaiting = false;
@@ -155,11 +163,23 @@ namespace GameServer
             byte check = a == null ? (byte)4 : a.teamCreated ? (byte)3 : CheckName(s, name);
             if (check == 0)
             {
-                if (batterID > 0)
+                // The team's default players (TeamCreatePlayerDefaultTBL, DH lineup); the chosen
+                // batter and pitcher join them unless they are among them already.
+                foreach (string[] row in Tables.Rows("TeamCreatePlayerDefaultTBL"))
+                {
+                    if (int.Parse(row[0]) != teamNo)
+                    {
+                        continue;
+                    }
+                    Card card = a.AddCard(int.Parse(row[1]));
+                    card.position = int.Parse(row[2]);
+                    card.slot = int.Parse(row[3]);
+                }
+                if (batterID > 0 && !a.cards.Exists(c => c.playerID == batterID))
                 {
                     a.AddCard(batterID).position = Reply.POS_DH;
                 }
-                if (pitcherID > 0)
+                if (pitcherID > 0 && !a.cards.Exists(c => c.playerID == pitcherID))
                 {
                     a.AddCard(pitcherID).position = Reply.POS_SP;
                 }

@@ -23,6 +23,7 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_STEP_MISSION_START, OnStepMissionStart);
             server.On(PROTOCOL_TYPE.R_STEP_MISSION_REWARD, (s, r) => { r.ReadInt32(); Fail(s, PROTOCOL_TYPE.A_STEP_MISSION_REWARD); });
             server.On(PROTOCOL_TYPE.R_STEP_MISSION_FINISH, (s, r) => Fail(s, PROTOCOL_TYPE.A_STEP_MISSION_FINISH));
+            server.On(PROTOCOL_TYPE.R_MISSION_LOBBY_INFO, OnLobbyInfo);
         }
 
         /// <summary>Starts the day's counting over on the first request of a new day.</summary>
@@ -65,6 +66,26 @@ namespace GameServer
                 return 2;
             }
             return (byte)(Progress(a, Tables.Int(row, COL_TYPE)) >= Tables.Int(row, COL_CONDITION) ? 1 : 0);
+        }
+
+        /// <summary>The mission lobby: daily missions in all and reached or taken, achievements reached,
+        /// then the seconds to the weekly rank's end (next Monday).</summary>
+        static void OnLobbyInfo(ClientSession s, PacketRead r)
+        {
+            if (!LoggedIn(s))
+            {
+                return;
+            }
+            Account a = s.account;
+            NewDay(a);
+            List<string[]> rows = Tables.Rows("MissionDailyTBL");
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_MISSION_LOBBY_INFO);
+            w.Serialize((short)rows.Count);
+            w.Serialize((short)rows.FindAll(row => State(a, row) != 0).Count);
+            w.Serialize((short)0); // no achievement row is reached in the stand-in's tables
+            int days = ((int)DayOfWeek.Monday - (int)DateTime.Today.DayOfWeek + 7) % 7;
+            w.Serialize(Clamp((DateTime.Today.AddDays(days == 0 ? 7 : days) - DateTime.Now).TotalSeconds));
+            s.Send(w);
         }
 
         static void OnDailyInfo(ClientSession s, PacketRead r)

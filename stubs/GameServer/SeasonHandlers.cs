@@ -26,6 +26,8 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_SEASON_STAMINA, (s, r) => OnRecover(s, r, PROTOCOL_TYPE.A_SEASON_STAMINA));
             server.On(PROTOCOL_TYPE.R_SEASON_CONDITION, (s, r) => OnRecover(s, r, PROTOCOL_TYPE.A_SEASON_CONDITION));
             server.On(PROTOCOL_TYPE.R_SEASON_MISSION_LIST, OnMissionList);
+            server.On(PROTOCOL_TYPE.R_SEASON_RECORD_I, OnRecordMine);
+            server.On(PROTOCOL_TYPE.R_SEASON_RECORD_AI, OnRecordAI);
             server.On(PROTOCOL_TYPE.N_SEASON_PLAYTYPE, (s, r) => { });
             server.On(PROTOCOL_TYPE.N_SEASON_MATCHEND, (s, r) => { });
         }
@@ -64,16 +66,17 @@ namespace GameServer
         static void OnList(ClientSession s, PacketRead r)
         {
             Account a = s.account;
-            int end = Clamp((new DateTime(DateTime.Now.Year + 1, 1, 1) - DateTime.Now).TotalSeconds);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_LIST);
             w.Serialize((byte)LEVELS);
             for (int level = 1; level <= LEVELS; ++level)
             {
-                w.Serialize((byte)(DateTime.Now.Year % 100));
+                // CreateBaseInfo(difficult, isOpenSeason, openCondition, victoryCount), then the flag
+                // whose row's difficulty the create screen selects first.
                 w.Serialize((byte)level);
-                w.Serialize(end);
+                w.Serialize((byte)(a != null && a.progress.seasonLevel >= level ? 1 : 0));
                 w.Serialize(0);
-                w.Serialize((byte)(a != null && a.progress.seasonLevel >= level && !a.seasonStarted ? 1 : 0));
+                w.Serialize(a != null ? a.progress.seasonWin : 0);
+                w.Serialize((byte)(a != null && a.progress.seasonLevel == level && !a.seasonStarted ? 1 : 0));
             }
             w.Serialize((byte)0); // no event season
             s.Send(w);
@@ -138,6 +141,32 @@ namespace GameServer
             w.Serialize((byte)0);
             w.Serialize(0);
             w.Serialize(0);
+            w.Serialize(0); // event time
+            s.Send(w);
+        }
+
+        // The stand-in keeps the standings and scores the client reports (N/R_SEASON_MATCHEND), not
+        // per-player lines: the record replies carry no player rows and zero team totals, which the
+        // client's readers take as a team without recorded stats.
+        static void OnRecordMine(ClientSession s, PacketRead r)
+        {
+            if (!LoggedIn(s) || !s.account.seasonStarted) { Fail(s, PROTOCOL_TYPE.A_SEASON_RECORD_I); return; }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_RECORD_I);
+            w.Serialize((byte)0); // streak rows
+            w.Serialize((byte)0); // batter rows
+            w.Serialize((byte)0); // pitcher rows
+            for (int i = 0; i < 2 * (8 + 10); ++i) w.Serialize(0); // team batting and pitching totals
+            w.Serialize((byte)0); // best records
+            s.Send(w);
+        }
+
+        static void OnRecordAI(ClientSession s, PacketRead r)
+        {
+            if (!LoggedIn(s) || !s.account.seasonStarted) { Fail(s, PROTOCOL_TYPE.A_SEASON_RECORD_AI); return; }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_RECORD_AI);
+            w.Serialize((byte)1); // last part
+            w.Serialize((ushort)0);
+            w.Serialize((ushort)0);
             s.Send(w);
         }
 
@@ -157,11 +186,12 @@ namespace GameServer
             a.seasonNo++;
             a.seasonYear = year;
             a.seasonStandings.Clear();
+            a.seasonGames.Clear();
             ModeProgress p = a.progress;
             p.seasonLevel = level;
             p.seasonRound = 0;
             p.seasonWin = p.seasonLose = p.seasonDraw = 0;
-            p.seasonSeriesType = 1;
+            p.seasonSeriesType = 0; // SeasonSeries.PennantRace
             int[] best = a.Record("season");
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_START);
             w.Serialize((byte)0);
@@ -185,7 +215,8 @@ namespace GameServer
             s.Save();
         }
 
-        /// <summary>The round's pairings: the team against the next team in turn, the others against each other.</summary>
+        /// <summary>The client builds the schedule; the reply gives the results of the rounds played
+        /// (round, away, home, each team's wins, scores), in one last part.</summary>
         static void OnRound(ClientSession s, PacketRead r)
         {
             Account a = s.account;
@@ -193,37 +224,22 @@ namespace GameServer
             {
                 PacketWriter f = s.Packet(PROTOCOL_TYPE.A_SEASON_ROUND);
                 f.Serialize((byte)1);
+                f.Serialize((ushort)0);
                 s.Send(f);
                 return;
             }
-            bool last = a.progress.seasonRound >= ROUNDS;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_ROUND);
-            w.Serialize((byte)(last ? 1 : 0));
-            List<int> teams = Teams();
-            int me = MyTeamID(a);
-            teams.Remove(me);
-            List<int[]> pairs = new List<int[]>();
-            if (!last && teams.Count > 0)
+            w.Serialize((byte)1);
+            w.Serialize((ushort)a.seasonGames.Count);
+            foreach (int[] g in a.seasonGames)
             {
-                int round = a.progress.seasonRound;
-                int other = teams[round % teams.Count];
-                pairs.Add(round % 2 == 0 ? new[] { other, me } : new[] { me, other });
-                List<int> rest = teams.FindAll(t => t != other);
-                for (int i = 0; i + 1 < rest.Count; i += 2)
-                {
-                    pairs.Add(new[] { rest[i], rest[i + 1] });
-                }
-            }
-            w.Serialize((ushort)pairs.Count);
-            foreach (int[] p in pairs)
-            {
-                w.Serialize((byte)(a.progress.seasonRound + 1));
-                w.Serialize(p[0]);
-                w.Serialize(p[1]);
-                w.Serialize((short)Standing(a, p[0])[0]);
-                w.Serialize((short)Standing(a, p[1])[0]);
-                w.Serialize(0);
-                w.Serialize(0);
+                w.Serialize((byte)g[0]);
+                w.Serialize(g[1]);
+                w.Serialize(g[2]);
+                w.Serialize((short)Standing(a, g[1])[0]);
+                w.Serialize((short)Standing(a, g[2])[0]);
+                w.Serialize(g[3]);
+                w.Serialize(g[4]);
             }
             s.Send(w);
         }
@@ -269,6 +285,7 @@ namespace GameServer
             {
                 int home = FullID(g[0]), away = FullID(g[1]);
                 Apply(a, home, away, g[2], g[3]);
+                a.seasonGames.Add(new[] { a.progress.seasonRound + 1, away, home, g[3], g[2] });
                 if (home == me || away == me)
                 {
                     int mine = home == me ? g[2] : g[3], other = home == me ? g[3] : g[2];

@@ -24,6 +24,8 @@ namespace GameServer
             public int count;
             public int price;
             public int order;
+            /// <summary>ChargeTBL row of goods bought with real money (Directly): the in-app product.</summary>
+            public int chargeID;
         }
 
         /// <summary>What the stand-in's shop sells.</summary>
@@ -34,6 +36,7 @@ namespace GameServer
             new Goods { goodsID = 10003, category = GoodsCategory.Item, method = GoodsBuyMethod.Gold, itemID = ITEM_MILEAGE, count = 100, price = 2000, order = 1 },
             new Goods { goodsID = 10004, category = GoodsCategory.Item, method = GoodsBuyMethod.Diamond, itemID = ITEM_GOLD, count = 10000, price = 10, order = 2 },
             new Goods { goodsID = 10005, category = GoodsCategory.Mileage, method = GoodsBuyMethod.Mileage, itemID = 0, count = 1, price = 300, order = 1 },
+            new Goods { goodsID = 10006, category = GoodsCategory.Charge, method = GoodsBuyMethod.Directly, itemID = ITEM_CASH, count = 100, price = 0, order = 1, chargeID = 1 },
         };
 
         public static void Register(Server server)
@@ -44,6 +47,7 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_SHOP_USERCASE_LIST, (s, r) => SendEmptyList(s, PROTOCOL_TYPE.A_SHOP_USERCASE_LIST, false));
             server.On(PROTOCOL_TYPE.R_SHOP_COMEBACK_LIST, (s, r) => SendEmptyList(s, PROTOCOL_TYPE.A_SHOP_COMEBACK_LIST, true));
             server.On(PROTOCOL_TYPE.R_SHOP_MISSION_LIST, OnMissionList);
+            server.On(PROTOCOL_TYPE.N_SHOP_CHAIN_LIST, OnChainList);
             server.On(PROTOCOL_TYPE.R_SHOP_BUY, OnBuy);
             server.On(PROTOCOL_TYPE.R_IAP_INIT, OnIapInit);
             server.On(PROTOCOL_TYPE.R_IAP_VERIFY, OnIapVerify);
@@ -69,7 +73,7 @@ namespace GameServer
                 w.Serialize((byte)0); // sub category
                 w.Serialize((byte)g.method);
                 w.Serialize(g.itemID);
-                w.Serialize(0); // charge id
+                w.Serialize(g.chargeID);
                 for (int j = 0; j < GoodsManagerSlots; ++j)
                 {
                     bool used = j == 0;
@@ -120,6 +124,17 @@ namespace GameServer
             w.Serialize((byte)0); // packages
             w.Serialize((byte)0); // purchases
             w.Serialize(0);       // remain time
+            s.Send(w);
+        }
+
+        /// <summary>The stand-in sells no chain goods: an empty chain (no index, no timer).</summary>
+        static void OnChainList(ClientSession s, PacketRead r)
+        {
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.E_SHOP_CHAIN_LIST);
+            w.Serialize((byte)0);
+            w.Serialize((byte)0); // chain index
+            w.Serialize(0);       // timer
+            w.Serialize((byte)0); // goods
             s.Send(w);
         }
 
@@ -209,10 +224,19 @@ namespace GameServer
             }
             w.Serialize((byte)0);
             w.Serialize((int)Math.Min(int.MaxValue, s.account.mileage));
+            // The client hands (platform id, server response) to the store: the response is the
+            // transaction the store opens, as JSON (DraveLio.PurchaseData reads it).
+            long transactionID = System.Threading.Interlocked.Increment(ref s_Transaction);
             w.SerializeA(productID);
-            w.SerializeA(productID);
+            w.SerializeA(LitJson.JsonMapper.ToJson(new Dictionary<string, object>
+            {
+                { "resCode", 0 }, { "transactionId", transactionID }, { "productId", productID }, { "applicationId", "stand-in" },
+            }));
             s.Send(w);
         }
+
+        /// <summary>Id of the last purchase transaction opened (unique while the server runs).</summary>
+        static long s_Transaction = DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond;
 
         /// <summary>The billing stand-in never pays: no receipt verifies, the account is not credited.</summary>
         static void OnIapVerify(ClientSession s, PacketRead r)

@@ -440,7 +440,13 @@ namespace GameServer
         static void OnTrainingInfo(ClientSession s, PacketRead r)
         {
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TRAINING_INFO);
-            List<TrainingSlot> list = LoggedIn(s) ? s.account.trainings.FindAll(t => !t.staff) : new List<TrainingSlot>();
+            // One record for each open slot (numbered from 1, as the screen numbers them); a free
+            // slot goes as card 0, which the client keeps as an empty slot.
+            List<TrainingSlot> list = new List<TrainingSlot>();
+            for (byte no = 1; LoggedIn(s) && no <= s.account.trainingSlotCount; ++no)
+            {
+                list.Add(s.account.trainings.Find(t => !t.staff && t.slotNo == no) ?? new TrainingSlot { slotNo = no, end = DateTime.Now });
+            }
             w.Serialize((byte)list.Count);
             foreach (TrainingSlot t in list)
             {
@@ -462,7 +468,7 @@ namespace GameServer
             int trainerCount = r.ReadInt32();
             Account a = s.account;
             Card c = LoggedIn(s) ? a.FindCard(cardUID) : null;
-            if (c == null || slotNo >= a.trainingSlotCount || a.trainings.Exists(t => !t.staff && (t.slotNo == slotNo || t.cardUID == cardUID))
+            if (c == null || slotNo < 1 || slotNo > a.trainingSlotCount || a.trainings.Exists(t => !t.staff && (t.slotNo == slotNo || t.cardUID == cardUID))
                 || (trainerUID != 0 && a.ItemCount(trainerUID) < trainerCount))
             {
                 Fail(s, PROTOCOL_TYPE.A_TRAINING_START);
@@ -763,7 +769,7 @@ namespace GameServer
             Account a = s.account;
             long cost = TRAINING_SLOT_CASH * (a != null ? a.trainingSlotCount : 1);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TRAINING_SLOT_ADD);
-            bool ok = LoggedIn(s) && index == a.trainingSlotCount && a.trainingSlotCount < MAX_TRAINING_SLOTS && a.cash >= cost;
+            bool ok = LoggedIn(s) && index == a.trainingSlotCount + 1 && a.trainingSlotCount < MAX_TRAINING_SLOTS && a.cash >= cost;
             if (ok)
             {
                 a.cash -= cost;

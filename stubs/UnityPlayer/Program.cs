@@ -4,7 +4,8 @@
 //   click Type.Method   call that public method on the active component of class Type
 //                       (values after it are passed as the method's parameters)
 //   show Type           print the label texts under the active component of class Type
-//   type TEXT           set the text of the focused (else the first active) input field
+//   type TEXT           set the text of the focused input field (else the first of the last opened screen)
+//   tap                 tap the screen away from the widgets (the left button down for a frame)
 //   wait N              run N seconds of game frames
 //   scene               print the loaded scene and the active UI components
 //   quit                stop
@@ -192,6 +193,11 @@ namespace UnityPlayer
                     Host.Post(() => Click(arg));
                     Frame();
                     return true;
+                case "tap":
+                    // A tap on the screen away from the widgets (skips an intro or turn screen).
+                    Host.Post(Input.Tap);
+                    Frame();
+                    return true;
                 case "show":
                     ShowLabels(arg);
                     return true;
@@ -200,7 +206,7 @@ namespace UnityPlayer
                     Frame();
                     return true;
                 default:
-                    Console.WriteLine("commands: click Type.Method | type TEXT | show Type | wait N | scene | quit");
+                    Console.WriteLine("commands: click Type.Method | type TEXT | tap | show Type | wait N | scene | quit");
                     return true;
             }
         }
@@ -290,10 +296,12 @@ namespace UnityPlayer
         }
 
         /// <summary>The person types into the focused input field (UIInput.selection), or else the
-        /// first active one, as the on-screen keyboard would.</summary>
+        /// first one of the last opened screen (a popup's, over the screen behind it), as the on-screen keyboard would.</summary>
         static void TypeText(string text)
         {
-            UIInput input = UIInput.selection != null && UIInput.selection.isActiveAndEnabled ? UIInput.selection : Host.FindActive("UIInput") as UIInput;
+            List<UIInput> open = Host.ActiveBehaviours().OfType<UIInput>().ToList();
+            UIInput top = open.LastOrDefault();
+            UIInput input = UIInput.selection != null && UIInput.selection.isActiveAndEnabled ? UIInput.selection : open.FirstOrDefault(i => i.transform.parent == top.transform.parent);
             if (input == null)
             {
                 Console.WriteLine("type: no active input field");

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine.Internal;
 using Xunit;
 
 namespace Game.Tests
@@ -14,9 +15,37 @@ namespace Game.Tests
         /// <summary>The scenes the first login of this run went through (a new account).</summary>
         public static List<string> firstLogin;
 
-        /// <summary>Leaves the person in MainMenuScene, logged in: at the first call of the run the
-        /// game starts and logs in; later, the person goes back to the lobby with the back button.</summary>
+        /// <summary>Leaves the person in MainMenuScene, logged in. The first call of the run starts
+        /// the game and logs in; a test left on another screen (by an earlier failure) is put back
+        /// with the game's own lobby load.</summary>
         public static void Enter()
+        {
+            FirstLogin();
+            Person.ClearLog();
+            if (Person.Scene != "MainMenuScene" && Net.GServer.isLogin)
+            {
+                Host.Post(() => AppScene.Load(SceneType.MainMenuScene));
+                Person.WaitFor(() => Person.Scene == "MainMenuScene", 10);
+            }
+            Assert.True(Person.Scene == "MainMenuScene" && Net.GServer.isLogin, "not in the lobby: " + Person.Shown());
+        }
+
+        /// <summary>Home as a person goes: the quick menu's lobby button, or else the device's back
+        /// key (Escape on Android), a screen at a time.</summary>
+        public static void Home()
+        {
+            string from = Person.Scene;
+            for (int i = 0; i < 4 && Person.Scene != "MainMenuScene"; i++)
+            {
+                if (Person.Screen<QuickMenuUI>() != null) Person.Tap<QuickMenuUI>(nameof(QuickMenuUI.OnClickMainMenu));
+                else Host.Post(() => AppMaster.OnBack());
+                Person.Wait(1);
+            }
+            Assert.True(Person.Scene == "MainMenuScene", "no way back to the lobby from " + from + ": " + Person.Shown());
+        }
+
+        /// <summary>Starts the game and logs in once a run (a new account: team creation on the way).</summary>
+        public static List<string> FirstLogin()
         {
             Person.Start();
             if (firstLogin == null)
@@ -25,12 +54,7 @@ namespace Game.Tests
                 Login();
                 firstLogin.AddRange(Person.loaded);
             }
-            for (int i = 0; i < 3 && Person.Scene != "MainMenuScene" && Person.Screen<MainBottomUI>() != null; i++)
-            {
-                Person.Tap<MainBottomUI>(nameof(MainBottomUI.OnLeftClick));
-                Person.Wait(1);
-            }
-            Assert.True(Person.Scene == "MainMenuScene" && Net.GServer.isLogin, "not back in the lobby: " + Person.Shown());
+            return firstLogin;
         }
 
         static void Login()
@@ -55,11 +79,19 @@ namespace Game.Tests
             Settle();
         }
 
+        /// <summary>Opens the scene from the lobby and goes home again.</summary>
+        public static void OpenAndHome(string lobbyButton, string scene)
+        {
+            Open(lobbyButton, scene);
+            Home();
+        }
+
         /// <summary>Waits until no request waits for its answer (the waiting screen is gone).</summary>
         public static void Settle()
         {
             Person.Wait(2);
             Assert.True(Person.WaitFor(() => Person.Screen<WaitingUI>() == null, 10), "no answer: " + Person.Shown());
+            Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
         }
 
         /// <summary>The team creation steps as a new user takes them.</summary>

@@ -12,8 +12,7 @@ namespace Game.Tests
         [Fact]
         public void NewAccountCreatesItsTeamAndTheNextStartGoesToTheLobby()
         {
-            Lobby.Enter();
-            Assert.Contains("TeamCreateScene", Lobby.firstLogin);
+            Assert.Contains("TeamCreateScene", Lobby.FirstLogin());
             Assert.Equal(Lobby.TeamName, Singleton<UserBase>.Inst.TeamName);
 
             string again = Person.Run("wait 20;click LoginSceneUI.OnClick_EnterGame;wait 5;scene;quit");

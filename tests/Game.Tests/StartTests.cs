@@ -68,6 +68,16 @@ namespace Game.Tests
         /// <summary>The last errors and exceptions the engine logged (what the frames threw).</summary>
         static readonly System.Collections.Generic.List<string> faults = new System.Collections.Generic.List<string>();
 
+        static readonly System.Collections.Generic.List<string> thrown = new System.Collections.Generic.List<string>();
+
+        public static void ClearLog() { lock (faults) { faults.Clear(); thrown.Clear(); } }
+
+        /// <summary>What the frames threw since ClearLog (the first line of each).</summary>
+        public static string Thrown()
+        {
+            lock (faults) return string.Join(" | ", thrown.ConvertAll(t => t.Split('\n')[0] + (t.Split('\n').Length > 1 ? t.Split('\n')[1] : "")));
+        }
+
         /// <summary>The scenes loaded since the game started in this test run.</summary>
         public static readonly System.Collections.Generic.List<string> loaded = new System.Collections.Generic.List<string>();
 
@@ -79,6 +89,7 @@ namespace Game.Tests
             Application.logMessageReceived += (text, stack, type) =>
             {
                 if (type == LogType.Exception || type == LogType.Error) lock (faults) { faults.Add(text); if (faults.Count > 5) faults.RemoveAt(0); }
+                if (type == LogType.Exception) lock (faults) thrown.Add(text);
             };
             GameServer.ServerHost.EnsureRunning();
             SceneManager.sceneLoaded += (s, m) => loaded.Add(s.name);

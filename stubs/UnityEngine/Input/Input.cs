@@ -35,9 +35,13 @@ namespace UnityEngine
         public static bool GetKeyDown(string name) => false;
         public static bool GetKeyUp(KeyCode key) => false;
         public static bool GetKeyUp(string name) => false;
-        public static bool GetMouseButton(int button) => false;
-        public static bool GetMouseButtonDown(int button) => false;
-        public static bool GetMouseButtonUp(int button) => false;
+        // A tap on the screen away from the widgets (the player's typed "tap"): the left button goes
+        // down in the frame the tap is handled and up in the next.
+        static int s_TapFrame = -2;
+        public static void Tap() => s_TapFrame = Time.frameCount;
+        public static bool GetMouseButton(int button) => button == 0 && Time.frameCount == s_TapFrame;
+        public static bool GetMouseButtonDown(int button) => button == 0 && Time.frameCount == s_TapFrame;
+        public static bool GetMouseButtonUp(int button) => button == 0 && Time.frameCount == s_TapFrame + 1;
         public static bool GetButton(string buttonName) => false;
         public static bool GetButtonDown(string buttonName) => false;
         public static bool GetButtonUp(string buttonName) => false;

@@ -55,15 +55,34 @@ namespace UnityEngine.Internal
 
         static bool IsSerializableClass(Type t) =>
             t.IsClass && !t.IsAbstract && !typeof(Object).IsAssignableFrom(t) && t != typeof(string) && !t.IsArray && !t.IsGenericType &&
-            t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+            t.IsDefined(typeof(SerializableAttribute), false);
+
+        static bool IsSerializableStruct(Type t) =>
+            t.IsValueType && !t.IsPrimitive && !t.IsEnum && t.Assembly != typeof(Object).Assembly && t.IsDefined(typeof(SerializableAttribute), false);
 
         /// <summary>Fills each null serialized field of a new component as an empty prefab would.</summary>
         internal static void Fill(Component c)
         {
             List<Type> chain = s_Chain ??= new List<Type>();
             chain.Add(c.GetType());
-            try { FillFields(c, c.GetType(), c.m_GameObject, chain); }
+            try { FillFields(c, c.GetType(), c.m_GameObject, chain); NamedChildren(c); }
             finally { chain.RemoveAt(chain.Count - 1); }
+        }
+
+        /// <summary>Children that a script finds by name rather than through a field
+        /// (Find("Message"), FindChildComponentByName): a line "child NAME Component" of the layout
+        /// file gives the prefab's child of that name holding that component.</summary>
+        static void NamedChildren(Component c)
+        {
+            if (!HasMemberLines(c.GetType(), "child", out List<string> keys)) return;
+            foreach (string key in keys)
+            {
+                string name = key.Substring("child ".Length);
+                if (c.m_GameObject.m_Transform.Find(name) != null) continue;
+                GameObject g = Child(c.m_GameObject, name);
+                Type t = Host.FindType(Layout(c.GetType(), key));
+                if (t != null && typeof(Component).IsAssignableFrom(t) && t != typeof(Transform)) Host.AddComponent(g, t);
+            }
         }
 
         static void FillFields(object target, Type type, GameObject owner, List<Type> chain)
@@ -78,6 +97,14 @@ namespace UnityEngine.Internal
                     // leaves such an entry null; the prefab holds one in each place.
                     for (int i = 0; i < given.Length; i++)
                         if (given.GetValue(i) == null) given.SetValue(MakeValue(given.GetType().GetElementType(), f.Name + i, owner, chain), i);
+                    continue;
+                }
+                if (v != null && IsSerializableStruct(f.FieldType))
+                {
+                    // A [Serializable] struct (ItemUnitUX): the prefab filled its fields as a class's.
+                    chain.Add(f.FieldType);
+                    try { FillFields(v, f.FieldType, owner, chain); f.SetValue(target, v); } catch { }
+                    finally { chain.RemoveAt(chain.Count - 1); }
                     continue;
                 }
                 if (v != null) continue;
@@ -115,7 +142,8 @@ namespace UnityEngine.Internal
             if (IsSerializableClass(ft))
             {
                 object o;
-                try { o = Activator.CreateInstance(ft, true); } catch { return null; }
+                // Unity makes the entry without a constructor call when the class has no parameterless one.
+                try { o = ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(ft, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(ft); } catch { return null; }
                 chain.Add(ft);
                 try { FillFields(o, ft, owner, chain); }
                 finally { chain.RemoveAt(chain.Count - 1); }
@@ -191,7 +219,17 @@ namespace UnityEngine.Internal
         static Array MakeArray(Type et, string field, int n, GameObject owner, List<Type> chain)
         {
             Array a = Array.CreateInstance(et, n);
-            for (int i = 0; i < n; i++) a.SetValue(et.IsValueType ? Activator.CreateInstance(et) : MakeValue(et, field + i, owner, chain), i);
+            for (int i = 0; i < n; i++)
+            {
+                object v = et.IsValueType ? Activator.CreateInstance(et) : MakeValue(et, field + i, owner, chain);
+                if (IsSerializableStruct(et) && !chain.Contains(et))
+                {
+                    chain.Add(et);
+                    try { FillFields(v, et, Child(owner, field + i), chain); }
+                    finally { chain.RemoveAt(chain.Count - 1); }
+                }
+                a.SetValue(v, i);
+            }
             return a;
         }
 

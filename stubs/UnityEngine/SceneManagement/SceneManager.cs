@@ -124,6 +124,17 @@ namespace UnityEngine.SceneManagement
             int prevActive = s_ActiveHandle;
             s_ActiveHandle = handle;
             Time.LevelLoaded();
+            // The objects the scene file holds beside its script (lights, cameras, the ball) are listed in
+            // Resources/Scenes/<scene>.txt, one a line: name, then its component types, tab-separated.
+            string list = System.IO.Path.Combine(Resources.Folder, "Scenes", sceneName + ".txt");
+            if (System.IO.File.Exists(list))
+                foreach (string line in System.IO.File.ReadAllLines(list))
+                {
+                    string[] cells = line.Split('\t');
+                    if (cells[0].Length == 0 || cells[0][0] == '#') continue;
+                    GameObject go = new GameObject(cells[0]);
+                    for (int i = 1; i < cells.Length; i++) { Type c = Host.FindType(cells[i]); if (c != null) go.AddComponent(c); }
+                }
             GameObject root = new GameObject(sceneName) { m_AutoComponents = true };
             root.AddComponent(type);
             if (mode == LoadSceneMode.Additive) s_ActiveHandle = prevActive == 0 ? handle : prevActive;
