@@ -97,7 +97,7 @@ public class SeasonManager : Singleton<SeasonManager>
 	/// </summary>
 	public void RegLoad()
 	{
-		playRoster = PlayerPrefs.GetInt("SEASON_PLAY_ROSTER", 0);
+		playRoster = PlayerPrefs.GetInt("SEASON_PLAY_ROSTER", Roster.defRosterNo);
 		playType = (Match.PlayType)PlayerPrefs.GetInt("SEASON_PLAY_TYPE", (int)Match.PlayType.Play);
 		playStyle = (Match.PlayStyle)PlayerPrefs.GetInt("SEASON_PLAY_STYLE", 0);
 		playQuick = PlayerPrefs.GetInt("SEASON_PLAY_QUICK", 0) == 1;
@@ -281,11 +281,22 @@ public class SeasonManager : Singleton<SeasonManager>
 	}
 
 	/// <summary>
-	/// The round is being played: the user's match is marked as playing on the season info.
+	/// The round's user match is up (the main screen applies it on entering); the match itself is
+	/// marked as playing when the server starts it (SeasonScene.OnMatchStart), so a match not yet
+	/// begun stays waiting and opens the play selection.
 	/// </summary>
 	public void ApplyMatchStart()
 	{
-		seasonInfo.OnMatchStatus(SeasonMatchStatus.Playing);
+		// The two teams of the user's match, as the play scene and the start request read them.
+		MatchPlay play = GetUserMatchPlay();
+		if (play != null)
+		{
+			bool userHome = IsUserTeam(play.homeTeamID);
+			matchDataMgr.Initialize();
+			matchDataMgr.SetPlayRoster(playRoster);
+			TeamFactory.BuildSeasonMyTeam(matchDataMgr, userHome ? FieldType.Home : FieldType.Away, userHome ? play.homeTeamID : play.awayTeamID, 0, true);
+			TeamFactory.BuildSeasonAITeam(matchDataMgr, userHome ? FieldType.Away : FieldType.Home, userHome ? play.awayTeamID : play.homeTeamID, 0, seasonLevel, Season.Utility.GetSeasonDifficultEnchant(seasonLevel), false);
+		}
 		status = SeasonStatus.MatchStart;
 		if (0 < autoPlayCount) --autoPlayCount;
 	}

@@ -108,6 +108,7 @@ public class SeasonScene : MonoBehaviour, IScene
 	/// </summary>
 	public void OnMatchStart()
 	{
+		seasonMgr.seasonInfo.OnMatchStatus(SeasonMatchStatus.Playing);
 		Singleton<AppScene>.Inst.ChangeSubSceneType((int)SeasonSubScene.Type.SeasonMain);
 		GameData.OnMatchMode(Match.GameMode.Season);
 		AppScene.Load(SceneType.GamePlayScene, false);

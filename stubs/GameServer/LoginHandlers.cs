@@ -148,7 +148,28 @@ namespace GameServer
                     }
                 }
             }
+            if (check == 0)
+            {
+                AddDefaultPlayers(a, teamNo);
+            }
             FinishTeamCreate(s, check, teamNo, name, 0);
+        }
+
+        /// <summary>The team's default players (TeamCreatePlayerDefaultTBL, DH lineup) that the
+        /// account does not hold yet.</summary>
+        static void AddDefaultPlayers(Account a, int teamNo)
+        {
+            foreach (string[] row in Tables.Rows("TeamCreatePlayerDefaultTBL"))
+            {
+                int playerID = int.Parse(row[1]);
+                if (int.Parse(row[0]) != teamNo || a.cards.Exists(c => c.playerID == playerID))
+                {
+                    continue;
+                }
+                Card card = a.AddCard(playerID);
+                card.position = int.Parse(row[2]);
+                card.slot = int.Parse(row[3]);
+            }
         }
 
         static void OnTeamCreate2(ClientSession s, PacketRead r)
@@ -163,18 +184,8 @@ namespace GameServer
             byte check = a == null ? (byte)4 : a.teamCreated ? (byte)3 : CheckName(s, name);
             if (check == 0)
             {
-                // The team's default players (TeamCreatePlayerDefaultTBL, DH lineup); the chosen
-                // batter and pitcher join them unless they are among them already.
-                foreach (string[] row in Tables.Rows("TeamCreatePlayerDefaultTBL"))
-                {
-                    if (int.Parse(row[0]) != teamNo)
-                    {
-                        continue;
-                    }
-                    Card card = a.AddCard(int.Parse(row[1]));
-                    card.position = int.Parse(row[2]);
-                    card.slot = int.Parse(row[3]);
-                }
+                // The chosen batter and pitcher join the team's default players.
+                AddDefaultPlayers(a, teamNo);
                 if (batterID > 0 && !a.cards.Exists(c => c.playerID == batterID))
                 {
                     a.AddCard(batterID).position = Reply.POS_DH;
