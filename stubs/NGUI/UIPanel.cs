@@ -230,7 +230,10 @@ public class UIPanel : UIRect
 		get
 		{
 			Transform t = cachedTransform.parent;
-			return t != null ? NGUITools.FindInParents<UIPanel>(t) : null;
+			if (t == null) return null;
+			// The UI root prefab holds the root panel; a root made from a prefab blank supplies it.
+			UIPanel p = NGUITools.FindInParents<UIPanel>(t);
+			return p != null ? p : t.root.GetComponent<UIPanel>();
 		}
 	}
 

@@ -121,9 +121,10 @@ namespace UnityEngine.Internal
             if (ft == typeof(string)) return "";
             if (ft.IsArray) return Array.CreateInstance(ft.GetElementType(), 0);
             if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(ft);
-            if (chain.Count > MaxDepth || chain.Contains(ft)) return null;
+            // A GameObject or Transform field is a plain child: nothing below it is filled.
             if (ft == typeof(GameObject)) return Child(owner, fieldName);
             if (ft == typeof(Transform)) return Child(owner, fieldName).m_Transform;
+            if (chain.Count > MaxDepth || chain.Contains(ft)) return null;
             if (typeof(Component).IsAssignableFrom(ft))
             {
                 if (!Host.CanAutoAdd(ft)) return null;
