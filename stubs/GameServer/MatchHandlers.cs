@@ -10,6 +10,7 @@ namespace GameServer
     public static class MatchHandlers
     {
         const int HOMERUN_TICKETS_A_DAY = 5;
+        const int VERSUS_TICKETS_MAX = 5;
 
         public static void Register(Server server)
         {
@@ -19,6 +20,7 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.N_HOMERUNMODE_DATA, (s, r) => { });
             server.On(PROTOCOL_TYPE.R_VERSUS_JOIN, OnVersusJoin);
             server.On(PROTOCOL_TYPE.R_VERSUS_CANCEL, OnVersusCancel);
+            server.On(PROTOCOL_TYPE.R_VERSUS_TICKET, OnVersusTicket);
         }
 
         /// <summary>Records a finished match of a mode: win/loss/draw, streaks and the daily missions.</summary>
@@ -92,6 +94,18 @@ namespace GameServer
             RefillTickets(s.account);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_HOMERUNMODE_TICKET);
             w.Serialize(s.account.homerunTicket);
+            s.Send(w);
+        }
+
+        /// <summary>The versus ticket limit and the count the client holds, capped at the limit.</summary>
+        static void OnVersusTicket(ClientSession s, PacketRead r)
+        {
+            int current = r.ReadInt32();
+            if (!LoggedIn(s)) return;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_VERSUS_TICKET);
+            w.Serialize((byte)0);
+            w.Serialize(VERSUS_TICKETS_MAX);
+            w.Serialize(Math.Min(Math.Max(current, 0), VERSUS_TICKETS_MAX));
             s.Send(w);
         }
 
