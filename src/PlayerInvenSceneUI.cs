@@ -1,18 +1,32 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Player inventory screen: how many cards are kept out of the roster.
+/// Player inventory screen: the cards kept out of the roster (count against the inventory size),
+/// the cards picked, and the lock, release and extend buttons.
 /// </summary>
 public class PlayerInvenSceneUI : UIBase
 {
 	[SerializeField] UILabel label_Count = null;
 
 	public List<PlayerBase> players { get; private set; }
+	public List<int> selected { get; private set; }
 
-	public void Apply(List<PlayerBase> list)
+	public dgOnUIEventArg1 onClickCard;
+	public Action onClickLock;
+	public Action onClickRelease;
+	public Action onClickExtend;
+
+	public void Apply(List<PlayerBase> list, int invenCount, List<int> picked)
 	{
 		players = (list != null) ? list : new List<PlayerBase>();
-		UIUtil.SetLabel(label_Count, players.Count.ToString());
+		selected = picked;
+		UIUtil.SetLabel(label_Count, string.Format("{0}/{1}", players.Count, invenCount));
 	}
+
+	public void OnClickCard(int uID) { if (null != onClickCard) onClickCard(uID); }
+	public void OnClickLock() { if (null != onClickLock) onClickLock(); }
+	public void OnClickRelease() { if (null != onClickRelease) onClickRelease(); }
+	public void OnClickExtend() { if (null != onClickExtend) onClickExtend(); }
 }

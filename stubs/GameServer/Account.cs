@@ -21,8 +21,8 @@ namespace GameServer
         public int position = -1;
         /// <summary>Index in the lineup (batting order or pitching slot), -1 when not set.</summary>
         public int slot = -1;
-        /// <summary>The card's enchant value (the client's "playerpos" byte of E_LOAD_CARDINFO).</summary>
-        public byte enchant;
+        /// <summary>The card's enchant value (the client's "playerpos" byte of E_LOAD_CARDINFO); a new card is +1.</summary>
+        public byte enchant = 1;
         public byte breakValue;
         public int breakPoint;
         public int exp;

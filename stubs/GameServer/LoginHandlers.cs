@@ -155,8 +155,8 @@ namespace GameServer
             FinishTeamCreate(s, check, teamNo, name, 0);
         }
 
-        /// <summary>The team's default players (TeamCreatePlayerDefaultTBL, DH lineup) that the
-        /// account does not hold yet.</summary>
+        /// <summary>The team's default players (TeamCreatePlayerDefaultTBL, DH lineup: 14 batters,
+        /// 11 pitchers) that the account does not hold yet; the table's order is 1-based.</summary>
         static void AddDefaultPlayers(Account a, int teamNo)
         {
             foreach (string[] row in Tables.Rows("TeamCreatePlayerDefaultTBL"))
@@ -168,8 +168,20 @@ namespace GameServer
                 }
                 Card card = a.AddCard(playerID);
                 card.position = int.Parse(row[2]);
-                card.slot = int.Parse(row[3]);
+                card.slot = int.Parse(row[3]) - 1;
+                card.enchant = (byte)CreateEnchant(0);
             }
+        }
+
+        /// <summary>TeamCreatePlayerEnchantTBL: column 0 the enchant of a new team's players, 1 that
+        /// of the batter and pitcher picked at creation.</summary>
+        static int CreateEnchant(int column)
+        {
+            foreach (string[] row in Tables.Rows("TeamCreatePlayerEnchantTBL"))
+            {
+                return int.Parse(row[column]);
+            }
+            return 0;
         }
 
         static void OnTeamCreate2(ClientSession s, PacketRead r)
@@ -193,6 +205,10 @@ namespace GameServer
                 if (pitcherID > 0 && !a.cards.Exists(c => c.playerID == pitcherID))
                 {
                     a.AddCard(pitcherID).position = Reply.POS_SP;
+                }
+                foreach (Card c in a.cards.FindAll(c => c.playerID == batterID || c.playerID == pitcherID))
+                {
+                    c.enchant = (byte)CreateEnchant(1);
                 }
                 a.tutorialCompleteCount = tutorial;
             }

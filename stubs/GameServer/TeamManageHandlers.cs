@@ -85,7 +85,10 @@ namespace GameServer
             s.Save();
         }
 
-        /// <summary>Two lineup cards trade places (position and order).</summary>
+        /// <summary>Two lineup cards trade places (position and order), or for the position swap
+        /// only their fielding positions (each keeps its batting order). The reply gives each card
+        /// the place the other one takes: the client puts dest where src's fields say and src where
+        /// dest's fields say.</summary>
         static void OnSwapLineup(ClientSession s, PacketRead r, PROTOCOL_TYPE answer)
         {
             byte rosterNo = r.ReadByte();
@@ -96,25 +99,29 @@ namespace GameServer
             byte dh = r.ReadByte();
             Card dest = LoggedIn(s) ? s.account.FindCard(destUID) : null;
             Card src = LoggedIn(s) ? s.account.FindCard(srcUID) : null;
-            if (dest == null || src == null)
+            if (dest == null || src == null || dest.position < 0 || src.position < 0)
             {
                 Fail(s, answer);
                 return;
             }
+            bool positionOnly = answer == PROTOCOL_TYPE.A_TEAMCARD_SWAPLINEUP_POSITION;
             int p = dest.position, i = dest.slot;
             dest.position = src.position;
-            dest.slot = src.slot;
             src.position = p;
-            src.slot = i;
+            if (!positionOnly)
+            {
+                dest.slot = src.slot;
+                src.slot = i;
+            }
             PacketWriter w = s.Packet(answer);
             w.Serialize((byte)0);
             w.Serialize(rosterNo);
             w.Serialize(dest.uniqueID);
-            w.Serialize((byte)dest.position);
-            w.Serialize((byte)Math.Max(0, dest.slot));
-            w.Serialize(src.uniqueID);
-            w.Serialize((byte)src.position);
+            w.Serialize((byte)src.position);        // where src goes
             w.Serialize((byte)Math.Max(0, src.slot));
+            w.Serialize(src.uniqueID);
+            w.Serialize((byte)dest.position);       // where dest goes
+            w.Serialize((byte)Math.Max(0, dest.slot));
             w.Serialize(dh);
             s.Send(w);
             s.Save();
@@ -194,26 +201,29 @@ namespace GameServer
             s.Save();
         }
 
-        /// <summary>Enchant: the material card is used up, the cost in points paid; success grows
-        /// the enchant by one, failure adds enchant points (and keeps the material when protected).</summary>
+        /// <summary>Enchant: a second card of the same player is used up, the cost of
+        /// ManageEnchantPerTBL (the player's kind, the target's enchant) paid in points. The chance
+        /// is the table's for the material's enchant plus the points built up by earlier failures (1e8 is
+        /// sure); a perfect item makes it sure. A failure adds half the chance to the built-up
+        /// points and, unless protected (paid in cash), puts the target back to +1.</summary>
         static void OnEnchant(ClientSession s, PacketRead r)
         {
             int destUID = r.ReadInt32();
             int srcUID = r.ReadInt32();
-            int protectUID = r.ReadInt32();
-            byte protect = r.ReadByte();
+            int itemUID = r.ReadInt32();
+            bool protect = r.ReadByte() != 0;
             int protectCost = r.ReadInt32();
             Account a = s.account;
             Card dest = LoggedIn(s) ? a.FindCard(destUID) : null;
             Card src = LoggedIn(s) ? a.FindCard(srcUID) : null;
-            if (dest == null || src == null || dest == src || src.locked || dest.enchant >= 10)
+            string[] per = dest == null ? null : EnchantPer(dest);
+            if (dest == null || src == null || dest == src || src.playerID != dest.playerID || src.locked || dest.enchant >= 10 || per == null)
             {
                 Fail(s, PROTOCOL_TYPE.A_TEAMCARD_ENCHANT);
                 return;
             }
-            long cost = 1000L * (dest.enchant + 1);
-            bool protecting = protect != 0 && protectUID != 0;
-            if (protecting && a.ItemCount(protectUID) < Math.Max(1, protectCost))
+            long cost = long.Parse(per[2]);
+            if (protect && a.cash < protectCost)
             {
                 Fail(s, PROTOCOL_TYPE.A_TEAMCARD_ENCHANT, 2);
                 return;
@@ -223,13 +233,13 @@ namespace GameServer
                 Fail(s, PROTOCOL_TYPE.A_TEAMCARD_ENCHANT, 3);
                 return;
             }
-            int rate = Math.Max(10, 100 - 9 * dest.enchant) + dest.enchantPoint / 2;
-            bool success = random.Next(100) < rate;
-            if (protecting)
+            if (protect)
             {
-                a.UseItem(protectUID, Math.Max(1, protectCost));
+                a.cash -= protectCost;
             }
-            bool srcUsed = success || !protecting;
+            bool perfect = itemUID != 0 && a.UseItem(itemUID, 1);
+            long chance = long.Parse(per[2 + Math.Clamp((int)src.enchant, 1, 10)]);
+            bool success = perfect || random.Next(100000000) < chance + dest.enchantPoint;
             if (success)
             {
                 dest.enchant++;
@@ -237,29 +247,42 @@ namespace GameServer
             }
             else
             {
-                dest.enchantPoint = Math.Min(100, dest.enchantPoint + 10);
+                dest.enchantPoint = (int)Math.Min(100000000L, dest.enchantPoint + chance / 2);
+                if (!protect)
+                {
+                    dest.enchant = 1;
+                }
             }
-            if (srcUsed)
+            a.cards.Remove(src);
+            if (src.position >= 0 && dest.position < 0)
             {
-                a.cards.Remove(src);
+                dest.position = src.position; // the target takes the material's lineup place
+                dest.slot = src.slot;
             }
             dest.price = CardPrice(dest.enchant, dest.breakValue);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_ENCHANT);
             w.Serialize((byte)0);
             w.Serialize((byte)(success ? 1 : 0));
-            w.Serialize((byte)(success ? 0 : 1)); // enchant points kept on failure
+            w.Serialize((byte)(protect ? 1 : 0)); // a failure keeps the enchant
             w.Serialize(dest.uniqueID);
             w.Serialize(dest.enchant);
             w.Serialize(src.uniqueID);
-            w.Serialize((byte)(srcUsed ? 1 : 0));
-            w.Serialize(protecting ? protectUID : 0);
-            w.Serialize(protecting ? a.ItemCount(protectUID) : 0);
+            w.Serialize((byte)1);                  // materials used
+            w.Serialize(perfect ? itemUID : 0);
+            w.Serialize(perfect ? a.ItemCount(itemUID) : 0);
             w.Serialize(a.point);
             w.Serialize(a.cash);
             w.Serialize(dest.price);
             w.Serialize(dest.enchantPoint);
             s.Send(w);
             s.Save();
+        }
+
+        /// <summary>The ManageEnchantPerTBL row of the card's player kind and enchant.</summary>
+        static string[] EnchantPer(Card c)
+        {
+            string[] player = Tables.Rows("PlayerTBL").Find(x => x[0] == c.playerID.ToString());
+            return player == null ? null : Tables.Rows("ManageEnchantPerTBL").Find(x => x[0] == player[5] && x[1] == c.enchant.ToString());
         }
 
         static void OnEnchantCardPrice(ClientSession s, PacketRead r)
@@ -313,7 +336,7 @@ namespace GameServer
                 a.cards.Remove(c);
                 w.Serialize(c.uniqueID);
             }
-            w.Serialize(a.cash);
+            w.Serialize(a.point); // the client applies it as the points left
             s.Send(w);
             s.Save();
         }
@@ -658,8 +681,10 @@ namespace GameServer
         {
             byte count = r.ReadByte();
             Account a = s.account;
-            long cost = INVEN_EXTEND_CASH * Math.Max(1, count / 5);
-            if (!LoggedIn(s) || count == 0 || a.cardInvenCount + count > 255 || a.cash < cost)
+            // ManageInventoryTBL (type 1, players): the step from the present size, its cash cost.
+            string[] step = LoggedIn(s) ? Tables.Rows("ManageInventoryTBL").Find(x => x[0] == "1" && x[1] == a.cardInvenCount.ToString()) : null;
+            long cost = step != null ? long.Parse(step[3]) : 0;
+            if (step == null || count != int.Parse(step[2]) || a.cardInvenCount + count > 255 || a.cash < cost)
             {
                 Fail(s, PROTOCOL_TYPE.A_PLAYER_INVENTORY_EXTEND);
                 return;

@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Reflection;
 using Xunit;
 
 namespace Game.Tests
@@ -12,8 +14,68 @@ namespace Game.Tests
         public void LoginPushesFillTheRoster()
         {
             Lobby.Enter();
-            // A team takes the field with nine batters and a pitcher from its roster.
-            Assert.True(Singleton<CardManager>.Inst.GetRosterPlayers().Count >= 10, "roster: " + Singleton<CardManager>.Inst.GetRosterPlayers().Count);
+            // A new team's roster is full as a match builds it (PlayerBase[25]): 14 batters, the
+            // batting order 0-8 then the bench 9-13, and 11 pitchers, starters 0-4, bullpen 5-9, closer 10.
+            var batters = Singleton<RosterManager>.Inst.GetLineupBatters(Roster.defRosterNo);
+            var pitchers = Singleton<RosterManager>.Inst.GetLineupPitchers(Roster.defRosterNo);
+            Assert.Equal(Enumerable.Range(0, 14), batters.Select(p => p.batterIndex));
+            Assert.Equal(Enumerable.Range(0, 11), pitchers.Select(p => p.pitcherIndex));
+            Assert.All(batters.Skip(9), p => Assert.Equal(PlayerPosition.Max, p.batterPosition));
+            Assert.Equal(PlayerPosition.CP, pitchers[10].pitcherPosition);
+            Assert.Equal(25, Singleton<CardManager>.Inst.GetRosterPlayers(Roster.defRosterNo).Count);
+        }
+
+        [Fact]
+        public void LineupSwapIsSavedByTheServer()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
+            Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), TeamManageSubScene.Type.Roster_A);
+            Lobby.Settle();
+            // The pitcher page: the first starter and the first reliever trade places.
+            PlayerBase starter = Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 0);
+            PlayerBase reliever = Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 5);
+            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), starter.uniqueID);
+            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), reliever.uniqueID);
+            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickPlayerChange));
+            Lobby.Settle();
+            Assert.Equal(5, starter.pitcherIndex);
+            Assert.Equal(0, reliever.pitcherIndex);
+            Assert.Same(reliever, Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 0));
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void EnchantUsesUpASecondCardOfThePlayer()
+        {
+            Lobby.Enter();
+            PlayerBase target = Singleton<RosterManager>.Inst.GetLineupBatterByIndex(Roster.defRosterNo, 9);
+            int enchant = target.playerEnchant;
+            // A second card of that player comes by mail, as a shop player pack sends it, and is taken.
+            var server = (GameServer.Server)typeof(GameServer.ServerHost).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            GameServer.MailHandlers.Send(server.store.all.First(a => a.teamName == Lobby.TeamName), GameServer.ShopHandlers.MAIL_SHOP, target.playerID, 1, "");
+            Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
+            FieldInfo mail = typeof(MailListItem).GetField("maildata", BindingFlags.NonPublic | BindingFlags.Instance);
+            MailListItem item = UnityEngine.Internal.Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nItemUID == target.playerID);
+            UnityEngine.Internal.Host.Post(() => item.OnReceive());   // its take button
+            Lobby.Settle();
+            PlayerBase material = Singleton<CardManager>.Inst.GetPlayers().Find(p => p.playerID == target.playerID && p != target);
+            Assert.True(material != null, Person.Shown() + " cards " + Singleton<CardManager>.Inst.GetPlayers().Count);
+            Lobby.Home();
+
+            Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
+            Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), TeamManageSubScene.Type.PlayerEnchant);
+            Lobby.Settle();
+            Person.Tap<PlayerEnchantMaterialListUI>(nameof(PlayerEnchantMaterialListUI.OnClickCard), target.uniqueID);
+            Lobby.Settle();
+            Person.Tap<PlayerEnchantMaterialListUI>(nameof(PlayerEnchantMaterialListUI.OnClickCard), material.uniqueID);
+            long gold = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT);
+            Person.Tap<PlayerEnchantInfoUI>(nameof(PlayerEnchantInfoUI.OnClick_Enchant));
+            Lobby.Settle();
+            // The material is used up and the cost paid; the target grew a step or (a failure at +1) stays.
+            Assert.Null(Singleton<CardManager>.Inst.FindCard(material.uniqueID));
+            Assert.True(Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT) < gold);
+            Assert.Contains(target.playerEnchant, new[] { enchant + 1, 1 });
+            Lobby.Home();
         }
 
         [Theory]

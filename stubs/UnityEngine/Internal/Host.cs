@@ -172,7 +172,7 @@ namespace UnityEngine.Internal
             if (c is MonoBehaviour mb)
             {
                 s_Behaviours.Add(mb);
-                if (g.LiveInScene) AwakeAndEnable(mb);
+                if (g.LiveInScene) Prefabs.Apart(() => AwakeAndEnable(mb));
             }
             return c;
         }

@@ -64,10 +64,16 @@ namespace UnityEngine.Internal
         internal static void Fill(Component c)
         {
             List<Type> chain = s_Chain ??= new List<Type>();
-            chain.Add(c.GetType());
+            // A component made for a field is already on the chain (MakeValue): counted once.
+            bool own = chain.Count == 0 || chain[chain.Count - 1] != c.GetType();
+            if (own) chain.Add(c.GetType());
             try { FillFields(c, c.GetType(), c.m_GameObject, chain); NamedChildren(c); }
-            finally { chain.RemoveAt(chain.Count - 1); }
+            finally { if (own) chain.RemoveAt(chain.Count - 1); }
         }
+
+        /// <summary>Runs the life-cycle calls of a component made while filling another's fields
+        /// apart from that fill: a prefab its Awake loads is filled from its own top.</summary>
+        internal static void Apart(Action a) { List<Type> outer = s_Chain; s_Chain = null; try { a(); } finally { s_Chain = outer; } }
 
         /// <summary>Children that a script finds by name rather than through a field
         /// (Find("Message"), FindChildComponentByName): a line "child NAME Component" of the layout
