@@ -4,13 +4,15 @@ using UnityEngine;
 using Club;
 
 /// <summary>
-/// The club mission page of the mission screen: daily and weekly club missions with their
-/// rewards; a cleared mission's reward is taken one by one or all at once.
+/// The club mission page of the mission screen: the daily or weekly club missions (one item each,
+/// with its progress and reward) and how many are cleared; a cleared mission's reward is taken one
+/// by one or all at once.
 /// </summary>
 public class ClubMissionUI : UIBase
 {
     [SerializeField] UILabel label_DailyCount;
     [SerializeField] UILabel label_WeeklyCount;
+    [SerializeField] Unit.ScrollViewUI unit_ScrollView;
 
     public Action<List<int>> onClickReward_Daily { get; set; }
     public Action<List<int>> onClickReward_Weekly { get; set; }
@@ -26,6 +28,29 @@ public class ClubMissionUI : UIBase
         if (mission == null) return;
         UIUtil.SetLabel(label_DailyCount, CountCleared(mission.GetMissionList(Club.Mission.ClubMissionType.Daily)).ToString());
         UIUtil.SetLabel(label_WeeklyCount, CountCleared(mission.GetMissionList(Club.Mission.ClubMissionType.Weekly)).ToString());
+        if (unit_ScrollView == null) return;
+        unit_ScrollView.RemoveAll();
+        List<IMission> lst = mission.GetMissionList(curType);
+        if (lst != null)
+        {
+            foreach (IMission m in lst)
+            {
+                ClubMissionItem item = unit_ScrollView.AddItem<ClubMissionItem>();
+                if (item == null) continue;
+                if (m is Club.MissionDailyData daily) item.Apply(daily);
+                else if (m is Club.MissionWeeklyData weekly) item.Apply(weekly);
+                item.onClickRecieve = OnClickItemReward;
+                item.onClickMove = onClickMove;
+            }
+        }
+        unit_ScrollView.Reposition();
+    }
+
+    void OnClickItemReward(int uID)
+    {
+        List<int> one = new List<int>() { uID };
+        if (curType == Club.Mission.ClubMissionType.Daily) { if (onClickReward_Daily != null) onClickReward_Daily(one); }
+        else if (onClickReward_Weekly != null) onClickReward_Weekly(one);
     }
 
     static int CountCleared(List<IMission> lst)

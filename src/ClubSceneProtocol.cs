@@ -66,8 +66,12 @@ public class ClubSceneProtocol : IProtocol
             case PROTOCOL_TYPE.A_CLUB_QUIT: OnRecv_A_CLUB_QUIT(reader); break;
             case PROTOCOL_TYPE.E_CLUB_EXPELLED: OnRecv_E_CLUB_EXPELLED(reader); break;
             case PROTOCOL_TYPE.A_CLUB_SEARCH: { GProtocol.SearchResultInfo info; Report("search", GProtocol.OnRecv_A_CLUB_SEARCH(reader, out info)); if (null != info && null != scene && null != scene.sceneMgr) (scene.sceneMgr.currentObject as ClubSearchScene)?.OnSearchResult(info.lstSearch); } break;
-            case PROTOCOL_TYPE.A_CLUB_MYCLUB_INFO: OnRecv_MainInfo("myclub", GProtocol.OnRecv_A_CLUB_MYCLUB_INFO(reader)); break;
-            case PROTOCOL_TYPE.A_CLUB_MEMBER_SYNC: OnRecv_MainInfo("member sync", GProtocol.OnRecv_A_CLUB_MEMBER_SYNC(reader)); break;
+            case PROTOCOL_TYPE.A_CLUB_MYCLUB_INFO: OnRecv_MainInfo("myclub", GProtocol.OnRecv_A_CLUB_MYCLUB_INFO(reader), 1); break;
+            case PROTOCOL_TYPE.A_CLUB_MEMBER_SYNC: OnRecv_MainInfo("member sync", GProtocol.OnRecv_A_CLUB_MEMBER_SYNC(reader), 0); break;
+            case PROTOCOL_TYPE.A_CLUB_MEMBER_LIST: OnRecv_A_CLUB_MEMBER_LIST(reader); break;
+            case PROTOCOL_TYPE.A_CLUB_MONEY_DONATE: OnRecv_A_CLUB_MONEY_DONATE(reader); break;
+            case PROTOCOL_TYPE.A_CLUB_OCCUPY_INFO: OnRecv_A_CLUB_OCCUPY_INFO(reader); break;
+            case PROTOCOL_TYPE.A_CLUB_BUFF_INFO: Report("buff info", GProtocol.OnRecv_A_CLUB_BUFF_INFO(reader)); ClubBuffBoxUI.Refresh(); break;
             case PROTOCOL_TYPE.A_CLUB_MEMBER_INFO: { GProtocol.MemberWeeklyInfos infos = null; Report("member info", GProtocol.OnRecv_A_CLUB_MEMBER_INFO(reader, ref infos)); } break;
             case PROTOCOL_TYPE.A_CLUB_JOIN_SEND_INFO: { GProtocol.SearchResultInfo info; Report("join send info", GProtocol.OnRecv_A_CLUB_JOIN_SEND_INFO(reader, out info)); } break;
             case PROTOCOL_TYPE.A_CLUB_JOIN_RECV_INFO: { byte pageNO; Report("join recv info", GProtocol.OnRecv_A_CLUB_JOIN_RECV_INFO(reader, out pageNO)); } break;
@@ -88,11 +92,11 @@ public class ClubSceneProtocol : IProtocol
         switch (pType)
         {
             case PROTOCOL_TYPE_CX.A_CLUB_USERJOIN: OnRecv_A_CLUB_USERJOIN(reader); break;
-            case PROTOCOL_TYPE_CX.A_CLUB_COMMUNITY_INFO: OnRecv_MainInfo("community", GProtocol.OnRecv_A_CLUB_COMMUNITY_INFO(reader)); break;
+            case PROTOCOL_TYPE_CX.A_CLUB_COMMUNITY_INFO: OnRecv_MainInfo("community", GProtocol.OnRecv_A_CLUB_COMMUNITY_INFO(reader), 2); break;
             case PROTOCOL_TYPE_CX.A_CLUB_REGIST_NOTICE: Report("notice", GProtocol.OnRecv_A_CLUB_REGIST_NOTICE(reader)); break;
             case PROTOCOL_TYPE_CX.E_CLUB_NOTICE: Report("notice", GProtocol.OnRecv_E_CLUB_NOTICE(reader)); break;
             case PROTOCOL_TYPE_CX.A_CLUB_CHAT: Report("chat", GProtocol.OnRecv_A_CLUB_CHAT(reader)); break;
-            case PROTOCOL_TYPE_CX.E_CLUB_CHAT: Report("chat", GProtocol.OnRecv_E_CLUB_CHAT(reader)); break;
+            case PROTOCOL_TYPE_CX.E_CLUB_CHAT: GProtocol.OnRecv_E_CLUB_CHAT(reader); ClubInterface.OnUpdateLiveTalk(); break;
             case PROTOCOL_TYPE_CX.A_CLUB_NEWSFEED_INFO: Report("newsfeed", GProtocol.OnRecv_A_CLUB_NEWSFEED_INFO(reader)); break;
             case PROTOCOL_TYPE_CX.A_CLUB_ONLINE_MEMBER: Report("online member", GProtocol.OnRecv_A_CLUB_ONLINE_MEMBER(reader)); break;
             case PROTOCOL_TYPE_CX.E_CLUB_NEW_MEMBERJOIN: Report("new member", GProtocol.OnRecv_E_CLUB_NEW_MEMBERJOIN(reader)); break;
@@ -110,14 +114,150 @@ public class ClubSceneProtocol : IProtocol
         }
     }
 
-    /// <summary>The club main screen counts its three opening answers (club, members, community).</summary>
-    void OnRecv_MainInfo(string what, Result ret)
+    /// <summary>
+    /// The club main screen shows once its four loads are in (ClubMainScene.loadCompleteCount):
+    /// the club (소속), the members (구단원), and the community answer that brings both the news
+    /// feed and the notices. A failed answer still ends its load.
+    /// </summary>
+    void OnRecv_MainInfo(string what, Result ret, int loads)
     {
         if (!ret.isOK)
         {
             Debug.LogWarningFormat("[CLUB] {0} : {1}", what, ret);
         }
+        ClubMainScene main = null != scene && null != scene.sceneMgr ? scene.sceneMgr.currentObject as ClubMainScene : null;
+        if (null != main)
+        {
+            main.loadDataCount += loads;
+        }
         ClubInterface.RefreshMainScene();
+    }
+
+    /// <summary>
+    /// A club's members: the club key, name and nation, then each member. The player's own club
+    /// refreshes its member list (the player's entry stays the club manager's own object); another
+    /// club's members open in the member box.
+    /// </summary>
+    void OnRecv_A_CLUB_MEMBER_LIST(PacketRead reader)
+    {
+        Result ret = new Result(reader.ReadByte());
+        if (!ret.isOK)
+        {
+            OnRecv_MainInfo("member list", ret, 1);
+            return;
+        }
+        Club.ClubBase clubBase = new Club.ClubBase();
+        clubBase.clubKey = reader.ReadInt32();
+        clubBase.clubName = reader.ReadString();
+        clubBase.nationNO = reader.ReadByte();
+        bool mine = clubBase.clubKey == clubMgr.clubBase.clubKey;
+        Club.Users users = mine ? clubMgr.members : new Club.Users();
+        List<int> keys = new List<int>();
+        int count = reader.ReadByte();
+        for (int i = 0; i < count; ++i)
+        {
+            Club.User user = new Club.User();
+            user.clubKey = clubBase.clubKey;
+            user.userKey = reader.ReadInt32();
+            user.userName = reader.ReadString();
+            user.teamNO = reader.ReadByte();
+            user.nationNO = reader.ReadByte();
+            user.divisionNo = reader.ReadByte();
+            user.authLevel = (ClubMemberLevel)reader.ReadByte();
+            user.overall = reader.ReadByte();
+            user.accExp = reader.ReadInt64();
+            user.weekEXP = reader.ReadInt64();
+            user.prevWeekExp = reader.ReadInt64();
+            user.donateMoney = reader.ReadInt64();
+            user.joinDate = Club.Utility.GetLocalTime(reader.ReadInt32());
+            user.lastLoginTime = reader.ReadInt32();
+            user.isLogin = 0 != reader.ReadByte();
+            user.btFriend = reader.ReadByte();
+            user.rank = i + 1;
+            if (mine && null != clubMgr.myMemberInfo && clubMgr.myMemberInfo.userKey == user.userKey)
+            {
+                clubMgr.myMemberInfo.CopyTo(user);
+                user = clubMgr.myMemberInfo;
+            }
+            users.Add(user);
+            keys.Add(user.userKey);
+        }
+        if (mine)
+        {
+            users.Clean(keys);
+            clubMgr.clubBase.curMemberCnt = (uint)users.Count;
+            OnRecv_MainInfo("member list", ret, 1);
+        }
+        else
+        {
+            clubBase.curMemberCnt = (uint)users.Count;
+            ClubMemberBoxUI.Open(new ClubMemberBoxUI.SetInfo { clubBase = clubBase, clubUsers = users });
+        }
+    }
+
+    /// <summary>
+    /// A donation taken: the team's money and diamonds after it, then the club's points and exp.
+    /// The box closes and the club's point shows anew.
+    /// </summary>
+    void OnRecv_A_CLUB_MONEY_DONATE(PacketRead reader)
+    {
+        Result ret = new Result(reader.ReadByte());
+        if (ret.isOK)
+        {
+            UserBase userBase = Singleton<UserBase>.Inst;
+            long money = reader.ReadInt64();
+            long cash = reader.ReadInt64();
+            userBase.InitPrevExchange();
+            userBase.Point_Change(money);
+            userBase.Cash_Change(cash);
+            clubMgr.clubBase.clubPoint = reader.ReadInt64();
+            clubMgr.clubBase.clubExp = reader.ReadInt64();
+            ClubDonateBoxUI.Close();
+            ClubInterface.RefreshClubPoint();
+        }
+        Report("donate", ret);
+    }
+
+    /// <summary>
+    /// The occupy war: its state, the stadium the club signed up for, then each stadium (id, the
+    /// club holding it with its name and emblem, weeks held, seconds to the war's start and end).
+    /// The war screen opens from the club main screen, or shows anew.
+    /// </summary>
+    void OnRecv_A_CLUB_OCCUPY_INFO(PacketRead reader)
+    {
+        Result ret = new Result(reader.ReadByte());
+        if (!ret.isOK)
+        {
+            Report("occupy info", ret);
+            return;
+        }
+        Club.OccupyManager occupyMgr = clubMgr.occupyMgr;
+        occupyMgr.SetState((Club.OccupyState)reader.ReadByte());
+        int submitStadiumID = reader.ReadInt32();
+        occupyMgr.lstOccupy.Clear();
+        int count = reader.ReadByte();
+        for (int i = 0; i < count; ++i)
+        {
+            Club.Occupy occupy = new Club.Occupy();
+            occupy.stadiumID = reader.ReadInt32();
+            occupy.occupiedClub.clubBase.clubKey = reader.ReadInt32();
+            occupy.occupiedClub.clubBase.clubName = reader.ReadString();
+            occupy.occupiedClub.clubBase.emblemKey = reader.ReadInt32();
+            occupy.turningCount = reader.ReadInt32();
+            occupy.startTime = reader.ReadInt32();
+            occupy.ingTime = reader.ReadInt32();
+            occupy.SetStadium();
+            occupyMgr.Add(occupy);
+        }
+        occupyMgr.SetSubmitStadium(submitStadiumID);
+        if (null != scene && null != scene.sceneMgr && scene.sceneMgr.currentState == ClubSubScene.Type.Main)
+        {
+            ClubInterface.OnMoveSubScene(ClubSceneState.OccupyMain);
+        }
+        else
+        {
+            Refresh();
+        }
     }
 
     /// <summary>On success the club server's address has come: connect to it and join as a member.</summary>
@@ -257,8 +397,8 @@ public class ClubSceneProtocol : IProtocol
 
     #region Send : requests written here (the body is the caller's arguments in order)
     /// <summary>
-    /// These requests have no answer reader in the client yet, so they take no lock and show no
-    /// waiting overlay: a missing answer leaves the screen usable.
+    /// These requests take no lock and show no waiting overlay: an answer that does not come leaves
+    /// the screen usable.
     /// </summary>
     static bool Send(PacketWriter packet, bool toClubServer)
     {

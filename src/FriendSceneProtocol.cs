@@ -146,6 +146,10 @@ public class FriendSceneProtocol : IProtocol
     {
         FriendsGiftInfo giftInfo;
         Result ret = GProtocol.OnRecv_A_FRIEND_SEND_MILEAGE(reader, out giftInfo);
+        if (ret.isOK)
+        {
+            Singleton<FriendManager>.Inst.SetFriendShipPoint(giftInfo.remainFriendShipPoint);   // the points after the gifts sent
+        }
         if (ret.isOK && null != listScene)
         {
             listScene.ReceiveSendMileage(giftInfo.friends, giftInfo.giftCount);
@@ -160,6 +164,10 @@ public class FriendSceneProtocol : IProtocol
     {
         FriendsGiftInfo giftInfo;
         Result ret = GProtocol.OnRecv_A_FRIEND_RECV_MILEAGE(reader, out giftInfo);
+        if (ret.isOK)
+        {
+            Singleton<FriendManager>.Inst.SetFriendShipPoint(giftInfo.remainFriendShipPoint);   // the points after the gifts taken
+        }
         if (ret.isOK && null != listScene)
         {
             listScene.ReceiveMileage(giftInfo.friends, giftInfo.giftCount);

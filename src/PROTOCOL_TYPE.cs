@@ -542,6 +542,9 @@ public enum PROTOCOL_TYPE : ushort
 	E_VERSUS_WEEKLY_REWARD_EX,
 	A_AUCTION_BASEPRICE, A_AUCTION_BUY, A_AUCTION_BUY_HISTORY, A_AUCTION_EVENT_SELL, A_AUCTION_EVENT_SELL_INFO, A_AUCTION_FAILED_RECV, A_AUCTION_GOODS_GRAPH, A_AUCTION_HISTORY, A_AUCTION_INITIAL_LIST, A_AUCTION_REGIST_HISTORY, A_AUCTION_REGIST_INFO, A_AUCTION_REREGIST_INFO, A_AUCTION_SOLD_RECV, A_DRAFT_EXCHANGE_TOKEN, A_DRAFT_INFO, A_DRAFT_PICK, A_DRAFT_PLAYER_BASEPRICE, A_DRAFT_PLAYER_DETAILPRICE, A_DRAFT_RESULT, A_DRAFT_SLOT_OPEN, A_DRAFT_START, A_HOMERUNMODE_INFO, A_HOMERUNMODE_TICKET, A_PIECE_INFO, A_RECRUIT_LOBBY_INFO, // answers the recruit and homerun screens name (appended: earlier values unchanged)
 	A_CLUB_TOP_RANK, // the top club ranking page (appended: earlier values unchanged)
+	A_CLUB_MEMBER_LIST, // a club's members, the answer of R_CLUB_MEMBER_LIST (appended: earlier values unchanged)
+	A_CLUB_MONEY_DONATE, // a donation taken, the answer of R_CLUB_MONEY_DONATE (appended: earlier values unchanged)
+	A_CLUB_OCCUPY_INFO, // the stadiums of the occupy war, the answer of R_CLUB_OCCUPY_INFO (appended: earlier values unchanged)
 	R_CLUB_CONNECT = 34000,
 	A_CLUB_CONNECT = 34001,
 	R_CLUB_CREATE = 34010,

@@ -9,6 +9,7 @@ namespace GameServer
         public Server server { get; private set; }
         public Account account;
         readonly NetSession net;
+        public bool connected { get { return net.connected; } }
 
         public ClientSession(Server server, NetSession net)
         {

@@ -27,5 +27,21 @@ namespace GameServer
         /// <summary>Buffs equipped in the five slots: buff id and level.</summary>
         public int[] buffs = new int[10];
         public List<string> chat = new List<string>();
+        /// <summary>Lines posted so far: the index of the newest line.</summary>
+        public int chatSeq;
+        /// <summary>Each member's lineup overall (given at create or join), club exp earned by
+        /// donations, money donated, and join time.</summary>
+        public Dictionary<int, byte> memberOverall = new Dictionary<int, byte>();
+        public Dictionary<int, long> memberExp = new Dictionary<int, long>();
+        public Dictionary<int, long> memberDonate = new Dictionary<int, long>();
+        public Dictionary<int, DateTime> memberJoined = new Dictionary<int, DateTime>();
+
+        /// <summary>Takes a team in as a member.</summary>
+        public void AddMember(int userKey, byte overall)
+        {
+            members.Add(userKey);
+            memberOverall[userKey] = overall;
+            memberJoined[userKey] = DateTime.Now;
+        }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the game server: clubs between the accounts the server keeps (create, search, join,
-// quit, info, chat). The club server is this same listener: R_CLUB_CONNECT answers 127.0.0.1 and its
+// quit, info, members, chat, donations). The club server is this same listener: R_CLUB_CONNECT answers 127.0.0.1 and its
 // port, and the club (CX) requests come on that second connection.
 using System;
 using System.Collections.Generic;
@@ -13,6 +13,9 @@ namespace GameServer
         const long CREATE_COST = 10000;
         const int MAX_MEMBERS = 30;
         const int PAGE = 10;
+        const byte MANAGER = (byte)ClubMemberLevel.Manager, ATHLETE = (byte)ClubMemberLevel.Athlete;
+        /// <summary>The club server connection of each member on line (by user key): pushes go there.</summary>
+        static readonly Dictionary<int, ClientSession> clubSessions = new Dictionary<int, ClientSession>();
 
         public static void Register(Server server)
         {
@@ -29,6 +32,9 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_CLUB_JOIN_SEND_CANCEL, OnJoinSendCancel);
             server.On(PROTOCOL_TYPE.R_CLUB_JOIN_RECV_DENY, OnJoinRecvDeny);
             server.On(PROTOCOL_TYPE.R_CLUB_BUFF_INFO, OnBuffInfo);
+            server.On(PROTOCOL_TYPE.R_CLUB_MEMBER_LIST, OnMemberList);
+            server.On(PROTOCOL_TYPE.R_CLUB_MONEY_DONATE, OnDonate);
+            server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_INFO, OnOccupyInfo);
             server.On(PROTOCOL_TYPE_CX.R_CLUB_USERJOIN, OnUserJoin);
             server.On(PROTOCOL_TYPE_CX.R_CLUB_CHAT, OnChat);
             server.On(PROTOCOL_TYPE_CX.R_CLUB_COMMUNITY_INFO, OnCommunityInfo);
@@ -107,7 +113,7 @@ namespace GameServer
                 w.Serialize(0);
             }
             bool master = c != null && c.members.Count > 0 && c.members[0] == s.account.userKey;
-            w.Serialize((byte)(master ? 1 : 0)); // authority
+            w.Serialize(c == null ? (byte)0 : master ? MANAGER : ATHLETE); // authority
             w.Serialize(0L);
             w.Serialize(0);
             w.Serialize((byte)0);
@@ -156,7 +162,7 @@ namespace GameServer
                 return;
             }
             ClubData club = new ClubData { clubKey = clubs.Count == 0 ? 1 : clubs[clubs.Count - 1].clubKey + 1, name = name, introduce = introduce, emblemKey = emblem, joinType = joinType, accessType = accessType, nation = nation, overall = overall, created = DateTime.Now };
-            club.members.Add(a.userKey);
+            club.AddMember(a.userKey, overall);
             clubs.Add(club);
             a.clubKey = club.clubKey;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_CREATE);
@@ -208,7 +214,7 @@ namespace GameServer
             }
             if (c.joinType == 0)
             {
-                c.members.Add(a.userKey);
+                c.AddMember(a.userKey, overall);
                 a.clubKey = c.clubKey;
             }
             else
@@ -362,14 +368,16 @@ namespace GameServer
                 s.Save();
                 return;
             }
-            c.members.Add(key);
+            byte joinOverall;
+            c.joinOverall.TryGetValue(key, out joinOverall);
+            c.AddMember(key, joinOverall);
             u.clubKey = c.clubKey;
             w.Serialize((byte)0);
             w.Serialize(key);
             w.Serialize(u.teamName);
             w.Serialize(u.teamNo);
             w.Serialize(u.nation);
-            w.Serialize((byte)0); // member
+            w.Serialize(ATHLETE);
             s.Send(w);
             s.Save();
         }
@@ -432,6 +440,7 @@ namespace GameServer
             if (ok)
             {
                 s.account = a;
+                lock (clubSessions) clubSessions[a.userKey] = s;
             }
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_CX.A_CLUB_USERJOIN);
             w.Serialize((byte)(ok ? 0 : 1));
@@ -454,10 +463,11 @@ namespace GameServer
                 for (int i = 0; i < c.chat.Count; ++i)
                 {
                     int cut = c.chat[i].IndexOf(": ", StringComparison.Ordinal);
-                    w.Serialize(i + 1);
+                    int idx = c.chatSeq - c.chat.Count + 1 + i;
+                    w.Serialize(idx);
                     w.Serialize(cut < 0 ? string.Empty : c.chat[i].Substring(0, cut));
                     w.Serialize(cut < 0 ? c.chat[i] : c.chat[i].Substring(cut + 2));
-                    w.Serialize(i + 1);
+                    w.Serialize(idx);
                 }
                 w.Serialize((byte)0);
             }
@@ -474,11 +484,159 @@ namespace GameServer
             if (ok)
             {
                 c.chat.Add(s.account.teamName + ": " + text);
+                ++c.chatSeq;
                 if (c.chat.Count > 50) c.chat.RemoveAt(0);
                 s.Save();
             }
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_CX.A_CLUB_CHAT);
             w.Serialize((byte)(ok ? 0 : 1));
+            s.Send(w);
+            if (ok)
+            {
+                foreach (ClientSession cs in Online(c))
+                {
+                    PacketWriter push = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_CHAT);
+                    push.Serialize(s.account.userKey);
+                    push.Serialize(c.chatSeq);
+                    push.Serialize(s.account.teamName);
+                    push.Serialize(text);
+                    cs.Send(push);
+                }
+            }
+        }
+
+        /// <summary>The club server connections of the club's members on line.</summary>
+        static List<ClientSession> Online(ClubData c)
+        {
+            List<ClientSession> online = new List<ClientSession>();
+            lock (clubSessions)
+            {
+                foreach (int key in c.members)
+                {
+                    ClientSession cs;
+                    if (clubSessions.TryGetValue(key, out cs) && cs.connected) online.Add(cs);
+                }
+            }
+            return online;
+        }
+
+        /// <summary>A club's members in join order (the master first): the asker sees which are
+        /// friends, and which are on line at the club server.</summary>
+        static void OnMemberList(ClientSession s, PacketRead r)
+        {
+            ClubData c = LoggedIn(s) ? s.server.store.FindClub(r.ReadInt32()) : null;
+            if (c == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_MEMBER_LIST);
+                return;
+            }
+            List<Account> members = c.members.ConvertAll(k => s.server.store.FindByUserKey(k)).FindAll(m => m != null);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_MEMBER_LIST);
+            w.Serialize((byte)0);
+            w.Serialize(c.clubKey);
+            w.Serialize(c.name);
+            w.Serialize(c.nation);
+            w.Serialize((byte)members.Count);
+            foreach (Account m in members)
+            {
+                long exp, donated;
+                byte overall;
+                DateTime joined;
+                c.memberExp.TryGetValue(m.userKey, out exp);
+                c.memberDonate.TryGetValue(m.userKey, out donated);
+                c.memberOverall.TryGetValue(m.userKey, out overall);
+                if (!c.memberJoined.TryGetValue(m.userKey, out joined)) joined = c.created;
+                bool online = Online(c).Exists(cs => cs.account == m);
+                w.Serialize(m.userKey);
+                w.Serialize(m.teamName);
+                w.Serialize(m.teamNo);
+                w.Serialize(m.nation);
+                w.Serialize((byte)0); // division
+                w.Serialize(m.userKey == c.members[0] ? MANAGER : ATHLETE);
+                w.Serialize(overall);
+                w.Serialize(exp);
+                w.Serialize(exp); // this week
+                w.Serialize(0L);  // last week
+                w.Serialize(donated);
+                w.Serialize(Clamp((DateTime.Now - joined).TotalSeconds));
+                w.Serialize(Clamp((DateTime.Now - m.lastLogin).TotalSeconds));
+                w.Serialize((byte)(online ? 1 : 0));
+                w.Serialize((byte)(s.account.friends.Contains(m.userKey) ? 1 : 0));
+            }
+            s.Send(w);
+        }
+
+        /// <summary>A donation of gold or diamonds as a row of ClubDonateTBL offers it (uID 1 gold,
+        /// 2 diamonds): the team pays the row's unit, the club gains the row's points (reward 1) and
+        /// exp (reward 2), and its members on line are told the club's points.</summary>
+        static void OnDonate(ClientSession s, PacketRead r)
+        {
+            int gold = r.ReadInt32(), cash = r.ReadInt32();
+            r.ReadInt32(); // points and exp as the client's table says: the server's own row decides
+            r.ReadInt32();
+            ClubData c = ClubOf(s);
+            Account a = s.account;
+            string[] row = c == null || (gold > 0) == (cash > 0) ? null
+                : Tables.Rows("ClubDonateTBL").Find(x => Tables.Int(x, 0) == (gold > 0 ? 1 : 2) && Tables.Int(x, 1) == Math.Max(gold, cash));
+            if (row == null || (gold > 0 ? a.point < gold : a.cash < cash))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_MONEY_DONATE);
+                return;
+            }
+            a.point -= gold;
+            a.cash -= cash;
+            long points = Tables.Int(row, 4), exp = Tables.Int(row, 6);
+            c.clubPoint += points;
+            c.exp += exp;
+            long had;
+            c.memberExp.TryGetValue(a.userKey, out had);
+            c.memberExp[a.userKey] = had + points + exp;
+            c.memberDonate.TryGetValue(a.userKey, out had);
+            c.memberDonate[a.userKey] = had + gold + cash;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_MONEY_DONATE);
+            w.Serialize((byte)0);
+            w.Serialize(a.point);
+            w.Serialize(a.cash);
+            w.Serialize(c.clubPoint);
+            w.Serialize(c.exp);
+            s.Send(w);
+            s.Save();
+            foreach (ClientSession cs in Online(c))
+            {
+                PacketWriter push = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_MONEY);
+                push.Serialize(c.clubPoint);
+                cs.Send(push);
+            }
+        }
+
+        /// <summary>The occupy war: the stadiums of ClubOccupyInfoTBL, none held yet; sign-up is
+        /// open and the week's war runs from next Monday 00:00 to the Sunday after.</summary>
+        static void OnOccupyInfo(ClientSession s, PacketRead r)
+        {
+            if (ClubOf(s) == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_OCCUPY_INFO);
+                return;
+            }
+            DateTime now = DateTime.Now;
+            int days = ((int)DayOfWeek.Monday - (int)now.DayOfWeek + 7) % 7;
+            DateTime start = now.Date.AddDays(days == 0 ? 7 : days);
+            List<string[]> rows = Tables.Rows("ClubOccupyInfoTBL");
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_INFO);
+            w.Serialize((byte)0);
+            w.Serialize((byte)Club.OccupyState.Receive);
+            w.Serialize(0); // no stadium signed up for
+            w.Serialize((byte)rows.Count);
+            foreach (string[] row in rows)
+            {
+                w.Serialize(Tables.Int(row, 1));
+                w.Serialize(0);
+                w.Serialize(string.Empty);
+                w.Serialize(0);
+                w.Serialize(0);
+                w.Serialize(Clamp((start - now).TotalSeconds));
+                w.Serialize(Clamp((start.AddDays(7) - now).TotalSeconds));
+            }
             s.Send(w);
         }
     }

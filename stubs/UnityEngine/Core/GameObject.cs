@@ -111,6 +111,8 @@ namespace UnityEngine
         {
             List<Component> l = Collect(type, true, false, includeInactive, true);
             if (l.Count > 0) return l[0];
+            // The prefab holds it on a child that is hidden now: Unity finds none.
+            if (!includeInactive && Collect(type, true, false, true, true).Count > 0) return null;
             return m_AutoComponents && Host.CanAutoAdd(type) ? AddComponent(Host.PrefabScript(type, name)) : null;
         }
         public T GetComponentInChildren<T>() => (T)(object)GetComponentInChildren(typeof(T), false);

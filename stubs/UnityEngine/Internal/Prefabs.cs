@@ -71,7 +71,8 @@ namespace UnityEngine.Internal
 
         /// <summary>Children that a script finds by name rather than through a field
         /// (Find("Message"), FindChildComponentByName): a line "child NAME Component" of the layout
-        /// file gives the prefab's child of that name holding that component.</summary>
+        /// file gives the prefab's child of that name holding that component ("child PATH/NAME
+        /// Component": a child of the child PATH, as of a GameObject field's item template).</summary>
         static void NamedChildren(Component c)
         {
             if (!HasMemberLines(c.GetType(), "child", out List<string> keys)) return;
@@ -79,7 +80,10 @@ namespace UnityEngine.Internal
             {
                 string name = key.Substring("child ".Length);
                 if (c.m_GameObject.m_Transform.Find(name) != null) continue;
-                GameObject g = Child(c.m_GameObject, name);
+                int cut = name.LastIndexOf('/');
+                Transform parent = cut < 0 ? c.m_GameObject.m_Transform : c.m_GameObject.m_Transform.Find(name.Substring(0, cut));
+                if (parent == null) continue;
+                GameObject g = Child(parent.m_GameObject, name.Substring(cut + 1));
                 Type t = Host.FindType(Layout(c.GetType(), key));
                 if (t != null && typeof(Component).IsAssignableFrom(t) && t != typeof(Transform)) Host.AddComponent(g, t);
             }

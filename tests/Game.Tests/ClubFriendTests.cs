@@ -1,0 +1,148 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Internal;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The club and the friends (issue 13), each from the lobby as a person goes: a club is made
+    /// (or entered), its main screen shows, a line is posted in its chat, gold is donated, its
+    /// buffs, the occupy war's stadiums and its missions are shown; a friend is taken on and sent
+    /// a gift.
+    /// </summary>
+    public class ClubFriendTests
+    {
+        /// <summary>What the person types into the screen's input field.</summary>
+        static void Type(MonoBehaviour screen, string field, string text)
+        {
+            UIInput input = (UIInput)screen.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(screen);
+            input.value = text;
+        }
+
+        /// <summary>Opens the club's activity menu and taps its button of that kind (0 attendance,
+        /// 1 missions, 2 donations).</summary>
+        static void TapActivity(int kind)
+        {
+            Person.Tap<Unit.MenuListUI>(nameof(Unit.MenuListUI.OnOpenMenu));
+            Person.Wait(1);
+            UIActionButton button = null;
+            foreach (MonoBehaviour mb in Host.ActiveBehaviours())
+                if (mb is UIActionButton b && b.param == kind && b.GetComponentInParent<ClubMainActiveButtonUI>() != null) button = b;
+            Assert.True(button != null, "no activity button " + kind + ": " + Person.Shown());
+            Host.Post(button.OnClick);
+            Host.Step();
+        }
+
+        [Fact]
+        public void ClubIsMadeAndItsMainScreenTakesChatDonationsAndShowsBuffs()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnClub), "ClubScene");
+            if (Person.Screen<ClubSearchSceneUI>() != null)
+            {
+                Person.Tap<ClubSearchSceneUI>(nameof(ClubSearchSceneUI.OnClickCreate));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club create box: " + Person.Shown());
+                Type(Person.Screen<ClubCreateBoxUI>(), "input_Name", "Sluggers");
+                Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
+            }
+            // The main screen waits for the club, its members and its community to load.
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null, 10), "no club main screen: " + Person.Shown());
+            ClubManager club = Singleton<ClubManager>.Inst;
+            Assert.Contains(club.members, m => m.userName == Lobby.TeamName && m.authLevel == ClubMemberLevel.Manager);
+
+            Person.Tap<ClubMainSceneUI>(nameof(ClubMainSceneUI.OnClickLiveTalk));
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubChatBoxUI>() != null, 3), "no chat box: " + Person.Shown());
+            string line = "Batting practice at " + DateTime.Now.Ticks;
+            Type(Person.Screen<ClubChatBoxUI>(), "input_Chat", line);
+            Person.Tap<ClubChatBoxUI>(nameof(ClubChatBoxUI.OnClickSend));
+            Assert.True(Person.WaitFor(() => club.community.chatting.Exists(l => l.desc == line && l.writer == Lobby.TeamName), 5), "the line did not come back: " + Person.Shown());
+            Person.Tap<ClubChatBoxUI>(nameof(ClubChatBoxUI.OnClose));
+
+            // A donation of gold from the activity menu: the team pays, the club gains its points.
+            long gold = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT), clubPoint = club.clubBase.clubPoint;
+            TapActivity(2);
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
+            ClubDonateData row = ClubDonateTBL.GetMoneyList(ClubDonateBoxUI.GoldID)[0];
+            Person.Tap<ClubDonateBoxUI>(nameof(ClubDonateBoxUI.OnClickDonateGold));
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() == null, 5), "the donation was not taken: " + Person.Shown());
+            Assert.Equal(gold - row.unit, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
+            Assert.Equal(clubPoint + row.rewardValue1, club.clubBase.clubPoint);
+
+            Person.Tap<ClubMainBuffInfoUI>(nameof(ClubMainBuffInfoUI.OnOpenBuffBox));
+            Lobby.Settle();
+            Assert.True(Person.Screen<ClubBuffBoxUI>() != null && Person.Screen<ClubBuffItemUI>() != null, "no buff slots: " + Person.Shown());
+            Person.Tap<ClubBuffBoxUI>(nameof(ClubBuffBoxUI.OnClose));
+
+            // The club's missions open in the mission screen.
+            TapActivity(1);
+            Assert.True(Person.WaitFor(() => Person.Scene == "MissionScene", 10), "no mission screen: " + Person.Shown());
+            Lobby.Settle();
+            Assert.True(Person.Screen<ClubMissionUI>() != null && Person.Screen<ClubMissionItem>() != null, "no club missions: " + Person.Shown());
+            Lobby.Home();
+
+            // The occupy war screen opens from the club main screen and lists the stadiums.
+            Lobby.Open(nameof(MainMenuSceneUI.OnClub), "ClubScene");
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null, 10), "no club main screen: " + Person.Shown());
+            Person.Tap<ClubMainWarInfoUI>(nameof(ClubMainWarInfoUI.OnMoveOccupy));
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyStadiumListItemUI>() != null, 5), "no occupy war stadiums: " + Person.Shown());
+            Assert.True(club.occupyMgr.lstOccupy.Count > 0 && club.occupyMgr.lstOccupy.TrueForAll(o => o.isVaildStadium), "stadiums unknown to ClubOccupyInfoTBL");
+            Lobby.Home();
+        }
+
+        /// <summary>Another person (a second device against the same server) makes the team "Bears"
+        /// and asks the first team its recommends for friendship.</summary>
+        static void BearsAskForFriendship()
+        {
+            string device = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "bears");
+            var start = new System.Diagnostics.ProcessStartInfo("dotnet")
+            {
+                WorkingDirectory = AppContext.BaseDirectory,
+                RedirectStandardOutput = true,
+                RedirectStandardInput = true,
+                UseShellExecute = false,
+            };
+            start.Environment["UNITY_PERSISTENT_PATH"] = device;
+            string commands = "wait 15;click LoginSceneUI.OnClick_EnterGame;wait 3;click TeamSelectSceneUI_CPBL.OnSelectTeam1;click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;"
+                + "click TeamSelectBoxUI.OnClose;wait 1;type Bears;click TeamNameSelectSceneUI.OnNext;wait 2;click PlayerSelectSceneUI.OnClickPlayerCard 1010;click PlayerSelectSceneUI.OnNext;"
+                + "click PlayerSelectSceneUI.OnClickPlayerCard 1001;click PlayerSelectSceneUI.OnNext;wait 2;click TeamCreateStaffSceneUI.OnNext;wait 2;click TeamCreateFinalSceneUI.OnNext;wait 3;"
+                + "click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnFriend;wait 3;click FriendRelationSceneUI.OnToggleRecommand;wait 1;show FriendRelationListItem;"
+                + "click FriendRelationListItem.OnRequest;wait 2;quit";
+            foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "UnityPlayer.dll"), "--commands", commands, "--tail", "0" })
+                start.ArgumentList.Add(a);
+            using (var player = System.Diagnostics.Process.Start(start))
+            {
+                player.StandardInput.Close();
+                var shown = player.StandardOutput.ReadToEndAsync();
+                bool ended = player.WaitForExit(180000);
+                if (!ended) player.Kill(true);
+                Assert.True(ended && shown.Result.Contains("label_name: " + Lobby.TeamName), "Bears did not find " + Lobby.TeamName + ": " + shown.Result);
+            }
+        }
+
+        [Fact]
+        public void FriendIsTakenOnAndSentAGift()
+        {
+            Lobby.Enter();
+            BearsAskForFriendship();
+            Lobby.Open(nameof(MainMenuSceneUI.OnFriend), "FriendScene");
+            Person.Tap<FriendRelationSceneUI>(nameof(FriendRelationSceneUI.OnToggleReceive));
+            Assert.True(Person.WaitFor(() => Person.Screen<FriendRelationListItem>() != null, 3), "no request from Bears: " + Person.Shown());
+            Person.Tap<FriendRelationListItem>(nameof(FriendRelationListItem.OnAccept));
+            Lobby.Settle();
+            FriendManager friends = Singleton<FriendManager>.Inst;
+            Assert.NotNull(friends.GetFriends(FriendType.Accept).friends.Find(f => f.friendName == "Bears"));
+
+            Person.Tap<FriendSceneUI>(nameof(FriendSceneUI.OnClickListTab));
+            Assert.True(Person.WaitFor(() => Person.Screen<FriendListItem>() != null, 3), "no friend list: " + Person.Shown());
+            int points = friends.friendShipPoint;
+            Person.Tap<FriendListItem>(nameof(FriendListItem.OnSend));
+            Lobby.Settle();
+            Assert.True(friends.friendShipPoint > points, "no friendship points for the gift: " + Person.Shown());
+            Assert.False(friends.GetFriends(FriendType.Accept).friends.Find(f => f.friendName == "Bears").isSendOK, "the gift can be sent again today");
+            if (Person.Screen<MessageBoxUI>() != null) Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Home();
+        }
+    }
+}
