@@ -1,20 +1,28 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Player trade screen: the guide, and the offers suggested for the cards given.
+/// Player trade screen: the guide, the cards picked to give, and the offers suggested for them.
 /// </summary>
 public class PlayerTradeSceneUI : UIBase
 {
 	[SerializeField] GameObject group_Guide = null;
 	[SerializeField] GameObject group_Suggest = null;
 	[SerializeField] UILabel label_SuggestCount = null;
+	[SerializeField] UILabel label_SelectCount = null;
 
 	public bool isReOffer { get; private set; }
 
-	public void Apply(List<TradeSuggestData> suggests)
+	public dgOnUIEventArg1 onClickCard;
+	public Action onClickTrade;
+	public dgOnUIEventArg1 onClickSuggest;
+	public dgOnUIEventArg1 onClickReOffer;
+
+	public void Apply(List<TradeSuggestData> suggests, List<int> picked)
 	{
 		UIUtil.SetLabel(label_SuggestCount, suggests.Count.ToString());
+		UIUtil.SetLabel(label_SelectCount, picked.Count.ToString());
 	}
 
 	public void SetActiveSuggest(bool active, bool reOffer)
@@ -27,4 +35,12 @@ public class PlayerTradeSceneUI : UIBase
 	{
 		UIUtil.SetActive(group_Guide, active);
 	}
+
+	/// <summary>A card of the inventory tapped: picked to give, or unpicked.</summary>
+	public void OnClickCard(int uID) { if (null != onClickCard) onClickCard(uID); }
+	public void OnClickTrade() { if (null != onClickTrade) onClickTrade(); }
+	/// <summary>An offer (its index in the suggest list) chosen.</summary>
+	public void OnClickSuggest(int index) { if (null != onClickSuggest) onClickSuggest(index); }
+	/// <summary>New offers asked for, paid in cash (1) or points (0).</summary>
+	public void OnClickReOffer(int isCash) { if (null != onClickReOffer) onClickReOffer(isCash); }
 }

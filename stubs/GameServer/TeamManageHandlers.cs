@@ -278,6 +278,14 @@ namespace GameServer
             s.Save();
         }
 
+        /// <summary>The points ManageReleaseTBL returns for the card's player kind and enchant.</summary>
+        static long ReleaseReturn(Card c)
+        {
+            string[] player = Tables.Rows("PlayerTBL").Find(x => x[0] == c.playerID.ToString());
+            string[] row = player == null ? null : Tables.Rows("ManageReleaseTBL").Find(x => x[0] == player[5] && x[1] == c.enchant.ToString());
+            return row == null ? 0 : long.Parse(row[4]);
+        }
+
         /// <summary>The ManageEnchantPerTBL row of the card's player kind and enchant.</summary>
         static string[] EnchantPer(Card c)
         {
@@ -332,7 +340,7 @@ namespace GameServer
             w.Serialize((byte)gone.Count);
             foreach (Card c in gone)
             {
-                a.point += Math.Max(100, CardPrice(c.enchant, c.breakValue) / 10);
+                a.point += ReleaseReturn(c);
                 a.cards.Remove(c);
                 w.Serialize(c.uniqueID);
             }

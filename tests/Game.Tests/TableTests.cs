@@ -37,7 +37,7 @@ public class TableTests
 		Assert.NotNull(TeamGroupTBL.GetData(teamNo));
 
 		var defaults = TeamCreatePlayerDefaultTBL.GetTeamNationData(teamNo);
-		Assert.Equal(14, defaults.Count);
+		Assert.Equal(25, defaults.Count);   // a full roster: 14 batters, 11 pitchers
 		PlayerData player = PlayerTBL.GetData(defaults[0].playeruID);
 		Assert.NotNull(player);
 		Assert.Equal(teamNo, player.teamNO);

@@ -44,27 +44,74 @@ namespace Game.Tests
             Lobby.Home();
         }
 
+        /// <summary>A card of the player comes by mail (as a shop player pack sends one: the server
+        /// puts it in the mailbox) and is taken with the mail's take button.</summary>
+        static PlayerBase CardByMail(int playerID)
+        {
+            Lobby.Enter();
+            var server = (GameServer.Server)typeof(GameServer.ServerHost).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            GameServer.MailHandlers.Send(server.store.all.First(a => a.teamName == Lobby.TeamName), GameServer.ShopHandlers.MAIL_SHOP, playerID, 1, "");
+            var before = Singleton<CardManager>.Inst.GetPlayers();
+            Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
+            FieldInfo mail = typeof(MailListItem).GetField("maildata", BindingFlags.NonPublic | BindingFlags.Instance);
+            MailListItem item = UnityEngine.Internal.Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nItemUID == playerID);
+            UnityEngine.Internal.Host.Post(() => item.OnReceive());   // its take button
+            Lobby.Settle();
+            PlayerBase card = Singleton<CardManager>.Inst.GetPlayers().Find(p => p.playerID == playerID && !before.Contains(p));
+            Assert.True(card != null, "no card by mail: " + Person.Shown());
+            Lobby.Home();
+            return card;
+        }
+
+        static void OpenScreen(TeamManageSubScene.Type screen)
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
+            Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), screen);
+            Lobby.Settle();
+        }
+
+        [Fact]
+        public void InventoryReleasesAPickedCardForPoints()
+        {
+            PlayerBase card = CardByMail(Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 10).playerID);
+            OpenScreen(TeamManageSubScene.Type.PlayerInven);
+            Assert.Contains(card, Person.Screen<PlayerInvenSceneUI>().players);
+            long gold = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT);
+            Person.Tap<PlayerInvenSceneUI>(nameof(PlayerInvenSceneUI.OnClickCard), card.uniqueID);
+            Person.Tap<PlayerInvenSceneUI>(nameof(PlayerInvenSceneUI.OnClickRelease));
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));   // the return shown is confirmed
+            Lobby.Settle();
+            Assert.Null(Singleton<CardManager>.Inst.FindCard(card.uniqueID));
+            Assert.DoesNotContain(card, Person.Screen<PlayerInvenSceneUI>().players);
+            Assert.True(Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT) > gold);
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void TradeGivesCardsForTheOfferChosen()
+        {
+            PlayerBase card = CardByMail(Singleton<RosterManager>.Inst.GetLineupBatterByIndex(Roster.defRosterNo, 0).playerID);
+            OpenScreen(TeamManageSubScene.Type.PlayerTrade);
+            Person.Tap<PlayerTradeSceneUI>(nameof(PlayerTradeSceneUI.OnClickCard), card.uniqueID);
+            Person.Tap<PlayerTradeSceneUI>(nameof(PlayerTradeSceneUI.OnClickTrade));
+            Lobby.Settle();
+            Assert.Null(Singleton<CardManager>.Inst.FindCard(card.uniqueID));
+            // The offer of money (the server's offer 1) is taken.
+            long gold = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT);
+            Person.Tap<PlayerTradeSceneUI>(nameof(PlayerTradeSceneUI.OnClickSuggest), 1);
+            Lobby.Settle();
+            Assert.True(Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT) > gold);
+            Lobby.Home();
+        }
+
         [Fact]
         public void EnchantUsesUpASecondCardOfThePlayer()
         {
             Lobby.Enter();
             PlayerBase target = Singleton<RosterManager>.Inst.GetLineupBatterByIndex(Roster.defRosterNo, 9);
             int enchant = target.playerEnchant;
-            // A second card of that player comes by mail, as a shop player pack sends it, and is taken.
-            var server = (GameServer.Server)typeof(GameServer.ServerHost).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            GameServer.MailHandlers.Send(server.store.all.First(a => a.teamName == Lobby.TeamName), GameServer.ShopHandlers.MAIL_SHOP, target.playerID, 1, "");
-            Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
-            FieldInfo mail = typeof(MailListItem).GetField("maildata", BindingFlags.NonPublic | BindingFlags.Instance);
-            MailListItem item = UnityEngine.Internal.Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nItemUID == target.playerID);
-            UnityEngine.Internal.Host.Post(() => item.OnReceive());   // its take button
-            Lobby.Settle();
-            PlayerBase material = Singleton<CardManager>.Inst.GetPlayers().Find(p => p.playerID == target.playerID && p != target);
-            Assert.True(material != null, Person.Shown() + " cards " + Singleton<CardManager>.Inst.GetPlayers().Count);
-            Lobby.Home();
-
-            Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
-            Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), TeamManageSubScene.Type.PlayerEnchant);
-            Lobby.Settle();
+            PlayerBase material = CardByMail(target.playerID);
+            OpenScreen(TeamManageSubScene.Type.PlayerEnchant);
             Person.Tap<PlayerEnchantMaterialListUI>(nameof(PlayerEnchantMaterialListUI.OnClickCard), target.uniqueID);
             Lobby.Settle();
             Person.Tap<PlayerEnchantMaterialListUI>(nameof(PlayerEnchantMaterialListUI.OnClickCard), material.uniqueID);
