@@ -2,7 +2,8 @@
 // runs frames, prints each scene it loads and each UI that opens, and reads typed commands that
 // act as taps:
 //   click Type.Method   call that public method on the active component of class Type
-//                       (values after it are passed as the method's parameters)
+//                       (values after it are passed as the method's parameters; Type@Name takes
+//                       the one on the object Name or under it, Type#N the Nth, when there are several)
 //   show Type           print the label texts under the active component of class Type
 //   type TEXT           set the text of the focused input field (else the first of the last opened screen)
 //   tap                 tap the screen away from the widgets (the left button down for a frame)

@@ -472,12 +472,19 @@ namespace UnityEngine.Internal
         /// <summary>The first active behaviour whose class has this simple (or full) name.</summary>
         public static MonoBehaviour FindActive(string typeName)
         {
+            // "Type@Name": the one on the object named Name, or under it; "Type#N": the Nth one
+            // (which of several buttons).
+            int at = typeName.IndexOf('@'), hash = typeName.IndexOf('#'), nth = 1;
+            if (hash > 0) { nth = int.Parse(typeName.Substring(hash + 1)); typeName = typeName.Substring(0, hash); }
+            string under = at < 0 ? null : "/" + typeName.Substring(at + 1);
+            if (at >= 0) typeName = typeName.Substring(0, at);
             MonoBehaviour fallback = null;
             foreach (MonoBehaviour mb in s_Behaviours)
             {
                 if (mb.m_Destroyed || !mb.m_Awoken || !mb.isActiveAndEnabled) continue;   // not the prefab assets
+                if (under != null && !("/" + PathOf(mb.gameObject) + "/").Contains(under + "/")) continue;
                 Type t = mb.GetType();
-                if (t.Name == typeName || t.FullName == typeName) return mb;
+                if ((t.Name == typeName || t.FullName == typeName) && --nth == 0) return mb;
                 if (fallback == null)
                     for (Type b = t.BaseType; b != null && b != typeof(MonoBehaviour); b = b.BaseType)
                         if (b.Name == typeName) { fallback = mb; break; }
