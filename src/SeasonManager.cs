@@ -316,15 +316,61 @@ public class SeasonManager : Singleton<SeasonManager>
 	}
 
 	/// <summary>
-	/// The round is over; with isNext the next round is made. isRandom is passed on from the
-	/// finish screen and does not change how the round is made.
+	/// The round is over. With isNext the user has played his match: its result is taken from the
+	/// match data and the round's other matches are simulated, so every match of the round has its
+	/// result to report. isRandom is passed on from the finish screen and does not change it.
 	/// </summary>
 	public bool ApplyRoundFinish(bool isNext, bool isRandom = false)
 	{
 		seasonInfo.OnMatchStatus(SeasonMatchStatus.Waiting);
 		status = SeasonStatus.MatchFinish;
-		if (isNext) return ApplyNextRound();
-		return true;
+		if (!isNext) return true;
+		MatchPlaying playing = GetMatchPlaying();
+		foreach (MatchPlay play in playing.roundMatches)
+		{
+			if (play.IsExitsResult()) continue;
+			if (!play.isUserMatch) { SimulateMatch(play); continue; }
+			play.SetTeams(matchDataMgr.teamMgr.awayTeam, matchDataMgr.teamMgr.homeTeam);
+			matchDataMgr.gameResult.CopyTo(play.matchResult);
+		}
+		return playing.IsRoundEnd();
+	}
+
+	/// <summary>
+	/// A match of two AI teams is played through by the match simulator, as the user's quick match
+	/// is; the starters go round the teams' rotations by the games they have played.
+	/// </summary>
+	bool SimulateMatch(MatchPlay play)
+	{
+		Match.DataManager data = new Match.DataManager(Match.GameMode.Season);
+		data.Initialize();
+		data.SetPlayType(Match.PlayType.Simul);
+		data.setInfo.gameNo = (int)GetMatchPlayNo();
+		data.setInfo.gameLevel = Season.Utility.GetSeasonDifficultAISensitive(seasonLevel);
+		data.setInfo.gameInning = Season.Utility.gamePlayInning;
+		data.setInfo.stadiumID = Season.Utility.GetSeasonMatchStadiumID(play.homeTeamID, null);
+		data.setInfo.isWithDH = Manage.Utility.IsWithDHFromTeamID(play.homeTeamID);
+		int enchant = Season.Utility.GetSeasonDifficultEnchant(seasonLevel);
+		if (!TeamFactory.BuildSeasonAITeam(data, FieldType.Away, play.awayTeamID, RotationStarter(play.awayTeamID, data.isWithDH), seasonLevel, enchant)
+			|| !TeamFactory.BuildSeasonAITeam(data, FieldType.Home, play.homeTeamID, RotationStarter(play.homeTeamID, data.isWithDH), seasonLevel, enchant))
+			return false;
+		if (!Match.Instance.Initialize(data, null, true)) { Match.Instance.Destroy(); return false; }
+		Match.Instance.Loading();
+		Match.Instance.matchSimulator.Start();
+		Match.Instance.Destroy();
+		play.SetTeams(data.teamMgr.awayTeam, data.teamMgr.homeTeam);
+		data.gameResult.CopyTo(play.matchResult);
+		return play.IsExitsResult();
+	}
+
+	int RotationStarter(int teamID, bool isWithDH)
+	{
+		SeasonTeamLineupData lineup = SeasonTeamLineupTBL.GetData(teamID, isWithDH);
+		Season.Team team = teamMgr.FindTeam(teamID);
+		if (lineup == null) return 0;
+		List<int> starters = new List<int>();
+		for (int i = 0; i < lineup.startingPitcher.Length; ++i) if (0 < lineup.startingPitcher[i]) starters.Add(i);
+		return starters.Count == 0 ? 0 : starters[(team != null ? team.gameCount : 0) % starters.Count];
 	}
 
 	public bool ApplyNextRound()

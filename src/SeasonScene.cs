@@ -43,8 +43,14 @@ public class SeasonScene : MonoBehaviour, IScene
 
 		MainTopUI.Active();
 
-		// The season state decides the first sub-scene (load, create or main).
-		sceneProtocol.OnSend_R_SEASON_INFO();
+		// Back from a match played in the play scene the round is finished; otherwise the season
+		// state decides the first sub-scene (load, create or main).
+		switch (seasonMgr.status)
+		{
+			case SeasonStatus.MatchFinish: sceneMgr.ChangeState(SeasonSubScene.Type.MatchFinish, true); break;
+			case SeasonStatus.HRDerbyFinish: sceneMgr.ChangeState(SeasonSubScene.Type.HRDerbyFinish, true); break;
+			default: sceneProtocol.OnSend_R_SEASON_INFO(); break;
+		}
 		return true;
 	}
 
@@ -103,12 +109,17 @@ public class SeasonScene : MonoBehaviour, IScene
 		if (sceneProtocol != null) sceneProtocol.OnSend_R_TEAMCARD_RECHARTER(uIDs);
 	}
 	/// <summary>
-	/// The match is played in the play scene; coming back opens the season main screen, where the
-	/// protocol reports the result.
+	/// The match is played in the play scene, or a quick play is simulated at once (as the club
+	/// occupy match does); either way the round is then finished and its result reported.
 	/// </summary>
 	public void OnMatchStart()
 	{
 		seasonMgr.seasonInfo.OnMatchStatus(SeasonMatchStatus.Playing);
+		if (seasonMgr.matchDataMgr.isQuickPlay)
+		{
+			MessageUI.Active(970740, 2f, true, false, () => { if (sceneMgr != null) sceneMgr.ChangeState(SeasonSubScene.Type.MatchSimul, true); }, true);
+			return;
+		}
 		Singleton<AppScene>.Inst.ChangeSubSceneType((int)SeasonSubScene.Type.SeasonMain);
 		GameData.OnMatchMode(Match.GameMode.Season);
 		AppScene.Load(SceneType.GamePlayScene, false);

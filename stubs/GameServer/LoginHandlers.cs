@@ -155,8 +155,8 @@ namespace GameServer
             FinishTeamCreate(s, check, teamNo, name, 0);
         }
 
-        /// <summary>The team's default players (TeamCreatePlayerDefaultTBL, DH lineup) that the
-        /// account does not hold yet.</summary>
+        /// <summary>The team's default players (TeamCreatePlayerDefaultTBL, DH lineup: 14 batters,
+        /// 11 pitchers) that the account does not hold yet; the table's order is 1-based.</summary>
         static void AddDefaultPlayers(Account a, int teamNo)
         {
             foreach (string[] row in Tables.Rows("TeamCreatePlayerDefaultTBL"))
@@ -168,7 +168,7 @@ namespace GameServer
                 }
                 Card card = a.AddCard(playerID);
                 card.position = int.Parse(row[2]);
-                card.slot = int.Parse(row[3]);
+                card.slot = int.Parse(row[3]) - 1;
             }
         }
 

@@ -46,14 +46,11 @@ namespace GameServer
             MissionHandlers.Count(a, MissionHandlers.PLAY, 1);
         }
 
-        /// <summary>Joins the versus matching queue with a lineup. Matching needs a second player on
-        /// the match server, which the stand-in does not run, so the team waits until it cancels.</summary>
+        /// <summary>Joins the versus matching queue with a lineup; the team is matched (ModeHandlers).</summary>
         static void OnVersusJoin(ClientSession s, PacketRead r)
         {
             r.ReadByte(); // roster
-            r.ReadByte(); // versus type
-            r.ReadByte(); // rule
-            r.ReadByte(); // innings
+            byte versusType = r.ReadByte(), rule = r.ReadByte(), innings = r.ReadByte();
             r.ReadByte(); // overall
             Account a = s.account;
             bool ok = LoggedIn(s) && !a.versusWaiting && a.cards.Exists(c => c.position >= 0);
@@ -64,6 +61,7 @@ namespace GameServer
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_VERSUS_JOIN);
             w.Serialize((byte)(ok ? 0 : 1));
             s.Send(w);
+            if (ok) ModeHandlers.MatchVersus(s, versusType, rule, innings);
         }
 
         static void OnVersusCancel(ClientSession s, PacketRead r)

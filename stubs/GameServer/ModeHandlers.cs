@@ -12,6 +12,159 @@ namespace GameServer
         {
             server.On(PROTOCOL_TYPE.R_GAMEMODE_LOBBY_INFO, OnGameModeLobbyInfo);
             server.On(PROTOCOL_TYPE.R_FRIEND_LIST, OnFriendList);
+            server.On(PROTOCOL_TYPE_AX.R_USER_JOIN, OnVersusUserJoin);
+            server.On(PROTOCOL_TYPE_AX.N_MATCH_BUFFITEM, OnVersusBuffItem);
+            server.On(PROTOCOL_TYPE_AX.N_MATCH_LATENCY, (s, r) => { });
+        }
+
+        /// <summary>A versus match the server made: the team (away, the host) against an AI team's
+        /// table lineup, as no other team waits on this server.</summary>
+        class VersusMatch
+        {
+            public Account account;
+            public byte versusType, rule, inning;
+            public int aiTeam;
+        }
+
+        static readonly Dictionary<uint, VersusMatch> versusMatches = new Dictionary<uint, VersusMatch>();
+        static uint nextVersusMatch = 1;
+
+        /// <summary>The team joined the versus queue: it is matched at once with the AI lineup of
+        /// another table team, and told where the match room is (this listener).</summary>
+        public static void MatchVersus(ClientSession s, byte versusType, byte rule, byte inning)
+        {
+            Account a = s.account;
+            List<string[]> others = Tables.Rows("SeasonTeamLineupTBL").FindAll(row => Tables.Int(row, 1) != a.teamNo);
+            if (others.Count == 0) return;
+            VersusMatch m = new VersusMatch { account = a, versusType = versusType, rule = rule, inning = inning };
+            m.aiTeam = Tables.Int(others[Reply.random.Next(others.Count)], 0);
+            uint id = nextVersusMatch++;
+            versusMatches[id] = m;
+            a.versusWaiting = false;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.E_VERSUS_MATCHING);
+            w.Serialize((byte)0); // matched
+            w.Serialize(id);
+            w.SerializeA("127.0.0.1");
+            w.Serialize((ushort)s.server.port);
+            s.Send(w);
+        }
+
+        /// <summary>The team enters the match room: the match and both teams (A_USER_JOIN).</summary>
+        static void OnVersusUserJoin(ClientSession s, PacketRead r)
+        {
+            uint id = r.ReadUInt32();
+            string pid = r.ReadStringA();
+            VersusMatch m;
+            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.A_USER_JOIN);
+            if (!versusMatches.TryGetValue(id, out m) || m.account.pid != pid)
+            {
+                w.Serialize((byte)1);
+                s.Send(w);
+                return;
+            }
+            s.account = m.account;
+            Account a = m.account;
+            List<int[]> ai = SeasonHandlers.AIPlayers(m.aiTeam);
+            byte aiStarter = 0;
+            foreach (int[] p in ai) if (p[1] == 10) { aiStarter = (byte)p[2]; break; }
+            byte myStarter = 0;
+            Card sp = a.cards.Find(c => c.position == 10 && c.slot >= 0);
+            if (sp != null) myStarter = (byte)sp.slot;
+            w.Serialize((byte)0);
+            w.Serialize((byte)0); // the host: away
+            w.Serialize((byte)Match.MatchStatus.Init);
+            w.Serialize(m.versusType);
+            w.Serialize(m.versusType); // AI level
+            w.Serialize(m.rule);
+            w.Serialize((byte)0); // stadium type
+            w.Serialize(0);
+            w.Serialize((byte)1); // the enemy is AI
+            WriteJoinTeam(w, a.userKey, a.teamName, SeasonHandlers.TeamID(a.teamNo), a.nation, myStarter, (byte)Match.MatchPlayerStatus.Init);
+            string[] row = Tables.Rows("SeasonTeamLineupTBL").Find(x => Tables.Int(x, 0) == m.aiTeam);
+            WriteJoinTeam(w, m.aiTeam, row[2], m.aiTeam, 0, aiStarter, (byte)Match.MatchPlayerStatus.Init);
+            for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // staffs, staff operations
+            WriteJoinPlayers(w, a, null);
+            WriteJoinPlayers(w, null, ai);
+            for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // substitutions, synergies
+            for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // season records (batters, pitchers) of each team
+            w.Serialize(0); // occupied stadiums
+            w.Serialize(0);
+            for (int i = 0; i < 4; ++i) w.Serialize(0); // survival wins and losses
+            s.Send(w);
+            // both sides are in (the AI always is): the buffs are chosen next
+            PacketWriter status = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_STATUS);
+            status.Serialize((byte)Match.MatchStatus.Buff);
+            s.Send(status);
+        }
+
+        static void WriteJoinTeam(PacketWriter w, int userID, string name, int teamID, byte nation, byte starter, byte status)
+        {
+            w.Serialize(userID);
+            w.Serialize(name);
+            w.Serialize(teamID);
+            w.Serialize(0); // uniform pack
+            w.Serialize(nation);
+            w.Serialize(starter);
+            w.Serialize(0); // ranking, rank point, successive wins
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(string.Empty); // club
+            w.Serialize((byte)0);
+            w.Serialize(0L); // team price
+            w.Serialize(status);
+        }
+
+        /// <summary>A lineup as the match room sends it: the team's cards, or an AI table lineup.</summary>
+        static void WriteJoinPlayers(PacketWriter w, Account a, List<int[]> ai)
+        {
+            List<Card> cards = a != null ? a.cards.FindAll(c => c.position >= 0) : new List<Card>();
+            w.Serialize((byte)(a != null ? cards.Count : ai.Count));
+            int stats = (int)ePlayerStat.e_pStat_Max;
+            for (int i = 0; i < (a != null ? cards.Count : ai.Count); ++i)
+            {
+                Card c = a != null ? cards[i] : null;
+                int[] p = ai != null ? ai[i] : null;
+                bool pitcher = c != null && Reply.IsPitcherPosition(c.position);
+                w.Serialize(c != null ? c.uniqueID : 0);
+                w.Serialize(c != null ? c.playerID : p[0]);
+                w.Serialize(c != null ? c.enchant : (byte)0);
+                w.Serialize(c != null ? c.skillUID : 0);
+                w.Serialize(c != null ? c.trainingExp : 0);
+                w.Serialize((byte)0);
+                w.Serialize(c != null ? c.breakValue : (byte)0);
+                w.Serialize(string.Empty);
+                w.Serialize((ushort)1000);
+                w.Serialize((byte)2);
+                if (c != null)
+                {
+                    w.Serialize(pitcher ? (byte)c.position : (byte)255);
+                    w.Serialize(pitcher ? (byte)Math.Max(0, c.slot) : (byte)255);
+                    w.Serialize(pitcher ? (byte)255 : (byte)c.position);
+                    w.Serialize(pitcher ? (byte)255 : (byte)Math.Max(0, c.slot));
+                }
+                else for (int k = 1; k < 5; ++k) w.Serialize((byte)p[k]);
+                for (int k = 0; k < stats; ++k)
+                {
+                    byte v = 0;
+                    if (c != null) c.stats.TryGetValue((byte)k, out v);
+                    w.Serialize(v);
+                }
+                for (int e = 0; e < 6; ++e)
+                {
+                    Equip eq = c == null || c.equips[e] == 0 ? null : a.equipment.Find(x => x.uniqueID == c.equips[e]);
+                    w.Serialize(eq != null ? eq.itemID : 0);
+                    w.Serialize((byte)(eq != null ? eq.enchant : 0));
+                    w.Serialize(eq != null ? eq.transcend : (byte)0);
+                }
+            }
+        }
+
+        /// <summary>The buffs are chosen: the match is ready to be played.</summary>
+        static void OnVersusBuffItem(ClientSession s, PacketRead r)
+        {
+            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_STATUS);
+            w.Serialize((byte)Match.MatchStatus.Ready);
+            s.Send(w);
         }
 
         /// <summary>Rank of a value among all teams (1 = highest), 0 when the team has none.</summary>

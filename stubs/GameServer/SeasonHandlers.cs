@@ -20,6 +20,10 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_SEASON_INFO, OnInfo);
             server.On(PROTOCOL_TYPE.R_SEASON_START, OnStart);
             server.On(PROTOCOL_TYPE.R_SEASON_ROUND, OnRound);
+            server.On(PROTOCOL_TYPE.R_SEASON_MATCHSTART, OnMatchStart);
+            server.On(PROTOCOL_TYPE.R_SEASON_ONGAME_LOAD, OnOngameLoad);
+            server.On(PROTOCOL_TYPE.R_SEASON_INGAME_INNING_CHANGE, OnInningChange);
+            server.On(PROTOCOL_TYPE.N_SEASON_INGAME_TURNEND, OnTurnEnd);
             server.On(PROTOCOL_TYPE.R_SEASON_MATCHEND, OnMatchEnd);
             server.On(PROTOCOL_TYPE.R_SEASON_EXIT, OnExit);
             server.On(PROTOCOL_TYPE.R_SEASON_END, OnEnd);
@@ -44,13 +48,15 @@ namespace GameServer
         }
 
         /// <summary>The account's own team id: the TeamListTBL row of its team number.</summary>
-        static int MyTeamID(Account a)
+        static int MyTeamID(Account a) { return TeamID(a.teamNo); }
+
+        public static int TeamID(int teamNo)
         {
             foreach (string[] row in Tables.Rows("TeamListTBL"))
             {
-                if (Tables.Int(row, 1) == a.teamNo) return Tables.Int(row, 0);
+                if (Tables.Int(row, 1) == teamNo) return Tables.Int(row, 0);
             }
-            return 100 + a.teamNo;
+            return 100 + teamNo;
         }
 
         static int[] Standing(Account a, int teamID)
@@ -91,7 +97,7 @@ namespace GameServer
             w.Serialize(p.seasonSeriesType);
             w.Serialize(p.seasonLevel);
             w.Serialize(p.seasonRound);
-            w.Serialize((byte)0); // no match in play
+            w.Serialize((byte)(Playing(a) != null ? 1 : 0)); // SeasonMatchStatus: waiting or playing
             w.Serialize((byte)0);
             w.Serialize((byte)0);
             w.Serialize((byte)Math.Max(0, -mine[3]));
@@ -137,10 +143,11 @@ namespace GameServer
                 w.Serialize((byte)(i + 1));
             }
             w.Serialize((byte)0); // player conditions
-            w.Serialize((byte)0); // no match saved
-            w.Serialize((byte)0);
-            w.Serialize(0);
-            w.Serialize(0);
+            SeasonMatch m = Playing(a); // the match in play: its half and runs
+            w.Serialize(m != null ? m.inning : (byte)0);
+            w.Serialize(m != null ? m.inningType : (byte)0);
+            w.Serialize(m != null ? m.awayScore : 0);
+            w.Serialize(m != null ? m.homeScore : 0);
             w.Serialize(0); // event time
             s.Send(w);
         }
@@ -279,6 +286,7 @@ namespace GameServer
                 return;
             }
             int me = MyTeamID(a);
+            playing.Remove(a);
             byte userResult = 0; // 0 none, 1 win, 2 loss, 3 draw
             int reward = 0;
             foreach (int[] g in games)
@@ -297,7 +305,8 @@ namespace GameServer
                 }
             }
             a.progress.seasonRound++;
-            a.point += reward;
+            int pick = userResult == 0 ? 0 : (userResult == 1 ? 100 : 50) * a.progress.seasonLevel; // the match's picked reward: gold
+            a.point += reward + pick;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_MATCHEND);
             w.Serialize((byte)0);
             w.Serialize((byte)0); // played
@@ -318,7 +327,13 @@ namespace GameServer
             w.Serialize(userResult);
             w.Serialize((byte)0); // conditions
             w.Serialize((byte)0); // missions
-            w.Serialize((byte)0); // items
+            w.Serialize((byte)(pick > 0 ? 1 : 0)); // items
+            if (pick > 0)
+            {
+                w.Serialize((byte)1); // ItemType.Pick
+                w.Serialize(1);       // gold
+                w.Serialize(pick);
+            }
             w.Serialize(0);
             w.Serialize((byte)0);
             w.Serialize(0);
@@ -332,6 +347,231 @@ namespace GameServer
             w.Serialize(0);
             s.Send(w);
             s.Save();
+        }
+
+        /// <summary>The user's match in play: its teams, options, the half being played and the runs.</summary>
+        class SeasonMatch
+        {
+            public int home, away;
+            public byte playType, playStyle, passInning, inning = 1, inningType;
+            public byte awayStarter, homeStarter;
+            public bool quick;
+            public int homeScore, awayScore;
+            /// <summary>Runs of each half played: inning, type (0 top, 1 bottom), runs.</summary>
+            public List<int[]> halves = new List<int[]>();
+        }
+
+        static readonly Dictionary<Account, SeasonMatch> playing = new Dictionary<Account, SeasonMatch>();
+
+        static SeasonMatch Playing(Account a)
+        {
+            SeasonMatch m;
+            return a != null && playing.TryGetValue(a, out m) ? m : null;
+        }
+
+        /// <summary>The starting pitcher's slot: the rotation of starters goes round by the games played.</summary>
+        static byte Starter(List<int> starters, int gamesPlayed)
+        {
+            return (byte)(starters.Count == 0 ? 0 : starters[gamesPlayed % starters.Count]);
+        }
+
+        /// <summary>An AI team's lineup from SeasonTeamLineupTBL (9 batter/position pairs, 6 bench batters,
+        /// 5 starting and 6 relief pitchers): player id, pitcher position and slot, batter position and slot.</summary>
+        public static List<int[]> AIPlayers(int teamID)
+        {
+            string[] row = Tables.Rows("SeasonTeamLineupTBL").Find(x => Tables.Int(x, 0) == teamID);
+            List<int[]> players = new List<int[]>();
+            if (row == null) return players;
+            for (int i = 0; i < 9; ++i) players.Add(new[] { Tables.Int(row, 3 + 2 * i), NONE, NONE, Tables.Int(row, 4 + 2 * i), i });
+            for (int i = 0; i < 6; ++i) players.Add(new[] { Tables.Int(row, 21 + i), NONE, NONE, 0, 9 + i });
+            for (int i = 0; i < 11; ++i) players.Add(new[] { Tables.Int(row, 27 + i), i < 5 ? 10 : i < 10 ? 11 : 12, i, NONE, NONE }); // SP, RP, CP
+            players.RemoveAll(p => p[0] <= 0);
+            return players;
+        }
+
+        /// <summary>An AI lineup as the match readers take it (P_LIST); no cards, so the client takes the player ids.</summary>
+        static void WriteAIPlayers(PacketWriter w, List<int[]> players, byte enchant)
+        {
+            w.Serialize((byte)players.Count);
+            foreach (int[] p in players)
+            {
+                w.Serialize(0);
+                w.Serialize(p[0]);
+                w.Serialize(enchant);
+                w.Serialize(0);
+                w.Serialize(0);
+                w.Serialize((byte)0);
+                w.Serialize((byte)0);
+                w.Serialize(string.Empty);
+                w.Serialize((ushort)1000);
+                w.Serialize((byte)2);
+                for (int e = 0; e < 6; ++e) { w.Serialize(0); w.Serialize((byte)0); w.Serialize((byte)0); }
+                for (int k = 1; k < 5; ++k) w.Serialize((byte)p[k]);
+            }
+        }
+
+        const int NONE = 255;
+
+        /// <summary>Starts the round's user match: both lineups, the user's from the team's cards and
+        /// the AI's from its table lineup, the starters by rotation; a quick ticket is used.</summary>
+        static void OnMatchStart(ClientSession s, PacketRead r)
+        {
+            SeasonMatch m = new SeasonMatch();
+            r.ReadByte(); // roster
+            m.playType = r.ReadByte();
+            m.playStyle = r.ReadByte();
+            m.passInning = r.ReadByte();
+            int itemUID = r.ReadInt32();
+            m.home = FullID(r.ReadInt32());
+            m.away = FullID(r.ReadInt32());
+            Account a = s.account;
+            int me = LoggedIn(s) ? MyTeamID(a) : 0;
+            if (!LoggedIn(s) || !a.seasonStarted || (m.home != me && m.away != me) || m.home == m.away
+                || (itemUID > 0 && !a.UseItem(itemUID, 1)))
+            {
+                Fail(s, PROTOCOL_TYPE.A_SEASON_MATCHSTART);
+                return;
+            }
+            m.quick = itemUID > 0;
+            int[] mine = Standing(a, me), theirs = Standing(a, Other(a, m));
+            List<int> myStarters = new List<int>(), aiStarters = new List<int>();
+            foreach (Card c in a.cards) if (c.position == 10 && c.slot >= 0 && c.slot < 5) myStarters.Add(c.slot);
+            foreach (int[] p in AIPlayers(Other(a, m))) if (p[1] == 10) aiStarters.Add(p[2]);
+            myStarters.Sort();
+            byte myStarter = Starter(myStarters, mine[0] + mine[1] + mine[2]), aiStarter = Starter(aiStarters, theirs[0] + theirs[1] + theirs[2]);
+            m.awayStarter = m.away == me ? myStarter : aiStarter;
+            m.homeStarter = m.away == me ? aiStarter : myStarter;
+            playing[a] = m;
+
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_MATCHSTART);
+            w.Serialize((byte)0);
+            w.Serialize(itemUID > 0 ? itemUID : 0);
+            w.Serialize((byte)0); // no player kept out
+            w.Serialize(m.awayStarter);
+            w.Serialize(m.homeStarter);
+            w.Serialize((byte)0); // staffs
+            w.Serialize((byte)0);
+            WriteLineups(w, a, m);
+            w.Serialize((byte)0); // synergies
+            w.Serialize((byte)0);
+            w.Serialize(0); // uniforms: the team's own
+            w.Serialize(0);
+            w.Serialize(0); // no occupied stadium
+            s.Send(w);
+            s.Save();
+        }
+
+        static int Other(Account a, SeasonMatch m) { return m.home == MyTeamID(a) ? m.away : m.home; }
+
+        static byte AIEnchant(Account a)
+        {
+            foreach (string[] row in Tables.Rows("SeasonSettingDifficultTBL")) if (Tables.Int(row, 0) == a.progress.seasonLevel) return (byte)Tables.Int(row, 4);
+            return 0;
+        }
+
+        /// <summary>Both lineups (P_LIST away, home) then their added stats (P_STAT away, home).</summary>
+        static void WriteLineups(PacketWriter w, Account a, SeasonMatch m, bool withStats = true, bool withChanges = false)
+        {
+            bool meAway = m.away == MyTeamID(a);
+            List<int[]> ai = AIPlayers(Other(a, m));
+            for (int side = 0; side < 2; ++side)
+            {
+                if ((side == 0) == meAway) TurnVersusHandlers.WritePlayers(w, a);
+                else WriteAIPlayers(w, ai, AIEnchant(a));
+            }
+            if (withChanges)
+            {
+                w.Serialize((byte)0); // synergies
+                w.Serialize((byte)0);
+                w.Serialize((byte)0); // substitutions
+                w.Serialize((byte)0);
+            }
+            for (int side = 0; side < 2; ++side)
+            {
+                if ((side == 0) == meAway) TurnVersusHandlers.WriteStats(w, a);
+                else w.Serialize((byte)0);
+            }
+        }
+
+        /// <summary>The match in play, to be continued: its options, the half and the runs of each half
+        /// so far. The client finishes a match whose runs already decide it.</summary>
+        static void OnOngameLoad(ClientSession s, PacketRead r)
+        {
+            Account a = s.account;
+            SeasonMatch m = Playing(a);
+            if (!LoggedIn(s) || m == null) { Fail(s, PROTOCOL_TYPE.A_SEASON_ONGAME_LOAD); return; }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_ONGAME_LOAD);
+            w.Serialize((byte)0);
+            w.Serialize(m.playType);
+            w.Serialize(m.playStyle);
+            w.Serialize(m.passInning);
+            w.Serialize((byte)(m.quick ? 1 : 0));
+            w.Serialize((byte)0); // not the all-star game
+            w.Serialize(0);
+            w.Serialize(m.awayStarter);
+            w.Serialize(m.homeStarter);
+            w.Serialize((byte)0); // hold conditions
+            w.Serialize((byte)0);
+            w.Serialize(0); // pitch counts
+            w.Serialize(0);
+            w.Serialize((byte)0); // batter order
+            w.Serialize((byte)0);
+            w.Serialize(m.away);
+            w.Serialize(m.home);
+            w.Serialize(m.inningType);
+            w.Serialize(m.inning);
+            w.Serialize((byte)0); // out, strike, ball
+            w.Serialize((byte)0);
+            w.Serialize((byte)0);
+            w.Serialize((short)m.halves.Count);
+            foreach (int[] h in m.halves)
+            {
+                w.Serialize((byte)h[0]);
+                w.Serialize((byte)h[1]);
+                w.Serialize((short)h[2]);
+            }
+            for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // staffs, staff operations
+            WriteLineups(w, a, m, true, true);
+            for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // player records
+            w.Serialize((byte)0); // streaks of the user's team
+            w.Serialize((byte)0); // situations
+            for (int i = 0; i < 6; ++i) w.Serialize(0); // no runners
+            w.Serialize(0); // win, lose, save pitchers
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(0); // uniforms, occupied stadium
+            w.Serialize(0);
+            w.Serialize(0);
+            s.Send(w);
+        }
+
+        /// <summary>The match moves to the next half inning.</summary>
+        static void OnInningChange(ClientSession s, PacketRead r)
+        {
+            byte inningType = r.ReadByte(), inning = r.ReadByte();
+            SeasonMatch m = Playing(s.account);
+            if (m == null) { Fail(s, PROTOCOL_TYPE.A_SEASON_INGAME_INNING_CHANGE); return; }
+            m.inningType = inningType;
+            m.inning = inning;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_INGAME_INNING_CHANGE);
+            w.Serialize((byte)0);
+            w.Serialize(inningType);
+            w.Serialize(inning);
+            s.Send(w);
+        }
+
+        /// <summary>A turn of the match: the runs of the half go to the batting team (top: away).</summary>
+        static void OnTurnEnd(ClientSession s, PacketRead r)
+        {
+            r.ReadByte(); // play type
+            int runs = r.ReadByte();
+            SeasonMatch m = Playing(s.account);
+            if (m == null) return;
+            if (m.inningType == 0) m.awayScore += runs;
+            else m.homeScore += runs;
+            int[] half = m.halves.Find(h => h[0] == m.inning && h[1] == m.inningType);
+            if (half == null) m.halves.Add(half = new[] { (int)m.inning, (int)m.inningType, 0 });
+            half[2] += runs;
         }
 
         /// <summary>The request carries a team as one byte (its team number, or its id's low byte): back to the TeamListTBL id.</summary>

@@ -65,6 +65,12 @@ namespace GameServer
             handlers[(ushort)request] = handler;
         }
 
+        /// <summary>A request of the versus match server (the same listener serves it).</summary>
+        public void On(PROTOCOL_TYPE_AX request, Handler handler)
+        {
+            handlers[(ushort)request] = handler;
+        }
+
         /// <summary>Listens on 127.0.0.1 and accepts on a background thread; returns once listening.</summary>
         public void Start()
         {

@@ -34,6 +34,56 @@ namespace Game.Tests
             Lobby.Home();
         }
 
+        /// <summary>A season is created and its first match starts: the server sends both lineups
+        /// (the team's cards and the AI team's table lineup) and the match loads in the play scene.
+        /// (Its result is recorded once the single AI match in the play scene runs to its end.)</summary>
+        [Fact]
+        public void SeasonIsCreatedAndItsFirstMatchStarts()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+            Person.Tap<GameModeSceneUI>(nameof(GameModeSceneUI.OnClickAction), GameModeSelectUI.BTN.Season, null);
+            Assert.True(Person.WaitFor(() => Person.Scene == "SeasonScene", 10), "not opened: " + Person.Shown());
+            Lobby.Settle();
+            if (Person.Screen<SeasonCreateSceneUI>() != null)
+            {
+                Person.Tap<SeasonCreateSceneUI>(nameof(SeasonCreateSceneUI.OnCreate));
+                Person.Tap<SeasonCreateConfirmBoxUI>(nameof(SeasonCreateConfirmBoxUI.OnClick1stBtn));
+                Lobby.Settle();
+            }
+            SeasonManager season = Singleton<SeasonManager>.Inst;
+            Assert.True(season.isValid && season.GetUserMatchPlay() != null, "no season round: " + Person.Shown());
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+            if (Person.Screen<SeasonMatchPlaySelectBoxUI>() != null)
+            {
+                Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickAutoSimulTab));
+                Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
+            }
+            else Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk)); // the match in play is continued
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "no match: " + Person.Shown());
+            Match.TeamManager teams = season.matchDataMgr.teamMgr;
+            Assert.True(teams.awayTeam != null && teams.homeTeam != null && teams.awayTeam.startPitcher != null && teams.homeTeam.startPitcher != null);
+            Assert.True(teams.awayTeam.isUserTeam != teams.homeTeam.isUserTeam, "one side is the team's");
+            Lobby.Enter();
+        }
+
+        /// <summary>A versus simulation match is made: the team joins, is matched with an AI team,
+        /// enters the match room, and after the buff countdown the match loads in the play scene,
+        /// both teams simulated. (Its result needs the match room to relay the play.)</summary>
+        [Fact]
+        public void VersusSimulationMatchIsMadeAndLoads()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+            Person.Tap<GameModeSceneUI>(nameof(GameModeSceneUI.OnClickAction), GameModeSelectUI.BTN.VersusSimul, null);
+            Assert.True(Person.WaitFor(() => Person.Scene == "VersusScene", 10), "not opened: " + Person.Shown());
+            Lobby.Settle();
+            Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickInGameStart));
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 30), "no match: " + Person.Shown());
+            Match.DataManager data = Singleton<VersusManager>.Inst.matchDataMgr;
+            Assert.Equal(Match.PlayModuleType.NetworkAI, data.moduleType);
+            Assert.True(data.teamMgr.awayTeam.isUserTeam && !data.teamMgr.homeTeam.isUserTeam && data.teamMgr.homeTeam.startPitcher != null);
+            Lobby.Enter();
+        }
+
         [Fact]
         public void RecruitOpensFromTheLobby()
         {
