@@ -360,6 +360,13 @@ public class SeasonManager : Singleton<SeasonManager>
 		Match.Instance.Destroy();
 		play.SetTeams(data.teamMgr.awayTeam, data.teamMgr.homeTeam);
 		data.gameResult.CopyTo(play.matchResult);
+		// the players' lines of the AI teams go to the league records (N_SEASON_MATCHEND)
+		foreach (TeamRecord rec in new TeamRecord[] { play.matchResult.awayTeamRecord, play.matchResult.homeTeamRecord })
+		{
+			if (rec == null) continue;
+			foreach (BatterRecord b in rec.batterRecords) GetMatchPlaying().AddAIRecord(b);
+			foreach (PitcherRecord p in rec.pitcherRecords) GetMatchPlaying().AddAIRecord(p);
+		}
 		return play.IsExitsResult();
 	}
 

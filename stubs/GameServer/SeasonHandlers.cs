@@ -194,6 +194,7 @@ namespace GameServer
             a.seasonYear = year;
             a.seasonStandings.Clear();
             a.seasonGames.Clear();
+            playing.Remove(a);
             ModeProgress p = a.progress;
             p.seasonLevel = level;
             p.seasonRound = 0;
@@ -327,12 +328,15 @@ namespace GameServer
             w.Serialize(userResult);
             w.Serialize((byte)0); // conditions
             w.Serialize((byte)0); // missions
-            w.Serialize((byte)(pick > 0 ? 1 : 0)); // items
+            w.Serialize((byte)(pick > 0 ? 2 : 0)); // items: the picked reward and the combo reward (none)
             if (pick > 0)
             {
                 w.Serialize((byte)1); // ItemType.Pick
                 w.Serialize(1);       // gold
                 w.Serialize(pick);
+                w.Serialize((byte)2); // ItemType.Combo
+                w.Serialize(0);
+                w.Serialize(0);
             }
             w.Serialize(0);
             w.Serialize((byte)0);
@@ -341,7 +345,13 @@ namespace GameServer
             w.Serialize(0);
             w.Serialize(0.0);
             w.Serialize(0.0);
-            w.Serialize((byte)0); // deco items
+            // the cards not picked, shown beside the pick: other gold amounts
+            w.Serialize((byte)(pick > 0 ? 3 : 0));
+            for (int i = 1; pick > 0 && i <= 3; ++i)
+            {
+                w.Serialize(1);
+                w.Serialize(pick * (i + 1) / 2);
+            }
             w.Serialize((byte)0); // draft
             w.Serialize(0);
             w.Serialize(0);
@@ -596,6 +606,7 @@ namespace GameServer
             if (ok)
             {
                 a.seasonStarted = false;
+                playing.Remove(a);
                 s.Save();
             }
         }

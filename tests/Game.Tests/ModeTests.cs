@@ -40,16 +40,7 @@ namespace Game.Tests
         [Fact]
         public void SeasonIsCreatedAndItsFirstMatchStarts()
         {
-            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
-            Person.Tap<GameModeSceneUI>(nameof(GameModeSceneUI.OnClickAction), GameModeSelectUI.BTN.Season, null);
-            Assert.True(Person.WaitFor(() => Person.Scene == "SeasonScene", 10), "not opened: " + Person.Shown());
-            Lobby.Settle();
-            if (Person.Screen<SeasonCreateSceneUI>() != null)
-            {
-                Person.Tap<SeasonCreateSceneUI>(nameof(SeasonCreateSceneUI.OnCreate));
-                Person.Tap<SeasonCreateConfirmBoxUI>(nameof(SeasonCreateConfirmBoxUI.OnClick1stBtn));
-                Lobby.Settle();
-            }
+            EnterSeason();
             SeasonManager season = Singleton<SeasonManager>.Inst;
             Assert.True(season.isValid && season.GetUserMatchPlay() != null, "no season round: " + Person.Shown());
             Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
@@ -64,6 +55,44 @@ namespace Game.Tests
             Assert.True(teams.awayTeam != null && teams.homeTeam != null && teams.awayTeam.startPitcher != null && teams.homeTeam.startPitcher != null);
             Assert.True(teams.awayTeam.isUserTeam != teams.homeTeam.isUserTeam, "one side is the team's");
             Lobby.Enter();
+        }
+
+        /// <summary>The season main screen's boxes and pages: the schedule (standings), the team,
+        /// batter and pitcher records, the missions of each group, the awards.</summary>
+        [Fact]
+        public void SeasonScreensOpenFromItsMainScreen()
+        {
+            EnterSeason();
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnSeasonProgressInfo));
+            Lobby.Settle();
+            Assert.NotNull(Person.Screen<SeasonProgressBoxUI>());
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnSeasonAwardBox));
+            Assert.NotNull(Person.Screen<SeasonAwardBoxUI>());
+            Person.Tap<SeasonMainTabUI>(nameof(SeasonMainTabUI.OnClickSeasonRecordTab));
+            Person.Tap<SeasonMainRecordTabUI>(nameof(SeasonMainRecordTabUI.OnClickPitcherRecordTab));
+            Person.Tap<SeasonMainRecordTabUI>(nameof(SeasonMainRecordTabUI.OnClickBatterRecordTab));
+            Person.Tap<SeasonMainTabUI>(nameof(SeasonMainTabUI.OnClickSeasonMissionTab));
+            Lobby.Settle();
+            Person.Tap<SeasonMainMissionTabUI>(nameof(SeasonMainMissionTabUI.OnClickPitcherMissionTab));
+            Person.Tap<SeasonMainMissionTabUI>(nameof(SeasonMainMissionTabUI.OnClickBatterMissionTab));
+            Assert.True(Person.Thrown() == "", "the screens threw: " + Person.Thrown());
+            Lobby.Enter();
+        }
+
+        /// <summary>From the lobby to the season main screen, creating the season when there is none.</summary>
+        static void EnterSeason()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+            Person.Tap<GameModeSceneUI>(nameof(GameModeSceneUI.OnClickAction), GameModeSelectUI.BTN.Season, null);
+            Assert.True(Person.WaitFor(() => Person.Scene == "SeasonScene", 10), "not opened: " + Person.Shown());
+            Lobby.Settle();
+            if (Person.Screen<SeasonCreateSceneUI>() != null)
+            {
+                Person.Tap<SeasonCreateSceneUI>(nameof(SeasonCreateSceneUI.OnCreate));
+                Person.Tap<SeasonCreateConfirmBoxUI>(nameof(SeasonCreateConfirmBoxUI.OnClick1stBtn));
+                Lobby.Settle();
+            }
+            Assert.NotNull(Person.Screen<SeasonMainInfoUI>());
         }
 
         /// <summary>A versus simulation match is made: the team joins, is matched with an AI team,
