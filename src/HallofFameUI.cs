@@ -9,12 +9,22 @@ public class HallofFameUI : UIBase
 	[SerializeField] UILabel label_Weekly = null;
 	[SerializeField] UILabel label_RankCount = null;
 	[SerializeField] UILabel label_MyRank = null;
+	[SerializeField] UILabel label_LeaderName = null;
+	[SerializeField] UILabel label_LeaderRecord = null;
 
 	public Action<HallofFameManager.TYPE, int> onClickRank;
 
 	public void ApplyList(HallofFameManager mgr)
 	{
 		UIUtil.SetLabel(label_Weekly, mgr.Weekly.ToString());
+		// The total leader of the first record kind.
+		foreach (int subType in HOFTypeDefineTBL.GetDataList().Keys)
+		{
+			HallofFameManager.Leader leader = mgr.GetLeader(HallofFameManager.TYPE.TOTAL, subType);
+			UIUtil.SetLabel(label_LeaderName, leader != null ? leader.teamName : "-");
+			UIUtil.SetLabel(label_LeaderRecord, leader != null ? leader.record.ToString() : "-");
+			break;
+		}
 	}
 
 	public void ApplyRanking(HallofFameData data, HallofFameManager.TYPE type)

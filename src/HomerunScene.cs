@@ -89,9 +89,43 @@ public class HomerunScene : MonoBehaviour, IScene
 	/// </summary>
 	public void OnMatchStart()
 	{
+		if (!BuildMatch()) return;
 		Singleton<AppScene>.Inst.ChangeSubSceneType((int)HomerunSubScene.Type.HomerunMain);
 		GameData.OnMatchMode(Match.GameMode.HomerunMode);
 		AppScene.Load(SceneType.GamePlayScene, false);
 		AppSound.StopBGMSound();
+	}
+
+	/// <summary>
+	/// The run's match: the chosen batter bats (away) against the chosen pitcher (home), both
+	/// sides from the chosen roster, with the buffs bought for the run and the mode's play time.
+	/// </summary>
+	bool BuildMatch()
+	{
+		Homerun.GameSetInfo setInfo = homerunMgr.GetGameSetInfo();
+		Match.DataManager dataMgr = homerunMgr.matchDataMgr;
+		PlayerBase batter = Singleton<CardManager>.Inst.FindCard(setInfo.selectBatterUniqueID);
+		int teamID = Singleton<UserBase>.Inst.TeamID;
+		int pitcherID = (int)HomerunDefineTBL.GetData(setInfo.selectPitcherType == Homerun.SelectPitcherType.Right_Hand ? eHomerunDefine.eHomerunDefine_PitcherRight : eHomerunDefine.eHomerunDefine_PitcherLeft);
+		dataMgr.Initialize();
+		dataMgr.SetPlayType(Match.PlayType.Play);
+		dataMgr.SetPlayRoster(setInfo.selectRoster);
+		dataMgr.setInfo.stadiumID = (int)HomerunDefineTBL.GetData(eHomerunDefine.eHomerunDefine_Stadium);
+		if (!TeamFactory.BuildSeasonHRDerby(dataMgr, FieldType.Away, teamID, batter, true, pitcherID, 0) ||
+			!TeamFactory.BuildSeasonHRDerby(dataMgr, FieldType.Home, teamID, batter, false, pitcherID, 0))
+			return false;
+		Match.HRDerby hrDerby = new Match.HRDerby();
+		hrDerby.info.playTime = HomerunDefineTBL.GetData(eHomerunDefine.eHomerunDefine_PlayTime);
+		Match.HRDerbyRound round = new Match.HRDerbyRound(hrDerby.roundNumber, 0);
+		round.SetPlayer(false, new Match.HRDerbyPlayer(batter, 1, teamID, true), hrDerby.info.playTime);
+		round.SetPlayer(true, new Match.HRDerbyPlayer(PlayerFactory.BuildNewCard(int.MaxValue, pitcherID), 2, teamID, false), hrDerby.info.playTime);
+		hrDerby.rounds.Add(round);
+		for (int i = 0; i < (int)BuffItemEffectType.e_MAX; ++i)
+		{
+			HomerunBuffItemData buff = setInfo.selectBuffItemInfo.GetBuffItemState((BuffItemEffectType)i) ? HomerunBuffItemTBL.GetData(i) : null;
+			if (buff != null) hrDerby.hrInfo.buffs.Add(buff);
+		}
+		dataMgr.ApplyHRDerby(hrDerby);
+		return Club.Utility.BuildRealPlayerRecords(dataMgr, FieldType.Away) && Club.Utility.BuildRealPlayerRecords(dataMgr, FieldType.Home);
 	}
 }

@@ -16,7 +16,8 @@ public class IntegrationRecordMainStepUI : UIBase, IState
 	{
 		Integration.Record.ModeRecordInfo mode = (setInfo != null) ? setInfo.GetModeRecordInfo() : null;
 		if (mode == null || mode.otherRecord == null) { UIUtil.SetLabel(label_Record, "-"); return; }
-		UIUtil.SetLabel(label_Record, mode.otherRecord.ToString());
+		Integration.Record.OtherRecord rec = mode.otherRecord;
+		UIUtil.SetLabel(label_Record, Manage.Utility.GetStringFormat(901022, rec.winCount, rec.loseCount, rec.drawCount));
 	}
 
 	public void OnClickPlayer(int uniqueID)

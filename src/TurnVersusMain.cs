@@ -15,7 +15,11 @@ public class TurnVersusMain : TurnVersusSubScene
 	{
 		base.Enter();
 		mainUI = sceneUI.ActiveUI(TurnVersusSubScene.Type.Main) as TurnVersusMainUI;
-		if (mainUI != null) mainUI.onClickMatch = OnClickMatch;
+		if (mainUI != null)
+		{
+			mainUI.onClickMatch = OnClickMatch;
+			mainUI.onClickPlay = OnClickPlay;
+		}
 		Refresh();
 	}
 
@@ -32,6 +36,11 @@ public class TurnVersusMain : TurnVersusSubScene
 	public void Refresh()
 	{
 		if (mainUI != null) mainUI.Apply(turnVsMgr);
+	}
+
+	void OnClickPlay(byte isMatching, uint matchIDx)
+	{
+		sceneProtocol.OnSend_R_TURNVERSUS_MATCH_PLAY(isMatching, 0, matchIDx);
 	}
 
 	void OnClickMatch(uint matchIDx)

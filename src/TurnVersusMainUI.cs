@@ -12,6 +12,7 @@ public class TurnVersusMainUI : UIBase
 	[SerializeField] UILabel label_MatchCount = null;
 
 	public Action<uint> onClickMatch;
+	public Action<byte, uint> onClickPlay;
 
 	List<TurnVersus.MatchInfo> matches = new List<TurnVersus.MatchInfo>();
 
@@ -21,6 +22,22 @@ public class TurnVersusMainUI : UIBase
 		UIUtil.SetLabel(label_Weekly, Manage.Utility.GetStringFormat(915030, mgr.weeklyNo));
 		UIUtil.SetLabel(label_ActivePoint, mgr.gradePoint.ToString());
 		UIUtil.SetLabel(label_MatchCount, matches.Count.ToString());
+	}
+
+	/// <summary>
+	/// Looks for a new rival with the first roster.
+	/// </summary>
+	public void OnClickMatchStart()
+	{
+		if (onClickPlay != null) onClickPlay(1, 0);
+	}
+
+	/// <summary>
+	/// Plays the next inning of the first running match.
+	/// </summary>
+	public void OnClickFirstMatchPlay()
+	{
+		if (0 < matches.Count && onClickPlay != null) onClickPlay(0, matches[0].matchIDx);
 	}
 
 	/// <summary>

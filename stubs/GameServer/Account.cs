@@ -124,6 +124,8 @@ namespace GameServer
         public byte survivalPlayCount;
         /// <summary>SurvivalRosterTBL indexes picked for the survival lineup.</summary>
         public List<int> survivalPicks = new List<int>();
+        /// <summary>The survival lineup's batters (player ids) in batting order.</summary>
+        public List<int> survivalOrder = new List<int>();
         public int survivalWin;
         public byte survivalLose;
     }

@@ -136,7 +136,7 @@ namespace GameServer
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SURVIVAL_INFO);
             w.Serialize(WeekNo());
             w.Serialize(a.teamNo);
-            w.Serialize(p.survivalState);
+            w.Serialize(SurvivalHandlers.Status(p));
             w.Serialize((byte)0);
             w.Serialize((byte)0);
             w.Serialize((byte)Math.Min(255, p.survivalWin));
@@ -155,7 +155,7 @@ namespace GameServer
             w.Serialize(Math.Max(0, week - 2 * 86400));
             w.Serialize(week);
             w.Serialize(week);
-            w.Serialize(60000);
+            w.Serialize(0); // sleep time left: none, the league is open
             List<Account> rank = Ranking(s, x => x.Record("survival")[0]);
             int n = Math.Min(10, rank.Count);
             w.Serialize((byte)n);
@@ -187,7 +187,7 @@ namespace GameServer
                 w.Serialize(i < rec.Length ? rec[i] : 0);
             }
             w.Serialize(SecondsToNextMonday());
-            w.Serialize((byte)0); // matches in play
+            TurnVersusHandlers.WriteMatches(w, s);
             w.Serialize((byte)0); // history
             s.Send(w);
         }

@@ -168,7 +168,7 @@ namespace GameServer
                 }
                 Card card = a.AddCard(playerID);
                 card.position = int.Parse(row[2]);
-                card.slot = int.Parse(row[3]);
+                card.slot = int.Parse(row[3]) - 1; // the table's order is 1-based, a lineup slot 0-based
             }
         }
 

@@ -92,22 +92,29 @@ namespace GameServer
             return LobbyInfoHandlers.Ranking(s, a => (int)Math.Min(int.MaxValue, TotalWins(a)));
         }
 
+        /// <summary>The record kinds of the hall of fame (HOFTypeDefineTBL): each counts a team's wins.</summary>
+        static List<int> HofKinds()
+        {
+            return Tables.Rows("HOFTypeDefineTBL").ConvertAll(row => Tables.Int(row, 0));
+        }
+
+        /// <summary>Each record kind's leader, total and weekly, then the team's own record and rank in each.</summary>
         static void OnHofList(ClientSession s, PacketRead r)
         {
             List<Account> rank = HofRanking(s);
-            int n = Math.Min(10, rank.Count);
+            List<int> kinds = rank.Count > 0 ? HofKinds() : new List<int>();
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_HOF_LIST);
             w.Serialize(LobbyInfoHandlers.WeekNo());
             w.Serialize(LobbyInfoHandlers.SecondsToNextMonday());
             for (int list = 0; list < 2; ++list) // total, weekly
             {
-                w.Serialize((byte)n);
-                for (int i = 0; i < n; ++i)
+                w.Serialize((byte)kinds.Count);
+                foreach (int kind in kinds)
                 {
-                    Account a = rank[i];
-                    w.Serialize(a.userKey);
+                    Account a = rank[0];
+                    w.Serialize(kind);
                     w.Serialize(TotalWins(a));
-                    w.Serialize(i + 1);
+                    w.Serialize(1);
                     w.Serialize(0);
                     w.Serialize(a.teamNo);
                     w.Serialize(a.teamName);
@@ -118,10 +125,11 @@ namespace GameServer
             int mine = s.account == null ? -1 : rank.IndexOf(s.account);
             for (int list = 0; list < 2; ++list) // the team's own entries
             {
-                w.Serialize((byte)(mine >= 0 ? 1 : 0));
-                if (mine >= 0)
+                w.Serialize((byte)(mine >= 0 ? kinds.Count : 0));
+                if (mine < 0) continue;
+                foreach (int kind in kinds)
                 {
-                    w.Serialize(s.account.userKey);
+                    w.Serialize(kind);
                     w.Serialize(TotalWins(s.account));
                     w.Serialize(mine + 1);
                 }
@@ -153,7 +161,7 @@ namespace GameServer
                 w.Serialize(i + 1);
                 w.Serialize((byte)0);
                 w.Serialize(rank[i].teamName);
-                w.Serialize((byte)1);
+                w.Serialize(rank[i].teamNo);
                 w.Serialize(rank[i].nation);
             }
             s.Send(w);

@@ -1,5 +1,6 @@
-// Stand-in for the game server: the survival mode's steps before a match (join, team select,
-// player select from SurvivalRosterTBL, lineup, restart). Replies follow the client's readers.
+// Stand-in for the game server: the survival mode's steps before a match (team select, a player
+// pick a step from SurvivalRosterTBL, batting order, lineup, join, restart). The states are the
+// client's Survival.eStatus values. Replies follow the client's readers.
 using System;
 using System.Collections.Generic;
 using Net;
@@ -9,11 +10,13 @@ namespace GameServer
 {
     public static class SurvivalHandlers
     {
-        /// <summary>Survival states: none, choosing a team, choosing players, lineup ready.</summary>
-        const byte NONE = 0, TEAM_SELECT = 1, PLAYER_SELECT = 2, READY = 3;
+        /// <summary>Survival states (Survival.eStatus): none, team, player, order, lineup, ready, playing, end.</summary>
+        const byte NONE = 0, TEAM = 11, PLAYER = 12, ORDER = 13, LINEUP = 14, ENABLE_PLAY = 21, PLAYING = 22, END = 31;
         const int CANDIDATES = 3;
         const int MAX_PLAYS = 3;
         const int RESTART_POINT = 1000;
+        const int LINEUP_SIZE = 25;
+        const int POS_P = 1;
 
         public static void Register(Server server)
         {
@@ -22,20 +25,49 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_SURVIVAL_TEAMSELECT_CHOICE, OnTeamSelectChoice);
             server.On(PROTOCOL_TYPE.R_SURVIVAL_PLAYERSELECT_START, (s, r) => OnPlayerSelect(s, -1));
             server.On(PROTOCOL_TYPE.R_SURVIVAL_PLAYERSELECT_CHOICE, (s, r) => OnPlayerSelect(s, r.ReadByte()));
+            server.On(PROTOCOL_TYPE.R_SURVIVAL_BATTER_SWAP_START, OnSwapStart);
+            server.On(PROTOCOL_TYPE.R_SURVIVAL_BATTER_SWAP, OnSwap);
+            server.On(PROTOCOL_TYPE.R_SURVIVAL_BATTER_SWAP_FINISH, OnSwapFinish);
             server.On(PROTOCOL_TYPE.R_SURVIVAL_LINEUP_INFO, OnLineupInfo);
             server.On(PROTOCOL_TYPE.R_SURVIVAL_RESTART, OnRestart);
         }
 
+        /// <summary>The run's state: a team that has not started this season's run begins with the team choice.</summary>
+        public static byte Status(ModeProgress p)
+        {
+            return p.survivalState == NONE ? TEAM : p.survivalState;
+        }
+
+        /// <summary>The mode select card's survival state: 0 not started, 1 a run goes on, 2 the run ended.</summary>
+        public static byte CardState(ModeProgress p)
+        {
+            return (byte)(p.survivalState == NONE ? 0 : p.survivalState == END ? 2 : 1);
+        }
+
+        static ModeProgress Progress(ClientSession s) { return LoggedIn(s) ? s.account.progress : null; }
+
+        static void Reset(ModeProgress p)
+        {
+            p.survivalState = TEAM;
+            p.survivalPicks.Clear();
+            p.survivalOrder.Clear();
+            p.survivalStep = 0;
+        }
+
+        static void WriteState(PacketWriter w, bool ok, ModeProgress p)
+        {
+            w.Serialize(ok ? 0 : 1);
+            w.Serialize(p != null ? Status(p) : NONE);
+        }
+
+        /// <summary>A ready lineup goes into the match queue.</summary>
         static void OnJoin(ClientSession s, PacketRead r)
         {
-            ModeProgress p = LoggedIn(s) ? s.account.progress : null;
-            bool ok = p != null && p.survivalState == NONE && p.survivalPlayCount < MAX_PLAYS;
+            ModeProgress p = Progress(s);
+            bool ok = p != null && Status(p) == ENABLE_PLAY;
             if (ok)
             {
-                p.survivalState = TEAM_SELECT;
-                p.survivalPlayCount++;
-                p.survivalPicks.Clear();
-                p.survivalStep = 0;
+                p.survivalState = PLAYING;
                 s.Save();
             }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SURVIVAL_JOIN);
@@ -45,50 +77,60 @@ namespace GameServer
 
         static void OnTeamSelectStart(ClientSession s, PacketRead r)
         {
-            ModeProgress p = LoggedIn(s) ? s.account.progress : null;
+            ModeProgress p = Progress(s);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SURVIVAL_TEAMSELECT_START);
-            w.Serialize(p != null && p.survivalState == TEAM_SELECT ? 0 : 1);
-            w.Serialize(p != null ? p.survivalState : NONE);
+            WriteState(w, p != null && Status(p) == TEAM, p);
             s.Send(w);
         }
 
         static void OnTeamSelectChoice(ClientSession s, PacketRead r)
         {
             byte team = r.ReadByte();
-            ModeProgress p = LoggedIn(s) ? s.account.progress : null;
-            bool ok = p != null && p.survivalState == TEAM_SELECT && team != 0;
+            ModeProgress p = Progress(s);
+            bool ok = p != null && Status(p) == TEAM && Tables.Rows("SurvivalTeamSelectTBL").Exists(row => Tables.Int(row, 0) == team);
             if (ok)
             {
+                Reset(p);
                 p.survivalTeam = team;
-                p.survivalState = PLAYER_SELECT;
+                p.survivalState = PLAYER;
                 s.Save();
             }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SURVIVAL_TEAMSELECT_CHOICE);
-            w.Serialize(ok ? 0 : 1);
-            w.Serialize(p != null ? p.survivalState : NONE);
+            WriteState(w, ok, p);
             w.Serialize(p != null ? p.survivalTeam : (byte)0);
             s.Send(w);
         }
 
-        /// <summary>The candidates of a step: CANDIDATES rows of SurvivalRosterTBL picked by the step.</summary>
+        /// <summary>The candidates of a step: CANDIDATES rows of SurvivalRosterTBL of the step's
+        /// position (SurvivalStepTBL), drawn by the team and the step.</summary>
         static List<int> Candidates(ModeProgress p)
         {
-            int rows = Tables.Rows("SurvivalRosterTBL").Count;
-            List<int> list = new List<int>();
-            Random pick = new Random(p.survivalTeam * 1000 + p.survivalStep);
-            for (int i = 0; i < CANDIDATES && rows > 0; ++i)
+            List<string[]> steps = Tables.Rows("SurvivalStepTBL");
+            List<string[]> roster = Tables.Rows("SurvivalRosterTBL");
+            List<int> pool = new List<int>();
+            if (p.survivalStep < steps.Count)
             {
-                list.Add(pick.Next(rows));
+                int position = Tables.Int(steps[p.survivalStep], 1);
+                for (int i = 0; i < roster.Count; ++i) if (Tables.Int(roster[i], 1) == position) pool.Add(i);
+            }
+            Random pick = new Random(p.survivalTeam * 1000 + p.survivalStep);
+            List<int> list = new List<int>();
+            while (list.Count < CANDIDATES && pool.Count > 0)
+            {
+                int i = pick.Next(pool.Count);
+                list.Add(pool[i]);
+                pool.RemoveAt(i);
             }
             return list;
         }
 
-        /// <summary>Start (slot -1) lists a step's candidates; a choice keeps one and moves to the next step.</summary>
+        /// <summary>Start (slot -1) lists a step's candidates; a choice keeps one and moves to the
+        /// next step, after the last to the batting order.</summary>
         static void OnPlayerSelect(ClientSession s, int slot)
         {
             PROTOCOL_TYPE answer = slot < 0 ? PROTOCOL_TYPE.A_SURVIVAL_PLAYERSELECT_START : PROTOCOL_TYPE.A_SURVIVAL_PLAYERSELECT_CHOICE;
-            ModeProgress p = LoggedIn(s) ? s.account.progress : null;
-            bool ok = p != null && p.survivalState == PLAYER_SELECT;
+            ModeProgress p = Progress(s);
+            bool ok = p != null && Status(p) == PLAYER;
             if (ok && slot >= 0)
             {
                 List<int> now = Candidates(p);
@@ -97,45 +139,142 @@ namespace GameServer
                 {
                     p.survivalPicks.Add(now[slot]);
                     p.survivalStep++;
-                    if (p.survivalPicks.Count >= Tables.Rows("SurvivalStepTBL").Count)
+                    if (p.survivalStep >= Tables.Rows("SurvivalStepTBL").Count)
                     {
-                        p.survivalState = READY;
+                        p.survivalState = ORDER;
+                        p.survivalOrder = Lineup(p).FindAll(e => e[0] != POS_P && e[1] >= 0).ConvertAll(e => e[2]);
                     }
                     s.Save();
                 }
             }
-            List<int> candidates = ok && p.survivalState == PLAYER_SELECT ? Candidates(p) : new List<int>();
+            List<int> candidates = ok && Status(p) == PLAYER ? Candidates(p) : new List<int>();
+            List<string[]> roster = Tables.Rows("SurvivalRosterTBL");
             PacketWriter w = s.Packet(answer);
-            w.Serialize(ok ? 0 : 1);
-            w.Serialize(p != null ? p.survivalState : NONE);
-            w.Serialize(p != null ? p.survivalStep : (byte)0);
+            WriteState(w, ok, p);
+            w.Serialize((byte)(p != null ? p.survivalStep + 1 : 0)); // steps of SurvivalStepTBL count from 1
             w.Serialize((byte)candidates.Count);
             for (int i = 0; i < candidates.Count; ++i)
             {
-                w.Serialize((byte)candidates[i]);
-                w.Serialize(0);
+                w.Serialize((byte)i);
+                w.Serialize(Tables.Int(roster[candidates[i]], 2));
                 w.Serialize((byte)0);
-                w.Serialize(0);
+                w.Serialize(Tables.Int(roster[candidates[i]], 3));
             }
             s.Send(w);
         }
 
+        /// <summary>The team's lineup (SurvivalTeamLineupTBL) with the picked players in the places
+        /// of their position (a picked pitcher starts): entries of position group (1 for pitchers),
+        /// batting index (-1 for the bench), player id, skill, position; batters in the stored
+        /// batting order once it is set. The survival match plays with it.</summary>
+        public static List<int[]> Lineup(ModeProgress p)
+        {
+            List<int[]> list = new List<int[]>();
+            string[] team = Tables.Rows("SurvivalTeamLineupTBL").Find(row => Tables.Int(row, 1) == p.survivalTeam);
+            if (team == null) return list;
+            for (int i = 0; i < LINEUP_SIZE && 2 + 4 * i + 3 < team.Length; ++i)
+            {
+                int id = Tables.Int(team, 2 + 4 * i);
+                if (id == 0) continue;
+                int position = Tables.Int(team, 2 + 4 * i + 2);
+                list.Add(new[] { IsPitcherPosition(position) ? POS_P : position, Tables.Int(team, 2 + 4 * i + 1) - 1, id, Tables.Int(team, 2 + 4 * i + 3), position });
+            }
+            List<string[]> roster = Tables.Rows("SurvivalRosterTBL");
+            foreach (int pick in p.survivalPicks)
+            {
+                int position = Tables.Int(roster[pick], 1);
+                int[] place = list.Find(e => e[0] == position);
+                if (place == null) continue;
+                place[2] = Tables.Int(roster[pick], 2);
+                place[3] = Tables.Int(roster[pick], 3);
+            }
+            foreach (int[] e in list)
+            {
+                int order = e[0] == POS_P ? -1 : p.survivalOrder.IndexOf(e[2]);
+                if (order >= 0) e[1] = order;
+            }
+            return list;
+        }
+
+        /// <summary>Writes lineup entries: position, index, player id, enchant, skill.</summary>
+        static void WriteLineup(PacketWriter w, List<int[]> entries)
+        {
+            w.Serialize((byte)entries.Count);
+            int pitchers = 0;
+            foreach (int[] e in entries)
+            {
+                bool pitcher = e[0] == POS_P;
+                w.Serialize((byte)e[4]);
+                w.Serialize((byte)(pitcher ? pitchers++ : e[1]));
+                w.Serialize(e[2]);
+                w.Serialize((byte)0);
+                w.Serialize(e[3]);
+            }
+        }
+
+        static void OnSwapStart(ClientSession s, PacketRead r)
+        {
+            ModeProgress p = Progress(s);
+            bool ok = p != null && Status(p) == ORDER;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SURVIVAL_BATTER_SWAP_START);
+            WriteState(w, ok, p);
+            WriteLineup(w, ok ? Lineup(p).FindAll(e => e[0] != POS_P && e[1] >= 0) : new List<int[]>());
+            s.Send(w);
+        }
+
+        /// <summary>Two batters trade places in the batting order.</summary>
+        static void OnSwap(ClientSession s, PacketRead r)
+        {
+            int destID = r.ReadInt32();
+            byte destIdx = r.ReadByte();
+            int srcID = r.ReadInt32();
+            byte srcIdx = r.ReadByte();
+            ModeProgress p = Progress(s);
+            bool ok = p != null && Status(p) == ORDER && destIdx < p.survivalOrder.Count && srcIdx < p.survivalOrder.Count
+                && p.survivalOrder[destIdx] == destID && p.survivalOrder[srcIdx] == srcID;
+            if (ok)
+            {
+                p.survivalOrder[destIdx] = srcID;
+                p.survivalOrder[srcIdx] = destID;
+                s.Save();
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SURVIVAL_BATTER_SWAP);
+            w.Serialize(ok ? 0 : 1);
+            w.Serialize(destID);
+            w.Serialize(ok ? destIdx : srcIdx);
+            w.Serialize(srcID);
+            w.Serialize(ok ? srcIdx : destIdx);
+            s.Send(w);
+        }
+
+        static void OnSwapFinish(ClientSession s, PacketRead r)
+        {
+            ModeProgress p = Progress(s);
+            bool ok = p != null && Status(p) == ORDER;
+            if (ok)
+            {
+                p.survivalState = LINEUP;
+                s.Save();
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SURVIVAL_BATTER_SWAP_FINISH);
+            WriteState(w, ok, p);
+            s.Send(w);
+        }
+
+        /// <summary>The finished lineup; once it has been shown the team is ready to play.</summary>
         static void OnLineupInfo(ClientSession s, PacketRead r)
         {
-            ModeProgress p = LoggedIn(s) ? s.account.progress : null;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SURVIVAL_LINEUP_INFO);
-            w.Serialize(p != null && p.survivalState != NONE ? 0 : 1);
-            w.Serialize(p != null ? p.survivalState : NONE);
-            int n = p != null ? p.survivalPicks.Count : 0;
-            w.Serialize((byte)n);
-            for (int i = 0; i < n; ++i)
+            ModeProgress p = Progress(s);
+            byte st = p != null ? Status(p) : NONE;
+            bool ok = st == LINEUP || st == ENABLE_PLAY || st == PLAYING || st == END;
+            if (st == LINEUP)
             {
-                w.Serialize((byte)0);
-                w.Serialize((byte)p.survivalPicks[i]);
-                w.Serialize(0);
-                w.Serialize((byte)0);
-                w.Serialize(0);
+                p.survivalState = ENABLE_PLAY;
+                s.Save();
             }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SURVIVAL_LINEUP_INFO);
+            WriteState(w, ok, p);
+            WriteLineup(w, ok ? Lineup(p) : new List<int[]>());
             s.Send(w);
         }
 
@@ -143,19 +282,17 @@ namespace GameServer
         static void OnRestart(ClientSession s, PacketRead r)
         {
             Account a = s.account;
-            ModeProgress p = LoggedIn(s) ? a.progress : null;
-            bool ok = p != null && p.survivalState != NONE && p.survivalPlayCount < MAX_PLAYS && a.Pay(RESTART_POINT);
+            ModeProgress p = Progress(s);
+            bool ok = p != null && Status(p) != TEAM && p.survivalPlayCount < MAX_PLAYS && a.Pay(RESTART_POINT);
             if (ok)
             {
-                p.survivalState = TEAM_SELECT;
+                Reset(p);
                 p.survivalPlayCount++;
-                p.survivalPicks.Clear();
-                p.survivalStep = 0;
                 s.Save();
             }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SURVIVAL_RESTART);
             w.Serialize((byte)(ok ? 0 : 1));
-            w.Serialize(p != null ? p.survivalState : NONE);
+            w.Serialize(p != null ? Status(p) : NONE);
             w.Serialize(p != null ? p.survivalPlayCount : (byte)0);
             w.Serialize(1);
             w.Serialize(RESTART_POINT);

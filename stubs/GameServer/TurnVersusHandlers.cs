@@ -1,6 +1,7 @@
 // Stand-in for the game server: turn versus. A match pairs the team (away, batting first) with
-// another team the server keeps (or its own lineup when it is alone); the client plays each half
-// inning and reports its runs (N_TURNVERSUS_MATCH_TURN_END); the end of the game records the result.
+// another account's team (or, alone on the server, the default lineup of another table team); the
+// client plays each half inning and reports its runs (N_TURNVERSUS_MATCH_TURN_END); the end of the
+// game records the result.
 using System;
 using System.Collections.Generic;
 using Net;
@@ -78,7 +79,10 @@ namespace GameServer
             }
         }
 
-        static Account Opponent(ClientSession s)
+        const int AI_UNIQUE_BASE = 1000000;
+
+        /// <summary>The rival: the team of another account that played last, else 0 (a table team).</summary>
+        static int OpponentKey(ClientSession s)
         {
             Account best = null;
             foreach (Account o in s.server.store.all)
@@ -88,7 +92,28 @@ namespace GameServer
                     best = o;
                 }
             }
-            return best ?? s.account;
+            return best != null ? best.userKey : 0;
+        }
+
+        /// <summary>The rival's team: its account, or for key 0 the default lineup
+        /// (TeamCreatePlayerDefaultTBL) of the next team after the user's own.</summary>
+        static Account Opponent(ClientSession s, int key)
+        {
+            Account o = key != 0 ? s.server.store.FindByUserKey(key) : null;
+            if (o != null) return o;
+            List<string[]> rows = Tables.Rows("TeamCreatePlayerDefaultTBL");
+            List<int> teams = new List<int>();
+            foreach (string[] row in rows) if (!teams.Contains(int.Parse(row[0]))) teams.Add(int.Parse(row[0]));
+            int teamNo = teams[(Math.Max(0, teams.IndexOf(s.account.teamNo)) + 1) % teams.Count];
+            o = new Account { teamNo = (byte)teamNo, teamName = string.Empty, nation = s.account.nation, nextUniqueID = AI_UNIQUE_BASE, teamCreated = true };
+            foreach (string[] row in rows)
+            {
+                if (int.Parse(row[0]) != teamNo) continue;
+                Card card = o.AddCard(int.Parse(row[1]));
+                card.position = int.Parse(row[2]);
+                card.slot = int.Parse(row[3]) - 1;
+            }
+            return o;
         }
 
         static void OnPlay(ClientSession s, PacketRead r)
@@ -105,11 +130,11 @@ namespace GameServer
             bool resume = a.turnMatch != null;
             if (!resume)
             {
-                a.turnMatch = new TurnMatch { matchID = a.nextMatchID++, opponentKey = Opponent(s).userKey };
+                a.turnMatch = new TurnMatch { matchID = a.nextMatchID++, opponentKey = OpponentKey(s) };
                 s.Save();
             }
             TurnMatch m = a.turnMatch;
-            Account o = s.server.store.FindByUserKey(m.opponentKey) ?? a;
+            Account o = Opponent(s, m.opponentKey);
             int[] runs = Runs(m);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TURNVERSUS_MATCH_PLAY);
             w.Serialize((byte)0);
@@ -129,8 +154,8 @@ namespace GameServer
             w.Serialize(o.uniforms[1]);
             w.Serialize((byte)0); // batter index
             w.Serialize((byte)0);
-            w.Serialize((byte)0); // starters
-            w.Serialize((byte)0);
+            w.Serialize(Starter(a));
+            w.Serialize(Starter(o));
             w.Serialize((byte)0); // hold condition
             w.Serialize((byte)0);
             w.Serialize(0);       // pitch counts
@@ -159,6 +184,40 @@ namespace GameServer
             w.Serialize((byte)0); // staff skills used
             w.Serialize((byte)0);
             s.Send(w);
+        }
+
+        /// <summary>The starting pitcher: the lineup slot of the team's first starter.</summary>
+        static byte Starter(Account a)
+        {
+            Card sp = null;
+            foreach (Card c in a.cards)
+            {
+                if (c.position == POS_SP && c.slot >= 0 && (sp == null || c.slot < sp.slot)) sp = c;
+            }
+            return (byte)(sp != null ? sp.slot : 0);
+        }
+
+        /// <summary>The matches in play for the lobby (A_TURNVERSUS_USER_INFO): the team's running match.</summary>
+        public static void WriteMatches(PacketWriter w, ClientSession s)
+        {
+            TurnMatch m = s.account.turnMatch;
+            w.Serialize((byte)(m != null ? 1 : 0));
+            if (m == null) return;
+            Account o = Opponent(s, m.opponentKey);
+            int[] runs = Runs(m);
+            w.Serialize(m.matchID);
+            w.Serialize(o.teamName);
+            w.Serialize(o.teamNo);
+            w.Serialize(o.nation);
+            w.Serialize(m.inning);
+            w.Serialize(m.inningType);
+            w.Serialize(s.account.userKey);
+            w.Serialize(o.userKey);
+            w.Serialize((short)runs[0]);
+            w.Serialize((short)runs[1]);
+            w.Serialize((short)(m.halfScores.Count > 0 ? m.halfScores[m.halfScores.Count - 1] : 0));
+            w.Serialize((double)LobbyInfoHandlers.SecondsToNextMonday()); // the turn waits until the week ends
+            w.Serialize(m.inningType);
         }
 
         static int[] Runs(TurnMatch m)
@@ -209,11 +268,12 @@ namespace GameServer
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TURNVERSUS_MATCH_INNING_END);
             w.Serialize((byte)0);
             w.Serialize((byte)(end ? 1 : 0));
+            long pointReward = end ? 10L * active : 0L;
             w.Serialize(active);
-            for (int i = 0; i < 10; ++i) w.Serialize(0); // play points by kind (hits, homeruns, ...)
-            w.Serialize(a.progress.turnVersusActivePoint);
-            w.Serialize(end ? 10L * active : 0L);
-            w.Serialize(0);
+            for (int i = 0; i < 10; ++i) w.Serialize(0); // the inning's hits, homeruns, steals, ... all hits, pitching
+            w.Serialize((int)pointReward);                // the point reward shown
+            w.Serialize(a.point);                         // the team's points now (the client sets them)
+            w.Serialize(0);                               // event ratio: no event
             s.Send(w);
             s.Save();
         }

@@ -1,0 +1,147 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Game modes played alone (issue 12): turn versus, homerun, survival, integrated records and
+    /// the hall of fame, the recruit and player scenes, each from the lobby with the taps a
+    /// person makes, against the server stand-in.
+    /// </summary>
+    public class SoloModeTests
+    {
+        /// <summary>The texts the screen's labels show.</summary>
+        static string Labels<T>() where T : UnityEngine.MonoBehaviour
+        {
+            T ui = Person.Screen<T>();
+            Assert.True(ui != null, typeof(T).Name + " not shown: " + Person.Shown());
+            return string.Join(" | ", System.Array.ConvertAll(ui.GetComponentsInChildren<UILabel>(false), l => l.name + ": " + l.text));
+        }
+
+        static void OpenMode(string itemButton, string scene)
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+            Person.Tap<GameModeItemUI>(itemButton);
+            Assert.True(Person.WaitFor(() => Person.Scene == scene, 10), "not opened: " + Person.Shown());
+            Lobby.Settle();
+        }
+
+        [Fact]
+        public void TurnVersusTurnStartsTheMatch()
+        {
+            OpenMode(nameof(GameModeItemUI.OnTurnVersus), "TurnVersusScene");
+            bool fresh = Singleton<TurnVersusManager>.Inst.matches.Count == 0;   // else the match in play goes on
+            Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchStart));
+            Assert.True(!fresh || Person.WaitFor(() => Person.Screen<TurnVersusStartUI>() != null, 5), "no match countdown: " + Person.Shown());
+            Match.TeamManager teams = Singleton<TurnVersusManager>.Inst.matchDataMgr.teamMgr;
+            Assert.True(teams.awayTeam != null && teams.homeTeam != null && teams.awayTeam.startPitcher != null && teams.homeTeam.startPitcher != null,
+                "the match teams did not load");
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Person.Screen<MatchGamePlayUI>() != null, 20), "the turn is not played: " + Person.Shown());
+            Assert.True(Person.Thrown() == "", "the match threw: " + Person.Thrown());
+        }
+
+        [Fact]
+        public void TurnVersusMatchInPlayIsListedAndResumes()
+        {
+            OpenMode(nameof(GameModeItemUI.OnTurnVersus), "TurnVersusScene");
+            if (Singleton<TurnVersusManager>.Inst.matches.Count == 0)
+            {
+                Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchStart));
+                Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 20), "the turn is not played: " + Person.Shown());
+                OpenMode(nameof(GameModeItemUI.OnTurnVersus), "TurnVersusScene");
+            }
+            Assert.Single(Singleton<TurnVersusManager>.Inst.matches);
+            Assert.Contains("label_MatchCount: 1", Labels<TurnVersusMainUI>());
+            Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickFirstMatchPlay));
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "the match does not resume: " + Person.Shown());
+            Assert.Contains("TurnVersusScene", string.Join(",", Person.loaded.GetRange(Person.loaded.Count - 2, 2)));
+        }
+
+        [Fact]
+        public void HomerunRunStartsBatting()
+        {
+            OpenMode(nameof(GameModeItemUI.OnHomerun), "HomerunScene");
+            int tickets = Singleton<HomerunManager>.Inst.GetBaseInfo().freeTicketCount;
+            Person.Tap<HomerunMainSceneUI>(nameof(HomerunMainSceneUI.OnClickSelectPlayer));
+            Assert.True(Person.WaitFor(() => Person.Screen<HomerunStartSceneUI>() != null, 5), "no player choice: " + Person.Shown());
+            Person.Tap<HomerunStartSceneUI>(nameof(HomerunStartSceneUI.OnClickLineupCard), Singleton<CardManager>.Inst.GetRosterBatters()[0].uniqueID);
+            Person.Tap<HomerunStartSceneUI>(nameof(HomerunStartSceneUI.OnClickStartGame));
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Person.Screen<GameHRModePlayUI>() != null && Person.Screen<MatchBatterUI>() != null, 20),
+                "the run does not start: " + Person.Shown());
+            Assert.True(Person.Thrown() == "", "the run threw: " + Person.Thrown());
+            Assert.True(tickets == 0 || Singleton<HomerunManager>.Inst.matchDataMgr.hrDerby.GetPlayerRound() != null, "no derby round for the batter");
+        }
+
+        [Fact]
+        public void SurvivalLineupIsPickedAndJoinsTheMatchQueue()
+        {
+            OpenMode(nameof(GameModeItemUI.OnSurvival), "SurvivalScene");
+            Person.Tap<SurvivalLobbySceneUI>(nameof(SurvivalLobbySceneUI.OnClickSelectScene));
+            Assert.True(Person.WaitFor(() => Person.Screen<SurvivalSelectTeamUI>() != null, 5), "no team choice: " + Person.Shown());
+            Person.Wait(1);   // the user's team is centered
+            Person.Tap<SurvivalSelectTeamUI>(nameof(SurvivalSelectTeamUI.OnClickOK));
+            SurvivalManager mgr = Singleton<SurvivalManager>.Inst;
+            int steps = SurvivalStepTBL.GetDicData().Count;
+            for (int step = 1; step <= steps; ++step)
+            {
+                Assert.True(Person.WaitFor(() => Person.Screen<DualCardItem>() != null && mgr.selectPlayerInfo.step == step, 5), "no pick " + step + ": " + Person.Shown());
+                Assert.Equal(3, mgr.selectPlayerInfo.lstPlayer.Count);
+                Person.Tap<DualCardItem>(nameof(DualCardItem.OnCardClick));
+                Person.Tap<SurvivalSelectPlayerUI>(nameof(SurvivalSelectPlayerUI.OnClickOK));
+                Lobby.Settle();
+            }
+            Assert.True(Person.WaitFor(() => Person.Screen<SurvivalSelectOrderUI>() != null, 5), "no batting order: " + Person.Shown());
+            Assert.Equal(Survival.eStatus.Order, mgr.status);
+            Person.Tap<SurvivalSelectOrderUI>(nameof(SurvivalSelectOrderUI.OnClickOK));
+            Assert.True(Person.WaitFor(() => Person.Screen<SurvivalSelectViewLineup>() != null, 5), "no lineup: " + Person.Shown());
+            Assert.Equal(Survival.eStatus.EnablePlay, mgr.status);
+            Person.Tap<SurvivalSelectViewLineup>(nameof(SurvivalSelectViewLineup.OnClickOK));
+            Assert.True(Person.WaitFor(() => Person.Screen<SurvivalMainSceneUI>() != null, 5), "no survival main: " + Person.Shown());
+            Lobby.Settle();
+            Person.Tap<SurvivalMainSceneUI>(nameof(SurvivalMainSceneUI.OnClickPlay));
+            Assert.True(Person.WaitFor(() => Person.Screen<SurvivalMatchWaitingBoxUI>() != null, 5), "no match waiting: " + Person.Shown());
+            Person.Wait(10);  // the join goes out after the box's delay; the server queues the team
+            Assert.True(Person.Screen<WaitingUI>() == null && Person.Thrown() == "", "the join was not answered: " + Person.Shown() + Person.Thrown());
+        }
+
+        [Fact]
+        public void RecordsAndHallOfFameListWhatTheServerSent()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+            Person.Tap<GameModeSelectUI>(nameof(GameModeSelectUI.OnClickIntegrationRecord));
+            Assert.True(Person.WaitFor(() => Person.Scene == "IntegrationRecordScene" && Person.Screen<IntegrationRecordMainStepUI>() != null, 10), "not opened: " + Person.Shown());
+            Lobby.Settle();
+            Assert.Contains("0W 0L 0D", Labels<IntegrationRecordMainStepUI>());
+            Lobby.Home();
+
+            Lobby.Open(nameof(MainMenuSceneUI.OnMission), "MissionScene");
+            Person.Tap<MissionLobbyItemUI>(nameof(MissionLobbyItemUI.OnHallofFame));
+            Assert.True(Person.WaitFor(() => Person.Screen<HallofFameUI>() != null, 5), "no hall of fame: " + Person.Shown());
+            Lobby.Settle();
+            Assert.True(Singleton<HallofFameManager>.Inst.Weekly > 0, "no week from the server");
+            Person.Tap<HallofFameUI>(nameof(HallofFameUI.OnClickTotalRank));
+            Lobby.Settle();
+            Assert.Contains("label_RankCount: 1", Labels<HallofFameUI>());
+            Lobby.Home();
+        }
+
+        [Theory]
+        [InlineData(TeamManageSubScene.Type.PlayerInven, "PlayerInvenSceneUI")]
+        [InlineData(TeamManageSubScene.Type.PlayerTrade, "PlayerTradeSceneUI")]
+        public void PlayerScenesOpenFromTeamManagement(TeamManageSubScene.Type type, string screen)
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
+            Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), type);
+            Assert.True(Person.WaitFor(() => Person.Shown().Contains(screen), 5), "not opened: " + Person.Shown());
+            Lobby.Settle();
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void RecruitLobbyListsItsWays()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnScout), "PlayerRecruitScene");
+            Assert.True(Person.WaitFor(() => Person.Screen<PlayerRecruitLobbyItemUI>() != null, 5), "no recruit lobby: " + Person.Shown());
+            Lobby.Home();
+        }
+    }
+}
