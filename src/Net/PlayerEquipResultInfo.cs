@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace Net
 {
-	/// <summary>Equipment put on or taken off a player card.</summary>
+	/// <summary>Equipment put on or taken off a player card: the card wears (or loses) it in its slot.</summary>
 	public class PlayerEquipResultInfo
 	{
 		public PlayerBase player;
@@ -19,6 +19,7 @@ namespace Net
 		{
 			equipType = type;
 			eqBase = equip;
+			if (player != null) player.OnEquip(equip);
 		}
 
 		public void UnEquip(int type, int itemID)
@@ -28,6 +29,7 @@ namespace Net
 				lstUnequipItemID = new List<int>();
 			}
 			lstUnequipItemID.Add(itemID);
+			if (player != null) player.OnUnEquip((EquipType)type);
 		}
 	}
 }

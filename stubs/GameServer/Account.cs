@@ -85,6 +85,7 @@ namespace GameServer
         public int staffID;
         public int exp;
         public byte trainingCount;
+        public byte grade = 1;
         public bool locked;
         /// <summary>Staff lineup position in roster 1, or -1 when not in the lineup.</summary>
         public int position = -1;

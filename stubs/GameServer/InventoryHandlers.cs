@@ -9,8 +9,6 @@ namespace GameServer
 {
     public static class InventoryHandlers
     {
-        const int EQUIP_SLOTS = 6;
-
         public static void Register(Server server)
         {
             server.On(PROTOCOL_TYPE.R_TEAMCARD_EQUIP_ITEM, OnEquip);
@@ -31,19 +29,22 @@ namespace GameServer
             Account a = s.account;
             Card c = LoggedIn(s) ? a.FindCard(cardUID) : null;
             Equip e = LoggedIn(s) ? a.equipment.Find(x => x.uniqueID == equipUID) : null;
-            if (c == null || e == null)
+            if (c == null || e == null || PlayerEquipData.GetEquipSlot((EquipType)e.slot) < 0)
             {
                 Fail(s, PROTOCOL_TYPE.A_TEAMCARD_EQUIP_ITEM);
                 return;
             }
             List<Equip> worn = a.equipment.FindAll(x => x.cardUID == cardUID && x != e);
-            byte slot = e.slot;
-            if (worn.Exists(x => x.slot == slot))
+            byte slot = e.slot; // the piece's EquipType; pieces of one card slot replace each other
+            int cardSlot = PlayerEquipData.GetEquipSlot((EquipType)slot);
+            if (worn.Exists(x => PlayerEquipData.GetEquipSlot((EquipType)x.slot) == cardSlot))
             {
-                worn.Find(x => x.slot == slot).cardUID = 0; // the piece in that slot comes off
+                worn.Find(x => PlayerEquipData.GetEquipSlot((EquipType)x.slot) == cardSlot).cardUID = 0; // the piece in that slot comes off
             }
+            Card before = a.FindCard(e.cardUID);
+            if (before != null && before != c) before.equips[cardSlot] = 0; // it comes off the card that wore it
             e.cardUID = cardUID;
-            c.equips[slot % EQUIP_SLOTS] = equipUID;
+            c.equips[cardSlot] = equipUID;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_EQUIP_ITEM);
             w.Serialize((byte)0);
             w.Serialize(cardUID);
@@ -81,7 +82,7 @@ namespace GameServer
             foreach (Equip e in off)
             {
                 e.cardUID = 0;
-                c.equips[e.slot % EQUIP_SLOTS] = 0;
+                c.equips[PlayerEquipData.GetEquipSlot((EquipType)e.slot)] = 0;
                 w.Serialize(e.uniqueID);
             }
             s.Send(w);
@@ -107,6 +108,11 @@ namespace GameServer
             w.Serialize((byte)rows.Count);
             foreach (int[] x in rows)
             {
+                // the item's rosters (its equip slot bits, sent at login) follow the roster's uniform
+                Item worn = a.FindItem(a.uniforms[x[1]]);
+                if (worn != null) worn.inUse = 0 != (worn.registered = (int)Bit32Flag.Detach((uint)worn.registered, x[1]));
+                a.FindItem(x[0]).registered = (int)Bit32Flag.Attach((uint)a.FindItem(x[0]).registered, x[1]);
+                a.FindItem(x[0]).inUse = true;
                 a.uniforms[x[1]] = x[0];
                 w.Serialize(x[0]);
                 w.Serialize(a.FindItem(x[0]).itemID); // skin
@@ -135,6 +141,7 @@ namespace GameServer
             w.Serialize((byte)rows.Count);
             foreach (int[] x in rows)
             {
+                if (a.FindItem(x[0]) != null) a.FindItem(x[0]).inUse = 0 != (a.FindItem(x[0]).registered = (int)Bit32Flag.Detach((uint)a.FindItem(x[0]).registered, x[1]));
                 a.uniforms[x[1]] = 0;
                 w.Serialize(x[0]);
                 w.Serialize((byte)x[1]);

@@ -81,7 +81,7 @@ namespace GameServer
             {
                 w.Serialize(st.uniqueID);
                 w.Serialize(st.staffID);
-                w.Serialize(st.trainingCount);
+                w.Serialize(st.grade);
                 w.Serialize(0);
                 w.Serialize(0);
                 w.Serialize(0);

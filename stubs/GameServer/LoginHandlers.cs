@@ -211,6 +211,7 @@ namespace GameServer
             Account a = s.account;
             a.teamCreated = true;
             a.teamNo = teamNo;
+            GrowthHandlers.NewTeam(a, teamNo);
             a.teamName = name.Trim();
             a.nation = nation;
             a.point = START_POINT;
@@ -368,10 +369,10 @@ namespace GameServer
             w.Serialize((byte)a.staffs.Count);
             foreach (Staff st in a.staffs)
             {
+                w.Serialize(st.uniqueID); // the client builds the card as (unique id, staff id, grade, enchant deck)
                 w.Serialize(st.staffID);
-                w.Serialize(st.uniqueID);
                 w.Serialize(st.exp);
-                w.Serialize(st.trainingCount);
+                w.Serialize(st.grade);
                 w.Serialize(st.breakPoint);
                 w.Serialize((byte)(st.locked ? 1 : 0));
             }

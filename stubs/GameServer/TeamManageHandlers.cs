@@ -9,8 +9,6 @@ namespace GameServer
 {
     public static class TeamManageHandlers
     {
-        const int TRAINING_MINUTES = 30;
-        const long TRAINING_COST = 2000;
         const long INVEN_EXTEND_CASH = 10;
         const long TRAINING_SLOT_CASH = 20;
         const int MAX_TRAINING_SLOTS = 5;
@@ -329,7 +327,11 @@ namespace GameServer
             Card c = LoggedIn(s) ? a.FindCard(baseUID) : null;
             Card m = LoggedIn(s) ? a.FindCard(materialUID) : null;
             long cost = c == null ? 0 : 5000L * (c.enchant + 1);
-            if (c == null || m == null || c == m || m.locked || c.playerID != m.playerID || !a.Pay(cost))
+            // as the client lists them: a target from the lowest to below the highest awaken enchant
+            // (ManageDefineTBL), a material out of the lineup at the lowest or more
+            string[] define = Tables.Rows("ManageDefineTBL").Count > 0 ? Tables.Rows("ManageDefineTBL")[0] : new string[0];
+            if (c == null || m == null || c == m || m.locked || m.position >= 0 || c.enchant < Tables.Int(define, 0) || c.enchant >= Tables.Int(define, 1)
+                || m.enchant < Tables.Int(define, 0) || !a.Pay(cost))
             {
                 Fail(s, PROTOCOL_TYPE.A_TEAMCARD_AWAKEN);
                 return;
@@ -454,12 +456,23 @@ namespace GameServer
                 w.Serialize(t.cardUID);
                 w.Serialize(t.enchantStep);
                 w.Serialize(t.trainStep);
-                w.Serialize(Clamp((t.end - DateTime.Now).TotalSeconds));
+                // 0 a free slot or a card waiting for its next step; a step whose time is up goes as -1 (done, to be ended)
+                w.Serialize(t.cardUID == 0 || t.end == DateTime.MinValue ? 0 : Math.Max(-1, (int)Math.Ceiling((t.end - DateTime.Now).TotalSeconds)));
             }
             s.Send(w);
         }
 
-        /// <summary>Puts a card in a free training slot; pays points and uses the trainer items.</summary>
+        /// <summary>The TrainingCostTBL row of a card (PlayerTBL kind, enchant) at a training step:
+        /// point cost, item kind and count, seconds; null when the table has none.</summary>
+        static string[] TrainingCost(Card c, int step)
+        {
+            string[] player = Tables.Rows("PlayerTBL").Find(row => Tables.Int(row, 0) == c.playerID);
+            int kind = player == null ? 0 : Tables.Int(player, 5);
+            return Tables.Rows("TrainingCostTBL").Find(row => Tables.Int(row, 0) == kind && Tables.Int(row, 1) == c.enchant && Tables.Int(row, 2) == step);
+        }
+
+        /// <summary>Starts the next step of a card's training in a slot (a free slot, or the slot the
+        /// card waits in between steps): pays the step's points and trainer items (TrainingCostTBL).</summary>
         static void OnTrainingStart(ClientSession s, PacketRead r)
         {
             byte slotNo = r.ReadByte();
@@ -468,29 +481,30 @@ namespace GameServer
             int trainerCount = r.ReadInt32();
             Account a = s.account;
             Card c = LoggedIn(s) ? a.FindCard(cardUID) : null;
-            if (c == null || slotNo < 1 || slotNo > a.trainingSlotCount || a.trainings.Exists(t => !t.staff && (t.slotNo == slotNo || t.cardUID == cardUID))
-                || (trainerUID != 0 && a.ItemCount(trainerUID) < trainerCount))
+            TrainingSlot slot = c == null ? null : a.trainings.Find(t => !t.staff && t.slotNo == slotNo);
+            string[] cost = c == null ? null : TrainingCost(c, slot == null ? 1 : slot.trainStep);
+            if (cost == null || slotNo < 1 || slotNo > a.trainingSlotCount || a.trainings.Exists(t => !t.staff && t.cardUID == cardUID && t.slotNo != slotNo)
+                || (slot != null && (slot.cardUID != cardUID || slot.end != DateTime.MinValue))
+                || (Tables.Int(cost, 4) != 0 && (a.FindItem(trainerUID) == null || a.FindItem(trainerUID).itemID != Tables.Int(cost, 4) || trainerCount < Tables.Int(cost, 5) || a.ItemCount(trainerUID) < trainerCount)))
             {
                 Fail(s, PROTOCOL_TYPE.A_TRAINING_START);
                 return;
             }
-            if (!a.Pay(TRAINING_COST))
+            if (!a.Pay(Tables.Int(cost, 3)))
             {
                 Fail(s, PROTOCOL_TYPE.A_TRAINING_START, 2);
                 return;
             }
-            if (trainerUID != 0)
+            if (Tables.Int(cost, 4) != 0)
             {
                 a.UseItem(trainerUID, trainerCount);
             }
-            TrainingSlot slot = new TrainingSlot();
-            slot.slotNo = slotNo;
-            slot.cardUID = cardUID;
-            slot.enchantStep = (byte)(c.enchant + 1);
-            slot.trainStep = 1;
-            int minutes = Math.Max(1, TRAINING_MINUTES - 5 * Math.Max(0, trainerCount));
-            slot.end = DateTime.Now.AddMinutes(minutes);
-            a.trainings.Add(slot);
+            if (slot == null)
+            {
+                a.trainings.Add(slot = new TrainingSlot { slotNo = slotNo, cardUID = cardUID, enchantStep = c.enchant, trainStep = 1 });
+            }
+            int seconds = Math.Max(1, Tables.Int(cost, 6));
+            slot.end = DateTime.Now.AddSeconds(seconds);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TRAINING_START);
             w.Serialize((byte)0);
             w.Serialize(trainerUID);
@@ -498,14 +512,15 @@ namespace GameServer
             w.Serialize(a.point);
             w.Serialize(slotNo);
             w.Serialize(cardUID);
-            w.Serialize(slot.enchantStep);
+            w.Serialize(slot.enchantStep); // the enchant the training is at (the client's slot compares it)
             w.Serialize(slot.trainStep);
-            w.Serialize(minutes * 60);
+            w.Serialize(seconds);
             s.Send(w);
             s.Save();
         }
 
-        /// <summary>Ends a training whose time is up: the card gains a training point and exp.</summary>
+        /// <summary>Ends a training step whose time is up: the card waits for the next step, or after
+        /// the last step of its enchant (TrainingCostTBL) goes up one enchant and leaves the slot.</summary>
         static void OnTrainingEnd(ClientSession s, PacketRead r)
         {
             byte slotNo = r.ReadByte();
@@ -517,17 +532,24 @@ namespace GameServer
                 Fail(s, PROTOCOL_TYPE.A_TRAINING_END);
                 return;
             }
-            a.trainings.Remove(t);
-            c.trainingPoint++;
-            c.trainingExp += 100;
+            bool finish = TrainingCost(c, t.trainStep + 1) == null;
+            byte enchantStep = t.enchantStep;
+            t.trainStep++;
+            t.end = DateTime.MinValue; // waits for the next step
+            if (finish)
+            {
+                a.trainings.Remove(t);
+                c.enchant++;
+                c.price = CardPrice(c.enchant, c.breakValue);
+            }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TRAINING_END);
             w.Serialize((byte)0);
             w.Serialize(c.uniqueID);
             w.Serialize(c.price);
-            w.Serialize((byte)1); // finished
+            w.Serialize((byte)(finish ? 1 : 0));
             w.Serialize(slotNo);
-            w.Serialize(t.enchantStep);
-            w.Serialize((byte)(t.trainStep + 1));
+            w.Serialize(enchantStep);
+            w.Serialize(t.trainStep);
             s.Send(w);
             s.Save();
         }

@@ -273,7 +273,7 @@ namespace UnityPlayer
                 return;
             }
             try { method.Invoke(comp, args); }
-            catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+            catch (TargetInvocationException e) { UnityEngine.Debug.LogException(e.InnerException ?? e); }   // the game's own global Debug drops exceptions
         }
 
         /// <summary>What the screen reads: the text of each label with text under the active Type.</summary>

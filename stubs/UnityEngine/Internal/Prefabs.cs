@@ -14,7 +14,7 @@ namespace UnityEngine.Internal
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         static readonly ConcurrentDictionary<Type, FieldInfo[]> s_Fields = new ConcurrentDictionary<Type, FieldInfo[]>();
         [ThreadStatic] static List<Type> s_Chain;
-        const int MaxDepth = 6;
+        const int MaxDepth = 10;   // as Unity's own limit on nested serialized data
 
         /// <summary>A blank object standing for a prefab asset (not in the scene).</summary>
         internal static GameObject Blank(string name)
@@ -107,7 +107,8 @@ namespace UnityEngine.Internal
                     finally { chain.RemoveAt(chain.Count - 1); }
                     continue;
                 }
-                if (v != null) continue;
+                // The prefab's array (its layout file gives the length) replaces one the script made.
+                if (v != null && !(v is Array && ArraySize(target.GetType(), f.Name) != null)) continue;
                 object nv = f.FieldType.IsArray && ArraySize(target.GetType(), f.Name) is int n && n > 0
                     ? MakeArray(f.FieldType.GetElementType(), f.Name, n, owner, chain)
                     : MakeValue(f.FieldType, f.Name, owner, chain);

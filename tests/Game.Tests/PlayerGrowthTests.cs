@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Team management (issue 10), the jobs that grow a team: training, awaken, limit break,
+    /// equipment, uniform and staff. Each opens from the team management lobby and acts on the
+    /// user's data that the login pushes filled (a new team's players, default staff, starting
+    /// equipment and uniform).
+    /// </summary>
+    public class PlayerGrowthTests
+    {
+        static void OpenFromTeamLobby(TeamManageSubScene.Type screen)
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
+            Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), screen);
+            Lobby.Settle();
+        }
+
+        [Fact]
+        public void TrainingStartsAPlayerInASlot()
+        {
+            OpenFromTeamLobby(TeamManageSubScene.Type.PlayerTraining);
+            PlayerBase player = Singleton<CardManager>.Inst.GetRosterPlayers().First(p => !p.isTraining);
+            long points = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT);
+
+            Person.Tap<TrainingListItemUI>(nameof(TrainingListItemUI.OnClick_SelectPlayer));
+            Person.Wait(1);
+            Person.Tap<PlayerListGroupUI>(nameof(PlayerListGroupUI.OnClickCard), player.uniqueID);
+            Person.Tap<PlayerSelectPopupUI>(nameof(PlayerSelectPopupUI.OnClick_SelectPlayer));
+            Person.Wait(1);
+            TrainingSlotData slot = Singleton<TrainingManager>.Inst.GetDataByCardUID(player.uniqueID);
+            Assert.True(slot != null && slot.cost != null, "no training slot with a cost for the player: " + Person.Shown());
+            long cost = slot.cost.trainingCostMoney;
+            Person.Tap<TrainingListItemUI>(nameof(TrainingListItemUI.OnClick_TrainingStart));
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Settle();
+
+            Assert.True(slot.isTraining, "the slot does not train");
+            Assert.Equal(points - cost, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void StaffIsLockedFromTheStaffList()
+        {
+            OpenFromTeamLobby(TeamManageSubScene.Type.StaffInven);
+            List<StaffBase> staffs = Singleton<StaffManager>.Inst.GetStaffs();
+            Assert.True(staffs.Count >= 4, "a new team has its default staff: " + staffs.Count);
+            StaffBase staff = staffs.First(s => s.bLock == 0);
+
+            Person.Tap<StaffInvenSceneUI>(nameof(StaffInvenSceneUI.OnClickStaff), staff.uniqueID);
+            Person.Tap<StaffInvenSceneUI>(nameof(StaffInvenSceneUI.OnClickLock));
+            Lobby.Settle();
+
+            Assert.Equal(1, (int)Singleton<StaffManager>.Inst.FindCard(staff.uniqueID).bLock);
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void UniformIsWornByTheFirstRoster()
+        {
+            OpenFromTeamLobby(TeamManageSubScene.Type.TeamUniform);
+            List<ItemData> uniforms;
+            Assert.True(Singleton<ItemManager>.Inst.GatherItemByEffCategory(ITEM_EFFECT_CATEGORY.Uniform, out uniforms), "a new team has its uniform");
+            ItemData uniform = uniforms[0];
+
+            Person.Tap<TeamUniformListInfoUI>(nameof(TeamUniformListInfoUI.OnClickEquip), uniform.nUniqueID);
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Settle();
+
+            Assert.True(uniform.xEquipSlot[Roster.defRosterNo], "the uniform is not worn by roster " + Roster.defRosterNo);
+            Assert.Equal(uniform.nItemID, Singleton<RosterManager>.Inst.FindRoster(Roster.defRosterNo).uniformItemID);
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void EquipmentIsPutOnAPlayer()
+        {
+            OpenFromTeamLobby(TeamManageSubScene.Type.EquipManage);
+            PlayerBase player = Singleton<CardManager>.Inst.GetRosterPlayers().First(p => !p.isPitcher && p.GetEquipList().Count == 0);
+
+            Person.Tap<EquipmentPlayerSelectStepUI>(nameof(EquipmentPlayerSelectStepUI.OnClickPlayer), player.uniqueID);
+            Person.Tap<EquipmentPlayerSelectStepUI>(nameof(EquipmentPlayerSelectStepUI.OnClickNextStep));
+            Person.Tap<PlayerEquipSlotListItemUI>(nameof(PlayerEquipSlotListItemUI.OnSelectEquip));   // an empty slot: its pieces are listed
+            Person.Wait(1);
+            Person.Tap<EquipSelectEquipInfoItemUI>(nameof(EquipSelectEquipInfoItemUI.OnClickEquipSelect));
+            // The equip button of the candidate's side of the compare panel (the worn side comes first).
+            EquipChangeSlotUI candidate = UnityEngine.Object.FindObjectsOfType<EquipChangeSlotUI>().First(u => u.isActiveAndEnabled && !u.isDest && u.equipBase != null);
+            EquipBase piece = candidate.equipBase;
+            UnityEngine.Internal.Host.Post(() => candidate.OnClickEquip());
+            Person.Wait(1);
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Settle();
+
+            Assert.Equal(player.uniqueID, piece.playerUniqueID);
+            Assert.Same(piece, player.GetEquip(piece.enum_EquipType).equipBase);
+            Lobby.Home();
+        }
+
+        [Theory]
+        [InlineData(TeamManageSubScene.Type.PlayerAwaken)]
+        [InlineData(TeamManageSubScene.Type.PlayerLimitBreak)]
+        public void UpgradeScreenListsTheUsersCards(TeamManageSubScene.Type screen)
+        {
+            OpenFromTeamLobby(screen);
+            if (screen == TeamManageSubScene.Type.PlayerAwaken) Person.Tap<PlayerAwakenSceneUI>(nameof(PlayerAwakenSceneUI.OnClickTargetSlot));
+            else Person.Tap<PlayerLimitBreakSceneUI>(nameof(PlayerLimitBreakSceneUI.OnClickTargetSlot));
+            Person.Wait(1);
+            Assert.True(Person.Thrown() == "", "the target list threw: " + Person.Thrown());
+            Assert.True(screen == TeamManageSubScene.Type.PlayerAwaken ? Person.Screen<PlayerAwakenListUI>() != null : Person.Screen<PlayerLimitBreakListUI>() != null,
+                "no target list: " + Person.Shown());
+            Lobby.Home();
+        }
+    }
+}
