@@ -13,6 +13,14 @@ public class GameHRDerbyPlayUI : UIBase, IGameStateUI
 	public virtual void OnUpdate(StateType type) { Refresh(); }
 	public virtual void OnExit(StateType type) { }
 
+	/// <summary>The start button of the match info: the pitches begin and the clock runs.</summary>
+	public void OnClickStart()
+	{
+		GameManager gameMgr = Match.Instance.gameMgr;
+		if (gameMgr != null && gameMgr.GetGameState() == StateType.MatchInfo)
+			gameMgr.SetGameState(StateType.PitchAndSteal);
+	}
+
 	void Refresh()
 	{
 		DataManager data = Match.Instance.dataMgr;

@@ -22,4 +22,12 @@ public class GameHRModePlayUI : UIBase, IGameStateUI
 	}
 	public virtual void OnUpdate(StateType type) { }
 	public virtual void OnExit(StateType type) { }
+
+	/// <summary>The start button of the match info: the pitches begin and the clock runs.</summary>
+	public void OnClickStart()
+	{
+		GameManager gameMgr = Match.Instance.gameMgr;
+		if (gameMgr != null && gameMgr.GetGameState() == StateType.MatchInfo)
+			gameMgr.SetGameState(StateType.PitchAndSteal);
+	}
 }

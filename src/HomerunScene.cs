@@ -90,6 +90,7 @@ public class HomerunScene : MonoBehaviour, IScene
 	public void OnMatchStart()
 	{
 		Singleton<AppScene>.Inst.ChangeSubSceneType((int)HomerunSubScene.Type.HomerunMain);
+		Match.HRDerby.ApplyHomerunMode(homerunMgr.matchDataMgr, homerunMgr.GetGameSetInfo());
 		GameData.OnMatchMode(Match.GameMode.HomerunMode);
 		AppScene.Load(SceneType.GamePlayScene, false);
 		AppSound.StopBGMSound();

@@ -104,11 +104,12 @@ public class SeasonScene : MonoBehaviour, IScene
 	}
 	/// <summary>
 	/// The match is played in the play scene; coming back opens the season main screen, where the
-	/// protocol reports the result.
+	/// protocol reports the result. A quick play is simulated at once in the MatchSimul state.
 	/// </summary>
 	public void OnMatchStart()
 	{
 		seasonMgr.seasonInfo.OnMatchStatus(SeasonMatchStatus.Playing);
+		if (seasonMgr.matchDataMgr.isQuickPlay) { GameData.OnMatchMode(Match.GameMode.Season); sceneMgr.ChangeState(SeasonSubScene.Type.MatchSimul, true); return; }
 		Singleton<AppScene>.Inst.ChangeSubSceneType((int)SeasonSubScene.Type.SeasonMain);
 		GameData.OnMatchMode(Match.GameMode.Season);
 		AppScene.Load(SceneType.GamePlayScene, false);

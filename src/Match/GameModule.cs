@@ -35,8 +35,8 @@ namespace Match
 				case PlayModuleType.WatchAction:	return new NetViewPlayModule();
 				case PlayModuleType.WatchSimul:		return new SingleViewPlayModule();
 				case PlayModuleType.Tutorial:		return new TutorialModule();
-				case PlayModuleType.HomerunDerby:
-				case PlayModuleType.HomerunMode:	return new HomerunDerbyModule();
+				case PlayModuleType.HomerunDerby:	return new HomerunDerbyModule();
+				case PlayModuleType.HomerunMode:	return new HomerunModeModule();
 				case PlayModuleType.ClubOccupy:		return new ClubOccupyPlayModule();
 				case PlayModuleType.ClubOccupyAI:	return new ClubOccupyAIModule();
 				case PlayModuleType.ClubOccupyView:	return new ClubOccupyViewModule();

@@ -75,6 +75,38 @@ namespace Match
 			return rounds.GetRounds(roundNumber).FindAll(r => !r.isUserCtrl);
 		}
 
+		/// <summary>
+		/// The homerun mode: the user's chosen batter (away, batting) against the pitcher of the
+		/// chosen hand (home), in a one-round derby of his own with the mode's play time.
+		/// </summary>
+		public static bool ApplyHomerunMode(DataManager data, Homerun.GameSetInfo set)
+		{
+			if (data == null || set == null) return false;
+			PlayerBase batter = Singleton<CardManager>.Inst.FindCard(set.selectBatterUniqueID);
+			if (batter == null)
+			{
+				List<PlayerBase> batters = Singleton<CardManager>.Inst.GetRosterBatters();
+				if (batters.Count == 0) return false;
+				batter = batters[0];
+			}
+			int teamID = Season.Utility.userTeamID;
+			int pitcherID = (int)HomerunDefineTBL.GetData(set.selectPitcherType == Homerun.SelectPitcherType.Right_Hand ? eHomerunDefine.eHomerunDefine_PitcherRight : eHomerunDefine.eHomerunDefine_PitcherLeft);
+			data.Initialize();
+			data.SetPlayRoster(set.selectRoster);
+			data.SetModuleType(PlayModuleType.HomerunMode);
+			if (!TeamFactory.BuildSeasonHRDerby(data, FieldType.Away, teamID, batter, true, pitcherID, 0)
+				|| !TeamFactory.BuildSeasonHRDerby(data, FieldType.Home, teamID, batter, false, pitcherID, 0))
+				return false;
+
+			HRDerby derby = new HRDerby();
+			HRDerbyRound round = new HRDerbyRound(1, 0);
+			round.SetPlayer(false, new HRDerbyPlayer(batter, 1, teamID, true), HomerunDefineTBL.GetData(eHomerunDefine.eHomerunDefine_PlayTime));
+			derby.rounds.Add(round);
+			derby.info.playTime = HomerunDefineTBL.GetData(eHomerunDefine.eHomerunDefine_PlayTime);
+			data.ApplyHRDerby(derby);
+			return true;
+		}
+
 		/// <summary>Puts the user's opponent of the round in the field: his card is the AI batter's.</summary>
 		public void AdjustAIPlayer(GameManager gameMgr, int round)
 		{
@@ -82,7 +114,8 @@ namespace Match
 			HRDerbyRound r = GetPlayerRound();
 			if (r == null) return;
 			r.OnPlaying();
-			float playTime = info.isDrawRound ? SeasonHomerunDefineTBL.GetData(SeasonHomerunDefine.PlayTime_Rematch) : SeasonHomerunDefineTBL.GetData(SeasonHomerunDefine.PlayTime);
+			float playTime = Instance.gameMode == GameMode.HomerunMode ? HomerunDefineTBL.GetData(eHomerunDefine.eHomerunDefine_PlayTime)
+				: info.isDrawRound ? SeasonHomerunDefineTBL.GetData(SeasonHomerunDefine.PlayTime_Rematch) : SeasonHomerunDefineTBL.GetData(SeasonHomerunDefine.PlayTime);
 			info.playTime = playTime;
 			HRDerbyPlayerEx user = r.GetUserPlayer();
 			if (user != null && user.remainTime <= 0f) user.remainTime = playTime;

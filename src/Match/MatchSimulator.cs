@@ -20,6 +20,7 @@ namespace Match
 		readonly Player[] bases = new Player[3];
 		public int plateAppearances { get; private set; }
 		public List<Result> log { get; private set; }
+		bool doublePlay;
 
 		/// <summary>Stops a broken match from looping forever (no game lasts this many batters).</summary>
 		const int maxPlateAppearances = 400;
@@ -116,11 +117,11 @@ namespace Match
 		{
 			Team attack = gameMgr.attackTeam, defense = gameMgr.defenseTeam;
 			Player batter = attack.curBatter;
-			Player pitcher = defense.pitcher;
 			++plateAppearances;
-			GameRecorder.OnEnterAtBat(batter, pitcher);
+			// a tired pitcher is relieved before the batter steps in, so the at bat is the reliever's
 			ChangePitcherIfTired(defense);
-			pitcher = defense.pitcher;
+			Player pitcher = defense.pitcher;
+			GameRecorder.OnEnterAtBat(batter, pitcher);
 
 			Result r = Pick(Chances(batter, pitcher), Random.value);
 			log.Add(r);
@@ -134,6 +135,7 @@ namespace Match
 			gameInfo.SetStrikeCount(0);
 
 			int runs = 0;
+			doublePlay = false;
 			switch (r)
 			{
 				case Result.StrikeOut:
@@ -175,7 +177,8 @@ namespace Match
 					runs = Advance(batter, 4);
 					break;
 			}
-			if (runs > 0)
+			// no run is batted in on a double play
+			if (runs > 0 && !doublePlay)
 				GameRecorder.OnRunsBattedIn(batter, runs);
 			attack.IncBattingOrder();
 			gameMgr.gameRecorder.ChangeScore();
@@ -229,6 +232,7 @@ namespace Match
 			if (bases[0] != null && gameInfo.outCount < 2 && Random.value < 0.5f)
 			{
 				// double play: the runner from first and the batter
+				doublePlay = true;
 				Player runner = bases[0];
 				bases[0] = null;
 				GameRecorder.OnRunnerOut(gameMgr.defenseTeam.pitcher);
