@@ -4,9 +4,9 @@ using UnityEngine;
 namespace Match
 {
 	/// <summary>
-	/// Plays a whole match without the field (season and versus simulation): each plate
-	/// appearance is decided from the batter's contact, power and eye against the pitcher's
-	/// spirit and stamina, the runners move by the hit, and the counts, outs, innings, runs,
+	/// Plays a whole match without the field (the quick play of the season and of the club occupy
+	/// war): each plate appearance is decided from the batter's contact, power and eye against
+	/// the pitcher's pitches and stamina, the runners move by the hit, and the counts, outs, innings, runs,
 	/// records and game end go through the game's own GameInfo, GameScore and GameRecorder.
 	/// </summary>
 	public class MatchSimulator
@@ -37,6 +37,10 @@ namespace Match
 			log.Clear();
 			for (int i = 0; i < bases.Length; ++i) bases[i] = null;
 			gameMgr.ChangeInning(gameInfo.inningType, true);
+			// the status limits as the play scene sets them, then the players' statuses from their
+			// cards, as the match info of a played match sets them
+			Singleton<GameGlobal>.Inst.Initialize();
+			gameMgr.gameInterface.RefreshPlayerStatus();
 			// a match not restored by a loader starts its records here
 			if (Instance.dataMgr != null && Instance.dataMgr.gameLoader == null)
 				GameRecorder.OnGameStart();
@@ -75,23 +79,36 @@ namespace Match
 			return v > 0f ? v : fallback;
 		}
 
-		/// <summary>Chances of each result for this batter against this pitcher (sum 1).</summary>
+		/// <summary>The pitcher's strength: the average of his pitches' control, speed, movement
+		/// and power (his spirit as the match rates it when his card has no pitches), less as he tires.</summary>
+		static float Arm(Player pitcher)
+		{
+			if (pitcher == null) return 50f;
+			float pitches = pitcher.playerBase != null ? pitcher.playerBase.GetStat(PlayerAddStat.P_Control) + pitcher.playerBase.GetStat(PlayerAddStat.P_Speed)
+				+ pitcher.playerBase.GetStat(PlayerAddStat.P_Movement) + pitcher.playerBase.GetStat(PlayerAddStat.P_Power) : 0f;
+			float arm = pitches > 0f ? pitches / 4f : Stat(pitcher, PlayerStatusType.P_Spirit);
+			return arm * Mathf.Lerp(0.75f, 1f, pitcher.StaminaRate);
+		}
+
+		/// <summary>Chances of each result for this batter against this pitcher (sum 1): each of
+		/// the batter's ratings is set against the pitcher's strength, even ratings giving a
+		/// league's usual rates.</summary>
 		public static float[] Chances(Player batter, Player pitcher)
 		{
 			bool leftPitcher = pitcher != null && pitcher.isLeftHand;
-			float contact = Stat(batter, leftPitcher ? PlayerStatusType.B_ContactL : PlayerStatusType.B_ContactR) / 50f;
-			float power = Stat(batter, PlayerStatusType.B_Power) / 50f;
-			float eye = Stat(batter, PlayerStatusType.B_BattingEye) / 50f;
-			float arm = Stat(pitcher, PlayerStatusType.P_Spirit) / 50f * (pitcher != null ? Mathf.Lerp(0.7f, 1f, pitcher.StaminaRate) : 1f);
+			float arm = Mathf.Max(1f, Arm(pitcher));
+			float contact = Stat(batter, leftPitcher ? PlayerStatusType.B_ContactL : PlayerStatusType.B_ContactR) / arm;
+			float power = Stat(batter, PlayerStatusType.B_Power) / arm;
+			float eye = Stat(batter, PlayerStatusType.B_BattingEye) / arm;
 
 			float[] c = new float[(int)Result.Homerun + 1];
-			c[(int)Result.Walk] = 0.08f * eye / arm;
+			c[(int)Result.Walk] = 0.08f * eye;
 			c[(int)Result.HitByPitch] = 0.01f;
-			c[(int)Result.StrikeOut] = 0.22f * arm / Mathf.Max(0.3f, contact);
-			c[(int)Result.Single] = 0.15f * contact / arm;
-			c[(int)Result.Double] = 0.045f * contact * Mathf.Sqrt(power) / arm;
-			c[(int)Result.Triple] = 0.005f * contact / arm;
-			c[(int)Result.Homerun] = 0.03f * power * power / arm;
+			c[(int)Result.StrikeOut] = 0.2f / Mathf.Max(0.3f, contact);
+			c[(int)Result.Single] = 0.15f * contact;
+			c[(int)Result.Double] = 0.045f * contact * Mathf.Sqrt(power);
+			c[(int)Result.Triple] = 0.005f * contact;
+			c[(int)Result.Homerun] = 0.028f * power * power;
 			float used = 0f;
 			foreach (float v in c) used += v;
 			float rest = Mathf.Max(0.1f, 1f - used);

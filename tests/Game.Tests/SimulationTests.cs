@@ -91,7 +91,8 @@ public class SimulationTests
 	[Fact]
 	public void GameEndsAfterNineUnlessTied()
 	{
-		ForGames(25, (gm, info, at) =>
+		int extra = 0;
+		ForGames(60, (gm, info, at) =>
 		{
 			Assert.True(info.inning >= 9, at);
 			Assert.True(info.awayScore != info.homeScore || info.inning >= info.inningLimit, at);
@@ -99,8 +100,12 @@ public class SimulationTests
 			if (info.inningType == InningType.Top) Assert.True(info.homeScore > info.awayScore, at);
 			// extra innings only after a tie through nine
 			if (info.inning > 9)
+			{
+				++extra;
 				Assert.True(Runs(info.gameScore.awayInningScore, 1, 9) == Runs(info.gameScore.homeInningScore, 1, 9), at);
+			}
 		});
+		Assert.True(extra > 0, "no game of the seeds went to extra innings");
 	}
 
 	[Fact]
