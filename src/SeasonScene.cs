@@ -117,6 +117,7 @@ public class SeasonScene : MonoBehaviour, IScene
 		seasonMgr.seasonInfo.OnMatchStatus(SeasonMatchStatus.Playing);
 		if (seasonMgr.matchDataMgr.isQuickPlay)
 		{
+			GameData.OnMatchMode(Match.GameMode.Season);
 			MessageUI.Active(970740, 2f, true, false, () => { if (sceneMgr != null) sceneMgr.ChangeState(SeasonSubScene.Type.MatchSimul, true); }, true);
 			return;
 		}
