@@ -15,30 +15,27 @@ public struct ExpireTimer
 		expireTime = DateTime.Now.AddSeconds(remainSeconds);
 	}
 
-	public TimeSpan remainTime
-	{
-		get
-		{
-			TimeSpan remain = expireTime - DateTime.Now;
-			return (remain.Ticks > 0) ? remain : TimeSpan.Zero;
-		}
-	}
+	/// <summary>Negative once expired: how long ago (PlayerDraftManager orders two expired timers by it).</summary>
+	public TimeSpan remainTime { get { return expireTime - DateTime.Now; } }
 
 	public bool isExpire { get { return remainTime.Ticks <= 0; } }
 
-	public double totalSeconds { get { return remainTime.TotalSeconds; } }
-	public double totalMinutes { get { return remainTime.TotalMinutes; } }
-	public double totalHours { get { return remainTime.TotalHours; } }
-	public double totalDays { get { return remainTime.TotalDays; } }
+	/// <summary>The time left, zero once expired (what the countdowns show).</summary>
+	TimeSpan left { get { TimeSpan remain = remainTime; return (remain.Ticks > 0) ? remain : TimeSpan.Zero; } }
 
-	public int days { get { return remainTime.Days; } }
-	public int hours { get { return remainTime.Hours; } }
-	public int minutes { get { return remainTime.Minutes; } }
-	public int seconds { get { return remainTime.Seconds; } }
+	public double totalSeconds { get { return left.TotalSeconds; } }
+	public double totalMinutes { get { return left.TotalMinutes; } }
+	public double totalHours { get { return left.TotalHours; } }
+	public double totalDays { get { return left.TotalDays; } }
+
+	public int days { get { return left.Days; } }
+	public int hours { get { return left.Hours; } }
+	public int minutes { get { return left.Minutes; } }
+	public int seconds { get { return left.Seconds; } }
 
 	public override string ToString()
 	{
-		TimeSpan remain = remainTime;
+		TimeSpan remain = left;
 		return string.Format("{0:00}:{1:00}:{2:00}", (int)remain.TotalHours, remain.Minutes, remain.Seconds);
 	}
 }

@@ -10,9 +10,12 @@ public class MissionDailyManager : Singleton<MissionDailyManager>
     public List<MissionDailyData> m_missionDailyList = new List<MissionDailyData>();
     public MissionDailyEventData m_EventmissionData = new MissionDailyEventData();
 
+    /// <summary>One mission a MissionDailyTBL row, none begun, until the server lists the day's.</summary>
     public void InitMissionDaily()
     {
         ResetMissionDaily();
+        foreach (MissionDailyTBLData tbl in MissionDailyTBL.GetDataList())
+            m_missionDailyList.Add(new MissionDailyData(tbl));
         m_EventmissionData = new MissionDailyEventData();
     }
 

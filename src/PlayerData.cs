@@ -38,10 +38,11 @@ public class PlayerData
 	public int[] baseRecord = new int[(int)PlayerBaseRecord.Max];
 
 	public int teamNo { get { return teamNO; } }
-	public string nameData { get { return name; } }
-	public string fullNameData { get { return fullName; } }
-	public string firstNameData { get { return firstName; } }
-	public string lastNameData { get { return lastName; } }
+	/// <summary>The names as PlayerSearch keys them: lower case, as its filter lowers what is typed.</summary>
+	public string nameData { get { return name.ToLower(); } }
+	public string fullNameData { get { return fullName.ToLower(); } }
+	public string firstNameData { get { return firstName.ToLower(); } }
+	public string lastNameData { get { return lastName.ToLower(); } }
 
 	public bool IsPitcher()
 	{

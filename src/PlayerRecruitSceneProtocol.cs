@@ -53,7 +53,7 @@ public class PlayerRecruitSceneProtocol : IProtocol
 			case PROTOCOL_TYPE.A_AUCTION_BASEPRICE:
 				{
 					List<Auction.DefaultInfo> lstInfo;
-					if (GProtocol.OnRecv_A_AUCTION_BASEPRICE(reader, out lstInfo).isOK) RefreshAuction();
+					if (GProtocol.OnRecv_A_AUCTION_BASEPRICE(reader, out lstInfo).isOK) { ApplyBasePrice(lstInfo); RefreshAuction(); }
 				}
 				break;
 			case PROTOCOL_TYPE.A_AUCTION_GOODS_GRAPH:
@@ -140,7 +140,8 @@ public class PlayerRecruitSceneProtocol : IProtocol
 			case PROTOCOL_TYPE.A_DRAFT_START:
 				{
 					byte draftType = 0;
-					if (GProtocol.OnRecv_A_DRAFT_START(reader, ref draftType).isOK) RefreshDraft();
+					// The draft begins: the screen goes from its create step to its pick step.
+					if (GProtocol.OnRecv_A_DRAFT_START(reader, ref draftType).isOK && draftScene != null) { draftScene.Apply(); MainTopUI.RefreshMyMoney(); }
 				}
 				break;
 			case PROTOCOL_TYPE.A_DRAFT_PICK:
@@ -170,7 +171,8 @@ public class PlayerRecruitSceneProtocol : IProtocol
 			case PROTOCOL_TYPE.A_DRAFT_PLAYER_DETAILPRICE:
 				{
 					Auction.WeeklyPrice graph;
-					if (GProtocol.OnRecv_A_DRAFT_PLAYER_DETAILPRICE(reader, out graph).isOK && draftScene != null) draftScene.SetAuctionGraph(graph);
+					// The player tapped in the search list is the one the nomination will name.
+					if (GProtocol.OnRecv_A_DRAFT_PLAYER_DETAILPRICE(reader, out graph).isOK && draftScene != null) { draftScene.setInfo.SetSelectSearchPlayer(graph.playerID); draftScene.SetAuctionGraph(graph); }
 				}
 				break;
 
@@ -179,6 +181,19 @@ public class PlayerRecruitSceneProtocol : IProtocol
 	}
 
 	void RefreshAuction() { if (auctionScene != null) auctionScene.Refresh(); }
+
+	/// <summary>The prices answer the list of players a tab asked for (search, favorites or roster):
+	/// that tab lists them cheapest first.</summary>
+	void ApplyBasePrice(List<Auction.DefaultInfo> lstInfo)
+	{
+		lstInfo.Sort((a, b) => a.price.CompareTo(b.price));
+		foreach (Auction.RecruitInfo info in new Auction.RecruitInfo[] { auctionMgr.recruitInfo, auctionMgr.favoriteInfo, auctionMgr.rosterRecruitInfo })
+		{
+			if (info == null || info.lstPlayerID.Count != lstInfo.Count || !lstInfo.TrueForAll(x => info.lstPlayerID.Contains(x.playerID))) continue;
+			info.lstSortByPrice.Clear();
+			info.lstSortByPrice.AddRange(lstInfo);
+		}
+	}
 	void RefreshDraft() { if (draftScene != null) draftScene.Refresh(); }
 
 	public void OnSend_R_RECRUIT_LOBBY_INFO() { GProtocol.OnSend_R_RECRUIT_LOBBY_INFO(); }

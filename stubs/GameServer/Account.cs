@@ -179,6 +179,20 @@ namespace GameServer
         public DateTime missionDay;
         public int stepMission;
         public bool stepMissionRunning;
+        /// <summary>Step mission: count reached, steps rewarded, chosen player, next reward and end time, last login counted.</summary>
+        public int stepMissionCount, stepMissionRecv, stepMissionPlayer, stepMissionSkill;
+        public DateTime stepMissionNext, stepMissionEnd, stepMissionLoginDay;
+        /// <summary>Achievement levels cleared, by MissionAchievementTBL uid.</summary>
+        public Dictionary<int, int> achievements = new Dictionary<int, int>();
+        /// <summary>Push notices the team allows (game kinds as flags) and night pushes, from the options screen.</summary>
+        public byte pushOption;
+        public bool pushNight;
+        /// <summary>The draft running (DraftListTBL type, 0 none), its end and the nomination tokens left.</summary>
+        public byte draftType;
+        public DateTime draftEnd;
+        public int draftTokens;
+        /// <summary>The players nominated in the draft, by slot (0 an empty slot).</summary>
+        public List<int> draftPicks = new List<int>();
         public int luckyBallCount;
         public DateTime luckyDay;
         public List<int> luckyBalls = new List<int>();

@@ -1,5 +1,5 @@
 // Stand-in for the game server: small info pages (tutorial steps done, equipment events,
-// item exchange events, versus history). No event or draft runs in the stand-in.
+// item exchange events, versus history). No event runs in the stand-in.
 using System;
 using Net;
 using static GameServer.Reply;
@@ -13,7 +13,6 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_TUTORIAL_USER_INFO, OnTutorialInfo);
             server.On(PROTOCOL_TYPE.R_EQUIPEVENT_INFO, (s, r) => Empty(s, PROTOCOL_TYPE.A_EQUIPEVENT_INFO, 0));
             server.On(PROTOCOL_TYPE.R_ITEM_EXCHANGE_INFO, (s, r) => Empty(s, PROTOCOL_TYPE.A_ITEM_EXCHANGE_INFO, 0));
-            server.On(PROTOCOL_TYPE.R_DRAFT_INFO, (s, r) => Fail(s, PROTOCOL_TYPE.A_DRAFT_INFO)); // no draft running
             server.On(PROTOCOL_TYPE.R_VERSUS_HISTORY, OnVersusHistory);
         }
 

@@ -84,11 +84,11 @@ namespace GameServer
             w.Serialize((byte)RecruitHandlers.PIECE_SLOTS);
             w.Serialize(Clamp((DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds));
             w.Serialize((ushort)RecruitHandlers.auction.Count);
-            w.Serialize(0);       // draft player
-            w.Serialize((byte)0);
-            w.Serialize((byte)0);
+            w.Serialize(a == null ? 0 : RecruitHandlers.DraftNo(a)); // draft round
+            w.Serialize(a == null || RecruitHandlers.DraftNo(a) == 0 ? (byte)0 : a.draftType);
+            w.Serialize((byte)(a == null ? 0 : RecruitHandlers.DraftNo(a))); // next pick
             w.Serialize(0);
-            w.Serialize(0);
+            w.Serialize(a == null ? -1 : RecruitHandlers.DraftSeconds(a));
             s.Send(w);
         }
 

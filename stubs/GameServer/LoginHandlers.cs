@@ -275,13 +275,13 @@ namespace GameServer
             w.Serialize(s.server.store.FindClub(a.clubKey) != null ? a.clubKey : 0); // club key
             w.Serialize(SecondsToNextMonday(now)); // weekly reset
             w.Serialize(0); // draft: mileage begin
-            w.Serialize(0); // draft: mileage end
-            w.Serialize(0); // draft: token
-            w.Serialize(0); // draft id
-            w.Serialize((byte)0); // draft type
-            w.Serialize((byte)0); // pick no
-            w.Serialize(0);       // step mission
-            w.Serialize((byte)0); // step mission running
+            w.Serialize(RecruitHandlers.DraftSeconds(a)); // draft: mileage end
+            w.Serialize(RecruitHandlers.DraftNo(a) == 0 ? 0 : a.draftTokens); // draft: tokens
+            w.Serialize(RecruitHandlers.DraftNo(a)); // draft id
+            w.Serialize(RecruitHandlers.DraftNo(a) == 0 ? (byte)0 : a.draftType); // draft type
+            w.Serialize((byte)RecruitHandlers.DraftNo(a)); // pick no
+            w.Serialize(MissionHandlers.OfferedStepMission(a)); // step mission
+            w.Serialize((byte)(a.stepMissionRunning ? 1 : 0));
             return w;
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for the game server: small requests of several jobs (tutorial).
+// Stand-in for the game server: small requests of several jobs (tutorial, the options' push settings).
 // Each reply follows the client's reader field by field.
 using Net;
 
@@ -9,6 +9,21 @@ namespace GameServer
         public static void Register(Server server)
         {
             server.On(PROTOCOL_TYPE.R_TUTORIAL_COMPLETE, OnTutorialComplete);
+            server.On(PROTOCOL_TYPE.N_UPDATE_USER_PUSH_OPTION, OnPushOption);
+        }
+
+        /// <summary>Keeps the push settings the options screen changed (no answer).</summary>
+        static void OnPushOption(ClientSession s, PacketRead r)
+        {
+            byte option = r.ReadByte();
+            bool night = r.ReadBoolean();
+            if (s.account == null || !s.account.teamCreated)
+            {
+                return;
+            }
+            s.account.pushOption = option;
+            s.account.pushNight = night;
+            s.Save();
         }
 
         /// <summary>Records the tutorial step as done; 1 when there is no team yet.</summary>

@@ -1,5 +1,6 @@
 // Stand-in for the game server: daily missions (MissionDailyTBL: play, win, login), achievements
-// and step missions. Progress is counted by the match handlers through Missions.Count.
+// (MissionAchievementTBL) and step missions (StepMissionTBL, step types as the daily ones).
+// Progress is counted by the match handlers through MissionHandlers.Count.
 using System;
 using System.Collections.Generic;
 using Net;
@@ -21,7 +22,7 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_ACHIEVEMENT_REWARD, OnAchievementReward);
             server.On(PROTOCOL_TYPE.R_STEP_MISSION_INFO, (s, r) => StepMissionAnswer(s, PROTOCOL_TYPE.A_STEP_MISSION_INFO));
             server.On(PROTOCOL_TYPE.R_STEP_MISSION_START, OnStepMissionStart);
-            server.On(PROTOCOL_TYPE.R_STEP_MISSION_REWARD, (s, r) => { r.ReadInt32(); Fail(s, PROTOCOL_TYPE.A_STEP_MISSION_REWARD); });
+            server.On(PROTOCOL_TYPE.R_STEP_MISSION_REWARD, OnStepMissionReward);
             server.On(PROTOCOL_TYPE.R_STEP_MISSION_FINISH, (s, r) => Fail(s, PROTOCOL_TYPE.A_STEP_MISSION_FINISH));
             server.On(PROTOCOL_TYPE.R_MISSION_LOBBY_INFO, OnLobbyInfo);
         }
@@ -37,13 +38,14 @@ namespace GameServer
             }
         }
 
-        /// <summary>Counts n more of a daily mission type (play, win).</summary>
+        /// <summary>Counts n more of a daily mission type (play, win), and of the running step mission's step.</summary>
         public static void Count(Account a, int type, int n)
         {
             NewDay(a);
             int v;
             a.missionCount.TryGetValue(type, out v);
             a.missionCount[type] = v + n;
+            CountStep(a, type, n);
         }
 
         static int Progress(Account a, int type)
@@ -68,8 +70,8 @@ namespace GameServer
             return (byte)(Progress(a, Tables.Int(row, COL_TYPE)) >= Tables.Int(row, COL_CONDITION) ? 1 : 0);
         }
 
-        /// <summary>The mission lobby: daily missions in all and reached or taken, achievements reached,
-        /// then the seconds to the weekly rank's end (next Monday).</summary>
+        /// <summary>The mission lobby: daily missions reached or taken, achievement levels cleared,
+        /// collections, then the seconds to the weekly rank's end (next Monday).</summary>
         static void OnLobbyInfo(ClientSession s, PacketRead r)
         {
             if (!LoggedIn(s))
@@ -78,11 +80,15 @@ namespace GameServer
             }
             Account a = s.account;
             NewDay(a);
-            List<string[]> rows = Tables.Rows("MissionDailyTBL");
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_MISSION_LOBBY_INFO);
-            w.Serialize((short)rows.Count);
-            w.Serialize((short)rows.FindAll(row => State(a, row) != 0).Count);
-            w.Serialize((short)0); // no achievement row is reached in the stand-in's tables
+            w.Serialize((short)Tables.Rows("MissionDailyTBL").FindAll(row => State(a, row) != 0).Count);
+            int levels = 0;
+            foreach (int level in a.achievements.Values)
+            {
+                levels += level;
+            }
+            w.Serialize((short)levels);
+            w.Serialize((short)0); // no collection is kept by the stand-in
             int days = ((int)DayOfWeek.Monday - (int)DateTime.Today.DayOfWeek + 7) % 7;
             w.Serialize(Clamp((DateTime.Today.AddDays(days == 0 ? 7 : days) - DateTime.Now).TotalSeconds));
             s.Send(w);
@@ -168,40 +174,177 @@ namespace GameServer
             s.Save();
         }
 
-        /// <summary>Achievements of MissionAchievementTBL with the account's count for each.</summary>
+        /// <summary>An achievement's count by MissionAchievementTBL type: 1 wins, 2 home runs (best
+        /// homerun run), 3 strikeouts (not recorded by the stand-in), 4 games, 5 days logged in.</summary>
+        static int AchievementProgress(Account a, int type)
+        {
+            int wins = 0, games = 0;
+            foreach (KeyValuePair<string, int[]> rec in a.records)
+            {
+                if (rec.Key == "homerun")
+                {
+                    continue;
+                }
+                wins += rec.Value[0];
+                games += rec.Value[0] + rec.Value[1] + rec.Value[2];
+            }
+            int[] homerun;
+            switch (type)
+            {
+                case 1: return wins;
+                case 2: return a.records.TryGetValue("homerun", out homerun) ? homerun[0] : 0;
+                case 4: return games;
+                case 5: return a.totalLoginCount;
+                default: return 0;
+            }
+        }
+
+        static int AchievementLevel(Account a, int uid)
+        {
+            int level;
+            a.achievements.TryGetValue(uid, out level);
+            return level;
+        }
+
+        /// <summary>Achievements of MissionAchievementTBL: uid, the account's count, levels cleared.</summary>
         static void OnAchievementInfo(ClientSession s, PacketRead r)
         {
+            if (!LoggedIn(s))
+            {
+                return;
+            }
             List<string[]> rows = Tables.Rows("MissionAchievementTBL");
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_ACHIEVEMENT_INFO);
             w.Serialize((byte)rows.Count);
             foreach (string[] row in rows)
             {
                 int uid = Tables.Int(row, 0);
-                int v = 0;
-                if (s.account != null)
-                {
-                    s.account.missionCount.TryGetValue(-uid, out v);
-                }
                 w.Serialize(uid);
-                w.Serialize(v);
-                w.Serialize((byte)(s.account != null && s.account.missionRewarded.Contains(-uid) ? 1 : 0));
+                w.Serialize(AchievementProgress(s.account, Tables.Int(row, ACH_TYPE)));
+                w.Serialize((byte)AchievementLevel(s.account, uid));
             }
             s.Send(w);
         }
 
-        /// <summary>No achievement row is reached in the stand-in's tables: the reward is refused.</summary>
+        /// <summary>MissionAchievementTBL columns: type, the five conditions, then item and count per level.</summary>
+        const int ACH_TYPE = 6, ACH_CONDITION = 8, ACH_REWARD = 13, ACH_LEVELS = 5;
+
+        /// <summary>Clears the level each entry works on when its count reaches the level's condition
+        /// (an entry repeated claims the next level), pays its reward and answers each level cleared.</summary>
         static void OnAchievementReward(ClientSession s, PacketRead r)
         {
             int count = r.ReadByte();
+            List<int> uids = new List<int>();
             for (int i = 0; i < count; ++i)
             {
-                r.ReadInt32();
+                uids.Add(r.ReadInt32());
                 r.ReadByte();
             }
-            Fail(s, PROTOCOL_TYPE.A_ACHIEVEMENT_REWARD);
+            if (!LoggedIn(s))
+            {
+                Fail(s, PROTOCOL_TYPE.A_ACHIEVEMENT_REWARD);
+                return;
+            }
+            Account a = s.account;
+            List<int[]> cleared = new List<int[]>();
+            foreach (int uid in uids)
+            {
+                string[] row = Tables.Rows("MissionAchievementTBL").Find(x => Tables.Int(x, 0) == uid);
+                if (row == null)
+                {
+                    Fail(s, PROTOCOL_TYPE.A_ACHIEVEMENT_REWARD, 2);
+                    return;
+                }
+                int level = AchievementLevel(a, uid);
+                if (level >= ACH_LEVELS || AchievementProgress(a, Tables.Int(row, ACH_TYPE)) < Tables.Int(row, ACH_CONDITION + level))
+                {
+                    continue;
+                }
+                a.achievements[uid] = level + 1;
+                Pay(a, Tables.Int(row, ACH_REWARD + 2 * level), Tables.Int(row, ACH_REWARD + 2 * level + 1));
+                cleared.Add(new int[] { uid, level });
+            }
+            if (cleared.Count == 0)
+            {
+                Fail(s, PROTOCOL_TYPE.A_ACHIEVEMENT_REWARD);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_ACHIEVEMENT_REWARD);
+            w.Serialize((byte)0);
+            w.Serialize((byte)cleared.Count);
+            foreach (int[] c in cleared)
+            {
+                w.Serialize(c[0]);
+                w.Serialize((byte)c[1]); // the level just cleared
+            }
+            w.Serialize((byte)0); // no forced completion
+            w.Serialize(a.point);
+            w.Serialize(a.cash);
+            w.Serialize(a.mileage);
+            s.Send(w);
+            s.Save();
         }
 
-        /// <summary>Step missions come from StepMissionTBL; with no row, none runs (result 1).</summary>
+        /// <summary>StepMissionTBL columns: mission, step, type, clear count, reward item and count, cool time.</summary>
+        const int STEP_ID = 1, STEP_TYPE = 2, STEP_CLEAR = 5, STEP_ITEM = 6, STEP_COUNT = 7, STEP_COOLTIME = 14;
+
+        static List<string[]> Steps(int mission)
+        {
+            return Tables.Rows("StepMissionTBL").FindAll(row => Tables.Int(row, 0) == mission);
+        }
+
+        /// <summary>The count that clears steps 1..step (the table's running total).</summary>
+        static int StepSum(List<string[]> steps, int step)
+        {
+            int sum = 0;
+            foreach (string[] row in steps)
+            {
+                if (Tables.Int(row, STEP_ID) <= step) sum += Tables.Int(row, STEP_CLEAR);
+            }
+            return sum;
+        }
+
+        /// <summary>The step the count works on: the first whose running total is above it (0 when all are reached).</summary>
+        static string[] CurrentStep(Account a)
+        {
+            List<string[]> steps = Steps(a.stepMission);
+            return steps.Find(row => StepSum(steps, Tables.Int(row, STEP_ID)) > a.stepMissionCount);
+        }
+
+        /// <summary>Counts n events of a type toward the running step mission while its current step is of that type.</summary>
+        static void CountStep(Account a, int type, int n)
+        {
+            string[] step;
+            while (n-- > 0 && a.stepMissionRunning && (step = CurrentStep(a)) != null && Tables.Int(step, STEP_TYPE) == type)
+            {
+                a.stepMissionCount++;
+            }
+        }
+
+        /// <summary>The login of the day counts once toward a login step.</summary>
+        static void CountStepLogin(Account a)
+        {
+            if (a.stepMissionRunning && a.stepMissionLoginDay.Date != DateTime.Today)
+            {
+                a.stepMissionLoginDay = DateTime.Today;
+                CountStep(a, LOGIN, 1);
+            }
+        }
+
+        /// <summary>The step mission offered to a team at login: its own, else the first of
+        /// StepMissionDefineTBL that any user may start (user type 0, start enabled).</summary>
+        public static int OfferedStepMission(Account a)
+        {
+            if (a.stepMission == 0)
+            {
+                string[] row = Tables.Rows("StepMissionDefineTBL").Find(x => Tables.Int(x, 1) == 0 && Tables.Int(x, 9) == 1);
+                a.stepMission = row == null ? 0 : Tables.Int(row, 0);
+            }
+            return a.stepMission;
+        }
+
+        /// <summary>The running step mission: id, player, skill, count, steps rewarded, shown, new flag,
+        /// seconds to the next reward and to the end; result 1 when none runs.</summary>
         static void StepMissionAnswer(ClientSession s, PROTOCOL_TYPE answer)
         {
             Account a = s.account;
@@ -210,34 +353,84 @@ namespace GameServer
                 Fail(s, answer);
                 return;
             }
+            CountStepLogin(a);
             PacketWriter w = s.Packet(answer);
             w.Serialize((byte)0);
             w.Serialize(a.stepMission);
-            w.Serialize(0);
-            w.Serialize(0);
-            w.Serialize(0);
+            w.Serialize(a.stepMissionPlayer);
+            w.Serialize(a.stepMissionSkill);
+            w.Serialize(a.stepMissionCount);
+            w.Serialize((byte)a.stepMissionRecv);
+            w.Serialize((byte)a.stepMissionRecv);
             w.Serialize((byte)0);
-            w.Serialize((byte)0);
-            w.Serialize((byte)0);
-            w.Serialize(0);
-            w.Serialize(0);
+            w.Serialize(Clamp((a.stepMissionNext - DateTime.Now).TotalSeconds));
+            w.Serialize(Clamp((a.stepMissionEnd - DateTime.Now).TotalSeconds));
             s.Send(w);
+            s.Save();
         }
 
+        /// <summary>Starts the offered step mission with the player of StepMissionPlayerListTBL at the chosen order.</summary>
         static void OnStepMissionStart(ClientSession s, PacketRead r)
         {
             int id = r.ReadInt32();
-            r.ReadByte();
+            int order = r.ReadByte();
             Account a = s.account;
-            bool known = Tables.Rows("StepMissionTBL").Exists(row => Tables.Int(row, 0) == id);
-            if (!LoggedIn(s) || !known || a.stepMissionRunning)
+            string[] define = Tables.Rows("StepMissionDefineTBL").Find(row => Tables.Int(row, 0) == id);
+            string[] player = Tables.Rows("StepMissionPlayerListTBL").Find(row => Tables.Int(row, 0) == id && Tables.Int(row, 1) == order);
+            if (!LoggedIn(s) || define == null || a.stepMissionRunning || id != OfferedStepMission(a))
             {
-                Fail(s, PROTOCOL_TYPE.A_STEP_MISSION_START);
+                Fail(s, PROTOCOL_TYPE.A_STEP_MISSION_START, 2);
                 return;
             }
-            a.stepMission = id;
+            if (player == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_STEP_MISSION_START, 1);
+                return;
+            }
             a.stepMissionRunning = true;
+            a.stepMissionPlayer = Tables.Int(player, 2);
+            a.stepMissionSkill = Tables.Int(player, 3);
+            a.stepMissionCount = a.stepMissionRecv = 0;
+            a.stepMissionNext = DateTime.Now;
+            a.stepMissionEnd = DateTime.Now.AddDays(Tables.Int(define, 4));
+            a.stepMissionLoginDay = DateTime.MinValue;
             StepMissionAnswer(s, PROTOCOL_TYPE.A_STEP_MISSION_START);
+        }
+
+        /// <summary>Pays the next step once the count reaches its running total and its cool time
+        /// is over: 1 the step is not the next one (or the mission ended), 2 not reached yet.</summary>
+        static void OnStepMissionReward(ClientSession s, PacketRead r)
+        {
+            int step = r.ReadInt32();
+            Account a = s.account;
+            if (!LoggedIn(s) || !a.stepMissionRunning || step != a.stepMissionRecv + 1 || DateTime.Now >= a.stepMissionEnd)
+            {
+                Fail(s, PROTOCOL_TYPE.A_STEP_MISSION_REWARD, 1);
+                return;
+            }
+            List<string[]> steps = Steps(a.stepMission);
+            string[] row = steps.Find(x => Tables.Int(x, STEP_ID) == step);
+            if (row == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_STEP_MISSION_REWARD, 1);
+                return;
+            }
+            if (a.stepMissionCount < StepSum(steps, step) || DateTime.Now < a.stepMissionNext)
+            {
+                Fail(s, PROTOCOL_TYPE.A_STEP_MISSION_REWARD, 2);
+                return;
+            }
+            a.stepMissionRecv = step;
+            a.stepMissionNext = DateTime.Now.AddSeconds(Tables.Int(row, STEP_COOLTIME));
+            Pay(a, Tables.Int(row, STEP_ITEM), Tables.Int(row, STEP_COUNT));
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_STEP_MISSION_REWARD);
+            w.Serialize((byte)0);
+            w.Serialize((byte)a.stepMissionRecv);
+            w.Serialize(Clamp((a.stepMissionNext - DateTime.Now).TotalSeconds));
+            w.Serialize(a.point);
+            w.Serialize(a.cash);
+            w.Serialize(a.mileage);
+            s.Send(w);
             s.Save();
         }
     }

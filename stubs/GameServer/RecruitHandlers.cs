@@ -1,8 +1,10 @@
 // Stand-in for the game server: recruit. The auction is one market shared by the accounts the
 // server keeps: a buyer pays a listing's price and gets the card by mail, the seller is paid by mail
 // less the fee. (Listing a card and piece exchange have no answer id the client dispatches.)
+// A draft of DraftListTBL runs for its pick days once started.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Net;
 using static GameServer.Reply;
 
@@ -15,7 +17,9 @@ namespace GameServer
         const int FEE_PERCENT = 10;
         const int PIECE_COST = 10;
         const int PIECE_GOLD = 3000;
-        public const int MAIL_AUCTION = 2;
+        public const int MAIL_AUCTION = 2, MAIL_DRAFT = 3;
+        /// <summary>DraftDefineTBL columns: default tokens, the basic and premium nomination items and their use counts.</summary>
+        const int DEF_TOKENS = 0, DEF_BASIC_ITEM = 8, DEF_BASIC_USE = 9, DEF_PREMIUM_ITEM = 10, DEF_PREMIUM_USE = 11;
 
         /// <summary>A card on the market.</summary>
         public class Listing
@@ -32,12 +36,163 @@ namespace GameServer
         /// <summary>The market, kept for the server's run; cards listed when it stops go back by mail.</summary>
         public static readonly List<Listing> auction = new List<Listing>();
         static long nextTradeNo = 1;
+        /// <summary>Sales of the server's run: day (yyyymmdd), player, enchant, break, price.</summary>
+        static readonly List<long[]> sales = new List<long[]>();
+
+        static int Day(DateTime d)
+        {
+            return d.Year * 10000 + d.Month * 100 + d.Day;
+        }
+
+        static List<Listing> Listed(int playerID, int enchant, int breakValue)
+        {
+            return auction.FindAll(l => l.playerID == playerID && l.enchant == enchant && l.breakValue == breakValue);
+        }
+
+        /// <summary>A card's market price: its cheapest listing, else the card's own price.</summary>
+        static long MarketPrice(int playerID, int enchant, int breakValue)
+        {
+            long price = CardPrice(enchant, breakValue);
+            List<Listing> listed = Listed(playerID, enchant, breakValue);
+            return listed.Count == 0 ? price : listed.ConvertAll(l => l.price).Min();
+        }
+
+        /// <summary>The average sale price of each of the last seven days a card sold on.</summary>
+        static List<long[]> Weekly(int playerID, int enchant, int breakValue)
+        {
+            List<long[]> days = new List<long[]>();
+            for (int i = 6; i >= 0; --i)
+            {
+                int day = Day(DateTime.Today.AddDays(-i));
+                List<long[]> sold = sales.FindAll(x => x[0] == day && x[1] == playerID && x[2] == enchant && x[3] == breakValue);
+                if (sold.Count > 0) days.Add(new long[] { day, (long)sold.Average(x => x[4]) });
+            }
+            return days;
+        }
+
+        /// <summary>The market price of each player asked (as a one-star card).</summary>
+        static void OnBasePrice(ClientSession s, PacketRead r)
+        {
+            int n = r.ReadInt16();
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_BASEPRICE);
+            w.Serialize((short)Math.Max(0, n));
+            for (int i = 0; i < n; ++i)
+            {
+                int playerID = r.ReadInt32();
+                w.Serialize(playerID);
+                w.Serialize(MarketPrice(playerID, 1, 0));
+            }
+            s.Send(w);
+        }
+
+        /// <summary>The market price and number listed of each card asked.</summary>
+        static void OnBasePriceEx(ClientSession s, PacketRead r)
+        {
+            int n = r.ReadInt16();
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_BASEPRICE_EX);
+            w.Serialize((short)Math.Max(0, n));
+            for (int i = 0; i < n; ++i)
+            {
+                int playerID = r.ReadInt32();
+                byte enchant = r.ReadByte();
+                byte breakValue = r.ReadByte();
+                w.Serialize(playerID);
+                w.Serialize(enchant);
+                w.Serialize(breakValue);
+                w.Serialize(MarketPrice(playerID, enchant, breakValue));
+                w.Serialize(Listed(playerID, enchant, breakValue).Count);
+            }
+            s.Send(w);
+        }
+
+        /// <summary>A card's price today, the number listed and the week's daily averages.</summary>
+        static void OnWeeklyPrice(ClientSession s, PacketRead r)
+        {
+            int playerID = r.ReadInt32();
+            byte enchant = r.ReadByte();
+            byte breakValue = r.ReadByte();
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_WEEKLY_PRICE);
+            if (!Tables.IsPlayer(playerID))
+            {
+                w.Serialize(1);
+                s.Send(w);
+                return;
+            }
+            List<long[]> days = Weekly(playerID, enchant, breakValue);
+            w.Serialize(0);
+            w.Serialize(playerID);
+            w.Serialize(enchant);
+            w.Serialize(breakValue);
+            w.Serialize(MarketPrice(playerID, enchant, breakValue));
+            w.Serialize(Listed(playerID, enchant, breakValue).Count);
+            w.Serialize((byte)days.Count);
+            foreach (long[] d in days)
+            {
+                w.Serialize((int)d[0]);
+                w.Serialize(d[1]);
+            }
+            s.Send(w);
+        }
+
+        /// <summary>The listings of a player (cheapest of each enchant and break, with their number)
+        /// and the week's daily averages of the card asked.</summary>
+        static void OnGoodsGraph(ClientSession s, PacketRead r)
+        {
+            int playerID = r.ReadInt32();
+            byte enchant = r.ReadByte();
+            byte breakValue = r.ReadByte();
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_GOODS_GRAPH);
+            if (!Tables.IsPlayer(playerID))
+            {
+                w.Serialize(1);
+                s.Send(w);
+                return;
+            }
+            List<Listing> goods = new List<Listing>();
+            foreach (Listing l in auction.FindAll(x => x.playerID == playerID))
+            {
+                if (!goods.Exists(g => g.enchant == l.enchant && g.breakValue == l.breakValue)) goods.Add(l);
+            }
+            goods.Sort((x, y) => x.enchant != y.enchant ? x.enchant.CompareTo(y.enchant) : x.breakValue.CompareTo(y.breakValue));
+            List<long[]> days = Weekly(playerID, enchant, breakValue);
+            w.Serialize(0);
+            w.Serialize(playerID);
+            w.Serialize(enchant);
+            w.Serialize(breakValue);
+            w.Serialize(Day(DateTime.Today));
+            w.Serialize(MarketPrice(playerID, enchant, breakValue));
+            w.Serialize((byte)goods.Count);
+            foreach (Listing g in goods)
+            {
+                w.Serialize(g.enchant);
+                w.Serialize(g.breakValue);
+                w.Serialize(MarketPrice(playerID, g.enchant, g.breakValue));
+                w.Serialize(Listed(playerID, g.enchant, g.breakValue).Count);
+            }
+            w.Serialize((byte)days.Count);
+            foreach (long[] d in days)
+            {
+                w.Serialize((int)d[0]);
+                w.Serialize(d[1]);
+            }
+            s.Send(w);
+        }
 
         public static void Register(Server server)
         {
             server.On(PROTOCOL_TYPE.R_AUCTION_INITIAL_LIST, OnInitialList);
             server.On(PROTOCOL_TYPE.R_AUCTION_BUY, OnBuy);
+            server.On(PROTOCOL_TYPE.R_AUCTION_BASEPRICE, OnBasePrice);
+            server.On(PROTOCOL_TYPE.R_AUCTION_BASEPRICE_EX, OnBasePriceEx);
+            server.On(PROTOCOL_TYPE.R_AUCTION_WEEKLY_PRICE, OnWeeklyPrice);
+            server.On(PROTOCOL_TYPE.R_AUCTION_GOODS_GRAPH, OnGoodsGraph);
             server.On(PROTOCOL_TYPE.R_PIECE_INFO, OnPieceInfo);
+            server.On(PROTOCOL_TYPE.R_DRAFT_START, OnDraftStart);
+            server.On(PROTOCOL_TYPE.R_DRAFT_INFO, OnDraftInfo);
+            server.On(PROTOCOL_TYPE.R_DRAFT_EXCHANGE_TOKEN, OnDraftExchangeToken);
+            server.On(PROTOCOL_TYPE.R_DRAFT_PLAYER_BASEPRICE, OnDraftBasePrice);
+            server.On(PROTOCOL_TYPE.R_DRAFT_PICK, OnDraftPick);
+            server.On(PROTOCOL_TYPE.R_DRAFT_PLAYER_DETAILPRICE, OnDraftDetailPrice);
         }
 
         public static int ListedBy(ClientSession s, Account a)
@@ -93,6 +248,7 @@ namespace GameServer
                 return;
             }
             auction.Remove(best);
+            sales.Add(new long[] { Day(DateTime.Today), best.playerID, best.enchant, best.breakValue, best.price });
             Mail m = MailHandlers.Send(a, MAIL_AUCTION, best.playerID, 1, a.teamName);
             Account seller = s.server.store.FindByUserKey(best.sellerKey);
             if (seller != null)
@@ -151,6 +307,221 @@ namespace GameServer
                 w.Serialize(PIECE_GOLD);
                 w.Serialize((ushort)PIECE_COST);
                 w.Serialize((byte)0);
+            }
+            s.Send(w);
+        }
+
+        /// <summary>The round of the draft running (DraftListDetailTBL's draft number), 0 when none.</summary>
+        public static int DraftNo(Account a)
+        {
+            return a.draftType != 0 && DateTime.Now < a.draftEnd ? 1 : 0;
+        }
+
+        /// <summary>Seconds to the draft's end; with none running, -1: it ended before nominations
+        /// could begin, which the client shows as the draft to create.</summary>
+        public static int DraftSeconds(Account a)
+        {
+            return DraftNo(a) == 0 ? -1 : Clamp((a.draftEnd - DateTime.Now).TotalSeconds);
+        }
+
+        /// <summary>Starts a draft of DraftListTBL: its cost is paid, nominations open at once for
+        /// its pick days with DraftDefineTBL's default tokens. 1 a draft runs, 2 too little money.</summary>
+        static void OnDraftStart(ClientSession s, PacketRead r)
+        {
+            byte type = r.ReadByte();
+            r.ReadInt32();
+            r.ReadInt32();
+            Account a = s.account;
+            string[] row = Tables.Rows("DraftListTBL").Find(x => Tables.Int(x, 0) == type);
+            if (!LoggedIn(s) || row == null || DraftNo(a) != 0)
+            {
+                Fail(s, PROTOCOL_TYPE.A_DRAFT_START);
+                return;
+            }
+            int costType = Tables.Int(row, 7);
+            long cost = Tables.Int(row, 8);
+            bool paid = costType == 1 ? a.Pay(cost) : costType == 2 && a.cash >= cost;
+            if (!paid)
+            {
+                Fail(s, PROTOCOL_TYPE.A_DRAFT_START, 2);
+                return;
+            }
+            if (costType == 2) a.cash -= cost;
+            List<string[]> define = Tables.Rows("DraftDefineTBL");
+            a.draftType = type;
+            a.draftEnd = DateTime.Now.AddDays(Tables.Int(row, 3));
+            a.draftTokens = define.Count == 0 ? 0 : Tables.Int(define[0], DEF_TOKENS);
+            a.draftPicks.Clear();
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_DRAFT_START);
+            w.Serialize((byte)0);
+            w.Serialize(DraftNo(a));
+            w.Serialize(type);
+            w.Serialize(0); // no exchange before
+            w.Serialize(0); // no item used
+            w.Serialize((byte)costType);
+            w.Serialize(costType == 1 ? a.point : a.cash);
+            w.Serialize(0); // nominations open now
+            w.Serialize(DraftSeconds(a));
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>The slot that nominates next (1 the first): one after those picked.</summary>
+        static int NextPick(Account a)
+        {
+            return a.draftPicks.Count + 1;
+        }
+
+        /// <summary>The draft running: tokens, the next slot to pick, its time and DraftListDetailTBL's slots with the players nominated.</summary>
+        static void OnDraftInfo(ClientSession s, PacketRead r)
+        {
+            Account a = s.account;
+            if (!LoggedIn(s) || DraftNo(a) == 0)
+            {
+                Fail(s, PROTOCOL_TYPE.A_DRAFT_INFO);
+                return;
+            }
+            List<string[]> slots = Tables.Rows("DraftListDetailTBL").FindAll(x => Tables.Int(x, 0) == DraftNo(a) && Tables.Int(x, 1) == a.draftType);
+            List<string[]> define = Tables.Rows("DraftDefineTBL");
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_DRAFT_INFO);
+            w.Serialize((byte)0);
+            w.Serialize(DraftNo(a));
+            w.Serialize(a.draftType);
+            w.Serialize(a.draftTokens);
+            w.Serialize((byte)NextPick(a)); // the slot that picks next
+            w.Serialize((byte)0); // not locked
+            w.Serialize(0);
+            w.Serialize(DraftSeconds(a));
+            w.Serialize(define.Count == 0 ? 0 : Tables.Int(define[0], 0));
+            w.Serialize(define.Count == 0 ? 0 : Tables.Int(define[0], 1));
+            w.Serialize((byte)slots.Count);
+            foreach (string[] slot in slots)
+            {
+                int no = Tables.Int(slot, 2);
+                int player = no <= a.draftPicks.Count ? a.draftPicks[no - 1] : 0;
+                w.Serialize((byte)no);
+                w.Serialize(player);
+                w.Serialize((byte)(player == 0 ? 0 : 1));
+                w.Serialize(player == 0 ? 0L : MarketPrice(player, 1, 0));
+            }
+            s.Send(w);
+        }
+
+        /// <summary>Exchanges the draft's tokens for basic nominations (DraftDefineTBL: one per use
+        /// count of tokens), sent by mail. 1 no draft runs, 2 too few tokens.</summary>
+        static void OnDraftExchangeToken(ClientSession s, PacketRead r)
+        {
+            Account a = s.account;
+            List<string[]> define = Tables.Rows("DraftDefineTBL");
+            if (!LoggedIn(s) || DraftNo(a) == 0 || define.Count == 0)
+            {
+                Fail(s, PROTOCOL_TYPE.A_DRAFT_EXCHANGE_TOKEN);
+                return;
+            }
+            int item = Tables.Int(define[0], DEF_BASIC_ITEM), use = Math.Max(1, Tables.Int(define[0], DEF_BASIC_USE));
+            int count = a.draftTokens / use;
+            if (count == 0)
+            {
+                Fail(s, PROTOCOL_TYPE.A_DRAFT_EXCHANGE_TOKEN, 2);
+                return;
+            }
+            a.draftTokens -= count * use;
+            MailHandlers.Send(a, MAIL_DRAFT, item, count, "");
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_DRAFT_EXCHANGE_TOKEN);
+            w.Serialize((byte)0);
+            w.Serialize(item);
+            w.Serialize(count);
+            w.Serialize(a.draftTokens);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>The market price of each player found by the draft's search (a one-star card).</summary>
+        static void OnDraftBasePrice(ClientSession s, PacketRead r)
+        {
+            int n = r.ReadInt16();
+            List<int> players = new List<int>();
+            for (int i = 0; i < n; ++i)
+            {
+                players.Add(r.ReadInt32());
+            }
+            players = players.FindAll(Tables.IsPlayer);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_DRAFT_PLAYER_BASEPRICE);
+            w.Serialize((short)players.Count);
+            foreach (int player in players)
+            {
+                w.Serialize(player);
+                w.Serialize(MarketPrice(player, 1, 0));
+            }
+            s.Send(w);
+        }
+
+        /// <summary>Nominates a player in the slot that picks next, using the nominations of
+        /// DraftDefineTBL (basic or premium) the team holds. 1 no draft or not that slot's turn, 2
+        /// an unknown player or one already nominated, 3 too few nominations.</summary>
+        static void OnDraftPick(ClientSession s, PacketRead r)
+        {
+            int slot = r.ReadByte();
+            int player = r.ReadInt32();
+            int itemUID = r.ReadInt32();
+            int use = r.ReadInt32();
+            Account a = s.account;
+            List<string[]> define = Tables.Rows("DraftDefineTBL");
+            bool slotKnown = Tables.Rows("DraftListDetailTBL").Exists(x => a != null && Tables.Int(x, 0) == DraftNo(a) && Tables.Int(x, 1) == a.draftType && Tables.Int(x, 2) == slot);
+            if (!LoggedIn(s) || DraftNo(a) == 0 || define.Count == 0 || slot != NextPick(a) || !slotKnown)
+            {
+                Fail(s, PROTOCOL_TYPE.A_DRAFT_PICK);
+                return;
+            }
+            if (!Tables.IsPlayer(player) || a.draftPicks.Contains(player))
+            {
+                Fail(s, PROTOCOL_TYPE.A_DRAFT_PICK, 2);
+                return;
+            }
+            Item ticket = a.FindItem(itemUID);
+            bool premium = ticket != null && ticket.itemID == Tables.Int(define[0], DEF_PREMIUM_ITEM);
+            int need = Math.Max(1, Tables.Int(define[0], premium ? DEF_PREMIUM_USE : DEF_BASIC_USE));
+            if (ticket == null || (!premium && ticket.itemID != Tables.Int(define[0], DEF_BASIC_ITEM)) || use != need || !a.UseItem(itemUID, need))
+            {
+                Fail(s, PROTOCOL_TYPE.A_DRAFT_PICK, 3);
+                return;
+            }
+            a.draftPicks.Add(player);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_DRAFT_PICK);
+            w.Serialize((byte)0);
+            w.Serialize((byte)slot);
+            w.Serialize((byte)NextPick(a));
+            w.Serialize((byte)0); // not locked
+            w.Serialize(player);
+            w.Serialize(MarketPrice(player, 1, 0));
+            w.Serialize((byte)(premium ? 2 : 1)); // nomination type
+            w.Serialize(itemUID);
+            w.Serialize(a.ItemCount(itemUID));
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>A player's market price today (a one-star card) and the week's daily averages.</summary>
+        static void OnDraftDetailPrice(ClientSession s, PacketRead r)
+        {
+            int player = r.ReadInt32();
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_DRAFT_PLAYER_DETAILPRICE);
+            if (!Tables.IsPlayer(player))
+            {
+                w.Serialize(1);
+                s.Send(w);
+                return;
+            }
+            List<long[]> days = Weekly(player, 1, 0);
+            w.Serialize(0);
+            w.Serialize(player);
+            w.Serialize(Day(DateTime.Today));
+            w.Serialize(MarketPrice(player, 1, 0));
+            w.Serialize((byte)days.Count);
+            foreach (long[] d in days)
+            {
+                w.Serialize((int)d[0]);
+                w.Serialize(d[1]);
             }
             s.Send(w);
         }

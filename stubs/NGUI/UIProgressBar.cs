@@ -13,8 +13,8 @@ public class UIProgressBar : UIWidgetContainer
 	public OnDragFinished onDragFinished;
 	public Transform thumb;
 
-	protected UIWidget mBG;
-	protected UIWidget mFG;
+	[SerializeField] protected UIWidget mBG;
+	[SerializeField] protected UIWidget mFG;
 	[SerializeField] protected float mValue = 1f;
 	[SerializeField] protected FillDirection mFill = FillDirection.LeftToRight;
 	protected bool mStarted = false;

@@ -3,11 +3,13 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Club, friends, mail, missions, lucky ball and the shop (issue 13): each opens from the lobby
-    /// with a tap and shows what the server stand-in answered.
+    /// Club, friends, mail, missions, recruit market, lucky ball, the shop and the options (issue 13):
+    /// each opens from the lobby with a tap and does its main action against the server stand-in.
     /// </summary>
     public class SocialTests
     {
+        static long Money(E_GAME_MONEY type) => Singleton<UserBase>.Inst.GetMoney(type);
+
         [Theory]
         [InlineData(nameof(MainMenuSceneUI.OnMail), "MailBoxScene")]
         [InlineData(nameof(MainMenuSceneUI.OnFriend), "FriendScene")]
@@ -21,12 +23,233 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ShopOpensOverTheLobby()
+        public void DailyMissionRewardIsTaken()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnMission), "MissionScene");
+            Person.Tap<MissionLobbyItemUI>(nameof(MissionLobbyItemUI.OnMission));
+            Lobby.Settle();
+            long cash = Money(E_GAME_MONEY.eGM_CASH);
+            // The login mission is reached by logging in: its reward (cash) is paid once a day.
+            Person.Tap<DailyMissionUI>(nameof(DailyMissionUI.OnAllReceive));
+            Lobby.Settle();
+            Assert.Equal(MissionDailyData.MissionDailyState.Complete, Singleton<MissionDailyManager>.Inst.GetMissionDailyData(3).eState);
+            Assert.Equal(cash + 10, Money(E_GAME_MONEY.eGM_CASH));
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void AchievementRewardIsTaken()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnMission), "MissionScene");
+            Person.Tap<MissionLobbyItemUI>(nameof(MissionLobbyItemUI.OnAchievement));
+            Lobby.Settle();
+            long gold = Money(E_GAME_MONEY.eGM_POINT);
+            // The days-logged-in achievement has its first level (one day) reached at the first login.
+            Person.Tap<AchievementUI>(nameof(AchievementUI.AllReceive));
+            Lobby.Settle();
+            Assert.Equal(1, Singleton<AchievementManager>.Inst.GetAchievementData(5).nClearLevel);
+            Assert.Equal(gold + 300, Money(E_GAME_MONEY.eGM_POINT));
+            Assert.NotNull(Person.Screen<MessageItemBoxExUI>());
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void StepMissionStartsAndPaysItsFirstStep()
+        {
+            StepMissionInfo step = Singleton<AchievementManager>.Inst.stepMission;
+            Assert.True(step.tblDefine != null, "no step mission offered at login");
+            Lobby.Open(nameof(MainMenuSceneUI.OnStepMission), "StepMissionScene");
+            Person.Tap<StepMissionSceneUI>(nameof(StepMissionSceneUI.OnClickSelectPlayer));
+            Lobby.Settle();
+            Person.Tap<StepMissionPlayerListUI>(nameof(StepMissionPlayerListUI.OnOK));
+            Person.Tap<StepMissionPlayerListUI>(nameof(StepMissionPlayerListUI.OnOKConfirm));
+            Lobby.Settle();
+            Assert.True(step.isStarted && step.playerID > 0, "not started");
+            long gold = Money(E_GAME_MONEY.eGM_POINT);
+            // Step 1 (log in once) is reached by today's login.
+            Person.Tap<StepMissionSceneUI>(nameof(StepMissionSceneUI.OnClickMission), 0);
+            Person.Tap<StepMissionPopupUI>(nameof(StepMissionPopupUI.OnClick_Enable));
+            Lobby.Settle();
+            Assert.Equal(1, step.currentRecvIndex);
+            Assert.Equal(gold + step.tblMission.FindClearCountByIndex(1).nRewardItemCount, Money(E_GAME_MONEY.eGM_POINT));
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void AuctionBuysAListedCard()
+        {
+            Lobby.Enter();
+            // Another team puts a card on the market the server keeps.
+            var listing = new GameServer.RecruitHandlers.Listing { tradeNo = 9001, sellerKey = -7, playerID = 2001, enchant = 1, price = 3000 };
+            GameServer.RecruitHandlers.auction.Add(listing);
+            Lobby.Open(nameof(MainMenuSceneUI.OnScout), "PlayerRecruitScene");
+            Person.Tap<PlayerRecruitLobbyItemUI>(nameof(PlayerRecruitLobbyItemUI.OnAuction));
+            Lobby.Settle();
+            // The hot page shows the cheapest card on sale; its search lists the goods of that player.
+            Person.Tap<AuctionHotUI>(nameof(AuctionHotUI.OnClickSearch));
+            Lobby.Settle();
+            long gold = Money(E_GAME_MONEY.eGM_POINT);
+            Person.Tap<AuctionPlayerUI>(nameof(AuctionPlayerUI.OnClickButton2));
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Settle();
+            Assert.Equal(gold - 3000, Money(E_GAME_MONEY.eGM_POINT));
+            Assert.DoesNotContain(listing, GameServer.RecruitHandlers.auction);
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void DraftNominatesAPlayer()
+        {
+            PlayerDraftManager draft = Singleton<PlayerDraftManager>.Inst;
+            Lobby.Open(nameof(MainMenuSceneUI.OnScout), "PlayerRecruitScene");
+            Person.Tap<PlayerRecruitLobbyItemUI>(nameof(PlayerRecruitLobbyItemUI.OnPlayerDraft));
+            Lobby.Settle();
+            Assert.True(draft.isCreateMode, "no draft to create: " + draft.modeType);
+            long gold = Money(E_GAME_MONEY.eGM_POINT);
+            Person.Tap<PlayerDraftCreateStepUI>(nameof(PlayerDraftCreateStepUI.OnClickBasicDraft));
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Settle();
+            // The basic draft (DraftListTBL 1) costs gold; its nomination slots open at once.
+            Assert.Equal(gold - 5000, Money(E_GAME_MONEY.eGM_POINT));
+            Assert.True(draft.isProgressMode, "not running: " + draft.modeType);
+
+            // The day's tokens become basic nominations, which come by mail.
+            Person.Tap<PlayerDraftPickStepUI>(nameof(PlayerDraftPickStepUI.OnClickTakeNomination));
+            Lobby.Settle();
+            Lobby.Home();
+            Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
+            Person.Tap<MailListItem>(nameof(MailListItem.OnReceive));
+            Lobby.Settle();
+            Lobby.Home();
+            Assert.NotNull(Singleton<ItemManager>.Inst.GetItemByItemID(DraftDefineTBL.GetData(DraftDefineDataType.NominationBasicItemID)));
+
+            // A basic nomination names a player found by name in the first slot.
+            Lobby.Open(nameof(MainMenuSceneUI.OnScout), "PlayerRecruitScene");
+            Person.Tap<PlayerRecruitLobbyItemUI>(nameof(PlayerRecruitLobbyItemUI.OnPlayerDraft));
+            Lobby.Settle();
+            Person.Tap<PlayerDraftNominationItemUI>(nameof(PlayerDraftNominationItemUI.OnClickBasic));
+            Lobby.Settle();
+            UIInput input = System.Array.Find(Person.Screen<PlayerDraftSearchBoxUI>().GetComponentsInChildren<UIInput>(), x => x.name == "input_PlayerName");
+            input.value = "Liu";   // typed
+            Person.Tap<PlayerDraftSearchBoxUI>(nameof(PlayerDraftSearchBoxUI.OnChangeInput), input);
+            Person.Tap<PlayerDraftSearchBoxUI>(nameof(PlayerDraftSearchBoxUI.OnClickSimpleSearch));
+            Lobby.Settle();
+            Person.Tap<PlayerDraftSearchPlayerItemUI>(nameof(PlayerDraftSearchPlayerItemUI.OnClickSearchPlayer));
+            Lobby.Settle();
+            Person.Tap<PlayerDraftSearchBoxUI>(nameof(PlayerDraftSearchBoxUI.OnClickSelectPlayer));
+            Lobby.Settle();
+            Assert.Equal("Liu", PlayerTBL.GetData(draft.GetDraftBase(1).playerID).lastName);
+            Assert.Equal(2, draft.pickSlotNo);
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void ShopBuysWithGameMoney()
         {
             Lobby.Enter();
             Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnShop));
             Assert.True(Person.WaitFor(() => Person.Screen<ShopPopUpUI>() != null, 5), "no shop: " + Person.Shown());
             Lobby.Settle();
+            ShopGoldBuy();
+            Lobby.Home();
+        }
+
+        /// <summary>Buys the first goods of the item tab (mileage for gold): the gold is paid, the goods come by mail.</summary>
+        static void ShopGoldBuy()
+        {
+            Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_Toggle_3));
+            Lobby.Settle();
+            Person.Tap<ElementShop>(nameof(ElementShop.OnClick_ShopElement));
+            Person.Wait(1);
+            long gold = Money(E_GAME_MONEY.eGM_POINT);
+            Person.Tap<ShopProductUI>(nameof(ShopProductUI.OnClick_Slot), 0);
+            Person.Tap<ShopProductUI>(nameof(ShopProductUI.OnClick_Buy));
+            Lobby.Settle();
+            Assert.Equal(gold - 2000, Money(E_GAME_MONEY.eGM_POINT));
+        }
+
+        [Fact]
+        public void InAppPurchaseEndsUnpaid()
+        {
+            Lobby.Enter();
+            Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnShop));
+            Assert.True(Person.WaitFor(() => Person.Screen<ShopPopUpUI>() != null, 5), "no shop: " + Person.Shown());
+            Lobby.Settle();
+            long cash = Money(E_GAME_MONEY.eGM_CASH);
+            Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_Toggle_CashShop));
+            Lobby.Settle();
+            Person.Tap<ElementShop>(nameof(ElementShop.OnClick_ShopElement));
+            Person.Wait(1);
+            Person.Tap<ShopProductUI>(nameof(ShopProductUI.OnClick_Buy));
+            // The store stand-in takes no payment: the game says so and no cash is given.
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 10), "no message: " + Person.Shown());
+            Assert.Equal(cash, Money(E_GAME_MONEY.eGM_CASH));
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Settle();
+            Lobby.Home();
+        }
+
+        /// <summary>How much the team holds of what a mail gives: an ItemTBL item (gold, cash and
+        /// mileage are items 1 to 3) or the cards of a player.</summary>
+        static long Held(int itemID)
+        {
+            if (itemID <= 3) return Money((E_GAME_MONEY)(itemID - 1));
+            if (PlayerTBL.GetPlayerDataList().ContainsKey(itemID)) return Singleton<CardManager>.Inst.GetPlayers().FindAll(p => p.playerID == itemID).Count;
+            ItemData item = Singleton<ItemManager>.Inst.GetItemByItemID(itemID);
+            return item == null ? 0 : item.nStackCount;
+        }
+
+        [Fact]
+        public void MailItemsAreTaken()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
+            if (Person.Screen<MailListItem>() == null)
+            {
+                // A new team has no mail yet: the shop's goods come as one.
+                Lobby.Home();
+                Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnShop));
+                Assert.True(Person.WaitFor(() => Person.Screen<ShopPopUpUI>() != null, 5), "no shop: " + Person.Shown());
+                Lobby.Settle();
+                ShopGoldBuy();
+                Lobby.Home();
+                Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
+            }
+            MailData mail = (MailData)typeof(MailListItem).GetField("maildata", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(Person.Screen<MailListItem>());
+            long held = Held(mail.nItemUID);
+            Person.Tap<MailListItem>(nameof(MailListItem.OnReceive));
+            Lobby.Settle();
+            Assert.Equal(held + mail.nItemCount, Held(mail.nItemUID));
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void LuckyBallSpinsForGold()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnRoulette), "RouletteScene");
+            long gold = Money(E_GAME_MONEY.eGM_POINT);
+            Person.Tap<RoulettePlaySelectUI>(nameof(RoulettePlaySelectUI.OnClickGoldMin));
+            Assert.True(Person.WaitFor(() => Person.Screen<EffectLuckyBallResult>() != null, 5), "no spin: " + Person.Shown());
+            Assert.True(Money(E_GAME_MONEY.eGM_POINT) < gold, "the spin cost no gold");
+            Lobby.Settle();
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void QuickMenuOpensTheOptionsAndKeepsAPushSetting()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
+            Person.Tap<QuickMenuUI>(nameof(QuickMenuUI.OnClickQuickMenu));
+            // The first row of CommonQuickMenuTBL is the options (link 110).
+            Assert.Equal(110, Person.Screen<QuickMenuItem>().data.link_Type);
+            Person.Tap<QuickMenuItem>(nameof(QuickMenuItem.OnClickItem));
+            Assert.True(Person.WaitFor(() => Person.Scene == "OptionScene" && Person.Screen<OptionCommonUI>() != null, 5), "no options: " + Person.Shown());
+            Lobby.Settle();
+            bool night = GameSetting.IsPushNight;
+            Person.Tap<OptionCommonUI>(nameof(OptionCommonUI.OnPushNightNotice));
+            Lobby.Settle();
+            Assert.Equal(!night, GameSetting.IsPushNight);
+            Lobby.Home();
         }
     }
 }

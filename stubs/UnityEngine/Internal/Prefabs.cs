@@ -14,7 +14,7 @@ namespace UnityEngine.Internal
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         static readonly ConcurrentDictionary<Type, FieldInfo[]> s_Fields = new ConcurrentDictionary<Type, FieldInfo[]>();
         [ThreadStatic] static List<Type> s_Chain;
-        const int MaxDepth = 6;
+        const int MaxDepth = 9;
 
         /// <summary>A blank object standing for a prefab asset (not in the scene).</summary>
         internal static GameObject Blank(string name)
@@ -65,8 +65,34 @@ namespace UnityEngine.Internal
         {
             List<Type> chain = s_Chain ??= new List<Type>();
             chain.Add(c.GetType());
-            try { FillFields(c, c.GetType(), c.m_GameObject, chain); NamedChildren(c); }
+            try { FillFields(c, c.GetType(), c.m_GameObject, chain); NamedChildren(c); SharedFields(c); }
             finally { chain.RemoveAt(chain.Count - 1); }
+        }
+
+        /// <summary>One widget that several scripts of a prefab point at (a panel its tabs share): a
+        /// line "child.field same field" of the layout file makes the field of a filled child hold
+        /// the object of the owner's field; the blank the child got instead is dropped.</summary>
+        static void SharedFields(Component c)
+        {
+            Layout(c.GetType(), "\0");
+            for (Type t = c.GetType(); t != null && s_Layout.TryGetValue(t, out Dictionary<string, string> d); t = t.BaseType)
+                foreach (KeyValuePair<string, string> kv in d)
+                {
+                    if (!kv.Key.EndsWith(" same", StringComparison.Ordinal)) continue;
+                    object shared = FieldOf(c, kv.Value)?.GetValue(c), target = c;
+                    string[] path = kv.Key.Substring(0, kv.Key.Length - 5).Split('.');
+                    for (int i = 0; i < path.Length - 1 && target != null; i++) target = FieldOf(target, path[i])?.GetValue(target);
+                    FieldInfo f = target == null ? null : FieldOf(target, path[path.Length - 1]);
+                    if (f == null || shared == null || !f.FieldType.IsInstanceOfType(shared)) continue;
+                    if (f.GetValue(target) is Component blank && !ReferenceEquals(blank, shared)) Object.DestroyImmediate(blank.gameObject);
+                    f.SetValue(target, shared);
+                }
+        }
+        static FieldInfo FieldOf(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+                if (t.GetField(name, Flags) is FieldInfo f) return f;
+            return null;
         }
 
         /// <summary>Children that a script finds by name rather than through a field
