@@ -67,13 +67,39 @@ namespace UnityEngine.Internal
             // A component made for a field is already on the chain (MakeValue): counted once.
             bool own = chain.Count == 0 || chain[chain.Count - 1] != c.GetType();
             if (own) chain.Add(c.GetType());
-            try { FillFields(c, c.GetType(), c.m_GameObject, chain); NamedChildren(c); }
+            try { FillFields(c, c.GetType(), c.m_GameObject, chain); NamedChildren(c); SharedFields(c); }
             finally { if (own) chain.RemoveAt(chain.Count - 1); }
         }
 
         /// <summary>Runs the life-cycle calls of a component made while filling another's fields
         /// apart from that fill: a prefab its Awake loads is filled from its own top.</summary>
         internal static void Apart(Action a) { List<Type> outer = s_Chain; s_Chain = null; try { a(); } finally { s_Chain = outer; } }
+
+        /// <summary>One widget that several scripts of a prefab point at (a panel its tabs share): a
+        /// line "child.field same field" of the layout file makes the field of a filled child hold
+        /// the object of the owner's field; the blank the child got instead is dropped.</summary>
+        static void SharedFields(Component c)
+        {
+            Layout(c.GetType(), "\0");
+            for (Type t = c.GetType(); t != null && s_Layout.TryGetValue(t, out Dictionary<string, string> d); t = t.BaseType)
+                foreach (KeyValuePair<string, string> kv in d)
+                {
+                    if (!kv.Key.EndsWith(" same", StringComparison.Ordinal)) continue;
+                    object shared = FieldOf(c, kv.Value)?.GetValue(c), target = c;
+                    string[] path = kv.Key.Substring(0, kv.Key.Length - 5).Split('.');
+                    for (int i = 0; i < path.Length - 1 && target != null; i++) target = FieldOf(target, path[i])?.GetValue(target);
+                    FieldInfo f = target == null ? null : FieldOf(target, path[path.Length - 1]);
+                    if (f == null || shared == null || !f.FieldType.IsInstanceOfType(shared)) continue;
+                    if (f.GetValue(target) is Component blank && !ReferenceEquals(blank, shared)) Object.DestroyImmediate(blank.gameObject);
+                    f.SetValue(target, shared);
+                }
+        }
+        static FieldInfo FieldOf(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+                if (t.GetField(name, Flags) is FieldInfo f) return f;
+            return null;
+        }
 
         /// <summary>Children that a script finds by name rather than through a field
         /// (Find("Message"), FindChildComponentByName): a line "child NAME Component" of the layout
