@@ -3,5 +3,6 @@
 /// </summary>
 public enum ItemEffType
 {
-	Exp = 3,
+	/// <summary>Player experience items (ItemTBL category after the ITEM_EFFECT_CATEGORY values); the effect value is the exp one gives.</summary>
+	Exp = 36,
 }

@@ -400,8 +400,7 @@ public class TeamManageSceneProtocol : IProtocol
     {
         int rosterNo;
         // After a swap, if the roster's team deck setting no longer fits the roster, a request is
-        // made to register an empty deck, IDs (0, 0, 0, 0). That request goes to
-        // OnSend_R_TEAMDECK_REGIST, whose body is empty, so nothing is actually sent from here.
+        // made to register an empty deck, IDs (0, 0, 0, 0), through OnSend_R_TEAMDECK_REGIST.
         Result ret = GProtocol.OnRecv_A_TEAMCARD_SWAPINVEN(reader, out rosterNo);
         if (ret.isOK)
         {
@@ -605,11 +604,12 @@ public class TeamManageSceneProtocol : IProtocol
 
 	#region Proc_R_TEAMDECK_REGIST
     /// <summary>
-    /// This body is empty, so calls from the swap and enchant handlers send nothing. Deck
-    /// registration is sent through OnSend_N_TEAMDECK_REGIST instead.
+    /// Registers (or, with all IDs 0, clears) the roster's team deck; the answer comes in
+    /// OnRecv_A_TEAMDECK_REGIST.
     /// </summary>
     public void OnSend_R_TEAMDECK_REGIST(TeamDeck.IDs teamDeckIDs, byte rosterNo)
     {
+        GProtocol.OnSend_R_TEAMDECK_REGIST(teamDeckIDs, rosterNo);
     }
 
     private void OnRecv_A_TEAMDECK_REGIST(PacketRead reader)

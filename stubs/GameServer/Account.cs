@@ -206,6 +206,8 @@ namespace GameServer
         public List<int[]> tradeOffers = new List<int[]>();
         /// <summary>Uniform item unique id worn by each roster (index = roster no).</summary>
         public int[] uniforms = new int[8];
+        /// <summary>Team deck of roster 1: TeamDeckTBL ids of the year, team, kind and enchant groups (0 none).</summary>
+        public int[] teamDeck = new int[4];
         public List<int> hallOfFame = new List<int>();
 
         public int NewUniqueID()

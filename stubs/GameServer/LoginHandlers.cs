@@ -316,7 +316,7 @@ namespace GameServer
             w.Serialize((byte)1); // roster 1
             for (int i = 0; i < 4; ++i)
             {
-                w.Serialize(0); // deck ids
+                w.Serialize(a.teamDeck[i]); // deck ids
             }
             w.Serialize((byte)a.cards.Count);
             foreach (Card c in a.cards)

@@ -52,6 +52,7 @@ namespace GameServer
             SurvivalHandlers.Register(this);
             InfoHandlers.Register(this);
             TurnVersusHandlers.Register(this);
+            DeckHandlers.Register(this);
         }
 
         public void On(PROTOCOL_TYPE request, Handler handler)

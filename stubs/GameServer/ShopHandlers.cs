@@ -10,6 +10,10 @@ namespace GameServer
     public static class ShopHandlers
     {
         public const int ITEM_GOLD = 1, ITEM_CASH = 2, ITEM_MILEAGE = 3;
+        /// <summary>ItemTBL row of the player pack: its value is the RulePlayerMarketTopTBL row listing its players.</summary>
+        public const int ITEM_PLAYER_PACK = 3001;
+        /// <summary>ItemTBL row of the player experience item (the player detail box's level up).</summary>
+        public const int ITEM_EXP_BALL = 3101;
         /// <summary>Mail type of goods bought in the shop.</summary>
         public const int MAIL_SHOP = 1;
 
@@ -19,7 +23,7 @@ namespace GameServer
             public int goodsID;
             public GoodsCategory category;
             public GoodsBuyMethod method;
-            /// <summary>Item id given; 0 gives a random player card.</summary>
+            /// <summary>Item id given; a player pack (ITEM_PLAYER_PACK) opens at once into player cards.</summary>
             public int itemID;
             public int count;
             public int price;
@@ -31,11 +35,12 @@ namespace GameServer
         /// <summary>What the stand-in's shop sells.</summary>
         public static readonly Goods[] catalogue =
         {
-            new Goods { goodsID = 10001, category = GoodsCategory.PlayerPack, method = GoodsBuyMethod.Gold, itemID = 0, count = 1, price = 5000, order = 1 },
-            new Goods { goodsID = 10002, category = GoodsCategory.PlayerPack, method = GoodsBuyMethod.Diamond, itemID = 0, count = 1, price = 10, order = 2 },
+            new Goods { goodsID = 10001, category = GoodsCategory.PlayerPack, method = GoodsBuyMethod.Gold, itemID = ITEM_PLAYER_PACK, count = 1, price = 5000, order = 1 },
+            new Goods { goodsID = 10002, category = GoodsCategory.PlayerPack, method = GoodsBuyMethod.Diamond, itemID = ITEM_PLAYER_PACK, count = 1, price = 10, order = 2 },
             new Goods { goodsID = 10003, category = GoodsCategory.Item, method = GoodsBuyMethod.Gold, itemID = ITEM_MILEAGE, count = 100, price = 2000, order = 1 },
             new Goods { goodsID = 10004, category = GoodsCategory.Item, method = GoodsBuyMethod.Diamond, itemID = ITEM_GOLD, count = 10000, price = 10, order = 2 },
             new Goods { goodsID = 10005, category = GoodsCategory.Mileage, method = GoodsBuyMethod.Mileage, itemID = 0, count = 1, price = 300, order = 1 },
+            new Goods { goodsID = 10007, category = GoodsCategory.Item, method = GoodsBuyMethod.Gold, itemID = ITEM_EXP_BALL, count = 10, price = 1000, order = 0 },
             new Goods { goodsID = 10006, category = GoodsCategory.Charge, method = GoodsBuyMethod.Directly, itemID = ITEM_CASH, count = 100, price = 0, order = 1, chargeID = 1 },
         };
 
@@ -151,9 +156,14 @@ namespace GameServer
             Account a = s.account;
             Goods g = Array.Find(catalogue, x => x.goodsID == goodsID);
             byte result = 0;
+            List<int> pack = g == null ? null : PackPlayers(g.itemID);
             if (!LoggedIn(s) || g == null || slot != 0)
             {
-                result = 10; // unknown goods
+                result = 6; // unknown goods
+            }
+            else if (pack != null && a.cards.FindAll(c => c.position < 0).Count + g.count > a.cardInvenCount)
+            {
+                result = 10; // the player card bag is full
             }
             else if (!Charge(a, g))
             {
@@ -177,9 +187,9 @@ namespace GameServer
             s.Send(w);
             if (result == 0)
             {
-                if (g.itemID == 0)
+                if (pack != null)
                 {
-                    MailHandlers.Send(a, MAIL_SHOP, Tables.RandomPlayer(random), 1, "");
+                    OpenPack(s, g.itemID, pack, g.count);
                 }
                 else
                 {
@@ -187,6 +197,40 @@ namespace GameServer
                 }
                 s.Save();
             }
+        }
+
+        /// <summary>The players a card pack item gives (ItemTBL value -> RulePlayerMarketTopTBL types ->
+        /// RulePlayerMarketListTBL rows); null when the item is no card pack.</summary>
+        static List<int> PackPlayers(int itemID)
+        {
+            string[] item = Tables.Rows("ItemTBL").Find(x => Tables.Int(x, 0) == itemID);
+            if (item == null || Tables.Int(item, 4) != (int)ITEM_EFFECT_CATEGORY.RANDDOM_CARDPACK_USE) return null;
+            string[] top = Tables.Rows("RulePlayerMarketTopTBL").Find(x => Tables.Int(x, 0) == Tables.Int(item, 5));
+            if (top == null) return null;
+            List<int> players = Tables.Rows("RulePlayerMarketListTBL").FindAll(x => x[0] == top[2] && x[1] == top[3]).ConvertAll(x => Tables.Int(x, 2));
+            return players.Count == 0 ? null : players;
+        }
+
+        /// <summary>Opens a bought pack: count cards drawn from its players join the account's
+        /// inventory, and E_CARD_OPEN shows them.</summary>
+        static void OpenPack(ClientSession s, int itemID, List<int> players, int count)
+        {
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.E_CARD_OPEN);
+            w.Serialize(itemID);
+            w.Serialize((byte)count);
+            for (int i = 0; i < count; ++i)
+            {
+                Card c = s.account.AddCard(players[random.Next(players.Count)]);
+                c.price = CardPrice(c.enchant, c.breakValue);
+                w.Serialize(c.uniqueID);
+                w.Serialize(c.playerID);
+                w.Serialize(c.enchant);
+                w.Serialize(c.recharter);
+                w.Serialize(c.skillUID);
+                w.Serialize(c.price);
+                w.Serialize((byte)0); // not a rental card
+            }
+            s.Send(w);
         }
 
         static bool Charge(Account a, Goods g)

@@ -646,7 +646,9 @@ namespace GameServer
             s.Save();
         }
 
-        /// <summary>Exp items: 100 exp each; every 1000 exp gives a training point.</summary>
+        /// <summary>Experience items (ItemTBL category ItemEffType.Exp, the value the exp each gives)
+        /// raise the card's exp up to its top level (ManageLevelupExpTBL); each level reached gives the
+        /// training points of ManageLevelupGivePointTBL.</summary>
         static void OnUseExpItem(ClientSession s, PacketRead r)
         {
             int uid = r.ReadInt32();
@@ -658,10 +660,43 @@ namespace GameServer
             }
             Account a = s.account;
             Card c = LoggedIn(s) ? a.FindCard(uid) : null;
-            if (c == null || uses.Exists(x => a.ItemCount(x[0]) < x[1] || x[1] <= 0))
+            string[] player = c == null ? null : Tables.Rows("PlayerTBL").Find(x => Tables.Int(x, 0) == c.playerID);
+            int kind = player == null ? 0 : Tables.Int(player, 5);
+            // the kind's levels in order with the exp total that reaches each, up to the card's top level
+            List<int[]> levels = new List<int[]>();
+            int top = 0, total = 0;
+            List<string[]> rows = Tables.Rows("ManageLevelupExpTBL").FindAll(x => Tables.Int(x, 0) == kind);
+            rows.Sort((x, y) => Tables.Int(x, 2).CompareTo(Tables.Int(y, 2)));
+            foreach (string[] x in rows)
             {
-                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_USE_EXPITEM);
+                levels.Add(new int[] { Tables.Int(x, 2), total += Tables.Int(x, 3) });
+                if (Tables.Int(x, 1) == (c == null ? 0 : c.breakValue)) top = Math.Max(top, Tables.Int(x, 2));
+            }
+            if (top == 0) top = 20;
+            Func<int, int> level = exp => Math.Min(top, levels.FindLast(l => l[1] <= exp)?[0] ?? 1);
+            int gain = 0;
+            foreach (int[] x in uses)
+            {
+                Item it = a?.FindItem(x[0]);
+                string[] row = it == null ? null : Tables.Rows("ItemTBL").Find(y => Tables.Int(y, 0) == it.itemID);
+                if (row == null || Tables.Int(row, 4) != (int)ItemEffType.Exp || x[1] <= 0 || it.count < x[1])
+                {
+                    gain = -1;
+                    break;
+                }
+                gain += Tables.Int(row, 5) * x[1];
+            }
+            int before = c == null ? 0 : level(c.trainingExp);
+            if (c == null || gain <= 0 || before >= top)
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_USE_EXPITEM, (byte)(c == null ? 3 : before >= top ? 1 : 2));
                 return;
+            }
+            int cap = levels.Find(l => l[0] == top)?[1] ?? int.MaxValue;
+            c.trainingExp = (int)Math.Min(cap, (long)c.trainingExp + gain);
+            for (int l = before + 1; l <= level(c.trainingExp); ++l)
+            {
+                c.trainingPoint += Tables.Int(Tables.Rows("ManageLevelupGivePointTBL").Find(x => Tables.Int(x, 0) == kind && Tables.Int(x, 1) == l) ?? new string[0], 2);
             }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_USE_EXPITEM);
             w.Serialize((byte)0);
@@ -670,14 +705,8 @@ namespace GameServer
             foreach (int[] x in uses)
             {
                 a.UseItem(x[0], x[1]);
-                c.trainingExp += 100 * x[1];
                 w.Serialize(x[0]);
                 w.Serialize(x[1]);
-            }
-            while (c.trainingExp >= 1000)
-            {
-                c.trainingExp -= 1000;
-                c.trainingPoint++;
             }
             w.Serialize(c.trainingExp);
             w.Serialize(c.trainingPoint);

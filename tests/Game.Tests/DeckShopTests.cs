@@ -1,0 +1,154 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine.Internal;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The shop's player pack (issue 13), the team deck and the player level up with experience
+    /// items (issue 10): each from the lobby with the taps a person makes.
+    /// </summary>
+    public class DeckShopTests
+    {
+        static GameServer.Account ServerAccount()
+        {
+            var server = (GameServer.Server)typeof(GameServer.ServerHost).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            return server.store.all.First(a => a.teamName == Lobby.TeamName);
+        }
+
+        /// <summary>Opens the shop on its tab and buys the goods of the item with the money, as the
+        /// person taps the row and the product box's buy button.</summary>
+        static void Buy(System.Action openTab, int itemID, GoodsBuyMethod method)
+        {
+            Lobby.Enter();
+            Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnShop));
+            Assert.True(Person.WaitFor(() => Person.Screen<ShopPopUpUI>() != null, 5), "no shop: " + Person.Shown());
+            Lobby.Settle();
+            openTab();
+            Lobby.Settle();
+            ElementShop row = Host.ActiveBehaviours().OfType<ElementShop>().FirstOrDefault(e => e.goodsData.itemUID == itemID && e.goodsData.buyMethod == method);
+            Assert.True(row != null, "the tab lists no such goods: " + Person.Shown());
+            Host.Post(() => row.OnClick_ShopElement());   // the row
+            Person.Wait(1);
+            Person.Tap<ShopProductUI>(nameof(ShopProductUI.OnClick_Buy));
+            Lobby.Settle();
+        }
+
+        static void CloseShop()
+        {
+            Person.Tap<MainBottomUI>(nameof(MainBottomUI.OnLeftClick));   // the shop's back button
+            Person.Wait(1);
+            Assert.Null(Person.Screen<ShopPopUpUI>());
+        }
+
+        [Fact]
+        public void PlayerPackBoughtWithGoldGivesACardOfItsList()
+        {
+            Lobby.Enter();
+            var before = Singleton<CardManager>.Inst.GetPlayers();
+            long gold = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT);
+            Buy(() => Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_Toggle_2)), GameServer.ShopHandlers.ITEM_PLAYER_PACK, GoodsBuyMethod.Gold);
+            // The card opening shows the new card; it is the account's, out of the lineup.
+            Assert.True(Person.Screen<EffectCardDraft>() != null, "no card opening: " + Person.Shown());
+            PlayerBase card = Singleton<CardManager>.Inst.GetPlayers().Single(p => !before.Contains(p));
+            Assert.True(Manage.Utility.GetMarketPlayerList(GameServer.ShopHandlers.ITEM_PLAYER_PACK, out var list));
+            Assert.Contains(card.playerID, list.Select(p => p.playerID));
+            Assert.Equal(gold - 5000, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
+            Assert.Contains(ServerAccount().cards, c => c.uniqueID == card.uniqueID && c.playerID == card.playerID && c.position < 0);
+            Person.Tap<EffectCardDraft>(nameof(EffectCardDraft.OnClick_Close));
+            CloseShop();
+        }
+
+        static void OpenTeamDeck()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
+            Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), TeamManageSubScene.Type.Roster_A);
+            Lobby.Settle();
+            Person.Tap<RosterWaitStepUI>(nameof(RosterWaitStepUI.OnClickTeamDeck));
+            Person.Tap<TeamDeckSynergyBoxUI>(nameof(TeamDeckSynergyBoxUI.OnToggleTeamDeck));
+        }
+
+        /// <summary>Picks the deck in the box's list and applies it.</summary>
+        static void ApplyDeck(System.Func<TeamDeckData, bool> which)
+        {
+            int index = Person.Screen<TeamDeckListUI>().decks.FindIndex(d => which(d));
+            Person.Tap<TeamDeckListUI>(nameof(TeamDeckListUI.OnClickDeck), index);
+            Person.Tap<TeamDeckListUI>(nameof(TeamDeckListUI.OnClickApply));
+            Lobby.Settle();
+        }
+
+        [Fact]
+        public void TeamDeckOfTheLineupsTeamIsAppliedAndSaved()
+        {
+            OpenTeamDeck();
+            Roster roster = Singleton<RosterManager>.Inst.FindRoster(Roster.defRosterNo);
+            int team = roster.GetLineupBatters()[0].teamID;
+            ApplyDeck(d => d.groupType == TeamDeck.GroupType.Team && d.deckTerms.team == team);
+            int deck = roster.teamDeckIDs.teamID;
+            Assert.Equal(TeamDeck.GroupType.Team, TeamDeckTBL.GetData(deck).groupType);
+            Assert.True(Person.Screen<MessageBoxUI>() != null, "no word of the deck: " + Person.Shown());
+            Assert.Equal(new[] { 0, deck, 0, 0 }, ServerAccount().teamDeck);
+            // The reset button clears it again.
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Person.Tap<TeamDeckSynergyBoxUI>(nameof(TeamDeckSynergyBoxUI.OnToggleTeamDeck));
+            Person.Tap<TeamDeckUI>(nameof(TeamDeckUI.OnClick_TeamDeckInit));
+            Lobby.Settle();
+            Assert.False(roster.teamDeckIDs.isValid);
+            Assert.Equal(new[] { 0, 0, 0, 0 }, ServerAccount().teamDeck);
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void TeamDeckWhoseTermsTheLineupMissesIsRefused()
+        {
+            OpenTeamDeck();
+            Roster roster = Singleton<RosterManager>.Inst.FindRoster(Roster.defRosterNo);
+            int team = roster.GetLineupBatters()[0].teamID;
+            ApplyDeck(d => d.groupType == TeamDeck.GroupType.Team && d.deckTerms.team != team);
+            Assert.False(roster.teamDeckIDs.isValid);
+            Assert.Equal(new[] { 0, 0, 0, 0 }, ServerAccount().teamDeck);
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void ExperienceItemsRaiseThePlayersLevel()
+        {
+            // Experience balls from the shop's item tab come by mail and are taken.
+            Buy(() => Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_Toggle_3)), GameServer.ShopHandlers.ITEM_EXP_BALL, GoodsBuyMethod.Gold);
+            CloseShop();
+            Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
+            FieldInfo mail = typeof(MailListItem).GetField("maildata", BindingFlags.NonPublic | BindingFlags.Instance);
+            MailListItem item = Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nItemUID == GameServer.ShopHandlers.ITEM_EXP_BALL);
+            Host.Post(() => item.OnReceive());   // its take button
+            Lobby.Settle();
+            Lobby.Home();
+            Assert.True(Singleton<ItemManager>.Inst.GetItemCountByEffCategory((int)ItemEffType.Exp) >= 3);
+
+            // The player detail box of a starter, its level page: three balls picked and used.
+            Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
+            Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), TeamManageSubScene.Type.Roster_A);
+            Lobby.Settle();
+            PlayerBase card = Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 1);
+            int level = card.playerLevel, exp = card.trainingEXP, points = card.trainingPoint;
+            int balls = Singleton<ItemManager>.Inst.GetItemCountByEffCategory((int)ItemEffType.Exp);
+            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), card.uniqueID);
+            Person.Wait(1);
+            Person.Tap<PlayerDetailStateUI>(nameof(PlayerDetailStateUI.OnLevel));
+            Person.Wait(1);
+            for (int i = 0; i < 3; i++) Person.Tap<PlayerTrainingUI>(nameof(PlayerTrainingUI.OnClickExpAdd), 0);
+            Person.Tap<PlayerTrainingUI>(nameof(PlayerTrainingUI.OnClickExpApply));
+            Assert.True(Person.WaitFor(() => card.trainingEXP != exp, 10), "no level up: " + Person.Shown());
+            // 300 exp (ManageLevelupExpTBL: 100 reach level 1, 300 level 2) and the points of level 2.
+            Assert.Equal(exp + 300, card.trainingEXP);
+            Assert.Equal(ManageLevelupExpTBL.GetLevelByTotalExp(card.cardKind, exp + 300, card.breakValue), card.playerLevel);
+            Assert.True(card.playerLevel > level);
+            Assert.Equal(points + Manage.Utility.GetTotalLevelupGivePoint(card.cardKind, level + 1, card.playerLevel), card.trainingPoint);
+            Assert.Equal(balls - 3, Singleton<ItemManager>.Inst.GetItemCountByEffCategory((int)ItemEffType.Exp));
+            var saved = ServerAccount().cards.Single(c => c.uniqueID == card.uniqueID);
+            Assert.Equal((card.trainingEXP, card.trainingPoint), (saved.trainingExp, saved.trainingPoint));
+            Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
+            Lobby.Home();
+        }
+    }
+}
