@@ -51,11 +51,29 @@ public class HomerunScene : MonoBehaviour, IScene
 
 		MainTopUI.Active();
 
-		homerunMgr.OnStatus(Homerun.HomerunState.Main);
+		// back from a run (GamePlayScene's game end set Result): the run is recorded first, its
+		// answer shows the result and then the main screen is refreshed with the new record
+		bool isResult = homerunMgr.status == Homerun.HomerunState.Result;
+		if (!isResult) homerunMgr.OnStatus(Homerun.HomerunState.Main);
 		sceneMgr.Change(HomerunSubScene.Type.HomerunMain, true);
 
-		sceneProtocol.OnSend_R_HOMERUNMODE_INFO();
+		if (isResult) sceneProtocol.OnSend_R_HOMERUNMODE_END();
+		else sceneProtocol.OnSend_R_HOMERUNMODE_INFO();
 		return true;
+	}
+
+	/// <summary>
+	/// The server's record of the run: its point, homeruns and distance with the rewards paid;
+	/// closing it leaves the homerun main screen.
+	/// </summary>
+	public void OnMatchResult(Homerun.ResultInfo result, Homerun.RewardInfo reward)
+	{
+		homerunMgr.OnStatus(Homerun.HomerunState.Main);
+		string msg = string.Format("{0}\n{1}  {2:0}m", Manage.Utility.GetMoneyText(result.point), result.hrCount, result.distance);
+		string title = Manage.Utility.GetString(914006);
+		if (reward == null || reward.GetRewardItemCount() == 0 || MessageItemBoxUI.OpenDialog(reward.lstRewardItem, null, null, MsgType.Ok, null, NotiType.Notification, title, msg) == null)
+			MessageBoxUI.Open(MsgType.Ok, null, NotiType.Notification, title, msg);
+		sceneProtocol.OnSend_R_HOMERUNMODE_INFO();
 	}
 
 	public bool OnBack()

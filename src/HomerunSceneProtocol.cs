@@ -33,6 +33,7 @@ public class HomerunSceneProtocol : IProtocol
 			case PROTOCOL_TYPE.A_HOMERUNMODE_INFO: OnRecv_A_HOMERUNMODE_INFO(reader); break;
 			case PROTOCOL_TYPE.A_HOMERUNMODE_TICKET: OnRecv_A_HOMERUNMODE_TICKET(reader); break;
 			case PROTOCOL_TYPE.A_HOMERUNMODE_START: OnRecv_A_HOMERUNMODE_START(reader); break;
+			case PROTOCOL_TYPE.A_HOMERUNMODE_END: OnRecv_A_HOMERUNMODE_END(reader); break;
 			default: GlobalProtocol.OnRecvMessage(pType, reader); break;
 		}
 	}
@@ -78,5 +79,21 @@ public class HomerunSceneProtocol : IProtocol
 		// 1: not enough point, 2: not enough cash.
 		if (result.server == 0) { if (scene != null) scene.OnMatchStart(); }
 		else Debug.LogWarningFormat("[HOMERUN] start refused ({0})", result.server);
+	}
+
+	/// <summary>The run's totals (the manager's result) and the batter who played it.</summary>
+	public void OnSend_R_HOMERUNMODE_END()
+	{
+		Homerun.ResultInfo result = homerunMgr.GetResult();
+		GProtocol.OnSend_R_HOMERUNMODE_END(result.point, result.hrCount, result.combo, (int)result.distance, homerunMgr.GetGameSetInfo().selectBatterUniqueID, result.lstSpecialBallUID);
+	}
+
+	void OnRecv_A_HOMERUNMODE_END(PacketRead reader)
+	{
+		Homerun.ResultInfo result = null;
+		Homerun.RewardInfo reward = null;
+		Result r = GProtocol.OnRecv_A_HOMERUNMODE_END(reader, ref result, ref reward);
+		if (r.isOK && result != null && scene != null) scene.OnMatchResult(result, reward);
+		else Debug.LogWarningFormat("[HOMERUN] run not recorded ({0})", r.server);
 	}
 }

@@ -904,7 +904,7 @@ namespace Match
             if (gameInfo.isHitByPitch)
                 return;
 
-            if (ballMgr.ballType != BallType.None)
+            if (ballMgr.ballType != BallType.Curve)
                 return;
 
             if (gameInfo.hitResult == HitResult.Balls)

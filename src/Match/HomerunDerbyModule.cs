@@ -120,9 +120,9 @@ namespace Match
 			this.gameMgr.awayTeam.controlType = ControlType.Player;
 			this.gameMgr.homeTeam.controlType = ControlType.AI;
 
-			// Only starts the state machine when no state is set yet, so an existing state is
-			// kept.
-			if( this.gameMgr.GetGameState() == StateType.None ) this.gameMgr.SetGameState( StateType.MatchInfo );
+			// Only a fresh start (the match-start state the loader sets) moves to MatchInfo; any
+			// other state is kept.
+			if( this.gameMgr.GetGameState() == StateType.MatchStart ) this.gameMgr.SetGameState( StateType.MatchInfo );
 
 			this.hrPoint = new HR_POINT();
 			this.hrDir = new HomerunDir();

@@ -8,14 +8,6 @@ namespace Match
 	/// </summary>
 	public class HomerunModeModule : HomerunDerbyModule
 	{
-		public override bool Initialize()
-		{
-			// a new run starts at the match info, as a single play does
-			if (gameMgr.GetGameState() == StateType.MatchStart)
-				gameMgr.SetGameState(StateType.MatchInfo);
-			return base.Initialize();
-		}
-
 		public override PlayModuleType GetModuleType()
 		{
 			return PlayModuleType.HomerunMode;

@@ -15,9 +15,6 @@ namespace GameServer
         public static void Register(Server server)
         {
             server.On(PROTOCOL_TYPE.R_HOMERUNMODE_TICKET, OnHomerunTicket);
-            server.On(PROTOCOL_TYPE.R_HOMERUNMODE_START, OnHomerunStart);
-            server.On(PROTOCOL_TYPE.R_HOMERUNMODE_END, OnHomerunEnd);
-            server.On(PROTOCOL_TYPE.N_HOMERUNMODE_DATA, (s, r) => { });
             server.On(PROTOCOL_TYPE.R_VERSUS_JOIN, OnVersusJoin);
             server.On(PROTOCOL_TYPE.R_VERSUS_CANCEL, OnVersusCancel);
             server.On(PROTOCOL_TYPE.R_VERSUS_TICKET, OnVersusTicket);
@@ -108,7 +105,7 @@ namespace GameServer
         }
 
         /// <summary>Uses a ticket and pays the buffs chosen.</summary>
-        static void OnHomerunStart(ClientSession s, PacketRead r)
+        public static void OnHomerunStart(ClientSession s, PacketRead r)
         {
             byte[] buffs = new byte[HOMERUN_BUFFS];
             for (int i = 0; i < buffs.Length; ++i)
@@ -143,36 +140,6 @@ namespace GameServer
             w.Serialize(a.point);
             w.Serialize(a.cash);
             s.Send(w);
-            s.Save();
-        }
-
-        /// <summary>Records the derby: best point, homeruns and distance; pays gold by the point made.
-        /// The protocol names no answer the client dispatches for it, so none is sent.</summary>
-        static void OnHomerunEnd(ClientSession s, PacketRead r)
-        {
-            int point = r.ReadInt32();
-            int homeruns = r.ReadInt32();
-            r.ReadInt32(); // combo
-            int distance = r.ReadInt32();
-            int playerUID = r.ReadInt32();
-            int balls = r.ReadByte();
-            for (int i = 0; i < balls; ++i)
-            {
-                r.ReadInt32();
-            }
-            Account a = s.account;
-            if (!LoggedIn(s) || !a.inMatch || a.FindCard(playerUID) == null || point < 0 || homeruns < 0)
-            {
-                return;
-            }
-            a.inMatch = false;
-            a.homerunPlayer = playerUID;
-            int[] rec = a.Record("homerun");
-            rec[0] = Math.Max(rec[0], homeruns);
-            rec[2] = Math.Max(rec[2], distance);
-            a.progress.homerunPoint = Math.Max(a.progress.homerunPoint, point);
-            MissionHandlers.Count(a, MissionHandlers.PLAY, 1);
-            a.point += 10 * homeruns + point / 10;
             s.Save();
         }
     }

@@ -43,6 +43,7 @@ namespace GameServer
             LobbyInfoHandlers.Register(this);
             RecruitHandlers.Register(this);
             MatchHandlers.Register(this);
+            HomerunHandlers.Register(this);
             RecordHandlers.Register(this);
             SeasonHandlers.Register(this);
             ClubHandlers.Register(this);
