@@ -16,7 +16,8 @@ public class ItemManager : Singleton<ItemManager>
 	{
 		ItemTBLData tbl = ItemTBL.GetData(itemID);
 		ItemData item;
-		if (GetItemByUniqueID(uniqueID, out item)) items.Remove(item);
+		// what the server adds to a stack the user holds comes on top of it (mail, rewards)
+		if (GetItemByUniqueID(uniqueID, out item)) { items.Remove(item); count += item.nStackCount; }
 		item = new ItemData(uniqueID, itemID, count,
 			null != tbl ? tbl.itemEffectCategory : 0, null != tbl ? tbl.itemEffectValue : 0,
 			null != tbl ? tbl.itemFilter : 0, isEquip, null != tbl ? tbl.itemProperty : 1, expireTime, equipSlot);

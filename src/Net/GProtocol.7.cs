@@ -315,9 +315,7 @@ namespace Net
 
         public static Result OnRecv_A_HOMERUNMODE_START(PacketRead reader)
         {
-            // This unlocks A_HOMERUNMODE_START, while OnSend locked R_HOMERUNMODE_START. The R_
-            // lock taken there is not released here.
-            Packet.Unlock(PROTOCOL_TYPE.A_HOMERUNMODE_START);
+            Packet.Unlock(PROTOCOL_TYPE.R_HOMERUNMODE_START);
             WaitingUI.Active(false, true);
 
             //0:  OK

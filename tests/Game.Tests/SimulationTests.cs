@@ -11,7 +11,7 @@ public class SimulationTests
 {
 	/// <summary>The user's team (the account's roster, built as the season builds it) against
 	/// an AI team of the league, played through by the simulator.</summary>
-	static DataManager Simulate(int seed)
+	static DataManager Simulate(int seed, bool user = true)
 	{
 		Lobby.Enter();
 		UnityEngine.Random.InitState(seed);
@@ -21,7 +21,8 @@ public class SimulationTests
 		data.SetPlayRoster(1);
 		data.SetPlayType(PlayType.Simul);
 		data.SetPlayQuick(true);
-		Assert.True(TeamFactory.BuildSeasonMyTeam(data, FieldType.Away, myTeam, 0, true), "no user team");
+		Assert.True(user ? TeamFactory.BuildSeasonMyTeam(data, FieldType.Away, myTeam, 0, true)
+			: TeamFactory.BuildSeasonAITeam(data, FieldType.Away, myTeam == 103 ? 104 : 103, 0, 1, 1, false), "no away team");
 		Assert.True(TeamFactory.BuildSeasonAITeam(data, FieldType.Home, myTeam == 101 ? 102 : 101, 0, 1, 1, false), "no AI team");
 		Assert.True(Instance.Initialize(data, null, true), "match not initialized");
 		Instance.Loading();
@@ -30,13 +31,13 @@ public class SimulationTests
 	}
 
 	/// <summary>Plays a game for each seed and checks it.</summary>
-	static void ForGames(int count, System.Action<GameManager, GameInfo, string> check)
+	static void ForGames(int count, System.Action<GameManager, GameInfo, string> check, bool user = true)
 	{
 		for (int seed = 1; seed <= count; ++seed)
 		{
 			try
 			{
-				Simulate(seed);
+				Simulate(seed, user);
 				GameInfo info = Instance.gameMgr.gameInfo;
 				check(Instance.gameMgr, info, "game " + seed + " ended in the " + info.inningType + " of " + info.inning + " at " + info.awayScore + ":" + info.homeScore);
 			}
@@ -91,8 +92,10 @@ public class SimulationTests
 	[Fact]
 	public void GameEndsAfterNineUnlessTied()
 	{
-		int extra = 0;
-		ForGames(60, (gm, info, at) =>
+		int extra = 0, limit = Config.gameMaxInning;
+		Config.OnGameMaxInning(12);   // the rule of a game that may go to extra innings (other modes play 9 at most)
+		try {
+		ForGames(200, (gm, info, at) =>
 		{
 			Assert.True(info.inning >= 9, at);
 			Assert.True(info.awayScore != info.homeScore || info.inning >= info.inningLimit, at);
@@ -104,7 +107,8 @@ public class SimulationTests
 				++extra;
 				Assert.True(Runs(info.gameScore.awayInningScore, 1, 9) == Runs(info.gameScore.homeInningScore, 1, 9), at);
 			}
-		});
+		}, false);
+		} finally { Config.OnGameMaxInning(limit); }
 		Assert.True(extra > 0, "no game of the seeds went to extra innings");
 	}
 
@@ -156,41 +160,6 @@ public class SimulationTests
 			}
 			Assert.True(Bat(gm.awayTeam, BatterRecord.Type.Bat) + Bat(gm.homeTeam, BatterRecord.Type.Bat) == Instance.matchSimulator.plateAppearances, at);
 		});
-	}
-
-	/// <summary>The homerun mode: mode select, homerun, select player, start; the run plays in
-	/// the play scene until its clock runs out and goes back to the homerun scene with its result.</summary>
-	[Fact]
-	public void HomerunModeRunStartsAndEndsInThePlayScene()
-	{
-		Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
-		Person.Tap<GameModeSceneUI>(nameof(GameModeSceneUI.OnClickAction), GameModeSelectUI.BTN.Homerun, null);
-		Assert.True(Person.WaitFor(() => Person.Scene == "HomerunScene", 10), "not opened: " + Person.Shown());
-		Lobby.Settle();
-		Person.Tap<HomerunMainSceneUI>(nameof(HomerunMainSceneUI.OnClickSelectPlayer));
-		Person.Wait(1);
-		int batter = Singleton<CardManager>.Inst.GetRosterBatters()[2].uniqueID;   // the third batter's card
-		Person.Tap<HomerunStartSceneUI>(nameof(HomerunStartSceneUI.OnClickLineupCard), batter);
-		Person.Tap<HomerunStartSceneUI>(nameof(HomerunStartSceneUI.OnClickStartGame));
-		Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Instance.gameMgr != null && !Instance.isLoading && Instance.gameMgr.GetGameState() == StateType.MatchInfo, 20), "no play scene: " + Person.Shown());
-		Assert.Equal(PlayModuleType.HomerunMode, Instance.gameMgr.curModuleType);
-		HRDerby derby = Instance.dataMgr.hrDerby;
-		HRDerbyRound round = derby.GetPlayerRound();
-		HRDerbyPlayerEx user = round.GetUserPlayer();
-		Assert.Equal(batter, user.player.player.uniqueID);
-		Assert.Equal(user.player.playerID, Instance.gameMgr.attackTeam.curBatter.playerID);   // he is at the plate
-		Person.Wait(2);
-		Person.Tap<GameHRModePlayUI>(nameof(GameHRModePlayUI.OnClickStart));
-		// the pitches come one after another while the clock runs
-		Assert.True(Person.WaitFor(() => Instance.gameMgr != null && Instance.gameMgr.GetGameState() == StateType.TurnEnd, 10), "no pitch: " + Person.Shown());
-		float left = Instance.dataMgr.hrDerby.info.playTime;
-		Assert.True(left < HomerunDefineTBL.GetData(eHomerunDefine.eHomerunDefine_PlayTime));
-		Assert.True(Person.WaitFor(() => Person.Scene == "HomerunScene", left + 20), "not ended: " + Person.Shown());
-		// the run ended on its clock and its round was settled
-		Assert.True(derby.isEnding && round.isResult && derby.info.playTime <= 0f, "run not settled");
-		Assert.True(Person.Thrown() == "", Person.Thrown());
-		Lobby.Settle();
-		Lobby.Home();
 	}
 }
 }

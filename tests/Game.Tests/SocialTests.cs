@@ -154,7 +154,7 @@ namespace Game.Tests
             Lobby.Home();
         }
 
-        /// <summary>Buys the first goods of the item tab (mileage for gold): the gold is paid, the goods come by mail.</summary>
+        /// <summary>Buys the first goods of the item tab (experience balls for gold): the gold is paid, the goods come by mail.</summary>
         static void ShopGoldBuy()
         {
             Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_Toggle_3));
@@ -165,7 +165,7 @@ namespace Game.Tests
             Person.Tap<ShopProductUI>(nameof(ShopProductUI.OnClick_Slot), 0);
             Person.Tap<ShopProductUI>(nameof(ShopProductUI.OnClick_Buy));
             Lobby.Settle();
-            Assert.Equal(gold - 2000, Money(E_GAME_MONEY.eGM_POINT));
+            Assert.Equal(gold - 1000, Money(E_GAME_MONEY.eGM_POINT));
         }
 
         [Fact]

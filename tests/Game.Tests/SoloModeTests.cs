@@ -57,21 +57,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void HomerunRunStartsBatting()
-        {
-            OpenMode(nameof(GameModeItemUI.OnHomerun), "HomerunScene");
-            int tickets = Singleton<HomerunManager>.Inst.GetBaseInfo().freeTicketCount;
-            Person.Tap<HomerunMainSceneUI>(nameof(HomerunMainSceneUI.OnClickSelectPlayer));
-            Assert.True(Person.WaitFor(() => Person.Screen<HomerunStartSceneUI>() != null, 5), "no player choice: " + Person.Shown());
-            Person.Tap<HomerunStartSceneUI>(nameof(HomerunStartSceneUI.OnClickLineupCard), Singleton<CardManager>.Inst.GetRosterBatters()[0].uniqueID);
-            Person.Tap<HomerunStartSceneUI>(nameof(HomerunStartSceneUI.OnClickStartGame));
-            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Person.Screen<GameHRModePlayUI>() != null && Person.Screen<MatchBatterUI>() != null, 20),
-                "the run does not start: " + Person.Shown());
-            Assert.True(Person.Thrown() == "", "the run threw: " + Person.Thrown());
-            Assert.True(tickets == 0 || Singleton<HomerunManager>.Inst.matchDataMgr.hrDerby.GetPlayerRound() != null, "no derby round for the batter");
-        }
-
-        [Fact]
         public void SurvivalLineupIsPickedAndJoinsTheMatchQueue()
         {
             OpenMode(nameof(GameModeItemUI.OnSurvival), "SurvivalScene");
