@@ -77,7 +77,22 @@ namespace Match
 				curModule.Destroy();
 			curModule = module;
 			curModuleType = nextModuleType;
+			// A match played on this client alone is judged here (the AI of both sides runs on it);
+			// in a network or watched match the match protocol tells which client is the main one.
+			if (!IsNetworkModule(curModuleType) && Instance.gameMgr != null)
+				Instance.gameMgr.gameInfo.mainClient = true;
 			curModule.Initialize();
+		}
+
+		static bool IsNetworkModule(PlayModuleType type)
+		{
+			switch (type)
+			{
+				case PlayModuleType.Network: case PlayModuleType.NetworkAI: case PlayModuleType.NetworkView:
+				case PlayModuleType.TurnVersus: case PlayModuleType.WatchAction: case PlayModuleType.WatchSimul:
+					return true;
+			}
+			return false;
 		}
 
 		public void Enter(StateType state)	{ if (curModule != null) curModule.OnEnter(state); }

@@ -171,8 +171,24 @@ namespace Match
 			aiDefense = null;
 		}
 
+		/// <summary>Time from the start of the pitching motion to the ball leaving the hand (s).</summary>
+		public const float PITCH_RELEASE_TIME = 0.6f;
+		float pitchMotionTime = -1f;
+
+		/// <summary>
+		/// The pitching motion the throw flag starts: at its release frame the motion raises the
+		/// throw event (the pitch leaves the hand), and the flag is taken back.
+		/// </summary>
 		public void Update()
 		{
+			string flag = E_PARAMETER_DEFENDER.bPitcherThrow.ToString();
+			if (!parameter.GetParameterBOOL(flag)) { pitchMotionTime = -1f; return; }
+			if (pitchMotionTime < 0f) pitchMotionTime = 0f;
+			pitchMotionTime += Time.deltaTime;
+			if (pitchMotionTime < PITCH_RELEASE_TIME) return;
+			parameter.SetParameterBOOL(flag, false);
+			pitchMotionTime = -1f;
+			Instance.gameMgr.OnAnimatorEvent(AnimatorEventType.Throw, this);
 		}
 
 		public void SetActive(bool active)

@@ -12,7 +12,8 @@ namespace GameServer
         public byte pickup;
         public int trainingExp;
         public int trainingPoint;
-        public byte recharter;
+        /// <summary>Matches left on the contract; a new card comes with a full contract.</summary>
+        public byte recharter = (byte)PlayerConst.RecharterMax;
         public bool locked;
         public int skillUID;
         public long price;

@@ -168,7 +168,7 @@ namespace GameServer
                 }
                 Card card = a.AddCard(playerID);
                 card.position = int.Parse(row[2]);
-                card.slot = int.Parse(row[3]);
+                card.slot = int.Parse(row[3]) - 1; // the table counts the order from 1
             }
         }
 

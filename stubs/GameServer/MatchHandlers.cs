@@ -21,6 +21,160 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_VERSUS_JOIN, OnVersusJoin);
             server.On(PROTOCOL_TYPE.R_VERSUS_CANCEL, OnVersusCancel);
             server.On(PROTOCOL_TYPE.R_VERSUS_TICKET, OnVersusTicket);
+            server.On(PROTOCOL_TYPE.R_SEASON_MATCHSTART, OnSeasonMatchStart);
+        }
+
+        /// <summary>Starts the season match of the round between the two teams: the starters of the
+        /// rotation, each team's staff and players (the account's lineup for its own team, the
+        /// SeasonTeamLineupTBL lineup for the others), then synergies, uniforms and the occupied stadium.</summary>
+        static void OnSeasonMatchStart(ClientSession s, PacketRead r)
+        {
+            r.ReadByte(); // roster
+            r.ReadByte(); // play type
+            r.ReadByte(); // play style
+            r.ReadByte(); // pass inning
+            int itemUID = r.ReadInt32();
+            int home = r.ReadInt32(), away = r.ReadInt32();
+            Account a = s.account;
+            List<int[]> awayPlayers = SeasonLineup(a, away), homePlayers = SeasonLineup(a, home);
+            if (!LoggedIn(s) || !a.seasonStarted || awayPlayers == null || homePlayers == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_SEASON_MATCHSTART, 2);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_MATCHSTART);
+            w.Serialize((byte)0);
+            w.Serialize(0);          // no buff item used
+            w.Serialize((byte)0);    // players who cannot play
+            w.Serialize((byte)Starter(awayPlayers, a.progress.seasonRound));
+            w.Serialize((byte)Starter(homePlayers, a.progress.seasonRound));
+            foreach (int team in new[] { away, home })
+            {
+                List<Staff> staffs = team == SeasonTeamID(a) ? a.staffs.FindAll(st => st.position >= 0) : new List<Staff>();
+                w.Serialize((byte)staffs.Count);
+                foreach (Staff st in staffs)
+                {
+                    w.Serialize(st.uniqueID);
+                    w.Serialize(st.staffID);
+                    w.Serialize((byte)0);  // grade
+                    w.Serialize(0);        // enchant deck
+                    w.Serialize(0);
+                    w.Serialize(0);        // skills
+                    for (int i = 0; i < (int)StaffStat.Max - 1; ++i)
+                    {
+                        byte v;
+                        w.Serialize(st.stats.TryGetValue((byte)i, out v) ? v : (byte)0);
+                    }
+                }
+            }
+            foreach (List<int[]> players in new[] { awayPlayers, homePlayers })
+            {
+                w.Serialize((byte)players.Count);
+                foreach (int[] p in players)
+                {
+                    Card c = a.FindCard(p[0]);
+                    w.Serialize(p[0]);
+                    w.Serialize(p[1]);
+                    w.Serialize(c != null ? c.enchant : (byte)0);
+                    w.Serialize(c != null ? c.skillUID : 0);
+                    w.Serialize(c != null ? c.exp : 0);
+                    w.Serialize((byte)0);  // not rented
+                    w.Serialize(c != null ? c.breakValue : (byte)0);
+                    w.Serialize("");
+                    w.Serialize((ushort)1000); // full stamina
+                    w.Serialize((byte)ConditionState.Normal);
+                    for (int k = 0; k < 6; ++k)
+                    {
+                        w.Serialize(c != null && c.equips != null && k < c.equips.Length ? c.equips[k] : 0);
+                        w.Serialize((byte)0);
+                        w.Serialize((byte)0);
+                    }
+                    w.Serialize((byte)p[2]);
+                    w.Serialize((byte)p[3]);
+                    w.Serialize((byte)p[4]);
+                    w.Serialize((byte)p[5]);
+                }
+            }
+            foreach (List<int[]> players in new[] { awayPlayers, homePlayers })
+            {
+                List<int[]> stats = new List<int[]>();
+                foreach (int[] p in players)
+                {
+                    Card c = a.FindCard(p[0]);
+                    if (c == null) continue;
+                    foreach (KeyValuePair<byte, byte> st in c.stats) stats.Add(new[] { c.uniqueID, st.Key, st.Value });
+                }
+                w.Serialize((byte)stats.Count);
+                foreach (int[] st in stats)
+                {
+                    w.Serialize(st[0]);
+                    w.Serialize((byte)st[1]);
+                    w.Serialize((byte)st[2]);
+                }
+            }
+            w.Serialize((byte)0);    // synergies
+            w.Serialize((byte)0);
+            w.Serialize(0);          // uniforms: the team's own
+            w.Serialize(0);
+            w.Serialize(0);          // occupied stadium
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>The account's team id: the TeamListTBL row of its team number.</summary>
+        static int SeasonTeamID(Account a)
+        {
+            foreach (string[] row in Tables.Rows("TeamListTBL"))
+            {
+                if (Tables.Int(row, 1) == a.teamNo) return Tables.Int(row, 0);
+            }
+            return 100 + a.teamNo;
+        }
+
+        /// <summary>A team's match players as (uniqueID, playerID, pitcher position, pitcher index,
+        /// batter position, batter index), 255 for none: the account's lineup for its own team, else
+        /// the SeasonTeamLineupTBL row read as TeamFactory reads it (9 starters, 5 bench batters as DH,
+        /// 5 starting and 6 relief pitchers; the uniqueID of a table player is its playerID).</summary>
+        static List<int[]> SeasonLineup(Account a, int teamID)
+        {
+            List<int[]> list = new List<int[]>();
+            if (teamID == SeasonTeamID(a))
+            {
+                foreach (Card c in a.cards.FindAll(x => x.position >= 0 && x.slot >= 0))
+                {
+                    bool pitcher = IsPitcherPosition(c.position);
+                    list.Add(new[] { c.uniqueID, c.playerID, pitcher ? c.position : 255, pitcher ? c.slot : 255, pitcher ? 255 : c.position, pitcher ? 255 : c.slot });
+                }
+                return list;
+            }
+            foreach (string[] row in Tables.Rows("SeasonTeamLineupTBL"))
+            {
+                if (Tables.Int(row, 0) != teamID) continue;
+                for (int i = 0; i < 14; ++i)
+                {
+                    int id = i < 9 ? Tables.Int(row, 3 + 2 * i) : Tables.Int(row, 21 + i - 9);
+                    if (id > 0) list.Add(new[] { id, id, 255, 255, i < 9 ? Tables.Int(row, 4 + 2 * i) : POS_DH, i });
+                }
+                for (int i = 0; i < 11; ++i)
+                {
+                    int id = Tables.Int(row, 27 + i);
+                    if (id > 0) list.Add(new[] { id, id, i < 5 ? POS_SP : i < 10 ? POS_RP : POS_CP, i, 255, 255 });
+                }
+                return list;
+            }
+            return null;
+        }
+
+        /// <summary>The starting pitcher of the round: the rotation over the team's starting pitchers.</summary>
+        static int Starter(List<int[]> players, int round)
+        {
+            List<int> starters = new List<int>();
+            foreach (int[] p in players)
+            {
+                if (p[2] == POS_SP) starters.Add(p[3]);
+            }
+            starters.Sort();
+            return starters.Count == 0 ? 0 : starters[round % starters.Count];
         }
 
         /// <summary>Records a finished match of a mode: win/loss/draw, streaks and the daily missions.</summary>

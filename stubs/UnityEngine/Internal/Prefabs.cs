@@ -14,7 +14,7 @@ namespace UnityEngine.Internal
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         static readonly ConcurrentDictionary<Type, FieldInfo[]> s_Fields = new ConcurrentDictionary<Type, FieldInfo[]>();
         [ThreadStatic] static List<Type> s_Chain;
-        const int MaxDepth = 6;
+        const int MaxDepth = 10;
 
         /// <summary>A blank object standing for a prefab asset (not in the scene).</summary>
         internal static GameObject Blank(string name)
