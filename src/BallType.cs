@@ -6,5 +6,6 @@ public enum BallType
 	HitBall,
 	ThrowBall,
 	CatchBall,
-	Curve
+	/// <summary>The pitch on its curve (spline) flight: the swing is judged against it.</summary>
+	Curve = PitchBall
 }

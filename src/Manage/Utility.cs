@@ -351,7 +351,7 @@ namespace Manage
 
 			foreach (PlayerBase player in teamInfo.players)
 			{
-				if (player != null && player.remainRecharter <= lessValue)
+				if (player.remainRecharter <= lessValue)
 				{
 					players.Add(player);
 				}

@@ -42,6 +42,15 @@ namespace Match
 			else if (roll < 0.45f + 0.25f * quality) gameInfo.pitchRelease = PitchRelease.Power;
 			else gameInfo.pitchRelease = PitchRelease.Normal;
 			gameInfo.releaseRate = Mathf.Clamp01(quality * (gameInfo.pitchRelease == PitchRelease.Best ? 1f : gameInfo.pitchRelease == PitchRelease.Power ? 0.8f : gameInfo.pitchRelease == PitchRelease.Normal ? 0.6f : 0.2f));
+			if (isAI)
+			{
+				// The pitch misses the spot by the pitch's control: twice as far on a failed
+				// release, half as far on the best one.
+				PlayerPitchStat pitch = pitcher.playerStatus.GetPitch(gameInfo.pitchID);
+				float control = pitch != null ? Mathf.Clamp01(pitch.control / 100f) : 0.5f;
+				float miss = Mathf.Lerp(0.3f, 0.05f, control) * (gameInfo.pitchRelease == PitchRelease.Fail ? 2f : gameInfo.pitchRelease == PitchRelease.Best ? 0.5f : 1f);
+				gameInfo.pitchPos += Random.insideUnitCircle * miss;
+			}
 		}
 
 		/// <summary>Which base the AI pitcher looks at: the lead runner most likely to steal.</summary>

@@ -22,7 +22,34 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_VERSUS_CANCEL, OnVersusCancel);
             server.On(PROTOCOL_TYPE.R_VERSUS_TICKET, OnVersusTicket);
             server.On(PROTOCOL_TYPE.R_SEASON_MATCHSTART, OnSeasonMatchStart);
+            server.On(PROTOCOL_TYPE.R_SEASON_INGAME_INNING_CHANGE, OnSeasonInningChange);
+            // The turn's state (count, records, runners) the client reports; nothing is answered.
+            server.On(PROTOCOL_TYPE.N_SEASON_INGAME_TURNEND, (s, r) => { });
         }
+
+        /// <summary>The half inning the season match moves to: accepted when it follows the one
+        /// the match was in (top to bottom of the same inning, bottom to the next top).</summary>
+        static void OnSeasonInningChange(ClientSession s, PacketRead r)
+        {
+            byte inningType = r.ReadByte(), inning = r.ReadByte();
+            Account a = s.account;
+            int[] at = seasonInnings.GetValue(a, k => new[] { 1, 0 });
+            bool next = inning == at[0] ? inningType == at[1] + 1 : inning == at[0] + 1 && inningType == 0;
+            bool ok = LoggedIn(s) && a.seasonStarted && (next || (inning == at[0] && inningType == at[1]));
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_INGAME_INNING_CHANGE);
+            w.Serialize((byte)(ok ? 0 : 1));
+            if (ok)
+            {
+                at[0] = inning;
+                at[1] = inningType;
+                w.Serialize(inningType);
+                w.Serialize(inning);
+            }
+            s.Send(w);
+        }
+
+        /// <summary>The half inning each account's season match is in (inning, 0 top / 1 bottom).</summary>
+        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Account, int[]> seasonInnings = new System.Runtime.CompilerServices.ConditionalWeakTable<Account, int[]>();
 
         /// <summary>Starts the season match of the round between the two teams: the starters of the
         /// rotation, each team's staff and players (the account's lineup for its own team, the
@@ -42,6 +69,7 @@ namespace GameServer
                 Fail(s, PROTOCOL_TYPE.A_SEASON_MATCHSTART, 2);
                 return;
             }
+            seasonInnings.AddOrUpdate(a, new[] { 1, 0 });
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_MATCHSTART);
             w.Serialize((byte)0);
             w.Serialize(0);          // no buff item used
@@ -132,7 +160,8 @@ namespace GameServer
         }
 
         /// <summary>A team's match players as (uniqueID, playerID, pitcher position, pitcher index,
-        /// batter position, batter index), 255 for none: the account's lineup for its own team, else
+        /// batter position, batter index), 255 for none: the account's lineup for its own team (bench
+        /// batters as DH), else
         /// the SeasonTeamLineupTBL row read as TeamFactory reads it (9 starters, 5 bench batters as DH,
         /// 5 starting and 6 relief pitchers; the uniqueID of a table player is its playerID).</summary>
         static List<int[]> SeasonLineup(Account a, int teamID)
@@ -143,7 +172,9 @@ namespace GameServer
                 foreach (Card c in a.cards.FindAll(x => x.position >= 0 && x.slot >= 0))
                 {
                     bool pitcher = IsPitcherPosition(c.position);
-                    list.Add(new[] { c.uniqueID, c.playerID, pitcher ? c.position : 255, pitcher ? c.slot : 255, pitcher ? 255 : c.position, pitcher ? 255 : c.slot });
+                    // A bench batter (no field position) bats as a designated hitter, as TeamFactory lines up the bench.
+                    int batterPos = c.position <= (int)PlayerPosition.RF ? c.position : POS_DH;
+                    list.Add(new[] { c.uniqueID, c.playerID, pitcher ? c.position : 255, pitcher ? c.slot : 255, pitcher ? 255 : batterPos, pitcher ? 255 : c.slot });
                 }
                 return list;
             }

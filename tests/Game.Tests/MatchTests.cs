@@ -15,6 +15,45 @@ public class MatchTests
 		return new Player(new PlayerBase(uid, data), false);
 	}
 
+	/// <summary>Job: a season match against the AI on auto play (SingleAI) runs from the first pitch
+	/// to the result screen; the home pitchers' records hold three outs for each inning the away side
+	/// batted, and the match goes back to the season.</summary>
+	[Fact]
+	public void SeasonAutoPlayMatchRunsToTheResultScreen()
+	{
+		Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+		Person.Tap<GameModeItemUI>(nameof(GameModeItemUI.OnSeason));
+		Assert.True(Person.WaitFor(() => Person.Scene == "SeasonScene", 10), "no season: " + Person.Shown());
+		Person.Wait(3);
+		if (Person.Screen<SeasonCreateSceneUI>() != null)
+		{
+			Person.Tap<SeasonCreateSceneUI>(nameof(SeasonCreateSceneUI.OnSelectLevel), 1, 0);
+			Person.Tap<SeasonCreateSceneUI>(nameof(SeasonCreateSceneUI.OnCreate));
+			Person.Wait(2);
+			Person.Tap<SeasonCreateConfirmBoxUI>(nameof(SeasonCreateConfirmBoxUI.OnClick1stBtn));
+			Person.Wait(3);
+		}
+		Person.Tap<SeasonMainSceneUI>(nameof(SeasonMainSceneUI.OnMatchStart));
+		Person.Wait(1);
+		Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickAutoSimulTab));
+		Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
+		Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "no match: " + Person.Shown());
+		GameManager game = Instance.gameMgr;
+		Assert.True(Person.WaitFor(() => game.curModuleType == PlayModuleType.SingleAI, 10), "not auto play: " + game.curModuleType);
+		Assert.True(Person.WaitFor(() => game.GetGameState() == StateType.GameEnd, 1500), "no game end: " + game.GetGameState() + " " + Person.Shown());
+		Assert.True(Person.WaitFor(() => Person.Screen<GameResultUI>() != null, 5), "no result: " + Person.Shown());
+
+		GameInfo info = game.gameInfo;
+		Assert.True(info.inning >= 9, "ended in the " + info.inning);
+		Assert.True(info.IsGameEnd());
+		int outs = 0;
+		foreach (Player p in game.homeTeam.pitchers) if (p != null) outs += p.pitcherRec.GetRecord(PitcherRecord.Type.Outs);
+		Assert.Equal(3 * info.inning, outs);
+		Assert.True(Person.WaitFor(() => Person.Scene == "SeasonScene", 30), "not back: " + Person.Shown());
+		Lobby.Settle();
+		Lobby.Home();
+	}
+
 	[Fact]
 	public void CountAndOutsStopAtTheirLimits()
 	{
@@ -23,6 +62,30 @@ public class MatchTests
 		Assert.Equal(4, info.ballCount);
 		Assert.Equal(3, info.strikeCount);
 		Assert.Equal(3, info.outCount);
+	}
+
+	[Fact]
+	public void PitchesAreCalledByTheZoneAndAWalkOrStrikeoutEndsTheAtBat()
+	{
+		Assert.True(AppTables.Initialize());
+		Utility.CalcStrikeZone();
+		Vector2 center = Utility.strikeZoneCenter;
+		Assert.True(GameUtil.IsStrike(center));
+		Assert.False(GameUtil.IsStrike(center + new Vector2(0f, Utility.strikeZoneSize.height)));
+		Assert.False(GameUtil.IsStrike(center + new Vector2(Utility.strikeZoneSize.width, 0f)));
+
+		var info = new GameInfo();
+		for (int i = 0; i < 3; ++i) info.IncBallCount();
+		info.IncStrikeCount();
+		info.hitResult = HitResult.Ball;        // the count only moves: same batter
+		Assert.False(info.IsNextBatter());
+		info.hitResult = HitResult.Balls;       // ball four
+		Assert.True(info.IsNextBatter());
+		info.ProcessTurnEnd();
+		Assert.Equal(0, info.ballCount);
+		Assert.Equal(0, info.strikeCount);
+		info.hitResult = HitResult.StrikeOut;
+		Assert.True(info.IsNextBatter());
 	}
 
 	[Fact]

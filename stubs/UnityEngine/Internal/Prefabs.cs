@@ -14,7 +14,7 @@ namespace UnityEngine.Internal
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         static readonly ConcurrentDictionary<Type, FieldInfo[]> s_Fields = new ConcurrentDictionary<Type, FieldInfo[]>();
         [ThreadStatic] static List<Type> s_Chain;
-        const int MaxDepth = 10;
+        const int MaxDepth = 10;   // as Unity's own limit on nested serialized data
 
         /// <summary>A blank object standing for a prefab asset (not in the scene).</summary>
         internal static GameObject Blank(string name)
@@ -97,10 +97,10 @@ namespace UnityEngine.Internal
             {
                 object v;
                 try { v = f.GetValue(target); } catch { continue; }
-                if (v is Array given && IsSerializableClass(given.GetType().GetElementType()))
+                if (v is Array given && (IsSerializableClass(given.GetType().GetElementType()) || typeof(Object).IsAssignableFrom(given.GetType().GetElementType())))
                 {
-                    // An array of [Serializable] entries the script sized (new Slot[4]): Unity never
-                    // leaves such an entry null; the prefab holds one in each place.
+                    // An array the script sized (new Slot[4], new GameObject[4]): the prefab's array
+                    // replaces it, holding an entry in each place.
                     for (int i = 0; i < given.Length; i++)
                         if (given.GetValue(i) == null) given.SetValue(MakeValue(given.GetType().GetElementType(), f.Name + i, owner, chain), i);
                     continue;
