@@ -52,7 +52,8 @@ namespace GameServer
                 }
                 w.Serialize(pitcher ? (byte)c.position : NONE);
                 w.Serialize(pitcher ? (byte)slot : NONE);
-                w.Serialize(pitcher ? NONE : (byte)c.position);
+                // a bench batter (no field position) bats as a designated hitter, as TeamFactory lines up the bench
+                w.Serialize(pitcher ? NONE : (byte)(c.position <= (int)PlayerPosition.RF ? c.position : POS_DH));
                 w.Serialize(pitcher ? NONE : (byte)slot);
             }
         }
