@@ -45,6 +45,13 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 		pitchGaugeUI = new PitchGauge();
 	}
 
+	/// <summary>The aim stick is a part of this prefab: it is set up with it.</summary>
+	public override void Init()
+	{
+		base.Init();
+		if (ui_Joystick != null) ui_Joystick.Init();
+	}
+
 	public void SetCatcherLead(bool value) { isCatcherLead = value; }
 
 	/// <summary>The stick was let go: the aim is where it stood, inside the pitch zone.</summary>
@@ -63,6 +70,10 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 		gameMgr.gameInfo.releaseRate = Mathf.Clamp01(pitchGaugeUI.value);
 		if (pitchSelecterUI.selectedIdx >= 0 && gameMgr.defenseTeam != null && gameMgr.defenseTeam.pitcher != null)
 			gameMgr.gameInfo.pitchID = gameMgr.defenseTeam.pitcher.playerStatus.GetPitchID((PitchType)pitchSelecterUI.selectedIdx);
+		// The pitch leaves the hand: a forced pitch (the tutorial's) goes where and as it is set.
+		PitchForceData force = gameMgr.gameForce.isActive && gameMgr.gameForce.pitchForce.isForcePitch ? gameMgr.gameForce.pitchForce : null;
+		gameMgr.gameInterface.OnPitch(force != null ? (Vector2)force.pitchPosition : aim, force != null ? force.pitchType : (PitchType)Mathf.Max(0, pitchSelecterUI.selectedIdx),
+			force != null && force.isForceRelease ? force.pitchRelease : PitchRelease.Normal, gameMgr.gameInfo.releaseRate, 1f);
 	}
 
 	/// <summary>gameInterface "OnPitch": the pitch left the hand, the controls go away.</summary>

@@ -70,6 +70,8 @@ namespace Match
 		/// </summary>
 		public bool CalcAISwing(PitchRelease release, Vector2 zeroPos, float battingEye, int ballCount, int strikeCount, bool isLeftHand)
 		{
+			// A forced hit (the tutorial's scripted plays) is swung at.
+			if (gameMgr.gameForce.isActive && gameMgr.gameForce.hitForce.isForceHit) return true;
 			bool strike = Utility.strikeZoneSize.Contains(zeroPos);
 			float eye = Mathf.Clamp01(battingEye / 100f);
 			float chance = strike ? 0.65f + 0.1f * strikeCount : 0.35f - 0.25f * eye + 0.1f * strikeCount - (ballCount >= 3 ? 0.1f : 0f);

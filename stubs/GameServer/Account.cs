@@ -144,6 +144,7 @@ namespace GameServer
         public byte cardInvenCount = 50;
         public byte staffInvenCount = 20;
         public byte tutorialCompleteCount;
+        public byte tutorialDone;   // bit per TutorialInfoTBL.TYPE id done
         public int nextUniqueID = 1;
         public int nextMailUID = 1;
         public int eventPopupID;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: small info pages (tutorial steps done, equipment events,
+// Stand-in for the game server: small info pages (equipment events,
 // item exchange events, versus history). No event or draft runs in the stand-in.
 using System;
 using Net;
@@ -10,7 +10,6 @@ namespace GameServer
     {
         public static void Register(Server server)
         {
-            server.On(PROTOCOL_TYPE.R_TUTORIAL_USER_INFO, OnTutorialInfo);
             server.On(PROTOCOL_TYPE.R_EQUIPEVENT_INFO, (s, r) => Empty(s, PROTOCOL_TYPE.A_EQUIPEVENT_INFO, 0));
             server.On(PROTOCOL_TYPE.R_ITEM_EXCHANGE_INFO, (s, r) => Empty(s, PROTOCOL_TYPE.A_ITEM_EXCHANGE_INFO, 0));
             server.On(PROTOCOL_TYPE.R_DRAFT_INFO, (s, r) => Fail(s, PROTOCOL_TYPE.A_DRAFT_INFO)); // no draft running
@@ -22,15 +21,6 @@ namespace GameServer
         {
             PacketWriter w = s.Packet(answer);
             for (int i = 0; i < Math.Max(1, zeros); ++i) w.Serialize((byte)0);
-            s.Send(w);
-        }
-
-        static void OnTutorialInfo(ClientSession s, PacketRead r)
-        {
-            int done = s.account != null ? s.account.tutorialCompleteCount : 0;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TUTORIAL_USER_INFO);
-            w.Serialize((byte)done);
-            for (int i = 0; i < done; ++i) w.Serialize((byte)i);
             s.Send(w);
         }
 

@@ -210,7 +210,7 @@ namespace GameServer
                 {
                     c.enchant = (byte)CreateEnchant(1);
                 }
-                a.tutorialCompleteCount = tutorial;
+                TutorialHandlers.OnTeamCreate(a, tutorial);
             }
             FinishTeamCreate(s, check, teamNo, name, nation);
         }

@@ -32,7 +32,7 @@ namespace GameServer
             LoginHandlers.Register(this);
             LobbyHandlers.Register(this);
             ModeHandlers.Register(this);
-            MiscHandlers.Register(this);
+            TutorialHandlers.Register(this);
             TeamManageHandlers.Register(this);
             InventoryHandlers.Register(this);
             ShopHandlers.Register(this);
