@@ -1,4 +1,5 @@
-// Stand-in for the game server: small requests of several jobs (tutorial, the options' push settings).
+// Stand-in for the game server: small requests of several jobs (the options' push settings; the tutorial's are in
+// TutorialHandlers).
 // Each reply follows the client's reader field by field.
 using Net;
 
@@ -8,7 +9,6 @@ namespace GameServer
     {
         public static void Register(Server server)
         {
-            server.On(PROTOCOL_TYPE.R_TUTORIAL_COMPLETE, OnTutorialComplete);
             server.On(PROTOCOL_TYPE.N_UPDATE_USER_PUSH_OPTION, OnPushOption);
         }
 
@@ -23,27 +23,6 @@ namespace GameServer
             }
             s.account.pushOption = option;
             s.account.pushNight = night;
-            s.Save();
-        }
-
-        /// <summary>Records the tutorial step as done; 1 when there is no team yet.</summary>
-        static void OnTutorialComplete(ClientSession s, PacketRead r)
-        {
-            byte tutorialID = r.ReadByte();
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TUTORIAL_COMPLETE);
-            if (s.account == null || !s.account.teamCreated)
-            {
-                w.Serialize((byte)1);
-                s.Send(w);
-                return;
-            }
-            if (tutorialID >= s.account.tutorialCompleteCount)
-            {
-                s.account.tutorialCompleteCount = (byte)(tutorialID + 1);
-            }
-            w.Serialize((byte)0);
-            w.Serialize(tutorialID);
-            s.Send(w);
             s.Save();
         }
     }

@@ -33,6 +33,7 @@ namespace GameServer
             LobbyHandlers.Register(this);
             ModeHandlers.Register(this);
             MiscHandlers.Register(this);
+            TutorialHandlers.Register(this);
             TeamManageHandlers.Register(this);
             InventoryHandlers.Register(this);
             ShopHandlers.Register(this);
