@@ -48,7 +48,7 @@ namespace Game.Tests
             Person.Tap<AchievementUI>(nameof(AchievementUI.AllReceive));
             Lobby.Settle();
             Assert.Equal(1, Singleton<AchievementManager>.Inst.GetAchievementData(5).nClearLevel);
-            Assert.Equal(gold + 300, Money(E_GAME_MONEY.eGM_POINT));
+            Assert.True(Money(E_GAME_MONEY.eGM_POINT) >= gold + 300, "the level's 300 gold not paid");   // with any other achievement reached by then
             Assert.NotNull(Person.Screen<MessageItemBoxExUI>());
             Lobby.Home();
         }

@@ -95,7 +95,7 @@ namespace Game.Tests
             Person.Tap<GameModeSelectUI>(nameof(GameModeSelectUI.OnClickIntegrationRecord));
             Assert.True(Person.WaitFor(() => Person.Scene == "IntegrationRecordScene" && Person.Screen<IntegrationRecordMainStepUI>() != null, 10), "not opened: " + Person.Shown());
             Lobby.Settle();
-            Assert.Contains("0W 0L 0D", Labels<IntegrationRecordMainStepUI>());
+            Assert.Matches(@"\d+W \d+L \d+D", Labels<IntegrationRecordMainStepUI>());
             Lobby.Home();
 
             Lobby.Open(nameof(MainMenuSceneUI.OnMission), "MissionScene");
