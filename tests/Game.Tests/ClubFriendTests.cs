@@ -96,29 +96,13 @@ namespace Game.Tests
         static void BearsAskForFriendship()
         {
             string device = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "bears");
-            var start = new System.Diagnostics.ProcessStartInfo("dotnet")
-            {
-                WorkingDirectory = AppContext.BaseDirectory,
-                RedirectStandardOutput = true,
-                RedirectStandardInput = true,
-                UseShellExecute = false,
-            };
-            start.Environment["UNITY_PERSISTENT_PATH"] = device;
             string commands = "wait 15;click LoginSceneUI.OnClick_EnterGame;wait 3;click TeamSelectSceneUI_CPBL.OnSelectTeam1;click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;"
                 + "click TeamSelectBoxUI.OnClose;wait 1;type Bears;click TeamNameSelectSceneUI.OnNext;wait 2;click PlayerSelectSceneUI.OnClickPlayerCard 1010;click PlayerSelectSceneUI.OnNext;"
                 + "click PlayerSelectSceneUI.OnClickPlayerCard 1001;click PlayerSelectSceneUI.OnNext;wait 2;click TeamCreateStaffSceneUI.OnNext;wait 2;click TeamCreateFinalSceneUI.OnNext;wait 3;"
                 + "click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnFriend;wait 3;click FriendRelationSceneUI.OnToggleRecommand;wait 1;show FriendRelationListItem;"
                 + "click FriendRelationListItem.OnRequest;wait 2;quit";
-            foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "UnityPlayer.dll"), "--commands", commands, "--tail", "0" })
-                start.ArgumentList.Add(a);
-            using (var player = System.Diagnostics.Process.Start(start))
-            {
-                player.StandardInput.Close();
-                var shown = player.StandardOutput.ReadToEndAsync();
-                bool ended = player.WaitForExit(180000);
-                if (!ended) player.Kill(true);
-                Assert.True(ended && shown.Result.Contains("label_name: " + Lobby.TeamName), "Bears did not find " + Lobby.TeamName + ": " + shown.Result);
-            }
+            string shown = Person.Run(commands, device);
+            Assert.True(shown.Contains("label_name: " + Lobby.TeamName), "Bears did not find " + Lobby.TeamName + ": " + shown);
         }
 
         [Fact]

@@ -42,8 +42,9 @@ namespace Game.Tests
         }
 
         /// <summary>Starts the player program (a process of its own, as a person starts it) with
-        /// typed commands; returns what it printed.</summary>
-        public static string Run(string commands)
+        /// typed commands; returns what it printed. A device folder given is another person's
+        /// device (a server folder, another server's accounts).</summary>
+        public static string Run(string commands, string device = null, string server = null)
         {
             var start = new System.Diagnostics.ProcessStartInfo("dotnet")
             {
@@ -52,13 +53,15 @@ namespace Game.Tests
                 RedirectStandardInput = true,
                 UseShellExecute = false,
             };
+            if (device != null) start.Environment["UNITY_PERSISTENT_PATH"] = device;
+            if (server != null) start.Environment["GAMESERVER_DATA"] = server;
             foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "UnityPlayer.dll"), "--commands", commands, "--tail", "0" })
                 start.ArgumentList.Add(a);
             using (var player = System.Diagnostics.Process.Start(start))
             {
                 player.StandardInput.Close();
                 var shown = player.StandardOutput.ReadToEndAsync();
-                bool ended = player.WaitForExit(180000);
+                bool ended = player.WaitForExit(240000);
                 if (!ended) player.Kill(true);
                 Assert.True(ended && player.ExitCode == 0, shown.Result);
                 return shown.Result;

@@ -12,28 +12,9 @@ public class TutorialTests
 	static string RunNewDevice(string commands)
 	{
 		string root = Path.Combine(Path.GetTempPath(), "game-tests-tutorial-" + Environment.ProcessId);
-		var start = new System.Diagnostics.ProcessStartInfo("dotnet")
-		{
-			WorkingDirectory = AppContext.BaseDirectory,
-			RedirectStandardOutput = true,
-			RedirectStandardInput = true,
-			UseShellExecute = false,
-		};
-		start.Environment["UNITY_PERSISTENT_PATH"] = Path.Combine(root, "player");
-		start.Environment["GAMESERVER_DATA"] = Path.Combine(root, "server");
-		foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "UnityPlayer.dll"), "--commands", commands, "--tail", "0" })
-			start.ArgumentList.Add(a);
 		try
 		{
-			using (var player = System.Diagnostics.Process.Start(start))
-			{
-				player.StandardInput.Close();
-				var shown = player.StandardOutput.ReadToEndAsync();
-				bool ended = player.WaitForExit(240000);
-				if (!ended) player.Kill(true);
-				Assert.True(ended && player.ExitCode == 0, shown.Result);
-				return shown.Result;
-			}
+			return Person.Run(commands, Path.Combine(root, "player"), Path.Combine(root, "server"));
 		}
 		finally { try { Directory.Delete(root, true); } catch (Exception) { } }
 	}
