@@ -46,6 +46,10 @@ public class VersusScene : MonoBehaviour, IScene
 
 		VersusSubScene.Type type = (VersusSubScene.Type)Singleton<AppScene>.Inst.subSceneType;
 		if (type < VersusSubScene.Type.VersusAction || type > VersusSubScene.Type.FriendShipMain) type = VersusSubScene.Type.VersusMain;
+		// a match joined from another scene (survival) starts here; back from a network match the
+		// finish screen waits for the match room's result
+		if (versusMgr.status == Versus.eStatus.MatchStart) type = VersusSubScene.Type.MatchStart;
+		if (versusMgr.status == Versus.eStatus.MatchFinish) type = VersusSubScene.Type.MatchFinish;
 		sceneMgr.Change(type, true);
 		return true;
 	}

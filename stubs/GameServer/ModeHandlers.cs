@@ -15,6 +15,7 @@ namespace GameServer
             server.On(PROTOCOL_TYPE_AX.R_USER_JOIN, OnVersusUserJoin);
             server.On(PROTOCOL_TYPE_AX.N_MATCH_BUFFITEM, OnVersusBuffItem);
             server.On(PROTOCOL_TYPE_AX.N_MATCH_LATENCY, (s, r) => { });
+            MatchRoomHandlers.Register(server);
         }
 
         /// <summary>A versus match the server made: the team (away, the host) against an AI team's
@@ -25,6 +26,9 @@ namespace GameServer
             public byte versusType, rule, inning;
             public int aiTeam;
         }
+
+        /// <summary>The match type of survival matches (Versus.eModeType.Survival, counted from 1).</summary>
+        public const byte SURVIVAL = (byte)Versus.eModeType.Survival + 1;
 
         static readonly Dictionary<uint, VersusMatch> versusMatches = new Dictionary<uint, VersusMatch>();
         static uint nextVersusMatch = 1;
@@ -64,12 +68,13 @@ namespace GameServer
             }
             s.account = m.account;
             Account a = m.account;
+            bool survival = m.versusType == SURVIVAL;
             List<int[]> ai = SeasonHandlers.AIPlayers(m.aiTeam);
             byte aiStarter = 0;
             foreach (int[] p in ai) if (p[1] == 10) { aiStarter = (byte)p[2]; break; }
             byte myStarter = 0;
             Card sp = a.cards.Find(c => c.position == 10 && c.slot >= 0);
-            if (sp != null) myStarter = (byte)sp.slot;
+            if (sp != null && !survival) myStarter = (byte)sp.slot;
             w.Serialize((byte)0);
             w.Serialize((byte)0); // the host: away
             w.Serialize((byte)Match.MatchStatus.Init);
@@ -83,14 +88,23 @@ namespace GameServer
             string[] row = Tables.Rows("SeasonTeamLineupTBL").Find(x => Tables.Int(x, 0) == m.aiTeam);
             WriteJoinTeam(w, m.aiTeam, row[2], m.aiTeam, 0, aiStarter, (byte)Match.MatchPlayerStatus.Init);
             for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // staffs, staff operations
-            WriteJoinPlayers(w, a, null);
-            WriteJoinPlayers(w, null, ai);
+            List<MatchRoomHandlers.Member> mine = survival ? MatchRoomHandlers.SurvivalMembers(SurvivalHandlers.Lineup(a.progress)) : MatchRoomHandlers.Members(a);
+            List<MatchRoomHandlers.Member> theirs = MatchRoomHandlers.Members(ai);
+            WriteJoinPlayers(w, survival ? null : a, mine);
+            WriteJoinPlayers(w, null, theirs);
             for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // substitutions, synergies
             for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // season records (batters, pitchers) of each team
             w.Serialize(0); // occupied stadiums
             w.Serialize(0);
-            for (int i = 0; i < 4; ++i) w.Serialize(0); // survival wins and losses
+            w.Serialize(survival ? a.progress.survivalWin : 0); // survival wins and losses
+            w.Serialize(survival ? (int)a.progress.survivalLose : 0);
+            w.Serialize(0);
+            w.Serialize(0);
             s.Send(w);
+            string[] define = Tables.Rows("SurvivalDefineTBL")[0];
+            int first = survival ? Tables.Int(define, 0) : 10 - MatchRoomHandlers.Innings(m.inning);
+            MatchRoomHandlers.Open(s, survival ? "survival" : "versus" + (m.versusType - 1), m.versusType, m.rule, first, survival ? Tables.Int(define, 1) : 9,
+                mine, myStarter, m.aiTeam, theirs, aiStarter);
             // both sides are in (the AI always is): the buffs are chosen next
             PacketWriter status = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_STATUS);
             status.Serialize((byte)Match.MatchStatus.Buff);
@@ -114,35 +128,29 @@ namespace GameServer
             w.Serialize(status);
         }
 
-        /// <summary>A lineup as the match room sends it: the team's cards, or an AI table lineup.</summary>
-        static void WriteJoinPlayers(PacketWriter w, Account a, List<int[]> ai)
+        /// <summary>A lineup as the match room sends it: the team's cards (with their stats and
+        /// equipment), or an AI table lineup.</summary>
+        static void WriteJoinPlayers(PacketWriter w, Account a, List<MatchRoomHandlers.Member> members)
         {
-            List<Card> cards = a != null ? a.cards.FindAll(c => c.position >= 0) : new List<Card>();
-            w.Serialize((byte)(a != null ? cards.Count : ai.Count));
+            w.Serialize((byte)members.Count);
             int stats = (int)ePlayerStat.e_pStat_Max;
-            for (int i = 0; i < (a != null ? cards.Count : ai.Count); ++i)
+            foreach (MatchRoomHandlers.Member m in members)
             {
-                Card c = a != null ? cards[i] : null;
-                int[] p = ai != null ? ai[i] : null;
-                bool pitcher = c != null && Reply.IsPitcherPosition(c.position);
-                w.Serialize(c != null ? c.uniqueID : 0);
-                w.Serialize(c != null ? c.playerID : p[0]);
-                w.Serialize(c != null ? c.enchant : (byte)0);
-                w.Serialize(c != null ? c.skillUID : 0);
+                Card c = a != null ? a.cards.Find(x => x.uniqueID == m.uid) : null;
+                w.Serialize(m.uid);
+                w.Serialize(m.pid);
+                w.Serialize(m.enchant);
+                w.Serialize(c != null ? c.skillUID : m.skill);
                 w.Serialize(c != null ? c.trainingExp : 0);
                 w.Serialize((byte)0);
-                w.Serialize(c != null ? c.breakValue : (byte)0);
+                w.Serialize(m.breakValue);
                 w.Serialize(string.Empty);
                 w.Serialize((ushort)1000);
                 w.Serialize((byte)2);
-                if (c != null)
-                {
-                    w.Serialize(pitcher ? (byte)c.position : (byte)255);
-                    w.Serialize(pitcher ? (byte)Math.Max(0, c.slot) : (byte)255);
-                    w.Serialize(pitcher ? (byte)255 : (byte)c.position);
-                    w.Serialize(pitcher ? (byte)255 : (byte)Math.Max(0, c.slot));
-                }
-                else for (int k = 1; k < 5; ++k) w.Serialize((byte)p[k]);
+                w.Serialize(m.pitcherPos);
+                w.Serialize(m.pitcherIdx);
+                w.Serialize(m.batterPos);
+                w.Serialize(m.batterIdx);
                 for (int k = 0; k < stats; ++k)
                 {
                     byte v = 0;
@@ -233,7 +241,7 @@ namespace GameServer
             w.Serialize(p.turnCount);
             w.Serialize((byte)0);
             // survival
-            w.Serialize(p.survivalState);
+            w.Serialize(SurvivalHandlers.CardState(p));
             w.Serialize(week);
             w.Serialize(p.survivalWin);
             w.Serialize(p.survivalLose);

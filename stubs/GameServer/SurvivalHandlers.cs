@@ -60,11 +60,11 @@ namespace GameServer
             w.Serialize(p != null ? Status(p) : NONE);
         }
 
-        /// <summary>A ready lineup goes into the match queue.</summary>
+        /// <summary>A ready lineup goes into the match queue (a match left unfinished is played again).</summary>
         static void OnJoin(ClientSession s, PacketRead r)
         {
             ModeProgress p = Progress(s);
-            bool ok = p != null && Status(p) == ENABLE_PLAY;
+            bool ok = p != null && (Status(p) == ENABLE_PLAY || Status(p) == PLAYING);
             if (ok)
             {
                 p.survivalState = PLAYING;
@@ -73,6 +73,17 @@ namespace GameServer
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SURVIVAL_JOIN);
             w.Serialize((byte)(ok ? 0 : 1));
             s.Send(w);
+            // no other lineup waits on this server: matched at once against an AI team
+            if (ok) ModeHandlers.MatchVersus(s, ModeHandlers.SURVIVAL, 0, 0);
+        }
+
+        /// <summary>A survival match ended: the run goes on until its losses reach the limit
+        /// (SurvivalDefineTBL Play_End, the client's PlayInfo.maxLoseCount).</summary>
+        public static void Finish(ModeProgress p, bool win)
+        {
+            if (win) p.survivalWin++;
+            else p.survivalLose++;
+            p.survivalState = p.survivalLose < Tables.Int(Tables.Rows("SurvivalDefineTBL")[0], 6) ? ENABLE_PLAY : END;
         }
 
         static void OnTeamSelectStart(ClientSession s, PacketRead r)

@@ -7,6 +7,7 @@ namespace Game.Tests
     /// the hall of fame, the recruit and player scenes, each from the lobby with the taps a
     /// person makes, against the server stand-in.
     /// </summary>
+    [Collection("Survival run")]
     public class SoloModeTests
     {
         /// <summary>The texts the screen's labels show.</summary>
