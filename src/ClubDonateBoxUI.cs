@@ -18,6 +18,9 @@ public class ClubDonateBoxUI : UIBase
 
     public int selectGold { get; set; }
     public int selectCash { get; set; }
+    /// <summary>What the team has given its club today (the server's donation info).</summary>
+    public long donatedGold { get; private set; }
+    public long donatedCash { get; private set; }
 
     public static ClubDonateBoxUI Open()
     {
@@ -30,6 +33,20 @@ public class ClubDonateBoxUI : UIBase
     {
         ClubDonateBoxUI ui = MainUI.GetUI<ClubDonateBoxUI>(UI.ClubDonateBoxUI);
         if (null != ui) { ui.OnClose(); }
+    }
+
+    public static void SetDonated(long gold, long cash)
+    {
+        ClubDonateBoxUI ui = MainUI.GetUI<ClubDonateBoxUI>(UI.ClubDonateBoxUI);
+        if (null != ui) { ui.donatedGold = gold; ui.donatedCash = cash; }
+    }
+
+    /// <summary>A donation past the day's most (ClubDefineTBL Donate_GoldMax / Donate_CashMax) is refused here.</summary>
+    static bool OverMax(long given, int unit, ClubDefine max)
+    {
+        if (given + unit <= ClubDefineTBL.GetData(max)) return false;
+        MessageUI.Active(Manage.Utility.GetStringFormat(905011, Manage.Utility.GetString(970320)));
+        return true;
     }
 
     public override bool Shuts()
@@ -66,14 +83,14 @@ public class ClubDonateBoxUI : UIBase
     public void OnClickDonateGold()
     {
         ClubDonateData data = Get(lstGold, selectGold);
-        if (data == null) return;
+        if (data == null || OverMax(donatedGold, data.unit, ClubDefine.Donate_GoldMax)) return;
         ClubInterface.OnClubDonate(data.unit, 0, data.rewardValue1, data.rewardValue2);
     }
 
     public void OnClickDonateCash()
     {
         ClubDonateData data = Get(lstCash, selectCash);
-        if (data == null) return;
+        if (data == null || OverMax(donatedCash, data.unit, ClubDefine.Donate_CashMax)) return;
         ClubInterface.OnClubDonate(0, data.unit, data.rewardValue1, data.rewardValue2);
     }
 

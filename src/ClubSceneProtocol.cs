@@ -74,15 +74,22 @@ public class ClubSceneProtocol : IProtocol
             case PROTOCOL_TYPE.A_CLUB_BUFF_INFO: Report("buff info", GProtocol.OnRecv_A_CLUB_BUFF_INFO(reader)); ClubBuffBoxUI.Refresh(); break;
             case PROTOCOL_TYPE.A_CLUB_MEMBER_INFO: { GProtocol.MemberWeeklyInfos infos = null; Report("member info", GProtocol.OnRecv_A_CLUB_MEMBER_INFO(reader, ref infos)); } break;
             case PROTOCOL_TYPE.A_CLUB_JOIN_SEND_INFO: { GProtocol.SearchResultInfo info; Report("join send info", GProtocol.OnRecv_A_CLUB_JOIN_SEND_INFO(reader, out info)); } break;
-            case PROTOCOL_TYPE.A_CLUB_JOIN_RECV_INFO: { byte pageNO; Report("join recv info", GProtocol.OnRecv_A_CLUB_JOIN_RECV_INFO(reader, out pageNO)); } break;
-            case PROTOCOL_TYPE.A_CLUB_JOIN_RECV_CONFIRM: { int userIndex; Report("join confirm", GProtocol.OnRecv_A_CLUB_JOIN_RECV_CONFIRM(reader, out userIndex)); } break;
-            case PROTOCOL_TYPE.A_CLUB_JOIN_RECV_DENY: Report("join deny", GProtocol.OnRecv_A_CLUB_JOIN_RECV_DENY(reader)); break;
+            case PROTOCOL_TYPE.A_CLUB_JOIN_RECV_INFO: OnRecv_A_CLUB_JOIN_RECV_INFO(reader); break;
+            case PROTOCOL_TYPE.A_CLUB_JOIN_RECV_CONFIRM: { int userIndex; Result ret = GProtocol.OnRecv_A_CLUB_JOIN_RECV_CONFIRM(reader, out userIndex); Report("join confirm", ret); ClubJoinRecvBoxUI.Refresh(); if (ret.isOK) ClubInterface.OnClubOnlineMember(); } break;
+            case PROTOCOL_TYPE.A_CLUB_JOIN_RECV_DENY: Report("join deny", GProtocol.OnRecv_A_CLUB_JOIN_RECV_DENY(reader)); ClubJoinRecvBoxUI.Refresh(); break;
             case PROTOCOL_TYPE.A_CLUB_INVITE_RECV_INFO: { GProtocol.SearchResultInfo info; Report("invite recv info", GProtocol.OnRecv_A_CLUB_INVITE_RECV_INFO(reader, out info)); } break;
             case PROTOCOL_TYPE.A_CLUB_MEMBER_EXPEL: { string name; int userIndex; Report("expel", GProtocol.OnRecv_A_CLUB_MEMBER_EXPEL(reader, out name, out userIndex)); } break;
             case PROTOCOL_TYPE.A_CLUB_MEMBER_LEVEL_CHANGE: Report("level change", GProtocol.OnRecv_A_CLUB_MEMBER_LEVEL_CHANGE(reader)); break;
             case PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_END: Report("occupy match end", GProtocol.OnRecv_A_CLUB_OCCUPY_MATCH_END(reader)); break;
             case PROTOCOL_TYPE.A_CLUB_TOP_RANK: { GProtocol.Top100Info info; Report("top rank", GProtocol.OnRecv_A_CLUB_TOP_RANK(reader, out info)); if (null != info) ClubTopRankBoxUI.Refresh(new ClubTopRankBoxUI.SetInfo { lstRanker = info.lstRank, pageNO = topRankPageNO, myClubRank = info.myClubRanking }); } break;
             case PROTOCOL_TYPE.A_SHOP_CLUB_LIST: Report("club shop", GProtocol.OnRecv_A_SHOP_CLUB_LIST(reader)); break;
+            case PROTOCOL_TYPE.A_CLUB_OCCUPY_DETAIL: OnRecv_A_CLUB_OCCUPY_DETAIL(reader); break;
+            case PROTOCOL_TYPE.A_CLUB_OCCUPY_REGIST: OnRecv_A_CLUB_OCCUPY_REGIST(reader); break;
+            case PROTOCOL_TYPE.A_CLUB_ATTENDANCE_INFO: OnRecv_A_CLUB_ATTENDANCE_INFO(reader); break;
+            case PROTOCOL_TYPE.A_CLUB_BUFF_SHOP_INFO: OnRecv_A_CLUB_BUFF_SHOP_INFO(reader); break;
+            case PROTOCOL_TYPE.A_CLUB_BUFF_SHOP_BUY: OnRecv_A_CLUB_BUFF_SHOP_BUY(reader); break;
+            case PROTOCOL_TYPE.A_CLUB_INFO_CHANGE: OnRecv_A_CLUB_INFO_CHANGE(reader); break;
+            case PROTOCOL_TYPE.A_CLUB_MONEY_DONATE_INFO: OnRecv_A_CLUB_MONEY_DONATE_INFO(reader); break;
             default: GlobalProtocol.OnRecvMessage(pType, reader); break;
         }
     }
@@ -96,6 +103,7 @@ public class ClubSceneProtocol : IProtocol
             case PROTOCOL_TYPE_CX.A_CLUB_REGIST_NOTICE: Report("notice", GProtocol.OnRecv_A_CLUB_REGIST_NOTICE(reader)); break;
             case PROTOCOL_TYPE_CX.E_CLUB_NOTICE: Report("notice", GProtocol.OnRecv_E_CLUB_NOTICE(reader)); break;
             case PROTOCOL_TYPE_CX.A_CLUB_CHAT: Report("chat", GProtocol.OnRecv_A_CLUB_CHAT(reader)); break;
+            case PROTOCOL_TYPE_CX.A_CLUB_ATTENDANCE_RECV: OnRecv_A_CLUB_ATTENDANCE_RECV(reader); break;
             case PROTOCOL_TYPE_CX.E_CLUB_CHAT: GProtocol.OnRecv_E_CLUB_CHAT(reader); ClubInterface.OnUpdateLiveTalk(); break;
             case PROTOCOL_TYPE_CX.A_CLUB_NEWSFEED_INFO: Report("newsfeed", GProtocol.OnRecv_A_CLUB_NEWSFEED_INFO(reader)); break;
             case PROTOCOL_TYPE_CX.A_CLUB_ONLINE_MEMBER: Report("online member", GProtocol.OnRecv_A_CLUB_ONLINE_MEMBER(reader)); break;
@@ -260,6 +268,181 @@ public class ClubSceneProtocol : IProtocol
         }
     }
 
+    /// <summary>A page of the teams asking to join: the join request box opens on it, or shows it anew.</summary>
+    void OnRecv_A_CLUB_JOIN_RECV_INFO(PacketRead reader)
+    {
+        byte pageNO;
+        Result ret = GProtocol.OnRecv_A_CLUB_JOIN_RECV_INFO(reader, out pageNO);
+        if (ret.isOK)
+        {
+            ClubJoinRecvBoxUI.SetInfo setInfo = new ClubJoinRecvBoxUI.SetInfo { pageNO = pageNO, waitingCount = clubMgr.joinRecvCount, waitingUsers = clubMgr.waitingUsers };
+            setInfo.isLastPage = setInfo.maxPageNO <= pageNO + 1;
+            ClubJoinRecvBoxUI.Open(setInfo);
+        }
+        Report("join recv info", ret);
+    }
+
+    ClubOccupyMainScene occupyScene { get { return null != scene && null != scene.sceneMgr ? scene.sceneMgr.currentObject as ClubOccupyMainScene : null; } }
+
+    /// <summary>
+    /// One stadium of the occupy war: its id, the clubs signed up for it, the weeks held, and the
+    /// club holding it (key, name, emblem; key 0 when none). The stadium shows on the war screen.
+    /// </summary>
+    void OnRecv_A_CLUB_OCCUPY_DETAIL(PacketRead reader)
+    {
+        Result ret = new Result(reader.ReadByte());
+        if (!ret.isOK)
+        {
+            Report("occupy detail", ret);
+            return;
+        }
+        Club.Occupy occupy = clubMgr.occupyMgr.At(reader.ReadInt32()) ?? new Club.Occupy();
+        occupy.joinCount = reader.ReadInt32();
+        occupy.turningCount = reader.ReadInt32();
+        occupy.occupiedClub.clubBase.clubKey = reader.ReadInt32();
+        occupy.occupiedClub.clubBase.clubName = reader.ReadString();
+        occupy.occupiedClub.clubBase.emblemKey = reader.ReadInt32();
+        if (null != occupyScene) occupyScene.Refresh_Stadium(occupy);
+    }
+
+    /// <summary>
+    /// The club is signed up for a stadium: its id, the clubs signed up for it now, and the club's
+    /// points after the fee. The war screen shows the sign-up.
+    /// </summary>
+    void OnRecv_A_CLUB_OCCUPY_REGIST(PacketRead reader)
+    {
+        Result ret = new Result(reader.ReadByte());
+        if (ret.isOK)
+        {
+            Club.OccupyManager occupyMgr = clubMgr.occupyMgr;
+            int stadiumID = reader.ReadInt32();
+            int joinCount = reader.ReadInt32();
+            clubMgr.clubBase.clubPoint = reader.ReadInt64();
+            occupyMgr.SetState(Club.OccupyState.ReceiveOk);
+            occupyMgr.SetSubmitStadium(stadiumID);
+            Club.Occupy occupy = occupyMgr.At(stadiumID);
+            if (null != occupy) occupy.joinCount = joinCount;
+            if (null != occupyScene && null != occupy) occupyScene.Refresh_Stadium(occupy);
+            return;
+        }
+        Report("occupy regist", ret);
+    }
+
+    /// <summary>Today's attendance: month, day, whether the team has checked in, and how many members have.</summary>
+    void OnRecv_A_CLUB_ATTENDANCE_INFO(PacketRead reader)
+    {
+        Result ret = new Result(reader.ReadByte());
+        if (ret.isOK)
+        {
+            Club.DailyCheck dailyCheck = clubMgr.dailyCheck;
+            dailyCheck.month = reader.ReadByte();
+            dailyCheck.day = reader.ReadByte();
+            dailyCheck.isCheck = 0 != reader.ReadByte();
+            dailyCheck.clearMemCount = reader.ReadInt32();
+            dailyCheck.Apply();
+            ClubInterface.RefreshMainScene();
+        }
+        Report("attendance info", ret);
+    }
+
+    /// <summary>
+    /// The day's check-in taken by the club server: month, day, the members checked in, then the
+    /// club's points and exp with the day's reward. The activity menu turns to the attendance info.
+    /// </summary>
+    void OnRecv_A_CLUB_ATTENDANCE_RECV(PacketRead reader)
+    {
+        Result ret = new Result(reader.ReadByte());
+        if (ret.isOK)
+        {
+            Club.DailyCheck dailyCheck = clubMgr.dailyCheck;
+            dailyCheck.month = reader.ReadByte();
+            dailyCheck.day = reader.ReadByte();
+            dailyCheck.clearMemCount = reader.ReadInt32();
+            dailyCheck.isCheck = true;
+            dailyCheck.Apply();
+            clubMgr.clubBase.clubPoint = reader.ReadInt64();
+            clubMgr.clubBase.clubExp = reader.ReadInt64();
+            ClubInterface.RefreshClubPoint();
+            ClubInterface.RefreshMainScene();
+        }
+        Report("attendance", ret);
+    }
+
+    /// <summary>
+    /// The buff shop: the club's points, then each buff on sale (buff id, its item, the price in
+    /// club points, the club level it needs). They become the club item goods the buff box lists.
+    /// </summary>
+    void OnRecv_A_CLUB_BUFF_SHOP_INFO(PacketRead reader)
+    {
+        Result ret = new Result(reader.ReadByte());
+        if (ret.isOK)
+        {
+            GoodsManager goodsMgr = Singleton<GoodsManager>.Inst;
+            clubMgr.clubBase.clubPoint = reader.ReadInt64();
+            goodsMgr.RemoveGoods(GoodsCategory.ClubItem);
+            int count = reader.ReadByte();
+            for (int i = 0; i < count; ++i)
+            {
+                GoodsData goods = new GoodsData { category = GoodsCategory.ClubItem, buyMethod = GoodsBuyMethod.ClubGold };
+                goods.goodsID = reader.ReadInt32();
+                goods.itemUID = reader.ReadInt32();
+                int price = reader.ReadInt32();
+                goods.slotData.Add(new GoodsSlotData { saleCount = 1, salePrice = price, realPrice = price });
+                goods.clubLevel = reader.ReadByte();
+                goodsMgr.AddGoods(goods);
+            }
+            ClubBuffBoxUI.Refresh();
+        }
+        Report("buff shop", ret);
+    }
+
+    /// <summary>A buff bought: its id and the club's points after it.</summary>
+    void OnRecv_A_CLUB_BUFF_SHOP_BUY(PacketRead reader)
+    {
+        Result ret = new Result(reader.ReadByte());
+        if (ret.isOK)
+        {
+            int buffID = reader.ReadInt32();
+            long clubPoint = reader.ReadInt64();
+            clubMgr.buffs.RefreshCount(buffID, clubPoint);
+            clubMgr.clubBase.clubPoint = clubPoint;
+            ClubBuffBoxUI.Refresh();
+            ClubInterface.RefreshClubPoint();
+        }
+        Report("buff buy", ret);
+    }
+
+    /// <summary>The club's settings as the server took them: name, introduction, emblem, join and access types, nation.</summary>
+    void OnRecv_A_CLUB_INFO_CHANGE(PacketRead reader)
+    {
+        Result ret = new Result(reader.ReadByte());
+        if (ret.isOK)
+        {
+            Club.ClubBase clubBase = clubMgr.clubBase;
+            clubBase.clubName = reader.ReadString();
+            clubBase.description = reader.ReadString();
+            clubBase.emblemKey = reader.ReadInt32();
+            clubBase.joinType = (Club.JoinType)reader.ReadByte();
+            clubBase.accessType = (Club.AccessType)reader.ReadByte();
+            clubBase.nationNO = reader.ReadByte();
+            ClubInterface.RefreshMainScene();
+        }
+        Report("info change", ret);
+    }
+
+    /// <summary>What the team has given its club today: gold, then diamonds.</summary>
+    void OnRecv_A_CLUB_MONEY_DONATE_INFO(PacketRead reader)
+    {
+        Result ret = new Result(reader.ReadByte());
+        if (ret.isOK)
+        {
+            long gold = reader.ReadInt64();
+            long cash = reader.ReadInt64();
+            ClubDonateBoxUI.SetDonated(gold, cash);
+        }
+        Report("donate info", ret);
+    }
+
     /// <summary>On success the club server's address has come: connect to it and join as a member.</summary>
     void OnRecv_A_CLUB_CONNECT(PacketRead reader)
     {
@@ -315,12 +498,13 @@ public class ClubSceneProtocol : IProtocol
         }
     }
 
-    /// <summary>A join request was accepted: the club is entered as after a create.</summary>
+    /// <summary>A join request was accepted (0) or the club took the team at once (10): the club is
+    /// entered as after a create.</summary>
     void OnRecv_E_CLUB_JOIN_FINISH(PacketRead reader)
     {
         int clubKey;
         Result ret = GProtocol.OnRecv_E_CLUB_JOIN_FINISH(reader, out clubKey);
-        if (ret.isOK)
+        if (ret.server == 0 || ret.server == 10)
         {
             ClubInterface.OnConnectCServer();
         }

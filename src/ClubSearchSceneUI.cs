@@ -39,6 +39,9 @@ public class ClubSearchSceneUI : UIBase
         if (onClickSearch != null) onClickSearch(input_Name != null ? input_Name.value : string.Empty);
     }
 
+    /// <summary>Opens the top club ranking; its first page comes from the server.</summary>
+    public void OnClickTopRank() { ClubInterface.OnOpenTopClubRank(); }
+
     public void OnClickCreate()
     {
         if (onClickCreate != null) onClickCreate();

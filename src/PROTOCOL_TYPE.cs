@@ -545,6 +545,7 @@ public enum PROTOCOL_TYPE : ushort
 	A_CLUB_MEMBER_LIST, // a club's members, the answer of R_CLUB_MEMBER_LIST (appended: earlier values unchanged)
 	A_CLUB_MONEY_DONATE, // a donation taken, the answer of R_CLUB_MONEY_DONATE (appended: earlier values unchanged)
 	A_CLUB_OCCUPY_INFO, // the stadiums of the occupy war, the answer of R_CLUB_OCCUPY_INFO (appended: earlier values unchanged)
+	A_CLUB_OCCUPY_DETAIL, A_CLUB_OCCUPY_REGIST, A_CLUB_ATTENDANCE_INFO, A_CLUB_BUFF_SHOP_INFO, A_CLUB_BUFF_SHOP_BUY, A_CLUB_INFO_CHANGE, A_CLUB_MONEY_DONATE_INFO, // the answers of the club requests ClubSceneProtocol sends (appended: earlier values unchanged)
 	R_CLUB_CONNECT = 34000,
 	A_CLUB_CONNECT = 34001,
 	R_CLUB_CREATE = 34010,

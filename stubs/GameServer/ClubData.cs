@@ -35,6 +35,24 @@ namespace GameServer
         public Dictionary<int, long> memberExp = new Dictionary<int, long>();
         public Dictionary<int, long> memberDonate = new Dictionary<int, long>();
         public Dictionary<int, DateTime> memberJoined = new Dictionary<int, DateTime>();
+        /// <summary>The stadium the club signed up for in this week's occupy war (0: none).</summary>
+        public int occupyStadium;
+        /// <summary>The day of the attendance list, and the members who checked in that day.</summary>
+        public DateTime attendDay;
+        public List<int> attended = new List<int>();
+        /// <summary>The day of the donation sums, and each member's gold and diamonds given that day.</summary>
+        public DateTime donateDay;
+        public Dictionary<int, long> donatedGold = new Dictionary<int, long>();
+        public Dictionary<int, long> donatedCash = new Dictionary<int, long>();
+        /// <summary>Buffs bought in the buff shop and not yet put in a slot: buff id and count.</summary>
+        public Dictionary<int, int> buffStock = new Dictionary<int, int>();
+
+        /// <summary>Starts the day's attendance and donation sums anew on a new day.</summary>
+        public void NewDay()
+        {
+            if (attendDay != DateTime.Today) { attendDay = DateTime.Today; attended.Clear(); }
+            if (donateDay != DateTime.Today) { donateDay = DateTime.Today; donatedGold.Clear(); donatedCash.Clear(); }
+        }
 
         /// <summary>Takes a team in as a member.</summary>
         public void AddMember(int userKey, byte overall)

@@ -16,6 +16,50 @@ namespace GameServer
         const byte MANAGER = (byte)ClubMemberLevel.Manager, ATHLETE = (byte)ClubMemberLevel.Athlete;
         /// <summary>The club server connection of each member on line (by user key): pushes go there.</summary>
         static readonly Dictionary<int, ClientSession> clubSessions = new Dictionary<int, ClientSession>();
+        /// <summary>The game server connection of each team seen at the club screens (by user key):
+        /// a join taken by a club's master is told there.</summary>
+        static readonly Dictionary<int, ClientSession> gameSessions = new Dictionary<int, ClientSession>();
+
+        static void Seen(ClientSession s)
+        {
+            if (LoggedIn(s)) lock (gameSessions) gameSessions[s.account.userKey] = s;
+        }
+
+        /// <summary>Tells a team on line that it is in a club now (E_CLUB_JOIN_FINISH: 10 joined at
+        /// once, 0 taken by the master).</summary>
+        static void JoinFinish(int userKey, byte how, int clubKey)
+        {
+            ClientSession gs;
+            lock (gameSessions) gameSessions.TryGetValue(userKey, out gs);
+            if (gs == null || !gs.connected) return;
+            PacketWriter w = gs.Packet(PROTOCOL_TYPE.E_CLUB_JOIN_FINISH);
+            w.Serialize(how);
+            w.Serialize(clubKey);
+            gs.Send(w);
+        }
+
+        /// <summary>The member's level in the club (the master manages, the others play), and whether
+        /// ClubAuthorityTBL lets that level do this.</summary>
+        static bool Can(ClientSession s, ClubData c, ClubAuthority what)
+        {
+            int level = IsMaster(s, c) ? MANAGER : ATHLETE;
+            string[] row = Tables.Rows("ClubAuthorityTBL").Find(x => Tables.Int(x, 0) == level);
+            return row != null && Tables.Int(row, 4 + (int)what) != 0;
+        }
+
+        /// <summary>A value of ClubDefineTBL (one row, the values in order).</summary>
+        static int Define(ClubDefine what)
+        {
+            List<string[]> rows = Tables.Rows("ClubDefineTBL");
+            return rows.Count == 0 ? 0 : Tables.Int(rows[0], (int)what);
+        }
+
+        /// <summary>A value of ClubOccupyDefineTBL (a row a value).</summary>
+        static int Define(ClubOccupyDefine what)
+        {
+            string[] row = Tables.Rows("ClubOccupyDefineTBL").Find(x => Tables.Int(x, 0) == (int)what);
+            return row == null ? 0 : Tables.Int(row, 1);
+        }
 
         public static void Register(Server server)
         {
@@ -35,6 +79,15 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_CLUB_MEMBER_LIST, OnMemberList);
             server.On(PROTOCOL_TYPE.R_CLUB_MONEY_DONATE, OnDonate);
             server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_INFO, OnOccupyInfo);
+            server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_DETAIL, OnOccupyDetail);
+            server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_REGIST, OnOccupyRegist);
+            server.On(PROTOCOL_TYPE.R_CLUB_ATTENDANCE_INFO, OnAttendanceInfo);
+            server.On(PROTOCOL_TYPE_CX.R_CLUB_ATTENDANCE_RECV, OnAttendanceRecv);
+            server.On(PROTOCOL_TYPE.R_CLUB_BUFF_SHOP_INFO, OnBuffShopInfo);
+            server.On(PROTOCOL_TYPE.R_CLUB_BUFF_SHOP_BUY, OnBuffShopBuy);
+            server.On(PROTOCOL_TYPE.R_CLUB_INFO_CHANGE, OnInfoChange);
+            server.On(PROTOCOL_TYPE.R_CLUB_MONEY_DONATE_INFO, OnDonateInfo);
+            server.On(PROTOCOL_TYPE.R_CLUB_TOP_RANK, OnTopRank);
             server.On(PROTOCOL_TYPE_CX.R_CLUB_USERJOIN, OnUserJoin);
             server.On(PROTOCOL_TYPE_CX.R_CLUB_CHAT, OnChat);
             server.On(PROTOCOL_TYPE_CX.R_CLUB_COMMUNITY_INFO, OnCommunityInfo);
@@ -85,7 +138,7 @@ namespace GameServer
             w.Serialize(c.exp);
             w.Serialize(0L); // action point
             w.Serialize(c.introduce);
-            w.Serialize((int)(c.created - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).ToLocalTime()).TotalSeconds);
+            w.Serialize(Clamp((DateTime.Now - c.created).TotalSeconds)); // seconds since made (Club.Utility.GetLocalTime)
             w.Serialize(c.joinType);
             w.Serialize(c.accessType);
             w.Serialize(Rank(s, c));
@@ -133,7 +186,8 @@ namespace GameServer
             w.Serialize((byte)0);
             WriteDetail(s, w, c);
             w.Serialize(c.clubPoint);
-            w.Serialize((byte)0); // attendance
+            c.NewDay();
+            w.Serialize((byte)(c.attended.Contains(s.account.userKey) ? 1 : 0)); // attendance
             w.Serialize((byte)c.joinRequests.Count);
             for (int i = 0; i < 5; ++i)
             {
@@ -176,6 +230,7 @@ namespace GameServer
 
         static void OnSearch(ClientSession s, PacketRead r)
         {
+            Seen(s);
             string name = r.ReadString();
             r.ReadByte(); // level
             byte filter = r.ReadByte();
@@ -200,7 +255,8 @@ namespace GameServer
             s.Send(w);
         }
 
-        /// <summary>Asks to join: an open club (join type 0) takes the team at once, others keep the request.</summary>
+        /// <summary>Asks to join: a club of join type Auto takes the team at once, a Signup club keeps
+        /// the request for its master, a Reject club takes none.</summary>
         static void OnJoinSend(ClientSession s, PacketRead r)
         {
             int clubKey = r.ReadInt32();
@@ -208,14 +264,16 @@ namespace GameServer
             string introduce = r.ReadString();
             Account a = s.account;
             ClubData c = s.server.store.FindClub(clubKey);
-            if (!LoggedIn(s) || c == null || a.clubKey != 0 || c.members.Count >= MAX_MEMBERS || c.joinRequests.Contains(a.userKey))
+            Seen(s);
+            if (!LoggedIn(s) || c == null || a.clubKey != 0 || c.members.Count >= MAX_MEMBERS || c.joinRequests.Contains(a.userKey) || c.joinType == (byte)Club.JoinType.Reject)
             {
                 return;
             }
-            if (c.joinType == 0)
+            if (c.joinType == (byte)Club.JoinType.Auto)
             {
                 c.AddMember(a.userKey, overall);
                 a.clubKey = c.clubKey;
+                JoinFinish(a.userKey, 10, c.clubKey);
             }
             else
             {
@@ -372,6 +430,7 @@ namespace GameServer
             c.joinOverall.TryGetValue(key, out joinOverall);
             c.AddMember(key, joinOverall);
             u.clubKey = c.clubKey;
+            JoinFinish(key, 0, c.clubKey);
             w.Serialize((byte)0);
             w.Serialize(key);
             w.Serialize(u.teamName);
@@ -578,7 +637,14 @@ namespace GameServer
             Account a = s.account;
             string[] row = c == null || (gold > 0) == (cash > 0) ? null
                 : Tables.Rows("ClubDonateTBL").Find(x => Tables.Int(x, 0) == (gold > 0 ? 1 : 2) && Tables.Int(x, 1) == Math.Max(gold, cash));
-            if (row == null || (gold > 0 ? a.point < gold : a.cash < cash))
+            long given = 0;
+            if (c != null)
+            {
+                c.NewDay();
+                (gold > 0 ? c.donatedGold : c.donatedCash).TryGetValue(a.userKey, out given);
+            }
+            if (row == null || (gold > 0 ? a.point < gold : a.cash < cash)
+                || given + gold + cash > Define(gold > 0 ? ClubDefine.Donate_GoldMax : ClubDefine.Donate_CashMax))
             {
                 Fail(s, PROTOCOL_TYPE.A_CLUB_MONEY_DONATE);
                 return;
@@ -593,6 +659,7 @@ namespace GameServer
             c.memberExp[a.userKey] = had + points + exp;
             c.memberDonate.TryGetValue(a.userKey, out had);
             c.memberDonate[a.userKey] = had + gold + cash;
+            (gold > 0 ? c.donatedGold : c.donatedCash)[a.userKey] = given + gold + cash;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_MONEY_DONATE);
             w.Serialize((byte)0);
             w.Serialize(a.point);
@@ -624,8 +691,9 @@ namespace GameServer
             List<string[]> rows = Tables.Rows("ClubOccupyInfoTBL");
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_INFO);
             w.Serialize((byte)0);
-            w.Serialize((byte)Club.OccupyState.Receive);
-            w.Serialize(0); // no stadium signed up for
+            ClubData club = ClubOf(s);
+            w.Serialize((byte)(club.occupyStadium != 0 ? Club.OccupyState.ReceiveOk : Club.OccupyState.Receive));
+            w.Serialize(club.occupyStadium);
             w.Serialize((byte)rows.Count);
             foreach (string[] row in rows)
             {
@@ -636,6 +704,252 @@ namespace GameServer
                 w.Serialize(0);
                 w.Serialize(Clamp((start - now).TotalSeconds));
                 w.Serialize(Clamp((start.AddDays(7) - now).TotalSeconds));
+            }
+            s.Send(w);
+        }
+
+        static int Joined(ClientSession s, int stadiumID)
+        {
+            return s.server.store.clubs.FindAll(o => o.occupyStadium == stadiumID).Count;
+        }
+
+        /// <summary>One stadium of the occupy war: the clubs signed up for it, the weeks it has been
+        /// held and the club holding it (none: the stand-in fights no war, so nobody holds one).</summary>
+        static void OnOccupyDetail(ClientSession s, PacketRead r)
+        {
+            int stadiumID = r.ReadInt32();
+            if (ClubOf(s) == null || !Tables.Rows("ClubOccupyInfoTBL").Exists(x => Tables.Int(x, 1) == stadiumID))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_OCCUPY_DETAIL);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_DETAIL);
+            w.Serialize((byte)0);
+            w.Serialize(stadiumID);
+            w.Serialize(Joined(s, stadiumID));
+            w.Serialize(0); // weeks held
+            w.Serialize(0); // holding club, its name and emblem
+            w.Serialize(string.Empty);
+            w.Serialize(0);
+            s.Send(w);
+        }
+
+        /// <summary>Signs the club up for a stadium of this week's war: a level allowed to
+        /// (ClubAuthorityTBL) of a club of Apply_Level, paying Apply_CP club points
+        /// (ClubOccupyDefineTBL); 2 when the club lacks the points.</summary>
+        static void OnOccupyRegist(ClientSession s, PacketRead r)
+        {
+            int stadiumID = r.ReadInt32();
+            r.ReadByte(); // the member's level as the client has it: the server's own decides
+            ClubData c = ClubOf(s);
+            int cost = Define(ClubOccupyDefine.Apply_CP);
+            if (c == null || !Can(s, c, ClubAuthority.isSubmitOccupy) || c.occupyStadium == stadiumID
+                || c.level < Define(ClubOccupyDefine.Apply_Level)
+                || !Tables.Rows("ClubOccupyInfoTBL").Exists(x => Tables.Int(x, 1) == stadiumID))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_OCCUPY_REGIST);
+                return;
+            }
+            if (c.clubPoint < cost)
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_OCCUPY_REGIST, 2);
+                return;
+            }
+            c.clubPoint -= cost;
+            c.occupyStadium = stadiumID;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_REGIST);
+            w.Serialize((byte)0);
+            w.Serialize(stadiumID);
+            w.Serialize(Joined(s, stadiumID));
+            w.Serialize(c.clubPoint);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>Today's attendance: the date, whether the team has checked in, and how many
+        /// members have.</summary>
+        static void OnAttendanceInfo(ClientSession s, PacketRead r)
+        {
+            ClubData c = ClubOf(s);
+            if (c == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_ATTENDANCE_INFO);
+                return;
+            }
+            c.NewDay();
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_ATTENDANCE_INFO);
+            w.Serialize((byte)0);
+            w.Serialize((byte)DateTime.Today.Month);
+            w.Serialize((byte)DateTime.Today.Day);
+            w.Serialize((byte)(c.attended.Contains(s.account.userKey) ? 1 : 0));
+            w.Serialize(c.attended.Count);
+            s.Send(w);
+        }
+
+        /// <summary>The day's check-in at the club server, once a day a member: the club gains the
+        /// club gold (item 4) and exp of the day's ClubDailyGiftTBL row, and the ClubAddDailyGiftTBL
+        /// bonus when the check-ins reach its count.</summary>
+        static void OnAttendanceRecv(ClientSession s, PacketRead r)
+        {
+            int clubKey = r.ReadInt32();
+            ClubData c = ClubOf(s);
+            DateTime today = DateTime.Today;
+            string[] gift = Tables.Rows("ClubDailyGiftTBL").Find(x => Tables.Int(x, 0) == today.Month && Tables.Int(x, 1) == today.Day);
+            if (c != null) c.NewDay();
+            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_CX.A_CLUB_ATTENDANCE_RECV);
+            if (c == null || c.clubKey != clubKey || gift == null || c.attended.Contains(s.account.userKey))
+            {
+                w.Serialize((byte)1);
+                s.Send(w);
+                return;
+            }
+            c.attended.Add(s.account.userKey);
+            if (Tables.Int(gift, 4) == ITEM_CLUB_GOLD) c.clubPoint += Tables.Int(gift, 5);
+            c.exp += Tables.Int(gift, 3);
+            string[] bonus = Tables.Rows("ClubAddDailyGiftTBL").Find(x => Tables.Int(x, 0) == c.attended.Count);
+            if (bonus != null && Tables.Int(bonus, 1) == ITEM_CLUB_GOLD) c.clubPoint += Tables.Int(bonus, 2);
+            w.Serialize((byte)0);
+            w.Serialize((byte)today.Month);
+            w.Serialize((byte)today.Day);
+            w.Serialize(c.attended.Count);
+            w.Serialize(c.clubPoint);
+            w.Serialize(c.exp);
+            s.Send(w);
+            s.Save();
+        }
+
+        const int ITEM_CLUB_GOLD = 4;
+
+        /// <summary>The buff shop: the club's points, then each ClubBuffTBL buff of the club's level
+        /// for Buff_ChangeClubGold club points (ClubDefineTBL).</summary>
+        static void OnBuffShopInfo(ClientSession s, PacketRead r)
+        {
+            ClubData c = ClubOf(s);
+            if (c == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_BUFF_SHOP_INFO);
+                return;
+            }
+            List<string[]> rows = Tables.Rows("ClubBuffTBL").FindAll(x => Tables.Int(x, 6) <= c.level);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_BUFF_SHOP_INFO);
+            w.Serialize((byte)0);
+            w.Serialize(c.clubPoint);
+            w.Serialize((byte)rows.Count);
+            foreach (string[] row in rows)
+            {
+                w.Serialize(Tables.Int(row, 0));
+                w.Serialize(Tables.Int(row, 1));
+                w.Serialize(Define(ClubDefine.Buff_ChangeClubGold));
+                w.Serialize((byte)Tables.Int(row, 6));
+            }
+            s.Send(w);
+        }
+
+        /// <summary>Buys a buff with club points, by a level allowed to change buffs; 2 when the club
+        /// lacks the points.</summary>
+        static void OnBuffShopBuy(ClientSession s, PacketRead r)
+        {
+            int buffID = r.ReadInt32();
+            r.ReadByte(); // the member's level as the client has it
+            ClubData c = ClubOf(s);
+            int price = Define(ClubDefine.Buff_ChangeClubGold);
+            if (c == null || !Can(s, c, ClubAuthority.isModifyBuff) || !Tables.Rows("ClubBuffTBL").Exists(x => Tables.Int(x, 0) == buffID && Tables.Int(x, 6) <= c.level))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_BUFF_SHOP_BUY);
+                return;
+            }
+            if (c.clubPoint < price)
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_BUFF_SHOP_BUY, 2);
+                return;
+            }
+            c.clubPoint -= price;
+            int held;
+            c.buffStock.TryGetValue(buffID, out held);
+            c.buffStock[buffID] = held + 1;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_BUFF_SHOP_BUY);
+            w.Serialize((byte)0);
+            w.Serialize(buffID);
+            w.Serialize(c.clubPoint);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>New club settings from a level allowed to change them (ClubAuthorityTBL); the
+        /// name stays unique among the clubs.</summary>
+        static void OnInfoChange(ClientSession s, PacketRead r)
+        {
+            r.ReadByte(); // the member's level as the client has it
+            string name = r.ReadString().Trim();
+            string introduce = r.ReadString();
+            int emblem = r.ReadInt32();
+            byte joinType = r.ReadByte(), accessType = r.ReadByte(), nation = r.ReadByte();
+            ClubData c = ClubOf(s);
+            if (c == null || !Can(s, c, ClubAuthority.isDescription) || name.Length < 2 || name.Length > 12 || joinType >= (byte)Club.JoinType.Max
+                || (name != c.name && (!Can(s, c, ClubAuthority.isModifyName) || s.server.store.clubs.Exists(o => o != c && string.Equals(o.name, name, StringComparison.OrdinalIgnoreCase)))))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_INFO_CHANGE);
+                return;
+            }
+            c.name = name;
+            c.introduce = introduce ?? string.Empty;
+            if (Can(s, c, ClubAuthority.isModifyEmblem)) c.emblemKey = emblem;
+            if (Can(s, c, ClubAuthority.IsJoinCondition)) { c.joinType = joinType; c.accessType = accessType; }
+            c.nation = nation;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_INFO_CHANGE);
+            w.Serialize((byte)0);
+            w.Serialize(c.name);
+            w.Serialize(c.introduce);
+            w.Serialize(c.emblemKey);
+            w.Serialize(c.joinType);
+            w.Serialize(c.accessType);
+            w.Serialize(c.nation);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>What the team has given its club today, gold and diamonds.</summary>
+        static void OnDonateInfo(ClientSession s, PacketRead r)
+        {
+            ClubData c = ClubOf(s);
+            if (c == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_MONEY_DONATE_INFO);
+                return;
+            }
+            c.NewDay();
+            long gold, cash;
+            c.donatedGold.TryGetValue(s.account.userKey, out gold);
+            c.donatedCash.TryGetValue(s.account.userKey, out cash);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_MONEY_DONATE_INFO);
+            w.Serialize((byte)0);
+            w.Serialize(gold);
+            w.Serialize(cash);
+            s.Send(w);
+        }
+
+        /// <summary>A page of the clubs by exp (the best first), with the team's club's rank.</summary>
+        static void OnTopRank(ClientSession s, PacketRead r)
+        {
+            int page = r.ReadByte();
+            if (!LoggedIn(s))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_TOP_RANK);
+                return;
+            }
+            List<ClubData> ranked = new List<ClubData>(s.server.store.clubs);
+            ranked.Sort((x, y) => y.exp.CompareTo(x.exp));
+            int first = page * PAGE;
+            int n = Math.Max(0, Math.Min(PAGE, ranked.Count - first));
+            ClubData mine = ClubOf(s);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_TOP_RANK);
+            w.Serialize((byte)0);
+            w.Serialize(mine != null ? Rank(s, mine) : 0);
+            w.Serialize((byte)n);
+            for (int i = first; i < first + n; ++i)
+            {
+                w.Serialize(Rank(s, ranked[i]));
+                WriteDetail(s, w, ranked[i]);
             }
             s.Send(w);
         }
