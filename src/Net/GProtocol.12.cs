@@ -391,7 +391,7 @@ namespace Net
 								// card before the training result and pbs[1] the card after it.
 								pbs[0] = prev.Clone();
 
-								slotData.Finish(slotNo);
+								slotData.Finish(enchantStep + 1);
 
 								pbs[1] = prev.Clone();
 							}

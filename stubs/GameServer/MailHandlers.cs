@@ -53,6 +53,7 @@ namespace GameServer
             List<Item> items = new List<Item>();
             List<int> itemCounts = new List<int>();
             List<Card> cards = new List<Card>();
+            List<Staff> staffs = new List<Staff>();
             foreach (Mail m in taken)
             {
                 a.mails.Remove(m);
@@ -66,6 +67,16 @@ namespace GameServer
                         Card c = a.AddCard(m.itemID);
                         c.price = CardPrice(0, 0);
                         cards.Add(c);
+                    }
+                }
+                else if (Tables.Rows("ItemTBL").Find(x => Tables.Int(x, 0) == m.itemID) is string[] pack && Tables.Int(pack, 4) == (int)ITEM_EFFECT_CATEGORY.UserStaffPack)
+                {
+                    // a staff pack: the StaffTBL staff of the item's value, one a pack
+                    for (int i = 0; i < Math.Max(1, m.count); ++i)
+                    {
+                        Staff st = new Staff { uniqueID = a.NewUniqueID(), staffID = Tables.Int(pack, 5) };
+                        a.staffs.Add(st);
+                        staffs.Add(st);
                     }
                 }
                 else
@@ -120,7 +131,14 @@ namespace GameServer
                 w.Serialize(string.Empty);
             }
             w.Serialize((byte)0); // equipment
-            w.Serialize((byte)0); // staff cards
+            w.Serialize((byte)staffs.Count); // staff cards
+            foreach (Staff st in staffs)
+            {
+                w.Serialize(st.uniqueID);
+                w.Serialize(st.staffID);
+                w.Serialize(st.grade);
+                w.Serialize(0); // enchant deck
+            }
             w.Serialize((byte)0); // staff stats
             w.Serialize((byte)0); // staff skills
             s.Send(w);

@@ -48,6 +48,7 @@ namespace GameServer
             ClubHandlers.Register(this);
             TradeHandlers.Register(this);
             StaffHandlers.Register(this);
+            GrowthActionHandlers.Register(this);
             LineupViewHandlers.Register(this);
             SurvivalHandlers.Register(this);
             InfoHandlers.Register(this);

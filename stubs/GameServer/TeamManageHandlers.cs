@@ -284,6 +284,13 @@ namespace GameServer
             return row == null ? 0 : long.Parse(row[4]);
         }
 
+        /// <summary>The card's player kind (PlayerTBL).</summary>
+        static int Kind(Card c)
+        {
+            string[] player = Tables.Rows("PlayerTBL").Find(x => x[0] == c.playerID.ToString());
+            return player == null ? 0 : Tables.Int(player, 5);
+        }
+
         /// <summary>The ManageEnchantPerTBL row of the card's player kind and enchant.</summary>
         static string[] EnchantPer(Card c)
         {
@@ -357,16 +364,27 @@ namespace GameServer
             Account a = s.account;
             Card c = LoggedIn(s) ? a.FindCard(baseUID) : null;
             Card m = LoggedIn(s) ? a.FindCard(materialUID) : null;
-            long cost = c == null ? 0 : 5000L * (c.enchant + 1);
             // as the client lists them: a target from the lowest to below the highest awaken enchant
-            // (ManageDefineTBL), a material out of the lineup at the lowest or more
+            // (ManageDefineTBL), a material out of the lineup at the lowest or more; the cost is
+            // ManageAwakenPerTBL's (target kind and enchant, material kind), with protection
+            // ManageAwakenProtectTBL's (target kind, price range) on top
             string[] define = Tables.Rows("ManageDefineTBL").Count > 0 ? Tables.Rows("ManageDefineTBL")[0] : new string[0];
+            string[] per = c == null || m == null ? null : Tables.Rows("ManageAwakenPerTBL").Find(x => Tables.Int(x, 0) == Kind(c) && Tables.Int(x, 1) == c.enchant && Tables.Int(x, 4) == Kind(m));
+            string[] guard = c == null ? null : Tables.Rows("ManageAwakenProtectTBL").Find(x => Tables.Int(x, 0) == Kind(c) && long.Parse(x[1]) <= c.price && c.price <= long.Parse(x[2]));
             if (c == null || m == null || c == m || m.locked || m.position >= 0 || c.enchant < Tables.Int(define, 0) || c.enchant >= Tables.Int(define, 1)
-                || m.enchant < Tables.Int(define, 0) || !a.Pay(cost))
+                || m.enchant < Tables.Int(define, 0) || per == null || (protect != 0 && guard == null))
             {
-                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_AWAKEN);
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_AWAKEN, (byte)Defines.ResAwakenPlayerInfo.RES_FAIL_NOT_AWAKEN_TARGET);
                 return;
             }
+            long cost = long.Parse(per[2]) + (protect != 0 ? long.Parse(guard[3]) : 0);
+            long cash = long.Parse(per[3]) + (protect != 0 ? long.Parse(guard[4]) : 0);
+            if (a.cash < cash || !a.Pay(cost))
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_AWAKEN, (byte)Defines.ResAwakenPlayerInfo.RES_FAIL_ENOUGH_POINT);
+                return;
+            }
+            a.cash -= cash;
             bool success = random.Next(100) < Math.Max(20, 90 - 7 * c.enchant);
             if (success)
             {
@@ -409,16 +427,23 @@ namespace GameServer
             List<int> used = ReadUIDs(r);
             Account a = s.account;
             Card c = LoggedIn(s) ? a.FindCard(uid) : null;
+            // the LimitBreakPerTBL row of the card's kind, enchant and break: breakable, and its cost
+            string[] per = c == null ? null : Tables.Rows("LimitBreakPerTBL").Find(x => Tables.Int(x, 0) == Kind(c) && Tables.Int(x, 1) == c.enchant && Tables.Int(x, 2) == c.breakValue);
             if (c == null || used.Contains(uid) || used.Exists(x => a.FindCard(x) == null || a.FindCard(x).locked)
-                || (invenID != 0 && a.ItemCount(invenID) < itemCount) || c.breakValue >= 5)
+                || (invenID != 0 && a.ItemCount(invenID) < itemCount) || per == null || Tables.Int(per, 3) == 0)
             {
-                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_LIMITBREAK);
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_LIMITBREAK, (byte)(per == null && c != null ? Defines.ResLimitBreakResultInfo.RES_FAIL_BREAK_COUNTING_MAX : Defines.ResLimitBreakResultInfo.RES_FAIL_INVALIDATE_ACCESS));
                 return;
             }
-            long cost = 10000L * (c.breakValue + 1);
+            if (used.Count == 0)
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_LIMITBREAK, (byte)Defines.ResLimitBreakResultInfo.RES_FAIL_NOT_ONE_CARD_MATERIAL);
+                return;
+            }
+            long cost = long.Parse(per[5]);
             if (!a.Pay(cost))
             {
-                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_LIMITBREAK, 2);
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_LIMITBREAK, (byte)Defines.ResLimitBreakResultInfo.RES_FAIL_INVALIDATE_ACCESS);
                 return;
             }
             Item item = invenID != 0 ? a.FindItem(invenID) : null;

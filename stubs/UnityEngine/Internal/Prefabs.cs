@@ -207,7 +207,7 @@ namespace UnityEngine.Internal
         static void SetMember(object target, string name, string v)
         {
             if (target == null) return;
-            foreach (MemberInfo m in target.GetType().GetMember(name, BindingFlags.Instance | BindingFlags.Public))
+            foreach (MemberInfo m in target.GetType().GetMember(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
                 if (v == null) continue;
                 try

@@ -1,0 +1,97 @@
+// Stand-in for the game server: growth actions beside the team management handlers (training time
+// cut with help items, staff upgrade). Replies follow the client's readers.
+using System;
+using System.Collections.Generic;
+using Net;
+using static GameServer.Reply;
+
+namespace GameServer
+{
+    public static class GrowthActionHandlers
+    {
+        public static void Register(Server server)
+        {
+            server.On(PROTOCOL_TYPE.R_TRAINING_USE_ITEM, OnTrainingUseItem);
+            server.On(PROTOCOL_TYPE.R_STAFF_ENCHANT, OnStaffEnchant);
+        }
+
+        /// <summary>Training help items (ItemTBL category TraiingHelpItem, value minutes each) cut the
+        /// time left of a slot's running step; a step whose time is gone goes as -1 (done, to be ended).</summary>
+        static void OnTrainingUseItem(ClientSession s, PacketRead r)
+        {
+            byte slotNo = r.ReadByte();
+            int n = r.ReadByte();
+            List<int[]> used = new List<int[]>();
+            for (int i = 0; i < n; ++i) used.Add(new[] { r.ReadInt32(), r.ReadInt32() });
+            Account a = s.account;
+            TrainingSlot t = LoggedIn(s) ? a.trainings.Find(x => !x.staff && x.slotNo == slotNo) : null;
+            int minutes = 0;
+            foreach (int[] u in used)
+            {
+                Item it = a == null ? null : a.FindItem(u[0]);
+                string[] row = it == null ? null : Tables.Rows("ItemTBL").Find(x => Tables.Int(x, 0) == it.itemID);
+                if (row == null || Tables.Int(row, 4) != (int)ITEM_EFFECT_CATEGORY.TraiingHelpItem || u[1] <= 0 || it.count < u[1])
+                {
+                    minutes = -1;
+                    break;
+                }
+                minutes += Tables.Int(row, 5) * u[1];
+            }
+            if (t == null || t.end == DateTime.MinValue || t.end <= DateTime.Now || minutes <= 0)
+            {
+                Fail(s, PROTOCOL_TYPE.A_TRAINING_USE_ITEM);
+                return;
+            }
+            foreach (int[] u in used) a.UseItem(u[0], u[1]);
+            t.end = t.end.AddMinutes(-minutes);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TRAINING_USE_ITEM);
+            w.Serialize((byte)0);
+            w.Serialize(slotNo);
+            w.Serialize((byte)used.Count);
+            foreach (int[] u in used)
+            {
+                w.Serialize(u[0]);
+                w.Serialize(a.ItemCount(u[0]));
+            }
+            w.Serialize(Math.Max(-1, (int)Math.Ceiling((t.end - DateTime.Now).TotalSeconds)));
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>Staff upgrade: a staff whose exp has reached the StaffUpgradeTBL exp of its
+        /// position, kind and grade (StaffTBL) goes a grade up with its exp reset, for the row's
+        /// points (money type 0) or cash.</summary>
+        static void OnStaffEnchant(ClientSession s, PacketRead r)
+        {
+            int uid = r.ReadInt32();
+            Account a = s.account;
+            Staff st = LoggedIn(s) ? a.FindStaff(uid) : null;
+            string[] staff = st == null ? null : Tables.Rows("StaffTBL").Find(x => Tables.Int(x, 0) == st.staffID);
+            string[] up = staff == null ? null : Tables.Rows("StaffUpgradeTBL").Find(x => Tables.Int(x, 0) == Tables.Int(staff, 2) && Tables.Int(x, 1) == Tables.Int(staff, 3) && Tables.Int(x, 2) == st.grade);
+            long price = up == null ? 0 : Tables.Int(up, 5);
+            bool cash = up != null && Tables.Int(up, 4) != 0;
+            if (up == null || st.exp < Tables.Int(up, 3) || (cash ? a.cash < price : a.point < price))
+            {
+                Fail(s, PROTOCOL_TYPE.A_STAFF_ENCHANT);
+                return;
+            }
+            if (cash) a.cash -= price;
+            else a.point -= price;
+            st.grade++;
+            st.exp = 0;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_STAFF_ENCHANT);
+            w.Serialize((byte)0);
+            w.Serialize(st.uniqueID);
+            w.Serialize(st.grade);
+            w.Serialize((byte)0); // skills
+            w.Serialize((byte)0); // stats added
+            w.Serialize(0);       // enchant deck item
+            w.Serialize(a.staffs.Count);
+            w.Serialize((int)a.staffInvenCount);
+            w.Serialize(a.cash);
+            w.Serialize(a.point);
+            s.Send(w);
+            s.Save();
+        }
+    }
+}

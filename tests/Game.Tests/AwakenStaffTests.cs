@@ -1,0 +1,243 @@
+using System.Linq;
+using System.Reflection;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Team management (issue 10), the growth actions that need grown cards: a training step cut
+    /// short with help items and finished, awaken and limit break of cards trained up, and the staff
+    /// actions. What a person gets from the shop or a reward comes by mail and is taken with the
+    /// mail's take button.
+    /// </summary>
+    public class AwakenStaffTests
+    {
+        const int HELP_ITEM = 5101;   // ItemTBL: a training help item, 30 minutes each
+        const int STAFF_PACK = 5201;  // ItemTBL: a staff pack (a staff card of StaffTBL 511)
+
+        /// <summary>A mail of the item (as a shop or reward sends one: the server puts it in the
+        /// mailbox), taken with the mail's take button.</summary>
+        static void ByMail(int itemID, int count)
+        {
+            Lobby.Enter();
+            GameServer.MailHandlers.Send(Account(), GameServer.ShopHandlers.MAIL_SHOP, itemID, count, "");
+            Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
+            FieldInfo mail = typeof(MailListItem).GetField("maildata", BindingFlags.NonPublic | BindingFlags.Instance);
+            MailListItem item = UnityEngine.Internal.Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nItemUID == itemID);
+            UnityEngine.Internal.Host.Post(() => item.OnReceive());
+            Lobby.Settle();
+            Lobby.Home();
+        }
+
+        /// <summary>The test's account on the running server stand-in (read only; mail is put by MailHandlers.Send).</summary>
+        static GameServer.Account Account() => ((GameServer.Server)typeof(GameServer.ServerHost).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).store.all.First(a => a.teamName == Lobby.TeamName);
+
+        static void OpenScreen(TeamManageSubScene.Type screen)
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
+            Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), screen);
+            Lobby.Settle();
+        }
+
+        /// <summary>The lineup pitcher of the highest enchant up to the one given (the batters are
+        /// left to the other tests' training and homerun runs).</summary>
+        static PlayerBase Grown(int enchant)
+        {
+            Lobby.Enter();
+            return Singleton<CardManager>.Inst.GetRosterPitchers(Roster.defRosterNo).Where(p => !p.isTraining && p.playerEnchant <= enchant).OrderByDescending(p => p.playerEnchant).First();
+        }
+
+        static void TapSlot(TrainingListItemUI slot, System.Action<TrainingListItemUI> button)
+        {
+            UnityEngine.Internal.Host.Post(() => button(slot));
+            Lobby.Settle();
+        }
+
+        /// <summary>Trains the card up to the enchant in the training screen: a free slot, each step
+        /// started, cut short with help items and ended.</summary>
+        static void TrainUp(PlayerBase card, int enchant)
+        {
+            OpenScreen(TeamManageSubScene.Type.PlayerTraining);
+            TrainingListItemUI slot() => UnityEngine.Internal.Host.ActiveBehaviours().OfType<TrainingListItemUI>()
+                .Where(u => u.data != null && u.isActiveAndEnabled).OrderBy(u => u.data.cardUID == card.uniqueID ? 0 : u.data.isEmpty ? 1 : 2).First();
+            for (int guard = 0; card.playerEnchant < enchant && guard < 40; guard++)
+            {
+                TrainingListItemUI ui = slot();
+                if (ui.data.isEmpty)
+                {
+                    TapSlot(ui, u => u.OnClick_SelectPlayer());
+                    Person.Tap<PlayerListGroupUI>(nameof(PlayerListGroupUI.OnClickCard), card.uniqueID);
+                    Person.Tap<PlayerSelectPopupUI>(nameof(PlayerSelectPopupUI.OnClick_SelectPlayer));
+                    Lobby.Settle();
+                    ui = slot();
+                }
+                if (!ui.data.isActive)
+                {
+                    TapSlot(ui, u => u.OnClick_TrainingStart());
+                    Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+                    Lobby.Settle();
+                }
+                Assert.True(ui.data.cardUID == card.uniqueID && ui.data.isTraining, "the card does not train: " + card.playerEnchant + " " + Person.Shown());
+                while (ui.data.isTraining)
+                {
+                    TapSlot(ui, u => u.OnClick_OpenItemList());
+                    Person.Tap<TrainingHelpItemUI>(nameof(TrainingHelpItemUI.OnClick_Up));
+                    Person.Tap<TrainingHelpItemListUI>(nameof(TrainingHelpItemListUI.OnClick_OKBtn));
+                    Lobby.Settle();
+                    Assert.True(Person.Thrown() == "", Person.Thrown());
+                }
+                TapSlot(ui, u => u.OnClick_TrainingComplete());
+                if (Person.Screen<TrainingCompletePopupUI>() != null) Person.Tap<TrainingCompletePopupUI>(nameof(TrainingCompletePopupUI.OnClickTouchScreen));
+                Lobby.Settle();
+                if (card.playerEnchant < enchant) Assert.True(ui.data.cardUID == card.uniqueID || ui.data.isEmpty, "the card left the slot at +" + card.playerEnchant);
+            }
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void TrainingStepsCutShortRaiseTheEnchantByOne()
+        {
+            ByMail(HELP_ITEM, 30);
+            ByMail(GameServer.ShopHandlers.ITEM_GOLD, 200000);
+            PlayerBase card = Grown(9);
+            int enchant = card.playerEnchant;
+            TrainUp(card, enchant + 1);
+            Assert.Equal(enchant + 1, card.playerEnchant);
+            Assert.Equal(Account().FindCard(card.uniqueID).enchant, card.playerEnchant);   // as the server has it
+        }
+
+        /// <summary>A card of the player by mail (as a shop player pack sends one), taken from the mailbox.</summary>
+        static PlayerBase CardByMail(int playerID)
+        {
+            Lobby.Enter();
+            var before = Singleton<CardManager>.Inst.GetPlayers().ToList();
+            ByMail(playerID, 1);
+            PlayerBase card = Singleton<CardManager>.Inst.GetPlayers().Find(p => p.playerID == playerID && !before.Contains(p));
+            Assert.True(card != null, "no card by mail: " + Person.Shown());
+            return card;
+        }
+
+        /// <summary>Taps the card in the open list of small cards.</summary>
+        static void PickCard(PlayerBase card)
+        {
+            SmallCardItem item = UnityEngine.Internal.Host.ActiveBehaviours().OfType<SmallCardItem>().FirstOrDefault(c => c.playerBase == card);
+            Assert.True(item != null, "the card is not listed: " + Person.Shown());
+            UnityEngine.Internal.Host.Post(() => item.OnCardClick());
+            Lobby.Settle();
+        }
+
+        [Fact]
+        public void AwakenUsesUpATrainedMaterial()
+        {
+            ByMail(HELP_ITEM, 40);
+            ByMail(GameServer.ShopHandlers.ITEM_GOLD, 500000);
+            PlayerBase target = Grown(9);
+            PlayerBase material = CardByMail(target.playerID);
+            TrainUp(target, 5);
+            TrainUp(material, 5);
+
+            OpenScreen(TeamManageSubScene.Type.PlayerAwaken);
+            Person.Tap<PlayerAwakenSceneUI>(nameof(PlayerAwakenSceneUI.OnClickTargetSlot));
+            PickCard(target);
+            Person.Tap<PlayerAwakenListUI>(nameof(PlayerAwakenListUI.OnClickSelectOK));
+            Person.Tap<PlayerAwakenSceneUI>(nameof(PlayerAwakenSceneUI.OnClickMaterialSlot));
+            PickCard(material);
+            Person.Tap<PlayerAwakenListUI>(nameof(PlayerAwakenListUI.OnClickSelectOK));
+            long gold = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT);
+            Person.Tap<PlayerAwakenInfoUI>(nameof(PlayerAwakenInfoUI.OnClickAwakenOK));
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Settle();
+            // The material is used up and the cost paid; the target is a step up, or stays on a failure.
+            Assert.Null(Singleton<CardManager>.Inst.FindCard(material.uniqueID));
+            Assert.True(Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT) < gold);
+            Assert.Contains(target.playerEnchant, new[] { 5, 6 });
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void LimitBreakOfATrainedCardUsesUpTheMaterial()
+        {
+            ByMail(HELP_ITEM, 40);
+            ByMail(GameServer.ShopHandlers.ITEM_GOLD, 600000);
+            PlayerBase target = Grown(10);
+            PlayerBase material = CardByMail(target.playerID);
+            TrainUp(target, 10);
+
+            OpenScreen(TeamManageSubScene.Type.PlayerLimitBreak);
+            Person.Tap<PlayerLimitBreakSceneUI>(nameof(PlayerLimitBreakSceneUI.OnClickTargetSlot));
+            PickCard(target);
+            Person.Tap<PlayerLimitBreakListUI>(nameof(PlayerLimitBreakListUI.OnClickSelect));
+            Person.Tap<PlayerLimitBreakSceneUI>(nameof(PlayerLimitBreakSceneUI.OnClickMaterialSlot));
+            PickCard(material);
+            Person.Tap<PlayerLimitBreakSceneUI>(nameof(PlayerLimitBreakSceneUI.OnClickMaterialSelect));
+            long gold = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT);
+            Person.Tap<PlayerLimitBreakSceneUI>(nameof(PlayerLimitBreakSceneUI.OnClickBreakOK));
+            Lobby.Settle();
+            // The material is used up and the cost paid; the break went up, or its points grew.
+            Assert.Null(Singleton<CardManager>.Inst.FindCard(material.uniqueID));
+            Assert.True(Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT) < gold);
+            Assert.True(target.breakValue == 1 || target.breakPoint > 0, "break " + target.breakValue + " points " + target.breakPoint);
+            Lobby.Home();
+        }
+
+        /// <summary>Taps the staff's card in the open staff list.</summary>
+        static void PickStaff(StaffBase staff)
+        {
+            StaffSmallCardUI card = UnityEngine.Internal.Host.ActiveBehaviours().OfType<StaffSmallCardUI>().FirstOrDefault(c => c.staffBase == staff);
+            Assert.True(card != null, "the staff is not listed: " + Person.Shown());
+            UnityEngine.Internal.Host.Post(() => card.OnCardClick());
+            Lobby.Settle();
+        }
+
+        [Fact]
+        public void StaffExpUpUsesUpAStaffFromAPack()
+        {
+            Lobby.Enter();
+            var before = Singleton<StaffManager>.Inst.GetStaffs().ToList();
+            ByMail(STAFF_PACK, 1);
+            StaffBase material = Singleton<StaffManager>.Inst.GetStaffs().Find(s => !before.Contains(s));
+            Assert.True(material != null, "no staff from the pack");
+            StaffBase target = before.First(s => s.exp.current < s.maxExp);
+            int exp = target.exp.current;
+
+            ExpUp(target, material);
+            Assert.Null(Singleton<StaffManager>.Inst.FindCard(material.uniqueID));
+            Assert.True(target.exp.current > exp, "exp " + exp + " -> " + target.exp.current);
+            Lobby.Home();
+        }
+
+        /// <summary>The staff exp up screen: the target, then the materials, then the exp up button.</summary>
+        static void ExpUp(StaffBase target, params StaffBase[] materials)
+        {
+            OpenScreen(TeamManageSubScene.Type.StaffManage);
+            PickStaff(target);
+            foreach (StaffBase m in materials) PickStaff(m);
+            Person.Tap<StaffExpupSceneUI>(nameof(StaffExpupSceneUI.OnExpupOK));
+            if (Person.Screen<MessageBoxUI>() != null) Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Settle();
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void StaffAtFullExpIsUpgradedAGrade()
+        {
+            Lobby.Enter();
+            var before = Singleton<StaffManager>.Inst.GetStaffs().ToList();
+            ByMail(STAFF_PACK, 11);
+            var packs = Singleton<StaffManager>.Inst.GetStaffs().Where(s => !before.Contains(s)).ToList();
+            StaffBase target = packs[0];
+            ExpUp(target, packs.Skip(1).Take(8).ToArray());
+            ExpUp(target, packs.Skip(9).ToArray());
+            Assert.True(target.isMaxExp, "exp " + target.exp.current + "/" + target.maxExp);
+            int grade = target.grade;
+
+            OpenScreen(TeamManageSubScene.Type.StaffUpgrade);
+            PickStaff(target);
+            Person.Tap<StaffUpgradeSceneUI>(nameof(StaffUpgradeSceneUI.OnClickUpgrade));
+            Lobby.Settle();
+            Assert.Equal(grade + 1, target.grade);
+            Assert.Equal(0, target.exp.current);
+            Lobby.Home();
+        }
+    }
+}
