@@ -173,6 +173,7 @@ namespace GameServer
             s.Send(w);
             if (ok)
             {
+                PieceHandlers.OnUsed(s, it.itemID, count);
                 if (it.count == 0)
                 {
                     a.items.Remove(it);

@@ -41,6 +41,7 @@ namespace GameServer
             new Goods { goodsID = 10004, category = GoodsCategory.Item, method = GoodsBuyMethod.Diamond, itemID = ITEM_GOLD, count = 10000, price = 10, order = 2 },
             new Goods { goodsID = 10005, category = GoodsCategory.Mileage, method = GoodsBuyMethod.Mileage, itemID = 0, count = 1, price = 300, order = 1 },
             new Goods { goodsID = 10007, category = GoodsCategory.Item, method = GoodsBuyMethod.Gold, itemID = ITEM_EXP_BALL, count = 10, price = 1000, order = 0 },
+            new Goods { goodsID = 10008, category = GoodsCategory.Item, method = GoodsBuyMethod.Gold, itemID = PieceHandlers.ITEM_PIECE, count = 5, price = 2000, order = 3 },
             new Goods { goodsID = 10006, category = GoodsCategory.Charge, method = GoodsBuyMethod.Directly, itemID = ITEM_CASH, count = 100, price = 0, order = 1, chargeID = 1 },
         };
 
