@@ -152,6 +152,7 @@ public class SeasonScene : MonoBehaviour, IScene
 	/// </summary>
 	public void OnAllStarBreak()
 	{
+		if (sceneProtocol != null) sceneProtocol.OnSend_N_SEASON_ALLSTAR_SKIP();
 		seasonMgr.SetAllStar(0);
 		if (sceneMgr != null) sceneMgr.ChangeState(SeasonSubScene.Type.SeasonMain, true);
 	}

@@ -115,6 +115,8 @@ namespace GameServer
         public byte seasonWin;
         public byte seasonLose;
         public byte seasonDraw;
+        /// <summary>The season's homerun derby and all-star game: 1 when due (before the schedule round flagging it), 0 when none or done.</summary>
+        public byte seasonHRDerby, seasonAllStar;
         public int actionRankPoint;
         public int simulRankPoint;
         public int homerunPoint;

@@ -1,6 +1,7 @@
 // Stand-in for the game server: the season (pennant race) between the team and the other teams of
 // TeamListTBL: the seasons open to start, starting one, its standings, each round's results as the
-// client reports them, exit and end. Replies follow the client's readers field by field.
+// client reports them, the homerun derby and all-star game its schedule flags, the pennant result, exit and
+// end. Replies follow the client's readers field by field.
 using System;
 using System.Collections.Generic;
 using Net;
@@ -11,7 +12,6 @@ namespace GameServer
     public static class SeasonHandlers
     {
         const int LEVELS = 3;
-        const int ROUNDS = 30;
         const long START_COST = 0;
 
         public static void Register(Server server)
@@ -34,6 +34,9 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_SEASON_RECORD_AI, OnRecordAI);
             server.On(PROTOCOL_TYPE.N_SEASON_PLAYTYPE, (s, r) => { });
             server.On(PROTOCOL_TYPE.N_SEASON_MATCHEND, (s, r) => { });
+            server.On(PROTOCOL_TYPE.R_SEASON_HRDERBY_INFO, OnHRDerbyInfo);
+            server.On(PROTOCOL_TYPE.R_SEASON_REWARD, OnReward);
+            server.On(PROTOCOL_TYPE.N_SEASON_ALLSTAR_SKIP, OnAllStarSkip);
         }
 
         /// <summary>The team ids of TeamListTBL.</summary>
@@ -98,8 +101,8 @@ namespace GameServer
             w.Serialize(p.seasonLevel);
             w.Serialize(p.seasonRound);
             w.Serialize((byte)(Playing(a) != null ? 1 : 0)); // SeasonMatchStatus: waiting or playing
-            w.Serialize((byte)0);
-            w.Serialize((byte)0);
+            w.Serialize(p.seasonHRDerby);
+            w.Serialize(p.seasonAllStar);
             w.Serialize((byte)Math.Max(0, -mine[3]));
             w.Serialize((byte)Math.Max(0, mine[3]));
             w.Serialize((byte)0);
@@ -134,9 +137,9 @@ namespace GameServer
                 int[] st = Standing(a, teams[i]);
                 int games = st[0] + st[1] + st[2];
                 w.Serialize(teams[i]);
-                w.Serialize((byte)st[0]);
+                w.Serialize((byte)st[0]); // wins, losses, draws (TeamRankInfo.ApplyTeamRecord)
+                w.Serialize((byte)st[1]);
                 w.Serialize((byte)st[2]);
-                w.Serialize((byte)0);
                 w.Serialize((short)(games == 0 ? 0 : 1000 * st[0] / games));
                 w.Serialize((byte)Math.Max(0, ((topWins - st[0]) + (st[1] - topLosses)) / 2));
                 w.Serialize((byte)Math.Max(0, st[3]));
@@ -199,6 +202,8 @@ namespace GameServer
             p.seasonLevel = level;
             p.seasonRound = 0;
             p.seasonWin = p.seasonLose = p.seasonDraw = 0;
+            p.seasonHRDerby = p.seasonAllStar = 0;
+            Schedule(a);
             p.seasonSeriesType = 0; // SeasonSeries.PennantRace
             int[] best = a.Record("season");
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_START);
@@ -306,6 +311,7 @@ namespace GameServer
                 }
             }
             a.progress.seasonRound++;
+            Schedule(a);
             int pick = userResult == 0 ? 0 : (userResult == 1 ? 100 : 50) * a.progress.seasonLevel; // the match's picked reward: gold
             a.point += reward + pick;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_MATCHEND);
@@ -356,6 +362,93 @@ namespace GameServer
             w.Serialize(0);
             w.Serialize(0);
             s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>The rows of the season level's schedule (SeasonSpecTBL names its file): round, match,
+        /// home, away, homerun derby and all-star flags, stadium.</summary>
+        static List<string[]> ScheduleRows(int level)
+        {
+            string[] spec = Tables.Rows("SeasonSpecTBL").Find(x => Tables.Int(x, 1) == level);
+            return spec != null ? Tables.Rows(spec[3]) : new List<string[]>();
+        }
+
+        /// <summary>After a round of the pennant race: the homerun derby and the all-star game come before
+        /// the round the schedule flags for them (the client's round number counts the rounds played,
+        /// so schedule round seasonRound + 1 is next); after its last round the race is over and its
+        /// result comes (SeasonSeries.PennantResult).</summary>
+        static void Schedule(Account a)
+        {
+            ModeProgress p = a.progress;
+            List<string[]> rows = ScheduleRows(p.seasonLevel);
+            int last = 0;
+            foreach (string[] row in rows)
+            {
+                int round = Tables.Int(row, 1);
+                last = Math.Max(last, round);
+                if (round != p.seasonRound + 1) continue;
+                if (Tables.Int(row, 5) > 0) p.seasonHRDerby = 1;
+                if (Tables.Int(row, 6) > 0) p.seasonAllStar = 1;
+            }
+            if (p.seasonSeriesType == 0 && last > 0 && p.seasonRound >= last) p.seasonSeriesType = 1; // SeasonSeries.PennantResult
+        }
+
+        /// <summary>The homerun derby that is due: the stand-in keeps no derby of its own under way, so it
+        /// answers that the derby is not started (1) and takes it as held: the client starts it with
+        /// its homerun leaders (R_SEASON_HRDERBY_START) or, with none, goes on without it.</summary>
+        static void OnHRDerbyInfo(ClientSession s, PacketRead r)
+        {
+            Account a = s.account;
+            if (!LoggedIn(s) || !a.seasonStarted || a.progress.seasonHRDerby == 0)
+            {
+                Fail(s, PROTOCOL_TYPE.A_SEASON_HRDERBY_INFO, 2);
+                return;
+            }
+            a.progress.seasonHRDerby = 0;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_HRDERBY_INFO);
+            w.Serialize((byte)1);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>The pennant race's result: the team's rank in the standings pays gold (more the
+        /// higher), the award players the client names are taken as they are; the stand-in holds no
+        /// post-season, so the season goes to its result (SeasonSeries.SeasonResult).</summary>
+        static void OnReward(ClientSession s, PacketRead r)
+        {
+            int n = r.ReadByte();
+            for (int i = 0; i < n; ++i) { r.ReadByte(); r.ReadByte(); r.ReadInt32(); r.ReadByte(); }
+            Account a = s.account;
+            if (!LoggedIn(s) || !a.seasonStarted || a.progress.seasonSeriesType != 1)
+            {
+                Fail(s, PROTOCOL_TYPE.A_SEASON_REWARD);
+                return;
+            }
+            List<int> teams = Teams();
+            int me = MyTeamID(a), rank = 1;
+            foreach (int t in teams) if (t != me && Standing(a, t)[0] > Standing(a, me)[0]) rank++;
+            int gold = (teams.Count - rank + 1) * 500 * a.progress.seasonLevel;
+            a.point += gold;
+            a.progress.seasonSeriesType = 7;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_REWARD);
+            w.Serialize((byte)0);
+            w.Serialize(a.progress.seasonSeriesType);
+            w.Serialize(0);    // season MVP
+            w.Serialize(rank); // season rank
+            w.Serialize(0);    // golden glove
+            w.Serialize(0);    // player record
+            w.Serialize((byte)1);
+            w.Serialize(ShopHandlers.ITEM_GOLD);
+            w.Serialize(gold);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>The all-star game is passed over (no all-star teams to play it with).</summary>
+        static void OnAllStarSkip(ClientSession s, PacketRead r)
+        {
+            if (!LoggedIn(s) || !s.account.seasonStarted) return;
+            s.account.progress.seasonAllStar = 0;
             s.Save();
         }
 

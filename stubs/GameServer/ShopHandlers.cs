@@ -14,6 +14,8 @@ namespace GameServer
         public const int ITEM_PLAYER_PACK = 3001;
         /// <summary>ItemTBL row of the player experience item (the player detail box's level up).</summary>
         public const int ITEM_EXP_BALL = 3101;
+        /// <summary>ItemTBL row of the season quick ticket (a quick, simulated season match).</summary>
+        public const int ITEM_QUICK_TICKET = 3201;
         /// <summary>Mail type of goods bought in the shop.</summary>
         public const int MAIL_SHOP = 1;
 
@@ -41,6 +43,7 @@ namespace GameServer
             new Goods { goodsID = 10004, category = GoodsCategory.Item, method = GoodsBuyMethod.Diamond, itemID = ITEM_GOLD, count = 10000, price = 10, order = 2 },
             new Goods { goodsID = 10005, category = GoodsCategory.Mileage, method = GoodsBuyMethod.Mileage, itemID = 0, count = 1, price = 300, order = 1 },
             new Goods { goodsID = 10007, category = GoodsCategory.Item, method = GoodsBuyMethod.Gold, itemID = ITEM_EXP_BALL, count = 10, price = 1000, order = 0 },
+            new Goods { goodsID = 10008, category = GoodsCategory.Item, method = GoodsBuyMethod.Gold, itemID = ITEM_QUICK_TICKET, count = 5, price = 1000, order = 3 },
             new Goods { goodsID = 10006, category = GoodsCategory.Charge, method = GoodsBuyMethod.Directly, itemID = ITEM_CASH, count = 100, price = 0, order = 1, chargeID = 1 },
         };
 

@@ -1,0 +1,167 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine.Internal;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The season (issue 12) past its first match: quick play with the quick tickets of the shop, the
+    /// result recorded by the server and shown in the standings, and the season going on over its
+    /// rounds to the homerun derby, the all-star game and the pennant race's result.
+    /// </summary>
+    public class SeasonTests
+    {
+        static SeasonManager Season => Singleton<SeasonManager>.Inst;
+
+        static GameServer.Account ServerAccount()
+        {
+            var server = (GameServer.Server)typeof(GameServer.ServerHost).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            return server.store.all.First(a => a.teamName == Lobby.TeamName);
+        }
+
+        static int Tickets => Singleton<ItemManager>.Inst.GetItemCountByEffCategory((int)ITEM_EFFECT_CATEGORY.QuickTicket);
+
+        /// <summary>Quick tickets as a person gets them: bought with gold on the shop's item tab, taken
+        /// from the mail they come in.</summary>
+        static void GetTickets(int count)
+        {
+            while (Tickets < count)
+            {
+                Lobby.Enter();
+                Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnShop));
+                Assert.True(Person.WaitFor(() => Person.Screen<ShopPopUpUI>() != null, 5), "no shop: " + Person.Shown());
+                Lobby.Settle();
+                Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_Toggle_3));
+                Lobby.Settle();
+                ElementShop row = Host.ActiveBehaviours().OfType<ElementShop>().FirstOrDefault(e => e.goodsData.itemUID == GameServer.ShopHandlers.ITEM_QUICK_TICKET);
+                Assert.True(row != null, "no quick tickets in the shop: " + Person.Shown());
+                Host.Post(() => row.OnClick_ShopElement());
+                Person.Wait(1);
+                Person.Tap<ShopProductUI>(nameof(ShopProductUI.OnClick_Buy));
+                Lobby.Settle();
+                Person.Tap<MainBottomUI>(nameof(MainBottomUI.OnLeftClick));
+                Person.Wait(1);
+                Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
+                FieldInfo mail = typeof(MailListItem).GetField("maildata", BindingFlags.NonPublic | BindingFlags.Instance);
+                MailListItem item = Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nItemUID == GameServer.ShopHandlers.ITEM_QUICK_TICKET);
+                Host.Post(() => item.OnReceive());
+                Lobby.Settle();
+                Lobby.Home();
+            }
+        }
+
+        /// <summary>From the lobby to the season main screen.</summary>
+        static void EnterSeason()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+            Person.Tap<GameModeItemUI>(nameof(GameModeItemUI.OnSeason));
+            Assert.True(Person.WaitFor(() => Person.Scene == "SeasonScene", 10), "no season: " + Person.Shown());
+            Lobby.Settle();
+        }
+
+        /// <summary>A new season of level 1: one left by another job is given up first (its exit box).</summary>
+        static void EnterNewSeason()
+        {
+            EnterSeason();
+            if (Person.Screen<SeasonMainInfoUI>() != null)
+            {
+                Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnSeasonInit));
+                Person.Wait(1);
+                Person.Tap<SeasonInitUI>(nameof(SeasonInitUI.OnOk));
+                Person.Wait(1);
+                Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+                Assert.True(Person.WaitFor(() => Person.Scene == "MainMenuScene", 10), "season not left: " + Person.Shown());
+                EnterSeason();
+            }
+            Assert.NotNull(Person.Screen<SeasonCreateSceneUI>());
+            Person.Tap<SeasonCreateSceneUI>(nameof(SeasonCreateSceneUI.OnSelectLevel), 1, 0);
+            Person.Tap<SeasonCreateSceneUI>(nameof(SeasonCreateSceneUI.OnCreate));
+            Person.Wait(1);
+            Person.Tap<SeasonCreateConfirmBoxUI>(nameof(SeasonCreateConfirmBoxUI.OnClick1stBtn));
+            Lobby.Settle();
+            Assert.True(Person.Screen<SeasonMainInfoUI>() != null && ServerAccount().progress.seasonRound == 0, "no new season: round " + Season.roundNumber + " " + Season.seriesType + " " + Person.Shown());
+        }
+
+        /// <summary>The round's match played quick with one ticket, to its result screen; then home.</summary>
+        static void QuickPlay()
+        {
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+            Person.Wait(1);
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickTeamAutoQuickTab));
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
+            Assert.True(Person.WaitFor(() => Person.Screen<SeasonMatchResultSceneUI>() != null, 60), "no result: " + Person.Shown());
+            Lobby.Enter();
+        }
+
+        static Season.TeamRankInfo Rank(int teamID) => Season.teamMgr.FindTeam(teamID).rankInfo;
+
+        /// <summary>Job: a quick ticket from the shop plays the season's first match at once
+        /// (simulated); the server records its result and the standings the season screen shows
+        /// hold it for every team of the round.</summary>
+        [Fact]
+        public void QuickPlayedMatchIsRecordedAndTheStandingsShowIt()
+        {
+            GetTickets(1);
+            EnterNewSeason();
+            int tickets = Tickets, me = Season.userTeamID;
+            Assert.Equal(0, Rank(me).gameCount);
+            QuickPlay();
+            Assert.Equal(tickets - 1, Tickets);
+
+            GameServer.ModeProgress p = ServerAccount().progress;
+            Assert.Equal(1, p.seasonRound);
+            Assert.Equal(2, ServerAccount().seasonGames.Count(g => g[0] == 1));
+            EnterSeason();
+            Assert.Equal(2, Season.roundNumber); // the second round is up
+            Assert.Equal(new[] { p.seasonWin, p.seasonLose, p.seasonDraw }, new[] { Rank(me).winCount, Rank(me).loseCount, Rank(me).drawCount }.Select(x => (byte)x));
+            foreach (Season.Team team in Season.teamMgr.teams) Assert.Equal(1, team.rankInfo.gameCount);
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnSeasonProgressInfo));
+            Lobby.Settle();
+            Assert.NotNull(Person.Screen<SeasonProgressBoxUI>());
+            Lobby.Enter();
+        }
+
+        /// <summary>Job: the season goes on over its rounds (quick play) to the homerun derby (before
+        /// the schedule's round 3), the all-star game (before round 4) and, after its last round, the
+        /// pennant race's result and reward that end it.</summary>
+        [Fact]
+        public void SeasonGoesOnToItsDerbyAllStarGameAndResult()
+        {
+            GetTickets(6);
+            EnterNewSeason();
+            bool derby = false, allStar = false;
+            for (int i = 0; i < 12 && Season.seriesType == SeasonSeries.PennantRace; i++)
+            {
+                if (Season.isPlayHRDerby)
+                {
+                    Assert.Equal(3, Season.roundNumber);
+                    derby = true;
+                    Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+                    Lobby.Settle();
+                    Assert.Equal(0, ServerAccount().progress.seasonHRDerby);
+                    Lobby.Enter();
+                }
+                else if (Season.isPlayAllStar)
+                {
+                    Assert.Equal(4, Season.roundNumber);
+                    allStar = true;
+                    Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+                    Lobby.Settle();
+                    Assert.Equal(0, ServerAccount().progress.seasonAllStar);
+                    Lobby.Enter();
+                }
+                else QuickPlay();
+                EnterSeason();
+            }
+            Assert.True(derby && allStar, "derby " + derby + ", all-star " + allStar);
+            Assert.Equal(SeasonSeries.PennantResult, Season.seriesType);
+            long gold = ServerAccount().point;
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+            Lobby.Settle();
+            Assert.True(ServerAccount().point > gold && Season.rewardInfo.providedRewardInfo.rewardItems.Count > 0, "no reward: " + Person.Shown());
+            Assert.True(Person.WaitFor(() => !ServerAccount().seasonStarted, 10), "the season did not end: " + Person.Shown());
+            Lobby.Enter();
+        }
+    }
+}
