@@ -127,5 +127,36 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Screen<MessageLogoBoxUI>() != null, 2), "no confirmation box");
             Person.Tap<MessageLogoBoxUI>(nameof(MessageLogoBoxUI.OnOk));
         }
+
+        /// <summary>From the lobby to the season main screen.</summary>
+        public static void EnterSeason()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+            Person.Tap<GameModeItemUI>(nameof(GameModeItemUI.OnSeason));
+            Assert.True(Person.WaitFor(() => Person.Scene == "SeasonScene", 10), "no season: " + Person.Shown());
+            Lobby.Settle();
+        }
+
+        /// <summary>A new season of level 1: one left by another job is given up first (its exit box).</summary>
+        public static void NewSeason()
+        {
+            EnterSeason();
+            if (Person.Screen<SeasonMainInfoUI>() != null)
+            {
+                Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnSeasonInit));
+                Person.Wait(1);
+                Person.Tap<SeasonInitUI>(nameof(SeasonInitUI.OnOk));
+                Person.Wait(1);
+                Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+                Assert.True(Person.WaitFor(() => Person.Scene == "MainMenuScene", 10), "season not left: " + Person.Shown());
+                EnterSeason();
+            }
+            Assert.NotNull(Person.Screen<SeasonCreateSceneUI>());
+            Person.Tap<SeasonCreateSceneUI>(nameof(SeasonCreateSceneUI.OnSelectLevel), 1, 0);
+            Person.Tap<SeasonCreateSceneUI>(nameof(SeasonCreateSceneUI.OnCreate));
+            Person.Wait(1);
+            Person.Tap<SeasonCreateConfirmBoxUI>(nameof(SeasonCreateConfirmBoxUI.OnClick1stBtn));
+            Lobby.Settle();
+        }
     }
 }

@@ -21,18 +21,7 @@ public class MatchTests
 	[Fact]
 	public void SeasonAutoPlayMatchRunsToTheResultScreen()
 	{
-		Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
-		Person.Tap<GameModeItemUI>(nameof(GameModeItemUI.OnSeason));
-		Assert.True(Person.WaitFor(() => Person.Scene == "SeasonScene", 10), "no season: " + Person.Shown());
-		Person.Wait(3);
-		if (Person.Screen<SeasonCreateSceneUI>() != null)
-		{
-			Person.Tap<SeasonCreateSceneUI>(nameof(SeasonCreateSceneUI.OnSelectLevel), 1, 0);
-			Person.Tap<SeasonCreateSceneUI>(nameof(SeasonCreateSceneUI.OnCreate));
-			Person.Wait(2);
-			Person.Tap<SeasonCreateConfirmBoxUI>(nameof(SeasonCreateConfirmBoxUI.OnClick1stBtn));
-			Person.Wait(3);
-		}
+		Lobby.NewSeason();
 		Person.Tap<SeasonMainSceneUI>(nameof(SeasonMainSceneUI.OnMatchStart));
 		Person.Wait(1);
 		Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickAutoSimulTab));

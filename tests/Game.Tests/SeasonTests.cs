@@ -51,35 +51,10 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>From the lobby to the season main screen.</summary>
-        static void EnterSeason()
-        {
-            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
-            Person.Tap<GameModeItemUI>(nameof(GameModeItemUI.OnSeason));
-            Assert.True(Person.WaitFor(() => Person.Scene == "SeasonScene", 10), "no season: " + Person.Shown());
-            Lobby.Settle();
-        }
-
-        /// <summary>A new season of level 1: one left by another job is given up first (its exit box).</summary>
+        /// <summary>A new season of level 1 (Lobby.NewSeason), as the server has it.</summary>
         static void EnterNewSeason()
         {
-            EnterSeason();
-            if (Person.Screen<SeasonMainInfoUI>() != null)
-            {
-                Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnSeasonInit));
-                Person.Wait(1);
-                Person.Tap<SeasonInitUI>(nameof(SeasonInitUI.OnOk));
-                Person.Wait(1);
-                Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
-                Assert.True(Person.WaitFor(() => Person.Scene == "MainMenuScene", 10), "season not left: " + Person.Shown());
-                EnterSeason();
-            }
-            Assert.NotNull(Person.Screen<SeasonCreateSceneUI>());
-            Person.Tap<SeasonCreateSceneUI>(nameof(SeasonCreateSceneUI.OnSelectLevel), 1, 0);
-            Person.Tap<SeasonCreateSceneUI>(nameof(SeasonCreateSceneUI.OnCreate));
-            Person.Wait(1);
-            Person.Tap<SeasonCreateConfirmBoxUI>(nameof(SeasonCreateConfirmBoxUI.OnClick1stBtn));
-            Lobby.Settle();
+            Lobby.NewSeason();
             Assert.True(Person.Screen<SeasonMainInfoUI>() != null && ServerAccount().progress.seasonRound == 0, "no new season: round " + Season.roundNumber + " " + Season.seriesType + " " + Person.Shown());
         }
 
@@ -112,7 +87,7 @@ namespace Game.Tests
             GameServer.ModeProgress p = ServerAccount().progress;
             Assert.Equal(1, p.seasonRound);
             Assert.Equal(2, ServerAccount().seasonGames.Count(g => g[0] == 1));
-            EnterSeason();
+            Lobby.EnterSeason();
             Assert.Equal(2, Season.roundNumber); // the second round is up
             Assert.Equal(new[] { p.seasonWin, p.seasonLose, p.seasonDraw }, new[] { Rank(me).winCount, Rank(me).loseCount, Rank(me).drawCount }.Select(x => (byte)x));
             foreach (Season.Team team in Season.teamMgr.teams) Assert.Equal(1, team.rankInfo.gameCount);
@@ -152,7 +127,7 @@ namespace Game.Tests
                     Lobby.Enter();
                 }
                 else QuickPlay();
-                EnterSeason();
+                Lobby.EnterSeason();
             }
             Assert.True(derby && allStar, "derby " + derby + ", all-star " + allStar);
             Assert.Equal(SeasonSeries.PennantResult, Season.seriesType);
