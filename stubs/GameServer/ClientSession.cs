@@ -10,6 +10,7 @@ namespace GameServer
         public Account account;
         readonly NetSession net;
         public bool connected { get { return net.connected; } }
+        public int ticket { get { return net.ticket; } }
 
         public ClientSession(Server server, NetSession net)
         {

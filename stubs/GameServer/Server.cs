@@ -56,6 +56,7 @@ namespace GameServer
             InfoHandlers.Register(this);
             TurnVersusHandlers.Register(this);
             DeckHandlers.Register(this);
+            ExerciseHandlers.Register(this);
         }
 
         public void On(PROTOCOL_TYPE request, Handler handler)
@@ -73,6 +74,15 @@ namespace GameServer
         public void On(PROTOCOL_TYPE_AX request, Handler handler)
         {
             handlers[(ushort)request] = handler;
+        }
+
+        /// <summary>The game server connection of a team on line, or null: the one its login ticket
+        /// resumed, else its first (the login's; its club and match connections come later).</summary>
+        public ClientSession GameSession(int userKey)
+        {
+            List<ClientSession> on;
+            lock (sessions) on = sessions.FindAll(cs => cs.connected && cs.account != null && cs.account.userKey == userKey);
+            return on.Find(cs => cs.ticket == cs.account.ticket) ?? (on.Count > 0 ? on[0] : null);
         }
 
         /// <summary>Listens on 127.0.0.1 and accepts on a background thread; returns once listening.</summary>
