@@ -50,6 +50,7 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 	{
 		base.Init();
 		if (ui_Joystick != null) ui_Joystick.Init();
+		if (ui_ButtonPitch != null) ui_ButtonPitch.onRelease = OnReleasePitching;
 	}
 
 	public void SetCatcherLead(bool value) { isCatcherLead = value; }
@@ -91,7 +92,7 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 
 	public virtual void OnEnter(StateType type)
 	{
-		bool pitching = type == StateType.PitchAndSteal;
+		bool pitching = type == StateType.PitchAndSteal && gameMgr != null && gameMgr.defenseTeam != null && gameMgr.defenseTeam.isControl;
 		if (pitching) { pitchGaugeUI.value = 0f; aim = Match.Utility.strikeZoneCenter; }
 		if (button_Pitch != null) button_Pitch.SetActive(pitching);
 	}

@@ -28,8 +28,8 @@ namespace Match
 				case PlayModuleType.Single:			return new SinglePlayModule();
 				case PlayModuleType.SingleAI:		return new SingleAIPlayModule();
 				case PlayModuleType.SingleView:		return new SingleViewPlayModule();
-				case PlayModuleType.Network:
-				case PlayModuleType.TurnVersus:		return new NetPlayModule();
+				case PlayModuleType.Network:		return new NetPlayModule();
+				case PlayModuleType.TurnVersus:		return new TurnVersusPlayModule();
 				case PlayModuleType.NetworkAI:
 				case PlayModuleType.NetworkView:
 				case PlayModuleType.WatchAction:	return new NetViewPlayModule();
@@ -89,7 +89,7 @@ namespace Match
 			switch (type)
 			{
 				case PlayModuleType.Network: case PlayModuleType.NetworkAI: case PlayModuleType.NetworkView:
-				case PlayModuleType.TurnVersus: case PlayModuleType.WatchAction: case PlayModuleType.WatchSimul:
+				case PlayModuleType.WatchAction: case PlayModuleType.WatchSimul:
 					return true;
 			}
 			return false;

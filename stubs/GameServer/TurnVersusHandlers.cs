@@ -1,7 +1,8 @@
 // Stand-in for the game server: turn versus. A match pairs the team (away, batting first) with
-// another account's team (or, alone on the server, the default lineup of another table team); the
-// client plays each half inning and reports its runs (N_TURNVERSUS_MATCH_TURN_END); the end of the
-// game records the result.
+// another account's team (or, alone on the server, the default lineup of another table team); a
+// turn is an inning played on the client against the rival's AI: each play reports the runs of the
+// half inning so far (N_TURNVERSUS_MATCH_TURN_END), each half's end moves the match on
+// (R_TURNVERSUS_MATCH_INNING_END), and the end of the game records the result.
 using System;
 using System.Collections.Generic;
 using Net;
@@ -135,8 +136,8 @@ namespace GameServer
                 s.Save();
             }
             TurnMatch m = a.turnMatch;
+            if (m.halfScores.Count > Half(m)) m.halfScores.RemoveRange(Half(m), m.halfScores.Count - Half(m)); // a half left unfinished is played again
             Account o = Opponent(s, m.opponentKey);
-            int[] runs = Runs(m);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TURNVERSUS_MATCH_PLAY);
             w.Serialize((byte)0);
             w.Serialize((byte)(resume ? 0 : 1)); // 0: the match goes on
@@ -228,19 +229,22 @@ namespace GameServer
             return runs;
         }
 
-        /// <summary>A half inning played: its runs go to the side batting, the match moves on.</summary>
+        /// <summary>The half inning in play: its index in halfScores (top of the first is 0).</summary>
+        static int Half(TurnMatch m) { return (m.inning - 1) * 2 + m.inningType; }
+
+        /// <summary>A play of the half inning in play ended: its runs so far are kept.</summary>
         static void OnTurnEnd(ClientSession s, PacketRead r)
         {
             int score = r.ReadUInt16();
             TurnMatch m = LoggedIn(s) ? s.account.turnMatch : null;
             if (m == null) return;
-            m.halfScores.Add(score);
-            if (m.inningType == 0) m.inningType = 1;
-            else { m.inningType = 0; m.inning++; }
+            while (m.halfScores.Count <= Half(m)) m.halfScores.Add(0);
+            m.halfScores[Half(m)] = score;
             s.Save();
         }
 
-        /// <summary>At the game's end the result is recorded and active points paid.</summary>
+        /// <summary>A half inning is over: the match moves to the next one; at the game's end
+        /// (the client's flag, or the last inning played) the result is recorded and active points paid.</summary>
         static void OnInningEnd(ClientSession s, PacketRead r)
         {
             r.ReadUInt32(); // game no
@@ -255,6 +259,9 @@ namespace GameServer
                 Fail(s, PROTOCOL_TYPE.A_TURNVERSUS_MATCH_INNING_END);
                 return;
             }
+            while (m.halfScores.Count <= Half(m)) m.halfScores.Add(0);
+            if (m.inningType == 0) m.inningType = 1;
+            else { m.inningType = 0; m.inning++; }
             int[] runs = Runs(m);
             end = end || m.inning > INNINGS;
             int active = 0;
