@@ -106,7 +106,7 @@ namespace Game.Tests
             Assert.True(Singleton<HallofFameManager>.Inst.Weekly > 0, "no week from the server");
             Person.Tap<HallofFameUI>(nameof(HallofFameUI.OnClickTotalRank));
             Lobby.Settle();
-            Assert.Contains("label_RankCount: 1", Labels<HallofFameUI>());
+            Assert.Matches(@"label_RankCount: [1-9]", Labels<HallofFameUI>());   // the team, and any other the server knows by then
             Lobby.Home();
         }
 
