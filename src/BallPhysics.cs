@@ -4,7 +4,7 @@ using UnityEngine;
 /// The flight of the ball in play (on the ball prefab): AddForce predicts the whole path as
 /// bounce segments (BallBounceItem); while it flies, Update advances the live time and reports
 /// the moments the game judges on (fly judge timing at the top of the flight, first impact,
-/// end of the path) through the report function.
+/// end of the path, and the dead ball when it left the field) through the report function.
 /// </summary>
 public class BallPhysics : MonoBehaviour
 {
@@ -228,6 +228,9 @@ public class BallPhysics : MonoBehaviour
 			reportedEnd = true;
 			active = false;
 			if (report != null) report(ObjectReportType.BallEnd);
+			// a ball that left the field (over the fence, or out after a fair bounce) is dead
+			int index;
+			if (report != null && (IsOverFence(out index) || IsOutSideFenceAfterFair(out index))) report(ObjectReportType.BallDead);
 		}
 	}
 }

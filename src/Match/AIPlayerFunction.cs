@@ -42,11 +42,17 @@ namespace Match
 			else if (roll < 0.45f + 0.25f * quality) gameInfo.pitchRelease = PitchRelease.Power;
 			else gameInfo.pitchRelease = PitchRelease.Normal;
 			gameInfo.releaseRate = Mathf.Clamp01(quality * (gameInfo.pitchRelease == PitchRelease.Best ? 1f : gameInfo.pitchRelease == PitchRelease.Power ? 0.8f : gameInfo.pitchRelease == PitchRelease.Normal ? 0.6f : 0.2f));
+			// Flight time of the pitch over the throw distance (s) from its speed status (115..160
+			// km/h, a little more on a good release), and how much it breaks from its movement.
+			PlayerPitchStat pitch = pitcher.playerStatus.GetPitch(gameInfo.pitchID);
+			float kmh = Mathf.Lerp(115f, 160f, pitch != null ? Mathf.Clamp01(pitch.speed / 100f) : 0.5f)
+						* (gameInfo.pitchRelease == PitchRelease.Best ? 1.03f : gameInfo.pitchRelease == PitchRelease.Power ? 1.02f : gameInfo.pitchRelease == PitchRelease.Fail ? 0.95f : 1f);
+			gameInfo.ballSpeed = GameConfigTBL.GetData(GameConfigType.ThrowDistance) * 3.6f / kmh;
+			gameInfo.ballMovement = Mathf.Clamp01((pitch != null ? pitch.move / 100f : 0.5f) * (gameInfo.pitchRelease == PitchRelease.Fail ? 0.5f : 1f));
 			if (isAI)
 			{
 				// The pitch misses the spot by the pitch's control: twice as far on a failed
 				// release, half as far on the best one.
-				PlayerPitchStat pitch = pitcher.playerStatus.GetPitch(gameInfo.pitchID);
 				float control = pitch != null ? Mathf.Clamp01(pitch.control / 100f) : 0.5f;
 				float miss = Mathf.Lerp(0.3f, 0.05f, control) * (gameInfo.pitchRelease == PitchRelease.Fail ? 2f : gameInfo.pitchRelease == PitchRelease.Best ? 0.5f : 1f);
 				gameInfo.pitchPos += Random.insideUnitCircle * miss;
@@ -66,11 +72,17 @@ namespace Match
 		#endregion
 
 		#region batting
-		/// <summary>Timing error of the AI swing: a good release is harder to time.</summary>
+		/// <summary>
+		/// Where the AI means to meet the ball: its distance from the point 1 m short of the throw
+		/// distance (as the swing check measures it), around the middle of the batting zone
+		/// (StrikeZoneBeginPerone..EndPerone); a good release is harder to time, and an error past
+		/// the zone's ends is a miss.
+		/// </summary>
 		public float CalcAIHitTimming(PitchRelease release)
 		{
-			float spread = release == PitchRelease.Best ? 0.08f : release == PitchRelease.Power ? 0.06f : release == PitchRelease.Fail ? 0.02f : 0.04f;
-			return Random.Range(-spread, spread);
+			float spread = release == PitchRelease.Best ? 0.75f : release == PitchRelease.Power ? 0.65f : release == PitchRelease.Fail ? 0.4f : 0.55f;
+			float begin = GameConfigTBL.GetData(GameConfigType.StrikeZoneBeginPerone), end = GameConfigTBL.GetData(GameConfigType.StrikeZoneEndPerone);
+			return Mathf.LerpUnclamped(begin, end, 0.5f + Random.Range(-spread, spread));
 		}
 
 		/// <summary>

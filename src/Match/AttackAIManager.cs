@@ -232,7 +232,8 @@ namespace Match
 				bool forced = true;
 				for (int b = 1; b < r.safeBase; ++b) if (GetOnBaseRunner(b) == E_PLAYER_POSITION.ePP_NONE) forced = false;
 				r.isForce = forced;
-				if (forced || bRun) r.RunTo(r.safeBase + 1);
+				// on a fly that will be caught everyone holds (a forced runner would be doubled off)
+				if (bRun) r.RunTo(r.safeBase + 1);
 			}
 		}
 
@@ -276,6 +277,12 @@ namespace Match
 			foreach (E_PLAYER_POSITION key in new List<E_PLAYER_POSITION>(runners.Keys)) runEffect[key] = active;
 		}
 
+		/// <summary>One frame: the runners move on (and reach their bases) with the clock.</summary>
+		public void Update()
+		{
+			foreach (PlayerAIAttack r in All()) { }
+		}
+
 		/// <summary>Everyone still running stops where he is headed.</summary>
 		public void RunEnd()
 		{
@@ -283,9 +290,38 @@ namespace Match
 				if (!r.isOut && r.GetActionStatus() == AttackStatus.run) r.ReachBase();
 		}
 
+		/// <summary>
+		/// The play is over: each runner left safe on a base takes that base's runner role (in
+		/// the player manager too) with a fresh run from it; those out or scored leave the bases.
+		/// The batter stays batter while he has not reached a base.
+		/// </summary>
 		public void TurnEnd()
 		{
 			RunEnd();
+			PlayerManager pm = Instance.gameMgr != null ? Instance.gameMgr.playerMgr : null;
+			var stay = new List<PlayerAIAttack>();
+			foreach (KeyValuePair<E_PLAYER_POSITION, PlayerAIAttack> kv in runners)
+			{
+				PlayerAIAttack r = kv.Value;
+				bool onBase = !r.isOut && r.safeBase >= 1 && r.safeBase <= 3;
+				if (onBase) stay.Add(r);
+				if (kv.Key == E_PLAYER_POSITION.ePP_BATTER && r.safeBase == 0) continue;
+				if (pm != null) pm.RegistPlayer(false, kv.Key);
+			}
+			PlayerAIAttack batter;
+			runners.TryGetValue(E_PLAYER_POSITION.ePP_BATTER, out batter);
+			runners.Clear();
+			if (batter != null && !batter.isOut && batter.safeBase == 0) runners[E_PLAYER_POSITION.ePP_BATTER] = batter;
+			foreach (PlayerAIAttack r in stay)
+			{
+				Player p = r.m_Player;
+				E_PLAYER_POSITION role = E_PLAYER_POSITION.ePP_RUNNER_1B + (r.safeBase - 1);
+				p.playerRole = role;
+				p.runState = E_RUN_STATE.OnBase1B + (r.safeBase - 1);
+				if (p.playerObject != null) p.playerObject.name = role.ToString();
+				if (pm != null) pm.RegistPlayer(true, role, p);
+				runners[role] = new PlayerAIAttack(p, r.safeBase);
+			}
 		}
 
 		public void Reset(bool bAll)

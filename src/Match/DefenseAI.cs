@@ -47,6 +47,8 @@ namespace Match
 			ReachTime = 0f;
 			catchTime = 0f;
 			currentTurnErrorCount = 0;
+			// back to his spot on the field
+			if (m_Player != null) m_Player.SetPosition(Utility.GetDefaultPosition(position, false));
 		}
 
 		public void AddCurrentTurnErrorCount() { ++currentTurnErrorCount; }
@@ -98,5 +100,13 @@ namespace Match
 		}
 
 		public void SetBase(DEFENSE_ACTION_BASE b) { ActionBase = b; }
+
+		/// <summary>One frame of his run toward the target at his top speed (he stops there).</summary>
+		public void MoveStep(float deltaTime, float playTime)
+		{
+			if (CurAction == DEFENSE_ACTION.eDR_NONE || m_Player == null || m_Player.playerObject == null) return;
+			Vector3 from = m_Player.GetFootStepPos_YZero(), to = new Vector3(targetPosition.x, 0f, targetPosition.z);
+			m_Player.SetPosition(Vector3.MoveTowards(from, to, topSpeed * deltaTime));
+		}
 	}
 }

@@ -55,6 +55,9 @@ namespace Match
 		{
 			Play = false;
 			CurTime = 0;
+			phase = PlayPhase.None;
+			holder = null;
+			throwRunner = null;
 			CatchType = BALL_CATCH_TYPE.None;
 			HitBallCatchType = HITBALL_CATCH_TYPE.None;
 			CatchPlayerPosition = E_PLAYER_POSITION.ePP_NONE;
@@ -96,12 +99,150 @@ namespace Match
 
 		public void SetPlay(bool play) { Play = play; }
 
+		/// <summary>
+		/// Each frame of the play: the fielders run to their targets at their speed, the runners
+		/// move on; when the chosen fielder gets the batted ball it is a catch (fly) or a fielded
+		/// ball, then the throws beat the runners to the base or not (the judge calls it).
+		/// </summary>
 		public void Update()
 		{
+			if (gameMgr != null && gameMgr.playerMgr != null) gameMgr.playerMgr.runnerMgr.Update();
 			if (!Play) return;
 			CurTime += Mathf.RoundToInt(Time.deltaTime * 1000f);
-			if (!BallCatchDone && CatchPlayerPosition != E_PLAYER_POSITION.ePP_NONE && CurTime / 1000f >= CatchTargetTime)
-				BallCatchDone = true;
+			float t = CurTime / 1000f;
+			foreach (DefenseAI d in defenders.Values) d.MoveStep(Time.deltaTime, t);
+			GameInfo info = gameMgr != null ? gameMgr.gameInfo : null;
+			bool live = info != null && (CatchType == BALL_CATCH_TYPE.Hitball || CatchType == BALL_CATCH_TYPE.Throwball) && phase != PlayPhase.None && !info.isFoul
+						&& info.hitResult != HitResult.Homerun && info.hitResult != HitResult.GroundDouble && info.outCount < 3;
+			if (!live)
+			{
+				if (!BallCatchDone && CatchPlayerPosition != E_PLAYER_POSITION.ePP_NONE && t >= CatchTargetTime)
+					BallCatchDone = true;
+				if (info != null && info.outCount >= 3) ThrowTargetPlayer = E_PLAYER_POSITION.ePP_NONE;
+				return;
+			}
+			if (phase == PlayPhase.Fielding && t >= CatchTargetTime) OnFielded(t);
+			else if (phase == PlayPhase.Throwing && t >= throwArrive) OnThrowArrive(t);
+		}
+
+		enum PlayPhase { None, Fielding, Throwing, Done }
+		PlayPhase phase;
+		DefenseAI holder;
+		PlayerAIAttack throwRunner;
+		int throwBase, throwCount;
+		float throwArrive;
+
+		AttackAIManager runnerMgr { get { return gameMgr.playerMgr.runnerMgr; } }
+
+		static float Stat(DefenseAI d, PlayerStatusType type, float otherwise)
+		{
+			float v = d.m_Player != null && d.m_Player.playerStatus != null ? d.m_Player.playerStatus.GetStatus(type) : 0f;
+			return v > 0f ? v : otherwise;
+		}
+
+		/// <summary>Release plus flight of his throw from where he stands to the base (m/s from D_ThrowPower).</summary>
+		float ThrowTime(DefenseAI from, int baseNo)
+		{
+			float dist = Vector3.Distance(from.m_Player.GetFootStepPos_YZero(), Utility.GetBasePos(baseNo));
+			if (from == CoverOf(baseNo, from)) return from.Calc_ReachTime_WithAccelerate(dist, -1, -1);
+			return 0.3f + dist / Stat(from, PlayerStatusType.D_ThrowPower, 30f);
+		}
+
+		/// <summary>Who takes the throw at the base: 1B, 2B (SS when the 2B has the ball), 3B, the catcher at home.</summary>
+		DefenseAI CoverOf(int baseNo, DefenseAI thrower)
+		{
+			E_PLAYER_POSITION pos = baseNo == 1 ? E_PLAYER_POSITION.ePP_1B : baseNo == 2 ? E_PLAYER_POSITION.ePP_2B
+								: baseNo == 3 ? E_PLAYER_POSITION.ePP_3B : E_PLAYER_POSITION.ePP_C;
+			if (baseNo == 2 && thrower != null && thrower.position == E_PLAYER_POSITION.ePP_2B) pos = E_PLAYER_POSITION.ePP_SS;
+			if (baseNo == 1 && thrower != null && thrower.position == E_PLAYER_POSITION.ePP_1B && thrower.m_Player != null
+				&& Vector3.Distance(thrower.m_Player.GetFootStepPos_YZero(), Utility.GetBasePos(1)) > 8f) pos = E_PLAYER_POSITION.ePP_P;
+			return GetDefensePlayer(pos);
+		}
+
+		/// <summary>The fielder has the ball: a catch before the bounce puts the batter out; else runners take what the ball allows and he throws.</summary>
+		void OnFielded(float t)
+		{
+			holder = GetDefensePlayer(CatchPlayerPosition);
+			if (holder == null) { phase = PlayPhase.Done; BallCatchDone = true; return; }
+			if (FumblePlayer == holder.position)
+			{
+				// misplayed: the ball gets away from him, a second to pick it up, no catch
+				FumblePlayer = E_PLAYER_POSITION.ePP_NONE;
+				HitBallCatchType = HITBALL_CATCH_TYPE.Ground;
+				CatchTargetTime = t + 1f;
+				return;
+			}
+			holder.m_Player.SetPosition(new Vector3(BallCatchTargetPosition.x, 0f, BallCatchTargetPosition.z));
+			BallCatchDone = true;
+			GameInfo info = gameMgr.gameInfo;
+			if (HitBallCatchType == HITBALL_CATCH_TYPE.Fly)
+			{
+				info.hitResult = HitResult.FlyOut;
+				gameMgr.OnJudgeReport(AI_REPORT.eAR_FLY_CATCH, holder.m_Player, holder);
+				if (info.outCount >= 3) { phase = PlayPhase.Done; return; }
+				// a runner on third tags up on a fly to the outfield
+				PlayerAIAttack third = runnerMgr.GetRunner(runnerMgr.GetOnBaseRunner(3));
+				if (third != null && !holder.IsInFielder && third.TimeToBase(4) + 0.5f < ThrowTime(holder, 4)) third.RunTo(4);
+			}
+			else
+			{
+				// runners on the move go on while the throw cannot beat them (the lead runner first)
+				for (int b = 3; b >= 0; --b)
+				{
+					PlayerAIAttack r = runnerMgr.GetRunnerByCurrentTargetBase(b + 1, false);
+					if (r == null || r.GetActionStatus() != AttackStatus.run || r.targetBase >= 4) continue;
+					int next = r.targetBase + 1;
+					if (runnerMgr.GetRunnerByCurrentTargetBase(next, false) != null) continue;
+					if (r.startBase == 0 && next > 3) continue;
+					if (r.TimeToBase(next) + 0.6f < ThrowTime(holder, next)) r.RunTo(next);
+				}
+			}
+			throwCount = 0;
+			PlanThrow(t);
+		}
+
+		/// <summary>Throws to the base where the ball beats the running runner by the most; none if no one can be beaten.</summary>
+		void PlanThrow(float t)
+		{
+			throwRunner = null;
+			float best = 0f;
+			for (int b = 1; b <= 4; ++b)
+			{
+				PlayerAIAttack r = runnerMgr.GetRunnerByCurrentTargetBase(b, false);
+				if (r == null || r.GetActionStatus() != AttackStatus.run) continue;
+				DefenseAI cover = CoverOf(b, holder);
+				if (cover == null) continue;
+				float margin = r.TimeToBase(b) - ThrowTime(holder, b);
+				if (margin > best) { best = margin; throwRunner = r; throwBase = b; }
+			}
+			if (throwRunner == null || throwCount >= 2)
+			{
+				phase = PlayPhase.Done;
+				ThrowTargetPlayer = E_PLAYER_POSITION.ePP_NONE;
+				return;
+			}
+			DefenseAI to = CoverOf(throwBase, holder);
+			DEFENSE_ACTION_BASE actionBase = throwBase == 4 ? DEFENSE_ACTION_BASE.BaseH : (DEFENSE_ACTION_BASE)throwBase;
+			throwArrive = t + ThrowTime(holder, throwBase);
+			if (to != holder) Setup_Defender_Throw(holder.position, to.position, actionBase, Utility.GetBasePos(throwBase), t, throwArrive, 0f, 0f, MOVE_CATCH_TYPE.None, false, THROW_ERROR_TYPE.None);
+			else { to.SetBase(actionBase); to.SetAction(DEFENSE_ACTION.eDR_BASE_RUN_AND_STEP, Utility.GetBasePos(throwBase), throwArrive, DEFENSE_ACTION.eDR_NONE); ThrowTargetPlayer = to.position; }
+			to.m_Player.SetPosition(Utility.GetBasePos(throwBase));
+			phase = PlayPhase.Throwing;
+			++throwCount;
+		}
+
+		/// <summary>The ball is at the base: out if the runner has not reached it, else safe; then maybe on to another base.</summary>
+		void OnThrowArrive(float t)
+		{
+			DefenseAI to = GetDefensePlayer(ThrowTargetPlayer);
+			ThrowTargetPlayer = E_PLAYER_POSITION.ePP_NONE;
+			if (to == null || throwRunner == null) { phase = PlayPhase.Done; return; }
+			throwRunner.Refresh();
+			if (!throwRunner.isOut)
+				gameMgr.OnJudgeReport(AI_REPORT.eAR_DEFENDER_BASE_TAG, throwRunner.m_Player, to);
+			holder = to;
+			if (gameMgr.gameInfo.outCount >= 3) { phase = PlayPhase.Done; return; }
+			PlanThrow(t);
 		}
 
 		static int FieldingStat(DefenseAI d)
@@ -120,39 +261,54 @@ namespace Match
 			Reset();
 			Play = true;
 			CatchType = BALL_CATCH_TYPE.Hitball;
+			phase = PlayPhase.Fielding;
 			BallPhysics physics = gameMgr.ballMgr.ballPhysics;
-			BallBounceItem first = physics.GetBallBounceItem(0);
-			Vector3 land = first.GetImpactPos();
-			float flight = first.GetEndTime();
+			float flight = physics.GetBallBounceItem(0).GetEndTime();
+			float end = physics.GetEndTime();
 			bool fly = physics.GetLHDegree() > 15f;
 
+			// from their spots (Reset), the fielder who first gets to the ball where it is
+			// low enough to take (in the air or on the ground) after his reaction goes for it
 			DefenseAI best = null;
 			float bestTime = float.MaxValue;
+			Vector3 land = physics.GetPosition(end);
 			foreach (DefenseAI d in defenders.Values)
 			{
 				if (bBuntDefense && !(d.position == E_PLAYER_POSITION.ePP_P || d.position == E_PLAYER_POSITION.ePP_C || d.position == E_PLAYER_POSITION.ePP_1B || d.position == E_PLAYER_POSITION.ePP_3B))
 					continue;
-				float t = d.Calc_ReachTime_WithAccelerate(Vector3.Distance(d.m_Player.GetFootStepPos_YZero(), new Vector3(land.x, 0f, land.z)), -1, -1);
-				if (t < bestTime) { bestTime = t; best = d; }
+				float reaction = Stat(d, d.IsInFielder ? PlayerStatusType.D_ReactionTime : PlayerStatusType.D_ReactionTimeOutField, 0.3f);
+				Vector3 from = d.m_Player.GetFootStepPos_YZero();
+				for (float t = 0.1f; t < bestTime; t += 0.05f)
+				{
+					bool last = t >= end;
+					Vector3 ball = physics.GetPosition(Mathf.Min(t, end));
+					if (ball.y > 2.5f && !last) continue;
+					if (last || reaction + d.Calc_ReachTime_WithAccelerate(Vector3.Distance(from, new Vector3(ball.x, 0f, ball.z)), -1, -1) <= t)
+					{
+						if (last) t = Mathf.Max(t, reaction + d.Calc_ReachTime_WithAccelerate(Vector3.Distance(from, new Vector3(ball.x, 0f, ball.z)), -1, -1));
+						if (t < bestTime) { bestTime = t; best = d; land = ball; }
+						break;
+					}
+				}
 			}
 			if (best == null) return;
 
 			CatchPlayerPosition = best.position;
 			BallCatchTargetPosition = land;
 			CatcherTarget_For_Camera = land;
-			bool inTime = bestTime <= flight;
-			if (fly && inTime)
+			CatchTargetTime = bestTime;
+			bool inAir = bestTime <= flight;
+			if (inAir)
 			{
 				HitBallCatchType = HITBALL_CATCH_TYPE.Fly;
-				CatchTargetTime = flight;
-				best.SetAction(DEFENSE_ACTION.eDR_CATCH_FLY_BALL, land, flight, DEFENSE_ACTION.eDR_THROW_BALL);
+				best.SetAction(DEFENSE_ACTION.eDR_CATCH_FLY_BALL, land, bestTime, DEFENSE_ACTION.eDR_THROW_BALL);
 			}
 			else
 			{
 				HitBallCatchType = fly ? HITBALL_CATCH_TYPE.Liner : HITBALL_CATCH_TYPE.Ground;
-				CatchTargetTime = Mathf.Max(bestTime, flight);
-				best.SetAction(fly ? DEFENSE_ACTION.eDR_CATCH_LINEDRIVE_GROUND_BALL : DEFENSE_ACTION.eDR_RUNNING_CATCH_GROUND_BALL, land, CatchTargetTime, DEFENSE_ACTION.eDR_THROW_BALL);
+				best.SetAction(fly ? DEFENSE_ACTION.eDR_CATCH_LINEDRIVE_GROUND_BALL : DEFENSE_ACTION.eDR_RUNNING_CATCH_GROUND_BALL, land, bestTime, DEFENSE_ACTION.eDR_THROW_BALL);
 			}
+			bool inTime = inAir;
 
 			// errors: a fielder misplays about 2% of his chances, less with a high defense status
 			float errorRate = Mathf.Lerp(0.04f, 0.005f, FieldingStat(best) / 100f);
@@ -259,10 +415,17 @@ namespace Match
 			if (isOut) BallCatchDone = true;
 		}
 
-		/// <summary>On a steal the middle infielder covers second, the third baseman third.</summary>
+		/// <summary>On a steal the catcher, ball in hand after the pitch, throws to the base of the runner he can beat (the cover takes it there).</summary>
 		public void OnSteal()
 		{
-			Excute_RunnerHold(DEFENSE_ACTION_BASE.Base2);
+			Reset();
+			Play = true;
+			CatchType = BALL_CATCH_TYPE.Throwball;
+			BallCatchDone = true;
+			holder = GetDefensePlayer(E_PLAYER_POSITION.ePP_C);
+			if (holder == null) return;
+			throwCount = 1;
+			PlanThrow(0f);
 		}
 
 		public void CreateErrorBall()

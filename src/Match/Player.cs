@@ -181,6 +181,7 @@ namespace Match
 		/// </summary>
 		public void Update()
 		{
+			UpdateBatterHit();
 			string flag = E_PARAMETER_DEFENDER.bPitcherThrow.ToString();
 			if (!parameter.GetParameterBOOL(flag)) { pitchMotionTime = -1f; return; }
 			if (pitchMotionTime < 0f) pitchMotionTime = 0f;
@@ -189,6 +190,24 @@ namespace Match
 			parameter.SetParameterBOOL(flag, false);
 			pitchMotionTime = -1f;
 			Instance.gameMgr.OnAnimatorEvent(AnimatorEventType.Throw, this);
+		}
+
+		float hitMotionTime = -1f;
+
+		/// <summary>
+		/// The batter's swing (or bunt) that meets the ball: at the contact frame of the hit motion
+		/// it raises the hit event (the ball leaves the bat), once, and the flag is taken back.
+		/// </summary>
+		void UpdateBatterHit()
+		{
+			string flag = E_PARAMETER_ATTACKER.bHit.ToString();
+			if (Instance.gameMgr == null || Instance.gameMgr.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_BATTER) != this || !parameter.GetParameterBOOL(flag)) { hitMotionTime = -1f; return; }
+			if (hitMotionTime < 0f) hitMotionTime = 0f;
+			hitMotionTime += Time.deltaTime;
+			if (hitMotionTime < Singleton<GameGlobal>.Inst.hitMotionTime) return;
+			parameter.SetParameterBOOL(flag, false);
+			hitMotionTime = -1f;
+			Instance.gameMgr.OnAnimatorEvent(AnimatorEventType.Hit, this);
 		}
 
 		public void SetActive(bool active)

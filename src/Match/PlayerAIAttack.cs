@@ -85,23 +85,39 @@ namespace Match
 			}
 		}
 
-		/// <summary>Sends him from his safe base toward base; not backward past his start.</summary>
+		/// <summary>Sends him from his safe base toward base (on from where he is when already running).</summary>
 		public void RunTo(int toBase)
 		{
 			if (isOut) return;
+			if (status != AttackStatus.run) runStart = Time.time;
 			targetBase = Mathf.Clamp(toBase, 0, 4);
 			status = AttackStatus.run;
 			isBaseReach = false;
-			runStart = Time.time;
 		}
 
-		/// <summary>Moves the run on with the clock: he reaches his target after TimeToTarget.</summary>
+		/// <summary>Moves the run on with the clock: he runs the base path at his speed and reaches his target after TimeToTarget.</summary>
 		public void Refresh()
 		{
 			if (status == AttackStatus.run && Time.time - runStart >= TimeToTarget())
 				ReachBase();
 			else if (status == AttackStatus.returnbase && Time.time - runStart >= 0.5f)
 				ReachBase();
+			if (status == AttackStatus.run && m_Player != null)
+			{
+				float run = (Time.time - runStart) * speed;
+				int leg = Mathf.Min(safeBase + (int)(run / Utility.baseDistance), Mathf.Max(safeBase, targetBase - 1));
+				Vector3 a = Utility.GetBasePos(leg), b = Utility.GetBasePos(leg + 1);
+				m_Player.SetPosition(Vector3.Lerp(a, b, Mathf.Clamp01((run - (leg - safeBase) * Utility.baseDistance) / Utility.baseDistance)));
+			}
+			else if (isBaseReach && m_Player != null && !isOut && safeBase >= 1 && safeBase <= 4)
+				m_Player.SetPosition(Utility.GetBasePos(safeBase));
+		}
+
+		/// <summary>Seconds from now until he reaches the base on his way (0 when he stands there).</summary>
+		public float TimeToBase(int b)
+		{
+			float along = status == AttackStatus.run ? (Time.time - runStart) * speed : 0f;
+			return Mathf.Max(0f, ((b - safeBase) * Utility.baseDistance - along) / speed);
 		}
 
 		/// <summary>He arrives at his target base.</summary>

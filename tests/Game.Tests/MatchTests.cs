@@ -15,12 +15,19 @@ public class MatchTests
 		return new Player(new PlayerBase(uid, data), false);
 	}
 
-	/// <summary>Job: a season match against the AI on auto play (SingleAI) runs from the first pitch
-	/// to the result screen; the home pitchers' records hold three outs for each inning the away side
-	/// batted, and the match goes back to the season.</summary>
-	[Fact]
-	public void SeasonAutoPlayMatchRunsToTheResultScreen()
+	/// <summary>What one played season match left: its game, the score and what was seen on the way.</summary>
+	private sealed class PlayedMatch
 	{
+		public GameManager game;
+		public GameScore score;
+		public int flyOuts, flyOutsNotOut, sideChanges, sideChangesWrong, runsSeen;
+	}
+	private static PlayedMatch played;
+
+	/// <summary>Plays the season's auto-play match once (from the lobby, as a person taps), watching each frame of it.</summary>
+	private static PlayedMatch PlaySeasonMatch()
+	{
+		if (played != null) return played;
 		Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
 		Person.Tap<GameModeItemUI>(nameof(GameModeItemUI.OnSeason));
 		Assert.True(Person.WaitFor(() => Person.Scene == "SeasonScene", 10), "no season: " + Person.Shown());
@@ -38,9 +45,47 @@ public class MatchTests
 		Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickAutoSimulTab));
 		Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
 		Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "no match: " + Person.Shown());
-		GameManager game = Instance.gameMgr;
+		var m = new PlayedMatch { game = Instance.gameMgr };
+		GameManager game = m.game;
 		Assert.True(Person.WaitFor(() => game.curModuleType == PlayModuleType.SingleAI, 10), "not auto play: " + game.curModuleType);
-		Assert.True(Person.WaitFor(() => game.GetGameState() == StateType.GameEnd, 1500), "no game end: " + game.GetGameState() + " " + Person.Shown());
+		StateType last = StateType.None;
+		Team sideOut = null;
+		bool ended = Person.WaitFor(() =>
+		{
+			StateType now = game.GetGameState();
+			if (now != last)
+			{
+				GameInfo g = game.gameInfo;
+				if (now == StateType.TurnEnd && g.hitResult == HitResult.FlyOut)
+				{
+					++m.flyOuts;
+					if (!game.attackTeam.curBatter.aiAttack.isOut) ++m.flyOutsNotOut;
+				}
+				if (now == StateType.Score) ++m.runsSeen;
+				if (now == StateType.ChangeInning) { sideOut = game.attackTeam; if (g.outCount != 3) ++m.sideChangesWrong; }
+				if (now == StateType.PitchAndSteal && sideOut != null)
+				{
+					++m.sideChanges;
+					if (game.attackTeam == sideOut) ++m.sideChangesWrong;
+					sideOut = null;
+				}
+				last = now;
+			}
+			return now == StateType.GameEnd;
+		}, 1500);
+		Assert.True(ended, "no game end: " + game.GetGameState() + " " + Person.Shown());
+		m.score = game.gameInfo.gameScore;
+		played = m;
+		return m;
+	}
+
+	/// <summary>Job: a season match against the AI on auto play (SingleAI) runs from the first pitch
+	/// to the result screen; the home pitchers' records hold three outs for each inning the away side
+	/// batted, and the match goes back to the season.</summary>
+	[Fact]
+	public void SeasonAutoPlayMatchRunsToTheResultScreen()
+	{
+		GameManager game = PlaySeasonMatch().game;
 		Assert.True(Person.WaitFor(() => Person.Screen<GameResultUI>() != null, 5), "no result: " + Person.Shown());
 
 		GameInfo info = game.gameInfo;
@@ -52,6 +97,75 @@ public class MatchTests
 		Assert.True(Person.WaitFor(() => Person.Scene == "SeasonScene", 30), "not back: " + Person.Shown());
 		Lobby.Settle();
 		Lobby.Home();
+	}
+
+	/// <summary>The played match has hits and runs: each side's runs are its inning scores added up,
+	/// its hits those of its batters; a caught fly put the batter out and three outs changed sides.</summary>
+	[Fact]
+	public void PlayedMatchScoresRunsThatAddUp()
+	{
+		PlayedMatch m = PlaySeasonMatch();
+		GameScore score = m.score;
+		string seen = string.Format("{0}:{1} hits {2}/{3} flyouts {4} sides {5} inning {6}", score.awayScore, score.homeScore,
+			score.awayRecord.hits, score.homeRecord.hits, m.flyOuts, m.sideChanges, m.game.gameInfo.inning);
+		Assert.True(score.awayScore + score.homeScore > 0, "no run in the match: " + seen);
+		Assert.Equal(score.awayScore, score.awayInningScore.total);
+		Assert.Equal(score.homeScore, score.homeInningScore.total);
+		Assert.True(m.runsSeen > 0);
+		Assert.True(score.awayRecord.hits + score.homeRecord.hits > 0, "no hit in the match");
+		Assert.Equal(Hits(m.game.awayTeam), score.awayRecord.hits);
+		Assert.Equal(Hits(m.game.homeTeam), score.homeRecord.hits);
+		Assert.True(m.flyOuts > 0, "no fly caught");
+		Assert.Equal(0, m.flyOutsNotOut);
+		Assert.True(m.sideChanges >= 16, "sides changed " + m.sideChanges);
+		Assert.Equal(0, m.sideChangesWrong);
+	}
+
+	private static int Hits(Team team)
+	{
+		int hits = 0;
+		foreach (Player p in team.batters) if (p != null) hits += p.batterRec.HIT;
+		return hits;
+	}
+
+	/// <summary>A walk moves up only the runners it forces; with the bases full the runner on third
+	/// scores; at the end of the play each runner takes the role of the base he stands on.</summary>
+	[Fact]
+	public void WalkForcesRunnersAheadAndTheyKeepTheirBases()
+	{
+		var runners = new AttackAIManager();
+		runners.Initialize(false);
+		Player batter = Role(NewPlayer(11, (int)PlayerPosition.CF), E_PLAYER_POSITION.ePP_BATTER);
+		Player first = Role(NewPlayer(12, (int)PlayerPosition.SS), E_PLAYER_POSITION.ePP_RUNNER_1B);
+		Player third = Role(NewPlayer(13, (int)PlayerPosition.C), E_PLAYER_POSITION.ePP_RUNNER_3B);
+		foreach (Player p in new[] { batter, first, third }) runners.SetRunnerPlayer(p);
+
+		runners.OnBaseOnBalls(false);                 // 1st and 3rd: only the runner on first is forced
+		Assert.Equal(2, first.aiAttack.safeBase);
+		Assert.Equal(3, third.aiAttack.safeBase);
+		Assert.Equal(1, batter.aiAttack.safeBase);
+		Assert.Equal(0, runners.GetScoreRunner());
+		runners.TurnEnd();
+		Assert.Equal(BaseRunnerState.BaseFull, runners.GetBaseRunnerState());
+		Assert.Same(batter, runners.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_1B).m_Player);
+		Assert.Same(first, runners.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_2B).m_Player);
+		Assert.Null(runners.GetRunner(E_PLAYER_POSITION.ePP_BATTER));
+
+		Player next = Role(NewPlayer(14, (int)PlayerPosition.LF), E_PLAYER_POSITION.ePP_BATTER);
+		runners.SetRunnerPlayer(next);
+		runners.OnBaseOnBalls(false);                 // bases full: everyone moves up, third scores
+		Assert.Equal(1, runners.GetScoreRunner());
+		Assert.True(third.aiAttack.isScore);
+		runners.TurnEnd();
+		Assert.Equal(BaseRunnerState.BaseFull, runners.GetBaseRunnerState());
+		Assert.Same(first, runners.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_3B).m_Player);
+		Assert.Equal(0, runners.GetScoreRunner());
+	}
+
+	private static Player Role(Player p, E_PLAYER_POSITION role)
+	{
+		p.playerRole = role;
+		return p;
 	}
 
 	[Fact]
