@@ -542,6 +542,7 @@ namespace GameServer
             bool ok = c != null && c.clubKey == clubKey && !string.IsNullOrWhiteSpace(text);
             if (ok)
             {
+                lock (clubSessions) clubSessions[s.account.userKey] = s;   // the club connection the member talks on now
                 c.chat.Add(s.account.teamName + ": " + text);
                 ++c.chatSeq;
                 if (c.chat.Count > 50) c.chat.RemoveAt(0);
