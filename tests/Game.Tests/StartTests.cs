@@ -104,10 +104,10 @@ namespace Game.Tests
         /// <summary>Runs frames until done() or the seconds of game time pass.</summary>
         public static bool WaitFor(Func<bool> done, float seconds)
         {
-            // the frames of that many seconds, and no less than that many seconds on the clock: the
-            // server's answers come in real time, however fast the frames run
+            // the frames of that many seconds, and no less than that many seconds (10 at most) on the
+            // clock: the server's answers come in real time, however fast the frames run
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            for (int i = 0; i < seconds / Host.FrameTime || clock.Elapsed.TotalSeconds < seconds; i++)
+            for (int i = 0; i < seconds / Host.FrameTime || clock.Elapsed.TotalSeconds < Math.Min(seconds, 10f); i++)
             {
                 if (done()) return true;
                 Host.Step();
