@@ -132,6 +132,8 @@ namespace GameServer
         public List<int> survivalOrder = new List<int>();
         public int survivalWin;
         public byte survivalLose;
+        /// <summary>The survival wins up to which the basic win rewards were taken.</summary>
+        public byte survivalBasicRecv;
     }
 
     /// <summary>The account: sign-in ids, the team made at team creation and what it owns.</summary>
@@ -191,6 +193,8 @@ namespace GameServer
         public DateTime stepMissionNext, stepMissionEnd, stepMissionLoginDay;
         /// <summary>Achievement levels cleared, by MissionAchievementTBL uid.</summary>
         public Dictionary<int, int> achievements = new Dictionary<int, int>();
+        /// <summary>Card collections rewarded (CollectionTBL uids).</summary>
+        public List<int> collections = new List<int>();
         /// <summary>Push notices the team allows (game kinds as flags) and night pushes, from the options screen.</summary>
         public byte pushOption;
         public bool pushNight;

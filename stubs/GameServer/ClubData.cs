@@ -26,6 +26,8 @@ namespace GameServer
         public Dictionary<int, byte> joinOverall = new Dictionary<int, byte>();
         /// <summary>Buffs equipped in the five slots: buff id and level.</summary>
         public int[] buffs = new int[10];
+        /// <summary>When the buff of each slot runs out.</summary>
+        public DateTime[] buffEnds = new DateTime[5];
         public List<string> chat = new List<string>();
         /// <summary>Lines posted so far: the index of the newest line.</summary>
         public int chatSeq;

@@ -40,7 +40,7 @@ namespace GameServer
 
         /// <summary>The member's level in the club (the master manages, the others play), and whether
         /// ClubAuthorityTBL lets that level do this.</summary>
-        static bool Can(ClientSession s, ClubData c, ClubAuthority what)
+        public static bool Can(ClientSession s, ClubData c, ClubAuthority what)
         {
             int level = IsMaster(s, c) ? MANAGER : ATHLETE;
             string[] row = Tables.Rows("ClubAuthorityTBL").Find(x => Tables.Int(x, 0) == level);
@@ -483,7 +483,7 @@ namespace GameServer
             }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_BUFF_INFO);
             w.Serialize((byte)0);
-            for (int i = 0; i < 10; ++i) w.Serialize(c.buffs[i]);
+            for (int i = 0; i < 5; ++i) { int left = SmallHandlers.BuffRemain(c, i); w.Serialize(c.buffs[2 * i]); w.Serialize(left); }
             s.Send(w);
         }
 
@@ -566,7 +566,7 @@ namespace GameServer
         }
 
         /// <summary>The club server connections of the club's members on line.</summary>
-        static List<ClientSession> Online(ClubData c)
+        public static List<ClientSession> Online(ClubData c)
         {
             List<ClientSession> online = new List<ClientSession>();
             lock (clubSessions)

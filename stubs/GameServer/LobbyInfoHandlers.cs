@@ -137,16 +137,16 @@ namespace GameServer
             w.Serialize(WeekNo());
             w.Serialize(a.teamNo);
             w.Serialize(SurvivalHandlers.Status(p));
-            w.Serialize((byte)0);
-            w.Serialize((byte)0);
-            w.Serialize((byte)Math.Min(255, p.survivalWin));
+            w.Serialize((byte)0); // premium win rewards not bought
+            w.Serialize(p.survivalBasicRecv); // basic win rewards taken up to these wins
+            w.Serialize((byte)0); // premium win rewards taken
             w.Serialize(p.survivalPlayCount);
             w.Serialize(rec[0]);
             w.Serialize(rec[2]);
             w.Serialize(rec[1]);
             w.Serialize(Math.Max(p.survivalWin, rec[0]));
             w.Serialize(RankOf(s, x => x.Record("survival")[0]));
-            w.Serialize(0); // special reward
+            w.Serialize(SmallHandlers.PremiumRewardType()); // special reward
             w.Serialize((byte)0); // league
             w.Serialize(3);
             w.Serialize((byte)1); // restart paid in gold

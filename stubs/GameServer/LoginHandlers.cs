@@ -271,7 +271,8 @@ namespace GameServer
             {
                 w.Serialize((short)0); // notice conditions
             }
-            w.Serialize((short)0); // collection ranks
+            w.Serialize((short)a.collections.Count); // collections rewarded
+            foreach (int id in a.collections) w.Serialize(id);
             w.Serialize((byte)(a.lastAttendance.Date == now.Date ? 0 : 1)); // eLogin
             w.Serialize(a.monthLoginCount);
             w.Serialize((byte)0); // period item flag

@@ -53,6 +53,7 @@ namespace GameServer
             GrowthActionHandlers.Register(this);
             LineupViewHandlers.Register(this);
             SurvivalHandlers.Register(this);
+            SmallHandlers.Register(this);
             InfoHandlers.Register(this);
             TurnVersusHandlers.Register(this);
             DeckHandlers.Register(this);

@@ -1,0 +1,132 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine.Internal;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Rewards and slots that had no server answer (issues 12 and 13): the survival win reward, a
+    /// club buff put in its slot, and a card collection's reward, from the lobby as a person goes.
+    /// </summary>
+    [Collection("Survival run")]
+    public class SmallJobsTests
+    {
+        static GameServer.Account Account() => ((GameServer.Server)typeof(GameServer.ServerHost).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))
+            .store.all.First(a => a.teamName == Lobby.TeamName);
+
+        static ClubManager club => Singleton<ClubManager>.Inst;
+
+        /// <summary>A survival win (recorded by the server as a won match is) makes the first basic
+        /// win reward claimable; its tap pays every step reached by mail and frees the play button.</summary>
+        [Fact]
+        public void SurvivalWinRewardIsTakenByMail()
+        {
+            Lobby.Enter();
+            GameServer.Account a = Account();
+            if (a.Record("survival")[0] == 0) GameServer.MatchHandlers.RecordResult(a, "survival", 1, 0);
+            int mails = a.mails.Count;
+            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+            Person.Tap<GameModeItemUI>(nameof(GameModeItemUI.OnSurvival));
+            Assert.True(Person.WaitFor(() => Person.Scene == "SurvivalScene", 10), "not opened: " + Person.Shown());
+            Lobby.Settle();
+            SurvivalManager mgr = Singleton<SurvivalManager>.Inst;
+            if (mgr.status < Survival.eStatus.EnablePlay)
+            {
+                Person.Tap<SurvivalLobbySceneUI>(nameof(SurvivalLobbySceneUI.OnClickSelectScene));
+                Assert.True(Person.WaitFor(() => Person.Screen<SurvivalSelectTeamUI>() != null, 5), "no team choice: " + Person.Shown());
+                Person.Wait(1);
+                Person.Tap<SurvivalSelectTeamUI>(nameof(SurvivalSelectTeamUI.OnClickOK));
+                for (int step = 1; step <= SurvivalStepTBL.GetDicData().Count; ++step)
+                {
+                    Assert.True(Person.WaitFor(() => Person.Screen<DualCardItem>() != null && mgr.selectPlayerInfo.step == step, 5), "no pick " + step + ": " + Person.Shown());
+                    Person.Tap<DualCardItem>(nameof(DualCardItem.OnCardClick));
+                    Person.Tap<SurvivalSelectPlayerUI>(nameof(SurvivalSelectPlayerUI.OnClickOK));
+                    Lobby.Settle();
+                }
+                Assert.True(Person.WaitFor(() => Person.Screen<SurvivalSelectOrderUI>() != null, 5), "no batting order: " + Person.Shown());
+                Person.Tap<SurvivalSelectOrderUI>(nameof(SurvivalSelectOrderUI.OnClickOK));
+                Assert.True(Person.WaitFor(() => Person.Screen<SurvivalSelectViewLineup>() != null, 5), "no lineup: " + Person.Shown());
+                Person.Tap<SurvivalSelectViewLineup>(nameof(SurvivalSelectViewLineup.OnClickOK));
+            }
+            Assert.True(Person.WaitFor(() => Person.Screen<SurvivalMainSceneUI>() != null, 5), "no survival main: " + Person.Shown());
+            Lobby.Settle();
+            int wins = mgr.rankInfo.winCount;
+            Assert.True(mgr.basicRewardInfo.IsNotRecv(), "no win reward to take after " + wins + " wins");
+            Person.Tap<SurvivalRewardItemUI>(nameof(SurvivalRewardItemUI.OnClickRewardItem));   // the first row's basic reward
+            Assert.True(Person.WaitFor(() => !mgr.basicRewardInfo.IsNotRecv(), 5), "the reward was not taken: " + Person.Shown());
+            Assert.Equal(System.Math.Min(wins, SurvivalRewardTBL.GetData(mgr.basicRewardInfo.type).Max(x => x.winCount)), mgr.basicRewardInfo.recvCount);
+            Assert.True(a.mails.Count > mails, "no reward mail");
+            Lobby.Home();
+        }
+
+        /// <summary>A buff bought in the club's buff shop goes into the first slot for its time.</summary>
+        [Fact]
+        public void ClubBuffBoughtIsPutInTheFirstSlot()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnClub), "ClubScene");
+            if (Person.Screen<ClubSearchSceneUI>() != null)
+            {
+                Person.Tap<ClubSearchSceneUI>(nameof(ClubSearchSceneUI.OnClickCreate));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club create box: " + Person.Shown());
+                ((UIInput)typeof(ClubCreateBoxUI).GetField("input_Name", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Person.Screen<ClubCreateBoxUI>())).value = "Sluggers";
+                Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
+            }
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null, 10), "no club main screen: " + Person.Shown());
+            int price = (int)ClubDefineTBL.GetData(ClubDefine.Buff_ChangeClubGold);
+            Unit.MenuListUI menu = (Unit.MenuListUI)Host.FindActive("MenuListUI@uiActivity");
+            for (int i = 0; i < 5 && club.clubBase.clubPoint < price; i++)
+            {
+                // the activity menu's third button: the donation box
+                for (int k = 0; k < 2 && !menu.isOpened; k++)
+                {
+                    Person.WaitFor(() => !menu.isPlaying, 3);
+                    Host.Post(() => menu.OnOpenMenu());
+                    Person.WaitFor(() => menu.isOpened, 3);
+                }
+                Host.Post(() => ((UIActionButton)Host.FindActive("UIActionButton@uiActivity#3")).OnClick());
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
+                Lobby.Settle();
+                Person.Tap<ClubDonateBoxUI>(nameof(ClubDonateBoxUI.OnClickDonateCash));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() == null, 5), "the donation was not taken: " + Person.Shown());
+            }
+            long points = club.clubBase.clubPoint;
+            Person.Tap<ClubMainBuffInfoUI>(nameof(ClubMainBuffInfoUI.OnOpenBuffBox));
+            Lobby.Settle();
+            Person.Tap<ClubBuffBoxUI>(nameof(ClubBuffBoxUI.OnClickShopTap));
+            Assert.True(Person.WaitFor(() => Singleton<GoodsManager>.Inst.GetGoodsList(GoodsCategory.ClubItem).Count > 0, 5), "no buff goods: " + Person.Shown());
+            Person.Tap<ClubBuffBoxUI>(nameof(ClubBuffBoxUI.OnClickBuy));
+            Assert.True(Person.WaitFor(() => club.clubBase.clubPoint == points - price, 5), "the buff was not bought: " + club.clubBase.clubPoint);
+            Person.Tap<ClubBuffBoxUI>(nameof(ClubBuffBoxUI.OnClickBuffTap));
+            Person.Tap<ClubBuffBoxUI>(nameof(ClubBuffBoxUI.OnClickEquip));
+            Club.BuffSlot slot = club.buffs.buffSlot[0];
+            Assert.True(Person.WaitFor(() => slot.isEqiup, 5), "the buff is not in the slot: " + Person.Shown());
+            Assert.False(slot.expireTimer.isExpire);
+            Assert.Equal(ClubBuffTBL.GetLevelBuff(club.clubBase.level)[0].uID, slot.buffID);
+            // the slot is the server's: asked again, it still holds the buff
+            Host.Post(() => ClubInterface.OnClubBuffList());
+            Lobby.Settle();
+            Assert.True(club.buffs.buffSlot[0].isEqiup && !club.buffs.buffSlot[0].expireTimer.isExpire, "the server lost the buff");
+            Person.Tap<ClubBuffBoxUI>(nameof(ClubBuffBoxUI.OnClose));
+            Lobby.Home();
+        }
+
+        /// <summary>The team's own starting cards fill a collection: its reward is taken once, by mail.</summary>
+        [Fact]
+        public void CollectionFilledByTheTeamsCardsPaysItsReward()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnMission), "MissionScene");
+            Person.Tap<MissionLobbyItemUI>(nameof(MissionLobbyItemUI.OnCollection));
+            Assert.True(Person.WaitFor(() => Person.Screen<CollectionUI>() != null, 5), "no collection page: " + Person.Shown());
+            CollectionData filled = Singleton<CollectionManager>.Inst.GetCollectionList().Find(x => x.State == CollectionSeriesData.State.NeedReward);
+            Assert.True(filled != null, "no collection filled by the team's cards");
+            int mails = Account().mails.Count;
+            Person.Tap<CollectionUI>(nameof(CollectionUI.OnClickReward));
+            Assert.True(Person.WaitFor(() => filled.State == CollectionSeriesData.State.Complete, 5), "the reward was not taken: " + Person.Shown());
+            Assert.Equal(mails + 1, Account().mails.Count);
+            Assert.Contains(filled.UniqueID, Account().collections);
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Home();
+        }
+    }
+}
