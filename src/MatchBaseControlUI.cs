@@ -14,7 +14,7 @@ public class MatchBaseControlUI : UIBase, IGameStateUI
 		public UIToggle toggle_Object;
 	}
 
-	[SerializeField] BasePlayerItem[] items = new BasePlayerItem[0];
+	[SerializeField] BasePlayerItem[] items;
 	public BasePlayerItem[] item_basePlayers { get { return items; } }
 
 	GameManager gameMgr { get { return Match.Instance.gameMgr; } }

@@ -187,9 +187,10 @@ namespace Match
 			}
 		}
 
-		/// <summary>A fast runner with the next base open may steal (mostly second, less with two strikes on the batter).</summary>
+		/// <summary>A fast runner with the next base open may steal (mostly second, less with two strikes on the batter); none in scripted (forced) plays.</summary>
 		public void CalcRunnerSteal()
 		{
+			if (gameMgr.gameForce.isActive) return;
 			AttackAIManager runners = gameMgr.playerMgr.runnerMgr;
 			StealBaseInfo steal = gameInfo.stealInfo;
 			for (int b = 2; b >= 1; --b)

@@ -277,11 +277,15 @@ namespace Match
 			foreach (E_PLAYER_POSITION key in new List<E_PLAYER_POSITION>(runners.Keys)) runEffect[key] = active;
 		}
 
-		/// <summary>One frame: the runners move on (and reach their bases) with the clock.</summary>
+		/// <summary>One frame: in the time-based play the runners sent to steal go as the pitch leaves the hand.</summary>
 		public void Update()
 		{
-			foreach (PlayerAIAttack r in All()) { }
+			GameManager gm = Instance.gameMgr;
+			bool pitch = gm != null && gm.defenseAIMgr.SIMULATION_TIME_BASE && gm.GetGameState() == StateType.Throw;
+			if (pitch && !pitchSeen && gm.gameInfo.isSteal) gm.playerMgr.ActiveSteal(false);
+			pitchSeen = pitch;
 		}
+		bool pitchSeen;
 
 		/// <summary>Everyone still running stops where he is headed.</summary>
 		public void RunEnd()

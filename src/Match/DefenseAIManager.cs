@@ -54,6 +54,7 @@ namespace Match
 		public void Reset()
 		{
 			Play = false;
+			userBase = 0;
 			CurTime = 0;
 			phase = PlayPhase.None;
 			holder = null;
@@ -213,8 +214,10 @@ namespace Match
 				DefenseAI cover = CoverOf(b, holder);
 				if (cover == null) continue;
 				float margin = r.TimeToBase(b) - ThrowTime(holder, b);
+				if (b == userBase) margin = float.MaxValue;
 				if (margin > best) { best = margin; throwRunner = r; throwBase = b; }
 			}
+			userBase = 0;
 			if (throwRunner == null || throwCount >= 2)
 			{
 				phase = PlayPhase.Done;
@@ -310,9 +313,9 @@ namespace Match
 			}
 			bool inTime = inAir;
 
-			// errors: a fielder misplays about 2% of his chances, less with a high defense status
+			// errors: a fielder misplays about 2% of his chances, less with a high defense status (none in scripted plays)
 			float errorRate = Mathf.Lerp(0.04f, 0.005f, FieldingStat(best) / 100f);
-			if (Random.value < errorRate)
+			if (!gameMgr.gameForce.isActive && Random.value < errorRate)
 			{
 				FumblePlayer = best.position;
 				best.AddCurrentTurnErrorCount();
@@ -352,27 +355,33 @@ namespace Match
 			return DEFENSE_ACTION_BASE.None;
 		}
 
-		/// <summary>The fielder covering the base takes the throw.</summary>
+		/// <summary>The defending user's throw: the fielder with the ball throws to that base (at once when he holds it, else when he gets it).</summary>
 		public void MakeDefenseSenario_ThrowBall(DEFENSE_ACTION_BASE target)
 		{
-			CatchType = BALL_CATCH_TYPE.Throwball;
-			foreach (DefenseAI d in defenders.Values)
-			{
-				if (d.ActionBase == target || (target != DEFENSE_ACTION_BASE.None && CoverBase(d.position) == target))
-				{
-					ThrowTargetPlayer = d.position;
-					d.SetAction(DEFENSE_ACTION.eDR_CATCH_THROW_BALL, Utility.GetBasePos((int)target), 0f, DEFENSE_ACTION.eDR_TAG);
-					return;
-				}
-			}
+			userBase = target == DEFENSE_ACTION_BASE.BaseH ? 4 : (int)target;
+			if (phase == PlayPhase.Done && holder != null) { throwCount = 0; PlanThrow(CurTime / 1000f); }
 		}
+		int userBase;
 
-		/// <summary>Fielders stay near their bases to hold the runner.</summary>
+		/// <summary>Pickoff: the cover goes to the base and the pitcher throws there; the runner dives back (tagged out if the ball beats him).</summary>
 		public void Excute_RunnerHold(DEFENSE_ACTION_BASE b)
 		{
+			Reset();
 			foreach (DefenseAI d in defenders.Values)
 				if (CoverBase(d.position) == b)
 					d.SetAction(DEFENSE_ACTION.eDR_FAST_MOVE_NEAR_BASE, Utility.GetBasePos((int)b), 0f, DEFENSE_ACTION.eDR_ON_BASE);
+			holder = GetDefensePlayer(E_PLAYER_POSITION.ePP_P);
+			throwRunner = runnerMgr.GetRunner(runnerMgr.GetOnBaseRunner((int)b));
+			DefenseAI to = CoverOf((int)b, holder);
+			if (holder == null || to == null || throwRunner == null) { BallCatchDone = true; return; }
+			if (throwRunner.GetActionStatus() != AttackStatus.run) throwRunner.SetActionStatus(AttackStatus.returnbase);
+			Play = true;
+			CatchPlayerPosition = holder.position;
+			throwBase = (int)b;
+			throwCount = 1;
+			throwArrive = ThrowTime(holder, throwBase);
+			Setup_Defender_Throw(holder.position, to.position, b, Utility.GetBasePos(throwBase), 0f, throwArrive, 0f, 0f, MOVE_CATCH_TYPE.None, false, THROW_ERROR_TYPE.None);
+			phase = PlayPhase.Throwing;
 		}
 
 		/// <summary>The live runner who must reach the base (the one heading there).</summary>
@@ -390,7 +399,7 @@ namespace Match
 		public E_PLAYER_POSITION Judge_ThrowPlayerError(DefenseAI tagPlayer, PlayerAIAttack runner = null)
 		{
 			DefenseAI thrower = GetDefensePlayer(CatchPlayerPosition);
-			if (thrower == null || tagPlayer == null || thrower == tagPlayer) return E_PLAYER_POSITION.ePP_NONE;
+			if (thrower == null || tagPlayer == null || thrower == tagPlayer || gameMgr.gameForce.isActive) return E_PLAYER_POSITION.ePP_NONE;
 			float arm = thrower.m_Player != null && thrower.m_Player.playerStatus != null ? thrower.m_Player.playerStatus.GetStatus(PlayerStatusType.C_Throw) : 50f;
 			if (Random.value < Mathf.Lerp(0.02f, 0.003f, arm / 100f))
 			{

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace Match
 {
 	/// <summary>
@@ -11,7 +13,7 @@ namespace Match
 	{
 		/// <summary>The tutorial step watching this match.</summary>
 		public TutorialAction_InGame tutorialAction { get; set; }
-		/// <summary>Set by the batting steps: the clock stops when the pitch reaches the hitting point.</summary>
+		/// <summary>Set by the batting steps: the clock stops when the pitch reaches the middle of the batting zone.</summary>
 		public bool bTime { get; set; }
 
 		TutorialUI tutorialUI;
@@ -31,13 +33,26 @@ namespace Match
 					tutorialUI = TutorialUI.Open(this);
 				return;
 			}
+			if (state == StateType.Control)
+				controlOuts = gameInfo.outCount;
 			if (tutorialUI.IsHide() && IsStepState(NextStep(), state))
-				tutorialUI.Play();
+				Show(NextStep());
 		}
+
+		/// <summary>Shows the next step; the steps that hand the play back (a throw, the runners) stop the clock until then.</summary>
+		void Show(TutorialAction_InGame.Type step)
+		{
+			if (step == TutorialAction_InGame.Type.Base2 || step == TutorialAction_InGame.Type.Base1 || step == TutorialAction_InGame.Type.field)
+				gameInterface.OnTime(true, false);
+			tutorialUI.Play();
+		}
+
+		/// <summary>Outs when the play (Control) began: the throw on to first follows the out at second.</summary>
+		int controlOuts;
 
 		public override void OnUpdate(StateType state)
 		{
-			if (bTime && state == StateType.Throw && 1f <= ballMgr.pitchRatio + Singleton<GameGlobal>.Inst.hitMotionTime / gameInfo.ballSpeed)
+			if (bTime && state == StateType.Throw && 0.5f <= SwingZoneRatio())
 			{
 				bTime = false;
 				gameInterface.OnTime(true, false);
@@ -47,24 +62,39 @@ namespace Match
 					tutorialUI.Play();
 				return;
 			}
+			if (state == StateType.Control && tutorialUI.IsHide() && NextStep() == TutorialAction_InGame.Type.Base1 && controlOuts < gameInfo.outCount)
+			{
+				Show(TutorialAction_InGame.Type.Base1);
+				return;
+			}
 			// A shown step holds the match until the player acts on it, but for a batting step
-			// waiting on the pitch.
-			if (tutorialUI != null && !tutorialUI.IsHide() && !bTime)
+			// that waits on the pitch (its action is still running, so it is acted on at the pitch).
+			if (tutorialUI != null && !tutorialUI.IsHide() && !(bTime && tutorialAction != null && !tutorialAction.IsEnd()))
 				return;
 			base.OnUpdate(state);
 		}
 
-		/// <summary>The action of the step to show next (-1 for a step without one).</summary>
+		/// <summary>Where a swing now would meet the ball in the batting zone (0 its front, 1 its back), as PlayerManager.OnSwing judges it.</summary>
+		float SwingZoneRatio()
+		{
+			Vector3 contact = ballMgr.splineBall.FindPosition(ballMgr.pitchRatio + Singleton<GameGlobal>.Inst.hitMotionTime / gameInfo.ballSpeed);
+			float distance = Mathf.Abs(contact.z - (GameConfigTBL.GetData(GameConfigType.ThrowDistance) - 1.0f));
+			return Utility.Ratio(GameConfigTBL.GetData(GameConfigType.StrikeZoneBeginPerone), GameConfigTBL.GetData(GameConfigType.StrikeZoneEndPerone), distance);
+		}
+
+		/// <summary>The action of the step to show next; a step without one (its text) shows with the action after it (-1: none).</summary>
 		static TutorialAction_InGame.Type NextStep()
 		{
 			var steps = TutorialStepTBL.GetData(TutorialInfoTBL.TYPE.InGame);
 			int sub = Singleton<TutorialManager>.Inst.CurrentTutorialSubIndex;
-			if (steps == null || sub >= steps.Count || steps[sub].action != 1)
-				return (TutorialAction_InGame.Type)(-1);
 			int n = 0;
-			for (int i = 0; i < sub; ++i)
-				if (steps[i].action == 1) ++n;
-			return (TutorialAction_InGame.Type)n;
+			for (int i = 0; steps != null && i < steps.Count; ++i)
+			{
+				if (steps[i].action != 1) continue;
+				if (sub <= i) return (TutorialAction_InGame.Type)n;
+				++n;
+			}
+			return (TutorialAction_InGame.Type)(-1);
 		}
 
 		/// <summary>The match situation a step explains.</summary>
@@ -73,7 +103,8 @@ namespace Match
 			switch (step)
 			{
 				case TutorialAction_InGame.Type.Base2:
-				case TutorialAction_InGame.Type.Base1:			return state == StateType.Control;
+				case TutorialAction_InGame.Type.field:			return state == StateType.Control;
+				case TutorialAction_InGame.Type.Base1:			return false;
 				case TutorialAction_InGame.Type.InningChange:	return state == StateType.ChangeInning;
 				case TutorialAction_InGame.Type.end:			return state == StateType.HomeRun || state == StateType.Score || state == StateType.GameEnd;
 				default:										return state == StateType.PlayerStatusView || state == StateType.PitchAndSteal;
