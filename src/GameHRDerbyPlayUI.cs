@@ -21,6 +21,14 @@ public class GameHRDerbyPlayUI : UIBase, IGameStateUI
 			gameMgr.SetGameState(StateType.PitchAndSteal);
 	}
 
+	/// <summary>The next button of a match's end: the derby's next match, or its end, comes.</summary>
+	public void OnClickNext()
+	{
+		GameManager gameMgr = Match.Instance.gameMgr;
+		if (gameMgr != null && gameMgr.GetGameState() == StateType.GameEnd)
+			gameMgr.SetGameState(StateType.Wait);
+	}
+
 	void Refresh()
 	{
 		DataManager data = Match.Instance.dataMgr;
@@ -29,7 +37,7 @@ public class GameHRDerbyPlayUI : UIBase, IGameStateUI
 		HRDerbyPlayerEx user = round.GetUserPlayer(), ai = round.GetAIPlayer();
 		if (user != null)
 		{
-			SetLabel(label_Time, Mathf.CeilToInt(Mathf.Max(0f, user.remainTime)).ToString());
+			SetLabel(label_Time, Mathf.CeilToInt(Mathf.Max(0f, data.hrDerby.info.playTime)).ToString()); // the clock the module runs
 			SetLabel(label_UserCount, user.totalCount.ToString());
 			SetLabel(label_Distance, string.Format("{0:0}m", user.maxDistance));
 		}

@@ -12,14 +12,20 @@ public class HomerunRankers
 	public bool isValid { get { return 0 < rankers.Count; } }
 
 	/// <summary>
-	/// The eight best homerun hitters of the season ranking.
+	/// The eight best homerun hitters of the season's records (the teams' as the server sent them);
+	/// the user's team is represented by its best (in the last place when he is not among them).
+	/// Without him the user has no derby.
 	/// </summary>
 	public bool Build(SeasonManager seasonMgr)
 	{
 		rankers.Clear();
-		List<BatterRecord> sorted = seasonMgr.playerRecRanking.GetBatterRecordRanking(UnitEnum.PlayerRecord.B_Homerun, false, true);
-		if (sorted == null) return false;
+		List<BatterRecord> sorted = new List<BatterRecord>();
+		foreach (Season.Team team in seasonMgr.teamMgr.teams) sorted.AddRange(team.recordInfo.batterRecords);
+		sorted.Sort(BatterRecord.CompareByHomerun);
+		BatterRecord mine = sorted.Find(r => seasonMgr.IsUserTeam(r.teamID));
 		for (int i = 0; i < sorted.Count && rankers.Count < 8; ++i) rankers.Add(sorted[i]);
+		if (mine == null) rankers.Clear();
+		else if (!rankers.Contains(mine)) rankers[rankers.Count - 1] = mine;
 		return isValid;
 	}
 

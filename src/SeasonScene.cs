@@ -128,12 +128,17 @@ public class SeasonScene : MonoBehaviour, IScene
 	}
 
 	/// <summary>
-	/// The derby of this season is open: the entrants are asked for.
+	/// The derby of this season is open: its bracket is shown; on its OK the user's match is
+	/// played (a match the server holds in play is loaded first).
 	/// </summary>
 	public void OnHRDerbyOpen()
 	{
-		seasonMgr.hrDerbyMgr.ApplyStatus(Season.HRDerbyStatus.Ready);
-		if (seasonMgr.ApplyHomerunRankers()) sceneProtocol.OnSend_R_SEASON_HRDERBY_START();
+		SeasonHRDerbyResultBoxUI.Open(id =>
+		{
+			Match.HRDerbyRound round = seasonMgr.hrDerbyMgr.GetUserPlayRound();
+			if (round != null && round.isPlaying) sceneProtocol.OnSend_R_SEASON_HRDERBY_LOAD();
+			else OnHRDerbyStart();
+		}, false);
 	}
 
 	/// <summary>
@@ -141,6 +146,7 @@ public class SeasonScene : MonoBehaviour, IScene
 	/// </summary>
 	public void OnHRDerbyStart()
 	{
+		if (!seasonMgr.hrDerbyMgr.BuildMatch(seasonMgr)) return;
 		seasonMgr.hrDerbyMgr.ApplyStatus(Season.HRDerbyStatus.Playing);
 		Singleton<AppScene>.Inst.ChangeSubSceneType((int)SeasonSubScene.Type.HRDerbyFinish);
 		GameData.OnMatchMode(Match.GameMode.Season);

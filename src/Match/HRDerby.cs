@@ -44,7 +44,8 @@ namespace Match
 		public HRDerbyRounds	rounds			{ get; private set; }
 		public int				roundNumber		{ get; set; }
 		public int				resultRound		{ get; set; }
-		public int				homerunCount	{ get; set; }
+		/// <summary>The user's homeruns over the rounds decided.</summary>
+		public int				homerunCount	{ get { int n = 0; for (int i = 1; i <= rounds.noMaxRound; ++i) foreach (HRDerbyRound r in rounds.GetRounds(i)) n += r.isResult && r.GetUserPlayer() != null ? r.GetUserPlayer().totalCount : 0; return n; } }
 		public bool				isEnding		{ get { return info.isEnding; } set { info.isEnding = value; } }
 		public int				noMaxRound		{ get { return rounds.noMaxRound; } }
 
@@ -113,7 +114,7 @@ namespace Match
 			roundNumber = round;
 			HRDerbyRound r = GetPlayerRound();
 			if (r == null) return;
-			r.OnPlaying();
+			if (Instance.gameMode == GameMode.HomerunMode) r.OnPlaying(); // a season round plays once the server starts it
 			float playTime = Instance.gameMode == GameMode.HomerunMode ? HomerunDefineTBL.GetData(eHomerunDefine.eHomerunDefine_PlayTime)
 				: info.isDrawRound ? SeasonHomerunDefineTBL.GetData(SeasonHomerunDefine.PlayTime_Rematch) : SeasonHomerunDefineTBL.GetData(SeasonHomerunDefine.PlayTime);
 			info.playTime = playTime;

@@ -21,8 +21,6 @@ namespace Match
 		public int				result		{ get; set; }
 		/// <summary>The entrant's bracket number.</summary>
 		public int				number		{ get { return player != null ? player.no : 0; } }
-		/// <summary>Swings taken that were not homeruns (as the server counts them).</summary>
-		public int				walkCount	{ get; private set; }
 
 		public HRDerbyPlayerEx(HRDerbyPlayer player, float playTime)
 		{
@@ -54,15 +52,14 @@ namespace Match
 			maxDistance = 0f;
 			curPoint = 0;
 			comboCount = 0;
-			walkCount = 0;
 			result = -1;
 		}
 
-		/// <summary>Resumes a round in progress with the counts the server kept.</summary>
-		public void SetPlaying(int hrCount, int walks)
+		/// <summary>The round in play as the server has it: the seconds left and the concentration.</summary>
+		public void SetPlaying(int remainSecond, int concentrate)
 		{
-			totalCount = hrCount;
-			walkCount = walks;
+			remainTime = remainSecond;
+			this.concentrate = concentrate;
 		}
 
 		public void SetSimul(int simul, float remain)

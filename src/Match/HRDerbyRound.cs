@@ -55,6 +55,14 @@ namespace Match
 			isResult = false;
 		}
 
+		/// <summary>The match to be played again (its rematch).</summary>
+		public void Reset()
+		{
+			isPlaying = isResult = false;
+			if (awayPlayer != null) awayPlayer.Reset();
+			if (homePlayer != null) homePlayer.Reset();
+		}
+
 		public void OnResult()
 		{
 			isPlaying = false;

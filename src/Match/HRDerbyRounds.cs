@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace Match
 {
 	/// <summary>
-	/// The derby bracket: rounds 1..noMaxRound, each with its matches; the winner of match i of
-	/// a round goes to match i/2 of the next (away for even i, home for odd).
+	/// The derby bracket: rounds 1..noMaxRound, each with its matches (one-based); the winner of
+	/// match i of a round goes to match (i+1)/2 of the next (away for odd i, home for even).
 	/// </summary>
 	public class HRDerbyRounds
 	{
@@ -56,14 +56,14 @@ namespace Match
 			if (round == null || !round.isResult) return;
 			HRDerbyPlayerEx winner = round.GetWinner();
 			if (winner == null || round.noRound >= noMaxRound) return;
-			int next = round.playIndex / 2;
+			int next = (round.playIndex + 1) / 2;
 			HRDerbyRound nextRound = GetRound(round.noRound + 1, next);
 			if (nextRound == null)
 			{
 				nextRound = new HRDerbyRound(round.noRound + 1, next);
 				Add(nextRound);
 			}
-			nextRound.SetPlayer(round.playIndex % 2 == 1, winner.player, winner.remainTime);
+			nextRound.SetPlayer(round.playIndex % 2 == 0, winner.player, winner.remainTime);
 		}
 
 		/// <summary>Settles every match of the round and moves the winners on.</summary>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace Season
 {
 	/// <summary>
-	/// The players of the season homerun derby; one of them is played by the user.
+	/// The players of the season homerun derby by seed (one-based); one of them is played by the user.
 	/// </summary>
 	public class HRDerbyPlayers
 	{
@@ -12,9 +12,12 @@ namespace Season
 
 		public int count { get { return players.Count; } }
 
-		public void Add(Match.HRDerbyPlayer player, bool isUser)
+		/// <summary>The entrant of his seed (player.no), replacing the one held there.</summary>
+		public void Set(Match.HRDerbyPlayer player, bool isUser)
 		{
-			players.Add(player);
+			while (players.Count < player.no) players.Add(null);
+			if (players[player.no - 1] == userPlayer) userPlayer = null;
+			players[player.no - 1] = player;
 			if (isUser) userPlayer = player;
 		}
 
@@ -23,12 +26,11 @@ namespace Season
 		public Match.HRDerbyPlayer FindUserControlPlayer() { return userPlayer; }
 
 		/// <summary>
-		/// The player with this player id, else the player of this (one-based) round slot.
+		/// The player of this (one-based) seed, else the player with this player id.
 		/// </summary>
 		public Match.HRDerbyPlayer GetPlayer(int key)
 		{
-			Match.HRDerbyPlayer p = players.Find(x => x != null && x.playerID == key);
-			return p ?? At(key - 1);
+			return At(key - 1) ?? players.Find(x => x != null && x.playerID == key);
 		}
 
 		public void Clear() { players.Clear(); userPlayer = null; }

@@ -33,8 +33,8 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_SEASON_RECORD_I, OnRecordMine);
             server.On(PROTOCOL_TYPE.R_SEASON_RECORD_AI, OnRecordAI);
             server.On(PROTOCOL_TYPE.N_SEASON_PLAYTYPE, (s, r) => { });
-            server.On(PROTOCOL_TYPE.N_SEASON_MATCHEND, (s, r) => { });
-            server.On(PROTOCOL_TYPE.R_SEASON_HRDERBY_INFO, OnHRDerbyInfo);
+            server.On(PROTOCOL_TYPE.N_SEASON_MATCHEND, HRDerbyHandlers.OnSeasonLines);
+            HRDerbyHandlers.Register(server);
             server.On(PROTOCOL_TYPE.R_SEASON_REWARD, OnReward);
             server.On(PROTOCOL_TYPE.N_SEASON_ALLSTAR_SKIP, OnAllStarSkip);
         }
@@ -155,15 +155,15 @@ namespace GameServer
             s.Send(w);
         }
 
-        // The stand-in keeps the standings and scores the client reports (N/R_SEASON_MATCHEND), not
-        // per-player lines: the record replies carry no player rows and zero team totals, which the
-        // client's readers take as a team without recorded stats.
+        // The stand-in keeps the standings and scores the client reports (R_SEASON_MATCHEND) and the
+        // batters' lines of N_SEASON_MATCHEND (HRDerbyHandlers): the record replies carry the batter
+        // rows, no pitcher rows and zero team totals.
         static void OnRecordMine(ClientSession s, PacketRead r)
         {
             if (!LoggedIn(s) || !s.account.seasonStarted) { Fail(s, PROTOCOL_TYPE.A_SEASON_RECORD_I); return; }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_RECORD_I);
             w.Serialize((byte)0); // streak rows
-            w.Serialize((byte)0); // batter rows
+            HRDerbyHandlers.WriteUserBatters(w, s.account); // batter rows
             w.Serialize((byte)0); // pitcher rows
             for (int i = 0; i < 2 * (8 + 10); ++i) w.Serialize(0); // team batting and pitching totals
             w.Serialize((byte)0); // best records
@@ -175,7 +175,7 @@ namespace GameServer
             if (!LoggedIn(s) || !s.account.seasonStarted) { Fail(s, PROTOCOL_TYPE.A_SEASON_RECORD_AI); return; }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_RECORD_AI);
             w.Serialize((byte)1); // last part
-            w.Serialize((ushort)0);
+            HRDerbyHandlers.WriteAIBatters(w, s.account);
             w.Serialize((ushort)0);
             s.Send(w);
         }
@@ -311,6 +311,7 @@ namespace GameServer
                 }
             }
             a.progress.seasonRound++;
+            a.progress.seasonHRDerby = 0; // a derby not held is past with its day
             Schedule(a);
             int pick = userResult == 0 ? 0 : (userResult == 1 ? 100 : 50) * a.progress.seasonLevel; // the match's picked reward: gold
             a.point += reward + pick;
@@ -391,24 +392,6 @@ namespace GameServer
                 if (Tables.Int(row, 6) > 0) p.seasonAllStar = 1;
             }
             if (p.seasonSeriesType == 0 && last > 0 && p.seasonRound >= last) p.seasonSeriesType = 1; // SeasonSeries.PennantResult
-        }
-
-        /// <summary>The homerun derby that is due: the stand-in keeps no derby of its own under way, so it
-        /// answers that the derby is not started (1) and takes it as held: the client starts it with
-        /// its homerun leaders (R_SEASON_HRDERBY_START) or, with none, goes on without it.</summary>
-        static void OnHRDerbyInfo(ClientSession s, PacketRead r)
-        {
-            Account a = s.account;
-            if (!LoggedIn(s) || !a.seasonStarted || a.progress.seasonHRDerby == 0)
-            {
-                Fail(s, PROTOCOL_TYPE.A_SEASON_HRDERBY_INFO, 2);
-                return;
-            }
-            a.progress.seasonHRDerby = 0;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_HRDERBY_INFO);
-            w.Serialize((byte)1);
-            s.Send(w);
-            s.Save();
         }
 
         /// <summary>The pennant race's result: the team's rank in the standings pays gold (more the

@@ -14,7 +14,7 @@ namespace Game.Tests
     {
         static SeasonManager Season => Singleton<SeasonManager>.Inst;
 
-        static GameServer.Account ServerAccount()
+        internal static GameServer.Account ServerAccount()
         {
             var server = (GameServer.Server)typeof(GameServer.ServerHost).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             return server.store.all.First(a => a.teamName == Lobby.TeamName);
@@ -24,7 +24,7 @@ namespace Game.Tests
 
         /// <summary>Quick tickets as a person gets them: bought with gold on the shop's item tab, taken
         /// from the mail they come in.</summary>
-        static void GetTickets(int count)
+        internal static void GetTickets(int count)
         {
             while (Tickets < count)
             {
@@ -52,14 +52,14 @@ namespace Game.Tests
         }
 
         /// <summary>A new season of level 1 (Lobby.NewSeason), as the server has it.</summary>
-        static void EnterNewSeason()
+        internal static void EnterNewSeason()
         {
             Lobby.NewSeason();
             Assert.True(Person.Screen<SeasonMainInfoUI>() != null && ServerAccount().progress.seasonRound == 0, "no new season: round " + Season.roundNumber + " " + Season.seriesType + " " + Person.Shown());
         }
 
         /// <summary>The round's match played quick with one ticket, to its result screen; then home.</summary>
-        static void QuickPlay()
+        internal static void QuickPlay()
         {
             Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
             Person.Wait(1);
@@ -112,8 +112,7 @@ namespace Game.Tests
                 {
                     Assert.Equal(3, Season.roundNumber);
                     derby = true;
-                    Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
-                    Lobby.Settle();
+                    HRDerbyTests.PlayDerby();
                     Assert.Equal(0, ServerAccount().progress.seasonHRDerby);
                     Lobby.Enter();
                 }

@@ -1,0 +1,108 @@
+using System.Collections.Generic;
+using System.Linq;
+using Match;
+using Xunit;
+
+// The season's homerun derby (issue 11): its bracket from the season's homerun leaders, the user's
+// matches played in the play scene, its end and rewards.
+namespace Game.Tests
+{
+public class HRDerbyTests
+{
+	static SeasonManager Season => Singleton<SeasonManager>.Inst;
+
+	/// <summary>From the season main screen on the derby's day: start, the bracket's OK, then each of the
+	/// user's matches in the play scene (start, a swing at each pitch until the clock runs out, next)
+	/// until his derby is over; back in the season the result screen shows, and its next goes on.
+	/// Gives the round the user's derby ended in and his homeruns, as the result screen had them.</summary>
+	internal static int[] PlayDerby()
+	{
+		Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+		Assert.True(Person.WaitFor(() => Person.Screen<SeasonHRDerbyResultBoxUI>() != null, 10), "no derby bracket: " + Person.Shown());
+		Person.Tap<SeasonHRDerbyResultBoxUI>(nameof(SeasonHRDerbyResultBoxUI.OnOk));
+		for (int match = 0; match < 8 && Person.Scene != "SeasonScene" || match == 0; ++match)
+		{
+			Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Instance.gameMgr != null && !Instance.isLoading
+				&& Instance.gameMgr.GetGameState() == StateType.MatchInfo && Instance.dataMgr.hrDerby.GetPlayerRound().isPlaying, 30), "no derby match: " + Person.Shown());
+			Person.Tap<GameHRDerbyPlayUI>(nameof(GameHRDerbyPlayUI.OnClickStart));
+			for (int pitch = 0; pitch < 100 && Instance.gameMgr.GetGameState() != StateType.GameEnd; ++pitch)
+			{
+				float timing = 0.1f * (pitch % 10);   // the person tries his timing over the pitches
+				if (!Person.WaitFor(() => Instance.gameMgr.GetGameState() == StateType.GameEnd || Instance.gameMgr.GetGameState() == StateType.Throw && Instance.gameMgr.ballMgr.pitchRatio >= timing, 10)) break;
+				if (Instance.gameMgr.GetGameState() == StateType.Throw) Person.Tap<MatchBatterUI>(nameof(MatchBatterUI.OnSwing));
+				Person.WaitFor(() => Instance.gameMgr.GetGameState() != StateType.Throw, 5);
+			}
+			Assert.True(Person.WaitFor(() => Instance.gameMgr.GetGameState() == StateType.GameEnd, 10), "the match did not end: " + Person.Shown());
+			Person.Tap<GameHRDerbyPlayUI>(nameof(GameHRDerbyPlayUI.OnClickNext));
+			Person.WaitFor(() => Person.Scene == "SeasonScene" || Instance.gameMgr != null && Instance.gameMgr.GetGameState() == StateType.MatchInfo, 20);
+		}
+		Assert.True(Person.WaitFor(() => Person.Screen<SeasonHRDerbyResultSceneUI>() != null, 20), "no derby result: " + Person.Shown());
+		Lobby.Settle();
+		int[] result = { Season.hrDerbyMgr.info.resultRound, Season.hrDerbyMgr.info.homerunCount };
+		Person.Tap<SeasonHRDerbyResultSceneUI>(nameof(SeasonHRDerbyResultSceneUI.OnAction));
+		Assert.True(Person.WaitFor(() => Person.Screen<SeasonMainInfoUI>() != null, 10), "not back in the season: " + Person.Shown());
+		return result;
+	}
+
+	/// <summary>Job: a new season, its first two rounds played quick; on the derby's day (before round 3)
+	/// the user's batter plays the derby to its end; the server pays the rewards the result screen
+	/// shows and the season goes on to its round 3 match.</summary>
+	[Fact]
+	public void SeasonDerbyIsPlayedToItsRewardsAndTheSeasonGoesOn()
+	{
+		SeasonTests.GetTickets(2);
+		SeasonTests.EnterNewSeason();
+		for (int i = 0; i < 2; ++i) { SeasonTests.QuickPlay(); Lobby.EnterSeason(); }
+		Assert.True(Season.isPlayHRDerby && Season.roundNumber == 3, "no derby day: round " + Season.roundNumber);
+		long gold = SeasonTests.ServerAccount().point;
+		int[] result = PlayDerby();
+
+		int rounds = SeasonHomerunDefineTBL.GetData(SeasonHomerunDefine.RoundMax);
+		Assert.InRange(result[0], 1, rounds + 1);
+		List<ItemUnit> rewards = new List<ItemUnit> { SeasonHomerunResultRewardTBL.GetData(1).GetRoundReward(result[0]) };
+		SeasonHomerunNumberRewardTBL.GetData(1).GetRewards(result[1], ref rewards);
+		Assert.Equal(gold + rewards.Sum(x => x.itemCount), SeasonTests.ServerAccount().point);
+		Assert.Equal(0, SeasonTests.ServerAccount().progress.seasonHRDerby);
+		Assert.False(Season.isPlayHRDerby);
+		Assert.NotNull(Season.GetUserMatchPlay());   // round 3's match is up
+		Assert.True(Person.Thrown() == "", Person.Thrown());
+		Lobby.Enter();
+	}
+
+	/// <summary>Rule: the bracket pairs the seeds 1-8, 4-5, 2-7, 3-6; the side with more homeruns goes on
+	/// to the next round (winners of matches 2k-1 and 2k meet in match k); a match level on homeruns
+	/// is played again when the server answers it with the same round.</summary>
+	[Fact]
+	public void MoreHomerunsAdvanceAndALevelMatchIsPlayedAgain()
+	{
+		Lobby.Enter();
+		var mgr = new Season.HRDerbyManager();
+		List<int> ids = GameServer.Tables.PlayerIDs();
+		for (int seed = 1; seed <= 8; ++seed) mgr.ApplyRanker(PlayerFactory.BuildNewCard(ids[seed]), seed, 100 + seed, seed == 3);
+		int[][] pairs = { new[] { 1, 8 }, new[] { 4, 5 }, new[] { 2, 7 }, new[] { 3, 6 } };
+		for (int m = 1; m <= 4; ++m)
+		{
+			HRDerbyRound r = mgr.rounds.GetRound(1, m);
+			Assert.Equal(pairs[m - 1], new[] { r.awayPlayer.number, r.homePlayer.number });
+			r.awayPlayer.SetHomerun(m == 4 ? 1 : 2, 0f, 0, 0);   // away wins, the user's match (3-6) level
+			r.homePlayer.SetHomerun(1, 0f, 0, 0);
+		}
+		Assert.Equal(3, mgr.rounds.noMaxRound);
+		HRDerbyRound user = mgr.GetUserPlayRound();
+		Assert.Same(mgr.rounds.GetRound(1, 4), user);
+		mgr.rounds.RoundFinish(1);
+		Assert.True(user.isDraw);
+		mgr.ApplyInfo(0, 1, 8, 101);   // the server: round 1 again
+		Assert.True(mgr.info.info.isDrawRound && !user.isResult && !mgr.info.isEnding);
+		user.awayPlayer.SetHomerun(3, 0f, 0, 0);
+		user.homePlayer.SetHomerun(1, 0f, 0, 0);
+		mgr.rounds.RoundFinish(1);
+		mgr.ApplyInfo(0, 2, 8, 101);   // the server: on to round 2
+		Assert.Equal(new[] { 1, 4 }, new[] { mgr.rounds.GetRound(2, 1).awayPlayer.number, mgr.rounds.GetRound(2, 1).homePlayer.number });
+		Assert.Equal(new[] { 2, 3 }, new[] { mgr.GetUserPlayRound().awayPlayer.number, mgr.GetUserPlayRound().homePlayer.number });
+		Assert.False(mgr.info.info.isDrawRound);
+		mgr.ApplyInfo(2, 2, 8, 101);   // the server: the user's derby ended in round 2
+		Assert.True(mgr.info.isEnding);
+	}
+}
+}
