@@ -317,21 +317,28 @@ public class SeasonManager : Singleton<SeasonManager>
 
 	/// <summary>
 	/// The round is over. With isNext the user has played his match: its result is taken from the
-	/// match data and the round's other matches are simulated, so every match of the round has its
-	/// result to report. isRandom is passed on from the finish screen and does not change it.
+	/// match data; the round's other matches (all of them in a break or a series the user is not in)
+	/// are simulated, so every match of the round has its result to report. In the post-season the
+	/// results go to the series' schedule. isRandom is passed on from the finish screen and does
+	/// not change it.
 	/// </summary>
 	public bool ApplyRoundFinish(bool isNext, bool isRandom = false)
 	{
 		seasonInfo.OnMatchStatus(SeasonMatchStatus.Waiting);
 		status = SeasonStatus.MatchFinish;
-		if (!isNext) return true;
 		MatchPlaying playing = GetMatchPlaying();
 		foreach (MatchPlay play in playing.roundMatches)
 		{
 			if (play.IsExitsResult()) continue;
-			if (!play.isUserMatch) { SimulateMatch(play); continue; }
-			play.SetTeams(matchDataMgr.teamMgr.awayTeam, matchDataMgr.teamMgr.homeTeam);
-			matchDataMgr.gameResult.CopyTo(play.matchResult);
+			if (!play.isUserMatch || !isNext) SimulateMatch(play);
+			else
+			{
+				play.SetTeams(matchDataMgr.teamMgr.awayTeam, matchDataMgr.teamMgr.homeTeam);
+				matchDataMgr.gameResult.CopyTo(play.matchResult);
+			}
+			if (isPennantRace || !play.IsExitsResult()) continue;
+			play.matchInfo.Result(play.matchResult.awayScore, play.matchResult.homeScore);
+			play.matchInfo.ResultEx(play.matchResult.awayPitcherUID, play.matchResult.homePitcherUID);
 		}
 		return playing.IsRoundEnd();
 	}
@@ -398,7 +405,7 @@ public class SeasonManager : Singleton<SeasonManager>
 
 	public bool ApplyAllStarTeams()
 	{
-		return asFactory.isValid;
+		return asFactory.Build(this);
 	}
 
 	public void RefreshPlayerRecRanking()

@@ -73,11 +73,47 @@ public class SeasonScene : MonoBehaviour, IScene
 	{
 		if (sceneProtocol == null) return;
 		if (!force && !seasonMgr.isValid) { sceneProtocol.OnSend_R_SEASON_INFO(); return; }
+		if (!seasonMgr.isPennantRace && !OnPostSeasonRound(force)) return;
 		// The round is set up from the schedule the client holds; the main screen then asks the
 		// server for the results so far (its reply refreshes the schedule shown).
 		if (seasonMgr.ApplyNextRound()) seasonMgr.OnStatus(SeasonStatus.Playing);
 		if (sceneMgr != null) sceneMgr.ChangeState(SeasonSubScene.Type.SeasonMain, force);
 		sceneProtocol.OnSend_R_SEASON_ROUND();
+	}
+
+	/// <summary>
+	/// The post-season goes by the server's state: after a match or a simulated series the season
+	/// is loaded again (its info, then the bracket). With the bracket in hand, a series the user's
+	/// team is not in is simulated here and reported; once the user's series is over (lost, or the
+	/// final played) the rest of the post-season is finished (SeasonFinish). True when the user's
+	/// next match is up.
+	/// </summary>
+	bool OnPostSeasonRound(bool reload)
+	{
+		if (reload)
+		{
+			seasonMgr.OnStatus(SeasonStatus.Load_Info);
+			sceneMgr.ChangeState(SeasonSubScene.Type.SeasonLoad, true);
+			return false;
+		}
+		SeasonSeries type = seasonMgr.seriesType;
+		Season.PostSeasonSchedule schedule = seasonMgr.postSeason.FindSchedule(type);
+		if (schedule != null && !schedule.isUserMatch && !schedule.isSeriesEnding)
+		{
+			for (int round = 0; !schedule.isSeriesEnding; )
+			{
+				seasonMgr.Reset(type, round++, SeasonMatchStatus.Waiting);
+				if (!seasonMgr.ApplyNextRound() || !seasonMgr.ApplyRoundFinish(false)) break;
+			}
+			sceneProtocol.OnSend_R_SEASON_POSTSEASON_SIMULATION(type, 0);
+			return false;
+		}
+		if (schedule != null && !schedule.isSeriesEnding) return true;
+		// the final's rank: won (PostSeason_S) or runner-up (SeriesResult)
+		if (type == SeasonSeries.PostSeason_S && schedule != null)
+			seasonMgr.seasonInfo.Result((int)(seasonMgr.IsUserTeam(schedule.GetTeamIDByResult(1)) ? SeasonSeries.PostSeason_S : SeasonSeries.SeriesResult));
+		sceneMgr.ChangeState(SeasonSubScene.Type.SeasonFinish, true);
+		return false;
 	}
 
 	/// <summary>

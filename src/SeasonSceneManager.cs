@@ -33,6 +33,7 @@ public class SeasonSceneManager : TSceneManager<SeasonSubScene.Type>
 		Add(SeasonSubScene.Type.SeasonResult, new SeasonResultScene(scene));
 		Add(SeasonSubScene.Type.HRDerbyFinish, new SeasonHRDerbyFinishScene(scene));
 		Add(SeasonSubScene.Type.HRDerbyResult, new SeasonHRDerbyResultScene(scene));
+		Add(SeasonSubScene.Type.AllStarGame, new SeasonAllStarGameScene(scene));
 		return true;
 	}
 

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 namespace Season
 {
 	/// <summary>
-	/// The post-season bracket: one schedule for each series from the wild card (C) to the final
-	/// (S). Each series is made once the one before it has ended; the round being played is kept in
-	/// matchPlaying.
+	/// The post-season bracket: one schedule for each series of SeasonPostSeasonTBL, up to the
+	/// final (S). Each series is made once the one feeding it has ended; the round being played is
+	/// kept in matchPlaying.
 	/// </summary>
 	public class PostSeason
 	{
@@ -19,19 +19,6 @@ namespace Season
 		public MatchPlaying matchPlaying { get; private set; }
 		public bool isValid { get; private set; }
 
-		/// <summary>
-		/// Rounds of each series: 3, 5, 7, 7.
-		/// </summary>
-		static int RoundCount(SeasonSeries type)
-		{
-			switch (type)
-			{
-				case SeasonSeries.PostSeason_C: return 3;
-				case SeasonSeries.PostSeason_B: return 5;
-				default: return 7;
-			}
-		}
-
 		public void Clear()
 		{
 			schedules.Clear();
@@ -40,14 +27,27 @@ namespace Season
 		}
 
 		/// <summary>
-		/// The bracket starts from the seeds the post-season info gave the teams: the wild card
-		/// series is seed 4 against seed 3.
+		/// The bracket of SeasonPostSeasonTBL (the season's post-season case) starts from the seeds
+		/// the post-season info gave the teams: each series no series before feeds is made at once.
 		/// </summary>
 		public bool Build(SeasonManager seasonMgr)
 		{
 			Clear();
-			isValid = true;
-			return ApplyNextSeries(seasonMgr, SeasonSeries.PostSeason_C);
+			bracket = SeasonPostSeasonTBL.GetMatchDataList(seasonMgr.seasonInfo.postSeasonCase) ?? new List<PostSeasonMatchData>();
+			isValid = 0 < bracket.Count;
+			foreach (PostSeasonMatchData d in bracket)
+				if (Feeder(d) == null && !ApplyNextSeries(seasonMgr, (SeasonSeries)d.seriesType)) return false;
+			return isValid;
+		}
+
+		List<PostSeasonMatchData> bracket = new List<PostSeasonMatchData>();
+
+		/// <summary>
+		/// The series whose winner goes on to this one (its nextSeriesMatchNo), null for a first series.
+		/// </summary>
+		PostSeasonMatchData Feeder(PostSeasonMatchData d)
+		{
+			return bracket.Find(x => x.nextSeriesMatchNo == d.seriesMatchNo && 0 < x.nextSeriesMatchNo);
 		}
 
 		public PostSeasonSchedule FindSchedule(SeasonSeries type)
@@ -70,10 +70,14 @@ namespace Season
 
 		public bool IsSeriesEnable(SeasonSeries type) { return FindSchedule(type) != null; }
 
+		/// <summary>
+		/// A series the bracket does not hold (the wild card of a smaller league) counts as over.
+		/// </summary>
 		public bool IsSeriesEnding(SeasonSeries type)
 		{
 			PostSeasonSchedule s = FindSchedule(type);
-			return s != null && s.isSeriesEnding;
+			if (s == null) return !bracket.Exists(d => d.seriesType == (int)type);
+			return s.isSeriesEnding;
 		}
 
 		/// <summary>
@@ -86,37 +90,30 @@ namespace Season
 		}
 
 		/// <summary>
-		/// Makes the schedule of a series: the winner of the series before meets the next seed up
-		/// (seed 2 in B, seed 1 in A); the final is between the winners of A and B.
+		/// Makes the schedule of a series from its row: the seeds it names, and the winner of the
+		/// series that feeds it in the place of the seed it is given (nextSeriesSeedNo). Nothing
+		/// follows the final.
 		/// </summary>
 		public bool ApplyNextSeries(SeasonManager seasonMgr, SeasonSeries type)
 		{
-			if (type < SeasonSeries.PostSeason_C || type > SeasonSeries.PostSeason_S) return false;
+			if (type > SeasonSeries.PostSeason_S) return true;
 			if (IsSeriesEnable(type)) return true;
+			PostSeasonMatchData d = bracket.Find(x => x.seriesType == (int)type);
+			if (d == null) return false;
 
-			Team first = null, second = null;
-			switch (type)
+			int firstSeed = d.firstSeedNo, secondSeed = d.secondSeedNo;
+			Team first = 0 < firstSeed ? seasonMgr.teamMgr.FindTeamBySeedNo(firstSeed) : null;
+			Team second = 0 < secondSeed ? seasonMgr.teamMgr.FindTeamBySeedNo(secondSeed) : null;
+			PostSeasonMatchData feeder = Feeder(d);
+			if (feeder != null)
 			{
-				case SeasonSeries.PostSeason_C:
-					first = seasonMgr.teamMgr.FindTeamBySeedNo(4);
-					second = seasonMgr.teamMgr.FindTeamBySeedNo(3);
-					break;
-				case SeasonSeries.PostSeason_B:
-					first = seasonMgr.teamMgr.FindTeam(GetTeamIDByResult(SeasonSeries.PostSeason_C, 1));
-					second = seasonMgr.teamMgr.FindTeamBySeedNo(2);
-					break;
-				case SeasonSeries.PostSeason_A:
-					first = seasonMgr.teamMgr.FindTeam(GetTeamIDByResult(SeasonSeries.PostSeason_B, 1));
-					second = seasonMgr.teamMgr.FindTeamBySeedNo(1);
-					break;
-				case SeasonSeries.PostSeason_S:
-					first = seasonMgr.teamMgr.FindTeam(GetTeamIDByResult(SeasonSeries.PostSeason_B, 2));
-					second = seasonMgr.teamMgr.FindTeam(GetTeamIDByResult(SeasonSeries.PostSeason_A, 1));
-					break;
+				Team winner = seasonMgr.teamMgr.FindTeam(GetTeamIDByResult((SeasonSeries)feeder.seriesType, 1));
+				if (first == null) { first = winner; firstSeed = feeder.nextSeriesSeedNo; }
+				else { second = winner; secondSeed = feeder.nextSeriesSeedNo; }
 			}
 			if (first == null || second == null) return false;
 
-			schedules.Add(new PostSeasonSchedule(type, first, second, RoundCount(type)));
+			schedules.Add(new PostSeasonSchedule(type, first, firstSeed, second, secondSeed, d.victoryPoint, SeasonPostSeasonTBL.GetScheduleDataList((int)type)));
 			return true;
 		}
 

@@ -3,20 +3,23 @@ using System.Collections.Generic;
 namespace Season
 {
 	/// <summary>
-	/// One post-season series: the higher seed (second team, at home) against the lower seed, and
-	/// the rounds between them. The series ends when one side has the wins it needs.
+	/// One post-season series (a row of SeasonPostSeasonTBL): two teams, each holding a seed of the
+	/// series, and its rounds from SeasonPostSeasonScheduleTBL (home and away by seed). The series
+	/// ends when one side has the wins it needs (victoryPoint) or every round is played.
 	/// </summary>
 	public class PostSeasonSchedule
 	{
-		public PostSeasonSchedule(SeasonSeries type, Team first, Team second, int roundCount)
+		public PostSeasonSchedule(SeasonSeries type, Team first, int firstSeed, Team second, int secondSeed, int victoryPoint, List<PostSeasonScheduleData> rounds)
 		{
 			seriesType = type;
 			firstTeam = new SeriesTeam(first);
 			secondTeam = new SeriesTeam(second);
-			winNeed = roundCount / 2 + 1;
-			matches = new List<MatchInfo>(roundCount);
-			for (int i = 0; i < roundCount; ++i)
-				matches.Add(new MatchInfo(i + 1, firstTeam.teamID, secondTeam.teamID));
+			winNeed = victoryPoint;
+			matches = new List<MatchInfo>();
+			if (rounds == null) return;
+			foreach (PostSeasonScheduleData r in rounds)
+				matches.Add(new MatchInfo(r.round, r.awayTeam == firstSeed ? firstTeam.teamID : secondTeam.teamID, r.homeTeam == firstSeed ? firstTeam.teamID : secondTeam.teamID));
+			matches.Sort((x, y) => x.roundNumber.CompareTo(y.roundNumber));
 		}
 
 		public SeasonSeries seriesType { get; private set; }
@@ -26,7 +29,18 @@ namespace Season
 		public int winNeed { get; private set; }
 
 		public bool isUserMatch { get { return firstTeam.isUserTeam || secondTeam.isUserTeam; } }
-		public bool isSeriesEnding { get { return winNeed <= firstTeam.winCount || winNeed <= secondTeam.winCount || (0 < matches.Count && matches[matches.Count - 1].isMatchEnd); } }
+
+		/// <summary>
+		/// The wins are counted again from the rounds played, so a round just played counts.
+		/// </summary>
+		public bool isSeriesEnding
+		{
+			get
+			{
+				RefreshSeries(null);
+				return winNeed <= firstTeam.winCount || winNeed <= secondTeam.winCount || (0 < matches.Count && matches[matches.Count - 1].isMatchEnd);
+			}
+		}
 
 		public bool IsMatchTeam(int awayID, int homeID)
 		{
@@ -35,9 +49,7 @@ namespace Season
 
 		public MatchInfo FindRoundMatch(int roundNumber, int awayID, int homeID)
 		{
-			foreach (MatchInfo m in matches)
-				if (m.roundNumber == roundNumber) return m;
-			return null;
+			return matches.Find(m => m.roundNumber == roundNumber);
 		}
 
 		/// <summary>
@@ -67,12 +79,13 @@ namespace Season
 		}
 
 		/// <summary>
-		/// 1 for the series winner, 2 for the loser; 0 while the series goes on.
+		/// 1 for the series winner, 2 for the loser; 0 while the series goes on. Even wins after the
+		/// last round go to the better (lower) pennant seed.
 		/// </summary>
 		public int GetTeamIDByResult(int rank)
 		{
 			if (!isSeriesEnding) return 0;
-			bool firstWins = firstTeam.winCount > secondTeam.winCount;
+			bool firstWins = firstTeam.winCount != secondTeam.winCount ? firstTeam.winCount > secondTeam.winCount : firstTeam.team.seedNo < secondTeam.team.seedNo;
 			if (rank == 1) return firstWins ? firstTeam.teamID : secondTeam.teamID;
 			return firstWins ? secondTeam.teamID : firstTeam.teamID;
 		}

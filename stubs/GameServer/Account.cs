@@ -214,6 +214,8 @@ namespace GameServer
         public Dictionary<int, int[]> seasonStandings = new Dictionary<int, int[]>();
         /// <summary>The season's games played: round, away id, home id, away score, home score.</summary>
         public List<int[]> seasonGames = new List<int[]>();
+        /// <summary>The post-season's games: series, round, away id, home id, away score, home score, away and home starters.</summary>
+        public List<int[]> postSeasonGames = new List<int[]>();
         public bool inMatch;
         public int homerunTicket = 5;
         public DateTime homerunDay;

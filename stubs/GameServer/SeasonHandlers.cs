@@ -20,7 +20,7 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_SEASON_INFO, OnInfo);
             server.On(PROTOCOL_TYPE.R_SEASON_START, OnStart);
             server.On(PROTOCOL_TYPE.R_SEASON_ROUND, OnRound);
-            server.On(PROTOCOL_TYPE.R_SEASON_MATCHSTART, OnMatchStart);
+            server.On(PROTOCOL_TYPE.R_SEASON_MATCHSTART, (s, r) => OnMatchStart(s, r, PROTOCOL_TYPE.A_SEASON_MATCHSTART));
             server.On(PROTOCOL_TYPE.R_SEASON_ONGAME_LOAD, OnOngameLoad);
             server.On(PROTOCOL_TYPE.R_SEASON_INGAME_INNING_CHANGE, OnInningChange);
             server.On(PROTOCOL_TYPE.N_SEASON_INGAME_TURNEND, OnTurnEnd);
@@ -37,21 +37,22 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_SEASON_HRDERBY_INFO, OnHRDerbyInfo);
             server.On(PROTOCOL_TYPE.R_SEASON_REWARD, OnReward);
             server.On(PROTOCOL_TYPE.N_SEASON_ALLSTAR_SKIP, OnAllStarSkip);
+            SeasonPostHandlers.Register(server);
         }
 
-        /// <summary>The team ids of TeamListTBL.</summary>
-        static List<int> Teams()
+        /// <summary>The team ids of TeamListTBL that the season spec lists (not the all-star teams).</summary>
+        internal static List<int> Teams()
         {
             List<int> ids = new List<int>();
             foreach (string[] row in Tables.Rows("TeamListTBL"))
             {
-                ids.Add(Tables.Int(row, 0));
+                if (Tables.Rows("SeasonSpecTBL").Exists(x => Array.IndexOf(x, row[0], 4) >= 0)) ids.Add(Tables.Int(row, 0));
             }
             return ids;
         }
 
         /// <summary>The account's own team id: the TeamListTBL row of its team number.</summary>
-        static int MyTeamID(Account a) { return TeamID(a.teamNo); }
+        internal static int MyTeamID(Account a) { return TeamID(a.teamNo); }
 
         public static int TeamID(int teamNo)
         {
@@ -62,7 +63,7 @@ namespace GameServer
             return 100 + teamNo;
         }
 
-        static int[] Standing(Account a, int teamID)
+        internal static int[] Standing(Account a, int teamID)
         {
             int[] st;
             if (!a.seasonStandings.TryGetValue(teamID, out st))
@@ -412,8 +413,8 @@ namespace GameServer
         }
 
         /// <summary>The pennant race's result: the team's rank in the standings pays gold (more the
-        /// higher), the award players the client names are taken as they are; the stand-in holds no
-        /// post-season, so the season goes to its result (SeasonSeries.SeasonResult).</summary>
+        /// higher), the award players the client names are taken as they are; a team seeded for the
+        /// post-season goes on to its first series, another to the season's result (SeasonSeries.SeasonResult).</summary>
         static void OnReward(ClientSession s, PacketRead r)
         {
             int n = r.ReadByte();
@@ -429,7 +430,7 @@ namespace GameServer
             foreach (int t in teams) if (t != me && Standing(a, t)[0] > Standing(a, me)[0]) rank++;
             int gold = (teams.Count - rank + 1) * 500 * a.progress.seasonLevel;
             a.point += gold;
-            a.progress.seasonSeriesType = 7;
+            a.progress.seasonSeriesType = SeasonPostHandlers.Begin(a);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_REWARD);
             w.Serialize((byte)0);
             w.Serialize(a.progress.seasonSeriesType);
@@ -453,7 +454,7 @@ namespace GameServer
         }
 
         /// <summary>The user's match in play: its teams, options, the half being played and the runs.</summary>
-        class SeasonMatch
+        internal class SeasonMatch
         {
             public int home, away;
             public byte playType, playStyle, passInning, inning = 1, inningType;
@@ -464,7 +465,7 @@ namespace GameServer
             public List<int[]> halves = new List<int[]>();
         }
 
-        static readonly Dictionary<Account, SeasonMatch> playing = new Dictionary<Account, SeasonMatch>();
+        internal static readonly Dictionary<Account, SeasonMatch> playing = new Dictionary<Account, SeasonMatch>();
 
         static SeasonMatch Playing(Account a)
         {
@@ -517,7 +518,8 @@ namespace GameServer
 
         /// <summary>Starts the round's user match: both lineups, the user's from the team's cards and
         /// the AI's from its table lineup, the starters by rotation; a quick ticket is used.</summary>
-        static void OnMatchStart(ClientSession s, PacketRead r)
+        /// <remarks>A post-season match starts the same way (its own answer).</remarks>
+        internal static void OnMatchStart(ClientSession s, PacketRead r, PROTOCOL_TYPE answer)
         {
             SeasonMatch m = new SeasonMatch();
             r.ReadByte(); // roster
@@ -532,7 +534,7 @@ namespace GameServer
             if (!LoggedIn(s) || !a.seasonStarted || (m.home != me && m.away != me) || m.home == m.away
                 || (itemUID > 0 && !a.UseItem(itemUID, 1)))
             {
-                Fail(s, PROTOCOL_TYPE.A_SEASON_MATCHSTART);
+                Fail(s, answer);
                 return;
             }
             m.quick = itemUID > 0;
@@ -546,7 +548,7 @@ namespace GameServer
             m.homeStarter = m.away == me ? aiStarter : myStarter;
             playing[a] = m;
 
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_MATCHSTART);
+            PacketWriter w = s.Packet(answer);
             w.Serialize((byte)0);
             w.Serialize(itemUID > 0 ? itemUID : 0);
             w.Serialize((byte)0); // no player kept out
@@ -566,7 +568,7 @@ namespace GameServer
 
         static int Other(Account a, SeasonMatch m) { return m.home == MyTeamID(a) ? m.away : m.home; }
 
-        static byte AIEnchant(Account a)
+        internal static byte AIEnchant(Account a)
         {
             foreach (string[] row in Tables.Rows("SeasonSettingDifficultTBL")) if (Tables.Int(row, 0) == a.progress.seasonLevel) return (byte)Tables.Int(row, 4);
             return 0;
@@ -678,7 +680,7 @@ namespace GameServer
         }
 
         /// <summary>The request carries a team as one byte (its team number, or its id's low byte): back to the TeamListTBL id.</summary>
-        static int FullID(int id)
+        internal static int FullID(int id)
         {
             foreach (string[] row in Tables.Rows("TeamListTBL"))
             {

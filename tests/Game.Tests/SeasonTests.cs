@@ -14,7 +14,7 @@ namespace Game.Tests
     {
         static SeasonManager Season => Singleton<SeasonManager>.Inst;
 
-        static GameServer.Account ServerAccount()
+        internal static GameServer.Account ServerAccount()
         {
             var server = (GameServer.Server)typeof(GameServer.ServerHost).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             return server.store.all.First(a => a.teamName == Lobby.TeamName);
@@ -24,7 +24,7 @@ namespace Game.Tests
 
         /// <summary>Quick tickets as a person gets them: bought with gold on the shop's item tab, taken
         /// from the mail they come in.</summary>
-        static void GetTickets(int count)
+        internal static void GetTickets(int count)
         {
             while (Tickets < count)
             {
@@ -52,14 +52,14 @@ namespace Game.Tests
         }
 
         /// <summary>A new season of level 1 (Lobby.NewSeason), as the server has it.</summary>
-        static void EnterNewSeason()
+        internal static void EnterNewSeason()
         {
             Lobby.NewSeason();
             Assert.True(Person.Screen<SeasonMainInfoUI>() != null && ServerAccount().progress.seasonRound == 0, "no new season: round " + Season.roundNumber + " " + Season.seriesType + " " + Person.Shown());
         }
 
         /// <summary>The round's match played quick with one ticket, to its result screen; then home.</summary>
-        static void QuickPlay()
+        internal static void QuickPlay()
         {
             Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
             Person.Wait(1);
@@ -99,11 +99,11 @@ namespace Game.Tests
 
         /// <summary>Job: the season goes on over its rounds (quick play) to the homerun derby (before
         /// the schedule's round 3), the all-star game (before round 4) and, after its last round, the
-        /// pennant race's result and reward that end it.</summary>
+        /// pennant race's result and reward that end it (the post-season comes next).</summary>
         [Fact]
         public void SeasonGoesOnToItsDerbyAllStarGameAndResult()
         {
-            GetTickets(6);
+            GetTickets(7);
             EnterNewSeason();
             bool derby = false, allStar = false;
             for (int i = 0; i < 12 && Season.seriesType == SeasonSeries.PennantRace; i++)
@@ -121,10 +121,8 @@ namespace Game.Tests
                 {
                     Assert.Equal(4, Season.roundNumber);
                     allStar = true;
-                    Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
-                    Lobby.Settle();
+                    QuickPlay(); // the all-star game
                     Assert.Equal(0, ServerAccount().progress.seasonAllStar);
-                    Lobby.Enter();
                 }
                 else QuickPlay();
                 Lobby.EnterSeason();
@@ -135,7 +133,7 @@ namespace Game.Tests
             Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
             Lobby.Settle();
             Assert.True(ServerAccount().point > gold && Season.rewardInfo.providedRewardInfo.rewardItems.Count > 0, "no reward: " + Person.Shown());
-            Assert.True(Person.WaitFor(() => !ServerAccount().seasonStarted, 10), "the season did not end: " + Person.Shown());
+            Assert.True(Person.WaitFor(() => ServerAccount().progress.seasonSeriesType > 1, 10), "the pennant race did not end: " + Person.Shown()); // post-season or the season's end
             Lobby.Enter();
         }
     }

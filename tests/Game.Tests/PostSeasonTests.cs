@@ -1,0 +1,141 @@
+using System.Linq;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The season past its pennant race (issue 12): the post-season series of the seeded teams played
+    /// (quick play) or simulated to the champion and the season's end, and the all-star game.
+    /// </summary>
+    public class PostSeasonTests
+    {
+        static SeasonManager Season => Singleton<SeasonManager>.Inst;
+        static GameServer.Account Server => SeasonTests.ServerAccount();
+
+        /// <summary>A new season's pennant race played quick to its result (the homerun derby and the
+        /// all-star game on the way).</summary>
+        static void PlayPennantRace()
+        {
+            SeasonTests.EnterNewSeason();
+            for (int i = 0; i < 12 && Season.seriesType == SeasonSeries.PennantRace; i++)
+            {
+                if (Season.isPlayHRDerby)
+                {
+                    Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+                    Lobby.Settle();
+                    Lobby.Enter();
+                }
+                else SeasonTests.QuickPlay();
+                Lobby.EnterSeason();
+            }
+            Assert.Equal(SeasonSeries.PennantResult, Season.seriesType);
+        }
+
+        /// <summary>Job: after the pennant result a seeded team plays its post-season series (quick play)
+        /// while the series it is not in are simulated and reported; when it is out or the final is played
+        /// the post-season reward ends the season. Every series played on the server is decided with the
+        /// wins it needs, and the user's games are among them.</summary>
+        [Fact]
+        public void PostSeasonIsPlayedToTheSeasonsEnd()
+        {
+            SeasonTests.GetTickets(18);
+            PlayPennantRace();
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart)); // the pennant result
+            Lobby.Settle();
+            int me = GameServer.SeasonHandlers.TeamID(Server.teamNo);
+            bool seeded = Server.progress.seasonSeriesType != 7;
+            int played = 0;
+            for (int i = 0; i < 12 && Server.seasonStarted && Person.Screen<SeasonMainInfoUI>() != null; i++)
+            {
+                Assert.True(Season.GetUserMatchPlay() != null, "no post-season match: " + Season.seriesType + " " + Person.Shown());
+                SeasonTests.QuickPlay();
+                played++;
+                Lobby.EnterSeason();
+            }
+            Assert.True(Person.WaitFor(() => !Server.seasonStarted, 10), "the season did not end: " + Season.seriesType + " " + Person.Shown());
+            Assert.True(seeded && played > 0, "seeded " + seeded + ", played " + played);
+            var games = Server.postSeasonGames;
+            Assert.Equal(played, games.Count(g => g[2] == me || g[3] == me));
+            // every series on the server has two teams and was played to a winner with the wins it needs
+            foreach (PostSeasonMatchData d in SeasonPostSeasonTBL.GetMatchDataList(1).Where(d => games.Any(g => g[0] == d.seriesType)))
+            {
+                var series = games.Where(g => g[0] == d.seriesType).ToList();
+                var wins = series.Where(g => g[4] != g[5]).GroupBy(g => g[4] > g[5] ? g[2] : g[3]).Select(w => w.Count()).DefaultIfEmpty(0).ToList();
+                Assert.Equal(2, series.SelectMany(g => new[] { g[2], g[3] }).Distinct().Count());
+                Assert.True(wins.Max() >= d.victoryPoint || series.Count == SeasonPostSeasonTBL.GetScheduleDataList(d.seriesType).Count, "series " + d.seriesType + " not decided");
+            }
+            Assert.Equal(7, Server.progress.seasonSeriesType); // the post-season reward took it to its result
+            Lobby.Enter();
+        }
+
+        /// <summary>Job: before round 4 the all-star game is up: the user's all-star team (his own lineup)
+        /// plays the all-stars of the other teams (quick play), the server records it as done and pays
+        /// the level's all-star bonus; the pennant race goes on with its round.</summary>
+        [Fact]
+        public void AllStarGameIsPlayedAndTheSeasonGoesOn()
+        {
+            SeasonTests.GetTickets(5);
+            SeasonTests.EnterNewSeason();
+            for (int i = 0; i < 6 && !Season.isPlayAllStar; i++)
+            {
+                if (Season.isPlayHRDerby) { Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart)); Lobby.Settle(); Lobby.Enter(); }
+                else SeasonTests.QuickPlay();
+                Lobby.EnterSeason();
+            }
+            Assert.True(Season.isPlayAllStar && Server.progress.seasonAllStar == 1, "no all-star game: round " + Season.roundNumber);
+            long gold = Server.point;
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+            Person.Wait(1);
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickTeamAutoQuickTab));
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
+            Assert.True(Person.WaitFor(() => Person.Screen<SeasonMatchResultSceneUI>() != null, 60), "no result: " + Person.Shown());
+            Season.MatchPlay game = Season.GetUserMatchPlay();
+            Assert.True(game.isAllStar && game.IsExitsResult());
+            Assert.Equal(new[] { SeasonAllStarDefine.aTeamID, SeasonAllStarDefine.bTeamID }, new[] { game.awayTeamID, game.homeTeamID });
+            Assert.Contains(game.awayTeam.players, p => p != null && Singleton<CardManager>.Inst.FindCard(p.uniqueID) != null); // the user's cards
+            Assert.Equal(0, Server.progress.seasonAllStar);
+            Assert.True(Server.point > gold, "no all-star bonus");
+            int round = Server.progress.seasonRound;
+            Lobby.EnterSeason();
+            Assert.False(Season.isPlayAllStar);
+            Assert.Equal(round + 1, Season.roundNumber);
+            Assert.NotNull(Season.GetUserMatchPlay());
+            Lobby.Enter();
+        }
+
+        /// <summary>Rule: the bracket of the table. The first series is seed 3 against seed 4 (seed 3 at home
+        /// first); it ends as soon as one side has the wins it needs; its winner takes seed 3's place
+        /// against seed 2, and even wins after the last round send the better pennant seed on.</summary>
+        [Fact]
+        public void BracketSendsTheSeriesWinnerOnAndEvenSeriesToTheBetterSeed()
+        {
+            Lobby.Enter();
+            SeasonManager mgr = new SeasonManager();
+            mgr.Initialize(Season.config);
+            mgr.Start(2017, 1, 101, 0, true);
+            int[] seed = new int[5];
+            for (int i = 1; i <= 4; i++) { seed[i] = mgr.teamMgr.teams[4 - i].teamID; mgr.teamMgr.teams[4 - i].SetSeedNo(i); }
+            Assert.True(mgr.ApplyPostSeason());
+            Season.PostSeason ps = mgr.postSeason;
+            Assert.True(ps.IsSeriesEnding(SeasonSeries.PostSeason_C)); // not in a 4-team bracket
+            Assert.False(ps.IsSeriesEnable(SeasonSeries.PostSeason_A));
+            Season.PostSeasonSchedule b = ps.FindSchedule(SeasonSeries.PostSeason_B);
+            Assert.Equal(new[] { seed[3], seed[4] }, new[] { b.matches[0].homeTeamID, b.matches[0].awayTeamID });
+            foreach (Season.MatchInfo m in b.matches.Take(2)) m.Result(m.awayTeamID == seed[4] ? 5 : 1, m.awayTeamID == seed[4] ? 1 : 5); // seed 4 wins twice
+            Assert.True(ps.IsSeriesEnding(SeasonSeries.PostSeason_B));
+            Assert.Null(b.GetNextMatch());
+            Assert.Equal(seed[4], ps.GetTeamIDByResult(SeasonSeries.PostSeason_B, 1));
+
+            Assert.True(mgr.ApplyNextSeries(SeasonSeries.PostSeason_A));
+            Season.PostSeasonSchedule a = ps.FindSchedule(SeasonSeries.PostSeason_A);
+            Assert.Equal(new[] { seed[2], seed[4] }, new[] { a.matches[0].homeTeamID, a.matches[0].awayTeamID });
+            a.matches[0].Result(3, 2); // the B winner (away) wins, seed 2 wins, then a draw
+            a.matches[1].Result(4, 1);
+            Assert.False(ps.IsSeriesEnding(SeasonSeries.PostSeason_A));
+            a.matches[2].Result(2, 2);
+            Assert.Equal(seed[2], ps.GetTeamIDByResult(SeasonSeries.PostSeason_A, 1));
+            Assert.True(mgr.ApplyNextSeries(SeasonSeries.PostSeason_S));
+            Assert.True(ps.FindSchedule(SeasonSeries.PostSeason_S).IsMatchTeam(seed[1], seed[2]));
+        }
+    }
+}
