@@ -99,11 +99,11 @@ namespace Game.Tests
 
         /// <summary>Job: the season goes on over its rounds (quick play) to the homerun derby (before
         /// the schedule's round 3), the all-star game (before round 4) and, after its last round, the
-        /// pennant race's result and reward that end it.</summary>
+        /// pennant race's result and reward that end it (the post-season comes next).</summary>
         [Fact]
         public void SeasonGoesOnToItsDerbyAllStarGameAndResult()
         {
-            GetTickets(6);
+            GetTickets(7);
             EnterNewSeason();
             bool derby = false, allStar = false;
             for (int i = 0; i < 12 && Season.seriesType == SeasonSeries.PennantRace; i++)
@@ -120,10 +120,8 @@ namespace Game.Tests
                 {
                     Assert.Equal(4, Season.roundNumber);
                     allStar = true;
-                    Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
-                    Lobby.Settle();
+                    QuickPlay(); // the all-star game
                     Assert.Equal(0, ServerAccount().progress.seasonAllStar);
-                    Lobby.Enter();
                 }
                 else QuickPlay();
                 Lobby.EnterSeason();
@@ -134,7 +132,7 @@ namespace Game.Tests
             Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
             Lobby.Settle();
             Assert.True(ServerAccount().point > gold && Season.rewardInfo.providedRewardInfo.rewardItems.Count > 0, "no reward: " + Person.Shown());
-            Assert.True(Person.WaitFor(() => !ServerAccount().seasonStarted, 10), "the season did not end: " + Person.Shown());
+            Assert.True(Person.WaitFor(() => ServerAccount().progress.seasonSeriesType > 1, 10), "the pennant race did not end: " + Person.Shown()); // post-season or the season's end
             Lobby.Enter();
         }
     }
