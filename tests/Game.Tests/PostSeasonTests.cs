@@ -19,12 +19,7 @@ namespace Game.Tests
             SeasonTests.EnterNewSeason();
             for (int i = 0; i < 12 && Season.seriesType == SeasonSeries.PennantRace; i++)
             {
-                if (Season.isPlayHRDerby)
-                {
-                    Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
-                    Lobby.Settle();
-                    Lobby.Enter();
-                }
+                if (Season.isPlayHRDerby) HRDerbyTests.PlayDerby();
                 else SeasonTests.QuickPlay();
                 Lobby.EnterSeason();
             }
@@ -78,7 +73,7 @@ namespace Game.Tests
             SeasonTests.EnterNewSeason();
             for (int i = 0; i < 6 && !Season.isPlayAllStar; i++)
             {
-                if (Season.isPlayHRDerby) { Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart)); Lobby.Settle(); Lobby.Enter(); }
+                if (Season.isPlayHRDerby) HRDerbyTests.PlayDerby();
                 else SeasonTests.QuickPlay();
                 Lobby.EnterSeason();
             }
