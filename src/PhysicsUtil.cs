@@ -27,11 +27,13 @@ public static class PhysicsUtil
 	public const float	cfBoundWeb			= 0.20f;
 	public const float	cfBoundMound		= 0.85f;
 
-	/// <summary>Hit force as the game computes it, to launch speed (m/s).</summary>
+	/// <summary>Hit force as the game computes it (m/s off the bat), to the launch speed of a flight
+	/// without air drag that carries about as far as the ball does through the air.</summary>
 	public static float ConvertForce(float force)
 	{
-		return Mathf.Max(force, 0.1f);
+		return Mathf.Max(force * cfHitCarry, 0.1f);
 	}
+	public const float	cfHitCarry			= 0.8f;
 
 	/// <summary>Fence distance in a direction: line distance at +-45, center distance at 0.</summary>
 	public static float GetFenceDistance(float lrDegree)

@@ -133,21 +133,21 @@ namespace Match
 		}
 
 		/// <summary>
-		/// Direction of the ball (degrees, 0 = center): early swings pull, late ones go the other
-		/// way; the spread narrows with contact.
+		/// Direction of the ball (degrees, 0 = center): timing is -1 (met early: pulled) .. 1 (late:
+		/// the other way), crossX the sideways miss (0 met square); the spread narrows with contact.
 		/// </summary>
 		public float CalcContactZoneOutLRHitAngle(int type, Vector3 contactPos, float timing, float contact, float crossX, bool isLeftHand)
 		{
-			float pull = (0.5f - Mathf.Clamp01(timing)) * 2f;
-			float angle = pull * 50f + (crossX - 0.5f) * 20f;
+			float angle = -timing * 40f + crossX * 10f;
 			angle += Random.Range(-1f, 1f) * Mathf.Lerp(15f, 5f, Mathf.Clamp01(contact / 100f));
 			return isLeftHand ? angle : -angle;
 		}
 
-		/// <summary>Launch angle: low contact points lift the ball, high ones drive it down.</summary>
+		/// <summary>Launch angle: crossY is the vertical miss (0 met square, the AI's aim 0.5); met
+		/// under the ball it rises, over it the ball is driven down.</summary>
 		public float CalcContactZoneOutLHHitAngle(int type, Vector3 contactPos, float battingEye, float contact, float crossY)
 		{
-			float angle = Mathf.Lerp(45f, -15f, Mathf.Clamp01(crossY));
+			float angle = 12f + (0.5f - crossY) * 40f;
 			angle += Random.Range(-1f, 1f) * Mathf.Lerp(12f, 4f, Mathf.Clamp01(battingEye / 100f));
 			return angle;
 		}
@@ -159,7 +159,7 @@ namespace Match
 			return Mathf.Max(5f, (swingForce + pitchPower * 0.2f) * sweet * Mathf.Lerp(0.9f, 1.1f, Mathf.Clamp01(contact / 100f)));
 		}
 
-		/// <summary>Swinging at a ball out of the zone costs power and bends the angles (less with a good eye).</summary>
+		/// <summary>Swinging at a ball out of the zone costs power (the share lost) and bends the angles (less with a good eye).</summary>
 		public void HitPenalty(PlayerPitchStat pitch, Vector2 zeroPos, float swingForce, float battingEye, out float reducePower, out float lhAdd, out float lrAdd)
 		{
 			Rect zone = Utility.strikeZoneSize;
@@ -167,7 +167,7 @@ namespace Match
 			float dy = Mathf.Max(0f, Mathf.Max(zone.yMin - zeroPos.y, zeroPos.y - zone.yMax));
 			float miss = Mathf.Clamp01((dx + dy) / 0.3f) * (1f - 0.5f * Mathf.Clamp01(battingEye / 100f));
 			float move = pitch != null ? Mathf.Clamp01(pitch.move / 100f) : 0.5f;
-			reducePower = swingForce * 0.3f * miss;
+			reducePower = 0.3f * miss;
 			lhAdd = -10f * miss * (0.5f + move);
 			lrAdd = (zeroPos.x < zone.center.x ? -1f : 1f) * 8f * miss;
 		}

@@ -207,11 +207,15 @@ namespace Match
 			}
 		}
 
+		/// <summary>Over the fence: the runners come home; the batter scores with no base of his own
+		/// (the turn end records his hit from the result, once, as the home run).</summary>
 		public void OnHomerun()
 		{
-			foreach (PlayerAIAttack r in All())
+			foreach (KeyValuePair<E_PLAYER_POSITION, PlayerAIAttack> kv in runners)
 			{
+				PlayerAIAttack r = kv.Value;
 				if (r.isOut) continue;
+				if (kv.Key == E_PLAYER_POSITION.ePP_BATTER) { r.SetActionStatus(AttackStatus.wait); r.safeBase = 0; r.isHomerunTrot = true; continue; }
 				r.RunTo(4);
 				r.ReachBase();
 			}
@@ -227,8 +231,9 @@ namespace Match
 			{
 				PlayerAIAttack r = kv.Value;
 				if (r.isOut) continue;
+				if (kv.Key == E_PLAYER_POSITION.ePP_BATTER) r.isForce = true;	// a caught foul fly is his out at bat too
 				if (isFoul || !isHit) { r.SetActionStatus(AttackStatus.returnbase); continue; }
-				if (kv.Key == E_PLAYER_POSITION.ePP_BATTER) { r.isForce = true; r.RunTo(1); continue; }
+				if (kv.Key == E_PLAYER_POSITION.ePP_BATTER) { r.RunTo(1); continue; }
 				bool forced = true;
 				for (int b = 1; b < r.safeBase; ++b) if (GetOnBaseRunner(b) == E_PLAYER_POSITION.ePP_NONE) forced = false;
 				r.isForce = forced;
@@ -277,11 +282,24 @@ namespace Match
 			foreach (E_PLAYER_POSITION key in new List<E_PLAYER_POSITION>(runners.Keys)) runEffect[key] = active;
 		}
 
-		/// <summary>One frame: the runners move on (and reach their bases) with the clock.</summary>
+		/// <summary>
+		/// One frame: the runners move on (and reach their bases) with the clock; a runner crossing
+		/// the plate is reported to the judge at once (the home side's go-ahead run in the last
+		/// inning ends the game there, with the runs scored so far).
+		/// </summary>
 		public void Update()
 		{
-			foreach (PlayerAIAttack r in All()) { }
+			List<PlayerAIAttack> home = null;
+			foreach (PlayerAIAttack r in All())
+				if (r.isScore && scored.Add(r)) (home = home ?? new List<PlayerAIAttack>()).Add(r);
+			GameManager gm = Instance.gameMgr;
+			if (home == null || simulator || gm == null || !(gm.isLocalGame || gm.isTutorial)) return;
+			StateType state = gm.GetGameState();
+			if (state != StateType.Throw && state != StateType.ThrowEnd && state != StateType.Hit && state != StateType.Control) return;
+			foreach (PlayerAIAttack r in home)
+				if (r.m_Player != null && r.m_Player.aiAttack == r) gm.OnJudgeReport(AI_REPORT.eAR_ATTACKER_BASE_REACH, r.m_Player);
 		}
+		readonly HashSet<PlayerAIAttack> scored = new HashSet<PlayerAIAttack>();
 
 		/// <summary>Everyone still running stops where he is headed.</summary>
 		public void RunEnd()
@@ -305,13 +323,14 @@ namespace Match
 				PlayerAIAttack r = kv.Value;
 				bool onBase = !r.isOut && r.safeBase >= 1 && r.safeBase <= 3;
 				if (onBase) stay.Add(r);
-				if (kv.Key == E_PLAYER_POSITION.ePP_BATTER && r.safeBase == 0) continue;
+				if (kv.Key == E_PLAYER_POSITION.ePP_BATTER && r.safeBase == 0 && !r.isScore) continue;
 				if (pm != null) pm.RegistPlayer(false, kv.Key);
 			}
 			PlayerAIAttack batter;
 			runners.TryGetValue(E_PLAYER_POSITION.ePP_BATTER, out batter);
 			runners.Clear();
-			if (batter != null && !batter.isOut && batter.safeBase == 0) runners[E_PLAYER_POSITION.ePP_BATTER] = batter;
+			scored.Clear();
+			if (batter != null && !batter.isOut && batter.safeBase == 0 && !batter.isScore) runners[E_PLAYER_POSITION.ePP_BATTER] = batter;
 			foreach (PlayerAIAttack r in stay)
 			{
 				Player p = r.m_Player;
@@ -333,6 +352,7 @@ namespace Match
 		public void ChangeInning()
 		{
 			runners.Clear();
+			scored.Clear();
 			runEffect.Clear();
 		}
 

@@ -112,7 +112,7 @@ namespace Match
 			float t = CurTime / 1000f;
 			foreach (DefenseAI d in defenders.Values) d.MoveStep(Time.deltaTime, t);
 			GameInfo info = gameMgr != null ? gameMgr.gameInfo : null;
-			bool live = info != null && (CatchType == BALL_CATCH_TYPE.Hitball || CatchType == BALL_CATCH_TYPE.Throwball) && phase != PlayPhase.None && !info.isFoul
+			bool live = info != null && (CatchType == BALL_CATCH_TYPE.Hitball || CatchType == BALL_CATCH_TYPE.Throwball) && phase != PlayPhase.None && (!info.isFoul || info.hitResult == HitResult.FlyOut)
 						&& info.hitResult != HitResult.Homerun && info.hitResult != HitResult.GroundDouble && info.outCount < 3;
 			if (!live)
 			{
@@ -309,20 +309,22 @@ namespace Match
 				best.SetAction(fly ? DEFENSE_ACTION.eDR_CATCH_LINEDRIVE_GROUND_BALL : DEFENSE_ACTION.eDR_RUNNING_CATCH_GROUND_BALL, land, bestTime, DEFENSE_ACTION.eDR_THROW_BALL);
 			}
 			bool inTime = inAir;
+			// a foul fly he takes in the air on foul ground (not in the stands) is a foul fly out
+			GameInfo info = gameMgr.gameInfo;
+			if (info.isFoul && inAir && !bBuntDefense && OnFoulGround(land)) info.hitResult = HitResult.FlyOut;
 
-			// errors: a fielder misplays about 2% of his chances, less with a high defense status
+			// errors: a fielder misplays about 2% of his fair balls, less with a high defense status
 			float errorRate = Mathf.Lerp(0.04f, 0.005f, FieldingStat(best) / 100f);
-			if (Random.value < errorRate)
+			if (!info.isFoul && Random.value < errorRate)
 			{
 				FumblePlayer = best.position;
 				best.AddCurrentTurnErrorCount();
 			}
 
-			GameInfo info = gameMgr.gameInfo;
 			AttackAIManager runners = gameMgr.playerMgr.runnerMgr;
 			BaseRunnerState state = runners.GetBaseRunnerState();
 			bool firstAndSecond = state == BaseRunnerState.Base1B2B || state == BaseRunnerState.BaseFull;
-			IsInfieldFly = fly && inTime && best.IsInFielder && firstAndSecond && info.outCount < 2 && !bBuntDefense;
+			IsInfieldFly = fly && inTime && !info.isFoul && best.IsInFielder && firstAndSecond && info.outCount < 2 && !bBuntDefense;
 			bool onFirst = state == BaseRunnerState.Base1B || state == BaseRunnerState.Base1B2B || state == BaseRunnerState.Base1B3B || state == BaseRunnerState.BaseFull;
 			DoublePlaySituation = !fly && best.IsInFielder && onFirst && info.outCount < 2;
 
@@ -337,6 +339,14 @@ namespace Match
 					d.SetAction(DEFENSE_ACTION.eDR_BASE_FAST_COVER, Utility.GetBasePos((int)b), 0f, DEFENSE_ACTION.eDR_ON_BASE);
 				}
 			}
+		}
+
+		/// <summary>Foul ground: within 20 m of a foul line (or of home plate) and short of the fence line.</summary>
+		static bool OnFoulGround(Vector3 pos)
+		{
+			float line = Mathf.Min(Mathf.Abs(pos.x - pos.z), Mathf.Abs(pos.x + pos.z)) / Mathf.Sqrt(2f);
+			float dist = new Vector2(pos.x, pos.z).magnitude;
+			return (line <= 20f || dist <= 20f) && dist < PhysicsUtil.cfFenceLine;
 		}
 
 		static DEFENSE_ACTION_BASE CoverBase(E_PLAYER_POSITION pos)

@@ -160,10 +160,12 @@ namespace Match
 			parameter.Clear();
 		}
 
+		/// <summary>He leaves the field: his object stays in the player manager's cache (by player ID)
+		/// for his next role, so it is only hidden here, not destroyed.</summary>
 		public void ClearObject()
 		{
 			if (playerObject != null)
-				Object.Destroy(playerObject);
+				playerObject.SetActive(false);
 			playerObject = null;
 			playerRootDummy = playerThrowHand = playerShadow = playerShadowPJ = null;
 			parameter.animator = null;

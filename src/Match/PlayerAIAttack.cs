@@ -14,7 +14,10 @@ namespace Match
 		public int		targetBase		{ get; private set; }
 		public int		safeBase		{ get; set; }
 		public bool		isOut			{ get; private set; }
-		public bool		isScore			{ get { return safeBase >= 4 && !isOut; } }
+		public bool		isScore			{ get { return (safeBase >= 4 || isHomerunTrot) && !isOut; } }
+		/// <summary>The batter of a ball over the fence: he scores, though no base is his (the
+		/// turn end records the home run from the hit result, not from his base).</summary>
+		public bool		isHomerunTrot	{ get; set; }
 		/// <summary>Forced: every base behind him is taken, so he must run.</summary>
 		public bool		isForce			{ get; set; }
 		/// <summary>Between bases (left his base, not yet at the target).</summary>

@@ -24,6 +24,7 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_SEASON_ONGAME_LOAD, OnOngameLoad);
             server.On(PROTOCOL_TYPE.R_SEASON_INGAME_INNING_CHANGE, OnInningChange);
             server.On(PROTOCOL_TYPE.N_SEASON_INGAME_TURNEND, OnTurnEnd);
+            server.On(PROTOCOL_TYPE.R_SEASON_INGAME_PLAYER_CHANGE, OnPlayerChange);
             server.On(PROTOCOL_TYPE.R_SEASON_MATCHEND, OnMatchEnd);
             server.On(PROTOCOL_TYPE.R_SEASON_EXIT, OnExit);
             server.On(PROTOCOL_TYPE.R_SEASON_END, OnEnd);
@@ -660,6 +661,21 @@ namespace GameServer
             w.Serialize((byte)0);
             w.Serialize(inningType);
             w.Serialize(inning);
+            s.Send(w);
+        }
+
+        /// <summary>A side changes players (out, in) during the match: the change is taken as asked.</summary>
+        static void OnPlayerChange(ClientSession s, PacketRead r)
+        {
+            byte side = r.ReadByte(), count = r.ReadByte();
+            var pairs = new int[count * 2];
+            for (int i = 0; i < pairs.Length; ++i) pairs[i] = r.ReadInt32();
+            if (Playing(s.account) == null || side > 1) { Fail(s, PROTOCOL_TYPE.A_SEASON_INGAME_PLAYER_CHANGE); return; }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_INGAME_PLAYER_CHANGE);
+            w.Serialize((byte)0);
+            w.Serialize(side);
+            w.Serialize(count);
+            foreach (int id in pairs) w.Serialize(id);
             s.Send(w);
         }
 

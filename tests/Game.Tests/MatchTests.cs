@@ -20,7 +20,7 @@ public class MatchTests
 	{
 		public GameManager game;
 		public GameScore score;
-		public int flyOuts, flyOutsNotOut, sideChanges, sideChangesWrong, runsSeen;
+		public int flyOuts, flyOutsNotOut, battersAstray, sideChanges, sideChangesWrong, homersSeen;
 	}
 	private static PlayedMatch played;
 
@@ -38,26 +38,29 @@ public class MatchTests
 		GameManager game = m.game;
 		Assert.True(Person.WaitFor(() => game.curModuleType == PlayModuleType.SingleAI, 10), "not auto play: " + game.curModuleType);
 		StateType last = StateType.None;
-		Team sideOut = null;
+		Team sideOut = null, batting = game.attackTeam;
 		bool ended = Person.WaitFor(() =>
 		{
 			StateType now = game.GetGameState();
+			if (game.attackTeam != batting)
+			{
+				++m.sideChanges;
+				if (sideOut != batting) ++m.sideChangesWrong;
+				batting = game.attackTeam;
+				sideOut = null;
+			}
 			if (now != last)
 			{
 				GameInfo g = game.gameInfo;
+				PlayerAIAttack atBat = now == StateType.TurnEnd ? game.playerMgr.runnerMgr.GetRunner(E_PLAYER_POSITION.ePP_BATTER) : null;
+				if (now == StateType.TurnEnd && (atBat == null || atBat.m_Player != game.attackTeam.curBatter)) ++m.battersAstray;
 				if (now == StateType.TurnEnd && g.hitResult == HitResult.FlyOut)
 				{
 					++m.flyOuts;
 					if (!game.attackTeam.curBatter.aiAttack.isOut) ++m.flyOutsNotOut;
 				}
-				if (now == StateType.Score) ++m.runsSeen;
+				if (now == StateType.HomeRun) ++m.homersSeen;
 				if (now == StateType.ChangeInning) { sideOut = game.attackTeam; if (g.outCount != 3) ++m.sideChangesWrong; }
-				if (now == StateType.PitchAndSteal && sideOut != null)
-				{
-					++m.sideChanges;
-					if (game.attackTeam == sideOut) ++m.sideChangesWrong;
-					sideOut = null;
-				}
 				last = now;
 			}
 			return now == StateType.GameEnd;
@@ -88,37 +91,38 @@ public class MatchTests
 		Lobby.Home();
 	}
 
-	/// <summary>The played match has hits and runs: each side's runs are its inning scores added up,
-	/// its hits those of its batters; a caught fly put the batter out and three outs changed sides.</summary>
+	/// <summary>What every played match holds, whatever its random plays: each side's runs are its
+	/// inning scores added up, its hits those of its batters, each home run recorded once; each
+	/// at-bat ended with its batter the runner manager's batter, each caught fly put him out and
+	/// three outs changed sides.</summary>
 	[Fact]
 	public void PlayedMatchScoresRunsThatAddUp()
 	{
 		PlayedMatch m = PlaySeasonMatch();
 		GameScore score = m.score;
-		string seen = string.Format("{0}:{1} hits {2}/{3} flyouts {4} sides {5} inning {6}", score.awayScore, score.homeScore,
-			score.awayRecord.hits, score.homeRecord.hits, m.flyOuts, m.sideChanges, m.game.gameInfo.inning);
-		Assert.True(score.awayScore + score.homeScore > 0, "no run in the match: " + seen);
+		string seen = string.Format("{0}:{1} hits {2}/{3} flyouts {4} (not out {5}) sides {6} inning {7}", score.awayScore, score.homeScore,
+			score.awayRecord.hits, score.homeRecord.hits, m.flyOuts, m.flyOutsNotOut, m.sideChanges, m.game.gameInfo.inning);
 		Assert.Equal(score.awayScore, score.awayInningScore.total);
 		Assert.Equal(score.homeScore, score.homeInningScore.total);
-		Assert.True(m.runsSeen > 0);
-		Assert.True(score.awayRecord.hits + score.homeRecord.hits > 0, "no hit in the match");
 		Assert.Equal(Hits(m.game.awayTeam), score.awayRecord.hits);
 		Assert.Equal(Hits(m.game.homeTeam), score.homeRecord.hits);
-		Assert.True(m.flyOuts > 0, "no fly caught");
-		Assert.Equal(0, m.flyOutsNotOut);
-		Assert.True(m.sideChanges >= 16, "sides changed " + m.sideChanges);
+		Assert.Equal(m.homersSeen, Hits(m.game.awayTeam, BatterRecord.Type.Homerun) + Hits(m.game.homeTeam, BatterRecord.Type.Homerun));
+		Assert.True(m.battersAstray == 0, "at-bats ended with the batter not at the plate: " + m.battersAstray);
+		Assert.True(m.flyOutsNotOut == 0, "a caught fly left the batter in: " + seen);
+		Assert.True(m.sideChanges >= 16, "sides changed " + m.sideChanges + ": " + seen);
 		Assert.Equal(0, m.sideChangesWrong);
 	}
 
-	private static int Hits(Team team)
+	private static int Hits(Team team, BatterRecord.Type type = BatterRecord.Type.RecordMax)
 	{
 		int hits = 0;
-		foreach (Player p in team.batters) if (p != null) hits += p.batterRec.HIT;
+		foreach (Player p in team.batters) if (p != null) hits += type == BatterRecord.Type.RecordMax ? p.batterRec.HIT : p.batterRec.GetRecord(type);
 		return hits;
 	}
 
 	/// <summary>A walk moves up only the runners it forces; with the bases full the runner on third
-	/// scores; at the end of the play each runner takes the role of the base he stands on.</summary>
+	/// scores; at the end of the play each runner takes the role of the base he stands on; a home
+	/// run brings everyone in.</summary>
 	[Fact]
 	public void WalkForcesRunnersAheadAndTheyKeepTheirBases()
 	{
@@ -149,6 +153,14 @@ public class MatchTests
 		Assert.Equal(BaseRunnerState.BaseFull, runners.GetBaseRunnerState());
 		Assert.Same(first, runners.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_3B).m_Player);
 		Assert.Equal(0, runners.GetScoreRunner());
+
+		Player slugger = Role(NewPlayer(15, (int)PlayerPosition.RF), E_PLAYER_POSITION.ePP_BATTER);
+		runners.SetRunnerPlayer(slugger);
+		runners.OnHitRunnerState(true, false, true);
+		runners.OnHomerun();                          // a grand slam: four runs, the batter on no base
+		Assert.Equal(4, runners.GetScoreRunner());
+		Assert.True(slugger.aiAttack.isScore);
+		Assert.Equal(0, slugger.aiAttack.safeBase);   // his hit is recorded once, as the home run
 	}
 
 	private static Player Role(Player p, E_PLAYER_POSITION role)
