@@ -46,10 +46,10 @@ namespace Versus
 		}
 
 		/// <summary>
-		/// The match server's join and result replies name the mode by the match type; their rule and
-		/// stadium type bytes do not change it.
+		/// The match server's join and result replies name the mode by the match type; a stadium the
+		/// players chose (stadium type 1) makes it a friendly match, played as its match type says.
 		/// </summary>
-		public static eModeType GetModeType(byte matchType, byte matchRule, byte stadiumType) { return GetModeType(matchType); }
+		public static eModeType GetModeType(byte matchType, byte matchRule, byte stadiumType) { return stadiumType == 1 ? eModeType.Friendly : GetModeType(matchType); }
 
 		/// <summary>
 		/// The ranked mode a play type is counted in: simulated and watched simulated matches in

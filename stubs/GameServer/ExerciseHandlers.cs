@@ -1,7 +1,8 @@
 // Stand-in for the game server: the friendly match (exercise) between two friends on line. The
 // inviter's R_EXERCISE_INVITE_SEND pushes E_EXERCISE_INVITE to the friend's game connection; the
 // friend joins (R_EXERCISE_INVITE_JOIN, then E_EXERCISE_INFO to both: the inviter is the home team)
-// or refuses (N_EXERCISE_INVITE_DENY, told to the inviter as E_EXERCISE_INVITE_DENY).
+// or refuses (N_EXERCISE_INVITE_DENY, told to the inviter as E_EXERCISE_INVITE_DENY). Once the
+// friend is ready the host starts the match: both go to its match room (MatchRoomHandlers).
 using System;
 using System.Collections.Generic;
 using Net;
@@ -15,7 +16,7 @@ namespace GameServer
         {
             public uint id;
             public int hostKey, guestKey;
-            public bool started;
+            public bool started, ready;
             /// <summary>The settings the host chose (stadium, play type, rule, innings) and each side's
             /// roster and starting pitcher slot.</summary>
             public int stadium;
@@ -36,6 +37,7 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.N_EXERCISE_PLAYER_INFO, OnPlayerInfo);
             server.On(PROTOCOL_TYPE.N_EXERCISE_MATCH_INFO, OnMatchInfo);
             server.On(PROTOCOL_TYPE.N_EXERCISE_READY, OnReady);
+            server.On(PROTOCOL_TYPE.N_EXERCISE_START, OnStart);
         }
 
         /// <summary>Whether a team is in a friendly match or an invitation; those a side left (went
@@ -209,10 +211,37 @@ namespace GameServer
             ClientSession other;
             Exercise e = Playing(s, out other);
             if (e == null || e.guestKey != s.account.userKey) return;
+            e.ready = ready == 1;
             SendBoth(s, other, cs =>
             {
                 PacketWriter w = cs.Packet(PROTOCOL_TYPE.E_EXERCISE_READY);
                 w.Serialize(ready);
+                return w;
+            });
+        }
+
+        /// <summary>The host starts the match once the friend is ready: the friendly match leaves the
+        /// lobby and both sides are told where its match room is (E_VERSUS_MATCHING).</summary>
+        static void OnStart(ClientSession s, PacketRead r)
+        {
+            ClientSession other;
+            Exercise e = Playing(s, out other);
+            if (e == null || e.hostKey != s.account.userKey || !e.ready) return;
+            exercises.Remove(e);
+            uint id = MatchRoomHandlers.Arrange(other.account, s.account, e.versusType, e.rule, e.inning, e.stadium, e.guestStarter, e.hostStarter);
+            SendBoth(s, other, cs =>
+            {
+                PacketWriter w = cs.Packet(PROTOCOL_TYPE.E_EXERCISE_START);
+                w.Serialize((byte)0);
+                return w;
+            });
+            SendBoth(s, other, cs =>
+            {
+                PacketWriter w = cs.Packet(PROTOCOL_TYPE.E_VERSUS_MATCHING);
+                w.Serialize((byte)0); // matched
+                w.Serialize(id);
+                w.SerializeA("127.0.0.1");
+                w.Serialize((ushort)cs.server.port);
                 return w;
             });
         }

@@ -3,6 +3,10 @@
 // the game's own MatchSimulator chances, runs and innings are kept by the game's GameScore, and the
 // client is led through each step (batter, count, score, inning change, end, result) as its
 // MatchProtocol and GProtocol readers take it, answering the statuses the client reports.
+// An action match (versus action, friendly match) is played on the clients instead: the room
+// relays each side's play (pitch, swing, hit, runs and throws on the bases) to the other side,
+// keeps the count, outs, runners and runs from what the plays report, and leads both clients
+// through the same steps; a side with no client (the AI team) is played by the user's client.
 using System;
 using System.Collections.Generic;
 using Match;
@@ -46,6 +50,22 @@ namespace GameServer
             public List<int[]> situations = new List<int[]>();
             public DateTime start = DateTime.Now;
             public bool ended;
+            /// <summary>Action match: the clients of the away and home sides (null: the AI side) and
+            /// their statuses; the pitch in play (who pitched, its data, the result and what the
+            /// plays reported of each runner: 10 the batter, 11-13 the runners from first to third).</summary>
+            public bool relay, sameBatter;
+            public int players = 1;
+            public ClientSession awaySession, homeSession;
+            public MatchPlayerStatus homeStatus = MatchPlayerStatus.Wait;
+            public int strikes, balls;
+            public ClientSession pitcherSession;
+            public byte[] pitch, steal;
+            public bool inPlayEnd;
+            public HitResult result;
+            public readonly Dictionary<int, int> reached = new Dictionary<int, int>();
+            public readonly HashSet<int> outRoles = new HashSet<int>();
+            public readonly HashSet<ClientSession> ready = new HashSet<ClientSession>();
+            public IEnumerable<ClientSession> sessions { get { foreach (ClientSession cs in new[] { awaySession, homeSession }) if (cs != null) yield return cs; } }
             public Side attack { get { return score.inningType == InningType.Top ? away : home; } }
             public Side defense { get { return score.inningType == InningType.Top ? home : away; } }
         }
@@ -56,6 +76,19 @@ namespace GameServer
         {
             server.On(PROTOCOL_TYPE_AX.N_PLAYER_STATUS, OnPlayerStatus);
             server.On(PROTOCOL_TYPE_AX.N_MATCH_STATUS, OnMatchStatus);
+            // relayed to the other side as they are
+            foreach (PROTOCOL_TYPE_AX id in new[] { PROTOCOL_TYPE_AX.N_MATCH_SWING, PROTOCOL_TYPE_AX.N_MATCH_BUNT, PROTOCOL_TYPE_AX.N_MATCH_LEAD,
+                PROTOCOL_TYPE_AX.N_MATCH_ATTACKER_CHANGE_TOBASE, PROTOCOL_TYPE_AX.N_MATCH_DEFENDER_RUN_TO_BASE, PROTOCOL_TYPE_AX.N_MATCH_DEFENDER_THROW,
+                PROTOCOL_TYPE_AX.N_MATCH_TAG, PROTOCOL_TYPE_AX.N_MATCH_SWITCH_DEFFORM, PROTOCOL_TYPE_AX.N_MATCH_EMOTICON })
+                server.On(id, (s, r) => Relay(s, r, (PROTOCOL_TYPE_AX)(r.id + 1), null));
+            server.On(PROTOCOL_TYPE_AX.N_MATCH_PREPARE2THROW_PITCHER_COMPLETE, OnPitcherComplete);
+            server.On(PROTOCOL_TYPE_AX.N_MATCH_PREPARE2THROW_BATTER_COMPLETE, OnBatterComplete);
+            server.On(PROTOCOL_TYPE_AX.N_MATCH_THROWEND, (s, r) => Relay(s, r, PROTOCOL_TYPE_AX.E_MATCH_THROWEND, (room, body) => { room.result = (HitResult)body[0]; TryResolve(room); }));
+            server.On(PROTOCOL_TYPE_AX.N_MATCH_HIT, (s, r) => Relay(s, r, PROTOCOL_TYPE_AX.E_MATCH_HIT, (room, body) => { room.result = (HitResult)body[0]; TryResolve(room); }));
+            server.On(PROTOCOL_TYPE_AX.N_MATCH_ATTACKER_BASE_REACH, (s, r) => Relay(s, r, PROTOCOL_TYPE_AX.E_MATCH_ATTACKER_BASE_REACH, OnBaseReach));
+            server.On(PROTOCOL_TYPE_AX.N_MATCH_DEFENDER_BASE_REACH, (s, r) => Relay(s, r, PROTOCOL_TYPE_AX.E_MATCH_DEFENDER_BASE_REACH, OnRunnerJudged));
+            server.On(PROTOCOL_TYPE_AX.N_MATCH_DEFENDER_BASE_TAG, (s, r) => Relay(s, r, PROTOCOL_TYPE_AX.E_MATCH_DEFENDER_BASE_TAG, OnRunnerJudged));
+            server.On(PROTOCOL_TYPE_AX.N_MATCH_SITUATION, OnSituation);
         }
 
         /// <summary>Innings of a versus inning type (Versus.eInningType): 1, 4 or 9.</summary>
@@ -135,7 +168,9 @@ namespace GameServer
         public static Room Open(ClientSession s, string mode, byte matchType, byte rule, int firstInning, int lastInning,
             List<Member> mine, byte myStarter, int aiTeamID, List<Member> ai, byte aiStarter)
         {
-            Room room = new Room { account = s.account, mode = mode, matchType = matchType, rule = rule };
+            // an action match is played on the client, the AI side too
+            Room room = new Room { account = s.account, mode = mode, matchType = matchType, rule = rule, relay = matchType == 1 };
+            if (room.relay) room.awaySession = s;
             room.away.userID = s.account.userKey;
             room.home.userID = aiTeamID;
             Fill(room.away, mine, myStarter);
@@ -145,11 +180,18 @@ namespace GameServer
             return room;
         }
 
-        static void SendStatus(ClientSession s, MatchStatus status)
+        static void SendStatus(Room room, MatchStatus status)
         {
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_STATUS);
             w.Serialize((byte)status);
-            s.Send(w);
+            Send(room, w);
+        }
+
+        /// <summary>To every client of the room (the one client of a simulated match).</summary>
+        static void Send(Room room, PacketWriter w, ClientSession except = null)
+        {
+            if (!room.relay) { foreach (KeyValuePair<ClientSession, Room> e in rooms) if (e.Value == room) e.Key.Send(w); return; }
+            foreach (ClientSession cs in room.sessions) if (cs != except) cs.Send(w);
         }
 
         /// <summary>The user's side reports its status: the room answers with both sides' statuses
@@ -158,18 +200,19 @@ namespace GameServer
         {
             Room room;
             if (!rooms.TryGetValue(s, out room)) return;
-            MatchPlayerStatus before = room.userStatus;
-            room.userStatus = (MatchPlayerStatus)r.ReadByte();
+            bool home = s == room.homeSession;
+            MatchPlayerStatus before = home ? room.homeStatus : room.userStatus;
+            if (home) room.homeStatus = (MatchPlayerStatus)r.ReadByte(); else room.userStatus = (MatchPlayerStatus)r.ReadByte();
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_PLAYER_STATUS);
             w.Serialize((byte)0); // a player, not a watcher
             w.Serialize((byte)0);
             w.Serialize(room.home.userID);
-            w.Serialize((byte)MatchPlayerStatus.Wait);
+            w.Serialize((byte)room.homeStatus);
             w.Serialize(room.away.userID);
             w.Serialize((byte)room.userStatus);
             w.Serialize((byte)0); // watchers
-            s.Send(w);
-            if (room.userStatus == MatchPlayerStatus.Loading && before != MatchPlayerStatus.Loading)
+            Send(room, w);
+            if ((home ? room.homeStatus : room.userStatus) == MatchPlayerStatus.Loading && before != MatchPlayerStatus.Loading)
                 SendMatchInfo(s, room);
         }
 
@@ -204,10 +247,11 @@ namespace GameServer
             Room room;
             if (!rooms.TryGetValue(s, out room)) return;
             MatchStatus st = (MatchStatus)r.ReadByte();
+            if (room.relay) { OnRelayStatus(s, room, st); return; }
             switch (st)
             {
-                case MatchStatus.Ready: room.status = MatchStatus.Start; SendStatus(s, MatchStatus.Start); break;
-                case MatchStatus.Start: room.status = MatchStatus.Intro; SendStatus(s, MatchStatus.Intro); break;
+                case MatchStatus.Ready: room.status = MatchStatus.Start; SendStatus(room, MatchStatus.Start); break;
+                case MatchStatus.Start: room.status = MatchStatus.Intro; SendStatus(room, MatchStatus.Intro); break;
                 case MatchStatus.IntroComplete:
                 case MatchStatus.ChangeInningComplete:
                     if (room.status == MatchStatus.Intro || room.status == MatchStatus.ChangeInning) BatterAdmission(s, room);
@@ -239,7 +283,7 @@ namespace GameServer
             foreach (Member m in room.bases) w.Serialize(m != null ? m.uid : 0);
             w.Serialize((byte)room.score.inning);
             w.Serialize((byte)room.score.inningType);
-            s.Send(w);
+            Send(room, w);
         }
 
         static void Situation(Room room, Member m, GameSituationType type, int extra = 0)
@@ -413,15 +457,16 @@ namespace GameServer
             {
                 room.ended = true;
                 room.status = MatchStatus.End;
-                SendStatus(s, MatchStatus.End);
+                SendStatus(room, MatchStatus.End);
                 return;
             }
             if (room.outs < 3)
             {
-                BatterAdmission(s, room);
+                if (room.sameBatter) { RunnerInfo(room); Prepare(room); }
+                else BatterAdmission(s, room);
                 return;
             }
-            room.outs = 0;
+            room.outs = room.strikes = room.balls = 0;
             for (int i = 0; i < 3; ++i) room.bases[i] = null;
             room.score.ChangeInning();
             room.status = MatchStatus.ChangeInning;
@@ -437,7 +482,349 @@ namespace GameServer
             }
             w.Serialize((byte)room.score.awayScore);
             w.Serialize((byte)room.score.homeScore);
+            Send(room, w);
+        }
+
+        public const string FRIENDLY = "versus2";
+
+        /// <summary>A friendly match arranged in the lobby, waiting for both clients to join its room.</summary>
+        class Pending
+        {
+            public Account away, home;
+            public byte versusType, rule, inning, awayStarter, homeStarter;
+            public int stadium;
+            public Room room;
+        }
+
+        static readonly Dictionary<uint, Pending> pending = new Dictionary<uint, Pending>();
+        // counted apart from the versus queue's matches (ModeHandlers), whose ids start at 1
+        static uint nextPending = 0x10000;
+
+        /// <summary>The starting pitcher slot a team chose, or its lineup's first starter.</summary>
+        static byte Starter(Account a, int chosen)
+        {
+            Card sp = a.cards.Find(c => c.position == Reply.POS_SP && c.slot >= 0);
+            return (byte)(chosen >= 0 ? chosen : sp != null ? sp.slot : 0);
+        }
+
+        /// <summary>Arranges the room of a friendly match (the guest away, the host at home): the
+        /// id both clients join it with.</summary>
+        public static uint Arrange(Account away, Account home, byte versusType, byte rule, byte inning, int stadium, int awayStarter, int homeStarter)
+        {
+            uint id = nextPending++;
+            pending[id] = new Pending { away = away, home = home, versusType = versusType, rule = rule, inning = inning, stadium = stadium,
+                awayStarter = Starter(away, awayStarter), homeStarter = Starter(home, homeStarter) };
+            return id;
+        }
+
+        /// <summary>A client joins an arranged friendly match (R_USER_JOIN); false when the id is not
+        /// one. Each side is told the match and both teams (A_USER_JOIN), then that the buffs are
+        /// chosen next.</summary>
+        public static bool Join(ClientSession s, uint id, string pid)
+        {
+            Pending p;
+            if (!pending.TryGetValue(id, out p)) return false;
+            bool home = p.home.pid == pid;
+            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.A_USER_JOIN);
+            if (!home && p.away.pid != pid) { w.Serialize((byte)1); s.Send(w); return true; }
+            s.account = home ? p.home : p.away;
+            Room room = p.room;
+            if (room == null)
+            {
+                p.room = room = new Room { account = p.away, mode = FRIENDLY, matchType = p.versusType, rule = p.rule, relay = true, players = 2,
+                    userStatus = MatchPlayerStatus.Init, homeStatus = MatchPlayerStatus.Init };
+                room.away.userID = p.away.userKey;
+                room.home.userID = p.home.userKey;
+                Fill(room.away, Members(p.away), p.awayStarter);
+                Fill(room.home, Members(p.home), p.homeStarter);
+                room.score.Reset(10 - Innings(p.inning), 9);
+            }
+            if (home) room.homeSession = s; else room.awaySession = s;
+            rooms[s] = room;
+            if (room.awaySession != null && room.homeSession != null) pending.Remove(id);
+            w.Serialize((byte)0);
+            w.Serialize((byte)(home ? 1 : 0));
+            w.Serialize((byte)MatchStatus.Init);
+            w.Serialize(p.versusType);
+            w.Serialize(p.versusType); // AI level
+            w.Serialize(p.rule);
+            w.Serialize((byte)1); // a stadium the friends chose
+            w.Serialize(p.stadium);
+            w.Serialize((byte)0); // the enemy is a user
+            ModeHandlers.WriteJoinTeam(w, p.away.userKey, p.away.teamName, SeasonHandlers.TeamID(p.away.teamNo), p.away.nation, p.awayStarter, (byte)room.userStatus);
+            ModeHandlers.WriteJoinTeam(w, p.home.userKey, p.home.teamName, SeasonHandlers.TeamID(p.home.teamNo), p.home.nation, p.homeStarter, (byte)room.homeStatus);
+            for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // staffs, staff operations
+            ModeHandlers.WriteJoinPlayers(w, p.away, room.away.members);
+            ModeHandlers.WriteJoinPlayers(w, p.home, room.home.members);
+            for (int i = 0; i < 8; ++i) w.Serialize((byte)0); // substitutions, synergies, season records
+            for (int i = 0; i < 6; ++i) w.Serialize(0); // occupied stadiums, survival wins and losses
             s.Send(w);
+            PacketWriter status = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_STATUS);
+            status.Serialize((byte)MatchStatus.Buff);
+            s.Send(status);
+            return true;
+        }
+
+        /// <summary>A side chose its buffs (N_MATCH_BUFFITEM); false outside an action match. Once
+        /// every side has, the match is ready to be played.</summary>
+        public static bool BuffChosen(ClientSession s)
+        {
+            Room room;
+            if (!rooms.TryGetValue(s, out room) || !room.relay) return false;
+            room.ready.Add(s);
+            if (room.ready.Count < room.players) return true;
+            room.ready.Clear();
+            SendStatus(room, MatchStatus.Ready);
+            return true;
+        }
+
+        /// <summary>The steps of an action match, moved on by the statuses the clients report.</summary>
+        static void OnRelayStatus(ClientSession s, Room room, MatchStatus st)
+        {
+            switch (st)
+            {
+                case MatchStatus.Ready:
+                    room.ready.Add(s);
+                    if (room.ready.Count < room.players || room.status != MatchStatus.Ready) break;
+                    room.ready.Clear();
+                    room.status = MatchStatus.Start;
+                    SendStatus(room, MatchStatus.Start);
+                    break;
+                case MatchStatus.Start:
+                    if (room.status == MatchStatus.Start) { room.status = MatchStatus.Intro; SendStatus(room, MatchStatus.Intro); }
+                    break;
+                case MatchStatus.IntroComplete:
+                case MatchStatus.ChangeInningComplete:
+                    if (room.status == MatchStatus.Intro || room.status == MatchStatus.ChangeInning) BatterAdmission(s, room);
+                    break;
+                case MatchStatus.BatterAdmissionComplete:
+                    if (room.status == MatchStatus.BatterAdmission) Prepare(room);
+                    break;
+                case MatchStatus.InPlayEnd:
+                    // the play is over once the client that played the defense says so
+                    if (room.status == MatchStatus.Throw && (room.pitcherSession == null || room.pitcherSession == s)) { room.inPlayEnd = true; TryResolve(room); }
+                    break;
+                case MatchStatus.ScoreComplete:
+                    if (room.status != MatchStatus.Score) break;
+                    room.status = room.ended ? MatchStatus.End : MatchStatus.TurnEnd;
+                    SendStatus(room, room.status);
+                    break;
+                case MatchStatus.TurnEndComplete:
+                    // a foul or a pickoff throw ends the turn on the clients without a play to end
+                    if (room.status == MatchStatus.Throw) Resolve(room, false);
+                    if (room.status == MatchStatus.Throw || room.status == MatchStatus.TurnEnd) Next(s, room);
+                    break;
+                case MatchStatus.Exit:
+                    if (room.ended) { rooms.Remove(s); SendResult(s, room); }
+                    break;
+            }
+        }
+
+        /// <summary>The next pitch: the pitch and what the plays report start afresh.</summary>
+        static void Prepare(Room room)
+        {
+            room.status = MatchStatus.Throw;
+            room.pitcherSession = null;
+            room.pitch = room.steal = null;
+            room.inPlayEnd = false;
+            room.result = HitResult.None;
+            room.reached.Clear();
+            room.outRoles.Clear();
+            Send(room, new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_PREPARE2THROW));
+        }
+
+        static void RunnerInfo(Room room)
+        {
+            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_RUNNER_INFO);
+            foreach (Member m in room.bases) w.Serialize(m != null ? m.uid : 0);
+            w.Serialize((byte)room.score.inning);
+            w.Serialize((byte)room.score.inningType);
+            Send(room, w);
+        }
+
+        /// <summary>Sends a side's play to the other side as it came; act reads it for the room.</summary>
+        static void Relay(ClientSession s, PacketRead r, PROTOCOL_TYPE_AX id, Action<Room, byte[]> act)
+        {
+            Room room;
+            if (!rooms.TryGetValue(s, out room) || !room.relay) return;
+            byte[] body = r.ReadBytes(r.remain);
+            PacketWriter w = new PacketWriter((ushort)id);
+            w.Serialize(body);
+            Send(room, w, s);
+            if (act != null && room.status == MatchStatus.Throw && body.Length > 0) act(room, body);
+        }
+
+        /// <summary>The pitch chosen (the client that plays the defense): the batting side is told;
+        /// the pitch is thrown once the batting side is ready too.</summary>
+        static void OnPitcherComplete(ClientSession s, PacketRead r)
+        {
+            Room room;
+            if (!rooms.TryGetValue(s, out room) || !room.relay || room.status != MatchStatus.Throw || room.pitch != null) return;
+            room.pitcherSession = s;
+            room.pitch = r.ReadBytes(r.remain);
+            Send(room, new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_PREPARE2THROW_PITCHER_COMPLETE), s);
+            Throw(room);
+        }
+
+        /// <summary>The batting side is ready, with the runners that steal on the pitch.</summary>
+        static void OnBatterComplete(ClientSession s, PacketRead r)
+        {
+            Room room;
+            if (!rooms.TryGetValue(s, out room) || !room.relay || room.status != MatchStatus.Throw || room.steal != null) return;
+            room.steal = r.ReadBytes(r.remain);
+            Throw(room);
+        }
+
+        /// <summary>E_MATCH_THROW: the pitch (id and figures, then the steals, then its release,
+        /// the base held and whether it is an intentional walk).</summary>
+        static void Throw(Room room)
+        {
+            if (room.pitch == null || room.steal == null) return;
+            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_THROW);
+            w.Serialize(room.pitch.AsSpan(0, 28).ToArray());
+            w.Serialize(room.steal);
+            w.Serialize(room.pitch[28]);
+            // no base held (BaseType.Max on the pitching side) is a pitch to the plate
+            w.Serialize(Math.Min(room.pitch[29], (byte)BaseType.Base_H));
+            w.Serialize(room.pitch[30]);
+            Send(room, w);
+        }
+
+        /// <summary>A runner (10 the batter, 11-13 from first to third) reached a base.</summary>
+        static void OnBaseReach(Room room, byte[] body)
+        {
+            E_RUN_STATE run = (E_RUN_STATE)body[1];
+            int b = run >= E_RUN_STATE.RunTo1B && run <= E_RUN_STATE.RunToH ? (int)run
+                : run >= E_RUN_STATE.Return1B && run <= E_RUN_STATE.OnBase3B ? ((int)run - (int)E_RUN_STATE.Return1B) % 3 + 1 : body.Length > 2 ? body[2] : 0;
+            if (b > 0) room.reached[10 + body[0]] = b;
+        }
+
+        /// <summary>The defense judged a runner at a base or in a tag: out or safe.</summary>
+        static void OnRunnerJudged(Room room, byte[] body)
+        {
+            if (body[0] <= 3 && body.Length > 2 && body[2] != 0) room.outRoles.Add(10 + body[0]);
+        }
+
+        /// <summary>The situations of a turn (the client that plays the defense): numbered, kept for
+        /// the result and told to the other side.</summary>
+        static void OnSituation(ClientSession s, PacketRead r)
+        {
+            Room room;
+            if (!rooms.TryGetValue(s, out room) || !room.relay) return;
+            int from = room.situations.Count;
+            for (int n = r.ReadByte(); n > 0; --n)
+            {
+                int[] e = new int[11];
+                e[0] = room.situations.Count + 1;
+                e[1] = r.ReadInt32();
+                for (int i = 2; i < e.Length; ++i) e[i] = r.ReadByte();
+                room.situations.Add(e);
+            }
+            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_SITUATION);
+            WriteSituationList(w, room.situations.GetRange(from, room.situations.Count - from));
+            Send(room, w, s);
+        }
+
+        static void TryResolve(Room room)
+        {
+            if (room.status == MatchStatus.Throw && room.inPlayEnd && room.result != HitResult.None) Resolve(room, true);
+        }
+
+        /// <summary>The pitch is over: the count, outs, runners and runs follow from its result and
+        /// from what the plays reported (a batter put in play who reached no base was caught or put
+        /// out; a runner not reported stays). Both sides get the count, then the runs or the end
+        /// of the turn.</summary>
+        static void Resolve(Room room, bool announce)
+        {
+            Side a = room.attack, d = room.defense;
+            Member b = a.order[a.next], p = d.pitcher;
+            HitResult res = room.result;
+            p.player.IncPitchCount(1);
+            p.player.StaminaValue = Math.Max(0f, p.player.StaminaValue - 0.9f);
+            bool done = res != HitResult.None && res != HitResult.Strike && res != HitResult.Ball && res != HitResult.Foul;
+            bool walk = res == HitResult.Balls || res == HitResult.HitByPitch;
+            Member[] start = (Member[])room.bases.Clone();
+            List<Member> scored = new List<Member>();
+            for (int i = 0; i < 3; ++i) room.bases[i] = null;
+            bool forced = true;
+            for (int i = 0; i < 3; ++i)
+            {
+                Member m = start[i];
+                forced &= m != null;
+                if (m == null) continue;
+                int to;
+                if (room.outRoles.Contains(11 + i)) { Out(room, p); continue; }
+                if (res == HitResult.Homerun) to = 4;
+                else if (res == HitResult.GroundDouble) to = i + 3;
+                else if (walk) to = forced ? i + 2 : i + 1;
+                else if (!room.reached.TryGetValue(11 + i, out to)) to = i + 1;
+                if (to >= 4) scored.Add(m); else room.bases[to - 1] = m;
+            }
+            int runs = 0, batterTo = 0;
+            if (done)
+            {
+                p.pit[(int)PitcherRecord.Type.OpponentBat]++;
+                if (res == HitResult.StrikeOut || room.outRoles.Contains(10)) batterTo = 0;
+                else if (res == HitResult.Homerun) batterTo = 4;
+                else if (res == HitResult.GroundDouble) batterTo = 2;
+                else if (walk) batterTo = 1;
+                else if (!room.reached.TryGetValue(10, out batterTo)) batterTo = 0;
+                if (!walk) b.bat[(int)BatterRecord.Type.Bat]++;
+                if (batterTo == 0)
+                {
+                    Out(room, p);
+                    if (res == HitResult.StrikeOut) { b.bat[(int)BatterRecord.Type.StrikeOut]++; p.pit[(int)PitcherRecord.Type.PStrikeOut]++; }
+                }
+                else if (walk)
+                {
+                    bool ball = res == HitResult.Balls;
+                    b.bat[(int)(ball ? BatterRecord.Type.Balls : BatterRecord.Type.BallD)]++;
+                    p.pit[(int)(ball ? PitcherRecord.Type.Balls : PitcherRecord.Type.BallD)]++;
+                    a.balls++;
+                }
+                else
+                {
+                    b.bat[(int)(batterTo == 1 ? BatterRecord.Type.Hit1 : batterTo == 2 ? BatterRecord.Type.Hit2 : batterTo == 3 ? BatterRecord.Type.Hit3 : BatterRecord.Type.Homerun)]++;
+                    p.pit[(int)PitcherRecord.Type.PHit]++;
+                    if (batterTo == 4) p.pit[(int)PitcherRecord.Type.PHomerun]++;
+                    a.hits++;
+                }
+                if (batterTo >= 4) scored.Add(b); else if (batterTo > 0) room.bases[batterTo - 1] = b;
+                a.next = (a.next + 1) % a.order.Count;
+                room.strikes = room.balls = 0;
+            }
+            else if (res == HitResult.Strike || (res == HitResult.Foul && room.strikes < 2)) room.strikes++;
+            else if (res == HitResult.Ball) room.balls++;
+            room.sameBatter = !done;
+            room.outs = Math.Min(3, room.outs);
+            // runs count while the side is not out
+            if (room.outs < 3) foreach (Member m in scored) Score(room, m, ref runs);
+            b.bat[(int)BatterRecord.Type.RBI] += runs;
+            p.pit[(int)PitcherRecord.Type.PRuns] += runs;
+
+            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_BALL_COUNT);
+            w.Serialize((byte)room.outs);
+            w.Serialize((byte)room.strikes);
+            w.Serialize((byte)room.balls);
+            w.Serialize((byte)p.player.StaminaValue);
+            w.Serialize((ushort)p.player.pitchCount);
+            foreach (PitcherRecord.Type t in new[] { PitcherRecord.Type.Outs, PitcherRecord.Type.PRuns, PitcherRecord.Type.PHit, PitcherRecord.Type.PHomerun, PitcherRecord.Type.Balls, PitcherRecord.Type.BallD })
+                w.Serialize((byte)p.pit[(int)t]);
+            Send(room, w);
+            if (runs > 0)
+            {
+                room.ended = room.score.IsGameEnd(room.outs);
+                room.status = MatchStatus.Score;
+                PacketWriter sc = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_GAME_SCORE);
+                sc.Serialize((byte)room.score.awayScore);
+                sc.Serialize((byte)room.score.homeScore);
+                Send(room, sc);
+            }
+            else if (announce)
+            {
+                room.status = MatchStatus.TurnEnd;
+                SendStatus(room, MatchStatus.TurnEnd);
+            }
         }
 
         static void WritePlayers(PacketWriter w, Side side)
@@ -480,8 +867,9 @@ namespace GameServer
         /// both sides and the user's updated standing in the mode (E_MATCH_GAME_RESULT).</summary>
         static void SendResult(ClientSession s, Room room)
         {
-            Account a = room.account;
-            int mine = room.score.awayScore, other = room.score.homeScore;
+            bool home = s == room.homeSession;
+            Account a = home ? s.account : room.account;
+            int mine = home ? room.score.homeScore : room.score.awayScore, other = home ? room.score.awayScore : room.score.homeScore;
             MatchHandlers.RecordResult(a, room.mode, mine, other);
             bool survival = room.matchType == ModeHandlers.SURVIVAL;
             if (survival) SurvivalHandlers.Finish(a.progress, mine > other);
@@ -490,12 +878,12 @@ namespace GameServer
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_GAME_RESULT);
             w.Serialize((byte)0);
             w.Serialize((byte)0); // a player
-            w.Serialize(room.stadium);
+            w.Serialize((byte)(room.mode == FRIENDLY ? 1 : 0)); // the stadium the friends chose
             w.Serialize(room.matchType);
             w.Serialize(room.rule);
             w.Serialize((byte)(mine > other ? 1 : mine < other ? 0 : 2));
-            w.Serialize((byte)other);
-            w.Serialize((byte)mine);
+            w.Serialize((byte)room.score.homeScore);
+            w.Serialize((byte)room.score.awayScore);
             w.Serialize((byte)room.score.inningType);
             w.Serialize((byte)room.score.inning);
             w.Serialize(0); // rank
@@ -523,7 +911,7 @@ namespace GameServer
             WriteRecords(w, room.home, false);
             WriteRecords(w, room.away, true);
             WriteRecords(w, room.away, false);
-            Side win = mine > other ? room.away : mine < other ? room.home : null;
+            Side win = room.score.awayScore > room.score.homeScore ? room.away : room.score.awayScore < room.score.homeScore ? room.home : null;
             Side lose = win == null ? null : win == room.away ? room.home : room.away;
             w.Serialize(win != null ? win.pitcher.pid : 0);
             w.Serialize(lose != null ? lose.pitcher.pid : 0);

@@ -58,6 +58,7 @@ namespace GameServer
         {
             uint id = r.ReadUInt32();
             string pid = r.ReadStringA();
+            if (MatchRoomHandlers.Join(s, id, pid)) return;
             VersusMatch m;
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.A_USER_JOIN);
             if (!versusMatches.TryGetValue(id, out m) || m.account.pid != pid)
@@ -111,7 +112,7 @@ namespace GameServer
             s.Send(status);
         }
 
-        static void WriteJoinTeam(PacketWriter w, int userID, string name, int teamID, byte nation, byte starter, byte status)
+        internal static void WriteJoinTeam(PacketWriter w, int userID, string name, int teamID, byte nation, byte starter, byte status)
         {
             w.Serialize(userID);
             w.Serialize(name);
@@ -130,7 +131,7 @@ namespace GameServer
 
         /// <summary>A lineup as the match room sends it: the team's cards (with their stats and
         /// equipment), or an AI table lineup.</summary>
-        static void WriteJoinPlayers(PacketWriter w, Account a, List<MatchRoomHandlers.Member> members)
+        internal static void WriteJoinPlayers(PacketWriter w, Account a, List<MatchRoomHandlers.Member> members)
         {
             w.Serialize((byte)members.Count);
             int stats = (int)ePlayerStat.e_pStat_Max;
@@ -170,6 +171,7 @@ namespace GameServer
         /// <summary>The buffs are chosen: the match is ready to be played.</summary>
         static void OnVersusBuffItem(ClientSession s, PacketRead r)
         {
+            if (MatchRoomHandlers.BuffChosen(s)) return;
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_STATUS);
             w.Serialize((byte)Match.MatchStatus.Ready);
             s.Send(w);

@@ -11,8 +11,9 @@ namespace Game.Tests
 {
     /// <summary>
     /// The friendly match (issue 12): a friend on another device invites this team, the invite
-    /// reaches this team's lobby, it is accepted, and the friendly match screen opens on both
-    /// devices with the teams the server sent.
+    /// reaches this team's lobby, it is accepted, the friendly match screen opens on both devices
+    /// with the teams the server sent, and the match the host starts is played on both devices
+    /// (the server's room relaying each side's play) to the friendly result.
     /// </summary>
     public class FriendlyMatchTests
     {
@@ -51,7 +52,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FriendsInviteReachesTheLobbyAndTheFriendlyMatchScreenOpensForBoth()
+        public void FriendsInviteIsAcceptedAndTheFriendlyMatchIsPlayedToItsResultOnBoth()
         {
             Lobby.Enter();
             LionsBecomeFriends();
@@ -63,14 +64,17 @@ namespace Game.Tests
             foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "UnityPlayer.dll"), "--tail", "0" }) start.ArgumentList.Add(a);
             using (Process lions = Process.Start(start))
             {
-                var shown = lions.StandardOutput.ReadToEndAsync();
+                var output = new System.Text.StringBuilder();
+                lions.OutputDataReceived += (o, e) => { lock (output) output.AppendLine(e.Data); };
+                lions.BeginOutputReadLine();
+                Func<string> lionsShown = () => { lock (output) return output.ToString(); };
                 foreach (string line in new[] { "wait 15", "click LoginSceneUI.OnClick_EnterGame", "wait 5", "click MainMenuSceneUI.OnFriend", "wait 3",
                     "click FriendSceneUI.OnClickListTab", "wait 2", "click FriendListItem.OnMatch", "wait 1" })
                     lions.StandardInput.WriteLine(line);
                 VersusInvitation invitation = Singleton<VersusManager>.Inst.vsInvitation;
                 bool invited = WaitReal(() => invitation.isActive, 120);
                 if (!invited) lions.Kill(true);
-                Assert.True(invited, "no invite from Lions: " + Person.Shown() + (lions.HasExited ? shown.Result : ""));
+                Assert.True(invited, "no invite from Lions: " + Person.Shown() + lionsShown());
                 Assert.Equal("Lions", invitation.userName);
 
                 Person.Tap<MainBottomUI>(nameof(MainBottomUI.OnClick_Friend));
@@ -81,11 +85,24 @@ namespace Game.Tests
                 Versus.MatchInfo match = Singleton<VersusManager>.Inst.vsFriendly.vsMatchInfo;
                 Assert.True(match.awayTeam.isPlayTeam && match.awayTeam.teamName == Lobby.TeamName && match.homeTeam.teamName == "Lions", "teams: " + match.awayTeam.teamName + " at " + match.homeTeam.teamName);
 
+                // This team (away) says it is ready; the host starts the match: both join the
+                // match room and play the one inning in the play scene to the friendly result.
                 Thread.Sleep(3000);
+                Person.Tap<VersusMatchFriendBottom>(nameof(VersusMatchFriendBottom.OnMatchStart));
+                Assert.True(WaitReal(() => Singleton<VersusManager>.Inst.vsFriendly.setInfo.IsReady == 1, 10), "not ready: " + Person.Shown());
+                Thread.Sleep(2000);
+                lions.StandardInput.WriteLine("click VersusMatchFriendBottom.OnMatchStart");
+                Assert.True(WaitReal(() => Person.Scene == "GamePlayScene", 60), "no match: " + Person.Shown());
+                bool ended = WaitReal(() => Person.Scene == "VersusScene" && Person.Screen<FriendShipMatchResultSceneUI>() != null, 900);
+                // Lions see the same match through to their own result screen.
+                bool lionsEnded = WaitReal(() => lionsShown().Contains("ui: FriendShipMatchResultSceneUI"), 120);
                 lions.StandardInput.WriteLine("scene");
                 lions.StandardInput.WriteLine("quit");
-                Assert.True(lions.WaitForExit(60000), "Lions did not quit");
-                Assert.Contains("FriendShipMatchMainUI (MainUI/VersusSceneUI/FriendShipMatchMainUI)", shown.Result);
+                if (!lions.WaitForExit(60000)) lions.Kill(true);
+                Assert.True(ended, "no result: " + Person.Shown());
+                Match.GameResult result = Singleton<VersusManager>.Inst.matchDataMgr.gameResult;
+                Assert.True(result.gameScore != null && result.gameScore.inning >= 9, "the match did not reach its last inning");
+                Assert.True(lionsEnded, "Lions saw no result: " + lionsShown());
             }
             Lobby.Home();
         }
