@@ -80,7 +80,8 @@ public class ClubSceneProtocol : IProtocol
             case PROTOCOL_TYPE.A_CLUB_INVITE_RECV_INFO: { GProtocol.SearchResultInfo info; Report("invite recv info", GProtocol.OnRecv_A_CLUB_INVITE_RECV_INFO(reader, out info)); } break;
             case PROTOCOL_TYPE.A_CLUB_MEMBER_EXPEL: { string name; int userIndex; Report("expel", GProtocol.OnRecv_A_CLUB_MEMBER_EXPEL(reader, out name, out userIndex)); } break;
             case PROTOCOL_TYPE.A_CLUB_MEMBER_LEVEL_CHANGE: Report("level change", GProtocol.OnRecv_A_CLUB_MEMBER_LEVEL_CHANGE(reader)); break;
-            case PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_END: Report("occupy match end", GProtocol.OnRecv_A_CLUB_OCCUPY_MATCH_END(reader)); break;
+            case PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_END: OnMoveOccupy("occupy match end", GProtocol.OnRecv_A_CLUB_OCCUPY_MATCH_END(reader), ClubSceneState.OccupyMatchResult); break;
+            case PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_START: OnMoveOccupy("occupy match start", GProtocol.OnRecv_A_CLUB_OCCUPY_MATCH_START(reader), ClubSceneState.OccupyMatchStart); break;
             case PROTOCOL_TYPE.A_CLUB_TOP_RANK: { GProtocol.Top100Info info; Report("top rank", GProtocol.OnRecv_A_CLUB_TOP_RANK(reader, out info)); if (null != info) ClubTopRankBoxUI.Refresh(new ClubTopRankBoxUI.SetInfo { lstRanker = info.lstRank, pageNO = topRankPageNO, myClubRank = info.myClubRanking }); } break;
             case PROTOCOL_TYPE.A_SHOP_CLUB_LIST: Report("club shop", GProtocol.OnRecv_A_SHOP_CLUB_LIST(reader)); break;
             case PROTOCOL_TYPE.A_CLUB_OCCUPY_DETAIL: OnRecv_A_CLUB_OCCUPY_DETAIL(reader); break;
@@ -110,7 +111,8 @@ public class ClubSceneProtocol : IProtocol
             case PROTOCOL_TYPE_CX.E_CLUB_NEW_MEMBERJOIN: Report("new member", GProtocol.OnRecv_E_CLUB_NEW_MEMBERJOIN(reader)); break;
             case PROTOCOL_TYPE_CX.E_CLUB_OTHER_MEMBER_EXPEL: Report("member expelled", GProtocol.OnRecv_E_CLUB_OTHER_MEMBER_EXPEL(reader)); break;
             case PROTOCOL_TYPE_CX.A_CLUB_BUFF_CHANGE_CONFIRM: Report("buff change", GProtocol.OnRecv_A_CLUB_BUFF_CHANGE_CONFIRM(reader)); break;
-            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_LIST: Report("party list", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_LIST(reader)); break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_LIST: OnRecv_A_CLUB_OCCUPY_PARTY_LIST(reader); break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTYMATCH_INFO: { int fieldIdx, stadiumID; Result ret = GProtocol.OnRecv_A_CLUB_OCCUPY_PARTYMATCH_INFO(reader, out fieldIdx, out stadiumID); if (ret.isOK) (scene?.sceneMgr?.currentObject as ClubOccupyFieldScene)?.Refresh(); Report("party match info", ret); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_DETAIL: { int fieldIdx; Club.OccupyParty party; Report("party detail", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_DETAIL(reader, out fieldIdx, out party)); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST: { int fieldIdx, slotIdx; Report("party regist", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_REGIST(reader, out fieldIdx, out slotIdx)); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST_CANCLE: { int fieldIdx, slotIdx; Report("party regist cancel", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_REGIST_CANCLE(reader, out fieldIdx, out slotIdx)); } break;
@@ -266,6 +268,27 @@ public class ClubSceneProtocol : IProtocol
         {
             Refresh();
         }
+    }
+
+    /// <summary>An occupy match answer taken: the club screen moves on to the match's next step.</summary>
+    void OnMoveOccupy(string what, Result ret, ClubSceneState next)
+    {
+        if (ret.isOK) ClubInterface.OnMoveSubScene(next);
+        else Report(what, ret);
+    }
+
+    /// <summary>The fields of the club's occupy war: the situation box opens on them from the screen showing.</summary>
+    void OnRecv_A_CLUB_OCCUPY_PARTY_LIST(PacketRead reader)
+    {
+        Result ret = GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_LIST(reader);
+        object current = scene?.sceneMgr?.currentObject;
+        if (ret.isOK)
+        {
+            (current as ClubMainScene)?.OnOpenSituation();
+            (current as ClubOccupyMainScene)?.OnOpenSituation();
+            (current as ClubOccupyFieldScene)?.OnOpenSituation();
+        }
+        Report("party list", ret);
     }
 
     /// <summary>A page of the teams asking to join: the join request box opens on it, or shows it anew.</summary>

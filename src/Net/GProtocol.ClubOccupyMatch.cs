@@ -122,5 +122,46 @@ namespace Net
 			}
 			return Result.OK;
 		}
+
+		/// <summary>
+		/// The occupy match starts: result byte; on 0 the match number, the two teams (names, user
+		/// keys, team numbers, nations, away first), then away and home in turn: uniform, starter,
+		/// players, synergies, added stats, occupied stadium and staff. The teams go into the occupy
+		/// match data with the play options the player chose.
+		/// </summary>
+		public static Result OnRecv_A_CLUB_OCCUPY_MATCH_START(PacketRead reader)
+		{
+			Packet.Unlock(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_START);
+			WaitingUI.Active(false);
+			byte result = reader.ReadByte();
+			if (result != 0) return new Result(result);
+			DataLoader loader = new DataLoader();
+			loader.gameNo = reader.ReadInt32();
+			loader.gameRule = GameRule.Normal;
+			loader.gameInning = Season.Utility.gamePlayInning;
+			xTeamLoadData[] teams = { loader.awayTeamData, loader.homeTeamData };
+			foreach (xTeamLoadData t in teams) t.teamName = reader.ReadString();
+			foreach (xTeamLoadData t in teams) { t.userID = reader.ReadInt32(); t.isUserTeam = t.userID == userBase.nUserKey; }
+			foreach (xTeamLoadData t in teams) t.teamID = Manage.Utility.GetTeamIDFromTeamNO(reader.ReadByte());
+			foreach (xTeamLoadData t in teams) t.countryCode = reader.ReadByte();
+			for (int i = 0; i < 2; ++i)
+			{
+				xTeamLoadData t = teams[i];
+				OnRead_A_CLUB_OCCUPY_UNIFORM(reader, ref t);
+				t.starter = reader.ReadByte();
+				OnRead_A_CLUB_OCCUPY_MATCH_P_LIST(reader, out t.players);
+				OnRead_A_CLUB_OCCUPY_SYNERGY(reader, ref t.synergyIDs);
+				OnRead_A_CLUB_OCCUPY_P_STAT(reader, ref t.players);
+				OnRead_A_CLUB_OCCUPY_STADIUM_BUFF(reader, ref t);
+				OnRead_A_CLUB_OCCUPY_MATCH_S_LIST(reader, out t.staffs);
+			}
+			loader.stadiumID = Manage.Utility.GetStadiumIDFromTeamID(loader.homeTeamData.teamID);
+			loader.isWithDH = Manage.Utility.IsWithDHFromTeamID(loader.homeTeamData.teamID);
+			DataManager dataMgr = occupyMgr.matchDataMgr;
+			if (!loader.ApplyMatchData(dataMgr, 0)) return new Result((ushort)0, (ushort)1002);
+			dataMgr.ApplyGameModeInfo(ClubOccupyModeInfo.MakeModeInfo(occupyMgr));
+			occupyMgr.RegLoad();
+			return Result.OK;
+		}
 	}
 }

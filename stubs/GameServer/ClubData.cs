@@ -39,6 +39,9 @@ namespace GameServer
         public Dictionary<int, DateTime> memberJoined = new Dictionary<int, DateTime>();
         /// <summary>The stadium the club signed up for in this week's occupy war (0: none).</summary>
         public int occupyStadium;
+        /// <summary>When the club signed up, and each member's occupy war record (OccupyHandlers).</summary>
+        public DateTime occupySince;
+        public Dictionary<int, int[]> occupyRecord = new Dictionary<int, int[]>();
         /// <summary>The day of the attendance list, and the members who checked in that day.</summary>
         public DateTime attendDay;
         public List<int> attended = new List<int>();

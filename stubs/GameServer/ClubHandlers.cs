@@ -677,8 +677,9 @@ namespace GameServer
             }
         }
 
-        /// <summary>The occupy war: the stadiums of ClubOccupyInfoTBL, none held yet; sign-up is
-        /// open and the week's war runs from next Monday 00:00 to the Sunday after.</summary>
+        /// <summary>The occupy war: the stadiums of ClubOccupyInfoTBL, none held yet; the war of a
+        /// sign-up runs from the Monday after it for a week (OccupyHandlers). Each stadium's times are
+        /// the seconds to the end of the phase running (sign-up, then war) and of the phase after.</summary>
         static void OnOccupyInfo(ClientSession s, PacketRead r)
         {
             if (ClubOf(s) == null)
@@ -687,13 +688,13 @@ namespace GameServer
                 return;
             }
             DateTime now = DateTime.Now;
-            int days = ((int)DayOfWeek.Monday - (int)now.DayOfWeek + 7) % 7;
-            DateTime start = now.Date.AddDays(days == 0 ? 7 : days);
+            ClubData club = ClubOf(s);
+            DateTime start = OccupyHandlers.WarStart(club.occupyStadium != 0 ? club.occupySince : now);
+            if (OccupyHandlers.State(club) == Club.OccupyState.Ing) start = start.AddDays(7); // the phase running ends with the war
             List<string[]> rows = Tables.Rows("ClubOccupyInfoTBL");
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_INFO);
             w.Serialize((byte)0);
-            ClubData club = ClubOf(s);
-            w.Serialize((byte)(club.occupyStadium != 0 ? Club.OccupyState.ReceiveOk : Club.OccupyState.Receive));
+            w.Serialize((byte)OccupyHandlers.State(club));
             w.Serialize(club.occupyStadium);
             w.Serialize((byte)rows.Count);
             foreach (string[] row in rows)
@@ -715,7 +716,7 @@ namespace GameServer
         }
 
         /// <summary>One stadium of the occupy war: the clubs signed up for it, the weeks it has been
-        /// held and the club holding it (none: the stand-in fights no war, so nobody holds one).</summary>
+        /// held and the club holding it (none: the stadium's table team holds it, OccupyHandlers).</summary>
         static void OnOccupyDetail(ClientSession s, PacketRead r)
         {
             int stadiumID = r.ReadInt32();
@@ -758,6 +759,7 @@ namespace GameServer
             }
             c.clubPoint -= cost;
             c.occupyStadium = stadiumID;
+            c.occupySince = DateTime.Now;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_REGIST);
             w.Serialize((byte)0);
             w.Serialize(stadiumID);

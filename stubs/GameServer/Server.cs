@@ -58,6 +58,7 @@ namespace GameServer
             TurnVersusHandlers.Register(this);
             DeckHandlers.Register(this);
             ExerciseHandlers.Register(this);
+            OccupyHandlers.Register(this);
         }
 
         public void On(PROTOCOL_TYPE request, Handler handler)

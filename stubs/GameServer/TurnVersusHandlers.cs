@@ -99,7 +99,7 @@ namespace GameServer
 
         /// <summary>The rival's team: its account, or for key 0 the default lineup
         /// (TeamCreatePlayerDefaultTBL) of the next team after the user's own.</summary>
-        static Account Opponent(ClientSession s, int key)
+        public static Account Opponent(ClientSession s, int key)
         {
             Account o = key != 0 ? s.server.store.FindByUserKey(key) : null;
             if (o != null) return o;
@@ -189,7 +189,7 @@ namespace GameServer
         }
 
         /// <summary>The starting pitcher: the lineup slot of the team's first starter.</summary>
-        static byte Starter(Account a)
+        public static byte Starter(Account a)
         {
             Card sp = null;
             foreach (Card c in a.cards)

@@ -1,0 +1,319 @@
+// Stand-in for the game server: the club occupy war's week and its matches. A club signed up for a
+// stadium (R_CLUB_OCCUPY_REGIST) is at war from the Monday after its sign-up for seven days. Its
+// members stand in the stadium's fields in join order (TeamMemberMax a field); the stadium is held
+// by its ClubOccupyInfoTBL team, which defends every field. A member plays PlayCount matches a war
+// (ClubOccupyDefineTBL) as the away side against that team; a win earns PlayStartPoint occupy
+// points, a draw half.
+using System;
+using System.Collections.Generic;
+using Net;
+using static GameServer.Reply;
+
+namespace GameServer
+{
+    public static class OccupyHandlers
+    {
+        const int WIN = 0, DRAW = 1, LOSE = 2, PLAYS = 3, POINT = 4;
+        /// <summary>The match each member has started and not ended: the defender's slot.</summary>
+        static readonly Dictionary<int, int> playing = new Dictionary<int, int>();
+
+        public static void Register(Server server)
+        {
+            server.On(PROTOCOL_TYPE_CX.R_CLUB_OCCUPY_PARTY_LIST, OnPartyList);
+            server.On(PROTOCOL_TYPE_CX.R_CLUB_OCCUPY_PARTY_DETAIL, OnPartyDetail);
+            server.On(PROTOCOL_TYPE_CX.R_CLUB_OCCUPY_PARTYMATCH_INFO, OnPartyMatchInfo);
+            server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_START, OnMatchStart);
+            server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_INNING_CHANGE, OnInningChange);
+            server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_PLAYER_CHANGE, OnPlayerChange);
+            server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_END, OnMatchEnd);
+            server.On(PROTOCOL_TYPE.N_CLUB_OCCUPY_MATCH_TURNEND, (s, r) => { });
+            server.On(PROTOCOL_TYPE.N_CLUB_OCCUPY_MATCH_UPDATE_HOLD_CONDITION, (s, r) => { });
+            server.On(PROTOCOL_TYPE.N_CLUB_OCCUPY_MATCH_PLAYTYPE_CHANGE, (s, r) => { });
+        }
+
+        static int Define(ClubOccupyDefine what)
+        {
+            string[] row = Tables.Rows("ClubOccupyDefineTBL").Find(x => Tables.Int(x, 0) == (int)what);
+            return row == null ? 0 : Tables.Int(row, 1);
+        }
+
+        /// <summary>The war of a sign-up made at the given time starts the Monday after it.</summary>
+        public static DateTime WarStart(DateTime signUp)
+        {
+            int days = ((int)DayOfWeek.Monday - (int)signUp.DayOfWeek + 7) % 7;
+            return signUp.Date.AddDays(days == 0 ? 7 : days);
+        }
+
+        public static Club.OccupyState State(ClubData c)
+        {
+            if (c == null || c.occupyStadium == 0) return Club.OccupyState.Receive;
+            DateTime start = WarStart(c.occupySince), now = DateTime.Now;
+            return now >= start && now < start.AddDays(7) ? Club.OccupyState.Ing : Club.OccupyState.ReceiveOk;
+        }
+
+        static ClubData AtWar(ClientSession s)
+        {
+            ClubData c = LoggedIn(s) ? ClubHandlers.ClubOf(s) : null;
+            return State(c) == Club.OccupyState.Ing ? c : null;
+        }
+
+        /// <summary>A member's field (1..) and slot (1..) in join order.</summary>
+        static int FieldOf(ClubData c, int userKey) { return c.members.IndexOf(userKey) / Math.Max(1, Define(ClubOccupyDefine.TeamMemberMax)) + 1; }
+        static int SlotOf(ClubData c, int userKey) { return c.members.IndexOf(userKey) % Math.Max(1, Define(ClubOccupyDefine.TeamMemberMax)) + 1; }
+
+        static int[] Record(ClubData c, int userKey)
+        {
+            int[] rec;
+            if (!c.occupyRecord.TryGetValue(userKey, out rec)) c.occupyRecord[userKey] = rec = new int[5];
+            return rec;
+        }
+
+        static long FieldPoint(ClubData c, int field)
+        {
+            long sum = 0;
+            foreach (int key in c.members) if (FieldOf(c, key) == field) sum += Record(c, key)[POINT];
+            return sum;
+        }
+
+        /// <summary>The fields of the club's stadium: members, rank (by points), points, clubs at war.</summary>
+        static void OnPartyList(ClientSession s, PacketRead r)
+        {
+            ClubData c = AtWar(s);
+            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_LIST);
+            w.Serialize((byte)(c == null ? 1 : 0));
+            if (c != null)
+            {
+                int fields = FieldOf(c, c.members[c.members.Count - 1]);
+                w.Serialize((byte)c.occupyStadium);
+                w.Serialize((byte)FieldOf(c, s.account.userKey));
+                w.Serialize((byte)fields);
+                for (int f = 1; f <= fields; ++f)
+                {
+                    w.Serialize((byte)f);
+                    w.Serialize((byte)c.members.FindAll(k => FieldOf(c, k) == f).Count);
+                    w.Serialize((byte)0); // changes asked
+                    w.Serialize((byte)1); // rank: the only club of the field
+                    w.Serialize(FieldPoint(c, f));
+                    w.Serialize(s.server.store.clubs.FindAll(o => State(o) == Club.OccupyState.Ing && o.occupyStadium == c.occupyStadium).Count);
+                }
+            }
+            s.Send(w);
+        }
+
+        /// <summary>The members standing in one field, each with its record.</summary>
+        static void OnPartyDetail(ClientSession s, PacketRead r)
+        {
+            int field = r.ReadByte();
+            ClubData c = AtWar(s);
+            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_DETAIL);
+            w.Serialize((byte)(c == null ? 1 : 0));
+            if (c != null)
+            {
+                List<int> party = c.members.FindAll(k => FieldOf(c, k) == field);
+                w.Serialize((byte)field);
+                w.Serialize((byte)party.Count);
+                foreach (int key in party)
+                {
+                    int[] rec = Record(c, key);
+                    w.Serialize((byte)SlotOf(c, key));
+                    w.Serialize(key);
+                    w.Serialize((long)rec[POINT]);
+                    w.Serialize(rec[WIN]);
+                    w.Serialize(rec[DRAW]);
+                    w.Serialize(rec[LOSE]);
+                    w.Serialize((byte)(playing.ContainsKey(key) ? 1 : 0));
+                    w.Serialize(0);       // no change asked
+                    w.Serialize((byte)1); // joined
+                    w.Serialize(0);
+                }
+            }
+            s.Send(w);
+        }
+
+        /// <summary>The match of the member's field: the club (away) with its members there, and the
+        /// stadium's team (home) in each slot.</summary>
+        static void OnPartyMatchInfo(ClientSession s, PacketRead r)
+        {
+            int stadiumID = r.ReadInt32();
+            ClubData c = AtWar(s);
+            int field = c != null ? FieldOf(c, s.account.userKey) : 0;
+            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTYMATCH_INFO);
+            bool ok = c != null && c.occupyStadium == stadiumID;
+            w.Serialize((byte)(ok ? 0 : 1));
+            w.Serialize((byte)field);
+            w.Serialize(stadiumID);
+            if (!ok) { s.Send(w); return; }
+            List<int> party = c.members.FindAll(k => FieldOf(c, k) == field);
+            int[] sum = new int[5];
+            foreach (int key in party) for (int i = 0; i < 5; ++i) sum[i] += Record(c, key)[i];
+            w.Serialize((byte)0);   // the club plays away
+            w.Serialize((byte)1);   // rank
+            w.Serialize(0);         // match number
+            w.Serialize((long)sum[POINT]);
+            w.Serialize(sum[WIN]);
+            w.Serialize(sum[DRAW]);
+            w.Serialize(sum[LOSE]);
+            w.Serialize(0);         // no new match pending
+            w.Serialize((byte)1);   // division
+            w.Serialize((byte)party.Count);
+            foreach (int key in party)
+            {
+                int[] rec = Record(c, key);
+                w.Serialize((byte)SlotOf(c, key));
+                w.Serialize(key);
+                w.Serialize((long)rec[POINT]);
+                w.Serialize(rec[WIN]);
+                w.Serialize(rec[DRAW]);
+                w.Serialize(rec[LOSE]);
+                w.Serialize(0);     // registered seconds
+                w.Serialize((byte)(playing.ContainsKey(key) ? 1 : 0));
+                w.Serialize((byte)rec[PLAYS]);
+            }
+            Account o = TurnVersusHandlers.Opponent(s, 0);
+            w.Serialize(0);         // the stadium's team holds it: no club key
+            w.Serialize((byte)1);
+            w.Serialize(o.teamName);
+            w.Serialize(0);         // emblem, its stadium and wins
+            w.Serialize(0);
+            w.Serialize((byte)0);
+            w.Serialize(o.nation);
+            w.Serialize((byte)1);   // level
+            w.Serialize((byte)2);   // rank
+            w.Serialize(0L);
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize((byte)0);   // blind-off matches spent
+            int slots = Math.Max(1, party.Count);
+            w.Serialize((byte)slots);
+            for (int slot = 1; slot <= slots; ++slot)
+            {
+                w.Serialize((byte)slot);
+                w.Serialize(0);     // no user: the stadium's team
+                w.Serialize((byte)1);
+                w.Serialize(o.teamName);
+                w.Serialize((byte)ClubMemberLevel.Athlete);
+                w.Serialize(o.teamNo);
+                w.Serialize(o.nation);
+                w.Serialize((byte)0); // overall
+                w.Serialize((byte)1); // its lineup is shown
+                int point = Define(ClubOccupyDefine.PlayStartPoint);
+                w.Serialize(point);   // the occupy points of a win, a draw, a loss
+                w.Serialize(point / 2);
+                w.Serialize(0);
+                w.Serialize(0);
+                w.Serialize(0L);
+                w.Serialize(0);
+                w.Serialize(0);
+                w.Serialize(0);
+            }
+            s.Send(w);
+        }
+
+        /// <summary>The member's match against the stadium's team in the slot chosen starts: the two
+        /// teams as the match readers take them (away: the member's, home: the stadium's).</summary>
+        static void OnMatchStart(ClientSession s, PacketRead r)
+        {
+            int stadiumID = r.ReadInt32();
+            int slot = r.ReadByte();
+            r.ReadByte(); r.ReadByte(); r.ReadByte(); r.ReadByte(); // roster, play type, style, pass inning: the client plays them
+            r.ReadInt32(); // quick ticket
+            int buffs = r.ReadByte();
+            for (int i = 0; i < buffs; ++i) r.ReadInt32();
+            ClubData c = AtWar(s);
+            Account a = s.account;
+            if (c == null || c.occupyStadium != stadiumID || slot < 1 || Record(c, a.userKey)[PLAYS] >= Define(ClubOccupyDefine.PlayCount)
+                || !a.cards.Exists(x => x.position >= 0))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_START);
+                return;
+            }
+            playing[a.userKey] = slot;
+            Account o = TurnVersusHandlers.Opponent(s, 0);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_START);
+            w.Serialize((byte)0);
+            w.Serialize((int)a.nextMatchID++);
+            w.Serialize(a.teamName);
+            w.Serialize(o.teamName);
+            w.Serialize(a.userKey);
+            w.Serialize(o.userKey);
+            w.Serialize(a.teamNo);
+            w.Serialize(o.teamNo);
+            w.Serialize(a.nation);
+            w.Serialize(o.nation);
+            foreach (Account t in new[] { a, o })
+            {
+                w.Serialize(t.uniforms[1]);
+                w.Serialize(TurnVersusHandlers.Starter(t));
+                TurnVersusHandlers.WritePlayers(w, t);
+                w.Serialize((byte)0); // synergies
+                TurnVersusHandlers.WriteStats(w, t);
+                w.Serialize(t == o ? stadiumID : 0); // the stadium's holder gets its buff
+                w.Serialize((byte)0); // staff
+            }
+            s.Send(w);
+            s.Save();
+        }
+
+        static void OnInningChange(ClientSession s, PacketRead r)
+        {
+            byte inningType = r.ReadByte(), inning = r.ReadByte();
+            if (!LoggedIn(s) || !playing.ContainsKey(s.account.userKey)) { Fail(s, PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_INNING_CHANGE); return; }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_INNING_CHANGE);
+            w.Serialize((byte)0);
+            w.Serialize(inningType);
+            w.Serialize(inning);
+            s.Send(w);
+        }
+
+        /// <summary>A side changes players (out, in): the change is taken as asked.</summary>
+        static void OnPlayerChange(ClientSession s, PacketRead r)
+        {
+            byte side = r.ReadByte(), count = r.ReadByte();
+            int[] pairs = new int[count * 2];
+            for (int i = 0; i < pairs.Length; ++i) pairs[i] = r.ReadInt32();
+            if (!LoggedIn(s) || !playing.ContainsKey(s.account.userKey) || side > 1) { Fail(s, PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_PLAYER_CHANGE); return; }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_PLAYER_CHANGE);
+            w.Serialize((byte)0);
+            w.Serialize(side);
+            w.Serialize(count);
+            foreach (int id in pairs) w.Serialize(id);
+            s.Send(w);
+        }
+
+        /// <summary>The member's match ends: its result (the member is away) is recorded and the
+        /// occupy points of a win (PlayStartPoint) or a draw (half) go to the member and the field.</summary>
+        static void OnMatchEnd(ClientSession s, PacketRead r)
+        {
+            int stadiumID = r.ReadInt32();
+            int home = r.ReadInt16(), away = r.ReadInt16();
+            ClubData c = AtWar(s);
+            int slot;
+            if (c == null || c.occupyStadium != stadiumID || !playing.TryGetValue(s.account.userKey, out slot))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_END);
+                return;
+            }
+            playing.Remove(s.account.userKey);
+            int[] rec = Record(c, s.account.userKey);
+            int outcome = away > home ? WIN : away == home ? DRAW : LOSE;
+            int point = outcome == WIN ? Define(ClubOccupyDefine.PlayStartPoint) : outcome == DRAW ? Define(ClubOccupyDefine.PlayStartPoint) / 2 : 0;
+            rec[outcome]++;
+            rec[PLAYS]++;
+            rec[POINT] += point;
+            int field = FieldOf(c, s.account.userKey);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_END);
+            w.Serialize((byte)0);
+            w.Serialize(stadiumID);
+            w.Serialize((byte)field);
+            w.Serialize(0);         // no gold reward
+            w.Serialize(-1L);       // the team's gold stays
+            w.Serialize(point);
+            w.Serialize((long)rec[POINT]);
+            w.Serialize(FieldPoint(c, field));
+            w.Serialize((byte)1);   // rank
+            s.Send(w);
+            s.Save();
+        }
+    }
+}

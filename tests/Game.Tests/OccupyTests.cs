@@ -1,0 +1,130 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using UnityEngine;
+using UnityEngine.Internal;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The club occupy war's match (issues 11 and 13), from the lobby as a person goes: the club signs
+    /// up, its war week comes, the member enters the field, picks the stadium's team and plays the
+    /// match on auto in GamePlayScene to the occupy result screen and back to the club.
+    /// </summary>
+    public class OccupyTests
+    {
+        static ClubManager club => Singleton<ClubManager>.Inst;
+        static GameServer.Server Server => (GameServer.Server)typeof(GameServer.ServerHost).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+
+        /// <summary>Taps one of several live objects, as the typed "click Type@Name.Method" picks it.</summary>
+        static void Tap(string target, string method)
+        {
+            MonoBehaviour ui = Host.FindActive(target);
+            Assert.True(ui != null, "no active " + target + ": " + Person.Shown());
+            Exception thrown = null;
+            Host.Post(() =>
+            {
+                try { ui.GetType().GetMethod(method, Type.EmptyTypes).Invoke(ui, null); }
+                catch (TargetInvocationException e) { thrown = e.InnerException; }
+            });
+            Host.Step();
+            if (thrown != null) ExceptionDispatchInfo.Capture(thrown).Throw();
+        }
+
+        /// <summary>The club main screen, the club made (and given the sign-up's points) when the team has none.</summary>
+        static void EnterClub()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnClub), "ClubScene");
+            if (Person.Screen<ClubSearchSceneUI>() != null)
+            {
+                Person.Tap<ClubSearchSceneUI>(nameof(ClubSearchSceneUI.OnClickCreate));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club create box: " + Person.Shown());
+                ((UIInput)typeof(ClubCreateBoxUI).GetField("input_Name", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Person.Screen<ClubCreateBoxUI>())).value = "Sluggers";
+                Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
+            }
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null, 10), "no club main screen: " + Person.Shown());
+            for (int i = 0; i < 5 && club.clubBase.clubPoint < ClubOccupyDefineTBL.GetData(ClubOccupyDefine.Apply_CP); i++)
+            {
+                Unit.MenuListUI menu = (Unit.MenuListUI)Host.FindActive("MenuListUI@uiActivity");
+                for (int j = 0; j < 2 && !menu.isOpened; j++)
+                {
+                    Person.WaitFor(() => !menu.isPlaying, 3);
+                    Tap("MenuListUI@uiActivity", nameof(Unit.MenuListUI.OnOpenMenu));
+                    Person.WaitFor(() => menu.isOpened, 3);
+                }
+                Tap("UIActionButton@uiActivity#3", nameof(UIActionButton.OnClick));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
+                Lobby.Settle();
+                Person.Tap<ClubDonateBoxUI>(nameof(ClubDonateBoxUI.OnClickDonateCash));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() == null, 5), "the donation was not taken: " + Person.Shown());
+            }
+        }
+
+        /// <summary>The occupy war screen with its first stadium picked.</summary>
+        static void OpenOccupy()
+        {
+            Person.Tap<ClubMainWarInfoUI>(nameof(ClubMainWarInfoUI.OnMoveOccupy));
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyStadiumListItemUI>() != null, 5), "no occupy war stadiums: " + Person.Shown());
+            Person.Tap<ClubOccupyStadiumListItemUI>(nameof(ClubOccupyStadiumListItemUI.OnClickStadium));
+            Lobby.Settle();
+        }
+
+        [Fact]
+        public void OccupyMatchPlaysOnAutoToTheResultAndRecordsTheMembersGame()
+        {
+            EnterClub();
+            OpenOccupy();
+            if (club.occupyMgr.state == Club.OccupyState.Receive)
+            {
+                Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
+                Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no fee question: " + Person.Shown());
+                Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+                Assert.True(Person.WaitFor(() => club.occupyMgr.state == Club.OccupyState.ReceiveOk, 5), "the sign-up was not taken: " + Person.Shown());
+            }
+            GameServer.Account account = Server.store.all.First(a => a.teamName == Lobby.TeamName);
+            GameServer.ClubData clubData = Server.store.FindClub(account.clubKey);
+            DateTime signedUp = clubData.occupySince;
+            try
+            {
+                // The war week has come: the sign-up was made the week before.
+                clubData.occupySince = DateTime.Now.AddDays(-8);
+                clubData.occupyRecord.Remove(account.userKey);
+                Lobby.Home();
+                EnterClub();
+                OpenOccupy();
+                Assert.Equal(Club.OccupyState.Ing, club.occupyMgr.state);
+
+                Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
+                Assert.True(Person.WaitFor(() => Host.FindActive("ClubOccupyFieldMatchUserItemUI@uiHomeInfo") != null, 5), "no field: " + Person.Shown());
+                Assert.True(club.occupyMgr.matchInfo.awayClub.isMyClub, "the club does not play away");
+                Tap("ClubOccupyFieldMatchUserItemUI@uiHomeInfo", nameof(ClubOccupyFieldMatchUserItemUI.OnClickUser));
+                Person.Tap<ClubOccupyFieldBottomBarUI>(nameof(ClubOccupyFieldBottomBarUI.OnClickEnterGame));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyMatchPlaySelectBoxUI>() != null, 3), "no play select box: " + Person.Shown());
+                Person.Tap<ClubOccupyMatchPlaySelectBoxUI>(nameof(ClubOccupyMatchPlaySelectBoxUI.OnClickAutoSimulTab));
+                Person.Tap<ClubOccupyMatchPlaySelectBoxUI>(nameof(ClubOccupyMatchPlaySelectBoxUI.OnClick1stBtn));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyMatchStartSceneUI>() != null, 5), "no match start: " + Person.Shown());
+                Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 15), "the match did not start: " + Person.Shown());
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyMatchResultSceneUI>() != null, 2400), "no occupy result: " + Person.Shown());
+
+                var result = club.occupyMgr.matchDataMgr.gameResult;
+                int point = ClubOccupyDefineTBL.GetData(ClubOccupyDefine.PlayStartPoint);
+                int expected = result.awayScore > result.homeScore ? point : result.awayScore == result.homeScore ? point / 2 : 0;
+                Assert.Equal(expected, club.occupyMgr.matchInfo.resultInfo.rewardPoint);
+                int[] rec = clubData.occupyRecord[account.userKey];
+                Assert.Equal(1, rec[3]);
+                Assert.Equal(1, rec[0] + rec[1] + rec[2]);
+                Assert.Equal(expected, rec[4]);
+
+                Person.Tap<ClubOccupyMatchResultViewUI>(nameof(ClubOccupyMatchResultViewUI.OnClickNext));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null || Person.Screen<ClubOccupyFieldSceneUI>() != null, 5), "not back in the club: " + Person.Shown());
+            }
+            finally
+            {
+                clubData.occupySince = signedUp;
+            }
+            Lobby.Home();
+        }
+    }
+}
