@@ -36,14 +36,20 @@ namespace Match
 			gameMgr.SetGameState(StateType.GameEnd);
 		}
 
+		/// <summary>A ball in play scores its hit point and its distance's point (HomerunDistancePointTBL).</summary>
 		protected override void OnHit()
 		{
+			hrPoint.hitPoint = (int)HomerunDefineTBL.GetData(eHomerunDefine.eHomerunDefine_HitPoint);
+			hrPoint.distancePoint = HomerunDistancePointTBL.GetPoint(gameInfo.impactDistance);
 			base.OnHit();
 			Send(false);
 		}
 
+		/// <summary>A homerun scores the homerun point and its distance's point.</summary>
 		protected override void OnHomerun()
 		{
+			hrPoint.homerunPoint = (int)HomerunDefineTBL.GetData(eHomerunDefine.eHomerunDefine_HomerunPoint);
+			hrPoint.distancePoint = HomerunDistancePointTBL.GetPoint(gameInfo.impactDistance);
 			base.OnHomerun();
 			if (userPlayer != null) userPlayer.player.AddRecord(1, gameInfo.impactDistance, hrPoint.totalPoint, hrCombo > 0 ? 1 : 0);
 			Send(true);

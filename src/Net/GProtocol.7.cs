@@ -412,7 +412,7 @@ namespace Net
                 int recordDistance = reader.ReadInt32();
                 if(resultInfo != null)
                 {
-                    resultInfo.Refresh(recordMedal, recordPoint, recordHomrun, recordDistance);
+                    resultInfo.Refresh(recordPoint, recordHomrun, resultInfo.combo, recordDistance);
                 }
             
                 rewardInfo = homerunMgr.GetRewardInfo();        // 보상 수령정보.

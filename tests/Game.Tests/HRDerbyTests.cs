@@ -12,8 +12,9 @@ public class HRDerbyTests
 	static SeasonManager Season => Singleton<SeasonManager>.Inst;
 
 	/// <summary>From the season main screen on the derby's day: start, the bracket's OK, then each of the
-	/// user's matches in the play scene (start, a swing at each pitch until the clock runs out, next)
-	/// until his derby is over; back in the season the result screen shows, and its next goes on.
+	/// user's matches in the play scene (start, swings when the ball is in the batting zone, which meet
+	/// it and are told to the server, then the pitches taken until the clock runs out, next) until his
+	/// derby is over; back in the season the result screen shows, and its next goes on.
 	/// Gives the round the user's derby ended in and his homeruns, as the result screen had them.</summary>
 	internal static int[] PlayDerby()
 	{
@@ -25,14 +26,26 @@ public class HRDerbyTests
 			Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Instance.gameMgr != null && !Instance.isLoading
 				&& Instance.gameMgr.GetGameState() == StateType.MatchInfo && Instance.dataMgr.hrDerby.GetPlayerRound().isPlaying, 30), "no derby match: " + Person.Shown());
 			Person.Tap<GameHRDerbyPlayUI>(nameof(GameHRDerbyPlayUI.OnClickStart));
+			int swings = 0, hits = 0;
+			bool told = false;
 			for (int pitch = 0; pitch < 100 && Instance.gameMgr.GetGameState() != StateType.GameEnd; ++pitch)
 			{
-				float timing = 0.1f * (pitch % 10);   // the person tries his timing over the pitches
-				if (!Person.WaitFor(() => Instance.gameMgr.GetGameState() == StateType.GameEnd || Instance.gameMgr.GetGameState() == StateType.Throw && Instance.gameMgr.ballMgr.pitchRatio >= timing, 10)) break;
-				if (Instance.gameMgr.GetGameState() == StateType.Throw) Person.Tap<MatchBatterUI>(nameof(MatchBatterUI.OnSwing));
+				// the person swings at the first pitches when the ball comes into the batting zone, then
+				// takes the pitches (long homeruns add time) until the clock runs out
+				if (!Person.WaitFor(() => Instance.gameMgr.GetGameState() == StateType.GameEnd || Instance.gameMgr.GetGameState() == StateType.Throw && 0f <= HomerunTests.ZoneRatio(), 10)) break;
+				if (Instance.gameMgr.GetGameState() == StateType.Throw && swings < 5 && HomerunTests.ZoneRatio() <= 1f)
+				{
+					Person.Tap<MatchBatterUI>(nameof(MatchBatterUI.OnSwing));
+					++swings;
+					if (Instance.gameMgr.gameInfo.isHit) ++hits;
+				}
 				Person.WaitFor(() => Instance.gameMgr.GetGameState() != StateType.Throw, 5);
+				told = told || hits > 0 && Person.WaitFor(() => GameServer.HRDerbyHandlers.Get(SeasonTests.ServerAccount())?.play?.distance > 0, 2);
 			}
 			Assert.True(Person.WaitFor(() => Instance.gameMgr.GetGameState() == StateType.GameEnd, 10), "the match did not end: " + Person.Shown());
+			// the well-timed swings met the ball, and the server has the longest of them
+			Assert.True(hits > 0, "no swing of " + swings + " made contact");
+			Assert.True(told, "no ball in play told to the server");
 			Person.Tap<GameHRDerbyPlayUI>(nameof(GameHRDerbyPlayUI.OnClickNext));
 			Person.WaitFor(() => Person.Scene == "SeasonScene" || Instance.gameMgr != null && Instance.gameMgr.GetGameState() == StateType.MatchInfo, 20);
 		}

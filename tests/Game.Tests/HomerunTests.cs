@@ -9,8 +9,9 @@ namespace Game.Tests
 {
 public class HomerunTests
 {
-	/// <summary>Mode select, homerun, select player, start; the person swings at each pitch until the
-	/// clock runs out; back in the homerun scene the server's record of the run is shown.</summary>
+	/// <summary>Mode select, homerun, select player, start; a swing too early misses, then the person swings
+	/// when the ball is in the batting zone and meets it; the clock runs out and back in the homerun scene
+	/// the server's record of the run (its points, homeruns and longest ball) is shown.</summary>
 	[Fact]
 	public void HomerunModeRunReachesItsResultWithTheServersRecord()
 	{
@@ -25,26 +26,49 @@ public class HomerunTests
 		Person.Tap<HomerunStartSceneUI>(nameof(HomerunStartSceneUI.OnClickStartGame));
 		Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Instance.gameMgr != null && !Instance.isLoading && Instance.gameMgr.GetGameState() == StateType.MatchInfo, 20), "no play scene: " + Person.Shown());
 		Person.Tap<GameHRModePlayUI>(nameof(GameHRModePlayUI.OnClickStart));
-		int swings = 0;
+		// a swing as the ball leaves the hand meets nothing
+		Assert.True(Person.WaitFor(() => Instance.gameMgr.GetGameState() == StateType.Throw, 10) && ZoneRatio() < 0f, "no pitch");
+		Person.Tap<MatchBatterUI>(nameof(MatchBatterUI.OnSwing));
+		Assert.True(Instance.gameMgr.gameInfo.isSwing && !Instance.gameMgr.gameInfo.isHit, "an early swing met the ball");
+		Person.WaitFor(() => Instance.gameMgr.GetGameState() != StateType.Throw, 5);
+		int swings = 0, hits = 0;
 		for (int pitch = 0; Person.Scene == "GamePlayScene" && pitch < 60; ++pitch)
 		{
-			float timing = 0.1f * (pitch % 10);   // the person tries his timing over the pitches
-			if (!Person.WaitFor(() => Person.Scene != "GamePlayScene" || Instance.gameMgr.GetGameState() == StateType.Throw && Instance.gameMgr.ballMgr.pitchRatio >= timing, 10) || Person.Scene != "GamePlayScene") break;
-			Person.Tap<MatchBatterUI>(nameof(MatchBatterUI.OnSwing));
-			if (Instance.gameMgr.gameInfo.isSwing) ++swings;
+			// the person swings at the first pitches when the ball comes into the batting zone, then
+			// takes the pitches (long homeruns add time) until the clock runs out
+			if (!Person.WaitFor(() => Person.Scene != "GamePlayScene" || Instance.gameMgr.GetGameState() == StateType.Throw && 0f <= ZoneRatio(), 10) || Person.Scene != "GamePlayScene") break;
+			if (swings < 5 && ZoneRatio() <= 1f)
+			{
+				Person.Tap<MatchBatterUI>(nameof(MatchBatterUI.OnSwing));
+				if (Instance.gameMgr.gameInfo.isSwing) ++swings;
+				if (Instance.gameMgr.gameInfo.isHit) ++hits;
+			}
 			Person.WaitFor(() => Person.Scene != "GamePlayScene" || Instance.gameMgr.GetGameState() != StateType.Throw, 5);
 		}
-		Assert.True(swings > 0, "no swing taken");   // the swing is taken at the pitched ball
+		Assert.True(swings > 0, "no swing taken");
+		Assert.True(hits > 0, "no swing of " + swings + " made contact");
 		Assert.True(Person.WaitFor(() => Person.Scene == "HomerunScene" && (Person.Screen<MessageItemBoxUI>() != null || Person.Screen<MessageBoxUI>() != null), 30), "no result: " + Person.Shown());
 		var server = (GameServer.Server)typeof(GameServer.ServerHost).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 		GameServer.Account account = server.store.all.First(a => a.teamName == Lobby.TeamName);
 		Homerun.ResultInfo result = Singleton<HomerunManager>.Inst.GetResult();
 		Assert.False(account.inMatch);
 		Assert.Equal(batter, account.homerunPlayer);
+		// the server's record of the run: the balls put in play scored and the longest one's distance
+		Assert.True(result.point > 0 && result.distance > 0, "no ball in play recorded: " + result.point + " " + result.distance);
 		Assert.True(result.hrCount <= account.Record("homerun")[0] && result.distance <= account.Record("homerun")[2] && result.point <= account.progress.homerunPoint, "not recorded");
 		Assert.True(Person.Thrown() == "", Person.Thrown());
 		Lobby.Settle();
 		Lobby.Home();
+	}
+
+	/// <summary>Where a swing now would meet the pitch in the batting zone (0 its front, 1 its back), as the
+	/// tutorial's batting steps time it.</summary>
+	internal static float ZoneRatio()
+	{
+		GameManager g = Instance.gameMgr;
+		UnityEngine.Vector3 contact = g.ballMgr.splineBall.FindPosition(g.ballMgr.pitchRatio + GameGlobal.Inst.hitMotionTime / g.gameInfo.ballSpeed);
+		float distance = UnityEngine.Mathf.Abs(contact.z - (GameConfigTBL.GetData(GameConfigType.ThrowDistance) - 1f));
+		return Utility.Ratio(GameConfigTBL.GetData(GameConfigType.StrikeZoneBeginPerone), GameConfigTBL.GetData(GameConfigType.StrikeZoneEndPerone), distance);
 	}
 }
 }
