@@ -55,7 +55,7 @@ namespace GameServer
         }
 
         /// <summary>A value of ClubOccupyDefineTBL (a row a value).</summary>
-        static int Define(ClubOccupyDefine what)
+        internal static int Define(ClubOccupyDefine what)
         {
             string[] row = Tables.Rows("ClubOccupyDefineTBL").Find(x => Tables.Int(x, 0) == (int)what);
             return row == null ? 0 : Tables.Int(row, 1);

@@ -291,7 +291,7 @@ namespace GameServer
             w.Serialize((byte)0); // event banners
             w.Serialize((byte)0); // monthly passes
             w.Serialize(s.server.store.FindClub(a.clubKey) != null ? a.clubKey : 0); // club key
-            w.Serialize(SecondsToNextMonday(now)); // weekly reset
+            w.Serialize(LobbyInfoHandlers.SecondsToNextMonday()); // weekly reset
             w.Serialize(0); // draft: mileage begin
             w.Serialize(RecruitHandlers.DraftSeconds(a)); // draft: mileage end
             w.Serialize(RecruitHandlers.DraftNo(a) == 0 ? 0 : a.draftTokens); // draft: tokens
@@ -303,12 +303,6 @@ namespace GameServer
             return w;
         }
 
-        static int SecondsToNextMonday(DateTime now)
-        {
-            int days = ((int)DayOfWeek.Monday - (int)now.DayOfWeek + 7) % 7;
-            DateTime next = now.Date.AddDays(days == 0 ? 7 : days);
-            return (int)(next - now).TotalSeconds;
-        }
 
         static PacketWriter LoadCardInfo(ClientSession s)
         {

@@ -196,12 +196,6 @@ namespace GameServer
             return rank;
         }
 
-        static int SecondsToNextMonday()
-        {
-            DateTime now = DateTime.Now;
-            int days = ((int)DayOfWeek.Monday - (int)now.DayOfWeek + 7) % 7;
-            return (int)(now.Date.AddDays(days == 0 ? 7 : days) - now).TotalSeconds;
-        }
 
         static void OnGameModeLobbyInfo(ClientSession s, PacketRead r)
         {
@@ -211,7 +205,7 @@ namespace GameServer
                 return;
             }
             ModeProgress p = s.account.progress;
-            int week = SecondsToNextMonday();
+            int week = LobbyInfoHandlers.SecondsToNextMonday();
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_GAMEMODE_LOBBY_INFO);
             w.Serialize(p.seasonSeriesType);
             w.Serialize(p.seasonLevel);

@@ -31,11 +31,6 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.N_CLUB_OCCUPY_MATCH_PLAYTYPE_CHANGE, (s, r) => { });
         }
 
-        static int Define(ClubOccupyDefine what)
-        {
-            string[] row = Tables.Rows("ClubOccupyDefineTBL").Find(x => Tables.Int(x, 0) == (int)what);
-            return row == null ? 0 : Tables.Int(row, 1);
-        }
 
         /// <summary>The war of a sign-up made at the given time starts the Monday after it.</summary>
         public static DateTime WarStart(DateTime signUp)
@@ -58,8 +53,8 @@ namespace GameServer
         }
 
         /// <summary>A member's field (1..) and slot (1..) in join order.</summary>
-        static int FieldOf(ClubData c, int userKey) { return c.members.IndexOf(userKey) / Math.Max(1, Define(ClubOccupyDefine.TeamMemberMax)) + 1; }
-        static int SlotOf(ClubData c, int userKey) { return c.members.IndexOf(userKey) % Math.Max(1, Define(ClubOccupyDefine.TeamMemberMax)) + 1; }
+        static int FieldOf(ClubData c, int userKey) { return c.members.IndexOf(userKey) / Math.Max(1, ClubHandlers.Define(ClubOccupyDefine.TeamMemberMax)) + 1; }
+        static int SlotOf(ClubData c, int userKey) { return c.members.IndexOf(userKey) % Math.Max(1, ClubHandlers.Define(ClubOccupyDefine.TeamMemberMax)) + 1; }
 
         static int[] Record(ClubData c, int userKey)
         {
@@ -197,7 +192,7 @@ namespace GameServer
                 w.Serialize(o.nation);
                 w.Serialize((byte)0); // overall
                 w.Serialize((byte)1); // its lineup is shown
-                int point = Define(ClubOccupyDefine.PlayStartPoint);
+                int point = ClubHandlers.Define(ClubOccupyDefine.PlayStartPoint);
                 w.Serialize(point);   // the occupy points of a win, a draw, a loss
                 w.Serialize(point / 2);
                 w.Serialize(0);
@@ -222,7 +217,7 @@ namespace GameServer
             for (int i = 0; i < buffs; ++i) r.ReadInt32();
             ClubData c = AtWar(s);
             Account a = s.account;
-            if (c == null || c.occupyStadium != stadiumID || slot < 1 || Record(c, a.userKey)[PLAYS] >= Define(ClubOccupyDefine.PlayCount)
+            if (c == null || c.occupyStadium != stadiumID || slot < 1 || Record(c, a.userKey)[PLAYS] >= ClubHandlers.Define(ClubOccupyDefine.PlayCount)
                 || !a.cards.Exists(x => x.position >= 0))
             {
                 Fail(s, PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_START);
@@ -297,7 +292,7 @@ namespace GameServer
             playing.Remove(s.account.userKey);
             int[] rec = Record(c, s.account.userKey);
             int outcome = away > home ? WIN : away == home ? DRAW : LOSE;
-            int point = outcome == WIN ? Define(ClubOccupyDefine.PlayStartPoint) : outcome == DRAW ? Define(ClubOccupyDefine.PlayStartPoint) / 2 : 0;
+            int point = outcome == WIN ? ClubHandlers.Define(ClubOccupyDefine.PlayStartPoint) : outcome == DRAW ? ClubHandlers.Define(ClubOccupyDefine.PlayStartPoint) / 2 : 0;
             rec[outcome]++;
             rec[PLAYS]++;
             rec[POINT] += point;
