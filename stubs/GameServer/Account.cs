@@ -137,7 +137,7 @@ namespace GameServer
     }
 
     /// <summary>The account: sign-in ids, the team made at team creation and what it owns.</summary>
-    public class Account
+    public partial class Account
     {
         public string pid = "";
         public int userKey;
