@@ -68,13 +68,6 @@ public class GameGlobal
 	{
 		if (string.IsNullOrEmpty(logPath))
 			logPath = Path.Combine(Application.persistentDataPath, "match.log");
-		try
-		{
-			File.AppendAllText(logPath, System.DateTime.Now.ToString("s") + " " + text + "\n");
-		}
-		catch (IOException e)
-		{
-			Debug.LogWarning("GameGlobal.LogFile: " + e.Message);
-		}
+		File.AppendAllText(logPath, System.DateTime.Now.ToString("s") + " " + text + "\n");
 	}
 }

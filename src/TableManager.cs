@@ -25,27 +25,16 @@ public class TableManager
 	}
 
 	/// <summary>
-	/// Loads every registered table; a failing or throwing table is logged and the others still
-	/// load. Each table is cleared first, so a second Initialize reloads rather than adds rows.
+	/// Loads every registered table; a failing table is logged and the others still load. Each
+	/// table is cleared first, so a second Initialize reloads rather than adds rows.
 	/// </summary>
 	public bool Initialize()
 	{
 		bool ret = true;
 		foreach (ITable table in lstTable)
 		{
-			bool ok;
-			try
-			{
-				table.Destroy();
-				ok = table.Initialize();
-			}
-			catch (Exception e)
-			{
-				Debug.LogErrorFormat("[TBL] {0} : load exception! {1}", table.GetType().Name, e);
-				ok = false;
-			}
-
-			if (!ok)
+			table.Destroy();
+			if (!table.Initialize())
 			{
 				Debug.LogErrorFormat("[TBL] {0} : load failed!", table.GetType().Name);
 				ret = false;

@@ -83,13 +83,4 @@ public class TurnVersusManager : Singleton<TurnVersusManager>
 		weeklyInfo.activePoint = 0;
 		for (int i = 0; i < weeklyInfo.weeklyRecord.Length; ++i) weeklyInfo.weeklyRecord[i] = 0;
 	}
-
-	/// <summary>
-	/// Adds the active point of an inning just played.
-	/// </summary>
-	public void AddInningPoint(int point)
-	{
-		curInningPoint = point;
-		weeklyInfo.activePoint += point;
-	}
 }

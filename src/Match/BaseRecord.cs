@@ -19,8 +19,5 @@ namespace Match
 		public void SetHits(int value)		{ hits = value; }
 		public void SetBalls(int value)		{ balls = value; }
 		public void SetErrors(int value)	{ errors = value; }
-		public void AddHits(int value = 1)	{ hits += value; }
-		public void AddBalls(int value = 1)	{ balls += value; }
-		public void AddErrors(int value = 1){ errors += value; }
 	}
 }

@@ -82,11 +82,6 @@ namespace Match
 			}
 		}
 
-		public bool IsAllClear()
-		{
-			return missions.Count > 0 && missions.TrueForAll(m => m.isClear);
-		}
-
 		static int MyScore(GameManager g) { return g.myTeam == g.homeTeam ? g.gameInfo.homeScore : g.gameInfo.awayScore; }
 		static int OpScore(GameManager g) { return g.myTeam == g.homeTeam ? g.gameInfo.awayScore : g.gameInfo.homeScore; }
 

@@ -18,23 +18,11 @@ namespace Match
 
 		/// <summary>Runners on 1st, 2nd, 3rd (null = empty).</summary>
 		readonly Player[] bases = new Player[3];
-		public int plateAppearances { get; private set; }
-		public List<Result> log { get; private set; }
 		bool doublePlay;
-
-		/// <summary>Stops a broken match from looping forever (no game lasts this many batters).</summary>
-		const int maxPlateAppearances = 400;
-
-		public MatchSimulator()
-		{
-			log = new List<Result>();
-		}
 
 		public void Start()
 		{
 			if (gameMgr == null) return;
-			plateAppearances = 0;
-			log.Clear();
 			for (int i = 0; i < bases.Length; ++i) bases[i] = null;
 			gameMgr.ChangeInning(gameInfo.inningType, true);
 			// the status limits as the play scene sets them, then the players' statuses from their
@@ -45,7 +33,7 @@ namespace Match
 			if (Instance.dataMgr != null && Instance.dataMgr.gameLoader == null)
 				GameRecorder.OnGameStart();
 
-			while (plateAppearances < maxPlateAppearances)
+			while (true)
 			{
 				if (gameInfo.outCount >= 3)
 				{
@@ -134,14 +122,12 @@ namespace Match
 		{
 			Team attack = gameMgr.attackTeam, defense = gameMgr.defenseTeam;
 			Player batter = attack.curBatter;
-			++plateAppearances;
 			// a tired pitcher is relieved before the batter steps in, so the at bat is the reliever's
 			ChangePitcherIfTired(defense);
 			Player pitcher = defense.pitcher;
 			GameRecorder.OnEnterAtBat(batter, pitcher);
 
 			Result r = Pick(Chances(batter, pitcher), Random.value);
-			log.Add(r);
 			if (pitcher != null)
 			{
 				int pitches = r == Result.Walk ? 6 : r == Result.StrikeOut ? 5 : 4;

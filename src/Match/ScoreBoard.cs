@@ -1,8 +1,7 @@
 namespace Match
 {
 	/// <summary>
-	/// Runs of one team per inning. Innings are 1-based (1..size); out-of-range innings read as 0
-	/// and are not written.
+	/// Runs of one team per inning. Innings are 1-based (1..size).
 	/// </summary>
 	public class ScoreBoard
 	{
@@ -10,7 +9,7 @@ namespace Match
 
 		public ScoreBoard(int size)
 		{
-			scores = new int[size < 0 ? 0 : size];
+			scores = new int[size];
 		}
 
 		public int size { get { return scores.Length; } }
@@ -22,19 +21,17 @@ namespace Match
 
 		public int GetScore(int inning)
 		{
-			return (0 < inning && inning <= scores.Length) ? scores[inning - 1] : 0;
+			return scores[inning - 1];
 		}
 
 		public void SetScore(int inning, int score)
 		{
-			if (0 < inning && inning <= scores.Length)
-				scores[inning - 1] = score;
+			scores[inning - 1] = score;
 		}
 
 		public void AddScore(int inning, int value)
 		{
-			if (0 < inning && inning <= scores.Length)
-				scores[inning - 1] += value;
+			scores[inning - 1] += value;
 		}
 
 		public void Reset()

@@ -27,14 +27,6 @@ namespace Net
 		public static void Unlock(PROTOCOL_TYPE_AX type) { Unlock(Key(MATCH, (int)type)); }
 		public static void Unlock(PROTOCOL_TYPE_CX type) { Unlock(Key(CLUB, (int)type)); }
 
-		public static bool IsLocked(PROTOCOL_TYPE type)
-		{
-			lock (locks)
-			{
-				return Held(Key(GAME, (int)type));
-			}
-		}
-
 		static bool Held(int key)
 		{
 			double since;

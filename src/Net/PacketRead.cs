@@ -45,14 +45,12 @@ namespace Net
 		}
 
 		public byte ReadByte() { return data[Take(1)]; }
-		public sbyte ReadSByte() { return (sbyte)data[Take(1)]; }
 		public bool ReadBoolean() { return data[Take(1)] != 0; }
 		public short ReadInt16() { return BinaryPrimitives.ReadInt16LittleEndian(data.AsSpan(Take(2))); }
 		public ushort ReadUInt16() { return BinaryPrimitives.ReadUInt16LittleEndian(data.AsSpan(Take(2))); }
 		public int ReadInt32() { return BinaryPrimitives.ReadInt32LittleEndian(data.AsSpan(Take(4))); }
 		public uint ReadUInt32() { return BinaryPrimitives.ReadUInt32LittleEndian(data.AsSpan(Take(4))); }
 		public long ReadInt64() { return BinaryPrimitives.ReadInt64LittleEndian(data.AsSpan(Take(8))); }
-		public ulong ReadUInt64() { return BinaryPrimitives.ReadUInt64LittleEndian(data.AsSpan(Take(8))); }
 		public float ReadFloat() { return BinaryPrimitives.ReadSingleLittleEndian(data.AsSpan(Take(4))); }
 		public double ReadDouble() { return BinaryPrimitives.ReadDoubleLittleEndian(data.AsSpan(Take(8))); }
 

@@ -42,8 +42,6 @@ namespace Season
 			return roundMatches.Find(m => m.isUserMatch);
 		}
 
-		public void SetMvpRecord(BatterRecord record) { mvpRecord = record; }
-
 		List<BatterRecord> aiBatters = new List<BatterRecord>();
 		List<PitcherRecord> aiPitchers = new List<PitcherRecord>();
 

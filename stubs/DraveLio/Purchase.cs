@@ -99,9 +99,6 @@ namespace DraveLio
         public string getStoreType() { return storeType; }
         public string getApplicationId() { return applicationId; }
         public string getProductId() { return productId; }
-        public string getMarketTID() { return marketTID; }
-        public string getPurchaseData() { return purchaseData; }
-        public string getSignature() { return signature; }
 
         public void toJSONWriter(ref JsonWriter writer)
         {

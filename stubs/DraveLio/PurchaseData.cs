@@ -42,8 +42,6 @@ namespace DraveLio
 
         public int getResult() { return result; }
         public string getServerResponse() { return serverResponse; }
-        public string getPlatformId() { return platformId; }
-        public string getPlatformCode() { return platformCode; }
         public long getTransactionId() { return transactionId; }
         public string getProductId() { return productId; }
         public string getApplicationId() { return applicationId; }

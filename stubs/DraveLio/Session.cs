@@ -20,7 +20,6 @@ namespace DraveLio
 
         private readonly string playerID;
         private readonly string countryCode;
-        private bool signedIn;
         private ChannelSignInDelegate channelSignInDelegate;
 
         private Session(string playerID, string countryCode)
@@ -83,13 +82,7 @@ namespace DraveLio
         public void SignIn(SignInDelegate callback)
         {
             Log.Debug("[Session] SignIn playerID : " + playerID);
-            signedIn = true;
             CallbackManager.Post(callback, Result.Success());
-        }
-
-        public bool IsSignedIn()
-        {
-            return signedIn;
         }
 
         public string GetPlayerID()

@@ -30,7 +30,7 @@ namespace Game.Tests
         }
 
         /// <summary>The test's account on the running server stand-in (read only; mail is put by MailHandlers.Send).</summary>
-        static GameServer.Account Account() => ((GameServer.Server)typeof(GameServer.ServerHost).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).store.all.First(a => a.teamName == Lobby.TeamName);
+        static GameServer.Account Account() => Lobby.Account;
 
         static void OpenScreen(TeamManageSubScene.Type screen)
         {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.Internal;
 using Xunit;
 
@@ -77,6 +78,43 @@ namespace Game.Tests
             Person.Tap<MainMenuSceneUI>(lobbyButton);
             Assert.True(Person.WaitFor(() => Person.Scene == scene, 10), "not opened: " + Person.Shown());
             Settle();
+        }
+
+        /// <summary>The server stand-in this run started, and the person's account on it.</summary>
+        public static GameServer.Server Server => (GameServer.Server)typeof(GameServer.ServerHost)
+            .GetField("running", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+        public static GameServer.Account Account => Server.store.all.First(a => a.teamName == TeamName);
+
+        /// <summary>From the lobby to the survival main screen; a run not started yet is begun first:
+        /// the team, a player a step, the order and the lineup.</summary>
+        public static SurvivalManager EnterSurvival()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+            Person.Tap<GameModeItemUI>(nameof(GameModeItemUI.OnSurvival));
+            Assert.True(Person.WaitFor(() => Person.Scene == "SurvivalScene", 10), "not opened: " + Person.Shown());
+            Lobby.Settle();
+            SurvivalManager mgr = Singleton<SurvivalManager>.Inst;
+            if (mgr.status < Survival.eStatus.EnablePlay)
+            {
+                Person.Tap<SurvivalLobbySceneUI>(nameof(SurvivalLobbySceneUI.OnClickSelectScene));
+                Assert.True(Person.WaitFor(() => Person.Screen<SurvivalSelectTeamUI>() != null, 5), "no team choice: " + Person.Shown());
+                Person.Wait(1);
+                Person.Tap<SurvivalSelectTeamUI>(nameof(SurvivalSelectTeamUI.OnClickOK));
+                for (int step = 1; step <= SurvivalStepTBL.GetDicData().Count; ++step)
+                {
+                    Assert.True(Person.WaitFor(() => Person.Screen<DualCardItem>() != null && mgr.selectPlayerInfo.step == step, 5), "no pick " + step + ": " + Person.Shown());
+                    Person.Tap<DualCardItem>(nameof(DualCardItem.OnCardClick));
+                    Person.Tap<SurvivalSelectPlayerUI>(nameof(SurvivalSelectPlayerUI.OnClickOK));
+                    Lobby.Settle();
+                }
+                Assert.True(Person.WaitFor(() => Person.Screen<SurvivalSelectOrderUI>() != null, 5), "no batting order: " + Person.Shown());
+                Person.Tap<SurvivalSelectOrderUI>(nameof(SurvivalSelectOrderUI.OnClickOK));
+                Assert.True(Person.WaitFor(() => Person.Screen<SurvivalSelectViewLineup>() != null, 5), "no lineup: " + Person.Shown());
+                Person.Tap<SurvivalSelectViewLineup>(nameof(SurvivalSelectViewLineup.OnClickOK));
+            }
+            Assert.True(Person.WaitFor(() => Person.Screen<SurvivalMainSceneUI>() != null, 5), "no survival main: " + Person.Shown());
+            Lobby.Settle();
+            return mgr;
         }
 
         /// <summary>Opens the scene from the lobby and goes home again.</summary>

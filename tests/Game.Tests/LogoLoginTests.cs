@@ -18,8 +18,10 @@ namespace Game.Tests
             Assert.Equal(new[] { "LogoScene", "LoginScene" }, Person.loaded.Take(2));
             if (Person.Scene != "LoginScene")
             {
-                // An earlier test went on: only the account login leads out of LoginScene.
+                // An earlier test went on: only the account login leads out of LoginScene, and it
+                // reached the game server.
                 Assert.Contains(Person.loaded[2], new[] { "TeamCreateScene", "MainMenuScene" });
+                Assert.True(Net.GServer.isLogin, "left the login screen without the server's login");
                 return;
             }
 

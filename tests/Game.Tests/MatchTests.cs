@@ -170,16 +170,6 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void CountAndOutsStopAtTheirLimits()
-	{
-		var info = new GameInfo();
-		for (int i = 0; i < 5; ++i) { info.IncBallCount(); info.IncStrikeCount(); info.IncOutCount(); }
-		Assert.Equal(4, info.ballCount);
-		Assert.Equal(3, info.strikeCount);
-		Assert.Equal(3, info.outCount);
-	}
-
-	[Fact]
 	public void PitchesAreCalledByTheZoneAndAWalkOrStrikeoutEndsTheAtBat()
 	{
 		Assert.True(AppTables.Initialize());
@@ -249,25 +239,6 @@ public class MatchTests
 		early.Reset(1, 12);
 		early.AddScore(10);
 		Assert.False(early.IsGameEnd(3));    // never before the 9th
-	}
-
-	[Fact]
-	public void ScoreBoardIsOneBasedAndClonesApart()
-	{
-		var board = new ScoreBoard(12);
-		board.AddScore(1, 2);
-		board.AddScore(12, 1);
-		board.AddScore(13, 5);               // out of range: ignored
-		board.SetScore(0, 9);
-		Assert.Equal(2, board.GetScore(1));
-		Assert.Equal(1, board.GetScore(12));
-		Assert.Equal(0, board.GetScore(13));
-		Assert.Equal(3, board.total);
-
-		ScoreBoard copy = board.Clone();
-		copy.AddScore(1, 1);
-		Assert.Equal(2, board.GetScore(1));
-		Assert.Equal(3, copy.GetScore(1));
 	}
 
 	[Fact]

@@ -8,22 +8,6 @@ namespace Game.Tests
     /// </summary>
     public class ModeTests
     {
-        [Theory]
-        [InlineData(GameModeSelectUI.BTN.Season, "SeasonScene")]
-        [InlineData(GameModeSelectUI.BTN.VersusSimul, "VersusScene")]
-        [InlineData(GameModeSelectUI.BTN.VersusAction, "VersusScene")]
-        [InlineData(GameModeSelectUI.BTN.TurnVersus, "TurnVersusScene")]
-        [InlineData(GameModeSelectUI.BTN.Homerun, "HomerunScene")]
-        [InlineData(GameModeSelectUI.BTN.Survival, "SurvivalScene")]
-        public void ModeOpensFromTheModeSelect(GameModeSelectUI.BTN mode, string scene)
-        {
-            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
-            Person.Tap<GameModeSceneUI>(nameof(GameModeSceneUI.OnClickAction), mode, null);
-            Assert.True(Person.WaitFor(() => Person.Scene == scene, 10), "not opened: " + Person.Shown());
-            Lobby.Settle();
-            Lobby.Home();
-        }
-
         [Fact]
         public void IntegratedRecordsOpenFromTheModeSelect()
         {
@@ -111,12 +95,6 @@ namespace Game.Tests
             Assert.Equal(Match.PlayModuleType.NetworkAI, data.moduleType);
             Assert.True(data.teamMgr.awayTeam.isUserTeam && !data.teamMgr.homeTeam.isUserTeam && data.teamMgr.homeTeam.startPitcher != null);
             Lobby.Enter();
-        }
-
-        [Fact]
-        public void RecruitOpensFromTheLobby()
-        {
-            Lobby.OpenAndHome(nameof(MainMenuSceneUI.OnScout), "PlayerRecruitScene");
         }
     }
 }

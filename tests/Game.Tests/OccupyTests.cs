@@ -16,7 +16,7 @@ namespace Game.Tests
     public class OccupyTests
     {
         static ClubManager club => Singleton<ClubManager>.Inst;
-        static GameServer.Server Server => (GameServer.Server)typeof(GameServer.ServerHost).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        static GameServer.Server Server => Lobby.Server;
 
         /// <summary>Taps one of several live objects, as the typed "click Type@Name.Method" picks it.</summary>
         static void Tap(string target, string method)

@@ -16,7 +16,7 @@ namespace Game.Tests
 
         internal static GameServer.Account ServerAccount()
         {
-            var server = (GameServer.Server)typeof(GameServer.ServerHost).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var server = Lobby.Server;
             return server.store.all.First(a => a.teamName == Lobby.TeamName);
         }
 

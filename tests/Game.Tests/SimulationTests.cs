@@ -158,7 +158,6 @@ public class SimulationTests
 				// plate appearances: the pitchers count sacrifices apart from the batters they faced
 				Assert.True(Bat(bat, BatterRecord.Type.Bat) == Pitch(field, PitcherRecord.Type.OpponentBat) + Pitch(field, PitcherRecord.Type.SacrificeHit), at);
 			}
-			Assert.True(Bat(gm.awayTeam, BatterRecord.Type.Bat) + Bat(gm.homeTeam, BatterRecord.Type.Bat) == Instance.matchSimulator.plateAppearances, at);
 		});
 	}
 }

@@ -12,8 +12,7 @@ namespace Game.Tests
     [Collection("Survival run")]
     public class SmallJobsTests
     {
-        static GameServer.Account Account() => ((GameServer.Server)typeof(GameServer.ServerHost).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))
-            .store.all.First(a => a.teamName == Lobby.TeamName);
+        static GameServer.Account Account() => Lobby.Account;
 
         static ClubManager club => Singleton<ClubManager>.Inst;
 
@@ -26,31 +25,7 @@ namespace Game.Tests
             GameServer.Account a = Account();
             if (a.Record("survival")[0] == 0) GameServer.MatchHandlers.RecordResult(a, "survival", 1, 0);
             int mails = a.mails.Count;
-            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
-            Person.Tap<GameModeItemUI>(nameof(GameModeItemUI.OnSurvival));
-            Assert.True(Person.WaitFor(() => Person.Scene == "SurvivalScene", 10), "not opened: " + Person.Shown());
-            Lobby.Settle();
-            SurvivalManager mgr = Singleton<SurvivalManager>.Inst;
-            if (mgr.status < Survival.eStatus.EnablePlay)
-            {
-                Person.Tap<SurvivalLobbySceneUI>(nameof(SurvivalLobbySceneUI.OnClickSelectScene));
-                Assert.True(Person.WaitFor(() => Person.Screen<SurvivalSelectTeamUI>() != null, 5), "no team choice: " + Person.Shown());
-                Person.Wait(1);
-                Person.Tap<SurvivalSelectTeamUI>(nameof(SurvivalSelectTeamUI.OnClickOK));
-                for (int step = 1; step <= SurvivalStepTBL.GetDicData().Count; ++step)
-                {
-                    Assert.True(Person.WaitFor(() => Person.Screen<DualCardItem>() != null && mgr.selectPlayerInfo.step == step, 5), "no pick " + step + ": " + Person.Shown());
-                    Person.Tap<DualCardItem>(nameof(DualCardItem.OnCardClick));
-                    Person.Tap<SurvivalSelectPlayerUI>(nameof(SurvivalSelectPlayerUI.OnClickOK));
-                    Lobby.Settle();
-                }
-                Assert.True(Person.WaitFor(() => Person.Screen<SurvivalSelectOrderUI>() != null, 5), "no batting order: " + Person.Shown());
-                Person.Tap<SurvivalSelectOrderUI>(nameof(SurvivalSelectOrderUI.OnClickOK));
-                Assert.True(Person.WaitFor(() => Person.Screen<SurvivalSelectViewLineup>() != null, 5), "no lineup: " + Person.Shown());
-                Person.Tap<SurvivalSelectViewLineup>(nameof(SurvivalSelectViewLineup.OnClickOK));
-            }
-            Assert.True(Person.WaitFor(() => Person.Screen<SurvivalMainSceneUI>() != null, 5), "no survival main: " + Person.Shown());
-            Lobby.Settle();
+            SurvivalManager mgr = Lobby.EnterSurvival();
             int wins = mgr.rankInfo.winCount;
             Assert.True(mgr.basicRewardInfo.IsNotRecv(), "no win reward to take after " + wins + " wins");
             Person.Tap<SurvivalRewardItemUI>(nameof(SurvivalRewardItemUI.OnClickRewardItem));   // the first row's basic reward

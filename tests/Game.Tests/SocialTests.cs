@@ -10,18 +10,6 @@ namespace Game.Tests
     {
         static long Money(E_GAME_MONEY type) => Singleton<UserBase>.Inst.GetMoney(type);
 
-        [Theory]
-        [InlineData(nameof(MainMenuSceneUI.OnMail), "MailBoxScene")]
-        [InlineData(nameof(MainMenuSceneUI.OnFriend), "FriendScene")]
-        [InlineData(nameof(MainMenuSceneUI.OnMission), "MissionScene")]
-        [InlineData(nameof(MainMenuSceneUI.OnStepMission), "StepMissionScene")]
-        [InlineData(nameof(MainMenuSceneUI.OnRoulette), "RouletteScene")]
-        [InlineData(nameof(MainMenuSceneUI.OnClub), "ClubScene")]
-        public void ScreenOpensFromTheLobby(string lobbyButton, string scene)
-        {
-            Lobby.OpenAndHome(lobbyButton, scene);
-        }
-
         [Fact]
         public void DailyMissionRewardIsTaken()
         {

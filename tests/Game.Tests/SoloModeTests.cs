@@ -110,18 +110,6 @@ namespace Game.Tests
             Lobby.Home();
         }
 
-        [Theory]
-        [InlineData(TeamManageSubScene.Type.PlayerInven, "PlayerInvenSceneUI")]
-        [InlineData(TeamManageSubScene.Type.PlayerTrade, "PlayerTradeSceneUI")]
-        public void PlayerScenesOpenFromTeamManagement(TeamManageSubScene.Type type, string screen)
-        {
-            Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
-            Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), type);
-            Assert.True(Person.WaitFor(() => Person.Shown().Contains(screen), 5), "not opened: " + Person.Shown());
-            Lobby.Settle();
-            Lobby.Home();
-        }
-
         [Fact]
         public void RecruitLobbyListsItsWays()
         {

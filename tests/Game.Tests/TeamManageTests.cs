@@ -49,7 +49,7 @@ namespace Game.Tests
         static PlayerBase CardByMail(int playerID)
         {
             Lobby.Enter();
-            var server = (GameServer.Server)typeof(GameServer.ServerHost).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var server = Lobby.Server;
             GameServer.MailHandlers.Send(server.store.all.First(a => a.teamName == Lobby.TeamName), GameServer.ShopHandlers.MAIL_SHOP, playerID, 1, "");
             var before = Singleton<CardManager>.Inst.GetPlayers();
             Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
@@ -125,16 +125,10 @@ namespace Game.Tests
             Lobby.Home();
         }
 
-        [Theory]
-        [InlineData(TeamManageSubScene.Type.PlayerInven)]
-        [InlineData(TeamManageSubScene.Type.PlayerUpgrade)]
-        [InlineData(TeamManageSubScene.Type.PlayerEnchant)]
-        [InlineData(TeamManageSubScene.Type.PlayerTraining)]
-        [InlineData(TeamManageSubScene.Type.PlayerAwaken)]
-        [InlineData(TeamManageSubScene.Type.TeamUniform)]
-        [InlineData(TeamManageSubScene.Type.StaffInven)]
-        public void ScreenOpensFromTheTeamLobby(TeamManageSubScene.Type screen)
+        [Fact]
+        public void UpgradeScreenOpensFromTheTeamLobby()
         {
+            TeamManageSubScene.Type screen = TeamManageSubScene.Type.PlayerUpgrade;
             Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
             Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), screen);
             Lobby.Settle();

@@ -20,12 +20,6 @@ namespace DraveLio.Internal
             return v == null ? 0 : Convert.ToInt32(v, System.Globalization.CultureInfo.InvariantCulture);
         }
 
-        public static long GetLong(this IDictionary dic, string key)
-        {
-            object v = dic == null ? null : dic[key];
-            return v == null ? 0L : Convert.ToInt64(v, System.Globalization.CultureInfo.InvariantCulture);
-        }
-
         /// <summary>false when the key is missing; "true"/"false" text is read too.</summary>
         public static bool GetBool(this IDictionary dic, string key)
         {
