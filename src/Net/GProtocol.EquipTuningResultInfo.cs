@@ -18,6 +18,7 @@ namespace Net
 			{
 				statType = stat;
 				statGrade = grade;
+				currBase.SetTuningByPlayerAddStat((PlayerAddStat)stat, grade); // the stat the equipment now has (as the login load sets it)
 			}
 
 			public void AddUseItemInfo(int itemID, int count) { useItemIDs.Add(new ItemUnit(itemID, count)); }

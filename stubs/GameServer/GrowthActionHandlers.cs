@@ -1,5 +1,6 @@
 // Stand-in for the game server: growth actions beside the team management handlers (training time
-// cut with help items, staff upgrade). Replies follow the client's readers.
+// cut with help items, staff upgrade, a roster bought, a card's skill drawn again). Replies follow the
+// client's readers.
 using System;
 using System.Collections.Generic;
 using Net;
@@ -13,6 +14,77 @@ namespace GameServer
         {
             server.On(PROTOCOL_TYPE.R_TRAINING_USE_ITEM, OnTrainingUseItem);
             server.On(PROTOCOL_TYPE.R_STAFF_ENCHANT, OnStaffEnchant);
+            server.On(PROTOCOL_TYPE.R_ROSTER_PURCHASE, OnRosterPurchase);
+            server.On(PROTOCOL_TYPE.R_TEAMCARD_SKILL_REGRANT, OnSkillRegrant);
+        }
+
+        /// <summary>Buys the next roster for its ManageRosterAddTBL points and cash; it starts with
+        /// the lineup of roster 1.</summary>
+        static void OnRosterPurchase(ClientSession s, PacketRead r)
+        {
+            byte rosterNo = r.ReadByte();
+            Account a = s.account;
+            string[] row = LoggedIn(s) && rosterNo == a.rosterCount + 1 ? Tables.Rows("ManageRosterAddTBL").Find(x => Tables.Int(x, 0) == rosterNo) : null;
+            if (row == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_ROSTER_PURCHASE, (byte)Result.Code.NOT_EXIST);
+                return;
+            }
+            if (a.cash < Tables.Int(row, 2) || !a.Pay(Tables.Int(row, 1)))
+            {
+                Fail(s, PROTOCOL_TYPE.A_ROSTER_PURCHASE, (byte)Result.Code.NOT_ENOUGH_MONEY);
+                return;
+            }
+            a.cash -= Tables.Int(row, 2);
+            a.rosterCount = rosterNo;
+            List<Card> lineup = a.cards.FindAll(c => c.position >= 0);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_ROSTER_PURCHASE);
+            w.Serialize((byte)0);
+            w.Serialize(rosterNo);
+            w.Serialize(a.cash); // the client applies it as the cash
+            w.Serialize((byte)lineup.Count);
+            int batting = 0, pitching = 0;
+            foreach (Card c in lineup)
+            {
+                w.Serialize(rosterNo);
+                w.Serialize((byte)c.position);
+                w.Serialize((byte)(c.slot >= 0 ? c.slot : IsPitcherPosition(c.position) ? pitching++ : batting++));
+                w.Serialize(c.uniqueID);
+                w.Serialize((byte)1); // default position
+            }
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>Draws the card's skill again among SkillListTBL's others, for the SkillChangeCostTBL
+        /// points and cash of its kind and enchant.</summary>
+        static void OnSkillRegrant(ClientSession s, PacketRead r)
+        {
+            int uid = r.ReadInt32();
+            Account a = s.account;
+            Card c = LoggedIn(s) ? a.FindCard(uid) : null;
+            string[] player = c == null ? null : Tables.Rows("PlayerTBL").Find(x => Tables.Int(x, 0) == c.playerID);
+            string[] cost = player == null ? null : Tables.Rows("SkillChangeCostTBL").Find(x => Tables.Int(x, 0) == Tables.Int(player, 5) && Tables.Int(x, 1) == c.enchant);
+            List<string[]> skills = Tables.Rows("SkillListTBL").FindAll(x => c != null && Tables.Int(x, 0) != c.skillUID);
+            if (cost == null || skills.Count == 0)
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_SKILL_REGRANT, (byte)Result.Code.NOT_EXIST);
+                return;
+            }
+            if (a.cash < long.Parse(cost[3]) || !a.Pay(long.Parse(cost[2])))
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_SKILL_REGRANT, (byte)Result.Code.NOT_ENOUGH_MONEY);
+                return;
+            }
+            a.cash -= long.Parse(cost[3]);
+            c.skillUID = Tables.Int(skills[random.Next(skills.Count)], 0);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_SKILL_REGRANT);
+            w.Serialize((byte)0);
+            w.Serialize(uid);
+            w.Serialize(c.skillUID);
+            w.Serialize(a.cash);
+            s.Send(w);
+            s.Save();
         }
 
         /// <summary>Training help items (ItemTBL category TraiingHelpItem, value minutes each) cut the

@@ -73,6 +73,19 @@ namespace GameServer
                 Fail(s, PROTOCOL_TYPE.A_TEAMCARD_UNEQUIP_ITEM);
                 return;
             }
+            // taking a piece off costs its grade's EquipGradeRelieveTBL points (cost type 1) or cash
+            long[] cost = new long[2];
+            foreach (Equip e in off)
+            {
+                string[] grade = Tables.Rows("EquipGradeRelieveTBL").Find(x => Tables.Int(x, 0) == Tables.Int(Tables.Rows("EquipListTBL").Find(y => Tables.Int(y, 0) == Tables.Int(Tables.Rows("ItemTBL").Find(z => Tables.Int(z, 0) == e.itemID), 5)), 2));
+                if (grade != null) cost[Tables.Int(grade, 1) == 1 ? 0 : 1] += Tables.Int(grade, 2);
+            }
+            if (a.cash < cost[1] || !a.Pay(cost[0]))
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_UNEQUIP_ITEM, (byte)Result.Code.NOT_ENOUGH_MONEY);
+                return;
+            }
+            a.cash -= cost[1];
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_UNEQUIP_ITEM);
             w.Serialize((byte)0);
             w.Serialize(a.point);

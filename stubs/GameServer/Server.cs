@@ -59,6 +59,7 @@ namespace GameServer
             DeckHandlers.Register(this);
             ExerciseHandlers.Register(this);
             OccupyHandlers.Register(this);
+            EquipHandlers.Register(this);
         }
 
         public void On(PROTOCOL_TYPE request, Handler handler)
