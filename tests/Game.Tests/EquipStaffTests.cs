@@ -83,16 +83,39 @@ namespace Game.Tests
             Lobby.Home();
         }
 
+        /// <summary>A mail of the item (as a shop or reward sends one), taken with the mail's take
+        /// button; leaves the person in the mailbox.</summary>
+        static void ByMail(int itemID, int count)
+        {
+            Lobby.Enter();
+            GameServer.MailHandlers.Send(Account(), GameServer.ShopHandlers.MAIL_SHOP, itemID, count, "");
+            Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
+            FieldInfo mail = typeof(MailListItem).GetField("maildata", BindingFlags.NonPublic | BindingFlags.Instance);
+            MailListItem item = UnityEngine.Internal.Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nItemUID == itemID);
+            UnityEngine.Internal.Host.Post(() => item.OnReceive());   // its take button
+            Lobby.Settle();
+        }
+
+        [Fact]
+        public void AnExpBallShowsInTheInventoryAndItsUseGoesToThePlayers()
+        {
+            ByMail(GameServer.ShopHandlers.ITEM_EXP_BALL, 3);
+            Person.Tap<MailBoxSceneUI>(nameof(MailBoxSceneUI.OnInven));
+            Lobby.Settle();
+            ItemData ball = Singleton<ItemManager>.Inst.GetItemByItemID(GameServer.ShopHandlers.ITEM_EXP_BALL);
+            Assert.Contains(ball, Item.Utility.GetInvenItems(15));   // the inventory's list (all filters on)
+            Person.Tap<InventoryGroupUI>(nameof(InventoryGroupUI.OnSelect), ball);
+            Person.Tap<InventoryGroupUI>(nameof(InventoryGroupUI.OnUse));
+            Assert.True(Person.WaitFor(() => Person.Scene == "TeamManageScene", 10), "the use goes nowhere: " + Person.Shown());
+            Lobby.Settle();
+            Assert.Equal(TeamManageSubScene.Type.PlayerInven, Person.Screen<TeamManageScene>().curSceneType);
+            Lobby.Home();
+        }
+
         [Fact]
         public void StaffSwitchMakesTheStaffAnotherOfItsPosition()
         {
-            Lobby.Enter();
-            GameServer.MailHandlers.Send(Account(), GameServer.ShopHandlers.MAIL_SHOP, GameServer.ShopHandlers.ITEM_CASH, 100, "");
-            Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
-            FieldInfo mail = typeof(MailListItem).GetField("maildata", BindingFlags.NonPublic | BindingFlags.Instance);
-            MailListItem cash = UnityEngine.Internal.Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nItemUID == GameServer.ShopHandlers.ITEM_CASH);
-            UnityEngine.Internal.Host.Post(() => cash.OnReceive());   // its take button
-            Lobby.Settle();
+            ByMail(GameServer.ShopHandlers.ITEM_CASH, 100);
             Lobby.Home();
 
             OpenScreen(TeamManageSubScene.Type.StaffInven);
