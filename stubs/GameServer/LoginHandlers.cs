@@ -99,13 +99,14 @@ namespace GameServer
             a.lastLogin = now;
         }
 
-        /// <summary>0 valid; 1 length out of range; 2 characters not allowed; 3 taken by another team.</summary>
+        /// <summary>The codes the client shows as text 920015+code: 0 valid; 1 taken by another team;
+        /// 2 cannot be used (length out of range or characters not allowed).</summary>
         static byte CheckName(ClientSession s, string name)
         {
             name = (name ?? string.Empty).Trim();
             if (name.Length < MIN_NAME || name.Length > MAX_NAME)
             {
-                return 1;
+                return 2;
             }
             foreach (char c in name)
             {
@@ -114,7 +115,7 @@ namespace GameServer
                     return 2;
                 }
             }
-            return s.server.store.IsTeamNameTaken(name, s.account) ? (byte)3 : (byte)0;
+            return s.server.store.IsTeamNameTaken(name, s.account) ? (byte)1 : (byte)0;
         }
 
         static void OnTeamNameCheck(ClientSession s, PacketRead r)
