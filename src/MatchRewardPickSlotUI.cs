@@ -28,7 +28,7 @@ public class MatchRewardPickSlotUI : UIBase
 		item = pickItem;
 		isPicked = picked;
 		isOpen = true;
-		SetLabel(label_Item, pickItem != null ? pickItem.ToString() : "");
+		SetLabel(label_Item, pickItem != null ? Manage.Utility.GetItemName(pickItem, true) : "");
 		SetActive(true);
 	}
 
