@@ -12,7 +12,6 @@ namespace GameServer
         const int MATERIAL_EXP = 100;
         const int PACK_EXP = 50;
         const int TRAINING_MINUTES = 60;
-        const int TRAINING_POINT = 3000;
 
         public static void Register(Server server)
         {
@@ -116,12 +115,25 @@ namespace GameServer
             for (int i = 0; i < n; ++i) stats.Add(r.ReadByte());
             Account a = s.account;
             Staff st = LoggedIn(s) ? a.FindStaff(uid) : null;
-            if (st == null || slot < 1 || slot > a.staffTrainingSlots || a.trainings.Exists(t => t.staff && (t.slotNo == slot || t.cardUID == uid)) || !a.Pay(TRAINING_POINT))
+            // the cost the client shows (Staff.Utility.CalcTrainingCost): the StaffTrainingTBL row of
+            // the staff's kind and position, and the protect costs of the stats, deck and skill kept
+            string[] row = StaffRow(st);
+            string[] train = row == null ? null : Tables.Rows("StaffTrainingTBL").Find(x => Tables.Int(x, 0) == Tables.Int(row, 3) && Tables.Int(x, 1) == Tables.Int(row, 2));
+            long[] cost = new long[3];
+            if (train != null) cost[Tables.Int(train, 3)] += Tables.Int(train, 4);
+            foreach (var (type, count) in new[] { (StaffTrainingType.Stat, stats.Count), (StaffTrainingType.Deck, deck), (StaffTrainingType.Skill, (int)skill) })
+            {
+                string[] protect = count == 0 || row == null ? null : Tables.Rows("StaffTrainingProtectCostTBL").Find(x => Tables.Int(x, 0) == Tables.Int(row, 2) && Tables.Int(x, 1) == (int)type && Tables.Int(x, 2) == count);
+                if (protect != null) cost[Tables.Int(protect, 3)] += Tables.Int(protect, 4);
+            }
+            int minutes = train == null ? TRAINING_MINUTES : Tables.Int(train, 2);
+            if (st == null || slot < 1 || slot > a.staffTrainingSlots || a.trainings.Exists(t => t.staff && (t.slotNo == slot || t.cardUID == uid)) || a.cash < cost[1] || !a.Pay(cost[0]))
             {
                 Fail(s, PROTOCOL_TYPE.A_STAFF_TRAINING_START);
                 return;
             }
-            TrainingSlot ts = new TrainingSlot { slotNo = slot, cardUID = uid, staff = true, end = DateTime.Now.AddMinutes(TRAINING_MINUTES), stats = stats };
+            a.cash -= cost[1];
+            TrainingSlot ts = new TrainingSlot { slotNo = slot, cardUID = uid, staff = true, end = DateTime.Now.AddMinutes(minutes), stats = stats };
             a.trainings.Add(ts);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_STAFF_TRAINING_START);
             w.Serialize((byte)0);
@@ -131,9 +143,9 @@ namespace GameServer
             w.Serialize(deck);
             w.Serialize((byte)stats.Count);
             foreach (byte b in stats) w.Serialize(b);
-            w.Serialize(TRAINING_MINUTES * 60);
-            w.Serialize(TRAINING_POINT);
-            w.Serialize(0);
+            w.Serialize(minutes * 60);
+            w.Serialize((int)cost[0]);
+            w.Serialize((int)cost[1]);
             w.Serialize(a.point);
             w.Serialize(a.cash);
             s.Send(w);
