@@ -309,11 +309,14 @@ namespace GameServer
         {
             Account a = s.account;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.E_LOAD_CARDINFO);
-            w.Serialize((byte)1); // team decks
-            w.Serialize((byte)1); // roster 1
-            for (int i = 0; i < 4; ++i)
+            w.Serialize(a.rosterCount); // team decks: one a roster, the server keeps one deck and one lineup for all
+            for (byte roster = 1; roster <= a.rosterCount; ++roster)
             {
-                w.Serialize(a.teamDeck[i]); // deck ids
+                w.Serialize(roster);
+                for (int i = 0; i < 4; ++i)
+                {
+                    w.Serialize(a.teamDeck[i]); // deck ids
+                }
             }
             w.Serialize((byte)a.cards.Count);
             foreach (Card c in a.cards)
@@ -349,16 +352,19 @@ namespace GameServer
                 }
             }
             System.Collections.Generic.List<Card> lineup = a.cards.FindAll(c => c.position >= 0);
-            w.Serialize((byte)lineup.Count);
-            int batting = 0, pitching = 0;
-            foreach (Card c in lineup)
+            w.Serialize((byte)(lineup.Count * a.rosterCount));
+            for (byte roster = 1; roster <= a.rosterCount; ++roster)
             {
-                bool pitcher = Reply.IsPitcherPosition(c.position);
-                w.Serialize((byte)1);                // roster
-                w.Serialize((byte)c.position);        // position
-                w.Serialize((byte)(c.slot >= 0 ? c.slot : pitcher ? pitching++ : batting++)); // slot
-                w.Serialize(c.uniqueID);
-                w.Serialize((byte)1);                // default position
+                int batting = 0, pitching = 0;
+                foreach (Card c in lineup)
+                {
+                    bool pitcher = Reply.IsPitcherPosition(c.position);
+                    w.Serialize(roster);
+                    w.Serialize((byte)c.position);        // position
+                    w.Serialize((byte)(c.slot >= 0 ? c.slot : pitcher ? pitching++ : batting++)); // slot
+                    w.Serialize(c.uniqueID);
+                    w.Serialize((byte)1);                // default position
+                }
             }
             System.Collections.Generic.List<TrainingSlot> training = a.trainings.FindAll(t => !t.staff);
             w.Serialize((byte)training.Count); // in training
@@ -377,7 +383,7 @@ namespace GameServer
             Account a = s.account;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.E_LOAD_STAFFCARDINFO);
             w.Serialize(a.staffInvenCount);
-            w.Serialize((byte)1); // rosters
+            w.Serialize(a.rosterCount); // rosters
             w.Serialize((byte)a.staffs.Count);
             foreach (Staff st in a.staffs)
             {
@@ -409,7 +415,14 @@ namespace GameServer
                     w.Serialize(kv.Value);
                 }
             }
-            w.Serialize((byte)0);   // in training
+            System.Collections.Generic.List<TrainingSlot> training = a.trainings.FindAll(t => t.staff);
+            w.Serialize((byte)training.Count); // in training
+            foreach (TrainingSlot t in training)
+            {
+                w.Serialize(t.slotNo);
+                w.Serialize(t.cardUID);
+                w.Serialize((int)Math.Max(0, Math.Ceiling((t.end - DateTime.Now).TotalMinutes)));
+            }
             return w;
         }
 
@@ -435,8 +448,10 @@ namespace GameServer
                 w.Serialize(e.itemID);
                 w.Serialize(e.enchant);
                 w.Serialize(e.transcend);
-                w.Serialize((byte)0); // tuning type
-                w.Serialize((byte)0); // tuning value
+                int[] tuning;
+                a.equipTunings.TryGetValue(e.uniqueID, out tuning);
+                w.Serialize((byte)(tuning == null ? 0 : tuning[0])); // tuning type
+                w.Serialize((byte)(tuning == null ? 0 : tuning[1])); // tuning value
             }
             System.Collections.Generic.List<Equip> worn = a.equipment.FindAll(e => e.cardUID != 0);
             w.Serialize((short)worn.Count); // equipment worn
