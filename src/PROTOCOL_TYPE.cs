@@ -548,6 +548,7 @@ public enum PROTOCOL_TYPE : ushort
 	A_HOMERUNMODE_END, // the run recorded, the answer of R_HOMERUNMODE_END (appended: earlier values unchanged)
 	A_CLUB_OCCUPY_DETAIL, A_CLUB_OCCUPY_REGIST, A_CLUB_ATTENDANCE_INFO, A_CLUB_BUFF_SHOP_INFO, A_CLUB_BUFF_SHOP_BUY, A_CLUB_INFO_CHANGE, A_CLUB_MONEY_DONATE_INFO, // the answers of the club requests ClubSceneProtocol sends (appended: earlier values unchanged)
 	A_CLUB_OCCUPY_MATCH_START, // the occupy match's teams, the answer of R_CLUB_OCCUPY_MATCH_START (appended: earlier values unchanged)
+	A_AUCTION_REGIST, A_AUCTION_REREGIST, A_AUCTION_REGIST_COUNT, A_SCOUT_INFO, A_SCOUT_DETAIL_INFO, A_SCOUT_DISPATCH, A_SCOUT_RECRUIT, A_SCOUT_RELEASE, // the answers of listing a card and of the scout (appended: earlier values unchanged)
 	R_CLUB_CONNECT = 34000,
 	A_CLUB_CONNECT = 34001,
 	R_CLUB_CREATE = 34010,

@@ -88,7 +88,7 @@ public class PlayerRecruitSceneProtocol : IProtocol
 			case PROTOCOL_TYPE.A_AUCTION_HISTORY:
 				{
 					List<Auction.TradeRecordInfo> lst;
-					if (GProtocol.OnRecv_A_AUCTION_HISTORY(reader, out lst).isOK) RefreshAuction();
+					if (GProtocol.OnRecv_A_AUCTION_HISTORY(reader, out lst).isOK) { auctionMgr.tradeRecord.Apply(lst); RefreshAuction(); }
 				}
 				break;
 			case PROTOCOL_TYPE.A_AUCTION_REGIST_HISTORY:
@@ -100,25 +100,42 @@ public class PlayerRecruitSceneProtocol : IProtocol
 			case PROTOCOL_TYPE.A_AUCTION_REGIST_INFO:
 				{
 					Auction.TradeRecordInfo info; List<Auction.DefaultInfo> lst;
-					if (GProtocol.OnRecv_A_AUCTION_REGIST_INFO(reader, out info, out lst).isOK) RefreshAuction();
+					// The listing box opens on the card's price range; its OK lists the card.
+					if (GProtocol.OnRecv_A_AUCTION_REGIST_INFO(reader, out info, out lst).isOK) AuctionRegistBoxUI.Open(info.uID, false, info, lst, OnRegist);
 				}
+				break;
+			case PROTOCOL_TYPE.A_AUCTION_REGIST:
+				{
+					Auction.TradeRecordInfo info;
+					// The listed card leaves the team.
+					if (GProtocol.OnRecv_A_AUCTION_REGIST(reader, out info).isOK) { Singleton<CardManager>.Inst.RemoveCard(info.uID); auctionMgr.registUID = 0; RefreshAuction(); MainTopUI.RefreshMyMoney(); }
+				}
+				break;
+			case PROTOCOL_TYPE.A_AUCTION_REREGIST:
+				{
+					Auction.TradeRecordInfo info;
+					if (GProtocol.OnRecv_A_AUCTION_REREGIST(reader, out info).isOK) GProtocol.OnSend_R_AUCTION_HISTORY();
+				}
+				break;
+			case PROTOCOL_TYPE.A_AUCTION_REGIST_COUNT:
+				if (GProtocol.OnRecv_A_AUCTION_REGIST_COUNT(reader).isOK) RefreshAuction();
 				break;
 			case PROTOCOL_TYPE.A_AUCTION_REREGIST_INFO:
 				{
 					Auction.TradeRecordInfo info; List<Auction.DefaultInfo> lst;
-					if (GProtocol.OnRecv_A_AUCTION_REREGIST_INFO(reader, out info, out lst).isOK) RefreshAuction();
+					if (GProtocol.OnRecv_A_AUCTION_REREGIST_INFO(reader, out info, out lst).isOK) AuctionRegistBoxUI.Open(0, true, info, lst, OnRegist);
 				}
 				break;
 			case PROTOCOL_TYPE.A_AUCTION_SOLD_RECV:
 				{
 					Auction.RegistReward info;
-					if (GProtocol.OnRecv_A_AUCTION_SOLD_RECV(reader, out info).isOK) RefreshAuction();
+					if (GProtocol.OnRecv_A_AUCTION_SOLD_RECV(reader, out info).isOK) { MainTopUI.RefreshMyMoney(); GProtocol.OnSend_R_AUCTION_HISTORY(); }
 				}
 				break;
 			case PROTOCOL_TYPE.A_AUCTION_FAILED_RECV:
 				{
 					Auction.DefaultInfo info;
-					if (GProtocol.OnRecv_A_AUCTION_FAILED_RECV(reader, out info).isOK) RefreshAuction();
+					if (GProtocol.OnRecv_A_AUCTION_FAILED_RECV(reader, out info).isOK) { MainTopUI.RefreshMyMoney(); GProtocol.OnSend_R_AUCTION_HISTORY(); }
 				}
 				break;
 			case PROTOCOL_TYPE.A_AUCTION_EVENT_SELL_INFO:
@@ -130,7 +147,7 @@ public class PlayerRecruitSceneProtocol : IProtocol
 			case PROTOCOL_TYPE.A_AUCTION_EVENT_SELL:
 				{
 					Auction.EventSellResult info;
-					if (GProtocol.OnRecv_A_AUCTION_EVENT_SELL(reader, out info).isOK) RefreshAuction();
+					if (GProtocol.OnRecv_A_AUCTION_EVENT_SELL(reader, out info).isOK) { MainTopUI.RefreshMyMoney(); GProtocol.OnSend_R_AUCTION_HISTORY(); }
 				}
 				break;
 
@@ -181,6 +198,18 @@ public class PlayerRecruitSceneProtocol : IProtocol
 	}
 
 	void RefreshAuction() { if (auctionScene != null) auctionScene.Refresh(); }
+
+	/// <summary>The listing box's OK: a new card is listed, an unsold one listed again, at the price set.</summary>
+	void OnRegist(bool isReregist, Auction.TradeRecordInfo info)
+	{
+		if (isReregist)
+		{
+			GProtocol.OnSend_R_AUCTION_REREGIST(info.oldTradeNo, (byte)info.stat, info.defInfo.playerID, info.defInfo.enchant, info.userPrice, info.defInfo.breakValue);
+			return;
+		}
+		PlayerBase card = Singleton<CardManager>.Inst.FindCard(info.uID);
+		GProtocol.OnSend_R_AUCTION_REGIST(info.uID, info.userPrice, (byte)(card != null && card.isLock ? 1 : 0));
+	}
 
 	/// <summary>The prices answer the list of players a tab asked for (search, favorites or roster):
 	/// that tab lists them cheapest first.</summary>

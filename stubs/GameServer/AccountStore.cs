@@ -12,7 +12,10 @@ namespace GameServer
 
         readonly string path;
         readonly string clubPath;
+        readonly string auctionPath;
         public List<ClubData> clubs = new List<ClubData>();
+        /// <summary>The auction's listings and their records, shared by the accounts.</summary>
+        public List<RecruitHandlers.Listing> auction = new List<RecruitHandlers.Listing>();
         readonly Random random = new Random();
         List<Account> accounts = new List<Account>();
 
@@ -20,6 +23,7 @@ namespace GameServer
         {
             path = Path.Combine(directory, "accounts.json");
             clubPath = Path.Combine(directory, "clubs.json");
+            auctionPath = Path.Combine(directory, "auction.json");
             if (File.Exists(path))
             {
                 accounts = JsonSerializer.Deserialize<List<Account>>(File.ReadAllText(path), options) ?? new List<Account>();
@@ -27,6 +31,10 @@ namespace GameServer
             if (File.Exists(clubPath))
             {
                 clubs = JsonSerializer.Deserialize<List<ClubData>>(File.ReadAllText(clubPath), options) ?? new List<ClubData>();
+            }
+            if (File.Exists(auctionPath))
+            {
+                auction = JsonSerializer.Deserialize<List<RecruitHandlers.Listing>>(File.ReadAllText(auctionPath), options) ?? new List<RecruitHandlers.Listing>();
             }
         }
 
@@ -80,6 +88,8 @@ namespace GameServer
             File.Move(temp, path, true);
             File.WriteAllText(temp, JsonSerializer.Serialize(clubs, options));
             File.Move(temp, clubPath, true);
+            File.WriteAllText(temp, JsonSerializer.Serialize(auction, options));
+            File.Move(temp, auctionPath, true);
         }
     }
 }

@@ -11,7 +11,6 @@ namespace GameServer
         public static void Register(Server server)
         {
             server.On(PROTOCOL_TYPE.R_EQUIPEVENT_INFO, (s, r) => Empty(s, PROTOCOL_TYPE.A_EQUIPEVENT_INFO, 0));
-            server.On(PROTOCOL_TYPE.R_ITEM_EXCHANGE_INFO, (s, r) => Empty(s, PROTOCOL_TYPE.A_ITEM_EXCHANGE_INFO, 0));
             server.On(PROTOCOL_TYPE.R_VERSUS_HISTORY, OnVersusHistory);
         }
 

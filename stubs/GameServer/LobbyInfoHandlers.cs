@@ -79,11 +79,11 @@ namespace GameServer
             w.Serialize((byte)0);
             w.Serialize((byte)0);
             for (int i = 0; i < 3; ++i) w.Serialize((byte)0); // notices
-            w.Serialize((byte)0); // scouters out
+            ScoutHandlers.WriteLobby(w, a);
             w.Serialize((byte)0); // scout events
             w.Serialize((byte)RecruitHandlers.PIECE_SLOTS);
             w.Serialize(Clamp((DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds));
-            w.Serialize((ushort)RecruitHandlers.auction.Count);
+            w.Serialize((ushort)RecruitHandlers.OnSale().Count);
             w.Serialize(a == null ? 0 : RecruitHandlers.DraftNo(a)); // draft round
             w.Serialize(a == null || RecruitHandlers.DraftNo(a) == 0 ? (byte)0 : a.draftType);
             w.Serialize((byte)(a == null ? 0 : RecruitHandlers.DraftNo(a))); // next pick

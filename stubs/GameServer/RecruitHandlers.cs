@@ -1,6 +1,6 @@
 // Stand-in for the game server: recruit. The auction is one market shared by the accounts the
-// server keeps: a buyer pays a listing's price and gets the card by mail, the seller is paid by mail
-// less the fee. (Listing a card and piece exchange have no answer id the client dispatches.)
+// server keeps (AccountStore.auction): a buyer pays a listing's price and gets the card by mail, the
+// seller collects the price less the fee from the record tab (AuctionHandlers: listing, records).
 // A draft of DraftListTBL runs for its pick days once started.
 using System;
 using System.Collections.Generic;
@@ -14,7 +14,7 @@ namespace GameServer
     {
         public const int MAX_LISTED = 10;
         public const int PIECE_SLOTS = 3;
-        const int FEE_PERCENT = 10;
+        public const int FEE_PERCENT = 10;
         const int PIECE_COST = 10;
         const int PIECE_GOLD = 3000;
         public const int MAIL_AUCTION = 2, MAIL_DRAFT = 3;
@@ -31,11 +31,19 @@ namespace GameServer
             public byte enchant;
             public byte breakValue;
             public long price;
+            /// <summary>Auction.AuctionRegistState: 0 on sale, 1 unsold (expired), 2 sold.</summary>
+            public byte state;
+            /// <summary>The end of the sale; an unsold card waits for its seller after it.</summary>
+            public DateTime expire = DateTime.MaxValue;
+            public int buyerKey;
+            public DateTime sold;
+            /// <summary>The seller took the price (or the unsold card) back.</summary>
+            public bool collected;
         }
 
-        /// <summary>The market, kept for the server's run; cards listed when it stops go back by mail.</summary>
-        public static readonly List<Listing> auction = new List<Listing>();
-        static long nextTradeNo = 1;
+        /// <summary>The market and its records, kept with the accounts (AccountStore.auction).</summary>
+        public static List<Listing> auction = new List<Listing>();
+        public static long nextTradeNo = 1;
         /// <summary>Sales of the server's run: day (yyyymmdd), player, enchant, break, price.</summary>
         static readonly List<long[]> sales = new List<long[]>();
 
@@ -44,13 +52,25 @@ namespace GameServer
             return d.Year * 10000 + d.Month * 100 + d.Day;
         }
 
+        /// <summary>A listing's state now: on sale until it expires, then unsold.</summary>
+        public static byte State(Listing l)
+        {
+            return l.state == 0 && l.expire < DateTime.Now ? (byte)1 : l.state;
+        }
+
+        /// <summary>The listings on sale.</summary>
+        public static List<Listing> OnSale()
+        {
+            return auction.FindAll(l => State(l) == 0);
+        }
+
         static List<Listing> Listed(int playerID, int enchant, int breakValue)
         {
-            return auction.FindAll(l => l.playerID == playerID && l.enchant == enchant && l.breakValue == breakValue);
+            return OnSale().FindAll(l => l.playerID == playerID && l.enchant == enchant && l.breakValue == breakValue);
         }
 
         /// <summary>A card's market price: its cheapest listing, else the card's own price.</summary>
-        static long MarketPrice(int playerID, int enchant, int breakValue)
+        public static long MarketPrice(int playerID, int enchant, int breakValue)
         {
             long price = CardPrice(enchant, breakValue);
             List<Listing> listed = Listed(playerID, enchant, breakValue);
@@ -149,7 +169,7 @@ namespace GameServer
                 return;
             }
             List<Listing> goods = new List<Listing>();
-            foreach (Listing l in auction.FindAll(x => x.playerID == playerID))
+            foreach (Listing l in OnSale().FindAll(x => x.playerID == playerID))
             {
                 if (!goods.Exists(g => g.enchant == l.enchant && g.breakValue == l.breakValue)) goods.Add(l);
             }
@@ -180,6 +200,8 @@ namespace GameServer
 
         public static void Register(Server server)
         {
+            auction = server.store.auction;
+            nextTradeNo = auction.Count == 0 ? 1 : auction.Max(l => l.tradeNo) + 1;
             server.On(PROTOCOL_TYPE.R_AUCTION_INITIAL_LIST, OnInitialList);
             server.On(PROTOCOL_TYPE.R_AUCTION_BUY, OnBuy);
             server.On(PROTOCOL_TYPE.R_AUCTION_BASEPRICE, OnBasePrice);
@@ -193,17 +215,19 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_DRAFT_PLAYER_BASEPRICE, OnDraftBasePrice);
             server.On(PROTOCOL_TYPE.R_DRAFT_PICK, OnDraftPick);
             server.On(PROTOCOL_TYPE.R_DRAFT_PLAYER_DETAILPRICE, OnDraftDetailPrice);
+            server.On(PROTOCOL_TYPE.R_DRAFT_RESULT, OnDraftResult);
+            server.On(PROTOCOL_TYPE.R_DRAFT_SLOT_OPEN, OnDraftSlotOpen);
         }
 
         public static int ListedBy(ClientSession s, Account a)
         {
-            return auction.FindAll(l => l.sellerKey == a.userKey).Count;
+            return auction.FindAll(l => l.sellerKey == a.userKey && State(l) == 0).Count;
         }
 
         static void OnInitialList(ClientSession s, PacketRead r)
         {
             Account a = s.account;
-            List<Listing> cheapest = new List<Listing>(auction);
+            List<Listing> cheapest = OnSale();
             cheapest.Sort((x, y) => x.price.CompareTo(y.price));
             int n = Math.Min(20, cheapest.Count);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_INITIAL_LIST);
@@ -232,7 +256,7 @@ namespace GameServer
             long price = r.ReadInt64();
             Account a = s.account;
             Listing best = null;
-            foreach (Listing l in auction)
+            foreach (Listing l in OnSale())
             {
                 if (l.playerID == playerID && l.enchant == enchant && l.breakValue == breakValue && l.price <= price
                     && (a == null || l.sellerKey != a.userKey) && (best == null || l.price < best.price))
@@ -247,14 +271,12 @@ namespace GameServer
                 s.Send(w);
                 return;
             }
-            auction.Remove(best);
+            best.state = 2;
+            best.buyerKey = a.userKey;
+            best.sold = DateTime.Now;
             sales.Add(new long[] { Day(DateTime.Today), best.playerID, best.enchant, best.breakValue, best.price });
             Mail m = MailHandlers.Send(a, MAIL_AUCTION, best.playerID, 1, a.teamName);
-            Account seller = s.server.store.FindByUserKey(best.sellerKey);
-            if (seller != null)
-            {
-                MailHandlers.Send(seller, MAIL_AUCTION, ShopHandlers.ITEM_GOLD, (int)Math.Min(int.MaxValue, best.price * (100 - FEE_PERCENT) / 100), a.teamName);
-            }
+            AuctionHandlers.TellSeller(s, best);
             w.Serialize(0);
             w.Serialize(best.tradeNo);
             w.Serialize(best.playerID);
@@ -524,6 +546,71 @@ namespace GameServer
                 w.Serialize(d[1]);
             }
             s.Send(w);
+        }
+        /// <summary>DraftListDetailTBL's slots of the draft running.</summary>
+        static List<string[]> DraftSlots(Account a)
+        {
+            return Tables.Rows("DraftListDetailTBL").FindAll(x => Tables.Int(x, 0) == 1 && Tables.Int(x, 1) == a.draftType);
+        }
+
+        /// <summary>Plays the draft once every slot has nominated (or its days are over): one of
+        /// the players nominated is drafted, his card comes by mail and the draft ends. 1 no
+        /// draft or slots left to nominate.</summary>
+        static void OnDraftResult(ClientSession s, PacketRead r)
+        {
+            Account a = s.account;
+            bool ready = LoggedIn(s) && a.draftType != 0 && a.draftPicks.Count > 0
+                && (a.draftPicks.Count >= DraftSlots(a).Count || DateTime.Now >= a.draftEnd);
+            if (!ready)
+            {
+                Fail(s, PROTOCOL_TYPE.A_DRAFT_RESULT);
+                return;
+            }
+            int drafted = a.draftPicks[random.Next(a.draftPicks.Count)];
+            MailHandlers.Send(a, MAIL_DRAFT, drafted, 1, "");
+            a.draftType = 0;
+            a.draftPicks.Clear();
+            a.draftOpenSlots.Clear();
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_DRAFT_RESULT);
+            w.Serialize((byte)0);
+            w.Serialize(0);
+            w.Serialize(DraftSeconds(a));
+            w.Serialize((byte)1);
+            w.Serialize(drafted);
+            w.Serialize(MarketPrice(drafted, 1, 0));
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>Opens a slot of the draft for DraftListDetailTBL's cost. 1 no draft or no such
+        /// slot, 2 open already, 3 too little money.</summary>
+        static void OnDraftSlotOpen(ClientSession s, PacketRead r)
+        {
+            int slot = r.ReadByte();
+            Account a = s.account;
+            string[] row = LoggedIn(s) && DraftNo(a) != 0 ? DraftSlots(a).Find(x => Tables.Int(x, 2) == slot) : null;
+            if (row == null || a.draftOpenSlots.Contains(slot))
+            {
+                Fail(s, PROTOCOL_TYPE.A_DRAFT_SLOT_OPEN, (byte)(row == null ? 1 : 2));
+                return;
+            }
+            int costType = Tables.Int(row, 3);
+            long cost = Tables.Int(row, 4);
+            bool paid = costType == 1 ? a.Pay(cost) : costType == 2 && a.cash >= cost;
+            if (!paid)
+            {
+                Fail(s, PROTOCOL_TYPE.A_DRAFT_SLOT_OPEN, 3);
+                return;
+            }
+            if (costType == 2) a.cash -= cost;
+            a.draftOpenSlots.Add(slot);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_DRAFT_SLOT_OPEN);
+            w.Serialize((byte)0);
+            w.Serialize((byte)slot);
+            w.Serialize((byte)costType);
+            w.Serialize(costType == 1 ? a.point : a.cash);
+            s.Send(w);
+            s.Save();
         }
     }
 }

@@ -43,6 +43,8 @@ namespace GameServer
             LuckyHandlers.Register(this);
             LobbyInfoHandlers.Register(this);
             RecruitHandlers.Register(this);
+            AuctionHandlers.Register(this);
+            ScoutHandlers.Register(this);
             MatchHandlers.Register(this);
             HomerunHandlers.Register(this);
             RecordHandlers.Register(this);
@@ -55,6 +57,7 @@ namespace GameServer
             SurvivalHandlers.Register(this);
             SmallHandlers.Register(this);
             InfoHandlers.Register(this);
+            ExchangeHandlers.Register(this);
             TurnVersusHandlers.Register(this);
             DeckHandlers.Register(this);
             ExerciseHandlers.Register(this);
