@@ -58,4 +58,12 @@ public class ManageScoutOptionTBL : Singleton<ManageScoutOptionTBL>, ITable
 			Debug.LogErrorFormat("[TBL] {0} : data({1}) is not exists!", Inst.ToString(), scoutOptionID);
 		return data;
 	}
+
+	/// <summary>Every option, in ID order.</summary>
+	public static List<ManageScoutOptionData> GetDataList()
+	{
+		List<ManageScoutOptionData> list = new List<ManageScoutOptionData>(Inst.dicData.Values);
+		list.Sort((a, b) => a.scoutOptionID.CompareTo(b.scoutOptionID));
+		return list;
+	}
 }

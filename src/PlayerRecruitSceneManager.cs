@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Registers the recruit sub-scenes. The lobby is the root; the auction and the draft go back to it.
+/// Registers the recruit sub-scenes. The lobby is the root; the auction, the scout and the draft go back to it.
 /// </summary>
 public class PlayerRecruitSceneManager : TSceneManager<PlayerRecruitSubScene.Type>
 {
@@ -24,6 +24,7 @@ public class PlayerRecruitSceneManager : TSceneManager<PlayerRecruitSubScene.Typ
 
 		Add(PlayerRecruitSubScene.Type.Lobby, new PlayerRecruitLobbyScene(scene, true, true));
 		Add(PlayerRecruitSubScene.Type.Auction, new PlayerRecruitAuctionScene(scene, false, true));
+		Add(PlayerRecruitSubScene.Type.Scout, new PlayerRecruitScoutScene(scene, false, true));
 		Add(PlayerRecruitSubScene.Type.PlayerDraft, new PlayerDraftScene(scene, false, true));
 		return true;
 	}

@@ -3,7 +3,7 @@ using Net;
 using UnityEngine;
 
 /// <summary>
-/// Receives the recruit replies (lobby, auction, draft, pieces) while the recruit scene is active;
+/// Receives the recruit replies (lobby, auction, scout, draft, pieces) while the recruit scene is active;
 /// anything else goes on to GlobalProtocol.
 /// </summary>
 public class PlayerRecruitSceneProtocol : IProtocol
@@ -14,6 +14,7 @@ public class PlayerRecruitSceneProtocol : IProtocol
 
 	PlayerRecruitLobbyScene lobbyScene { get { return (scene != null) ? scene.sceneMgr.currentObject as PlayerRecruitLobbyScene : null; } }
 	PlayerRecruitAuctionScene auctionScene { get { return (scene != null) ? scene.sceneMgr.currentObject as PlayerRecruitAuctionScene : null; } }
+	PlayerRecruitScoutScene scoutScene { get { return (scene != null) ? scene.sceneMgr.currentObject as PlayerRecruitScoutScene : null; } }
 	PlayerDraftScene draftScene { get { return (scene != null) ? scene.sceneMgr.currentObject as PlayerDraftScene : null; } }
 
 	public bool Initialize(IScene obj)
@@ -76,7 +77,7 @@ public class PlayerRecruitSceneProtocol : IProtocol
 			case PROTOCOL_TYPE.A_AUCTION_BUY:
 				{
 					Auction.DefaultInfo info;
-					if (GProtocol.OnRecv_A_AUCTION_BUY(reader, out info).isOK) RefreshAuction();
+					if (GProtocol.OnRecv_A_AUCTION_BUY(reader, out info).isOK) { MainTopUI.RefreshMyMoney(); RefreshAuction(); }
 				}
 				break;
 			case PROTOCOL_TYPE.A_AUCTION_BUY_HISTORY:
@@ -148,6 +149,34 @@ public class PlayerRecruitSceneProtocol : IProtocol
 				{
 					Auction.EventSellResult info;
 					if (GProtocol.OnRecv_A_AUCTION_EVENT_SELL(reader, out info).isOK) { MainTopUI.RefreshMyMoney(); GProtocol.OnSend_R_AUCTION_HISTORY(); }
+				}
+				break;
+
+			case PROTOCOL_TYPE.A_SCOUT_INFO:
+				if (GProtocol.OnRecv_A_SCOUT_INFO(reader).isOK) RefreshScout();
+				break;
+			case PROTOCOL_TYPE.A_SCOUT_DETAIL_INFO:
+				{
+					Scouter scouter = null;
+					if (GProtocol.OnRecv_A_SCOUT_DETAIL_INFO(reader, ref scouter).isOK) RefreshScout();
+				}
+				break;
+			case PROTOCOL_TYPE.A_SCOUT_DISPATCH:
+				{
+					Scouter scouter = new Scouter();
+					if (GProtocol.OnRecv_A_SCOUT_DISPATCH(reader, ref scouter).isOK && scoutScene != null) { MainTopUI.RefreshMyMoney(); scoutScene.ApplyDispatch(); }
+				}
+				break;
+			case PROTOCOL_TYPE.A_SCOUT_RECRUIT:
+				{
+					ScoutPlayerInfo info = new ScoutPlayerInfo();
+					if (GProtocol.OnRecv_A_SCOUT_RECRUIT(reader, ref info).isOK && scoutScene != null) scoutScene.ApplyRecruit(info);
+				}
+				break;
+			case PROTOCOL_TYPE.A_SCOUT_RELEASE:
+				{
+					byte kind;
+					if (GProtocol.OnRecv_A_SCOUT_RELEASE(reader, out kind).isOK) RefreshScout();
 				}
 				break;
 
@@ -223,6 +252,7 @@ public class PlayerRecruitSceneProtocol : IProtocol
 			info.lstSortByPrice.AddRange(lstInfo);
 		}
 	}
+	void RefreshScout() { if (scoutScene != null) scoutScene.Apply(); }
 	void RefreshDraft() { if (draftScene != null) draftScene.Refresh(); }
 
 	public void OnSend_R_RECRUIT_LOBBY_INFO() { GProtocol.OnSend_R_RECRUIT_LOBBY_INFO(); }

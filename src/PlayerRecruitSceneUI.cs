@@ -17,4 +17,7 @@ public class PlayerRecruitSceneUI : UIManager
 
 	public PlayerDraftSceneUI ActivePlayerDraftUI() { return Active<PlayerDraftSceneUI>((int)PlayerRecruitSubScene.Type.PlayerDraft, new UIResc("PlayerRecruit/PlayerDraftSceneUI"), gameObject); }
 	public void InactivePlayerDraftUI() { Inactive<PlayerDraftSceneUI>((int)PlayerRecruitSubScene.Type.PlayerDraft); }
+
+	public PlayerRecruitScoutSceneUI ActivePlayerRecruitScoutUI() { return Active<PlayerRecruitScoutSceneUI>((int)PlayerRecruitSubScene.Type.Scout, new UIResc("PlayerRecruit/PlayerRecruitScoutSceneUI"), gameObject); }
+	public void InactivePlayerRecruitScoutUI() { Inactive<PlayerRecruitScoutSceneUI>((int)PlayerRecruitSubScene.Type.Scout); }
 }
