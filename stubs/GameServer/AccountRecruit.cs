@@ -1,5 +1,6 @@
 // Stand-in for the game server: what an account keeps of recruit and items (draft slots opened,
-// its scouters, its item exchanges). The auction's listings are shared: AccountStore.auction.
+// its scouters, its item exchanges, the shop's chain, mission packages and draft agent). The
+// auction's listings are shared: AccountStore.auction.
 using System;
 using System.Collections.Generic;
 
@@ -21,5 +22,14 @@ namespace GameServer
         public List<ScoutTrip> scouts = new List<ScoutTrip>();
         /// <summary>ItemExchangeTBL row -> exchanges made.</summary>
         public Dictionary<int, int> exchanges = new Dictionary<int, int>();
+        /// <summary>The shop's chain goods bought on chainDay.</summary>
+        public int chainBought;
+        public DateTime chainDay;
+        /// <summary>Mission packages bought: package -> (ticks bought, steps rewarded).</summary>
+        public Dictionary<int, long[]> missionPackages = new Dictionary<int, long[]>();
+        /// <summary>The draft agent's cards (player, enchant), its draws left and its end.</summary>
+        public List<int[]> agentCards = new List<int[]>();
+        public int agentReopen;
+        public DateTime agentEnd;
     }
 }

@@ -21,7 +21,7 @@ namespace GameServer
         {
             server.On(PROTOCOL_TYPE.R_LUCKY_INFO, OnInfo);
             server.On(PROTOCOL_TYPE.R_LUCKY_BALL, OnDraw);
-            server.On(PROTOCOL_TYPE.N_LUCKY_REFRESH, (s, r) => r.ReadInt32());
+            server.On(PROTOCOL_TYPE.N_LUCKY_REFRESH, OnRefresh);
         }
 
         static void NewDay(Account a)
@@ -62,6 +62,20 @@ namespace GameServer
             w.Serialize(jackpot);
             w.Serialize((byte)0); // winners
             w.Serialize(0);       // bonus
+            w.Serialize(0);
+            w.Serialize(0);
+            s.Send(w);
+        }
+
+        /// <summary>The screen's poll (E_LUCKY_REFRESH): the jackpot now, after which the client
+        /// redraws the top bar's money.</summary>
+        static void OnRefresh(ClientSession s, PacketRead r)
+        {
+            r.ReadInt32(); // the jackpot round the screen shows
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.E_LUCKY_REFRESH);
+            w.Serialize((byte)0);
+            w.Serialize(jackpot);
+            w.Serialize(0); // no bonus reward
             w.Serialize(0);
             w.Serialize(0);
             s.Send(w);

@@ -1,5 +1,7 @@
-// Stand-in for the game server: the shop (goods lists, buying with game money) and in-app purchase.
-// Bought goods go to the mailbox. The billing stand-in never pays, so no purchase verifies.
+// Stand-in for the game server: the shop (goods lists of every tab and of the special, monthly,
+// user case, comeback, chain and mission package offers, buying with game money, the draft agent,
+// mission package rewards) and in-app purchase. Bought goods go to the mailbox. The billing
+// stand-in never pays, so no purchase verifies.
 using System;
 using System.Collections.Generic;
 using Net;
@@ -16,6 +18,12 @@ namespace GameServer
         public const int ITEM_EXP_BALL = 3101;
         /// <summary>ItemTBL row of the season quick ticket (a quick, simulated season match).</summary>
         public const int ITEM_QUICK_TICKET = 3301;
+        /// <summary>ItemTBL rows of the training help item (training time cut) and the staff card pack.</summary>
+        public const int ITEM_TRAINING_HELP = 5101, ITEM_STAFF_PACK = 5201;
+        /// <summary>ItemTBL rows of the uniforms.</summary>
+        public const int ITEM_UNIFORM = 5001;
+        /// <summary>Cards the draft agent shows, and the times its cards may be drawn again.</summary>
+        const int AGENT_CARDS = 5, AGENT_REOPEN = 3;
         /// <summary>Mail type of goods bought in the shop.</summary>
         public const int MAIL_SHOP = 1;
 
@@ -32,6 +40,9 @@ namespace GameServer
             public int order;
             /// <summary>ChargeTBL row of goods bought with real money (Directly): the in-app product.</summary>
             public int chargeID;
+            public GoodsEventType eventType;
+            /// <summary>The sub tab; for special goods the banner (R_SHOP_SPACIAL_LIST's category).</summary>
+            public byte sub;
         }
 
         /// <summary>What the stand-in's shop sells.</summary>
@@ -41,22 +52,43 @@ namespace GameServer
             new Goods { goodsID = 10002, category = GoodsCategory.PlayerPack, method = GoodsBuyMethod.Diamond, itemID = ITEM_PLAYER_PACK, count = 1, price = 10, order = 2 },
             new Goods { goodsID = 10003, category = GoodsCategory.Item, method = GoodsBuyMethod.Gold, itemID = ITEM_MILEAGE, count = 100, price = 2000, order = 1 },
             new Goods { goodsID = 10004, category = GoodsCategory.Item, method = GoodsBuyMethod.Diamond, itemID = ITEM_GOLD, count = 10000, price = 10, order = 2 },
-            new Goods { goodsID = 10005, category = GoodsCategory.Mileage, method = GoodsBuyMethod.Mileage, itemID = 0, count = 1, price = 300, order = 1 },
+            new Goods { goodsID = 10005, category = GoodsCategory.Mileage, method = GoodsBuyMethod.Mileage, itemID = ITEM_EXP_BALL, count = 5, price = 300, order = 1 },
             new Goods { goodsID = 10007, category = GoodsCategory.Item, method = GoodsBuyMethod.Gold, itemID = ITEM_EXP_BALL, count = 10, price = 1000, order = 0 },
             new Goods { goodsID = 10008, category = GoodsCategory.Item, method = GoodsBuyMethod.Gold, itemID = PieceHandlers.ITEM_PIECE, count = 5, price = 2000, order = 3 },
             new Goods { goodsID = 10009, category = GoodsCategory.Item, method = GoodsBuyMethod.Gold, itemID = ITEM_QUICK_TICKET, count = 5, price = 1000, order = 4 },
             new Goods { goodsID = 10006, category = GoodsCategory.Charge, method = GoodsBuyMethod.Directly, itemID = ITEM_CASH, count = 100, price = 0, order = 1, chargeID = 1 },
+            new Goods { goodsID = 10010, category = GoodsCategory.Hot, method = GoodsBuyMethod.Gold, itemID = ITEM_PLAYER_PACK, count = 1, price = 4500, order = 1 },
+            new Goods { goodsID = 10011, category = GoodsCategory.Hot, method = GoodsBuyMethod.Gold, itemID = ITEM_TRAINING_HELP, count = 3, price = 1500, order = 2 },
+            new Goods { goodsID = 10012, category = GoodsCategory.Package, method = GoodsBuyMethod.Gold, itemID = ITEM_STAFF_PACK, count = 1, price = 5000, order = 1 },
+            new Goods { goodsID = 10013, category = GoodsCategory.Package, method = GoodsBuyMethod.Diamond, itemID = ITEM_GOLD, count = 50000, price = 40, order = 2 },
+            new Goods { goodsID = 10014, category = GoodsCategory.Item, method = GoodsBuyMethod.Gold, itemID = ITEM_TRAINING_HELP, count = 1, price = 600, order = 5 },
+            new Goods { goodsID = 10015, category = GoodsCategory.Uniform, method = GoodsBuyMethod.Gold, itemID = ITEM_UNIFORM, count = 1, price = 3000, order = 1 },
+            new Goods { goodsID = 10016, category = GoodsCategory.Uniform, method = GoodsBuyMethod.Mileage, itemID = ITEM_UNIFORM + 1, count = 1, price = 500, order = 2 },
+            new Goods { goodsID = 10017, category = GoodsCategory.Mileage, method = GoodsBuyMethod.Mileage, itemID = ITEM_TRAINING_HELP, count = 2, price = 200, order = 2 },
+            new Goods { goodsID = 10020, category = GoodsCategory.PlayerPack, method = GoodsBuyMethod.Gold, itemID = ITEM_PLAYER_PACK, count = AGENT_CARDS, price = 3000, order = 3, eventType = GoodsEventType.Agent },
+            new Goods { goodsID = 10030, category = GoodsCategory.Spacial, method = GoodsBuyMethod.Gold, itemID = ITEM_STAFF_PACK, count = 2, price = 9000, order = 1, sub = 0 },
+            new Goods { goodsID = 10031, category = GoodsCategory.Spacial, method = GoodsBuyMethod.Diamond, itemID = ITEM_TRAINING_HELP, count = 10, price = 20, order = 1, sub = 1 },
+            new Goods { goodsID = 10032, category = GoodsCategory.Monthly, method = GoodsBuyMethod.Diamond, itemID = ITEM_GOLD, count = 30000, price = 30, order = 1 },
+            new Goods { goodsID = 10033, category = GoodsCategory.UserCase, method = GoodsBuyMethod.Gold, itemID = ITEM_EXP_BALL, count = 30, price = 2500, order = 1 },
+            new Goods { goodsID = 10034, category = GoodsCategory.ComebackPakage, method = GoodsBuyMethod.Gold, itemID = ITEM_QUICK_TICKET, count = 10, price = 1500, order = 1 },
+            new Goods { goodsID = 10035, category = GoodsCategory.Chain, method = GoodsBuyMethod.Gold, itemID = ITEM_EXP_BALL, count = 10, price = 800, order = 1 },
+            new Goods { goodsID = 10036, category = GoodsCategory.Chain, method = GoodsBuyMethod.Gold, itemID = ITEM_TRAINING_HELP, count = 3, price = 1200, order = 2 },
+            new Goods { goodsID = 10037, category = GoodsCategory.Chain, method = GoodsBuyMethod.Diamond, itemID = ITEM_STAFF_PACK, count = 1, price = 10, order = 3 },
         };
 
         public static void Register(Server server)
         {
             server.On(PROTOCOL_TYPE.R_SHOP_LIST, OnShopList);
-            server.On(PROTOCOL_TYPE.R_SHOP_SPACIAL_LIST, (s, r) => { r.ReadByte(); SendEmptyList(s, PROTOCOL_TYPE.A_SHOP_SPACIAL_LIST, false); });
-            server.On(PROTOCOL_TYPE.R_SHOP_MONTHLY_LIST, (s, r) => SendEmptyList(s, PROTOCOL_TYPE.A_SHOP_MONTHLY_LIST, false));
-            server.On(PROTOCOL_TYPE.R_SHOP_USERCASE_LIST, (s, r) => SendEmptyList(s, PROTOCOL_TYPE.A_SHOP_USERCASE_LIST, false));
-            server.On(PROTOCOL_TYPE.R_SHOP_COMEBACK_LIST, (s, r) => SendEmptyList(s, PROTOCOL_TYPE.A_SHOP_COMEBACK_LIST, true));
+            server.On(PROTOCOL_TYPE.R_SHOP_SPACIAL_LIST, OnSpacialList);
+            server.On(PROTOCOL_TYPE.R_SHOP_MONTHLY_LIST, OnMonthlyList);
+            server.On(PROTOCOL_TYPE.R_SHOP_USERCASE_LIST, OnUserCaseList);
+            server.On(PROTOCOL_TYPE.R_SHOP_COMEBACK_LIST, OnComebackList);
             server.On(PROTOCOL_TYPE.R_SHOP_MISSION_LIST, OnMissionList);
             server.On(PROTOCOL_TYPE.N_SHOP_CHAIN_LIST, OnChainList);
+            server.On(PROTOCOL_TYPE.R_MISSION_PRODUCT_RECV, OnMissionProductRecv);
+            server.On(PROTOCOL_TYPE.R_AGENT_START, OnAgentStart);
+            server.On(PROTOCOL_TYPE.R_AGENT_INFO, OnAgentInfo);
+            server.On(PROTOCOL_TYPE.R_AGENT_UPDATE, OnAgentUpdate);
             server.On(PROTOCOL_TYPE.R_SHOP_BUY, OnBuy);
             server.On(PROTOCOL_TYPE.R_IAP_INIT, OnIapInit);
             server.On(PROTOCOL_TYPE.R_IAP_VERIFY, OnIapVerify);
@@ -79,33 +111,20 @@ namespace GameServer
             {
                 w.Serialize(g.goodsID);
                 w.Serialize((byte)g.category);
-                w.Serialize((byte)0); // sub category
-                w.Serialize((byte)g.method);
-                w.Serialize(g.itemID);
-                w.Serialize(g.chargeID);
-                for (int j = 0; j < GoodsManagerSlots; ++j)
-                {
-                    bool used = j == 0;
-                    w.Serialize(used ? g.count : 0);
-                    w.Serialize(used ? g.price : 0);
-                    w.Serialize(used ? g.price : 0);
-                    w.Serialize(0); // bonus item
-                    w.Serialize(0);
-                    w.Serialize(0); // bonus mileage
-                }
-                w.Serialize((byte)0); // charge tag
+                w.Serialize(g.sub);
+                WriteGoods(w, g);
                 w.Serialize((byte)0); // tag
                 w.Serialize(string.Empty);
                 w.Serialize(string.Empty);
                 w.Serialize((byte)0); // background
                 w.Serialize(g.order);
-                w.Serialize((byte)0); // event type
+                w.Serialize((byte)g.eventType);
                 w.Serialize(0); // limits
                 w.Serialize(0);
                 w.Serialize(0); // end of sale
                 w.Serialize(0);
                 w.Serialize(0);
-                w.Serialize((byte)0); // state
+                w.Serialize((byte)(g.eventType == GoodsEventType.Agent && s.account != null && s.account.agentCards.Count > 0 ? GoodsState.Ing : GoodsState.None));
                 w.Serialize((byte)1); // shown
                 w.Serialize((byte)0); // club level
             }
@@ -115,36 +134,361 @@ namespace GameServer
 
         const int GoodsManagerSlots = 3;
 
-        /// <summary>Special, monthly, user case and comeback goods are not sold by the stand-in.</summary>
-        static void SendEmptyList(ClientSession s, PROTOCOL_TYPE answer, bool withResult)
+        /// <summary>How a goods is bought and its price slots (the first used), then its charge tag.</summary>
+        static void WriteGoods(PacketWriter w, Goods g)
         {
-            PacketWriter w = s.Packet(answer);
-            if (withResult)
+            w.Serialize((byte)g.method);
+            w.Serialize(g.category == GoodsCategory.MissionPackage ? g.count : g.itemID);
+            w.Serialize(g.chargeID);
+            for (int j = 0; j < GoodsManagerSlots; ++j)
             {
-                w.Serialize((byte)0);
+                bool used = j == 0;
+                w.Serialize(used ? g.count : 0);
+                w.Serialize(used ? g.price : 0);
+                w.Serialize(used ? g.price : 0);
+                w.Serialize(0); // bonus item
+                w.Serialize(0);
+                w.Serialize(0); // bonus mileage
             }
-            w.Serialize((byte)0);
+            w.Serialize((byte)0); // charge tag
+        }
+
+        static List<Goods> Sold(GoodsCategory category)
+        {
+            return new List<Goods>(Array.FindAll(catalogue, g => g.category == category));
+        }
+
+        /// <summary>The special goods of the banner asked (0 the lobby's, 1 the shop's).</summary>
+        static void OnSpacialList(ClientSession s, PacketRead r)
+        {
+            byte banner = r.ReadByte();
+            List<Goods> list = Sold(GoodsCategory.Spacial).FindAll(g => g.sub == banner);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SHOP_SPACIAL_LIST);
+            w.Serialize((byte)list.Count);
+            foreach (Goods g in list)
+            {
+                w.Serialize(g.goodsID);
+                w.Serialize((byte)g.category);
+                w.Serialize(g.sub);
+                WriteGoods(w, g);
+                w.Serialize((byte)0); // tag
+                w.Serialize(string.Empty);
+                w.Serialize(string.Empty);
+                w.Serialize((byte)0); // background
+                w.Serialize(g.order);
+                w.Serialize((byte)g.eventType);
+                w.Serialize(0); // limit
+                w.Serialize(0);
+                w.Serialize(SecondsToMidnight()); // end of sale
+            }
             s.Send(w);
         }
 
+        /// <summary>The month's goods, sold until the month ends.</summary>
+        static void OnMonthlyList(ClientSession s, PacketRead r)
+        {
+            List<Goods> list = Sold(GoodsCategory.Monthly);
+            DateTime month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(1);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SHOP_MONTHLY_LIST);
+            w.Serialize((byte)list.Count);
+            foreach (Goods g in list)
+            {
+                w.Serialize(g.goodsID);
+                w.Serialize((byte)g.category);
+                WriteGoods(w, g);
+                w.Serialize((byte)0); // tag
+                w.Serialize(string.Empty);
+                w.Serialize(g.order);
+                w.Serialize((byte)g.eventType);
+                w.Serialize(0); // limit
+                w.Serialize(Clamp((month - DateTime.Now).TotalSeconds));
+                w.Serialize(0);
+                w.Serialize((byte)0); // not bought
+            }
+            s.Send(w);
+        }
+
+        static void OnUserCaseList(ClientSession s, PacketRead r)
+        {
+            List<Goods> list = Sold(GoodsCategory.UserCase);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SHOP_USERCASE_LIST);
+            w.Serialize((byte)list.Count);
+            foreach (Goods g in list)
+            {
+                w.Serialize(g.goodsID);
+                w.Serialize((byte)g.category);
+                w.Serialize(g.sub);
+                WriteGoods(w, g);
+                w.Serialize((byte)0); // background
+                w.Serialize(g.order);
+                w.Serialize((byte)g.eventType);
+                w.Serialize(0); // limit
+                w.Serialize(0);
+                w.Serialize(SecondsToMidnight()); // end of sale
+            }
+            s.Send(w);
+        }
+
+        static void OnComebackList(ClientSession s, PacketRead r)
+        {
+            List<Goods> list = Sold(GoodsCategory.ComebackPakage);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SHOP_COMEBACK_LIST);
+            w.Serialize((byte)(LoggedIn(s) ? 0 : 1));
+            w.Serialize((byte)list.Count);
+            foreach (Goods g in list)
+            {
+                w.Serialize(g.goodsID);
+                w.Serialize((byte)g.category);
+                w.Serialize(g.sub);
+                WriteGoods(w, g);
+                w.Serialize(g.order);
+                w.Serialize((byte)g.eventType);
+                w.Serialize(0); // limit
+                w.Serialize(0);
+            }
+            s.Send(w);
+        }
+
+        /// <summary>ShopDirectDefineTBL's mission packages (one goods each, its value the package),
+        /// and the team's packages bought: the days since and the rewards taken.</summary>
         static void OnMissionList(ClientSession s, PacketRead r)
         {
+            List<Goods> list = MissionPackages();
+            Account a = s.account;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SHOP_MISSION_LIST);
-            w.Serialize((byte)0); // packages
-            w.Serialize((byte)0); // purchases
-            w.Serialize(0);       // remain time
+            w.Serialize((byte)list.Count);
+            foreach (Goods g in list)
+            {
+                w.Serialize(g.goodsID);
+                WriteGoods(w, g);
+                w.Serialize((byte)0); // tag
+                w.Serialize(string.Empty);
+                w.Serialize(g.order);
+                w.Serialize((byte)g.eventType);
+                w.Serialize(0); // limit
+                w.Serialize(0);
+                w.Serialize(0);
+                w.Serialize((byte)(a != null && a.missionPackages.ContainsKey(g.count) ? GoodsState.Ing : GoodsState.None));
+            }
+            List<int> bought = a == null ? new List<int>() : new List<int>(a.missionPackages.Keys);
+            w.Serialize((byte)bought.Count);
+            foreach (int uid in bought)
+            {
+                w.Serialize(uid);
+                w.Serialize(MissionDays(a, uid));
+                w.Serialize((byte)a.missionPackages[uid][1]);
+                w.Serialize(Clamp((new DateTime(a.missionPackages[uid][0]).AddDays(PackageDays(uid)) - DateTime.Now).TotalSeconds));
+            }
             s.Send(w);
         }
 
-        /// <summary>The stand-in sells no chain goods: an empty chain (no index, no timer).</summary>
+        /// <summary>The mission packages of ShopDirectDefineTBL, bought with diamonds (goods 20000 + package).</summary>
+        static List<Goods> MissionPackages()
+        {
+            return Tables.Rows("ShopDirectDefineTBL").ConvertAll(x => new Goods { goodsID = 20000 + Tables.Int(x, 0), category = GoodsCategory.MissionPackage, method = GoodsBuyMethod.Diamond, itemID = ITEM_CASH, count = Tables.Int(x, 0), price = 30, order = Tables.Int(x, 0) });
+        }
+
+        static int PackageDays(int uid)
+        {
+            string[] row = Tables.Rows("ShopDirectDefineTBL").Find(x => Tables.Int(x, 0) == uid);
+            return row == null ? 0 : Tables.Int(row, 3);
+        }
+
+        /// <summary>A package's count: the days it has run (the day bought is the first).</summary>
+        static int MissionDays(Account a, int uid)
+        {
+            return (int)(DateTime.Today - new DateTime(a.missionPackages[uid][0]).Date).TotalDays + 1;
+        }
+
+        /// <summary>Takes a step's reward of a package bought (ShopDirectListTBL: its count and
+        /// reward). 1 not bought, 2 not that step's turn, 3 the step's count not reached.</summary>
+        static void OnMissionProductRecv(ClientSession s, PacketRead r)
+        {
+            int uid = r.ReadInt32();
+            int step = r.ReadByte();
+            Account a = s.account;
+            string[] row = Tables.Rows("ShopDirectListTBL").Find(x => Tables.Int(x, 0) == uid && Tables.Int(x, 1) == step);
+            if (!LoggedIn(s) || !a.missionPackages.ContainsKey(uid) || row == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_MISSION_PRODUCT_RECV);
+                return;
+            }
+            if (a.missionPackages[uid][1] != step - 1)
+            {
+                Fail(s, PROTOCOL_TYPE.A_MISSION_PRODUCT_RECV, 2);
+                return;
+            }
+            if (MissionDays(a, uid) < Tables.Int(row, 5))
+            {
+                Fail(s, PROTOCOL_TYPE.A_MISSION_PRODUCT_RECV, 3);
+                return;
+            }
+            a.missionPackages[uid][1] = step;
+            MailHandlers.Send(a, MAIL_SHOP, Tables.Int(row, 6), Tables.Int(row, 7), "");
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_MISSION_PRODUCT_RECV);
+            w.Serialize((byte)0);
+            w.Serialize(uid);
+            w.Serialize((byte)step);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>The chain goods, the one to buy next being the team's count of chain goods
+        /// bought today; the chain starts again each day.</summary>
         static void OnChainList(ClientSession s, PacketRead r)
         {
+            Account a = s.account;
+            List<Goods> list = Sold(GoodsCategory.Chain);
+            list.Sort((x, y) => x.order.CompareTo(y.order));
             PacketWriter w = s.Packet(PROTOCOL_TYPE.E_SHOP_CHAIN_LIST);
             w.Serialize((byte)0);
-            w.Serialize((byte)0); // chain index
-            w.Serialize(0);       // timer
-            w.Serialize((byte)0); // goods
+            w.Serialize((byte)(a == null ? 0 : ChainIndex(a)));
+            w.Serialize(SecondsToMidnight());
+            w.Serialize((byte)list.Count);
+            foreach (Goods g in list)
+            {
+                w.Serialize(g.goodsID);
+                w.Serialize((byte)g.category);
+                WriteGoods(w, g);
+                w.Serialize((byte)0); // tag
+                w.Serialize(string.Empty);
+                w.Serialize(g.order);
+                w.Serialize((byte)g.eventType);
+                w.Serialize(0); // limit
+                w.Serialize(SecondsToMidnight());
+                w.Serialize(0);
+                w.Serialize((byte)(a != null && list.IndexOf(g) < ChainIndex(a) ? 1 : 0)); // bought
+            }
             s.Send(w);
+        }
+
+        static int ChainIndex(Account a)
+        {
+            if (a.chainDay != DateTime.Today) return 0;
+            return a.chainBought;
+        }
+
+        /// <summary>The draft agent's cards: player, enchant.</summary>
+        static void WriteAgentCards(PacketWriter w, Account a, bool having)
+        {
+            w.Serialize((byte)a.agentCards.Count);
+            for (int i = 0; i < a.agentCards.Count; ++i)
+            {
+                int player = a.agentCards[i][0];
+                w.Serialize((byte)i);
+                w.Serialize(player);
+                w.Serialize((byte)a.agentCards[i][1]);
+                w.Serialize(0); // no skill
+                w.Serialize((byte)0); // not rented
+                w.Serialize((byte)PlayerConst.RecharterMax);
+                w.Serialize(CardPrice(a.agentCards[i][1], 0));
+                if (having) w.Serialize((byte)(a.cards.Exists(c => c.playerID == player) ? 1 : 0));
+            }
+        }
+
+        static int AgentSeconds(Account a)
+        {
+            return Clamp((a.agentEnd - DateTime.Now).TotalSeconds);
+        }
+
+        /// <summary>The agent draws AGENT_CARDS cards of its pack's players for a day; buying the
+        /// goods then gives them. 1 no agent goods, 2 running already.</summary>
+        static void OnAgentStart(ClientSession s, PacketRead r)
+        {
+            int goodsID = r.ReadInt32();
+            Account a = s.account;
+            Goods g = Array.Find(catalogue, x => x.goodsID == goodsID && x.eventType == GoodsEventType.Agent);
+            List<int> players = g == null ? null : PackPlayers(g.itemID);
+            if (!LoggedIn(s) || players == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_AGENT_START);
+                return;
+            }
+            if (a.agentCards.Count > 0)
+            {
+                Fail(s, PROTOCOL_TYPE.A_AGENT_START, 2);
+                return;
+            }
+            for (int i = 0; i < g.count; ++i) a.agentCards.Add(new[] { players[random.Next(players.Count)], 1 });
+            a.agentReopen = AGENT_REOPEN;
+            a.agentEnd = DateTime.Now.AddDays(1);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AGENT_START);
+            w.Serialize((byte)0);
+            w.Serialize(goodsID);
+            w.Serialize(AgentSeconds(a));
+            WriteAgentCards(w, a, false);
+            s.Send(w);
+            s.Save();
+        }
+
+        static void OnAgentInfo(ClientSession s, PacketRead r)
+        {
+            int goodsID = r.ReadInt32();
+            Account a = s.account;
+            if (!LoggedIn(s) || a.agentCards.Count == 0)
+            {
+                Fail(s, PROTOCOL_TYPE.A_AGENT_INFO);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AGENT_INFO);
+            w.Serialize((byte)0);
+            w.Serialize(goodsID);
+            w.Serialize((byte)a.agentReopen);
+            w.Serialize(AgentSeconds(a));
+            WriteAgentCards(w, a, true);
+            s.Send(w);
+        }
+
+        /// <summary>Draws the cards not kept again for the goods' price. 1 no agent running, 2 no
+        /// draws left, 3 too little money.</summary>
+        static void OnAgentUpdate(ClientSession s, PacketRead r)
+        {
+            int goodsID = r.ReadInt32();
+            int n = r.ReadByte();
+            List<int> kept = new List<int>();
+            for (int i = 0; i < n; ++i)
+            {
+                kept.Add(r.ReadByte());
+                r.ReadInt32();
+                r.ReadByte();
+                r.ReadInt32();
+                r.ReadByte();
+                r.ReadByte();
+            }
+            Account a = s.account;
+            Goods g = Array.Find(catalogue, x => x.goodsID == goodsID && x.eventType == GoodsEventType.Agent);
+            List<int> players = g == null ? null : PackPlayers(g.itemID);
+            if (!LoggedIn(s) || players == null || a.agentCards.Count == 0)
+            {
+                Fail(s, PROTOCOL_TYPE.A_AGENT_UPDATE);
+                return;
+            }
+            if (a.agentReopen <= 0)
+            {
+                Fail(s, PROTOCOL_TYPE.A_AGENT_UPDATE, 2);
+                return;
+            }
+            if (!Charge(a, g))
+            {
+                Fail(s, PROTOCOL_TYPE.A_AGENT_UPDATE, 3);
+                return;
+            }
+            a.agentReopen--;
+            for (int i = 0; i < a.agentCards.Count; ++i)
+            {
+                if (!kept.Contains(i)) a.agentCards[i] = new[] { players[random.Next(players.Count)], 1 };
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AGENT_UPDATE);
+            w.Serialize((byte)0);
+            w.Serialize(goodsID);
+            w.Serialize((byte)a.agentReopen);
+            w.Serialize(AgentSeconds(a));
+            WriteAgentCards(w, a, true);
+            w.Serialize(a.point);
+            w.Serialize(a.cash);
+            w.Serialize(a.mileage);
+            s.Send(w);
+            s.Save();
         }
 
         /// <summary>Pays the price in the goods' money and mails the goods to the account.</summary>
@@ -158,12 +502,17 @@ namespace GameServer
             }
             r.ReadByte(); // club authority
             Account a = s.account;
-            Goods g = Array.Find(catalogue, x => x.goodsID == goodsID);
+            Goods g = Array.Find(catalogue, x => x.goodsID == goodsID) ?? MissionPackages().Find(x => x.goodsID == goodsID);
             byte result = 0;
-            List<int> pack = g == null ? null : PackPlayers(g.itemID);
+            List<int> pack = g == null ? null : g.eventType == GoodsEventType.Agent && a != null ? a.agentCards.ConvertAll(x => x[0]) : PackPlayers(g.itemID);
             if (!LoggedIn(s) || g == null || slot != 0)
             {
                 result = 6; // unknown goods
+            }
+            else if ((g.eventType == GoodsEventType.Agent && a.agentCards.Count == 0) || (g.category == GoodsCategory.Chain && Sold(GoodsCategory.Chain).FindAll(x => x.order < g.order).Count != ChainIndex(a))
+                || (g.category == GoodsCategory.MissionPackage && a.missionPackages.ContainsKey(g.count)))
+            {
+                result = 6; // not on sale to the team now
             }
             else if (pack != null && a.cards.FindAll(c => c.position < 0).Count + g.count > a.cardInvenCount)
             {
@@ -191,13 +540,27 @@ namespace GameServer
             s.Send(w);
             if (result == 0)
             {
-                if (pack != null)
+                if (g.eventType == GoodsEventType.Agent)
+                {
+                    OpenPack(s, g.itemID, pack, pack.Count, true);
+                    a.agentCards.Clear();
+                }
+                else if (g.category == GoodsCategory.MissionPackage)
+                {
+                    a.missionPackages[g.count] = new long[] { DateTime.Now.Ticks, 0 };
+                }
+                else if (pack != null)
                 {
                     OpenPack(s, g.itemID, pack, g.count);
                 }
                 else
                 {
                     MailHandlers.Send(a, MAIL_SHOP, g.itemID, g.count, "");
+                }
+                if (g.category == GoodsCategory.Chain)
+                {
+                    a.chainBought = ChainIndex(a) + 1;
+                    a.chainDay = DateTime.Today;
                 }
                 s.Save();
             }
@@ -217,14 +580,14 @@ namespace GameServer
 
         /// <summary>Opens a bought pack: count cards drawn from its players join the account's
         /// inventory, and E_CARD_OPEN shows them.</summary>
-        static void OpenPack(ClientSession s, int itemID, List<int> players, int count)
+        static void OpenPack(ClientSession s, int itemID, List<int> players, int count, bool inOrder = false)
         {
             PacketWriter w = s.Packet(PROTOCOL_TYPE.E_CARD_OPEN);
             w.Serialize(itemID);
             w.Serialize((byte)count);
             for (int i = 0; i < count; ++i)
             {
-                Card c = s.account.AddCard(players[random.Next(players.Count)]);
+                Card c = s.account.AddCard(players[inOrder ? i : random.Next(players.Count)]);
                 c.price = CardPrice(c.enchant, c.breakValue);
                 w.Serialize(c.uniqueID);
                 w.Serialize(c.playerID);
