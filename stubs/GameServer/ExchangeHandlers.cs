@@ -63,9 +63,13 @@ namespace GameServer
             byte result = 0;
             List<Item> stacks = new List<Item>();
             List<int> need = new List<int>();
-            if (!LoggedIn(s) || row == null || count <= 0)
+            if (!LoggedIn(s) || row == null)
             {
                 result = 4;
+            }
+            else if (count <= 0)
+            {
+                result = 1; // the box found too few materials for one
             }
             else
             {
