@@ -65,7 +65,7 @@ namespace GameServer
             new Goods { goodsID = 10015, category = GoodsCategory.Uniform, method = GoodsBuyMethod.Gold, itemID = ITEM_UNIFORM, count = 1, price = 3000, order = 1 },
             new Goods { goodsID = 10016, category = GoodsCategory.Uniform, method = GoodsBuyMethod.Mileage, itemID = ITEM_UNIFORM + 1, count = 1, price = 500, order = 2 },
             new Goods { goodsID = 10017, category = GoodsCategory.Mileage, method = GoodsBuyMethod.Mileage, itemID = ITEM_TRAINING_HELP, count = 2, price = 200, order = 2 },
-            new Goods { goodsID = 10020, category = GoodsCategory.PlayerPack, method = GoodsBuyMethod.Gold, itemID = ITEM_PLAYER_PACK, count = AGENT_CARDS, price = 3000, order = 3, eventType = GoodsEventType.Agent },
+            new Goods { goodsID = 10020, category = GoodsCategory.Hot, method = GoodsBuyMethod.Gold, itemID = ITEM_PLAYER_PACK, count = AGENT_CARDS, price = 3000, order = 3, eventType = GoodsEventType.Agent },
             new Goods { goodsID = 10030, category = GoodsCategory.Spacial, method = GoodsBuyMethod.Gold, itemID = ITEM_STAFF_PACK, count = 2, price = 9000, order = 1, sub = 0 },
             new Goods { goodsID = 10031, category = GoodsCategory.Spacial, method = GoodsBuyMethod.Diamond, itemID = ITEM_TRAINING_HELP, count = 10, price = 20, order = 1, sub = 1 },
             new Goods { goodsID = 10032, category = GoodsCategory.Monthly, method = GoodsBuyMethod.Diamond, itemID = ITEM_GOLD, count = 30000, price = 30, order = 1 },

@@ -1,0 +1,245 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Internal;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Recruit and items (issue 22), each from the lobby as a person goes: a card listed on the
+    /// auction is bought by another team and its seller collects the price; the draft is played to
+    /// its result; a scouter is sent out and a player it found recruited; an item exchange; the
+    /// shop's tabs.
+    /// </summary>
+    public class RecruitTests
+    {
+        static long Money(E_GAME_MONEY type) => Singleton<UserBase>.Inst.GetMoney(type);
+
+        static GameServer.Server Server() => (GameServer.Server)typeof(GameServer.ServerHost).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+
+        static GameServer.Account Account() => Server().store.all.First(a => a.teamName == Lobby.TeamName);
+
+        static void OpenRecruit(string tile)
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnScout), "PlayerRecruitScene");
+            Person.Tap<PlayerRecruitLobbyItemUI>(tile);
+            Lobby.Settle();
+        }
+
+        /// <summary>A card bought in the shop (a player pack) is out of the lineup: one to list.</summary>
+        static void BuyACard()
+        {
+            Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnShop));
+            Assert.True(Person.WaitFor(() => Person.Screen<ShopPopUpUI>() != null, 5), "no shop: " + Person.Shown());
+            Lobby.Settle();
+            Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_Toggle_2));
+            Lobby.Settle();
+            ElementShop row = Host.ActiveBehaviours().OfType<ElementShop>().First(e => e.goodsData.itemUID == GameServer.ShopHandlers.ITEM_PLAYER_PACK && e.goodsData.buyMethod == GoodsBuyMethod.Gold);
+            Host.Post(() => row.OnClick_ShopElement());
+            Person.Wait(1);
+            Person.Tap<ShopProductUI>(nameof(ShopProductUI.OnClick_Buy));
+            Lobby.Settle();
+            Person.Tap<EffectCardDraft>(nameof(EffectCardDraft.OnClick_Close));
+            Person.Tap<MainBottomUI>(nameof(MainBottomUI.OnLeftClick));
+            Person.Wait(1);
+        }
+
+        [Fact]
+        public void CardListedIsBoughtByAnotherTeamAndItsSellerTakesThePrice()
+        {
+            Lobby.Enter();
+            BuyACard();
+            OpenRecruit(nameof(PlayerRecruitLobbyItemUI.OnAuction));
+            // The sale tab shows the first card out of the lineup; its sell button opens the
+            // listing box on the card's price range, listed at the average price.
+            Person.Tap<PlayerRecruitAuctionSceneUI>(nameof(PlayerRecruitAuctionSceneUI.OnClickRegistTab));
+            Lobby.Settle();
+            Person.Tap<AuctionPlayerUI>(nameof(AuctionPlayerUI.OnClickButton2));
+            Lobby.Settle();
+            Assert.True(Person.Screen<AuctionRegistBoxUI>() != null, "no listing box: " + Person.Shown());
+            Person.Tap<AuctionRegistBoxUI>(nameof(AuctionRegistBoxUI.OnClickRegist));
+            Person.Tap<PlayerRecruitCommonPopupUI>(nameof(PlayerRecruitCommonPopupUI.OnClick1stBtn));
+            Lobby.Settle();
+            int me = Account().userKey;
+            GameServer.RecruitHandlers.Listing listing = GameServer.RecruitHandlers.auction.Last(l => l.sellerKey == me);
+            Assert.Equal((byte)0, listing.state);
+            Assert.Null(Singleton<CardManager>.Inst.FindCard(listing.uniqueID));
+            Assert.DoesNotContain(Account().cards, c => c.uniqueID == listing.uniqueID);
+
+            // Another person (a second device) finds the card at the top of the market and buys it.
+            string device = Path.Combine(Path.GetTempPath(), "game-tests-" + System.Environment.ProcessId, "cubs");
+            string shown = Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 3;click TeamSelectSceneUI_CPBL.OnSelectTeam1;click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;"
+                + "click TeamSelectBoxUI.OnClose;wait 1;type Cubs;click TeamNameSelectSceneUI.OnNext;wait 2;click PlayerSelectSceneUI.OnClickPlayerCard 1010;click PlayerSelectSceneUI.OnNext;"
+                + "click PlayerSelectSceneUI.OnClickPlayerCard 1001;click PlayerSelectSceneUI.OnNext;wait 2;click TeamCreateStaffSceneUI.OnNext;wait 2;click TeamCreateFinalSceneUI.OnNext;wait 3;"
+                + "click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnScout;wait 3;click PlayerRecruitLobbyItemUI.OnAuction;wait 3;click AuctionHotUI.OnClickSearch;wait 3;"
+                + "click AuctionPlayerUI.OnClickButton2;wait 1;click MessageBoxUI.OnOk;wait 3;show MainTopUI;quit", device);
+            GameServer.Account cubs = Server().store.all.First(a => a.teamName == "Cubs");
+            Assert.True(listing.state == 2 && listing.buyerKey == cubs.userKey, "Cubs did not buy the card: " + shown);
+            Assert.Contains(cubs.mails, m => m.itemID == listing.playerID);
+
+            // The seller takes the price, less the market's fee, from the record tab.
+            long gold = Money(E_GAME_MONEY.eGM_POINT);
+            Person.Tap<PlayerRecruitAuctionSceneUI>(nameof(PlayerRecruitAuctionSceneUI.OnClickRecordTab));
+            Lobby.Settle();
+            Person.Tap<AuctionRecordUI>(nameof(AuctionRecordUI.OnClickAllRecive));
+            Person.Tap<PlayerRecruitCommonPopupUI>(nameof(PlayerRecruitCommonPopupUI.OnClick1stBtn));
+            Lobby.Settle();
+            Assert.Equal(gold + listing.price * 9 / 10, Money(E_GAME_MONEY.eGM_POINT));
+            Assert.True(listing.collected);
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void CardDearerThanTheTeamsGoldIsNotBought()
+        {
+            Lobby.Enter();
+            var listing = new GameServer.RecruitHandlers.Listing { tradeNo = 9101, sellerKey = -8, playerID = 2002, enchant = 1, price = Money(E_GAME_MONEY.eGM_POINT) + 1 };
+            lock (Server().gate) GameServer.RecruitHandlers.auction.Insert(0, listing);
+            OpenRecruit(nameof(PlayerRecruitLobbyItemUI.OnAuction));
+            Person.Tap<PlayerRecruitAuctionSceneUI>(nameof(PlayerRecruitAuctionSceneUI.OnClickSearchTab));
+            Person.Tap<PlayerRecruitAuctionSceneUI>(nameof(PlayerRecruitAuctionSceneUI.OnClickSearch), listing.playerID, 0);
+            Lobby.Settle();
+            Person.Tap<AuctionPlayerUI>(nameof(AuctionPlayerUI.OnClickButton2));
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Person.Wait(0.5f);
+            MessageUI message = Person.Screen<MessageUI>();
+            Assert.True(message != null && message.GetComponentsInChildren<UILabel>().Any(l => l.text == Manage.Utility.GetString(933089)), "no not-enough-gold message: " + Person.Shown());
+            Assert.Equal((byte)0, listing.state);
+            lock (Server().gate) GameServer.RecruitHandlers.auction.Remove(listing);
+            Lobby.Settle();
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void DraftIsPlayedToOneOfItsNominatedPlayers()
+        {
+            Lobby.Enter();
+            PlayerDraftManager draft = Singleton<PlayerDraftManager>.Inst;
+            OpenRecruit(nameof(PlayerRecruitLobbyItemUI.OnPlayerDraft));
+            if (draft.isCreateMode)
+            {
+                Person.Tap<PlayerDraftCreateStepUI>(nameof(PlayerDraftCreateStepUI.OnClickBasicDraft));
+                Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+                Lobby.Settle();
+            }
+            Assert.True(draft.isProgressMode, "no draft running: " + draft.modeType);
+            // Every slot has named its player (as DraftNominatesAPlayer names one with a nomination).
+            GameServer.Account a = Account();
+            int[] nominated = GameServer.Tables.PlayerIDs().Take(3).ToArray();
+            lock (Server().gate) { a.draftPicks.Clear(); a.draftPicks.AddRange(nominated); }
+            Lobby.Home();
+            OpenRecruit(nameof(PlayerRecruitLobbyItemUI.OnPlayerDraft));
+
+            Person.Tap<PlayerDraftPickStepUI>(nameof(PlayerDraftPickStepUI.OnClickPlayDraft));
+            Person.Tap<PlayerDraftNominationResultBoxUI>(nameof(PlayerDraftNominationResultBoxUI.OnPlayDraft));
+            Lobby.Settle();
+            Assert.True(Person.Screen<EffectPlayerDraftResultBoxUI>() != null, "no draft result: " + Person.Shown());
+            Assert.Equal((byte)0, a.draftType);
+            Assert.Contains(a.mails, m => m.mailType == GameServer.RecruitHandlers.MAIL_DRAFT && nominated.Contains(m.itemID));
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void ScouterSentWithAnOptionFindsAPlayerWhoIsRecruited()
+        {
+            Lobby.Enter();
+            OpenRecruit(nameof(PlayerRecruitLobbyItemUI.OnScout));
+            ScoutManager scouts = Singleton<ScoutManager>.Inst;
+            Assert.True(Person.Screen<PlayerRecruitScoutSceneUI>() != null, "no scout screen: " + Person.Shown());
+            Person.Tap<PlayerRecruitScoutSceneUI>(nameof(PlayerRecruitScoutSceneUI.OnClickScouter), 1);
+            Lobby.Settle();
+            if (scouts.GetScouterByKind(1) != null)
+            {
+                Person.Tap<PlayerRecruitScoutSceneUI>(nameof(PlayerRecruitScoutSceneUI.OnClickRelease));
+                Lobby.Settle();
+                Person.Tap<PlayerRecruitScoutSceneUI>(nameof(PlayerRecruitScoutSceneUI.OnClickScouter), 1);
+            }
+            long gold = Money(E_GAME_MONEY.eGM_POINT);
+            // ManageScoutSendTBL kind 1: 1000 gold, three players; option 1 adds one for 500 gold.
+            Person.Tap<PlayerRecruitScoutSceneUI>(nameof(PlayerRecruitScoutSceneUI.OnClickOption), 1);
+            Person.Tap<PlayerRecruitScoutSceneUI>(nameof(PlayerRecruitScoutSceneUI.OnClickDispatch));
+            Lobby.Settle();
+            Assert.Equal(4, scouts.GetScouterByKind(1).lstPlayerData.Count);
+            Assert.Equal(gold - 1500, Money(E_GAME_MONEY.eGM_POINT));
+
+            Person.Tap<PlayerRecruitScoutSceneUI>(nameof(PlayerRecruitScoutSceneUI.OnClickPlayer), 2);
+            ScouterPlayer found = scouts.GetSelectedScoutPlayer();
+            int cards = Singleton<CardManager>.Inst.GetPlayers().Count(p => p.playerID == found.nPlayerID);
+            Person.Tap<PlayerRecruitScoutSceneUI>(nameof(PlayerRecruitScoutSceneUI.OnClickRecruit));
+            Person.Tap<PlayerRecruitCommonPopupUI>(nameof(PlayerRecruitCommonPopupUI.OnClick1stBtn));
+            Lobby.Settle();
+            Assert.Equal(cards + 1, Singleton<CardManager>.Inst.GetPlayers().Count(p => p.playerID == found.nPlayerID));
+            Assert.Equal(gold - 1500 - found.nScoutCost, Money(E_GAME_MONEY.eGM_POINT));
+            Assert.Null(scouts.GetScouterByKind(1));
+            Assert.Empty(Account().scouts);
+            Lobby.Home();
+        }
+
+        /// <summary>The exchange of ItemExchangeTBL row uid in the mailbox's exchange tab.</summary>
+        static void Exchange(int uid, bool more)
+        {
+            FieldInfo field = typeof(ItemExchangeItemUI).GetField("data", BindingFlags.NonPublic | BindingFlags.Instance);
+            ItemExchangeItemUI row = Host.ActiveBehaviours().OfType<ItemExchangeItemUI>().First(r => ((ItemExchangeData)field.GetValue(r)).ExchangeUID == uid);
+            Host.Post(() => row.OnClickExchangeBtn());
+            Person.Wait(1);
+            if (more) Person.Tap<ItemExchangeBoxUI>(nameof(ItemExchangeBoxUI.OnClickPlus));
+            Person.Tap<ItemExchangeBoxUI>(nameof(ItemExchangeBoxUI.OnClickExchange));
+            Lobby.Settle();
+        }
+
+        [Fact]
+        public void ExchangeTakesTheMaterialsAndGoldAndRefusesWithoutThem()
+        {
+            Lobby.Enter();
+            GameServer.Account a = Account();
+            // Ten experience balls come by mail (as the shop sends them) and are taken.
+            lock (Server().gate) GameServer.MailHandlers.Send(a, GameServer.ShopHandlers.MAIL_SHOP, GameServer.ShopHandlers.ITEM_EXP_BALL, 10, "");
+            Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
+            Person.Tap<MailBoxSceneUI>(nameof(MailBoxSceneUI.OnMail));
+            Lobby.Settle();
+            FieldInfo mail = typeof(MailListItem).GetField("maildata", BindingFlags.NonPublic | BindingFlags.Instance);
+            MailListItem item = Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nItemUID == GameServer.ShopHandlers.ITEM_EXP_BALL);
+            Host.Post(() => item.OnReceive());
+            Lobby.Settle();
+
+            Person.Tap<MailBoxSceneUI>(nameof(MailBoxSceneUI.OnExchange));
+            Lobby.Settle();
+            long gold = Money(E_GAME_MONEY.eGM_POINT);
+            int balls = a.items.Where(i => i.itemID == GameServer.ShopHandlers.ITEM_EXP_BALL).Sum(i => i.count);
+            // ItemExchangeTBL 1: ten experience balls and 1000 gold for a player pack.
+            Exchange(1, true);
+            Assert.Equal(Manage.Utility.GetString(981047), Person.Screen<MessageBoxUI>().GetComponentsInChildren<UILabel>().First(l => l.name == "Message").text);
+            Assert.Equal(gold - 1000, Money(E_GAME_MONEY.eGM_POINT));
+            Assert.Equal(balls - 10, a.items.Where(i => i.itemID == GameServer.ShopHandlers.ITEM_EXP_BALL).Sum(i => i.count));
+            Assert.Contains(a.mails, m => m.itemID == GameServer.ShopHandlers.ITEM_PLAYER_PACK);
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+
+            // Row 2 asks for five pieces, which the team lacks: too few materials.
+            lock (Server().gate) a.items.RemoveAll(i => i.itemID == GameServer.PieceHandlers.ITEM_PIECE);
+            Exchange(2, false);
+            Assert.Equal(Manage.Utility.GetString(981044), Person.Screen<MessageBoxUI>().GetComponentsInChildren<UILabel>().First(l => l.name == "Message").text);
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void ShopTabsEachListGoods()
+        {
+            Lobby.Enter();
+            Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnShop));
+            Assert.True(Person.WaitFor(() => Person.Screen<ShopPopUpUI>() != null, 5), "no shop: " + Person.Shown());
+            Lobby.Settle();
+            foreach (GoodsCategory tab in new[] { GoodsCategory.Package, GoodsCategory.Uniform, GoodsCategory.Mileage, GoodsCategory.Hot })
+            {
+                Person.Tap<ShopPopUpUI>("OnClick_Toggle_" + (int)tab);
+                Lobby.Settle();
+                Assert.True(Host.ActiveBehaviours().OfType<ElementShop>().Any(e => e.goodsData != null && e.goodsData.category == tab), "tab " + tab + " lists nothing: " + Person.Shown());
+            }
+            Person.Tap<MainBottomUI>(nameof(MainBottomUI.OnLeftClick));
+            Person.Wait(1);
+            Lobby.Home();
+        }
+    }
+}
