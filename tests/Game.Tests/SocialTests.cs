@@ -93,7 +93,7 @@ namespace Game.Tests
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Lobby.Settle();
             Assert.Equal(gold - 3000, Money(E_GAME_MONEY.eGM_POINT));
-            Assert.DoesNotContain(listing, GameServer.RecruitHandlers.auction);
+            Assert.DoesNotContain(listing, GameServer.RecruitHandlers.OnSale());
             Lobby.Home();
         }
 
