@@ -25,7 +25,7 @@ namespace GameServer
         /// <summary>The shop's chain goods bought on chainDay.</summary>
         public int chainBought;
         public DateTime chainDay;
-        /// <summary>Mission packages bought: package -> (ticks bought, steps rewarded).</summary>
+        /// <summary>Mission packages bought: package -> (ticks bought, steps rewarded, games played and won then).</summary>
         public Dictionary<int, long[]> missionPackages = new Dictionary<int, long[]>();
         /// <summary>The draft agent's cards (player, enchant), its draws left and its end.</summary>
         public List<int[]> agentCards = new List<int[]>();

@@ -250,7 +250,7 @@ namespace GameServer
         }
 
         /// <summary>ShopDirectDefineTBL's mission packages (one goods each, its value the package),
-        /// and the team's packages bought: the days since and the rewards taken.</summary>
+        /// and the team's packages bought: the count toward the next step and the rewards taken.</summary>
         static void OnMissionList(ClientSession s, PacketRead r)
         {
             List<Goods> list = MissionPackages();
@@ -275,7 +275,7 @@ namespace GameServer
             foreach (int uid in bought)
             {
                 w.Serialize(uid);
-                w.Serialize(MissionDays(a, uid));
+                w.Serialize(StepCount(a, uid, (int)a.missionPackages[uid][1] + 1));
                 w.Serialize((byte)a.missionPackages[uid][1]);
                 w.Serialize(Clamp((new DateTime(a.missionPackages[uid][0]).AddDays(PackageDays(uid)) - DateTime.Now).TotalSeconds));
             }
@@ -294,10 +294,32 @@ namespace GameServer
             return row == null ? 0 : Tables.Int(row, 3);
         }
 
-        /// <summary>A package's count: the days it has run (the day bought is the first).</summary>
-        static int MissionDays(Account a, int uid)
+        static readonly string[] GAME_MODES = { "season", "turnversus", "versus0", "versus1" };
+
+        /// <summary>The team's games played and won in the league modes.</summary>
+        static long[] Games(Account a)
         {
-            return (int)(DateTime.Today - new DateTime(a.missionPackages[uid][0]).Date).TotalDays + 1;
+            long played = 0, won = 0;
+            foreach (string mode in GAME_MODES)
+            {
+                int[] r = a.Record(mode);
+                played += r[0] + r[1] + r[2];
+                won += r[0];
+            }
+            return new[] { played, won };
+        }
+
+        /// <summary>A package's count toward a step (ShopDirectListTBL type: 1 games played, 2 games
+        /// won since it was bought, else days it has run).</summary>
+        static int StepCount(Account a, int uid, int step)
+        {
+            long[] bought = a.missionPackages[uid];
+            string[] row = Tables.Rows("ShopDirectListTBL").Find(x => Tables.Int(x, 0) == uid && Tables.Int(x, 1) == step);
+            int type = row == null ? 0 : Tables.Int(row, 2);
+            long[] games = Games(a);
+            if (type == 1) return (int)(games[0] - bought[2]);
+            if (type == 2) return (int)(games[1] - bought[3]);
+            return (int)(DateTime.Today - new DateTime(bought[0]).Date).TotalDays + 1;
         }
 
         /// <summary>Takes a step's reward of a package bought (ShopDirectListTBL: its count and
@@ -318,7 +340,7 @@ namespace GameServer
                 Fail(s, PROTOCOL_TYPE.A_MISSION_PRODUCT_RECV, 2);
                 return;
             }
-            if (MissionDays(a, uid) < Tables.Int(row, 5))
+            if (StepCount(a, uid, step) < Tables.Int(row, 5))
             {
                 Fail(s, PROTOCOL_TYPE.A_MISSION_PRODUCT_RECV, 3);
                 return;
@@ -547,7 +569,8 @@ namespace GameServer
                 }
                 else if (g.category == GoodsCategory.MissionPackage)
                 {
-                    a.missionPackages[g.count] = new long[] { DateTime.Now.Ticks, 0 };
+                    long[] games = Games(a);
+                    a.missionPackages[g.count] = new long[] { DateTime.Now.Ticks, 0, games[0], games[1] };
                 }
                 else if (pack != null)
                 {
