@@ -109,6 +109,8 @@ namespace Game.Tests
             Assert.Equal((byte)0, listing.state);
             lock (Server().gate) GameServer.RecruitHandlers.auction.Remove(listing);
             Lobby.Settle();
+            // The search is cleared (the name searched would open the next visit on it).
+            Person.Tap<PlayerRecruitAuctionSceneUI>(nameof(PlayerRecruitAuctionSceneUI.OnClickSearchClear));
             Lobby.Home();
         }
 
@@ -209,10 +211,13 @@ namespace Game.Tests
             long gold = Money(E_GAME_MONEY.eGM_POINT);
             int balls = a.items.Where(i => i.itemID == GameServer.ShopHandlers.ITEM_EXP_BALL).Sum(i => i.count);
             // ItemExchangeTBL 1: ten experience balls and 1000 gold for a player pack.
+            int done = a.exchanges.TryGetValue(1, out int before) ? before : 0;
             Exchange(1, true);
             Assert.Equal(Manage.Utility.GetString(981047), Person.Screen<MessageBoxUI>().GetComponentsInChildren<UILabel>().First(l => l.name == "Message").text);
-            Assert.Equal(gold - 1000, Money(E_GAME_MONEY.eGM_POINT));
-            Assert.Equal(balls - 10, a.items.Where(i => i.itemID == GameServer.ShopHandlers.ITEM_EXP_BALL).Sum(i => i.count));
+            int made = a.exchanges[1] - done;   // the box's count: one, or more where the materials allow
+            Assert.True(made >= 1);
+            Assert.Equal(gold - 1000 * made, Money(E_GAME_MONEY.eGM_POINT));
+            Assert.Equal(balls - 10 * made, a.items.Where(i => i.itemID == GameServer.ShopHandlers.ITEM_EXP_BALL).Sum(i => i.count));
             Assert.Contains(a.mails, m => m.itemID == GameServer.ShopHandlers.ITEM_PLAYER_PACK);
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
 
