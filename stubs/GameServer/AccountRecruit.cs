@@ -1,0 +1,35 @@
+// Stand-in for the game server: what an account keeps of recruit and items (draft slots opened,
+// its scouters, its item exchanges, the shop's chain, mission packages and draft agent). The
+// auction's listings are shared: AccountStore.auction.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    /// <summary>A scouter dispatched for one kind and the players it found.</summary>
+    public class ScoutTrip
+    {
+        public byte kind;
+        public DateTime expire;
+        /// <summary>The players found: player id, enchant, recruit cost, recruited (0/1).</summary>
+        public List<int[]> players = new List<int[]>();
+    }
+
+    public partial class Account
+    {
+        /// <summary>The slots of the draft running that were opened for their cost.</summary>
+        public List<int> draftOpenSlots = new List<int>();
+        public List<ScoutTrip> scouts = new List<ScoutTrip>();
+        /// <summary>ItemExchangeTBL row -> exchanges made.</summary>
+        public Dictionary<int, int> exchanges = new Dictionary<int, int>();
+        /// <summary>The shop's chain goods bought on chainDay.</summary>
+        public int chainBought;
+        public DateTime chainDay;
+        /// <summary>Mission packages bought: package -> (ticks bought, steps rewarded, games played and won then).</summary>
+        public Dictionary<int, long[]> missionPackages = new Dictionary<int, long[]>();
+        /// <summary>The draft agent's cards (player, enchant), its draws left and its end.</summary>
+        public List<int[]> agentCards = new List<int[]>();
+        public int agentReopen;
+        public DateTime agentEnd;
+    }
+}
