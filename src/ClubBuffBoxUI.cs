@@ -93,9 +93,24 @@ public class ClubBuffBoxUI : UIBase
         unit_ShopList.RemoveAll();
         foreach (GoodsData goods in Singleton<GoodsManager>.Inst.GetGoodsList(GoodsCategory.ClubItem))
         {
-            unit_ShopList.AddItem<Transform>();
+            ElementShop item = unit_ShopList.AddItem<ElementShop>();
+            if (item == null) continue;
+            item.ApplyElementShop(goods);
+            // The tile's text line tells the buff's effect (ClubBuffTBL).
+            ClubBuffData buff = ClubBuffTBL.GetData(goods.goodsID);
+            item.SetClubLimitActive(buff != null);
+            if (buff != null) item.SetClubLimitText(Manage.Utility.GetStringFormat(929146, buff.buffValue));
+            item.onClick_ShopElement = OnSelectGoods;
         }
         unit_ShopList.Reposition();
+    }
+
+    /// <summary>The goods the shop tab buys: the one last tapped.</summary>
+    GoodsData selectGoods;
+
+    void OnSelectGoods(GoodsData goods)
+    {
+        selectGoods = goods;
     }
 
     void OnSelectSlot(Club.BuffSlot slot)
@@ -129,12 +144,13 @@ public class ClubBuffBoxUI : UIBase
         onClickEquip(lst[0].uID, selectSlot);
     }
 
-    /// <summary>Buys the first club buff goods (Function mode only).</summary>
+    /// <summary>Buys the club buff goods last tapped, else the first (Function mode only).</summary>
     public void OnClickBuy()
     {
         if (curType != Type.Function || onClickBuy == null) return;
         List<GoodsData> lst = Singleton<GoodsManager>.Inst.GetGoodsList(GoodsCategory.ClubItem);
-        if (lst != null && 0 < lst.Count) onClickBuy(lst[0]);
+        if (lst != null && lst.Contains(selectGoods)) onClickBuy(selectGoods);
+        else if (lst != null && 0 < lst.Count) onClickBuy(lst[0]);
     }
 
     public void OnClose()

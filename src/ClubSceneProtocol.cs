@@ -51,6 +51,7 @@ public class ClubSceneProtocol : IProtocol
         if (!ret.isOK)
         {
             Debug.LogWarningFormat("[CLUB] {0} : {1}", what, ret);
+            MessageUI.Active(Manage.Utility.GetStringFormat(970093, ret.server), -1, true, false, null, true);
         }
         Refresh();
     }

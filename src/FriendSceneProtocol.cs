@@ -44,6 +44,7 @@ public class FriendSceneProtocol : IProtocol
             case PROTOCOL_TYPE.A_FRIEND_CONFIRM:        OnRecv_FriendChange(GProtocol.OnRecv_A_FRIEND_CONFIRM(reader, out FriendData confirmed)); break;
             case PROTOCOL_TYPE.A_FRIEND_REQUEST_CANCEL: OnRecv_FriendChange(GProtocol.OnRecv_A_FRIEND_REQUEST_CANCEL(reader, out FriendData cancelled)); break;
             case PROTOCOL_TYPE.A_FRIEND_REQUEST_DENY:   OnRecv_FriendChange(GProtocol.OnRecv_A_FRIEND_REQUEST_DENY(reader, out FriendData denied)); break;
+            case PROTOCOL_TYPE.A_FRIEND_DELETE:         OnRecv_FriendChange(GProtocol.OnRecv_A_FRIEND_DELETE(reader, out FriendData deleted)); UserLineupViewBoxUI.Refresh()?.OnClose(); break;
             case PROTOCOL_TYPE.E_FRIEND_REQUEST:        OnRecv_FriendChange(GProtocol.OnRecv_E_FRIEND_REQUEST(reader)); break;
             case PROTOCOL_TYPE.A_FRIEND_SEND_MILEAGE:   OnRecv_A_FRIEND_SEND_MILEAGE(reader); break;
             case PROTOCOL_TYPE.A_FRIEND_RECV_MILEAGE:   OnRecv_A_FRIEND_RECV_MILEAGE(reader); break;
@@ -122,6 +123,15 @@ public class FriendSceneProtocol : IProtocol
         if (!ret.isOK)
         {
             Debug.LogWarningFormat("[FRIEND] search {0} : {1}", name, ret);
+            MessageUI.Active(Manage.Utility.GetStringFormat(970093, ret.server), -1, true, false, null, true);
+        }
+        else if (null != scene)
+        {
+            // The team found shows in the recommend tab, whose request button asks it by name.
+            Singleton<FriendManager>.Inst.AddFriend(FriendType.Recommend, new FriendData { friendName = name });
+            scene.StateChange(FriendSubScene.Type.relation);
+            FriendRelationSceneUI ui = scene.sceneUI.ActiveUI(FriendSubScene.Type.relation) as FriendRelationSceneUI;
+            if (null != ui) ui.OnToggleRecommand();
         }
         if (null != scene)
         {
@@ -135,6 +145,7 @@ public class FriendSceneProtocol : IProtocol
         if (!ret.isOK)
         {
             Debug.LogWarningFormat("[FRIEND] {0}", ret);
+            MessageUI.Active(Manage.Utility.GetStringFormat(970093, ret.server), -1, true, false, null, true);
         }
         if (null != scene)
         {
@@ -150,7 +161,12 @@ public class FriendSceneProtocol : IProtocol
         {
             Singleton<FriendManager>.Inst.SetFriendShipPoint(giftInfo.remainFriendShipPoint);   // the points after the gifts sent
         }
-        if (ret.isOK && null != listScene)
+        if (ret.isOK && null != listScene && giftInfo.friends.Count == 0)
+        {
+            // None could be sent (each was sent today already): told as OnSendAll tells it.
+            MessageBoxUI.Open(MsgType.Ok, null, NotiType.Notification, null, Manage.Utility.GetString(961030), null, null);
+        }
+        else if (ret.isOK && null != listScene)
         {
             listScene.ReceiveSendMileage(giftInfo.friends, giftInfo.giftCount);
         }

@@ -72,6 +72,8 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_CLUB_JOIN_RECV_INFO, OnJoinRecvInfo);
             server.On(PROTOCOL_TYPE.R_CLUB_JOIN_RECV_CONFIRM, OnJoinRecvConfirm);
             server.On(PROTOCOL_TYPE.R_CLUB_MISSION_INFO, OnMissionInfo);
+            server.On(PROTOCOL_TYPE.R_CLUB_MISSION_REWARD, (s, r) => OnMissionReward(s, r, false));
+            server.On(PROTOCOL_TYPE.R_CLUB_WEEKLY_MISSION_REWARD, (s, r) => OnMissionReward(s, r, true));
             server.On(PROTOCOL_TYPE.R_CLUB_JOIN_SEND_INFO, OnJoinSendInfo);
             server.On(PROTOCOL_TYPE.R_CLUB_JOIN_SEND_CANCEL, OnJoinSendCancel);
             server.On(PROTOCOL_TYPE.R_CLUB_JOIN_RECV_DENY, OnJoinRecvDeny);
@@ -441,7 +443,42 @@ namespace GameServer
             s.Save();
         }
 
-        /// <summary>Club missions come from MissionClubDailyTBL and MissionClubWeeklyTBL, counted by the members' wins.</summary>
+        /// <summary>Club mission types of MissionClubDaily/WeeklyTBL: 1 members checked in today, 2 members
+        /// who donated today, 3 games the members played this week.</summary>
+        static int MissionProgress(ClientSession s, ClubData c, int type)
+        {
+            c.NewDay();
+            switch (type)
+            {
+                case 1: return c.attended.Count;
+                case 2:
+                    List<int> donors = new List<int>(c.donatedGold.Keys);
+                    foreach (int key in c.donatedCash.Keys) if (!donors.Contains(key)) donors.Add(key);
+                    return donors.Count;
+                case 3:
+                    int games = 0;
+                    foreach (int key in c.members)
+                    {
+                        Account m = s.server.store.FindByUserKey(key);
+                        if (m == null) continue;
+                        m.ClubMissionNewDay();
+                        games += m.clubWeekGames;
+                    }
+                    return games;
+                default: return 0;
+            }
+        }
+
+        /// <summary>The missions of a table: the daily rows, or the weekly rows of the club's level and
+        /// below; the columns of a weekly row are a daily row's after its level.</summary>
+        static List<string[]> MissionRows(ClubData c, bool weekly, out int col)
+        {
+            col = weekly ? 1 : 0;
+            return weekly ? Tables.Rows("MissionClubWeeklyTBL").FindAll(x => Tables.Int(x, 0) <= c.level) : Tables.Rows("MissionClubDailyTBL");
+        }
+
+        /// <summary>The club's daily then weekly missions: each one's progress from what the members did, and
+        /// whether the team took its reward.</summary>
         static void OnMissionInfo(ClientSession s, PacketRead r)
         {
             r.ReadInt32(); // club key
@@ -451,26 +488,81 @@ namespace GameServer
                 Fail(s, PROTOCOL_TYPE.A_CLUB_MISSION_INFO);
                 return;
             }
-            int wins = 0;
-            foreach (int key in c.members)
-            {
-                Account m = s.server.store.FindByUserKey(key);
-                if (m != null) wins += m.Record("season")[0] + m.Record("turnversus")[0] + m.Record("versus0")[0] + m.Record("versus1")[0];
-            }
+            s.account.ClubMissionNewDay();
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_MISSION_INFO);
             w.Serialize((byte)0);
-            foreach (string table in new[] { "MissionClubDailyTBL", "MissionClubWeeklyTBL" })
+            foreach (bool weekly in new[] { false, true })
             {
-                List<string[]> rows = Tables.Rows(table);
+                int col;
+                List<string[]> rows = MissionRows(c, weekly, out col);
+                List<int> taken = weekly ? s.account.clubWeeklyTaken : s.account.clubDailyTaken;
                 w.Serialize((byte)rows.Count);
                 foreach (string[] row in rows)
                 {
-                    w.Serialize(Tables.Int(row, 0));
-                    w.Serialize(wins);
-                    w.Serialize((byte)0);
+                    w.Serialize(Tables.Int(row, col + 1));
+                    w.Serialize(MissionProgress(s, c, Tables.Int(row, col + 4)));
+                    w.Serialize((byte)(taken.Contains(Tables.Int(row, col + 1)) ? 1 : 0));
                 }
             }
             s.Send(w);
+        }
+
+        /// <summary>Takes the rewards of the reached club missions asked for, once a day (weekly: a week)
+        /// each: the exp goes to the club, club gold (item 4) to its points, other items to the team;
+        /// 2 when none of them is reached and not yet taken.</summary>
+        static void OnMissionReward(ClientSession s, PacketRead r, bool weekly)
+        {
+            PROTOCOL_TYPE answer = weekly ? PROTOCOL_TYPE.A_CLUB_WEEKLY_MISSION_REWARD : PROTOCOL_TYPE.A_CLUB_MISSION_REWARD;
+            int clubKey = r.ReadInt32();
+            int n = r.ReadByte();
+            List<int> uIDs = new List<int>();
+            for (int i = 0; i < n; ++i) uIDs.Add(r.ReadInt32());
+            ClubData c = ClubOf(s);
+            if (c == null || c.clubKey != clubKey)
+            {
+                Fail(s, answer);
+                return;
+            }
+            Account a = s.account;
+            a.ClubMissionNewDay();
+            List<int> taken = weekly ? a.clubWeeklyTaken : a.clubDailyTaken;
+            int col;
+            List<string[]> done = MissionRows(c, weekly, out col).FindAll(x => uIDs.Contains(Tables.Int(x, col + 1)) && !taken.Contains(Tables.Int(x, col + 1))
+                && MissionProgress(s, c, Tables.Int(x, col + 4)) >= Tables.Int(x, col + 5));
+            if (done.Count == 0)
+            {
+                Fail(s, answer, 2);
+                return;
+            }
+            int exp = 0, clubPoint = 0;
+            PacketWriter w = s.Packet(answer);
+            w.Serialize((byte)0);
+            w.Serialize((byte)done.Count);
+            foreach (string[] row in done)
+            {
+                int item = Tables.Int(row, col + 8), count = Tables.Int(row, col + 9);
+                taken.Add(Tables.Int(row, col + 1));
+                exp += Tables.Int(row, col + 7);
+                if (item == ITEM_CLUB_GOLD) clubPoint += count;
+                else MissionHandlers.Pay(a, item, count);
+                w.Serialize(Tables.Int(row, col + 1));
+                w.Serialize(item);
+                w.Serialize(count);
+                w.Serialize(Tables.Int(row, col + 6));
+                w.Serialize(Tables.Int(row, col + 7));
+            }
+            c.exp += exp;
+            c.clubPoint += clubPoint;
+            long had;
+            c.memberExp.TryGetValue(a.userKey, out had);
+            c.memberExp[a.userKey] = had + exp;
+            w.Serialize(exp);
+            w.Serialize(clubPoint);
+            w.Serialize(a.point);
+            w.Serialize(a.cash);
+            w.Serialize(a.mileage);
+            s.Send(w);
+            s.Save();
         }
 
         static void OnBuffInfo(ClientSession s, PacketRead r)

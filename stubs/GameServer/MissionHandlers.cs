@@ -46,6 +46,8 @@ namespace GameServer
             a.missionCount.TryGetValue(type, out v);
             a.missionCount[type] = v + n;
             CountStep(a, type, n);
+            a.ClubMissionNewDay();
+            if (type == PLAY) a.clubWeekGames += n;
         }
 
         static int Progress(Account a, int type)
@@ -120,7 +122,7 @@ namespace GameServer
             s.Send(w);
         }
 
-        static void Pay(Account a, int itemID, int count)
+        internal static void Pay(Account a, int itemID, int count)
         {
             if (itemID == ShopHandlers.ITEM_GOLD) a.point += count;
             else if (itemID == ShopHandlers.ITEM_CASH) a.cash += count;

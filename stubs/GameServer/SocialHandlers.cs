@@ -128,17 +128,23 @@ namespace GameServer
             s.Save();
         }
 
-        /// <summary>Ends a friendship. The protocol has no answer for it: the client drops the friend itself.</summary>
+        /// <summary>Ends a friendship on both sides; answers the friend's registration index.</summary>
         static void OnDelete(ClientSession s, PacketRead r)
         {
             r.ReadByte(); // division
             int userKey = r.ReadInt32();
             Account f = LoggedIn(s) ? s.server.store.FindByUserKey(userKey) : null;
-            if (f != null && s.account.friends.Remove(userKey))
+            if (f == null || !s.account.friends.Remove(userKey))
             {
-                f.friends.Remove(s.account.userKey);
-                s.Save();
+                Fail(s, PROTOCOL_TYPE.A_FRIEND_DELETE);
+                return;
             }
+            f.friends.Remove(s.account.userKey);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_FRIEND_DELETE);
+            w.Serialize((byte)0);
+            w.Serialize(userKey);
+            s.Send(w);
+            s.Save();
         }
 
         static void OnSearch(ClientSession s, PacketRead r)
