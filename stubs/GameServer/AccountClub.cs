@@ -1,4 +1,4 @@
-// Stand-in for the game server: what an account keeps of its club missions.
+// Stand-in for the game server: what an account keeps of its club missions (and of the step missions it finished).
 using System;
 using System.Collections.Generic;
 
@@ -12,6 +12,8 @@ namespace GameServer
         public List<int> clubDailyTaken = new List<int>(), clubWeeklyTaken = new List<int>();
         /// <summary>Games the team played that week (MissionHandlers.Count).</summary>
         public int clubWeekGames;
+        /// <summary>The step missions the team finished (MissionHandlers): not offered again.</summary>
+        public List<int> stepMissionsFinished = new List<int>();
 
         /// <summary>Starts the day's and the week's club mission flags and counts anew.</summary>
         public void ClubMissionNewDay()

@@ -23,7 +23,7 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_STEP_MISSION_INFO, (s, r) => StepMissionAnswer(s, PROTOCOL_TYPE.A_STEP_MISSION_INFO));
             server.On(PROTOCOL_TYPE.R_STEP_MISSION_START, OnStepMissionStart);
             server.On(PROTOCOL_TYPE.R_STEP_MISSION_REWARD, OnStepMissionReward);
-            server.On(PROTOCOL_TYPE.R_STEP_MISSION_FINISH, (s, r) => Fail(s, PROTOCOL_TYPE.A_STEP_MISSION_FINISH));
+            server.On(PROTOCOL_TYPE.R_STEP_MISSION_FINISH, OnStepMissionFinish);
             server.On(PROTOCOL_TYPE.R_MISSION_LOBBY_INFO, OnLobbyInfo);
         }
 
@@ -287,8 +287,8 @@ namespace GameServer
             s.Save();
         }
 
-        /// <summary>StepMissionTBL columns: mission, step, type, clear count, reward item and count, cool time.</summary>
-        const int STEP_ID = 1, STEP_TYPE = 2, STEP_CLEAR = 5, STEP_ITEM = 6, STEP_COUNT = 7, STEP_COOLTIME = 14;
+        /// <summary>StepMissionTBL columns: mission, step, type, clear count, reward item and count, the card's enchant and level, cool time.</summary>
+        const int STEP_ID = 1, STEP_TYPE = 2, STEP_CLEAR = 5, STEP_ITEM = 6, STEP_COUNT = 7, STEP_ENCHANT = 8, STEP_LEVEL = 9, STEP_COOLTIME = 14;
 
         static List<string[]> Steps(int mission)
         {
@@ -334,12 +334,12 @@ namespace GameServer
         }
 
         /// <summary>The step mission offered to a team at login: its own, else the first of
-        /// StepMissionDefineTBL that any user may start (user type 0, start enabled).</summary>
+        /// StepMissionDefineTBL that any user may start (user type 0, start enabled) and the team has not finished.</summary>
         public static int OfferedStepMission(Account a)
         {
             if (a.stepMission == 0)
             {
-                string[] row = Tables.Rows("StepMissionDefineTBL").Find(x => Tables.Int(x, 1) == 0 && Tables.Int(x, 9) == 1);
+                string[] row = Tables.Rows("StepMissionDefineTBL").Find(x => Tables.Int(x, 1) == 0 && Tables.Int(x, 9) == 1 && !a.stepMissionsFinished.Contains(Tables.Int(x, 0)));
                 a.stepMission = row == null ? 0 : Tables.Int(row, 0);
             }
             return a.stepMission;
@@ -432,6 +432,46 @@ namespace GameServer
             w.Serialize(a.point);
             w.Serialize(a.cash);
             w.Serialize(a.mileage);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>Ends the running step mission once every step is rewarded: the team gets its player
+        /// card grown to the last step's enchant and level. 1 when none runs, 2 when a step is left.</summary>
+        static void OnStepMissionFinish(ClientSession s, PacketRead r)
+        {
+            Account a = s.account;
+            if (!LoggedIn(s) || !a.stepMissionRunning)
+            {
+                Fail(s, PROTOCOL_TYPE.A_STEP_MISSION_FINISH, 1);
+                return;
+            }
+            List<string[]> steps = Steps(a.stepMission);
+            string[] last = steps.Find(x => Tables.Int(x, STEP_ID) == a.stepMissionRecv);
+            if (last == null || steps.Exists(x => Tables.Int(x, STEP_ID) > a.stepMissionRecv))
+            {
+                Fail(s, PROTOCOL_TYPE.A_STEP_MISSION_FINISH, 2);
+                return;
+            }
+            Card card = a.AddCard(a.stepMissionPlayer);
+            card.skillUID = a.stepMissionSkill;
+            card.enchant = (byte)Math.Max(1, Tables.Int(last, STEP_ENCHANT));
+            int level = Tables.Int(last, STEP_LEVEL);
+            a.stepMissionRunning = false;
+            a.stepMissionsFinished.Add(a.stepMission);
+            a.stepMission = 0;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_STEP_MISSION_FINISH);
+            w.Serialize((byte)0);
+            w.Serialize(card.uniqueID);
+            w.Serialize(card.playerID);
+            w.Serialize((byte)level);
+            w.Serialize(card.recharter);
+            w.Serialize(card.skillUID);
+            w.Serialize(card.price);
+            w.Serialize((byte)0); // not rented
+            w.Serialize(card.trainingExp);
+            w.Serialize(card.trainingPoint);
+            w.Serialize((byte)0); // no equipment
             s.Send(w);
             s.Save();
         }

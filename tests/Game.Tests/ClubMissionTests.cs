@@ -1,0 +1,135 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Internal;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Club missions, a club refusal and a friend found by name (issue 24), each from the lobby as a
+    /// person goes: the day's check-in reaches the attendance mission and its reward is received; a
+    /// club name past the most is refused with a message; another person finds the team by name and
+    /// asks it, the team accepts and ends the friendship.
+    /// </summary>
+    public class ClubMissionTests
+    {
+        static ClubManager club => Singleton<ClubManager>.Inst;
+
+        static void Type(MonoBehaviour screen, string field, string text)
+        {
+            ((UIInput)screen.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(screen)).value = text;
+        }
+
+        /// <summary>The club's activity menu opened and its button of that kind tapped (0 attendance, 1 missions).</summary>
+        static void TapActivity(int kind)
+        {
+            Unit.MenuListUI menu = (Unit.MenuListUI)Host.FindActive("MenuListUI@uiActivity");
+            for (int i = 0; i < 2 && !menu.isOpened; i++)
+            {
+                Person.WaitFor(() => !menu.isPlaying, 3);
+                Person.Tap<Unit.MenuListUI>(nameof(Unit.MenuListUI.OnOpenMenu));
+                Person.WaitFor(() => menu.isOpened, 3);
+            }
+            UIActionButton button = null;
+            foreach (MonoBehaviour mb in Host.ActiveBehaviours())
+                if (mb is UIActionButton b && b.param == kind && b.GetComponentInParent<ClubMainActiveButtonUI>() != null) button = b;
+            Assert.True(button != null, "no activity button " + kind + ": " + Person.Shown());
+            Host.Post(button.OnClick);
+            Host.Step();
+        }
+
+        static void EnterClub()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnClub), "ClubScene");
+            if (Person.Screen<ClubSearchSceneUI>() != null)
+            {
+                Person.Tap<ClubSearchSceneUI>(nameof(ClubSearchSceneUI.OnClickCreate));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club create box: " + Person.Shown());
+                Type(Person.Screen<ClubCreateBoxUI>(), "input_Name", "Sluggers");
+                Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
+            }
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null, 10), "no club main screen: " + Person.Shown());
+        }
+
+        [Fact]
+        public void AttendanceReachesTheClubMissionAndItsRewardIsReceivedOnce()
+        {
+            EnterClub();
+            if (!club.dailyCheck.isCheck)
+            {
+                TapActivity(0);
+                Assert.True(Person.WaitFor(() => club.dailyCheck.isCheck, 5), "the check-in was not taken: " + Person.Shown());
+            }
+            TapActivity(1);
+            Assert.True(Person.WaitFor(() => Person.Scene == "MissionScene", 10), "no mission screen: " + Person.Shown());
+            Lobby.Settle();
+            MissionClubData row = MissionClubDailyTBL.GetData(1);   // check in to the club today
+            Club.IMission attend = club.mission.lstDailyMission.Find(m => m.uID == row.uID);
+            Assert.True(attend != null && attend.condition >= row.condition, "the check-in did not count: " + Person.Shown());
+            Assert.Equal(Club.MissionState.Reward, attend.state);
+
+            long points = club.clubBase.clubPoint;
+            ClubMissionItem item = null;
+            foreach (MonoBehaviour mb in Host.ActiveBehaviours())
+                if (mb is ClubMissionItem i && (int)typeof(ClubMissionItem).GetField("uID", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(i) == row.uID) item = i;
+            Assert.True(item != null, "no attendance mission row: " + Person.Shown());
+            Host.Post(item.OnClickReceive);
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageItemBoxUI>() != null, 5), "no reward box: " + Person.Shown());
+            Assert.True(Person.WaitFor(() => club.mission.lstDailyMission.Exists(m => m.uID == row.uID && m.state == Club.MissionState.Complete), 5), "the reward was not received: " + Person.Shown());
+            // Asked again, the server has nothing left to give.
+            Net.GProtocol.OnSend_R_CLUB_MISSION_REWARD(new System.Collections.Generic.List<int> { row.uID });
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageUI>() != null, 5), "a second reward was not refused: " + Person.Shown());
+            Lobby.Home();
+            EnterClub();
+            Assert.Equal(points + row.rewardCount, club.clubBase.clubPoint);
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void ClubNamePastTheMostIsRefusedWithAMessage()
+        {
+            EnterClub();
+            string name = club.clubBase.clubName;
+            Person.Tap<ClubMainClubCardItemUI>(nameof(ClubMainClubCardItemUI.OnSetup));
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club setup box: " + Person.Shown());
+            Type(Person.Screen<ClubCreateBoxUI>(), "input_Name", "TheLongestClubNameOfAll");
+            Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageUI>() != null, 5), "the refusal showed nothing: " + Person.Shown());
+            Assert.Equal(name, club.clubBase.clubName);
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void FriendFoundByNameIsAskedAcceptedAndDeleted()
+        {
+            Lobby.Enter();
+            string device = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "cubs");
+            string shown = Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 3;click TeamSelectSceneUI_CPBL.OnSelectTeam1;click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;"
+                + "click TeamSelectBoxUI.OnClose;wait 1;type Cubs;click TeamNameSelectSceneUI.OnNext;wait 2;click PlayerSelectSceneUI.OnClickPlayerCard 1010;click PlayerSelectSceneUI.OnNext;"
+                + "click PlayerSelectSceneUI.OnClickPlayerCard 1001;click PlayerSelectSceneUI.OnNext;wait 2;click TeamCreateStaffSceneUI.OnNext;wait 2;click TeamCreateFinalSceneUI.OnNext;wait 3;"
+                + "click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnFriend;wait 3;type " + Lobby.TeamName + ";click FriendSceneUI.OnClickSearch;wait 1;click MessageBoxUI.OnOk;wait 2;"
+                + "show FriendRelationListItem;click FriendRelationListItem.OnRequest;wait 2;quit", device);
+            Assert.True(shown.Contains("label_name: " + Lobby.TeamName), "Cubs did not find " + Lobby.TeamName + ": " + shown);
+
+            Lobby.Open(nameof(MainMenuSceneUI.OnFriend), "FriendScene");
+            Person.Tap<FriendRelationSceneUI>(nameof(FriendRelationSceneUI.OnToggleReceive));
+            Assert.True(Person.WaitFor(() => Person.Screen<FriendRelationListItem>() != null, 3), "no request from Cubs: " + Person.Shown());
+            FriendManager friends = Singleton<FriendManager>.Inst;
+            FriendRelationListItem asking = null;
+            foreach (MonoBehaviour mb in Host.ActiveBehaviours())
+                if (mb is FriendRelationListItem i && ((FriendData)typeof(FriendRelationListItem).GetField("data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(i)).friendName == "Cubs") asking = i;
+            Assert.True(asking != null, "no request from Cubs: " + Person.Shown());
+            Host.Post(asking.OnAccept);
+            Lobby.Settle();
+            FriendData cubs = friends.GetFriends(FriendType.Accept).friends.Find(f => f.friendName == "Cubs");
+            Assert.NotNull(cubs);
+
+            // The lineup view box's delete button sends this (the box opens from the friend list).
+            Host.Post(() => Net.GProtocol.OnSend_R_FRIEND_DELETE(cubs.friendDivision, cubs.friendIndex));
+            Assert.True(Person.WaitFor(() => friends.GetFriends(FriendType.Accept).friends.Find(f => f.friendName == "Cubs") == null, 5), "Cubs is still a friend: " + Person.Shown());
+            Lobby.Home();
+        }
+    }
+}
