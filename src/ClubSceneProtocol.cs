@@ -73,7 +73,7 @@ public class ClubSceneProtocol : IProtocol
             case PROTOCOL_TYPE.A_CLUB_MONEY_DONATE: OnRecv_A_CLUB_MONEY_DONATE(reader); break;
             case PROTOCOL_TYPE.A_CLUB_OCCUPY_INFO: OnRecv_A_CLUB_OCCUPY_INFO(reader); break;
             case PROTOCOL_TYPE.A_CLUB_BUFF_INFO: Report("buff info", GProtocol.OnRecv_A_CLUB_BUFF_INFO(reader)); ClubBuffBoxUI.Refresh(); break;
-            case PROTOCOL_TYPE.A_CLUB_MEMBER_INFO: { GProtocol.MemberWeeklyInfos infos = null; Report("member info", GProtocol.OnRecv_A_CLUB_MEMBER_INFO(reader, ref infos)); } break;
+            case PROTOCOL_TYPE.A_CLUB_MEMBER_INFO: { GProtocol.MemberWeeklyInfos infos = null; Result ret = GProtocol.OnRecv_A_CLUB_MEMBER_INFO(reader, ref infos); if (ret.isOK) ClubDetailMemberInfoBoxUI.Open(infos); Report("member info", ret); } break;
             case PROTOCOL_TYPE.A_CLUB_JOIN_SEND_INFO: { GProtocol.SearchResultInfo info; Report("join send info", GProtocol.OnRecv_A_CLUB_JOIN_SEND_INFO(reader, out info)); } break;
             case PROTOCOL_TYPE.A_CLUB_JOIN_RECV_INFO: OnRecv_A_CLUB_JOIN_RECV_INFO(reader); break;
             case PROTOCOL_TYPE.A_CLUB_JOIN_RECV_CONFIRM: { int userIndex; Result ret = GProtocol.OnRecv_A_CLUB_JOIN_RECV_CONFIRM(reader, out userIndex); Report("join confirm", ret); ClubJoinRecvBoxUI.Refresh(); if (ret.isOK) ClubInterface.OnClubOnlineMember(); } break;
@@ -92,6 +92,9 @@ public class ClubSceneProtocol : IProtocol
             case PROTOCOL_TYPE.A_CLUB_BUFF_SHOP_BUY: OnRecv_A_CLUB_BUFF_SHOP_BUY(reader); break;
             case PROTOCOL_TYPE.A_CLUB_INFO_CHANGE: OnRecv_A_CLUB_INFO_CHANGE(reader); break;
             case PROTOCOL_TYPE.A_CLUB_MONEY_DONATE_INFO: OnRecv_A_CLUB_MONEY_DONATE_INFO(reader); break;
+            case PROTOCOL_TYPE.A_CLUB_OCCUPY_RECORD_CLUB: OnRecv_A_CLUB_OCCUPY_RECORD_CLUB(reader); break;
+            case PROTOCOL_TYPE.A_CLUB_OCCUPY_RECORD_I: OnRecv_A_CLUB_OCCUPY_RECORD_I(reader); break;
+            case PROTOCOL_TYPE.A_CLUB_OCCUPY_RECORD_STADIUM: OnRecv_A_CLUB_OCCUPY_RECORD_STADIUM(reader); break;
             default: GlobalProtocol.OnRecvMessage(pType, reader); break;
         }
     }
@@ -452,6 +455,65 @@ public class ClubSceneProtocol : IProtocol
             ClubInterface.RefreshMainScene();
         }
         Report("info change", ret);
+    }
+
+    /// <summary>The occupy war's records open in the history box, at the step they belong to.</summary>
+    static ClubOccupyHistory.SetInfo HistoryInfo(int page, int turningCount, ClubOccupyHistory.StepType step)
+    {
+        ClubOccupyHistory.SetInfo info = new ClubOccupyHistory.SetInfo { pageIndex = page, turningCount = turningCount };
+        info.SetStepType(step);
+        return info;
+    }
+
+    void OnRecv_A_CLUB_OCCUPY_RECORD_CLUB(PacketRead reader)
+    {
+        List<Club.OccupyUser> users;
+        List<Club.OccupyField> fields;
+        byte prevRecord;
+        int stadiumID, rank, turningCount;
+        long point;
+        Result ret = GProtocol.OnRecv_A_CLUB_OCCUPY_RECORD_CLUB(reader, out users, out fields, out prevRecord, out stadiumID, out rank, out point, out turningCount);
+        if (ret.isOK)
+        {
+            ClubOccupyHistory.SetInfo info = HistoryInfo(prevRecord, turningCount, ClubOccupyHistory.StepType.ClubHistory);
+            info.fieldRecord.stadiumID = stadiumID;
+            info.fieldRecord.rank = rank;
+            info.fieldRecord.point = point;
+            info.fieldRecord.users = users;
+            info.fieldRecord.fields = fields;
+            ClubInterface.OnOpenClubOccupyHistoryBox(info);
+        }
+        Report("occupy record club", ret);
+    }
+
+    void OnRecv_A_CLUB_OCCUPY_RECORD_I(PacketRead reader)
+    {
+        Club.OccupyMatchRecords records;
+        byte prevRecord;
+        int turningCount;
+        Result ret = GProtocol.OnRecv_A_CLUB_OCCUPY_RECORD_I(reader, out records, out prevRecord, out turningCount);
+        if (ret.isOK)
+        {
+            ClubOccupyHistory.SetInfo info = HistoryInfo(prevRecord, turningCount, ClubOccupyHistory.StepType.TeamHistory);
+            info.matchRecord = records;
+            ClubInterface.OnOpenClubOccupyHistoryBox(info);
+        }
+        Report("occupy record", ret);
+    }
+
+    void OnRecv_A_CLUB_OCCUPY_RECORD_STADIUM(PacketRead reader)
+    {
+        Club.OccupyStadiumRecords records;
+        int prevRecord, stadiumID, turningCount;
+        Result ret = GProtocol.OnRecv_A_CLUB_OCCUPY_RECORD_STADIUM(reader, out records, out prevRecord, out stadiumID, out turningCount);
+        if (ret.isOK)
+        {
+            ClubOccupyHistory.SetInfo info = HistoryInfo(prevRecord, turningCount, ClubOccupyHistory.StepType.StadiumHistory);
+            info.stadiumRecord.stadiumID = stadiumID;
+            info.stadiumRecord.records = records;
+            ClubInterface.OnOpenClubOccupyHistoryBox(info);
+        }
+        Report("occupy record stadium", ret);
     }
 
     /// <summary>What the team has given its club today: gold, then diamonds.</summary>

@@ -52,6 +52,22 @@ namespace GameServer
         /// <summary>Buffs bought in the buff shop and not yet put in a slot: buff id and count.</summary>
         public Dictionary<int, int> buffStock = new Dictionary<int, int>();
 
+        /// <summary>Each member's level (ClubMemberLevel) other than the master's and Athlete.</summary>
+        public Dictionary<int, byte> memberLevel = new Dictionary<int, byte>();
+        /// <summary>The teams the club invited (user keys): an invited team that asks is taken at once.</summary>
+        public List<int> invites = new List<int>();
+        /// <summary>The occupy war's matches of this war: user key, result (0 win, 1 draw, 2 loss), home and
+        /// away runs, occupy points (OccupyHandlers).</summary>
+        public List<int[]> occupyMatches = new List<int[]>();
+
+        /// <summary>A member's level: the master manages, the others are as set (Athlete unless changed).</summary>
+        public byte Level(int userKey)
+        {
+            byte level;
+            if (members.Count > 0 && members[0] == userKey) return (byte)ClubMemberLevel.Manager;
+            return memberLevel.TryGetValue(userKey, out level) ? level : (byte)ClubMemberLevel.Athlete;
+        }
+
         /// <summary>Starts the day's attendance and donation sums anew on a new day.</summary>
         public void NewDay()
         {

@@ -42,7 +42,7 @@ namespace GameServer
         /// ClubAuthorityTBL lets that level do this.</summary>
         public static bool Can(ClientSession s, ClubData c, ClubAuthority what)
         {
-            int level = IsMaster(s, c) ? MANAGER : ATHLETE;
+            int level = c.Level(s.account.userKey);
             string[] row = Tables.Rows("ClubAuthorityTBL").Find(x => Tables.Int(x, 0) == level);
             return row != null && Tables.Int(row, 4 + (int)what) != 0;
         }
@@ -93,6 +93,13 @@ namespace GameServer
             server.On(PROTOCOL_TYPE_CX.R_CLUB_USERJOIN, OnUserJoin);
             server.On(PROTOCOL_TYPE_CX.R_CLUB_CHAT, OnChat);
             server.On(PROTOCOL_TYPE_CX.R_CLUB_COMMUNITY_INFO, OnCommunityInfo);
+            server.On(PROTOCOL_TYPE.R_CLUB_MEMBER_INFO, OnMemberInfo);
+            server.On(PROTOCOL_TYPE.R_CLUB_MEMBER_SYNC, OnMemberSync);
+            server.On(PROTOCOL_TYPE.R_CLUB_MEMBER_LEVEL_CHANGE, OnMemberLevelChange);
+            server.On(PROTOCOL_TYPE.R_CLUB_MEMBER_EXPEL, OnMemberExpel);
+            server.On(PROTOCOL_TYPE.R_CLUB_INVITE_SEND, OnInviteSend);
+            server.On(PROTOCOL_TYPE.R_CLUB_INVITE_RECV_INFO, OnInviteRecvInfo);
+            server.On(PROTOCOL_TYPE.R_SHOP_CLUB_LIST, OnShopClubList);
         }
 
         public static ClubData ClubOf(ClientSession s)
@@ -167,8 +174,7 @@ namespace GameServer
                 w.Serialize(0); // buffs
                 w.Serialize(0);
             }
-            bool master = c != null && c.members.Count > 0 && c.members[0] == s.account.userKey;
-            w.Serialize(c == null ? (byte)0 : master ? MANAGER : ATHLETE); // authority
+            w.Serialize(c == null ? (byte)0 : c.Level(s.account.userKey)); // authority
             w.Serialize(0L);
             w.Serialize(0);
             w.Serialize((byte)0);
@@ -245,7 +251,7 @@ namespace GameServer
             List<ClubData> sent = s.account == null ? new List<ClubData>() : s.server.store.clubs.FindAll(c => c.joinRequests.Contains(s.account.userKey));
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_SEARCH);
             w.Serialize((byte)0);
-            w.Serialize((byte)0); // invitations
+            w.Serialize((byte)(s.account == null ? 0 : s.server.store.clubs.FindAll(c => c.invites.Contains(s.account.userKey)).Count)); // invitations
             w.Serialize((byte)n);
             for (int i = first; i < first + n; ++i)
             {
@@ -271,7 +277,7 @@ namespace GameServer
             {
                 return;
             }
-            if (c.joinType == (byte)Club.JoinType.Auto)
+            if (c.joinType == (byte)Club.JoinType.Auto || c.invites.Remove(a.userKey))
             {
                 c.AddMember(a.userKey, overall);
                 a.clubKey = c.clubKey;
@@ -704,7 +710,7 @@ namespace GameServer
                 w.Serialize(m.teamNo);
                 w.Serialize(m.nation);
                 w.Serialize((byte)0); // division
-                w.Serialize(m.userKey == c.members[0] ? MANAGER : ATHLETE);
+                w.Serialize(c.Level(m.userKey));
                 w.Serialize(overall);
                 w.Serialize(exp);
                 w.Serialize(exp); // this week
@@ -1045,6 +1051,242 @@ namespace GameServer
             {
                 w.Serialize(Rank(s, ranked[i]));
                 WriteDetail(s, w, ranked[i]);
+            }
+            s.Send(w);
+        }
+
+        /// <summary>One member's card and this week's club exp and donations; 2 when the team is not a member.</summary>
+        static void OnMemberInfo(ClientSession s, PacketRead r)
+        {
+            int key = r.ReadInt32();
+            ClubData c = ClubOf(s);
+            Account m = s.server.store.FindByUserKey(key);
+            if (c == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_MEMBER_INFO);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_MEMBER_INFO);
+            if (m == null || !c.members.Contains(key))
+            {
+                w.Serialize((byte)2);
+                w.Serialize(key);
+                s.Send(w);
+                return;
+            }
+            int week = System.Globalization.ISOWeek.GetWeekOfYear(DateTime.Today);
+            long exp, donated;
+            byte overall;
+            c.memberExp.TryGetValue(key, out exp);
+            c.memberDonate.TryGetValue(key, out donated);
+            c.memberOverall.TryGetValue(key, out overall);
+            w.Serialize((byte)0);
+            w.Serialize(week);
+            w.Serialize((byte)(s.account.friends.Contains(key) ? 1 : 0));
+            w.Serialize(key);
+            w.Serialize(m.teamNo);
+            w.Serialize(m.teamName);
+            w.Serialize(m.progress.seasonLevel);
+            w.Serialize(m.nation);
+            w.Serialize(c.Level(key));
+            w.Serialize(0L); // best scout score
+            w.Serialize(overall);
+            w.Serialize(0); // title
+            w.Serialize((byte)1);
+            w.Serialize(DateTime.Today.Year * 10000 + DateTime.Today.Month * 100 + DateTime.Today.Day);
+            w.Serialize(week);
+            w.Serialize(exp);
+            w.Serialize(donated);
+            s.Send(w);
+        }
+
+        /// <summary>The members' levels as the club keeps them.</summary>
+        static void OnMemberSync(ClientSession s, PacketRead r)
+        {
+            ClubData c = ClubOf(s);
+            if (c == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_MEMBER_SYNC);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_MEMBER_SYNC);
+            w.Serialize((byte)0);
+            w.Serialize((byte)c.members.Count);
+            foreach (int key in c.members)
+            {
+                w.Serialize(key);
+                w.Serialize(c.Level(key));
+            }
+            s.Send(w);
+        }
+
+        /// <summary>A level allowed to (ClubAuthorityTBL) sets a lower member's level, not above its own and
+        /// within the level's limitCount; Manager passes the club to the member, the master taking its level.
+        /// 2 when the team is not a member.</summary>
+        static void OnMemberLevelChange(ClientSession s, PacketRead r)
+        {
+            r.ReadByte(); // the member's level as the client has it
+            int key = r.ReadInt32();
+            byte to = r.ReadByte();
+            ClubData c = ClubOf(s);
+            if (c == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_MEMBER_LEVEL_CHANGE);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_MEMBER_LEVEL_CHANGE);
+            if (!c.members.Contains(key))
+            {
+                w.Serialize((byte)2);
+                w.Serialize(key);
+                s.Send(w);
+                return;
+            }
+            int me = s.account.userKey;
+            byte mine = c.Level(me), was = c.Level(key);
+            string[] row = Tables.Rows("ClubAuthorityTBL").Find(x => Tables.Int(x, 0) == to);
+            int limit = row == null ? 0 : Tables.Int(row, 3);
+            if (!Can(s, c, ClubAuthority.isModifyAuth) || key == me || row == null || mine >= was || (to <= mine && !(to == MANAGER && mine == MANAGER))
+                || (limit > 0 && to != MANAGER && c.members.FindAll(k => c.Level(k) == to).Count >= limit))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_MEMBER_LEVEL_CHANGE);
+                return;
+            }
+            if (to == MANAGER)
+            {
+                c.members.Remove(key);
+                c.members.Insert(0, key);
+                c.memberLevel.Remove(key);
+                c.memberLevel[me] = was;
+            }
+            else
+            {
+                c.memberLevel[key] = to;
+            }
+            w.Serialize((byte)0);
+            w.Serialize(key);
+            w.Serialize(c.Level(me));
+            w.Serialize(to);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>A level allowed to expels a lower member for DailyKick_CP club points (2 when the club
+        /// lacks them); the team is told on line (E_CLUB_EXPELLED).</summary>
+        static void OnMemberExpel(ClientSession s, PacketRead r)
+        {
+            int key = r.ReadInt32();
+            r.ReadByte(); // the member's level as the client has it
+            ClubData c = ClubOf(s);
+            Account u = s.server.store.FindByUserKey(key);
+            if (c == null || u == null || !c.members.Contains(key) || !Can(s, c, ClubAuthority.isWithdraw) || c.Level(s.account.userKey) >= c.Level(key))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_MEMBER_EXPEL);
+                return;
+            }
+            if (c.clubPoint < Define(ClubDefine.DailyKick_CP))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_MEMBER_EXPEL, 2);
+                return;
+            }
+            c.clubPoint -= Define(ClubDefine.DailyKick_CP);
+            c.members.Remove(key);
+            c.memberLevel.Remove(key);
+            u.clubKey = 0;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_MEMBER_EXPEL);
+            w.Serialize((byte)0);
+            w.Serialize(key);
+            w.Serialize(c.clubPoint);
+            s.Send(w);
+            s.Save();
+            ClientSession gs;
+            lock (gameSessions) gameSessions.TryGetValue(key, out gs);
+            if (gs != null && gs.connected)
+            {
+                PacketWriter push = gs.Packet(PROTOCOL_TYPE.E_CLUB_EXPELLED);
+                push.Serialize(c.clubKey);
+                gs.Send(push);
+            }
+        }
+
+        /// <summary>A level allowed to take members invites a friend by name, a team in no club yet.</summary>
+        static void OnInviteSend(ClientSession s, PacketRead r)
+        {
+            string name = r.ReadString();
+            ClubData c = ClubOf(s);
+            Account f = c == null ? null : System.Linq.Enumerable.FirstOrDefault(s.server.store.all, x => x != s.account && x.teamCreated && string.Equals(x.teamName, (name ?? string.Empty).Trim(), StringComparison.OrdinalIgnoreCase));
+            if (f == null || !s.account.friends.Contains(f.userKey) || f.clubKey != 0 || c.invites.Contains(f.userKey) || !Can(s, c, ClubAuthority.isJoinConfirm))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_INVITE_SEND);
+                return;
+            }
+            c.invites.Add(f.userKey);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_INVITE_SEND);
+            w.Serialize((byte)0);
+            w.Serialize(f.teamName);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>The clubs that invited the team, and how many it asked to join.</summary>
+        static void OnInviteRecvInfo(ClientSession s, PacketRead r)
+        {
+            if (!LoggedIn(s))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_INVITE_RECV_INFO);
+                return;
+            }
+            List<ClubData> inviting = s.server.store.clubs.FindAll(c => c.invites.Contains(s.account.userKey));
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_INVITE_RECV_INFO);
+            w.Serialize((byte)0);
+            w.Serialize((byte)s.server.store.clubs.FindAll(c => c.joinRequests.Contains(s.account.userKey)).Count);
+            w.Serialize((byte)inviting.Count);
+            w.Serialize((byte)inviting.Count);
+            foreach (ClubData c in inviting)
+            {
+                WriteDetail(s, w, c);
+                for (int j = 0; j < 5; ++j) w.Serialize(c.buffs[2 * j]);
+            }
+            s.Send(w);
+        }
+
+        /// <summary>The goods of the shop catalogue in a club shop category, priced in their money
+        /// (A_SHOP_CLUB_LIST has no result byte).</summary>
+        static void OnShopClubList(ClientSession s, PacketRead r)
+        {
+            GoodsCategory category = (GoodsCategory)r.ReadByte();
+            ShopHandlers.Goods[] list = Array.FindAll(ShopHandlers.catalogue, g => g.category == category);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SHOP_CLUB_LIST);
+            w.Serialize(Clamp((DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds));
+            w.Serialize((byte)list.Length);
+            foreach (ShopHandlers.Goods g in list)
+            {
+                w.Serialize(g.goodsID);
+                w.Serialize((byte)g.category);
+                w.Serialize((byte)0); // sub category
+                w.Serialize((byte)g.method);
+                w.Serialize(g.itemID);
+                w.Serialize(g.chargeID);
+                for (int j = 0; j < 3; ++j)
+                {
+                    w.Serialize(j == 0 ? g.count : 0);
+                    w.Serialize(j == 0 ? g.price : 0);
+                    w.Serialize(j == 0 ? g.price : 0);
+                    w.Serialize(0); // bonus item
+                    w.Serialize(0);
+                }
+                w.Serialize((byte)0); // charge tag
+                w.Serialize((byte)0); // tag
+                w.Serialize(string.Empty);
+                w.Serialize((byte)0); // background
+                w.Serialize(g.order);
+                w.Serialize((byte)0); // event type
+                w.Serialize(0); // limit
+                w.Serialize(0); // end of sale
+                w.Serialize(0); // bought
+                w.Serialize((byte)0); // state
+                w.Serialize((byte)1); // shown
+                w.Serialize((byte)0); // club level
             }
             s.Send(w);
         }

@@ -29,6 +29,10 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.N_CLUB_OCCUPY_MATCH_TURNEND, (s, r) => { });
             server.On(PROTOCOL_TYPE.N_CLUB_OCCUPY_MATCH_UPDATE_HOLD_CONDITION, (s, r) => { });
             server.On(PROTOCOL_TYPE.N_CLUB_OCCUPY_MATCH_PLAYTYPE_CHANGE, (s, r) => { });
+            server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_STAFF_OPERATION, OnStaffOperation);
+            server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_RECORD_CLUB, OnRecordClub);
+            server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_RECORD_I, OnRecordI);
+            server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_RECORD_STADIUM, OnRecordStadium);
         }
 
 
@@ -296,6 +300,7 @@ namespace GameServer
             rec[outcome]++;
             rec[PLAYS]++;
             rec[POINT] += point;
+            c.occupyMatches.Add(new[] { s.account.userKey, outcome, home, away, point });
             int field = FieldOf(c, s.account.userKey);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_END);
             w.Serialize((byte)0);
@@ -309,6 +314,189 @@ namespace GameServer
             w.Serialize((byte)1);   // rank
             s.Send(w);
             s.Save();
+        }
+
+        /// <summary>Staff skills used in the member's occupy match: the member's side (away) uses the
+        /// staff of its lineup at their grade, the stadium's team (home) its skills at level 1.</summary>
+        static void OnStaffOperation(ClientSession s, PacketRead r)
+        {
+            int n = r.ReadByte();
+            List<int[]> used = new List<int[]>();
+            for (int i = 0; i < n; ++i)
+            {
+                int field = r.ReadByte(), staffID = r.ReadInt32(), skillID = r.ReadInt32();
+                Staff staff = LoggedIn(s) ? s.account.staffs.Find(x => x.staffID == staffID && x.position >= 0) : null;
+                if (field == (int)FieldType.Home || staff != null) used.Add(new[] { staffID, field, staff != null ? staff.grade : 1, skillID });
+            }
+            if (!LoggedIn(s) || !playing.ContainsKey(s.account.userKey))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_STAFF_OPERATION);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_STAFF_OPERATION);
+            w.Serialize((byte)0);
+            w.Serialize((byte)used.Count);
+            foreach (int[] u in used)
+            {
+                w.Serialize(u[0]);
+                w.Serialize((byte)u[1]);
+                w.Serialize(u[2]);
+                w.Serialize(u[3]);
+            }
+            s.Send(w);
+        }
+
+        /// <summary>The week numbers of the war: 1 once the club has signed up (the stand-in keeps one war).</summary>
+        static int Turning(ClubData c) { return c.occupyStadium != 0 ? 1 : 0; }
+
+        /// <summary>The club's rank among the clubs signed up for its stadium, by occupy points.</summary>
+        static int ClubRank(ClientSession s, ClubData c)
+        {
+            long mine = ClubPoint(c);
+            return 1 + s.server.store.clubs.FindAll(o => o != c && o.occupyStadium == c.occupyStadium && ClubPoint(o) > mine).Count;
+        }
+
+        static long ClubPoint(ClubData c)
+        {
+            long sum = 0;
+            foreach (int key in c.members) sum += Record(c, key)[POINT];
+            return sum;
+        }
+
+        /// <summary>The club's war (this one; a war before is not kept): its rank and points, each member who
+        /// played with the field's record, and each field played with its points.</summary>
+        static void OnRecordClub(ClientSession s, PacketRead r)
+        {
+            byte prev = r.ReadByte();
+            ClubData c = LoggedIn(s) ? ClubHandlers.ClubOf(s) : null;
+            if (c == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_OCCUPY_RECORD_CLUB);
+                return;
+            }
+            List<int> played = prev != 0 ? new List<int>() : c.members.FindAll(k => Record(c, k)[PLAYS] > 0);
+            List<int> fields = new List<int>();
+            foreach (int key in played) if (!fields.Contains(FieldOf(c, key))) fields.Add(FieldOf(c, key));
+            fields.Sort((x, y) => FieldPoint(c, y).CompareTo(FieldPoint(c, x)));
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_RECORD_CLUB);
+            w.Serialize((byte)0);
+            w.Serialize(prev);
+            w.Serialize(c.occupyStadium);
+            w.Serialize(Turning(c));
+            w.Serialize((byte)ClubRank(s, c));
+            w.Serialize(prev != 0 ? 0L : ClubPoint(c));
+            w.Serialize((byte)played.Count);
+            foreach (int key in played)
+            {
+                int[] rec = Record(c, key);
+                w.Serialize(key);
+                w.Serialize((byte)FieldOf(c, key));
+                w.Serialize((long)rec[POINT]);
+                w.Serialize(rec[WIN]);
+                w.Serialize(rec[DRAW]);
+                w.Serialize(rec[LOSE]);
+            }
+            w.Serialize((byte)fields.Count);
+            for (int i = 0; i < fields.Count; ++i)
+            {
+                w.Serialize((byte)fields[i]);
+                w.Serialize((byte)(i + 1));
+                w.Serialize(FieldPoint(c, fields[i]));
+            }
+            s.Send(w);
+        }
+
+        /// <summary>The team's own matches of this war (against the stadium's team): each result and its points.</summary>
+        static void OnRecordI(ClientSession s, PacketRead r)
+        {
+            byte prev = r.ReadByte();
+            ClubData c = LoggedIn(s) ? ClubHandlers.ClubOf(s) : null;
+            if (c == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_OCCUPY_RECORD_I);
+                return;
+            }
+            Account a = s.account;
+            List<int[]> mine = prev != 0 ? new List<int[]>() : c.occupyMatches.FindAll(m => m[0] == a.userKey);
+            byte overall;
+            c.memberOverall.TryGetValue(a.userKey, out overall);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_RECORD_I);
+            w.Serialize((byte)0);
+            w.Serialize(prev);
+            w.Serialize(Turning(c));
+            w.Serialize(prev != 0 ? 0L : (long)Record(c, a.userKey)[POINT]);
+            w.Serialize((byte)mine.Count);
+            foreach (int[] m in mine)
+            {
+                w.Serialize(c.clubKey);
+                w.Serialize(c.name);
+                w.Serialize(c.emblemKey);
+                w.Serialize(a.userKey);
+                w.Serialize(a.teamName);
+                w.Serialize(a.teamNo);
+                w.Serialize(a.nation);
+                w.Serialize(overall);
+                w.Serialize(c.Level(a.userKey));
+                w.Serialize((byte)m[1]);
+                w.Serialize((short)m[2]);
+                w.Serialize((short)m[3]);
+                w.Serialize(m[4]);
+            }
+            w.Serialize((byte)0); // batting lines are not kept
+            w.Serialize((byte)0); // pitching lines
+            s.Send(w);
+        }
+
+        /// <summary>A stadium's war: no club holds it (its table team does), and each club signed up for it
+        /// with its rank and its fields' records.</summary>
+        static void OnRecordStadium(ClientSession s, PacketRead r)
+        {
+            byte prev = r.ReadByte();
+            int stadiumID = r.ReadInt32();
+            ClubData mine = LoggedIn(s) ? ClubHandlers.ClubOf(s) : null;
+            if (mine == null || !Tables.Rows("ClubOccupyInfoTBL").Exists(x => Tables.Int(x, 1) == stadiumID))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_OCCUPY_RECORD_STADIUM);
+                return;
+            }
+            List<ClubData> clubs = prev != 0 ? new List<ClubData>() : s.server.store.clubs.FindAll(o => o.occupyStadium == stadiumID);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_RECORD_STADIUM);
+            w.Serialize((byte)0);
+            w.Serialize(prev);
+            w.Serialize(stadiumID);
+            w.Serialize(Turning(mine));
+            w.Serialize(0);             // no club holds it
+            w.Serialize(string.Empty);
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize((byte)0);
+            w.Serialize((byte)0);
+            for (int f = 1; f <= 5; ++f) { w.Serialize(0L); w.Serialize(0); w.Serialize(0); w.Serialize(0); }
+            w.Serialize((byte)clubs.Count);
+            foreach (ClubData c in clubs)
+            {
+                w.Serialize(c.clubKey);
+                w.Serialize(c.name);
+                w.Serialize(ClubRank(s, c));
+                w.Serialize(c.emblemKey);
+                w.Serialize(c.level);
+                w.Serialize(c.overall);
+                for (int f = 1; f <= 5; ++f)
+                {
+                    int[] sum = new int[5];
+                    foreach (int key in c.members)
+                    {
+                        if (FieldOf(c, key) != f) continue;
+                        int[] rec = Record(c, key);
+                        for (int i = 0; i < sum.Length; ++i) sum[i] += rec[i];
+                    }
+                    w.Serialize((long)sum[POINT]);
+                    w.Serialize(sum[WIN]);
+                    w.Serialize(sum[DRAW]);
+                    w.Serialize(sum[LOSE]);
+                }
+            }
+            s.Send(w);
         }
     }
 }
