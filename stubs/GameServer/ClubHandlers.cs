@@ -282,6 +282,7 @@ namespace GameServer
                 c.AddMember(a.userKey, overall);
                 a.clubKey = c.clubKey;
                 JoinFinish(a.userKey, 10, c.clubKey);
+                NewMemberJoin(c, a);
             }
             else
             {
@@ -439,6 +440,7 @@ namespace GameServer
             c.AddMember(key, joinOverall);
             u.clubKey = c.clubKey;
             JoinFinish(key, 0, c.clubKey);
+            NewMemberJoin(c, u);
             w.Serialize((byte)0);
             w.Serialize(key);
             w.Serialize(u.teamName);
@@ -748,6 +750,7 @@ namespace GameServer
                 Fail(s, PROTOCOL_TYPE.A_CLUB_MONEY_DONATE);
                 return;
             }
+            Dictionary<int, int> before = MissionsNow(s, c);
             a.point -= gold;
             a.cash -= cash;
             long points = Tables.Int(row, 4), exp = Tables.Int(row, 6);
@@ -773,6 +776,7 @@ namespace GameServer
                 push.Serialize(c.clubPoint);
                 cs.Send(push);
             }
+            MissionsReached(s, c, before);
         }
 
         /// <summary>The occupy war: the stadiums of ClubOccupyInfoTBL, none held yet; the war of a
@@ -904,6 +908,7 @@ namespace GameServer
                 s.Send(w);
                 return;
             }
+            Dictionary<int, int> before = MissionsNow(s, c);
             c.attended.Add(s.account.userKey);
             if (Tables.Int(gift, 4) == ITEM_CLUB_GOLD) c.clubPoint += Tables.Int(gift, 5);
             c.exp += Tables.Int(gift, 3);
@@ -917,6 +922,7 @@ namespace GameServer
             w.Serialize(c.exp);
             s.Send(w);
             s.Save();
+            MissionsReached(s, c, before);
         }
 
         const int ITEM_CLUB_GOLD = 4;
@@ -1199,9 +1205,14 @@ namespace GameServer
             w.Serialize(c.clubPoint);
             s.Send(w);
             s.Save();
-            ClientSession gs;
-            lock (gameSessions) gameSessions.TryGetValue(key, out gs);
-            if (gs != null && gs.connected)
+            foreach (ClientSession cs in Online(c))
+            {
+                PacketWriter other = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_OTHER_MEMBER_EXPEL);
+                other.Serialize(key);
+                cs.Send(other);
+            }
+            ClientSession gs = s.server.GameSession(key);
+            if (gs != null)
             {
                 PacketWriter push = gs.Packet(PROTOCOL_TYPE.E_CLUB_EXPELLED);
                 push.Serialize(c.clubKey);
@@ -1289,6 +1300,56 @@ namespace GameServer
                 w.Serialize((byte)0); // club level
             }
             s.Send(w);
+        }
+
+        /// <summary>Tells the club's members on line of a new member (E_CLUB_NEW_MEMBERJOIN).</summary>
+        static void NewMemberJoin(ClubData c, Account u)
+        {
+            foreach (ClientSession cs in Online(c))
+            {
+                PacketWriter push = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_NEW_MEMBERJOIN);
+                push.Serialize(c.clubKey);
+                push.Serialize(u.userKey);
+                push.Serialize(u.teamName);
+                push.Serialize(u.teamNo);
+                push.Serialize(c.Level(u.userKey));
+                push.Serialize(u.nation);
+                cs.Send(push);
+            }
+        }
+
+        /// <summary>Tells the club's members on line of each club mission that the member's act has just
+        /// brought to its condition (E_CLUB_MISSION): call with the progress each mission had before.</summary>
+        static void MissionsReached(ClientSession s, ClubData c, Dictionary<int, int> before)
+        {
+            foreach (bool weekly in new[] { false, true })
+            {
+                int col;
+                foreach (string[] row in MissionRows(c, weekly, out col))
+                {
+                    int now = MissionProgress(s, c, Tables.Int(row, col + 4)), was;
+                    if (!before.TryGetValue(Tables.Int(row, col + 1), out was) || was >= Tables.Int(row, col + 5) || now < Tables.Int(row, col + 5)) continue;
+                    foreach (ClientSession cs in Online(c))
+                    {
+                        PacketWriter push = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_MISSION);
+                        push.Serialize(Tables.Int(row, col + 1));
+                        push.Serialize(now);
+                        cs.Send(push);
+                    }
+                }
+            }
+        }
+
+        /// <summary>Each club mission's progress now (by uID), for MissionsReached.</summary>
+        static Dictionary<int, int> MissionsNow(ClientSession s, ClubData c)
+        {
+            Dictionary<int, int> now = new Dictionary<int, int>();
+            foreach (bool weekly in new[] { false, true })
+            {
+                int col;
+                foreach (string[] row in MissionRows(c, weekly, out col)) now[Tables.Int(row, col + 1)] = MissionProgress(s, c, Tables.Int(row, col + 4));
+            }
+            return now;
         }
     }
 }

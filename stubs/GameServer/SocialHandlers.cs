@@ -60,6 +60,8 @@ namespace GameServer
                 else
                 {
                     a.friendRequestsSent.Add(f.userKey);
+                    ClientSession fs = s.server.GameSession(f.userKey);
+                    if (fs != null) fs.Send(fs.Packet(PROTOCOL_TYPE.E_FRIEND_REQUEST)); // the asked team's friend mark
                 }
                 w.Serialize(f.teamNo);
                 w.Serialize(f.userKey);
