@@ -368,6 +368,12 @@ public class ClubSceneProtocol : IProtocol
             dailyCheck.clearMemCount = reader.ReadInt32();
             dailyCheck.Apply();
             ClubInterface.RefreshMainScene();
+            // The attendance info button shows the day's gift and the members checked in of all.
+            List<ItemUnitEx> gift = new List<ItemUnitEx>();
+            if (dailyCheck.isVaildExp) gift.Add(new ItemUnitEx(dailyCheck.expUID, dailyCheck.expCount));
+            if (dailyCheck.isVaildReward) gift.Add(new ItemUnitEx(dailyCheck.rewardUID, dailyCheck.rewardCount));
+            MessageItemBoxUI.OpenDialog(gift, null, null, MsgType.Ok, null, NotiType.Notification,
+                string.Format("{0} {1}/{2}", Manage.Utility.GetString(970103), dailyCheck.clearMemCount, clubMgr.clubBase.curMemberCnt));
         }
         Report("attendance info", ret);
     }
