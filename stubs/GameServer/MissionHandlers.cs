@@ -25,6 +25,11 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_STEP_MISSION_REWARD, OnStepMissionReward);
             server.On(PROTOCOL_TYPE.R_STEP_MISSION_FINISH, OnStepMissionFinish);
             server.On(PROTOCOL_TYPE.R_MISSION_LOBBY_INFO, OnLobbyInfo);
+            // The stand-in runs no daily event mission (A_DAILY_MISSION_INFO says none runs) and makes no
+            // team a new or returning one (the login's new daily case is 0): these are refused as such.
+            server.On(PROTOCOL_TYPE.R_DAILY_MISSION_EVENT_REWARD, (s, r) => Fail(s, PROTOCOL_TYPE.A_DAILY_MISSION_EVENT_REWARD));
+            server.On(PROTOCOL_TYPE.R_COMEBACK_MISSION_REWARD, (s, r) => { r.ReadByte(); Fail(s, PROTOCOL_TYPE.A_COMEBACK_MISSION_REWARD); });
+            server.On(PROTOCOL_TYPE.R_DAILY_UPDATE_COMEBACK, (s, r) => Fail(s, PROTOCOL_TYPE.A_DAILY_UPDATE_COMEBACK, 4));
         }
 
         /// <summary>Starts the day's counting over on the first request of a new day.</summary>
