@@ -11,7 +11,7 @@ namespace Game.Tests
     /// Club missions, a club refusal and a friend found by name (issue 24), each from the lobby as a
     /// person goes: the day's check-in reaches the attendance mission and its reward is received; a
     /// club name past the most is refused with a message; another person finds the team by name and
-    /// asks it, the team accepts and ends the friendship.
+    /// asks it (Reds), the team accepts and ends the friendship.
     /// </summary>
     public class ClubMissionTests
     {
@@ -105,30 +105,30 @@ namespace Game.Tests
         public void FriendFoundByNameIsAskedAcceptedAndDeleted()
         {
             Lobby.Enter();
-            string device = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "cubs");
+            string device = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "reds");
             string shown = Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 3;click TeamSelectSceneUI_CPBL.OnSelectTeam1;click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;"
-                + "click TeamSelectBoxUI.OnClose;wait 1;type Cubs;click TeamNameSelectSceneUI.OnNext;wait 2;click PlayerSelectSceneUI.OnClickPlayerCard 1010;click PlayerSelectSceneUI.OnNext;"
+                + "click TeamSelectBoxUI.OnClose;wait 1;type Reds;click TeamNameSelectSceneUI.OnNext;wait 2;click PlayerSelectSceneUI.OnClickPlayerCard 1010;click PlayerSelectSceneUI.OnNext;"
                 + "click PlayerSelectSceneUI.OnClickPlayerCard 1001;click PlayerSelectSceneUI.OnNext;wait 2;click TeamCreateStaffSceneUI.OnNext;wait 2;click TeamCreateFinalSceneUI.OnNext;wait 3;"
                 + "click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnFriend;wait 3;type " + Lobby.TeamName + ";click FriendSceneUI.OnClickSearch;wait 1;click MessageBoxUI.OnOk;wait 2;"
                 + "show FriendRelationListItem;click FriendRelationListItem.OnRequest;wait 2;quit", device);
-            Assert.True(shown.Contains("label_name: " + Lobby.TeamName), "Cubs did not find " + Lobby.TeamName + ": " + shown);
+            Assert.True(shown.Contains("label_name: " + Lobby.TeamName), "Reds did not find " + Lobby.TeamName + ": " + shown);
 
             Lobby.Open(nameof(MainMenuSceneUI.OnFriend), "FriendScene");
             Person.Tap<FriendRelationSceneUI>(nameof(FriendRelationSceneUI.OnToggleReceive));
-            Assert.True(Person.WaitFor(() => Person.Screen<FriendRelationListItem>() != null, 3), "no request from Cubs: " + Person.Shown());
+            Assert.True(Person.WaitFor(() => Person.Screen<FriendRelationListItem>() != null, 3), "no request from Reds: " + Person.Shown());
             FriendManager friends = Singleton<FriendManager>.Inst;
             FriendRelationListItem asking = null;
             foreach (MonoBehaviour mb in Host.ActiveBehaviours())
-                if (mb is FriendRelationListItem i && ((FriendData)typeof(FriendRelationListItem).GetField("data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(i)).friendName == "Cubs") asking = i;
-            Assert.True(asking != null, "no request from Cubs: " + Person.Shown());
+                if (mb is FriendRelationListItem i && ((FriendData)typeof(FriendRelationListItem).GetField("data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(i)).friendName == "Reds") asking = i;
+            Assert.True(asking != null, "no request from Reds: " + Person.Shown());
             Host.Post(asking.OnAccept);
             Lobby.Settle();
-            FriendData cubs = friends.GetFriends(FriendType.Accept).friends.Find(f => f.friendName == "Cubs");
-            Assert.NotNull(cubs);
+            FriendData reds = friends.GetFriends(FriendType.Accept).friends.Find(f => f.friendName == "Reds");
+            Assert.NotNull(reds);
 
             // The lineup view box's delete button sends this (the box opens from the friend list).
-            Host.Post(() => Net.GProtocol.OnSend_R_FRIEND_DELETE(cubs.friendDivision, cubs.friendIndex));
-            Assert.True(Person.WaitFor(() => friends.GetFriends(FriendType.Accept).friends.Find(f => f.friendName == "Cubs") == null, 5), "Cubs is still a friend: " + Person.Shown());
+            Host.Post(() => Net.GProtocol.OnSend_R_FRIEND_DELETE(reds.friendDivision, reds.friendIndex));
+            Assert.True(Person.WaitFor(() => friends.GetFriends(FriendType.Accept).friends.Find(f => f.friendName == "Reds") == null, 5), "Reds is still a friend: " + Person.Shown());
             Lobby.Home();
         }
     }
