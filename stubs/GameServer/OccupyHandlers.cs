@@ -30,6 +30,7 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.N_CLUB_OCCUPY_MATCH_UPDATE_HOLD_CONDITION, (s, r) => { });
             server.On(PROTOCOL_TYPE.N_CLUB_OCCUPY_MATCH_PLAYTYPE_CHANGE, (s, r) => { });
             server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_STAFF_OPERATION, OnStaffOperation);
+            server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_PARTYMATCH_BLIND_OFF, OnBlindOff);
             server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_RECORD_CLUB, OnRecordClub);
             server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_RECORD_I, OnRecordI);
             server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_RECORD_STADIUM, OnRecordStadium);
@@ -497,6 +498,28 @@ namespace GameServer
                 }
             }
             s.Send(w);
+        }
+
+        /// <summary>A slot of the stadium's team in the member's field is shown: the club connection is
+        /// told (E_CLUB_OCCUPY_BLIND_OFF, match number 0 as A_CLUB_OCCUPY_PARTYMATCH_INFO gives it).
+        /// The request has no answer of its own; a slot outside the field's is not shown.</summary>
+        static void OnBlindOff(ClientSession s, PacketRead r)
+        {
+            int stadiumID = r.ReadInt32();
+            int field = r.ReadByte(), slot = r.ReadByte();
+            ClubData c = AtWar(s);
+            if (c == null || c.occupyStadium != stadiumID || field != FieldOf(c, s.account.userKey)
+                || slot < 1 || slot > Math.Max(1, c.members.FindAll(k => FieldOf(c, k) == field).Count)) return;
+            foreach (ClientSession cs in ClubHandlers.Online(c))
+            {
+                if (cs.account != s.account) continue;
+                PacketWriter push = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_OCCUPY_BLIND_OFF);
+                push.Serialize(c.clubKey);
+                push.Serialize(0);
+                push.Serialize((byte)field);
+                push.Serialize((byte)slot);
+                cs.Send(push);
+            }
         }
     }
 }
