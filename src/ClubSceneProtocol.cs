@@ -51,6 +51,7 @@ public class ClubSceneProtocol : IProtocol
         if (!ret.isOK)
         {
             Debug.LogWarningFormat("[CLUB] {0} : {1}", what, ret);
+            MessageUI.Active(Manage.Utility.GetStringFormat(970093, ret.server), -1, true, false, null, true);
         }
         Refresh();
     }
@@ -72,7 +73,7 @@ public class ClubSceneProtocol : IProtocol
             case PROTOCOL_TYPE.A_CLUB_MONEY_DONATE: OnRecv_A_CLUB_MONEY_DONATE(reader); break;
             case PROTOCOL_TYPE.A_CLUB_OCCUPY_INFO: OnRecv_A_CLUB_OCCUPY_INFO(reader); break;
             case PROTOCOL_TYPE.A_CLUB_BUFF_INFO: Report("buff info", GProtocol.OnRecv_A_CLUB_BUFF_INFO(reader)); ClubBuffBoxUI.Refresh(); break;
-            case PROTOCOL_TYPE.A_CLUB_MEMBER_INFO: { GProtocol.MemberWeeklyInfos infos = null; Report("member info", GProtocol.OnRecv_A_CLUB_MEMBER_INFO(reader, ref infos)); } break;
+            case PROTOCOL_TYPE.A_CLUB_MEMBER_INFO: { GProtocol.MemberWeeklyInfos infos = null; Result ret = GProtocol.OnRecv_A_CLUB_MEMBER_INFO(reader, ref infos); if (ret.isOK) ClubDetailMemberInfoBoxUI.Open(infos); Report("member info", ret); } break;
             case PROTOCOL_TYPE.A_CLUB_JOIN_SEND_INFO: { GProtocol.SearchResultInfo info; Report("join send info", GProtocol.OnRecv_A_CLUB_JOIN_SEND_INFO(reader, out info)); } break;
             case PROTOCOL_TYPE.A_CLUB_JOIN_RECV_INFO: OnRecv_A_CLUB_JOIN_RECV_INFO(reader); break;
             case PROTOCOL_TYPE.A_CLUB_JOIN_RECV_CONFIRM: { int userIndex; Result ret = GProtocol.OnRecv_A_CLUB_JOIN_RECV_CONFIRM(reader, out userIndex); Report("join confirm", ret); ClubJoinRecvBoxUI.Refresh(); if (ret.isOK) ClubInterface.OnClubOnlineMember(); } break;
@@ -91,6 +92,9 @@ public class ClubSceneProtocol : IProtocol
             case PROTOCOL_TYPE.A_CLUB_BUFF_SHOP_BUY: OnRecv_A_CLUB_BUFF_SHOP_BUY(reader); break;
             case PROTOCOL_TYPE.A_CLUB_INFO_CHANGE: OnRecv_A_CLUB_INFO_CHANGE(reader); break;
             case PROTOCOL_TYPE.A_CLUB_MONEY_DONATE_INFO: OnRecv_A_CLUB_MONEY_DONATE_INFO(reader); break;
+            case PROTOCOL_TYPE.A_CLUB_OCCUPY_RECORD_CLUB: OnRecv_A_CLUB_OCCUPY_RECORD_CLUB(reader); break;
+            case PROTOCOL_TYPE.A_CLUB_OCCUPY_RECORD_I: OnRecv_A_CLUB_OCCUPY_RECORD_I(reader); break;
+            case PROTOCOL_TYPE.A_CLUB_OCCUPY_RECORD_STADIUM: OnRecv_A_CLUB_OCCUPY_RECORD_STADIUM(reader); break;
             default: GlobalProtocol.OnRecvMessage(pType, reader); break;
         }
     }
@@ -112,6 +116,7 @@ public class ClubSceneProtocol : IProtocol
             case PROTOCOL_TYPE_CX.E_CLUB_OTHER_MEMBER_EXPEL: Report("member expelled", GProtocol.OnRecv_E_CLUB_OTHER_MEMBER_EXPEL(reader)); break;
             case PROTOCOL_TYPE_CX.A_CLUB_BUFF_CHANGE_CONFIRM: Report("buff change", GProtocol.OnRecv_A_CLUB_BUFF_CHANGE_CONFIRM(reader)); break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_LIST: OnRecv_A_CLUB_OCCUPY_PARTY_LIST(reader); break;
+            case PROTOCOL_TYPE_CX.E_CLUB_OCCUPY_BLIND_OFF: { int fieldIdx, slotIdx; if (GProtocol.OnRecv_E_CLUB_OCCUPY_BLIND_OFF(reader, out fieldIdx, out slotIdx).isOK) (scene?.sceneMgr?.currentObject as ClubOccupyFieldScene)?.Refresh(); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTYMATCH_INFO: { int fieldIdx, stadiumID; Result ret = GProtocol.OnRecv_A_CLUB_OCCUPY_PARTYMATCH_INFO(reader, out fieldIdx, out stadiumID); if (ret.isOK) (scene?.sceneMgr?.currentObject as ClubOccupyFieldScene)?.Refresh(); Report("party match info", ret); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_DETAIL: { int fieldIdx; Club.OccupyParty party; Report("party detail", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_DETAIL(reader, out fieldIdx, out party)); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST: { int fieldIdx, slotIdx; Report("party regist", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_REGIST(reader, out fieldIdx, out slotIdx)); } break;
@@ -364,6 +369,12 @@ public class ClubSceneProtocol : IProtocol
             dailyCheck.clearMemCount = reader.ReadInt32();
             dailyCheck.Apply();
             ClubInterface.RefreshMainScene();
+            // The attendance info button shows the day's gift and the members checked in of all.
+            List<ItemUnitEx> gift = new List<ItemUnitEx>();
+            if (dailyCheck.isVaildExp) gift.Add(new ItemUnitEx(dailyCheck.expUID, dailyCheck.expCount));
+            if (dailyCheck.isVaildReward) gift.Add(new ItemUnitEx(dailyCheck.rewardUID, dailyCheck.rewardCount));
+            MessageItemBoxUI.OpenDialog(gift, null, null, MsgType.Ok, null, NotiType.Notification,
+                string.Format("{0} {1}/{2}", Manage.Utility.GetString(970103), dailyCheck.clearMemCount, clubMgr.clubBase.curMemberCnt));
         }
         Report("attendance info", ret);
     }
@@ -451,6 +462,65 @@ public class ClubSceneProtocol : IProtocol
             ClubInterface.RefreshMainScene();
         }
         Report("info change", ret);
+    }
+
+    /// <summary>The occupy war's records open in the history box, at the step they belong to.</summary>
+    static ClubOccupyHistory.SetInfo HistoryInfo(int page, int turningCount, ClubOccupyHistory.StepType step)
+    {
+        ClubOccupyHistory.SetInfo info = new ClubOccupyHistory.SetInfo { pageIndex = page, turningCount = turningCount };
+        info.SetStepType(step);
+        return info;
+    }
+
+    void OnRecv_A_CLUB_OCCUPY_RECORD_CLUB(PacketRead reader)
+    {
+        List<Club.OccupyUser> users;
+        List<Club.OccupyField> fields;
+        byte prevRecord;
+        int stadiumID, rank, turningCount;
+        long point;
+        Result ret = GProtocol.OnRecv_A_CLUB_OCCUPY_RECORD_CLUB(reader, out users, out fields, out prevRecord, out stadiumID, out rank, out point, out turningCount);
+        if (ret.isOK)
+        {
+            ClubOccupyHistory.SetInfo info = HistoryInfo(prevRecord, turningCount, ClubOccupyHistory.StepType.ClubHistory);
+            info.fieldRecord.stadiumID = stadiumID;
+            info.fieldRecord.rank = rank;
+            info.fieldRecord.point = point;
+            info.fieldRecord.users = users;
+            info.fieldRecord.fields = fields;
+            ClubInterface.OnOpenClubOccupyHistoryBox(info);
+        }
+        Report("occupy record club", ret);
+    }
+
+    void OnRecv_A_CLUB_OCCUPY_RECORD_I(PacketRead reader)
+    {
+        Club.OccupyMatchRecords records;
+        byte prevRecord;
+        int turningCount;
+        Result ret = GProtocol.OnRecv_A_CLUB_OCCUPY_RECORD_I(reader, out records, out prevRecord, out turningCount);
+        if (ret.isOK)
+        {
+            ClubOccupyHistory.SetInfo info = HistoryInfo(prevRecord, turningCount, ClubOccupyHistory.StepType.TeamHistory);
+            info.matchRecord = records;
+            ClubInterface.OnOpenClubOccupyHistoryBox(info);
+        }
+        Report("occupy record", ret);
+    }
+
+    void OnRecv_A_CLUB_OCCUPY_RECORD_STADIUM(PacketRead reader)
+    {
+        Club.OccupyStadiumRecords records;
+        int prevRecord, stadiumID, turningCount;
+        Result ret = GProtocol.OnRecv_A_CLUB_OCCUPY_RECORD_STADIUM(reader, out records, out prevRecord, out stadiumID, out turningCount);
+        if (ret.isOK)
+        {
+            ClubOccupyHistory.SetInfo info = HistoryInfo(prevRecord, turningCount, ClubOccupyHistory.StepType.StadiumHistory);
+            info.stadiumRecord.stadiumID = stadiumID;
+            info.stadiumRecord.records = records;
+            ClubInterface.OnOpenClubOccupyHistoryBox(info);
+        }
+        Report("occupy record stadium", ret);
     }
 
     /// <summary>What the team has given its club today: gold, then diamonds.</summary>

@@ -42,7 +42,7 @@ namespace GameServer
         /// ClubAuthorityTBL lets that level do this.</summary>
         public static bool Can(ClientSession s, ClubData c, ClubAuthority what)
         {
-            int level = IsMaster(s, c) ? MANAGER : ATHLETE;
+            int level = c.Level(s.account.userKey);
             string[] row = Tables.Rows("ClubAuthorityTBL").Find(x => Tables.Int(x, 0) == level);
             return row != null && Tables.Int(row, 4 + (int)what) != 0;
         }
@@ -72,6 +72,8 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_CLUB_JOIN_RECV_INFO, OnJoinRecvInfo);
             server.On(PROTOCOL_TYPE.R_CLUB_JOIN_RECV_CONFIRM, OnJoinRecvConfirm);
             server.On(PROTOCOL_TYPE.R_CLUB_MISSION_INFO, OnMissionInfo);
+            server.On(PROTOCOL_TYPE.R_CLUB_MISSION_REWARD, (s, r) => OnMissionReward(s, r, false));
+            server.On(PROTOCOL_TYPE.R_CLUB_WEEKLY_MISSION_REWARD, (s, r) => OnMissionReward(s, r, true));
             server.On(PROTOCOL_TYPE.R_CLUB_JOIN_SEND_INFO, OnJoinSendInfo);
             server.On(PROTOCOL_TYPE.R_CLUB_JOIN_SEND_CANCEL, OnJoinSendCancel);
             server.On(PROTOCOL_TYPE.R_CLUB_JOIN_RECV_DENY, OnJoinRecvDeny);
@@ -91,6 +93,13 @@ namespace GameServer
             server.On(PROTOCOL_TYPE_CX.R_CLUB_USERJOIN, OnUserJoin);
             server.On(PROTOCOL_TYPE_CX.R_CLUB_CHAT, OnChat);
             server.On(PROTOCOL_TYPE_CX.R_CLUB_COMMUNITY_INFO, OnCommunityInfo);
+            server.On(PROTOCOL_TYPE.R_CLUB_MEMBER_INFO, OnMemberInfo);
+            server.On(PROTOCOL_TYPE.R_CLUB_MEMBER_SYNC, OnMemberSync);
+            server.On(PROTOCOL_TYPE.R_CLUB_MEMBER_LEVEL_CHANGE, OnMemberLevelChange);
+            server.On(PROTOCOL_TYPE.R_CLUB_MEMBER_EXPEL, OnMemberExpel);
+            server.On(PROTOCOL_TYPE.R_CLUB_INVITE_SEND, OnInviteSend);
+            server.On(PROTOCOL_TYPE.R_CLUB_INVITE_RECV_INFO, OnInviteRecvInfo);
+            server.On(PROTOCOL_TYPE.R_SHOP_CLUB_LIST, OnShopClubList);
         }
 
         public static ClubData ClubOf(ClientSession s)
@@ -165,8 +174,7 @@ namespace GameServer
                 w.Serialize(0); // buffs
                 w.Serialize(0);
             }
-            bool master = c != null && c.members.Count > 0 && c.members[0] == s.account.userKey;
-            w.Serialize(c == null ? (byte)0 : master ? MANAGER : ATHLETE); // authority
+            w.Serialize(c == null ? (byte)0 : c.Level(s.account.userKey)); // authority
             w.Serialize(0L);
             w.Serialize(0);
             w.Serialize((byte)0);
@@ -243,7 +251,7 @@ namespace GameServer
             List<ClubData> sent = s.account == null ? new List<ClubData>() : s.server.store.clubs.FindAll(c => c.joinRequests.Contains(s.account.userKey));
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_SEARCH);
             w.Serialize((byte)0);
-            w.Serialize((byte)0); // invitations
+            w.Serialize((byte)(s.account == null ? 0 : s.server.store.clubs.FindAll(c => c.invites.Contains(s.account.userKey)).Count)); // invitations
             w.Serialize((byte)n);
             for (int i = first; i < first + n; ++i)
             {
@@ -269,11 +277,12 @@ namespace GameServer
             {
                 return;
             }
-            if (c.joinType == (byte)Club.JoinType.Auto)
+            if (c.joinType == (byte)Club.JoinType.Auto || c.invites.Remove(a.userKey))
             {
                 c.AddMember(a.userKey, overall);
                 a.clubKey = c.clubKey;
                 JoinFinish(a.userKey, 10, c.clubKey);
+                NewMemberJoin(c, a);
             }
             else
             {
@@ -431,6 +440,7 @@ namespace GameServer
             c.AddMember(key, joinOverall);
             u.clubKey = c.clubKey;
             JoinFinish(key, 0, c.clubKey);
+            NewMemberJoin(c, u);
             w.Serialize((byte)0);
             w.Serialize(key);
             w.Serialize(u.teamName);
@@ -441,7 +451,42 @@ namespace GameServer
             s.Save();
         }
 
-        /// <summary>Club missions come from MissionClubDailyTBL and MissionClubWeeklyTBL, counted by the members' wins.</summary>
+        /// <summary>Club mission types of MissionClubDaily/WeeklyTBL: 1 members checked in today, 2 members
+        /// who donated today, 3 games the members played this week.</summary>
+        static int MissionProgress(ClientSession s, ClubData c, int type)
+        {
+            c.NewDay();
+            switch (type)
+            {
+                case 1: return c.attended.Count;
+                case 2:
+                    List<int> donors = new List<int>(c.donatedGold.Keys);
+                    foreach (int key in c.donatedCash.Keys) if (!donors.Contains(key)) donors.Add(key);
+                    return donors.Count;
+                case 3:
+                    int games = 0;
+                    foreach (int key in c.members)
+                    {
+                        Account m = s.server.store.FindByUserKey(key);
+                        if (m == null) continue;
+                        m.ClubMissionNewDay();
+                        games += m.clubWeekGames;
+                    }
+                    return games;
+                default: return 0;
+            }
+        }
+
+        /// <summary>The missions of a table: the daily rows, or the weekly rows of the club's level and
+        /// below; the columns of a weekly row are a daily row's after its level.</summary>
+        static List<string[]> MissionRows(ClubData c, bool weekly, out int col)
+        {
+            col = weekly ? 1 : 0;
+            return weekly ? Tables.Rows("MissionClubWeeklyTBL").FindAll(x => Tables.Int(x, 0) <= c.level) : Tables.Rows("MissionClubDailyTBL");
+        }
+
+        /// <summary>The club's daily then weekly missions: each one's progress from what the members did, and
+        /// whether the team took its reward.</summary>
         static void OnMissionInfo(ClientSession s, PacketRead r)
         {
             r.ReadInt32(); // club key
@@ -451,26 +496,81 @@ namespace GameServer
                 Fail(s, PROTOCOL_TYPE.A_CLUB_MISSION_INFO);
                 return;
             }
-            int wins = 0;
-            foreach (int key in c.members)
-            {
-                Account m = s.server.store.FindByUserKey(key);
-                if (m != null) wins += m.Record("season")[0] + m.Record("turnversus")[0] + m.Record("versus0")[0] + m.Record("versus1")[0];
-            }
+            s.account.ClubMissionNewDay();
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_MISSION_INFO);
             w.Serialize((byte)0);
-            foreach (string table in new[] { "MissionClubDailyTBL", "MissionClubWeeklyTBL" })
+            foreach (bool weekly in new[] { false, true })
             {
-                List<string[]> rows = Tables.Rows(table);
+                int col;
+                List<string[]> rows = MissionRows(c, weekly, out col);
+                List<int> taken = weekly ? s.account.clubWeeklyTaken : s.account.clubDailyTaken;
                 w.Serialize((byte)rows.Count);
                 foreach (string[] row in rows)
                 {
-                    w.Serialize(Tables.Int(row, 0));
-                    w.Serialize(wins);
-                    w.Serialize((byte)0);
+                    w.Serialize(Tables.Int(row, col + 1));
+                    w.Serialize(MissionProgress(s, c, Tables.Int(row, col + 4)));
+                    w.Serialize((byte)(taken.Contains(Tables.Int(row, col + 1)) ? 1 : 0));
                 }
             }
             s.Send(w);
+        }
+
+        /// <summary>Takes the rewards of the reached club missions asked for, once a day (weekly: a week)
+        /// each: the exp goes to the club, club gold (item 4) to its points, other items to the team;
+        /// 2 when none of them is reached and not yet taken.</summary>
+        static void OnMissionReward(ClientSession s, PacketRead r, bool weekly)
+        {
+            PROTOCOL_TYPE answer = weekly ? PROTOCOL_TYPE.A_CLUB_WEEKLY_MISSION_REWARD : PROTOCOL_TYPE.A_CLUB_MISSION_REWARD;
+            int clubKey = r.ReadInt32();
+            int n = r.ReadByte();
+            List<int> uIDs = new List<int>();
+            for (int i = 0; i < n; ++i) uIDs.Add(r.ReadInt32());
+            ClubData c = ClubOf(s);
+            if (c == null || c.clubKey != clubKey)
+            {
+                Fail(s, answer);
+                return;
+            }
+            Account a = s.account;
+            a.ClubMissionNewDay();
+            List<int> taken = weekly ? a.clubWeeklyTaken : a.clubDailyTaken;
+            int col;
+            List<string[]> done = MissionRows(c, weekly, out col).FindAll(x => uIDs.Contains(Tables.Int(x, col + 1)) && !taken.Contains(Tables.Int(x, col + 1))
+                && MissionProgress(s, c, Tables.Int(x, col + 4)) >= Tables.Int(x, col + 5));
+            if (done.Count == 0)
+            {
+                Fail(s, answer, 2);
+                return;
+            }
+            int exp = 0, clubPoint = 0;
+            PacketWriter w = s.Packet(answer);
+            w.Serialize((byte)0);
+            w.Serialize((byte)done.Count);
+            foreach (string[] row in done)
+            {
+                int item = Tables.Int(row, col + 8), count = Tables.Int(row, col + 9);
+                taken.Add(Tables.Int(row, col + 1));
+                exp += Tables.Int(row, col + 7);
+                if (item == ITEM_CLUB_GOLD) clubPoint += count;
+                else MissionHandlers.Pay(a, item, count);
+                w.Serialize(Tables.Int(row, col + 1));
+                w.Serialize(item);
+                w.Serialize(count);
+                w.Serialize(Tables.Int(row, col + 6));
+                w.Serialize(Tables.Int(row, col + 7));
+            }
+            c.exp += exp;
+            c.clubPoint += clubPoint;
+            long had;
+            c.memberExp.TryGetValue(a.userKey, out had);
+            c.memberExp[a.userKey] = had + exp;
+            w.Serialize(exp);
+            w.Serialize(clubPoint);
+            w.Serialize(a.point);
+            w.Serialize(a.cash);
+            w.Serialize(a.mileage);
+            s.Send(w);
+            s.Save();
         }
 
         static void OnBuffInfo(ClientSession s, PacketRead r)
@@ -612,7 +712,7 @@ namespace GameServer
                 w.Serialize(m.teamNo);
                 w.Serialize(m.nation);
                 w.Serialize((byte)0); // division
-                w.Serialize(m.userKey == c.members[0] ? MANAGER : ATHLETE);
+                w.Serialize(c.Level(m.userKey));
                 w.Serialize(overall);
                 w.Serialize(exp);
                 w.Serialize(exp); // this week
@@ -650,6 +750,7 @@ namespace GameServer
                 Fail(s, PROTOCOL_TYPE.A_CLUB_MONEY_DONATE);
                 return;
             }
+            Dictionary<int, int> before = MissionsNow(s, c);
             a.point -= gold;
             a.cash -= cash;
             long points = Tables.Int(row, 4), exp = Tables.Int(row, 6);
@@ -675,6 +776,7 @@ namespace GameServer
                 push.Serialize(c.clubPoint);
                 cs.Send(push);
             }
+            MissionsReached(s, c, before);
         }
 
         /// <summary>The occupy war: the stadiums of ClubOccupyInfoTBL, none held yet; the war of a
@@ -806,6 +908,7 @@ namespace GameServer
                 s.Send(w);
                 return;
             }
+            Dictionary<int, int> before = MissionsNow(s, c);
             c.attended.Add(s.account.userKey);
             if (Tables.Int(gift, 4) == ITEM_CLUB_GOLD) c.clubPoint += Tables.Int(gift, 5);
             c.exp += Tables.Int(gift, 3);
@@ -819,6 +922,7 @@ namespace GameServer
             w.Serialize(c.exp);
             s.Send(w);
             s.Save();
+            MissionsReached(s, c, before);
         }
 
         const int ITEM_CLUB_GOLD = 4;
@@ -955,6 +1059,297 @@ namespace GameServer
                 WriteDetail(s, w, ranked[i]);
             }
             s.Send(w);
+        }
+
+        /// <summary>One member's card and this week's club exp and donations; 2 when the team is not a member.</summary>
+        static void OnMemberInfo(ClientSession s, PacketRead r)
+        {
+            int key = r.ReadInt32();
+            ClubData c = ClubOf(s);
+            Account m = s.server.store.FindByUserKey(key);
+            if (c == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_MEMBER_INFO);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_MEMBER_INFO);
+            if (m == null || !c.members.Contains(key))
+            {
+                w.Serialize((byte)2);
+                w.Serialize(key);
+                s.Send(w);
+                return;
+            }
+            int week = System.Globalization.ISOWeek.GetWeekOfYear(DateTime.Today);
+            long exp, donated;
+            byte overall;
+            c.memberExp.TryGetValue(key, out exp);
+            c.memberDonate.TryGetValue(key, out donated);
+            c.memberOverall.TryGetValue(key, out overall);
+            w.Serialize((byte)0);
+            w.Serialize(week);
+            w.Serialize((byte)(s.account.friends.Contains(key) ? 1 : 0));
+            w.Serialize(key);
+            w.Serialize(m.teamNo);
+            w.Serialize(m.teamName);
+            w.Serialize(m.progress.seasonLevel);
+            w.Serialize(m.nation);
+            w.Serialize(c.Level(key));
+            w.Serialize(0L); // best scout score
+            w.Serialize(overall);
+            w.Serialize(0); // title
+            w.Serialize((byte)1);
+            w.Serialize(DateTime.Today.Year * 10000 + DateTime.Today.Month * 100 + DateTime.Today.Day);
+            w.Serialize(week);
+            w.Serialize(exp);
+            w.Serialize(donated);
+            s.Send(w);
+        }
+
+        /// <summary>The members' levels as the club keeps them.</summary>
+        static void OnMemberSync(ClientSession s, PacketRead r)
+        {
+            ClubData c = ClubOf(s);
+            if (c == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_MEMBER_SYNC);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_MEMBER_SYNC);
+            w.Serialize((byte)0);
+            w.Serialize((byte)c.members.Count);
+            foreach (int key in c.members)
+            {
+                w.Serialize(key);
+                w.Serialize(c.Level(key));
+            }
+            s.Send(w);
+        }
+
+        /// <summary>A level allowed to (ClubAuthorityTBL) sets a lower member's level, not above its own and
+        /// within the level's limitCount; Manager passes the club to the member, the master taking its level.
+        /// 2 when the team is not a member.</summary>
+        static void OnMemberLevelChange(ClientSession s, PacketRead r)
+        {
+            r.ReadByte(); // the member's level as the client has it
+            int key = r.ReadInt32();
+            byte to = r.ReadByte();
+            ClubData c = ClubOf(s);
+            if (c == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_MEMBER_LEVEL_CHANGE);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_MEMBER_LEVEL_CHANGE);
+            if (!c.members.Contains(key))
+            {
+                w.Serialize((byte)2);
+                w.Serialize(key);
+                s.Send(w);
+                return;
+            }
+            int me = s.account.userKey;
+            byte mine = c.Level(me), was = c.Level(key);
+            string[] row = Tables.Rows("ClubAuthorityTBL").Find(x => Tables.Int(x, 0) == to);
+            int limit = row == null ? 0 : Tables.Int(row, 3);
+            if (!Can(s, c, ClubAuthority.isModifyAuth) || key == me || row == null || mine >= was || (to <= mine && !(to == MANAGER && mine == MANAGER))
+                || (limit > 0 && to != MANAGER && c.members.FindAll(k => c.Level(k) == to).Count >= limit))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_MEMBER_LEVEL_CHANGE);
+                return;
+            }
+            if (to == MANAGER)
+            {
+                c.members.Remove(key);
+                c.members.Insert(0, key);
+                c.memberLevel.Remove(key);
+                c.memberLevel[me] = was;
+            }
+            else
+            {
+                c.memberLevel[key] = to;
+            }
+            w.Serialize((byte)0);
+            w.Serialize(key);
+            w.Serialize(c.Level(me));
+            w.Serialize(to);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>A level allowed to expels a lower member for DailyKick_CP club points (2 when the club
+        /// lacks them); the team is told on line (E_CLUB_EXPELLED).</summary>
+        static void OnMemberExpel(ClientSession s, PacketRead r)
+        {
+            int key = r.ReadInt32();
+            r.ReadByte(); // the member's level as the client has it
+            ClubData c = ClubOf(s);
+            Account u = s.server.store.FindByUserKey(key);
+            if (c == null || u == null || !c.members.Contains(key) || !Can(s, c, ClubAuthority.isWithdraw) || c.Level(s.account.userKey) >= c.Level(key))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_MEMBER_EXPEL);
+                return;
+            }
+            if (c.clubPoint < Define(ClubDefine.DailyKick_CP))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_MEMBER_EXPEL, 2);
+                return;
+            }
+            c.clubPoint -= Define(ClubDefine.DailyKick_CP);
+            c.members.Remove(key);
+            c.memberLevel.Remove(key);
+            u.clubKey = 0;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_MEMBER_EXPEL);
+            w.Serialize((byte)0);
+            w.Serialize(key);
+            w.Serialize(c.clubPoint);
+            s.Send(w);
+            s.Save();
+            foreach (ClientSession cs in Online(c))
+            {
+                PacketWriter other = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_OTHER_MEMBER_EXPEL);
+                other.Serialize(key);
+                cs.Send(other);
+            }
+            ClientSession gs = s.server.GameSession(key);
+            if (gs != null)
+            {
+                PacketWriter push = gs.Packet(PROTOCOL_TYPE.E_CLUB_EXPELLED);
+                push.Serialize(c.clubKey);
+                gs.Send(push);
+            }
+        }
+
+        /// <summary>A level allowed to take members invites a friend by name, a team in no club yet.</summary>
+        static void OnInviteSend(ClientSession s, PacketRead r)
+        {
+            string name = r.ReadString();
+            ClubData c = ClubOf(s);
+            Account f = c == null ? null : System.Linq.Enumerable.FirstOrDefault(s.server.store.all, x => x != s.account && x.teamCreated && string.Equals(x.teamName, (name ?? string.Empty).Trim(), StringComparison.OrdinalIgnoreCase));
+            if (f == null || !s.account.friends.Contains(f.userKey) || f.clubKey != 0 || c.invites.Contains(f.userKey) || !Can(s, c, ClubAuthority.isJoinConfirm))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_INVITE_SEND);
+                return;
+            }
+            c.invites.Add(f.userKey);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_INVITE_SEND);
+            w.Serialize((byte)0);
+            w.Serialize(f.teamName);
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>The clubs that invited the team, and how many it asked to join.</summary>
+        static void OnInviteRecvInfo(ClientSession s, PacketRead r)
+        {
+            if (!LoggedIn(s))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_INVITE_RECV_INFO);
+                return;
+            }
+            List<ClubData> inviting = s.server.store.clubs.FindAll(c => c.invites.Contains(s.account.userKey));
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_INVITE_RECV_INFO);
+            w.Serialize((byte)0);
+            w.Serialize((byte)s.server.store.clubs.FindAll(c => c.joinRequests.Contains(s.account.userKey)).Count);
+            w.Serialize((byte)inviting.Count);
+            w.Serialize((byte)inviting.Count);
+            foreach (ClubData c in inviting)
+            {
+                WriteDetail(s, w, c);
+                for (int j = 0; j < 5; ++j) w.Serialize(c.buffs[2 * j]);
+            }
+            s.Send(w);
+        }
+
+        /// <summary>The goods of the shop catalogue in a club shop category, priced in their money
+        /// (A_SHOP_CLUB_LIST has no result byte).</summary>
+        static void OnShopClubList(ClientSession s, PacketRead r)
+        {
+            GoodsCategory category = (GoodsCategory)r.ReadByte();
+            ShopHandlers.Goods[] list = Array.FindAll(ShopHandlers.catalogue, g => g.category == category);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SHOP_CLUB_LIST);
+            w.Serialize(Clamp((DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds));
+            w.Serialize((byte)list.Length);
+            foreach (ShopHandlers.Goods g in list)
+            {
+                w.Serialize(g.goodsID);
+                w.Serialize((byte)g.category);
+                w.Serialize((byte)0); // sub category
+                w.Serialize((byte)g.method);
+                w.Serialize(g.itemID);
+                w.Serialize(g.chargeID);
+                for (int j = 0; j < 3; ++j)
+                {
+                    w.Serialize(j == 0 ? g.count : 0);
+                    w.Serialize(j == 0 ? g.price : 0);
+                    w.Serialize(j == 0 ? g.price : 0);
+                    w.Serialize(0); // bonus item
+                    w.Serialize(0);
+                }
+                w.Serialize((byte)0); // charge tag
+                w.Serialize((byte)0); // tag
+                w.Serialize(string.Empty);
+                w.Serialize((byte)0); // background
+                w.Serialize(g.order);
+                w.Serialize((byte)0); // event type
+                w.Serialize(0); // limit
+                w.Serialize(0); // end of sale
+                w.Serialize(0); // bought
+                w.Serialize((byte)0); // state
+                w.Serialize((byte)1); // shown
+                w.Serialize((byte)0); // club level
+            }
+            s.Send(w);
+        }
+
+        /// <summary>Tells the club's members on line of a new member (E_CLUB_NEW_MEMBERJOIN).</summary>
+        static void NewMemberJoin(ClubData c, Account u)
+        {
+            foreach (ClientSession cs in Online(c))
+            {
+                PacketWriter push = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_NEW_MEMBERJOIN);
+                push.Serialize(c.clubKey);
+                push.Serialize(u.userKey);
+                push.Serialize(u.teamName);
+                push.Serialize(u.teamNo);
+                push.Serialize(c.Level(u.userKey));
+                push.Serialize(u.nation);
+                cs.Send(push);
+            }
+        }
+
+        /// <summary>Tells the club's members on line of each club mission that the member's act has just
+        /// brought to its condition (E_CLUB_MISSION): call with the progress each mission had before.</summary>
+        static void MissionsReached(ClientSession s, ClubData c, Dictionary<int, int> before)
+        {
+            foreach (bool weekly in new[] { false, true })
+            {
+                int col;
+                foreach (string[] row in MissionRows(c, weekly, out col))
+                {
+                    int now = MissionProgress(s, c, Tables.Int(row, col + 4)), was;
+                    if (!before.TryGetValue(Tables.Int(row, col + 1), out was) || was >= Tables.Int(row, col + 5) || now < Tables.Int(row, col + 5)) continue;
+                    foreach (ClientSession cs in Online(c))
+                    {
+                        PacketWriter push = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_MISSION);
+                        push.Serialize(Tables.Int(row, col + 1));
+                        push.Serialize(now);
+                        cs.Send(push);
+                    }
+                }
+            }
+        }
+
+        /// <summary>Each club mission's progress now (by uID), for MissionsReached.</summary>
+        static Dictionary<int, int> MissionsNow(ClientSession s, ClubData c)
+        {
+            Dictionary<int, int> now = new Dictionary<int, int>();
+            foreach (bool weekly in new[] { false, true })
+            {
+                int col;
+                foreach (string[] row in MissionRows(c, weekly, out col)) now[Tables.Int(row, col + 1)] = MissionProgress(s, c, Tables.Int(row, col + 4));
+            }
+            return now;
         }
     }
 }

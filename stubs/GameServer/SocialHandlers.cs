@@ -60,6 +60,8 @@ namespace GameServer
                 else
                 {
                     a.friendRequestsSent.Add(f.userKey);
+                    ClientSession fs = s.server.GameSession(f.userKey);
+                    if (fs != null) fs.Send(fs.Packet(PROTOCOL_TYPE.E_FRIEND_REQUEST)); // the asked team's friend mark
                 }
                 w.Serialize(f.teamNo);
                 w.Serialize(f.userKey);
@@ -128,17 +130,23 @@ namespace GameServer
             s.Save();
         }
 
-        /// <summary>Ends a friendship. The protocol has no answer for it: the client drops the friend itself.</summary>
+        /// <summary>Ends a friendship on both sides; answers the friend's registration index.</summary>
         static void OnDelete(ClientSession s, PacketRead r)
         {
             r.ReadByte(); // division
             int userKey = r.ReadInt32();
             Account f = LoggedIn(s) ? s.server.store.FindByUserKey(userKey) : null;
-            if (f != null && s.account.friends.Remove(userKey))
+            if (f == null || !s.account.friends.Remove(userKey))
             {
-                f.friends.Remove(s.account.userKey);
-                s.Save();
+                Fail(s, PROTOCOL_TYPE.A_FRIEND_DELETE);
+                return;
             }
+            f.friends.Remove(s.account.userKey);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_FRIEND_DELETE);
+            w.Serialize((byte)0);
+            w.Serialize(userKey);
+            s.Send(w);
+            s.Save();
         }
 
         static void OnSearch(ClientSession s, PacketRead r)
