@@ -14,6 +14,8 @@ namespace Club
             public int idx;
             public string desc = string.Empty;
             public string writer = string.Empty;
+            /// <summary>A notice's place; on a chat line of the loaded list, the time it was said
+            /// (seconds since 1970, UTC); 0 on a line told live, which keeps regDate.</summary>
             public int order;
             public DateTime regDate = DateTime.Now;
 
@@ -29,7 +31,8 @@ namespace Club
 
             public string GetChattingDate()
             {
-                return regDate.ToString("HH:mm");
+                DateTime said = order > 0 ? DateTimeOffset.FromUnixTimeSeconds(order).LocalDateTime : regDate;
+                return said.ToString("HH:mm");
             }
         }
 

@@ -29,6 +29,8 @@ namespace GameServer
         /// <summary>When the buff of each slot runs out.</summary>
         public DateTime[] buffEnds = new DateTime[5];
         public List<string> chat = new List<string>();
+        /// <summary>When each chat line was said.</summary>
+        public List<DateTime> chatSaid = new List<DateTime>();
         /// <summary>Lines posted so far: the index of the newest line.</summary>
         public int chatSeq;
         /// <summary>Each member's lineup overall (given at create or join), club exp earned by

@@ -606,8 +606,8 @@ namespace GameServer
             s.Send(w);
         }
 
-        /// <summary>The club board: no notices, the chat kept as "team: text" lines (oldest first), no
-        /// news feed.</summary>
+        /// <summary>The club board: no notices, the chat kept as "team: text" lines (oldest first) with the
+        /// time each was said, no news feed.</summary>
         static void OnCommunityInfo(ClientSession s, PacketRead r)
         {
             int clubKey = r.ReadInt32();
@@ -626,7 +626,7 @@ namespace GameServer
                     w.Serialize(idx);
                     w.Serialize(cut < 0 ? string.Empty : c.chat[i].Substring(0, cut));
                     w.Serialize(cut < 0 ? c.chat[i] : c.chat[i].Substring(cut + 2));
-                    w.Serialize(idx);
+                    w.Serialize(i < c.chatSaid.Count ? (int)new DateTimeOffset(c.chatSaid[i]).ToUnixTimeSeconds() : 0);   // when it was said
                 }
                 w.Serialize((byte)0);
             }
@@ -644,8 +644,9 @@ namespace GameServer
             {
                 lock (clubSessions) clubSessions[s.account.userKey] = s;   // the club connection the member talks on now
                 c.chat.Add(s.account.teamName + ": " + text);
+                c.chatSaid.Add(DateTime.Now);
                 ++c.chatSeq;
-                if (c.chat.Count > 50) c.chat.RemoveAt(0);
+                if (c.chat.Count > 50) { c.chat.RemoveAt(0); c.chatSaid.RemoveAt(0); }
                 s.Save();
             }
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_CX.A_CLUB_CHAT);
