@@ -8,9 +8,10 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Club missions, a club refusal and a friend found by name (issue 24), each from the lobby as a
-    /// person goes: the day's check-in reaches the attendance mission and its reward is received; a
-    /// club name past the most is refused with a message; another person finds the team by name and
+    /// Club missions, a club refusal, chat times and a friend found by name (issue 24), each from the
+    /// lobby as a person goes: the day's check-in reaches the attendance mission and its reward is
+    /// received; a chat line loaded again shows when it was said; a club name past the most is
+    /// refused with a message; another person finds the team by name and
     /// asks it (Reds), the team accepts and ends the friendship.
     /// </summary>
     public class ClubMissionTests
@@ -84,6 +85,35 @@ namespace Game.Tests
             Lobby.Home();
             EnterClub();
             Assert.Equal(points + row.rewardCount, club.clubBase.clubPoint);
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void ChatLineLoadedAgainShowsTheTimeItWasSaid()
+        {
+            EnterClub();
+            Person.Tap<ClubMainSceneUI>(nameof(ClubMainSceneUI.OnClickLiveTalk));
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubChatBoxUI>() != null, 3), "no chat box: " + Person.Shown());
+            string line = "Said at " + DateTime.Now.Ticks;
+            Type(Person.Screen<ClubChatBoxUI>(), "input_Chat", line);
+            Person.Tap<ClubChatBoxUI>(nameof(ClubChatBoxUI.OnClickSend));
+            Assert.True(Person.WaitFor(() => club.community.chatting.Exists(l => l.desc == line), 5), "the line did not come back: " + Person.Shown());
+            // As if it had been said three hours ago: the list loaded again shows then, not now.
+            GameServer.ClubData c = Lobby.Server.store.FindClub(club.clubBase.clubKey);
+            DateTime said = DateTime.Now.AddHours(-3);
+            c.chatSaid[c.chat.FindIndex(t => t.EndsWith(line))] = said;
+            Lobby.Home();
+            EnterClub();
+            Person.Tap<ClubMainSceneUI>(nameof(ClubMainSceneUI.OnClickLiveTalk));
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubChatBoxUI>() != null, 3), "no chat box: " + Person.Shown());
+            bool shown = false;
+            foreach (MonoBehaviour mb in Host.ActiveBehaviours())
+                if (mb is ClubChatItemUI row)
+                {
+                    string texts = string.Join("|", Array.ConvertAll(row.GetComponentsInChildren<UILabel>(false), l => l.text));
+                    shown |= texts.Contains(line) && texts.Contains(said.ToString("HH:mm"));
+                }
+            Assert.True(shown, "the line does not show when it was said: " + Person.Shown());
             Lobby.Home();
         }
 
