@@ -57,7 +57,7 @@ namespace GameServer
         /// values of its record; summed over the season's matches. The derby's leaders come from them.</summary>
         static readonly Dictionary<Account, Dictionary<int, int[]>> lines = new Dictionary<Account, Dictionary<int, int[]>>();
 
-        static Dictionary<int, int[]> Lines(Account a)
+        internal static Dictionary<int, int[]> Lines(Account a)
         {
             Dictionary<int, int[]> d;
             if (!lines.TryGetValue(a, out d) || a.seasonNo != lineSeason.GetValueOrDefault(a)) { lines[a] = d = new Dictionary<int, int[]>(); lineSeason[a] = a.seasonNo; }

@@ -31,6 +31,9 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_SEASON_STAMINA, (s, r) => OnRecover(s, r, PROTOCOL_TYPE.A_SEASON_STAMINA));
             server.On(PROTOCOL_TYPE.R_SEASON_CONDITION, (s, r) => OnRecover(s, r, PROTOCOL_TYPE.A_SEASON_CONDITION));
             server.On(PROTOCOL_TYPE.R_SEASON_MISSION_LIST, OnMissionList);
+            server.On(PROTOCOL_TYPE.R_SEASON_BREAKTIME, OnBreakTime);
+            server.On(PROTOCOL_TYPE.R_SEASON_INGAME_STAFF_OPERATION, OnStaffOperation);
+            server.On(PROTOCOL_TYPE.R_TEAMCARD_RECHARTER, OnRecharter);
             server.On(PROTOCOL_TYPE.R_SEASON_RECORD_I, OnRecordMine);
             server.On(PROTOCOL_TYPE.R_SEASON_RECORD_AI, OnRecordAI);
             server.On(PROTOCOL_TYPE.N_SEASON_PLAYTYPE, (s, r) => { });
@@ -761,12 +764,154 @@ namespace GameServer
             s.Save();
         }
 
-        /// <summary>Season missions come from SeasonMissionTBL; none is cleared without its rows.</summary>
+        /// <summary>Season missions of SeasonMissionTBL (group 1 pitcher, 2 batter, 3 team; the goal in
+        /// column 5) the account has cleared, each with the card that cleared it: a team mission by the
+        /// season's wins (its goal 1 mission: first in the pennant race's standings once it is over) and
+        /// the team's first batter, a batter mission by a lineup batter's homeruns in the season's lines.
+        /// Pitchers' lines are not kept, so a pitcher mission is not cleared.</summary>
         static void OnMissionList(ClientSession s, PacketRead r)
         {
+            Account a = s.account;
+            List<int[]> clears = new List<int[]>(); // mission, card unique id
+            Card first = LoggedIn(s) ? a.cards.Find(c => c.slot == 0 && c.position >= 0) : null;
+            Dictionary<int, int[]> lines = LoggedIn(s) ? HRDerbyHandlers.Lines(a) : new Dictionary<int, int[]>();
+            foreach (string[] row in LoggedIn(s) && a.seasonStarted ? Tables.Rows("SeasonMissionTBL") : new List<string[]>())
+            {
+                int id = Tables.Int(row, 0), group = Tables.Int(row, 1), goal = Tables.Int(row, 5);
+                if (group == 3 && first != null)
+                {
+                    int me = MyTeamID(a), rank = 1;
+                    foreach (int t in Teams()) if (t != me && Standing(a, t)[0] > Standing(a, me)[0]) rank++;
+                    if (goal == 1 ? a.progress.seasonSeriesType >= 1 && rank == 1 : a.progress.seasonWin >= goal) clears.Add(new[] { id, first.uniqueID });
+                }
+                else if (group == 2)
+                {
+                    Card c = a.cards.Find(x => lines.ContainsKey(x.uniqueID) && lines[x.uniqueID][(int)BatterRecord.Type.Homerun] >= goal);
+                    if (c != null) clears.Add(new[] { id, c.uniqueID });
+                }
+            }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_MISSION_LIST);
-            w.Serialize((ushort)0);
+            w.Serialize((ushort)clears.Count);
+            foreach (int[] m in clears)
+            {
+                Card c = a.cards.Find(x => x.uniqueID == m[1]);
+                w.Serialize(m[0]);
+                w.Serialize(c.uniqueID);
+                w.Serialize(c.playerID);
+                w.Serialize((byte)Math.Max(1, (int)c.enchant));
+                w.Serialize((byte)0); // inherit level
+            }
             s.Send(w);
+        }
+
+        /// <summary>A round the user's team sits out: the other matches' results are recorded as at a
+        /// match end, the season goes to its next round, and the team's streaks (wins, games without
+        /// a win) come back.</summary>
+        static void OnBreakTime(ClientSession s, PacketRead r)
+        {
+            r.ReadByte(); // roster
+            int count = r.ReadByte();
+            List<int[]> games = new List<int[]>();
+            for (int i = 0; i < count && r.remain >= 12; ++i)
+            {
+                int home = r.ReadByte(), away = r.ReadByte();
+                int hs = r.ReadUInt16(), vs = r.ReadUInt16();
+                r.ReadInt32();
+                r.ReadInt32();
+                games.Add(new[] { home, away, hs, vs });
+            }
+            Account a = s.account;
+            int me = LoggedIn(s) ? MyTeamID(a) : 0;
+            if (!LoggedIn(s) || !a.seasonStarted || a.progress.seasonSeriesType != 0 || games.Exists(g => FullID(g[0]) == me || FullID(g[1]) == me))
+            {
+                Fail(s, PROTOCOL_TYPE.A_SEASON_BREAKTIME);
+                return;
+            }
+            foreach (int[] g in games)
+            {
+                Apply(a, FullID(g[0]), FullID(g[1]), g[2], g[3]);
+                a.seasonGames.Add(new[] { a.progress.seasonRound + 1, FullID(g[1]), FullID(g[0]), g[3], g[2] });
+            }
+            a.progress.seasonRound++;
+            a.progress.seasonHRDerby = 0;
+            Schedule(a);
+            int streak = Standing(a, me)[3];
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_BREAKTIME);
+            w.Serialize((byte)0);
+            w.Serialize(a.progress.seasonRound);
+            w.Serialize(a.progress.seasonSeriesType);
+            w.Serialize((byte)Math.Max(0, -streak)); // games without a win
+            w.Serialize((byte)Math.Max(0, streak));  // wins in a row
+            w.Serialize((byte)0);                    // draws are not kept in the streak
+            w.Serialize((byte)0);                    // stamina is not kept
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>A staff skill used in a season match: each one asked for (side, staff card, skill)
+        /// is granted when the staff card is the team's (the AI side's staff is the server's).</summary>
+        static void OnStaffOperation(ClientSession s, PacketRead r)
+        {
+            Account a = s.account;
+            List<int[]> ops = new List<int[]>();
+            for (int i = 0, n = r.ReadByte(); i < n; ++i)
+            {
+                int side = r.ReadByte(), staff = r.ReadInt32(), skill = r.ReadInt32();
+                ops.Add(new[] { skill, side, staff });
+            }
+            if (!LoggedIn(s) || !a.seasonStarted || Playing(a) == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_SEASON_INGAME_STAFF_OPERATION);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_INGAME_STAFF_OPERATION);
+            w.Serialize((byte)0);
+            w.Serialize((byte)ops.Count);
+            foreach (int[] op in ops)
+            {
+                w.Serialize(op[0]);
+                w.Serialize((byte)op[1]);
+                w.Serialize(op[2]);
+                w.Serialize(0); // the skill's own duration (its table's)
+            }
+            s.Send(w);
+        }
+
+        /// <summary>Player cards re-signed: each costs ManageContractTBL's row for its kind (PlayerTBL) and
+        /// enchant times the matches used (full contract less what is left), paid in
+        /// point; the contract is full again.</summary>
+        static void OnRecharter(ClientSession s, PacketRead r)
+        {
+            List<int> ids = new List<int>();
+            for (int i = 0, n = r.ReadByte(); i < n; ++i) ids.Add(r.ReadInt32());
+            Account a = s.account;
+            List<Card> cards = LoggedIn(s) ? a.cards.FindAll(c => ids.Contains(c.uniqueID)) : new List<Card>();
+            long cost = 0;
+            foreach (Card c in cards)
+            {
+                string[] player = Tables.Rows("PlayerTBL").Find(x => Tables.Int(x, 0) == c.playerID);
+                string[] row = player == null ? null : Tables.Rows("ManageContractTBL").Find(x => Tables.Int(x, 0) == Tables.Int(player, 5) && Tables.Int(x, 1) == c.enchant);
+                if (row == null) { cost = -1; break; }
+                cost += (long)Tables.Int(row, 4) * ((int)PlayerConst.RecharterMax - c.recharter);
+            }
+            if (cards.Count == 0 || cards.Count != ids.Count || cost <= 0 || a.point < cost)
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_RECHARTER);
+                return;
+            }
+            a.point -= cost;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_RECHARTER);
+            w.Serialize((byte)0);
+            w.Serialize((byte)cards.Count);
+            foreach (Card c in cards)
+            {
+                c.recharter = (byte)PlayerConst.RecharterMax;
+                w.Serialize(c.uniqueID);
+                w.Serialize(c.recharter);
+            }
+            w.Serialize(a.point);
+            s.Send(w);
+            s.Save();
         }
     }
 }

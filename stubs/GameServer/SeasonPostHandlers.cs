@@ -250,7 +250,8 @@ namespace GameServer
             MatchHandlers.RecordResult(a, "season", mine, other);
             byte userResult = (byte)(mine > other ? 1 : mine < other ? 2 : 3);
             int level = a.progress.seasonLevel, reward = (mine > other ? 300 : mine < other ? 100 : 150) * level;
-            a.point += reward;
+            int pick = (mine > other ? 100 : 50) * level; // the match's picked reward: gold, as in the pennant race
+            a.point += reward + pick;
             a.progress.seasonRound = (byte)round;
             int winner = Winner(a, row);
             byte rank = 0;
@@ -279,8 +280,19 @@ namespace GameServer
             w.Serialize(0);
             w.Serialize(0.0);
             w.Serialize(0.0);
-            w.Serialize((byte)0); // items
-            w.Serialize((byte)0); // deco items
+            w.Serialize((byte)2); // items: the picked reward and the combo reward (none)
+            w.Serialize((byte)1); // PICKITEM_TYPE.pIT_TRAINING
+            w.Serialize(ShopHandlers.ITEM_GOLD);
+            w.Serialize(pick);
+            w.Serialize((byte)2); // PICKITEM_TYPE.pIT_CHAIN
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize((byte)3); // the cards not picked, shown beside the pick: other gold amounts
+            for (int i = 1; i <= 3; ++i)
+            {
+                w.Serialize(ShopHandlers.ITEM_GOLD);
+                w.Serialize(pick * (i + 1) / 2);
+            }
             w.Serialize((byte)0); // draft
             w.Serialize(0);
             w.Serialize(0);
