@@ -162,15 +162,59 @@ namespace GameServer
 
         // The stand-in keeps the standings and scores the client reports (R_SEASON_MATCHEND) and the
         // batters' lines of N_SEASON_MATCHEND (HRDerbyHandlers): the record replies carry the batter
-        // rows, no pitcher rows and zero team totals.
+        // rows, the starters' rows and the team totals computed from the team's games played.
         static void OnRecordMine(ClientSession s, PacketRead r)
         {
             if (!LoggedIn(s) || !s.account.seasonStarted) { Fail(s, PROTOCOL_TYPE.A_SEASON_RECORD_I); return; }
+            Account a = s.account;
+            int me = MyTeamID(a);
+            // the team's games in order (round, away, home, away runs, home runs); the starter of each
+            // goes round the rotation as at the match start
+            List<int[]> games = a.seasonGames.FindAll(g => g[1] == me || g[2] == me);
+            games.Sort((x, y) => x[0].CompareTo(y[0]));
+            List<Card> starters = a.cards.FindAll(c => c.position == 10 && c.slot >= 0 && c.slot < 5);
+            starters.Sort((x, y) => x.slot.CompareTo(y.slot));
+            Dictionary<int, int[]> pitchers = new Dictionary<int, int[]>();
+            int[] batting = new int[18], pitching = new int[18];
+            for (int k = 0; k < games.Count; ++k)
+            {
+                int[] g = games[k];
+                int mine = g[1] == me ? g[3] : g[4], other = g[1] == me ? g[4] : g[3];
+                batting[(int)BatterRecord.Type.Game]++;
+                batting[(int)BatterRecord.Type.Runs] += mine;
+                List<int[]> lines = new List<int[]> { pitching };
+                if (starters.Count > 0)
+                {
+                    int uid = starters[k % starters.Count].uniqueID;
+                    if (!pitchers.ContainsKey(uid)) pitchers[uid] = new int[18];
+                    lines.Add(pitchers[uid]);
+                }
+                foreach (int[] v in lines)
+                {
+                    v[(int)PitcherRecord.Type.Game]++;
+                    v[(int)PitcherRecord.Type.PRuns] += other;
+                    if (mine > other) v[(int)PitcherRecord.Type.Win]++;
+                    if (mine < other) v[(int)PitcherRecord.Type.Lose]++;
+                }
+            }
+            Dictionary<int, int[]> batterLines = HRDerbyHandlers.Lines(a);
+            foreach (Card c in a.cards)
+            {
+                int[] v;
+                if (!batterLines.TryGetValue(c.uniqueID, out v)) continue;
+                for (int k = 0; k < 18; ++k) if (k != (int)BatterRecord.Type.Game && k != (int)BatterRecord.Type.Runs) batting[k] += v[k];
+            }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_RECORD_I);
             w.Serialize((byte)0); // streak rows
-            HRDerbyHandlers.WriteUserBatters(w, s.account); // batter rows
-            w.Serialize((byte)0); // pitcher rows
-            for (int i = 0; i < 2 * (8 + 10); ++i) w.Serialize(0); // team batting and pitching totals
+            HRDerbyHandlers.WriteUserBatters(w, a); // batter rows
+            w.Serialize((byte)pitchers.Count);
+            foreach (KeyValuePair<int, int[]> p in pitchers)
+            {
+                w.Serialize(p.Key);
+                for (int k = 0; k < 18; ++k) w.Serialize((short)p.Value[k]);
+            }
+            foreach (int v in batting) w.Serialize(v);  // team batting totals
+            foreach (int v in pitching) w.Serialize(v); // team pitching totals
             w.Serialize((byte)0); // best records
             s.Send(w);
         }

@@ -36,5 +36,33 @@ namespace Game.Tests
             Assert.Equal(tickets - 3, Singleton<ItemManager>.Inst.GetItemCountByEffCategory((int)ITEM_EFFECT_CATEGORY.QuickTicket));
             Lobby.Enter();
         }
+
+        /// <summary>Job: after a round played the standings box (the season screen's progress button)
+        /// shows a row a team with the wins, losses and draws the server keeps, and the round's
+        /// matches with their scores.</summary>
+        [Fact]
+        public void StandingsBoxShowsTheServersRanking()
+        {
+            SeasonTests.GetTickets(1);
+            SeasonTests.EnterNewSeason();
+            SeasonTests.QuickPlay();
+            Lobby.EnterSeason();
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnSeasonProgressInfo));
+            Lobby.Settle();
+            SeasonProgressBoxUI box = Person.Screen<SeasonProgressBoxUI>();
+            Assert.NotNull(box);
+            var rows = box.GetComponentsInChildren<SeasonPennantRaceProgressRankUI>(false);
+            GameServer.Account server = SeasonTests.ServerAccount();
+            Assert.Equal(server.seasonStandings.Count, rows.Length);
+            var records = rows.Select(row => row.GetComponentsInChildren<UILabel>(false).Select(l => l.text).ToList()).ToList();
+            foreach (int team in server.seasonStandings.Keys)
+            {
+                int[] st = server.seasonStandings[team];
+                Assert.Contains(records, texts => texts.Contains(st[0] + "-" + st[1] + "-" + st[2]) && texts.Contains(Manage.Utility.GetTeamNameFromID(team == GameServer.SeasonHandlers.TeamID(server.teamNo) ? Season.userTeamID : team, Config.isCYVERA ? UnitEnum.Language.English : UnitEnum.Language.Korean, UnitEnum.Length.Full)));
+            }
+            int[] first = server.seasonGames.First(g => g[0] == 1);
+            Assert.Contains(box.GetComponentsInChildren<UILabel>(false), l => l.text.Contains(first[3] + " : " + first[4]));
+            Lobby.Enter();
+        }
     }
 }
