@@ -7,10 +7,18 @@ using Match;
 /// </summary>
 public class MatchPitcherUI : UIBase, IGameStateUI
 {
-	/// <summary>The pitch kinds the pitcher has, one selected.</summary>
+	/// <summary>The pitch kinds the pitcher has, one selected (a PitchType index; -1 none).</summary>
 	public class PitchSelecter
 	{
 		public int selectedIdx = -1;
+
+		/// <summary>The pitch type is chosen when the pitcher has it (a pitch id above 0).</summary>
+		public bool Select(PlayerStatus status, int idx)
+		{
+			if (status == null || idx < 0 || idx >= (int)PitchType.Max || status.GetPitchID((PitchType)idx) <= 0) return false;
+			selectedIdx = idx;
+			return true;
+		}
 	}
 
 	/// <summary>The release gauge: onFinish when the user stops it.</summary>
@@ -55,6 +63,14 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 
 	public void SetCatcherLead(bool value) { isCatcherLead = value; }
 
+	/// <summary>A pitch type button of the selecter: the pitch the next throw takes (PitchType index).</summary>
+	public void OnSelectPitch(int idx)
+	{
+		if (gameMgr == null || gameMgr.defenseTeam == null || gameMgr.defenseTeam.pitcher == null) return;
+		if (pitchSelecterUI.Select(gameMgr.defenseTeam.pitcher.playerStatus, idx))
+			gameMgr.gameInfo.pitchID = gameMgr.defenseTeam.pitcher.playerStatus.GetPitchID((PitchType)idx);
+	}
+
 	/// <summary>The stick was let go: the aim is where it stood, inside the pitch zone.</summary>
 	public void OnReleseStick(Joystick_N.Result result)
 	{
@@ -94,6 +110,9 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 	{
 		bool pitching = type == StateType.PitchAndSteal && gameMgr != null && gameMgr.defenseTeam != null && gameMgr.defenseTeam.isControl;
 		if (pitching) { pitchGaugeUI.value = 0f; aim = Match.Utility.strikeZoneCenter; }
+		// the pitcher's first pitch is chosen until the person chooses another (a new pitcher may not have the one chosen)
+		if (pitching && !pitchSelecterUI.Select(gameMgr.defenseTeam.pitcher != null ? gameMgr.defenseTeam.pitcher.playerStatus : null, pitchSelecterUI.selectedIdx))
+			OnSelectPitch(0);
 		if (button_Pitch != null) button_Pitch.SetActive(pitching);
 	}
 	public virtual void OnUpdate(StateType type) { }

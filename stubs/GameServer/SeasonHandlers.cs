@@ -298,10 +298,10 @@ namespace GameServer
                 w.Serialize((byte)g[0]);
                 w.Serialize(g[1]);
                 w.Serialize(g[2]);
-                w.Serialize((short)Standing(a, g[1])[0]);
-                w.Serialize((short)Standing(a, g[2])[0]);
-                w.Serialize(g[3]);
-                w.Serialize(g[4]);
+                w.Serialize((short)g[3]); // the runs (MatchInfo.Result)
+                w.Serialize((short)g[4]);
+                w.Serialize(g.Length > 5 ? g[5] : 0); // the starters (MatchInfo.ResultEx)
+                w.Serialize(g.Length > 6 ? g[6] : 0);
             }
             s.Send(w);
         }
@@ -329,9 +329,8 @@ namespace GameServer
             {
                 int home = r.ReadByte(), away = r.ReadByte();
                 int hs = r.ReadUInt16(), vs = r.ReadUInt16();
-                r.ReadInt32();
-                r.ReadInt32();
-                games.Add(new[] { home, away, hs, vs });
+                int hp = r.ReadInt32(), vp = r.ReadInt32(); // the starters
+                games.Add(new[] { home, away, hs, vs, hp, vp });
             }
             if (r.remain >= 4) r.ReadInt32(); // mvp
             Account a = s.account;
@@ -348,7 +347,7 @@ namespace GameServer
             {
                 int home = FullID(g[0]), away = FullID(g[1]);
                 Apply(a, home, away, g[2], g[3]);
-                a.seasonGames.Add(new[] { a.progress.seasonRound + 1, away, home, g[3], g[2] });
+                a.seasonGames.Add(new[] { a.progress.seasonRound + 1, away, home, g[3], g[2], g[5], g[4] });
                 if (home == me || away == me)
                 {
                     int mine = home == me ? g[2] : g[3], other = home == me ? g[3] : g[2];
@@ -860,9 +859,8 @@ namespace GameServer
             {
                 int home = r.ReadByte(), away = r.ReadByte();
                 int hs = r.ReadUInt16(), vs = r.ReadUInt16();
-                r.ReadInt32();
-                r.ReadInt32();
-                games.Add(new[] { home, away, hs, vs });
+                int hp = r.ReadInt32(), vp = r.ReadInt32();
+                games.Add(new[] { home, away, hs, vs, hp, vp });
             }
             Account a = s.account;
             int me = LoggedIn(s) ? MyTeamID(a) : 0;
@@ -874,7 +872,7 @@ namespace GameServer
             foreach (int[] g in games)
             {
                 Apply(a, FullID(g[0]), FullID(g[1]), g[2], g[3]);
-                a.seasonGames.Add(new[] { a.progress.seasonRound + 1, FullID(g[1]), FullID(g[0]), g[3], g[2] });
+                a.seasonGames.Add(new[] { a.progress.seasonRound + 1, FullID(g[1]), FullID(g[0]), g[3], g[2], g[5], g[4] });
             }
             a.progress.seasonRound++;
             a.progress.seasonHRDerby = 0;

@@ -1,4 +1,5 @@
 using System.Linq;
+using UnityEngine.Internal;
 using Xunit;
 
 namespace Game.Tests
@@ -61,8 +62,37 @@ namespace Game.Tests
                 Assert.Contains(records, texts => texts.Contains(st[0] + "-" + st[1] + "-" + st[2]) && texts.Contains(Manage.Utility.GetTeamNameFromID(team == GameServer.SeasonHandlers.TeamID(server.teamNo) ? Season.userTeamID : team, Config.isCYVERA ? UnitEnum.Language.English : UnitEnum.Language.Korean, UnitEnum.Length.Full)));
             }
             int[] first = server.seasonGames.First(g => g[0] == 1);
-            Assert.Contains(box.GetComponentsInChildren<UILabel>(false), l => l.text.Contains(first[3] + " : " + first[4]));
+            string shown = string.Join(" | ", box.GetComponentsInChildren<UILabel>(false).Select(l => l.text));
+            Assert.True(shown.Contains(first[3] + " : " + first[4]), first[3] + " : " + first[4] + " not in " + shown);
             Lobby.Enter();
+        }
+
+        /// <summary>Job: in a season game played by hand the person chooses a pitch type of the
+        /// pitcher's and throws: the pitch leaves the hand as that pitch, flies and is called or hit,
+        /// and nothing throws on the way.</summary>
+        [Fact]
+        public void HandPlayedPitchLeavesThePitchersHandWithoutAThrow()
+        {
+            SeasonTests.EnterNewSeason();
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+            Person.Wait(1);
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickPlayAllTab));
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "no match: " + Person.Shown());
+            Match.GameManager game = Match.Instance.gameMgr;
+            int frames = 0; // the person taps the screen past the line-up and player views
+            Assert.True(Person.WaitFor(() => { if (++frames % 30 == 0) Host.Post(UnityEngine.Input.Tap); return game.GetGameState() == Match.StateType.PitchAndSteal && game.defenseTeam.isControl
+                && Person.Screen<MatchPitcherUI>() != null && Person.Screen<MatchPitcherUI>().button_Pitch.gameObject.activeInHierarchy; }, 60),
+                "the person does not pitch: " + game.GetGameState() + " " + Person.Shown());
+            Match.PlayerStatus status = game.defenseTeam.pitcher.playerStatus;
+            int pitch = Enumerable.Range(0, (int)PitchType.Max).Last(i => status.GetPitchID((PitchType)i) > 0);
+            Person.Tap<MatchPitcherUI>(nameof(MatchPitcherUI.OnSelectPitch), pitch);
+            Person.Tap<MatchPitcherUI>(nameof(MatchPitcherUI.OnReleasePitching));
+            Assert.Equal(status.GetPitchID((PitchType)pitch), game.gameInfo.pitchID);
+            Assert.True(Person.WaitFor(() => game.GetGameState() == Match.StateType.Throw || game.GetGameState() == Match.StateType.ThrowEnd || game.GetGameState() == Match.StateType.Hit, 10),
+                "the pitch did not fly: " + game.GetGameState());
+            Assert.True(Person.WaitFor(() => game.GetGameState() == Match.StateType.PitchAndSteal || game.GetGameState() == Match.StateType.TurnEnd, 30), "the pitch was not called: " + game.GetGameState());
+            Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
         }
     }
 }

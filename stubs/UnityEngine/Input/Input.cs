@@ -1,5 +1,6 @@
-// Stands in for the Unity engine: Input. There is no screen to touch: no touches, the mouse at
-// zero, no key down. (The player's typed commands act on components directly.)
+// Stands in for the Unity engine: Input. There is no screen to touch: the player's typed tap is
+// the one touch (and left click) in its frame, the mouse at zero, no key down. (The player's typed
+// commands act on components directly.)
 namespace UnityEngine
 {
     public struct Touch
@@ -18,8 +19,9 @@ namespace UnityEngine
         public static bool simulateMouseWithTouches { get; set; } = true;
         public static bool anyKey => false;
         public static bool anyKeyDown => false;
-        public static int touchCount => 0;
-        public static Touch[] touches => new Touch[0];
+        // A typed tap is one finger on the screen in its frame: it begins and ends there.
+        public static int touchCount => Time.frameCount == s_TapFrame ? 1 : 0;
+        public static Touch[] touches => touchCount == 0 ? new Touch[0] : new[] { TapTouch() };
         public static bool touchSupported => false;
         public static Vector3 mousePosition => Vector3.zero;
         public static Vector2 mouseScrollDelta => Vector2.zero;
@@ -28,7 +30,8 @@ namespace UnityEngine
         public static Vector3 acceleration => Vector3.zero;
         public static DeviceOrientation deviceOrientation => DeviceOrientation.Unknown;
 
-        public static Touch GetTouch(int index) => throw new System.ArgumentException("Index out of bounds.");
+        public static Touch GetTouch(int index) => index == 0 && touchCount == 1 ? TapTouch() : throw new System.ArgumentException("Index out of bounds.");
+        static Touch TapTouch() => new Touch { fingerId = 0, position = Vector2.zero, tapCount = 1, phase = TouchPhase.Began };
         public static bool GetKey(KeyCode key) => false;
         public static bool GetKey(string name) => false;
         public static bool GetKeyDown(KeyCode key) => false;
