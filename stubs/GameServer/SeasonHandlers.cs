@@ -368,8 +368,8 @@ namespace GameServer
             w.Serialize((byte)0); // played
             w.Serialize(a.progress.seasonRound);
             w.Serialize(a.progress.seasonSeriesType);
-            w.Serialize((byte)0);
-            w.Serialize((byte)0);
+            w.Serialize((byte)Math.Max(0, -Standing(a, me)[3])); // games without a win
+            w.Serialize((byte)Math.Max(0, Standing(a, me)[3]));  // wins in a row
             w.Serialize((byte)0);
             w.Serialize(0);
             w.Serialize(0);
