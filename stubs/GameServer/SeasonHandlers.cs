@@ -31,6 +31,9 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_SEASON_STAMINA, (s, r) => OnRecover(s, r, PROTOCOL_TYPE.A_SEASON_STAMINA));
             server.On(PROTOCOL_TYPE.R_SEASON_CONDITION, (s, r) => OnRecover(s, r, PROTOCOL_TYPE.A_SEASON_CONDITION));
             server.On(PROTOCOL_TYPE.R_SEASON_MISSION_LIST, OnMissionList);
+            server.On(PROTOCOL_TYPE.R_SEASON_BREAKTIME, OnBreakTime);
+            server.On(PROTOCOL_TYPE.R_SEASON_INGAME_STAFF_OPERATION, OnStaffOperation);
+            server.On(PROTOCOL_TYPE.R_TEAMCARD_RECHARTER, OnRecharter);
             server.On(PROTOCOL_TYPE.R_SEASON_RECORD_I, OnRecordMine);
             server.On(PROTOCOL_TYPE.R_SEASON_RECORD_AI, OnRecordAI);
             server.On(PROTOCOL_TYPE.N_SEASON_PLAYTYPE, (s, r) => { });
@@ -159,15 +162,59 @@ namespace GameServer
 
         // The stand-in keeps the standings and scores the client reports (R_SEASON_MATCHEND) and the
         // batters' lines of N_SEASON_MATCHEND (HRDerbyHandlers): the record replies carry the batter
-        // rows, no pitcher rows and zero team totals.
+        // rows, the starters' rows and the team totals computed from the team's games played.
         static void OnRecordMine(ClientSession s, PacketRead r)
         {
             if (!LoggedIn(s) || !s.account.seasonStarted) { Fail(s, PROTOCOL_TYPE.A_SEASON_RECORD_I); return; }
+            Account a = s.account;
+            int me = MyTeamID(a);
+            // the team's games in order (round, away, home, away runs, home runs); the starter of each
+            // goes round the rotation as at the match start
+            List<int[]> games = a.seasonGames.FindAll(g => g[1] == me || g[2] == me);
+            games.Sort((x, y) => x[0].CompareTo(y[0]));
+            List<Card> starters = a.cards.FindAll(c => c.position == 10 && c.slot >= 0 && c.slot < 5);
+            starters.Sort((x, y) => x.slot.CompareTo(y.slot));
+            Dictionary<int, int[]> pitchers = new Dictionary<int, int[]>();
+            int[] batting = new int[18], pitching = new int[18];
+            for (int k = 0; k < games.Count; ++k)
+            {
+                int[] g = games[k];
+                int mine = g[1] == me ? g[3] : g[4], other = g[1] == me ? g[4] : g[3];
+                batting[(int)BatterRecord.Type.Game]++;
+                batting[(int)BatterRecord.Type.Runs] += mine;
+                List<int[]> lines = new List<int[]> { pitching };
+                if (starters.Count > 0)
+                {
+                    int uid = starters[k % starters.Count].uniqueID;
+                    if (!pitchers.ContainsKey(uid)) pitchers[uid] = new int[18];
+                    lines.Add(pitchers[uid]);
+                }
+                foreach (int[] v in lines)
+                {
+                    v[(int)PitcherRecord.Type.Game]++;
+                    v[(int)PitcherRecord.Type.PRuns] += other;
+                    if (mine > other) v[(int)PitcherRecord.Type.Win]++;
+                    if (mine < other) v[(int)PitcherRecord.Type.Lose]++;
+                }
+            }
+            Dictionary<int, int[]> batterLines = HRDerbyHandlers.Lines(a);
+            foreach (Card c in a.cards)
+            {
+                int[] v;
+                if (!batterLines.TryGetValue(c.uniqueID, out v)) continue;
+                for (int k = 0; k < 18; ++k) if (k != (int)BatterRecord.Type.Game && k != (int)BatterRecord.Type.Runs) batting[k] += v[k];
+            }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_RECORD_I);
             w.Serialize((byte)0); // streak rows
-            HRDerbyHandlers.WriteUserBatters(w, s.account); // batter rows
-            w.Serialize((byte)0); // pitcher rows
-            for (int i = 0; i < 2 * (8 + 10); ++i) w.Serialize(0); // team batting and pitching totals
+            HRDerbyHandlers.WriteUserBatters(w, a); // batter rows
+            w.Serialize((byte)pitchers.Count);
+            foreach (KeyValuePair<int, int[]> p in pitchers)
+            {
+                w.Serialize(p.Key);
+                for (int k = 0; k < 18; ++k) w.Serialize((short)p.Value[k]);
+            }
+            foreach (int v in batting) w.Serialize(v);  // team batting totals
+            foreach (int v in pitching) w.Serialize(v); // team pitching totals
             w.Serialize((byte)0); // best records
             s.Send(w);
         }
@@ -251,10 +298,10 @@ namespace GameServer
                 w.Serialize((byte)g[0]);
                 w.Serialize(g[1]);
                 w.Serialize(g[2]);
-                w.Serialize((short)Standing(a, g[1])[0]);
-                w.Serialize((short)Standing(a, g[2])[0]);
-                w.Serialize(g[3]);
-                w.Serialize(g[4]);
+                w.Serialize((short)g[3]); // the runs (MatchInfo.Result)
+                w.Serialize((short)g[4]);
+                w.Serialize(g.Length > 5 ? g[5] : 0); // the starters (MatchInfo.ResultEx)
+                w.Serialize(g.Length > 6 ? g[6] : 0);
             }
             s.Send(w);
         }
@@ -282,9 +329,8 @@ namespace GameServer
             {
                 int home = r.ReadByte(), away = r.ReadByte();
                 int hs = r.ReadUInt16(), vs = r.ReadUInt16();
-                r.ReadInt32();
-                r.ReadInt32();
-                games.Add(new[] { home, away, hs, vs });
+                int hp = r.ReadInt32(), vp = r.ReadInt32(); // the starters
+                games.Add(new[] { home, away, hs, vs, hp, vp });
             }
             if (r.remain >= 4) r.ReadInt32(); // mvp
             Account a = s.account;
@@ -301,7 +347,7 @@ namespace GameServer
             {
                 int home = FullID(g[0]), away = FullID(g[1]);
                 Apply(a, home, away, g[2], g[3]);
-                a.seasonGames.Add(new[] { a.progress.seasonRound + 1, away, home, g[3], g[2] });
+                a.seasonGames.Add(new[] { a.progress.seasonRound + 1, away, home, g[3], g[2], g[5], g[4] });
                 if (home == me || away == me)
                 {
                     int mine = home == me ? g[2] : g[3], other = home == me ? g[3] : g[2];
@@ -322,8 +368,8 @@ namespace GameServer
             w.Serialize((byte)0); // played
             w.Serialize(a.progress.seasonRound);
             w.Serialize(a.progress.seasonSeriesType);
-            w.Serialize((byte)0);
-            w.Serialize((byte)0);
+            w.Serialize((byte)Math.Max(0, -Standing(a, me)[3])); // games without a win
+            w.Serialize((byte)Math.Max(0, Standing(a, me)[3]));  // wins in a row
             w.Serialize((byte)0);
             w.Serialize(0);
             w.Serialize(0);
@@ -761,12 +807,153 @@ namespace GameServer
             s.Save();
         }
 
-        /// <summary>Season missions come from SeasonMissionTBL; none is cleared without its rows.</summary>
+        /// <summary>Season missions of SeasonMissionTBL (group 1 pitcher, 2 batter, 3 team; the goal in
+        /// column 5) the account has cleared, each with the card that cleared it: a team mission by the
+        /// season's wins (its goal 1 mission: first in the pennant race's standings once it is over) and
+        /// the team's first batter, a batter mission by a lineup batter's homeruns in the season's lines.
+        /// Pitchers' lines are not kept, so a pitcher mission is not cleared.</summary>
         static void OnMissionList(ClientSession s, PacketRead r)
         {
+            Account a = s.account;
+            List<int[]> clears = new List<int[]>(); // mission, card unique id
+            Card first = LoggedIn(s) ? a.cards.Find(c => c.slot == 0 && c.position >= 0) : null;
+            Dictionary<int, int[]> lines = LoggedIn(s) ? HRDerbyHandlers.Lines(a) : new Dictionary<int, int[]>();
+            foreach (string[] row in LoggedIn(s) && a.seasonStarted ? Tables.Rows("SeasonMissionTBL") : new List<string[]>())
+            {
+                int id = Tables.Int(row, 0), group = Tables.Int(row, 1), goal = Tables.Int(row, 5);
+                if (group == 3 && first != null)
+                {
+                    int me = MyTeamID(a), rank = 1;
+                    foreach (int t in Teams()) if (t != me && Standing(a, t)[0] > Standing(a, me)[0]) rank++;
+                    if (goal == 1 ? a.progress.seasonSeriesType >= 1 && rank == 1 : a.progress.seasonWin >= goal) clears.Add(new[] { id, first.uniqueID });
+                }
+                else if (group == 2)
+                {
+                    Card c = a.cards.Find(x => lines.ContainsKey(x.uniqueID) && lines[x.uniqueID][(int)BatterRecord.Type.Homerun] >= goal);
+                    if (c != null) clears.Add(new[] { id, c.uniqueID });
+                }
+            }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_MISSION_LIST);
-            w.Serialize((ushort)0);
+            w.Serialize((ushort)clears.Count);
+            foreach (int[] m in clears)
+            {
+                Card c = a.cards.Find(x => x.uniqueID == m[1]);
+                w.Serialize(m[0]);
+                w.Serialize(c.uniqueID);
+                w.Serialize(c.playerID);
+                w.Serialize((byte)Math.Max(1, (int)c.enchant));
+                w.Serialize((byte)0); // inherit level
+            }
             s.Send(w);
+        }
+
+        /// <summary>A round the user's team sits out: the other matches' results are recorded as at a
+        /// match end, the season goes to its next round, and the team's streaks (wins, games without
+        /// a win) come back.</summary>
+        static void OnBreakTime(ClientSession s, PacketRead r)
+        {
+            r.ReadByte(); // roster
+            int count = r.ReadByte();
+            List<int[]> games = new List<int[]>();
+            for (int i = 0; i < count && r.remain >= 12; ++i)
+            {
+                int home = r.ReadByte(), away = r.ReadByte();
+                int hs = r.ReadUInt16(), vs = r.ReadUInt16();
+                int hp = r.ReadInt32(), vp = r.ReadInt32();
+                games.Add(new[] { home, away, hs, vs, hp, vp });
+            }
+            Account a = s.account;
+            int me = LoggedIn(s) ? MyTeamID(a) : 0;
+            if (!LoggedIn(s) || !a.seasonStarted || a.progress.seasonSeriesType != 0 || games.Exists(g => FullID(g[0]) == me || FullID(g[1]) == me))
+            {
+                Fail(s, PROTOCOL_TYPE.A_SEASON_BREAKTIME);
+                return;
+            }
+            foreach (int[] g in games)
+            {
+                Apply(a, FullID(g[0]), FullID(g[1]), g[2], g[3]);
+                a.seasonGames.Add(new[] { a.progress.seasonRound + 1, FullID(g[1]), FullID(g[0]), g[3], g[2], g[5], g[4] });
+            }
+            a.progress.seasonRound++;
+            a.progress.seasonHRDerby = 0;
+            Schedule(a);
+            int streak = Standing(a, me)[3];
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_BREAKTIME);
+            w.Serialize((byte)0);
+            w.Serialize(a.progress.seasonRound);
+            w.Serialize(a.progress.seasonSeriesType);
+            w.Serialize((byte)Math.Max(0, -streak)); // games without a win
+            w.Serialize((byte)Math.Max(0, streak));  // wins in a row
+            w.Serialize((byte)0);                    // draws are not kept in the streak
+            w.Serialize((byte)0);                    // stamina is not kept
+            s.Send(w);
+            s.Save();
+        }
+
+        /// <summary>A staff skill used in a season match: each one asked for (side, staff card, skill)
+        /// is granted when the staff card is the team's (the AI side's staff is the server's).</summary>
+        static void OnStaffOperation(ClientSession s, PacketRead r)
+        {
+            Account a = s.account;
+            List<int[]> ops = new List<int[]>();
+            for (int i = 0, n = r.ReadByte(); i < n; ++i)
+            {
+                int side = r.ReadByte(), staff = r.ReadInt32(), skill = r.ReadInt32();
+                ops.Add(new[] { skill, side, staff });
+            }
+            if (!LoggedIn(s) || !a.seasonStarted || Playing(a) == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_SEASON_INGAME_STAFF_OPERATION);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_INGAME_STAFF_OPERATION);
+            w.Serialize((byte)0);
+            w.Serialize((byte)ops.Count);
+            foreach (int[] op in ops)
+            {
+                w.Serialize(op[0]);
+                w.Serialize((byte)op[1]);
+                w.Serialize(op[2]);
+                w.Serialize(0); // the skill's own duration (its table's)
+            }
+            s.Send(w);
+        }
+
+        /// <summary>Player cards re-signed: each costs ManageContractTBL's row for its kind (PlayerTBL) and
+        /// enchant times the matches used (full contract less what is left), paid in
+        /// point; the contract is full again.</summary>
+        static void OnRecharter(ClientSession s, PacketRead r)
+        {
+            List<int> ids = new List<int>();
+            for (int i = 0, n = r.ReadByte(); i < n; ++i) ids.Add(r.ReadInt32());
+            Account a = s.account;
+            List<Card> cards = LoggedIn(s) ? a.cards.FindAll(c => ids.Contains(c.uniqueID)) : new List<Card>();
+            long cost = 0;
+            foreach (Card c in cards)
+            {
+                string[] player = Tables.Rows("PlayerTBL").Find(x => Tables.Int(x, 0) == c.playerID);
+                string[] row = player == null ? null : Tables.Rows("ManageContractTBL").Find(x => Tables.Int(x, 0) == Tables.Int(player, 5) && Tables.Int(x, 1) == c.enchant);
+                if (row == null) { cost = -1; break; }
+                cost += (long)Tables.Int(row, 4) * ((int)PlayerConst.RecharterMax - c.recharter);
+            }
+            if (cards.Count == 0 || cards.Count != ids.Count || cost <= 0 || a.point < cost)
+            {
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_RECHARTER);
+                return;
+            }
+            a.point -= cost;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_RECHARTER);
+            w.Serialize((byte)0);
+            w.Serialize((byte)cards.Count);
+            foreach (Card c in cards)
+            {
+                c.recharter = (byte)PlayerConst.RecharterMax;
+                w.Serialize(c.uniqueID);
+                w.Serialize(c.recharter);
+            }
+            w.Serialize(a.point);
+            s.Send(w);
+            s.Save();
         }
     }
 }

@@ -1,0 +1,98 @@
+using System.Linq;
+using UnityEngine.Internal;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The season played (issue 20): a quick play of several games run one after another to their
+    /// results, the standings box of the season the server keeps, and the person's own pitch.
+    /// </summary>
+    public class SeasonPlayTests
+    {
+        static SeasonManager Season => Singleton<SeasonManager>.Inst;
+
+        /// <summary>Job: quick play of three games chosen on the play selection's ticket slider plays
+        /// the three rounds one after another, each to its result on the server, with a ticket each;
+        /// the run is over after the third and leaves its result to the person.</summary>
+        [Fact]
+        public void QuickPlayOfThreeGamesPlaysThreeResults()
+        {
+            SeasonTests.GetTickets(3);
+            SeasonTests.EnterNewSeason();
+            int tickets = Singleton<ItemManager>.Inst.GetItemCountByEffCategory((int)ITEM_EFFECT_CATEGORY.QuickTicket);
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+            Person.Wait(1);
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickTeamAutoQuickTab));
+            Unit.SliderSelectUI slider = Person.Screen<Unit.SliderSelectUI>();
+            Assert.True(slider.max >= 3, "tickets to choose: " + slider.max);
+            Person.Tap<Unit.SliderSelectUI>(nameof(Unit.SliderSelectUI.OnDragFinish), 2f / (slider.max - slider.min)); // the slider dragged to 3
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
+            Assert.True(Person.WaitFor(() => !Singleton<Season.AutoPlayer>.Inst.isPlaying && Person.Screen<SeasonMatchResultSceneUI>() != null, 180),
+                "round " + SeasonTests.ServerAccount().progress.seasonRound + ": " + Person.Shown());
+            Person.Wait(3);
+            Assert.Equal(3, SeasonTests.ServerAccount().progress.seasonRound);
+            GameServer.ModeProgress p = SeasonTests.ServerAccount().progress;
+            Assert.Equal(3, p.seasonWin + p.seasonLose + p.seasonDraw);
+            Assert.Equal(tickets - 3, Singleton<ItemManager>.Inst.GetItemCountByEffCategory((int)ITEM_EFFECT_CATEGORY.QuickTicket));
+            Lobby.Enter();
+        }
+
+        /// <summary>Job: after a round played the standings box (the season screen's progress button)
+        /// shows a row a team with the wins, losses and draws the server keeps, and the round's
+        /// matches with their scores.</summary>
+        [Fact]
+        public void StandingsBoxShowsTheServersRanking()
+        {
+            SeasonTests.GetTickets(1);
+            SeasonTests.EnterNewSeason();
+            SeasonTests.QuickPlay();
+            Lobby.EnterSeason();
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnSeasonProgressInfo));
+            Lobby.Settle();
+            SeasonProgressBoxUI box = Person.Screen<SeasonProgressBoxUI>();
+            Assert.NotNull(box);
+            var rows = box.GetComponentsInChildren<SeasonPennantRaceProgressRankUI>(false);
+            GameServer.Account server = SeasonTests.ServerAccount();
+            Assert.Equal(server.seasonStandings.Count, rows.Length);
+            var records = rows.Select(row => row.GetComponentsInChildren<UILabel>(false).Select(l => l.text).ToList()).ToList();
+            foreach (int team in server.seasonStandings.Keys)
+            {
+                int[] st = server.seasonStandings[team];
+                Assert.Contains(records, texts => texts.Contains(st[0] + "-" + st[1] + "-" + st[2]) && texts.Contains(Manage.Utility.GetTeamNameFromID(team == GameServer.SeasonHandlers.TeamID(server.teamNo) ? Season.userTeamID : team, Config.isCYVERA ? UnitEnum.Language.English : UnitEnum.Language.Korean, UnitEnum.Length.Full)));
+            }
+            int[] first = server.seasonGames.First(g => g[0] == 1);
+            string shown = string.Join(" | ", box.GetComponentsInChildren<UILabel>(false).Select(l => l.text));
+            Assert.True(shown.Contains(first[3] + " : " + first[4]), first[3] + " : " + first[4] + " not in " + shown);
+            Lobby.Enter();
+        }
+
+        /// <summary>Job: in a season game played by hand the person chooses a pitch type of the
+        /// pitcher's and throws: the pitch leaves the hand as that pitch, flies and is called or hit,
+        /// and nothing throws on the way.</summary>
+        [Fact]
+        public void HandPlayedPitchLeavesThePitchersHandWithoutAThrow()
+        {
+            SeasonTests.EnterNewSeason();
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+            Person.Wait(1);
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickPlayAllTab));
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "no match: " + Person.Shown());
+            Match.GameManager game = Match.Instance.gameMgr;
+            int frames = 0; // the person taps the screen past the line-up and player views
+            Assert.True(Person.WaitFor(() => { if (++frames % 30 == 0) Host.Post(UnityEngine.Input.Tap); return game.GetGameState() == Match.StateType.PitchAndSteal && game.defenseTeam.isControl
+                && Person.Screen<MatchPitcherUI>() != null && Person.Screen<MatchPitcherUI>().button_Pitch.gameObject.activeInHierarchy; }, 60),
+                "the person does not pitch: " + game.GetGameState() + " " + Person.Shown());
+            Match.PlayerStatus status = game.defenseTeam.pitcher.playerStatus;
+            int pitch = Enumerable.Range(0, (int)PitchType.Max).Last(i => status.GetPitchID((PitchType)i) > 0);
+            Person.Tap<MatchPitcherUI>(nameof(MatchPitcherUI.OnSelectPitch), pitch);
+            Person.Tap<MatchPitcherUI>(nameof(MatchPitcherUI.OnReleasePitching));
+            Assert.Equal(status.GetPitchID((PitchType)pitch), game.gameInfo.pitchID);
+            Assert.True(Person.WaitFor(() => game.GetGameState() == Match.StateType.Throw || game.GetGameState() == Match.StateType.ThrowEnd || game.GetGameState() == Match.StateType.Hit, 10),
+                "the pitch did not fly: " + game.GetGameState());
+            Assert.True(Person.WaitFor(() => game.GetGameState() == Match.StateType.PitchAndSteal || game.GetGameState() == Match.StateType.TurnEnd, 30), "the pitch was not called: " + game.GetGameState());
+            Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
+        }
+    }
+}
