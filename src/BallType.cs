@@ -6,6 +6,6 @@ public enum BallType
 	HitBall,
 	ThrowBall,
 	CatchBall,
-	/// <summary>The pitch on its curve (spline) flight: the swing is judged against it.</summary>
+	/// <summary>PlayerManager's name for the pitched ball (its swing and bunt are taken only then).</summary>
 	Curve = PitchBall
 }

@@ -92,6 +92,12 @@ public class ImageFxUI : UIBase
     //*-------------------------------------------------------------------------
     public static ImageFxUI main { get; set; }
 
+    /// <summary> Panel depths of the effects Create makes (above the screens) </summary>
+    public static class ID
+    {
+        public const int IFXImageFade = 1000;
+    }
+
     /// <summary> GameObject 생성 </summary>
     public static GameObject Create(int depth)
     {

@@ -49,7 +49,7 @@ public static class MainUI
 		ui.NewBases(184);
 		ui.Init();
 
-		ImageFxUI.main = ui.Add<ImageFxUI>((int)UI.ImageFx, ImageFxUI.Create(1000), goRoot);	// fade panel depth above the screens
+		ImageFxUI.main = ui.Add<ImageFxUI>((int)UI.ImageFx, ImageFxUI.Create(ImageFxUI.ID.IFXImageFade), goRoot);
 		MessageUI.main = ui.AddByMake<MessageUI>((int)UI.Message, new UIResc("Common/MessageUI"), goRoot);
 		WaitingUI.main = ui.AddByMake<WaitingUI>((int)UI.Waiting, new UIResc("Common/WaitingUI"), goRoot);
 
@@ -82,7 +82,7 @@ public static class MainUI
 	/// This is the only accessor that builds the manager on demand. The other accessors below that
 	/// do not null-check require Initialize to have run first.
 	/// </summary>
-	public static T ActiveUI<T>(UI type, UIResc resc, bool _active = true, bool _static = false) where T : UIBase
+	public static T ActiveUI<T>(UI type, UIResc resc, bool _active = false, bool _static = false) where T : UIBase
 	{
 		if( null == UIManager.uiMainMgr )
 		{

@@ -159,7 +159,7 @@ using UnityEngine;
 		}
 
 		/// <summary>
-		/// Regular-season series, those ordered before SeasonPlayOff, show roundNum - 1 in the
+		/// Regular-season series, those ordered before PostSeason_C, show roundNum - 1 in the
 		/// title. Playoffs show a fixed string. With the default roundNum of 0 the title shows -1.
 		/// </summary>
 		private void SetRoundNumber(SeasonSeries type, int roundNum = 0)

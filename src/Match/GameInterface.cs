@@ -904,7 +904,7 @@ namespace Match
             if (gameInfo.isHitByPitch)
                 return;
 
-            if (ballMgr.ballType != BallType.Curve)
+            if (ballMgr.ballType != BallType.PitchBall)
                 return;
 
             if (gameInfo.hitResult == HitResult.Balls)

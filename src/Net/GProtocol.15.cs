@@ -337,7 +337,7 @@ namespace Net
                 }
 
                 pData.listEquipData = new List<Match.xEquipData>();
-                for (int equipSlotIndex = 0; equipSlotIndex < 6; ++equipSlotIndex)
+                for (int equipSlotIndex = 0; equipSlotIndex < (int)ePlayerEquip.e_equip_max; ++equipSlotIndex)
                 {
                     // C# evaluates arguments left to right, so the wire order is an int followed
                     // by two bytes.

@@ -626,7 +626,7 @@ namespace Net
                 if(player != null)
                 {
                     BatterRecord batterRecord = new BatterRecord(player.uniqueID, player.playerID, userBase.TeamID);
-                    // Only the types below AverageHit are taken from the packet. The higher batter
+                    // Only the types below RecordMax are taken from the packet. The higher batter
                     // slots are read but dropped.
                     for( int k = 0 ; k < ((int)BatterRecord.Type.RecordMax) ; ++k )
                     {
@@ -671,7 +671,7 @@ namespace Net
         {
             TeamTotalRecord total = recordInfo.totalRecord;
             // Team totals are 18 batter ints followed by 18 pitcher ints. As with the player
-            // records, batter values from AverageHit upward are dropped.
+            // records, batter values from RecordMax upward are dropped.
             for(int i = 0 ; i < 18; ++i)
             {
                 int value = reader.ReadInt32();

@@ -260,8 +260,8 @@ namespace Net
                     Debug.Break();
                 }
 
-                // Grand_Final is the ceiling: after any earlier series the manager moves to the
-                // next one, but after the final it stays on Grand_Final.
+                // PostSeason_S is the ceiling: after any earlier series the manager moves to the
+                // next one, but after the final it stays on PostSeason_S.
                 if (seasonSeries < SeasonSeries.PostSeason_S)
                 {
                     seasonSeries = seasonSeries + 1;

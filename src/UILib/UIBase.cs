@@ -17,6 +17,12 @@ namespace UILib
 			get { return null != this && gameObject.activeSelf; }
 		}
 
+		/// <summary>
+		/// Set when the main manager opens this UI for MainUI.ActiveUI: the SetActive that follows
+		/// there (its _active, false unless the caller asks) leaves the opened UI shown.
+		/// </summary>
+		internal bool opening;
+
 		public virtual void Init()
 		{
 			isInit = true;
@@ -42,6 +48,11 @@ namespace UILib
 
 		public virtual void SetActive(bool isActive)
 		{
+			if (opening)
+			{
+				opening = false;
+				isActive = true;
+			}
 			if (null != this && gameObject.activeSelf != isActive)
 				gameObject.SetActive(isActive);
 		}

@@ -139,6 +139,7 @@ namespace UILib
 			}
 
 			ui.SetActive(true);
+			ui.opening = (this == uiMainMgr);
 			return ui;
 		}
 
@@ -151,9 +152,10 @@ namespace UILib
 		}
 
 		/// <summary>
-		/// Registers an existing object's UI in a slot, under goParent.
+		/// Registers an existing object's UI in a slot, under goParent; hidden unless active is asked,
+		/// as AddByMake keeps it.
 		/// </summary>
-		public T Add<T>(int index, GameObject go, GameObject goParent, bool active = true, bool bStatic = true) where T : UIBase
+		public T Add<T>(int index, GameObject go, GameObject goParent, bool active = false, bool bStatic = true) where T : UIBase
 		{
 			if (null == go || index < 0 || index >= uiBases.Length)
 				return null;

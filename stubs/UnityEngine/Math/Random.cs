@@ -1,11 +1,12 @@
-// Stands in for the Unity engine: Random (seeded, so runs repeat).
+// Stands in for the Unity engine: Random (seeded from the clock as the engine is; a test that
+// needs a fixed sequence calls InitState).
 using System;
 
 namespace UnityEngine
 {
     public static class Random
     {
-        static System.Random s_Rng = new System.Random(12345);
+        static System.Random s_Rng = new System.Random(Environment.TickCount);
         static readonly object s_Lock = new object();
 
         public static void InitState(int seed) { lock (s_Lock) s_Rng = new System.Random(seed); }
