@@ -1,0 +1,51 @@
+using UnityEngine.Internal;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The device's back key (issue 18). The engine turns Escape into AppMaster.OnBack
+    /// (g_AppManager.Update on Input.GetKeyDown(KeyCode.Escape)); the player has no key to press, so
+    /// the tests make that call in a frame, as the engine does.
+    /// </summary>
+    public class BackKeyTests
+    {
+        static void Escape()
+        {
+            Host.Post(() => AppMaster.OnBack());
+            Person.Wait(1);
+        }
+
+        /// <summary>From the inventory, opened from team management's own lobby, back goes one
+        /// screen: to team management's lobby, then to the game's lobby.</summary>
+        [Fact]
+        public void EscapeFromASubScreenGoesBackOneScreen()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
+            Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), TeamManageSubScene.Type.PlayerInven);
+            Lobby.Settle();
+            Assert.NotNull(Person.Screen<PlayerInvenSceneUI>());
+
+            Escape();
+            Assert.True(Person.Scene == "TeamManageScene" && Person.Screen<PlayerInvenSceneUI>() == null
+                && Person.Screen<TeamManageLobbySceneUI>() != null, "not back one screen: " + Person.Shown());
+
+            Escape();
+            Assert.True(Person.WaitFor(() => Person.Scene == "MainMenuScene", 10), "not back in the lobby: " + Person.Shown());
+            Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
+        }
+
+        /// <summary>In the lobby back asks whether to leave the game; with the box open, back
+        /// closes the box first (as its cancel) and the game stays.</summary>
+        [Fact]
+        public void EscapeInTheLobbyOpensTheExitBox()
+        {
+            Lobby.Enter();
+            Escape();
+            Assert.True(Person.Screen<MessageBoxUI>() != null, "no exit box: " + Person.Shown());
+
+            Escape();
+            Assert.True(Person.Screen<MessageBoxUI>() == null && Person.Scene == "MainMenuScene", "the box stays: " + Person.Shown());
+        }
+    }
+}
