@@ -63,8 +63,10 @@ public class GameLoadScene
 		started = false;
 	}
 
+	/// <summary>The load is over: the loading image that AppScene opened for the play scene closes.</summary>
 	public void Exit()
 	{
 		started = false;
+		LoadingImageUI.Close();
 	}
 }
