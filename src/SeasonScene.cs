@@ -74,6 +74,14 @@ public class SeasonScene : MonoBehaviour, IScene
 		if (sceneProtocol == null) return;
 		if (!force && !seasonMgr.isValid) { sceneProtocol.OnSend_R_SEASON_INFO(); return; }
 		if (!seasonMgr.isPennantRace && !OnPostSeasonRound(force)) return;
+		if (force)
+		{
+			// After a match or a break the pennant is loaded again, as on entering the season: the
+			// server's answer brings the day's derby or all-star game and the standings.
+			seasonMgr.OnStatus(SeasonStatus.Load_Info);
+			sceneMgr.ChangeState(SeasonSubScene.Type.SeasonLoad, true);
+			return;
+		}
 		// The round is set up from the schedule the client holds; the main screen then asks the
 		// server for the results so far (its reply refreshes the schedule shown).
 		if (seasonMgr.ApplyNextRound()) seasonMgr.OnStatus(SeasonStatus.Playing);

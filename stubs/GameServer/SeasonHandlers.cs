@@ -911,10 +911,12 @@ namespace GameServer
             w.Serialize((byte)ops.Count);
             foreach (int[] op in ops)
             {
-                w.Serialize(op[0]);
+                // the client reserves OnActionStaffSkill(side, fourth int, first int): the skill
+                // goes fourth and its ticket (the staff, as the match's own answers give it) first
+                w.Serialize(op[2]);
                 w.Serialize((byte)op[1]);
                 w.Serialize(op[2]);
-                w.Serialize(0); // the skill's own duration (its table's)
+                w.Serialize(op[0]);
             }
             s.Send(w);
         }
