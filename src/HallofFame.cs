@@ -46,6 +46,9 @@ public class HallofFame : MissionSubScene
 	public void RefreshRankingList(HallofFameManager.TYPE type, int subType)
 	{
 		if (hofUI != null) hofUI.ApplyRanking(hofMgr.GetData(subType), type);
+		// the week's ranking of the kind opens in its own box
+		if (type == HallofFameManager.TYPE.WEEKLY && hofMgr.GetData(subType) != null)
+			HallofFameWeeklyRankingBox.Open(subType, hofMgr.GetData(subType).weeklyRanking, null);
 	}
 
 	/// <summary>

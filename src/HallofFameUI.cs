@@ -36,15 +36,15 @@ public class HallofFameUI : UIBase
 	}
 
 	/// <summary>
-	/// Opens the total ranking of the first record kind.
+	/// Opens the total ranking of a record kind (the first one by default).
 	/// </summary>
-	public void OnClickTotalRank()
+	public void OnClickTotalRank(int subType = 1)
 	{
-		if (onClickRank != null) onClickRank(HallofFameManager.TYPE.TOTAL, 1);
+		if (onClickRank != null) onClickRank(HallofFameManager.TYPE.TOTAL, subType);
 	}
 
-	public void OnClickWeeklyRank()
+	public void OnClickWeeklyRank(int subType = 1)
 	{
-		if (onClickRank != null) onClickRank(HallofFameManager.TYPE.WEEKLY, 1);
+		if (onClickRank != null) onClickRank(HallofFameManager.TYPE.WEEKLY, subType);
 	}
 }

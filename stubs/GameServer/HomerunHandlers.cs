@@ -83,6 +83,12 @@ namespace GameServer
             rec[0] = Math.Max(rec[0], run.homeruns);
             rec[2] = Math.Max(rec[2], run.distance);
             a.progress.homerunPoint = Math.Max(a.progress.homerunPoint, run.point);
+            int[] line = new int[Account.RECORD_SIZE]; // the batter's line: a game, his balls in play, his homeruns
+            line[(int)BatterRecord.Type.Game] = 1;
+            line[(int)BatterRecord.Type.Bat] = run.balls;
+            line[(int)BatterRecord.Type.Homerun] = run.homeruns;
+            RecordHandlers.NewWeek(a);
+            a.AddLine(false, "homerun", playerUID, line);
             MissionHandlers.Count(a, MissionHandlers.PLAY, 1);
 
             int medal = 0, gold = 0;

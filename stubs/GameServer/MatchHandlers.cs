@@ -18,11 +18,29 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_VERSUS_JOIN, OnVersusJoin);
             server.On(PROTOCOL_TYPE.R_VERSUS_CANCEL, OnVersusCancel);
             server.On(PROTOCOL_TYPE.R_VERSUS_TICKET, OnVersusTicket);
+            server.On(PROTOCOL_TYPE.R_VERSUS_PLAYER_RECORD, OnVersusPlayerRecord);
+            server.On(PROTOCOL_TYPE.R_VERSUS_RANKING_USER, OnVersusRanking);
+            server.On(PROTOCOL_TYPE.R_VERSUS_TOP_RANKER_ROOM, OnTopRankerRoom);
+            server.On(PROTOCOL_TYPE.R_VERSUS_DETAIL_VIEW, (s, r) => OnDetailView(s, MatchRoomHandlers.Playing(r.ReadInt32(), 0)));
+            server.On(PROTOCOL_TYPE.R_VERSUS_DETAIL_VIEW_EX, (s, r) => OnDetailView(s, MatchRoomHandlers.Playing(0, r.ReadUInt32())));
+        }
+
+        /// <summary>The rank point of a team in a versus mode ("versus0" action, "versus1" simulation).</summary>
+        public static int RankPoint(Account a, string mode)
+        {
+            return mode == "versus0" ? a.progress.actionRankPoint : mode == "versus1" ? a.progress.simulRankPoint : 0;
+        }
+
+        /// <summary>The team's place in the mode's rank points (0 when unranked or not a ranked mode).</summary>
+        public static int Rank(ClientSession s, string mode)
+        {
+            return LobbyInfoHandlers.RankOf(s, x => RankPoint(x, mode));
         }
 
         /// <summary>Records a finished match of a mode: win/loss/draw, streaks and the daily missions.</summary>
         public static void RecordResult(Account a, string mode, int myScore, int otherScore)
         {
+            RecordHandlers.NewWeek(a);
             int[] rec = a.Record(mode);
             if (myScore > otherScore)
             {
@@ -39,6 +57,14 @@ namespace GameServer
             else
             {
                 rec[2]++;
+            }
+            if (mode == "versus0" || mode == "versus1")
+            {
+                // the rank point an AI team's match wins or loses (VersusDefineTBL), never below zero
+                int step = Tables.Int(Tables.Rows("VersusDefineTBL")[0], 21);
+                int point = Math.Max(0, RankPoint(a, mode) + (myScore > otherScore ? step : myScore < otherScore ? -step : 0));
+                if (mode == "versus0") a.progress.actionRankPoint = point;
+                else a.progress.simulRankPoint = point;
             }
             MissionHandlers.Count(a, MissionHandlers.PLAY, 1);
         }
@@ -141,6 +167,145 @@ namespace GameServer
             w.Serialize(a.cash);
             s.Send(w);
             s.Save();
+        }
+    
+        /// <summary>The lines of the team's cards in each versus mode: batters, then pitchers.</summary>
+        static void OnVersusPlayerRecord(ClientSession s, PacketRead r)
+        {
+            if (!LoggedIn(s)) return;
+            Account a = s.account;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_VERSUS_PLAYER_RECORD);
+            foreach (bool pitcher in new[] { false, true })
+            {
+                List<int[]> rows = new List<int[]>();
+                for (int mode = 0; mode < 2; ++mode)
+                {
+                    foreach (KeyValuePair<int, int[]> e in a.Lines(pitcher, "versus" + mode))
+                    {
+                        if (a.FindCard(e.Key) != null && rows.Count < 255) rows.Add(new[] { e.Key, mode + 1 });
+                    }
+                }
+                w.Serialize((byte)rows.Count);
+                foreach (int[] row in rows)
+                {
+                    w.Serialize(row[0]);
+                    w.Serialize((byte)row[1]);
+                    foreach (int v in a.Lines(pitcher, "versus" + (row[1] - 1))[row[0]]) w.Serialize((short)Math.Min(short.MaxValue, v));
+                }
+            }
+            s.Send(w);
+        }
+
+        /// <summary>The teams of a versus mode ranked by rank point, wins or best streak (top 50).</summary>
+        static void OnVersusRanking(ClientSession s, PacketRead r)
+        {
+            byte versusType = r.ReadByte(), rankType = r.ReadByte();
+            if (!LoggedIn(s)) return;
+            string mode = "versus" + (versusType == 1 ? 0 : 1);
+            Func<Account, int> value = rankType == 1 ? x => x.Record(mode)[0] : rankType == 2 ? x => x.Record(mode)[4] : (Func<Account, int>)(x => RankPoint(x, mode));
+            List<Account> rank = LobbyInfoHandlers.Ranking(s, value);
+            int n = Math.Min(50, rank.Count);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_VERSUS_RANKING_USER);
+            w.Serialize(versusType);
+            w.Serialize(rankType);
+            w.Serialize((byte)n);
+            for (int i = 0; i < n; ++i)
+            {
+                w.Serialize(i + 1);
+                w.Serialize(value(rank[i]));
+                w.Serialize(0); // no ranking of a past week
+                w.Serialize(rank[i].userKey);
+                w.Serialize((byte)0);
+                w.Serialize(rank[i].teamNo);
+                w.Serialize(rank[i].nation);
+                w.Serialize(rank[i].teamName);
+            }
+            s.Send(w);
+        }
+
+        /// <summary>The versus matches in play of a mode (0 action, 1 simulation), with both teams' rank.</summary>
+        static void OnTopRankerRoom(ClientSession s, PacketRead r)
+        {
+            byte mode = r.ReadByte();
+            if (!LoggedIn(s)) return;
+            List<MatchRoomHandlers.Room> rooms = MatchRoomHandlers.Rooms("versus" + mode);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_VERSUS_TOP_RANKER_ROOM);
+            w.Serialize((byte)0);
+            w.Serialize((byte)Math.Min(255, rooms.Count));
+            foreach (MatchRoomHandlers.Room room in rooms.GetRange(0, Math.Min(255, rooms.Count)))
+            {
+                w.Serialize(room.matchID);
+                w.Serialize((byte)(mode + 1));
+                WriteRanker(w, s, room, false);
+                WriteRanker(w, s, room, true);
+            }
+            s.Send(w);
+        }
+
+        /// <summary>A side of a room: a team (its key, name, team id, rank and rank point) or the AI team.</summary>
+        static void WriteRanker(PacketWriter w, ClientSession s, MatchRoomHandlers.Room room, bool home)
+        {
+            Account a = MatchRoomHandlers.SideAccount(room, home);
+            if (a != null)
+            {
+                w.Serialize(a.userKey);
+                w.Serialize(a.teamName);
+                w.Serialize(SeasonHandlers.TeamID(a.teamNo));
+                w.Serialize(LobbyInfoHandlers.Ranking(s, x => RankPoint(x, room.mode)).IndexOf(a) + 1);
+                w.Serialize(RankPoint(a, room.mode));
+                return;
+            }
+            int team = (home ? room.home : room.away).userID;
+            string[] row = Tables.Rows("SeasonTeamLineupTBL").Find(x => Tables.Int(x, 0) == team);
+            w.Serialize(0);
+            w.Serialize(row != null ? row[2] : "");
+            w.Serialize(team);
+            w.Serialize(0);
+            w.Serialize(0);
+        }
+
+        /// <summary>A team's match in play (a friend's or a club member's, or one of the rank list):
+        /// where it is played and both teams with their records; result 1 when none is in play.</summary>
+        static void OnDetailView(ClientSession s, MatchRoomHandlers.Room room)
+        {
+            if (!LoggedIn(s) || room == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_VERSUS_DETAIL_VIEW);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_VERSUS_DETAIL_VIEW);
+            w.Serialize((byte)0);
+            w.Serialize((byte)0); // a match, not a team
+            w.Serialize(room.matchID);
+            w.SerializeA("127.0.0.1");
+            w.Serialize((ushort)s.server.port);
+            w.Serialize(LobbyInfoHandlers.WeekNo());
+            w.Serialize(room.matchType);
+            w.Serialize((byte)(room.mode == MatchRoomHandlers.FRIENDLY ? 1 : 0));
+            w.Serialize((byte)(room.matchType == ModeHandlers.SURVIVAL ? 1 : 0));
+            w.Serialize((byte)room.score.inning);
+            foreach (bool home in new[] { false, true })
+            {
+                Account a = MatchRoomHandlers.SideAccount(room, home);
+                int team = (home ? room.home : room.away).userID;
+                string[] row = a == null ? Tables.Rows("SeasonTeamLineupTBL").Find(x => Tables.Int(x, 0) == team) : null;
+                int[] rec = a != null ? a.Record(room.mode) : new int[5];
+                w.Serialize(a != null ? a.userKey : 0);
+                w.Serialize((byte)0);
+                w.Serialize(a != null ? a.teamName : row != null ? row[2] : "");
+                w.Serialize(a != null ? s.server.store.FindClub(a.clubKey)?.name ?? "" : "");
+                w.Serialize(a != null ? SeasonHandlers.TeamID(a.teamNo) : team);
+                w.Serialize((byte)0);
+                w.Serialize(a != null ? LobbyInfoHandlers.Ranking(s, x => RankPoint(x, room.mode)).IndexOf(a) + 1 : 0);
+                w.Serialize(a != null ? RankPoint(a, room.mode) : 0);
+                long price = 0;
+                if (a != null) foreach (Card c in a.cards) if (c.position >= 0) price += c.price;
+                w.Serialize(price);
+                w.Serialize(rec[0]);
+                w.Serialize(rec[1]);
+                w.Serialize(rec[2]);
+            }
+            s.Send(w);
         }
     }
 }

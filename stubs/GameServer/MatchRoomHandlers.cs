@@ -50,6 +50,8 @@ namespace GameServer
             public List<int[]> situations = new List<int[]>();
             public DateTime start = DateTime.Now;
             public bool ended;
+            /// <summary>The id the room is watched by (R_VERSUS_DETAIL_VIEW_EX).</summary>
+            public uint matchID = ++nextRoom;
             /// <summary>Action match: the clients of the away and home sides (null: the AI side) and
             /// their statuses; the pitch in play (who pitched, its data, the result and what the
             /// plays reported of each runner: 10 the batter, 11-13 the runners from first to third).</summary>
@@ -71,6 +73,33 @@ namespace GameServer
         }
 
         static readonly Dictionary<ClientSession, Room> rooms = new Dictionary<ClientSession, Room>();
+        static uint nextRoom;
+
+        /// <summary>The rooms of a mode in play.</summary>
+        public static List<Room> Rooms(string mode)
+        {
+            List<Room> list = new List<Room>();
+            foreach (Room room in rooms.Values) if (room.mode == mode && !room.ended && !list.Contains(room)) list.Add(room);
+            return list;
+        }
+
+        /// <summary>The room in play of a team (by user key) or by its id.</summary>
+        public static Room Playing(int userKey, uint matchID)
+        {
+            foreach (Room room in rooms.Values)
+            {
+                if (!room.ended && (room.matchID == matchID || room.account.userKey == userKey
+                    || SideAccount(room, true)?.userKey == userKey)) return room;
+            }
+            return null;
+        }
+
+        /// <summary>The account playing a side of a room (null: the AI team).</summary>
+        public static Account SideAccount(Room room, bool home)
+        {
+            if (home) return room.homeSession?.account;
+            return room.awaySession?.account ?? room.account;
+        }
 
         public static void Register(Server server)
         {
@@ -863,6 +892,51 @@ namespace GameServer
             }
         }
 
+        /// <summary>Keeps what the match leaves on the team's account: the lines of its players who
+        /// played (a survival player on the card of the same player, if the team has one) and, in
+        /// versus, the game for the history.</summary>
+        static void Keep(Account a, Room room, bool home, int mine, int other)
+        {
+            Side side = home ? room.home : room.away, opp = home ? room.away : room.home;
+            foreach (Member m in side.members)
+            {
+                Card card = room.matchType == ModeHandlers.SURVIVAL ? a.cards.Find(c => c.playerID == m.pid) : a.FindCard(m.uid);
+                if (card == null) continue;
+                if (side.order.Contains(m))
+                {
+                    int[] bat = (int[])m.bat.Clone();
+                    bat[(int)BatterRecord.Type.Game] = 1;
+                    a.AddLine(false, room.mode, card.uniqueID, bat);
+                }
+                if (m == side.pitcher)
+                {
+                    int[] pit = (int[])m.pit.Clone();
+                    pit[(int)PitcherRecord.Type.Game] = 1;
+                    pit[(int)PitcherRecord.Type.Win] = mine > other ? 1 : 0;
+                    pit[(int)PitcherRecord.Type.Lose] = mine < other ? 1 : 0;
+                    pit[(int)PitcherRecord.Type.CG] = 1;
+                    pit[(int)PitcherRecord.Type.SHO] = other == 0 ? 1 : 0;
+                    a.AddLine(true, room.mode, card.uniqueID, pit);
+                }
+            }
+            if (room.mode != "versus0" && room.mode != "versus1") return;
+            Account rival = (home ? room.awaySession : room.homeSession)?.account;
+            string[] row = rival == null ? Tables.Rows("SeasonTeamLineupTBL").Find(x => Tables.Int(x, 0) == opp.userID) : null;
+            a.versusGames.Add(new VersusGame
+            {
+                mode = (byte)(room.mode == "versus0" ? 0 : 1),
+                teamID = rival != null ? SeasonHandlers.TeamID(rival.teamNo) : opp.userID,
+                teamName = rival != null ? rival.teamName : row != null ? row[2] : "",
+                nation = rival != null ? rival.nation : (byte)0,
+                homeScore = room.score.homeScore,
+                awayScore = room.score.awayScore,
+                result = (byte)(mine > other ? 1 : mine < other ? 0 : 2),
+                rankPoint = MatchHandlers.RankPoint(a, room.mode),
+                matchType = room.rule,
+                day = int.Parse(DateTime.Now.ToString("yyyyMMdd")),
+            });
+        }
+
         /// <summary>The match is over and the client left the field: the result, the records of
         /// both sides and the user's updated standing in the mode (E_MATCH_GAME_RESULT).</summary>
         static void SendResult(ClientSession s, Room room)
@@ -871,6 +945,7 @@ namespace GameServer
             Account a = home ? s.account : room.account;
             int mine = home ? room.score.homeScore : room.score.awayScore, other = home ? room.score.awayScore : room.score.homeScore;
             MatchHandlers.RecordResult(a, room.mode, mine, other);
+            Keep(a, room, home, mine, other);
             bool survival = room.matchType == ModeHandlers.SURVIVAL;
             if (survival) SurvivalHandlers.Finish(a.progress, mine > other);
             int[] rec = a.Record(room.mode);
@@ -886,8 +961,8 @@ namespace GameServer
             w.Serialize((byte)room.score.awayScore);
             w.Serialize((byte)room.score.inningType);
             w.Serialize((byte)room.score.inning);
-            w.Serialize(0); // rank
-            w.Serialize(room.mode == "versus0" ? a.progress.actionRankPoint : room.mode == "versus1" ? a.progress.simulRankPoint : 0);
+            w.Serialize(MatchHandlers.Rank(s, room.mode));
+            w.Serialize(MatchHandlers.RankPoint(a, room.mode));
             w.Serialize(Math.Max(0, rec[3]));
             for (int i = 0; i < 7; ++i) w.Serialize(0); // buff rates, pick item, pick rates: none
             List<int[]> runs = new List<int[]>();

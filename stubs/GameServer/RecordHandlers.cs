@@ -22,7 +22,7 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_TEAMCARD_RECORD, OnCardRecord);
         }
 
-        /// <summary>All wins of a team over the modes: the hall of fame's record.</summary>
+        /// <summary>All wins of a team over the modes.</summary>
         static long TotalWins(Account a)
         {
             long n = 0;
@@ -31,6 +31,33 @@ namespace GameServer
                 n += a.Record(m)[0];
             }
             return n;
+        }
+
+        /// <summary>A team's record in a hall of fame kind (HOFTypeDefineTBL): 1 wins, 2 homeruns,
+        /// 3 strikeouts of its pitchers, 4 hits, over every mode; weekly: since the week began.</summary>
+        static long Figure(Account a, int kind, bool weekly)
+        {
+            long n = 0;
+            if (kind == 1) n = TotalWins(a);
+            else
+            {
+                foreach (Card c in a.cards)
+                {
+                    int[] bat = a.LineOf(false, c.uniqueID), pit = a.LineOf(true, c.uniqueID);
+                    n += kind == 2 ? bat[(int)BatterRecord.Type.Homerun] : kind == 3 ? pit[(int)PitcherRecord.Type.PStrikeOut]
+                        : bat[(int)BatterRecord.Type.Hit1] + bat[(int)BatterRecord.Type.Hit2] + bat[(int)BatterRecord.Type.Hit3] + bat[(int)BatterRecord.Type.Homerun];
+                }
+            }
+            long start;
+            return weekly ? n - (a.hofWeek == LobbyInfoHandlers.WeekNo() && a.hofWeekBase.TryGetValue(kind, out start) ? start : n) : n;
+        }
+
+        /// <summary>Before a game is recorded: in a new week, the records it starts from.</summary>
+        public static void NewWeek(Account a)
+        {
+            if (a.hofWeek == LobbyInfoHandlers.WeekNo()) return;
+            a.hofWeek = LobbyInfoHandlers.WeekNo();
+            foreach (int kind in HofKinds()) a.hofWeekBase[kind] = Figure(a, kind, false);
         }
 
         static void OnRecordLoad(ClientSession s, PacketRead r)
@@ -43,14 +70,43 @@ namespace GameServer
                 s.Send(w);
                 return;
             }
-            int[] rec = s.account.Record(loadModes[type]);
+            Account a = s.account;
+            string mode = loadModes[type];
+            int[] rec = a.Record(mode);
             w.Serialize((byte)0);
             w.Serialize(type);
-            w.Serialize((byte)0); // batters: no per-player stats are kept
-            w.Serialize((byte)0); // pitchers
-            for (int i = 0; i < 2 * RECORD_SIZE; ++i)
+            int[][] totals = { new int[RECORD_SIZE], new int[RECORD_SIZE] };
+            foreach (bool pitcher in new[] { false, true })
             {
-                w.Serialize(0);   // team totals
+                List<KeyValuePair<int, int[]>> lines = new List<KeyValuePair<int, int[]>>();
+                foreach (int uid in a.Lines(pitcher, mode).Keys)
+                {
+                    if (a.FindCard(uid) != null) lines.Add(new KeyValuePair<int, int[]>(uid, mode == "season" ? a.LineOf(pitcher, uid, "season", "seasonGame") : a.Lines(pitcher, mode)[uid]));
+                }
+                if (mode == "season")
+                {
+                    foreach (int uid in a.Lines(pitcher, "seasonGame").Keys)
+                    {
+                        if (a.FindCard(uid) != null && !a.Lines(pitcher, mode).ContainsKey(uid)) lines.Add(new KeyValuePair<int, int[]>(uid, a.LineOf(pitcher, uid, "seasonGame")));
+                    }
+                }
+                if (lines.Count > 255) lines.RemoveRange(255, lines.Count - 255);
+                w.Serialize((byte)lines.Count);
+                foreach (KeyValuePair<int, int[]> e in lines)
+                {
+                    w.Serialize(e.Key);
+                    for (int i = 0; i < RECORD_SIZE; ++i)
+                    {
+                        w.Serialize(e.Value[i]);
+                        totals[pitcher ? 1 : 0][i] += e.Value[i];
+                    }
+                }
+            }
+            // team totals: games are the team's games, not the sum of its players'
+            totals[0][0] = totals[1][0] = rec[0] + rec[1] + rec[2];
+            foreach (int[] t in totals)
+            {
+                foreach (int v in t) w.Serialize(v);
             }
             w.Serialize(rec[0]);
             w.Serialize(rec[1]);
@@ -87,12 +143,12 @@ namespace GameServer
             s.Send(w);
         }
 
-        static List<Account> HofRanking(ClientSession s)
+        static List<Account> HofRanking(ClientSession s, int kind, bool weekly)
         {
-            return LobbyInfoHandlers.Ranking(s, a => (int)Math.Min(int.MaxValue, TotalWins(a)));
+            return LobbyInfoHandlers.Ranking(s, a => (int)Math.Min(int.MaxValue, Figure(a, kind, weekly)));
         }
 
-        /// <summary>The record kinds of the hall of fame (HOFTypeDefineTBL): each counts a team's wins.</summary>
+        /// <summary>The record kinds of the hall of fame (HOFTypeDefineTBL).</summary>
         static List<int> HofKinds()
         {
             return Tables.Rows("HOFTypeDefineTBL").ConvertAll(row => Tables.Int(row, 0));
@@ -101,19 +157,19 @@ namespace GameServer
         /// <summary>Each record kind's leader, total and weekly, then the team's own record and rank in each.</summary>
         static void OnHofList(ClientSession s, PacketRead r)
         {
-            List<Account> rank = HofRanking(s);
-            List<int> kinds = rank.Count > 0 ? HofKinds() : new List<int>();
+            List<int> kinds = HofKinds();
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_HOF_LIST);
             w.Serialize(LobbyInfoHandlers.WeekNo());
             w.Serialize(LobbyInfoHandlers.SecondsToNextMonday());
-            for (int list = 0; list < 2; ++list) // total, weekly
+            foreach (bool weekly in new[] { false, true })
             {
-                w.Serialize((byte)kinds.Count);
-                foreach (int kind in kinds)
+                List<int> led = kinds.FindAll(k => HofRanking(s, k, weekly).Count > 0);
+                w.Serialize((byte)led.Count);
+                foreach (int kind in led)
                 {
-                    Account a = rank[0];
+                    Account a = HofRanking(s, kind, weekly)[0];
                     w.Serialize(kind);
-                    w.Serialize(TotalWins(a));
+                    w.Serialize(Figure(a, kind, weekly));
                     w.Serialize(1);
                     w.Serialize(0);
                     w.Serialize(a.teamNo);
@@ -122,16 +178,15 @@ namespace GameServer
                     w.Serialize((byte)0);
                 }
             }
-            int mine = s.account == null ? -1 : rank.IndexOf(s.account);
-            for (int list = 0; list < 2; ++list) // the team's own entries
+            foreach (bool weekly in new[] { false, true }) // the team's own entries
             {
-                w.Serialize((byte)(mine >= 0 ? kinds.Count : 0));
-                if (mine < 0) continue;
-                foreach (int kind in kinds)
+                List<int> mine = s.account == null ? new List<int>() : kinds.FindAll(k => HofRanking(s, k, weekly).Contains(s.account));
+                w.Serialize((byte)mine.Count);
+                foreach (int kind in mine)
                 {
                     w.Serialize(kind);
-                    w.Serialize(TotalWins(s.account));
-                    w.Serialize(mine + 1);
+                    w.Serialize(Figure(s.account, kind, weekly));
+                    w.Serialize(HofRanking(s, kind, weekly).IndexOf(s.account) + 1);
                 }
             }
             s.Send(w);
@@ -142,7 +197,8 @@ namespace GameServer
             byte type = r.ReadByte();
             int subType = r.ReadInt32();
             int weekly = r.ReadInt32();
-            List<Account> rank = HofRanking(s);
+            bool week = type == 1;
+            List<Account> rank = HofRanking(s, subType, week);
             int mine = s.account == null ? -1 : rank.IndexOf(s.account);
             int n = Math.Min(50, rank.Count);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_HOF_RANK);
@@ -150,13 +206,13 @@ namespace GameServer
             w.Serialize(subType);
             w.Serialize(weekly);
             w.Serialize(mine + 1);
-            w.Serialize(s.account == null ? 0L : TotalWins(s.account));
+            w.Serialize(s.account == null ? 0L : Figure(s.account, subType, week));
             w.Serialize(0);
             w.Serialize((byte)n);
             for (int i = 0; i < n; ++i)
             {
                 w.Serialize(rank[i].userKey);
-                w.Serialize(TotalWins(rank[i]));
+                w.Serialize(Figure(rank[i], subType, week));
                 w.Serialize(0);
                 w.Serialize(i + 1);
                 w.Serialize((byte)0);
@@ -167,18 +223,60 @@ namespace GameServer
             s.Send(w);
         }
 
-        /// <summary>No per-player match stats are kept: the card's records are all zero.</summary>
+        /// <summary>The lines a season game played on the client reports at each half inning's end
+        /// (N_SEASON_INGAME_TURNEND: the game's lines so far, by player id): the team's side replaces
+        /// the game's lines ("seasonGame"); a new game first adds the last one's to the season's.</summary>
+        public static void KeepSeasonTurn(Account a, bool home, PacketRead r)
+        {
+            for (int i = 0; i < 6; ++i) r.ReadByte(); // stamina, pitch count, batter, outs, strikes, balls
+            int game = a.seasonNo * 1000 + a.progress.seasonRound;
+            NewWeek(a);
+            if (a.seasonLineGame != game)
+            {
+                foreach (bool pitcher in new[] { false, true })
+                {
+                    foreach (KeyValuePair<int, int[]> e in a.Lines(pitcher, "seasonGame")) a.AddLine(pitcher, "season", e.Key, e.Value);
+                }
+                a.seasonLineGame = game;
+            }
+            for (int side = 0; side < 2; ++side) // home, then away
+            {
+                foreach (bool pitcher in new[] { true, false })
+                {
+                    Dictionary<int, int[]> lines = new Dictionary<int, int[]>();
+                    for (int i = 0, n = r.ReadByte(); i < n; ++i)
+                    {
+                        int id = r.ReadInt32();
+                        int type = r.ReadByte(), value = r.ReadByte();
+                        Card card = a.cards.Find(c => c.playerID == id && c.position >= 0);
+                        if ((side == 0) != home || card == null || type >= Account.RECORD_SIZE) continue;
+                        if (!lines.ContainsKey(card.uniqueID)) lines[card.uniqueID] = new int[Account.RECORD_SIZE];
+                        lines[card.uniqueID][type] = value;
+                    }
+                    if ((side == 0) == home) (pitcher ? a.pitching : a.batting)["seasonGame"] = lines;
+                }
+            }
+        }
+
+        /// <summary>A card's lines: this season's season games and those of every mode, then each
+        /// split by game type (0 the regular season: the season mode).</summary>
         static void OnCardRecord(ClientSession s, PacketRead r)
         {
             int uid = r.ReadInt32();
-            r.ReadByte();
-            int max = RECORD_SIZE; // the record kinds of a card (PitcherRecord.Type.RecordMax)
+            bool pitcher = r.ReadByte() != 0;
+            Account a = s.account;
+            if (!LoggedIn(s)) return;
+            int[] season = a.LineOf(pitcher, uid, "season", "seasonGame"), total = a.LineOf(pitcher, uid);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_RECORD);
             w.Serialize(uid);
-            for (int i = 0; i < max; ++i) w.Serialize((short)0);
-            for (int i = 0; i < max; ++i) w.Serialize(0);
+            foreach (int v in season) w.Serialize((short)Math.Min(short.MaxValue, v));
+            foreach (int v in total) w.Serialize(v);
+            w.Serialize((byte)1);
             w.Serialize((byte)0);
+            foreach (int v in season) w.Serialize((short)Math.Min(short.MaxValue, v));
+            w.Serialize((byte)1);
             w.Serialize((byte)0);
+            foreach (int v in season) w.Serialize(v);
             s.Send(w);
         }
     }

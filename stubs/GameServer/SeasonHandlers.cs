@@ -671,6 +671,7 @@ namespace GameServer
             int runs = r.ReadByte();
             SeasonMatch m = Playing(s.account);
             if (m == null) return;
+            RecordHandlers.KeepSeasonTurn(s.account, m.home == MyTeamID(s.account), r);
             if (m.inningType == 0) m.awayScore += runs;
             else m.homeScore += runs;
             int[] half = m.halves.Find(h => h[0] == m.inning && h[1] == m.inningType);

@@ -1,0 +1,69 @@
+// Stand-in for the game server: what the games played leave on the account for the records, rank
+// and history screens (versus games, batting and pitching lines).
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    /// <summary>One versus game played: the opponent, the score, the result (0 loss, 1 win, 2 draw),
+    /// the rank point after it, the match type (rule) and the day (yyyymmdd).</summary>
+    public class VersusGame
+    {
+        public byte mode;
+        public int teamID;
+        public string teamName = "";
+        public byte nation;
+        public int homeScore, awayScore;
+        public byte result;
+        public int rankPoint;
+        public byte matchType;
+        public int day;
+    }
+
+    public partial class Account
+    {
+        /// <summary>Batting and pitching lines by mode ("versus0", "versus1", "season", "seasonGame"
+        /// the season game in play, "survival", "homerun") and card unique id: the 18 values of BatterRecord.Type / PitcherRecord.Type summed.</summary>
+        public Dictionary<string, Dictionary<int, int[]>> batting = new Dictionary<string, Dictionary<int, int[]>>();
+        public Dictionary<string, Dictionary<int, int[]>> pitching = new Dictionary<string, Dictionary<int, int[]>>();
+        /// <summary>The versus games played, oldest first.</summary>
+        public List<VersusGame> versusGames = new List<VersusGame>();
+        /// <summary>The season game whose lines "seasonGame" holds (season number * 1000 + round).</summary>
+        public int seasonLineGame;
+        /// <summary>The week the hall of fame's weekly records count from, and each kind's record then.</summary>
+        public int hofWeek;
+        public Dictionary<int, long> hofWeekBase = new Dictionary<int, long>();
+
+        public const int RECORD_SIZE = 18;
+
+        public Dictionary<int, int[]> Lines(bool pitcher, string mode)
+        {
+            Dictionary<string, Dictionary<int, int[]>> all = pitcher ? pitching : batting;
+            Dictionary<int, int[]> d;
+            if (!all.TryGetValue(mode, out d)) all[mode] = d = new Dictionary<int, int[]>();
+            return d;
+        }
+
+        /// <summary>Adds a game's line of a card to the mode's lines.</summary>
+        public void AddLine(bool pitcher, string mode, int uid, int[] values)
+        {
+            Dictionary<int, int[]> d = Lines(pitcher, mode);
+            int[] sum;
+            if (!d.TryGetValue(uid, out sum)) d[uid] = sum = new int[RECORD_SIZE];
+            for (int i = 0; i < Math.Min(values.Length, RECORD_SIZE); ++i) sum[i] += values[i];
+        }
+
+        /// <summary>A card's line summed over the modes given (all modes when none).</summary>
+        public int[] LineOf(bool pitcher, int uid, params string[] modes)
+        {
+            int[] sum = new int[RECORD_SIZE];
+            foreach (KeyValuePair<string, Dictionary<int, int[]>> m in pitcher ? pitching : batting)
+            {
+                int[] v;
+                if ((modes.Length == 0 || Array.IndexOf(modes, m.Key) >= 0) && m.Value.TryGetValue(uid, out v))
+                    for (int i = 0; i < RECORD_SIZE; ++i) sum[i] += v[i];
+            }
+            return sum;
+        }
+    }
+}
