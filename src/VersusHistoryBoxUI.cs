@@ -2,8 +2,9 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Versus history box: the ranking page of a rank kind, or the record of a mode; its tabs ask
-/// for other pages.
+/// Versus history box: the ranking page of a rank kind (a row a team), or the record of a mode
+/// (the team's record and latest matches, its pitchers' and batters' lines); its tabs ask for
+/// other pages.
 /// </summary>
 public class VersusHistoryBoxUI : UIBase
 {
@@ -15,6 +16,13 @@ public class VersusHistoryBoxUI : UIBase
 	}
 
 	[SerializeField] UILabel label_Title = null;
+	[SerializeField] UIGrid grid_Rank = null;
+	[SerializeField] VersusHistoryRecordTabUI uiRecordTab = null;
+	[SerializeField] VersusHistoryRecordTeamInfoUI uiTeamInfo = null;
+	[SerializeField] VersusHistoryRecordPitcherInfoUI uiPitcherInfo = null;
+	[SerializeField] VersusHistoryRecordPlayerInfoUI uiBatterInfo = null;
+
+	GameObjectPool rankPool;
 
 	public Action<Match.PlayType, Versus.eRankType, int> onChangeRankTab { get; set; }
 	public Action<Versus.eModeType> onClickHistory { get; set; }
@@ -25,6 +33,16 @@ public class VersusHistoryBoxUI : UIBase
 	public Versus.eRankKind rankKind { get; private set; }
 	public Versus.eModeType modeType { get; private set; }
 
+	public override void Init()
+	{
+		base.Init();
+		rankPool = GameObjectPool.MakeComponent(gameObject, UIManager.LoadOBJ(new UIResc("Versus/VersusModeWeeklyRankItem")), 20, 20);
+		if (uiRecordTab != null) { uiRecordTab.Init(); uiRecordTab.onChangeRecordTab = OnChangeRecordTab; }
+		if (uiTeamInfo != null) uiTeamInfo.Init();
+		if (uiPitcherInfo != null) uiPitcherInfo.Init();
+		if (uiBatterInfo != null) uiBatterInfo.Init();
+	}
+
 	static VersusHistoryBoxUI Open()
 	{
 		return MainUI.ActiveUI<VersusHistoryBoxUI>(UI.VersusHistoryBox, new UIResc("Versus/VersusHistoryBoxUI"));
@@ -33,20 +51,57 @@ public class VersusHistoryBoxUI : UIBase
 	public static VersusHistoryBoxUI OpenRank(Versus.UserRankList info, Versus.eRankKind kind)
 	{
 		VersusHistoryBoxUI ui = Open();
-		if (ui != null) { ui.tabType = eTabType.Rank; ui.rankList = info; ui.rankKind = kind; UIUtil.SetLabel(ui.label_Title, kind.ToString()); }
+		if (ui != null) { ui.tabType = eTabType.Rank; ui.rankList = info; ui.rankKind = kind; ui.modeType = info.modeType; UIUtil.SetLabel(ui.label_Title, kind.ToString()); ui.ApplyRank(); }
 		return ui;
 	}
 
 	public static VersusHistoryBoxUI OpenRecord(Versus.eModeType mode)
 	{
 		VersusHistoryBoxUI ui = Open();
-		if (ui != null) { ui.tabType = eTabType.Record; ui.modeType = mode; UIUtil.SetLabel(ui.label_Title, mode.ToString()); }
+		if (ui != null) { ui.tabType = eTabType.Record; ui.modeType = mode; UIUtil.SetLabel(ui.label_Title, mode.ToString()); ui.OnChangeRecordTab(0); }
 		return ui;
+	}
+
+	/// <summary>
+	/// A row a ranked team.
+	/// </summary>
+	void ApplyRank()
+	{
+		UIUtil.SetActive(grid_Rank, true);
+		UIUtil.SetActive(uiRecordTab, false);
+		UIUtil.SetActive(uiTeamInfo, false);
+		UIUtil.SetActive(uiPitcherInfo, false);
+		UIUtil.SetActive(uiBatterInfo, false);
+		rankPool.Remove(grid_Rank.gameObject);
+		foreach (Versus.UserRankInfo info in rankList.userRankList)
+		{
+			GameObject go = rankPool.AddChild(grid_Rank.gameObject);
+			if (go != null) go.GetComponent<VersusModeWeeklyRankItemUI>().Apply(info);
+		}
+		grid_Rank.Reposition();
+	}
+
+	/// <summary>
+	/// The record page of a tab: the team's record and latest matches, its pitchers, its batters.
+	/// </summary>
+	void OnChangeRecordTab(int tab)
+	{
+		VersusInfo info = Singleton<VersusManager>.Inst.GetVersusInfo(modeType);
+		UIUtil.SetActive(grid_Rank, false);
+		UIUtil.SetActive(uiRecordTab, true);
+		uiRecordTab.Apply((VersusHistoryRecordTabUI.eTabType)tab);
+		UIUtil.SetActive(uiTeamInfo, tab == 0);
+		UIUtil.SetActive(uiPitcherInfo, tab == 1);
+		UIUtil.SetActive(uiBatterInfo, tab == 2);
+		if (info == null) return;
+		if (tab == 0) uiTeamInfo.Apply(info);
+		else if (tab == 1) uiPitcherInfo.Apply(info.userRecords);
+		else uiBatterInfo.Apply();
 	}
 
 	public void OnClickRankTab(int page)
 	{
-		if (onChangeRankTab != null) onChangeRankTab(Match.PlayType.Play, Versus.eRankType.RankPoint, page);
+		if (onChangeRankTab != null) onChangeRankTab(Versus.Utility.GetDefaultPlayType(modeType), Versus.eRankType.RankPoint, page);
 	}
 
 	public void OnClickRecordTab()

@@ -37,7 +37,7 @@ namespace GameServer
             while (days.Count > 255) days.Remove(days.Keys.First());
             if (games.Count > 20) games = games.GetRange(games.Count - 20, 20);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_VERSUS_HISTORY);
-            w.Serialize(mode);
+            w.Serialize((byte)(mode + 1)); // the versus type the client reads (Versus.Utility.GetModeType)
             w.Serialize(a == null ? 0 : mode == 0 ? a.progress.actionRankPoint : a.progress.simulRankPoint);
             w.Serialize(0); // the opponents are AI teams: no rank point
             w.Serialize((byte)games.Count);
