@@ -15,6 +15,8 @@ namespace GameServer
         const int INNINGS = 9;
         const byte NONE = 255;
         const int WIN_ACTIVE_POINT = 30, LOSE_ACTIVE_POINT = 10;
+        /// <summary>The lines of the match in play (its record view), beside those of every match.</summary>
+        const string MATCH_LINES = "turnversusMatch";
 
         public static void Register(Server server)
         {
@@ -22,6 +24,10 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.N_TURNVERSUS_MATCH_TURN_END, OnTurnEnd);
             server.On(PROTOCOL_TYPE.R_TURNVERSUS_MATCH_INNING_END, OnInningEnd);
             server.On(PROTOCOL_TYPE.N_TURNVERSUS_MATCH_HOLD_CONDITION, (s, r) => { });
+            server.On(PROTOCOL_TYPE.R_TURNVERSUS_MATCH_INFO, OnMatchInfo);
+            server.On(PROTOCOL_TYPE.R_TURNVERSUS_MATCH_PLAYER_CHANGE, OnPlayerChange);
+            server.On(PROTOCOL_TYPE.R_TURNVERSUS_MATCH_PUSH, OnPush);
+            server.On(PROTOCOL_TYPE.R_TURNVERSUS_MATCH_STAFF_OPERATION, OnStaffOperation);
         }
 
         /// <summary>A team's lineup as the match readers take it (P_LIST).</summary>
@@ -130,9 +136,15 @@ namespace GameServer
                 return;
             }
             bool resume = a.turnMatch != null;
+            // a turn is played afresh on the client: its lines start from nothing
+            a.turnBat.Clear(); a.turnPit.Clear(); a.turnBatBase.Clear(); a.turnPitBase.Clear();
             if (!resume)
             {
                 a.turnMatch = new TurnMatch { matchID = a.nextMatchID++, opponentKey = OpponentKey(s) };
+                a.Lines(false, MATCH_LINES).Clear();
+                a.Lines(true, MATCH_LINES).Clear();
+                a.turnChanges.Clear();
+                a.turnPitchers = new int[3];
                 s.Save();
             }
             TurnMatch m = a.turnMatch;
@@ -232,7 +244,8 @@ namespace GameServer
         /// <summary>The half inning in play: its index in halfScores (top of the first is 0).</summary>
         static int Half(TurnMatch m) { return (m.inning - 1) * 2 + m.inningType; }
 
-        /// <summary>A play of the half inning in play ended: its runs so far are kept.</summary>
+        /// <summary>A play of the half inning in play ended: its runs so far are kept, and the
+        /// team's lines in the turn so far (the away side: the team bats first).</summary>
         static void OnTurnEnd(ClientSession s, PacketRead r)
         {
             int score = r.ReadUInt16();
@@ -240,18 +253,71 @@ namespace GameServer
             if (m == null) return;
             while (m.halfScores.Count <= Half(m)) m.halfScores.Add(0);
             m.halfScores[Half(m)] = score;
+            Account a = s.account;
+            r.ReadByte(); // stamina
+            r.ReadByte(); // pitch count
+            r.ReadByte(); // batter
+            ReadLines(r, a, a.turnPit);
+            ReadLines(r, a, a.turnBat);
             s.Save();
         }
 
+        /// <summary>A side's lines (player id, record type, value so far), kept by the team's card.</summary>
+        static void ReadLines(PacketRead r, Account a, Dictionary<int, int[]> lines)
+        {
+            lines.Clear();
+            for (int i = 0, n = r.ReadByte(); i < n; ++i)
+            {
+                int id = r.ReadInt32();
+                int type = r.ReadByte(), value = r.ReadByte();
+                Card card = a.cards.Find(c => c.playerID == id && c.position >= 0);
+                if (card == null || type >= Account.RECORD_SIZE) continue;
+                if (!lines.ContainsKey(card.uniqueID)) lines[card.uniqueID] = new int[Account.RECORD_SIZE];
+                lines[card.uniqueID][type] = value;
+            }
+        }
+
+        /// <summary>The lines made since the last half inning's end (kept for the records), summed.</summary>
+        static int[] Made(Account a, bool pitcher)
+        {
+            Dictionary<int, int[]> now = pitcher ? a.turnPit : a.turnBat, before = pitcher ? a.turnPitBase : a.turnBatBase;
+            int[] sum = new int[Account.RECORD_SIZE];
+            foreach (KeyValuePair<int, int[]> e in now)
+            {
+                int[] made = new int[Account.RECORD_SIZE], b;
+                before.TryGetValue(e.Key, out b);
+                for (int i = 0; i < Account.RECORD_SIZE; ++i) sum[i] += made[i] = e.Value[i] - (b != null ? b[i] : 0);
+                a.AddLine(pitcher, "turnversus", e.Key, made);
+                a.AddLine(pitcher, MATCH_LINES, e.Key, made);
+            }
+            before.Clear();
+            foreach (KeyValuePair<int, int[]> e in now) before[e.Key] = (int[])e.Value.Clone();
+            return sum;
+        }
+
+        /// <summary>What a half inning earns, from the team's lines in it: the hits, homeruns, steals,
+        /// sacrifices, runs batted in, outs its pitchers got, strikeouts and scoreless halves pitched
+        /// (the weekly records), the gold of its hitting and of its pitching, and its active points.</summary>
+        public static int[] InningFigures(int[] bat, int[] pit)
+        {
+            int hits = bat[(int)BatterRecord.Type.Hit1] + bat[(int)BatterRecord.Type.Hit2] + bat[(int)BatterRecord.Type.Hit3] + bat[(int)BatterRecord.Type.Homerun];
+            int outs = pit[(int)PitcherRecord.Type.Outs], strikeOuts = pit[(int)PitcherRecord.Type.PStrikeOut];
+            int[] f = { hits, bat[(int)BatterRecord.Type.Homerun], bat[(int)BatterRecord.Type.StealSuccess], bat[(int)BatterRecord.Type.SacrificeHit],
+                bat[(int)BatterRecord.Type.RBI], outs, strikeOuts, outs > 0 && pit[(int)PitcherRecord.Type.PRuns] == 0 ? 1 : 0, 0, 0, 0 };
+            f[8] = 10 * (f[0] + f[1] + f[2] + f[4]);   // hitting gold
+            f[9] = 10 * (f[5] + f[6]);                 // pitching gold
+            f[10] = f[0] + f[1] + f[2] + f[6];         // active points
+            return f;
+        }
+
         /// <summary>A half inning is over: the match moves to the next one; at the game's end
-        /// (the client's flag, or the last inning played) the result is recorded and active points paid.</summary>
+        /// (the client's flag, or the last inning played) the result is recorded with the pitchers
+        /// of the decision and the result's gold (TurnVersusInningResultItemTBL), and active points
+        /// paid. The half's figures and gold come from the team's lines in it.</summary>
         static void OnInningEnd(ClientSession s, PacketRead r)
         {
             r.ReadUInt32(); // game no
             bool end = r.ReadByte() != 0;
-            r.ReadInt32();
-            r.ReadInt32();
-            r.ReadInt32();
             Account a = s.account;
             TurnMatch m = LoggedIn(s) ? a.turnMatch : null;
             if (m == null)
@@ -259,31 +325,178 @@ namespace GameServer
                 Fail(s, PROTOCOL_TYPE.A_TURNVERSUS_MATCH_INNING_END);
                 return;
             }
+            for (int i = 0; i < 3; ++i) a.turnPitchers[i] = r.ReadInt32(); // win, lose, save
             while (m.halfScores.Count <= Half(m)) m.halfScores.Add(0);
             if (m.inningType == 0) m.inningType = 1;
             else { m.inningType = 0; m.inning++; }
             int[] runs = Runs(m);
             end = end || m.inning > INNINGS;
-            int active = 0;
+            int[] f = InningFigures(Made(a, false), Made(a, true));
+            int active = f[10], gold = f[8] + f[9];
             if (end)
             {
                 MatchHandlers.RecordResult(a, "turnversus", runs[0], runs[1]);
-                active = runs[0] > runs[1] ? WIN_ACTIVE_POINT : LOSE_ACTIVE_POINT;
-                a.progress.turnVersusActivePoint += active;
-                a.point += 10L * active;
+                active += runs[0] > runs[1] ? WIN_ACTIVE_POINT : LOSE_ACTIVE_POINT;
+                int result = runs[0] > runs[1] ? 1 : runs[0] < runs[1] ? 0 : 2;
+                string[] row = Tables.Rows("TurnVersusInningResultItemTBL").Find(x => Tables.Int(x, 1) == result && Tables.Int(x, 2) == 1);
+                if (row != null) gold += Tables.Int(row, 3);
+                for (int i = 0; i < 3; ++i)
+                {
+                    Card card = a.cards.Find(c => c.playerID == a.turnPitchers[i] && c.position >= 0);
+                    int[] line = new int[Account.RECORD_SIZE];
+                    line[i == 0 ? (int)PitcherRecord.Type.Win : i == 1 ? (int)PitcherRecord.Type.Lose : (int)PitcherRecord.Type.Save] = 1;
+                    if (card != null) a.AddLine(true, "turnversus", card.uniqueID, line);
+                }
                 a.turnMatch = null;
             }
+            a.progress.turnVersusActivePoint += active;
+            a.point += gold;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TURNVERSUS_MATCH_INNING_END);
             w.Serialize((byte)0);
             w.Serialize((byte)(end ? 1 : 0));
-            long pointReward = end ? 10L * active : 0L;
             w.Serialize(active);
-            for (int i = 0; i < 10; ++i) w.Serialize(0); // the inning's hits, homeruns, steals, ... all hits, pitching
-            w.Serialize((int)pointReward);                // the point reward shown
-            w.Serialize(a.point);                         // the team's points now (the client sets them)
-            w.Serialize(0);                               // event ratio: no event
+            for (int i = 0; i < 10; ++i) w.Serialize(f[i]); // the half's hits, homeruns, steals, sacrifices, RBI, outs, strikeouts, scoreless, hitting and pitching gold
+            w.Serialize(gold);                               // the point reward shown
+            w.Serialize(a.point);                            // the team's points now (the client sets them)
+            w.Serialize(0);                                  // event ratio: no event
             s.Send(w);
             s.Save();
+        }
+    
+        /// <summary>The record view of the match in play: both teams, the runs of each half, the
+        /// decision's pitchers, the team's player changes and its players' lines in the match.</summary>
+        static void OnMatchInfo(ClientSession s, PacketRead r)
+        {
+            uint matchID = r.ReadUInt32();
+            Account a = s.account;
+            TurnMatch m = LoggedIn(s) ? a.turnMatch : null;
+            if (m == null || m.matchID != matchID)
+            {
+                Fail(s, PROTOCOL_TYPE.A_TURNVERSUS_MATCH_INFO);
+                return;
+            }
+            Account o = Opponent(s, m.opponentKey);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TURNVERSUS_MATCH_INFO);
+            w.Serialize((byte)0);
+            w.Serialize(m.matchID);
+            w.Serialize((byte)0); // in play
+            w.Serialize(m.inning);
+            w.Serialize(m.inningType);
+            w.Serialize(a.teamName);
+            w.Serialize(o.teamName);
+            w.Serialize(a.userKey);
+            w.Serialize(o.userKey);
+            w.Serialize(a.teamNo);
+            w.Serialize(o.teamNo);
+            w.Serialize(a.nation);
+            w.Serialize(o.nation);
+            w.Serialize(Starter(a));
+            w.Serialize(Starter(o));
+            foreach (int id in a.turnPitchers) w.Serialize(id);
+            w.Serialize((short)m.halfScores.Count);
+            for (int i = 0; i < m.halfScores.Count; ++i)
+            {
+                w.Serialize((byte)(i / 2 + 1));
+                w.Serialize((byte)(i % 2));
+                w.Serialize((short)m.halfScores[i]);
+            }
+            WritePlayers(w, a);
+            WritePlayers(w, o);
+            WriteStats(w, a);
+            WriteStats(w, o);
+            w.Serialize((byte)a.turnChanges.Count);
+            for (int i = 0; i < a.turnChanges.Count; ++i)
+            {
+                w.Serialize(i + 1);
+                w.Serialize(a.turnChanges[i][0]);
+                w.Serialize(a.turnChanges[i][1]);
+            }
+            w.Serialize((byte)0); // the rival's AI changes are not kept
+            foreach (bool pitcher in new[] { true, false })
+            {
+                List<int[]> rows = new List<int[]>();
+                foreach (KeyValuePair<int, int[]> e in a.Lines(pitcher, MATCH_LINES))
+                {
+                    Card card = a.FindCard(e.Key);
+                    for (int t = 0; card != null && t < e.Value.Length; ++t) if (e.Value[t] > 0 && rows.Count < 255) rows.Add(new[] { card.playerID, t, e.Value[t] });
+                }
+                w.Serialize((byte)rows.Count);
+                foreach (int[] row in rows)
+                {
+                    w.Serialize(row[0]);
+                    w.Serialize((byte)row[1]);
+                    w.Serialize((byte)Math.Min(255, row[2]));
+                }
+            }
+            w.Serialize((byte)0); // the rival's lines are not kept
+            w.Serialize((byte)0);
+            w.Serialize((byte)0); // situations
+            s.Send(w);
+        }
+
+        /// <summary>A side changes players (out, in) in a turn: the team's own changes must bring in
+        /// a card of its lineup's team; they are kept for the match's record view.</summary>
+        static void OnPlayerChange(ClientSession s, PacketRead r)
+        {
+            byte side = r.ReadByte(), count = r.ReadByte();
+            int[] pairs = new int[count * 2];
+            for (int i = 0; i < pairs.Length; ++i) pairs[i] = r.ReadInt32();
+            Account a = s.account;
+            bool ok = LoggedIn(s) && a.turnMatch != null && side <= 1;
+            for (int i = 0; ok && side == 0 && i < count; ++i) ok = a.cards.Exists(c => c.playerID == pairs[2 * i + 1]);
+            if (!ok)
+            {
+                Fail(s, PROTOCOL_TYPE.A_TURNVERSUS_MATCH_PLAYER_CHANGE);
+                return;
+            }
+            if (side == 0) for (int i = 0; i < count; ++i) a.turnChanges.Add(new[] { pairs[2 * i], pairs[2 * i + 1] });
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TURNVERSUS_MATCH_PLAYER_CHANGE);
+            w.Serialize((byte)0);
+            w.Serialize(side);
+            w.Serialize(count);
+            for (int i = 0; i < count; ++i)
+            {
+                w.Serialize(pairs[2 * i + 1]); // in, then out
+                w.Serialize(pairs[2 * i]);
+            }
+            s.Send(w);
+        }
+
+        /// <summary>The team asks its rival to play its turn: only for the match in play.</summary>
+        static void OnPush(ClientSession s, PacketRead r)
+        {
+            uint matchID = r.ReadUInt32();
+            r.ReadByte(); // inning state
+            TurnMatch m = LoggedIn(s) ? s.account.turnMatch : null;
+            Fail(s, PROTOCOL_TYPE.A_TURNVERSUS_MATCH_PUSH, (byte)(m != null && m.matchID == matchID ? 0 : 1));
+        }
+
+        /// <summary>Staff skills used in a turn (side, staff, skill): each gets a ticket; the team's
+        /// own must be of a staff in its lineup.</summary>
+        static void OnStaffOperation(ClientSession s, PacketRead r)
+        {
+            int count = r.ReadByte();
+            int[][] ops = new int[count][];
+            for (int i = 0; i < count; ++i) ops[i] = new int[] { r.ReadByte(), r.ReadInt32(), r.ReadInt32() };
+            Account a = s.account;
+            bool ok = LoggedIn(s) && a.turnMatch != null;
+            foreach (int[] op in ops) ok = ok && (op[0] != 0 || a.staffs.Exists(st => (st.staffID == op[1] || st.uniqueID == op[1]) && st.position >= 0));
+            if (!ok)
+            {
+                Fail(s, PROTOCOL_TYPE.A_TURNVERSUS_MATCH_STAFF_OPERATION);
+                return;
+            }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TURNVERSUS_MATCH_STAFF_OPERATION);
+            w.Serialize((byte)0);
+            w.Serialize((byte)count);
+            foreach (int[] op in ops)
+            {
+                w.Serialize(++a.turnTickets);
+                w.Serialize((byte)op[0]);
+                w.Serialize(op[1]);
+                w.Serialize(op[2]);
+            }
+            s.Send(w);
         }
     }
 }
