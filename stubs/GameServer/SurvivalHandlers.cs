@@ -30,6 +30,30 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_SURVIVAL_BATTER_SWAP_FINISH, OnSwapFinish);
             server.On(PROTOCOL_TYPE.R_SURVIVAL_LINEUP_INFO, OnLineupInfo);
             server.On(PROTOCOL_TYPE.R_SURVIVAL_RESTART, OnRestart);
+            server.On(PROTOCOL_TYPE.R_SURVIVAL_PREMIUM_GOODS, OnPremiumGoods);
+        }
+
+        /// <summary>The premium reward track's goods: bought in the store (an in-app purchase, which
+        /// the billing stand-in leaves unpaid); one slot of one pass.</summary>
+        const int PREMIUM_GOODS_ID = 10010, PREMIUM_CHARGE_ID = 2;
+
+        static void OnPremiumGoods(ClientSession s, PacketRead r)
+        {
+            if (!LoggedIn(s)) return;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SURVIVAL_PREMIUM_GOODS);
+            // the premium track is offered while the team has a run of this season (state 1: the survival is over)
+            w.Serialize((byte)(s.account.progress.survivalState == NONE ? 1 : 0));
+            w.Serialize(PREMIUM_GOODS_ID);
+            w.Serialize((byte)GoodsCategory.SurvivalItem);
+            w.Serialize((byte)GoodsBuyMethod.Directly);
+            w.Serialize(0); // no item: the purchase opens the premium track
+            w.Serialize(PREMIUM_CHARGE_ID);
+            for (int i = 0; i < 3; ++i)
+            {
+                w.Serialize(i == 0 ? 1 : 0); // sale count
+                for (int k = 0; k < 5; ++k) w.Serialize(0); // store price, real price, bonus item, count, mileage
+            }
+            s.Send(w);
         }
 
         /// <summary>The run's state: a team that has not started this season's run begins with the team choice.</summary>
