@@ -35,11 +35,11 @@ namespace GameServer
         public Dictionary<int, long> hofWeekBase = new Dictionary<int, long>();
         /// <summary>Turn versus: the team's lines in the turn in play as its last play told them
         /// (card unique id to the values so far in the turn), and as they stood at the last half
-        /// inning's end; the winning, losing and saving pitchers (player ids) the client last named.</summary>
+        /// inning's end; the winning, losing and saving pitchers (unique ids) the client last named.</summary>
         public Dictionary<int, int[]> turnBat = new Dictionary<int, int[]>(), turnPit = new Dictionary<int, int[]>();
         public Dictionary<int, int[]> turnBatBase = new Dictionary<int, int[]>(), turnPitBase = new Dictionary<int, int[]>();
         public int[] turnPitchers = new int[3];
-        /// <summary>Turn versus: the team's player changes in the match in play (out, in: player ids),
+        /// <summary>Turn versus: the team's player changes in the match in play (out, in: unique ids),
         /// and the staff skills used (tickets handed out).</summary>
         public List<int[]> turnChanges = new List<int[]>();
         public int turnTickets;

@@ -224,7 +224,7 @@ namespace GameServer
         }
 
         /// <summary>The lines a season game played on the client reports at each half inning's end
-        /// (N_SEASON_INGAME_TURNEND: the game's lines so far, by player id): the team's side replaces
+        /// (N_SEASON_INGAME_TURNEND: the game's lines so far, by the match's player id: the card's unique id): the team's side replaces
         /// the game's lines ("seasonGame"); a new game first adds the last one's to the season's.</summary>
         public static void KeepSeasonTurn(Account a, bool home, PacketRead r)
         {
@@ -248,7 +248,7 @@ namespace GameServer
                     {
                         int id = r.ReadInt32();
                         int type = r.ReadByte(), value = r.ReadByte();
-                        Card card = a.cards.Find(c => c.playerID == id && c.position >= 0);
+                        Card card = a.FindCard(id);
                         if ((side == 0) != home || card == null || type >= Account.RECORD_SIZE) continue;
                         if (!lines.ContainsKey(card.uniqueID)) lines[card.uniqueID] = new int[Account.RECORD_SIZE];
                         lines[card.uniqueID][type] = value;

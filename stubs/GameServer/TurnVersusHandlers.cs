@@ -262,7 +262,8 @@ namespace GameServer
             s.Save();
         }
 
-        /// <summary>A side's lines (player id, record type, value so far), kept by the team's card.</summary>
+        /// <summary>A side's lines (the match's player id: the card's unique id, record type, value
+        /// so far), kept for the team's cards.</summary>
         static void ReadLines(PacketRead r, Account a, Dictionary<int, int[]> lines)
         {
             lines.Clear();
@@ -270,7 +271,7 @@ namespace GameServer
             {
                 int id = r.ReadInt32();
                 int type = r.ReadByte(), value = r.ReadByte();
-                Card card = a.cards.Find(c => c.playerID == id && c.position >= 0);
+                Card card = a.FindCard(id);
                 if (card == null || type >= Account.RECORD_SIZE) continue;
                 if (!lines.ContainsKey(card.uniqueID)) lines[card.uniqueID] = new int[Account.RECORD_SIZE];
                 lines[card.uniqueID][type] = value;
@@ -325,7 +326,7 @@ namespace GameServer
                 Fail(s, PROTOCOL_TYPE.A_TURNVERSUS_MATCH_INNING_END);
                 return;
             }
-            for (int i = 0; i < 3; ++i) a.turnPitchers[i] = r.ReadInt32(); // win, lose, save
+            for (int i = 0; i < 3; ++i) a.turnPitchers[i] = r.ReadInt32(); // win, lose, save (the match's player ids: unique ids)
             while (m.halfScores.Count <= Half(m)) m.halfScores.Add(0);
             if (m.inningType == 0) m.inningType = 1;
             else { m.inningType = 0; m.inning++; }
@@ -342,7 +343,7 @@ namespace GameServer
                 if (row != null) gold += Tables.Int(row, 3);
                 for (int i = 0; i < 3; ++i)
                 {
-                    Card card = a.cards.Find(c => c.playerID == a.turnPitchers[i] && c.position >= 0);
+                    Card card = a.FindCard(a.turnPitchers[i]);
                     int[] line = new int[Account.RECORD_SIZE];
                     line[i == 0 ? (int)PitcherRecord.Type.Win : i == 1 ? (int)PitcherRecord.Type.Lose : (int)PitcherRecord.Type.Save] = 1;
                     if (card != null) a.AddLine(true, "turnversus", card.uniqueID, line);
@@ -418,7 +419,7 @@ namespace GameServer
                 foreach (KeyValuePair<int, int[]> e in a.Lines(pitcher, MATCH_LINES))
                 {
                     Card card = a.FindCard(e.Key);
-                    for (int t = 0; card != null && t < e.Value.Length; ++t) if (e.Value[t] > 0 && rows.Count < 255) rows.Add(new[] { card.playerID, t, e.Value[t] });
+                    for (int t = 0; card != null && t < e.Value.Length; ++t) if (e.Value[t] > 0 && rows.Count < 255) rows.Add(new[] { card.uniqueID, t, e.Value[t] });
                 }
                 w.Serialize((byte)rows.Count);
                 foreach (int[] row in rows)
@@ -434,8 +435,8 @@ namespace GameServer
             s.Send(w);
         }
 
-        /// <summary>A side changes players (out, in) in a turn: the team's own changes must bring in
-        /// a card of its lineup's team; they are kept for the match's record view.</summary>
+        /// <summary>A side changes players (out, in: the cards' unique ids) in a turn: the team's own
+        /// changes must bring in one of its cards; they are kept for the match's record view.</summary>
         static void OnPlayerChange(ClientSession s, PacketRead r)
         {
             byte side = r.ReadByte(), count = r.ReadByte();
@@ -443,7 +444,7 @@ namespace GameServer
             for (int i = 0; i < pairs.Length; ++i) pairs[i] = r.ReadInt32();
             Account a = s.account;
             bool ok = LoggedIn(s) && a.turnMatch != null && side <= 1;
-            for (int i = 0; ok && side == 0 && i < count; ++i) ok = a.cards.Exists(c => c.playerID == pairs[2 * i + 1]);
+            for (int i = 0; ok && side == 0 && i < count; ++i) ok = a.FindCard(pairs[2 * i + 1]) != null;
             if (!ok)
             {
                 Fail(s, PROTOCOL_TYPE.A_TURNVERSUS_MATCH_PLAYER_CHANGE);

@@ -1,0 +1,158 @@
+using System.Linq;
+using System.Reflection;
+using Match;
+using UnityEngine;
+using UnityEngine.Internal;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// What the games leave behind (issue 21): a versus game's score, result and rank point in the
+    /// versus history and rank screens, its players' lines in the integrated records, the rank point
+    /// rule, and a turn versus turn's reward computed from the inning played.
+    /// </summary>
+    [Collection("Survival run")]
+    public class RecordTests
+    {
+        static GameServer.Account ServerAccount()
+        {
+            var server = (GameServer.Server)typeof(GameServer.ServerHost).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            return server.store.all.First(a => a.teamName == Lobby.TeamName);
+        }
+
+        /// <summary>Job: a one-inning versus simulation is played; the versus history then lists that
+        /// game (opponent, score, result, rank point), and the integrated records of the mode show its
+        /// result and its starter's pitching line.</summary>
+        [Fact]
+        public void AVersusGameShowsInTheHistoryAndTheRecords()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+            Person.Tap<GameModeItemUI>(nameof(GameModeItemUI.OnVersusSimul));
+            Assert.True(Person.WaitFor(() => Person.Scene == "VersusScene", 10), "not opened: " + Person.Shown());
+            Lobby.Settle();
+            GameServer.Account account = ServerAccount();
+            int[] before = (int[])account.Record("versus1").Clone();
+            Person.Tap<VersusModeDetailInfoUI>(nameof(VersusModeDetailInfoUI.OnClick_ChangeRule_Inn1));
+            Lobby.Settle();
+            Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickInGameStart));
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 40), "no match: " + Person.Shown());
+            Assert.True(Person.WaitFor(() => Person.Scene == "VersusScene" && Person.Screen<VersusMatchResultSceneUI>() != null, 240), "no result: " + Person.Shown());
+            GameScore score = Singleton<VersusManager>.Inst.matchDataMgr.gameResult.gameScore;
+            byte result = (byte)(score.awayScore > score.homeScore ? 1 : score.awayScore < score.homeScore ? 0 : 2);
+
+            // the history: the rank box, then its record tab
+            Person.Tap<VersusMatchResultViewUI>(nameof(VersusMatchResultViewUI.OnClickExit));
+            Assert.True(Person.WaitFor(() => Person.Screen<VersusModeSceneUI>() != null, 10), "not back: " + Person.Shown());
+            Lobby.Settle();
+            Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickRecordHistory));
+            Lobby.Settle();
+            Person.Tap<VersusHistoryBoxUI>(nameof(VersusHistoryBoxUI.OnClickRecordTab));
+            Lobby.Settle();
+            VersusInfo info = Singleton<VersusManager>.Inst.GetVersusInfo(Versus.eModeType.Simulation);
+            Versus.MatchPoint last = info.vsHistory.matchResultPoints.Last();
+            Assert.True(last.homeScore == score.homeScore && last.awayScore == score.awayScore && last.result == result,
+                "history " + last.awayScore + ":" + last.homeScore + " (" + last.result + ") for the game " + score.awayScore + ":" + score.homeScore);
+            Assert.Equal(account.progress.simulRankPoint, last.rankPoint);
+            Assert.Equal(info.vsHistory.myRankPoint, account.progress.simulRankPoint);
+            Assert.Contains(Host.ActiveBehaviours(), mb => mb is VersusLatesMatchListItemUI);
+            Person.Tap<VersusHistoryBoxUI>(nameof(VersusHistoryBoxUI.OnClickClose));
+
+            // the integrated records of the simulation mode
+            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+            Person.Tap<GameModeSelectUI>(nameof(GameModeSelectUI.OnClickIntegrationRecord));
+            Assert.True(Person.WaitFor(() => Person.Scene == "IntegrationRecordScene", 10), "not opened: " + Person.Shown());
+            Lobby.Settle();
+            Person.Tap<IntegrationRecordSceneUI>(nameof(IntegrationRecordSceneUI.OnClickSimul));
+            Lobby.Settle();
+            var mode = Singleton<IntegrationRecordManager>.Inst.Get((int)IntegrationRecordSubScene.Type.VersusSimul);
+            int[] after = account.Record("versus1");
+            Assert.True(mode.otherRecord.winCount == after[0] && mode.otherRecord.loseCount == after[1] && mode.otherRecord.drawCount == after[2], "records screen");
+            Assert.Equal(before.Take(3).Sum() + 1, after.Take(3).Sum());
+            int starter = account.cards.First(c => c.position == GameServer.Reply.POS_SP && c.slot == 0).uniqueID;
+            PitcherRecord line = mode.pitcherRecords.Find(p => p.uID == starter);
+            Assert.True(line != null && line.GetRecord(PitcherRecord.Type.Game) == account.Lines(true, "versus1")[starter][0], "no pitching line of the starter");
+            Person.Tap<IntegrationRecordInningModeSceneUI>(nameof(IntegrationRecordInningModeSceneUI.OnClickPitcherTab));
+            Assert.True(Person.Thrown() == "", "the records threw: " + Person.Thrown());
+            Assert.Contains(Host.ActiveBehaviours(), mb => mb is SeasonPlayerRecordListItem);
+            Lobby.Home();
+        }
+
+        /// <summary>The rank point of a versus mode: a win adds the point an AI team's match is worth
+        /// (VersusDefineTBL), a loss takes it away but never below zero, a draw leaves it.</summary>
+        [Fact]
+        public void VersusRankPointFollowsTheResults()
+        {
+            var a = new GameServer.Account();
+            int step = GameServer.Tables.Int(GameServer.Tables.Rows("VersusDefineTBL")[0], 21);   // ai add rank
+            Assert.True(step > 0);
+            GameServer.MatchHandlers.RecordResult(a, "versus0", 3, 1);
+            GameServer.MatchHandlers.RecordResult(a, "versus0", 2, 2);
+            Assert.Equal(step, a.progress.actionRankPoint);
+            GameServer.MatchHandlers.RecordResult(a, "versus0", 0, 1);
+            GameServer.MatchHandlers.RecordResult(a, "versus0", 0, 5);
+            Assert.Equal(0, a.progress.actionRankPoint);
+            Assert.Equal(0, a.progress.simulRankPoint);
+            Assert.Equal(new[] { 1, 2, 1 }, a.Record("versus0").Take(3));
+        }
+
+        /// <summary>Job: a turn versus turn: when its first half (the team bats) ends, the reward shown
+        /// is the one the half's hitting earns (its hits, homeruns, steals and runs batted in); when
+        /// the second (the team pitches) ends, the one its pitching earns (outs and strikeouts).</summary>
+        [Fact]
+        public void ATurnsRewardIsComputedFromItsInning()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+            Person.Tap<GameModeItemUI>(nameof(GameModeItemUI.OnTurnVersus));
+            Assert.True(Person.WaitFor(() => Person.Scene == "TurnVersusScene", 10), "not opened: " + Person.Shown());
+            Lobby.Settle();
+            if (ServerAccount().turnMatch == null) Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchStart));
+            else Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickFirstMatchPlay));
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 20), "the turn is not played: " + Person.Shown());
+            GameManager game = Instance.gameMgr;
+            GameTurnVersusPlayUI turnUI = null;
+            Assert.True(Person.WaitFor(() =>
+            {
+                StateType state = game.GetGameState();
+                if (state == StateType.PlayerStatusView || state == StateType.MatchInfo) Host.Post(Input.Tap);
+                turnUI = Person.Screen<GameTurnVersusPlayUI>();
+                return turnUI != null && turnUI.resultUI.isOpen;
+            }, 900), "the half does not end: " + game.GetGameState() + " " + Person.Shown());
+            int hits = 0, homeruns = 0, steals = 0, rbi = 0;
+            foreach (Player p in game.awayTeam.batters)
+            {
+                if (p == null) continue;
+                hits += p.batterRec.GetRecord(BatterRecord.Type.Hit1) + p.batterRec.GetRecord(BatterRecord.Type.Hit2) + p.batterRec.GetRecord(BatterRecord.Type.Hit3) + p.batterRec.GetRecord(BatterRecord.Type.Homerun);
+                homeruns += p.batterRec.GetRecord(BatterRecord.Type.Homerun);
+                steals += p.batterRec.GetRecord(BatterRecord.Type.StealSuccess);
+                rbi += p.batterRec.GetRecord(BatterRecord.Type.RBI);
+            }
+            TurnVersus.MatchReward reward = turnUI.resultUI.reward;
+            Assert.Equal(10 * (hits + homeruns + steals + rbi), reward.hitReward);
+            Assert.Equal(0, reward.pitchingReward);    // the team's pitchers did not pitch in the top half
+            Assert.Equal(reward.hitReward, reward.pointReward);
+            Assert.Equal(hits + homeruns + steals, reward.addActivePoint);
+
+            // the second half (the team pitches): the reward of its pitching, the outs and strikeouts
+            Assert.True(Person.WaitFor(() =>
+            {
+                StateType state = game.GetGameState();
+                if (state == StateType.PlayerStatusView || state == StateType.MatchInfo) Host.Post(Input.Tap);
+                if (state == StateType.PitchAndSteal && Person.Screen<MatchControlButtonItem>() != null && game.defenseTeam.isControl)
+                    Person.Tap<MatchPitcherUI>(nameof(MatchPitcherUI.OnReleasePitching));
+                return turnUI.resultUI.isOpen && turnUI.resultUI.reward != reward;
+            }, 900), "the second half does not end: " + game.GetGameState() + " " + Person.Shown() + " " + Person.Thrown());
+            int outs = 0, strikeOuts = 0;
+            foreach (Player p in game.awayTeam.pitchers)
+            {
+                if (p == null) continue;
+                outs += p.pitcherRec.GetRecord(PitcherRecord.Type.Outs);
+                strikeOuts += p.pitcherRec.GetRecord(PitcherRecord.Type.PStrikeOut);
+            }
+            Assert.True(outs > 0, "no outs in the half");
+            Assert.Equal(10 * (outs + strikeOuts), turnUI.resultUI.reward.pitchingReward);
+            Assert.Equal(0, turnUI.resultUI.reward.hitReward);
+            Lobby.Enter();
+        }
+    }
+}
