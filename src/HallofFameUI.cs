@@ -36,14 +36,18 @@ public class HallofFameUI : UIBase
 	}
 
 	/// <summary>
-	/// Opens the total ranking of a record kind (the first one by default).
+	/// Opens the total ranking of the first record kind, or of the kind given.
 	/// </summary>
-	public void OnClickTotalRank(int subType = 1)
+	public void OnClickTotalRank() { OnClickTotalRank(1); }
+
+	public void OnClickTotalRank(int subType)
 	{
 		if (onClickRank != null) onClickRank(HallofFameManager.TYPE.TOTAL, subType);
 	}
 
-	public void OnClickWeeklyRank(int subType = 1)
+	public void OnClickWeeklyRank() { OnClickWeeklyRank(1); }
+
+	public void OnClickWeeklyRank(int subType)
 	{
 		if (onClickRank != null) onClickRank(HallofFameManager.TYPE.WEEKLY, subType);
 	}
