@@ -33,6 +33,7 @@ namespace Game.Tests
             Lobby.Settle();
             GameServer.Account account = ServerAccount();
             int[] before = (int[])account.Record("versus1").Clone();
+            var pitched = account.Lines(true, "versus1").ToDictionary(e => e.Key, e => e.Value[0]);
             Person.Tap<VersusModeDetailInfoUI>(nameof(VersusModeDetailInfoUI.OnClick_ChangeRule_Inn1));
             Lobby.Settle();
             Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickInGameStart));
@@ -69,9 +70,10 @@ namespace Game.Tests
             int[] after = account.Record("versus1");
             Assert.True(mode.otherRecord.winCount == after[0] && mode.otherRecord.loseCount == after[1] && mode.otherRecord.drawCount == after[2], "records screen");
             Assert.Equal(before.Take(3).Sum() + 1, after.Take(3).Sum());
-            int starter = account.cards.First(c => c.position == GameServer.Reply.POS_SP && c.slot == 0).uniqueID;
-            PitcherRecord line = mode.pitcherRecords.Find(p => p.uID == starter);
-            Assert.True(line != null && line.GetRecord(PitcherRecord.Type.Game) == account.Lines(true, "versus1")[starter][0], "no pitching line of the starter");
+            // the starter of the game: the card whose pitching line got the game
+            var starter = account.Lines(true, "versus1").First(e => e.Value[0] == (pitched.TryGetValue(e.Key, out int g) ? g : 0) + 1);
+            PitcherRecord line = mode.pitcherRecords.Find(p => p.uID == starter.Key);
+            Assert.True(line != null && line.GetRecord(PitcherRecord.Type.Game) == starter.Value[0], "no pitching line of the starter");
             Person.Tap<IntegrationRecordInningModeSceneUI>(nameof(IntegrationRecordInningModeSceneUI.OnClickPitcherTab));
             Assert.True(Person.Thrown() == "", "the records threw: " + Person.Thrown());
             Assert.Contains(Host.ActiveBehaviours(), mb => mb is SeasonPlayerRecordListItem);
