@@ -36,15 +36,19 @@ public class HallofFameUI : UIBase
 	}
 
 	/// <summary>
-	/// Opens the total ranking of the first record kind.
+	/// Opens the total ranking of the first record kind, or of the kind given.
 	/// </summary>
-	public void OnClickTotalRank()
+	public void OnClickTotalRank() { OnClickTotalRank(1); }
+
+	public void OnClickTotalRank(int subType)
 	{
-		if (onClickRank != null) onClickRank(HallofFameManager.TYPE.TOTAL, 1);
+		if (onClickRank != null) onClickRank(HallofFameManager.TYPE.TOTAL, subType);
 	}
 
-	public void OnClickWeeklyRank()
+	public void OnClickWeeklyRank() { OnClickWeeklyRank(1); }
+
+	public void OnClickWeeklyRank(int subType)
 	{
-		if (onClickRank != null) onClickRank(HallofFameManager.TYPE.WEEKLY, 1);
+		if (onClickRank != null) onClickRank(HallofFameManager.TYPE.WEEKLY, subType);
 	}
 }
