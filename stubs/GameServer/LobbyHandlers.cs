@@ -8,7 +8,6 @@ namespace GameServer
     public static class LobbyHandlers
     {
         const int MAIL_PAGE = 20;
-        const long ATTENDANCE_POINT = 1000;
         const long DAILY_GIFT_POINT = 500;
 
         public static void Register(Server server)
@@ -16,6 +15,7 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.N_DAILY_UPDATE, OnDailyUpdate);
             server.On(PROTOCOL_TYPE.R_EVENT_POPUP_INFO, OnEventPopupInfo);
             server.On(PROTOCOL_TYPE.R_HOTTIME_INFO, OnHotTimeInfo);
+            server.On(PROTOCOL_TYPE.R_EVENT_RECV_REWARD, OnEventRecvReward);
             server.On(PROTOCOL_TYPE.R_DAILY_UPDATE_ATTENDANCE, OnAttendance);
             server.On(PROTOCOL_TYPE.R_DAILY_GIFT_ADD, OnDailyGift);
             server.On(PROTOCOL_TYPE.R_MAIL_LIST, OnMailList);
@@ -90,7 +90,20 @@ namespace GameServer
             s.Send(w);
         }
 
-        /// <summary>No hot time is running: empty event and period lists.</summary>
+        /// <summary>An event's reward: the account holds no running event (no table lists one), so
+        /// the event asked for is not found.</summary>
+        static void OnEventRecvReward(ClientSession s, PacketRead r)
+        {
+            byte eventType = r.ReadByte();
+            int eventUID = r.ReadInt32();
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_EVENT_RECV_REWARD);
+            w.Serialize((byte)1);
+            w.Serialize(eventType);
+            w.Serialize(eventUID);
+            s.Send(w);
+        }
+
+        /// <summary>No hot time is running (no table sets one): empty event and period lists.</summary>
         static void OnHotTimeInfo(ClientSession s, PacketRead r)
         {
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_HOTTIME_INFO);
@@ -100,7 +113,8 @@ namespace GameServer
             s.Send(w);
         }
 
-        /// <summary>Once a day: the attendance count goes up and pays points; 1 when already attended today.</summary>
+        /// <summary>Once a day: the attendance count goes up and pays the DailyGiftTBL gift of that day
+        /// (term 0: gold, diamonds or mileage); 1 when already attended today.</summary>
         static void OnAttendance(ClientSession s, PacketRead r)
         {
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_DAILY_UPDATE_ATTENDANCE);
@@ -113,7 +127,11 @@ namespace GameServer
             Account a = s.account;
             a.lastAttendance = DateTime.Now;
             a.attendanceCount++;
-            a.point += ATTENDANCE_POINT * a.attendanceCount;
+            string[] gift = Tables.Rows("DailyGiftTBL").Find(x => Tables.Int(x, 0) == 0 && Tables.Int(x, 1) == a.attendanceCount);
+            int item = gift != null ? Tables.Int(gift, 2) : 0, value = gift != null ? Tables.Int(gift, 3) : 0;
+            if (item == 1) a.point += value;
+            else if (item == 2) a.cash += value;
+            else if (item == 3) a.mileage += value;
             w.Serialize((byte)0);
             w.Serialize((byte)0); // attendance term
             w.Serialize(a.attendanceCount);

@@ -471,7 +471,7 @@ namespace GameServer
             List<int[]> players = new List<int[]>();
             if (row == null) return players;
             for (int i = 0; i < 9; ++i) players.Add(new[] { Tables.Int(row, 3 + 2 * i), NONE, NONE, Tables.Int(row, 4 + 2 * i), i });
-            for (int i = 0; i < 6; ++i) players.Add(new[] { Tables.Int(row, 21 + i), NONE, NONE, 0, 9 + i });
+            for (int i = 0; i < 6; ++i) players.Add(new[] { Tables.Int(row, 21 + i), NONE, NONE, (int)PlayerPosition.Reserve, 9 + i });
             for (int i = 0; i < 11; ++i) players.Add(new[] { Tables.Int(row, 27 + i), i < 5 ? 10 : i < 10 ? 11 : 12, i, NONE, NONE }); // SP, RP, CP
             players.RemoveAll(p => p[0] <= 0);
             return players;

@@ -67,7 +67,7 @@ namespace UnityEngine.Internal
             // A component made for a field is already on the chain (MakeValue): counted once.
             bool own = chain.Count == 0 || chain[chain.Count - 1] != c.GetType();
             if (own) chain.Add(c.GetType());
-            try { FillFields(c, c.GetType(), c.m_GameObject, chain); NamedChildren(c); SharedFields(c); }
+            try { FillFields(c, c.GetType(), c.m_GameObject, chain); NamedChildren(c); SharedFields(c); Wire(c); }
             finally { if (own) chain.RemoveAt(chain.Count - 1); }
         }
 
@@ -93,6 +93,30 @@ namespace UnityEngine.Internal
                     if (f.GetValue(target) is Component blank && !ReferenceEquals(blank, shared)) Object.DestroyImmediate(blank.gameObject);
                     f.SetValue(target, shared);
                 }
+        }
+        /// <summary>A widget's event list that the prefab wired to a method of the script (an input's
+        /// onChange calling OnInputName): a line "wire PATH.event Method" of the layout file, PATH the
+        /// fields down to the widget; a parameter of the method
+        /// gets the widget, as the prefab's EventDelegate parameter does.</summary>
+        static void Wire(Component c)
+        {
+            if (!HasMemberLines(c.GetType(), "wire", out List<string> keys)) return;
+            Type del = Host.FindType("EventDelegate");
+            foreach (string key in keys)
+            {
+                string[] path = key.Substring("wire ".Length).Split('.');
+                object widget = c;
+                for (int i = 0; i < path.Length - 1 && widget != null; i++)
+                    widget = FieldOf(widget, path[i])?.GetValue(widget);
+                if (!(widget is Component w) || del == null || !(c is MonoBehaviour mb)) continue;
+                if (!(FieldOf(w, path[path.Length - 1])?.GetValue(w) is IList list)) continue;
+                object d = Activator.CreateInstance(del, mb, Layout(c.GetType(), key));
+                if (del.GetProperty("parameters")?.GetValue(d) is Array ps)
+                    foreach (object p in ps)
+                        if (p != null && p.GetType().GetField("expectedType")?.GetValue(p) is Type et && et.IsInstanceOfType(w))
+                            p.GetType().GetField("obj")?.SetValue(p, w);
+                list.Add(d);
+            }
         }
         static FieldInfo FieldOf(object o, string name)
         {
@@ -141,6 +165,14 @@ namespace UnityEngine.Internal
                     chain.Add(f.FieldType);
                     try { FillFields(v, f.FieldType, owner, chain); f.SetValue(target, v); } catch { }
                     finally { chain.RemoveAt(chain.Count - 1); }
+                    continue;
+                }
+                if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) && ArraySize(target.GetType(), f.Name) is int ln && ln > 0 && !(v is IList l && l.Count > 0))
+                {
+                    // A List the prefab filled (its layout file gives the count, as of an array).
+                    IList list = (IList)(v ?? Activator.CreateInstance(f.FieldType));
+                    foreach (object e in MakeArray(f.FieldType.GetGenericArguments()[0], f.Name, ln, owner, chain)) list.Add(e);
+                    try { f.SetValue(target, list); } catch { }
                     continue;
                 }
                 // The prefab's array (its layout file gives the length) replaces one the script made.
