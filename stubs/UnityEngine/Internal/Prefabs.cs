@@ -101,15 +101,15 @@ namespace UnityEngine.Internal
         static void Wire(Component c)
         {
             if (!HasMemberLines(c.GetType(), "wire", out List<string> keys)) return;
-            Type del = Host.FindType("EventDelegate");
             foreach (string key in keys)
             {
                 string[] path = key.Substring("wire ".Length).Split('.');
                 object widget = c;
                 for (int i = 0; i < path.Length - 1 && widget != null; i++)
                     widget = FieldOf(widget, path[i])?.GetValue(widget);
-                if (!(widget is Component w) || del == null || !(c is MonoBehaviour mb)) continue;
-                if (!(FieldOf(w, path[path.Length - 1])?.GetValue(w) is IList list)) continue;
+                if (!(widget is Component w) || !(c is MonoBehaviour mb)) continue;
+                if (!(FieldOf(w, path[path.Length - 1])?.GetValue(w) is IList list) || !list.GetType().IsGenericType) continue;
+                Type del = list.GetType().GetGenericArguments()[0];   // EventDelegate
                 object d = Activator.CreateInstance(del, mb, Layout(c.GetType(), key));
                 if (del.GetProperty("parameters")?.GetValue(d) is Array ps)
                     foreach (object p in ps)
