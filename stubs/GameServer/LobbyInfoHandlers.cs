@@ -201,7 +201,7 @@ namespace GameServer
             int[] rec = a.Record(key);
             Func<Account, int> point = x => mode == 0 ? x.progress.actionRankPoint : x.progress.simulRankPoint;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_VERSUS_INFO);
-            w.Serialize(mode);
+            w.Serialize((byte)(mode + 1)); // the client names the answer's mode one up (Versus.Utility.GetModeType)
             w.Serialize(WeekNo());
             w.Serialize((int)DateTime.Now.DayOfWeek);
             w.Serialize(SecondsToNextMonday() / 86400);
