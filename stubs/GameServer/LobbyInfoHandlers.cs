@@ -113,16 +113,19 @@ namespace GameServer
             w.Serialize((byte)n);
             for (int i = 0; i < n; ++i)
             {
+                // as the client builds the row: RankRecordInfo(rank, point), then SetUserRankInfo(user
+                // key, team no, division, team name, player id, enchant, break) from the fields below
                 Account x = rank[i];
+                Card best = x.cards.Count > 0 ? x.cards[0] : null;
                 w.Serialize(x.progress.homerunPoint);
-                w.Serialize(x.Record("homerun")[2]);
+                w.Serialize(i + 1);
+                w.Serialize(best == null ? 0 : best.playerID);
+                w.Serialize(best == null ? (byte)0 : (byte)best.enchant);
+                w.Serialize(best == null ? (byte)0 : (byte)best.breakValue);
                 w.Serialize(x.userKey);
-                w.Serialize((byte)0);
-                w.Serialize(x.nation);
-                w.Serialize(x.progress.homerunPoint);
-                w.Serialize((byte)(i + 1));
+                w.Serialize((byte)0); // division
                 w.Serialize(x.teamName);
-                w.Serialize((byte)2);
+                w.Serialize(x.teamNo);
             }
             s.Send(w);
         }
