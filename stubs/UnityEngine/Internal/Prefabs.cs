@@ -181,6 +181,8 @@ namespace UnityEngine.Internal
                     ? MakeArray(f.FieldType.GetElementType(), f.Name, n, owner, chain)
                     : MakeValue(f.FieldType, f.Name, owner, chain);
                 if (nv is Object made) SetMembers(target.GetType(), f.Name, made);
+                // "items0 member value": a value the prefab set on an entry of the array
+                if (nv is Array entries) for (int i = 0; i < entries.Length; i++) if (entries.GetValue(i) is Object entry) SetMembers(target.GetType(), f.Name + i, entry);
                 if (nv != null) { try { f.SetValue(target, nv); } catch { } }
             }
         }
@@ -270,12 +272,13 @@ namespace UnityEngine.Internal
                 if (v == null) continue;
                 try
                 {
-                    if (m is PropertyInfo p && p.CanWrite) p.SetValue(target, Convert.ChangeType(v, p.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
-                    else if (m is FieldInfo fi) fi.SetValue(target, Convert.ChangeType(v, fi.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                    if (m is PropertyInfo p && p.CanWrite) p.SetValue(target, ValueOf(v, p.PropertyType));
+                    else if (m is FieldInfo fi) fi.SetValue(target, ValueOf(v, fi.FieldType));
                 }
                 catch (Exception) { }
             }
         }
+        static object ValueOf(string v, Type t) => t.IsEnum ? Enum.Parse(t, v) : Convert.ChangeType(v, t, System.Globalization.CultureInfo.InvariantCulture);
         static bool HasMemberLines(Type owner, string field, out List<string> keys)
         {
             keys = null;
