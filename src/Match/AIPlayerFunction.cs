@@ -56,6 +56,10 @@ namespace Match
 				float control = pitch != null ? Mathf.Clamp01(pitch.control / 100f) : 0.5f;
 				float miss = Mathf.Lerp(0.3f, 0.05f, control) * (gameInfo.pitchRelease == PitchRelease.Fail ? 2f : gameInfo.pitchRelease == PitchRelease.Best ? 0.5f : 1f);
 				gameInfo.pitchPos += Random.insideUnitCircle * miss;
+				// A forced pitch (the tutorial's scripted plays) arrives where it is set, as the
+				// person's forced pitch does (MatchPitcherUI.OnReleasePitching).
+				if (gameMgr.gameForce.isActive && gameMgr.gameForce.pitchForce.isForcePitch)
+					gameInfo.pitchPos = gameMgr.gameForce.pitchForce.pitchPosition;
 			}
 		}
 
