@@ -12,6 +12,8 @@ namespace Game.Tests
     {
         static void Escape()
         {
+            // a message up holds the back key until it closes (MessageUI.Shuts), as for a person
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageUI>() == null, 10), "a message stays: " + Person.Shown());
             Host.Post(() => AppMaster.OnBack());
             Person.Wait(1);
         }
