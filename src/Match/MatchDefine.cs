@@ -7,8 +7,8 @@ namespace Match
 	/// </summary>
 	public enum PlayModuleType
 	{
-		None = -1,
 		Single = 0,
+		None = Single,	// the name GameManager's isSingleGame and isManualGame read for Single
 		SingleAI,
 		SingleView,
 		Network,
