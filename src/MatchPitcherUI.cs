@@ -83,7 +83,8 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 	/// <summary>The pitch is released with the gauge where the user stopped it.</summary>
 	public void OnReleasePitching()
 	{
-		if (gameMgr == null) return;
+		// the button shows only while the person's pitcher is to pitch (OnEnter): no pitch at another time
+		if (gameMgr == null || gameMgr.GetGameState() != StateType.PitchAndSteal || !gameMgr.defenseTeam.isControl) return;
 		gameMgr.gameInfo.releaseRate = Mathf.Clamp01(pitchGaugeUI.value);
 		if (pitchSelecterUI.selectedIdx >= 0 && gameMgr.defenseTeam != null && gameMgr.defenseTeam.pitcher != null)
 			gameMgr.gameInfo.pitchID = gameMgr.defenseTeam.pitcher.playerStatus.GetPitchID((PitchType)pitchSelecterUI.selectedIdx);

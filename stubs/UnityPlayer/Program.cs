@@ -214,6 +214,7 @@ namespace UnityPlayer
 
         static void Click(string target)
         {
+            Input.Touch();   // the finger on the button is a touch on the screen in this frame
             int dot = target.LastIndexOf('.');
             if (dot <= 0 || dot == target.Length - 1)
             {

@@ -1,6 +1,6 @@
 // Stands in for the Unity engine: Input. There is no screen to touch: the player's typed tap is
-// the one touch (and left click) in its frame, the mouse at zero, no key down. (The player's typed
-// commands act on components directly.)
+// the one touch (and left click) in its frame (a typed click a touch only), the mouse at zero, no
+// key down. (The player's typed commands act on components directly.)
 namespace UnityEngine
 {
     public struct Touch
@@ -19,8 +19,9 @@ namespace UnityEngine
         public static bool simulateMouseWithTouches { get; set; } = true;
         public static bool anyKey => false;
         public static bool anyKeyDown => false;
-        // A typed tap is one finger on the screen in its frame: it begins and ends there.
-        public static int touchCount => Time.frameCount == s_TapFrame ? 1 : 0;
+        // A typed tap, or a typed click on a button, is one finger on the screen in its frame: it
+        // begins and ends there.
+        public static int touchCount => Time.frameCount == s_TapFrame || Time.frameCount == s_TouchFrame ? 1 : 0;
         public static Touch[] touches => touchCount == 0 ? new Touch[0] : new[] { TapTouch() };
         public static bool touchSupported => false;
         public static Vector3 mousePosition => Vector3.zero;
@@ -42,6 +43,9 @@ namespace UnityEngine
         // down in the frame the tap is handled and up in the next.
         static int s_TapFrame = -2;
         public static void Tap() => s_TapFrame = Time.frameCount;
+        // A button pressed (the player's typed click): a touch in its frame, taken by the button.
+        static int s_TouchFrame = -2;
+        public static void Touch() => s_TouchFrame = Time.frameCount;
         public static bool GetMouseButton(int button) => button == 0 && Time.frameCount == s_TapFrame;
         public static bool GetMouseButtonDown(int button) => button == 0 && Time.frameCount == s_TapFrame;
         public static bool GetMouseButtonUp(int button) => button == 0 && Time.frameCount == s_TapFrame + 1;
