@@ -905,10 +905,9 @@ namespace Match
         public class CameraSetter
         {
             /// <summary>
-            /// One slot per CameraType value from 0 up to 172; types numbered 173 or above are
-            /// never loaded.
+            /// One slot per CameraType value (the game-end ceremonies come after Routine_Batter).
             /// </summary>
-            private const int cameraTypeCount = 173;
+            private const int cameraTypeCount = (int)CameraType.Max;
 
             private ICameraData[] camData;
             private List<ICameraData> autoCamData;
