@@ -14,6 +14,17 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_SURVIVAL_WIN_REWARD_RECV, OnSurvivalWinReward);
             server.On(PROTOCOL_TYPE_CX.R_CLUB_BUFF_CHANGE_CONFIRM, OnBuffChange);
             server.On(PROTOCOL_TYPE.R_COLLECTION_REWARD, OnCollectionReward);
+            server.On(PROTOCOL_TYPE.R_GET_TEAMNAME_BY_PID, OnTeamNameByPid);
+        }
+
+        /// <summary>The team of another sign-in id (a channel account tied to it), asked before the
+        /// person picks the account to keep; empty when that id has no account here.</summary>
+        static void OnTeamNameByPid(ClientSession s, PacketRead r)
+        {
+            Account other = s.server.store.FindByPid(r.ReadString());
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_GET_TEAMNAME_BY_PID);
+            w.Serialize(other == null ? string.Empty : other.teamName);
+            s.Send(w);
         }
 
         /// <summary>The basic track of the survival win rewards (SurvivalDefineTBL BasicReward_Type).</summary>
