@@ -15,6 +15,7 @@ namespace Game.Tests
         [Fact]
         public void HandPitchedGameCountsTheRunsThatCrossThePlate()
         {
+            UnityEngine.Random.InitState(20);   // the AI's at bats of a fixed sequence (one where a run crosses)
             SeasonTests.EnterNewSeason();
             Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
             Person.Wait(1);
@@ -40,6 +41,7 @@ namespace Game.Tests
             Assert.True(scored && crossed > 0, "no run crossed while the person pitched: " + game.GetGameState() + " " + Person.Shown());
             Assert.Equal(before + crossed, game.gameInfo.awayScore + game.gameInfo.homeScore);
             Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
+            Lobby.Enter();
         }
     }
 }
