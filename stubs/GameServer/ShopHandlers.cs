@@ -100,6 +100,22 @@ namespace GameServer
             return Clamp((DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds);
         }
 
+        /// <summary>The head of a goods row of the shop and special lists: the ids, the goods, tag,
+        /// texts, background, order and event.</summary>
+        static void WriteRowHead(PacketWriter w, Goods g)
+        {
+            w.Serialize(g.goodsID);
+            w.Serialize((byte)g.category);
+            w.Serialize(g.sub);
+            WriteGoods(w, g);
+            w.Serialize((byte)0); // tag
+            w.Serialize(string.Empty);
+            w.Serialize(string.Empty);
+            w.Serialize((byte)0); // background
+            w.Serialize(g.order);
+            w.Serialize((byte)g.eventType);
+        }
+
         static void OnShopList(ClientSession s, PacketRead r)
         {
             GoodsCategory category = (GoodsCategory)r.ReadByte();
@@ -109,16 +125,7 @@ namespace GameServer
             w.Serialize((byte)list.Count);
             foreach (Goods g in list)
             {
-                w.Serialize(g.goodsID);
-                w.Serialize((byte)g.category);
-                w.Serialize(g.sub);
-                WriteGoods(w, g);
-                w.Serialize((byte)0); // tag
-                w.Serialize(string.Empty);
-                w.Serialize(string.Empty);
-                w.Serialize((byte)0); // background
-                w.Serialize(g.order);
-                w.Serialize((byte)g.eventType);
+                WriteRowHead(w, g);
                 w.Serialize(0); // limits
                 w.Serialize(0);
                 w.Serialize(0); // end of sale
@@ -167,16 +174,7 @@ namespace GameServer
             w.Serialize((byte)list.Count);
             foreach (Goods g in list)
             {
-                w.Serialize(g.goodsID);
-                w.Serialize((byte)g.category);
-                w.Serialize(g.sub);
-                WriteGoods(w, g);
-                w.Serialize((byte)0); // tag
-                w.Serialize(string.Empty);
-                w.Serialize(string.Empty);
-                w.Serialize((byte)0); // background
-                w.Serialize(g.order);
-                w.Serialize((byte)g.eventType);
+                WriteRowHead(w, g);
                 w.Serialize(0); // limit
                 w.Serialize(0);
                 w.Serialize(SecondsToMidnight()); // end of sale
