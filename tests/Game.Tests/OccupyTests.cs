@@ -88,8 +88,9 @@ namespace Game.Tests
             DateTime signedUp = clubData.occupySince;
             try
             {
-                // The war week has come: the sign-up was made the week before.
-                clubData.occupySince = DateTime.Now.AddDays(-8);
+                // The war week has come: the sign-up was made in the week before this one (the war
+                // starts the Monday after the sign-up), whatever the day today.
+                clubData.occupySince = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7) - 1);
                 clubData.occupyRecord.Remove(account.userKey);
                 Lobby.Home();
                 EnterClub();

@@ -50,6 +50,8 @@ namespace Game.Tests
         public void CardListedIsBoughtByAnotherTeamAndItsSellerTakesThePrice()
         {
             Lobby.Enter();
+            // the second person buys the market's first card: cards other jobs left on sale go off
+            lock (Lobby.Server.gate) GameServer.RecruitHandlers.auction.RemoveAll(l => GameServer.RecruitHandlers.OnSale().Contains(l));
             BuyACard();
             OpenRecruit(nameof(PlayerRecruitLobbyItemUI.OnAuction));
             // The sale tab shows the first card out of the lineup; its sell button opens the
