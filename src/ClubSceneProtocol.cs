@@ -723,13 +723,7 @@ public class ClubSceneProtocol : IProtocol
         Send(p, false);
     }
 
-    public void OnSned_R_CLUB_MEMBER_EXPEL(int userKey, ClubMemberLevel authLevel)
-    {
-        PacketWriter p = Game(PROTOCOL_TYPE.R_CLUB_MEMBER_EXPEL);
-        p.Serialize((byte)authLevel);
-        p.Serialize(userKey);
-        Send(p, false);
-    }
+    public void OnSned_R_CLUB_MEMBER_EXPEL(int userKey, ClubMemberLevel authLevel) { GProtocol.OnSned_R_CLUB_MEMBER_EXPEL(userKey, (byte)authLevel); }
 
     public void OnSend_R_CLUB_MONEY_DONATE_INFO() { Send(Game(PROTOCOL_TYPE.R_CLUB_MONEY_DONATE_INFO), false); }
 
