@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.Internal;
@@ -11,8 +12,9 @@ namespace Game.Tests
     /// Club missions, a club refusal, chat times and a friend found by name (issue 24), each from the
     /// lobby as a person goes: the day's check-in reaches the attendance mission and its reward is
     /// received; a chat line loaded again shows when it was said; a club name past the most is
-    /// refused with a message; another person finds the team by name and
-    /// asks it (Reds), the team accepts and ends the friendship.
+    /// refused with a message; the leader changes another person's level (Jays) and expels them through
+    /// the member menu; another person finds the team by name and asks it (Reds), the team accepts and
+    /// ends the friendship from Reds' lineup.
     /// </summary>
     public class ClubMissionTests
     {
@@ -131,6 +133,75 @@ namespace Game.Tests
             Lobby.Home();
         }
 
+        /// <summary>The entry of that kind in the member menu of the member's row, the menu opened.</summary>
+        static void TapMemberMenu(string member, ClubMemberControllMenuType kind)
+        {
+            ClubMemberControllItemUI row = null;
+            foreach (MonoBehaviour mb in Host.ActiveBehaviours())
+                if (mb is ClubMemberControllItemUI r && r.currUser != null && r.currUser.userName == member) row = r;
+            Assert.True(row != null, "no row of " + member + ": " + Person.Shown());
+            Lobby.Settle();
+            Host.Post(row.OnOpenControllMenu);
+            ClubMemberControllMenuItemUI entry = null;
+            Person.WaitFor(() => (entry = Array.Find(row.GetComponentsInChildren<ClubMemberControllMenuItemUI>(false), e => e.controllType == kind)) != null, 2);
+            Assert.True(entry != null, "no " + kind + " in the menu of " + member + ": " + Person.Shown());
+            Host.Post(entry.OnControll);
+            Host.Step();
+        }
+
+        [Fact]
+        public void LeaderChangesAMembersLevelThenExpelsThem()
+        {
+            EnterClub();
+            string device = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "jays");
+            Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 3;click TeamSelectSceneUI_CPBL.OnSelectTeam1;click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;"
+                + "click TeamSelectBoxUI.OnClose;wait 1;type Jays;click TeamNameSelectSceneUI.OnNext;wait 2;click PlayerSelectSceneUI.OnClickPlayerCard 1010;click PlayerSelectSceneUI.OnNext;"
+                + "click PlayerSelectSceneUI.OnClickPlayerCard 1001;click PlayerSelectSceneUI.OnNext;wait 2;click TeamCreateStaffSceneUI.OnNext;wait 2;click TeamCreateFinalSceneUI.OnNext;wait 3;"
+                + "click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnClub;wait 3;type " + club.clubBase.clubName + ";click ClubSearchSceneUI.OnClickSearch;wait 2;"
+                + "click ClubSearchSceneUI.OnClickEnter;wait 1;click ClubEnterBoxUI.OnOK;wait 2;quit", device);
+            GameServer.Account jays = Lobby.Server.store.all.First(a => a.teamName == "Jays");
+            GameServer.ClubData c = Lobby.Server.store.FindClub(club.clubBase.clubKey);
+            Lobby.Home();
+            EnterClub();
+            if (!c.members.Contains(jays.userKey))
+            {
+                Person.Tap<ClubMainJoinRecvItemUI>(nameof(ClubMainJoinRecvItemUI.OnJoinRecv));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubJoinRecvListItemUI>() != null, 5), "no join request of Jays: " + Person.Shown());
+                Person.Tap<ClubJoinRecvListItemUI>(nameof(ClubJoinRecvListItemUI.OnClickConfirm));
+                Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no confirm box: " + Person.Shown());
+                Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+                Assert.True(Person.WaitFor(() => c.members.Contains(jays.userKey), 5), "Jays was not taken in: " + Person.Shown());
+                Lobby.Settle();
+                Person.Tap<ClubJoinRecvBoxUI>(nameof(ClubJoinRecvBoxUI.OnClose));
+            }
+            Host.Post(((UIActionButton)Host.FindActive("UIActionButton@TapUI#2")).OnClick);
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubMainMemberUI>() != null && club.members.Find(jays.userKey) != null, 5), "no member list with Jays: " + Person.Shown());
+
+            TapMemberMenu("Jays", ClubMemberControllMenuType.ModifyAuth);
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubMemberAuthBoxUI>() != null, 3), "no level box: " + Person.Shown());
+            Person.Tap<ClubMemberAuthBoxUI>(nameof(ClubMemberAuthBoxUI.OnSelectCoach));
+            Person.Tap<ClubMemberAuthBoxUI>(nameof(ClubMemberAuthBoxUI.OnClickOK));
+            Assert.True(Person.WaitFor(() => club.members.Find(jays.userKey).authLevel == ClubMemberLevel.Coach, 5), "the level did not change: " + Person.Shown());
+            Assert.Equal((byte)ClubMemberLevel.Coach, c.Level(jays.userKey));
+
+            // An expel costs DailyKick_CP club points: without them it is refused with a message.
+            c.clubPoint = 0;
+            TapMemberMenu("Jays", ClubMemberControllMenuType.Withdraw);
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no expel question: " + Person.Shown());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageUI>() != null, 5), "the refusal showed nothing: " + Person.Shown());
+            Assert.Contains(jays.userKey, c.members);
+            c.clubPoint = (long)ClubDefineTBL.GetData(ClubDefine.DailyKick_CP);
+            TapMemberMenu("Jays", ClubMemberControllMenuType.Withdraw);
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no expel question: " + Person.Shown());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.True(Person.WaitFor(() => club.members.Find(jays.userKey) == null, 5), "Jays is still listed: " + Person.Shown());
+            Assert.DoesNotContain(jays.userKey, c.members);
+            Assert.Equal(0, jays.clubKey);
+            Assert.Equal(0, c.clubPoint);
+            Lobby.Home();
+        }
+
         [Fact]
         public void FriendFoundByNameIsAskedAcceptedAndDeleted()
         {
@@ -156,9 +227,18 @@ namespace Game.Tests
             FriendData reds = friends.GetFriends(FriendType.Accept).friends.Find(f => f.friendName == "Reds");
             Assert.NotNull(reds);
 
-            // The lineup view box's delete button sends this (the box opens from the friend list).
-            Host.Post(() => Net.GProtocol.OnSend_R_FRIEND_DELETE(reds.friendDivision, reds.friendIndex));
+            // Reds' lineup, opened from the friend list, deletes the friend; the box and the waiting screen close.
+            Person.Tap<FriendSceneUI>(nameof(FriendSceneUI.OnClickListTab));
+            FriendListItem listed = null;
+            Person.WaitFor(() => (listed = Array.Find(Host.ActiveBehaviours().ToArray(), mb => mb is FriendListItem i
+                && ((FriendData)typeof(FriendListItem).GetField("data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(i))?.friendName == "Reds") as FriendListItem) != null, 3);
+            Assert.True(listed != null, "Reds is not in the friend list: " + Person.Shown());
+            Host.Post(listed.OnUserLineupView);
+            Assert.True(Person.WaitFor(() => Person.Screen<UserLineupViewBoxUI>() != null, 5), "no lineup of Reds: " + Person.Shown());
+            Person.Tap<UserLineupViewBoxUI>(nameof(UserLineupViewBoxUI.OnClickFriendDelete));
             Assert.True(Person.WaitFor(() => friends.GetFriends(FriendType.Accept).friends.Find(f => f.friendName == "Reds") == null, 5), "Reds is still a friend: " + Person.Shown());
+            Assert.True(Person.WaitFor(() => Person.Screen<UserLineupViewBoxUI>() == null && Person.Screen<WaitingUI>() == null, 3), "the box or the waiting screen stays: " + Person.Shown());
+            Assert.DoesNotContain(Lobby.Account.userKey, Lobby.Server.store.all.First(a => a.teamName == "Reds").friends);
             Lobby.Home();
         }
     }
