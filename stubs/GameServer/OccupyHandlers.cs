@@ -233,14 +233,7 @@ namespace GameServer
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_START);
             w.Serialize((byte)0);
             w.Serialize((int)a.nextMatchID++);
-            w.Serialize(a.teamName);
-            w.Serialize(o.teamName);
-            w.Serialize(a.userKey);
-            w.Serialize(o.userKey);
-            w.Serialize(a.teamNo);
-            w.Serialize(o.teamNo);
-            w.Serialize(a.nation);
-            w.Serialize(o.nation);
+            TurnVersusHandlers.WriteTeams(w, a, o);
             foreach (Account t in new[] { a, o })
             {
                 w.Serialize(t.uniforms[1]);

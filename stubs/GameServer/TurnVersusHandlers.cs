@@ -30,6 +30,20 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_TURNVERSUS_MATCH_STAFF_OPERATION, OnStaffOperation);
         }
 
+        /// <summary>The two teams of a match as the match readers take them: names, user keys, team
+        /// numbers and nations, the away (the user's) first.</summary>
+        public static void WriteTeams(PacketWriter w, Account a, Account o)
+        {
+            w.Serialize(a.teamName);
+            w.Serialize(o.teamName);
+            w.Serialize(a.userKey);
+            w.Serialize(o.userKey);
+            w.Serialize(a.teamNo);
+            w.Serialize(o.teamNo);
+            w.Serialize(a.nation);
+            w.Serialize(o.nation);
+        }
+
         /// <summary>A team's lineup as the match readers take it (P_LIST).</summary>
         public static void WritePlayers(PacketWriter w, Account a)
         {
@@ -156,14 +170,7 @@ namespace GameServer
             w.Serialize(m.matchID);
             w.Serialize(m.inning);
             w.Serialize(m.inningType);
-            w.Serialize(a.teamName);
-            w.Serialize(o.teamName);
-            w.Serialize(a.userKey);
-            w.Serialize(o.userKey);
-            w.Serialize(a.teamNo);
-            w.Serialize(o.teamNo);
-            w.Serialize(a.nation);
-            w.Serialize(o.nation);
+            WriteTeams(w, a, o);
             w.Serialize(a.uniforms[1]);
             w.Serialize(o.uniforms[1]);
             w.Serialize((byte)0); // batter index
@@ -383,14 +390,7 @@ namespace GameServer
             w.Serialize((byte)0); // in play
             w.Serialize(m.inning);
             w.Serialize(m.inningType);
-            w.Serialize(a.teamName);
-            w.Serialize(o.teamName);
-            w.Serialize(a.userKey);
-            w.Serialize(o.userKey);
-            w.Serialize(a.teamNo);
-            w.Serialize(o.teamNo);
-            w.Serialize(a.nation);
-            w.Serialize(o.nation);
+            WriteTeams(w, a, o);
             w.Serialize(Starter(a));
             w.Serialize(Starter(o));
             foreach (int id in a.turnPitchers) w.Serialize(id);
