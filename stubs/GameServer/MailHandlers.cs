@@ -120,12 +120,7 @@ namespace GameServer
             w.Serialize((byte)cards.Count);
             foreach (Card c in cards)
             {
-                w.Serialize(c.uniqueID);
-                w.Serialize(c.playerID);
-                w.Serialize(c.enchant);
-                w.Serialize(c.recharter);
-                w.Serialize(c.skillUID);
-                w.Serialize(c.price);
+                WriteCard(w, c);
                 w.Serialize((byte)0); // rental
                 w.Serialize(c.breakValue);
                 w.Serialize(string.Empty);

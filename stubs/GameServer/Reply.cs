@@ -27,6 +27,17 @@ namespace GameServer
             return 1000L * (1 + enchant) * (1 + enchant) + 5000L * breakValue;
         }
 
+        /// <summary>A card the team gets, as the card readers take it: ids, enchant, recharter, skill and price.</summary>
+        public static void WriteCard(PacketWriter w, Card c)
+        {
+            w.Serialize(c.uniqueID);
+            w.Serialize(c.playerID);
+            w.Serialize(c.enchant);
+            w.Serialize(c.recharter);
+            w.Serialize(c.skillUID);
+            w.Serialize(c.price);
+        }
+
         /// <summary>Lineup positions as the game's PlayerPosition numbers them.</summary>
         public const int POS_DH = 0, POS_P = 1, POS_SP = 10, POS_RP = 11, POS_CP = 12;
         /// <summary>The buff kinds of the homerun derby (BuffItemEffectType.e_MAX).</summary>

@@ -201,12 +201,7 @@ namespace GameServer
             Card c = a.AddCard(found[0]);
             c.enchant = (byte)Math.Max(1, found[1]);
             c.price = CardPrice(c.enchant, c.breakValue);
-            w.Serialize(c.uniqueID);
-            w.Serialize(c.playerID);
-            w.Serialize(c.enchant);
-            w.Serialize(c.recharter);
-            w.Serialize(c.skillUID);
-            w.Serialize(c.price);
+            WriteCard(w, c);
             w.Serialize((byte)1); // may renew its contract
             s.Send(w);
             s.Save();

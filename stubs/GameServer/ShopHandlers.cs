@@ -610,12 +610,7 @@ namespace GameServer
             {
                 Card c = s.account.AddCard(players[inOrder ? i : random.Next(players.Count)]);
                 c.price = CardPrice(c.enchant, c.breakValue);
-                w.Serialize(c.uniqueID);
-                w.Serialize(c.playerID);
-                w.Serialize(c.enchant);
-                w.Serialize(c.recharter);
-                w.Serialize(c.skillUID);
-                w.Serialize(c.price);
+                WriteCard(w, c);
                 w.Serialize((byte)0); // not a rental card
             }
             s.Send(w);
