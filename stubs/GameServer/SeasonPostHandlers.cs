@@ -144,14 +144,20 @@ namespace GameServer
             {
                 w.Serialize((byte)g[0]);
                 w.Serialize((byte)g[1]);
-                w.Serialize(g[3]);
-                w.Serialize(g[2]);
-                w.Serialize((short)g[5]);
-                w.Serialize((short)g[4]);
-                w.Serialize(g[7]);
-                w.Serialize(g[6]);
+                WriteGame(w, g);
             }
             s.Send(w);
+        }
+
+        /// <summary>A recorded game as the series readers take it: home and away teams, their runs, their pitchers.</summary>
+        static void WriteGame(PacketWriter w, int[] g)
+        {
+            w.Serialize(g[3]);
+            w.Serialize(g[2]);
+            w.Serialize((short)g[5]);
+            w.Serialize((short)g[4]);
+            w.Serialize(g[7]);
+            w.Serialize(g[6]);
         }
 
         /// <summary>A game of the series, unless its round is recorded or its teams are not the series'.</summary>
@@ -202,12 +208,7 @@ namespace GameServer
             foreach (int[] g in played)
             {
                 w.Serialize((byte)(g[1] - 1));
-                w.Serialize(g[3]);
-                w.Serialize(g[2]);
-                w.Serialize((short)g[5]);
-                w.Serialize((short)g[4]);
-                w.Serialize(g[7]);
-                w.Serialize(g[6]);
+                WriteGame(w, g);
             }
             s.Send(w);
             s.Save();
