@@ -68,6 +68,18 @@ namespace GameServer
             return rec;
         }
 
+        /// <summary>A member of a field as the party readers take it: slot, key, points and record.</summary>
+        static void WriteMember(PacketWriter w, ClubData c, int key)
+        {
+            int[] rec = Record(c, key);
+            w.Serialize((byte)SlotOf(c, key));
+            w.Serialize(key);
+            w.Serialize((long)rec[POINT]);
+            w.Serialize(rec[WIN]);
+            w.Serialize(rec[DRAW]);
+            w.Serialize(rec[LOSE]);
+        }
+
         static long FieldPoint(ClubData c, int field)
         {
             long sum = 0;
@@ -114,13 +126,7 @@ namespace GameServer
                 w.Serialize((byte)party.Count);
                 foreach (int key in party)
                 {
-                    int[] rec = Record(c, key);
-                    w.Serialize((byte)SlotOf(c, key));
-                    w.Serialize(key);
-                    w.Serialize((long)rec[POINT]);
-                    w.Serialize(rec[WIN]);
-                    w.Serialize(rec[DRAW]);
-                    w.Serialize(rec[LOSE]);
+                    WriteMember(w, c, key);
                     w.Serialize((byte)(playing.ContainsKey(key) ? 1 : 0));
                     w.Serialize(0);       // no change asked
                     w.Serialize((byte)1); // joined
@@ -159,12 +165,7 @@ namespace GameServer
             foreach (int key in party)
             {
                 int[] rec = Record(c, key);
-                w.Serialize((byte)SlotOf(c, key));
-                w.Serialize(key);
-                w.Serialize((long)rec[POINT]);
-                w.Serialize(rec[WIN]);
-                w.Serialize(rec[DRAW]);
-                w.Serialize(rec[LOSE]);
+                WriteMember(w, c, key);
                 w.Serialize(0);     // registered seconds
                 w.Serialize((byte)(playing.ContainsKey(key) ? 1 : 0));
                 w.Serialize((byte)rec[PLAYS]);
