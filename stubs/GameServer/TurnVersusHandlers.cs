@@ -44,6 +44,18 @@ namespace GameServer
             w.Serialize(o.nation);
         }
 
+        /// <summary>The runs of each half inning played: inning, top or bottom, runs.</summary>
+        static void WriteHalfScores(PacketWriter w, TurnMatch m)
+        {
+            w.Serialize((short)m.halfScores.Count);
+            for (int i = 0; i < m.halfScores.Count; ++i)
+            {
+                w.Serialize((byte)(i / 2 + 1));
+                w.Serialize((byte)(i % 2));
+                w.Serialize((short)m.halfScores[i]);
+            }
+        }
+
         /// <summary>A team's lineup as the match readers take it (P_LIST).</summary>
         public static void WritePlayers(PacketWriter w, Account a)
         {
@@ -181,13 +193,7 @@ namespace GameServer
             w.Serialize((byte)0);
             w.Serialize(0);       // pitch counts
             w.Serialize(0);
-            w.Serialize((short)m.halfScores.Count);
-            for (int i = 0; i < m.halfScores.Count; ++i)
-            {
-                w.Serialize((byte)(i / 2 + 1));
-                w.Serialize((byte)(i % 2));
-                w.Serialize((short)m.halfScores[i]);
-            }
+            WriteHalfScores(w, m);
             WritePlayers(w, a);
             WritePlayers(w, o);
             w.Serialize((byte)0); // synergies
@@ -394,13 +400,7 @@ namespace GameServer
             w.Serialize(Starter(a));
             w.Serialize(Starter(o));
             foreach (int id in a.turnPitchers) w.Serialize(id);
-            w.Serialize((short)m.halfScores.Count);
-            for (int i = 0; i < m.halfScores.Count; ++i)
-            {
-                w.Serialize((byte)(i / 2 + 1));
-                w.Serialize((byte)(i % 2));
-                w.Serialize((short)m.halfScores[i]);
-            }
+            WriteHalfScores(w, m);
             WritePlayers(w, a);
             WritePlayers(w, o);
             WriteStats(w, a);
