@@ -244,7 +244,7 @@ namespace GameServer
             s.Send(w);
         }
 
-        static void WriteFriendHead(PacketWriter w, Account f)
+        public static void WriteFriendHead(PacketWriter w, Account f)
         {
             w.Serialize(f.teamNo);
             w.Serialize(f.userKey);
@@ -282,11 +282,7 @@ namespace GameServer
             foreach (Account f in friends)
             {
                 w.Serialize(f.userKey); // registration index
-                w.Serialize(f.teamNo);
-                w.Serialize(f.userKey);
-                w.Serialize((byte)0);
-                w.Serialize(f.teamName);
-                w.Serialize(f.nation);
+                WriteFriendHead(w, f);
                 w.Serialize((byte)(a.friendGiftDay.Date == DateTime.Now.Date && a.friendGiftsSent.Contains(f.userKey) ? 0 : 1)); // can send
                 w.Serialize((byte)(a.friendGiftsWaiting.Contains(f.userKey) ? 1 : 0)); // gift to receive
                 w.Serialize((int)Math.Min(int.MaxValue, (DateTime.Now - f.lastLogin).TotalSeconds));

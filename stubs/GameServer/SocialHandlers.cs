@@ -91,11 +91,7 @@ namespace GameServer
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_FRIEND_CONFIRM);
             w.Serialize((byte)0);
             w.Serialize(f.userKey); // registration index
-            w.Serialize(f.teamNo);
-            w.Serialize(f.userKey);
-            w.Serialize((byte)0);
-            w.Serialize(f.teamName);
-            w.Serialize(f.nation);
+            ModeHandlers.WriteFriendHead(w, f);
             w.Serialize(Clamp((DateTime.Now - f.lastLogin).TotalSeconds));
             w.Serialize((byte)0);
             w.Serialize(f.clubKey);
