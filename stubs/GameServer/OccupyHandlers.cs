@@ -263,16 +263,7 @@ namespace GameServer
         /// <summary>A side changes players (out, in): the change is taken as asked.</summary>
         static void OnPlayerChange(ClientSession s, PacketRead r)
         {
-            byte side = r.ReadByte(), count = r.ReadByte();
-            int[] pairs = new int[count * 2];
-            for (int i = 0; i < pairs.Length; ++i) pairs[i] = r.ReadInt32();
-            if (!LoggedIn(s) || !playing.ContainsKey(s.account.userKey) || side > 1) { Fail(s, PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_PLAYER_CHANGE); return; }
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_PLAYER_CHANGE);
-            w.Serialize((byte)0);
-            w.Serialize(side);
-            w.Serialize(count);
-            foreach (int id in pairs) w.Serialize(id);
-            s.Send(w);
+            SeasonHandlers.PlayerChange(s, r, LoggedIn(s) && playing.ContainsKey(s.account.userKey), PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_PLAYER_CHANGE);
         }
 
         /// <summary>The member's match ends: its result (the member is away) is recorded and the

@@ -698,11 +698,17 @@ namespace GameServer
         /// <summary>A side changes players (out, in) during the match: the change is taken as asked.</summary>
         static void OnPlayerChange(ClientSession s, PacketRead r)
         {
+            PlayerChange(s, r, Playing(s.account) != null, PROTOCOL_TYPE.A_SEASON_INGAME_PLAYER_CHANGE);
+        }
+
+        /// <summary>A side changes players (out, in) during a match the team plays: the change is taken as asked.</summary>
+        internal static void PlayerChange(ClientSession s, PacketRead r, bool inMatch, PROTOCOL_TYPE answer)
+        {
             byte side = r.ReadByte(), count = r.ReadByte();
             var pairs = new int[count * 2];
             for (int i = 0; i < pairs.Length; ++i) pairs[i] = r.ReadInt32();
-            if (Playing(s.account) == null || side > 1) { Fail(s, PROTOCOL_TYPE.A_SEASON_INGAME_PLAYER_CHANGE); return; }
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_INGAME_PLAYER_CHANGE);
+            if (!inMatch || side > 1) { Fail(s, answer); return; }
+            PacketWriter w = s.Packet(answer);
             w.Serialize((byte)0);
             w.Serialize(side);
             w.Serialize(count);
