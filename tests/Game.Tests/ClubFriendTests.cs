@@ -15,13 +15,6 @@ namespace Game.Tests
     /// </summary>
     public class ClubFriendTests
     {
-        /// <summary>What the person types into the screen's input field.</summary>
-        static void Type(MonoBehaviour screen, string field, string text)
-        {
-            UIInput input = (UIInput)screen.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(screen);
-            input.value = text;
-        }
-
         /// <summary>Opens the club's activity menu and taps its button of that kind (0 attendance,
         /// 1 missions, 2 donations).</summary>
         static void TapActivity(int kind)
@@ -44,7 +37,7 @@ namespace Game.Tests
             {
                 Person.Tap<ClubSearchSceneUI>(nameof(ClubSearchSceneUI.OnClickCreate));
                 Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club create box: " + Person.Shown());
-                Type(Person.Screen<ClubCreateBoxUI>(), "input_Name", "Sluggers");
+                Person.Type(Person.Screen<ClubCreateBoxUI>(), "input_Name", "Sluggers");
                 Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
             }
             // The main screen waits for the club, its members and its community to load.
@@ -55,7 +48,7 @@ namespace Game.Tests
             Person.Tap<ClubMainSceneUI>(nameof(ClubMainSceneUI.OnClickLiveTalk));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubChatBoxUI>() != null, 3), "no chat box: " + Person.Shown());
             string line = "Batting practice at " + DateTime.Now.Ticks;
-            Type(Person.Screen<ClubChatBoxUI>(), "input_Chat", line);
+            Person.Type(Person.Screen<ClubChatBoxUI>(), "input_Chat", line);
             Person.Tap<ClubChatBoxUI>(nameof(ClubChatBoxUI.OnClickSend));
             Assert.True(Person.WaitFor(() => club.community.chatting.Exists(l => l.desc == line && l.writer == Lobby.TeamName), 5), "the line did not come back: " + Person.Shown());
             Person.Tap<ClubChatBoxUI>(nameof(ClubChatBoxUI.OnClose));

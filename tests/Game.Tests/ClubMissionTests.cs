@@ -18,11 +18,6 @@ namespace Game.Tests
     {
         static ClubManager club => Singleton<ClubManager>.Inst;
 
-        static void Type(MonoBehaviour screen, string field, string text)
-        {
-            ((UIInput)screen.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(screen)).value = text;
-        }
-
         /// <summary>The club's activity menu opened and its button of that kind tapped (0 attendance, 1 missions).</summary>
         static void TapActivity(int kind)
         {
@@ -48,7 +43,7 @@ namespace Game.Tests
             {
                 Person.Tap<ClubSearchSceneUI>(nameof(ClubSearchSceneUI.OnClickCreate));
                 Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club create box: " + Person.Shown());
-                Type(Person.Screen<ClubCreateBoxUI>(), "input_Name", "Sluggers");
+                Person.Type(Person.Screen<ClubCreateBoxUI>(), "input_Name", "Sluggers");
                 Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
             }
             Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null, 10), "no club main screen: " + Person.Shown());
@@ -95,7 +90,7 @@ namespace Game.Tests
             Person.Tap<ClubMainSceneUI>(nameof(ClubMainSceneUI.OnClickLiveTalk));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubChatBoxUI>() != null, 3), "no chat box: " + Person.Shown());
             string line = "Said at " + DateTime.Now.Ticks;
-            Type(Person.Screen<ClubChatBoxUI>(), "input_Chat", line);
+            Person.Type(Person.Screen<ClubChatBoxUI>(), "input_Chat", line);
             Person.Tap<ClubChatBoxUI>(nameof(ClubChatBoxUI.OnClickSend));
             Assert.True(Person.WaitFor(() => club.community.chatting.Exists(l => l.desc == line), 5), "the line did not come back: " + Person.Shown());
             // As if it had been said three hours ago: the list loaded again shows then, not now.
@@ -124,7 +119,7 @@ namespace Game.Tests
             string name = club.clubBase.clubName;
             Person.Tap<ClubMainClubCardItemUI>(nameof(ClubMainClubCardItemUI.OnSetup));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club setup box: " + Person.Shown());
-            Type(Person.Screen<ClubCreateBoxUI>(), "input_Name", "TheLongestClubNameOfAll");
+            Person.Type(Person.Screen<ClubCreateBoxUI>(), "input_Name", "TheLongestClubNameOfAll");
             Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
             Assert.True(Person.WaitFor(() => Person.Screen<MessageUI>() != null, 5), "the refusal showed nothing: " + Person.Shown());
             Assert.Equal(name, club.clubBase.clubName);

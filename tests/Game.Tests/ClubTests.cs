@@ -17,21 +17,6 @@ namespace Game.Tests
     {
         static ClubManager club => Singleton<ClubManager>.Inst;
 
-        /// <summary>Taps one of several buttons, as the typed "click Type@Name#N.Method" picks it.</summary>
-        static void Tap(string target, string method)
-        {
-            MonoBehaviour ui = Host.FindActive(target);
-            Assert.True(ui != null, "no active " + target + ": " + Person.Shown());
-            Exception thrown = null;
-            Host.Post(() =>
-            {
-                try { ui.GetType().GetMethod(method, Type.EmptyTypes).Invoke(ui, null); }
-                catch (TargetInvocationException e) { thrown = e.InnerException; }
-            });
-            Host.Step();
-            if (thrown != null) ExceptionDispatchInfo.Capture(thrown).Throw();
-        }
-
         /// <summary>The club's activity menu: 1 attendance, 2 missions, 3 donations.</summary>
         static void TapActivity(int n)
         {
@@ -40,10 +25,10 @@ namespace Game.Tests
             for (int i = 0; i < 2 && !menu.isOpened; i++)
             {
                 Person.WaitFor(() => !menu.isPlaying, 3);
-                Tap("MenuListUI@uiActivity", nameof(Unit.MenuListUI.OnOpenMenu));
+                Person.Tap("MenuListUI@uiActivity", nameof(Unit.MenuListUI.OnOpenMenu));
                 Person.WaitFor(() => menu.isOpened, 3);
             }
-            Tap("UIActionButton@uiActivity#" + n, nameof(UIActionButton.OnClick));
+            Person.Tap("UIActionButton@uiActivity#" + n, nameof(UIActionButton.OnClick));
         }
 
         /// <summary>Opens the club main screen from the lobby, making the club first when the team has none.</summary>
@@ -182,7 +167,7 @@ namespace Game.Tests
             if (club.occupyMgr.submitStadiumID != first.stadiumID)
             {
                 int joined = first.joinCount;
-                Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
+                Person.Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
                 Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no fee question: " + Person.Shown());
                 Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
                 Assert.True(Person.WaitFor(() => club.occupyMgr.submitStadiumID == first.stadiumID, 5), "the sign-up was not taken: " + Person.Shown());

@@ -18,21 +18,6 @@ namespace Game.Tests
         static ClubManager club => Singleton<ClubManager>.Inst;
         static GameServer.Server Server => Lobby.Server;
 
-        /// <summary>Taps one of several live objects, as the typed "click Type@Name.Method" picks it.</summary>
-        static void Tap(string target, string method)
-        {
-            MonoBehaviour ui = Host.FindActive(target);
-            Assert.True(ui != null, "no active " + target + ": " + Person.Shown());
-            Exception thrown = null;
-            Host.Post(() =>
-            {
-                try { ui.GetType().GetMethod(method, Type.EmptyTypes).Invoke(ui, null); }
-                catch (TargetInvocationException e) { thrown = e.InnerException; }
-            });
-            Host.Step();
-            if (thrown != null) ExceptionDispatchInfo.Capture(thrown).Throw();
-        }
-
         /// <summary>The club main screen, the club made (and given the sign-up's points) when the team has none.</summary>
         static void EnterClub()
         {
@@ -51,10 +36,10 @@ namespace Game.Tests
                 for (int j = 0; j < 2 && !menu.isOpened; j++)
                 {
                     Person.WaitFor(() => !menu.isPlaying, 3);
-                    Tap("MenuListUI@uiActivity", nameof(Unit.MenuListUI.OnOpenMenu));
+                    Person.Tap("MenuListUI@uiActivity", nameof(Unit.MenuListUI.OnOpenMenu));
                     Person.WaitFor(() => menu.isOpened, 3);
                 }
-                Tap("UIActionButton@uiActivity#3", nameof(UIActionButton.OnClick));
+                Person.Tap("UIActionButton@uiActivity#3", nameof(UIActionButton.OnClick));
                 Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
                 Lobby.Settle();
                 Person.Tap<ClubDonateBoxUI>(nameof(ClubDonateBoxUI.OnClickDonateCash));
@@ -78,7 +63,7 @@ namespace Game.Tests
             OpenOccupy();
             if (club.occupyMgr.state == Club.OccupyState.Receive)
             {
-                Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
+                Person.Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
                 Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no fee question: " + Person.Shown());
                 Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
                 Assert.True(Person.WaitFor(() => club.occupyMgr.state == Club.OccupyState.ReceiveOk, 5), "the sign-up was not taken: " + Person.Shown());
@@ -97,10 +82,10 @@ namespace Game.Tests
                 OpenOccupy();
                 Assert.Equal(Club.OccupyState.Ing, club.occupyMgr.state);
 
-                Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
+                Person.Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
                 Assert.True(Person.WaitFor(() => Host.FindActive("ClubOccupyFieldMatchUserItemUI@uiHomeInfo") != null, 5), "no field: " + Person.Shown());
                 Assert.True(club.occupyMgr.matchInfo.awayClub.isMyClub, "the club does not play away");
-                Tap("ClubOccupyFieldMatchUserItemUI@uiHomeInfo", nameof(ClubOccupyFieldMatchUserItemUI.OnClickUser));
+                Person.Tap("ClubOccupyFieldMatchUserItemUI@uiHomeInfo", nameof(ClubOccupyFieldMatchUserItemUI.OnClickUser));
                 Person.Tap<ClubOccupyFieldBottomBarUI>(nameof(ClubOccupyFieldBottomBarUI.OnClickEnterGame));
                 Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyMatchPlaySelectBoxUI>() != null, 3), "no play select box: " + Person.Shown());
                 Person.Tap<ClubOccupyMatchPlaySelectBoxUI>(nameof(ClubOccupyMatchPlaySelectBoxUI.OnClickAutoSimulTab));

@@ -145,6 +145,27 @@ namespace Game.Tests
             Host.Step();
             if (thrown != null) ExceptionDispatchInfo.Capture(thrown).Throw();
         }
+
+        /// <summary>Taps one of several live objects, as the typed "click Type@Name#N.Method" picks it.</summary>
+        public static void Tap(string target, string method)
+        {
+            MonoBehaviour ui = Host.FindActive(target);
+            Assert.True(ui != null, "no active " + target + ": " + Shown());
+            Exception thrown = null;
+            Host.Post(() =>
+            {
+                try { ui.GetType().GetMethod(method, System.Type.EmptyTypes).Invoke(ui, null); }
+                catch (TargetInvocationException e) { thrown = e.InnerException; }
+            });
+            Host.Step();
+            if (thrown != null) ExceptionDispatchInfo.Capture(thrown).Throw();
+        }
+
+        /// <summary>What the person types into the screen's input field.</summary>
+        public static void Type(MonoBehaviour screen, string field, string text)
+        {
+            ((UIInput)screen.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(screen)).value = text;
+        }
     }
 
     /// <summary>The start (issue 2): the player loads the first scene and prints it.</summary>
