@@ -15,33 +15,11 @@ namespace Game.Tests
     /// </summary>
     public class ClubFriendTests
     {
-        /// <summary>Opens the club's activity menu and taps its button of that kind (0 attendance,
-        /// 1 missions, 2 donations).</summary>
-        static void TapActivity(int kind)
-        {
-            Person.Tap<Unit.MenuListUI>(nameof(Unit.MenuListUI.OnOpenMenu));
-            Person.Wait(1);
-            UIActionButton button = null;
-            foreach (MonoBehaviour mb in Host.ActiveBehaviours())
-                if (mb is UIActionButton b && b.param == kind && b.GetComponentInParent<ClubMainActiveButtonUI>() != null) button = b;
-            Assert.True(button != null, "no activity button " + kind + ": " + Person.Shown());
-            Host.Post(button.OnClick);
-            Host.Step();
-        }
-
         [Fact]
         public void ClubIsMadeAndItsMainScreenTakesChatDonationsAndShowsBuffs()
         {
-            Lobby.Open(nameof(MainMenuSceneUI.OnClub), "ClubScene");
-            if (Person.Screen<ClubSearchSceneUI>() != null)
-            {
-                Person.Tap<ClubSearchSceneUI>(nameof(ClubSearchSceneUI.OnClickCreate));
-                Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club create box: " + Person.Shown());
-                Person.Type(Person.Screen<ClubCreateBoxUI>(), "input_Name", "Sluggers");
-                Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
-            }
             // The main screen waits for the club, its members and its community to load.
-            Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null, 10), "no club main screen: " + Person.Shown());
+            Lobby.EnterClub();
             ClubManager club = Singleton<ClubManager>.Inst;
             Assert.Contains(club.members, m => m.userName == Lobby.TeamName && m.authLevel == ClubMemberLevel.Manager);
 
@@ -55,7 +33,7 @@ namespace Game.Tests
 
             // A donation of gold from the activity menu: the team pays, the club gains its points.
             long gold = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT), clubPoint = club.clubBase.clubPoint;
-            TapActivity(2);
+            Lobby.TapClubActivity(2);
             Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
             ClubDonateData row = ClubDonateTBL.GetMoneyList(ClubDonateBoxUI.GoldID)[0];
             Person.Tap<ClubDonateBoxUI>(nameof(ClubDonateBoxUI.OnClickDonateGold));
@@ -69,7 +47,7 @@ namespace Game.Tests
             Person.Tap<ClubBuffBoxUI>(nameof(ClubBuffBoxUI.OnClose));
 
             // The club's missions open in the mission screen.
-            TapActivity(1);
+            Lobby.TapClubActivity(1);
             Assert.True(Person.WaitFor(() => Person.Scene == "MissionScene", 10), "no mission screen: " + Person.Shown());
             Lobby.Settle();
             Assert.True(Person.Screen<ClubMissionUI>() != null && Person.Screen<ClubMissionItem>() != null, "no club missions: " + Person.Shown());

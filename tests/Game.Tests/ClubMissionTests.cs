@@ -18,47 +18,16 @@ namespace Game.Tests
     {
         static ClubManager club => Singleton<ClubManager>.Inst;
 
-        /// <summary>The club's activity menu opened and its button of that kind tapped (0 attendance, 1 missions).</summary>
-        static void TapActivity(int kind)
-        {
-            Unit.MenuListUI menu = (Unit.MenuListUI)Host.FindActive("MenuListUI@uiActivity");
-            for (int i = 0; i < 2 && !menu.isOpened; i++)
-            {
-                Person.WaitFor(() => !menu.isPlaying, 3);
-                Person.Tap<Unit.MenuListUI>(nameof(Unit.MenuListUI.OnOpenMenu));
-                Person.WaitFor(() => menu.isOpened, 3);
-            }
-            UIActionButton button = null;
-            foreach (MonoBehaviour mb in Host.ActiveBehaviours())
-                if (mb is UIActionButton b && b.param == kind && b.GetComponentInParent<ClubMainActiveButtonUI>() != null) button = b;
-            Assert.True(button != null, "no activity button " + kind + ": " + Person.Shown());
-            Host.Post(button.OnClick);
-            Host.Step();
-        }
-
-        static void EnterClub()
-        {
-            Lobby.Open(nameof(MainMenuSceneUI.OnClub), "ClubScene");
-            if (Person.Screen<ClubSearchSceneUI>() != null)
-            {
-                Person.Tap<ClubSearchSceneUI>(nameof(ClubSearchSceneUI.OnClickCreate));
-                Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club create box: " + Person.Shown());
-                Person.Type(Person.Screen<ClubCreateBoxUI>(), "input_Name", "Sluggers");
-                Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
-            }
-            Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null, 10), "no club main screen: " + Person.Shown());
-        }
-
         [Fact]
         public void AttendanceReachesTheClubMissionAndItsRewardIsReceivedOnce()
         {
-            EnterClub();
+            Lobby.EnterClub();
             if (!club.dailyCheck.isCheck)
             {
-                TapActivity(0);
+                Lobby.TapClubActivity(0);
                 Assert.True(Person.WaitFor(() => club.dailyCheck.isCheck, 5), "the check-in was not taken: " + Person.Shown());
             }
-            TapActivity(1);
+            Lobby.TapClubActivity(1);
             Assert.True(Person.WaitFor(() => Person.Scene == "MissionScene", 10), "no mission screen: " + Person.Shown());
             Lobby.Settle();
             MissionClubData row = MissionClubDailyTBL.GetData(1);   // check in to the club today
@@ -78,7 +47,7 @@ namespace Game.Tests
             Net.GProtocol.OnSend_R_CLUB_MISSION_REWARD(new System.Collections.Generic.List<int> { row.uID });
             Assert.True(Person.WaitFor(() => Person.Screen<MessageUI>() != null, 5), "a second reward was not refused: " + Person.Shown());
             Lobby.Home();
-            EnterClub();
+            Lobby.EnterClub();
             Assert.Equal(points + row.rewardCount, club.clubBase.clubPoint);
             Lobby.Home();
         }
@@ -86,7 +55,7 @@ namespace Game.Tests
         [Fact]
         public void ChatLineLoadedAgainShowsTheTimeItWasSaid()
         {
-            EnterClub();
+            Lobby.EnterClub();
             Person.Tap<ClubMainSceneUI>(nameof(ClubMainSceneUI.OnClickLiveTalk));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubChatBoxUI>() != null, 3), "no chat box: " + Person.Shown());
             string line = "Said at " + DateTime.Now.Ticks;
@@ -98,7 +67,7 @@ namespace Game.Tests
             DateTime said = DateTime.Now.AddHours(-3);
             c.chatSaid[c.chat.FindIndex(t => t.EndsWith(line))] = said;
             Lobby.Home();
-            EnterClub();
+            Lobby.EnterClub();
             Person.Tap<ClubMainSceneUI>(nameof(ClubMainSceneUI.OnClickLiveTalk));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubChatBoxUI>() != null, 3), "no chat box: " + Person.Shown());
             bool shown = false;
@@ -115,7 +84,7 @@ namespace Game.Tests
         [Fact]
         public void ClubNamePastTheMostIsRefusedWithAMessage()
         {
-            EnterClub();
+            Lobby.EnterClub();
             string name = club.clubBase.clubName;
             Person.Tap<ClubMainClubCardItemUI>(nameof(ClubMainClubCardItemUI.OnSetup));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club setup box: " + Person.Shown());

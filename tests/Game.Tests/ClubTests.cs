@@ -17,64 +17,21 @@ namespace Game.Tests
     {
         static ClubManager club => Singleton<ClubManager>.Inst;
 
-        /// <summary>The club's activity menu: 1 attendance, 2 missions, 3 donations.</summary>
-        static void TapActivity(int n)
-        {
-            // As a person waits for the menu to slide shut before opening it again.
-            Unit.MenuListUI menu = (Unit.MenuListUI)Host.FindActive("MenuListUI@uiActivity");
-            for (int i = 0; i < 2 && !menu.isOpened; i++)
-            {
-                Person.WaitFor(() => !menu.isPlaying, 3);
-                Person.Tap("MenuListUI@uiActivity", nameof(Unit.MenuListUI.OnOpenMenu));
-                Person.WaitFor(() => menu.isOpened, 3);
-            }
-            Person.Tap("UIActionButton@uiActivity#" + n, nameof(UIActionButton.OnClick));
-        }
-
-        /// <summary>Opens the club main screen from the lobby, making the club first when the team has none.</summary>
-        static void EnterClub()
-        {
-            Lobby.Open(nameof(MainMenuSceneUI.OnClub), "ClubScene");
-            if (Person.Screen<ClubSearchSceneUI>() != null)
-            {
-                Person.Tap<ClubSearchSceneUI>(nameof(ClubSearchSceneUI.OnClickCreate));
-                Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club create box: " + Person.Shown());
-                ClubCreateBoxUI box = Person.Screen<ClubCreateBoxUI>();
-                ((UIInput)typeof(ClubCreateBoxUI).GetField("input_Name", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(box)).value = "Sluggers";
-                Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
-            }
-            Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null, 10), "no club main screen: " + Person.Shown());
-        }
-
-        /// <summary>Gives diamonds in the donation box until the club has the points.</summary>
-        static void DonateUntil(long points)
-        {
-            for (int i = 0; i < 5 && club.clubBase.clubPoint < points; i++)
-            {
-                TapActivity(3);
-                Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
-                Lobby.Settle();
-                Person.Tap<ClubDonateBoxUI>(nameof(ClubDonateBoxUI.OnClickDonateCash));
-                Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() == null, 5), "the donation was not taken: " + Person.Shown());
-            }
-            Assert.True(club.clubBase.clubPoint >= points, "the club has " + club.clubBase.clubPoint + " points");
-        }
-
         [Fact]
         public void AttendanceGivesTheClubTheDaysGiftOnceAndThenShowsTheCount()
         {
-            EnterClub();
+            Lobby.EnterClub();
             if (!club.dailyCheck.isCheck)
             {
                 long points = club.clubBase.clubPoint;
-                TapActivity(1);
+                Lobby.TapClubActivity(0);
                 Assert.True(Person.WaitFor(() => club.dailyCheck.isCheck, 5), "the check-in was not taken: " + Person.Shown());
                 ClubDailyGiftData gift = ClubDailyGiftTBL.GetReward((byte)DateTime.Today.Month, (byte)DateTime.Today.Day);
                 Assert.Equal(points + gift.rewardItemCount, club.clubBase.clubPoint);
             }
             // Once checked in, the same button asks for the day's attendance.
             club.dailyCheck.clearMemCount = 0;
-            TapActivity(1);
+            Lobby.TapClubActivity(0);
             Assert.True(Person.WaitFor(() => club.dailyCheck.clearMemCount >= 1, 5), "no attendance info: " + Person.Shown());
             Assert.Equal(DateTime.Today.Day, club.dailyCheck.day);
             Lobby.Home();
@@ -83,14 +40,14 @@ namespace Game.Tests
         [Fact]
         public void DonationBoxKnowsTheDaysGiftsAndTheServerKeepsTheDaysMost()
         {
-            EnterClub();
-            TapActivity(3);
+            Lobby.EnterClub();
+            Lobby.TapClubActivity(2);
             Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
             Lobby.Settle();
             long given = Person.Screen<ClubDonateBoxUI>().donatedCash;
             Person.Tap<ClubDonateBoxUI>(nameof(ClubDonateBoxUI.OnClickDonateCash));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() == null, 5), "the donation was not taken: " + Person.Shown());
-            TapActivity(3);
+            Lobby.TapClubActivity(2);
             Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
             Lobby.Settle();
             Assert.Equal(given + ClubDonateTBL.GetMoneyList(ClubDonateBoxUI.CashID)[0].unit, Person.Screen<ClubDonateBoxUI>().donatedCash);
@@ -101,8 +58,8 @@ namespace Game.Tests
         [Fact]
         public void DonationPastTheDaysMostIsRefusedInTheBox()
         {
-            EnterClub();
-            TapActivity(3);
+            Lobby.EnterClub();
+            Lobby.TapClubActivity(2);
             Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
             Lobby.Settle();
             long points = club.clubBase.clubPoint;
@@ -118,9 +75,9 @@ namespace Game.Tests
         [Fact]
         public void BuffIsBoughtWithClubPoints()
         {
-            EnterClub();
+            Lobby.EnterClub();
             int price = (int)ClubDefineTBL.GetData(ClubDefine.Buff_ChangeClubGold);
-            DonateUntil(price);
+            Lobby.DonateUntil(price);
             long points = club.clubBase.clubPoint;
             Person.Tap<ClubMainBuffInfoUI>(nameof(ClubMainBuffInfoUI.OnOpenBuffBox));
             Lobby.Settle();
@@ -135,7 +92,7 @@ namespace Game.Tests
         [Fact]
         public void ClubSettingsAreChangedByTheMaster()
         {
-            EnterClub();
+            Lobby.EnterClub();
             Club.JoinType was = club.clubBase.joinType;
             Person.Tap<ClubMainClubCardItemUI>(nameof(ClubMainClubCardItemUI.OnSetup));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club setup box: " + Person.Shown());
@@ -154,9 +111,9 @@ namespace Game.Tests
         [Fact]
         public void OccupyWarShowsAStadiumAndTakesTheSignUpForClubPoints()
         {
-            EnterClub();
+            Lobby.EnterClub();
             int fee = ClubOccupyDefineTBL.GetData(ClubOccupyDefine.Apply_CP);
-            DonateUntil(fee);
+            Lobby.DonateUntil(fee);
             long points = club.clubBase.clubPoint;
             Person.Tap<ClubMainWarInfoUI>(nameof(ClubMainWarInfoUI.OnMoveOccupy));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyStadiumListItemUI>() != null, 5), "no occupy war stadiums: " + Person.Shown());
@@ -181,7 +138,7 @@ namespace Game.Tests
         [Fact]
         public void TopClubRankingListsTheClubsByExp()
         {
-            EnterClub();
+            Lobby.EnterClub();
             Person.Tap<ClubMainClubCardItemUI>(nameof(ClubMainClubCardItemUI.OnMoveSearch));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubSearchSceneUI>() != null, 5), "no club search: " + Person.Shown());
             Person.Tap<ClubSearchSceneUI>(nameof(ClubSearchSceneUI.OnClickTopRank));
@@ -195,7 +152,7 @@ namespace Game.Tests
         [Fact]
         public void SecondTeamAsksToJoinAndTheMasterTakesIt()
         {
-            EnterClub();
+            Lobby.EnterClub();
             Lobby.Home();
             // Another person on a second device makes the team "Cubs" and asks the first club found.
             string mine = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_PATH"), shown;
@@ -210,7 +167,7 @@ namespace Game.Tests
             finally { Environment.SetEnvironmentVariable("UNITY_PERSISTENT_PATH", mine); }
             Assert.Contains("ClubEnterBoxUI", shown);
 
-            EnterClub();
+            Lobby.EnterClub();
             Person.Tap<ClubMainJoinRecvItemUI>(nameof(ClubMainJoinRecvItemUI.OnJoinRecv));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubJoinRecvListItemUI>() != null, 5), "no join request: " + Person.Shown());
             Person.Tap<ClubJoinRecvListItemUI>(nameof(ClubJoinRecvListItemUI.OnClickConfirm));

@@ -166,6 +166,55 @@ namespace Game.Tests
             Person.Tap<MessageLogoBoxUI>(nameof(MessageLogoBoxUI.OnOk));
         }
 
+        /// <summary>Opens the club main screen from the lobby, making the club first when the team has none.</summary>
+        public static void EnterClub()
+        {
+            Open(nameof(MainMenuSceneUI.OnClub), "ClubScene");
+            if (Person.Screen<ClubSearchSceneUI>() != null)
+            {
+                Person.Tap<ClubSearchSceneUI>(nameof(ClubSearchSceneUI.OnClickCreate));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club create box: " + Person.Shown());
+                Person.Type(Person.Screen<ClubCreateBoxUI>(), "input_Name", "Sluggers");
+                Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
+            }
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null, 10), "no club main screen: " + Person.Shown());
+        }
+
+        /// <summary>The club's activity menu opened and its button of that kind tapped (0 attendance,
+        /// 1 missions, 2 donations).</summary>
+        public static void TapClubActivity(int kind)
+        {
+            // As a person waits for the menu to slide shut before opening it again.
+            Unit.MenuListUI menu = (Unit.MenuListUI)Host.FindActive("MenuListUI@uiActivity");
+            for (int i = 0; i < 2 && !menu.isOpened; i++)
+            {
+                Person.WaitFor(() => !menu.isPlaying, 3);
+                Person.Tap("MenuListUI@uiActivity", nameof(Unit.MenuListUI.OnOpenMenu));
+                Person.WaitFor(() => menu.isOpened, 3);
+            }
+            UIActionButton button = null;
+            foreach (UnityEngine.MonoBehaviour mb in Host.ActiveBehaviours())
+                if (mb is UIActionButton b && b.param == kind && b.GetComponentInParent<ClubMainActiveButtonUI>() != null) button = b;
+            Assert.True(button != null, "no activity button " + kind + ": " + Person.Shown());
+            Host.Post(button.OnClick);
+            Host.Step();
+        }
+
+        /// <summary>Gives diamonds in the donation box until the club has the points.</summary>
+        public static void DonateUntil(long points)
+        {
+            ClubManager club = Singleton<ClubManager>.Inst;
+            for (int i = 0; i < 5 && club.clubBase.clubPoint < points; i++)
+            {
+                TapClubActivity(2);
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
+                Settle();
+                Person.Tap<ClubDonateBoxUI>(nameof(ClubDonateBoxUI.OnClickDonateCash));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() == null, 5), "the donation was not taken: " + Person.Shown());
+            }
+            Assert.True(club.clubBase.clubPoint >= points, "the club has " + club.clubBase.clubPoint + " points");
+        }
+
         /// <summary>From the lobby to the season main screen.</summary>
         public static void EnterSeason()
         {

@@ -21,30 +21,8 @@ namespace Game.Tests
         /// <summary>The club main screen, the club made (and given the sign-up's points) when the team has none.</summary>
         static void EnterClub()
         {
-            Lobby.Open(nameof(MainMenuSceneUI.OnClub), "ClubScene");
-            if (Person.Screen<ClubSearchSceneUI>() != null)
-            {
-                Person.Tap<ClubSearchSceneUI>(nameof(ClubSearchSceneUI.OnClickCreate));
-                Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club create box: " + Person.Shown());
-                ((UIInput)typeof(ClubCreateBoxUI).GetField("input_Name", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Person.Screen<ClubCreateBoxUI>())).value = "Sluggers";
-                Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
-            }
-            Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null, 10), "no club main screen: " + Person.Shown());
-            for (int i = 0; i < 5 && club.clubBase.clubPoint < ClubOccupyDefineTBL.GetData(ClubOccupyDefine.Apply_CP); i++)
-            {
-                Unit.MenuListUI menu = (Unit.MenuListUI)Host.FindActive("MenuListUI@uiActivity");
-                for (int j = 0; j < 2 && !menu.isOpened; j++)
-                {
-                    Person.WaitFor(() => !menu.isPlaying, 3);
-                    Person.Tap("MenuListUI@uiActivity", nameof(Unit.MenuListUI.OnOpenMenu));
-                    Person.WaitFor(() => menu.isOpened, 3);
-                }
-                Person.Tap("UIActionButton@uiActivity#3", nameof(UIActionButton.OnClick));
-                Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
-                Lobby.Settle();
-                Person.Tap<ClubDonateBoxUI>(nameof(ClubDonateBoxUI.OnClickDonateCash));
-                Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() == null, 5), "the donation was not taken: " + Person.Shown());
-            }
+            Lobby.EnterClub();
+            Lobby.DonateUntil(ClubOccupyDefineTBL.GetData(ClubOccupyDefine.Apply_CP));
         }
 
         /// <summary>The occupy war screen with its first stadium picked.</summary>

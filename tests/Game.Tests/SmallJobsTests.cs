@@ -39,32 +39,9 @@ namespace Game.Tests
         [Fact]
         public void ClubBuffBoughtIsPutInTheFirstSlot()
         {
-            Lobby.Open(nameof(MainMenuSceneUI.OnClub), "ClubScene");
-            if (Person.Screen<ClubSearchSceneUI>() != null)
-            {
-                Person.Tap<ClubSearchSceneUI>(nameof(ClubSearchSceneUI.OnClickCreate));
-                Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club create box: " + Person.Shown());
-                ((UIInput)typeof(ClubCreateBoxUI).GetField("input_Name", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Person.Screen<ClubCreateBoxUI>())).value = "Sluggers";
-                Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
-            }
-            Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null, 10), "no club main screen: " + Person.Shown());
+            Lobby.EnterClub();
             int price = (int)ClubDefineTBL.GetData(ClubDefine.Buff_ChangeClubGold);
-            Unit.MenuListUI menu = (Unit.MenuListUI)Host.FindActive("MenuListUI@uiActivity");
-            for (int i = 0; i < 5 && club.clubBase.clubPoint < price; i++)
-            {
-                // the activity menu's third button: the donation box
-                for (int k = 0; k < 2 && !menu.isOpened; k++)
-                {
-                    Person.WaitFor(() => !menu.isPlaying, 3);
-                    Host.Post(() => menu.OnOpenMenu());
-                    Person.WaitFor(() => menu.isOpened, 3);
-                }
-                Host.Post(() => ((UIActionButton)Host.FindActive("UIActionButton@uiActivity#3")).OnClick());
-                Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
-                Lobby.Settle();
-                Person.Tap<ClubDonateBoxUI>(nameof(ClubDonateBoxUI.OnClickDonateCash));
-                Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() == null, 5), "the donation was not taken: " + Person.Shown());
-            }
+            Lobby.DonateUntil(price);
             long points = club.clubBase.clubPoint;
             Person.Tap<ClubMainBuffInfoUI>(nameof(ClubMainBuffInfoUI.OnOpenBuffBox));
             Lobby.Settle();
