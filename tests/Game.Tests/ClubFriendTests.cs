@@ -33,7 +33,7 @@ namespace Game.Tests
 
             // A donation of gold from the activity menu: the team pays, the club gains its points.
             long gold = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT), clubPoint = club.clubBase.clubPoint;
-            Lobby.TapClubActivity(2);
+            Lobby.TapClubActivity(3);
             Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
             ClubDonateData row = ClubDonateTBL.GetMoneyList(ClubDonateBoxUI.GoldID)[0];
             Person.Tap<ClubDonateBoxUI>(nameof(ClubDonateBoxUI.OnClickDonateGold));
@@ -47,7 +47,7 @@ namespace Game.Tests
             Person.Tap<ClubBuffBoxUI>(nameof(ClubBuffBoxUI.OnClose));
 
             // The club's missions open in the mission screen.
-            Lobby.TapClubActivity(1);
+            Lobby.TapClubActivity(2);
             Assert.True(Person.WaitFor(() => Person.Scene == "MissionScene", 10), "no mission screen: " + Person.Shown());
             Lobby.Settle();
             Assert.True(Person.Screen<ClubMissionUI>() != null && Person.Screen<ClubMissionItem>() != null, "no club missions: " + Person.Shown());

@@ -24,10 +24,10 @@ namespace Game.Tests
             Lobby.EnterClub();
             if (!club.dailyCheck.isCheck)
             {
-                Lobby.TapClubActivity(0);
+                Lobby.TapClubActivity(1);
                 Assert.True(Person.WaitFor(() => club.dailyCheck.isCheck, 5), "the check-in was not taken: " + Person.Shown());
             }
-            Lobby.TapClubActivity(1);
+            Lobby.TapClubActivity(2);
             Assert.True(Person.WaitFor(() => Person.Scene == "MissionScene", 10), "no mission screen: " + Person.Shown());
             Lobby.Settle();
             MissionClubData row = MissionClubDailyTBL.GetData(1);   // check in to the club today

@@ -24,14 +24,14 @@ namespace Game.Tests
             if (!club.dailyCheck.isCheck)
             {
                 long points = club.clubBase.clubPoint;
-                Lobby.TapClubActivity(0);
+                Lobby.TapClubActivity(1);
                 Assert.True(Person.WaitFor(() => club.dailyCheck.isCheck, 5), "the check-in was not taken: " + Person.Shown());
                 ClubDailyGiftData gift = ClubDailyGiftTBL.GetReward((byte)DateTime.Today.Month, (byte)DateTime.Today.Day);
                 Assert.Equal(points + gift.rewardItemCount, club.clubBase.clubPoint);
             }
             // Once checked in, the same button asks for the day's attendance.
             club.dailyCheck.clearMemCount = 0;
-            Lobby.TapClubActivity(0);
+            Lobby.TapClubActivity(1);
             Assert.True(Person.WaitFor(() => club.dailyCheck.clearMemCount >= 1, 5), "no attendance info: " + Person.Shown());
             Assert.Equal(DateTime.Today.Day, club.dailyCheck.day);
             Lobby.Home();
@@ -41,13 +41,13 @@ namespace Game.Tests
         public void DonationBoxKnowsTheDaysGiftsAndTheServerKeepsTheDaysMost()
         {
             Lobby.EnterClub();
-            Lobby.TapClubActivity(2);
+            Lobby.TapClubActivity(3);
             Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
             Lobby.Settle();
             long given = Person.Screen<ClubDonateBoxUI>().donatedCash;
             Person.Tap<ClubDonateBoxUI>(nameof(ClubDonateBoxUI.OnClickDonateCash));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() == null, 5), "the donation was not taken: " + Person.Shown());
-            Lobby.TapClubActivity(2);
+            Lobby.TapClubActivity(3);
             Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
             Lobby.Settle();
             Assert.Equal(given + ClubDonateTBL.GetMoneyList(ClubDonateBoxUI.CashID)[0].unit, Person.Screen<ClubDonateBoxUI>().donatedCash);
@@ -59,7 +59,7 @@ namespace Game.Tests
         public void DonationPastTheDaysMostIsRefusedInTheBox()
         {
             Lobby.EnterClub();
-            Lobby.TapClubActivity(2);
+            Lobby.TapClubActivity(3);
             Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
             Lobby.Settle();
             long points = club.clubBase.clubPoint;

@@ -180,9 +180,9 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null, 10), "no club main screen: " + Person.Shown());
         }
 
-        /// <summary>The club's activity menu opened and its button of that kind tapped (0 attendance,
-        /// 1 missions, 2 donations).</summary>
-        public static void TapClubActivity(int kind)
+        /// <summary>The club's activity menu opened and its n-th button tapped (1 attendance, 2 missions,
+        /// 3 donations), as the typed "click UIActionButton@uiActivity#n.OnClick" picks it.</summary>
+        public static void TapClubActivity(int n)
         {
             // As a person waits for the menu to slide shut before opening it again.
             Unit.MenuListUI menu = (Unit.MenuListUI)Host.FindActive("MenuListUI@uiActivity");
@@ -192,12 +192,7 @@ namespace Game.Tests
                 Person.Tap("MenuListUI@uiActivity", nameof(Unit.MenuListUI.OnOpenMenu));
                 Person.WaitFor(() => menu.isOpened, 3);
             }
-            UIActionButton button = null;
-            foreach (UnityEngine.MonoBehaviour mb in Host.ActiveBehaviours())
-                if (mb is UIActionButton b && b.param == kind && b.GetComponentInParent<ClubMainActiveButtonUI>() != null) button = b;
-            Assert.True(button != null, "no activity button " + kind + ": " + Person.Shown());
-            Host.Post(button.OnClick);
-            Host.Step();
+            Person.Tap("UIActionButton@uiActivity#" + n, nameof(UIActionButton.OnClick));
         }
 
         /// <summary>Gives diamonds in the donation box until the club has the points.</summary>
@@ -206,7 +201,7 @@ namespace Game.Tests
             ClubManager club = Singleton<ClubManager>.Inst;
             for (int i = 0; i < 5 && club.clubBase.clubPoint < points; i++)
             {
-                TapClubActivity(2);
+                TapClubActivity(3);
                 Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
                 Settle();
                 Person.Tap<ClubDonateBoxUI>(nameof(ClubDonateBoxUI.OnClickDonateCash));
