@@ -11,11 +11,7 @@ namespace Game.Tests
     /// </summary>
     public class DeckShopTests
     {
-        static GameServer.Account ServerAccount()
-        {
-            var server = Lobby.Server;
-            return server.store.all.First(a => a.teamName == Lobby.TeamName);
-        }
+        static GameServer.Account ServerAccount() => Lobby.Account;
 
         /// <summary>Opens the shop on its tab and buys the goods of the item with the money, as the
         /// person taps the row and the product box's buy button.</summary>

@@ -13,7 +13,7 @@ namespace Game.Tests
     public class EquipStaffTests
     {
         /// <summary>The test's account on the running server stand-in.</summary>
-        static GameServer.Account Account() => ((GameServer.Server)typeof(GameServer.ServerHost).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).store.all.First(a => a.teamName == Lobby.TeamName);
+        static GameServer.Account Account() => Lobby.Account;
 
         static void OpenScreen(TeamManageSubScene.Type screen)
         {

@@ -48,8 +48,7 @@ public class HomerunTests
 		Assert.True(swings > 0, "no swing taken");
 		Assert.True(hits > 0, "no swing of " + swings + " made contact");
 		Assert.True(Person.WaitFor(() => Person.Scene == "HomerunScene" && (Person.Screen<MessageItemBoxUI>() != null || Person.Screen<MessageBoxUI>() != null), 30), "no result: " + Person.Shown());
-		var server = Lobby.Server;
-		GameServer.Account account = server.store.all.First(a => a.teamName == Lobby.TeamName);
+		GameServer.Account account = Lobby.Account;
 		Homerun.ResultInfo result = Singleton<HomerunManager>.Inst.GetResult();
 		Assert.False(account.inMatch);
 		Assert.Equal(batter, account.homerunPlayer);

@@ -46,7 +46,7 @@ namespace Game.Tests
                 Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
                 Assert.True(Person.WaitFor(() => club.occupyMgr.state == Club.OccupyState.ReceiveOk, 5), "the sign-up was not taken: " + Person.Shown());
             }
-            GameServer.Account account = Server.store.all.First(a => a.teamName == Lobby.TeamName);
+            GameServer.Account account = Lobby.Account;
             GameServer.ClubData clubData = Server.store.FindClub(account.clubKey);
             DateTime signedUp = clubData.occupySince;
             try

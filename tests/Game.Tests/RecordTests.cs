@@ -15,11 +15,7 @@ namespace Game.Tests
     [Collection("Survival run")]
     public class RecordTests
     {
-        static GameServer.Account ServerAccount()
-        {
-            var server = (GameServer.Server)typeof(GameServer.ServerHost).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            return server.store.all.First(a => a.teamName == Lobby.TeamName);
-        }
+        static GameServer.Account ServerAccount() => Lobby.Account;
 
         /// <summary>Job: a one-inning versus simulation is played; the versus history then lists that
         /// game (opponent, score, result, rank point), and the integrated records of the mode show its

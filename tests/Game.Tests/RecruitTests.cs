@@ -17,9 +17,9 @@ namespace Game.Tests
     {
         static long Money(E_GAME_MONEY type) => Singleton<UserBase>.Inst.GetMoney(type);
 
-        static GameServer.Server Server() => (GameServer.Server)typeof(GameServer.ServerHost).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        static GameServer.Server Server() => Lobby.Server;
 
-        static GameServer.Account Account() => Server().store.all.First(a => a.teamName == Lobby.TeamName);
+        static GameServer.Account Account() => Lobby.Account;
 
         static void OpenRecruit(string tile)
         {

@@ -14,11 +14,7 @@ namespace Game.Tests
     {
         static SeasonManager Season => Singleton<SeasonManager>.Inst;
 
-        internal static GameServer.Account ServerAccount()
-        {
-            var server = Lobby.Server;
-            return server.store.all.First(a => a.teamName == Lobby.TeamName);
-        }
+        internal static GameServer.Account ServerAccount() => Lobby.Account;
 
         static int Tickets => Singleton<ItemManager>.Inst.GetItemCountByEffCategory((int)ITEM_EFFECT_CATEGORY.QuickTicket);
 

@@ -49,8 +49,7 @@ namespace Game.Tests
         static PlayerBase CardByMail(int playerID)
         {
             Lobby.Enter();
-            var server = Lobby.Server;
-            GameServer.MailHandlers.Send(server.store.all.First(a => a.teamName == Lobby.TeamName), GameServer.ShopHandlers.MAIL_SHOP, playerID, 1, "");
+            GameServer.MailHandlers.Send(Lobby.Account, GameServer.ShopHandlers.MAIL_SHOP, playerID, 1, "");
             var before = Singleton<CardManager>.Inst.GetPlayers();
             Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
             FieldInfo mail = typeof(MailListItem).GetField("maildata", BindingFlags.NonPublic | BindingFlags.Instance);

@@ -10,11 +10,7 @@ namespace Game.Tests
     /// <summary>Turn versus (issue 12): the turns of a match played by hand in the match scene.</summary>
     public class TurnVersusTests
     {
-        static GameServer.Account ServerAccount()
-        {
-            var server = Lobby.Server;
-            return server.store.all.First(a => a.teamName == Lobby.TeamName);
-        }
+        static GameServer.Account ServerAccount() => Lobby.Account;
 
         /// <summary>Job: each turn (an inning: the person bats, then pitches to the rival's AI) is
         /// played in the match scene, its halves told to the server, and its reward closed back to the
