@@ -19,13 +19,7 @@ namespace Game.Tests
         /// mailbox), taken with the mail's take button.</summary>
         static void ByMail(int itemID, int count)
         {
-            Lobby.Enter();
-            GameServer.MailHandlers.Send(Account(), GameServer.ShopHandlers.MAIL_SHOP, itemID, count, "");
-            Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
-            FieldInfo mail = typeof(MailListItem).GetField("maildata", BindingFlags.NonPublic | BindingFlags.Instance);
-            MailListItem item = UnityEngine.Internal.Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nItemUID == itemID);
-            UnityEngine.Internal.Host.Post(() => item.OnReceive());
-            Lobby.Settle();
+            Lobby.ByMail(itemID, count);
             Lobby.Home();
         }
 
@@ -106,17 +100,6 @@ namespace Game.Tests
             Assert.Equal(Account().FindCard(card.uniqueID).enchant, card.playerEnchant);   // as the server has it
         }
 
-        /// <summary>A card of the player by mail (as a shop player pack sends one), taken from the mailbox.</summary>
-        static PlayerBase CardByMail(int playerID)
-        {
-            Lobby.Enter();
-            var before = Singleton<CardManager>.Inst.GetPlayers().ToList();
-            ByMail(playerID, 1);
-            PlayerBase card = Singleton<CardManager>.Inst.GetPlayers().Find(p => p.playerID == playerID && !before.Contains(p));
-            Assert.True(card != null, "no card by mail: " + Person.Shown());
-            return card;
-        }
-
         /// <summary>Taps the card in the open list of small cards.</summary>
         static void PickCard(PlayerBase card)
         {
@@ -132,7 +115,7 @@ namespace Game.Tests
             ByMail(HELP_ITEM, 40);
             ByMail(GameServer.ShopHandlers.ITEM_GOLD, 500000);
             PlayerBase target = Grown(9);
-            PlayerBase material = CardByMail(target.playerID);
+            PlayerBase material = Lobby.CardByMail(target.playerID);
             TrainUp(target, 5);
             TrainUp(material, 5);
 
@@ -160,7 +143,7 @@ namespace Game.Tests
             ByMail(HELP_ITEM, 40);
             ByMail(GameServer.ShopHandlers.ITEM_GOLD, 600000);
             PlayerBase target = Grown(10);
-            PlayerBase material = CardByMail(target.playerID);
+            PlayerBase material = Lobby.CardByMail(target.playerID);
             TrainUp(target, 10);
 
             OpenScreen(TeamManageSubScene.Type.PlayerLimitBreak);

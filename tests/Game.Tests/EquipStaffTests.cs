@@ -83,23 +83,10 @@ namespace Game.Tests
             Lobby.Home();
         }
 
-        /// <summary>A mail of the item (as a shop or reward sends one), taken with the mail's take
-        /// button; leaves the person in the mailbox.</summary>
-        static void ByMail(int itemID, int count)
-        {
-            Lobby.Enter();
-            GameServer.MailHandlers.Send(Account(), GameServer.ShopHandlers.MAIL_SHOP, itemID, count, "");
-            Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
-            FieldInfo mail = typeof(MailListItem).GetField("maildata", BindingFlags.NonPublic | BindingFlags.Instance);
-            MailListItem item = UnityEngine.Internal.Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nItemUID == itemID);
-            UnityEngine.Internal.Host.Post(() => item.OnReceive());   // its take button
-            Lobby.Settle();
-        }
-
         [Fact]
         public void AnExpBallShowsInTheInventoryAndItsUseGoesToThePlayers()
         {
-            ByMail(GameServer.ShopHandlers.ITEM_EXP_BALL, 3);
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_EXP_BALL, 3);
             Person.Tap<MailBoxSceneUI>(nameof(MailBoxSceneUI.OnInven));
             Lobby.Settle();
             ItemData ball = Singleton<ItemManager>.Inst.GetItemByItemID(GameServer.ShopHandlers.ITEM_EXP_BALL);
@@ -115,7 +102,7 @@ namespace Game.Tests
         [Fact]
         public void StaffSwitchMakesTheStaffAnotherOfItsPosition()
         {
-            ByMail(GameServer.ShopHandlers.ITEM_CASH, 100);
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_CASH, 100);
             Lobby.Home();
 
             OpenScreen(TeamManageSubScene.Type.StaffInven);

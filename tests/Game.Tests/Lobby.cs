@@ -166,6 +166,32 @@ namespace Game.Tests
             Person.Tap<MessageLogoBoxUI>(nameof(MessageLogoBoxUI.OnOk));
         }
 
+        /// <summary>A mail of the item (as a shop or reward sends one: the server puts it in the
+        /// mailbox), taken with the mail's take button; leaves the person in the mailbox.</summary>
+        public static void ByMail(int itemID, int count)
+        {
+            Enter();
+            GameServer.MailHandlers.Send(Account, GameServer.ShopHandlers.MAIL_SHOP, itemID, count, "");
+            Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
+            System.Reflection.FieldInfo mail = typeof(MailListItem).GetField("maildata", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            MailListItem item = Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nItemUID == itemID);
+            Host.Post(() => item.OnReceive());   // its take button
+            Settle();
+        }
+
+        /// <summary>A card of the player by mail (as a shop player pack sends one), taken from the
+        /// mailbox; back in the lobby.</summary>
+        public static PlayerBase CardByMail(int playerID)
+        {
+            Enter();
+            var before = Singleton<CardManager>.Inst.GetPlayers().ToList();
+            ByMail(playerID, 1);
+            PlayerBase card = Singleton<CardManager>.Inst.GetPlayers().Find(p => p.playerID == playerID && !before.Contains(p));
+            Assert.True(card != null, "no card by mail: " + Person.Shown());
+            Home();
+            return card;
+        }
+
         /// <summary>Opens the club main screen from the lobby, making the club first when the team has none.</summary>
         public static void EnterClub()
         {

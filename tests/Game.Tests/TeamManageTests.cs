@@ -44,24 +44,6 @@ namespace Game.Tests
             Lobby.Home();
         }
 
-        /// <summary>A card of the player comes by mail (as a shop player pack sends one: the server
-        /// puts it in the mailbox) and is taken with the mail's take button.</summary>
-        static PlayerBase CardByMail(int playerID)
-        {
-            Lobby.Enter();
-            GameServer.MailHandlers.Send(Lobby.Account, GameServer.ShopHandlers.MAIL_SHOP, playerID, 1, "");
-            var before = Singleton<CardManager>.Inst.GetPlayers();
-            Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
-            FieldInfo mail = typeof(MailListItem).GetField("maildata", BindingFlags.NonPublic | BindingFlags.Instance);
-            MailListItem item = UnityEngine.Internal.Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nItemUID == playerID);
-            UnityEngine.Internal.Host.Post(() => item.OnReceive());   // its take button
-            Lobby.Settle();
-            PlayerBase card = Singleton<CardManager>.Inst.GetPlayers().Find(p => p.playerID == playerID && !before.Contains(p));
-            Assert.True(card != null, "no card by mail: " + Person.Shown());
-            Lobby.Home();
-            return card;
-        }
-
         static void OpenScreen(TeamManageSubScene.Type screen)
         {
             Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
@@ -72,7 +54,7 @@ namespace Game.Tests
         [Fact]
         public void InventoryReleasesAPickedCardForPoints()
         {
-            PlayerBase card = CardByMail(Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 10).playerID);
+            PlayerBase card = Lobby.CardByMail(Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 10).playerID);
             OpenScreen(TeamManageSubScene.Type.PlayerInven);
             Assert.Contains(card, Person.Screen<PlayerInvenSceneUI>().players);
             long gold = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT);
@@ -89,7 +71,7 @@ namespace Game.Tests
         [Fact]
         public void TradeGivesCardsForTheOfferChosen()
         {
-            PlayerBase card = CardByMail(Singleton<RosterManager>.Inst.GetLineupBatterByIndex(Roster.defRosterNo, 0).playerID);
+            PlayerBase card = Lobby.CardByMail(Singleton<RosterManager>.Inst.GetLineupBatterByIndex(Roster.defRosterNo, 0).playerID);
             OpenScreen(TeamManageSubScene.Type.PlayerTrade);
             Person.Tap<PlayerTradeSceneUI>(nameof(PlayerTradeSceneUI.OnClickCard), card.uniqueID);
             Person.Tap<PlayerTradeSceneUI>(nameof(PlayerTradeSceneUI.OnClickTrade));
@@ -109,7 +91,7 @@ namespace Game.Tests
             Lobby.Enter();
             PlayerBase target = Singleton<RosterManager>.Inst.GetLineupBatterByIndex(Roster.defRosterNo, 9);
             int enchant = target.playerEnchant;
-            PlayerBase material = CardByMail(target.playerID);
+            PlayerBase material = Lobby.CardByMail(target.playerID);
             OpenScreen(TeamManageSubScene.Type.PlayerEnchant);
             Person.Tap<PlayerEnchantMaterialListUI>(nameof(PlayerEnchantMaterialListUI.OnClickCard), target.uniqueID);
             Lobby.Settle();
