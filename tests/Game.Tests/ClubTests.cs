@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using UnityEngine;
 using UnityEngine.Internal;
 using Xunit;

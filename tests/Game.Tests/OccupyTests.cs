@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.ExceptionServices;
 using UnityEngine;
 using UnityEngine.Internal;
 using Xunit;

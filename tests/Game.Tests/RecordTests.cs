@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using Match;
 using UnityEngine;
 using UnityEngine.Internal;
@@ -15,8 +14,6 @@ namespace Game.Tests
     [Collection("Survival run")]
     public class RecordTests
     {
-        static GameServer.Account ServerAccount() => Lobby.Account;
-
         /// <summary>Job: a one-inning versus simulation is played; the versus history then lists that
         /// game (opponent, score, result, rank point), and the integrated records of the mode show its
         /// result and its starter's pitching line.</summary>
@@ -27,7 +24,7 @@ namespace Game.Tests
             Person.Tap<GameModeItemUI>(nameof(GameModeItemUI.OnVersusSimul));
             Assert.True(Person.WaitFor(() => Person.Scene == "VersusScene", 10), "not opened: " + Person.Shown());
             Lobby.Settle();
-            GameServer.Account account = ServerAccount();
+            GameServer.Account account = Lobby.Account;
             int[] before = (int[])account.Record("versus1").Clone();
             var pitched = account.Lines(true, "versus1").ToDictionary(e => e.Key, e => e.Value[0]);
             Person.Tap<VersusModeDetailInfoUI>(nameof(VersusModeDetailInfoUI.OnClick_ChangeRule_Inn1));
@@ -104,7 +101,7 @@ namespace Game.Tests
             Person.Tap<GameModeItemUI>(nameof(GameModeItemUI.OnTurnVersus));
             Assert.True(Person.WaitFor(() => Person.Scene == "TurnVersusScene", 10), "not opened: " + Person.Shown());
             Lobby.Settle();
-            if (ServerAccount().turnMatch == null) Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchStart));
+            if (Lobby.Account.turnMatch == null) Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchStart));
             else Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickFirstMatchPlay));
             Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 20), "the turn is not played: " + Person.Shown());
             GameManager game = Instance.gameMgr;

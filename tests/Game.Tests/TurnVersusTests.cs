@@ -10,8 +10,6 @@ namespace Game.Tests
     /// <summary>Turn versus (issue 12): the turns of a match played by hand in the match scene.</summary>
     public class TurnVersusTests
     {
-        static GameServer.Account ServerAccount() => Lobby.Account;
-
         /// <summary>Job: each turn (an inning: the person bats, then pitches to the rival's AI) is
         /// played in the match scene, its halves told to the server, and its reward closed back to the
         /// lobby; the last one ends the game, the server records it and the result screen shows.</summary>
@@ -22,7 +20,7 @@ namespace Game.Tests
             Person.Tap<GameModeItemUI>(nameof(GameModeItemUI.OnTurnVersus));
             Assert.True(Person.WaitFor(() => Person.Scene == "TurnVersusScene", 10), "not opened: " + Person.Shown());
             Lobby.Settle();
-            GameServer.Account account = ServerAccount();
+            GameServer.Account account = Lobby.Account;
             int played = account.Record("turnversus").Take(3).Sum();
             if (account.turnMatch == null) Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchStart));
             else Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickFirstMatchPlay));
