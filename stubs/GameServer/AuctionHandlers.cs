@@ -224,13 +224,12 @@ namespace GameServer
         /// <summary>The team's buys, then its listings with their state.</summary>
         static void OnHistory(ClientSession s, PacketRead r)
         {
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_HISTORY);
             if (!LoggedIn(s))
             {
-                w.Serialize(1);
-                s.Send(w);
+                FailInt(s, PROTOCOL_TYPE.A_AUCTION_HISTORY);
                 return;
             }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_HISTORY);
             Account a = s.account;
             List<Listing> bought = Bought(a), listed = Registered(a);
             w.Serialize(0);
@@ -266,13 +265,12 @@ namespace GameServer
 
         static void OnBuyHistory(ClientSession s, PacketRead r)
         {
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_BUY_HISTORY);
             if (!LoggedIn(s))
             {
-                w.Serialize(1);
-                s.Send(w);
+                FailInt(s, PROTOCOL_TYPE.A_AUCTION_BUY_HISTORY);
                 return;
             }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_BUY_HISTORY);
             List<Listing> bought = Bought(s.account);
             w.Serialize(0);
             w.Serialize((byte)bought.Count);
@@ -288,13 +286,12 @@ namespace GameServer
 
         static void OnRegistHistory(ClientSession s, PacketRead r)
         {
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_REGIST_HISTORY);
             if (!LoggedIn(s))
             {
-                w.Serialize(1);
-                s.Send(w);
+                FailInt(s, PROTOCOL_TYPE.A_AUCTION_REGIST_HISTORY);
                 return;
             }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_REGIST_HISTORY);
             List<Listing> listed = Registered(s.account);
             w.Serialize(0);
             w.Serialize((byte)RecruitHandlers.ListedBy(s, s.account));
@@ -324,13 +321,12 @@ namespace GameServer
                 Listing l = LoggedIn(s) ? Own(s.account, r.ReadInt64()) : null;
                 if (l != null && l.state == SOLD && !sold.Contains(l)) sold.Add(l);
             }
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_SOLD_RECV);
             if (sold.Count == 0)
             {
-                w.Serialize(1);
-                s.Send(w);
+                FailInt(s, PROTOCOL_TYPE.A_AUCTION_SOLD_RECV);
                 return;
             }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_SOLD_RECV);
             long total = 0;
             foreach (Listing l in sold)
             {
@@ -358,13 +354,12 @@ namespace GameServer
         {
             long tradeNo = r.ReadInt64();
             Listing l = LoggedIn(s) ? Own(s.account, tradeNo) : null;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_FAILED_RECV);
             if (l == null || RecruitHandlers.State(l) != UNSOLD)
             {
-                w.Serialize(1);
-                s.Send(w);
+                FailInt(s, PROTOCOL_TYPE.A_AUCTION_FAILED_RECV);
                 return;
             }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_FAILED_RECV);
             l.collected = true;
             MailHandlers.Send(s.account, RecruitHandlers.MAIL_AUCTION, l.playerID, 1, s.account.teamName);
             w.Serialize(0);

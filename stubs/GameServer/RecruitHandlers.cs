@@ -131,13 +131,12 @@ namespace GameServer
             int playerID = r.ReadInt32();
             byte enchant = r.ReadByte();
             byte breakValue = r.ReadByte();
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_WEEKLY_PRICE);
             if (!Tables.IsPlayer(playerID))
             {
-                w.Serialize(1);
-                s.Send(w);
+                FailInt(s, PROTOCOL_TYPE.A_AUCTION_WEEKLY_PRICE);
                 return;
             }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_WEEKLY_PRICE);
             List<long[]> days = Weekly(playerID, enchant, breakValue);
             w.Serialize(0);
             w.Serialize(playerID);
@@ -161,13 +160,12 @@ namespace GameServer
             int playerID = r.ReadInt32();
             byte enchant = r.ReadByte();
             byte breakValue = r.ReadByte();
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_GOODS_GRAPH);
             if (!Tables.IsPlayer(playerID))
             {
-                w.Serialize(1);
-                s.Send(w);
+                FailInt(s, PROTOCOL_TYPE.A_AUCTION_GOODS_GRAPH);
                 return;
             }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_GOODS_GRAPH);
             List<Listing> goods = new List<Listing>();
             foreach (Listing l in OnSale().FindAll(x => x.playerID == playerID))
             {
@@ -527,13 +525,12 @@ namespace GameServer
         static void OnDraftDetailPrice(ClientSession s, PacketRead r)
         {
             int player = r.ReadInt32();
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_DRAFT_PLAYER_DETAILPRICE);
             if (!Tables.IsPlayer(player))
             {
-                w.Serialize(1);
-                s.Send(w);
+                FailInt(s, PROTOCOL_TYPE.A_DRAFT_PLAYER_DETAILPRICE);
                 return;
             }
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_DRAFT_PLAYER_DETAILPRICE);
             List<long[]> days = Weekly(player, 1, 0);
             w.Serialize(0);
             w.Serialize(player);

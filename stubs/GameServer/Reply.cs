@@ -21,6 +21,14 @@ namespace GameServer
             s.Send(w);
         }
 
+        /// <summary>Sends an answer holding only the result 1 in four bytes (the market's answers).</summary>
+        public static void FailInt(ClientSession s, PROTOCOL_TYPE id)
+        {
+            PacketWriter w = s.Packet(id);
+            w.Serialize(1);
+            s.Send(w);
+        }
+
         /// <summary>A card's price: grows with its enchant and limit break.</summary>
         public static long CardPrice(int enchant, int breakValue)
         {
