@@ -68,6 +68,18 @@ namespace GameServer
             return rec;
         }
 
+        /// <summary>A member of a field as the party readers take it: slot, key, points and record.</summary>
+        static void WriteMember(PacketWriter w, ClubData c, int key)
+        {
+            int[] rec = Record(c, key);
+            w.Serialize((byte)SlotOf(c, key));
+            w.Serialize(key);
+            w.Serialize((long)rec[POINT]);
+            w.Serialize(rec[WIN]);
+            w.Serialize(rec[DRAW]);
+            w.Serialize(rec[LOSE]);
+        }
+
         static long FieldPoint(ClubData c, int field)
         {
             long sum = 0;
@@ -114,13 +126,7 @@ namespace GameServer
                 w.Serialize((byte)party.Count);
                 foreach (int key in party)
                 {
-                    int[] rec = Record(c, key);
-                    w.Serialize((byte)SlotOf(c, key));
-                    w.Serialize(key);
-                    w.Serialize((long)rec[POINT]);
-                    w.Serialize(rec[WIN]);
-                    w.Serialize(rec[DRAW]);
-                    w.Serialize(rec[LOSE]);
+                    WriteMember(w, c, key);
                     w.Serialize((byte)(playing.ContainsKey(key) ? 1 : 0));
                     w.Serialize(0);       // no change asked
                     w.Serialize((byte)1); // joined
@@ -159,12 +165,7 @@ namespace GameServer
             foreach (int key in party)
             {
                 int[] rec = Record(c, key);
-                w.Serialize((byte)SlotOf(c, key));
-                w.Serialize(key);
-                w.Serialize((long)rec[POINT]);
-                w.Serialize(rec[WIN]);
-                w.Serialize(rec[DRAW]);
-                w.Serialize(rec[LOSE]);
+                WriteMember(w, c, key);
                 w.Serialize(0);     // registered seconds
                 w.Serialize((byte)(playing.ContainsKey(key) ? 1 : 0));
                 w.Serialize((byte)rec[PLAYS]);
@@ -233,14 +234,7 @@ namespace GameServer
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_START);
             w.Serialize((byte)0);
             w.Serialize((int)a.nextMatchID++);
-            w.Serialize(a.teamName);
-            w.Serialize(o.teamName);
-            w.Serialize(a.userKey);
-            w.Serialize(o.userKey);
-            w.Serialize(a.teamNo);
-            w.Serialize(o.teamNo);
-            w.Serialize(a.nation);
-            w.Serialize(o.nation);
+            TurnVersusHandlers.WriteTeams(w, a, o);
             foreach (Account t in new[] { a, o })
             {
                 w.Serialize(t.uniforms[1]);
@@ -269,16 +263,7 @@ namespace GameServer
         /// <summary>A side changes players (out, in): the change is taken as asked.</summary>
         static void OnPlayerChange(ClientSession s, PacketRead r)
         {
-            byte side = r.ReadByte(), count = r.ReadByte();
-            int[] pairs = new int[count * 2];
-            for (int i = 0; i < pairs.Length; ++i) pairs[i] = r.ReadInt32();
-            if (!LoggedIn(s) || !playing.ContainsKey(s.account.userKey) || side > 1) { Fail(s, PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_PLAYER_CHANGE); return; }
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_PLAYER_CHANGE);
-            w.Serialize((byte)0);
-            w.Serialize(side);
-            w.Serialize(count);
-            foreach (int id in pairs) w.Serialize(id);
-            s.Send(w);
+            SeasonHandlers.PlayerChange(s, r, LoggedIn(s) && playing.ContainsKey(s.account.userKey), PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_PLAYER_CHANGE);
         }
 
         /// <summary>The member's match ends: its result (the member is away) is recorded and the

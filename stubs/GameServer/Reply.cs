@@ -21,10 +21,29 @@ namespace GameServer
             s.Send(w);
         }
 
+        /// <summary>Sends an answer holding only the result 1 in four bytes (the market's answers).</summary>
+        public static void FailInt(ClientSession s, PROTOCOL_TYPE id)
+        {
+            PacketWriter w = s.Packet(id);
+            w.Serialize(1);
+            s.Send(w);
+        }
+
         /// <summary>A card's price: grows with its enchant and limit break.</summary>
         public static long CardPrice(int enchant, int breakValue)
         {
             return 1000L * (1 + enchant) * (1 + enchant) + 5000L * breakValue;
+        }
+
+        /// <summary>A card the team gets, as the card readers take it: ids, enchant, recharter, skill and price.</summary>
+        public static void WriteCard(PacketWriter w, Card c)
+        {
+            w.Serialize(c.uniqueID);
+            w.Serialize(c.playerID);
+            w.Serialize(c.enchant);
+            w.Serialize(c.recharter);
+            w.Serialize(c.skillUID);
+            w.Serialize(c.price);
         }
 
         /// <summary>Lineup positions as the game's PlayerPosition numbers them.</summary>

@@ -30,6 +30,32 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_TURNVERSUS_MATCH_STAFF_OPERATION, OnStaffOperation);
         }
 
+        /// <summary>The two teams of a match as the match readers take them: names, user keys, team
+        /// numbers and nations, the away (the user's) first.</summary>
+        public static void WriteTeams(PacketWriter w, Account a, Account o)
+        {
+            w.Serialize(a.teamName);
+            w.Serialize(o.teamName);
+            w.Serialize(a.userKey);
+            w.Serialize(o.userKey);
+            w.Serialize(a.teamNo);
+            w.Serialize(o.teamNo);
+            w.Serialize(a.nation);
+            w.Serialize(o.nation);
+        }
+
+        /// <summary>The runs of each half inning played: inning, top or bottom, runs.</summary>
+        static void WriteHalfScores(PacketWriter w, TurnMatch m)
+        {
+            w.Serialize((short)m.halfScores.Count);
+            for (int i = 0; i < m.halfScores.Count; ++i)
+            {
+                w.Serialize((byte)(i / 2 + 1));
+                w.Serialize((byte)(i % 2));
+                w.Serialize((short)m.halfScores[i]);
+            }
+        }
+
         /// <summary>A team's lineup as the match readers take it (P_LIST).</summary>
         public static void WritePlayers(PacketWriter w, Account a)
         {
@@ -156,14 +182,7 @@ namespace GameServer
             w.Serialize(m.matchID);
             w.Serialize(m.inning);
             w.Serialize(m.inningType);
-            w.Serialize(a.teamName);
-            w.Serialize(o.teamName);
-            w.Serialize(a.userKey);
-            w.Serialize(o.userKey);
-            w.Serialize(a.teamNo);
-            w.Serialize(o.teamNo);
-            w.Serialize(a.nation);
-            w.Serialize(o.nation);
+            WriteTeams(w, a, o);
             w.Serialize(a.uniforms[1]);
             w.Serialize(o.uniforms[1]);
             w.Serialize((byte)0); // batter index
@@ -174,13 +193,7 @@ namespace GameServer
             w.Serialize((byte)0);
             w.Serialize(0);       // pitch counts
             w.Serialize(0);
-            w.Serialize((short)m.halfScores.Count);
-            for (int i = 0; i < m.halfScores.Count; ++i)
-            {
-                w.Serialize((byte)(i / 2 + 1));
-                w.Serialize((byte)(i % 2));
-                w.Serialize((short)m.halfScores[i]);
-            }
+            WriteHalfScores(w, m);
             WritePlayers(w, a);
             WritePlayers(w, o);
             w.Serialize((byte)0); // synergies
@@ -383,24 +396,11 @@ namespace GameServer
             w.Serialize((byte)0); // in play
             w.Serialize(m.inning);
             w.Serialize(m.inningType);
-            w.Serialize(a.teamName);
-            w.Serialize(o.teamName);
-            w.Serialize(a.userKey);
-            w.Serialize(o.userKey);
-            w.Serialize(a.teamNo);
-            w.Serialize(o.teamNo);
-            w.Serialize(a.nation);
-            w.Serialize(o.nation);
+            WriteTeams(w, a, o);
             w.Serialize(Starter(a));
             w.Serialize(Starter(o));
             foreach (int id in a.turnPitchers) w.Serialize(id);
-            w.Serialize((short)m.halfScores.Count);
-            for (int i = 0; i < m.halfScores.Count; ++i)
-            {
-                w.Serialize((byte)(i / 2 + 1));
-                w.Serialize((byte)(i % 2));
-                w.Serialize((short)m.halfScores[i]);
-            }
+            WriteHalfScores(w, m);
             WritePlayers(w, a);
             WritePlayers(w, o);
             WriteStats(w, a);

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Internal;
 using Xunit;
@@ -15,54 +14,25 @@ namespace Game.Tests
     /// </summary>
     public class ClubFriendTests
     {
-        /// <summary>What the person types into the screen's input field.</summary>
-        static void Type(MonoBehaviour screen, string field, string text)
-        {
-            UIInput input = (UIInput)screen.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(screen);
-            input.value = text;
-        }
-
-        /// <summary>Opens the club's activity menu and taps its button of that kind (0 attendance,
-        /// 1 missions, 2 donations).</summary>
-        static void TapActivity(int kind)
-        {
-            Person.Tap<Unit.MenuListUI>(nameof(Unit.MenuListUI.OnOpenMenu));
-            Person.Wait(1);
-            UIActionButton button = null;
-            foreach (MonoBehaviour mb in Host.ActiveBehaviours())
-                if (mb is UIActionButton b && b.param == kind && b.GetComponentInParent<ClubMainActiveButtonUI>() != null) button = b;
-            Assert.True(button != null, "no activity button " + kind + ": " + Person.Shown());
-            Host.Post(button.OnClick);
-            Host.Step();
-        }
-
         [Fact]
         public void ClubIsMadeAndItsMainScreenTakesChatDonationsAndShowsBuffs()
         {
-            Lobby.Open(nameof(MainMenuSceneUI.OnClub), "ClubScene");
-            if (Person.Screen<ClubSearchSceneUI>() != null)
-            {
-                Person.Tap<ClubSearchSceneUI>(nameof(ClubSearchSceneUI.OnClickCreate));
-                Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club create box: " + Person.Shown());
-                Type(Person.Screen<ClubCreateBoxUI>(), "input_Name", "Sluggers");
-                Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
-            }
             // The main screen waits for the club, its members and its community to load.
-            Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null, 10), "no club main screen: " + Person.Shown());
+            Lobby.EnterClub();
             ClubManager club = Singleton<ClubManager>.Inst;
             Assert.Contains(club.members, m => m.userName == Lobby.TeamName && m.authLevel == ClubMemberLevel.Manager);
 
             Person.Tap<ClubMainSceneUI>(nameof(ClubMainSceneUI.OnClickLiveTalk));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubChatBoxUI>() != null, 3), "no chat box: " + Person.Shown());
             string line = "Batting practice at " + DateTime.Now.Ticks;
-            Type(Person.Screen<ClubChatBoxUI>(), "input_Chat", line);
+            Person.Type(Person.Screen<ClubChatBoxUI>(), "input_Chat", line);
             Person.Tap<ClubChatBoxUI>(nameof(ClubChatBoxUI.OnClickSend));
             Assert.True(Person.WaitFor(() => club.community.chatting.Exists(l => l.desc == line && l.writer == Lobby.TeamName), 5), "the line did not come back: " + Person.Shown());
             Person.Tap<ClubChatBoxUI>(nameof(ClubChatBoxUI.OnClose));
 
             // A donation of gold from the activity menu: the team pays, the club gains its points.
             long gold = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT), clubPoint = club.clubBase.clubPoint;
-            TapActivity(2);
+            Lobby.TapClubActivity(3);
             Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
             ClubDonateData row = ClubDonateTBL.GetMoneyList(ClubDonateBoxUI.GoldID)[0];
             Person.Tap<ClubDonateBoxUI>(nameof(ClubDonateBoxUI.OnClickDonateGold));
@@ -76,7 +46,7 @@ namespace Game.Tests
             Person.Tap<ClubBuffBoxUI>(nameof(ClubBuffBoxUI.OnClose));
 
             // The club's missions open in the mission screen.
-            TapActivity(1);
+            Lobby.TapClubActivity(2);
             Assert.True(Person.WaitFor(() => Person.Scene == "MissionScene", 10), "no mission screen: " + Person.Shown());
             Lobby.Settle();
             Assert.True(Person.Screen<ClubMissionUI>() != null && Person.Screen<ClubMissionItem>() != null, "no club missions: " + Person.Shown());

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using UnityEngine;
 using UnityEngine.Internal;
 using Xunit;
@@ -17,79 +16,21 @@ namespace Game.Tests
     {
         static ClubManager club => Singleton<ClubManager>.Inst;
 
-        /// <summary>Taps one of several buttons, as the typed "click Type@Name#N.Method" picks it.</summary>
-        static void Tap(string target, string method)
-        {
-            MonoBehaviour ui = Host.FindActive(target);
-            Assert.True(ui != null, "no active " + target + ": " + Person.Shown());
-            Exception thrown = null;
-            Host.Post(() =>
-            {
-                try { ui.GetType().GetMethod(method, Type.EmptyTypes).Invoke(ui, null); }
-                catch (TargetInvocationException e) { thrown = e.InnerException; }
-            });
-            Host.Step();
-            if (thrown != null) ExceptionDispatchInfo.Capture(thrown).Throw();
-        }
-
-        /// <summary>The club's activity menu: 1 attendance, 2 missions, 3 donations.</summary>
-        static void TapActivity(int n)
-        {
-            // As a person waits for the menu to slide shut before opening it again.
-            Unit.MenuListUI menu = (Unit.MenuListUI)Host.FindActive("MenuListUI@uiActivity");
-            for (int i = 0; i < 2 && !menu.isOpened; i++)
-            {
-                Person.WaitFor(() => !menu.isPlaying, 3);
-                Tap("MenuListUI@uiActivity", nameof(Unit.MenuListUI.OnOpenMenu));
-                Person.WaitFor(() => menu.isOpened, 3);
-            }
-            Tap("UIActionButton@uiActivity#" + n, nameof(UIActionButton.OnClick));
-        }
-
-        /// <summary>Opens the club main screen from the lobby, making the club first when the team has none.</summary>
-        static void EnterClub()
-        {
-            Lobby.Open(nameof(MainMenuSceneUI.OnClub), "ClubScene");
-            if (Person.Screen<ClubSearchSceneUI>() != null)
-            {
-                Person.Tap<ClubSearchSceneUI>(nameof(ClubSearchSceneUI.OnClickCreate));
-                Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club create box: " + Person.Shown());
-                ClubCreateBoxUI box = Person.Screen<ClubCreateBoxUI>();
-                ((UIInput)typeof(ClubCreateBoxUI).GetField("input_Name", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(box)).value = "Sluggers";
-                Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
-            }
-            Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null, 10), "no club main screen: " + Person.Shown());
-        }
-
-        /// <summary>Gives diamonds in the donation box until the club has the points.</summary>
-        static void DonateUntil(long points)
-        {
-            for (int i = 0; i < 5 && club.clubBase.clubPoint < points; i++)
-            {
-                TapActivity(3);
-                Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
-                Lobby.Settle();
-                Person.Tap<ClubDonateBoxUI>(nameof(ClubDonateBoxUI.OnClickDonateCash));
-                Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() == null, 5), "the donation was not taken: " + Person.Shown());
-            }
-            Assert.True(club.clubBase.clubPoint >= points, "the club has " + club.clubBase.clubPoint + " points");
-        }
-
         [Fact]
         public void AttendanceGivesTheClubTheDaysGiftOnceAndThenShowsTheCount()
         {
-            EnterClub();
+            Lobby.EnterClub();
             if (!club.dailyCheck.isCheck)
             {
                 long points = club.clubBase.clubPoint;
-                TapActivity(1);
+                Lobby.TapClubActivity(1);
                 Assert.True(Person.WaitFor(() => club.dailyCheck.isCheck, 5), "the check-in was not taken: " + Person.Shown());
                 ClubDailyGiftData gift = ClubDailyGiftTBL.GetReward((byte)DateTime.Today.Month, (byte)DateTime.Today.Day);
                 Assert.Equal(points + gift.rewardItemCount, club.clubBase.clubPoint);
             }
             // Once checked in, the same button asks for the day's attendance.
             club.dailyCheck.clearMemCount = 0;
-            TapActivity(1);
+            Lobby.TapClubActivity(1);
             Assert.True(Person.WaitFor(() => club.dailyCheck.clearMemCount >= 1, 5), "no attendance info: " + Person.Shown());
             Assert.Equal(DateTime.Today.Day, club.dailyCheck.day);
             Lobby.Home();
@@ -98,14 +39,14 @@ namespace Game.Tests
         [Fact]
         public void DonationBoxKnowsTheDaysGiftsAndTheServerKeepsTheDaysMost()
         {
-            EnterClub();
-            TapActivity(3);
+            Lobby.EnterClub();
+            Lobby.TapClubActivity(3);
             Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
             Lobby.Settle();
             long given = Person.Screen<ClubDonateBoxUI>().donatedCash;
             Person.Tap<ClubDonateBoxUI>(nameof(ClubDonateBoxUI.OnClickDonateCash));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() == null, 5), "the donation was not taken: " + Person.Shown());
-            TapActivity(3);
+            Lobby.TapClubActivity(3);
             Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
             Lobby.Settle();
             Assert.Equal(given + ClubDonateTBL.GetMoneyList(ClubDonateBoxUI.CashID)[0].unit, Person.Screen<ClubDonateBoxUI>().donatedCash);
@@ -116,8 +57,8 @@ namespace Game.Tests
         [Fact]
         public void DonationPastTheDaysMostIsRefusedInTheBox()
         {
-            EnterClub();
-            TapActivity(3);
+            Lobby.EnterClub();
+            Lobby.TapClubActivity(3);
             Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
             Lobby.Settle();
             long points = club.clubBase.clubPoint;
@@ -133,9 +74,9 @@ namespace Game.Tests
         [Fact]
         public void BuffIsBoughtWithClubPoints()
         {
-            EnterClub();
+            Lobby.EnterClub();
             int price = (int)ClubDefineTBL.GetData(ClubDefine.Buff_ChangeClubGold);
-            DonateUntil(price);
+            Lobby.DonateUntil(price);
             long points = club.clubBase.clubPoint;
             Person.Tap<ClubMainBuffInfoUI>(nameof(ClubMainBuffInfoUI.OnOpenBuffBox));
             Lobby.Settle();
@@ -150,7 +91,7 @@ namespace Game.Tests
         [Fact]
         public void ClubSettingsAreChangedByTheMaster()
         {
-            EnterClub();
+            Lobby.EnterClub();
             Club.JoinType was = club.clubBase.joinType;
             Person.Tap<ClubMainClubCardItemUI>(nameof(ClubMainClubCardItemUI.OnSetup));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club setup box: " + Person.Shown());
@@ -169,9 +110,9 @@ namespace Game.Tests
         [Fact]
         public void OccupyWarShowsAStadiumAndTakesTheSignUpForClubPoints()
         {
-            EnterClub();
+            Lobby.EnterClub();
             int fee = ClubOccupyDefineTBL.GetData(ClubOccupyDefine.Apply_CP);
-            DonateUntil(fee);
+            Lobby.DonateUntil(fee);
             long points = club.clubBase.clubPoint;
             Person.Tap<ClubMainWarInfoUI>(nameof(ClubMainWarInfoUI.OnMoveOccupy));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyStadiumListItemUI>() != null, 5), "no occupy war stadiums: " + Person.Shown());
@@ -182,7 +123,7 @@ namespace Game.Tests
             if (club.occupyMgr.submitStadiumID != first.stadiumID)
             {
                 int joined = first.joinCount;
-                Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
+                Person.Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
                 Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no fee question: " + Person.Shown());
                 Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
                 Assert.True(Person.WaitFor(() => club.occupyMgr.submitStadiumID == first.stadiumID, 5), "the sign-up was not taken: " + Person.Shown());
@@ -196,7 +137,7 @@ namespace Game.Tests
         [Fact]
         public void TopClubRankingListsTheClubsByExp()
         {
-            EnterClub();
+            Lobby.EnterClub();
             Person.Tap<ClubMainClubCardItemUI>(nameof(ClubMainClubCardItemUI.OnMoveSearch));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubSearchSceneUI>() != null, 5), "no club search: " + Person.Shown());
             Person.Tap<ClubSearchSceneUI>(nameof(ClubSearchSceneUI.OnClickTopRank));
@@ -210,7 +151,7 @@ namespace Game.Tests
         [Fact]
         public void SecondTeamAsksToJoinAndTheMasterTakesIt()
         {
-            EnterClub();
+            Lobby.EnterClub();
             Lobby.Home();
             // Another person on a second device makes the team "Cubs" and asks the first club found.
             string mine = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_PATH"), shown;
@@ -225,7 +166,7 @@ namespace Game.Tests
             finally { Environment.SetEnvironmentVariable("UNITY_PERSISTENT_PATH", mine); }
             Assert.Contains("ClubEnterBoxUI", shown);
 
-            EnterClub();
+            Lobby.EnterClub();
             Person.Tap<ClubMainJoinRecvItemUI>(nameof(ClubMainJoinRecvItemUI.OnJoinRecv));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubJoinRecvListItemUI>() != null, 5), "no join request: " + Person.Shown());
             Person.Tap<ClubJoinRecvListItemUI>(nameof(ClubJoinRecvListItemUI.OnClickConfirm));

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Xunit;
 
 namespace Game.Tests
@@ -13,7 +12,7 @@ namespace Game.Tests
     public class EquipStaffTests
     {
         /// <summary>The test's account on the running server stand-in.</summary>
-        static GameServer.Account Account() => ((GameServer.Server)typeof(GameServer.ServerHost).GetField("running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).store.all.First(a => a.teamName == Lobby.TeamName);
+        static GameServer.Account Account() => Lobby.Account;
 
         static void OpenScreen(TeamManageSubScene.Type screen)
         {
@@ -83,23 +82,10 @@ namespace Game.Tests
             Lobby.Home();
         }
 
-        /// <summary>A mail of the item (as a shop or reward sends one), taken with the mail's take
-        /// button; leaves the person in the mailbox.</summary>
-        static void ByMail(int itemID, int count)
-        {
-            Lobby.Enter();
-            GameServer.MailHandlers.Send(Account(), GameServer.ShopHandlers.MAIL_SHOP, itemID, count, "");
-            Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
-            FieldInfo mail = typeof(MailListItem).GetField("maildata", BindingFlags.NonPublic | BindingFlags.Instance);
-            MailListItem item = UnityEngine.Internal.Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nItemUID == itemID);
-            UnityEngine.Internal.Host.Post(() => item.OnReceive());   // its take button
-            Lobby.Settle();
-        }
-
         [Fact]
         public void AnExpBallShowsInTheInventoryAndItsUseGoesToThePlayers()
         {
-            ByMail(GameServer.ShopHandlers.ITEM_EXP_BALL, 3);
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_EXP_BALL, 3);
             Person.Tap<MailBoxSceneUI>(nameof(MailBoxSceneUI.OnInven));
             Lobby.Settle();
             ItemData ball = Singleton<ItemManager>.Inst.GetItemByItemID(GameServer.ShopHandlers.ITEM_EXP_BALL);
@@ -115,7 +101,7 @@ namespace Game.Tests
         [Fact]
         public void StaffSwitchMakesTheStaffAnotherOfItsPosition()
         {
-            ByMail(GameServer.ShopHandlers.ITEM_CASH, 100);
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_CASH, 100);
             Lobby.Home();
 
             OpenScreen(TeamManageSubScene.Type.StaffInven);

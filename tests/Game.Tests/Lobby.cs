@@ -166,6 +166,76 @@ namespace Game.Tests
             Person.Tap<MessageLogoBoxUI>(nameof(MessageLogoBoxUI.OnOk));
         }
 
+        /// <summary>A mail of the item (as a shop or reward sends one: the server puts it in the
+        /// mailbox), taken with the mail's take button; leaves the person in the mailbox.</summary>
+        public static void ByMail(int itemID, int count)
+        {
+            Enter();
+            GameServer.MailHandlers.Send(Account, GameServer.ShopHandlers.MAIL_SHOP, itemID, count, "");
+            Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
+            System.Reflection.FieldInfo mail = typeof(MailListItem).GetField("maildata", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            MailListItem item = Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nItemUID == itemID);
+            Host.Post(() => item.OnReceive());   // its take button
+            Settle();
+        }
+
+        /// <summary>A card of the player by mail (as a shop player pack sends one), taken from the
+        /// mailbox; back in the lobby.</summary>
+        public static PlayerBase CardByMail(int playerID)
+        {
+            Enter();
+            var before = Singleton<CardManager>.Inst.GetPlayers().ToList();
+            ByMail(playerID, 1);
+            PlayerBase card = Singleton<CardManager>.Inst.GetPlayers().Find(p => p.playerID == playerID && !before.Contains(p));
+            Assert.True(card != null, "no card by mail: " + Person.Shown());
+            Home();
+            return card;
+        }
+
+        /// <summary>Opens the club main screen from the lobby, making the club first when the team has none.</summary>
+        public static void EnterClub()
+        {
+            Open(nameof(MainMenuSceneUI.OnClub), "ClubScene");
+            if (Person.Screen<ClubSearchSceneUI>() != null)
+            {
+                Person.Tap<ClubSearchSceneUI>(nameof(ClubSearchSceneUI.OnClickCreate));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club create box: " + Person.Shown());
+                Person.Type(Person.Screen<ClubCreateBoxUI>(), "input_Name", "Sluggers");
+                Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
+            }
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null, 10), "no club main screen: " + Person.Shown());
+        }
+
+        /// <summary>The club's activity menu opened and its n-th button tapped (1 attendance, 2 missions,
+        /// 3 donations), as the typed "click UIActionButton@uiActivity#n.OnClick" picks it.</summary>
+        public static void TapClubActivity(int n)
+        {
+            // As a person waits for the menu to slide shut before opening it again.
+            Unit.MenuListUI menu = (Unit.MenuListUI)Host.FindActive("MenuListUI@uiActivity");
+            for (int i = 0; i < 2 && !menu.isOpened; i++)
+            {
+                Person.WaitFor(() => !menu.isPlaying, 3);
+                Person.Tap("MenuListUI@uiActivity", nameof(Unit.MenuListUI.OnOpenMenu));
+                Person.WaitFor(() => menu.isOpened, 3);
+            }
+            Person.Tap("UIActionButton@uiActivity#" + n, nameof(UIActionButton.OnClick));
+        }
+
+        /// <summary>Gives diamonds in the donation box until the club has the points.</summary>
+        public static void DonateUntil(long points)
+        {
+            ClubManager club = Singleton<ClubManager>.Inst;
+            for (int i = 0; i < 5 && club.clubBase.clubPoint < points; i++)
+            {
+                TapClubActivity(3);
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
+                Settle();
+                Person.Tap<ClubDonateBoxUI>(nameof(ClubDonateBoxUI.OnClickDonateCash));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() == null, 5), "the donation was not taken: " + Person.Shown());
+            }
+            Assert.True(club.clubBase.clubPoint >= points, "the club has " + club.clubBase.clubPoint + " points");
+        }
+
         /// <summary>From the lobby to the season main screen.</summary>
         public static void EnterSeason()
         {

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.ExceptionServices;
 using UnityEngine;
 using UnityEngine.Internal;
 using Xunit;
@@ -18,48 +16,11 @@ namespace Game.Tests
         static ClubManager club => Singleton<ClubManager>.Inst;
         static GameServer.Server Server => Lobby.Server;
 
-        /// <summary>Taps one of several live objects, as the typed "click Type@Name.Method" picks it.</summary>
-        static void Tap(string target, string method)
-        {
-            MonoBehaviour ui = Host.FindActive(target);
-            Assert.True(ui != null, "no active " + target + ": " + Person.Shown());
-            Exception thrown = null;
-            Host.Post(() =>
-            {
-                try { ui.GetType().GetMethod(method, Type.EmptyTypes).Invoke(ui, null); }
-                catch (TargetInvocationException e) { thrown = e.InnerException; }
-            });
-            Host.Step();
-            if (thrown != null) ExceptionDispatchInfo.Capture(thrown).Throw();
-        }
-
         /// <summary>The club main screen, the club made (and given the sign-up's points) when the team has none.</summary>
         static void EnterClub()
         {
-            Lobby.Open(nameof(MainMenuSceneUI.OnClub), "ClubScene");
-            if (Person.Screen<ClubSearchSceneUI>() != null)
-            {
-                Person.Tap<ClubSearchSceneUI>(nameof(ClubSearchSceneUI.OnClickCreate));
-                Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club create box: " + Person.Shown());
-                ((UIInput)typeof(ClubCreateBoxUI).GetField("input_Name", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Person.Screen<ClubCreateBoxUI>())).value = "Sluggers";
-                Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
-            }
-            Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null, 10), "no club main screen: " + Person.Shown());
-            for (int i = 0; i < 5 && club.clubBase.clubPoint < ClubOccupyDefineTBL.GetData(ClubOccupyDefine.Apply_CP); i++)
-            {
-                Unit.MenuListUI menu = (Unit.MenuListUI)Host.FindActive("MenuListUI@uiActivity");
-                for (int j = 0; j < 2 && !menu.isOpened; j++)
-                {
-                    Person.WaitFor(() => !menu.isPlaying, 3);
-                    Tap("MenuListUI@uiActivity", nameof(Unit.MenuListUI.OnOpenMenu));
-                    Person.WaitFor(() => menu.isOpened, 3);
-                }
-                Tap("UIActionButton@uiActivity#3", nameof(UIActionButton.OnClick));
-                Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
-                Lobby.Settle();
-                Person.Tap<ClubDonateBoxUI>(nameof(ClubDonateBoxUI.OnClickDonateCash));
-                Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() == null, 5), "the donation was not taken: " + Person.Shown());
-            }
+            Lobby.EnterClub();
+            Lobby.DonateUntil(ClubOccupyDefineTBL.GetData(ClubOccupyDefine.Apply_CP));
         }
 
         /// <summary>The occupy war screen with its first stadium picked.</summary>
@@ -78,12 +39,12 @@ namespace Game.Tests
             OpenOccupy();
             if (club.occupyMgr.state == Club.OccupyState.Receive)
             {
-                Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
+                Person.Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
                 Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no fee question: " + Person.Shown());
                 Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
                 Assert.True(Person.WaitFor(() => club.occupyMgr.state == Club.OccupyState.ReceiveOk, 5), "the sign-up was not taken: " + Person.Shown());
             }
-            GameServer.Account account = Server.store.all.First(a => a.teamName == Lobby.TeamName);
+            GameServer.Account account = Lobby.Account;
             GameServer.ClubData clubData = Server.store.FindClub(account.clubKey);
             DateTime signedUp = clubData.occupySince;
             try
@@ -97,10 +58,10 @@ namespace Game.Tests
                 OpenOccupy();
                 Assert.Equal(Club.OccupyState.Ing, club.occupyMgr.state);
 
-                Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
+                Person.Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
                 Assert.True(Person.WaitFor(() => Host.FindActive("ClubOccupyFieldMatchUserItemUI@uiHomeInfo") != null, 5), "no field: " + Person.Shown());
                 Assert.True(club.occupyMgr.matchInfo.awayClub.isMyClub, "the club does not play away");
-                Tap("ClubOccupyFieldMatchUserItemUI@uiHomeInfo", nameof(ClubOccupyFieldMatchUserItemUI.OnClickUser));
+                Person.Tap("ClubOccupyFieldMatchUserItemUI@uiHomeInfo", nameof(ClubOccupyFieldMatchUserItemUI.OnClickUser));
                 Person.Tap<ClubOccupyFieldBottomBarUI>(nameof(ClubOccupyFieldBottomBarUI.OnClickEnterGame));
                 Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyMatchPlaySelectBoxUI>() != null, 3), "no play select box: " + Person.Shown());
                 Person.Tap<ClubOccupyMatchPlaySelectBoxUI>(nameof(ClubOccupyMatchPlaySelectBoxUI.OnClickAutoSimulTab));

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using Xunit;
 
 namespace Game.Tests
@@ -44,25 +43,6 @@ namespace Game.Tests
             Lobby.Home();
         }
 
-        /// <summary>A card of the player comes by mail (as a shop player pack sends one: the server
-        /// puts it in the mailbox) and is taken with the mail's take button.</summary>
-        static PlayerBase CardByMail(int playerID)
-        {
-            Lobby.Enter();
-            var server = Lobby.Server;
-            GameServer.MailHandlers.Send(server.store.all.First(a => a.teamName == Lobby.TeamName), GameServer.ShopHandlers.MAIL_SHOP, playerID, 1, "");
-            var before = Singleton<CardManager>.Inst.GetPlayers();
-            Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
-            FieldInfo mail = typeof(MailListItem).GetField("maildata", BindingFlags.NonPublic | BindingFlags.Instance);
-            MailListItem item = UnityEngine.Internal.Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nItemUID == playerID);
-            UnityEngine.Internal.Host.Post(() => item.OnReceive());   // its take button
-            Lobby.Settle();
-            PlayerBase card = Singleton<CardManager>.Inst.GetPlayers().Find(p => p.playerID == playerID && !before.Contains(p));
-            Assert.True(card != null, "no card by mail: " + Person.Shown());
-            Lobby.Home();
-            return card;
-        }
-
         static void OpenScreen(TeamManageSubScene.Type screen)
         {
             Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
@@ -73,7 +53,7 @@ namespace Game.Tests
         [Fact]
         public void InventoryReleasesAPickedCardForPoints()
         {
-            PlayerBase card = CardByMail(Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 10).playerID);
+            PlayerBase card = Lobby.CardByMail(Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 10).playerID);
             OpenScreen(TeamManageSubScene.Type.PlayerInven);
             Assert.Contains(card, Person.Screen<PlayerInvenSceneUI>().players);
             long gold = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT);
@@ -90,7 +70,7 @@ namespace Game.Tests
         [Fact]
         public void TradeGivesCardsForTheOfferChosen()
         {
-            PlayerBase card = CardByMail(Singleton<RosterManager>.Inst.GetLineupBatterByIndex(Roster.defRosterNo, 0).playerID);
+            PlayerBase card = Lobby.CardByMail(Singleton<RosterManager>.Inst.GetLineupBatterByIndex(Roster.defRosterNo, 0).playerID);
             OpenScreen(TeamManageSubScene.Type.PlayerTrade);
             Person.Tap<PlayerTradeSceneUI>(nameof(PlayerTradeSceneUI.OnClickCard), card.uniqueID);
             Person.Tap<PlayerTradeSceneUI>(nameof(PlayerTradeSceneUI.OnClickTrade));
@@ -110,7 +90,7 @@ namespace Game.Tests
             Lobby.Enter();
             PlayerBase target = Singleton<RosterManager>.Inst.GetLineupBatterByIndex(Roster.defRosterNo, 9);
             int enchant = target.playerEnchant;
-            PlayerBase material = CardByMail(target.playerID);
+            PlayerBase material = Lobby.CardByMail(target.playerID);
             OpenScreen(TeamManageSubScene.Type.PlayerEnchant);
             Person.Tap<PlayerEnchantMaterialListUI>(nameof(PlayerEnchantMaterialListUI.OnClickCard), target.uniqueID);
             Lobby.Settle();
