@@ -116,7 +116,7 @@ namespace Game.Tests
         [Fact]
         public void LeaderChangesAMembersLevelThenExpelsThem()
         {
-            EnterClub();
+            Lobby.EnterClub();
             string device = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "jays");
             Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 3;click TeamSelectSceneUI_CPBL.OnSelectTeam1;click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;"
                 + "click TeamSelectBoxUI.OnClose;wait 1;type Jays;click TeamNameSelectSceneUI.OnNext;wait 2;click PlayerSelectSceneUI.OnClickPlayerCard 1010;click PlayerSelectSceneUI.OnNext;"
@@ -126,7 +126,7 @@ namespace Game.Tests
             GameServer.Account jays = Lobby.Server.store.all.First(a => a.teamName == "Jays");
             GameServer.ClubData c = Lobby.Server.store.FindClub(club.clubBase.clubKey);
             Lobby.Home();
-            EnterClub();
+            Lobby.EnterClub();
             if (!c.members.Contains(jays.userKey))
             {
                 Person.Tap<ClubMainJoinRecvItemUI>(nameof(ClubMainJoinRecvItemUI.OnJoinRecv));
