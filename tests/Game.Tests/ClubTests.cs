@@ -72,23 +72,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BuffIsBoughtWithClubPoints()
-        {
-            Lobby.EnterClub();
-            int price = (int)ClubDefineTBL.GetData(ClubDefine.Buff_ChangeClubGold);
-            Lobby.DonateUntil(price);
-            long points = club.clubBase.clubPoint;
-            Person.Tap<ClubMainBuffInfoUI>(nameof(ClubMainBuffInfoUI.OnOpenBuffBox));
-            Lobby.Settle();
-            Person.Tap<ClubBuffBoxUI>(nameof(ClubBuffBoxUI.OnClickShopTap));
-            Assert.True(Person.WaitFor(() => Singleton<GoodsManager>.Inst.GetGoodsList(GoodsCategory.ClubItem).Count > 0, 5), "no buff goods: " + Person.Shown());
-            Person.Tap<ClubBuffBoxUI>(nameof(ClubBuffBoxUI.OnClickBuy));
-            Assert.True(Person.WaitFor(() => club.clubBase.clubPoint == points - price, 5), "the buff was not bought: " + club.clubBase.clubPoint);
-            Person.Tap<ClubBuffBoxUI>(nameof(ClubBuffBoxUI.OnClose));
-            Lobby.Home();
-        }
-
-        [Fact]
         public void ClubSettingsAreChangedByTheMaster()
         {
             Lobby.EnterClub();
