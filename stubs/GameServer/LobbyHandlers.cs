@@ -1,6 +1,7 @@
 // Stand-in for the game server: the main lobby's requests (daily update, attendance, gifts, event
 // popups, hot time) and the mailbox. Each reply follows the client's reader field by field.
 using System;
+using System.Collections.Generic;
 using Net;
 
 namespace GameServer
@@ -74,41 +75,81 @@ namespace GameServer
             w.Serialize((byte)0); // overall product id
             w.Serialize(0);
             w.Serialize(0);
-            w.Serialize((byte)(eventPopupID != a.eventPopupID ? 1 : 0)); // new event popup
+            w.Serialize((byte)(eventPopupID != ServerEvents.Version() ? 1 : 0)); // new event popup
             s.Send(w);
             s.Save();
         }
 
-        /// <summary>No event is running: an empty list and the popup id the client has seen.</summary>
+        /// <summary>The current events of Resources/server_events.txt, each in the account's state,
+        /// and their version as the popup id the client reports back.</summary>
         static void OnEventPopupInfo(ClientSession s, PacketRead r)
         {
             byte isAuto = r.ReadByte();
+            List<ServerEvents.Event> events = LoggedIn(s) ? ServerEvents.Current() : new List<ServerEvents.Event>();
+            if (LoggedIn(s))
+            {
+                s.account.eventPopupID = ServerEvents.Version();
+            }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_EVENT_POPUP_INFO);
-            w.Serialize((byte)0);
+            w.Serialize((byte)events.Count);
+            foreach (ServerEvents.Event e in events)
+            {
+                w.Serialize(e.id);
+                w.Serialize((byte)e.type);
+                w.Serialize((byte)e.category);
+                w.Serialize((byte)e.categorySub);
+                w.Serialize((byte)e.extraValue);
+                w.Serialize(e.value);
+                w.Serialize(e.rewardItem);  // dest: the reward item
+                w.Serialize(e.rewardCount); // src: its count
+                w.Serialize(0);             // current count
+                w.Serialize(0);             // total count
+                w.Serialize(ServerEvents.Seconds(e));
+                w.Serialize(ServerEvents.State(s.account, e));
+            }
             w.Serialize(s.account != null ? s.account.eventPopupID : 0);
             w.Serialize(isAuto);
             s.Send(w);
         }
 
-        /// <summary>An event's reward: the account holds no running event (no table lists one), so
-        /// the event asked for is not found.</summary>
+        /// <summary>A running login event's reward, once an account: it goes to the mailbox. 1 when
+        /// no such event runs, 2 when the account has received it.</summary>
         static void OnEventRecvReward(ClientSession s, PacketRead r)
         {
             byte eventType = r.ReadByte();
             int eventUID = r.ReadInt32();
+            ServerEvents.Event e = ServerEvents.All().Find(x => x.id == eventUID && x.type == eventType && x.type == ServerEvents.TYPE_LOGIN);
+            byte result = !LoggedIn(s) || e == null || !ServerEvents.IsRunning(e) ? (byte)1
+                : s.account.eventsRewarded.Contains(e.id) ? (byte)2 : (byte)0;
+            if (result == 0)
+            {
+                s.account.eventsRewarded.Add(e.id);
+                MailHandlers.Send(s.account, ShopHandlers.MAIL_SHOP, e.rewardItem, e.rewardCount, "");
+                s.Save();
+            }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_EVENT_RECV_REWARD);
-            w.Serialize((byte)1);
+            w.Serialize(result);
             w.Serialize(eventType);
             w.Serialize(eventUID);
             s.Send(w);
         }
 
-        /// <summary>No hot time is running (no table sets one): empty event and period lists.</summary>
+        /// <summary>The running hot time bonuses of Resources/server_events.txt (the data holds no
+        /// play-count hot time: the period list is empty).</summary>
         static void OnHotTimeInfo(ClientSession s, PacketRead r)
         {
+            List<ServerEvents.Event> hot = ServerEvents.All().FindAll(e => e.type == ServerEvents.TYPE_HOTTIME_BONUS && ServerEvents.IsRunning(e));
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_HOTTIME_INFO);
-            w.Serialize((byte)0);
-            w.Serialize((byte)0);
+            w.Serialize((byte)hot.Count);
+            w.Serialize((byte)hot.Count);
+            foreach (ServerEvents.Event e in hot)
+            {
+                w.Serialize((byte)e.category);    // mode
+                w.Serialize((byte)e.categorySub); // detail
+                w.Serialize(ServerEvents.Seconds(e));
+                w.Serialize((byte)e.extraValue);  // type
+                w.Serialize(e.value);
+            }
             w.Serialize((byte)0);
             s.Send(w);
         }
