@@ -17,6 +17,7 @@ public class UniClipboard
                 #elif UNITY_ANDROID
                 _board = new AndroidBoard ();
                 #else
+                _board = new EditorBoard ();
                 #endif
             }
             return _board;
