@@ -126,12 +126,13 @@ namespace GameServer
             foreach (Goods g in list)
             {
                 WriteRowHead(w, g);
+                bool agentRunning = g.eventType == GoodsEventType.Agent && s.account != null && s.account.agentCards.Count > 0;
                 w.Serialize(0); // limits
                 w.Serialize(0);
-                w.Serialize(0); // end of sale
+                w.Serialize(agentRunning ? AgentSeconds(s.account) : 0); // end of sale: the running agent's time
                 w.Serialize(0);
                 w.Serialize(0);
-                w.Serialize((byte)(g.eventType == GoodsEventType.Agent && s.account != null && s.account.agentCards.Count > 0 ? GoodsState.Ing : GoodsState.None));
+                w.Serialize((byte)(agentRunning ? GoodsState.Ing : GoodsState.None));
                 w.Serialize((byte)1); // shown
                 w.Serialize((byte)0); // club level
             }
@@ -453,7 +454,7 @@ namespace GameServer
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AGENT_INFO);
             w.Serialize((byte)0);
             w.Serialize(goodsID);
-            w.Serialize((byte)a.agentReopen);
+            w.Serialize((byte)(AGENT_REOPEN - a.agentReopen)); // draws used (RuleFutureTBL gives the most)
             w.Serialize(AgentSeconds(a));
             WriteAgentCards(w, a, true);
             s.Send(w);
@@ -501,7 +502,7 @@ namespace GameServer
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AGENT_UPDATE);
             w.Serialize((byte)0);
             w.Serialize(goodsID);
-            w.Serialize((byte)a.agentReopen);
+            w.Serialize((byte)(AGENT_REOPEN - a.agentReopen)); // draws used (RuleFutureTBL gives the most)
             w.Serialize(AgentSeconds(a));
             WriteAgentCards(w, a, true);
             w.Serialize(a.point);
