@@ -158,7 +158,9 @@ namespace GameServer
                 w.Serialize(0);
                 w.Serialize(0); // bonus mileage
             }
-            w.Serialize((byte)0); // charge tag
+            // charge tag: a monthly goods' pass (the ChargeMonthTBL row of its order)
+            string[] pass = g.category == GoodsCategory.Monthly ? Tables.Rows("ChargeMonthTBL").Find(x => Tables.Int(x, 0) == g.order) : null;
+            w.Serialize((byte)(pass != null ? Tables.Int(pass, 1) : 0));
         }
 
         static List<Goods> Sold(GoodsCategory category)
@@ -202,7 +204,7 @@ namespace GameServer
                 w.Serialize(0); // limit
                 w.Serialize(Clamp((month - DateTime.Now).TotalSeconds));
                 w.Serialize(0);
-                w.Serialize((byte)0); // not bought
+                w.Serialize((byte)1); // purchasable (the server keeps no running pass)
             }
             s.Send(w);
         }
