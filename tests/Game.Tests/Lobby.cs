@@ -69,6 +69,8 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Scene == "MainMenuScene" && Person.Screen<MainMenuSceneUI>() != null, 20),
                 "no lobby: " + Person.Shown() + " after " + string.Join(",", Person.loaded)
                 + " (login " + Net.GServer.isLogin + ", loads " + Net.GServer.loadDataCount + ")");
+            // the running events pop up once a run on the first lobby: the person closes them
+            if (Person.WaitFor(() => Person.Screen<EventPopupUI>() != null, 3)) Person.Tap<EventPopupUI>(nameof(EventPopupUI.OnClose));
         }
 
         /// <summary>From the lobby, taps the button and waits for the scene it opens to settle.</summary>

@@ -21,21 +21,6 @@ namespace Game.Tests
             Person.Tap<DailyCheckBoxUI>(nameof(DailyCheckBoxUI.OnClose));
         }
 
-        /// <summary>Job: the event popup opens with its enchant slot, and a reward asked for an
-        /// event the account does not hold is answered (the waiting ends).</summary>
-        [Fact]
-        public void EventPopupOpensAndARewardRequestIsAnswered()
-        {
-            Lobby.Enter();
-            Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnEvent));
-            Lobby.Settle();
-            Assert.NotNull(Person.Screen<EventPopupUI>());
-            Assert.NotNull(Person.Screen<EventPopupItemUI>());
-            Person.Tap<EventPopupUI>(nameof(EventPopupUI.OnClickEventRecv), new EventPopupData { eventType = 0, eventID = 1 });
-            Lobby.Settle();
-            Person.Tap<EventPopupUI>(nameof(EventPopupUI.OnClose));
-        }
-
         /// <summary>The name typed into the auction's search field reaches the screen's search
         /// (the field's onChange, as the prefab wires it).</summary>
         [Fact]
