@@ -126,12 +126,13 @@ namespace GameServer
             foreach (Goods g in list)
             {
                 WriteRowHead(w, g);
+                bool agentRunning = g.eventType == GoodsEventType.Agent && s.account != null && s.account.agentCards.Count > 0;
                 w.Serialize(0); // limits
                 w.Serialize(0);
-                w.Serialize(0); // end of sale
+                w.Serialize(agentRunning ? AgentSeconds(s.account) : 0); // end of sale: the running agent's time
                 w.Serialize(0);
                 w.Serialize(0);
-                w.Serialize((byte)(g.eventType == GoodsEventType.Agent && s.account != null && s.account.agentCards.Count > 0 ? GoodsState.Ing : GoodsState.None));
+                w.Serialize((byte)(agentRunning ? GoodsState.Ing : GoodsState.None));
                 w.Serialize((byte)1); // shown
                 w.Serialize((byte)0); // club level
             }
@@ -157,7 +158,9 @@ namespace GameServer
                 w.Serialize(0);
                 w.Serialize(0); // bonus mileage
             }
-            w.Serialize((byte)0); // charge tag
+            // charge tag: a monthly goods' pass (the ChargeMonthTBL row of its order)
+            string[] pass = g.category == GoodsCategory.Monthly ? Tables.Rows("ChargeMonthTBL").Find(x => Tables.Int(x, 0) == g.order) : null;
+            w.Serialize((byte)(pass != null ? Tables.Int(pass, 1) : 0));
         }
 
         static List<Goods> Sold(GoodsCategory category)
@@ -201,7 +204,7 @@ namespace GameServer
                 w.Serialize(0); // limit
                 w.Serialize(Clamp((month - DateTime.Now).TotalSeconds));
                 w.Serialize(0);
-                w.Serialize((byte)0); // not bought
+                w.Serialize((byte)1); // purchasable (the server keeps no running pass)
             }
             s.Send(w);
         }
@@ -453,7 +456,7 @@ namespace GameServer
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AGENT_INFO);
             w.Serialize((byte)0);
             w.Serialize(goodsID);
-            w.Serialize((byte)a.agentReopen);
+            w.Serialize((byte)(AGENT_REOPEN - a.agentReopen)); // draws used (RuleFutureTBL gives the most)
             w.Serialize(AgentSeconds(a));
             WriteAgentCards(w, a, true);
             s.Send(w);
@@ -501,7 +504,7 @@ namespace GameServer
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AGENT_UPDATE);
             w.Serialize((byte)0);
             w.Serialize(goodsID);
-            w.Serialize((byte)a.agentReopen);
+            w.Serialize((byte)(AGENT_REOPEN - a.agentReopen)); // draws used (RuleFutureTBL gives the most)
             w.Serialize(AgentSeconds(a));
             WriteAgentCards(w, a, true);
             w.Serialize(a.point);
