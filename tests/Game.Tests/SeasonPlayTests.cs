@@ -95,5 +95,41 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => game.GetGameState() == Match.StateType.PitchAndSteal || game.GetGameState() == Match.StateType.TurnEnd, 30), "the pitch was not called: " + game.GetGameState());
             Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
         }
+
+        /// <summary>Job: a season game of the Play tab played by hand: the person throws each pitch of
+        /// his pitcher and swings when the AI's pitch comes into the batting zone; the runs that
+        /// cross the plate, his side's or the AI's, go up on the score board.</summary>
+        [Fact]
+        public void HandPlayedGameCountsTheRunsOfThePersonsPitchesAndSwings()
+        {
+            UnityEngine.Random.InitState(20);
+            SeasonTests.EnterNewSeason();
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+            Person.Wait(1);
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickPlayAllTab));
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "no match: " + Person.Shown());
+            Match.GameManager game = Match.Instance.gameMgr;
+            int frames = 0, pitches = 0, hits = 0, crossed = 0, runs = 0;
+            Match.StateType last = Match.StateType.None;
+            bool done = Person.WaitFor(() =>
+            {
+                Match.StateType now = game.GetGameState();
+                if (last == Match.StateType.Score && now != last) { runs += crossed; crossed = 0; }
+                last = now;
+                if (++frames % 30 == 0) Host.Post(UnityEngine.Input.Tap);   // past the line-up, player views and directions
+                MatchPitcherUI pitcher = Person.Screen<MatchPitcherUI>();
+                if (now == Match.StateType.PitchAndSteal && game.defenseTeam.isControl && pitcher != null && pitcher.button_Pitch.gameObject.activeInHierarchy && frames % 10 == 0)
+                    Host.Post(() => { pitcher.OnSelectPitch(0); pitcher.OnReleasePitching(); ++pitches; });
+                if (now == Match.StateType.Throw && game.attackTeam.isControl && !game.gameInfo.isSwing && Person.Screen<MatchBatterUI>() != null && HomerunTests.ZoneRatio() >= 0f && HomerunTests.ZoneRatio() <= 1f)
+                    Host.Post(() => { Person.Screen<MatchBatterUI>().OnSwing(); if (game.gameInfo.isHit) ++hits; });
+                if (now == Match.StateType.Score) crossed = game.playerMgr.runnerMgr.GetScoreRunner();
+                return runs > 0 && hits > 0 && pitches > 0 && now == Match.StateType.PitchAndSteal || now == Match.StateType.GameEnd;
+            }, 900);
+            Assert.True(done && runs > 0 && hits > 0 && pitches > 0, "pitches " + pitches + ", hits " + hits + ", runs " + runs + ": " + game.GetGameState() + " " + Person.Shown());
+            Assert.Equal(runs, game.gameInfo.awayScore + game.gameInfo.homeScore);
+            Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
+            Lobby.Enter();
+        }
     }
 }
