@@ -50,6 +50,8 @@ public class SeasonAutoTool : MonoBehaviour
 		if (!player.isPlaying) { step = Step.None; return; }
 		// The match itself may play in the play scene; the run goes on back in the season scene.
 		SeasonScene scene = AppScene.scene as SeasonScene;
+		// the person who leaves the season for another screen ends the run there
+		if (AppScene.scene != null && scene == null && !(AppScene.scene is GamePlayScene)) { player.Break(); return; }
 		if (scene == null || scene.sceneMgr == null || Time.time < nextTime) return;
 		SeasonManager seasonMgr = scene.seasonMgr;
 		SeasonSubScene.Type sub = scene.sceneMgr.currentScene;

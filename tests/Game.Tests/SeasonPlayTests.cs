@@ -39,6 +39,29 @@ namespace Game.Tests
             Lobby.Enter();
         }
 
+        /// <summary>Job: a quick play of two games left for the lobby after its first result ends
+        /// there: back in the season nothing plays by itself, the second round waits for the person.</summary>
+        [Fact]
+        public void QuickPlayLeftForTheLobbyEndsTheRun()
+        {
+            SeasonTests.GetTickets(2);
+            SeasonTests.EnterNewSeason();
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+            Person.Wait(1);
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickTeamAutoQuickTab));
+            Unit.SliderSelectUI slider = Person.Screen<Unit.SliderSelectUI>();
+            Person.Tap<Unit.SliderSelectUI>(nameof(Unit.SliderSelectUI.OnDragFinish), 1f / (slider.max - slider.min));
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
+            Assert.True(Person.WaitFor(() => SeasonTests.ServerAccount().progress.seasonRound == 1 && Person.Screen<SeasonMatchResultSceneUI>() != null, 60), "no first result: " + Person.Shown());
+            Lobby.Home();
+            Assert.False(Singleton<Season.AutoPlayer>.Inst.isPlaying);
+            Lobby.EnterSeason();
+            Person.Wait(10);
+            Assert.Equal(1, SeasonTests.ServerAccount().progress.seasonRound);
+            Assert.NotNull(Person.Screen<SeasonMainInfoUI>());
+            Lobby.Enter();
+        }
+
         /// <summary>Job: after a round played the standings box (the season screen's progress button)
         /// shows a row a team with the wins, losses and draws the server keeps, and the round's
         /// matches with their scores.</summary>
