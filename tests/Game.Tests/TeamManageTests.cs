@@ -70,6 +70,7 @@ namespace Game.Tests
         [Fact]
         public void TradeGivesCardsForTheOfferChosen()
         {
+            Lobby.Enter();
             PlayerBase card = Lobby.CardByMail(Singleton<RosterManager>.Inst.GetLineupBatterByIndex(Roster.defRosterNo, 0).playerID);
             OpenScreen(TeamManageSubScene.Type.PlayerTrade);
             Person.Tap<PlayerTradeSceneUI>(nameof(PlayerTradeSceneUI.OnClickCard), card.uniqueID);
