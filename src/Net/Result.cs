@@ -71,7 +71,7 @@ namespace Net
 			STAFF_NOT_ENOUGH_STORAGE = 66,
 			STAFF_NOT_EXIST = 67,
 			STAFF_NOT_INIT_TYPE = 68,
-			STAFF_SUCCESS = 69,
+			STAFF_SUCCESS = 0,   // the staff upgrade answer's success: its reader takes the body on 0
 			STAFF_SUCCESS_EVENT_VALUE = 70,
 			STAFF_SWITCH_FAIL_LOCK = 71,
 			STAFF_SWITCH_FAIL_OWNER = 72,

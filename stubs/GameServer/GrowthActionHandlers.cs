@@ -144,7 +144,7 @@ namespace GameServer
             bool cash = up != null && Tables.Int(up, 4) != 0;
             if (up == null || st.exp < Tables.Int(up, 3) || (cash ? a.cash < price : a.point < price))
             {
-                Fail(s, PROTOCOL_TYPE.A_STAFF_ENCHANT);
+                Fail(s, PROTOCOL_TYPE.A_STAFF_ENCHANT, (byte)(up == null || st.exp < Tables.Int(up, 3) ? 1 : (int)Result.Code.STAFF_NOT_ENOUGH_MONEY));
                 return;
             }
             if (cash) a.cash -= price;
