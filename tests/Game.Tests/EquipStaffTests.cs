@@ -6,9 +6,9 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Team management (issue 23): equipment combine and staff switch, each from the team
-    /// management lobby with its result on the server's account, and the refusal when the server
-    /// finds too little gold.
+    /// Team management (issue 23): equipment combine, staff switch and skill regrant, each from the
+    /// team management lobby with its result on the server's account, and the refusals when the
+    /// server finds too little gold.
     /// </summary>
     public class EquipStaffTests
     {
@@ -130,6 +130,91 @@ namespace Game.Tests
             Assert.Equal(kept.staffID, staff.staffID);
             Assert.Equal(StaffTBL.GetData(before).position, StaffTBL.GetData(staff.staffID).position);
             Assert.Equal(cashBefore - 100, Account().cash);   // StaffSwitchTBL: 100 cash
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void SkillRegrantDrawsAnotherSkillOfTheListForItsCost()
+        {
+            ByMail(GameServer.ShopHandlers.ITEM_CASH, 100);
+            Lobby.Home();
+            ByMail(GameServer.ShopHandlers.ITEM_GOLD, 50000);
+            Lobby.Home();
+
+            Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
+            Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), TeamManageSubScene.Type.Roster_A);
+            Lobby.Settle();
+            PlayerBase card = Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 0);
+            int skill = card.skillUID;
+            SkillChangeCostData cost = SkillChangeCostTBL.GetData(card.cardKind, card.playerEnchant);
+            long point = Account().point, cash = Account().cash;
+            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), card.uniqueID);
+            Person.Wait(1);
+            Person.Tap<PlayerDetailStateUI>(nameof(PlayerDetailStateUI.OnSkill));
+            Person.Wait(1);
+            // the box lists the skills the card may draw: its special stat's (PlayerStatSpecialTBL) in SkillListTBL
+            Assert.True(UnityEngine.Internal.Host.ActiveBehaviours().OfType<PlayerSkillListItemUI>().Count() > 2, "no skill list: " + Person.Shown());
+            Person.Tap<PlayerSkillListBoxUI>(nameof(PlayerSkillListBoxUI.OnOK));
+            Lobby.Settle();
+            Assert.NotEqual(skill, card.skillUID);
+            Assert.NotNull(SkillListTBL.GetData(card.skillUID));
+            Assert.Equal(card.skillUID, Account().FindCard(card.uniqueID).skillUID);
+            Assert.Equal(point - cost.skillChangeMoney, Account().point);
+            Assert.Equal(cash - cost.skillChangeCash, Account().cash);
+            Person.Tap<PlayerSkillListBoxUI>(nameof(PlayerSkillListBoxUI.OnCancel));
+            Lobby.Home();
+        }
+
+        /// <summary>Taps the staff's card in the open staff list.</summary>
+        static void PickStaff(StaffBase staff)
+        {
+            StaffSmallCardUI card = UnityEngine.Internal.Host.ActiveBehaviours().OfType<StaffSmallCardUI>().FirstOrDefault(c => c.staffBase == staff);
+            Assert.True(card != null, "the staff is not listed: " + Person.Shown());
+            UnityEngine.Internal.Host.Post(() => card.OnCardClick());
+            Lobby.Settle();
+        }
+
+        [Fact]
+        public void StaffUpgradeWithTooLittleGoldIsRefusedWithItsMessage()
+        {
+            Lobby.Enter();
+            List<StaffBase> before = Singleton<StaffManager>.Inst.GetStaffs().ToList();
+            ByMail(GameServer.ShopHandlers.ITEM_STAFF_PACK, 11);
+            Lobby.Home();
+            List<StaffBase> packs = Singleton<StaffManager>.Inst.GetStaffs().Where(s => !before.Contains(s)).ToList();
+            StaffBase target = packs[0];
+            // the exp up screen takes up to eight materials a time: ten packs fill a grade 1 staff
+            foreach (StaffBase[] materials in new[] { packs.Skip(1).Take(8).ToArray(), packs.Skip(9).ToArray() })
+            {
+                OpenScreen(TeamManageSubScene.Type.StaffManage);
+                PickStaff(target);
+                foreach (StaffBase m in materials) PickStaff(m);
+                Person.Tap<StaffExpupSceneUI>(nameof(StaffExpupSceneUI.OnExpupOK));
+                if (Person.Screen<MessageBoxUI>() != null) Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+                Lobby.Settle();
+                Lobby.Home();
+            }
+            Assert.True(target.isMaxExp, "exp " + target.exp.current + "/" + target.maxExp);
+
+            GameServer.Account a = Account();
+            long point = a.point;
+            a.point = 1000;   // spent elsewhere: StaffUpgradeTBL asks 5,000 gold of a grade 1 staff
+            try
+            {
+                OpenScreen(TeamManageSubScene.Type.StaffUpgrade);
+                PickStaff(target);
+                Person.Tap<StaffUpgradeSceneUI>(nameof(StaffUpgradeSceneUI.OnClickUpgrade));
+                Lobby.Settle();
+                Assert.True(Person.Screen<MessageBoxUI>() != null, "no refusal shown: " + Person.Shown());
+                Assert.Equal(1, target.grade);
+                Assert.Equal(1, a.FindStaff(target.uniqueID).grade);
+                Assert.Equal(1000, a.point);
+                Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnCancel));
+            }
+            finally
+            {
+                a.point = point;
+            }
             Lobby.Home();
         }
     }
