@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>The players a synergy lists, each marked when the roster lineup holds him.</summary>
 public class SynergyPlayerListUI : UIBase
 {
-	public UILabel[] label_Names = new UILabel[0];
-	public GameObject[] goInLineup = new GameObject[0];
+	public UILabel[] label_Names;
+	public GameObject[] goInLineup;
 
 	public void Apply(SynergyData data)
 	{
