@@ -182,7 +182,7 @@ namespace UnityEngine.Internal
                     : MakeValue(f.FieldType, f.Name, owner, chain);
                 if (nv is Object made) SetMembers(target.GetType(), f.Name, made);
                 // "items0 member value": a value the prefab set on an entry of the array
-                if (nv is Array entries) for (int i = 0; i < entries.Length; i++) if (entries.GetValue(i) is Object entry) SetMembers(target.GetType(), f.Name + i, entry);
+                if (nv is Array entries) for (int i = 0; i < entries.Length; i++) if (entries.GetValue(i) is object entry && !entry.GetType().IsValueType) SetMembers(target.GetType(), f.Name + i, entry);
                 if (nv != null) { try { f.SetValue(target, nv); } catch { } }
             }
         }
@@ -252,15 +252,17 @@ namespace UnityEngine.Internal
         }
         static int? ArraySize(Type type, string field) => int.TryParse(Layout(type, field), out int n) ? n : (int?)null;
 
-        static void SetMembers(Type owner, string field, Object target)
+        static void SetMembers(Type owner, string field, object target)
         {
             if (!HasMemberLines(owner, field, out List<string> keys)) return;
             foreach (string key in keys)
             {
-                // "label_Gold UILabel.text 0": a member of another component on the widget's object.
+                // "label_Gold UILabel.text 0": a member of another component on the widget's object;
+                // "item_Stats0 unit_Stat.statType P_Power": a field's member of a [Serializable] class entry.
                 string member = key.Substring(field.Length + 1);
                 int dot = member.IndexOf('.');
-                if (dot > 0) SetMember((target as GameObject ?? (target as Component)?.gameObject)?.GetComponent(member.Substring(0, dot)), member.Substring(dot + 1), Layout(owner, key));
+                if (dot > 0 && !(target is Object)) SetMember(FieldOf(target, member.Substring(0, dot))?.GetValue(target), member.Substring(dot + 1), Layout(owner, key));
+                else if (dot > 0) SetMember((target as GameObject ?? (target as Component)?.gameObject)?.GetComponent(member.Substring(0, dot)), member.Substring(dot + 1), Layout(owner, key));
                 else SetMember(target, member, Layout(owner, key));
             }
         }
