@@ -122,9 +122,9 @@ namespace Game.Tests
         [Fact]
         public void SkillRegrantDrawsAnotherSkillOfTheListForItsCost()
         {
-            ByMail(GameServer.ShopHandlers.ITEM_CASH, 100);
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_CASH, 100);
             Lobby.Home();
-            ByMail(GameServer.ShopHandlers.ITEM_GOLD, 50000);
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_GOLD, 50000);
             Lobby.Home();
 
             Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
@@ -165,7 +165,7 @@ namespace Game.Tests
         {
             Lobby.Enter();
             List<StaffBase> before = Singleton<StaffManager>.Inst.GetStaffs().ToList();
-            ByMail(GameServer.ShopHandlers.ITEM_STAFF_PACK, 11);
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_STAFF_PACK, 11);
             Lobby.Home();
             List<StaffBase> packs = Singleton<StaffManager>.Inst.GetStaffs().Where(s => !before.Contains(s)).ToList();
             StaffBase target = packs[0];
