@@ -136,6 +136,8 @@ namespace Match
 			playerRole = ePosition;
 			isLeftHand = bLeftThrow;
 			runState = E_RUN_STATE.None;
+			if (parts == null)
+				parts = new PlayerParts { player = this };
 			if (goPlayer != null)
 			{
 				parameter.animator = goPlayer.GetComponent<Animator>();
