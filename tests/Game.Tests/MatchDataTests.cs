@@ -1,4 +1,5 @@
 using Match;
+using UnityEngine.Internal;
 using Xunit;
 
 // The match's own tables (issue 19): the in-game directions and the AI situations they test.
@@ -19,7 +20,9 @@ public class MatchDataTests
 		Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
 		Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "no match: " + Person.Shown());
 		GameManager game = Instance.gameMgr;
-		Assert.True(Person.WaitFor(() => game.GetGameState() == StateType.PlayerStatusView, 60), "no first batter: " + game.GetGameState());
+		int frames = 0; // the person taps the screen past the line-up and player views
+		Assert.True(Person.WaitFor(() => { if (++frames % 30 == 0) Host.Post(UnityEngine.Input.Tap); return game.GetGameState() == StateType.PitchAndSteal; }, 60),
+			"no first pitch: " + game.GetGameState() + " " + Person.Shown());
 
 		CameraType Ending(int batting, int fielding)
 		{
