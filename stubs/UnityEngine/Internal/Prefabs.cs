@@ -182,7 +182,7 @@ namespace UnityEngine.Internal
                     : MakeValue(f.FieldType, f.Name, owner, chain);
                 if (nv is Object made) SetMembers(target.GetType(), f.Name, made);
                 // "items0 member value": a value the prefab set on an entry of the array
-                if (nv is Array entries) for (int i = 0; i < entries.Length; i++) if (entries.GetValue(i) is Object entry) SetMembers(target.GetType(), f.Name + i, entry);
+                if (nv is Array entries) for (int i = 0; i < entries.Length; i++) if (entries.GetValue(i) is object entry && !entry.GetType().IsValueType) SetMembers(target.GetType(), f.Name + i, entry);
                 if (nv != null) { try { f.SetValue(target, nv); } catch { } }
             }
         }
@@ -252,7 +252,7 @@ namespace UnityEngine.Internal
         }
         static int? ArraySize(Type type, string field) => int.TryParse(Layout(type, field), out int n) ? n : (int?)null;
 
-        static void SetMembers(Type owner, string field, Object target)
+        static void SetMembers(Type owner, string field, object target)
         {
             if (!HasMemberLines(owner, field, out List<string> keys)) return;
             foreach (string key in keys)
