@@ -2,16 +2,14 @@ using Match;
 using UnityEngine.Internal;
 using Xunit;
 
-// The match's own tables (issue 19): the in-game directions and the AI situations they test.
+// The match's own data (issue 19): the in-game directions and the AI situations they test, the
+// in-match menu the prefab holds.
 namespace Game.Tests
 {
 public class MatchDataTests
 {
-	/// <summary>Rule: a direction plays the row whose AI situation holds: at the game's end the
-	/// batting side ahead, tied or behind (AISituationTBL's score trend and margin) gets its own
-	/// camera; a situation that holds for none plays nothing.</summary>
-	[Fact]
-	public void GameEndDirectionFollowsTheBattingSidesScoreSituation()
+	/// <summary>A new season's first match played by hand, at its first pitch.</summary>
+	static GameManager HandPlayedMatch()
 	{
 		SeasonTests.EnterNewSeason();
 		Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
@@ -23,7 +21,16 @@ public class MatchDataTests
 		int frames = 0; // the person taps the screen past the line-up and player views
 		Assert.True(Person.WaitFor(() => { if (++frames % 30 == 0) Host.Post(UnityEngine.Input.Tap); return game.GetGameState() == StateType.PitchAndSteal; }, 60),
 			"no first pitch: " + game.GetGameState() + " " + Person.Shown());
+		return game;
+	}
 
+	/// <summary>Rule: a direction plays the row whose AI situation holds: at the game's end the
+	/// batting side ahead, tied or behind (AISituationTBL's score trend and margin) gets its own
+	/// camera.</summary>
+	[Fact]
+	public void GameEndDirectionFollowsTheBattingSidesScoreSituation()
+	{
+		GameManager game = HandPlayedMatch();
 		CameraType Ending(int batting, int fielding)
 		{
 			bool homeBats = game.attackTeam == game.homeTeam;
@@ -35,6 +42,20 @@ public class MatchDataTests
 		Assert.Equal(CameraType.GameEnd_Win_Normal, Ending(3, 1));
 		Assert.Equal(CameraType.GameEnd_Draw_R, Ending(2, 2));
 		Assert.Equal(CameraType.GameEnd, Ending(0, 4));
+		Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
+		Lobby.Enter();
+	}
+
+	/// <summary>Job: in a match played by hand the person's menu holds the simulation button, and
+	/// a tap on it hands the rest of the match to the AI (SingleAI) with the simulation screen.</summary>
+	[Fact]
+	public void HandPlayedMatchIsHandedToTheAIFromTheMenu()
+	{
+		GameManager game = HandPlayedMatch();
+		Assert.Equal(PlayModuleType.Single, game.curModuleType);
+		Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnClickSimulation));
+		Assert.True(Person.WaitFor(() => game.curModuleType == PlayModuleType.SingleAI && Person.Screen<MatchSimulPlayUI>() != null, 10),
+			"not handed to the AI: " + game.curModuleType + " " + Person.Shown());
 		Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
 		Lobby.Enter();
 	}
