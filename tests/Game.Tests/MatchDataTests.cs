@@ -31,12 +31,13 @@ public class MatchDataTests
 	public void GameEndDirectionFollowsTheBattingSidesScoreSituation()
 	{
 		GameManager game = HandPlayedMatch();
+		game.gameCamera.SetLock(false);   // as the hand-played module keeps it (the AI module locks its own view)
 		CameraType Ending(int batting, int fielding)
 		{
 			bool homeBats = game.attackTeam == game.homeTeam;
 			game.gameInfo.homeScore = homeBats ? batting : fielding;
 			game.gameInfo.awayScore = homeBats ? fielding : batting;
-			Assert.True(game.PlayDirection(IngameDirectionType.GameEnd), "no direction at " + batting + ":" + fielding);
+			Assert.True(game.PlayDirection(IngameDirectionType.GameEnd), "no direction at " + batting + ":" + fielding + " in " + game.curModuleType);
 			return game.gameCamera.cameraType;
 		}
 		Assert.Equal(CameraType.GameEnd_Win_Normal, Ending(3, 1));
