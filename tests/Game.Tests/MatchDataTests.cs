@@ -1,0 +1,64 @@
+using Match;
+using UnityEngine.Internal;
+using Xunit;
+
+// The match's own data (issue 19): the in-game directions and the AI situations they test, the
+// in-match menu the prefab holds.
+namespace Game.Tests
+{
+public class MatchDataTests
+{
+	/// <summary>A new season's first match played by hand, at its first pitch.</summary>
+	static GameManager HandPlayedMatch()
+	{
+		SeasonTests.EnterNewSeason();
+		Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+		Person.Wait(1);
+		Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickPlayAllTab));
+		Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
+		Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "no match: " + Person.Shown());
+		GameManager game = Instance.gameMgr;
+		int frames = 0; // the person taps the screen past the line-up and player views
+		Assert.True(Person.WaitFor(() => { if (++frames % 30 == 0) Host.Post(UnityEngine.Input.Tap); return game.GetGameState() == StateType.PitchAndSteal; }, 60),
+			"no first pitch: " + game.GetGameState() + " " + Person.Shown());
+		return game;
+	}
+
+	/// <summary>Rule: a direction plays the row whose AI situation holds: at the game's end the
+	/// batting side ahead, tied or behind (AISituationTBL's score trend and margin) gets its own
+	/// camera.</summary>
+	[Fact]
+	public void GameEndDirectionFollowsTheBattingSidesScoreSituation()
+	{
+		GameManager game = HandPlayedMatch();
+		game.gameCamera.SetLock(false);   // as the hand-played module keeps it (the AI module locks its own view)
+		CameraType Ending(int batting, int fielding)
+		{
+			bool homeBats = game.attackTeam == game.homeTeam;
+			game.gameInfo.homeScore = homeBats ? batting : fielding;
+			game.gameInfo.awayScore = homeBats ? fielding : batting;
+			Assert.True(game.PlayDirection(IngameDirectionType.GameEnd), "no direction at " + batting + ":" + fielding + " in " + game.curModuleType);
+			return game.gameCamera.cameraType;
+		}
+		Assert.Equal(CameraType.GameEnd_Win_Normal, Ending(3, 1));
+		Assert.Equal(CameraType.GameEnd_Draw_R, Ending(2, 2));
+		Assert.Equal(CameraType.GameEnd, Ending(0, 4));
+		Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
+		Lobby.Enter();
+	}
+
+	/// <summary>Job: in a match played by hand the person's menu holds the simulation button, and
+	/// a tap on it hands the rest of the match to the AI (SingleAI) with the simulation screen.</summary>
+	[Fact]
+	public void HandPlayedMatchIsHandedToTheAIFromTheMenu()
+	{
+		GameManager game = HandPlayedMatch();
+		Assert.Equal(PlayModuleType.Single, game.curModuleType);
+		Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnClickSimulation));
+		Assert.True(Person.WaitFor(() => game.curModuleType == PlayModuleType.SingleAI && Person.Screen<MatchSimulPlayUI>() != null, 10),
+			"not handed to the AI: " + game.curModuleType + " " + Person.Shown());
+		Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
+		Lobby.Enter();
+	}
+}
+}
