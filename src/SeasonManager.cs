@@ -336,6 +336,12 @@ public class SeasonManager : Singleton<SeasonManager>
 				play.SetTeams(matchDataMgr.teamMgr.awayTeam, matchDataMgr.teamMgr.homeTeam);
 				matchDataMgr.gameResult.CopyTo(play.matchResult);
 			}
+			// the players' lines of the match go to their teams' season records (the ranking's source)
+			foreach (TeamRecord rec in new TeamRecord[] { play.matchResult.awayTeamRecord, play.matchResult.homeTeamRecord })
+			{
+				Season.Team team = (rec == null) ? null : teamMgr.FindTeam(rec.teamID);
+				if (team != null) (isPennantRace ? team.recordInfo : team.recordInfoPS).ApplyGameRecord(rec, team.isUserTeam);
+			}
 			if (isPennantRace || !play.IsExitsResult()) continue;
 			play.matchInfo.Result(play.matchResult.awayScore, play.matchResult.homeScore);
 			play.matchInfo.ResultEx(play.matchResult.awayPitcherUID, play.matchResult.homePitcherUID);

@@ -17,5 +17,20 @@ namespace Season
 			records = new Integration.Record.ModeRecordInfo((int)IntegrationRecordSubScene.Type.Season, 0, 0, false);
 			Init(records, topRanking);
 		}
+
+		/// <summary>
+		/// The season's records are kept by each team (the record answers of the season load and the
+		/// games played): they are gathered into the record set before it is sorted.
+		/// </summary>
+		public new void RefreshPlayerRecRanking(int userTeamID, bool isForce = false)
+		{
+			records.Reset();
+			foreach (Team team in Singleton<SeasonManager>.Inst.teamMgr.teams)
+			{
+				foreach (BatterRecord rec in team.recordInfo.batterRecords) records.InsertBatterRecord(rec, false);
+				foreach (PitcherRecord rec in team.recordInfo.pitcherRecords) records.InsertPitcherRecord(rec, false);
+			}
+			base.RefreshPlayerRecRanking(userTeamID, isForce);
+		}
 	}
 }
