@@ -257,6 +257,7 @@ public class SeasonSceneProtocol : IProtocol
 			// record.
 			if (receiveResult)
 			{
+				seasonMgr.RefreshPlayerRecRanking(); // the season's records are in: the ranking the main screen shows
 				sceneMgr.ChangeState(SeasonSubScene.Type.SeasonLoad, true);
 			}
 		}

@@ -27,8 +27,8 @@ namespace Season
 			records.Reset();
 			foreach (Team team in Singleton<SeasonManager>.Inst.teamMgr.teams)
 			{
-				foreach (BatterRecord rec in team.recordInfo.batterRecords) records.InsertBatterRecord(rec, false);
-				foreach (PitcherRecord rec in team.recordInfo.pitcherRecords) records.InsertPitcherRecord(rec, false);
+				foreach (BatterRecord rec in team.recordInfo.batterRecords) records.InsertBatterRecord(rec.Clone(), false);
+				foreach (PitcherRecord rec in team.recordInfo.pitcherRecords) records.InsertPitcherRecord(rec.Clone(), false);
 			}
 			base.RefreshPlayerRecRanking(userTeamID, isForce);
 		}

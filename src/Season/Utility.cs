@@ -139,8 +139,7 @@ namespace Season
 		public static bool BuildSeasonPlayerRecords(DataManager dataMgr, FieldType field)
 		{
 			TeamInfo team = dataMgr.teamMgr.GetTeam(field);
-			Season.Team seasonTeam = (team == null) ? null : seasonMgr.teamMgr.FindTeam(team.teamID);
-			TeamRecordInfo records = (seasonTeam == null) ? null : seasonTeam.recordInfo;
+			Integration.Record.ModeRecordInfo records = seasonMgr.playerRecRanking.records;
 			TeamRecord rec = (dataMgr.gameResult == null) ? null : (field == FieldType.Home) ? dataMgr.gameResult.homeTeamRecord : dataMgr.gameResult.awayTeamRecord;
 			if (team == null || records == null || rec == null) return false;
 			records.ApplyGameRecord(rec, seasonMgr.IsUserTeam(team.teamID));
