@@ -222,10 +222,32 @@ namespace GameServer
         static void OnRecordAI(ClientSession s, PacketRead r)
         {
             if (!LoggedIn(s) || !s.account.seasonStarted) { Fail(s, PROTOCOL_TYPE.A_SEASON_RECORD_AI); return; }
+            Account a = s.account;
+            int me = MyTeamID(a);
+            // the other teams' starters of the games played (the starters the match end reports):
+            // their games, wins, losses and runs allowed
+            Dictionary<int, int[]> pitchers = new Dictionary<int, int[]>();
+            foreach (int[] g in a.seasonGames)
+                for (int side = 0; side < 2; ++side)
+                {
+                    int uid = g.Length > 6 ? g[5 + side] : 0, mine = g[3 + side], other = g[4 - side];
+                    if (g[1 + side] == me || uid <= 0) continue;
+                    int[] v;
+                    if (!pitchers.TryGetValue(uid, out v)) pitchers[uid] = v = new int[18];
+                    v[(int)PitcherRecord.Type.Game]++;
+                    v[(int)PitcherRecord.Type.PRuns] += other;
+                    if (mine > other) v[(int)PitcherRecord.Type.Win]++;
+                    if (mine < other) v[(int)PitcherRecord.Type.Lose]++;
+                }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_RECORD_AI);
             w.Serialize((byte)1); // last part
-            HRDerbyHandlers.WriteAIBatters(w, s.account);
-            w.Serialize((ushort)0);
+            HRDerbyHandlers.WriteAIBatters(w, a);
+            w.Serialize((ushort)pitchers.Count);
+            foreach (KeyValuePair<int, int[]> p in pitchers)
+            {
+                w.Serialize(p.Key);
+                for (int k = 0; k < 18; ++k) w.Serialize((short)p.Value[k]);
+            }
             s.Send(w);
         }
 
