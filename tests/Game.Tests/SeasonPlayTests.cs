@@ -91,6 +91,30 @@ namespace Game.Tests
             Lobby.Enter();
         }
 
+        /// <summary>Job: after a round played the season screen's award pages show the season's
+        /// leaders from the records the server keeps: the other teams' starters who won the round's
+        /// games on the wins page, and the batter with the most hits with his hits.</summary>
+        [Fact]
+        public void AwardPagesShowTheSeasonsLeadersAfterAGame()
+        {
+            SeasonTests.GetTickets(1);
+            SeasonTests.EnterNewSeason();
+            SeasonTests.QuickPlay();
+            Lobby.EnterSeason();
+            GameServer.Account server = SeasonTests.ServerAccount();
+            int me = GameServer.SeasonHandlers.TeamID(server.teamNo);
+            var winners = server.seasonGames.Select(g => g[3] > g[4] ? (g[1], g[5]) : g[4] > g[3] ? (g[2], g[6]) : (me, 0)).Where(w => w.Item1 != me).Select(w => w.Item2).OrderBy(u => u);
+            Assert.Equal(winners, Season.playerRecRanking.GetTopPlayers(UnitEnum.PlayerRecord.P_Win, false, 5).Where(t => !t.isUserTeam).Select(t => t.record.subID).OrderBy(u => u));
+            var hits = Season.playerRecRanking.GetTopPlayers(UnitEnum.PlayerRecord.B_HIT, true, 5);
+            Assert.NotEmpty(hits);
+            SeasonMainAwardPlayerItemUI[] pages = Person.Screen<SeasonMainAwardPlayerUI>().GetComponentsInChildren<SeasonMainAwardPlayerItemUI>(false);
+            Assert.Equal(15, pages.Length);
+            SeasonMainAwardPlayerItemUI hitPage = pages[8]; // seven pitchers' pages, then AVG, H
+            Assert.NotEmpty(hitPage.GetComponentsInChildren<Unit.PlayerBaseUI>(false));
+            Assert.Contains(((BatterRecord)hits[0].record).HIT.ToString(), hitPage.GetComponentsInChildren<UILabel>(false).Select(l => l.text));
+            Lobby.Enter();
+        }
+
         /// <summary>Job: in a season game played by hand the person chooses a pitch type of the
         /// pitcher's and throws: the pitch leaves the hand as that pitch, flies and is called or hit,
         /// and nothing throws on the way.</summary>
