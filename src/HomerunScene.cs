@@ -99,6 +99,8 @@ public class HomerunScene : MonoBehaviour, IScene
 			main.RefreshMainUI();
 			main.UpdateTicketInfo();
 		}
+		HomerunStartScene start = sceneMgr.currentObject as HomerunStartScene;
+		if (start != null) start.Refresh();
 		MainTopUI.Active();
 	}
 
