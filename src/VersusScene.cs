@@ -42,6 +42,7 @@ public class VersusScene : MonoBehaviour, IScene
 
 		sceneUI = MainUI.ActiveUI<VersusSceneUI>(UI.VersusScene, new UIResc("Versus/VersusSceneUI"));
 
+		MainBottomUI.Active(MainBottomUI.Type.Default, Manage.Utility.GetString(915050));
 		MainTopUI.Active();
 
 		VersusSubScene.Type type = (VersusSubScene.Type)Singleton<AppScene>.Inst.subSceneType;
