@@ -21,6 +21,7 @@ public class TurnVersusMain : TurnVersusSubScene
 			mainUI.onClickPlay = OnClickPlay;
 		}
 		Refresh();
+		MainBottomUI.Active(MainBottomUI.Type.Default, Manage.Utility.GetString(915050), null);//Versus
 	}
 
 	public override void Exit()
