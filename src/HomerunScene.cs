@@ -49,6 +49,7 @@ public class HomerunScene : MonoBehaviour, IScene
 
 		sceneUI = MainUI.ActiveUI<HomerunSceneUI>(UI.HomerunScene, new UIResc("Homerun/HomerunSceneUI"));
 
+		MainBottomUI.Active(MainBottomUI.Type.Default, string.Empty);
 		MainTopUI.Active();
 
 		// back from a run (GamePlayScene's game end set Result): the run is recorded first, its
