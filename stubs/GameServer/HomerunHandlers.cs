@@ -79,8 +79,9 @@ namespace GameServer
             runs.Remove(s);
             a.inMatch = false;
             a.homerunPlayer = playerUID;
-            int[] rec = a.Record("homerun"); // wins = homeruns, draws = best distance
+            int[] rec = a.Record("homerun"); // wins = homeruns, losses = best combo, draws = best distance
             rec[0] = Math.Max(rec[0], run.homeruns);
+            rec[1] = Math.Max(rec[1], run.combo);
             rec[2] = Math.Max(rec[2], run.distance);
             a.progress.homerunPoint = Math.Max(a.progress.homerunPoint, run.point);
             int[] line = new int[Account.RECORD_SIZE]; // the batter's line: a game, his balls in play, his homeruns

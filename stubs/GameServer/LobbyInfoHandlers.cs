@@ -104,7 +104,7 @@ namespace GameServer
             w.Serialize(a.progress.homerunPoint);
             w.Serialize(rec[0]);
             w.Serialize(rec[2]);
-            w.Serialize((byte)0); // combo
+            w.Serialize((byte)rec[1]); // best combo
             w.Serialize((byte)Math.Max(0, Math.Min(255, a.homerunTicket)));
             w.Serialize(0);
             w.Serialize(string.Empty);

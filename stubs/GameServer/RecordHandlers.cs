@@ -126,18 +126,20 @@ namespace GameServer
             }
             Account a = s.account;
             int[] rec = a.Record("homerun");
-            bool any = a.homerunPlayer != 0 && a.FindCard(a.homerunPlayer) != null;
-            double[] scores = { a.progress.homerunPoint, rec[2], rec[0], 0 };
+            Card batter = a.homerunPlayer != 0 ? a.FindCard(a.homerunPlayer) : null;
+            int[] scores = { a.progress.homerunPoint, rec[2], rec[0], rec[1] };
             w.Serialize((byte)0);
-            foreach (double score in scores)
+            foreach (int score in scores)
             {
-                w.Serialize((byte)(any ? 1 : 0));
-                if (any)
+                // each kind's best: the batter's player id, its rank and the record (the day it was
+                // made is not kept)
+                w.Serialize((byte)(batter != null ? 1 : 0));
+                if (batter != null)
                 {
-                    w.Serialize(a.homerunPlayer);
-                    w.Serialize((byte)0);
-                    w.Serialize(0);
+                    w.Serialize(batter.playerID);
+                    w.Serialize((byte)1);
                     w.Serialize(score);
+                    w.Serialize(0.0);
                 }
             }
             s.Send(w);
