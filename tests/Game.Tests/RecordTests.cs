@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Reflection;
 using Match;
@@ -46,6 +47,7 @@ namespace Game.Tests
             Person.Tap<VersusMatchResultViewUI>(nameof(VersusMatchResultViewUI.OnClickExit));
             Assert.True(Person.WaitFor(() => Person.Screen<VersusModeSceneUI>() != null, 10), "not back: " + Person.Shown());
             Lobby.Settle();
+            Assert.True(Person.Screen<MainBottomUI>() != null, "no back button after the match: " + Person.Shown());
             Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickRecordHistory));
             Lobby.Settle();
             Person.Tap<VersusHistoryBoxUI>(nameof(VersusHistoryBoxUI.OnClickRecordTab));
@@ -77,6 +79,48 @@ namespace Game.Tests
             Person.Tap<IntegrationRecordInningModeSceneUI>(nameof(IntegrationRecordInningModeSceneUI.OnClickPitcherTab));
             Assert.True(Person.Thrown() == "", "the records threw: " + Person.Thrown());
             Assert.Contains(Host.ActiveBehaviours(), mb => mb is SeasonPlayerRecordListItem);
+            Lobby.Home();
+        }
+
+        /// <summary>Job: the homerun mode's start screen picks the first batter of the lineup, and the
+        /// homerun records show the team's best run (its points, longest ball, homeruns and combo,
+        /// kept by the server) with its batter in their four panels.</summary>
+        [Fact]
+        public void TheHomerunStartPicksABatterAndTheRecordsShowTheBestRun()
+        {
+            Singleton<HomerunManager>.Inst.GetGameSetInfo().Clear();
+            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+            Person.Tap<GameModeItemUI>(nameof(GameModeItemUI.OnHomerun));
+            Assert.True(Person.WaitFor(() => Person.Scene == "HomerunScene", 10), "not opened: " + Person.Shown());
+            Lobby.Settle();
+            Person.Tap<HomerunMainSceneUI>(nameof(HomerunMainSceneUI.OnClickSelectPlayer));
+            Lobby.Settle();
+            PlayerBase first = Singleton<CardManager>.Inst.GetRosterBatters()[0];
+            Assert.Equal(first.uniqueID, Singleton<HomerunManager>.Inst.GetGameSetInfo().selectBatterUniqueID);
+
+            GameServer.Account account = ServerAccount();
+            int[] best = account.Record("homerun");
+            if (account.homerunPlayer == 0)
+            {
+                // the team has not run yet: its best run is one of 2 homeruns, 120m and a combo of 1
+                account.homerunPlayer = first.uniqueID;
+                best[0] = 2; best[1] = 1; best[2] = 120;
+                account.progress.homerunPoint = Math.Max(account.progress.homerunPoint, 300);
+            }
+            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+            Person.Tap<GameModeSelectUI>(nameof(GameModeSelectUI.OnClickIntegrationRecord));
+            Assert.True(Person.WaitFor(() => Person.Scene == "IntegrationRecordScene", 10), "not opened: " + Person.Shown());
+            Lobby.Settle();
+            Person.Tap<IntegrationRecordSceneUI>(nameof(IntegrationRecordSceneUI.OnClickHomerun));
+            Lobby.Settle();
+            Integration.Record.HomerunRaceInfo info = Singleton<IntegrationRecordManager>.Inst.homerunInfo;
+            int player = account.FindCard(account.homerunPlayer).playerID;
+            var kinds = new[] { info.lstPoints, info.lstDistances, info.lstHomeruns, info.lstCombos };
+            int[] expected = { account.progress.homerunPoint, best[2], best[0], best[1] };
+            for (int i = 0; i < kinds.Length; i++)
+                Assert.True(kinds[i].Count == 1 && kinds[i][0].plyaerID == player && kinds[i][0].recordValue == expected[i] && kinds[i][0].rankNo == 1, "kind " + i);
+            Assert.Equal(4, Host.ActiveBehaviours().Count(mb => mb is BestHomerunRecordPlayerItemUI));
+            Assert.True(Person.Thrown() == "", Person.Thrown());
             Lobby.Home();
         }
 
@@ -154,6 +198,10 @@ namespace Game.Tests
             Assert.True(outs > 0, "no outs in the half");
             Assert.Equal(10 * (outs + strikeOuts), turnUI.resultUI.reward.pitchingReward);
             Assert.Equal(0, turnUI.resultUI.reward.hitReward);
+            // back in the turn versus lobby, its back button is there
+            Person.Tap<GameTurnVersusPlayUI>(nameof(GameTurnVersusPlayUI.OnClickResultOK));
+            Assert.True(Person.WaitFor(() => Person.Scene == "TurnVersusScene" && Person.Screen<TurnVersusMainUI>() != null, 20), "not back: " + Person.Shown());
+            Assert.True(Person.Screen<MainBottomUI>() != null, "no back button after the turn: " + Person.Shown());
             Lobby.Enter();
         }
     }
