@@ -124,6 +124,47 @@ namespace Game.Tests
             Lobby.Home();
         }
 
+        /// <summary>Job: a homerun run: the distance label shows the ball the person put in play, and a
+        /// pitch taken after it (its distance cleared for the next pitch) leaves the label as it was.</summary>
+        [Fact]
+        public void TheHomerunDistanceLabelKeepsTheLastBallInPlay()
+        {
+            UnityEngine.Random.InitState(21);
+            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+            Person.Tap<GameModeItemUI>(nameof(GameModeItemUI.OnHomerun));
+            Assert.True(Person.WaitFor(() => Person.Scene == "HomerunScene", 10), "not opened: " + Person.Shown());
+            Lobby.Settle();
+            Person.Tap<HomerunMainSceneUI>(nameof(HomerunMainSceneUI.OnClickSelectPlayer));
+            Lobby.Settle();
+            Person.Tap<HomerunStartSceneUI>(nameof(HomerunStartSceneUI.OnClickStartGame));
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Instance.gameMgr != null && !Instance.isLoading && Instance.gameMgr.GetGameState() == StateType.MatchInfo, 20), "no play scene: " + Person.Shown());
+            Person.Tap<GameHRModePlayUI>(nameof(GameHRModePlayUI.OnClickStart));
+            UILabel label = Person.Screen<GameHRModePlayUI>().GetComponentsInChildren<UILabel>(true).First(l => l.name == "label_Distance");
+            float distance = 0f;
+            for (int pitch = 0; distance == 0f && pitch < 30; ++pitch)
+            {
+                Assert.True(Person.WaitFor(() => Instance.gameMgr.GetGameState() == StateType.Throw && 0f <= HomerunTests.ZoneRatio(), 10), "no pitch");
+                if (HomerunTests.ZoneRatio() <= 1f) Person.Tap<MatchBatterUI>(nameof(MatchBatterUI.OnSwing));
+                if (Instance.gameMgr.gameInfo.isHit)
+                {
+                    Person.WaitFor(() => Instance.gameMgr.GetGameState() == StateType.TurnEnd, 10);
+                    distance = Instance.gameMgr.gameInfo.impactDistance;
+                }
+                Person.WaitFor(() => Instance.gameMgr.GetGameState() != StateType.Throw && Instance.gameMgr.GetGameState() != StateType.Hit, 10);
+            }
+            Assert.True(distance > 0f, "no ball put in play");
+            string shown = string.Format("{0:0}m", distance);
+            Assert.Equal(shown, label.text);
+            // the next pitch is taken
+            Assert.True(Person.WaitFor(() => Instance.gameMgr.GetGameState() == StateType.Throw, 20), "no next pitch");
+            Assert.True(Person.WaitFor(() => Instance.gameMgr.GetGameState() == StateType.TurnEnd, 10), "the pitch did not end");
+            Assert.False(Instance.gameMgr.gameInfo.isHit);
+            Assert.Equal(shown, label.text);
+            Assert.True(Person.WaitFor(() => Person.Scene == "HomerunScene" && Person.Screen<MessageItemBoxUI>() != null, 120), "the run did not end: " + Person.Shown());
+            Lobby.Settle();
+            Lobby.Home();
+        }
+
         /// <summary>The rank point of a versus mode: a win adds the point an AI team's match is worth
         /// (VersusDefineTBL), a loss takes it away but never below zero, a draw leaves it.</summary>
         [Fact]
