@@ -60,24 +60,29 @@ namespace GameServer
         internal static Dictionary<int, int[]> Lines(Account a)
         {
             Dictionary<int, int[]> d;
-            if (!lines.TryGetValue(a, out d) || a.seasonNo != lineSeason.GetValueOrDefault(a)) { lines[a] = d = new Dictionary<int, int[]>(); lineSeason[a] = a.seasonNo; }
+            if (!lines.TryGetValue(a, out d) || a.seasonNo != lineSeason.GetValueOrDefault(a)) { lines[a] = d = new Dictionary<int, int[]>(); pitchLines[a] = new Dictionary<int, int[]>(); lineSeason[a] = a.seasonNo; }
             return d;
         }
 
+        /// <summary>The season's pitching lines the client reports with the batting lines.</summary>
+        static readonly Dictionary<Account, Dictionary<int, int[]>> pitchLines = new Dictionary<Account, Dictionary<int, int[]>>();
+
+        internal static Dictionary<int, int[]> PitchLines(Account a) { Lines(a); return pitchLines[a]; }
+
         static readonly Dictionary<Account, int> lineSeason = new Dictionary<Account, int>();
 
-        /// <summary>The lines of the other teams' players in the round's matches (the pitchers' are not kept).</summary>
+        /// <summary>The lines of the other teams' players in the round's matches: batters, then pitchers.</summary>
         public static void OnSeasonLines(ClientSession s, PacketRead r)
         {
             if (!LoggedIn(s) || !s.account.seasonStarted) return;
-            Dictionary<int, int[]> d = Lines(s.account);
-            for (int i = 0, n = r.ReadByte(); i < n; ++i)
-            {
-                int id = r.ReadInt32();
-                int[] v;
-                if (!d.TryGetValue(id, out v)) d[id] = v = new int[18];
-                for (int k = 0; k < 18; ++k) v[k] += r.ReadUInt16();
-            }
+            foreach (Dictionary<int, int[]> d in new[] { Lines(s.account), PitchLines(s.account) })
+                for (int i = 0, n = r.ReadByte(); i < n; ++i)
+                {
+                    int id = r.ReadInt32();
+                    int[] v;
+                    if (!d.TryGetValue(id, out v)) d[id] = v = new int[18];
+                    for (int k = 0; k < 18; ++k) v[k] += r.ReadUInt16();
+                }
         }
 
         /// <summary>The user's batters in the lineup with their season lines (R_SEASON_RECORD_I).</summary>

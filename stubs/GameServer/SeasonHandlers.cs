@@ -239,6 +239,15 @@ namespace GameServer
                     if (mine > other) v[(int)PitcherRecord.Type.Win]++;
                     if (mine < other) v[(int)PitcherRecord.Type.Lose]++;
                 }
+            // and the pitching lines the client reported (a starter's games, decisions and runs come from the games above)
+            foreach (KeyValuePair<int, int[]> kept in HRDerbyHandlers.PitchLines(a))
+            {
+                bool starter = pitchers.ContainsKey(kept.Key);
+                int[] v;
+                if (!pitchers.TryGetValue(kept.Key, out v)) pitchers[kept.Key] = v = new int[18];
+                for (int k = 0; k < 18; ++k)
+                    if (!starter || (k != (int)PitcherRecord.Type.Game && k != (int)PitcherRecord.Type.Win && k != (int)PitcherRecord.Type.Lose && k != (int)PitcherRecord.Type.PRuns)) v[k] += kept.Value[k];
+            }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_RECORD_AI);
             w.Serialize((byte)1); // last part
             HRDerbyHandlers.WriteAIBatters(w, a);

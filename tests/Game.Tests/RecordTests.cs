@@ -91,7 +91,7 @@ namespace Game.Tests
             PlayerBase first = Singleton<CardManager>.Inst.GetRosterBatters()[0];
             Assert.Equal(first.uniqueID, Singleton<HomerunManager>.Inst.GetGameSetInfo().selectBatterUniqueID);
 
-            GameServer.Account account = ServerAccount();
+            GameServer.Account account = Lobby.Account;
             int[] best = account.Record("homerun");
             if (account.homerunPlayer == 0)
             {
