@@ -57,6 +57,18 @@ namespace GameServer
             return item == null ? 0 : Tables.Int(item, 0);
         }
 
+        /// <summary>A new piece of an equipment item (ItemTBL category PlayerEquip) on the account, as a
+        /// shop goods taken from the mailbox gives it; null when the item is no equipment.</summary>
+        public static Equip AddPiece(Account a, int itemID)
+        {
+            string[] item = Tables.Rows("ItemTBL").Find(x => Tables.Int(x, 0) == itemID);
+            string[] equip = item == null || Tables.Int(item, 4) != (int)ITEM_EFFECT_CATEGORY.PlayerEquip ? null : EquipRow(itemID);
+            if (equip == null) return null;
+            Equip e = new Equip { uniqueID = a.NewUniqueID(), itemID = itemID, slot = (byte)Tables.Int(equip, 1) };
+            a.equipment.Add(e);
+            return e;
+        }
+
         /// <summary>The EquipPartsGradeTBL row of a piece: exp, transcend materials and costs, restore.</summary>
         static string[] Parts(string[] equip)
         {

@@ -54,6 +54,7 @@ namespace GameServer
             List<int> itemCounts = new List<int>();
             List<Card> cards = new List<Card>();
             List<Staff> staffs = new List<Staff>();
+            List<Equip> equips = new List<Equip>();
             foreach (Mail m in taken)
             {
                 a.mails.Remove(m);
@@ -78,6 +79,12 @@ namespace GameServer
                         a.staffs.Add(st);
                         staffs.Add(st);
                     }
+                }
+                else if (EquipHandlers.AddPiece(a, m.itemID) is Equip piece)
+                {
+                    // equipment: one piece a count
+                    equips.Add(piece);
+                    for (int i = 1; i < m.count; ++i) equips.Add(EquipHandlers.AddPiece(a, m.itemID));
                 }
                 else
                 {
@@ -125,7 +132,14 @@ namespace GameServer
                 w.Serialize(c.breakValue);
                 w.Serialize(string.Empty);
             }
-            w.Serialize((byte)0); // equipment
+            w.Serialize((byte)equips.Count); // equipment: unique id, item, exp, transcend
+            foreach (Equip e in equips)
+            {
+                w.Serialize(e.uniqueID);
+                w.Serialize(e.itemID);
+                w.Serialize(e.enchant);
+                w.Serialize(e.transcend);
+            }
             w.Serialize((byte)staffs.Count); // staff cards
             foreach (Staff st in staffs)
             {

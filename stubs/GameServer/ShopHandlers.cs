@@ -20,6 +20,9 @@ namespace GameServer
         public const int ITEM_QUICK_TICKET = 3301;
         /// <summary>ItemTBL rows of the training help item (training time cut) and the staff card pack.</summary>
         public const int ITEM_TRAINING_HELP = 5101, ITEM_STAFF_PACK = 5201;
+        /// <summary>ItemTBL row of a grade 1 equipment piece (the equipment exp up's material; the exp
+        /// up box's shop button opens the Hot tab).</summary>
+        public const int ITEM_EQUIP_PIECE = 100151;
         /// <summary>ItemTBL rows of the uniforms.</summary>
         public const int ITEM_UNIFORM = 5001;
         /// <summary>Cards the draft agent shows, and the times its cards may be drawn again.</summary>
@@ -65,6 +68,7 @@ namespace GameServer
             new Goods { goodsID = 10015, category = GoodsCategory.Uniform, method = GoodsBuyMethod.Gold, itemID = ITEM_UNIFORM, count = 1, price = 3000, order = 1 },
             new Goods { goodsID = 10016, category = GoodsCategory.Uniform, method = GoodsBuyMethod.Mileage, itemID = ITEM_UNIFORM + 1, count = 1, price = 500, order = 2 },
             new Goods { goodsID = 10017, category = GoodsCategory.Mileage, method = GoodsBuyMethod.Mileage, itemID = ITEM_TRAINING_HELP, count = 2, price = 200, order = 2 },
+            new Goods { goodsID = 10018, category = GoodsCategory.Hot, method = GoodsBuyMethod.Gold, itemID = ITEM_EQUIP_PIECE, count = 1, price = 2000, order = 4 },
             new Goods { goodsID = 10020, category = GoodsCategory.Hot, method = GoodsBuyMethod.Gold, itemID = ITEM_PLAYER_PACK, count = AGENT_CARDS, price = 3000, order = 3, eventType = GoodsEventType.Agent },
             new Goods { goodsID = 10030, category = GoodsCategory.Spacial, method = GoodsBuyMethod.Gold, itemID = ITEM_STAFF_PACK, count = 2, price = 9000, order = 1, sub = 0 },
             new Goods { goodsID = 10031, category = GoodsCategory.Spacial, method = GoodsBuyMethod.Diamond, itemID = ITEM_TRAINING_HELP, count = 10, price = 20, order = 1, sub = 1 },
