@@ -82,6 +82,37 @@ namespace Game.Tests
             Lobby.Home();
         }
 
+        /// <summary>A piece as the shop's Hot tab sends it, taken from the mailbox, is used up in the exp
+        /// up box of another piece of its type: its EquipPartsGradeTBL exp goes to that one.</summary>
+        [Fact]
+        public void ExpUpUsesUpAPieceOfTheTypeGotFromTheShop()
+        {
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_EQUIP_PIECE, 1);
+            Lobby.Home();
+            GameServer.Equip got = Account().equipment.OrderBy(e => e.uniqueID).Last();
+            Assert.NotNull(Singleton<EquipManager>.Inst.FindEquip(got.uniqueID));
+            OpenScreen(TeamManageSubScene.Type.EquipUpgrade);
+            System.Reflection.FieldInfo piece = typeof(EquipUpgradeItemListUI).GetField("equipBase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            EquipUpgradeItemListUI row = UnityEngine.Internal.Host.ActiveBehaviours().OfType<EquipUpgradeItemListUI>()
+                .FirstOrDefault(u => u.isActiveAndEnabled && piece.GetValue(u) is EquipBase e && e.itemID == got.itemID && e.uniqueID != got.uniqueID);
+            Assert.True(row != null, "no other piece of the type listed: " + Person.Shown());
+            GameServer.Equip target = Account().equipment.Find(e => e.uniqueID == ((EquipBase)piece.GetValue(row)).uniqueID);
+            int exp = target.enchant;
+            UnityEngine.Internal.Host.Post(() => row.OnClickItem());
+            Person.Wait(1);
+            EquipSelectEquipInfoItemUI material = UnityEngine.Internal.Host.ActiveBehaviours().OfType<EquipSelectEquipInfoItemUI>().First(u => u.isActiveAndEnabled && u.uID == got.uniqueID);
+            UnityEngine.Internal.Host.Post(() => material.OnClickEquipSelect());
+            Person.Wait(1);
+            Person.Tap<PlayerEquipExpupBoxUI>(nameof(PlayerEquipExpupBoxUI.OnClickExpupOK));
+            Lobby.Settle();
+            Assert.Equal(exp + 10, target.enchant);   // a grade 1 piece gives 10
+            Assert.Equal(target.enchant, Singleton<EquipManager>.Inst.FindEquip(target.uniqueID).exp);
+            Assert.DoesNotContain(got, Account().equipment);
+            Assert.Null(Singleton<EquipManager>.Inst.FindEquip(got.uniqueID));
+            Person.Tap<PlayerEquipExpupBoxUI>(nameof(PlayerEquipExpupBoxUI.OnClose));
+            Lobby.Home();
+        }
+
         [Fact]
         public void AnExpBallShowsInTheInventoryAndItsUseGoesToThePlayers()
         {
