@@ -5,8 +5,11 @@ using Match;
 /// The player change popup: while the other side changes players it waits (Waiting), else the
 /// user picks who goes out and who comes in (Change).
 /// </summary>
-public class MatchPlayerChangeUI : UIBase
+public class MatchPlayerChangeUI : UIBase, IGameStateUI
 {
+	[SerializeField] MatchPlayerChange.MatchChangePlayerSubListUI item_SubList;
+	public MatchPlayerChange.MatchChangePlayerSubListUI subListUI { get { return item_SubList; } }
+
 	public enum PopupState { None, Waiting, Change }
 
 	public System.Action onClose;
@@ -21,6 +24,7 @@ public class MatchPlayerChangeUI : UIBase
 		switch (next)
 		{
 			case PopupState.Waiting: current = new MatchPlayerChange.Waiting(this); break;
+			case PopupState.Change: current = new MatchPlayerChange.Change(this); break;
 		}
 		SetActive(next != PopupState.None);
 		if (current != null) current.Enter();
@@ -30,6 +34,28 @@ public class MatchPlayerChangeUI : UIBase
 	{
 		if (current != null) current.Execute();
 	}
+
+	/// <summary>OK: the swaps made go to the game.</summary>
+	public void OnClickOK()
+	{
+		MatchPlayerChange.Change change = current as MatchPlayerChange.Change;
+		if (change != null) change.Complete();
+	}
+
+	/// <summary>
+	/// The game's pause opens the popup: the user's own pause to change players, the other side's
+	/// to wait for its change; any other state hides it.
+	/// </summary>
+	public void OnEnter(StateType type)
+	{
+		GameInfo info = Match.Instance.gameMgr.gameInfo;
+		if (type == StateType.Pause && info.isMyPause) ChangeState(PopupState.Change);
+		else if (type == StateType.Pause && info.isOtherPause) ChangeState(PopupState.Waiting);
+		else if (state != PopupState.None || isActive) ChangeState(PopupState.None);
+	}
+
+	public void OnUpdate(StateType type) { }
+	public void OnExit(StateType type) { }
 
 	public void Close()
 	{
