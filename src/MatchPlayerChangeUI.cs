@@ -35,6 +35,13 @@ public class MatchPlayerChangeUI : UIBase, IGameStateUI
 		if (current != null) current.Execute();
 	}
 
+	/// <summary>A lineup card (the batter and runners when batting, the fielders when fielding): who goes out.</summary>
+	public void OnSelectMain(int index)
+	{
+		MatchPlayerChange.Change change = current as MatchPlayerChange.Change;
+		if (change != null) change.OnSelect(change.cacheData.changeMgr.mainPlayers[index]);
+	}
+
 	/// <summary>OK: the swaps made go to the game.</summary>
 	public void OnClickOK()
 	{

@@ -49,7 +49,7 @@ namespace MatchPlayerChange
             cacheData.Reset();
         }
 
-        private void OnSelect(Match.PlayerChangeData player)
+        public void OnSelect(Match.PlayerChangeData player)
         {
             cacheData.SelectPlayer(player);
             Refresh();
