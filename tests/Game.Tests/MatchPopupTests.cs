@@ -1,0 +1,62 @@
+using System.Linq;
+using UnityEngine.Internal;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The match popups (issue 20): the pause popup's player change in a season game played by hand.
+    /// </summary>
+    public class MatchPopupTests
+    {
+        /// <summary>Job: in a season game played by hand, once his pitcher has faced a batter the person
+        /// calls time, opens the player change, taps a reliever of the bench list, changes him in and
+        /// confirms: the reliever pitches (the change went through the server to the game) and the
+        /// game goes on to the next pitch.</summary>
+        [Fact]
+        public void PlayerChangeFromThePausePopupReachesTheGame()
+        {
+            UnityEngine.Random.InitState(7);
+            SeasonTests.EnterNewSeason();
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+            Person.Wait(1);
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickPlayAllTab));
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "no match: " + Person.Shown());
+            Match.GameManager game = Match.Instance.gameMgr;
+            Assert.Null(Person.Screen<MatchPausePopupUI>());
+            Assert.Null(Person.Screen<MatchPlayerChangeUI>());
+            int frames = 0;
+            bool ready = Person.WaitFor(() =>
+            {
+                if (++frames % 30 == 0) Host.Post(UnityEngine.Input.Tap);
+                MatchPitcherUI pitcher = Person.Screen<MatchPitcherUI>();
+                if (game.GetGameState() != Match.StateType.PitchAndSteal || !game.defenseTeam.isControl || pitcher == null || !pitcher.button_Pitch.gameObject.activeInHierarchy) return false;
+                if (game.defenseTeam.pitcher.pitcherRec.GetRecord(PitcherRecord.Type.OpponentBat) > 0) return true;
+                if (frames % 10 == 0) Host.Post(() => { pitcher.OnSelectPitch(0); pitcher.OnReleasePitching(); });
+                return false;
+            }, 300);
+            Assert.True(ready, "the person's pitcher faced no batter: " + game.GetGameState() + " " + Person.Shown());
+            int starter = game.defenseTeam.pitcher.playerID;
+
+            Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnTime));
+            Assert.NotNull(Person.Screen<MatchPausePopupUI>());
+            Person.Tap<MatchPausePopupUI>(nameof(MatchPausePopupUI.OnClickChange));
+            Assert.True(Person.WaitFor(() => Person.Screen<MatchPlayerChangeUI>() != null, 3), "no player change: " + Person.Shown());
+            var bench = Person.Screen<MatchPlayerChangeUI>().GetComponentsInChildren<MatchPlayerChange.MatchChangePlayerSubPlayer>(false);
+            Assert.NotEmpty(bench);
+            MatchPlayerChange.MatchChangePlayerSubPlayer reliever = bench.Last();
+            int relieverID = reliever.player.playerID;
+            reliever.GetComponentInChildren<SmallCardItem>().OnCardClick();
+            reliever.OnChange();
+            Person.Tap<MatchPlayerChangeUI>(nameof(MatchPlayerChangeUI.OnClickOK));
+            Assert.True(Person.WaitFor(() => game.defenseTeam.pitcher.playerID == relieverID, 10), "the pitcher is still " + game.defenseTeam.pitcher.playerID + " (starter " + starter + ")");
+            frames = 0;
+            Assert.True(Person.WaitFor(() => { if (++frames % 30 == 0) Host.Post(UnityEngine.Input.Tap); return game.GetGameState() == Match.StateType.PitchAndSteal; }, 30),
+                "the game stuck after the change: " + game.GetGameState() + " " + Person.Shown());
+            Assert.Null(Person.Screen<MatchPlayerChangeUI>());
+            Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
+            Lobby.Enter();
+        }
+    }
+}
