@@ -108,10 +108,33 @@ namespace Match
 			}
 		}
 
+		/// <summary>Win to the winning side's starter, else its last reliever; loss to the losing starter.</summary>
+		void DecidePitchers()
+		{
+			int away = gameMgr.gameInfo.awayScore, home = gameMgr.gameInfo.homeScore;
+			if (away == home) return;
+			Team win = away > home ? gameMgr.awayTeam : gameMgr.homeTeam;
+			Team lose = away > home ? gameMgr.homeTeam : gameMgr.awayTeam;
+			Player winP = null, loseP = null, last = win.pitcher;
+			foreach (Player p in win.pitchers)
+				if (p != null && p.recorder.pitcherOrder == 1) winP = p;
+			if (winP == null || winP.pitcherRec.GetRecord(PitcherRecord.Type.Outs) < 15) winP = last;
+			foreach (Player p in lose.pitchers)
+				if (p != null && p.recorder.pitcherOrder == 1) loseP = p;
+			if (loseP == null) loseP = lose.pitcher;
+			int save = (last != null && last != winP && Mathf.Abs(away - home) <= 3) ? last.playerID : 0;
+			if (winP != null) winP.recorder.AddRecord(PitcherRecord.Type.Win);
+			if (loseP != null) loseP.recorder.AddRecord(PitcherRecord.Type.Lose);
+			if (save != 0) last.recorder.AddRecord(PitcherRecord.Type.Save);
+			ApplyPitchers(winP != null ? winP.playerID : 0, loseP != null ? loseP.playerID : 0, save,
+				homeTeam.holdCondition, awayTeam.holdCondition);
+		}
+
 		public static void OnGameEnd()
 		{
 			GameRecorder r = current;
 			if (r == null) return;
+			r.DecidePitchers();
 			r.ChangeScore();
 			if (r.awayTeam != null) r.awayTeam.RefreshRecords();
 			if (r.homeTeam != null) r.homeTeam.RefreshRecords();

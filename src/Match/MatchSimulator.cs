@@ -45,7 +45,6 @@ namespace Match
 				if (gameInfo.IsGameEnd()) break;
 			}
 
-			DecidePitchers();
 			GameRecorder.OnGameEnd();
 			if (Instance.dataMgr != null && Instance.dataMgr.gameResult != null)
 				Instance.dataMgr.gameResult.GatherBy(gameMgr);
@@ -292,28 +291,6 @@ namespace Match
 				GameRecorder.OnSituation(GameSituationType.CHANGE_OUT, pitcher);
 				GameRecorder.OnSituation(GameSituationType.CHANGE_IN, best);
 			}
-		}
-
-		/// <summary>Win to the winning side's starter, else its last reliever; loss to the losing starter.</summary>
-		void DecidePitchers()
-		{
-			int away = gameInfo.awayScore, home = gameInfo.homeScore;
-			if (away == home || gameMgr.gameRecorder == null) return;
-			Team win = away > home ? gameMgr.awayTeam : gameMgr.homeTeam;
-			Team lose = away > home ? gameMgr.homeTeam : gameMgr.awayTeam;
-			Player winP = null, loseP = null, last = win.pitcher;
-			foreach (Player p in win.pitchers)
-				if (p != null && p.recorder.pitcherOrder == 1) winP = p;
-			if (winP == null || winP.pitcherRec.GetRecord(PitcherRecord.Type.Outs) < 15) winP = last;
-			foreach (Player p in lose.pitchers)
-				if (p != null && p.recorder.pitcherOrder == 1) loseP = p;
-			if (loseP == null) loseP = lose.pitcher;
-			int save = (last != null && last != winP && Mathf.Abs(away - home) <= 3) ? last.playerID : 0;
-			if (winP != null) winP.recorder.AddRecord(PitcherRecord.Type.Win);
-			if (loseP != null) loseP.recorder.AddRecord(PitcherRecord.Type.Lose);
-			if (save != 0) last.recorder.AddRecord(PitcherRecord.Type.Save);
-			gameMgr.gameRecorder.ApplyPitchers(winP != null ? winP.playerID : 0, loseP != null ? loseP.playerID : 0, save,
-				gameMgr.gameRecorder.homeTeam.holdCondition, gameMgr.gameRecorder.awayTeam.holdCondition);
 		}
 	}
 }
