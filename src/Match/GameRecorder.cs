@@ -108,7 +108,8 @@ namespace Match
 			}
 		}
 
-		/// <summary>Win to the winning side's starter, else its last reliever; loss to the losing starter.</summary>
+		/// <summary>Win to the winning side's starter, else its last reliever; loss to the losing starter;
+		/// each by the player's table ID, as the records (PitcherRecord.playerUID) and the result screen keep them.</summary>
 		void DecidePitchers()
 		{
 			int away = gameMgr.gameInfo.awayScore, home = gameMgr.gameInfo.homeScore;
@@ -122,11 +123,11 @@ namespace Match
 			foreach (Player p in lose.pitchers)
 				if (p != null && p.recorder.pitcherOrder == 1) loseP = p;
 			if (loseP == null) loseP = lose.pitcher;
-			int save = (last != null && last != winP && Mathf.Abs(away - home) <= 3) ? last.playerID : 0;
+			int save = (last != null && last != winP && Mathf.Abs(away - home) <= 3) ? last.pitcherRec.playerUID : 0;
 			if (winP != null) winP.recorder.AddRecord(PitcherRecord.Type.Win);
 			if (loseP != null) loseP.recorder.AddRecord(PitcherRecord.Type.Lose);
 			if (save != 0) last.recorder.AddRecord(PitcherRecord.Type.Save);
-			ApplyPitchers(winP != null ? winP.playerID : 0, loseP != null ? loseP.playerID : 0, save,
+			ApplyPitchers(winP != null ? winP.pitcherRec.playerUID : 0, loseP != null ? loseP.pitcherRec.playerUID : 0, save,
 				homeTeam.holdCondition, awayTeam.holdCondition);
 		}
 

@@ -9,7 +9,7 @@ namespace Season
 	{
 		public List<MatchPlay> roundMatches { get; private set; }
 		/// <summary>
-		/// The round's MVP once every match has its result: the batter of the round's matches with the
+		/// The MVP of the user's match once it has its result: the batter of either side with the
 		/// most points (GameMvpPointType: a point a hit and a base more for each base past first, a
 		/// point a run batted in and a stolen base); none when no batter scored a point.
 		/// </summary>
@@ -17,18 +17,18 @@ namespace Season
 		{
 			get
 			{
-				if (!IsRoundEnd()) return null;
+				MatchPlay m = FindUserMatch();
+				if (m == null || !m.IsExitsResult()) return null;
 				BatterRecord best = null;
 				int bestPoint = 0;
-				foreach (MatchPlay m in roundMatches)
-					foreach (TeamRecord team in new TeamRecord[] { m.matchResult.awayTeamRecord, m.matchResult.homeTeamRecord })
-						if (team != null)
-							foreach (BatterRecord b in team.batterRecords)
-							{
-								int point = b.GetRecord(BatterRecord.Type.Hit1) + 2 * b.GetRecord(BatterRecord.Type.Hit2) + 3 * b.GetRecord(BatterRecord.Type.Hit3)
-									+ 4 * b.GetRecord(BatterRecord.Type.Homerun) + b.GetRecord(BatterRecord.Type.RBI) + b.GetRecord(BatterRecord.Type.StealSuccess);
-								if (point > bestPoint) { best = b; bestPoint = point; }
-							}
+				foreach (TeamRecord team in new TeamRecord[] { m.matchResult.awayTeamRecord, m.matchResult.homeTeamRecord })
+					if (team != null)
+						foreach (BatterRecord b in team.batterRecords)
+						{
+							int point = b.GetRecord(BatterRecord.Type.Hit1) + 2 * b.GetRecord(BatterRecord.Type.Hit2) + 3 * b.GetRecord(BatterRecord.Type.Hit3)
+								+ 4 * b.GetRecord(BatterRecord.Type.Homerun) + b.GetRecord(BatterRecord.Type.RBI) + b.GetRecord(BatterRecord.Type.StealSuccess);
+							if (point > bestPoint) { best = b; bestPoint = point; }
+						}
 				return best;
 			}
 		}
