@@ -26,7 +26,7 @@ public class MatchPausePopupUI : UIBase, IGameStateUI
 		else if (Match.Instance.gameMgr != null) Match.Instance.gameMgr.gameInterface.OnTime(false);
 	}
 
-	public void OnEnter(StateType state) { if (!Match.Instance.gameMgr.isGameStop) Close(); }
+	public void OnEnter(StateType state) { if (!Match.Instance.gameMgr.gameInfo.isGameStop) Close(); }
 	public void OnUpdate(StateType state) { }
 	public void OnExit(StateType state) { }
 }
