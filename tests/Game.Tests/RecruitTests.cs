@@ -58,7 +58,9 @@ namespace Game.Tests
             // listing box on the card's price range, listed at the average price.
             Person.Tap<PlayerRecruitAuctionSceneUI>(nameof(PlayerRecruitAuctionSceneUI.OnClickRegistTab));
             Lobby.Settle();
-            Person.Tap<AuctionPlayerUI>(nameof(AuctionPlayerUI.OnClickButton2));
+            // a card in training is refused its listing (another job may have left one training)
+            AuctionPlayerUI free = Host.ActiveBehaviours().OfType<AuctionPlayerUI>().First(u => u.player != null && !u.player.isTraining && !u.player.isLock);
+            Host.Post(free.OnClickButton2);
             Lobby.Settle();
             Assert.True(Person.Screen<AuctionRegistBoxUI>() != null, "no listing box: " + Person.Shown());
             Person.Tap<AuctionRegistBoxUI>(nameof(AuctionRegistBoxUI.OnClickRegist));
