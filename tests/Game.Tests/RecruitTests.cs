@@ -105,7 +105,10 @@ namespace Game.Tests
             Person.Tap<PlayerRecruitAuctionSceneUI>(nameof(PlayerRecruitAuctionSceneUI.OnClickSearchTab));
             Person.Tap<PlayerRecruitAuctionSceneUI>(nameof(PlayerRecruitAuctionSceneUI.OnClickSearch), listing.playerID, 0);
             Lobby.Settle();
-            Person.Tap<AuctionPlayerUI>(nameof(AuctionPlayerUI.OnClickButton2));
+            // the row of the card searched (the market's other rows may hold cards the team can pay)
+            AuctionPlayerUI row = Host.ActiveBehaviours().OfType<AuctionPlayerUI>().First(u => u.player != null && u.player.playerID == listing.playerID && u.price == listing.price);
+            Host.Post(row.OnClickButton2);
+            Host.Step();
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Person.Wait(0.5f);
             MessageUI message = Person.Screen<MessageUI>();
