@@ -56,11 +56,12 @@ public class GameLoadScene
 			scene.OnLoadFinish();
 	}
 
+	/// <summary>The play scene is left before its load is over: the load stops, and its loading image closes.</summary>
 	public void Break()
 	{
 		if (Match.Instance.rescLoader != null && Match.Instance.isLoading)
 			Match.Instance.rescLoader.Break();
-		started = false;
+		Exit();
 	}
 
 	/// <summary>The load is over: the loading image that AppScene opened for the play scene closes.</summary>

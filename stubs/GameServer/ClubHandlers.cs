@@ -43,7 +43,7 @@ namespace GameServer
         public static bool Can(ClientSession s, ClubData c, ClubAuthority what)
         {
             int level = c.Level(s.account.userKey);
-            string[] row = Tables.Rows("ClubAuthorityTBL").Find(x => Tables.Int(x, 0) == level);
+            string[] row = Tables.Row("ClubAuthorityTBL", level);
             return row != null && Tables.Int(row, 4 + (int)what) != 0;
         }
 
@@ -57,7 +57,7 @@ namespace GameServer
         /// <summary>A value of ClubOccupyDefineTBL (a row a value).</summary>
         internal static int Define(ClubOccupyDefine what)
         {
-            string[] row = Tables.Rows("ClubOccupyDefineTBL").Find(x => Tables.Int(x, 0) == (int)what);
+            string[] row = Tables.Row("ClubOccupyDefineTBL", (int)what);
             return row == null ? 0 : Tables.Int(row, 1);
         }
 
@@ -913,7 +913,7 @@ namespace GameServer
             c.attended.Add(s.account.userKey);
             if (Tables.Int(gift, 4) == ITEM_CLUB_GOLD) c.clubPoint += Tables.Int(gift, 5);
             c.exp += Tables.Int(gift, 3);
-            string[] bonus = Tables.Rows("ClubAddDailyGiftTBL").Find(x => Tables.Int(x, 0) == c.attended.Count);
+            string[] bonus = Tables.Row("ClubAddDailyGiftTBL", c.attended.Count);
             if (bonus != null && Tables.Int(bonus, 1) == ITEM_CLUB_GOLD) c.clubPoint += Tables.Int(bonus, 2);
             w.Serialize((byte)0);
             w.Serialize((byte)today.Month);
@@ -1151,7 +1151,7 @@ namespace GameServer
             }
             int me = s.account.userKey;
             byte mine = c.Level(me), was = c.Level(key);
-            string[] row = Tables.Rows("ClubAuthorityTBL").Find(x => Tables.Int(x, 0) == to);
+            string[] row = Tables.Row("ClubAuthorityTBL", to);
             int limit = row == null ? 0 : Tables.Int(row, 3);
             if (!Can(s, c, ClubAuthority.isModifyAuth) || key == me || row == null || mine >= was || (to <= mine && !(to == MANAGER && mine == MANAGER))
                 || (limit > 0 && to != MANAGER && c.members.FindAll(k => c.Level(k) == to).Count >= limit))

@@ -52,7 +52,7 @@ namespace GameServer
             for (int g = 0; g < ids.Length; ++g)
             {
                 if (ids[g] == 0) continue;
-                string[] deck = Tables.Rows("TeamDeckTBL").Find(x => Tables.Int(x, 0) == ids[g]);
+                string[] deck = Tables.Row("TeamDeckTBL", ids[g]);
                 if (deck == null || Tables.Int(deck, 1) != g + 1) return (byte)Result.Code.NOT_EXIST;
                 foreach (Card c in a.cards)
                 {
@@ -65,7 +65,7 @@ namespace GameServer
         /// <summary>A term of 0 asks nothing; a joker waives the year or team term.</summary>
         static bool Meets(string[] deck, Card c)
         {
-            string[] player = Tables.Rows("PlayerTBL").Find(x => Tables.Int(x, 0) == c.playerID);
+            string[] player = Tables.Row("PlayerTBL", c.playerID);
             if (player == null) return false;
             int team = Tables.Int(deck, 4), kind = Tables.Int(deck, 5), year = Tables.Int(deck, 6), enchant = Tables.Int(deck, 7);
             return (year <= 0 || Tables.Int(deck, 10) == 1 || Tables.Int(player, 2) == year)

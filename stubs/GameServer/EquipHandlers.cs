@@ -46,8 +46,8 @@ namespace GameServer
         /// <summary>The EquipListTBL row of a piece (its ItemTBL value is the equipment id).</summary>
         static string[] EquipRow(int itemID)
         {
-            string[] item = Tables.Rows("ItemTBL").Find(x => Tables.Int(x, 0) == itemID);
-            return item == null ? null : Tables.Rows("EquipListTBL").Find(x => Tables.Int(x, 0) == Tables.Int(item, 5));
+            string[] item = Tables.Row("ItemTBL", itemID);
+            return item == null ? null : Tables.Row("EquipListTBL", Tables.Int(item, 5));
         }
 
         /// <summary>The ItemTBL id of an EquipListTBL id (0 when none).</summary>
@@ -61,8 +61,8 @@ namespace GameServer
         /// shop goods taken from the mailbox gives it; null when the item is no equipment.</summary>
         public static Equip AddPiece(Account a, int itemID)
         {
-            string[] item = Tables.Rows("ItemTBL").Find(x => Tables.Int(x, 0) == itemID);
-            string[] equip = item == null || Tables.Int(item, 4) != (int)ITEM_EFFECT_CATEGORY.PlayerEquip ? null : EquipRow(itemID);
+            string[] item = Tables.Row("ItemTBL", itemID);
+            string[] equip = item == null || Tables.Int(item, 4) != (int)ITEM_EFFECT_CATEGORY.PlayerEquip ? null : Tables.Row("EquipListTBL", Tables.Int(item, 5));
             if (equip == null) return null;
             Equip e = new Equip { uniqueID = a.NewUniqueID(), itemID = itemID, slot = (byte)Tables.Int(equip, 1) };
             a.equipment.Add(e);
@@ -126,7 +126,7 @@ namespace GameServer
             int value = 0;
             foreach (Equip e in mats)
             {
-                string[] cost = Tables.Rows("ItemCostsTBL").Find(x => Tables.Int(x, 0) == Tables.Int(EquipRow(e.itemID), 2));
+                string[] cost = Tables.Row("ItemCostsTBL", Tables.Int(EquipRow(e.itemID), 2));
                 value += cost == null ? 0 : Tables.Int(cost, 1);
             }
             string[] mix = Tables.Rows("ItemMixTBL").FindLast(x => Tables.Int(x, 0) <= value && value <= Tables.Int(x, 1));
@@ -193,7 +193,7 @@ namespace GameServer
             foreach (int[] x in items)
             {
                 Item it = a.FindItem(x[0]);
-                string[] row = it == null ? null : Tables.Rows("ItemTBL").Find(y => Tables.Int(y, 0) == it.itemID);
+                string[] row = it == null ? null : Tables.Row("ItemTBL", it.itemID);
                 if (row == null || Tables.Int(row, 4) != (int)ITEM_EFFECT_CATEGORY.EquipExpUpItem || x[1] <= 0 || it.count < x[1])
                 {
                     Fail(s, PROTOCOL_TYPE.A_EQUIP_EXPUP, NOT_SAME_ITEM);
@@ -204,7 +204,7 @@ namespace GameServer
             foreach (int[] x in packs)
             {
                 Item it = a.FindItem(x[0]);
-                string[] row = it == null ? null : Tables.Rows("ItemTBL").Find(y => Tables.Int(y, 0) == it.itemID);
+                string[] row = it == null ? null : Tables.Row("ItemTBL", it.itemID);
                 string[] exp = row == null ? null : Tables.Rows("PackExpTBL").Find(y => Tables.Int(y, 0) == Tables.Int(row, 2) && Tables.Int(y, 1) == Tables.Int(row, 12));
                 if (exp == null || x[1] <= 0 || it.count < x[1])
                 {
@@ -243,7 +243,7 @@ namespace GameServer
         static int NextEquip(string[] equip)
         {
             if (Tables.Int(equip, 4) > 0) return Tables.Int(equip, 4);
-            string[] grade = Tables.Rows("EquipGradeTBL").Find(x => Tables.Int(x, 0) == Tables.Int(equip, 2));
+            string[] grade = Tables.Row("EquipGradeTBL", Tables.Int(equip, 2));
             int next = grade == null ? 0 : Tables.Int(grade, 3);
             string stat = equip.Length > 6 ? equip[6].Split(':')[0] : "";
             string[] row = next == 0 ? null : Tables.Rows("EquipListTBL").Find(x => Tables.Int(x, 1) == Tables.Int(equip, 1) && Tables.Int(x, 2) == next && x.Length > 6 && x[6].Split(':')[0] == stat);
@@ -334,7 +334,7 @@ namespace GameServer
             Equip e = Find(a, uid);
             string[] equip = e == null ? null : EquipRow(e.itemID);
             string[] row = equip == null ? null : Tables.Rows("EquipTuningTBL").Find(x => Tables.Int(x, 0) == tuningID && Tables.Int(x, 2) == Tables.Int(equip, 1));
-            string[] range = Tables.Rows("EquipTuningValueTBL").Find(x => Tables.Int(x, 0) == tuningID);
+            string[] range = Tables.Row("EquipTuningValueTBL", tuningID);
             List<int> values = new List<int>();
             for (int i = 0; range != null && i < 5; ++i)
             {

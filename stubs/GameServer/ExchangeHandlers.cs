@@ -58,7 +58,7 @@ namespace GameServer
             int count = r.ReadInt16();
             for (int i = 0; i < 3; ++i) r.ReadInt32(); // the inventory stacks; the server finds its own
             Account a = s.account;
-            string[] row = Tables.Rows("ItemExchangeTBL").Find(x => Tables.Int(x, 0) == uid);
+            string[] row = Tables.Row("ItemExchangeTBL", uid);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_ITEM_EXCHANGE);
             byte result = 0;
             List<Item> stacks = new List<Item>();

@@ -24,7 +24,7 @@ namespace GameServer
         {
             byte rosterNo = r.ReadByte();
             Account a = s.account;
-            string[] row = LoggedIn(s) && rosterNo == a.rosterCount + 1 ? Tables.Rows("ManageRosterAddTBL").Find(x => Tables.Int(x, 0) == rosterNo) : null;
+            string[] row = LoggedIn(s) && rosterNo == a.rosterCount + 1 ? Tables.Row("ManageRosterAddTBL", rosterNo) : null;
             if (row == null)
             {
                 Fail(s, PROTOCOL_TYPE.A_ROSTER_PURCHASE, (byte)Result.Code.NOT_EXIST);
@@ -63,7 +63,7 @@ namespace GameServer
             int uid = r.ReadInt32();
             Account a = s.account;
             Card c = LoggedIn(s) ? a.FindCard(uid) : null;
-            string[] player = c == null ? null : Tables.Rows("PlayerTBL").Find(x => Tables.Int(x, 0) == c.playerID);
+            string[] player = c == null ? null : Tables.Row("PlayerTBL", c.playerID);
             string[] cost = player == null ? null : Tables.Rows("SkillChangeCostTBL").Find(x => Tables.Int(x, 0) == Tables.Int(player, 5) && Tables.Int(x, 1) == c.enchant);
             List<string[]> skills = Tables.Rows("SkillListTBL").FindAll(x => c != null && Tables.Int(x, 0) != c.skillUID);
             if (cost == null || skills.Count == 0)
@@ -101,7 +101,7 @@ namespace GameServer
             foreach (int[] u in used)
             {
                 Item it = a == null ? null : a.FindItem(u[0]);
-                string[] row = it == null ? null : Tables.Rows("ItemTBL").Find(x => Tables.Int(x, 0) == it.itemID);
+                string[] row = it == null ? null : Tables.Row("ItemTBL", it.itemID);
                 if (row == null || Tables.Int(row, 4) != (int)ITEM_EFFECT_CATEGORY.TraiingHelpItem || u[1] <= 0 || it.count < u[1])
                 {
                     minutes = -1;
@@ -138,7 +138,7 @@ namespace GameServer
             int uid = r.ReadInt32();
             Account a = s.account;
             Staff st = LoggedIn(s) ? a.FindStaff(uid) : null;
-            string[] staff = st == null ? null : Tables.Rows("StaffTBL").Find(x => Tables.Int(x, 0) == st.staffID);
+            string[] staff = st == null ? null : Tables.Row("StaffTBL", st.staffID);
             string[] up = staff == null ? null : Tables.Rows("StaffUpgradeTBL").Find(x => Tables.Int(x, 0) == Tables.Int(staff, 2) && Tables.Int(x, 1) == Tables.Int(staff, 3) && Tables.Int(x, 2) == st.grade);
             long price = up == null ? 0 : Tables.Int(up, 5);
             bool cash = up != null && Tables.Int(up, 4) != 0;

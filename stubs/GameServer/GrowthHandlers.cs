@@ -36,7 +36,7 @@ namespace GameServer
                     a.equipment.Add(new Equip { uniqueID = a.NewUniqueID(), itemID = Tables.Int(item, 0), slot = (byte)kv.Key });
                 }
             }
-            string[] spec = Tables.Rows("ManageUniformSpecTBL").Find(row => Tables.Int(row, 0) == teamNo);
+            string[] spec = Tables.Row("ManageUniformSpecTBL", teamNo);
             if (spec != null)
             {
                 a.AddItem(Tables.Int(spec, 1), 1);

@@ -120,7 +120,7 @@ namespace GameServer
 
         static int Define(SeasonHomerunDefine key)
         {
-            string[] row = Tables.Rows("SeasonHomerunDefineTBL").Find(x => Tables.Int(x, 0) == (int)key);
+            string[] row = Tables.Row("SeasonHomerunDefineTBL", (int)key);
             return row != null ? Tables.Int(row, 1) : 0;
         }
 

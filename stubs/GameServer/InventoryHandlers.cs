@@ -77,7 +77,7 @@ namespace GameServer
             long[] cost = new long[2];
             foreach (Equip e in off)
             {
-                string[] grade = Tables.Rows("EquipGradeRelieveTBL").Find(x => Tables.Int(x, 0) == Tables.Int(Tables.Rows("EquipListTBL").Find(y => Tables.Int(y, 0) == Tables.Int(Tables.Rows("ItemTBL").Find(z => Tables.Int(z, 0) == e.itemID), 5)), 2));
+                string[] grade = Tables.Row("EquipGradeRelieveTBL", Tables.Int(Tables.Row("EquipListTBL", Tables.Int(Tables.Row("ItemTBL", e.itemID), 5)), 2));
                 if (grade != null) cost[Tables.Int(grade, 1) == 1 ? 0 : 1] += Tables.Int(grade, 2);
             }
             if (a.cash < cost[1] || !a.Pay(cost[0]))

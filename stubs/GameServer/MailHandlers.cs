@@ -70,7 +70,7 @@ namespace GameServer
                         cards.Add(c);
                     }
                 }
-                else if (Tables.Rows("ItemTBL").Find(x => Tables.Int(x, 0) == m.itemID) is string[] pack && Tables.Int(pack, 4) == (int)ITEM_EFFECT_CATEGORY.UserStaffPack)
+                else if (Tables.Row("ItemTBL", m.itemID) is string[] pack && Tables.Int(pack, 4) == (int)ITEM_EFFECT_CATEGORY.UserStaffPack)
                 {
                     // a staff pack: the StaffTBL staff of the item's value, one a pack
                     for (int i = 0; i < Math.Max(1, m.count); ++i)

@@ -256,7 +256,7 @@ namespace GameServer
                 return;
             }
             int team = (home ? room.home : room.away).userID;
-            string[] row = Tables.Rows("SeasonTeamLineupTBL").Find(x => Tables.Int(x, 0) == team);
+            string[] row = Tables.Row("SeasonTeamLineupTBL", team);
             w.Serialize(0);
             w.Serialize(row != null ? row[2] : "");
             w.Serialize(team);
@@ -288,7 +288,7 @@ namespace GameServer
             {
                 Account a = MatchRoomHandlers.SideAccount(room, home);
                 int team = (home ? room.home : room.away).userID;
-                string[] row = a == null ? Tables.Rows("SeasonTeamLineupTBL").Find(x => Tables.Int(x, 0) == team) : null;
+                string[] row = a == null ? Tables.Row("SeasonTeamLineupTBL", team) : null;
                 int[] rec = a != null ? a.Record(room.mode) : new int[5];
                 w.Serialize(a != null ? a.userKey : 0);
                 w.Serialize((byte)0);

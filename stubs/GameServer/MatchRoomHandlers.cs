@@ -921,7 +921,7 @@ namespace GameServer
             }
             if (room.mode != "versus0" && room.mode != "versus1") return;
             Account rival = (home ? room.awaySession : room.homeSession)?.account;
-            string[] row = rival == null ? Tables.Rows("SeasonTeamLineupTBL").Find(x => Tables.Int(x, 0) == opp.userID) : null;
+            string[] row = rival == null ? Tables.Row("SeasonTeamLineupTBL", opp.userID) : null;
             a.versusGames.Add(new VersusGame
             {
                 mode = (byte)(room.mode == "versus0" ? 0 : 1),

@@ -256,7 +256,7 @@ namespace GameServer
             List<int[]> cleared = new List<int[]>();
             foreach (int uid in uids)
             {
-                string[] row = Tables.Rows("MissionAchievementTBL").Find(x => Tables.Int(x, 0) == uid);
+                string[] row = Tables.Row("MissionAchievementTBL", uid);
                 if (row == null)
                 {
                     Fail(s, PROTOCOL_TYPE.A_ACHIEVEMENT_REWARD, 2);
@@ -382,7 +382,7 @@ namespace GameServer
             int id = r.ReadInt32();
             int order = r.ReadByte();
             Account a = s.account;
-            string[] define = Tables.Rows("StepMissionDefineTBL").Find(row => Tables.Int(row, 0) == id);
+            string[] define = Tables.Row("StepMissionDefineTBL", id);
             string[] player = Tables.Rows("StepMissionPlayerListTBL").Find(row => Tables.Int(row, 0) == id && Tables.Int(row, 1) == order);
             if (!LoggedIn(s) || define == null || a.stepMissionRunning || id != OfferedStepMission(a))
             {

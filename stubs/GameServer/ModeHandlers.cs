@@ -86,7 +86,7 @@ namespace GameServer
             w.Serialize(0);
             w.Serialize((byte)1); // the enemy is AI
             WriteJoinTeam(w, a.userKey, a.teamName, SeasonHandlers.TeamID(a.teamNo), a.nation, myStarter, (byte)Match.MatchPlayerStatus.Init);
-            string[] row = Tables.Rows("SeasonTeamLineupTBL").Find(x => Tables.Int(x, 0) == m.aiTeam);
+            string[] row = Tables.Row("SeasonTeamLineupTBL", m.aiTeam);
             WriteJoinTeam(w, m.aiTeam, row[2], m.aiTeam, 0, aiStarter, (byte)Match.MatchPlayerStatus.Init);
             for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // staffs, staff operations
             List<MatchRoomHandlers.Member> mine = survival ? MatchRoomHandlers.SurvivalMembers(SurvivalHandlers.Lineup(a.progress)) : MatchRoomHandlers.Members(a);

@@ -13,14 +13,14 @@ namespace GameServer
 
         static int Category(int itemID)
         {
-            string[] row = Tables.Rows("ItemTBL").Find(x => Tables.Int(x, 0) == itemID);
+            string[] row = Tables.Row("ItemTBL", itemID);
             return row == null ? 0 : Tables.Int(row, 4);
         }
 
         /// <summary>The gold a piece is exchanged for (GameCommonTBL PieceExchangeGold).</summary>
         public static int ExchangeGold()
         {
-            string[] row = Tables.Rows("GameCommonTBL").Find(x => Tables.Int(x, 0) == (int)GameCommonData.PieceExchangeGold);
+            string[] row = Tables.Row("GameCommonTBL", (int)GameCommonData.PieceExchangeGold);
             return row == null ? 0 : Tables.Int(row, 1);
         }
 

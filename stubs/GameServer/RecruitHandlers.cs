@@ -352,7 +352,7 @@ namespace GameServer
             r.ReadInt32();
             r.ReadInt32();
             Account a = s.account;
-            string[] row = Tables.Rows("DraftListTBL").Find(x => Tables.Int(x, 0) == type);
+            string[] row = Tables.Row("DraftListTBL", type);
             if (!LoggedIn(s) || row == null || DraftNo(a) != 0)
             {
                 Fail(s, PROTOCOL_TYPE.A_DRAFT_START);

@@ -544,7 +544,7 @@ namespace GameServer
         /// 5 starting and 6 relief pitchers): player id, pitcher position and slot, batter position and slot.</summary>
         public static List<int[]> AIPlayers(int teamID)
         {
-            string[] row = Tables.Rows("SeasonTeamLineupTBL").Find(x => Tables.Int(x, 0) == teamID);
+            string[] row = Tables.Row("SeasonTeamLineupTBL", teamID);
             List<int[]> players = new List<int[]>();
             if (row == null) return players;
             for (int i = 0; i < 9; ++i) players.Add(new[] { Tables.Int(row, 3 + 2 * i), NONE, NONE, Tables.Int(row, 4 + 2 * i), i });
@@ -971,7 +971,7 @@ namespace GameServer
             long cost = 0;
             foreach (Card c in cards)
             {
-                string[] player = Tables.Rows("PlayerTBL").Find(x => Tables.Int(x, 0) == c.playerID);
+                string[] player = Tables.Row("PlayerTBL", c.playerID);
                 string[] row = player == null ? null : Tables.Rows("ManageContractTBL").Find(x => Tables.Int(x, 0) == Tables.Int(player, 5) && Tables.Int(x, 1) == c.enchant);
                 if (row == null) { cost = -1; break; }
                 cost += (long)Tables.Int(row, 4) * ((int)PlayerConst.RecharterMax - c.recharter);

@@ -441,7 +441,7 @@ namespace GameServer
             }
             SeasonHandlers.playing.Remove(a);
             a.progress.seasonAllStar = 0;
-            string[] bonus = Tables.Rows("SeasonAllStarBonusRewardTBL").Find(x => Tables.Int(x, 0) == a.progress.seasonLevel);
+            string[] bonus = Tables.Row("SeasonAllStarBonusRewardTBL", a.progress.seasonLevel);
             int gold = bonus != null && Tables.Int(bonus, 1) == ShopHandlers.ITEM_GOLD ? Tables.Int(bonus, 2) : 0;
             a.point += gold;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_ALLSTAR_END);

@@ -163,7 +163,7 @@ namespace GameServer
                 w.Serialize(0); // bonus mileage
             }
             // charge tag: a monthly goods' pass (the ChargeMonthTBL row of its order)
-            string[] pass = g.category == GoodsCategory.Monthly ? Tables.Rows("ChargeMonthTBL").Find(x => Tables.Int(x, 0) == g.order) : null;
+            string[] pass = g.category == GoodsCategory.Monthly ? Tables.Row("ChargeMonthTBL", g.order) : null;
             w.Serialize((byte)(pass != null ? Tables.Int(pass, 1) : 0));
         }
 
@@ -295,7 +295,7 @@ namespace GameServer
 
         static int PackageDays(int uid)
         {
-            string[] row = Tables.Rows("ShopDirectDefineTBL").Find(x => Tables.Int(x, 0) == uid);
+            string[] row = Tables.Row("ShopDirectDefineTBL", uid);
             return row == null ? 0 : Tables.Int(row, 3);
         }
 
@@ -598,9 +598,9 @@ namespace GameServer
         /// RulePlayerMarketListTBL rows); null when the item is no card pack.</summary>
         static List<int> PackPlayers(int itemID)
         {
-            string[] item = Tables.Rows("ItemTBL").Find(x => Tables.Int(x, 0) == itemID);
+            string[] item = Tables.Row("ItemTBL", itemID);
             if (item == null || Tables.Int(item, 4) != (int)ITEM_EFFECT_CATEGORY.RANDDOM_CARDPACK_USE) return null;
-            string[] top = Tables.Rows("RulePlayerMarketTopTBL").Find(x => Tables.Int(x, 0) == Tables.Int(item, 5));
+            string[] top = Tables.Row("RulePlayerMarketTopTBL", Tables.Int(item, 5));
             if (top == null) return null;
             List<int> players = Tables.Rows("RulePlayerMarketListTBL").FindAll(x => x[0] == top[2] && x[1] == top[3]).ConvertAll(x => Tables.Int(x, 2));
             return players.Count == 0 ? null : players;

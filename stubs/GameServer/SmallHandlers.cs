@@ -102,8 +102,8 @@ namespace GameServer
             int buffID = r.ReadInt32();
             int uses = r.ReadByte();
             ClubData c = ClubHandlers.ClubOf(s);
-            string[] buff = Tables.Rows("ClubBuffTBL").Find(x => Tables.Int(x, 0) == buffID);
-            string[] level = c == null ? null : Tables.Rows("ClubLevelUpTBL").Find(x => Tables.Int(x, 0) == c.level);
+            string[] buff = Tables.Row("ClubBuffTBL", buffID);
+            string[] level = c == null ? null : Tables.Row("ClubLevelUpTBL", c.level);
             int held = 0;
             if (c != null) c.buffStock.TryGetValue(buffID, out held);
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_CX.A_CLUB_BUFF_CHANGE_CONFIRM);
@@ -152,7 +152,7 @@ namespace GameServer
                 Card card = LoggedIn(s) ? s.account.FindCard(key) : null;
                 if (card != null) sent.Add(card);
             }
-            string[] row = Tables.Rows("CollectionTBL").Find(x => Tables.Int(x, 0) == uid);
+            string[] row = Tables.Row("CollectionTBL", uid);
             if (!LoggedIn(s) || row == null || s.account.collections.Contains(uid))
             {
                 Fail(s, PROTOCOL_TYPE.A_COLLECTION_REWARD);

@@ -198,7 +198,7 @@ namespace GameServer
         /// <summary>The StaffTBL row of a staff: position (column 2) and kind (column 3).</summary>
         static string[] StaffRow(Staff st)
         {
-            return st == null ? null : Tables.Rows("StaffTBL").Find(x => Tables.Int(x, 0) == st.staffID);
+            return st == null ? null : Tables.Row("StaffTBL", st.staffID);
         }
 
         /// <summary>Pays a cost of E_GAME_MONEY type (0 points, 1 cash, 2 mileage); false when short.</summary>
@@ -245,7 +245,7 @@ namespace GameServer
         {
             byte slot = r.ReadByte();
             Account a = s.account;
-            string[] cost = Tables.Rows("StaffTrainingOpenCostTBL").Find(x => Tables.Int(x, 0) == slot);
+            string[] cost = Tables.Row("StaffTrainingOpenCostTBL", slot);
             if (!LoggedIn(s) || slot <= a.staffTrainingSlots)
             {
                 Fail(s, PROTOCOL_TYPE.A_STAFF_TRAINING_SLOT_ADD, (byte)Result.Code.STAFF_TRAINING_SLOT_OPENED);

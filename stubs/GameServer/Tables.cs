@@ -37,6 +37,12 @@ namespace GameServer
             }
         }
 
+        /// <summary>The first row of the table whose first column is id; null when none is.</summary>
+        public static string[] Row(string name, int id)
+        {
+            return Rows(name).Find(x => Int(x, 0) == id);
+        }
+
         public static int Int(string[] row, int column)
         {
             int v;

@@ -522,7 +522,7 @@ namespace GameServer
         /// point cost, item kind and count, seconds; null when the table has none.</summary>
         static string[] TrainingCost(Card c, int step)
         {
-            string[] player = Tables.Rows("PlayerTBL").Find(row => Tables.Int(row, 0) == c.playerID);
+            string[] player = Tables.Row("PlayerTBL", c.playerID);
             int kind = player == null ? 0 : Tables.Int(player, 5);
             return Tables.Rows("TrainingCostTBL").Find(row => Tables.Int(row, 0) == kind && Tables.Int(row, 1) == c.enchant && Tables.Int(row, 2) == step);
         }
@@ -707,7 +707,7 @@ namespace GameServer
             }
             Account a = s.account;
             Card c = LoggedIn(s) ? a.FindCard(uid) : null;
-            string[] player = c == null ? null : Tables.Rows("PlayerTBL").Find(x => Tables.Int(x, 0) == c.playerID);
+            string[] player = c == null ? null : Tables.Row("PlayerTBL", c.playerID);
             int kind = player == null ? 0 : Tables.Int(player, 5);
             // the kind's levels in order with the exp total that reaches each, up to the card's top level
             List<int[]> levels = new List<int[]>();
@@ -725,7 +725,7 @@ namespace GameServer
             foreach (int[] x in uses)
             {
                 Item it = a?.FindItem(x[0]);
-                string[] row = it == null ? null : Tables.Rows("ItemTBL").Find(y => Tables.Int(y, 0) == it.itemID);
+                string[] row = it == null ? null : Tables.Row("ItemTBL", it.itemID);
                 if (row == null || Tables.Int(row, 4) != (int)ItemEffType.Exp || x[1] <= 0 || it.count < x[1])
                 {
                     gain = -1;

@@ -14,9 +14,21 @@ using Xunit;
 // The game keeps its state in singletons and the engine stand-in's static scene and frame loop,
 // so tests that start it (or load the tables) must not run at the same time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+// One order, by name, wherever the run is: the jobs share the account, so a run's order is kept.
+[assembly: TestCollectionOrderer("Game.Tests.ByName", "Game.Tests")]
+[assembly: TestCaseOrderer("Game.Tests.ByName", "Game.Tests")]
 
 namespace Game.Tests
 {
+    public class ByName : ITestCollectionOrderer, Xunit.Sdk.ITestCaseOrderer
+    {
+        public System.Collections.Generic.IEnumerable<Xunit.Abstractions.ITestCollection> OrderTestCollections(System.Collections.Generic.IEnumerable<Xunit.Abstractions.ITestCollection> collections) =>
+            System.Linq.Enumerable.OrderBy(collections, c => c.DisplayName, StringComparer.Ordinal);
+
+        public System.Collections.Generic.IEnumerable<T> OrderTestCases<T>(System.Collections.Generic.IEnumerable<T> cases) where T : Xunit.Abstractions.ITestCase =>
+            System.Linq.Enumerable.OrderBy(cases, c => c.DisplayName, StringComparer.Ordinal);
+    }
+
     /// <summary>
     /// The person at the screen. A test run plays on a fresh device (player folder) against a fresh
     /// server (its own data folder and port), so a first start is a new account.
@@ -89,6 +101,7 @@ namespace Game.Tests
         public static void Start()
         {
             if (loaded.Count > 0) return;
+            Host.FrameSleepMs = 0;   // frames flat out: a reply awaited still holds the frame (Host.BusyWaitMs)
             Application.logMessageReceived += (text, stack, type) =>
             {
                 if (type == LogType.Exception || type == LogType.Error) lock (faults) { faults.Add(text); if (faults.Count > 5) faults.RemoveAt(0); }
