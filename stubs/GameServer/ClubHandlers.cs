@@ -230,10 +230,7 @@ namespace GameServer
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_CREATE);
             w.Serialize((byte)0);
             w.Serialize(club.clubKey);
-            w.Serialize(a.point);
-            w.Serialize(a.cash);
-            s.Send(w);
-            s.Save();
+            SendWithMoney(s, a, w);
         }
 
         static void OnSearch(ClientSession s, PacketRead r)

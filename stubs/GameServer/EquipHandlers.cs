@@ -317,10 +317,7 @@ namespace GameServer
                 w.Serialize(it.itemID);
                 w.Serialize(it.count);
             }
-            w.Serialize(a.point);
-            w.Serialize(a.cash);
-            s.Send(w);
-            s.Save();
+            SendWithMoney(s, a, w);
         }
 
         /// <summary>Tuning: the EquipTuningTBL row of the number and the piece's type takes its items
@@ -424,10 +421,7 @@ namespace GameServer
             w.Serialize(uid);
             w.Serialize(e.enchant);
             w.Serialize(e.transcend);
-            w.Serialize(a.point);
-            w.Serialize(a.cash);
-            s.Send(w);
-            s.Save();
+            SendWithMoney(s, a, w);
         }
     }
 }

@@ -163,10 +163,7 @@ namespace GameServer
             {
                 w.Serialize(b);
             }
-            w.Serialize(a.point);
-            w.Serialize(a.cash);
-            s.Send(w);
-            s.Save();
+            SendWithMoney(s, a, w);
         }
     
         /// <summary>The lines of the team's cards in each versus mode: batters, then pitchers.</summary>

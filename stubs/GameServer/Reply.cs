@@ -29,6 +29,15 @@ namespace GameServer
             s.Send(w);
         }
 
+        /// <summary>Ends an answer with the team's gold and cash, sends it and saves the account.</summary>
+        public static void SendWithMoney(ClientSession s, Account a, PacketWriter w)
+        {
+            w.Serialize(a.point);
+            w.Serialize(a.cash);
+            s.Send(w);
+            s.Save();
+        }
+
         /// <summary>A card's price: grows with its enchant and limit break.</summary>
         public static long CardPrice(int enchant, int breakValue)
         {

@@ -146,10 +146,7 @@ namespace GameServer
             w.Serialize(minutes * 60);
             w.Serialize((int)cost[0]);
             w.Serialize((int)cost[1]);
-            w.Serialize(a.point);
-            w.Serialize(a.cash);
-            s.Send(w);
-            s.Save();
+            SendWithMoney(s, a, w);
         }
 
         /// <summary>Ends a training whose time is up: each chosen stat goes up by one.</summary>
@@ -234,10 +231,7 @@ namespace GameServer
             EndTraining(a, t, st, w);
             w.Serialize(moneyType == (int)E_GAME_MONEY.eGM_POINT ? price : 0);
             w.Serialize(moneyType == (int)E_GAME_MONEY.eGM_CASH ? price : 0);
-            w.Serialize(a.point);
-            w.Serialize(a.cash);
-            s.Send(w);
-            s.Save();
+            SendWithMoney(s, a, w);
         }
 
         /// <summary>Opens the next staff training slot for its StaffTrainingOpenCostTBL cost.</summary>
@@ -306,10 +300,7 @@ namespace GameServer
             w.Serialize(st.staffID);
             w.Serialize(0); // skill
             w.Serialize(0); // point
-            w.Serialize(a.point);
-            w.Serialize(a.cash);
-            s.Send(w);
-            s.Save();
+            SendWithMoney(s, a, w);
         }
 
         /// <summary>Transcend: the StaffTranscentTBL row of the staff's position and kind for the

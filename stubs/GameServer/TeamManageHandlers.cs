@@ -412,10 +412,7 @@ namespace GameServer
             w.Serialize(trainPoint);
             w.Serialize(0);
             w.Serialize(0);
-            w.Serialize(a.point);
-            w.Serialize(a.cash);
-            s.Send(w);
-            s.Save();
+            SendWithMoney(s, a, w);
         }
 
         /// <summary>Limit break: material cards and items add break points; a full bar raises the break value.</summary>

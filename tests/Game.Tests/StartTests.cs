@@ -101,7 +101,17 @@ namespace Game.Tests
         public static void Start()
         {
             if (loaded.Count > 0) return;
-            Host.FrameSleepMs = 0;   // frames flat out: a reply awaited still holds the frame (Host.BusyWaitMs)
+            // Frames flat out, but a request awaiting its reply (its lock, for a second at most) holds
+            // each frame until the reply is in, as the engine's busy check is for.
+            Host.FrameSleepMs = 0;
+            var locks = (System.Collections.Generic.Dictionary<int, double>)typeof(Net.Packet).GetField("locks", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var clock = (System.Diagnostics.Stopwatch)typeof(Net.Packet).GetField("clock", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            FieldInfo received = typeof(Net.NetworkManager).GetField("mainQueue", BindingFlags.NonPublic | BindingFlags.Instance);
+            Host.AddBusyCheck(() =>
+            {
+                lock (locks) if (!System.Linq.Enumerable.Any(locks.Values, t => clock.Elapsed.TotalSeconds - t < 1)) return false;
+                return ((System.Collections.Concurrent.ConcurrentQueue<Action>)received.GetValue(Singleton<Net.NetworkManager>.Inst)).IsEmpty;
+            });
             Application.logMessageReceived += (text, stack, type) =>
             {
                 if (type == LogType.Exception || type == LogType.Error) lock (faults) { faults.Add(text); if (faults.Count > 5) faults.RemoveAt(0); }
