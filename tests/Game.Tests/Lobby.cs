@@ -25,6 +25,7 @@ namespace Game.Tests
             Person.ClearLog();
             if (Person.Scene != "MainMenuScene" && Net.GServer.isLogin)
             {
+                Person.WaitFor(() => !Person.Awaiting(2), 3);
                 Host.Post(() => AppScene.Load(SceneType.MainMenuScene));
                 Person.WaitFor(() => Person.Scene == "MainMenuScene", 10);
             }
@@ -35,6 +36,7 @@ namespace Game.Tests
         /// key (Escape on Android), a screen at a time.</summary>
         public static void Home()
         {
+            Person.WaitFor(() => !Person.Awaiting(2), 3);   // as a person sees the answer before leaving
             string from = Person.Scene;
             for (int i = 0; i < 4 && Person.Scene != "MainMenuScene"; i++)
             {
@@ -130,7 +132,7 @@ namespace Game.Tests
         public static void Settle()
         {
             Person.Wait(2);
-            Assert.True(Person.WaitFor(() => Person.Screen<WaitingUI>() == null, 10), "no answer: " + Person.Shown());
+            Assert.True(Person.WaitFor(() => Person.Screen<WaitingUI>() == null && !Person.Awaiting(2), 10), "no answer: " + Person.Shown());
             Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
         }
 

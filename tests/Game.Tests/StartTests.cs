@@ -101,17 +101,13 @@ namespace Game.Tests
         public static void Start()
         {
             if (loaded.Count > 0) return;
-            // Frames flat out, but a request awaiting its reply (its lock, for a second at most) holds
-            // each frame until the reply is in, as the engine's busy check is for.
+            // Frames flat out, but a request awaiting its reply (for a second at most) holds each
+            // frame until the reply is in, as the engine's busy check is for.
             Host.FrameSleepMs = 0;
-            var locks = (System.Collections.Generic.Dictionary<int, double>)typeof(Net.Packet).GetField("locks", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            var clock = (System.Diagnostics.Stopwatch)typeof(Net.Packet).GetField("clock", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            locks = (System.Collections.Generic.Dictionary<int, double>)typeof(Net.Packet).GetField("locks", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            lockClock = (System.Diagnostics.Stopwatch)typeof(Net.Packet).GetField("clock", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             FieldInfo received = typeof(Net.NetworkManager).GetField("mainQueue", BindingFlags.NonPublic | BindingFlags.Instance);
-            Host.AddBusyCheck(() =>
-            {
-                lock (locks) if (!System.Linq.Enumerable.Any(locks.Values, t => clock.Elapsed.TotalSeconds - t < 1)) return false;
-                return ((System.Collections.Concurrent.ConcurrentQueue<Action>)received.GetValue(Singleton<Net.NetworkManager>.Inst)).IsEmpty;
-            });
+            Host.AddBusyCheck(() => Awaiting(1) && ((System.Collections.Concurrent.ConcurrentQueue<Action>)received.GetValue(Singleton<Net.NetworkManager>.Inst)).IsEmpty);
             Application.logMessageReceived += (text, stack, type) =>
             {
                 if (type == LogType.Exception || type == LogType.Error) lock (faults) { faults.Add(text); if (faults.Count > 5) faults.RemoveAt(0); }
@@ -123,6 +119,16 @@ namespace Game.Tests
         }
 
         public static string Scene => SceneManager.GetActiveScene().name;
+
+        static System.Collections.Generic.Dictionary<int, double> locks;
+        static System.Diagnostics.Stopwatch lockClock;
+
+        /// <summary>A request sent in the last seconds awaits its reply (the network layer's request locks).</summary>
+        public static bool Awaiting(double seconds)
+        {
+            if (locks == null) return false;
+            lock (locks) return System.Linq.Enumerable.Any(locks.Values, t => lockClock.Elapsed.TotalSeconds - t < seconds);
+        }
 
         /// <summary>Runs frames until done() or the seconds of game time pass.</summary>
         public static bool WaitFor(Func<bool> done, float seconds)
