@@ -175,7 +175,8 @@ namespace Game.Tests
         public static void ByMail(int itemID, int count)
         {
             Enter();
-            GameServer.MailHandlers.Send(Account, GameServer.ShopHandlers.MAIL_SHOP, itemID, count, "");
+            GameServer.Account a = Account;
+            lock (Server.gate) GameServer.MailHandlers.Send(a, GameServer.ShopHandlers.MAIL_SHOP, itemID, count, "");   // as the server's own thread would
             Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
             System.Reflection.FieldInfo mail = typeof(MailListItem).GetField("maildata", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             MailListItem item = Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nItemUID == itemID);
