@@ -43,11 +43,11 @@ namespace Game.Tests
             Lobby.Home();
         }
 
-        /// <summary>Runs frames at the real pace while the other device works, until done().</summary>
+        /// <summary>Runs frames, a little wall-clock time between steps, while the other device works, until done().</summary>
         static bool WaitReal(Func<bool> done, int seconds)
         {
             Stopwatch clock = Stopwatch.StartNew();
-            while (!done() && clock.Elapsed.TotalSeconds < seconds) { Person.Wait(0.1f); Thread.Sleep(50); }
+            while (!done() && clock.Elapsed.TotalSeconds < seconds) { Person.Wait(0.1f); Thread.Sleep(10); }
             return done();
         }
 
@@ -92,6 +92,7 @@ namespace Game.Tests
                 Assert.True(WaitReal(() => Singleton<VersusManager>.Inst.vsFriendly.setInfo.IsReady == 1, 10), "not ready: " + Person.Shown());
                 Thread.Sleep(2000);
                 lions.StandardInput.WriteLine("click VersusMatchFriendBottom.OnMatchStart");
+                lions.StandardInput.WriteLine("wait 200");   // Lions' frames run on through the match, not at the idle screen's pace
                 Assert.True(WaitReal(() => Person.Scene == "GamePlayScene", 60), "no match: " + Person.Shown());
                 bool ended = WaitReal(() => Person.Scene == "VersusScene" && Person.Screen<FriendShipMatchResultSceneUI>() != null, 900);
                 // Lions see the same match through to their own result screen.

@@ -101,8 +101,9 @@ namespace Game.Tests
         public static void Start()
         {
             if (loaded.Count > 0) return;
-            // A request awaiting its reply (for a second at most) holds each frame until the reply
-            // is in, as the engine's busy check is for.
+            // Frames flat out, but a request awaiting its reply (for a second at most) holds each
+            // frame until the reply is in, as the engine's busy check is for.
+            Host.FrameSleepMs = 0;
             locks = (System.Collections.Generic.Dictionary<int, double>)typeof(Net.Packet).GetField("locks", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             lockClock = (System.Diagnostics.Stopwatch)typeof(Net.Packet).GetField("clock", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             FieldInfo received = typeof(Net.NetworkManager).GetField("mainQueue", BindingFlags.NonPublic | BindingFlags.Instance);
