@@ -17,7 +17,6 @@ namespace Unit
 		public BetterList<GameObject> list = new BetterList<GameObject>();
 
 		GameObjectPool pool;
-		int poolSize;
 
 		public int Count { get { return list.size; } }
 
@@ -32,7 +31,6 @@ namespace Unit
 			if (null == pool)
 			{
 				pool = GameObjectPool.MakeComponent(gameObject, prefab, size, growSize);
-				poolSize = size;
 			}
 		}
 
@@ -99,8 +97,8 @@ namespace Unit
 		}
 
 		/// <summary>
-		/// A wrapped list of count entries: enough pooled items to fill the view, indices 0 to
-		/// count-1 handed to onWrapUpdate as the view scrolls.
+		/// A wrapped list of count entries: indices 0 to count-1 handed to onWrapUpdate as the view
+		/// scrolls. The caller adds the items that fill the view (AddItem).
 		/// </summary>
 		public void SetWrapContents(int count)
 		{
@@ -108,11 +106,6 @@ namespace Unit
 				return;
 
 			int shown = Mathf.Max(count, 0);
-			int items = Mathf.Min(shown, poolSize);
-			while (list.size < items && null != AddItem<Transform>()) { }
-			while (list.size > items)
-				RemoveItem(list.size - 1);
-
 			wrapContents.minIndex = -(shown - 1);
 			wrapContents.maxIndex = 0;
 			wrapContents.SortBasedOnScrollMovement();

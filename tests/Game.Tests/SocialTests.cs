@@ -67,9 +67,13 @@ namespace Game.Tests
         public void AuctionBuysAListedCard()
         {
             Lobby.Enter();
-            // Another team puts a card on the market the server keeps.
+            // Another team puts a card on the market the server keeps (cards other jobs left on sale go off).
             var listing = new GameServer.RecruitHandlers.Listing { tradeNo = 9001, sellerKey = -7, playerID = 2001, enchant = 1, price = 3000 };
-            GameServer.RecruitHandlers.auction.Add(listing);
+            lock (Lobby.Server.gate)
+            {
+                GameServer.RecruitHandlers.auction.RemoveAll(l => GameServer.RecruitHandlers.OnSale().Contains(l));
+                GameServer.RecruitHandlers.auction.Add(listing);
+            }
             Lobby.Open(nameof(MainMenuSceneUI.OnScout), "PlayerRecruitScene");
             Person.Tap<PlayerRecruitLobbyItemUI>(nameof(PlayerRecruitLobbyItemUI.OnAuction));
             Lobby.Settle();
