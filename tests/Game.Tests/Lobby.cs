@@ -176,10 +176,12 @@ namespace Game.Tests
         {
             Enter();
             GameServer.Account a = Account;
-            lock (Server.gate) GameServer.MailHandlers.Send(a, GameServer.ShopHandlers.MAIL_SHOP, itemID, count, "");   // as the server's own thread would
+            GameServer.Mail sent;
+            lock (Server.gate) sent = GameServer.MailHandlers.Send(a, GameServer.ShopHandlers.MAIL_SHOP, itemID, count, "");   // as the server's own thread would
             Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
             System.Reflection.FieldInfo mail = typeof(MailListItem).GetField("maildata", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-            MailListItem item = Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nItemUID == itemID);
+            // the row of the mail just sent (a row kept from an earlier visit may hold an older mail of the same item)
+            MailListItem item = Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nMailUID == sent.uid);
             Host.Post(() => item.OnReceive());   // its take button
             Settle();
         }
