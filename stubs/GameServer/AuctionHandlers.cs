@@ -137,8 +137,7 @@ namespace GameServer
             w.Serialize(l.tradeNo);
             w.Serialize((byte)RecruitHandlers.ListedBy(s, a));
             w.Serialize(a.point);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>An unsold (or on sale) listing of the team, to list again at a new price.</summary>
@@ -199,16 +198,12 @@ namespace GameServer
             w.Serialize((byte)0); // no fee event
             w.Serialize((byte)RecruitHandlers.ListedBy(s, a));
             w.Serialize(a.point);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         static void OnRegistCount(ClientSession s, PacketRead r)
         {
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_REGIST_COUNT);
-            w.Serialize((byte)RecruitHandlers.MAX_LISTED);
-            w.Serialize((byte)(LoggedIn(s) ? RecruitHandlers.ListedBy(s, s.account) : 0));
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_AUCTION_REGIST_COUNT, (byte)RecruitHandlers.MAX_LISTED, (byte)(LoggedIn(s) ? RecruitHandlers.ListedBy(s, s.account) : 0));
         }
 
         static List<Listing> Bought(Account a)
@@ -345,8 +340,7 @@ namespace GameServer
             w.Serialize(s.account.point);
             w.Serialize((byte)sold.Count);
             foreach (Listing l in sold) w.Serialize(l.tradeNo);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>An unsold card goes back to its seller by mail.</summary>
@@ -367,8 +361,7 @@ namespace GameServer
             w.Serialize(l.playerID);
             w.Serialize(l.enchant);
             w.Serialize(l.breakValue);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>What the market pays at once for a listed card: its card price less the fee.</summary>
@@ -424,8 +417,7 @@ namespace GameServer
             w.Serialize(l.breakValue);
             w.Serialize(reward);
             w.Serialize(s.account.point);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>A listing was bought: its seller, when on line, hears of it (E_AUCTION_ITEM_SOLD).</summary>

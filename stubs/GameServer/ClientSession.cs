@@ -46,6 +46,45 @@ namespace GameServer
             server.store.Save();
         }
 
+        /// <summary>Sends the answer to a request that changed the account, and saves the account.</summary>
+        public void Answer(PacketWriter packet)
+        {
+            Send(packet);
+            Save();
+        }
+
+        /// <summary>An answer of plain fields, written in order, sent, and the account saved.</summary>
+        public void Answer(PROTOCOL_TYPE id, params object[] fields)
+        {
+            Answer(Fields(id, fields));
+        }
+
+        /// <summary>An answer of plain fields, written in order and sent.</summary>
+        public void Send(PROTOCOL_TYPE id, params object[] fields)
+        {
+            Send(Fields(id, fields));
+        }
+
+        PacketWriter Fields(PROTOCOL_TYPE id, object[] fields)
+        {
+            PacketWriter w = Packet(id);
+            foreach (object f in fields)
+            {
+                switch (f)
+                {
+                    case byte v: w.Serialize(v); break;
+                    case bool v: w.Serialize(v); break;
+                    case short v: w.Serialize(v); break;
+                    case int v: w.Serialize(v); break;
+                    case long v: w.Serialize(v); break;
+                    case string v: w.Serialize(v); break;
+                    case null: w.Serialize(string.Empty); break;
+                    default: throw new ArgumentException("no packet field of type " + f?.GetType());
+                }
+            }
+            return w;
+        }
+
         public void Close()
         {
             net.Close();

@@ -304,11 +304,7 @@ namespace GameServer
             {
                 s.server.store.clubs.Remove(c);
             }
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_QUIT);
-            w.Serialize((byte)0);
-            w.Serialize(c.clubKey);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_CLUB_QUIT, (byte)0, c.clubKey);
         }
 
         static bool IsMaster(ClientSession s, ClubData c)
@@ -380,10 +376,7 @@ namespace GameServer
             int clubKey = r.ReadInt32();
             ClubData c = s.server.store.FindClub(clubKey);
             bool ok = LoggedIn(s) && c != null && c.joinRequests.Remove(s.account.userKey);
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_JOIN_SEND_CANCEL);
-            w.Serialize((byte)(ok ? 0 : 1));
-            w.Serialize(clubKey);
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_CLUB_JOIN_SEND_CANCEL, (byte)(ok ? 0 : 1), clubKey);
             if (ok) s.Save();
         }
 
@@ -404,8 +397,7 @@ namespace GameServer
             w.Serialize((byte)0);
             w.Serialize((byte)denied.Count);
             foreach (int k in denied) w.Serialize(k);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>The master takes a team that asked; 2 when it joined another club meanwhile.</summary>
@@ -428,8 +420,7 @@ namespace GameServer
             {
                 w.Serialize((byte)2);
                 w.Serialize(key);
-                s.Send(w);
-                s.Save();
+                s.Answer(w);
                 return;
             }
             byte joinOverall;
@@ -444,8 +435,7 @@ namespace GameServer
             w.Serialize(u.teamNo);
             w.Serialize(u.nation);
             w.Serialize(ATHLETE);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Club mission types of MissionClubDaily/WeeklyTBL: 1 members checked in today, 2 members
@@ -566,8 +556,7 @@ namespace GameServer
             w.Serialize(a.point);
             w.Serialize(a.cash);
             w.Serialize(a.mileage);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         static void OnBuffInfo(ClientSession s, PacketRead r)
@@ -760,14 +749,7 @@ namespace GameServer
             c.memberDonate.TryGetValue(a.userKey, out had);
             c.memberDonate[a.userKey] = had + gold + cash;
             (gold > 0 ? c.donatedGold : c.donatedCash)[a.userKey] = given + gold + cash;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_MONEY_DONATE);
-            w.Serialize((byte)0);
-            w.Serialize(a.point);
-            w.Serialize(a.cash);
-            w.Serialize(c.clubPoint);
-            w.Serialize(c.exp);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_CLUB_MONEY_DONATE, (byte)0, a.point, a.cash, c.clubPoint, c.exp);
             foreach (ClientSession cs in Online(c))
             {
                 PacketWriter push = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_MONEY);
@@ -860,13 +842,7 @@ namespace GameServer
             c.clubPoint -= cost;
             c.occupyStadium = stadiumID;
             c.occupySince = DateTime.Now;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_REGIST);
-            w.Serialize((byte)0);
-            w.Serialize(stadiumID);
-            w.Serialize(Joined(s, stadiumID));
-            w.Serialize(c.clubPoint);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_CLUB_OCCUPY_REGIST, (byte)0, stadiumID, Joined(s, stadiumID), c.clubPoint);
         }
 
         /// <summary>Today's attendance: the date, whether the team has checked in, and how many
@@ -880,13 +856,7 @@ namespace GameServer
                 return;
             }
             c.NewDay();
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_ATTENDANCE_INFO);
-            w.Serialize((byte)0);
-            w.Serialize((byte)DateTime.Today.Month);
-            w.Serialize((byte)DateTime.Today.Day);
-            w.Serialize((byte)(c.attended.Contains(s.account.userKey) ? 1 : 0));
-            w.Serialize(c.attended.Count);
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_CLUB_ATTENDANCE_INFO, (byte)0, (byte)DateTime.Today.Month, (byte)DateTime.Today.Day, (byte)(c.attended.Contains(s.account.userKey) ? 1 : 0), c.attended.Count);
         }
 
         /// <summary>The day's check-in at the club server, once a day a member: the club gains the
@@ -918,8 +888,7 @@ namespace GameServer
             w.Serialize(c.attended.Count);
             w.Serialize(c.clubPoint);
             w.Serialize(c.exp);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
             MissionsReached(s, c, before);
         }
 
@@ -972,12 +941,7 @@ namespace GameServer
             int held;
             c.buffStock.TryGetValue(buffID, out held);
             c.buffStock[buffID] = held + 1;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_BUFF_SHOP_BUY);
-            w.Serialize((byte)0);
-            w.Serialize(buffID);
-            w.Serialize(c.clubPoint);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_CLUB_BUFF_SHOP_BUY, (byte)0, buffID, c.clubPoint);
         }
 
         /// <summary>New club settings from a level allowed to change them (ClubAuthorityTBL); the
@@ -1001,16 +965,7 @@ namespace GameServer
             if (Can(s, c, ClubAuthority.isModifyEmblem)) c.emblemKey = emblem;
             if (Can(s, c, ClubAuthority.IsJoinCondition)) { c.joinType = joinType; c.accessType = accessType; }
             c.nation = nation;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_INFO_CHANGE);
-            w.Serialize((byte)0);
-            w.Serialize(c.name);
-            w.Serialize(c.introduce);
-            w.Serialize(c.emblemKey);
-            w.Serialize(c.joinType);
-            w.Serialize(c.accessType);
-            w.Serialize(c.nation);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_CLUB_INFO_CHANGE, (byte)0, c.name, c.introduce, c.emblemKey, c.joinType, c.accessType, c.nation);
         }
 
         /// <summary>What the team has given its club today, gold and diamonds.</summary>
@@ -1026,11 +981,7 @@ namespace GameServer
             long gold, cash;
             c.donatedGold.TryGetValue(s.account.userKey, out gold);
             c.donatedCash.TryGetValue(s.account.userKey, out cash);
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_MONEY_DONATE_INFO);
-            w.Serialize((byte)0);
-            w.Serialize(gold);
-            w.Serialize(cash);
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_CLUB_MONEY_DONATE_INFO, (byte)0, gold, cash);
         }
 
         /// <summary>A page of the clubs by exp (the best first), with the team's club's rank.</summary>
@@ -1171,8 +1122,7 @@ namespace GameServer
             w.Serialize(key);
             w.Serialize(c.Level(me));
             w.Serialize(to);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>A level allowed to expels a lower member for DailyKick_CP club points (2 when the club
@@ -1197,12 +1147,7 @@ namespace GameServer
             c.members.Remove(key);
             c.memberLevel.Remove(key);
             u.clubKey = 0;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_MEMBER_EXPEL);
-            w.Serialize((byte)0);
-            w.Serialize(key);
-            w.Serialize(c.clubPoint);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_CLUB_MEMBER_EXPEL, (byte)0, key, c.clubPoint);
             foreach (ClientSession cs in Online(c))
             {
                 PacketWriter other = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_OTHER_MEMBER_EXPEL);
@@ -1230,11 +1175,7 @@ namespace GameServer
                 return;
             }
             c.invites.Add(f.userKey);
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_INVITE_SEND);
-            w.Serialize((byte)0);
-            w.Serialize(f.teamName);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_CLUB_INVITE_SEND, (byte)0, f.teamName);
         }
 
         /// <summary>The clubs that invited the team, and how many it asked to join.</summary>

@@ -161,8 +161,7 @@ namespace GameServer
             w.Serialize(a.cash); // the client applies this one as the cash
             w.Serialize((byte)ids.Count);
             foreach (int id in ids) w.Serialize(id);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Exp up: pieces out of use give their EquipPartsGradeTBL exp, exp up items
@@ -234,8 +233,7 @@ namespace GameServer
                 }
             }
             w.Serialize(target.enchant);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>The next grade's piece of the same type: the row's transcend id, else the first
@@ -368,8 +366,7 @@ namespace GameServer
             }
             w.Serialize((byte)costType);
             w.Serialize(Money(a, costType));
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Throws away pieces no card wears.</summary>
@@ -390,8 +387,7 @@ namespace GameServer
                 Remove(a, Find(a, id));
                 w.Serialize(id);
             }
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>After failed transcends, buys back the exp lost: the EquipPartsGradeTBL fail exp of

@@ -57,9 +57,7 @@ namespace GameServer
             Account a = s.account;
             ClientSession fs = a.friends.Contains(friendKey) ? s.server.GameSession(friendKey) : null;
             byte result = fs == null ? (byte)1 : Busy(s.server, a.userKey) || Busy(s.server, friendKey) ? (byte)2 : (byte)0;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_EXERCISE_INVITE_SEND);
-            w.Serialize(result);
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_EXERCISE_INVITE_SEND, result);
             if (result != 0) return;
             string[] stadium = Tables.Rows("StadiumTBL").Find(x => Tables.Int(x, 5) == 1);
             Exercise e = new Exercise { id = nextID++, hostKey = a.userKey, guestKey = friendKey, stadium = stadium == null ? 0 : Tables.Int(stadium, 0),
@@ -75,9 +73,7 @@ namespace GameServer
         static void OnInviteCancel(ClientSession s, PacketRead r)
         {
             int removed = LoggedIn(s) ? exercises.RemoveAll(e => e.hostKey == s.account.userKey && !e.started) : 0;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_EXERCISE_INVITE_SEND_CANCEL);
-            w.Serialize((byte)(removed > 0 ? 0 : 1));
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_EXERCISE_INVITE_SEND_CANCEL, (byte)(removed > 0 ? 0 : 1));
         }
 
         static Exercise Invitation(ClientSession s, uint id)
@@ -92,9 +88,7 @@ namespace GameServer
             Exercise e = Invitation(s, r.ReadUInt32());
             ClientSession hs = e == null ? null : s.server.GameSession(e.hostKey);
             if (e != null && hs == null) exercises.Remove(e);
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_EXERCISE_INVITE_JOIN);
-            w.Serialize((byte)(hs == null ? 3 : 0));
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_EXERCISE_INVITE_JOIN, (byte)(hs == null ? 3 : 0));
             if (hs == null) return;
             e.started = true;
             hs.Send(Info(e, hs.account, s.account, 1));
@@ -118,9 +112,7 @@ namespace GameServer
         {
             Exercise e = LoggedIn(s) ? exercises.Find(x => x.started && (x.hostKey == s.account.userKey || x.guestKey == s.account.userKey)) : null;
             if (e != null) exercises.Remove(e);
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_EXERCISE_PLAYER_EXIT);
-            w.Serialize((byte)(e == null ? 1 : 0));
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_EXERCISE_PLAYER_EXIT, (byte)(e == null ? 1 : 0));
             ClientSession other = e == null ? null : s.server.GameSession(e.hostKey == s.account.userKey ? e.guestKey : e.hostKey);
             if (other == null) return;
             PacketWriter exit = other.Packet(PROTOCOL_TYPE.E_EXERCISE_PLAYER_EXIT);

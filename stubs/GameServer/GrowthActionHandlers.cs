@@ -52,8 +52,7 @@ namespace GameServer
                 w.Serialize(c.uniqueID);
                 w.Serialize((byte)1); // default position
             }
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Draws the card's skill again among SkillListTBL's others, for the SkillChangeCostTBL
@@ -78,13 +77,7 @@ namespace GameServer
             }
             a.cash -= long.Parse(cost[3]);
             c.skillUID = Tables.Int(skills[random.Next(skills.Count)], 0);
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_SKILL_REGRANT);
-            w.Serialize((byte)0);
-            w.Serialize(uid);
-            w.Serialize(c.skillUID);
-            w.Serialize(a.cash);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_TEAMCARD_SKILL_REGRANT, (byte)0, uid, c.skillUID, a.cash);
         }
 
         /// <summary>Training help items (ItemTBL category TraiingHelpItem, value minutes each) cut the
@@ -126,8 +119,7 @@ namespace GameServer
                 w.Serialize(a.ItemCount(u[0]));
             }
             w.Serialize(Math.Max(-1, (int)Math.Ceiling((t.end - DateTime.Now).TotalSeconds)));
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Staff upgrade: a staff whose exp has reached the StaffUpgradeTBL exp of its
@@ -162,8 +154,7 @@ namespace GameServer
             w.Serialize((int)a.staffInvenCount);
             w.Serialize(a.cash);
             w.Serialize(a.point);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
     }
 }

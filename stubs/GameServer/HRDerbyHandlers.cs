@@ -244,16 +244,7 @@ namespace GameServer
             p.remain = Define(d.rematch ? SeasonHomerunDefine.PlayTime_Rematch : SeasonHomerunDefine.PlayTime);
             p.concentrate = Define(SeasonHomerunDefine.Focus_Max);
             d.play = p;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_HRDERBY_MATCHSTART);
-            w.Serialize((byte)0);
-            w.Serialize((byte)d.round);
-            w.Serialize((byte)p.homeNo);
-            w.Serialize((byte)p.awayNo);
-            w.Serialize(p.homeSimul);
-            w.Serialize(p.awaySimul);
-            w.Serialize(p.remain);
-            w.Serialize(p.concentrate);
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_SEASON_HRDERBY_MATCHSTART, (byte)0, (byte)d.round, (byte)p.homeNo, (byte)p.awayNo, p.homeSimul, p.awaySimul, p.remain, p.concentrate);
         }
 
         /// <summary>The user's match in play as the server kept it, to go on with it.</summary>
@@ -266,20 +257,7 @@ namespace GameServer
                 Fail(s, PROTOCOL_TYPE.A_SEASON_HRDERBY_LOAD);
                 return;
             }
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_HRDERBY_LOAD);
-            w.Serialize((byte)0);
-            w.Serialize((byte)d.round);
-            w.Serialize((byte)p.homeNo);
-            w.Serialize((byte)p.awayNo);
-            w.Serialize(p.homeHR);
-            w.Serialize(p.awayHR);
-            w.Serialize(p.homeSimul);
-            w.Serialize(p.awaySimul);
-            w.Serialize(p.distance);
-            w.Serialize(0);
-            w.Serialize(p.remain);
-            w.Serialize(p.concentrate);
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_SEASON_HRDERBY_LOAD, (byte)0, (byte)d.round, (byte)p.homeNo, (byte)p.awayNo, p.homeHR, p.awayHR, p.homeSimul, p.awaySimul, p.distance, 0, p.remain, p.concentrate);
         }
 
         static void OnThrow(ClientSession s, PacketRead r)
@@ -336,13 +314,7 @@ namespace GameServer
                 else if (d.round >= d.maxRound) d.resultRound = d.round + 1;
                 else d.round++;
             }
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_HRDERBY_MATCHEND);
-            w.Serialize((byte)0);
-            w.Serialize((byte)d.round);
-            w.Serialize((byte)d.resultRound);
-            w.Serialize((byte)d.entrants.Count);
-            w.Serialize(MyTeamID(s.account));
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_SEASON_HRDERBY_MATCHEND, (byte)0, (byte)d.round, (byte)d.resultRound, (byte)d.entrants.Count, MyTeamID(s.account));
         }
 
         /// <summary>The user's derby is over: the reward of the round it ended in (SeasonHomerunResultRewardTBL)
@@ -377,8 +349,7 @@ namespace GameServer
                 w.Serialize(item[0]);
                 w.Serialize(item[1]);
             }
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
     }
 }

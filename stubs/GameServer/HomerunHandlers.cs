@@ -118,8 +118,7 @@ namespace GameServer
             w.Serialize(a.point);
             w.Serialize(a.cash);
             w.Serialize((byte)0); // no random items
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
     }
 }

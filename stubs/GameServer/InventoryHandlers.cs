@@ -45,15 +45,7 @@ namespace GameServer
             if (before != null && before != c) before.equips[cardSlot] = 0; // it comes off the card that wore it
             e.cardUID = cardUID;
             c.equips[cardSlot] = equipUID;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_EQUIP_ITEM);
-            w.Serialize((byte)0);
-            w.Serialize(cardUID);
-            w.Serialize(equipUID);
-            w.Serialize(slot);
-            w.Serialize(e.transcend);
-            w.Serialize((byte)0);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_TEAMCARD_EQUIP_ITEM, (byte)0, cardUID, equipUID, slot, e.transcend, (byte)0);
         }
 
         static void OnUnequip(ClientSession s, PacketRead r)
@@ -98,8 +90,7 @@ namespace GameServer
                 c.equips[PlayerEquipData.GetEquipSlot((EquipType)e.slot)] = 0;
                 w.Serialize(e.uniqueID);
             }
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         static void OnEquipUniform(ClientSession s, PacketRead r)
@@ -131,8 +122,7 @@ namespace GameServer
                 w.Serialize(a.FindItem(x[0]).itemID); // skin
                 w.Serialize((byte)x[1]);
             }
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         static void OnUnequipUniform(ClientSession s, PacketRead r)
@@ -159,8 +149,7 @@ namespace GameServer
                 w.Serialize(x[0]);
                 w.Serialize((byte)x[1]);
             }
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Uses count of an item stack (no alert); 1 when the stack holds too few.</summary>
@@ -178,12 +167,7 @@ namespace GameServer
                 it.count -= count; // a used-up stack stays listed with 0 until the next load
                 it.inUse = true;
             }
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_ITEM_USE);
-            w.Serialize((byte)(ok ? 0 : 1));
-            w.Serialize(uid);
-            w.Serialize(ok ? it.count : a == null ? 0 : a.ItemCount(uid));
-            w.Serialize((byte)0);
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_ITEM_USE, (byte)(ok ? 0 : 1), uid, ok ? it.count : a == null ? 0 : a.ItemCount(uid), (byte)0);
             if (ok)
             {
                 PieceHandlers.OnUsed(s, it.itemID, count);
@@ -205,13 +189,7 @@ namespace GameServer
                 Fail(s, PROTOCOL_TYPE.A_ITEM_DELETE);
                 return;
             }
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_ITEM_DELETE);
-            w.Serialize((byte)0);
-            w.Serialize(uid);
-            w.Serialize(count);
-            w.Serialize(a.ItemCount(uid));
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_ITEM_DELETE, (byte)0, uid, count, a.ItemCount(uid));
         }
 
         static void OnStaffRegist(ClientSession s, PacketRead r)
@@ -234,13 +212,7 @@ namespace GameServer
                 }
             }
             st.position = position;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_STAFF_LINEUP_REGIST);
-            w.Serialize((byte)0);
-            w.Serialize(uid);
-            w.Serialize(rosterNo);
-            w.Serialize(position);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_STAFF_LINEUP_REGIST, (byte)0, uid, rosterNo, position);
         }
 
         static void OnStaffRegistCancel(ClientSession s, PacketRead r)
@@ -254,12 +226,7 @@ namespace GameServer
                 return;
             }
             st.position = -1;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_STAFF_LINEUP_REGIST_CANCLE);
-            w.Serialize((byte)0);
-            w.Serialize(rosterNo);
-            w.Serialize(position);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_STAFF_LINEUP_REGIST_CANCLE, (byte)0, rosterNo, position);
         }
     }
 }

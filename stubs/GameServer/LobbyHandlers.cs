@@ -76,8 +76,7 @@ namespace GameServer
             w.Serialize(0);
             w.Serialize(0);
             w.Serialize((byte)(eventPopupID != ServerEvents.Version() ? 1 : 0)); // new event popup
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>The current events of Resources/server_events.txt, each in the account's state,
@@ -127,11 +126,7 @@ namespace GameServer
                 MailHandlers.Send(s.account, ShopHandlers.MAIL_SHOP, e.rewardItem, e.rewardCount, "");
                 s.Save();
             }
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_EVENT_RECV_REWARD);
-            w.Serialize(result);
-            w.Serialize(eventType);
-            w.Serialize(eventUID);
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_EVENT_RECV_REWARD, result, eventType, eventUID);
         }
 
         /// <summary>The running hot time bonuses of Resources/server_events.txt (the data holds no
@@ -181,8 +176,7 @@ namespace GameServer
             w.Serialize(a.point);
             w.Serialize(a.cash);
             w.Serialize(a.mileage);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>The gift of a login day, paid once for the day the account has reached.</summary>
@@ -204,8 +198,7 @@ namespace GameServer
             w.Serialize(a.point);
             w.Serialize(a.cash);
             w.Serialize(a.mileage);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         static void OnMailList(ClientSession s, PacketRead r)

@@ -121,9 +121,7 @@ namespace GameServer
         static void OnTeamNameCheck(ClientSession s, PacketRead r)
         {
             string name = r.ReadString();
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMNAME_CHECK);
-            w.Serialize(s.account == null ? (byte)4 : CheckName(s, name));
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_TEAMNAME_CHECK, s.account == null ? (byte)4 : CheckName(s, name));
         }
 
         static void OnTeamCreate(ClientSession s, PacketRead r)

@@ -160,8 +160,7 @@ namespace GameServer
             w.Serialize(a.cash);
             w.Serialize(a.mileage);
             w.Serialize(jackpot);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
     }
 }

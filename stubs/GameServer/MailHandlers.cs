@@ -150,8 +150,7 @@ namespace GameServer
             }
             w.Serialize((byte)0); // staff stats
             w.Serialize((byte)0); // staff skills
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
     }
 }

@@ -81,9 +81,7 @@ namespace GameServer
             {
                 a.versusWaiting = true;
             }
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_VERSUS_JOIN);
-            w.Serialize((byte)(ok ? 0 : 1));
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_VERSUS_JOIN, (byte)(ok ? 0 : 1));
             if (ok) ModeHandlers.MatchVersus(s, versusType, rule, innings);
         }
 
@@ -95,9 +93,7 @@ namespace GameServer
             {
                 a.versusWaiting = false;
             }
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_VERSUS_CANCEL);
-            w.Serialize((byte)(ok ? 0 : 1));
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_VERSUS_CANCEL, (byte)(ok ? 0 : 1));
         }
 
         static void RefillTickets(Account a)
@@ -113,9 +109,7 @@ namespace GameServer
         {
             if (!LoggedIn(s)) return;
             RefillTickets(s.account);
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_HOMERUNMODE_TICKET);
-            w.Serialize(s.account.homerunTicket);
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_HOMERUNMODE_TICKET, s.account.homerunTicket);
         }
 
         /// <summary>The versus ticket limit and the count the client holds, capped at the limit.</summary>
@@ -123,11 +117,7 @@ namespace GameServer
         {
             int current = r.ReadInt32();
             if (!LoggedIn(s)) return;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_VERSUS_TICKET);
-            w.Serialize((byte)0);
-            w.Serialize(VERSUS_TICKETS_MAX);
-            w.Serialize(Math.Min(Math.Max(current, 0), VERSUS_TICKETS_MAX));
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_VERSUS_TICKET, (byte)0, VERSUS_TICKETS_MAX, Math.Min(Math.Max(current, 0), VERSUS_TICKETS_MAX));
         }
 
         /// <summary>Uses a ticket and pays the buffs chosen.</summary>

@@ -177,8 +177,7 @@ namespace GameServer
             w.Serialize(a.point);
             w.Serialize(a.cash);
             w.Serialize(a.mileage);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>An achievement's count by MissionAchievementTBL type: 1 wins, 2 home runs (best
@@ -288,8 +287,7 @@ namespace GameServer
             w.Serialize(a.point);
             w.Serialize(a.cash);
             w.Serialize(a.mileage);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>StepMissionTBL columns: mission, step, type, clear count, reward item and count, the card's enchant and level, cool time.</summary>
@@ -372,8 +370,7 @@ namespace GameServer
             w.Serialize((byte)0);
             w.Serialize(Clamp((a.stepMissionNext - DateTime.Now).TotalSeconds));
             w.Serialize(Clamp((a.stepMissionEnd - DateTime.Now).TotalSeconds));
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Starts the offered step mission with the player of StepMissionPlayerListTBL at the chosen order.</summary>
@@ -430,15 +427,7 @@ namespace GameServer
             a.stepMissionRecv = step;
             a.stepMissionNext = DateTime.Now.AddSeconds(Tables.Int(row, STEP_COOLTIME));
             Pay(a, Tables.Int(row, STEP_ITEM), Tables.Int(row, STEP_COUNT));
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_STEP_MISSION_REWARD);
-            w.Serialize((byte)0);
-            w.Serialize((byte)a.stepMissionRecv);
-            w.Serialize(Clamp((a.stepMissionNext - DateTime.Now).TotalSeconds));
-            w.Serialize(a.point);
-            w.Serialize(a.cash);
-            w.Serialize(a.mileage);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_STEP_MISSION_REWARD, (byte)0, (byte)a.stepMissionRecv, Clamp((a.stepMissionNext - DateTime.Now).TotalSeconds), a.point, a.cash, a.mileage);
         }
 
         /// <summary>Ends the running step mission once every step is rewarded: the team gets its player
@@ -477,8 +466,7 @@ namespace GameServer
             w.Serialize(card.trainingExp);
             w.Serialize(card.trainingPoint);
             w.Serialize((byte)0); // no equipment
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
     }
 }

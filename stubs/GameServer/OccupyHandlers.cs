@@ -245,19 +245,14 @@ namespace GameServer
                 w.Serialize(t == o ? stadiumID : 0); // the stadium's holder gets its buff
                 w.Serialize((byte)0); // staff
             }
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         static void OnInningChange(ClientSession s, PacketRead r)
         {
             byte inningType = r.ReadByte(), inning = r.ReadByte();
             if (!LoggedIn(s) || !playing.ContainsKey(s.account.userKey)) { Fail(s, PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_INNING_CHANGE); return; }
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_INNING_CHANGE);
-            w.Serialize((byte)0);
-            w.Serialize(inningType);
-            w.Serialize(inning);
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_INNING_CHANGE, (byte)0, inningType, inning);
         }
 
         /// <summary>A side changes players (out, in): the change is taken as asked.</summary>
@@ -298,8 +293,7 @@ namespace GameServer
             w.Serialize((long)rec[POINT]);
             w.Serialize(FieldPoint(c, field));
             w.Serialize((byte)1);   // rank
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Staff skills used in the member's occupy match: the member's side (away) uses the

@@ -30,11 +30,7 @@ namespace GameServer
             if (Category(itemID) != (int)ITEM_EFFECT_CATEGORY.REWARD_CHANGE_PIECETOGOLD) return;
             int gold = count * ExchangeGold();
             s.account.point += gold;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.E_MONEYPACK_OPEN);
-            w.Serialize(gold);
-            w.Serialize(s.account.point);
-            w.Serialize(itemID);
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.E_MONEYPACK_OPEN, gold, s.account.point, itemID);
         }
     }
 }

@@ -283,8 +283,7 @@ namespace GameServer
             w.Serialize(string.Empty);
             w.Serialize(best.price);
             w.Serialize(a.point);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>The day's exchangeable players: PIECE_SLOTS players of PlayerTBL picked by the date.</summary>
@@ -382,8 +381,7 @@ namespace GameServer
             w.Serialize(costType == 1 ? a.point : a.cash);
             w.Serialize(0); // nominations open now
             w.Serialize(DraftSeconds(a));
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>The slot that nominates next (1 the first): one after those picked.</summary>
@@ -447,13 +445,7 @@ namespace GameServer
             }
             a.draftTokens -= count * use;
             MailHandlers.Send(a, MAIL_DRAFT, item, count, "");
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_DRAFT_EXCHANGE_TOKEN);
-            w.Serialize((byte)0);
-            w.Serialize(item);
-            w.Serialize(count);
-            w.Serialize(a.draftTokens);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_DRAFT_EXCHANGE_TOKEN, (byte)0, item, count, a.draftTokens);
         }
 
         /// <summary>The market price of each player found by the draft's search (a one-star card).</summary>
@@ -517,8 +509,7 @@ namespace GameServer
             w.Serialize((byte)(premium ? 2 : 1)); // nomination type
             w.Serialize(itemUID);
             w.Serialize(a.ItemCount(itemUID));
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>A player's market price today (a one-star card) and the week's daily averages.</summary>
@@ -568,15 +559,7 @@ namespace GameServer
             a.draftType = 0;
             a.draftPicks.Clear();
             a.draftOpenSlots.Clear();
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_DRAFT_RESULT);
-            w.Serialize((byte)0);
-            w.Serialize(0);
-            w.Serialize(DraftSeconds(a));
-            w.Serialize((byte)1);
-            w.Serialize(drafted);
-            w.Serialize(MarketPrice(drafted, 1, 0));
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_DRAFT_RESULT, (byte)0, 0, DraftSeconds(a), (byte)1, drafted, MarketPrice(drafted, 1, 0));
         }
 
         /// <summary>Opens a slot of the draft for DraftListDetailTBL's cost. 1 no draft or no such
@@ -601,13 +584,7 @@ namespace GameServer
             }
             if (costType == 2) a.cash -= cost;
             a.draftOpenSlots.Add(slot);
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_DRAFT_SLOT_OPEN);
-            w.Serialize((byte)0);
-            w.Serialize((byte)slot);
-            w.Serialize((byte)costType);
-            w.Serialize(costType == 1 ? a.point : a.cash);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_DRAFT_SLOT_OPEN, (byte)0, (byte)slot, (byte)costType, costType == 1 ? a.point : a.cash);
         }
     }
 }

@@ -16,17 +16,13 @@ namespace GameServer
         /// <summary>Sends an answer holding only a nonzero result byte.</summary>
         public static void Fail(ClientSession s, PROTOCOL_TYPE id, byte code = 1)
         {
-            PacketWriter w = s.Packet(id);
-            w.Serialize(code);
-            s.Send(w);
+            s.Send(id, code);
         }
 
         /// <summary>Sends an answer holding only the result 1 in four bytes (the market's answers).</summary>
         public static void FailInt(ClientSession s, PROTOCOL_TYPE id)
         {
-            PacketWriter w = s.Packet(id);
-            w.Serialize(1);
-            s.Send(w);
+            s.Send(id, 1);
         }
 
         /// <summary>Ends an answer with the team's gold and cash, sends it and saves the account.</summary>
@@ -34,8 +30,7 @@ namespace GameServer
         {
             w.Serialize(a.point);
             w.Serialize(a.cash);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>A card's price: grows with its enchant and limit break.</summary>

@@ -171,8 +171,7 @@ namespace GameServer
                 w.Serialize(trip.players[i][2]);
                 w.Serialize((byte)0);
             }
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Recruits a player the scouter found for his cost; the scouter comes home. 1 no
@@ -203,8 +202,7 @@ namespace GameServer
             c.price = CardPrice(c.enchant, c.breakValue);
             WriteCard(w, c);
             w.Serialize((byte)1); // may renew its contract
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         static void OnRelease(ClientSession s, PacketRead r)
@@ -212,10 +210,7 @@ namespace GameServer
             byte kind = r.ReadByte();
             ScoutTrip t = LoggedIn(s) ? Out(s.account).Find(x => x.kind == kind) : null;
             if (t != null) s.account.scouts.Remove(t);
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SCOUT_RELEASE);
-            w.Serialize((byte)(t == null ? 1 : 0));
-            w.Serialize(kind);
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_SCOUT_RELEASE, (byte)(t == null ? 1 : 0), kind);
             if (t != null) s.Save();
         }
     }

@@ -304,8 +304,7 @@ namespace GameServer
             w.Serialize(a.cash);
             w.Serialize(a.mileage);
             w.Serialize(0);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>The client builds the schedule; the reply gives the results of the rounds played
@@ -441,8 +440,7 @@ namespace GameServer
             w.Serialize((byte)0); // draft
             w.Serialize(0);
             w.Serialize(0);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>The rows of the season level's schedule (SeasonSpecTBL names its file): round, match,
@@ -502,8 +500,7 @@ namespace GameServer
             w.Serialize((byte)1);
             w.Serialize(ShopHandlers.ITEM_GOLD);
             w.Serialize(gold);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>The all-star game is passed over (no all-star teams to play it with).</summary>
@@ -623,8 +620,7 @@ namespace GameServer
             w.Serialize(0); // uniforms: the team's own
             w.Serialize(0);
             w.Serialize(0); // no occupied stadium
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         static int Other(Account a, SeasonMatch m) { return m.home == MyTeamID(a) ? m.away : m.home; }
@@ -719,11 +715,7 @@ namespace GameServer
             if (m == null) { Fail(s, PROTOCOL_TYPE.A_SEASON_INGAME_INNING_CHANGE); return; }
             m.inningType = inningType;
             m.inning = inning;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_INGAME_INNING_CHANGE);
-            w.Serialize((byte)0);
-            w.Serialize(inningType);
-            w.Serialize(inning);
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_SEASON_INGAME_INNING_CHANGE, (byte)0, inningType, inning);
         }
 
         /// <summary>A side changes players (out, in) during the match: the change is taken as asked.</summary>
@@ -804,13 +796,7 @@ namespace GameServer
             {
                 p.seasonLevel++;
             }
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_END);
-            w.Serialize((byte)0);
-            w.Serialize(p.seasonSeriesType);
-            w.Serialize(0);
-            w.Serialize(0);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_SEASON_END, (byte)0, p.seasonSeriesType, 0, 0);
         }
 
         const ushort FULL_STAMINA = 1000;
@@ -841,8 +827,7 @@ namespace GameServer
                 if (answer == PROTOCOL_TYPE.A_SEASON_STAMINA) w.Serialize(FULL_STAMINA);
                 else w.Serialize(BEST_CONDITION);
             }
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Season missions of SeasonMissionTBL (group 1 pitcher, 2 batter, 3 team; the goal in
@@ -924,8 +909,7 @@ namespace GameServer
             w.Serialize((byte)Math.Max(0, streak));  // wins in a row
             w.Serialize((byte)0);                    // draws are not kept in the streak
             w.Serialize((byte)0);                    // stamina is not kept
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>A staff skill used in a season match: each one asked for (side, staff card, skill)
@@ -992,8 +976,7 @@ namespace GameServer
                 w.Serialize(c.recharter);
             }
             w.Serialize(a.point);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
     }
 }

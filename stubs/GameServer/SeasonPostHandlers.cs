@@ -210,8 +210,7 @@ namespace GameServer
                 w.Serialize((byte)(g[1] - 1));
                 WriteGame(w, g);
             }
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>The user's series is being played: its match starts as a pennant match does.</summary>
@@ -297,8 +296,7 @@ namespace GameServer
             w.Serialize((byte)0); // draft
             w.Serialize(0);
             w.Serialize(0);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>The user's post-season is over (out of a series, or the final played): the last
@@ -351,8 +349,7 @@ namespace GameServer
                 w.Serialize(item[0]);
                 w.Serialize(item[1]);
             }
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         const byte NONE = 255;
@@ -396,8 +393,7 @@ namespace GameServer
             WriteAllStars(w, a, teams[m.home], SeasonHandlers.AIEnchant(a));
             TurnVersusHandlers.WriteStats(w, a); // the user's cards' training stats
             w.Serialize((byte)0);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>An all-star lineup as the match readers take it (P_LIST): the user's cards, table players by id.</summary>
@@ -468,8 +464,7 @@ namespace GameServer
             w.Serialize((byte)0); // draft
             w.Serialize(0);
             w.Serialize(0);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
     }
 }

@@ -352,12 +352,7 @@ namespace GameServer
             }
             a.missionPackages[uid][1] = step;
             MailHandlers.Send(a, MAIL_SHOP, Tables.Int(row, 6), Tables.Int(row, 7), "");
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_MISSION_PRODUCT_RECV);
-            w.Serialize((byte)0);
-            w.Serialize(uid);
-            w.Serialize((byte)step);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_MISSION_PRODUCT_RECV, (byte)0, uid, (byte)step);
         }
 
         /// <summary>The chain goods, the one to buy next being the team's count of chain goods
@@ -444,8 +439,7 @@ namespace GameServer
             w.Serialize(goodsID);
             w.Serialize(AgentSeconds(a));
             WriteAgentCards(w, a, false);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         static void OnAgentInfo(ClientSession s, PacketRead r)
@@ -514,8 +508,7 @@ namespace GameServer
             w.Serialize(a.point);
             w.Serialize(a.cash);
             w.Serialize(a.mileage);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Pays the price in the goods' money and mails the goods to the account.</summary>

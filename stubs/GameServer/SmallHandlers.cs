@@ -22,9 +22,7 @@ namespace GameServer
         static void OnTeamNameByPid(ClientSession s, PacketRead r)
         {
             Account other = s.server.store.FindByPid(r.ReadString());
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_GET_TEAMNAME_BY_PID);
-            w.Serialize(other == null ? string.Empty : other.teamName);
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_GET_TEAMNAME_BY_PID, other == null ? string.Empty : other.teamName);
         }
 
         /// <summary>The basic track of the survival win rewards (SurvivalDefineTBL BasicReward_Type).</summary>
@@ -125,8 +123,7 @@ namespace GameServer
             w.Serialize(buffID);
             w.Serialize(seconds);
             w.Serialize((int)Math.Min(int.MaxValue, c.clubPoint));
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
             foreach (ClientSession cs in ClubHandlers.Online(c))
             {
                 if (cs == s) continue;
@@ -167,11 +164,7 @@ namespace GameServer
             }
             s.account.collections.Add(uid);
             MailHandlers.Send(s.account, ShopHandlers.MAIL_SHOP, Tables.Int(row, 1), Tables.Int(row, 2), "");
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_COLLECTION_REWARD);
-            w.Serialize((byte)0);
-            w.Serialize(uid);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_COLLECTION_REWARD, (byte)0, uid);
         }
     }
 }

@@ -97,8 +97,7 @@ namespace GameServer
             w.Serialize(f.clubKey);
             w.Serialize(string.Empty);
             w.Serialize(0);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Deny a request received, cancel one sent, or end a friendship.</summary>
@@ -122,8 +121,7 @@ namespace GameServer
             PacketWriter w = s.Packet(answer);
             w.Serialize((byte)0);
             w.Serialize(userKey);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Ends a friendship on both sides; answers the friend's registration index.</summary>
@@ -138,11 +136,7 @@ namespace GameServer
                 return;
             }
             f.friends.Remove(s.account.userKey);
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_FRIEND_DELETE);
-            w.Serialize((byte)0);
-            w.Serialize(userKey);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_FRIEND_DELETE, (byte)0, userKey);
         }
 
         static void OnSearch(ClientSession s, PacketRead r)
@@ -212,8 +206,7 @@ namespace GameServer
             }
             w.Serialize(a.friendShipPoint);
             w.Serialize((byte)sent);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Takes the gifts friends sent: friendship points for each.</summary>
@@ -248,8 +241,7 @@ namespace GameServer
                 w.Serialize(keys[i]);
             }
             w.Serialize((byte)taken);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Trades friendship points for mileage.</summary>
@@ -263,14 +255,7 @@ namespace GameServer
             }
             a.friendShipPoint -= REWARD_POINT;
             a.mileage += REWARD_MILEAGE;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_FRIEND_REWARD);
-            w.Serialize((byte)0);
-            w.Serialize(ShopHandlers.ITEM_MILEAGE);
-            w.Serialize(REWARD_MILEAGE);
-            w.Serialize(a.friendShipPoint);
-            w.Serialize(ShopHandlers.ITEM_MILEAGE);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_FRIEND_REWARD, (byte)0, ShopHandlers.ITEM_MILEAGE, REWARD_MILEAGE, a.friendShipPoint, ShopHandlers.ITEM_MILEAGE);
         }
     }
 }

@@ -99,8 +99,7 @@ namespace GameServer
                 w.Serialize(p[0]);
                 w.Serialize(p[1]);
             }
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Puts a staff card in a training slot to raise the stats chosen; pays points.</summary>
@@ -163,8 +162,7 @@ namespace GameServer
             }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_STAFF_TRAINING_END);
             EndTraining(a, t, st, w);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Ends a training: each chosen stat goes up by one; the reply gives all the staff's
@@ -257,15 +255,7 @@ namespace GameServer
                 return;
             }
             a.staffTrainingSlots = slot;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_STAFF_TRAINING_SLOT_ADD);
-            w.Serialize((byte)0);
-            w.Serialize(slot);
-            w.Serialize(moneyType == (int)E_GAME_MONEY.eGM_CASH ? price : 0);
-            w.Serialize(moneyType == (int)E_GAME_MONEY.eGM_POINT ? price : 0);
-            w.Serialize(a.cash);
-            w.Serialize(a.point);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_STAFF_TRAINING_SLOT_ADD, (byte)0, slot, moneyType == (int)E_GAME_MONEY.eGM_CASH ? price : 0, moneyType == (int)E_GAME_MONEY.eGM_POINT ? price : 0, a.cash, a.point);
         }
 
         /// <summary>Switch: the staff becomes another staff of StaffTBL at its position, of the kind
@@ -364,8 +354,7 @@ namespace GameServer
             w.Serialize(0);       // enchant deck
             w.Serialize((byte)0); // skills
             w.Serialize((byte)0); // stats added
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Stores the staff lineup the client optimized (roster 1): each staff at its position.</summary>
@@ -399,8 +388,7 @@ namespace GameServer
                 w.Serialize(x[0]);
                 w.Serialize((byte)x[1]);
             }
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         static void OnTrainingCancel(ClientSession s, PacketRead r)

@@ -94,9 +94,7 @@ namespace GameServer
                 p.survivalState = PLAYING;
                 s.Save();
             }
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SURVIVAL_JOIN);
-            w.Serialize((byte)(ok ? 0 : 1));
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_SURVIVAL_JOIN, (byte)(ok ? 0 : 1));
             // no other lineup waits on this server: matched at once against an AI team
             if (ok) ModeHandlers.MatchVersus(s, ModeHandlers.SURVIVAL, 0, 0);
         }
@@ -273,13 +271,7 @@ namespace GameServer
                 p.survivalOrder[srcIdx] = destID;
                 s.Save();
             }
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SURVIVAL_BATTER_SWAP);
-            w.Serialize(ok ? 0 : 1);
-            w.Serialize(destID);
-            w.Serialize(ok ? destIdx : srcIdx);
-            w.Serialize(srcID);
-            w.Serialize(ok ? srcIdx : destIdx);
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_SURVIVAL_BATTER_SWAP, ok ? 0 : 1, destID, ok ? destIdx : srcIdx, srcID, ok ? srcIdx : destIdx);
         }
 
         static void OnSwapFinish(ClientSession s, PacketRead r)
@@ -325,15 +317,7 @@ namespace GameServer
                 p.survivalPlayCount++;
                 s.Save();
             }
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SURVIVAL_RESTART);
-            w.Serialize((byte)(ok ? 0 : 1));
-            w.Serialize(p != null ? Status(p) : NONE);
-            w.Serialize(p != null ? p.survivalPlayCount : (byte)0);
-            w.Serialize(1);
-            w.Serialize(RESTART_POINT);
-            w.Serialize(a != null ? a.point : 0L);
-            w.Serialize(a != null ? a.cash : 0L);
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_SURVIVAL_RESTART, (byte)(ok ? 0 : 1), p != null ? Status(p) : NONE, p != null ? p.survivalPlayCount : (byte)0, 1, RESTART_POINT, a != null ? a.point : 0L, a != null ? a.cash : 0L);
         }
     }
 }

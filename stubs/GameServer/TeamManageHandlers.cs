@@ -79,8 +79,7 @@ namespace GameServer
             {
                 w.Serialize(c.uniqueID);
             }
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Two lineup cards trade places (position and order), or for the position swap
@@ -121,8 +120,7 @@ namespace GameServer
             w.Serialize((byte)dest.position);       // where dest goes
             w.Serialize((byte)Math.Max(0, dest.slot));
             w.Serialize(dh);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>A card from the inventory (src) takes the lineup place of dest, which leaves the lineup.</summary>
@@ -146,17 +144,7 @@ namespace GameServer
             src.slot = dest.slot;
             dest.position = -1;
             dest.slot = -1;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_SWAPINVEN);
-            w.Serialize((byte)0);
-            w.Serialize(rosterNo);
-            w.Serialize(dest.uniqueID);
-            w.Serialize(src.uniqueID);
-            w.Serialize((byte)src.position);
-            w.Serialize((byte)Math.Max(0, src.slot));
-            w.Serialize((byte)srcOldPos);
-            w.Serialize((byte)Math.Max(0, srcOldSlot));
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_TEAMCARD_SWAPINVEN, (byte)0, rosterNo, dest.uniqueID, src.uniqueID, (byte)src.position, (byte)Math.Max(0, src.slot), (byte)srcOldPos, (byte)Math.Max(0, srcOldSlot));
         }
 
         /// <summary>Stores the lineup the client optimized: each card's position and order.</summary>
@@ -195,8 +183,7 @@ namespace GameServer
                 w.Serialize((byte)x[2]);
                 w.Serialize((byte)x[3]);
             }
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Enchant: a second card of the same player is used up, the cost of
@@ -272,8 +259,7 @@ namespace GameServer
             w.Serialize(a.cash);
             w.Serialize(dest.price);
             w.Serialize(dest.enchantPoint);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>The points ManageReleaseTBL returns for the card's player kind and enchant.</summary>
@@ -305,15 +291,7 @@ namespace GameServer
             byte enchant = r.ReadByte();
             byte breakValue = r.ReadByte();
             byte nextEnchant = (byte)Math.Min(10, enchant + 1);
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_ENCHANT_CARD_PRICE);
-            w.Serialize(playerID);
-            w.Serialize(enchant);
-            w.Serialize(breakValue);
-            w.Serialize(CardPrice(enchant, breakValue));
-            w.Serialize(nextEnchant);
-            w.Serialize(breakValue);
-            w.Serialize(CardPrice(nextEnchant, breakValue));
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_TEAMCARD_ENCHANT_CARD_PRICE, playerID, enchant, breakValue, CardPrice(enchant, breakValue), nextEnchant, breakValue, CardPrice(nextEnchant, breakValue));
         }
 
         /// <summary>Releases unlocked cards outside the lineup; each pays back a share of its price in points.</summary>
@@ -350,8 +328,7 @@ namespace GameServer
                 w.Serialize(c.uniqueID);
             }
             w.Serialize(a.point); // the client applies it as the points left
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Awaken: a card of the same player is used up for one enchant step more.</summary>
@@ -488,8 +465,7 @@ namespace GameServer
             w.Serialize(a.point);
             w.Serialize(probability);
             w.Serialize(0); // booster
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         static void OnTrainingInfo(ClientSession s, PacketRead r)
@@ -568,8 +544,7 @@ namespace GameServer
             w.Serialize(slot.enchantStep); // the enchant the training is at (the client's slot compares it)
             w.Serialize(slot.trainStep);
             w.Serialize(seconds);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Ends a training step whose time is up: the card waits for the next step, or after
@@ -595,16 +570,7 @@ namespace GameServer
                 c.enchant++;
                 c.price = CardPrice(c.enchant, c.breakValue);
             }
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TRAINING_END);
-            w.Serialize((byte)0);
-            w.Serialize(c.uniqueID);
-            w.Serialize(c.price);
-            w.Serialize((byte)(finish ? 1 : 0));
-            w.Serialize(slotNo);
-            w.Serialize(enchantStep);
-            w.Serialize(t.trainStep);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_TRAINING_END, (byte)0, c.uniqueID, c.price, (byte)(finish ? 1 : 0), slotNo, enchantStep, t.trainStep);
         }
 
         static void OnTrainingCancel(ClientSession s, PacketRead r)
@@ -616,11 +582,7 @@ namespace GameServer
                 Fail(s, PROTOCOL_TYPE.A_TRAINING_CANCEL);
                 return;
             }
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TRAINING_CANCEL);
-            w.Serialize((byte)0);
-            w.Serialize(slotNo);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_TRAINING_CANCEL, (byte)0, slotNo);
         }
 
         /// <summary>Spends training points on stats: each point adds one to the chosen stat.</summary>
@@ -659,8 +621,7 @@ namespace GameServer
                 w.Serialize(c.stats[x[0]]);
             }
             w.Serialize(c.trainingPoint);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>Gives back the training points spent on stats, for cash.</summary>
@@ -681,13 +642,7 @@ namespace GameServer
                 c.trainingPoint += v;
             }
             c.stats.Clear();
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_RESET_STAT);
-            w.Serialize((byte)0);
-            w.Serialize(uid);
-            w.Serialize(a.cash);
-            w.Serialize(c.trainingPoint);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_TEAMCARD_RESET_STAT, (byte)0, uid, a.cash, c.trainingPoint);
         }
 
         /// <summary>Experience items (ItemTBL category ItemEffType.Exp, the value the exp each gives)
@@ -754,8 +709,7 @@ namespace GameServer
             }
             w.Serialize(c.trainingExp);
             w.Serialize(c.trainingPoint);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         static void OnInventoryExtend(ClientSession s, PacketRead r)
@@ -772,12 +726,7 @@ namespace GameServer
             }
             a.cash -= cost;
             a.cardInvenCount += count;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_PLAYER_INVENTORY_EXTEND);
-            w.Serialize((byte)0);
-            w.Serialize(a.cardInvenCount);
-            w.Serialize(a.cash);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_PLAYER_INVENTORY_EXTEND, (byte)0, a.cardInvenCount, a.cash);
         }
 
         static void OnStaffLock(ClientSession s, PacketRead r)
@@ -807,8 +756,7 @@ namespace GameServer
             {
                 w.Serialize(st.uniqueID);
             }
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         static void OnStaffRelease(ClientSession s, PacketRead r)
@@ -834,8 +782,7 @@ namespace GameServer
             w.Serialize(Math.Max(0, a.staffs.Count - a.staffInvenCount));
             w.Serialize(a.cash);
             w.Serialize(a.point);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         static void OnStaffInventoryExtend(ClientSession s, PacketRead r)
@@ -857,15 +804,7 @@ namespace GameServer
             }
             a.cash -= cost;
             a.staffInvenCount += STEP;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_STAFF_INVENTORY_EXTEND);
-            w.Serialize((byte)0);
-            w.Serialize(a.staffInvenCount);
-            w.Serialize((255 - a.staffInvenCount) / STEP);
-            w.Serialize((int)cost);
-            w.Serialize(a.cash);
-            w.Serialize(a.point);
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_STAFF_INVENTORY_EXTEND, (byte)0, a.staffInvenCount, (255 - a.staffInvenCount) / STEP, (int)cost, a.cash, a.point);
         }
 
         /// <summary>Opens the next training slot for cash.</summary>
@@ -900,13 +839,7 @@ namespace GameServer
                 return;
             }
             a.teamNo = teamNo;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAM_CHANGE);
-            w.Serialize((byte)0);
-            w.Serialize(teamNo);
-            w.Serialize(itemUID);
-            w.Serialize(a.ItemCount(itemUID));
-            s.Send(w);
-            s.Save();
+            s.Answer(PROTOCOL_TYPE.A_TEAM_CHANGE, (byte)0, teamNo, itemUID, a.ItemCount(itemUID));
         }
 
         static void OnCardPrice(ClientSession s, PacketRead r)
@@ -914,12 +847,7 @@ namespace GameServer
             int playerID = r.ReadInt32();
             byte enchant = r.ReadByte();
             byte breakValue = r.ReadByte();
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CARD_PRICE);
-            w.Serialize(playerID);
-            w.Serialize(enchant);
-            w.Serialize(breakValue);
-            w.Serialize(CardPrice(enchant, breakValue));
-            s.Send(w);
+            s.Send(PROTOCOL_TYPE.A_CARD_PRICE, playerID, enchant, breakValue, CardPrice(enchant, breakValue));
         }
     }
 }

@@ -91,8 +91,7 @@ namespace GameServer
             WriteOffers(w, a);
             w.Serialize((byte)given.Count);
             foreach (Card c in given) w.Serialize(c.uniqueID);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         static void OnSelect(ClientSession s, PacketRead r)
@@ -125,8 +124,7 @@ namespace GameServer
             w.Serialize(c != null ? c.skillUID : 0);
             w.Serialize(c != null ? c.price : 0L);
             w.Serialize((byte)0);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         static void OnReoffer(ClientSession s, PacketRead r)
@@ -149,8 +147,7 @@ namespace GameServer
             WriteHead(w, 0, 0, 0, 0, 0, a);
             w.Serialize((byte)a.tradeOffers.Count);
             WriteOffers(w, a);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
 
         /// <summary>1 with the offers when a trade waits for a choice, else 0.</summary>

@@ -373,8 +373,7 @@ namespace GameServer
             w.Serialize(gold);                               // the point reward shown
             w.Serialize(a.point);                            // the team's points now (the client sets them)
             w.Serialize(0);                                  // event ratio: no event
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
     
         /// <summary>The record view of the match in play: both teams, the runs of each half, the

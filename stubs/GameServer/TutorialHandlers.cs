@@ -52,8 +52,7 @@ namespace GameServer
             Complete(s.account, tutorialID);
             w.Serialize((byte)0);
             w.Serialize(tutorialID);
-            s.Send(w);
-            s.Save();
+            s.Answer(w);
         }
     }
 }
