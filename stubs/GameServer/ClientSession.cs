@@ -79,7 +79,7 @@ namespace GameServer
                     case long v: w.Serialize(v); break;
                     case string v: w.Serialize(v); break;
                     case null: w.Serialize(string.Empty); break;
-                    default: throw new ArgumentException("no packet field of type " + f?.GetType());
+                    default: throw new ArgumentException("no packet field of type " + f.GetType());
                 }
             }
             return w;
