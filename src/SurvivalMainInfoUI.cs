@@ -135,7 +135,7 @@ public class SurvivalMainInfoUI : UIBase
 
         public void Apply(int winCount) 
         {
-            UIUtil.SetLabel(label_WinCount, Manage.Utility.GetStringFormat(913051, Manage.Utility.GetMoneyText(winCount)));
+            UIUtil.SetLabel(label_WinCount, Manage.Utility.GetStringFormat(903009, Manage.Utility.GetMoneyText(winCount)));
         }
     }
 

@@ -159,6 +159,7 @@ namespace Game.Tests
             Match.GameManager game = Match.Instance.gameMgr;
             int frames = 0, pitches = 0, hits = 0, crossed = 0, runs = 0;
             Match.StateType last = Match.StateType.None;
+            var timings = new System.Collections.Generic.Dictionary<Match.SwingTiming, string>();
             bool done = Person.WaitFor(() =>
             {
                 Match.StateType now = game.GetGameState();
@@ -168,12 +169,26 @@ namespace Game.Tests
                 MatchPitcherUI pitcher = Person.Screen<MatchPitcherUI>();
                 if (now == Match.StateType.PitchAndSteal && game.defenseTeam.isControl && pitcher != null && pitcher.button_Pitch.gameObject.activeInHierarchy && frames % 10 == 0)
                     Host.Post(() => { pitcher.OnSelectPitch(0); pitcher.OnReleasePitching(); ++pitches; });
+                // once, a swing as the ball leaves the hand: it misses, and the timing label shows
+                if (now == Match.StateType.Throw && game.attackTeam.isControl && !game.gameInfo.isSwing && Person.Screen<MatchBatterUI>() != null && timings.Count == 0 && HomerunTests.ZoneRatio() < 0f)
+                    Host.Post(() => Person.Screen<MatchBatterUI>().OnSwing());
                 if (now == Match.StateType.Throw && game.attackTeam.isControl && !game.gameInfo.isSwing && Person.Screen<MatchBatterUI>() != null && HomerunTests.ZoneRatio() >= 0f && HomerunTests.ZoneRatio() <= 1f)
                     Host.Post(() => { Person.Screen<MatchBatterUI>().OnSwing(); if (game.gameInfo.isHit) ++hits; });
                 if (now == Match.StateType.Score) crossed = game.playerMgr.runnerMgr.GetScoreRunner();
+                GameSwingTimingUI timing = Person.Screen<GameSwingTimingUI>();
+                if (timing != null && game.gameInfo.isSwing && (now == Match.StateType.ThrowEnd || now == Match.StateType.TurnEnd)) timings[game.gameInfo.swingTiming] = ((UILabel)typeof(GameSwingTimingUI).GetField("label_Timing", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(timing)).text;
                 return runs > 0 && hits > 0 && pitches > 0 && now == Match.StateType.PitchAndSteal || now == Match.StateType.GameEnd;
             }, 900);
             Assert.True(done && runs > 0 && hits > 0 && pitches > 0, "pitches " + pitches + ", hits " + hits + ", runs " + runs + ": " + game.GetGameState() + " " + Person.Shown());
+            // after each swing the timing label says how early or late it was: before Normal early,
+            // Normal on time, after it late, and the outer steps "very"
+            Assert.True(timings.Count > 0, "no swing timing shown");
+            foreach (var t in timings)
+            {
+                string word = t.Key < Match.SwingTiming.Normal ? "early" : t.Key > Match.SwingTiming.Normal ? "late" : "Perfect";
+                Assert.True(t.Value.Contains(word, System.StringComparison.OrdinalIgnoreCase), t.Key + " reads " + t.Value);
+                Assert.Equal(t.Key == Match.SwingTiming.VeryFast || t.Key == Match.SwingTiming.VerySlow, t.Value.StartsWith("Very"));
+            }
             Assert.Equal(runs, game.gameInfo.awayScore + game.gameInfo.homeScore);
             Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
             Lobby.Enter();
