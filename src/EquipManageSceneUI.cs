@@ -17,7 +17,7 @@ public class EquipManageSceneUI : UIManager
         base.Init();
 
         // The ids 11 to 13 must match the values ChangePage and Apply expect.
-        UIActionButton.Active(tapList[0], 11, OnChange, Manage.Utility.GetString(929034)); // 選手装備
+        UIActionButton.Active(tapList[0], 11, OnChange, Manage.Utility.GetString(929056)); // 選手装備
         UIActionButton.Active(tapList[1], 12, OnChange, Manage.Utility.GetString(929149)); // 装備進化
         UIActionButton.Active(tapList[2], 13, OnChange, Manage.Utility.GetString(929001)); // 制服装備
     }

@@ -239,7 +239,7 @@ public class MainMenuSceneUI : UIBase
         UIUtil.SetLabel(label[(int)BTN.Notice], 900909);
         UIUtil.SetLabel(label[(int)BTN.AttendanceCheck], 900910);
         UIUtil.SetLabel(label[(int)BTN.Google], 900911);
-        UIUtil.SetLabel(label[(int)BTN.FaceBook], 900912);
+        UIUtil.SetLabel(label[(int)BTN.FaceBook], 900942);
         UIUtil.SetLabel(label[(int)BTN.Achievement], 900914);
         UIUtil.SetLabel(label[(int)BTN.Roulette], 936403);
         UIUtil.SetLabel(label[(int)BTN.StarShop], 900916);

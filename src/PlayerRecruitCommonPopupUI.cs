@@ -225,7 +225,7 @@ public class PlayerRecruitCommonPopupUI : UIBase
             case Type.Auction_Recruit: this.SetTitle(933034); this.SetAuctionRecruitInfo(); break;
             case Type.Auction_RecvAll: this.SetTitle(933026); this.SetAuctionRecvAllInfo(); break;
             case Type.Auction_EventSell: this.SetTitle(933139); break;
-            case Type.Scout_Confirm: this.SetTitle(931018); this.SetScoutConfirmInfo(); this.isEffectPopup = true; break;
+            case Type.Scout_Confirm: this.SetTitle(933164); this.SetScoutConfirmInfo(); this.isEffectPopup = true; break;
             case Type.PlayerPiece_Exchange: this.SetTitle(928018); this.SetPlayerPieceExchangeInfo(); this.isEffectPopup = true; break;
         }
     }
