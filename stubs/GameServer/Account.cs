@@ -213,6 +213,8 @@ namespace GameServer
         public Dictionary<string, int[]> records = new Dictionary<string, int[]>();
         public int seasonNo;
         public bool seasonStarted;
+        /// <summary>The level the last season's end opened (0 none), announced on the season create screen.</summary>
+        public byte seasonOpened;
         public ushort seasonYear;
         /// <summary>Season standings by team id: wins, losses, draws, streak (+ wins, - losses).</summary>
         public Dictionary<int, int[]> seasonStandings = new Dictionary<int, int[]>();

@@ -85,12 +85,12 @@ namespace GameServer
             for (int level = 1; level <= LEVELS; ++level)
             {
                 // CreateBaseInfo(difficult, isOpenSeason, openCondition, victoryCount), then the flag
-                // whose row's difficulty the create screen selects first.
+                // of the level the last season's end opened (the create screen announces it).
                 w.Serialize((byte)level);
                 w.Serialize((byte)(a != null && a.progress.seasonLevel >= level ? 1 : 0));
                 w.Serialize(0);
                 w.Serialize(a != null ? a.progress.seasonWin : 0);
-                w.Serialize((byte)(a != null && a.progress.seasonLevel == level && !a.seasonStarted ? 1 : 0));
+                w.Serialize((byte)(a != null && a.seasonOpened == level && !a.seasonStarted ? 1 : 0));
             }
             w.Serialize((byte)0); // no event season
             s.Send(w);
@@ -792,9 +792,11 @@ namespace GameServer
             }
             ModeProgress p = a.progress;
             a.seasonStarted = false;
+            a.seasonOpened = 0;
             if (p.seasonWin > p.seasonLose && p.seasonLevel < LEVELS)
             {
                 p.seasonLevel++;
+                a.seasonOpened = p.seasonLevel;
             }
             s.Answer(PROTOCOL_TYPE.A_SEASON_END, (byte)0, p.seasonSeriesType, 0, 0);
         }
