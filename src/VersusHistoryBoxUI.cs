@@ -28,6 +28,10 @@ public class VersusHistoryBoxUI : UIBase
 	public Action<Versus.eModeType> onClickHistory { get; set; }
 	public Action<int, byte> onLineupView { get; set; }
 
+	// The title of each rank kind's page (Versus.eRankKind order), and of a mode's record.
+	static readonly int[] rankKindTitle = { 912260, 912261, 912262, 912263, 912264 };
+	const int recordTitle = 912265;
+
 	public eTabType tabType { get; private set; }
 	public Versus.UserRankList rankList { get; private set; }
 	public Versus.eRankKind rankKind { get; private set; }
@@ -51,14 +55,14 @@ public class VersusHistoryBoxUI : UIBase
 	public static VersusHistoryBoxUI OpenRank(Versus.UserRankList info, Versus.eRankKind kind)
 	{
 		VersusHistoryBoxUI ui = Open();
-		if (ui != null) { ui.tabType = eTabType.Rank; ui.rankList = info; ui.rankKind = kind; ui.modeType = info.modeType; UIUtil.SetLabel(ui.label_Title, kind.ToString()); ui.ApplyRank(); }
+		if (ui != null) { ui.tabType = eTabType.Rank; ui.rankList = info; ui.rankKind = kind; ui.modeType = info.modeType; UIUtil.SetLabel(ui.label_Title, (int)kind < rankKindTitle.Length ? rankKindTitle[(int)kind] : 912234); ui.ApplyRank(); }
 		return ui;
 	}
 
 	public static VersusHistoryBoxUI OpenRecord(Versus.eModeType mode)
 	{
 		VersusHistoryBoxUI ui = Open();
-		if (ui != null) { ui.tabType = eTabType.Record; ui.modeType = mode; UIUtil.SetLabel(ui.label_Title, mode.ToString()); ui.OnChangeRecordTab(0); }
+		if (ui != null) { ui.tabType = eTabType.Record; ui.modeType = mode; UIUtil.SetLabel(ui.label_Title, Manage.Utility.GetStringFormat(recordTitle, Manage.Utility.GetString(mode == Versus.eModeType.Action ? 912013 : 912012))); ui.OnChangeRecordTab(0); }
 		return ui;
 	}
 

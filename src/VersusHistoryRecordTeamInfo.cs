@@ -59,7 +59,7 @@ public class VersusHistoryRecordInfo
             SetTitleAndValue(recordType.Steal, 900112, "-");
 
             SetTitleAndValue(recordType.ERA, 900143, "-");
-            SetTitleAndValue(recordType.OBA, 900126, "-");
+            SetTitleAndValue(recordType.OBA, 900136, "-");
             SetTitleAndValue(recordType.WHIP, 900137, "-");
             SetTitleAndValue(recordType.StrikeOut, 900129, "-");
             SetTitleAndValue(recordType.BSD, 900134, "-");
@@ -82,7 +82,7 @@ public class VersusHistoryRecordInfo
             SetTitleAndValue(recordType.Steal, 900112, batterRecord.record[13].ToString());
 
             SetTitleAndValue(recordType.ERA, 900143, pitcherRecord.ERA.ToString("F2"));
-            SetTitleAndValue(recordType.OBA, 900126, pitcherRecord.OBA.ToString("F3"));
+            SetTitleAndValue(recordType.OBA, 900136, pitcherRecord.OBA.ToString("F3"));
             SetTitleAndValue(recordType.WHIP, 900137, pitcherRecord.WHIP.ToString("F2"));
             SetTitleAndValue(recordType.StrikeOut, 900129, pitcherRecord.record[10].ToString());
             SetTitleAndValue(recordType.BSD, 900134, pitcherRecord.record[11].ToString());
@@ -102,7 +102,7 @@ public class VersusHistoryRecordInfo
             SetTitleAndValue(recordType.Steal, 900112, "0");
 
             SetTitleAndValue(recordType.ERA, 900143, "0");
-            SetTitleAndValue(recordType.OBA, 900126, "0");
+            SetTitleAndValue(recordType.OBA, 900136, "0");
             SetTitleAndValue(recordType.WHIP, 900137, "0");
             SetTitleAndValue(recordType.StrikeOut, 900129, "0");
             SetTitleAndValue(recordType.BSD, 900134, "0");

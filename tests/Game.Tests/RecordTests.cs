@@ -43,8 +43,12 @@ namespace Game.Tests
             Assert.True(Person.Screen<MainBottomUI>() != null, "no back button after the match: " + Person.Shown());
             Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickRecordHistory));
             Lobby.Settle();
+            // the box's title names its page in words: the class ranking, then the mode's record
+            Func<string> title = () => ((UILabel)typeof(VersusHistoryBoxUI).GetField("label_Title", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Person.Screen<VersusHistoryBoxUI>())).text;
+            Assert.Equal(Manage.Utility.GetString(912261), title());
             Person.Tap<VersusHistoryBoxUI>(nameof(VersusHistoryBoxUI.OnClickRecordTab));
             Lobby.Settle();
+            Assert.Equal(Manage.Utility.GetStringFormat(912265, Manage.Utility.GetString(912012)), title());
             VersusInfo info = Singleton<VersusManager>.Inst.GetVersusInfo(Versus.eModeType.Simulation);
             Versus.MatchPoint last = info.vsHistory.matchResultPoints.Last();
             Assert.True(last.homeScore == score.homeScore && last.awayScore == score.awayScore && last.result == result,
