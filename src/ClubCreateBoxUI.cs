@@ -101,7 +101,8 @@ public class ClubCreateBoxUI : UILib.UIManager
                     frame_BoxUI.SetTitle(next == State.SetupMain ? 970033 : 970032);
                     frame_BoxUI.ChangeMode(ClubBoxBaseFrameUI.Mode.TwoButton);
                 }
-                UIUtil.SetLabel(label_Nation, setInfo.clubBase.nationNO.ToString());
+                TeamNationData nation = setInfo.clubBase.nationNO > 0 ? TeamCreateNationTBL.GetTeamNationData(setInfo.clubBase.nationNO) : null;
+                UIUtil.SetLabel(label_Nation, nation != null ? nation.nationName : Manage.Utility.GetString(901038));
                 break;
         }
         if (curState != null) curState.OnEnter(ref frame_BoxUI, ref setInfo);

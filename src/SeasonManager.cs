@@ -39,7 +39,7 @@ public class SeasonManager : Singleton<SeasonManager>
 	public bool playQuick { get; private set; }
 	public int passInning { get; private set; }
 	public int quickCount { get; private set; }
-	public int simulCount { get; private set; }
+	public int simulCount { get; private set; } = 1;   // the simulation slider starts at one game
 	public int autoPlayCount { get; private set; }
 	public bool isOpenRoster { get; set; }
 

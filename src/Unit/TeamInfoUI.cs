@@ -377,7 +377,7 @@ namespace Unit
 
         /// <summary>
         /// When spectating, the user-team marker is always shown and the player-number label is
-        /// left as it is. Otherwise the label gets string 910071.
+        /// left as it is. Otherwise the label gets string 913024.
         /// </summary>
         public void SetIsUserTeam(bool bUserTeam, bool isWatch = false)
         {
@@ -389,7 +389,7 @@ namespace Unit
                 }
                 else
                 {
-                    UIUtil.SetLabel(userBase.label_playerNum, 910071);
+                    UIUtil.SetLabel(userBase.label_playerNum, 913024);
                 }
                 UIUtil.SetActive(userBase.object_IsUserTeam, bUserTeam);
             }
