@@ -32,8 +32,7 @@ public class BoxBaseFrameUI : MonoBehaviour
 			BaseFrameRC = ( Instantiate( loadRC ) as GameObject ).GetComponent< BoxBaseFrameRC >();
 			GameObjectUtil.AttachObject( gameObject, BaseFrameRC.gameObject );
 			BaseFrameRC.onClose.Add( CloseEvent );
-			// Applies the inspector title; SetTitleStringID afterwards only stores the ID without
-			// updating the label.
+			// Applies the inspector title; SetTitleStringID afterwards sets the label again.
 			UIUtil.SetLabel( Title, titleStringID );
 		}
 	}
@@ -41,6 +40,7 @@ public class BoxBaseFrameUI : MonoBehaviour
 	public void SetTitleStringID( int stringID )
 	{
 		titleStringID		=	stringID;
+		if( BaseFrameRC != null ) UIUtil.SetLabel( Title, titleStringID );
 	}
 	
 	public void SetTitleString( string title)
