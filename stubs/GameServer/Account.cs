@@ -104,6 +104,8 @@ namespace GameServer
         public int count;
         public string teamName = "";
         public DateTime sent;
+        /// <summary>The enchant and limit break of the card a player card mail gives.</summary>
+        public byte enchant, breakValue;
     }
 
     /// <summary>How far the team has come in each mode, as the mode lobby shows it.</summary>

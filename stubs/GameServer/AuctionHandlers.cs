@@ -40,7 +40,7 @@ namespace GameServer
 
         static long Fee(long price)
         {
-            return price * RecruitHandlers.FEE_PERCENT / 100;
+            return price * RecruitHandlers.FeePercent() / 100;
         }
 
         static int Seconds(Listing l)
@@ -322,17 +322,17 @@ namespace GameServer
                 return;
             }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_SOLD_RECV);
-            long total = 0;
+            long total = 0, fee = 0;
             foreach (Listing l in sold)
             {
                 total += l.price;
+                fee += Fee(l.price); // each sale's fee, as the seller's box sums them
                 l.collected = true;
             }
-            long fee = Fee(total);
             s.account.point += total - fee;
             w.Serialize(0);
             w.Serialize(total);
-            w.Serialize((byte)RecruitHandlers.FEE_PERCENT);
+            w.Serialize((byte)RecruitHandlers.FeePercent());
             w.Serialize(fee);
             w.Serialize((byte)0); // no discount
             w.Serialize(0L);
@@ -355,7 +355,7 @@ namespace GameServer
             }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_FAILED_RECV);
             l.collected = true;
-            MailHandlers.Send(s.account, RecruitHandlers.MAIL_AUCTION, l.playerID, 1, s.account.teamName);
+            MailHandlers.SendCard(s.account, RecruitHandlers.MAIL_AUCTION, l.playerID, s.account.teamName, l.enchant, l.breakValue);
             w.Serialize(0);
             w.Serialize(l.tradeNo);
             w.Serialize(l.playerID);
@@ -377,7 +377,7 @@ namespace GameServer
                 return;
             }
             long market = RecruitHandlers.MarketPrice(l.playerID, l.enchant, l.breakValue);
-            long sell = CardPrice(l.enchant, l.breakValue);
+            long sell = RecruitHandlers.BasePrice(l.playerID, l.enchant, l.breakValue);
             w.Serialize((byte)0);
             w.Serialize(l.tradeNo);
             w.Serialize(l.playerID);
@@ -386,8 +386,8 @@ namespace GameServer
             w.Serialize(string.Empty);
             w.Serialize(l.price);
             w.Serialize(sell);
-            w.Serialize((byte)RecruitHandlers.FEE_PERCENT);
-            w.Serialize((byte)RecruitHandlers.FEE_PERCENT);
+            w.Serialize((byte)RecruitHandlers.FeePercent());
+            w.Serialize((byte)RecruitHandlers.FeePercent());
             w.Serialize(market * 2);
             w.Serialize(Math.Max(1, market / 2));
             s.Send(w);
@@ -404,7 +404,7 @@ namespace GameServer
                 s.Send(w);
                 return;
             }
-            long sell = CardPrice(l.enchant, l.breakValue);
+            long sell = RecruitHandlers.BasePrice(l.playerID, l.enchant, l.breakValue);
             long reward = sell - Fee(sell);
             l.state = SOLD;
             l.sold = DateTime.Now;

@@ -225,11 +225,10 @@ namespace GameServer
                 Mail m = a.mails[i];
                 w.Serialize(m.uid);
                 w.Serialize(m.mailType);
-                w.Serialize(m.itemID);
-                w.Serialize(m.count);
-                w.Serialize((byte)0); // condition
+                MailHandlers.WriteItem(w, m);
+                w.Serialize(m.enchant); // condition: a player card's enchant
                 w.Serialize((short)Math.Max(0, 24 * 30 - (DateTime.Now - m.sent).TotalHours)); // hours left of 30 days
-                w.Serialize((byte)0); // break value
+                w.Serialize(m.breakValue);
                 w.Serialize(m.teamName);
             }
             w.Serialize(0); // piece event

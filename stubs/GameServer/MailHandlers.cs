@@ -1,5 +1,7 @@
 // Stand-in for the game server: taking mail. Money mails pay the account, item mails go to the
 // inventory, player card mails become cards. The reply follows the client's reader section by section.
+// A player's card is mailed as the client's mail row reads it: ItemTBL's player card (a user pack)
+// with the player as its count, a mail a card.
 using System;
 using System.Collections.Generic;
 using Net;
@@ -14,9 +16,29 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_MAIL_RECV, OnMailRecv);
         }
 
-        /// <summary>Puts a mail in the account's mailbox.</summary>
+        /// <summary>ItemTBL's player card (a user pack): a mail of it gives the card of the player
+        /// its count names.</summary>
+        public const int ITEM_PLAYER_CARD = 3401;
+
+        /// <summary>Mails the card of a player (a new card is +1).</summary>
+        public static Mail SendCard(Account a, int mailType, int playerID, string teamName, byte enchant = 1, byte breakValue = 0)
+        {
+            Mail m = Send(a, mailType, ITEM_PLAYER_CARD, playerID, teamName);
+            m.enchant = enchant;
+            m.breakValue = breakValue;
+            return m;
+        }
+
+        /// <summary>Puts a mail in the account's mailbox; a player's cards (a player id no item
+        /// has) go as a mail a card (the first returned).</summary>
         public static Mail Send(Account a, int mailType, int itemID, int count, string teamName)
         {
+            if (Tables.IsPlayer(itemID) && Tables.Row("ItemTBL", itemID) == null)
+            {
+                Mail first = SendCard(a, mailType, itemID, teamName);
+                for (int i = 1; i < count; ++i) SendCard(a, mailType, itemID, teamName);
+                return first;
+            }
             Mail m = new Mail();
             m.uid = a.nextMailUID++;
             m.mailType = mailType;
@@ -26,6 +48,15 @@ namespace GameServer
             m.sent = DateTime.Now;
             a.mails.Add(m);
             return m;
+        }
+
+        /// <summary>A mail's item and count as the client's mail row reads them (MailListItem): a
+        /// staff pack's count is the staff it gives (ItemTBL's value); others as they are.</summary>
+        public static void WriteItem(PacketWriter w, Mail m)
+        {
+            string[] item = Tables.Row("ItemTBL", m.itemID);
+            w.Serialize(m.itemID);
+            w.Serialize(item != null && Tables.Int(item, 4) == (int)ITEM_EFFECT_CATEGORY.UserStaffPack ? Tables.Int(item, 5) : m.count);
         }
 
         static void OnMailRecv(ClientSession s, PacketRead r)
@@ -58,7 +89,15 @@ namespace GameServer
             foreach (Mail m in taken)
             {
                 a.mails.Remove(m);
-                if (m.itemID == ShopHandlers.ITEM_GOLD) gold += m.count;
+                if (m.itemID == ITEM_PLAYER_CARD)
+                {
+                    Card c = a.AddCard(m.count);
+                    c.enchant = Math.Max((byte)1, m.enchant);
+                    c.breakValue = m.breakValue;
+                    c.price = RecruitHandlers.MarketPrice(c.playerID, c.enchant, c.breakValue);
+                    cards.Add(c);
+                }
+                else if (m.itemID == ShopHandlers.ITEM_GOLD) gold += m.count;
                 else if (m.itemID == ShopHandlers.ITEM_CASH) cash += m.count;
                 else if (m.itemID == ShopHandlers.ITEM_MILEAGE) mileage += m.count;
                 else if (Tables.IsPlayer(m.itemID))
@@ -110,8 +149,7 @@ namespace GameServer
             foreach (Mail m in taken)
             {
                 w.Serialize(m.uid);
-                w.Serialize(m.itemID);
-                w.Serialize(m.count);
+                WriteItem(w, m);
                 w.Serialize((byte)0);
             }
             // items

@@ -14,7 +14,9 @@ namespace GameServer
     {
         public const int MAX_LISTED = 10;
         public const int PIECE_SLOTS = 3;
-        public const int FEE_PERCENT = 10;
+        /// <summary>GameCommonTBL's row of the market's fee in percent of a sale (MarketSellingConcession,
+        /// which the seller's boxes show).</summary>
+        const int COMMON_MARKET_FEE = 37;
         const int PIECE_COST = 10;
         const int PIECE_GOLD = 3000;
         public const int MAIL_AUCTION = 2, MAIL_DRAFT = 3;
@@ -69,10 +71,44 @@ namespace GameServer
             return OnSale().FindAll(l => l.playerID == playerID && l.enchant == enchant && l.breakValue == breakValue);
         }
 
+        /// <summary>The market's fee in percent of a sale (GameCommonTBL).</summary>
+        public static int FeePercent()
+        {
+            string[] row = Tables.Row("GameCommonTBL", COMMON_MARKET_FEE);
+            return row == null ? 0 : Tables.Int(row, 1);
+        }
+
+        /// <summary>A player's overall as the card shows it at +0 (PlayerTBL's stats): a batter's
+        /// seven batting stats averaged, a pitcher's pitch ratings and body stats each averaged, then
+        /// the two.</summary>
+        public static int Overall(int playerID)
+        {
+            string[] row = Tables.Row("PlayerTBL", playerID);
+            if (row == null || row.Length <= 26) return 0;
+            int[] st = Array.ConvertAll(row[26].Split(','), x => int.TryParse(x, out int v) ? v : 0);
+            int S(int i) => i < st.Length ? st[i] : 0;
+            if (!IsPitcherPosition(Tables.Int(row, 8))) return (S(7) + S(8) + S(9) + S(10) + S(11) + S(12) + S(13)) / 7;
+            return ((S(3) + S(4) + S(5) + S(6)) / 4 + (S(0) + S(1) + S(2)) / 3) / 2;
+        }
+
+        /// <summary>A card's own price: the card price of its enchant and break, by the player's
+        /// overall (an overall of 50 at the card price), in whole units of the listing pad
+        /// (MarketSalePriceRangeTBL's unit of its lowest price, half of it).</summary>
+        public static long BasePrice(int playerID, int enchant, int breakValue)
+        {
+            long price = CardPrice(enchant, breakValue) * Math.Max(1, Overall(playerID)) / 50;
+            long unit = 1;
+            foreach (string[] step in Tables.Rows("MarketSalePriceRangeTBL"))
+            {
+                if (Tables.Int(step, 0) <= price / 2) unit = Math.Max(1, Tables.Int(step, 1));
+            }
+            return Math.Max(unit, price / unit * unit);
+        }
+
         /// <summary>A card's market price: its cheapest listing, else the card's own price.</summary>
         public static long MarketPrice(int playerID, int enchant, int breakValue)
         {
-            long price = CardPrice(enchant, breakValue);
+            long price = BasePrice(playerID, enchant, breakValue);
             List<Listing> listed = Listed(playerID, enchant, breakValue);
             return listed.Count == 0 ? price : listed.ConvertAll(l => l.price).Min();
         }
@@ -273,7 +309,7 @@ namespace GameServer
             best.buyerKey = a.userKey;
             best.sold = DateTime.Now;
             sales.Add(new long[] { Day(DateTime.Today), best.playerID, best.enchant, best.breakValue, best.price });
-            Mail m = MailHandlers.Send(a, MAIL_AUCTION, best.playerID, 1, a.teamName);
+            MailHandlers.SendCard(a, MAIL_AUCTION, best.playerID, a.teamName, best.enchant, best.breakValue);
             AuctionHandlers.TellSeller(s, best);
             w.Serialize(0);
             w.Serialize(best.tradeNo);
@@ -555,7 +591,7 @@ namespace GameServer
                 return;
             }
             int drafted = a.draftPicks[random.Next(a.draftPicks.Count)];
-            MailHandlers.Send(a, MAIL_DRAFT, drafted, 1, "");
+            MailHandlers.SendCard(a, MAIL_DRAFT, drafted, "");
             a.draftType = 0;
             a.draftPicks.Clear();
             a.draftOpenSlots.Clear();

@@ -199,7 +199,7 @@ namespace GameServer
             a.scouts.Remove(t);
             Card c = a.AddCard(found[0]);
             c.enchant = (byte)Math.Max(1, found[1]);
-            c.price = CardPrice(c.enchant, c.breakValue);
+            c.price = RecruitHandlers.MarketPrice(c.playerID, c.enchant, c.breakValue);
             WriteCard(w, c);
             w.Serialize((byte)1); // may renew its contract
             s.Answer(w);

@@ -403,7 +403,7 @@ namespace GameServer
                 w.Serialize(0); // no skill
                 w.Serialize((byte)0); // not rented
                 w.Serialize((byte)PlayerConst.RecharterMax);
-                w.Serialize(CardPrice(a.agentCards[i][1], 0));
+                w.Serialize(RecruitHandlers.MarketPrice(player, a.agentCards[i][1], 0));
                 if (having) w.Serialize((byte)(a.cards.Exists(c => c.playerID == player) ? 1 : 0));
             }
         }
@@ -609,7 +609,7 @@ namespace GameServer
             for (int i = 0; i < count; ++i)
             {
                 Card c = s.account.AddCard(players[inOrder ? i : random.Next(players.Count)]);
-                c.price = CardPrice(c.enchant, c.breakValue);
+                c.price = RecruitHandlers.MarketPrice(c.playerID, c.enchant, c.breakValue);
                 WriteCard(w, c);
                 w.Serialize((byte)0); // not a rental card
             }
