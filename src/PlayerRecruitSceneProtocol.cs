@@ -193,13 +193,19 @@ public class PlayerRecruitSceneProtocol : IProtocol
 			case PROTOCOL_TYPE.A_DRAFT_PICK:
 				{
 					PlayerDraftPickInfo pickInfo = new PlayerDraftPickInfo();
-					if (GProtocol.OnRecv_A_DRAFT_PICK(reader, ref pickInfo).isOK) RefreshDraft();
+					// A refused nomination: 1 not that slot's turn, 2 a player already nominated, 3 too few nominations.
+					Result res = GProtocol.OnRecv_A_DRAFT_PICK(reader, ref pickInfo);
+					if (res.isOK) RefreshDraft();
+					else if (res.isClientOK) MessageUI.Active(res.server == 2 ? 934082 : res.server == 3 ? 934081 : 934067, 2f);
 				}
 				break;
 			case PROTOCOL_TYPE.A_DRAFT_RESULT:
 				{
 					PlayerDraftPickInfo resultInfo = new PlayerDraftPickInfo();
-					if (GProtocol.OnRecv_A_DRAFT_RESULT(reader, ref resultInfo).isOK && draftScene != null) draftScene.OpenResult();
+					// Refused while a slot has no player nominated.
+					Result res = GProtocol.OnRecv_A_DRAFT_RESULT(reader, ref resultInfo);
+					if (res.isOK && draftScene != null) draftScene.OpenResult();
+					else if (!res.isOK) MessageUI.Active(934083, 2f);
 				}
 				break;
 			case PROTOCOL_TYPE.A_DRAFT_SLOT_OPEN:
