@@ -13,6 +13,9 @@ public class ChainGoodsBoxUI : UIBase
     /// <summary>True while the box is asked for by the player, false when it pops up by itself.</summary>
     public static bool isCheckTodayDisable { get; set; }
 
+    /// <summary>The box popped up by itself once this run: a later shop visit does not pop it again.</summary>
+    static bool popped;
+
     /// <summary>True when the player closed it "for today".</summary>
     public static bool isTodayDisable
     {
@@ -27,7 +30,8 @@ public class ChainGoodsBoxUI : UIBase
 
     public static ChainGoodsBoxUI Open()
     {
-        if (isCheckTodayDisable && isTodayDisable) return null;
+        if (isCheckTodayDisable && (isTodayDisable || popped)) return null;
+        popped |= isCheckTodayDisable;
         ChainGoodsBoxUI ui = MainUI.ActiveUI<ChainGoodsBoxUI>(UI.ChainGoodsBoxUI, new UIResc("Shop/ChainGoodsBoxUI"), true, false);
         if (null != ui) ui.Apply();
         return ui;
@@ -58,7 +62,8 @@ public class ChainGoodsBoxUI : UIBase
             return;
         }
         ItemTBLData item = ItemTBL.GetData(curGoods.itemUID);
-        UIUtil.SetLabel(label_Name, item != null ? Manage.Utility.GetItemName(item.uID, 1, false) : string.Empty);
+        long count = curGoods.slotData.Count > 0 ? curGoods.slotData[0].saleCount : 1;
+        UIUtil.SetLabel(label_Name, item != null ? Manage.Utility.GetItemName(item.uID, count) : string.Empty);
         UIUtil.SetLabel(label_Order, string.Format("{0}/{1}", goodsMgr.chainGoodsPurchaseOrger, list.Count));
         TimeSpan remain = goodsMgr.chainGoodsRemainTime;
         UIUtil.SetLabel(label_Time, string.Format("{0:00}:{1:00}:{2:00}", (int)remain.TotalHours, remain.Minutes, remain.Seconds));

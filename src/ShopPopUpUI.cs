@@ -427,7 +427,7 @@ public class ShopPopUpUI : UIBase
         }
 
 
-        for (int i = 0; i < toggleSubTab.Length; i++)
+        for (int i = 0; toggleSubTab != null && i < toggleSubTab.Length; i++)
         {
 			if (toggleSubTab[i] != null && toggleSubTab[i].gameObject.activeSelf)
                 nChildTabCount++;
