@@ -67,7 +67,7 @@ namespace UnityEngine.Internal
             // A component made for a field is already on the chain (MakeValue): counted once.
             bool own = chain.Count == 0 || chain[chain.Count - 1] != c.GetType();
             if (own) chain.Add(c.GetType());
-            try { FillFields(c, c.GetType(), c.m_GameObject, chain); NamedChildren(c); SharedFields(c); Wire(c); }
+            try { FillFields(c, c.GetType(), c.m_GameObject, chain); NamedChildren(c); SharedFields(c); Parents(c); Wire(c); }
             finally { if (own) chain.RemoveAt(chain.Count - 1); }
         }
 
@@ -94,6 +94,29 @@ namespace UnityEngine.Internal
                     f.SetValue(target, shared);
                 }
         }
+        /// <summary>A widget the prefab holds under another one of the script's (a result's label in
+        /// the group that shows it): a line "parent FIELD FIELD2" of the layout file moves the object
+        /// of FIELD (of each entry, an array's) under the object of FIELD2, so hiding FIELD2 hides it.</summary>
+        static void Parents(Component c)
+        {
+            if (!HasMemberLines(c.GetType(), "parent", out List<string> keys)) return;
+            foreach (string key in keys)
+            {
+                Transform to = TransformOf(FieldOf(c, Layout(c.GetType(), key) ?? "")?.GetValue(c));
+                object v = FieldOf(c, key.Substring("parent ".Length))?.GetValue(c);
+                if (to == null || v == null) continue;
+                foreach (object e in v is Array a ? a : new[] { v })
+                {
+                    Transform t = TransformOf(e);
+                    if (t == null || t == to || t.m_Parent == null) continue;
+                    t.m_Parent.m_Children.Remove(t);
+                    t.m_Parent = to;
+                    to.m_Children.Add(t);
+                }
+            }
+        }
+        static Transform TransformOf(object o) => o is GameObject g ? g.m_Transform : o is Component k && Object.IsAlive(k) ? k.m_GameObject.m_Transform : null;
+
         /// <summary>A widget's event list that the prefab wired to a method of the script (an input's
         /// onChange calling OnInputName): a line "wire PATH.event Method" of the layout file, PATH the
         /// fields down to the widget; a parameter of the method
