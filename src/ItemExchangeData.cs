@@ -63,7 +63,8 @@ public class ItemExchangeData
 			MaterialUID[i] = data.nMaterialItemUID[i];
 			MaterailCount[i] = data.nMaterialItemValue[i];
 		}
-		// ExchangeMax is not set here, so Refresh never marks a table exchange Complete.
+		// The table's maximum (0 no limit): Refresh marks the exchange Complete once it is reached.
+		ExchangeMax = data.nMax;
 		isMax = (data.nMax > 0) ? true : false;
 
 		Refresh();
