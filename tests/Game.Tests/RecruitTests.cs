@@ -21,6 +21,14 @@ namespace Game.Tests
 
         static GameServer.Account Account() => Lobby.Account;
 
+        /// <summary>The text of the screen's label of that name under the object of that name.</summary>
+        static string Label(MonoBehaviour screen, string parent, string name)
+        {
+            UILabel label = screen.GetComponentsInChildren<UILabel>().FirstOrDefault(l => l.name == name && l.transform.parent.name == parent);
+            Assert.True(label != null, parent + "/" + name + " not shown: " + Person.Shown());
+            return label.text;
+        }
+
         static void OpenRecruit(string tile)
         {
             Lobby.Open(nameof(MainMenuSceneUI.OnScout), "PlayerRecruitScene");
@@ -62,13 +70,24 @@ namespace Game.Tests
             AuctionPlayerUI free = Host.ActiveBehaviours().OfType<AuctionPlayerUI>().First(u => u.player != null && !u.player.isTraining && !u.player.isLock);
             Host.Post(free.OnClickButton2);
             Lobby.Settle();
-            Assert.True(Person.Screen<AuctionRegistBoxUI>() != null, "no listing box: " + Person.Shown());
+            AuctionRegistBoxUI box = Person.Screen<AuctionRegistBoxUI>();
+            Assert.True(box != null, "no listing box: " + Person.Shown());
+            Assert.Equal(Manage.Utility.GetString(933069), Label(box, "BoxBaseFrameRC(Clone)", "Title"));
+            // The price is typed on the box's pad, in the units of its lowest price's step
+            // (MarketSalePriceRangeTBL): one unit over the lowest price.
+            var info = (Auction.TradeRecordInfo)typeof(AuctionRegistBoxUI).GetField("info", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+            long unit = MarketSalePriceRangeTBL.GetPriceUnit(info.minPrice), typed = (info.minPrice / unit + 1) * unit;
+            foreach (char digit in (typed / unit).ToString()) Person.Tap<AuctionRegistPadUI>("OnClick_" + digit);
             Person.Tap<AuctionRegistBoxUI>(nameof(AuctionRegistBoxUI.OnClickRegist));
+            // The confirmation names the fee the sale will take (GameCommonTBL's percent of the price).
+            long fee = typed * GameCommonTBL.GetData(GameCommonData.MarketSellingConcession) / 100;
+            Assert.Equal(Manage.Utility.GetMoneyText(fee, false), Label(Person.Screen<PlayerRecruitCommonPopupUI>(), "uiBottomComboGroup", "label_CostValue"));
             Person.Tap<PlayerRecruitCommonPopupUI>(nameof(PlayerRecruitCommonPopupUI.OnClick1stBtn));
             Lobby.Settle();
             int me = Account().userKey;
             GameServer.RecruitHandlers.Listing listing = GameServer.RecruitHandlers.auction.Last(l => l.sellerKey == me);
             Assert.Equal((byte)0, listing.state);
+            Assert.Equal(typed, listing.price);
             Assert.Null(Singleton<CardManager>.Inst.FindCard(listing.uniqueID));
             Assert.DoesNotContain(Account().cards, c => c.uniqueID == listing.uniqueID);
 
@@ -81,16 +100,19 @@ namespace Game.Tests
                 + "click AuctionPlayerUI.OnClickButton2;wait 1;click MessageBoxUI.OnOk;wait 3;show MainTopUI;quit", device);
             GameServer.Account cubs = Server().store.all.First(a => a.teamName == "Cubs");
             Assert.True(listing.state == 2 && listing.buyerKey == cubs.userKey, "Cubs did not buy the card: " + shown);
-            Assert.Contains(cubs.mails, m => m.itemID == listing.playerID);
+            Assert.Contains(cubs.mails, m => m.itemID == GameServer.MailHandlers.ITEM_PLAYER_CARD && m.count == listing.playerID);
 
-            // The seller takes the price, less the market's fee, from the record tab.
+            // The seller takes the price, less the fee the box shows, from the record tab.
             long gold = Money(E_GAME_MONEY.eGM_POINT);
             Person.Tap<PlayerRecruitAuctionSceneUI>(nameof(PlayerRecruitAuctionSceneUI.OnClickRecordTab));
             Lobby.Settle();
             Person.Tap<AuctionRecordUI>(nameof(AuctionRecordUI.OnClickAllRecive));
+            PlayerRecruitCommonPopupUI collect = Person.Screen<PlayerRecruitCommonPopupUI>();
+            Assert.Equal(Manage.Utility.GetMoneyText(fee), Label(collect, "uiDealOnlyGroup", "label_OrigialValue"));
+            Assert.Equal(Manage.Utility.GetMoneyText(typed - fee), Label(collect, "uiDealOnlyGroup", "label_CostValue"));
             Person.Tap<PlayerRecruitCommonPopupUI>(nameof(PlayerRecruitCommonPopupUI.OnClick1stBtn));
             Lobby.Settle();
-            Assert.Equal(gold + listing.price * 9 / 10, Money(E_GAME_MONEY.eGM_POINT));
+            Assert.Equal(gold + typed - fee, Money(E_GAME_MONEY.eGM_POINT));
             Assert.True(listing.collected);
             Lobby.Home();
         }
@@ -134,19 +156,63 @@ namespace Game.Tests
                 Lobby.Settle();
             }
             Assert.True(draft.isProgressMode, "no draft running: " + draft.modeType);
-            // Every slot has named its player (as DraftNominatesAPlayer names one with a nomination).
             GameServer.Account a = Account();
-            int[] nominated = GameServer.Tables.PlayerIDs().Take(3).ToArray();
+            int slots = GameServer.Tables.Rows("DraftListDetailTBL").Count(x => GameServer.Tables.Int(x, 0) == 1 && GameServer.Tables.Int(x, 1) == a.draftType);
+            // The players of the lowest and the highest overall, and others.
+            int[] byOverall;
+            lock (Server().gate) byOverall = GameServer.Tables.PlayerIDs().Where(id => !GameServer.RecruitHandlers.OnSale().Exists(l => l.playerID == id))
+                .OrderBy(id => PlayerFactory.BuildNewCard(id).overall).ToArray();   // priced by the overall, not by a listing
+            int[] nominated = new[] { byOverall.First(), byOverall.Last() }.Concat(byOverall.Skip(1).Take(slots - 2)).ToArray();
+
+            // With one slot of the draft named, its play is refused, with the message saying so.
+            lock (Server().gate) { a.draftPicks.Clear(); a.draftPicks.Add(nominated[0]); }
+            Lobby.Home();
+            OpenRecruit(nameof(PlayerRecruitLobbyItemUI.OnPlayerDraft));
+            Person.Tap<PlayerDraftPickStepUI>(nameof(PlayerDraftPickStepUI.OnClickPlayDraft));
+            Person.Tap<PlayerDraftNominationResultBoxUI>(nameof(PlayerDraftNominationResultBoxUI.OnPlayDraft));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageUI>() != null && Person.Screen<MessageUI>().GetComponentsInChildren<UILabel>().Any(l => l.text == Manage.Utility.GetString(934083)), 5), "no refusal shown: " + Person.Shown());
+            lock (Server().gate) Assert.NotEqual((byte)0, a.draftType);
+
+            // Every slot has named its player (as DraftNominatesAPlayer names one with a nomination).
             lock (Server().gate) { a.draftPicks.Clear(); a.draftPicks.AddRange(nominated); }
             Lobby.Home();
             OpenRecruit(nameof(PlayerRecruitLobbyItemUI.OnPlayerDraft));
-
             Person.Tap<PlayerDraftPickStepUI>(nameof(PlayerDraftPickStepUI.OnClickPlayDraft));
+            // The nomination box shows the players named, each at its price by the overall.
+            PlayerDraftNominationResultBoxUI nominations = Person.Screen<PlayerDraftNominationResultBoxUI>();
+            Assert.Equal(nominated, nominations.GetComponentsInChildren<DualCardItem>().Select(c => c.playerID).ToArray());
+            Assert.True(draft.GetDraftBase(1).auctionPrice < draft.GetDraftBase(2).auctionPrice, "the price does not rise with the overall");
             Person.Tap<PlayerDraftNominationResultBoxUI>(nameof(PlayerDraftNominationResultBoxUI.OnPlayDraft));
             Lobby.Settle();
-            Assert.True(Person.Screen<EffectPlayerDraftResultBoxUI>() != null, "no draft result: " + Person.Shown());
-            Assert.Equal((byte)0, a.draftType);
-            Assert.Contains(a.mails, m => m.mailType == GameServer.RecruitHandlers.MAIL_DRAFT && nominated.Contains(m.itemID));
+            EffectPlayerDraftResultBoxUI result = Person.Screen<EffectPlayerDraftResultBoxUI>();
+            Assert.True(result != null, "no draft result: " + Person.Shown());
+            GameServer.Mail mail;
+            lock (Server().gate)
+            {
+                Assert.Equal((byte)0, a.draftType);
+                mail = a.mails.Last(m => m.mailType == GameServer.RecruitHandlers.MAIL_DRAFT && m.itemID == GameServer.MailHandlers.ITEM_PLAYER_CARD);
+            }
+            Assert.Contains(mail.count, nominated);
+            // The result box shows the player drafted.
+            Assert.Equal(mail.count, result.GetComponentInChildren<DualCardItem>().playerID);
+            Lobby.Home();
+
+            // His card comes by mail: its row names him and the time left, the tab counts the mails.
+            Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
+            MailBoxSceneUI mailbox = Person.Screen<MailBoxSceneUI>();
+            string Tab() => mailbox.GetComponentsInChildren<UILabel>().First(l => l.name == "label0" && l.transform.parent == mailbox.transform).text;
+            string Mails() { lock (Server().gate) return Manage.Utility.GetString(981009) + (a.mails.Count > 0 ? "(" + a.mails.Count + ")" : ""); }
+            Assert.Equal(Mails(), Tab());
+            FieldInfo data = typeof(MailListItem).GetField("maildata", BindingFlags.NonPublic | BindingFlags.Instance);
+            MailListItem row = Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)data.GetValue(m)).nMailUID == mail.uid);
+            UILabel[] labels = row.GetComponentsInChildren<UILabel>();
+            Assert.Equal(MessageItemBoxUI.GetPlayerDisplayInfo(PlayerTBL.GetData(mail.count), mail.enchant, mail.breakValue), labels.First(l => l.name == "label1").text);
+            Assert.False(string.IsNullOrEmpty(labels.First(l => l.name == "label2").text), "no time left shown");
+            int cards = Singleton<CardManager>.Inst.GetPlayers().Count(p => p.playerID == mail.count);
+            Host.Post(() => row.OnReceive());
+            Lobby.Settle();
+            Assert.Equal(cards + 1, Singleton<CardManager>.Inst.GetPlayers().Count(p => p.playerID == mail.count));
+            Assert.Equal(Mails(), Tab());
             Lobby.Home();
         }
 
@@ -215,6 +281,11 @@ namespace Game.Tests
 
             Person.Tap<MailBoxSceneUI>(nameof(MailBoxSceneUI.OnExchange));
             Lobby.Settle();
+            // Each row counts up to its table maximum (ItemExchangeTBL 1: ten).
+            FieldInfo rowData = typeof(ItemExchangeItemUI).GetField("data", BindingFlags.NonPublic | BindingFlags.Instance);
+            string Count(int uid) => Host.ActiveBehaviours().OfType<ItemExchangeItemUI>().First(r => ((ItemExchangeData)rowData.GetValue(r)).ExchangeUID == uid)
+                .GetComponentsInChildren<UILabel>().First(l => l.name == "label_DstItemCount").text;
+            Assert.EndsWith("/10", Count(1));
             long gold = Money(E_GAME_MONEY.eGM_POINT);
             int balls = a.items.Where(i => i.itemID == GameServer.ShopHandlers.ITEM_EXP_BALL).Sum(i => i.count);
             // ItemExchangeTBL 1: ten experience balls and 1000 gold for a player pack.
@@ -227,6 +298,8 @@ namespace Game.Tests
             Assert.Equal(balls - 10 * made, a.items.Where(i => i.itemID == GameServer.ShopHandlers.ITEM_EXP_BALL).Sum(i => i.count));
             Assert.Contains(a.mails, m => m.itemID == GameServer.ShopHandlers.ITEM_PLAYER_PACK);
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Settle();
+            Assert.Equal(Manage.Utility.GetStringFormat(981092, a.exchanges[1], 10), Count(1));
 
             // Row 2 asks for five pieces, which the team lacks: too few materials.
             lock (Server().gate) a.items.RemoveAll(i => i.itemID == GameServer.PieceHandlers.ITEM_PIECE);
@@ -243,12 +316,33 @@ namespace Game.Tests
             Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnShop));
             Assert.True(Person.WaitFor(() => Person.Screen<ShopPopUpUI>() != null, 5), "no shop: " + Person.Shown());
             Lobby.Settle();
-            foreach (GoodsCategory tab in new[] { GoodsCategory.Package, GoodsCategory.Uniform, GoodsCategory.Mileage, GoodsCategory.Hot })
+            // The tab buttons and their categories (the special tab's button is the eighth).
+            foreach ((string button, GoodsCategory tab) in new[] { ("OnClick_Toggle_1", GoodsCategory.Package), ("OnClick_Toggle_4", GoodsCategory.Uniform),
+                ("OnClick_Toggle_5", GoodsCategory.Mileage), ("OnClick_Toggle_0", GoodsCategory.Hot), ("OnClick_Toggle_7", GoodsCategory.ComebackPakage), ("OnClick_Toggle_8", GoodsCategory.Spacial) })
             {
-                Person.Tap<ShopPopUpUI>("OnClick_Toggle_" + (int)tab);
+                Person.Tap<ShopPopUpUI>(button);
                 Lobby.Settle();
                 Assert.True(Host.ActiveBehaviours().OfType<ElementShop>().Any(e => e.goodsData != null && e.goodsData.category == tab), "tab " + tab + " lists nothing: " + Person.Shown());
+                Assert.True(Host.ActiveBehaviours().OfType<ElementShop>().All(e => e.goodsData == null || e.goodsData.category == tab), "tab " + tab + " lists another tab's goods");
             }
+            // The chain goods box, asked for, names its goods and their count; the mission package
+            // box opens over the shop; both close with it.
+            Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_ChainGoods));
+            Lobby.Settle();
+            ChainGoodsBoxUI chain = Person.Screen<ChainGoodsBoxUI>();
+            Assert.True(chain != null, "no chain goods: " + Person.Shown());
+            Assert.Equal(Manage.Utility.GetItemName(chain.curGoods.itemUID, chain.curGoods.slotData[0].saleCount), chain.GetComponentsInChildren<UILabel>().First(l => l.name == "label_Name").text);
+            Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_MissionPackage));
+            Lobby.Settle();
+            Assert.True(Person.Screen<MissionPackageBoxUI>() != null, "no mission packages: " + Person.Shown());
+            Person.Tap<MainBottomUI>(nameof(MainBottomUI.OnLeftClick));
+            Person.Wait(1);
+            Assert.True(Person.Screen<ChainGoodsBoxUI>() == null && Person.Screen<MissionPackageBoxUI>() == null, "a box stays after the shop: " + Person.Shown());
+            // The chain box popped up by itself once (at the first shop visit of the run): not again.
+            Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnShop));
+            Assert.True(Person.WaitFor(() => Person.Screen<ShopPopUpUI>() != null, 5), "no shop: " + Person.Shown());
+            Lobby.Settle();
+            Assert.True(Person.Screen<ChainGoodsBoxUI>() == null, "the chain goods box popped up again");
             Person.Tap<MainBottomUI>(nameof(MainBottomUI.OnLeftClick));
             Person.Wait(1);
             Lobby.Home();

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -132,6 +133,22 @@ namespace Game.Tests
             Lobby.Settle();
             Assert.Equal("Liu", PlayerTBL.GetData(draft.GetDraftBase(1).playerID).lastName);
             Assert.Equal(2, draft.pickSlotNo);
+
+            // The same player named again in the next slot is refused, with the message saying so.
+            Person.Tap<PlayerDraftNominationItemUI>(nameof(PlayerDraftNominationItemUI.OnClickBasic));
+            Lobby.Settle();
+            input = System.Array.Find(Person.Screen<PlayerDraftSearchBoxUI>().GetComponentsInChildren<UIInput>(), x => x.name == "input_PlayerName");
+            input.value = "Liu";
+            Person.Tap<PlayerDraftSearchBoxUI>(nameof(PlayerDraftSearchBoxUI.OnChangeInput), input);
+            Person.Tap<PlayerDraftSearchBoxUI>(nameof(PlayerDraftSearchBoxUI.OnClickSimpleSearch));
+            Lobby.Settle();
+            int first = draft.GetDraftBase(1).playerID;
+            PlayerDraftSearchPlayerItemUI same = UnityEngine.Internal.Host.ActiveBehaviours().OfType<PlayerDraftSearchPlayerItemUI>().First(r => r.player != null && r.player.playerID == first);
+            UnityEngine.Internal.Host.Post(same.OnClickSearchPlayer);
+            Lobby.Settle();
+            Person.Tap<PlayerDraftSearchBoxUI>(nameof(PlayerDraftSearchBoxUI.OnClickSelectPlayer));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageUI>() != null && Person.Screen<MessageUI>().GetComponentsInChildren<UILabel>().Any(l => l.text == Manage.Utility.GetString(934082)), 5), "no refusal shown: " + Person.Shown());
+            Assert.Equal(2, draft.pickSlotNo);
             Lobby.Home();
         }
 
@@ -208,10 +225,13 @@ namespace Game.Tests
             }
             MailData mail = (MailData)typeof(MailListItem).GetField("maildata", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .GetValue(Person.Screen<MailListItem>());
-            long held = Held(mail.nItemUID);
+            // a player's card comes as the player card item, the player as its count
+            bool card = mail.nItemUID == GameServer.MailHandlers.ITEM_PLAYER_CARD;
+            int given = card ? mail.nItemCount : mail.nItemUID;
+            long held = Held(given);
             Person.Tap<MailListItem>(nameof(MailListItem.OnReceive));
             Lobby.Settle();
-            Assert.Equal(held + mail.nItemCount, Held(mail.nItemUID));
+            Assert.Equal(held + (card ? 1 : mail.nItemCount), Held(given));
             Lobby.Home();
         }
 
@@ -224,6 +244,13 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Screen<EffectLuckyBallResult>() != null, 5), "no spin: " + Person.Shown());
             Assert.True(Money(E_GAME_MONEY.eGM_POINT) < gold, "the spin cost no gold");
             Lobby.Settle();
+            // The most throws the day's gold allows: the box shows a card of each, none of the last throw's.
+            Person.Tap<EffectLuckyBallResult>(nameof(EffectLuckyBallResult.OnClickClose));
+            int throws = Singleton<RouletteManager>.Inst.goldCount;
+            Person.Tap<RoulettePlaySelectUI>(nameof(RoulettePlaySelectUI.OnClickGoldMax));
+            Assert.True(Person.WaitFor(() => Person.Screen<EffectLuckyBallResult>() != null, 5), "no spin: " + Person.Shown());
+            Lobby.Settle();
+            Assert.Equal(throws, UnityEngine.Internal.Host.ActiveBehaviours().OfType<EffectLuckyBallResultRewardItemUI>().Count());
             Lobby.Home();
         }
 
