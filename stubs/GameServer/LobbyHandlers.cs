@@ -10,6 +10,8 @@ namespace GameServer
     {
         const int MAIL_PAGE = 20;
         const long DAILY_GIFT_POINT = 500;
+        /// <summary>The DailyContGiftTBL term of the attendance streak.</summary>
+        public const byte STREAK_TERM = 1;
 
         public static void Register(Server server)
         {
@@ -40,8 +42,7 @@ namespace GameServer
             }
             Account a = s.account;
             DateTime now = DateTime.Now;
-            bool changed = a.lastLogin.Date != now.Date;
-            if (changed)
+            if (a.lastLogin.Date != now.Date)
             {
                 if (a.lastLogin.Month != now.Month || a.lastLogin.Year != now.Year)
                 {
@@ -51,25 +52,29 @@ namespace GameServer
                 a.monthLoginCount++;
             }
             a.lastLogin = now;
+            // The first daily update of a day gives the day's login state (attendance, the new
+            // user's gift) again; its notices come first, as the client reads them on this answer.
+            bool changed = a.dailyUpdateDay.Date != now.Date;
+            a.dailyUpdateDay = now;
             bool attendDue = a.lastAttendance.Date != now.Date;
+            if (changed)
+            {
+                Notice(s, Manage.NoticeType.Attendance, attendDue ? 1 : 0);
+                Notice(s, Manage.NoticeType.NewDailyAttend, NewUserHandlers.GiftDue(a) ? 1 : 0);
+            }
+            NewUserHandlers.TellStageDone(s);
 
             PacketWriter w = s.Packet(PROTOCOL_TYPE.E_DAILY_UPDATE);
             w.Serialize((byte)(changed ? 1 : 0));
             w.Serialize((byte)(attendDue ? 1 : 0)); // eLogin
             w.Serialize(a.monthLoginCount);
             w.Serialize((byte)0); // continued attendance count
-            w.Serialize((byte)0); // cash sent
-            w.Serialize(a.totalLoginCount);
-            w.Serialize((byte)0); // attendance term
-            w.Serialize(a.attendanceCount);
+            w.Serialize((byte)0); // attendance term (DailyGiftTBL)
+            w.Serialize(a.attendanceCount); // days checked in
+            w.Serialize(STREAK_TERM);
+            w.Serialize(Streak(a));
             w.Serialize((byte)0); // continued attendance term
-            w.Serialize((byte)0); // new daily attend condition
-            w.Serialize((byte)0); // new daily gift
-            w.Serialize((byte)0); // gacha cumulative term
-            w.Serialize((byte)0); // new daily gacha count
-            w.Serialize((byte)0); // gacha cumulative count
-            w.Serialize((byte)0); // new daily gacha condition
-            w.Serialize((int)a.totalLoginCount); // cumulative count
+            NewUserHandlers.Write(w, a);
             w.Serialize((byte)0); // special banners
             w.Serialize((byte)0); // overall product active
             w.Serialize((byte)0); // overall product id
@@ -84,7 +89,7 @@ namespace GameServer
         static void OnEventPopupInfo(ClientSession s, PacketRead r)
         {
             byte isAuto = r.ReadByte();
-            List<ServerEvents.Event> events = LoggedIn(s) ? ServerEvents.Current() : new List<ServerEvents.Event>();
+            List<ServerEvents.Event> events = LoggedIn(s) ? ServerEvents.Current().FindAll(e => e.type < ServerEvents.TYPE_POPUP_END) : new List<ServerEvents.Event>();
             if (LoggedIn(s))
             {
                 s.account.eventPopupID = ServerEvents.Version();
@@ -149,8 +154,21 @@ namespace GameServer
             s.Send(w);
         }
 
+        /// <summary>A lobby notice mark (E_CONTENTS_NOTI): its count set.</summary>
+        public static void Notice(ClientSession s, Manage.NoticeType type, int count)
+        {
+            s.Send(PROTOCOL_TYPE.E_CONTENTS_NOTI, (byte)type, (byte)count);
+        }
+
+        /// <summary>The days checked in in a row, 0 once a day is missed.</summary>
+        public static byte Streak(Account a)
+        {
+            return a.lastAttendance.Date >= DateTime.Today.AddDays(-1) ? a.attendanceStreak : (byte)0;
+        }
+
         /// <summary>Once a day: the attendance count goes up and pays the DailyGiftTBL gift of that day
-        /// (term 0: gold, diamonds or mileage); 1 when already attended today.</summary>
+        /// (term 0: gold, diamonds or mileage); the streak goes on from yesterday's (else starts again,
+        /// as after its last DailyContGiftTBL day) and pays that day's gift; 1 when already attended today.</summary>
         static void OnAttendance(ClientSession s, PacketRead r)
         {
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_DAILY_UPDATE_ATTENDANCE);
@@ -161,6 +179,8 @@ namespace GameServer
                 return;
             }
             Account a = s.account;
+            List<string[]> streakDays = Tables.Rows("DailyContGiftTBL").FindAll(x => Tables.Int(x, 0) == STREAK_TERM);
+            a.attendanceStreak = (byte)(Streak(a) > 0 && Streak(a) < streakDays.Count ? Streak(a) + 1 : 1);
             a.lastAttendance = DateTime.Now;
             a.attendanceCount++;
             string[] gift = Tables.Rows("DailyGiftTBL").Find(x => Tables.Int(x, 0) == 0 && Tables.Int(x, 1) == a.attendanceCount);
@@ -168,11 +188,17 @@ namespace GameServer
             if (item == 1) a.point += value;
             else if (item == 2) a.cash += value;
             else if (item == 3) a.mileage += value;
+            string[] streakGift = streakDays.Find(x => Tables.Int(x, 1) == a.attendanceStreak && Tables.Int(x, 2) > 0);
+            if (streakGift != null)
+            {
+                MissionHandlers.Pay(a, Tables.Int(streakGift, 2), Tables.Int(streakGift, 3));
+            }
+            Notice(s, Manage.NoticeType.Attendance, 0);
             w.Serialize((byte)0);
             w.Serialize((byte)0); // attendance term
             w.Serialize(a.attendanceCount);
-            w.Serialize((byte)0); // continued attendance term
-            w.Serialize((byte)0); // continued attendance count
+            w.Serialize(a.attendanceStreak); // the streak (the client reads it before its term)
+            w.Serialize(STREAK_TERM);
             w.Serialize(a.point);
             w.Serialize(a.cash);
             w.Serialize(a.mileage);

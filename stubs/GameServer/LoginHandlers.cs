@@ -87,6 +87,7 @@ namespace GameServer
 
         static void CountLogin(Account a, DateTime now)
         {
+            NewUserHandlers.OnLogin(a, now);
             if (a.lastLogin.Date != now.Date)
             {
                 if (a.lastLogin.Month != now.Month || a.lastLogin.Year != now.Year)
@@ -225,6 +226,7 @@ namespace GameServer
             }
             Account a = s.account;
             a.teamCreated = true;
+            NewUserHandlers.Start(a, NewUserHandlers.NEW);
             a.teamNo = teamNo;
             GrowthHandlers.NewTeam(a, teamNo);
             a.teamName = name.Trim();
@@ -251,6 +253,23 @@ namespace GameServer
             }
         }
 
+        /// <summary>The lobby's notice conditions, one a NoticeType index (37 are sent): mails and
+        /// friend requests waiting, attendance and the new user's gift due, rewards to take.</summary>
+        static short[] Notices(ClientSession s)
+        {
+            Account a = s.account;
+            short[] n = new short[37];
+            int achievements;
+            n[(int)Manage.NoticeType.Mail] = (short)a.mails.Count;
+            n[(int)Manage.NoticeType.Friend] = (short)System.Linq.Enumerable.Count(s.server.store.all, x => x.friendRequestsSent.Contains(a.userKey));
+            n[(int)Manage.NoticeType.Attendance] = (short)(a.lastAttendance.Date == DateTime.Today ? 0 : 1);
+            n[(int)Manage.NoticeType.DailyMission] = (short)MissionHandlers.RewardsWaiting(a, out achievements);
+            n[(int)Manage.NoticeType.Achievement] = (short)achievements;
+            n[(int)Manage.NoticeType.NewDailyAttend] = (short)(NewUserHandlers.GiftDue(a) ? 1 : 0);
+            n[(int)Manage.NoticeType.NewDailyMission] = (short)(NewUserHandlers.StageDone(a) ? NewUserHandlers.Cleared(a) : 0);
+            return n;
+        }
+
         static PacketWriter LoadGameInfo(ClientSession s)
         {
             Account a = s.account;
@@ -266,25 +285,19 @@ namespace GameServer
             w.Serialize(a.cardInvenCount);
             w.Serialize(a.staffInvenCount);
             w.Serialize(a.userKey);
-            for (int i = 0; i < 37; ++i)
+            foreach (short n in Notices(s))
             {
-                w.Serialize((short)0); // notice conditions
+                w.Serialize(n); // notice conditions
             }
             w.Serialize((short)a.collections.Count); // collections rewarded
             foreach (int id in a.collections) w.Serialize(id);
             w.Serialize((byte)(a.lastAttendance.Date == now.Date ? 0 : 1)); // eLogin
             w.Serialize(a.monthLoginCount);
-            w.Serialize((byte)0); // period item flag
-            w.Serialize(a.totalLoginCount);
-            w.Serialize((byte)0); // attendance term
-            w.Serialize(a.attendanceCount);
-            w.Serialize((byte)0); // new daily attend condition
-            w.Serialize((byte)0); // new daily gift
-            w.Serialize((byte)0); // gacha cumulative term
-            w.Serialize((byte)0); // new daily gacha count
-            w.Serialize((byte)0); // gacha cumulative count
-            w.Serialize((byte)0); // new daily gacha condition
-            w.Serialize(0);       // exchange count
+            w.Serialize((byte)0); // attendance term (DailyGiftTBL)
+            w.Serialize(a.attendanceCount); // days checked in
+            w.Serialize(LobbyHandlers.STREAK_TERM);
+            w.Serialize(LobbyHandlers.Streak(a));
+            NewUserHandlers.Write(w, a);
             w.Serialize(a.tutorialCompleteCount);
             w.Serialize((byte)0); // banners
             w.Serialize((byte)0); // event banners

@@ -25,11 +25,48 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_STEP_MISSION_REWARD, OnStepMissionReward);
             server.On(PROTOCOL_TYPE.R_STEP_MISSION_FINISH, OnStepMissionFinish);
             server.On(PROTOCOL_TYPE.R_MISSION_LOBBY_INFO, OnLobbyInfo);
-            // The stand-in runs no daily event mission (A_DAILY_MISSION_INFO says none runs) and makes no
-            // team a new or returning one (the login's new daily case is 0): these are refused as such.
-            server.On(PROTOCOL_TYPE.R_DAILY_MISSION_EVENT_REWARD, (s, r) => Fail(s, PROTOCOL_TYPE.A_DAILY_MISSION_EVENT_REWARD));
-            server.On(PROTOCOL_TYPE.R_COMEBACK_MISSION_REWARD, (s, r) => { r.ReadByte(); Fail(s, PROTOCOL_TYPE.A_COMEBACK_MISSION_REWARD); });
-            server.On(PROTOCOL_TYPE.R_DAILY_UPDATE_COMEBACK, (s, r) => Fail(s, PROTOCOL_TYPE.A_DAILY_UPDATE_COMEBACK, 4));
+            server.On(PROTOCOL_TYPE.R_DAILY_MISSION_EVENT_REWARD, OnEventMissionReward);
+            NewUserHandlers.Register(server);
+        }
+
+        /// <summary>The daily missions reached and not taken, and the achievements whose next level is
+        /// reached (the lobby's notice counts).</summary>
+        public static int RewardsWaiting(Account a, out int achievements)
+        {
+            NewDay(a);
+            achievements = Tables.Rows("MissionAchievementTBL").FindAll(row => AchievementLevel(a, Tables.Int(row, 0)) < ACH_LEVELS
+                && AchievementProgress(a, Tables.Int(row, ACH_TYPE)) >= Tables.Int(row, ACH_CONDITION + AchievementLevel(a, Tables.Int(row, 0)))).Count;
+            return Tables.Rows("MissionDailyTBL").FindAll(row => State(a, row) == 1).Count;
+        }
+
+        /// <summary>The daily event mission of Resources/server_events.txt running today, while its
+        /// reward is not taken: the daily missions to take (value) and its reward.</summary>
+        static ServerEvents.Event EventMission(Account a)
+        {
+            return a.eventMissionDay.Date == DateTime.Today ? null
+                : ServerEvents.All().Find(e => e.type == ServerEvents.TYPE_DAILY_MISSION && ServerEvents.IsRunning(e));
+        }
+
+        /// <summary>The event mission's reward once the day's daily missions taken reach its count: 1
+        /// when none runs (or it is taken), 2 when the count is not reached.</summary>
+        static void OnEventMissionReward(ClientSession s, PacketRead r)
+        {
+            ServerEvents.Event e = LoggedIn(s) ? EventMission(s.account) : null;
+            if (e == null)
+            {
+                Fail(s, PROTOCOL_TYPE.A_DAILY_MISSION_EVENT_REWARD);
+                return;
+            }
+            Account a = s.account;
+            NewDay(a);
+            if (a.missionRewarded.Count < e.value)
+            {
+                Fail(s, PROTOCOL_TYPE.A_DAILY_MISSION_EVENT_REWARD, 2);
+                return;
+            }
+            a.eventMissionDay = DateTime.Now;
+            Pay(a, e.rewardItem, e.rewardCount);
+            s.Answer(PROTOCOL_TYPE.A_DAILY_MISSION_EVENT_REWARD, (byte)0, e.rewardItem, e.rewardCount, a.point, a.cash, a.mileage);
         }
 
         /// <summary>Starts the day's counting over on the first request of a new day.</summary>
@@ -119,11 +156,13 @@ namespace GameServer
                 w.Serialize((byte)Math.Min(255, Progress(a, Tables.Int(row, COL_TYPE))));
                 w.Serialize(State(a, row));
             }
-            w.Serialize((byte)0); // no event mission
-            w.Serialize((byte)a.missionRewarded.Count);
-            w.Serialize((byte)0);
-            w.Serialize(0);
-            w.Serialize(Clamp((DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds));
+            // the event mission: running, the daily missions it needs, those taken, its reward
+            ServerEvents.Event e = EventMission(a);
+            w.Serialize((byte)(e != null ? 1 : 0));
+            w.Serialize((byte)(e != null ? e.value : 0));
+            w.Serialize((byte)Math.Min(a.missionRewarded.Count, e != null ? e.value : 0));
+            w.Serialize(e != null ? e.rewardItem : 0);
+            w.Serialize(e != null ? e.rewardCount : 0);
             s.Send(w);
         }
 

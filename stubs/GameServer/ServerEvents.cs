@@ -10,6 +10,9 @@ namespace GameServer
     public static class ServerEvents
     {
         public const int TYPE_LOGIN = 0, TYPE_HOTTIME_BONUS = 2, TYPE_HOTTIME_COUNT = 3;
+        /// <summary>The event popup shows the types below TYPE_POPUP_END (EventPopupData.EventType);
+        /// the daily event mission is shown in the daily missions.</summary>
+        public const int TYPE_POPUP_END = 9, TYPE_DAILY_MISSION = 10;
         public const byte STATE_ING = 0, STATE_COMPLETE = 1, STATE_PLANED = 2;
 
         public class Event
