@@ -1,13 +1,24 @@
 // Stands in for the Unity engine: the legacy Animation component. Nothing is animated: Play
-// remembers the clip and reports playing until the clip's length of game time has passed.
+// remembers the clip and reports playing until the clip's length of game time has passed. A clip
+// played automatically when its object becomes active calls its events' methods on the object's
+// scripts at their times (as the clip's animation events do).
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
+    public sealed class AnimationEvent
+    {
+        public string functionName { get; set; } = "";
+        public float time { get; set; }
+    }
+
     public class AnimationClip : Object
     {
+        readonly List<AnimationEvent> m_Events = new List<AnimationEvent>();
         public AnimationClip() { }
+        public AnimationEvent[] events { get => m_Events.ToArray(); set { m_Events.Clear(); if (value != null) m_Events.AddRange(value); } }
+        public void AddEvent(AnimationEvent evt) { if (evt != null) m_Events.Add(evt); }
         public float length { get; set; } = 1f;
         public float frameRate { get; set; } = 30f;
         public WrapMode wrapMode { get; set; }
@@ -122,5 +133,19 @@ namespace UnityEngine
         public void Sample() { }
 
         public IEnumerator GetEnumerator() => new List<AnimationState>(m_States).GetEnumerator();
+
+        /// <summary>The object became active: the clip plays automatically and its events are due at
+        /// their times; the object going inactive stops them.</summary>
+        internal void OnLive(bool live)
+        {
+            foreach (AnimationEvent e in clip != null ? clip.events : new AnimationEvent[0])
+                foreach (Component c in m_GameObject.m_Components.ToArray())
+                    if (c is MonoBehaviour mb && Internal.Messages.Find(mb.GetType(), e.functionName, 0) != null)
+                    {
+                        Internal.Host.CancelInvoke(mb, e.functionName);
+                        if (live && playAutomatically && enabled) Internal.Host.AddInvoke(mb, e.functionName, e.time, -1f);
+                    }
+            if (live && playAutomatically && enabled && clip != null) Play();
+        }
     }
 }

@@ -215,6 +215,7 @@ namespace UnityEngine.Internal
             if (g.m_Destroyed) return;
             foreach (Component c in g.m_Components.ToArray())
             {
+                if (!c.m_Destroyed && c is Animation an) an.OnLive(active && g.LiveInScene);
                 if (c.m_Destroyed || !(c is MonoBehaviour mb)) continue;
                 if (active) { if (g.LiveInScene) AwakeAndEnable(mb); }
                 else Disable(mb, true);

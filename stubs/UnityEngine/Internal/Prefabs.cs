@@ -67,7 +67,7 @@ namespace UnityEngine.Internal
             // A component made for a field is already on the chain (MakeValue): counted once.
             bool own = chain.Count == 0 || chain[chain.Count - 1] != c.GetType();
             if (own) chain.Add(c.GetType());
-            try { FillFields(c, c.GetType(), c.m_GameObject, chain); NamedChildren(c); SharedFields(c); Wire(c); }
+            try { FillFields(c, c.GetType(), c.m_GameObject, chain); NamedChildren(c); SharedFields(c); Wire(c); Clips(c); Nest(c); }
             finally { if (own) chain.RemoveAt(chain.Count - 1); }
         }
 
@@ -118,6 +118,37 @@ namespace UnityEngine.Internal
                 list.Add(d);
             }
         }
+        /// <summary>A widget's animation whose clip calls a method of the widget's scripts at its end (an
+        /// animation event, as a check mark's stamp ends): a line "clip FIELD Method" of the layout file
+        /// gives the widget an Animation playing automatically a clip of a second with that event.</summary>
+        static void Clips(Component c)
+        {
+            if (!HasMemberLines(c.GetType(), "clip", out List<string> keys)) return;
+            foreach (string key in keys)
+            {
+                GameObject g = ObjectOf(c, key.Substring("clip ".Length));
+                if (g == null) continue;
+                Animation an = (Animation)(g.TryGetComponentOfType(typeof(Animation)) ?? Host.AddComponent(g, typeof(Animation)));
+                an.clip = new AnimationClip { length = 1f };
+                an.clip.AddEvent(new AnimationEvent { functionName = Layout(c.GetType(), key), time = an.clip.length });
+            }
+        }
+        /// <summary>A widget the prefab holds under another field's object (a panel's label, hidden with
+        /// its panel): a line "nest FIELD OTHER" of the layout file puts FIELD's object under OTHER's.</summary>
+        static void Nest(Component c)
+        {
+            if (!HasMemberLines(c.GetType(), "nest", out List<string> keys)) return;
+            foreach (string key in keys)
+            {
+                GameObject g = ObjectOf(c, key.Substring("nest ".Length)), p = ObjectOf(c, Layout(c.GetType(), key));
+                if (g != null && p != null) g.m_Transform.SetParent(p.m_Transform, false);
+            }
+        }
+        static GameObject ObjectOf(Component c, string field)
+        {
+            object v = FieldOf(c, field)?.GetValue(c);
+            return v as GameObject ?? (v as Component)?.m_GameObject;
+        }
         static FieldInfo FieldOf(object o, string name)
         {
             for (Type t = o.GetType(); t != null; t = t.BaseType)
@@ -128,7 +159,8 @@ namespace UnityEngine.Internal
         /// <summary>Children that a script finds by name rather than through a field
         /// (Find("Message"), FindChildComponentByName): a line "child NAME Component" of the layout
         /// file gives the prefab's child of that name holding that component ("child PATH/NAME
-        /// Component": a child of the child PATH, as of a GameObject field's item template).</summary>
+        /// Component": a child of the child PATH, as of a GameObject field's item template); a line
+        /// "PATH/NAME member value" a value the prefab set on that component.</summary>
         static void NamedChildren(Component c)
         {
             if (!HasMemberLines(c.GetType(), "child", out List<string> keys)) return;
@@ -141,7 +173,7 @@ namespace UnityEngine.Internal
                 if (parent == null) continue;
                 GameObject g = Child(parent.m_GameObject, name.Substring(cut + 1));
                 Type t = Host.FindType(Layout(c.GetType(), key));
-                if (t != null && typeof(Component).IsAssignableFrom(t) && t != typeof(Transform)) Host.AddComponent(g, t);
+                if (t != null && typeof(Component).IsAssignableFrom(t) && t != typeof(Transform)) SetMembers(c.GetType(), name, Host.AddComponent(g, t));
             }
         }
 
@@ -373,6 +405,7 @@ namespace UnityEngine.Internal
                 Component nc = Host.Construct(c.GetType(), g);
                 if (nc == null) continue;
                 if (c is Behaviour b) ((Behaviour)nc).m_Enabled = b.m_Enabled;
+                if (c is Animation sa) { ((Animation)nc).clip = sa.clip; ((Animation)nc).playAutomatically = sa.playAutomatically; }
                 g.m_Components.Add(nc);
                 if (nc is MonoBehaviour mb) Host.RegisterBehaviour(mb);
                 map[c] = nc;
