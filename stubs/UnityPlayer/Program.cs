@@ -7,6 +7,7 @@
 //   show Type           print the label texts under the active component of class Type
 //   type TEXT           set the text of the focused input field (else the first of the last opened screen)
 //   tap                 tap the screen away from the widgets (the left button down for a frame)
+//   key KEY             press a key of the device for one frame (key Escape: the back key)
 //   wait N              run N seconds of game frames
 //   scene               print the loaded scene and the active UI components
 //   quit                stop
@@ -206,8 +207,18 @@ namespace UnityPlayer
                     Host.Post(() => TypeText(arg));
                     Frame();
                     return true;
+                case "key":
+                    // A key of the device pressed for one frame (Escape: the back key).
+                    if (!Enum.TryParse(arg, true, out KeyCode key) || !Enum.IsDefined(typeof(KeyCode), key))
+                    {
+                        Console.WriteLine("key: give a key, e.g. key Escape");
+                        return true;
+                    }
+                    Host.Post(() => Input.PressKey(key));
+                    Frame();
+                    return true;
                 default:
-                    Console.WriteLine("commands: click Type.Method | type TEXT | tap | show Type | wait N | scene | quit");
+                    Console.WriteLine("commands: click Type.Method | type TEXT | tap | key KEY | show Type | wait N | scene | quit");
                     return true;
             }
         }

@@ -1,12 +1,12 @@
+using UnityEngine;
 using UnityEngine.Internal;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// The device's back key (issue 18). The engine turns Escape into AppMaster.OnBack
-    /// (g_AppManager.Update on Input.GetKeyDown(KeyCode.Escape)); the player has no key to press, so
-    /// the tests make that call in a frame, as the engine does.
+    /// The device's back key (issues 18 and 35): Escape pressed for a frame (the player's "key
+    /// Escape"), which g_AppManager.Update turns into AppMaster.OnBack.
     /// </summary>
     public class BackKeyTests
     {
@@ -14,7 +14,7 @@ namespace Game.Tests
         {
             // a message up holds the back key until it closes (MessageUI.Shuts), as for a person
             Assert.True(Person.WaitFor(() => Person.Screen<MessageUI>() == null, 10), "a message stays: " + Person.Shown());
-            Host.Post(() => AppMaster.OnBack());
+            Host.Post(() => Input.PressKey(KeyCode.Escape));
             Person.Wait(1);
         }
 

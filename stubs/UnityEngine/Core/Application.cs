@@ -1,4 +1,5 @@
-// Stands in for the Unity engine: Application, as the desktop (Linux) player it runs as.
+// Stands in for the Unity engine: Application, as the editor's play mode runs the game on this
+// desktop: no device plugins, and the back key is the keyboard's Escape, as the game reads it there.
 using System;
 using System.IO;
 using UnityEngine.Internal;
@@ -21,8 +22,8 @@ namespace UnityEngine
             return p;
         }
 
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static bool isEditor => false;
+        public static RuntimePlatform platform => RuntimePlatform.WindowsEditor;
+        public static bool isEditor => true;
         public static bool isPlaying => true;
         public static bool isMobilePlatform => false;
         public static bool isConsolePlatform => false;

@@ -1,6 +1,7 @@
 // Stands in for the Unity engine: Input. There is no screen to touch: the player's typed tap is
-// the one touch (and left click) in its frame (a typed click a touch only), the mouse at zero, no
-// key down. (The player's typed commands act on components directly.)
+// the one touch (and left click) in its frame (a typed click a touch only), the mouse at zero; a
+// typed key (the device's back key is Escape) is down in its frame and up in the next. (The
+// player's typed commands act on components directly.)
 namespace UnityEngine
 {
     public struct Touch
@@ -17,8 +18,8 @@ namespace UnityEngine
     {
         public static bool multiTouchEnabled { get; set; } = true;
         public static bool simulateMouseWithTouches { get; set; } = true;
-        public static bool anyKey => false;
-        public static bool anyKeyDown => false;
+        public static bool anyKey => Time.frameCount == s_KeyFrame;
+        public static bool anyKeyDown => Time.frameCount == s_KeyFrame;
         // A typed tap, or a typed click on a button, is one finger on the screen in its frame: it
         // begins and ends there.
         public static int touchCount => Time.frameCount == s_TapFrame || Time.frameCount == s_TouchFrame ? 1 : 0;
@@ -33,12 +34,16 @@ namespace UnityEngine
 
         public static Touch GetTouch(int index) => index == 0 && touchCount == 1 ? TapTouch() : throw new System.ArgumentException("Index out of bounds.");
         static Touch TapTouch() => new Touch { fingerId = 0, position = Vector2.zero, tapCount = 1, phase = TouchPhase.Began };
-        public static bool GetKey(KeyCode key) => false;
+        public static bool GetKey(KeyCode key) => key == s_Key && Time.frameCount == s_KeyFrame;
         public static bool GetKey(string name) => false;
-        public static bool GetKeyDown(KeyCode key) => false;
+        public static bool GetKeyDown(KeyCode key) => key == s_Key && Time.frameCount == s_KeyFrame;
         public static bool GetKeyDown(string name) => false;
-        public static bool GetKeyUp(KeyCode key) => false;
+        public static bool GetKeyUp(KeyCode key) => key == s_Key && Time.frameCount == s_KeyFrame + 1;
         public static bool GetKeyUp(string name) => false;
+        // A key pressed (the player's typed "key"): down in the frame it is handled, up in the next.
+        static KeyCode s_Key;
+        static int s_KeyFrame = -2;
+        public static void PressKey(KeyCode key) { s_Key = key; s_KeyFrame = Time.frameCount; }
         // A tap on the screen away from the widgets (the player's typed "tap"): the left button goes
         // down in the frame the tap is handled and up in the next.
         static int s_TapFrame = -2;
