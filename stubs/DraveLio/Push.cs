@@ -1,6 +1,7 @@
-// Publisher SDK stand-in: push settings and local notifications. The settings are kept for this
-// run (notices and game pushes on, night pushes off at start); local notifications are logged
-// and kept by id, since this machine has no notification service to hand them to.
+// Publisher SDK stand-in: push settings and local notifications. The settings are kept on the
+// device (PlayerPrefs; notices and game pushes on, night pushes off until set); local
+// notifications are logged and kept by id, since this machine has no notification service to
+// hand them to.
 // The callbacks take the SDK's AllowPushNotification, declared with the game's copy of the SDK
 // wrappers, so they are given here as delegates and answered by the enum's names.
 using System;
@@ -11,23 +12,28 @@ namespace DraveLio
 {
     public class Push
     {
-        private static string notice = "On", game = "On", night = "Off";
+        private const string KEY = "DraveLio.Push.";
         private static readonly Dictionary<int, string> localNotifications = new Dictionary<int, string>();
         private static int lastLocalID;
 
         /// <summary>callback(Result, AllowPushNotification notice, game, night).</summary>
         public static void GetAllowPushNotification(Delegate callback)
         {
-            CallbackManager.Post(callback, Result.Success(), notice, game, night);
+            CallbackManager.Post(callback, Result.Success(), Get("notice", "On"), Get("game", "On"), Get("night", "Off"));
+        }
+
+        static string Get(string name, string start)
+        {
+            return UnityEngine.PlayerPrefs.GetString(KEY + name, start);
         }
 
         /// <summary>callback(Result).</summary>
         public static void SetAllowPushNotification(Enum notice, Enum game, Enum night, Delegate callback)
         {
-            Push.notice = notice.ToString();
-            Push.game = game.ToString();
-            Push.night = night.ToString();
-            Log.Debug("[Push] SetAllowPushNotification notice(" + Push.notice + ") game(" + Push.game + ") night(" + Push.night + ")");
+            UnityEngine.PlayerPrefs.SetString(KEY + "notice", notice.ToString());
+            UnityEngine.PlayerPrefs.SetString(KEY + "game", game.ToString());
+            UnityEngine.PlayerPrefs.SetString(KEY + "night", night.ToString());
+            Log.Debug("[Push] SetAllowPushNotification notice(" + notice + ") game(" + game + ") night(" + night + ")");
             CallbackManager.Post(callback, Result.Success());
         }
 

@@ -241,6 +241,10 @@ namespace Game.Tests
             Person.Tap<OptionCommonUI>(nameof(OptionCommonUI.OnPushNightNotice));
             Lobby.Settle();
             Assert.Equal(!night, GameSetting.IsPushNight);
+            // kept on the device: the options of the next start (the player program again) show it
+            UIToggleEx toggle = (UIToggleEx)typeof(OptionCommonUI).GetField("Toggle_NightNotify", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Person.Screen<OptionCommonUI>());
+            string again = Person.Run("wait 20;click LoginSceneUI.OnClick_EnterGame;wait 8;click MainMenuScene.OnOption;wait 3;show OptionCommonUI;quit");
+            Assert.Contains("Toggle_NightNotify/textLabel: " + toggle.textLabel.text, again);
             Lobby.Home();
         }
     }
