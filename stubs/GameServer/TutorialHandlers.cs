@@ -1,5 +1,6 @@
 // Stand-in for the game server: the tutorials an account has done (TutorialInfoTBL.TYPE ids 1-4).
 // Each reply follows the client's reader field by field.
+using System.Collections.Generic;
 using Net;
 
 namespace GameServer
@@ -12,14 +13,25 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_TUTORIAL_COMPLETE, OnTutorialComplete);
         }
 
-        /// <summary>Marks tutorial id done; the login's count is the number of ids done.</summary>
+        /// <summary>Marks tutorial id done; the login's count is the number of ids done. The first time
+        /// an id is done its TutorialInfoTBL reward goes to the mailbox, and once every tutorial is done
+        /// TutorialCompleteRewardTBL's reward too (its last row, as the options' tutorial list shows it).</summary>
         public static void Complete(Account a, int id)
         {
             if (id < 1 || id > 7) return;
+            bool first = (a.tutorialDone & (1 << id)) == 0;
             a.tutorialDone |= (byte)(1 << id);
             byte n = 0;
             for (int i = 1; i <= 7; ++i) if ((a.tutorialDone & (1 << i)) != 0) ++n;
             a.tutorialCompleteCount = n;
+            string[] row = Tables.Row("TutorialInfoTBL", id);
+            if (!first || row == null) return;
+            MailHandlers.Send(a, ShopHandlers.MAIL_SHOP, Tables.Int(row, 2), Tables.Int(row, 3), "");
+            List<string[]> all = Tables.Rows("TutorialCompleteRewardTBL");
+            if (all.Count > 0 && Tables.Rows("TutorialInfoTBL").TrueForAll(x => (a.tutorialDone & (1 << Tables.Int(x, 0))) != 0))
+            {
+                MailHandlers.Send(a, ShopHandlers.MAIL_SHOP, Tables.Int(all[all.Count - 1], 0), Tables.Int(all[all.Count - 1], 1), "");
+            }
         }
 
         /// <summary>The team is made: its byte is 1 when the tutorial match was played (id 1).</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using UnityEngine.Internal;
 using Xunit;
 
 // The tutorial (issue 11): a new account takes the tutorial match offered at team creation; its steps
@@ -43,7 +44,7 @@ public class TutorialTests
 			// back in team creation: name, players, staff, and the lobby
 			+ "type Tigers;click TeamNameSelectSceneUI.OnNext;wait 2;click PlayerSelectSceneUI.OnClickPlayerCard 1010;click PlayerSelectSceneUI.OnNext;"
 			+ "click PlayerSelectSceneUI.OnClickPlayerCard 1001;click PlayerSelectSceneUI.OnNext;wait 2;click TeamCreateStaffSceneUI.OnNext;wait 2;"
-			+ "click TeamCreateFinalSceneUI.OnNext;wait 3;click MessageLogoBoxUI.OnOk;wait 5;quit");
+			+ "click TeamCreateFinalSceneUI.OnNext;wait 3;click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnMail;wait 3;show MailBoxSceneUI;quit");
 		int match = shown.IndexOf("scene: GamePlayScene", StringComparison.Ordinal);
 		Assert.True(match > 0, "no tutorial match: " + shown);
 		string play = shown.Substring(match);
@@ -64,6 +65,39 @@ public class TutorialTests
 		int back = play.IndexOf("scene: TeamCreateScene", at, StringComparison.Ordinal);
 		Assert.True(back > at, play.Substring(at));
 		Assert.True(play.IndexOf("scene: MainMenuScene", back, StringComparison.Ordinal) > back, play.Substring(back));
+		// The tutorial's reward (TutorialInfoTBL) waits in the mailbox.
+		if (!AppTables.isValid) Assert.True(AppTables.Initialize());
+		string mailbox = play.Substring(play.LastIndexOf("> show MailBoxSceneUI", StringComparison.Ordinal));
+		Assert.Contains("x" + TutorialInfoTBL.GetData(TutorialInfoTBL.TYPE.InGame).RewardItemValue, mailbox);
+	}
+
+	/// <summary>Each tutorial done pays its TutorialInfoTBL reward once, by mail; the last one done
+	/// also pays the reward for them all (TutorialCompleteRewardTBL's last row, as the options show it).</summary>
+	[Fact]
+	public void EachTutorialPaysItsRewardOnceAndTheLastPaysTheRewardForAll()
+	{
+		Lobby.Enter();
+		GameServer.Account a = Lobby.Account;
+		var tutorials = TutorialInfoTBL.GetData();
+		int mails, left = tutorials.FindAll(t => !Singleton<TutorialManager>.Inst.IsComplete(t.type)).Count;
+		Assert.True(left > 0, "the tutorials are done already");
+		lock (Lobby.Server.gate) mails = a.mails.Count;
+		foreach (TutorialInfoData t in tutorials)
+		{
+			Host.Post(() => DataGlobalProtocol.OnSend_R_TUTORIAL_COMPLETE((int)t.type));
+			Lobby.Settle();
+		}
+		Host.Post(() => DataGlobalProtocol.OnSend_R_TUTORIAL_COMPLETE((int)tutorials[0].type));   // done again
+		Lobby.Settle();
+		var all = TutorialCompleteRewardTBL.GetData();
+		lock (Lobby.Server.gate)
+		{
+			Assert.Equal(mails + left + 1, a.mails.Count);
+			GameServer.Mail last = a.mails[a.mails.Count - 1];
+			Assert.Equal(all[all.Count - 1].RewardItem, last.itemID);
+			Assert.Equal(all[all.Count - 1].RewardItemValue, last.count);
+		}
+		Assert.True(Singleton<TutorialManager>.Inst.IsComplete(), "the tutorials are not all done");
 	}
 
 	[Fact]
