@@ -34,5 +34,21 @@ namespace Game.Tests
             Assert.True(reached >= LoginSceneSeq.ServerConnect && states.currentState != LoginSceneSeq.Error,
                 "login stopped at " + reached + (states.currentState == LoginSceneSeq.Error ? " with an error" : ""));
         }
+
+        /// <summary>While the server is closed for maintenance (a file "maintenance" in its data
+        /// folder, as its operator leaves it), a start ends in the break scene, whose box tells the
+        /// maintenance text of the server config.</summary>
+        [Fact]
+        public void AStartDuringMaintenanceShowsTheMaintenanceText()
+        {
+            Person.Start();
+            string flag = System.IO.Path.Combine(GameServer.ServerHost.DataDirectory(), "maintenance");
+            System.IO.File.WriteAllText(flag, "");
+            string shown;
+            try { shown = Person.Run("wait 20;scene;show MessageBoxUI;quit"); }
+            finally { System.IO.File.Delete(flag); }
+            Assert.Contains("scene: BreakScene", shown);
+            Assert.Contains("MessageBox/Message: ", shown);
+        }
     }
 }
