@@ -71,6 +71,16 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Scene == "MainMenuScene" && Person.Screen<MainMenuSceneUI>() != null, 20),
                 "no lobby: " + Person.Shown() + " after " + string.Join(",", Person.loaded)
                 + " (login " + Net.GServer.isLogin + ", loads " + Net.GServer.loadDataCount + ")");
+            // a new account's first lobby opens the new user's check-in instead of the events, which
+            // takes the day's gift and shows it (after the check's animation): the person closes both
+            // and looks at the events with the lobby's event button (else they pop up on the next lobby)
+            if (Person.WaitFor(() => Person.Screen<DailyCheckBoxUI>() != null || Person.Screen<EventPopupUI>() != null, 3) && Person.Screen<DailyCheckBoxUI>() != null)
+            {
+                Assert.True(Person.WaitFor(() => Person.Screen<MessageItemBoxExUI>() != null, 10), "no new user's gift: " + Person.Shown());
+                Person.Tap<MessageItemBoxExUI>(nameof(MessageItemBoxExUI.OnClick_Ok));
+                Person.Tap<DailyCheckBoxUI>(nameof(DailyCheckBoxUI.OnClickClose));
+                Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnEvent));
+            }
             // the running events pop up once a run on the first lobby: the person closes them
             if (Person.WaitFor(() => Person.Screen<EventPopupUI>() != null, 3)) Person.Tap<EventPopupUI>(nameof(EventPopupUI.OnClose));
         }

@@ -5,7 +5,8 @@ namespace Game.Tests
     /// <summary>
     /// The login job (issue 8): a new account goes through team creation to the lobby, which shows
     /// the team the server keeps; the next start of the same account (the player program again, on
-    /// the same device) goes straight to the lobby.
+    /// the same device) waits for a touch (the state message gone with its panel) and goes straight
+    /// to the lobby.
     /// </summary>
     public class LoginTests
     {
@@ -15,7 +16,8 @@ namespace Game.Tests
             Assert.Contains("TeamCreateScene", Lobby.FirstLogin());
             Assert.Equal(Lobby.TeamName, Singleton<UserBase>.Inst.TeamName);
 
-            string again = Person.Run("wait 20;click LoginSceneUI.OnClick_EnterGame;wait 5;scene;quit");
+            string again = Person.Run("wait 20;show LoginSceneUI;click LoginSceneUI.OnClick_EnterGame;wait 5;scene;quit");
+            Assert.DoesNotContain("label_StateMsg", again);
             Assert.DoesNotContain("scene: TeamCreateScene", again);
             Assert.Contains("scene: MainMenuScene", again);
         }
