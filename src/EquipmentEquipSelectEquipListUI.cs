@@ -102,7 +102,7 @@ public class EquipmentEquipSelectEquipListUI : UIBase
         equipInfosWrapItems.Clear();
         // Pooled wrap items are returned before the list is rebuilt. ApplyList then creates a
         // fresh set with CreateWrapITems.
-        goPoolWrap.Remove(uiGrid.gameObject);
+        goPoolWrap.Remove(uiWrapContent.gameObject);
     }
 
     public void Apply(PlayerEquipManage.SetInfo setInfo, List<EquipBase> lstData)

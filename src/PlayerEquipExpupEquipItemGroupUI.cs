@@ -378,7 +378,7 @@ public class PlayerEquipExpupEquipItemGroupUI : UIBase
 	}
 	void ClearPool()
 	{
-		if (goPoolWrap.Remove(uiGrid.gameObject))
+		if (goPoolWrap.Remove(uiWrapContent.gameObject))
 			uiGrid.repositionNow = true;
 		wrapItems.Clear();
 	}

@@ -270,9 +270,9 @@ public class PlayerEquipmentScene : TeamManageSubScene, EquipManageScene.IRefres
 		}
 
 		// setInfo.stepType and the state machine change together here, so Refresh can go back to
-		// the same step.
+		// the same step; forced, so going back to the current step enters it again and redraws it.
 		setInfo.SetStepType(selStepType);
-		stateMgr.ChangeState(selStepType);
+		stateMgr.ChangeState(selStepType, true);
 	}
 
 	public void	ApplyPlayerSelectUI()
