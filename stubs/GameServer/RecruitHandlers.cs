@@ -125,7 +125,8 @@ namespace GameServer
             s.Send(w);
         }
 
-        /// <summary>A card's price today, the number listed and the week's daily averages.</summary>
+        /// <summary>A card's price today, today's date (the client keeps it as the day of that price) and
+        /// the week's daily averages.</summary>
         static void OnWeeklyPrice(ClientSession s, PacketRead r)
         {
             int playerID = r.ReadInt32();
@@ -143,7 +144,7 @@ namespace GameServer
             w.Serialize(enchant);
             w.Serialize(breakValue);
             w.Serialize(MarketPrice(playerID, enchant, breakValue));
-            w.Serialize(Listed(playerID, enchant, breakValue).Count);
+            w.Serialize(Day(DateTime.Today));
             w.Serialize((byte)days.Count);
             foreach (long[] d in days)
             {
