@@ -67,7 +67,7 @@ namespace UnityEngine.Internal
             // A component made for a field is already on the chain (MakeValue): counted once.
             bool own = chain.Count == 0 || chain[chain.Count - 1] != c.GetType();
             if (own) chain.Add(c.GetType());
-            try { FillFields(c, c.GetType(), c.m_GameObject, chain); NamedChildren(c); SharedFields(c); Wire(c); }
+            try { FillFields(c, c.GetType(), c.m_GameObject, chain); NamedChildren(c); SharedFields(c); Nested(c); Wire(c); }
             finally { if (own) chain.RemoveAt(chain.Count - 1); }
         }
 
@@ -93,6 +93,25 @@ namespace UnityEngine.Internal
                     if (f.GetValue(target) is Component blank && !ReferenceEquals(blank, shared)) Object.DestroyImmediate(blank.gameObject);
                     f.SetValue(target, shared);
                 }
+        }
+        /// <summary>A widget the prefab holds inside another (a label in the group a script shows and
+        /// hides): a line "PATH under PATH" of the layout file moves the object of the first field
+        /// under the object of the second, PATH the fields down to each ("uiRosterActive.root").</summary>
+        static void Nested(Component c)
+        {
+            Layout(c.GetType(), "\0");
+            for (Type t = c.GetType(); t != null && s_Layout.TryGetValue(t, out Dictionary<string, string> d); t = t.BaseType)
+                foreach (KeyValuePair<string, string> kv in d)
+                {
+                    if (!kv.Key.EndsWith(" under", StringComparison.Ordinal)) continue;
+                    GameObject child = ObjectAt(c, kv.Key.Substring(0, kv.Key.Length - 6)), parent = ObjectAt(c, kv.Value);
+                    if (child != null && parent != null && child != parent) child.m_Transform.SetParent(parent.m_Transform, false);
+                }
+        }
+        static GameObject ObjectAt(object o, string path)
+        {
+            foreach (string f in path.Split('.')) o = o == null ? null : FieldOf(o, f)?.GetValue(o);
+            return o as GameObject ?? (o as Component)?.m_GameObject;
         }
         /// <summary>A widget's event list that the prefab wired to a method of the script (an input's
         /// onChange calling OnInputName): a line "wire PATH.event Method" of the layout file, PATH the
