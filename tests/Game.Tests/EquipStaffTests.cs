@@ -109,6 +109,15 @@ namespace Game.Tests
             Assert.Equal(target.enchant, Singleton<EquipManager>.Inst.FindEquip(target.uniqueID).exp);
             Assert.DoesNotContain(got, Account().equipment);
             Assert.Null(Singleton<EquipManager>.Inst.FindEquip(got.uniqueID));
+            // the box lists again the pieces of the type the account holds, the used one gone, and
+            // with nothing picked its OK button is off
+            List<int> listed = UnityEngine.Internal.Host.ActiveBehaviours().OfType<EquipSelectEquipInfoItemUI>()
+                .Where(u => u.isActiveAndEnabled && u.equipBase != null && u.GetComponentInParent<PlayerEquipExpupBoxUI>() != null).Select(u => u.uID).OrderBy(x => x).ToList();
+            List<int> held;
+            lock (Lobby.Server.gate) held = Account().equipment.Where(e => e.slot == target.slot && e.cardUID == 0 && e.uniqueID != target.uniqueID).Select(e => e.uniqueID).OrderBy(x => x).ToList();
+            Assert.Equal(held, listed);
+            UIButton ok = (UIButton)typeof(PlayerEquipExpupBoxUI).GetField("button_ExpupOK", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Person.Screen<PlayerEquipExpupBoxUI>());
+            Assert.False(ok.isEnabled, "OK is on with nothing picked");
             Person.Tap<PlayerEquipExpupBoxUI>(nameof(PlayerEquipExpupBoxUI.OnClose));
             Lobby.Home();
         }
@@ -126,6 +135,31 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Scene == "TeamManageScene", 10), "the use goes nowhere: " + Person.Shown());
             Lobby.Settle();
             Assert.Equal(TeamManageSubScene.Type.PlayerInven, Person.Screen<TeamManageScene>().curSceneType);
+            Lobby.Home();
+
+            // the three balls used on a card from its detail's level page: the card levels up and
+            // the detail's answers (its auction price among them) raise no exception
+            Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
+            Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), TeamManageSubScene.Type.Roster_A);
+            Lobby.Settle();
+            PlayerBase card = Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 1);
+            int level = card.playerLevel, exp;
+            lock (Lobby.Server.gate) exp = Account().FindCard(card.uniqueID).trainingExp;
+            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), card.uniqueID);
+            Person.Wait(1);
+            Person.Tap<PlayerDetailStateUI>(nameof(PlayerDetailStateUI.OnLevel));
+            Lobby.Settle();
+            Assert.True(Person.Screen<PlayerTrainingUI>() != null && Person.Screen<MessageBoxUI>() == null, "no level page, or a box over it: " + Person.Shown());
+            PlayerTrainingUI page = Person.Screen<PlayerTrainingUI>();
+            PlayerExp preview = (PlayerExp)typeof(PlayerTrainingUI).GetField("playerExp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page);
+            int index = preview.listExpPoint.FindIndex(e => e.invenUID == ball.nUniqueID), perBall = preview.listExpPoint[index].expValue;
+            for (int i = 0; i < 3; i++) Person.Tap<PlayerTrainingUI>(nameof(PlayerTrainingUI.OnClickExpAdd), index);
+            Person.Tap<PlayerTrainingUI>(nameof(PlayerTrainingUI.OnClickExpApply));
+            Lobby.Settle();
+            Assert.True(Person.Screen<MessageBoxUI>() == null, "a box after the use: " + Person.Shown());
+            lock (Lobby.Server.gate) Assert.Equal(exp + 3 * perBall, Account().FindCard(card.uniqueID).trainingExp);
+            Assert.True(card.playerLevel > level, "level " + level + " -> " + card.playerLevel);
+            Person.Tap<PlayerDetailBoxUI>(nameof(PlayerDetailBoxUI.OnClose));
             Lobby.Home();
         }
 
@@ -170,7 +204,11 @@ namespace Game.Tests
             Person.Tap<PlayerDetailStateUI>(nameof(PlayerDetailStateUI.OnSkill));
             Person.Wait(1);
             // the box lists the skills the card may draw: its special stat's (PlayerStatSpecialTBL) in SkillListTBL
-            Assert.True(UnityEngine.Internal.Host.ActiveBehaviours().OfType<PlayerSkillListItemUI>().Count() > 2, "no skill list: " + Person.Shown());
+            List<PlayerSkillListItemUI> rows = UnityEngine.Internal.Host.ActiveBehaviours().OfType<PlayerSkillListItemUI>().ToList();
+            Assert.True(rows.Count > 2, "no skill list: " + Person.Shown());
+            // each row reads its own skill's name
+            List<string> names = rows.Select(r => r.GetComponentsInChildren<UILabel>().First(l => l.name == "label_SkillName").text).ToList();
+            Assert.Equal(rows.Count, names.Distinct().Count());
             Person.Tap<PlayerSkillListBoxUI>(nameof(PlayerSkillListBoxUI.OnOK));
             Lobby.Settle();
             Assert.NotEqual(skill, card.skillUID);
@@ -178,7 +216,119 @@ namespace Game.Tests
             Assert.Equal(card.skillUID, Account().FindCard(card.uniqueID).skillUID);
             Assert.Equal(point - cost.skillChangeMoney, Account().point);
             Assert.Equal(cash - cost.skillChangeCash, Account().cash);
+            // the top bar shows what the server kept
+            Assert.Equal(Account().point, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
+            Assert.Equal(Account().cash, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_CASH));
             Person.Tap<PlayerSkillListBoxUI>(nameof(PlayerSkillListBoxUI.OnCancel));
+            Lobby.Home();
+        }
+
+        /// <summary>The tuning tab's box on a piece no card wears: its OK spends the EquipTuningTBL gold,
+        /// the server keeps the stat drawn, and the result box shows it.</summary>
+        [Fact]
+        public void TuningShowsItsResultBox()
+        {
+            OpenScreen(TeamManageSubScene.Type.EquipUpgrade);
+            Person.Tap<EquipUpgradeTabUI>(nameof(EquipUpgradeTabUI.OnClickTuningTab));
+            Lobby.Settle();
+            System.Reflection.FieldInfo piece = typeof(EquipTuningItemListUI).GetField("equipBase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            EquipTuningItemListUI row = UnityEngine.Internal.Host.ActiveBehaviours().OfType<EquipTuningItemListUI>().FirstOrDefault(u => u.isActiveAndEnabled && piece.GetValue(u) != null);
+            Assert.True(row != null, "no piece to tune: " + Person.Shown());
+            EquipBase equip = (EquipBase)piece.GetValue(row);
+            long point = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT);
+            UnityEngine.Internal.Host.Post(() => row.OnClickItem());
+            Person.Wait(1);
+            Person.Tap<EquipTuningBoxUI>(nameof(EquipTuningBoxUI.OnClickTuningOk));
+            Assert.True(Person.WaitFor(() => Person.Screen<EquipTuningResultBoxUI>() != null, 10), "no tuning result: " + Person.Shown());
+            int[] kept;
+            lock (Lobby.Server.gate) kept = Account().equipTunings[equip.uniqueID];
+            Assert.Equal(kept[1], equip.tuningAddStat.listStat[0].statValue);
+            Assert.Equal(point - 1000, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));   // EquipTuningTBL: 1000 gold
+            Lobby.Home();
+        }
+
+        /// <summary>A piece from the shop deleted from a player's equipment list: the server drops it
+        /// and the list no longer shows it.</summary>
+        [Fact]
+        public void DeletedPieceLeavesTheEquipList()
+        {
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_EQUIP_PIECE, 1);
+            Lobby.Home();
+            int got;
+            lock (Lobby.Server.gate) got = Account().equipment.OrderBy(e => e.uniqueID).Last().uniqueID;
+            EquipBase piece = Singleton<EquipManager>.Inst.FindEquip(got);
+            OpenScreen(TeamManageSubScene.Type.EquipManage);
+            PlayerBase player = Singleton<CardManager>.Inst.GetRosterPlayers().First(p => !p.isPitcher && p.GetEquipList().Count == 0);
+            Person.Tap<EquipmentPlayerSelectStepUI>(nameof(EquipmentPlayerSelectStepUI.OnClickPlayer), player.uniqueID);
+            Person.Tap<EquipmentPlayerSelectStepUI>(nameof(EquipmentPlayerSelectStepUI.OnClickNextStep));
+            PlayerEquipSlotListItemUI slot = UnityEngine.Internal.Host.ActiveBehaviours().OfType<PlayerEquipSlotListItemUI>().First(u => u.isActiveAndEnabled && u.equipType == piece.enum_EquipType);
+            UnityEngine.Internal.Host.Post(() => slot.OnSelectEquip());   // the empty slot: its pieces are listed
+            Person.Wait(1);
+            EquipSelectEquipInfoItemUI Row() => UnityEngine.Internal.Host.ActiveBehaviours().OfType<EquipSelectEquipInfoItemUI>().FirstOrDefault(u => u.isActiveAndEnabled && u.uID == got);
+            EquipSelectEquipInfoItemUI row = Row();
+            Assert.True(row != null, "the piece is not listed: " + Person.Shown());
+            UnityEngine.Internal.Host.Post(() => row.OnClickEquipDelete());
+            Person.Wait(1);
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Settle();
+            lock (Lobby.Server.gate) Assert.DoesNotContain(Account().equipment, e => e.uniqueID == got);
+            Assert.Null(Singleton<EquipManager>.Inst.FindEquip(got));
+            Assert.True(Row() == null, "the deleted piece is still listed: " + Person.Shown());
+            Person.Tap<MessageItemBoxUI>(nameof(MessageItemBoxUI.OnClick_Ok));
+            Lobby.Home();
+        }
+
+        /// <summary>A staff of a pack is in no roster: the staff lists mark only the roster's staff.</summary>
+        [Fact]
+        public void StaffListMarksOnlyTheRosterStaff()
+        {
+            Lobby.Enter();
+            List<StaffBase> before = Singleton<StaffManager>.Inst.GetStaffs().ToList();
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_STAFF_PACK, 1);
+            Lobby.Home();
+            StaffBase fresh = Singleton<StaffManager>.Inst.GetStaffs().First(s => !before.Contains(s));
+            OpenScreen(TeamManageSubScene.Type.StaffManage);
+            List<StaffSmallCardUI> rows = UnityEngine.Internal.Host.ActiveBehaviours().OfType<StaffSmallCardUI>().Where(c => c.isActiveAndEnabled && c.staffBase != null).ToList();
+            Assert.Contains(rows, c => c.staffBase == fresh);
+            foreach (StaffSmallCardUI row in rows)
+            {
+                UILabel mark = row.GetComponentsInChildren<UILabel>(true).First(l => l.name == "label_RosterEquipDesc");
+                Assert.False(mark.gameObject.activeInHierarchy && !row.staffBase.IsIncludeToRoster(), row.staffBase.name + " (in no roster) reads " + mark.text);
+            }
+            Lobby.Home();
+        }
+
+        /// <summary>A staff training finished at once for cash: the result popup shows its title, the
+        /// staff and the stat the training raised, before and after.</summary>
+        [Fact]
+        public void StaffTrainingQuickFinishShowsItsResult()
+        {
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_CASH, 100);
+            Lobby.Home();
+            OpenScreen(TeamManageSubScene.Type.StaffTraining);
+            StaffBase staff = Singleton<StaffManager>.Inst.GetStaffs().First(s => !s.isSkill && !s.isTraining && s.bLock == 0);
+            Person.Tap<StaffTrainingListItemUI>(nameof(StaffTrainingListItemUI.OnClickSelect));
+            Person.Wait(1);
+            Person.Tap<StaffTrainingSettingBoxUI>(nameof(StaffTrainingSettingBoxUI.OnClickStaff), staff.uniqueID);
+            Person.Tap<StaffTrainingSettingBoxUI>(nameof(StaffTrainingSettingBoxUI.OnClickStat_00));   // the first stat, P_Power
+            Person.Tap<StaffTrainingSettingBoxUI>(nameof(StaffTrainingSettingBoxUI.OnOk));
+            Person.Wait(1);
+            Person.Tap<StaffTrainingListItemUI>(nameof(StaffTrainingListItemUI.OnClickStart));
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Settle();
+            Person.Tap<StaffTrainingListItemUI>(nameof(StaffTrainingListItemUI.OnClickQuick));
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.True(Person.WaitFor(() => Person.Screen<StaffTrainingCompleteUI>() != null, 10), "no training result: " + Person.Shown());
+            StaffTrainingCompleteUI box = Person.Screen<StaffTrainingCompleteUI>();
+            List<UILabel> shown = box.GetComponentsInChildren<UILabel>().Where(l => l.gameObject.activeInHierarchy).ToList();
+            Assert.Contains(shown, l => l.name == "Label_TrainingResult" && l.text == Manage.Utility.GetString(929570));
+            Assert.Contains(shown, l => l.name == "label_Name" && l.text == staff.name);
+            int power;
+            lock (Lobby.Server.gate) power = Account().FindStaff(staff.uniqueID).stats[(byte)PlayerAddStat.P_Power];
+            Unit.StaffStatUI Panel(string name) => box.GetComponentsInChildren<Unit.StaffStatUI>().First(u => u.name == name);
+            Assert.Equal("+" + (power - 1), Panel("prev_StaffStat").GetStaffStat(UnitEnum.PlayerStat.P_Power).label_StatValue.text);
+            Assert.Equal("+" + power, Panel("curr_StaffStat").GetStaffStat(UnitEnum.PlayerStat.P_Power).label_StatValue.text);
+            Person.Tap<StaffTrainingCompleteUI>(nameof(StaffTrainingCompleteUI.OnClose));
             Lobby.Home();
         }
 

@@ -43,6 +43,35 @@ namespace Game.Tests
             Lobby.Home();
         }
 
+        /// <summary>The roster's auto lineup after a swap (so the order is not the best one): the
+        /// server keeps the optimizer's pitching staff and the lineup's cards show it.</summary>
+        [Fact]
+        public void RosterAutoLineupShowsTheNewOrderOnItsCards()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
+            Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), TeamManageSubScene.Type.Roster_A);
+            Lobby.Settle();
+            PlayerBase starter = Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 0);
+            PlayerBase reliever = Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 5);
+            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), starter.uniqueID);
+            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), reliever.uniqueID);
+            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickPlayerChange));
+            Lobby.Settle();
+
+            Person.Tap<TeamManageRosterSceneUI>(nameof(TeamManageRosterSceneUI.OnClickAutoLineup));
+            Lobby.Settle();
+            Assert.True(Person.Screen<MessageBoxUI>() == null, "no auto lineup (the order was the best already?): " + Person.Shown());
+            var pitchers = Singleton<RosterManager>.Inst.GetLineupPitchers(Roster.defRosterNo);
+            lock (Lobby.Server.gate)
+                Assert.All(pitchers, p => Assert.Equal(p.pitcherIndex, Lobby.Account.FindCard(p.uniqueID).slot));
+            // each lineup card shows the name of the pitcher now in its place
+            var cards = UnityEngine.Internal.Host.ActiveBehaviours().OfType<TeamManageCardItem>()
+                .Where(c => c.isActiveAndEnabled && c.playerBase != null && c.GetComponentInParent<TeamManageLineupGroupUI>() != null).ToList();
+            Assert.Equal(pitchers.Select(p => p.uniqueID).OrderBy(u => u), cards.Select(c => c.uniqueID).OrderBy(u => u));
+            Assert.All(cards, c => Assert.Equal(c.playerBase.name, c.GetComponentsInChildren<UILabel>().First(l => l.name == "label_Name").text));
+            Lobby.Home();
+        }
+
         static void OpenScreen(TeamManageSubScene.Type screen)
         {
             Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
