@@ -95,15 +95,16 @@ namespace UnityEngine.Internal
                 }
         }
         /// <summary>A widget the prefab holds under another one of the script's (a result's label in
-        /// the group that shows it): a line "parent FIELD FIELD2" of the layout file moves the object
-        /// of FIELD (of each entry, an array's) under the object of FIELD2, so hiding FIELD2 hides it.</summary>
+        /// the group that shows it): a line "parent PATH PATH2" of the layout file moves the object
+        /// at PATH (of each entry, an array's) under the object at PATH2, so hiding PATH2 hides it; a PATH
+        /// is the fields down to the widget ("uiRosterActive.root").</summary>
         static void Parents(Component c)
         {
             if (!HasMemberLines(c.GetType(), "parent", out List<string> keys)) return;
             foreach (string key in keys)
             {
-                Transform to = TransformOf(FieldOf(c, Layout(c.GetType(), key) ?? "")?.GetValue(c));
-                object v = FieldOf(c, key.Substring("parent ".Length))?.GetValue(c);
+                Transform to = TransformOf(ValueAt(c, Layout(c.GetType(), key) ?? ""));
+                object v = ValueAt(c, key.Substring("parent ".Length));
                 if (to == null || v == null) continue;
                 foreach (object e in v is Array a ? a : new[] { v })
                 {
@@ -114,6 +115,11 @@ namespace UnityEngine.Internal
                     to.m_Children.Add(t);
                 }
             }
+        }
+        static object ValueAt(object o, string path)
+        {
+            foreach (string f in path.Split('.')) o = o == null ? null : FieldOf(o, f)?.GetValue(o);
+            return o;
         }
         static Transform TransformOf(object o) => o is GameObject g ? g.m_Transform : o is Component k && Object.IsAlive(k) ? k.m_GameObject.m_Transform : null;
 
