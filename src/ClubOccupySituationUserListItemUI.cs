@@ -62,7 +62,7 @@ public class ClubOccupySituationUserListItemUI : UIBase
     {
         if( null != uiRegist )
         {
-            string fieldName                = Utility.GetFieldName( user.stadiumID, user.fieldIdx );
+            string fieldName                = Utility.GetFieldName( user.stadiumID, user.fieldIdx - 1 );
             uiRegist.Apply( Manage.Utility.GetStringFormat(970628, fieldName), Manage.Utility.GetString(970629) );      // {0} 필드로 포지션을 변경합니다. // 포지션 변경하기
         }
     }

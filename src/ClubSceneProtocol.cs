@@ -62,12 +62,13 @@ public class ClubSceneProtocol : IProtocol
         switch (pType)
         {
             case PROTOCOL_TYPE.A_CLUB_CONNECT: OnRecv_A_CLUB_CONNECT(reader); break;
-            case PROTOCOL_TYPE.A_CLUB_CREATE: OnRecv_A_CLUB_CREATE(reader); break;
+            case PROTOCOL_TYPE.A_CLUB_CREATE: OnRecv_A_CLUB_CREATE(reader); MainTopUI.RefreshMyMoney(); break;
             case PROTOCOL_TYPE.E_CLUB_JOIN_FINISH: OnRecv_E_CLUB_JOIN_FINISH(reader); break;
             case PROTOCOL_TYPE.A_CLUB_QUIT: OnRecv_A_CLUB_QUIT(reader); break;
             case PROTOCOL_TYPE.E_CLUB_EXPELLED: OnRecv_E_CLUB_EXPELLED(reader); break;
             case PROTOCOL_TYPE.A_CLUB_SEARCH: { GProtocol.SearchResultInfo info; Report("search", GProtocol.OnRecv_A_CLUB_SEARCH(reader, out info)); if (null != info && null != scene && null != scene.sceneMgr) (scene.sceneMgr.currentObject as ClubSearchScene)?.OnSearchResult(info.lstSearch); } break;
             case PROTOCOL_TYPE.A_CLUB_MYCLUB_INFO: OnRecv_MainInfo("myclub", GProtocol.OnRecv_A_CLUB_MYCLUB_INFO(reader), 1); break;
+            case PROTOCOL_TYPE.E_CLUB_MYCLUB_INFO_OCCUPY: GProtocol.OnRecv_E_CLUB_MYCLUB_INFO_OCCUPY(reader); ClubInterface.RefreshMainScene(); break;
             case PROTOCOL_TYPE.A_CLUB_MEMBER_SYNC: OnRecv_MainInfo("member sync", GProtocol.OnRecv_A_CLUB_MEMBER_SYNC(reader), 0); break;
             case PROTOCOL_TYPE.A_CLUB_MEMBER_LIST: OnRecv_A_CLUB_MEMBER_LIST(reader); break;
             case PROTOCOL_TYPE.A_CLUB_MONEY_DONATE: OnRecv_A_CLUB_MONEY_DONATE(reader); break;
@@ -84,7 +85,7 @@ public class ClubSceneProtocol : IProtocol
             case PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_END: OnMoveOccupy("occupy match end", GProtocol.OnRecv_A_CLUB_OCCUPY_MATCH_END(reader), ClubSceneState.OccupyMatchResult); break;
             case PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_START: OnMoveOccupy("occupy match start", GProtocol.OnRecv_A_CLUB_OCCUPY_MATCH_START(reader), ClubSceneState.OccupyMatchStart); break;
             case PROTOCOL_TYPE.A_CLUB_TOP_RANK: { GProtocol.Top100Info info; Report("top rank", GProtocol.OnRecv_A_CLUB_TOP_RANK(reader, out info)); if (null != info) ClubTopRankBoxUI.Refresh(new ClubTopRankBoxUI.SetInfo { lstRanker = info.lstRank, pageNO = topRankPageNO, myClubRank = info.myClubRanking }); } break;
-            case PROTOCOL_TYPE.A_SHOP_CLUB_LIST: Report("club shop", GProtocol.OnRecv_A_SHOP_CLUB_LIST(reader)); break;
+            case PROTOCOL_TYPE.A_SHOP_CLUB_LIST: Report("club shop", GProtocol.OnRecv_A_SHOP_CLUB_LIST(reader)); RefreshUI.Action(RefreshType.Club_ShopRefresh); break;
             case PROTOCOL_TYPE.A_CLUB_OCCUPY_DETAIL: OnRecv_A_CLUB_OCCUPY_DETAIL(reader); break;
             case PROTOCOL_TYPE.A_CLUB_OCCUPY_REGIST: OnRecv_A_CLUB_OCCUPY_REGIST(reader); break;
             case PROTOCOL_TYPE.A_CLUB_ATTENDANCE_INFO: OnRecv_A_CLUB_ATTENDANCE_INFO(reader); break;
@@ -106,25 +107,29 @@ public class ClubSceneProtocol : IProtocol
             case PROTOCOL_TYPE_CX.A_CLUB_USERJOIN: OnRecv_A_CLUB_USERJOIN(reader); break;
             case PROTOCOL_TYPE_CX.A_CLUB_COMMUNITY_INFO: OnRecv_MainInfo("community", GProtocol.OnRecv_A_CLUB_COMMUNITY_INFO(reader), 2); break;
             case PROTOCOL_TYPE_CX.A_CLUB_REGIST_NOTICE: Report("notice", GProtocol.OnRecv_A_CLUB_REGIST_NOTICE(reader)); break;
-            case PROTOCOL_TYPE_CX.E_CLUB_NOTICE: Report("notice", GProtocol.OnRecv_E_CLUB_NOTICE(reader)); break;
+            case PROTOCOL_TYPE_CX.E_CLUB_NOTICE: Report("notice", GProtocol.OnRecv_E_CLUB_NOTICE(reader)); RefreshUI.Action(RefreshType.Club_Notice); break;
             case PROTOCOL_TYPE_CX.A_CLUB_CHAT: Report("chat", GProtocol.OnRecv_A_CLUB_CHAT(reader)); break;
             case PROTOCOL_TYPE_CX.A_CLUB_ATTENDANCE_RECV: OnRecv_A_CLUB_ATTENDANCE_RECV(reader); break;
             case PROTOCOL_TYPE_CX.E_CLUB_CHAT: GProtocol.OnRecv_E_CLUB_CHAT(reader); ClubInterface.OnUpdateLiveTalk(); break;
-            case PROTOCOL_TYPE_CX.A_CLUB_NEWSFEED_INFO: Report("newsfeed", GProtocol.OnRecv_A_CLUB_NEWSFEED_INFO(reader)); break;
+            case PROTOCOL_TYPE_CX.A_CLUB_NEWSFEED_INFO: OnRecv_A_CLUB_NEWSFEED_INFO(reader); break;
+            case PROTOCOL_TYPE_CX.E_CLUB_NEWSFEED: GlobalProtocol.OnRecvMessageCX(pType, reader); RefreshUI.Action(RefreshType.Club_NewsFeed); break;
+            case PROTOCOL_TYPE_CX.E_CLUB_MONEY:
+            case PROTOCOL_TYPE_CX.E_CLUB_LEVEL_UP: GlobalProtocol.OnRecvMessageCX(pType, reader); ClubShopPopupUI.Refresh_CP(); Refresh(); break;
             case PROTOCOL_TYPE_CX.A_CLUB_ONLINE_MEMBER: Report("online member", GProtocol.OnRecv_A_CLUB_ONLINE_MEMBER(reader)); break;
             case PROTOCOL_TYPE_CX.E_CLUB_NEW_MEMBERJOIN: Report("new member", GProtocol.OnRecv_E_CLUB_NEW_MEMBERJOIN(reader)); break;
             case PROTOCOL_TYPE_CX.E_CLUB_OTHER_MEMBER_EXPEL: Report("member expelled", GProtocol.OnRecv_E_CLUB_OTHER_MEMBER_EXPEL(reader)); break;
             case PROTOCOL_TYPE_CX.A_CLUB_BUFF_CHANGE_CONFIRM: Report("buff change", GProtocol.OnRecv_A_CLUB_BUFF_CHANGE_CONFIRM(reader)); break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_LIST: OnRecv_A_CLUB_OCCUPY_PARTY_LIST(reader); break;
             case PROTOCOL_TYPE_CX.E_CLUB_OCCUPY_BLIND_OFF: { int fieldIdx, slotIdx; if (GProtocol.OnRecv_E_CLUB_OCCUPY_BLIND_OFF(reader, out fieldIdx, out slotIdx).isOK) (scene?.sceneMgr?.currentObject as ClubOccupyFieldScene)?.Refresh(); } break;
-            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTYMATCH_INFO: { int fieldIdx, stadiumID; Result ret = GProtocol.OnRecv_A_CLUB_OCCUPY_PARTYMATCH_INFO(reader, out fieldIdx, out stadiumID); if (ret.isOK) (scene?.sceneMgr?.currentObject as ClubOccupyFieldScene)?.Refresh(); Report("party match info", ret); } break;
-            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_DETAIL: { int fieldIdx; Club.OccupyParty party; Report("party detail", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_DETAIL(reader, out fieldIdx, out party)); } break;
-            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST: { int fieldIdx, slotIdx; Report("party regist", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_REGIST(reader, out fieldIdx, out slotIdx)); } break;
-            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST_CANCLE: { int fieldIdx, slotIdx; Report("party regist cancel", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_REGIST_CANCLE(reader, out fieldIdx, out slotIdx)); } break;
-            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_SEND: { int fieldIdx, slotIdx, userKey, registSec; Report("party change", GProtocol.OnRecv_A_CLUB_OCCUPY_CHANGE_SEND(reader, out fieldIdx, out slotIdx, out userKey, out registSec)); } break;
-            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_CANCLE: { int fieldIdx, slotIdx, userKey; Report("party change cancel", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_CANCEL(reader, out fieldIdx, out slotIdx, out userKey)); } break;
-            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_CONFIRM: { int fieldIdx, slotIdx, userKey, destFieldIdx; Report("party change confirm", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_CONFIRM(reader, out fieldIdx, out slotIdx, out userKey, out destFieldIdx)); } break;
-            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_DENY: { int fieldIdx, slotIdx, userKey; Report("party change deny", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_DENY(reader, out fieldIdx, out slotIdx, out userKey)); } break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTYMATCH_INFO: { int fieldIdx, stadiumID; Result ret = GProtocol.OnRecv_A_CLUB_OCCUPY_PARTYMATCH_INFO(reader, out fieldIdx, out stadiumID); if (ret.isOK) { OnPartyMatchClub(); (scene?.sceneMgr?.currentObject as ClubOccupyFieldScene)?.Refresh(); } Report("party match info", ret); } break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_DETAIL: OnRecv_A_CLUB_OCCUPY_PARTY_DETAIL(reader); break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST: { int fieldIdx, slotIdx; OnPartyChanged("party regist", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_REGIST(reader, out fieldIdx, out slotIdx), fieldIdx); } break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST_CANCLE: { int fieldIdx, slotIdx; OnPartyChanged("party regist cancel", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_REGIST_CANCLE(reader, out fieldIdx, out slotIdx), fieldIdx); } break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_SEND: { int fieldIdx, slotIdx, userKey, registSec; OnPartyChanged("party change", GProtocol.OnRecv_A_CLUB_OCCUPY_CHANGE_SEND(reader, out fieldIdx, out slotIdx, out userKey, out registSec), fieldIdx); } break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_CANCLE: { int fieldIdx, slotIdx, userKey; OnPartyChanged("party change cancel", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_CANCEL(reader, out fieldIdx, out slotIdx, out userKey), fieldIdx); } break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_CONFIRM: { int fieldIdx, slotIdx, userKey, destFieldIdx; OnPartyChanged("party change confirm", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_CONFIRM(reader, out fieldIdx, out slotIdx, out userKey, out destFieldIdx), fieldIdx); } break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_DENY: { int fieldIdx, slotIdx, userKey; OnPartyChanged("party change deny", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_DENY(reader, out fieldIdx, out slotIdx, out userKey), fieldIdx); } break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH: { GProtocol.LogOccupyPartyMatchInfo info; Result ret = GProtocol.OnRecv_A_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH(reader, out info); if (ret.isOK) OnSend_R_CLUB_OCCUPY_PARTYMATCH_INFO(clubMgr.occupyMgr.submitStadiumID); Report("new match", ret); } break;
             default: GlobalProtocol.OnRecvMessageCX(pType, reader); break;
         }
     }
@@ -227,6 +232,7 @@ public class ClubSceneProtocol : IProtocol
             userBase.Cash_Change(cash);
             clubMgr.clubBase.clubPoint = reader.ReadInt64();
             clubMgr.clubBase.clubExp = reader.ReadInt64();
+            MainTopUI.RefreshMyMoney();
             ClubDonateBoxUI.Close();
             ClubInterface.RefreshClubPoint();
         }
@@ -235,7 +241,8 @@ public class ClubSceneProtocol : IProtocol
 
     /// <summary>
     /// The occupy war: its state, the stadium the club signed up for, then each stadium (id, the
-    /// club holding it with its name and emblem, weeks held, seconds to the war's start and end).
+    /// club holding it with its name and emblem, weeks held, seconds to the war's start and end, the
+    /// clubs signed up for it).
     /// The war screen opens from the club main screen, or shows anew.
     /// </summary>
     void OnRecv_A_CLUB_OCCUPY_INFO(PacketRead reader)
@@ -261,6 +268,7 @@ public class ClubSceneProtocol : IProtocol
             occupy.turningCount = reader.ReadInt32();
             occupy.startTime = reader.ReadInt32();
             occupy.ingTime = reader.ReadInt32();
+            occupy.joinCount = reader.ReadInt32();
             occupy.SetStadium();
             occupyMgr.Add(occupy);
         }
@@ -294,6 +302,56 @@ public class ClubSceneProtocol : IProtocol
             (current as ClubOccupyFieldScene)?.OnOpenSituation();
         }
         Report("party list", ret);
+    }
+
+    /// <summary>A page of the news feed (1: the last page): the community box shows it.</summary>
+    void OnRecv_A_CLUB_NEWSFEED_INFO(PacketRead reader)
+    {
+        Result ret = GProtocol.OnRecv_A_CLUB_NEWSFEED_INFO(reader);
+        bool last = ret.server == 1;
+        ClubCommunityBoxUI.SetInfo info = ClubCommunityBoxUI.GetSetInfo();
+        if (null != info && (ret.isOK || last)) info.isLastPage = last;
+        Report("newsfeed", last ? Result.OK : ret);
+        RefreshUI.Action(RefreshType.Club_NewsFeed);
+    }
+
+    /// <summary>The club a field plays against comes with its party alone: its members, their overall and
+    /// its field's rank stand for its club's.</summary>
+    void OnPartyMatchClub()
+    {
+        Club.OccupyMatch info = clubMgr.occupyMgr.matchInfo;
+        Club.OccupyMatchClub other = info.IsHomeTeam() ? info.awayClub : info.homeClub;
+        int overall = 0;
+        foreach (Club.OccupyUser user in other.party.users) overall += user.overall;
+        other.clubBase.curMemberCnt = (uint)other.party.users.Count;
+        other.clubBase.maxMemberCnt = (byte)other.party.users.Count;
+        other.clubBase.overall = (byte)(other.party.users.Count > 0 ? overall / other.party.users.Count : 0);
+        other.clubBase.ranking = other.field.rank;
+    }
+
+    /// <summary>The members of a field: the situation box lists them, an empty slot with its register button.</summary>
+    void OnRecv_A_CLUB_OCCUPY_PARTY_DETAIL(PacketRead reader)
+    {
+        int fieldIdx;
+        Club.OccupyParty party;
+        Result ret = GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_DETAIL(reader, out fieldIdx, out party);
+        if (ret.isOK)
+        {
+            foreach (Club.OccupyUser user in party.users) user.stadiumID = clubMgr.occupyMgr.submitStadiumID;
+            ClubOccupySituationBoxUI.Open(party.users, clubMgr.occupyMgr.myClub.At_Field(fieldIdx));
+        }
+        Report("party detail", ret);
+    }
+
+    /// <summary>A registration or a change of places taken: the situation box shows the field again.</summary>
+    void OnPartyChanged(string what, Result ret, int fieldIdx)
+    {
+        if (ret.isOK)
+        {
+            Club.OccupyParty party = clubMgr.occupyMgr.myClub.At_Party(fieldIdx);
+            ClubOccupySituationBoxUI.Refresh(null != party ? party.users : new List<Club.OccupyUser>(), fieldIdx);
+        }
+        Report(what, ret);
     }
 
     /// <summary>A page of the teams asking to join: the join request box opens on it, or shows it anew.</summary>
@@ -335,7 +393,7 @@ public class ClubSceneProtocol : IProtocol
 
     /// <summary>
     /// The club is signed up for a stadium: its id, the clubs signed up for it now, and the club's
-    /// points after the fee. The war screen shows the sign-up.
+    /// points after the fee. The war screen shows the sign-up and the stadium list its count.
     /// </summary>
     void OnRecv_A_CLUB_OCCUPY_REGIST(PacketRead reader)
     {
@@ -350,6 +408,7 @@ public class ClubSceneProtocol : IProtocol
             occupyMgr.SetSubmitStadium(stadiumID);
             Club.Occupy occupy = occupyMgr.At(stadiumID);
             if (null != occupy) occupy.joinCount = joinCount;
+            if (null != occupyScene) occupyScene.Refresh();
             if (null != occupyScene && null != occupy) occupyScene.Refresh_Stadium(occupy);
             return;
         }

@@ -33,6 +33,11 @@ namespace GameServer
         public List<DateTime> chatSaid = new List<DateTime>();
         /// <summary>Lines posted so far: the index of the newest line.</summary>
         public int chatSeq;
+        /// <summary>The notices by slot (0 the main one, 1 to 4 the others): each one's text and the team that wrote it.</summary>
+        public string[] notices = new string[5], noticeWriters = new string[5];
+        /// <summary>The news feed: the club's events, oldest first, and the number of the newest.</summary>
+        public List<Feed> feed = new List<Feed>();
+        public int feedSeq;
         /// <summary>Each member's lineup overall (given at create or join), club exp earned by
         /// donations, money donated, and join time.</summary>
         public Dictionary<int, byte> memberOverall = new Dictionary<int, byte>();
@@ -44,6 +49,13 @@ namespace GameServer
         /// <summary>When the club signed up, and each member's occupy war record (OccupyHandlers).</summary>
         public DateTime occupySince;
         public Dictionary<int, int[]> occupyRecord = new Dictionary<int, int[]>();
+        /// <summary>The occupy war's parties (OccupyHandlers): each registered member's field and slot (1..),
+        /// the change asked of a member (by the asking member's key), and each field's match number.</summary>
+        public Dictionary<int, int[]> occupyParty = new Dictionary<int, int[]>();
+        public Dictionary<int, int> occupyAsked = new Dictionary<int, int>();
+        public Dictionary<int, int> occupyMatchNo = new Dictionary<int, int>();
+        /// <summary>The slots of the stadium's team each member has had shown (blind off) this match round.</summary>
+        public Dictionary<int, List<int>> occupyShown = new Dictionary<int, List<int>>();
         /// <summary>The day of the attendance list, and the members who checked in that day.</summary>
         public DateTime attendDay;
         public List<int> attended = new List<int>();
@@ -61,6 +73,16 @@ namespace GameServer
         /// <summary>The occupy war's matches of this war: user key, result (0 win, 1 draw, 2 loss), home and
         /// away runs, occupy points (OccupyHandlers).</summary>
         public List<int[]> occupyMatches = new List<int[]>();
+
+        /// <summary>An event of the news feed: its number, Club.NewsFeeds.FeedType, the team (or the level
+        /// reached), and for the occupy war the stadium and the field.</summary>
+        public class Feed
+        {
+            public int seq;
+            public byte type;
+            public string name = "";
+            public int stadiumID, fieldIdx;
+        }
 
         /// <summary>A member's level: the master manages, the others are as set (Athlete unless changed).</summary>
         public byte Level(int userKey)

@@ -1,8 +1,9 @@
 // Stand-in for the game server: clubs between the accounts the server keeps (create, search, join,
-// quit, info, members, chat, donations). The club server is this same listener: R_CLUB_CONNECT answers 127.0.0.1 and its
+// quit, info, members, chat, notices and news feed, donations and levels, the club shop). The club server is this same listener: R_CLUB_CONNECT answers 127.0.0.1 and its
 // port, and the club (CX) requests come on that second connection.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Net;
 using static GameServer.Reply;
 
@@ -93,6 +94,8 @@ namespace GameServer
             server.On(PROTOCOL_TYPE_CX.R_CLUB_USERJOIN, OnUserJoin);
             server.On(PROTOCOL_TYPE_CX.R_CLUB_CHAT, OnChat);
             server.On(PROTOCOL_TYPE_CX.R_CLUB_COMMUNITY_INFO, OnCommunityInfo);
+            server.On(PROTOCOL_TYPE_CX.R_CLUB_REGIST_NOTICE, OnRegistNotice);
+            server.On(PROTOCOL_TYPE_CX.R_CLUB_NEWSFEED_INFO, OnNewsfeedInfo);
             server.On(PROTOCOL_TYPE.R_CLUB_MEMBER_INFO, OnMemberInfo);
             server.On(PROTOCOL_TYPE.R_CLUB_MEMBER_SYNC, OnMemberSync);
             server.On(PROTOCOL_TYPE.R_CLUB_MEMBER_LEVEL_CHANGE, OnMemberLevelChange);
@@ -190,6 +193,7 @@ namespace GameServer
                 Fail(s, PROTOCOL_TYPE.A_CLUB_MYCLUB_INFO);
                 return;
             }
+            s.Send(OccupyHandlers.MyClubOccupy(s, c));
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_MYCLUB_INFO);
             w.Serialize((byte)0);
             WriteDetail(s, w, c);
@@ -304,6 +308,7 @@ namespace GameServer
             {
                 s.server.store.clubs.Remove(c);
             }
+            else News(c, Club.NewsFeeds.FeedType.Leave, s.account.teamName);
             s.Answer(PROTOCOL_TYPE.A_CLUB_QUIT, (byte)0, c.clubKey);
         }
 
@@ -548,6 +553,7 @@ namespace GameServer
             }
             c.exp += exp;
             c.clubPoint += clubPoint;
+            bool up = LevelUp(c);
             long had;
             c.memberExp.TryGetValue(a.userKey, out had);
             c.memberExp[a.userKey] = had + exp;
@@ -557,6 +563,7 @@ namespace GameServer
             w.Serialize(a.cash);
             w.Serialize(a.mileage);
             s.Answer(w);
+            Changed(c, up);
         }
 
         static void OnBuffInfo(ClientSession s, PacketRead r)
@@ -592,8 +599,8 @@ namespace GameServer
             s.Send(w);
         }
 
-        /// <summary>The club board: no notices, the chat kept as "team: text" lines (oldest first) with the
-        /// time each was said, no news feed.</summary>
+        /// <summary>The club board: the notices by slot, the chat kept as "team: text" lines (oldest first)
+        /// with the time each was said, and the news feed's newest page.</summary>
         static void OnCommunityInfo(ClientSession s, PacketRead r)
         {
             int clubKey = r.ReadInt32();
@@ -603,7 +610,16 @@ namespace GameServer
             w.Serialize((byte)(ok ? 0 : 1));
             if (ok)
             {
-                w.Serialize((byte)0);
+                List<int> slots = new List<int>();
+                for (int i = 0; i < c.notices.Length; ++i) if (!string.IsNullOrEmpty(c.notices[i])) slots.Add(i);
+                w.Serialize((byte)slots.Count);
+                foreach (int i in slots)
+                {
+                    w.Serialize(i);
+                    w.Serialize(c.noticeWriters[i] ?? string.Empty);
+                    w.Serialize(c.notices[i]);
+                    w.Serialize(i); // a notice's place is its slot
+                }
                 w.Serialize((byte)c.chat.Count);
                 for (int i = 0; i < c.chat.Count; ++i)
                 {
@@ -614,9 +630,94 @@ namespace GameServer
                     w.Serialize(cut < 0 ? c.chat[i] : c.chat[i].Substring(cut + 2));
                     w.Serialize(i < c.chatSaid.Count ? (int)new DateTimeOffset(c.chatSaid[i]).ToUnixTimeSeconds() : 0);   // when it was said
                 }
-                w.Serialize((byte)0);
+                List<ClubData.Feed> feeds = FeedPage(c, 0);
+                w.Serialize((byte)feeds.Count);
+                foreach (ClubData.Feed f in feeds) WriteFeed(w, c, f);
             }
             s.Send(w);
+        }
+
+        const int FEED_PAGE = 10, FEED_KEPT = 100;
+
+        /// <summary>A page of the news feed: page 0 the newest events, each page oldest first.</summary>
+        static List<ClubData.Feed> FeedPage(ClubData c, int page)
+        {
+            int end = c.feed.Count - page * FEED_PAGE, first = Math.Max(0, end - FEED_PAGE);
+            return end <= 0 ? new List<ClubData.Feed>() : c.feed.GetRange(first, end - first);
+        }
+
+        static void WriteFeed(PacketWriter w, ClubData c, ClubData.Feed f)
+        {
+            w.Serialize(f.seq);
+            w.Serialize(f.type);
+            w.Serialize(f.name ?? string.Empty);
+            w.Serialize(f.stadiumID);
+            w.Serialize(f.fieldIdx);
+            w.Serialize(c.clubKey);
+        }
+
+        /// <summary>An event of the club goes to its news feed (the newest FEED_KEPT are kept), and its
+        /// members on line are told (E_CLUB_NEWSFEED).</summary>
+        static void News(ClubData c, Club.NewsFeeds.FeedType type, string name)
+        {
+            ClubData.Feed f = new ClubData.Feed { seq = ++c.feedSeq, type = (byte)type, name = name ?? string.Empty };
+            c.feed.Add(f);
+            if (c.feed.Count > FEED_KEPT) c.feed.RemoveAt(0);
+            foreach (ClientSession cs in Online(c))
+            {
+                PacketWriter push = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_NEWSFEED);
+                WriteFeed(push, c, f);
+                cs.Send(push);
+            }
+        }
+
+        /// <summary>A page of the news feed; 1 when it is the last page (no older events), 2 when the team
+        /// is not a member of the club.</summary>
+        static void OnNewsfeedInfo(ClientSession s, PacketRead r)
+        {
+            int clubKey = r.ReadInt32();
+            int page = r.ReadByte();
+            ClubData c = ClubOf(s);
+            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_CX.A_CLUB_NEWSFEED_INFO);
+            if (c == null || c.clubKey != clubKey)
+            {
+                w.Serialize((byte)2);
+                s.Send(w);
+                return;
+            }
+            List<ClubData.Feed> feeds = FeedPage(c, page);
+            w.Serialize((byte)(c.feed.Count <= (page + 1) * FEED_PAGE ? 1 : 0));
+            w.Serialize((byte)page);
+            w.Serialize((byte)feeds.Count);
+            foreach (ClubData.Feed f in feeds) WriteFeed(w, c, f);
+            s.Send(w);
+        }
+
+        /// <summary>A notice written in a slot (0 the main one, 1 to 4) by a level allowed to
+        /// (ClubAuthorityTBL), 1 to 60 characters; the members on line are told (E_CLUB_NOTICE).</summary>
+        static void OnRegistNotice(ClientSession s, PacketRead r)
+        {
+            int clubKey = r.ReadInt32();
+            r.ReadByte(); // the member's level as the client has it: the server's own decides
+            int slot = r.ReadByte();
+            string text = (r.ReadString() ?? string.Empty).Trim();
+            ClubData c = ClubOf(s);
+            bool ok = c != null && c.clubKey == clubKey && Can(s, c, ClubAuthority.isNotice) && slot < c.notices.Length && text.Length >= 1 && text.Length <= 60;
+            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_CX.A_CLUB_REGIST_NOTICE);
+            w.Serialize((byte)(ok ? 0 : 1));
+            s.Send(w);
+            if (!ok) return;
+            c.notices[slot] = text;
+            c.noticeWriters[slot] = s.account.teamName;
+            s.Save();
+            foreach (ClientSession cs in Online(c))
+            {
+                PacketWriter push = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_NOTICE);
+                push.Serialize((byte)slot);
+                push.Serialize(s.account.teamName);
+                push.Serialize(text);
+                cs.Send(push);
+            }
         }
 
         static void OnChat(ClientSession s, PacketRead r)
@@ -743,6 +844,7 @@ namespace GameServer
             long points = Tables.Int(row, 4), exp = Tables.Int(row, 6);
             c.clubPoint += points;
             c.exp += exp;
+            bool up = LevelUp(c);
             long had;
             c.memberExp.TryGetValue(a.userKey, out had);
             c.memberExp[a.userKey] = had + points + exp;
@@ -750,18 +852,15 @@ namespace GameServer
             c.memberDonate[a.userKey] = had + gold + cash;
             (gold > 0 ? c.donatedGold : c.donatedCash)[a.userKey] = given + gold + cash;
             s.Answer(PROTOCOL_TYPE.A_CLUB_MONEY_DONATE, (byte)0, a.point, a.cash, c.clubPoint, c.exp);
-            foreach (ClientSession cs in Online(c))
-            {
-                PacketWriter push = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_MONEY);
-                push.Serialize(c.clubPoint);
-                cs.Send(push);
-            }
+            Changed(c, up);
+            News(c, Club.NewsFeeds.FeedType.Donate, a.teamName);
             MissionsReached(s, c, before);
         }
 
-        /// <summary>The occupy war: the stadiums of ClubOccupyInfoTBL, none held yet; the war of a
-        /// sign-up runs from the Monday after it for a week (OccupyHandlers). Each stadium's times are
-        /// the seconds to the end of the phase running (sign-up, then war) and of the phase after.</summary>
+        /// <summary>The occupy war: the stadiums of ClubOccupyInfoTBL, none held yet, each with the clubs
+        /// signed up for it; the war of a sign-up runs from the Monday after it for a week (OccupyHandlers).
+        /// Each stadium's times are the seconds to the end of the phase running (sign-up, then war) and to
+        /// the war's end.</summary>
         static void OnOccupyInfo(ClientSession s, PacketRead r)
         {
             if (ClubOf(s) == null)
@@ -771,8 +870,8 @@ namespace GameServer
             }
             DateTime now = DateTime.Now;
             ClubData club = ClubOf(s);
-            DateTime start = OccupyHandlers.WarStart(club.occupyStadium != 0 ? club.occupySince : now);
-            if (OccupyHandlers.State(club) == Club.OccupyState.Ing) start = start.AddDays(7); // the phase running ends with the war
+            DateTime start = OccupyHandlers.WarStart(club.occupyStadium != 0 ? club.occupySince : now), end = start.AddDays(7);
+            if (OccupyHandlers.State(club) == Club.OccupyState.Ing) start = end; // the phase running ends with the war
             List<string[]> rows = Tables.Rows("ClubOccupyInfoTBL");
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_INFO);
             w.Serialize((byte)0);
@@ -787,7 +886,8 @@ namespace GameServer
                 w.Serialize(0);
                 w.Serialize(0);
                 w.Serialize(Clamp((start - now).TotalSeconds));
-                w.Serialize(Clamp((start.AddDays(7) - now).TotalSeconds));
+                w.Serialize(Clamp((end - now).TotalSeconds));
+                w.Serialize(Joined(s, Tables.Int(row, 1)));
             }
             s.Send(w);
         }
@@ -843,6 +943,7 @@ namespace GameServer
             c.occupyStadium = stadiumID;
             c.occupySince = DateTime.Now;
             s.Answer(PROTOCOL_TYPE.A_CLUB_OCCUPY_REGIST, (byte)0, stadiumID, Joined(s, stadiumID), c.clubPoint);
+            PointsChanged(c);
         }
 
         /// <summary>Today's attendance: the date, whether the team has checked in, and how many
@@ -882,6 +983,7 @@ namespace GameServer
             c.exp += Tables.Int(gift, 3);
             string[] bonus = Tables.Row("ClubAddDailyGiftTBL", c.attended.Count);
             if (bonus != null && Tables.Int(bonus, 1) == ITEM_CLUB_GOLD) c.clubPoint += Tables.Int(bonus, 2);
+            bool up = LevelUp(c);
             w.Serialize((byte)0);
             w.Serialize((byte)today.Month);
             w.Serialize((byte)today.Day);
@@ -889,6 +991,7 @@ namespace GameServer
             w.Serialize(c.clubPoint);
             w.Serialize(c.exp);
             s.Answer(w);
+            Changed(c, up);
             MissionsReached(s, c, before);
         }
 
@@ -942,6 +1045,7 @@ namespace GameServer
             c.buffStock.TryGetValue(buffID, out held);
             c.buffStock[buffID] = held + 1;
             s.Answer(PROTOCOL_TYPE.A_CLUB_BUFF_SHOP_BUY, (byte)0, buffID, c.clubPoint);
+            PointsChanged(c);
         }
 
         /// <summary>New club settings from a level allowed to change them (ClubAuthorityTBL); the
@@ -1148,6 +1252,8 @@ namespace GameServer
             c.memberLevel.Remove(key);
             u.clubKey = 0;
             s.Answer(PROTOCOL_TYPE.A_CLUB_MEMBER_EXPEL, (byte)0, key, c.clubPoint);
+            PointsChanged(c);
+            News(c, Club.NewsFeeds.FeedType.Expel, u.teamName);
             foreach (ClientSession cs in Online(c))
             {
                 PacketWriter other = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_OTHER_MEMBER_EXPEL);
@@ -1200,12 +1306,40 @@ namespace GameServer
             s.Send(w);
         }
 
-        /// <summary>The goods of the shop catalogue in a club shop category, priced in their money
-        /// (A_SHOP_CLUB_LIST has no result byte).</summary>
+        /// <summary>What the club shop sells for club points: buffs for the club's stock (an ItemTBL item
+        /// of category Club, its value the ClubBuffTBL buff), a player pack, items for the team's mailbox,
+        /// and goods for a club holding a stadium.</summary>
+        public static readonly ShopHandlers.Goods[] clubGoods =
+        {
+            new ShopHandlers.Goods { goodsID = 20001, category = GoodsCategory.Club, method = GoodsBuyMethod.ClubGold, itemID = 7011, count = 1, price = 300, order = 1 },
+            new ShopHandlers.Goods { goodsID = 20002, category = GoodsCategory.Club, method = GoodsBuyMethod.ClubGold, itemID = 7021, count = 1, price = 300, order = 2 },
+            new ShopHandlers.Goods { goodsID = 20011, category = GoodsCategory.ClubPlayerPack, method = GoodsBuyMethod.ClubGold, itemID = ShopHandlers.ITEM_PLAYER_PACK, count = 1, price = 500, order = 1 },
+            new ShopHandlers.Goods { goodsID = 20021, category = GoodsCategory.ClubItem, method = GoodsBuyMethod.ClubGold, itemID = ITEM_CLUB_QUICK_TICKET, count = 3, price = 200, order = 1 },
+            new ShopHandlers.Goods { goodsID = 20022, category = GoodsCategory.ClubItem, method = GoodsBuyMethod.ClubGold, itemID = ShopHandlers.ITEM_TRAINING_HELP, count = 2, price = 200, order = 2 },
+            new ShopHandlers.Goods { goodsID = 20031, category = GoodsCategory.ClubOccupy, method = GoodsBuyMethod.ClubGold, itemID = ShopHandlers.ITEM_EXP_BALL, count = 20, price = 1000, order = 1 },
+        };
+        const int ITEM_CLUB_QUICK_TICKET = 3302;
+
+        /// <summary>The ClubBuffTBL buff a buff goods puts in the club's stock (0 for other goods).</summary>
+        static int BuffOf(ShopHandlers.Goods g)
+        {
+            string[] item = g.category == GoodsCategory.Club ? Tables.Row("ItemTBL", g.itemID) : null;
+            return item == null ? 0 : Tables.Int(item, 5);
+        }
+
+        /// <summary>The club level goods want: a buff's needLevel.</summary>
+        static int LevelOf(ShopHandlers.Goods g)
+        {
+            string[] buff = Tables.Row("ClubBuffTBL", BuffOf(g));
+            return buff == null ? 0 : Tables.Int(buff, 6);
+        }
+
+        /// <summary>The club shop's goods of a category, priced in club points (A_SHOP_CLUB_LIST has no
+        /// result byte).</summary>
         static void OnShopClubList(ClientSession s, PacketRead r)
         {
             GoodsCategory category = (GoodsCategory)r.ReadByte();
-            ShopHandlers.Goods[] list = Array.FindAll(ShopHandlers.catalogue, g => g.category == category);
+            ShopHandlers.Goods[] list = Array.FindAll(clubGoods, g => g.category == category);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SHOP_CLUB_LIST);
             w.Serialize(Clamp((DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds));
             w.Serialize((byte)list.Length);
@@ -1236,14 +1370,111 @@ namespace GameServer
                 w.Serialize(0); // bought
                 w.Serialize((byte)0); // state
                 w.Serialize((byte)1); // shown
-                w.Serialize((byte)0); // club level
+                w.Serialize((byte)LevelOf(g));
             }
             s.Send(w);
+        }
+
+        /// <summary>Buys club shop goods (R_SHOP_BUY of a club goods; false for other goods): the club pays
+        /// its points, a buff goes to the club's stock, a player pack opens into cards, other goods go to
+        /// the team's mailbox. 11 not a member, 5 a level not allowed to change buffs, 9 the club's level
+        /// too low, 14 occupy goods (no club holds a stadium: the stadiums stay with their table teams),
+        /// 1 the club lacks the points, 10 the card bag is full.</summary>
+        public static bool ShopBuy(ClientSession s, int goodsID, byte slot)
+        {
+            ShopHandlers.Goods g = Array.Find(clubGoods, x => x.goodsID == goodsID);
+            if (g == null) return false;
+            ClubData c = ClubOf(s);
+            Account a = s.account;
+            List<int> pack = g.category == GoodsCategory.ClubPlayerPack ? ShopHandlers.PackPlayers(g.itemID) : null;
+            byte result = c == null || !LoggedIn(s) ? (byte)11 : slot != 0 ? (byte)6
+                : g.category == GoodsCategory.Club && !Can(s, c, ClubAuthority.isModifyBuff) ? (byte)5
+                : c.level < LevelOf(g) ? (byte)9 : g.category == GoodsCategory.ClubOccupy ? (byte)14
+                : c.clubPoint < g.price ? (byte)1
+                : pack != null && a.cards.FindAll(x => x.position < 0).Count + g.count > a.cardInvenCount ? (byte)10 : (byte)0;
+            if (result == 0) c.clubPoint -= g.price;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SHOP_BUY);
+            w.Serialize(result);
+            w.Serialize((byte)(result == 0 ? 1 : 0)); // refresh money
+            w.Serialize(goodsID);
+            w.Serialize(slot);
+            w.Serialize(a != null ? a.point : -1L);
+            w.Serialize(a != null ? a.cash : -1L);
+            w.Serialize(a != null ? a.mileage : -1L);
+            w.Serialize(c != null ? c.clubPoint : 0L);
+            w.Serialize(result == 0 ? -g.price : 0); // the club points' change
+            w.Serialize(0); // goods go to the club's stock or the mailbox, not to the inventory
+            w.Serialize(g.itemID);
+            w.Serialize(g.count);
+            w.Serialize(0);
+            w.Serialize((byte)0);
+            s.Send(w);
+            if (result != 0) return true;
+            int buff = BuffOf(g), held;
+            if (buff != 0)
+            {
+                c.buffStock.TryGetValue(buff, out held);
+                c.buffStock[buff] = held + g.count;
+            }
+            else if (pack != null) ShopHandlers.OpenPack(s, g.itemID, pack, g.count);
+            else MailHandlers.Send(a, ShopHandlers.MAIL_SHOP, g.itemID, g.count, "");
+            s.Save();
+            PointsChanged(c);
+            return true;
+        }
+
+        /// <summary>The club levels up while its exp reaches the next ClubLevelUpTBL level's (the levels'
+        /// exp summed), gaining that level's reward of club gold; true when it did.</summary>
+        static bool LevelUp(ClubData c)
+        {
+            bool up = false;
+            string[] next;
+            while ((next = Tables.Row("ClubLevelUpTBL", c.level + 1)) != null
+                && c.exp >= Tables.Rows("ClubLevelUpTBL").FindAll(x => Tables.Int(x, 0) <= c.level + 1).Sum(x => (long)Tables.Int(x, 1)))
+            {
+                c.level++;
+                if (Tables.Int(next, 4) == ITEM_CLUB_GOLD) c.clubPoint += Tables.Int(next, 5);
+                up = true;
+            }
+            return up;
+        }
+
+        /// <summary>Tells the club's members on line of a change of the club's points, and of a level
+        /// reached (E_CLUB_LEVEL_UP: level, exp and points; the news feed has it too).</summary>
+        static void Changed(ClubData c, bool levelUp)
+        {
+            PointsChanged(c);
+            if (!levelUp) return;
+            News(c, Club.NewsFeeds.FeedType.LevelUp, c.level.ToString());
+            foreach (ClientSession cs in Online(c))
+            {
+                PacketWriter push = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_LEVEL_UP);
+                push.Serialize(c.clubKey);
+                push.Serialize(c.level);
+                push.Serialize(c.exp);
+                push.Serialize(0L); // action point
+                push.Serialize(c.clubPoint);
+                push.Serialize((byte)c.members.Count);
+                push.Serialize((byte)MAX_MEMBERS);
+                cs.Send(push);
+            }
+        }
+
+        /// <summary>Tells the club's members on line of the club's points (E_CLUB_MONEY).</summary>
+        internal static void PointsChanged(ClubData c)
+        {
+            foreach (ClientSession cs in Online(c))
+            {
+                PacketWriter push = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_MONEY);
+                push.Serialize(c.clubPoint);
+                cs.Send(push);
+            }
         }
 
         /// <summary>Tells the club's members on line of a new member (E_CLUB_NEW_MEMBERJOIN).</summary>
         static void NewMemberJoin(ClubData c, Account u)
         {
+            News(c, Club.NewsFeeds.FeedType.Join, u.teamName);
             foreach (ClientSession cs in Online(c))
             {
                 PacketWriter push = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_NEW_MEMBERJOIN);

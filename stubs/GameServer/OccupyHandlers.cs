@@ -1,9 +1,10 @@
-// Stand-in for the game server: the club occupy war's week and its matches. A club signed up for a
-// stadium (R_CLUB_OCCUPY_REGIST) is at war from the Monday after its sign-up for seven days. Its
-// members stand in the stadium's fields in join order (TeamMemberMax a field); the stadium is held
-// by its ClubOccupyInfoTBL team, which defends every field. A member plays PlayCount matches a war
-// (ClubOccupyDefineTBL) as the away side against that team; a win earns PlayStartPoint occupy
-// points, a draw half.
+// Stand-in for the game server: the club occupy war's week, its parties and its matches. A club signed
+// up for a stadium (R_CLUB_OCCUPY_REGIST) is at war from the Monday after its sign-up for seven days.
+// From the sign-up its members register in the stadium's fields (a party of TeamMemberMax slots a
+// field) and may swap places; the stadium is held by its ClubOccupyInfoTBL team, which defends every
+// field. A member plays PlayCount matches a match round of the field (ClubOccupyDefineTBL; a new round,
+// paid in club points past MatchCountMin, gives them again) as the away side against that team; a win
+// earns PlayStartPoint occupy points, a draw half.
 using System;
 using System.Collections.Generic;
 using Net;
@@ -22,6 +23,14 @@ namespace GameServer
             server.On(PROTOCOL_TYPE_CX.R_CLUB_OCCUPY_PARTY_LIST, OnPartyList);
             server.On(PROTOCOL_TYPE_CX.R_CLUB_OCCUPY_PARTY_DETAIL, OnPartyDetail);
             server.On(PROTOCOL_TYPE_CX.R_CLUB_OCCUPY_PARTYMATCH_INFO, OnPartyMatchInfo);
+            server.On(PROTOCOL_TYPE_CX.R_CLUB_OCCUPY_PARTY_REGIST, OnPartyRegist);
+            server.On(PROTOCOL_TYPE_CX.R_CLUB_OCCUPY_PARTY_REGIST_CANCLE, OnPartyRegistCancel);
+            server.On(PROTOCOL_TYPE_CX.R_CLUB_OCCUPY_PARTY_CHANGE_SEND, OnChangeSend);
+            server.On(PROTOCOL_TYPE_CX.R_CLUB_OCCUPY_PARTY_CHANGE_CANCLE, OnChangeCancel);
+            server.On(PROTOCOL_TYPE_CX.R_CLUB_OCCUPY_PARTY_CHANGE_CONFIRM, OnChangeConfirm);
+            server.On(PROTOCOL_TYPE_CX.R_CLUB_OCCUPY_PARTY_CHANGE_DENY, OnChangeDeny);
+            server.On(PROTOCOL_TYPE_CX.R_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH, OnNewMatch);
+            server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_LOAD, OnMatchLoad);
             server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_START, OnMatchStart);
             server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_INNING_CHANGE, OnInningChange);
             server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_PLAYER_CHANGE, OnPlayerChange);
@@ -57,9 +66,43 @@ namespace GameServer
             return State(c) == Club.OccupyState.Ing ? c : null;
         }
 
-        /// <summary>A member's field (1..) and slot (1..) in join order.</summary>
-        static int FieldOf(ClubData c, int userKey) { return c.members.IndexOf(userKey) / Math.Max(1, ClubHandlers.Define(ClubOccupyDefine.TeamMemberMax)) + 1; }
-        static int SlotOf(ClubData c, int userKey) { return c.members.IndexOf(userKey) % Math.Max(1, ClubHandlers.Define(ClubOccupyDefine.TeamMemberMax)) + 1; }
+        /// <summary>The team's club once it has signed up for this week's war (the parties form from then).</summary>
+        static ClubData SignedUp(ClientSession s)
+        {
+            ClubData c = LoggedIn(s) ? ClubHandlers.ClubOf(s) : null;
+            return State(c) != Club.OccupyState.Receive ? c : null;
+        }
+
+        /// <summary>A member's field (1..) and slot (1..) in its party; 0 when it has not registered.</summary>
+        static int FieldOf(ClubData c, int userKey) { int[] p; return c.members.Contains(userKey) && c.occupyParty.TryGetValue(userKey, out p) ? p[0] : 0; }
+        static int SlotOf(ClubData c, int userKey) { int[] p; return c.members.Contains(userKey) && c.occupyParty.TryGetValue(userKey, out p) ? p[1] : 0; }
+
+        /// <summary>The member in a field's slot (0: none).</summary>
+        static int At(ClubData c, int field, int slot)
+        {
+            return c.members.Find(k => FieldOf(c, k) == field && SlotOf(c, k) == slot);
+        }
+
+        /// <summary>The stadium's fields: its ClubOccupyInfoTBL row names one a field.</summary>
+        static int FieldCount(int stadiumID)
+        {
+            string[] row = Tables.Rows("ClubOccupyInfoTBL").Find(x => Tables.Int(x, 1) == stadiumID);
+            return row == null ? 0 : row.Length - 7;
+        }
+
+        static int MatchNo(ClubData c, int field) { int n; return c.occupyMatchNo.TryGetValue(field, out n) ? n : 0; }
+
+        /// <summary>The change asked of a member (the asking member's key, 0: none), and the member asked by one.</summary>
+        static int AskerOf(ClubData c, int userKey) { int k; return c.occupyAsked.TryGetValue(userKey, out k) ? k : 0; }
+        static int AskedBy(ClubData c, int userKey) { foreach (KeyValuePair<int, int> kv in c.occupyAsked) if (kv.Value == userKey) return kv.Key; return 0; }
+
+        /// <summary>A member who leaves its place drops the changes asked of it and by it.</summary>
+        static void DropChanges(ClubData c, int userKey)
+        {
+            c.occupyAsked.Remove(userKey);
+            int asked = AskedBy(c, userKey);
+            if (asked != 0) c.occupyAsked.Remove(asked);
+        }
 
         static int[] Record(ClubData c, int userKey)
         {
@@ -87,15 +130,16 @@ namespace GameServer
             return sum;
         }
 
-        /// <summary>The fields of the club's stadium: members, rank (by points), points, clubs at war.</summary>
+        /// <summary>The fields of the club's stadium: the team's own field, then each field's members,
+        /// changes asked, rank (by points), points and clubs at war; 1 before the club signs up.</summary>
         static void OnPartyList(ClientSession s, PacketRead r)
         {
-            ClubData c = AtWar(s);
+            ClubData c = SignedUp(s);
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_LIST);
             w.Serialize((byte)(c == null ? 1 : 0));
             if (c != null)
             {
-                int fields = FieldOf(c, c.members[c.members.Count - 1]);
+                int fields = FieldCount(c.occupyStadium);
                 w.Serialize((byte)c.occupyStadium);
                 w.Serialize((byte)FieldOf(c, s.account.userKey));
                 w.Serialize((byte)fields);
@@ -103,7 +147,7 @@ namespace GameServer
                 {
                     w.Serialize((byte)f);
                     w.Serialize((byte)c.members.FindAll(k => FieldOf(c, k) == f).Count);
-                    w.Serialize((byte)0); // changes asked
+                    w.Serialize((byte)c.members.FindAll(k => FieldOf(c, k) == f && AskerOf(c, k) != 0).Count);
                     w.Serialize((byte)1); // rank: the only club of the field
                     w.Serialize(FieldPoint(c, f));
                     w.Serialize(s.server.store.clubs.FindAll(o => State(o) == Club.OccupyState.Ing && o.occupyStadium == c.occupyStadium).Count);
@@ -112,11 +156,12 @@ namespace GameServer
             s.Send(w);
         }
 
-        /// <summary>The members standing in one field, each with its record.</summary>
+        /// <summary>The members registered in one field, each with its record, whether it plays a match now
+        /// and the member who asked to change places with it.</summary>
         static void OnPartyDetail(ClientSession s, PacketRead r)
         {
             int field = r.ReadByte();
-            ClubData c = AtWar(s);
+            ClubData c = SignedUp(s);
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_DETAIL);
             w.Serialize((byte)(c == null ? 1 : 0));
             if (c != null)
@@ -128,9 +173,9 @@ namespace GameServer
                 {
                     WriteMember(w, c, key);
                     w.Serialize((byte)(playing.ContainsKey(key) ? 1 : 0));
-                    w.Serialize(0);       // no change asked
+                    w.Serialize(0);       // the change's cancel time
                     w.Serialize((byte)1); // joined
-                    w.Serialize(0);
+                    w.Serialize(AskerOf(c, key));
                 }
             }
             s.Send(w);
@@ -144,7 +189,7 @@ namespace GameServer
             ClubData c = AtWar(s);
             int field = c != null ? FieldOf(c, s.account.userKey) : 0;
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTYMATCH_INFO);
-            bool ok = c != null && c.occupyStadium == stadiumID;
+            bool ok = c != null && c.occupyStadium == stadiumID && field > 0;
             w.Serialize((byte)(ok ? 0 : 1));
             w.Serialize((byte)field);
             w.Serialize(stadiumID);
@@ -154,7 +199,7 @@ namespace GameServer
             foreach (int key in party) for (int i = 0; i < 5; ++i) sum[i] += Record(c, key)[i];
             w.Serialize((byte)0);   // the club plays away
             w.Serialize((byte)1);   // rank
-            w.Serialize(0);         // match number
+            w.Serialize(MatchNo(c, field));
             w.Serialize((long)sum[POINT]);
             w.Serialize(sum[WIN]);
             w.Serialize(sum[DRAW]);
@@ -171,9 +216,11 @@ namespace GameServer
                 w.Serialize((byte)rec[PLAYS]);
             }
             Account o = TurnVersusHandlers.Opponent(s, 0);
+            string name = TeamName(o);
+            List<int> shown = Shown(c, s.account.userKey);
             w.Serialize(0);         // the stadium's team holds it: no club key
             w.Serialize((byte)1);
-            w.Serialize(o.teamName);
+            w.Serialize(name);
             w.Serialize(0);         // emblem, its stadium and wins
             w.Serialize(0);
             w.Serialize((byte)0);
@@ -184,7 +231,7 @@ namespace GameServer
             w.Serialize(0);
             w.Serialize(0);
             w.Serialize(0);
-            w.Serialize((byte)0);   // blind-off matches spent
+            w.Serialize((byte)shown.Count); // blind-off matches spent
             int slots = Math.Max(1, party.Count);
             w.Serialize((byte)slots);
             for (int slot = 1; slot <= slots; ++slot)
@@ -192,12 +239,12 @@ namespace GameServer
                 w.Serialize((byte)slot);
                 w.Serialize(0);     // no user: the stadium's team
                 w.Serialize((byte)1);
-                w.Serialize(o.teamName);
+                w.Serialize(name);
                 w.Serialize((byte)ClubMemberLevel.Athlete);
                 w.Serialize(o.teamNo);
                 w.Serialize(o.nation);
-                w.Serialize((byte)0); // overall
-                w.Serialize((byte)1); // its lineup is shown
+                w.Serialize(Overall(o));
+                w.Serialize((byte)(shown.Contains(slot) ? 0 : 1)); // 1: blind until the member has it shown
                 int point = ClubHandlers.Define(ClubOccupyDefine.PlayStartPoint);
                 w.Serialize(point);   // the occupy points of a win, a draw, a loss
                 w.Serialize(point / 2);
@@ -209,6 +256,38 @@ namespace GameServer
                 w.Serialize(0);
             }
             s.Send(w);
+        }
+
+        /// <summary>The stadium's team's name (TeamListTBL, by its team number).</summary>
+        static string TeamName(Account o)
+        {
+            string[] row = Tables.Rows("TeamListTBL").Find(x => Tables.Int(x, 1) == o.teamNo);
+            return row == null ? o.teamName : row[2];
+        }
+
+        /// <summary>A team's overall: the mean over its lineup of each player's mean PlayerTBL stat.</summary>
+        static byte Overall(Account o)
+        {
+            int sum = 0, n = 0;
+            foreach (Card card in o.cards)
+            {
+                string[] row = card.position >= 0 ? Tables.Row("PlayerTBL", card.playerID) : null;
+                if (row == null) continue;
+                List<int> stats = new List<int>(Array.ConvertAll(row[26].Split(','), x => int.TryParse(x, out int v) ? v : 0)).FindAll(v => v > 0);
+                if (stats.Count == 0) continue;
+                int total = 0;
+                foreach (int v in stats) total += v;
+                sum += total / stats.Count;
+                ++n;
+            }
+            return (byte)(n == 0 ? 0 : sum / n);
+        }
+
+        static List<int> Shown(ClubData c, int userKey)
+        {
+            List<int> shown;
+            if (!c.occupyShown.TryGetValue(userKey, out shown)) c.occupyShown[userKey] = shown = new List<int>();
+            return shown;
         }
 
         /// <summary>The member's match against the stadium's team in the slot chosen starts: the two
@@ -223,13 +302,20 @@ namespace GameServer
             for (int i = 0; i < buffs; ++i) r.ReadInt32();
             ClubData c = AtWar(s);
             Account a = s.account;
-            if (c == null || c.occupyStadium != stadiumID || slot < 1 || Record(c, a.userKey)[PLAYS] >= ClubHandlers.Define(ClubOccupyDefine.PlayCount)
+            if (c == null || c.occupyStadium != stadiumID || slot < 1 || FieldOf(c, a.userKey) == 0 || Record(c, a.userKey)[PLAYS] >= ClubHandlers.Define(ClubOccupyDefine.PlayCount)
                 || !a.cards.Exists(x => x.position >= 0))
             {
                 Fail(s, PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_START);
                 return;
             }
             playing[a.userKey] = slot;
+            WriteMatch(s, a, stadiumID);
+        }
+
+        /// <summary>The member's match as A_CLUB_OCCUPY_MATCH_START gives it: the two teams (away: the
+        /// member's, home: the stadium's).</summary>
+        static void WriteMatch(ClientSession s, Account a, int stadiumID)
+        {
             Account o = TurnVersusHandlers.Opponent(s, 0);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_START);
             w.Serialize((byte)0);
@@ -294,6 +380,242 @@ namespace GameServer
             w.Serialize(FieldPoint(c, field));
             w.Serialize((byte)1);   // rank
             s.Answer(w);
+        }
+
+        /// <summary>The club's occupy war for the club main screen (E_CLUB_MYCLUB_INFO_OCCUPY, pushed with
+        /// A_CLUB_MYCLUB_INFO): the clubs signed up this week, no war before (the stand-in keeps one), then
+        /// this week's war of the club (its week number, stadium, seconds to its start and end, the stadiums
+        /// signed up for), the team's field with the members registered there and its points, and no club
+        /// holding the stadium (its table team does).</summary>
+        public static PacketWriter MyClubOccupy(ClientSession s, ClubData c)
+        {
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.E_CLUB_MYCLUB_INFO_OCCUPY);
+            List<ClubData> signed = s.server.store.clubs.FindAll(o => State(o) != Club.OccupyState.Receive);
+            w.Serialize(signed.Count);
+            w.Serialize(0);             // the war before: week, stadium, holding club and the club's record
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(string.Empty);
+            w.Serialize(0);
+            w.Serialize((byte)0);
+            w.Serialize((byte)0);
+            w.Serialize(0);
+            w.Serialize(0L);
+            w.Serialize((byte)0);
+            w.Serialize((byte)0);
+            w.Serialize(0L);
+            w.Serialize(0);
+            bool war = State(c) != Club.OccupyState.Receive;
+            DateTime start = WarStart(c.occupySince), now = DateTime.Now;
+            int field = FieldOf(c, s.account.userKey);
+            List<int> stadiums = new List<int>();
+            foreach (ClubData o in signed) if (!stadiums.Contains(o.occupyStadium)) stadiums.Add(o.occupyStadium);
+            w.Serialize(war ? System.Globalization.ISOWeek.GetWeekOfYear(start) : 0);
+            w.Serialize(war ? c.occupyStadium : 0);
+            w.Serialize(war ? Clamp((start - now).TotalSeconds) : 0);
+            w.Serialize(war ? Clamp((start.AddDays(7) - now).TotalSeconds) : 0);
+            w.Serialize(stadiums.Count);
+            w.Serialize((byte)field);
+            w.Serialize(field > 0 ? c.members.FindAll(k => FieldOf(c, k) == field).Count : 0);
+            w.Serialize(field > 0 ? (long)Record(c, s.account.userKey)[POINT] : 0L);
+            w.Serialize((byte)(field > 0 ? 1 : 0)); // the field's rank: the only club of the field
+            w.Serialize(0);             // no club holds the stadium
+            w.Serialize(string.Empty);
+            w.Serialize(0);
+            w.Serialize((byte)0);
+            w.Serialize((byte)0);
+            w.Serialize((byte)0);
+            w.Serialize(0);
+            w.Serialize(0L);
+            return w;
+        }
+
+        static PacketWriter Cx(PROTOCOL_TYPE_CX id, byte result)
+        {
+            PacketWriter w = new PacketWriter((ushort)id);
+            w.Serialize(result);
+            return w;
+        }
+
+        /// <summary>The member registers in an empty slot of a field of the signed-up club (leaving the slot
+        /// it held): the field, the slot and the field left (0: none). 1 the club has not signed up or the
+        /// slot is no slot of the stadium, 2 the slot is taken, 3 the member plays a match now.</summary>
+        static void OnPartyRegist(ClientSession s, PacketRead r)
+        {
+            int field = r.ReadByte(), slot = r.ReadByte();
+            ClubData c = SignedUp(s);
+            int me = LoggedIn(s) ? s.account.userKey : 0;
+            byte result = c == null || field < 1 || field > FieldCount(c.occupyStadium) || slot < 1 || slot > ClubHandlers.Define(ClubOccupyDefine.TeamMemberMax) ? (byte)1
+                : At(c, field, slot) != 0 ? (byte)2 : playing.ContainsKey(me) ? (byte)3 : (byte)0;
+            PacketWriter w = Cx(PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST, result);
+            if (result == 0)
+            {
+                int left = FieldOf(c, me);
+                DropChanges(c, me);
+                c.occupyParty[me] = new[] { field, slot };
+                w.Serialize((byte)field);
+                w.Serialize((byte)slot);
+                w.Serialize((byte)left);
+                s.Save();
+            }
+            s.Send(w);
+        }
+
+        /// <summary>The member leaves its party: the field and slot it held (0 and 0 with result 1 when it held
+        /// none, 3 while it plays a match).</summary>
+        static void OnPartyRegistCancel(ClientSession s, PacketRead r)
+        {
+            ClubData c = SignedUp(s);
+            int me = LoggedIn(s) ? s.account.userKey : 0;
+            int field = c != null ? FieldOf(c, me) : 0, slot = c != null ? SlotOf(c, me) : 0;
+            byte result = field == 0 ? (byte)1 : playing.ContainsKey(me) ? (byte)3 : (byte)0;
+            PacketWriter w = Cx(PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST_CANCLE, result);
+            w.Serialize((byte)field);
+            w.Serialize((byte)slot);
+            if (result == 0)
+            {
+                DropChanges(c, me);
+                c.occupyParty.Remove(me);
+                s.Save();
+            }
+            s.Send(w);
+        }
+
+        /// <summary>The member asks the member in a slot to change places with it: the slot and the member
+        /// asked. 1 no other member is there, 2 that member is asked already or the asker asked another.</summary>
+        static void OnChangeSend(ClientSession s, PacketRead r)
+        {
+            int field = r.ReadByte(), slot = r.ReadByte();
+            ClubData c = SignedUp(s);
+            int me = LoggedIn(s) ? s.account.userKey : 0;
+            int other = c != null ? At(c, field, slot) : 0;
+            byte result = other == 0 || other == me ? (byte)1 : AskerOf(c, other) != 0 || AskedBy(c, me) != 0 ? (byte)2 : (byte)0;
+            PacketWriter w = Cx(PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_SEND, result);
+            if (result == 0)
+            {
+                c.occupyAsked[other] = me;
+                w.Serialize((byte)field);
+                w.Serialize((byte)slot);
+                w.Serialize(other);
+                s.Save();
+            }
+            s.Send(w);
+        }
+
+        /// <summary>The member takes back the change it asked: the slot and the member asked; 1 when it asked none.</summary>
+        static void OnChangeCancel(ClientSession s, PacketRead r)
+        {
+            ClubData c = SignedUp(s);
+            int me = LoggedIn(s) ? s.account.userKey : 0;
+            int other = c != null ? AskedBy(c, me) : 0;
+            PacketWriter w = Cx(PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_CANCLE, (byte)(other == 0 ? 1 : 0));
+            if (other != 0)
+            {
+                c.occupyAsked.Remove(other);
+                w.Serialize((byte)FieldOf(c, other));
+                w.Serialize((byte)SlotOf(c, other));
+                w.Serialize(other);
+                s.Save();
+            }
+            s.Send(w);
+        }
+
+        /// <summary>The member asked agrees: the asker takes its slot and it takes the asker's place (none
+        /// when the asker held none). Its former field and slot, the asker, and the field it went to;
+        /// 1 nothing was asked of it, 3 either of them plays a match now.</summary>
+        static void OnChangeConfirm(ClientSession s, PacketRead r)
+        {
+            ClubData c = SignedUp(s);
+            int me = LoggedIn(s) ? s.account.userKey : 0;
+            int asker = c != null ? AskerOf(c, me) : 0;
+            int field = c != null ? FieldOf(c, me) : 0, slot = c != null ? SlotOf(c, me) : 0;
+            byte result = asker == 0 || field == 0 ? (byte)1 : playing.ContainsKey(me) || playing.ContainsKey(asker) ? (byte)3 : (byte)0;
+            PacketWriter w = Cx(PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_CONFIRM, result);
+            w.Serialize((byte)field);
+            w.Serialize((byte)slot);
+            if (result == 0)
+            {
+                int[] place;
+                c.occupyAsked.Remove(me);
+                bool held = c.occupyParty.TryGetValue(asker, out place);
+                c.occupyParty[asker] = new[] { field, slot };
+                if (held) c.occupyParty[me] = place;
+                else c.occupyParty.Remove(me);
+                w.Serialize(asker);
+                w.Serialize((byte)FieldOf(c, me));
+                s.Save();
+            }
+            s.Send(w);
+        }
+
+        /// <summary>The member asked refuses: its field and slot and the asker; 1 nothing was asked of it.</summary>
+        static void OnChangeDeny(ClientSession s, PacketRead r)
+        {
+            ClubData c = SignedUp(s);
+            int me = LoggedIn(s) ? s.account.userKey : 0;
+            int asker = c != null ? AskerOf(c, me) : 0;
+            PacketWriter w = Cx(PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_DENY, (byte)(asker == 0 ? 1 : 0));
+            w.Serialize((byte)(c != null ? FieldOf(c, me) : 0));
+            w.Serialize((byte)(c != null ? SlotOf(c, me) : 0));
+            if (asker != 0)
+            {
+                c.occupyAsked.Remove(me);
+                w.Serialize(asker);
+                s.Save();
+            }
+            s.Send(w);
+        }
+
+        /// <summary>A new match round of the member's field: its members play PlayCount matches again. Free
+        /// below MatchCountMin rounds, then the ClubOccupyBuyMatchingCountTBL row's club points, paid by a
+        /// level allowed to (ClubAuthorityTBL). The club's points (-1 when unpaid), the round, and the
+        /// holding club (0: the stadium's team). 1 not the member's field at war, 2 the club lacks the
+        /// points, 3 MatchCountMax rounds played, 4 a level not allowed to pay.</summary>
+        static void OnNewMatch(ClientSession s, PacketRead r)
+        {
+            int stadiumID = r.ReadInt32(), field = r.ReadByte();
+            r.ReadByte(); // the member's level as the client has it: the server's own decides
+            r.ReadInt32(); // the round as the client has it
+            ClubData c = AtWar(s);
+            int round = c != null ? MatchNo(c, field) : 0;
+            string[] row = Tables.Rows("ClubOccupyBuyMatchingCountTBL").Find(x => Tables.Int(x, 0) == round + 1);
+            int cost = round >= ClubHandlers.Define(ClubOccupyDefine.MatchCountMin) && row != null ? Tables.Int(row, 1) : 0;
+            byte result = c == null || c.occupyStadium != stadiumID || field < 1 || FieldOf(c, s.account.userKey) != field ? (byte)1
+                : round >= ClubHandlers.Define(ClubOccupyDefine.MatchCountMax) ? (byte)3
+                : cost > 0 && !ClubHandlers.Can(s, c, ClubAuthority.isBuyOccupyMatch) ? (byte)4
+                : c.clubPoint < cost ? (byte)2 : (byte)0;
+            PacketWriter w = Cx(PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH, result);
+            if (result == 0)
+            {
+                c.clubPoint -= cost;
+                c.occupyMatchNo[field] = round + 1;
+                foreach (int key in c.members)
+                {
+                    if (FieldOf(c, key) != field) continue;
+                    Record(c, key)[PLAYS] = 0;
+                    c.occupyShown.Remove(key);
+                }
+                w.Serialize(cost > 0 ? c.clubPoint : -1L);
+                w.Serialize(round + 1);
+                w.Serialize(0);
+                s.Save();
+            }
+            s.Send(w);
+            if (result == 0 && cost > 0) ClubHandlers.PointsChanged(c);
+        }
+
+        /// <summary>The match the member started and has not ended, again (A_CLUB_OCCUPY_MATCH_START); 1 when
+        /// it plays none.</summary>
+        static void OnMatchLoad(ClientSession s, PacketRead r)
+        {
+            int stadiumID = r.ReadInt32();
+            ClubData c = AtWar(s);
+            if (c == null || c.occupyStadium != stadiumID || !playing.ContainsKey(s.account.userKey))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_START);
+                return;
+            }
+            WriteMatch(s, s.account, stadiumID);
         }
 
         /// <summary>Staff skills used in the member's occupy match: the member's side (away) uses the
@@ -479,9 +801,10 @@ namespace GameServer
             s.Send(w);
         }
 
-        /// <summary>A slot of the stadium's team in the member's field is shown: the club connection is
-        /// told (E_CLUB_OCCUPY_BLIND_OFF, match number 0 as A_CLUB_OCCUPY_PARTYMATCH_INFO gives it).
-        /// The request has no answer of its own; a slot outside the field's is not shown.</summary>
+        /// <summary>A slot of the stadium's team in the member's field is shown, for the rest of the match
+        /// round: the club connection is told (E_CLUB_OCCUPY_BLIND_OFF with the field's match number as
+        /// A_CLUB_OCCUPY_PARTYMATCH_INFO gives it). The request has no answer of its own; a slot outside
+        /// the field's is not shown.</summary>
         static void OnBlindOff(ClientSession s, PacketRead r)
         {
             int stadiumID = r.ReadInt32();
@@ -489,12 +812,15 @@ namespace GameServer
             ClubData c = AtWar(s);
             if (c == null || c.occupyStadium != stadiumID || field != FieldOf(c, s.account.userKey)
                 || slot < 1 || slot > Math.Max(1, c.members.FindAll(k => FieldOf(c, k) == field).Count)) return;
+            List<int> shown = Shown(c, s.account.userKey);
+            if (!shown.Contains(slot)) shown.Add(slot);
+            s.Save();
             foreach (ClientSession cs in ClubHandlers.Online(c))
             {
                 if (cs.account != s.account) continue;
                 PacketWriter push = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_OCCUPY_BLIND_OFF);
                 push.Serialize(c.clubKey);
-                push.Serialize(0);
+                push.Serialize(MatchNo(c, field));
                 push.Serialize((byte)field);
                 push.Serialize((byte)slot);
                 cs.Send(push);

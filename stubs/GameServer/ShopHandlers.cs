@@ -521,6 +521,7 @@ namespace GameServer
                 r.ReadByte();
             }
             r.ReadByte(); // club authority
+            if (ClubHandlers.ShopBuy(s, goodsID, slot)) return;
             Account a = s.account;
             Goods g = Array.Find(catalogue, x => x.goodsID == goodsID) ?? MissionPackages().Find(x => x.goodsID == goodsID);
             byte result = 0;
@@ -589,7 +590,7 @@ namespace GameServer
 
         /// <summary>The players a card pack item gives (ItemTBL value -> RulePlayerMarketTopTBL types ->
         /// RulePlayerMarketListTBL rows); null when the item is no card pack.</summary>
-        static List<int> PackPlayers(int itemID)
+        internal static List<int> PackPlayers(int itemID)
         {
             string[] item = Tables.Row("ItemTBL", itemID);
             if (item == null || Tables.Int(item, 4) != (int)ITEM_EFFECT_CATEGORY.RANDDOM_CARDPACK_USE) return null;
@@ -601,7 +602,7 @@ namespace GameServer
 
         /// <summary>Opens a bought pack: count cards drawn from its players join the account's
         /// inventory, and E_CARD_OPEN shows them.</summary>
-        static void OpenPack(ClientSession s, int itemID, List<int> players, int count, bool inOrder = false)
+        internal static void OpenPack(ClientSession s, int itemID, List<int> players, int count, bool inOrder = false)
         {
             PacketWriter w = s.Packet(PROTOCOL_TYPE.E_CARD_OPEN);
             w.Serialize(itemID);
