@@ -127,8 +127,12 @@ public class FriendSceneProtocol : IProtocol
         }
         else if (null != scene)
         {
-            // The team found shows in the recommend tab, whose request button asks it by name.
-            Singleton<FriendManager>.Inst.AddFriend(FriendType.Recommend, new FriendData { friendName = name });
+            // The team found shows first in the recommend tab, once (a team recommended already moves
+            // up); its request button asks it by name.
+            FriendList recommends = Singleton<FriendManager>.Inst.GetFriends(FriendType.Recommend);
+            FriendData found = recommends.friends.Find(f => f.friendName == name) ?? new FriendData { friendName = name };
+            recommends.friends.Remove(found);
+            recommends.friends.Insert(0, found);
             scene.StateChange(FriendSubScene.Type.relation);
             FriendRelationSceneUI ui = scene.sceneUI.ActiveUI(FriendSubScene.Type.relation) as FriendRelationSceneUI;
             if (null != ui) ui.OnToggleRecommand();
