@@ -78,7 +78,7 @@ namespace GameServer
         }
 
         /// <summary>The mission lobby: daily missions reached or taken, achievement levels cleared,
-        /// collections, then the seconds to the weekly rank's end (next Monday).</summary>
+        /// collections rewarded, then the seconds to the weekly rank's end (next Monday).</summary>
         static void OnLobbyInfo(ClientSession s, PacketRead r)
         {
             if (!LoggedIn(s))
@@ -95,7 +95,7 @@ namespace GameServer
                 levels += level;
             }
             w.Serialize((short)levels);
-            w.Serialize((short)0); // no collection is kept by the stand-in
+            w.Serialize((short)a.collections.Count); // collections rewarded
             int days = ((int)DayOfWeek.Monday - (int)DateTime.Today.DayOfWeek + 7) % 7;
             w.Serialize(Clamp((DateTime.Today.AddDays(days == 0 ? 7 : days) - DateTime.Now).TotalSeconds));
             s.Send(w);
