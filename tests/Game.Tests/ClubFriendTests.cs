@@ -7,10 +7,10 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The club and the friends (issue 13), each from the lobby as a person goes: a club is made
-    /// (or entered), its main screen shows, a line is posted in its chat, gold is donated, its
-    /// buffs, the occupy war's stadiums and its missions are shown; a friend is taken on and sent
-    /// a gift.
+    /// The club and the friends (issues 13 and 34), each from the lobby as a person goes: a club is
+    /// made (or entered), its main screen shows, a line is posted in its chat, gold is donated (the
+    /// top bar shows what is left), its buffs, the occupy war's stadiums and its missions are shown;
+    /// a friend is taken on and sent a gift; a team that takes on this team's request sees it on line.
     /// </summary>
     public class ClubFriendTests
     {
@@ -39,6 +39,9 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() == null, 5), "the donation was not taken: " + Person.Shown());
             Assert.Equal(gold - row.unit, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
             Assert.Equal(clubPoint + row.rewardValue1, club.clubBase.clubPoint);
+            // The top bar shows the gold left.
+            UILabel shownGold = MainTopUI.main.label_Gold.GetComponent<UILabel>();
+            Assert.True(Person.WaitFor(() => shownGold.text.Trim() == Manage.Utility.GetMoneyText(gold - row.unit), 3), "the top bar shows " + shownGold.text);
 
             Person.Tap<ClubMainBuffInfoUI>(nameof(ClubMainBuffInfoUI.OnOpenBuffBox));
             Lobby.Settle();
@@ -97,6 +100,33 @@ namespace Game.Tests
             Assert.False(friends.GetFriends(FriendType.Accept).friends.Find(f => f.friendName == "Bears").isSendOK, "the gift can be sent again today");
             if (Person.Screen<MessageBoxUI>() != null) Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Lobby.Home();
+        }
+
+        [Fact]
+        public void TeamOnLineShowsOnToTheFriendWhoTakesItsRequest()
+        {
+            // Another person makes the team "Expos"; this team finds it by name and asks it.
+            string device = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "expos");
+            string login = "wait 15;click LoginSceneUI.OnClick_EnterGame;wait 3;";
+            Person.Run(login + "click TeamSelectSceneUI_CPBL.OnSelectTeam1;click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;click TeamSelectBoxUI.OnClose;wait 1;type Expos;"
+                + "click TeamNameSelectSceneUI.OnNext;wait 2;click PlayerSelectSceneUI.OnClickPlayerCard 1010;click PlayerSelectSceneUI.OnNext;click PlayerSelectSceneUI.OnClickPlayerCard 1001;"
+                + "click PlayerSelectSceneUI.OnNext;wait 2;click TeamCreateStaffSceneUI.OnNext;wait 2;click TeamCreateFinalSceneUI.OnNext;wait 3;click MessageLogoBoxUI.OnOk;wait 3;quit", device);
+            Lobby.Open(nameof(MainMenuSceneUI.OnFriend), "FriendScene");
+            Person.Type(Person.Screen<FriendSceneUI>(), "input_Search", "Expos");
+            Person.Tap<FriendSceneUI>(nameof(FriendSceneUI.OnClickSearch));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no search question: " + Person.Shown());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.True(Person.WaitFor(() => Person.Screen<FriendRelationListItem>() != null, 5), "Expos was not found: " + Person.Shown());
+            Person.Tap<FriendRelationListItem>(nameof(FriendRelationListItem.OnRequest));   // the team found leads the list
+            Assert.True(Person.WaitFor(() => { lock (Lobby.Server.gate) return Lobby.Account.friendRequestsSent.Count > 0 && Lobby.Server.store.FindByUserKey(Lobby.Account.friendRequestsSent[^1]).teamName == "Expos"; }, 5),
+                "Expos was not asked: " + Person.Shown());
+            Lobby.Home();
+
+            // Expos takes the request on its device while this team is on line: its friend list shows it on.
+            string shown = Person.Run(login + "wait 2;click MainMenuSceneUI.OnFriend;wait 3;click FriendRelationSceneUI.OnToggleReceive;wait 1;click FriendRelationListItem.OnAccept;wait 2;"
+                + "click FriendSceneUI.OnClickListTab;wait 1;show FriendListItem;quit", device);
+            Assert.Contains("label_name: " + Lobby.TeamName, shown);
+            Assert.Contains("label_onoff: " + Manage.Utility.GetString(910061), shown);
         }
     }
 }

@@ -179,6 +179,10 @@ namespace Game.Tests
                 + "click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnFriend;wait 3;type " + Lobby.TeamName + ";click FriendSceneUI.OnClickSearch;wait 1;click MessageBoxUI.OnOk;wait 2;"
                 + "show FriendRelationListItem;click FriendRelationListItem.OnRequest;wait 2;quit", device);
             Assert.True(shown.Contains("label_name: " + Lobby.TeamName), "Reds did not find " + Lobby.TeamName + ": " + shown);
+            // The team found leads the recommend tab, once.
+            string[] recommended = shown.Substring(shown.IndexOf("> show FriendRelationListItem")).Split('\n').Skip(1).TakeWhile(l => !l.StartsWith(">"))
+                .Where(l => l.Contains("label_name: ")).Select(l => l.Substring(l.IndexOf("label_name: ") + 12).Trim()).ToArray();
+            Assert.True(recommended.Length > 0 && recommended[0] == Lobby.TeamName && recommended.Count(n => n == Lobby.TeamName) == 1, "the recommend tab lists " + string.Join(", ", recommended));
 
             Lobby.Open(nameof(MainMenuSceneUI.OnFriend), "FriendScene");
             Person.Tap<FriendRelationSceneUI>(nameof(FriendRelationSceneUI.OnToggleReceive));

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.Internal;
@@ -8,9 +9,11 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The club's activities past its main screen (issue 13), each from the lobby as a person goes:
-    /// attendance, the donation day's sums, the buff shop, the club's settings, the occupy war's
-    /// stadium detail and sign-up, the top club ranking, and a second team joining the club.
+    /// The club's activities past its main screen (issues 13 and 34), each from the lobby as a person
+    /// goes: attendance, the donation day's sums, the buff shop, the club shop's tabs, the club's
+    /// settings, the occupy war's stadium detail, sign-up and stadium list, the top club ranking, a
+    /// second team joining the club, and what that member sees of the other's notice, of the news
+    /// feed and of the club's points.
     /// </summary>
     public class ClubTests
     {
@@ -114,8 +117,49 @@ namespace Game.Tests
                 Assert.Equal(joined + 1, first.joinCount);
             }
             Assert.Equal(Club.OccupyState.ReceiveOk, club.occupyMgr.state);
+            // The war screen opened again lists each stadium with the clubs signed up for it.
+            Lobby.Home();
+            Lobby.EnterClub();
+            Person.Tap<ClubMainWarInfoUI>(nameof(ClubMainWarInfoUI.OnMoveOccupy));
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyStadiumListItemUI>() != null, 5), "no occupy war stadiums: " + Person.Shown());
+            foreach (Club.Occupy stadium in club.occupyMgr.lstOccupy)
+                lock (Lobby.Server.gate) Assert.Equal(Lobby.Server.store.clubs.FindAll(c => c.occupyStadium == stadium.stadiumID).Count, stadium.joinCount);
             Lobby.Home();
         }
+
+        [Fact]
+        public void ClubShopListsEachTabsGoodsAndSellsABuffForClubPoints()
+        {
+            Lobby.EnterClub();
+            Lobby.DonateUntil(300);
+            Person.Tap<ClubMainShopInfoUI>(nameof(ClubMainShopInfoUI.OnShopOpen));
+            Assert.True(Person.WaitFor(() => Person.Screen<ElementShop>() != null, 5), "no club shop goods: " + Person.Shown());
+            // Each tab lists the goods of its category as the server sells them.
+            foreach (var tab in new[] { (nameof(ClubShopPopupUI.OnPlayerPack), GoodsCategory.ClubPlayerPack), (nameof(ClubShopPopupUI.OnClubItem), GoodsCategory.ClubItem),
+                (nameof(ClubShopPopupUI.OnClubOccupy), GoodsCategory.ClubOccupy), (nameof(ClubShopPopupUI.OnClubBuff), GoodsCategory.Club) })
+            {
+                Person.Tap<ClubShopPopupUI>(tab.Item1);
+                int sold = Array.FindAll(GameServer.ClubHandlers.clubGoods, g => g.category == tab.Item2).Length;
+                Assert.True(Person.WaitFor(() => Shelf().Count == sold && Shelf().TrueForAll(g => g.category == tab.Item2), 5), "the " + tab.Item2 + " tab does not list its goods: " + Person.Shown());
+            }
+            // The first buff is bought with the club's points; the buff goes to the club's stock.
+            GoodsData goods = Shelf()[0];
+            long points = club.clubBase.clubPoint;
+            int buff = ItemTBL.GetData(goods.itemUID).itemEffectValue, held;
+            GameServer.ClubData c = Lobby.Server.store.FindClub(club.clubBase.clubKey);
+            lock (Lobby.Server.gate) c.buffStock.TryGetValue(buff, out held);
+            Person.Tap<ElementShop>(nameof(ElementShop.OnClick_ShopElement));
+            Assert.True(Person.WaitFor(() => Person.Screen<ShopProductUI>() != null, 3), "no product box: " + Person.Shown());
+            Person.Tap<ShopProductUI>(nameof(ShopProductUI.OnClick_Buy));
+            Assert.True(Person.WaitFor(() => club.clubBase.clubPoint == points - goods.slotData[0].salePrice, 5), "the buff was not bought: " + Person.Shown());
+            lock (Lobby.Server.gate) Assert.Equal(held + 1, c.buffStock[buff]);
+            Person.Tap<ClubShopPopupUI>(nameof(ClubShopPopupUI.OnClose));
+            Lobby.Home();
+        }
+
+        /// <summary>The goods the club shop shows.</summary>
+        static System.Collections.Generic.List<GoodsData> Shelf() =>
+            Host.ActiveBehaviours().OfType<ElementShop>().Select(e => e.goodsData).ToList();
 
         [Fact]
         public void TopClubRankingListsTheClubsByExp()
@@ -152,11 +196,45 @@ namespace Game.Tests
             Lobby.EnterClub();
             Person.Tap<ClubMainJoinRecvItemUI>(nameof(ClubMainJoinRecvItemUI.OnJoinRecv));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubJoinRecvListItemUI>() != null, 5), "no join request: " + Person.Shown());
+            // The asking team is not a member yet: its role reads so, not a bare number.
+            Assert.Contains(Person.Screen<ClubJoinRecvListItemUI>().GetComponentsInChildren<UILabel>(), l => l.text == Manage.Utility.GetString(970114));
             Person.Tap<ClubJoinRecvListItemUI>(nameof(ClubJoinRecvListItemUI.OnClickConfirm));
             Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no confirm question: " + Person.Shown());
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Assert.True(Person.WaitFor(() => club.members.Find(m => m.userName == "Cubs") != null, 5), "Cubs is not a member: " + Person.Shown());
             Lobby.Settle();
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void TheOtherMemberSeesTheNoticeTheNewsFeedAndTheClubsPoints()
+        {
+            Lobby.EnterClub();
+            if (club.members.Find(m => m.userName == "Cubs") == null) { Lobby.Home(); SecondTeamAsksToJoinAndTheMasterTakesIt(); Lobby.EnterClub(); }
+            // The master writes the main notice in the club board.
+            Person.Tap<ClubMainSceneUI>(nameof(ClubMainSceneUI.OnClickNotice));
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubCommunityBoxUI>() != null, 3), "no club board: " + Person.Shown());
+            string notice = "Drills at " + DateTime.Now.Ticks % 100000;
+            object noticeUI = typeof(ClubCommunityBoxUI).GetField("uiNotice", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Person.Screen<ClubCommunityBoxUI>());
+            ((UIInput[])noticeUI.GetType().GetField("input_Notice").GetValue(noticeUI))[0].value = notice;   // typed
+            Person.Tap<ClubCommunityBoxUI>(nameof(ClubCommunityBoxUI.OnMainNotice));
+            Assert.True(Person.WaitFor(() => club.community.notice.Exists(l => l.idx == 0 && l.desc == notice), 5), "the notice was not taken: " + Person.Shown());
+            Person.Tap<ClubCommunityBoxUI>(nameof(ClubCommunityBoxUI.OnClose));
+            Lobby.Settle();
+
+            // Cubs, on its own device, sees the notice and the feed's news of its joining, and gives
+            // gold while the master's club screen stays open.
+            long points = club.clubBase.clubPoint;
+            string shown = Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 5;click MainMenuSceneUI.OnClub;wait 6;show ClubMainNoticeUI;"
+                + "click ClubMainSceneUI.OnClickNewsFeed;wait 2;show ClubCommunityBoxUI;click ClubCommunityBoxUI.OnClose;"
+                + "click MenuListUI@uiActivity.OnOpenMenu;wait 1;click UIActionButton@uiActivity#3.OnClick;wait 2;click ClubDonateBoxUI.OnClickDonateGold;wait 2;quit",
+                Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "cubs"));
+            Assert.Contains("label_Notice: " + notice, shown);
+            Assert.Contains(new Club.NewsFeeds.Feed(0, Club.NewsFeeds.FeedType.Join, "Cubs", 0, 0, 0).GetColorString(), shown);
+            // The master's screen shows the club's points the gift raised, without entering again.
+            long raised = points + ClubDonateTBL.GetMoneyList(ClubDonateBoxUI.GoldID)[0].rewardValue1;
+            UILabel label = (UILabel)typeof(ClubSimplyInfoUI).GetField("label_ClubPoint", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Person.Screen<ClubSimplyInfoUI>());
+            Assert.True(Person.WaitFor(() => label.text == Manage.Utility.GetMoneyText(raised, false), 5), "the club's points shown stay " + label.text);
             Lobby.Home();
         }
     }

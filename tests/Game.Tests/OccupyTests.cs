@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.Internal;
 using Xunit;
@@ -7,9 +8,11 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The club occupy war's match (issues 11 and 13), from the lobby as a person goes: the club signs
-    /// up, its war week comes, the member enters the field, picks the stadium's team and plays the
-    /// match on auto in GamePlayScene to the occupy result screen and back to the club.
+    /// The club occupy war's match (issues 11, 13 and 34), from the lobby as a person goes: the club
+    /// signs up, the member registers in a field's party from the situation box, the war week comes
+    /// (the club main and the war screen show it with the server's times), the member enters the
+    /// field, picks the stadium's team and plays the match on auto in GamePlayScene to the occupy
+    /// result screen and back to the club, and the war's records show the game.
     /// </summary>
     public class OccupyTests
     {
@@ -32,6 +35,28 @@ namespace Game.Tests
             Lobby.Settle();
         }
 
+        /// <summary>Before the war the member takes an empty slot of the field the situation box opens on
+        /// (the box lists each field; the first field's party shows); the party shows the member then.</summary>
+        static void RegisterInAParty(int userKey, GameServer.ClubData clubData)
+        {
+            FieldInfo userOf = typeof(ClubOccupySituationUserListItemUI).GetField("user", BindingFlags.NonPublic | BindingFlags.Instance);
+            // the row of a member (key 0: an empty slot's, with its register button)
+            Func<int, ClubOccupySituationUserListItemUI> row = key => Host.ActiveBehaviours().OfType<ClubOccupySituationUserListItemUI>()
+                .FirstOrDefault(r => Math.Max(0, ((Club.OccupyUser)userOf.GetValue(r)).userKey) == key);
+            Person.Tap("UIButton@Button_Situation", nameof(UIButton.OnClick));
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupySituationBoxUI>() != null && (row(0) != null || row(userKey) != null), 5), "no party in the situation box: " + Person.Shown());
+            if (row(userKey) == null)
+            {
+                ClubOccupySituationUserListItemUI empty = row(0);
+                Club.OccupyUser slot = (Club.OccupyUser)userOf.GetValue(empty);
+                Host.Post(empty.OnClickRegsit);
+                Assert.True(Person.WaitFor(() => row(userKey) != null, 5), "the member is not in the party: " + Person.Shown());
+                lock (Server.gate) Assert.Equal(new[] { slot.fieldIdx, slot.slotIdx }, clubData.occupyParty[userKey]);
+            }
+            Lobby.Settle();
+            Person.Tap<ClubOccupySituationBoxUI>(nameof(ClubOccupySituationBoxUI.OnClose));
+        }
+
         [Fact]
         public void OccupyMatchPlaysOnAutoToTheResultAndRecordsTheMembersGame()
         {
@@ -47,6 +72,7 @@ namespace Game.Tests
             GameServer.Account account = Lobby.Account;
             GameServer.ClubData clubData = Server.store.FindClub(account.clubKey);
             DateTime signedUp = clubData.occupySince;
+            RegisterInAParty(account.userKey, clubData);
             try
             {
                 // The war week has come: the sign-up was made in the week before this one (the war
@@ -55,12 +81,22 @@ namespace Game.Tests
                 clubData.occupyRecord.Remove(account.userKey);
                 Lobby.Home();
                 EnterClub();
+                // The club main shows this week's war, and the member's field in it.
+                DateTime end = GameServer.OccupyHandlers.WarStart(clubData.occupySince).AddDays(7);
+                Assert.True(club.mainInfo.isPlaying && club.mainInfo.currOccupy.weeklyIndex > 0, "the club main shows no war: week " + club.mainInfo.currOccupy.weeklyIndex);
+                Assert.Equal(clubData.occupyParty[account.userKey][0], club.mainInfo.currOccupy.fieldID);
                 OpenOccupy();
                 Assert.Equal(Club.OccupyState.Ing, club.occupyMgr.state);
+                // The stadium's timer runs to the war's end.
+                Assert.InRange(club.occupyMgr.submitOccupy.ingTimer.totalSeconds, (end - DateTime.Now).TotalSeconds - 60, (end - DateTime.Now).TotalSeconds + 1);
 
                 Person.Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
                 Assert.True(Person.WaitFor(() => Host.FindActive("ClubOccupyFieldMatchUserItemUI@uiHomeInfo") != null, 5), "no field: " + Person.Shown());
                 Assert.True(club.occupyMgr.matchInfo.awayClub.isMyClub, "the club does not play away");
+                // The stadium's team (home) stands with its name and as many members as the field's party.
+                Club.OccupyMatchClub home = club.occupyMgr.matchInfo.homeClub;
+                Assert.False(string.IsNullOrEmpty(home.clubBase.clubName), "the stadium's team has no name");
+                Assert.Equal((uint)club.occupyMgr.matchInfo.awayClub.party.users.Count, home.clubBase.curMemberCnt);
                 Person.Tap("ClubOccupyFieldMatchUserItemUI@uiHomeInfo", nameof(ClubOccupyFieldMatchUserItemUI.OnClickUser));
                 Person.Tap<ClubOccupyFieldBottomBarUI>(nameof(ClubOccupyFieldBottomBarUI.OnClickEnterGame));
                 Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyMatchPlaySelectBoxUI>() != null, 3), "no play select box: " + Person.Shown());
@@ -81,6 +117,20 @@ namespace Game.Tests
 
                 Person.Tap<ClubOccupyMatchResultViewUI>(nameof(ClubOccupyMatchResultViewUI.OnClickNext));
                 Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null || Person.Screen<ClubOccupyFieldSceneUI>() != null, 5), "not back in the club: " + Person.Shown());
+
+                // The war screen's record button opens the club's record with the member's game, and
+                // the team's own record lists the match.
+                Lobby.Home();
+                EnterClub();
+                OpenOccupy();
+                Person.Tap("UIButton@Button_Record", nameof(UIButton.OnClick));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyHistoryBoxUI>() != null, 5), "no records: " + Person.Shown());
+                Lobby.Settle();
+                Club.OccupyUser me = Person.Screen<ClubOccupyHistoryBoxUI>().setInfo.fieldRecord.users.Find(u => u.userKey == account.userKey);
+                Assert.True(me != null && me.rateInfos.totalRate.win + me.rateInfos.totalRate.draw + me.rateInfos.totalRate.lose == 1, "the club's record has not the member's game: " + Person.Shown());
+                Person.Tap<ClubOccupyHistoryBoxUI>(nameof(ClubOccupyHistoryBoxUI.OnClickTeamHistory));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyHistoryBoxUI>().setInfo.matchRecord?.matchCount == 1, 5), "the team's record has not the match: " + Person.Shown());
+                Person.Tap<ClubOccupyHistoryBoxUI>(nameof(ClubOccupyHistoryBoxUI.OnClose));
             }
             finally
             {

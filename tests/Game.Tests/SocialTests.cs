@@ -1,9 +1,12 @@
+using System.Linq;
+using UnityEngine.Internal;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// Club, friends, mail, missions, recruit market, lucky ball, the shop and the options (issue 13):
+    /// Club, friends, mail, missions (with the step mission and the collection page, issue 34), recruit
+    /// market, lucky ball, the shop and the options (issue 13):
     /// each opens from the lobby with a tap and does its main action against the server stand-in.
     /// </summary>
     public class SocialTests
@@ -60,6 +63,31 @@ namespace Game.Tests
             Lobby.Settle();
             Assert.Equal(1, step.currentRecvIndex);
             Assert.Equal(gold + step.tblMission.FindClearCountByIndex(1).nRewardItemCount, Money(E_GAME_MONEY.eGM_POINT));
+            // Only the step rewarded reads complete; step 2, running now, does not.
+            System.Reflection.FieldInfo index = typeof(StepMissionItemUI).GetField("currentIndex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            var complete = Host.ActiveBehaviours().OfType<StepMissionItemUI>()
+                .Where(row => row.GetComponentsInChildren<UILabel>(false).Any(l => l.text == Manage.Utility.GetString(938042))).Select(row => (int)index.GetValue(row)).ToList();
+            Assert.Equal(new System.Collections.Generic.List<int> { 0 }, complete);
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void CollectionPageListsEachSeriesWithItsCards()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnMission), "MissionScene");
+            Person.Tap<MissionLobbyItemUI>(nameof(MissionLobbyItemUI.OnCollection));
+            Assert.True(Person.WaitFor(() => Person.Screen<CollectionUI>() != null, 5), "no collection page: " + Person.Shown());
+            Lobby.Settle();
+            // A row for each series of CollectionTBL, with how many of its cards the team holds.
+            var rows = Host.ActiveBehaviours().OfType<CollectionItemUI>().ToList();
+            var series = Singleton<CollectionManager>.Inst.GetCollectionList();
+            Assert.Equal(CollectionTBL.GetCollectionIDList().Count, rows.Count);
+            foreach (CollectionData data in series)
+            {
+                float percent;
+                string count = string.Format("{0}/{1}", data.HaveCardCount2Collection(out percent), data.CardListCount);
+                Assert.Contains(rows, row => row.GetComponentsInChildren<UILabel>().Any(l => l.text == count));
+            }
             Lobby.Home();
         }
 
