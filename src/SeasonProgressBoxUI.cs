@@ -5,7 +5,8 @@ using Season;
 /// <summary>
 /// Box of the season's progress (the schedule and the ranking); it can end the season. The rounds
 /// come from the pennant race schedule (the server's round answer fills it, with the results
-/// played), the ranking from the team records the season keeps, one rank row a team.
+/// played), the ranking from the team records the season keeps, one rank row a team. In the
+/// post-season it shows the series of the bracket with their wins and their games instead.
 /// </summary>
 public class SeasonProgressBoxUI : UIBase
 {
@@ -14,6 +15,7 @@ public class SeasonProgressBoxUI : UIBase
 	[SerializeField] UILabel label_Round;
 	[SerializeField] UIGrid grid_Schedule;
 	[SerializeField] UIGrid grid_Rank;
+	[SerializeField] SeasonPostSeasonProgressInfoUI uiPostSeason;
 
 	public static SeasonProgressBoxUI Open()
 	{
@@ -24,30 +26,43 @@ public class SeasonProgressBoxUI : UIBase
 
 	public void Apply(SeasonManager seasonMgr)
 	{
-		UIUtil.SetLabel(label_Round, Season.App.Utility.GetSeasonRoundName(seasonMgr.roundNumber));
-		SetSchedule(seasonMgr);
+		bool isPostSeason = !seasonMgr.isPennantRace && seasonMgr.postSeason.isValid;
+		UIUtil.SetLabel(label_Round, isPostSeason ? Season.App.Utility.GetSeasonSeriesName(seasonMgr.seriesType) : Season.App.Utility.GetSeasonRoundName(seasonMgr.roundNumber));
+		UIUtil.SetActive(uiPostSeason, isPostSeason);
+		if (isPostSeason && uiPostSeason != null) uiPostSeason.Apply(seasonMgr);
+		SetSchedule(seasonMgr, isPostSeason);
 		SetRanking(seasonMgr);
 	}
 
-	/// <summary>One line a match of each round: the teams and, once played, the score.</summary>
-	void SetSchedule(SeasonManager seasonMgr)
+	/// <summary>One line a match of each round (of each series in the post-season, those of a series
+	/// over only as far as it was played): the teams and, once played, the score.</summary>
+	void SetSchedule(SeasonManager seasonMgr, bool isPostSeason)
 	{
 		if (grid_Schedule == null) return;
 		grid_Schedule.transform.DestroyChildren();
-		UnitEnum.Language language = Config.isCYVERA ? UnitEnum.Language.English : UnitEnum.Language.Korean;
 		MatchSchedule schedule = seasonMgr.pennantRace != null ? seasonMgr.pennantRace.matchSchedule : null;
-		for (int r = 1; schedule != null && r <= schedule.roundCount; ++r)
+		for (int r = 1; !isPostSeason && schedule != null && r <= schedule.roundCount; ++r)
 		{
-			foreach (MatchInfo match in schedule.GetRound(r))
-			{
-				UILabel label = NGUITools.AddChild<UILabel>(grid_Schedule.gameObject);
-				string score = match.isMatchEnd ? string.Format("{0} : {1}", match.awayTeamScore, match.homeTeamScore) : "-";
-				label.text = string.Format("{0}  {1} {2} {3}", Season.App.Utility.GetSeasonRoundName(r),
-					Manage.Utility.GetTeamNameFromID(match.awayTeamID, language, UnitEnum.Length.Full), score,
-					Manage.Utility.GetTeamNameFromID(match.homeTeamID, language, UnitEnum.Length.Full));
-			}
+			foreach (MatchInfo match in schedule.GetRound(r)) AddMatch(Season.App.Utility.GetSeasonRoundName(r), match);
+		}
+		foreach (PostSeasonSchedule series in isPostSeason ? seasonMgr.postSeason.schedules : new List<PostSeasonSchedule>())
+		{
+			string name = Manage.Utility.GetString(Season.App.Utility.GetPostSeasonSeriseTypeNameID(series.seriesType, true));
+			bool isEnding = series.isSeriesEnding;
+			foreach (MatchInfo match in series.matches)
+				if (match.isMatchEnd || !isEnding) AddMatch(string.Format("{0} {1}", name, match.roundNumber), match);
 		}
 		grid_Schedule.Reposition();
+	}
+
+	void AddMatch(string title, MatchInfo match)
+	{
+		UnitEnum.Language language = Config.isCYVERA ? UnitEnum.Language.English : UnitEnum.Language.Korean;
+		UILabel label = NGUITools.AddChild<UILabel>(grid_Schedule.gameObject);
+		string score = match.isMatchEnd ? string.Format("{0} : {1}", match.awayTeamScore, match.homeTeamScore) : "-";
+		label.text = string.Format("{0}  {1} {2} {3}", title,
+			Manage.Utility.GetTeamNameFromID(match.awayTeamID, language, UnitEnum.Length.Full), score,
+			Manage.Utility.GetTeamNameFromID(match.homeTeamID, language, UnitEnum.Length.Full));
 	}
 
 	void SetRanking(SeasonManager seasonMgr)
