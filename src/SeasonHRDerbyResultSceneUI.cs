@@ -212,7 +212,7 @@ public class SeasonHRDerbyResultSceneUI : UIBase
     {
       //  홈런개수
       int homerunCount = sMgr.hrDerbyMgr.info.homerunCount;
-      UIUtil.SetLabel(label_count, homerunCount, CustomColor.Color_20);
+      UIUtil.SetLabel(label_count, homerunCount.ToString(), CustomColor.Color_20);
 
       //  보상
       if(null != frame_count)

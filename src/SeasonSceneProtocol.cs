@@ -968,6 +968,7 @@ public class SeasonSceneProtocol : IProtocol
 			// The result screen is entered before logging, and the rewards are logged only when a
 			// user-controlled player exists.
 			sceneMgr.ChangeState(SeasonSubScene.Type.HRDerbyResult, true);
+			MainTopUI.RefreshMyMoney();
 
 			HRDerbyPlayer userHRDerbyPlayer = hrDerbyMgr.players.FindUserControlPlayer();
 			if (userHRDerbyPlayer != null)
