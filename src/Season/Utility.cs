@@ -245,10 +245,16 @@ namespace Season
 
 		//-----------------------------------------------------------------------------//
 		// missions
+		/// <summary>
+		/// The text of the match mission (SeasonGameMissionTBL), with its goal, count and level;
+		/// empty without a mission.
+		/// </summary>
 		public static string GetGameMissionDesc(int uID, int level, int[] goals, int currCount)
 		{
+			SeasonGameMissionData data = SeasonGameMissionTBL.GetData(uID);
+			if (data == null) return string.Empty;
 			int goal = (goals != null && 0 < goals.Length) ? goals[0] : 0;
-			return Manage.Utility.GetStringFormat(uID, goal, currCount, level);
+			return Manage.Utility.GetStringFormat(data.stringID, goal, currCount, level);
 		}
 
 		public static int GetFirstSeasonMissionByGroup(int group)

@@ -111,14 +111,25 @@ namespace GameServer
             w.Serialize((byte)Math.Max(0, -mine[3]));
             w.Serialize((byte)Math.Max(0, mine[3]));
             w.Serialize((byte)0);
-            w.Serialize(p.seasonWin * 3 + p.seasonDraw); // season point
-            w.Serialize((byte)(p.seasonRound == 0 ? 1 : 0));
+            w.Serialize(MatchMission(a)); // the next game's match mission: id, level, player (0 the team), goals, result
+            w.Serialize(p.seasonLevel);
             w.Serialize(0);
             w.Serialize(0);
             w.Serialize(0);
             w.Serialize((byte)0);
             w.Serialize(0);
             w.Serialize(0);
+        }
+
+        /// <summary>The match mission of the user's next game: the missions of SeasonGameMissionTBL at the
+        /// season level take turns game by game (the pennant race's and the post-season's).</summary>
+        public static int MatchMission(Account a)
+        {
+            List<int> ids = new List<int>();
+            foreach (string[] row in Tables.Rows("SeasonGameMissionTBL"))
+                if (Tables.Int(row, 2) == a.progress.seasonLevel && !ids.Contains(Tables.Int(row, 0))) ids.Add(Tables.Int(row, 0));
+            int me = MyTeamID(a), games = a.progress.seasonWin + a.progress.seasonLose + a.progress.seasonDraw + a.postSeasonGames.FindAll(g => g[2] == me || g[3] == me).Count;
+            return ids.Count == 0 ? 0 : ids[games % ids.Count];
         }
 
         static void OnInfo(ClientSession s, PacketRead r)
@@ -292,8 +303,8 @@ namespace GameServer
             w.Serialize(year);
             w.Serialize(level);
             w.Serialize(eventIndex);
-            w.Serialize(0);
-            w.Serialize((byte)0);
+            w.Serialize(MatchMission(a)); // the first game's match mission: id, level, goals
+            w.Serialize(level);
             w.Serialize(0);
             w.Serialize(0);
             w.Serialize((byte)1); // best records
@@ -423,8 +434,8 @@ namespace GameServer
                 w.Serialize(0);
                 w.Serialize(0);
             }
-            w.Serialize(0);
-            w.Serialize((byte)0);
+            w.Serialize(MatchMission(a)); // the next game's match mission: id, level, player (0 the team), goals
+            w.Serialize(a.progress.seasonLevel);
             w.Serialize(0);
             w.Serialize(0);
             w.Serialize(0);
@@ -796,7 +807,7 @@ namespace GameServer
             {
                 p.seasonLevel++;
             }
-            s.Answer(PROTOCOL_TYPE.A_SEASON_END, (byte)0, p.seasonSeriesType, 0, 0);
+            s.Answer(PROTOCOL_TYPE.A_SEASON_END, (byte)0, (byte)SeasonStatus.Ending, 0, 0); // the season is closed
         }
 
         const ushort FULL_STAMINA = 1000;

@@ -274,8 +274,8 @@ namespace GameServer
             w.Serialize((byte)round);
             w.Serialize(a.point);
             w.Serialize((byte)0); // players
-            w.Serialize(0);       // no match mission
-            w.Serialize((byte)0);
+            w.Serialize(SeasonHandlers.MatchMission(a)); // the next game's match mission: id, level, goals
+            w.Serialize(a.progress.seasonLevel);
             w.Serialize(0);
             w.Serialize(0);
             w.Serialize(0.0);
