@@ -8,7 +8,8 @@ using Season.Auto;
 /// starts each round's match from the season main screen with the options the user chose (the
 /// request a single auto match sends), lets it play, and pages through its result (the reward is
 /// picked by itself) to the next round; a round the team sits out is passed as its break. The
-/// derby, the all-star game and the pennant's result end the run, as does its last game.
+/// derby, the all-star game and the pennant's result end the run, as does its last game once its
+/// result is paged through: the run ends on the season main screen.
 /// </summary>
 public class SeasonAutoTool : MonoBehaviour
 {
@@ -77,12 +78,11 @@ public class SeasonAutoTool : MonoBehaviour
 				}
 				break;
 			case Step.MatchDoing:
-				if (sub != SeasonSubScene.Type.MatchResult) return;
-				// the game has its result: the last one ends the run, and its result is left to the user
-				OnStep(player.Next() ? Step.MatchResult : Step.None);
+				if (sub == SeasonSubScene.Type.MatchResult) OnStep(Step.MatchResult);
 				break;
 			case Step.MatchResult:
-				if (sub == SeasonSubScene.Type.SeasonMain) { OnStep(Step.MatchStart); return; }
+				// the game's result is paged through: the last one ends the run on the main screen
+				if (sub == SeasonSubScene.Type.SeasonMain) { if (player.Next()) OnStep(Step.MatchStart); return; }
 				SeasonMatchResultScene result = scene.sceneMgr.currentObject as SeasonMatchResultScene;
 				if (result == null) return;
 				// the pick page waits for the reward picked by itself

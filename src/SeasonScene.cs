@@ -82,11 +82,10 @@ public class SeasonScene : MonoBehaviour, IScene
 			sceneMgr.ChangeState(SeasonSubScene.Type.SeasonLoad, true);
 			return;
 		}
-		// The round is set up from the schedule the client holds; the main screen then asks the
-		// server for the results so far (its reply refreshes the schedule shown).
+		// The round is set up from the schedule the client holds; the results so far are asked for
+		// when the person opens the schedule (SeasonMainScene.OnSeasonProgressInfo).
 		if (seasonMgr.ApplyNextRound()) seasonMgr.OnStatus(SeasonStatus.Playing);
 		if (sceneMgr != null) sceneMgr.ChangeState(SeasonSubScene.Type.SeasonMain, force);
-		sceneProtocol.OnSend_R_SEASON_ROUND();
 	}
 
 	/// <summary>

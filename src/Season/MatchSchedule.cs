@@ -31,13 +31,15 @@ namespace Season
 		}
 
 		/// <summary>
-		/// Whether the round exists in the schedule (the pennant race result round counts as the
-		/// one after the last).
+		/// Whether the schedule is up to date for the round: the round exists (the pennant race
+		/// result round counts as the one after the last) and every match before it has its result.
 		/// </summary>
 		public bool IsValid(int roundNumber, bool isResult)
 		{
-			if (isResult) return roundNumber == rounds.Count + 1 || GetRound(roundNumber) != null;
-			return GetRound(roundNumber) != null;
+			if (GetRound(roundNumber) == null && !(isResult && roundNumber == rounds.Count + 1)) return false;
+			for (int r = 1; r < roundNumber && r <= rounds.Count; ++r)
+				if (rounds[r - 1].Exists(m => !m.isMatchEnd)) return false;
+			return true;
 		}
 	}
 }
