@@ -15,8 +15,9 @@ public class HRDerbyTests
 	/// user's matches in the play scene (start, swings when the ball is in the batting zone, which meet
 	/// it and are told to the server, then the pitches taken until the clock runs out, next) until his
 	/// derby is over; back in the season the result screen shows, and its next goes on.
-	/// Gives the round the user's derby ended in and his homeruns, as the result screen had them.</summary>
-	internal static int[] PlayDerby()
+	/// Gives the round the user's derby ended in and his homeruns, as the result screen had them;
+	/// atResult runs on the result screen.</summary>
+	internal static int[] PlayDerby(System.Action atResult = null)
 	{
 		Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
 		Assert.True(Person.WaitFor(() => Person.Screen<SeasonHRDerbyResultBoxUI>() != null, 10), "no derby bracket: " + Person.Shown());
@@ -52,6 +53,7 @@ public class HRDerbyTests
 		Assert.True(Person.WaitFor(() => Person.Screen<SeasonHRDerbyResultSceneUI>() != null, 20), "no derby result: " + Person.Shown());
 		Lobby.Settle();
 		int[] result = { Season.hrDerbyMgr.info.resultRound, Season.hrDerbyMgr.info.homerunCount };
+		atResult?.Invoke();
 		Person.Tap<SeasonHRDerbyResultSceneUI>(nameof(SeasonHRDerbyResultSceneUI.OnAction));
 		Assert.True(Person.WaitFor(() => Person.Screen<SeasonMainInfoUI>() != null, 10), "not back in the season: " + Person.Shown());
 		return result;
@@ -59,7 +61,8 @@ public class HRDerbyTests
 
 	/// <summary>Job: a new season, its first two rounds played quick; on the derby's day (before round 3)
 	/// the user's batter plays the derby to its end; the server pays the rewards the result screen
-	/// shows and the season goes on to its round 3 match.</summary>
+	/// shows, with his homerun count, the top bar shows the gold paid, and the season goes on to its
+	/// round 3 match.</summary>
 	[Fact]
 	public void SeasonDerbyIsPlayedToItsRewardsAndTheSeasonGoesOn()
 	{
@@ -68,7 +71,14 @@ public class HRDerbyTests
 		for (int i = 0; i < 2; ++i) { SeasonTests.QuickPlay(); Lobby.EnterSeason(); }
 		Assert.True(Season.isPlayHRDerby && Season.roundNumber == 3, "no derby day: round " + Season.roundNumber);
 		long gold = SeasonTests.ServerAccount().point;
-		int[] result = PlayDerby();
+		int[] result = PlayDerby(() =>
+		{
+			UILabel count = Person.Screen<SeasonHRDerbyResultSceneUI>().GetComponentsInChildren<UILabel>(false).First(l => l.name == "label_count");
+			Assert.Equal(Season.hrDerbyMgr.info.homerunCount.ToString(), count.text);
+			long point;
+			lock (Lobby.Server.gate) point = SeasonTests.ServerAccount().point;
+			Assert.True(Person.WaitFor(() => SeasonTests.TopBarGold() == point, 5), "top bar: " + SeasonTests.TopBarGold() + ", server: " + point);
+		});
 
 		int rounds = SeasonHomerunDefineTBL.GetData(SeasonHomerunDefine.RoundMax);
 		Assert.InRange(result[0], 1, rounds + 1);

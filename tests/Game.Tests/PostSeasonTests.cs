@@ -26,16 +26,20 @@ namespace Game.Tests
             Assert.Equal(SeasonSeries.PennantResult, Season.seriesType);
         }
 
-        /// <summary>Job: after the pennant result a seeded team plays its post-season series (quick play)
-        /// while the series it is not in are simulated and reported; when it is out or the final is played
-        /// the post-season reward ends the season. Every series played on the server is decided with the
-        /// wins it needs, and the user's games are among them.</summary>
+        /// <summary>Job: after the pennant result (its reward taken) a seeded team plays its post-season
+        /// series (quick play) while the series it is not in are simulated and reported; the progress
+        /// box shows the series of the bracket with the wins and the games played. When it is out or
+        /// the final is played the post-season's reward is shown with the team's rank, the top bar
+        /// takes its gold, and its OK ends the season: a new one can be created. Every series played
+        /// on the server is decided with the wins it needs, and the user's games are among them.</summary>
         [Fact]
         public void PostSeasonIsPlayedToTheSeasonsEnd()
         {
             SeasonTests.GetTickets(18);
             PlayPennantRace();
             Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart)); // the pennant result
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageItemBoxUI>() != null, 10), "no pennant reward: " + Person.Shown());
+            Person.Tap<MessageItemBoxUI>(nameof(MessageItemBoxUI.OnClick_Ok));
             Lobby.Settle();
             int me = GameServer.SeasonHandlers.TeamID(Server.teamNo);
             bool seeded = Server.progress.seasonSeriesType != 7;
@@ -43,12 +47,30 @@ namespace Game.Tests
             for (int i = 0; i < 12 && Server.seasonStarted && Person.Screen<SeasonMainInfoUI>() != null; i++)
             {
                 Assert.True(Season.GetUserMatchPlay() != null, "no post-season match: " + Season.seriesType + " " + Person.Shown());
+                if (played == 1) ProgressBoxShowsThePostSeason();
                 SeasonTests.QuickPlay();
                 played++;
                 Lobby.EnterSeason();
             }
-            Assert.True(Person.WaitFor(() => !Server.seasonStarted, 10), "the season did not end: " + Season.seriesType + " " + Person.Shown());
             Assert.True(seeded && played > 0, "seeded " + seeded + ", played " + played);
+
+            // the post-season's result: the rank and the reward the server paid, then the season's end
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageItemBoxUI>() != null, 10), "no season result: " + Season.seriesType + " " + Person.Shown());
+            Assert.Equal(7, Server.progress.seasonSeriesType); // the post-season reward took it to its result
+            int rank = Season.rewardInfo.providedRewardInfo.seriesRank;
+            var last = Server.postSeasonGames.FindAll(g => g[2] == me || g[3] == me).Last();
+            var lastWins = Server.postSeasonGames.FindAll(g => g[0] == last[0] && g[4] != g[5]).GroupBy(g => g[4] > g[5] ? g[2] : g[3]).OrderByDescending(w => w.Count()).First();
+            Assert.Equal(lastWins.Key == me ? 1 : 2 + 5 - last[0], rank); // champion, or out in the series last played
+            long point;
+            lock (Lobby.Server.gate) point = Server.point;
+            Assert.Contains(Manage.Utility.GetStringFormat(911248, rank), SeasonTests.Labels(Person.Screen<MessageItemBoxUI>()));
+            Assert.True(Person.WaitFor(() => SeasonTests.TopBarGold() == point, 5), "top bar: " + SeasonTests.TopBarGold() + ", server: " + point);
+            Assert.True(Server.seasonStarted, "the season ended before its result was taken");
+            Person.Tap<MessageItemBoxUI>(nameof(MessageItemBoxUI.OnClick_Ok));
+            Assert.True(Person.WaitFor(() => !Server.seasonStarted && Person.Screen<MessageBoxUI>() != null, 10), "the season did not end: " + Person.Shown());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk)); // the next season
+            Assert.True(Person.WaitFor(() => Person.Screen<SeasonCreateSceneUI>() != null, 10), "no new season: " + Person.Shown());
+
             var games = Server.postSeasonGames;
             Assert.Equal(played, games.Count(g => g[2] == me || g[3] == me));
             // every series on the server has two teams and was played to a winner with the wins it needs
@@ -59,8 +81,26 @@ namespace Game.Tests
                 Assert.Equal(2, series.SelectMany(g => new[] { g[2], g[3] }).Distinct().Count());
                 Assert.True(wins.Max() >= d.victoryPoint || series.Count == SeasonPostSeasonTBL.GetScheduleDataList(d.seriesType).Count, "series " + d.seriesType + " not decided");
             }
-            Assert.Equal(7, Server.progress.seasonSeriesType); // the post-season reward took it to its result
             Lobby.Enter();
+        }
+
+        /// <summary>The progress box in the post-season: the series of the bracket by name (not the
+        /// pennant race's rounds), the user's series with its wins, and its games played with their
+        /// scores as the server has them.</summary>
+        static void ProgressBoxShowsThePostSeason()
+        {
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnSeasonProgressInfo));
+            Assert.True(Person.WaitFor(() => Person.Screen<SeasonProgressBoxUI>() != null, 5), "no progress box: " + Person.Shown());
+            string shown = SeasonTests.Labels(Person.Screen<SeasonProgressBoxUI>());
+            Season.PostSeasonSchedule mine = Season.postSeason.schedules.Find(x => x.isUserMatch && x.seriesType == Season.seriesType);
+            int me = GameServer.SeasonHandlers.TeamID(Server.teamNo);
+            var games = Server.postSeasonGames.FindAll(g => g[0] == (int)Season.seriesType);
+            int won = games.Count(g => g[4] != g[5] && (g[4] > g[5] ? g[2] : g[3]) == me), lost = games.Count(g => g[4] != g[5]) - won;
+            string series = Manage.Utility.GetString(900416 + (Season.seriesType - SeasonSeries.PostSeason_C)); // the series' short name
+            Assert.True(mine != null && games.Count > 0 && shown.Contains(series) && shown.Contains(won + "-" + lost) && !shown.Contains(Manage.Utility.GetStringFormat(911621, 1)) /* a pennant round */,
+                series + " " + won + "-" + lost + " not in " + shown);
+            foreach (int[] g in games) Assert.Contains(g[4] + " : " + g[5], shown);
+            Person.Tap<SeasonProgressBoxUI>(nameof(SeasonProgressBoxUI.OnClickClose));
         }
 
         /// <summary>Job: before round 4 the all-star game is up: the user's all-star team (his own lineup)

@@ -12,30 +12,41 @@ namespace Game.Tests
     {
         static SeasonManager Season => Singleton<SeasonManager>.Inst;
 
+        /// <summary>A quick play of several games chosen on the play selection's ticket slider, from the
+        /// season main screen; waits until the run is over (the person's screen is the season main
+        /// screen again, nothing playing).</summary>
+        internal static void QuickRun(int games)
+        {
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+            Person.Wait(1);
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickTeamAutoQuickTab));
+            Unit.SliderSelectUI slider = Person.Screen<Unit.SliderSelectUI>();
+            Assert.True(slider.max >= games, "tickets to choose: " + slider.max);
+            Person.Tap<Unit.SliderSelectUI>(nameof(Unit.SliderSelectUI.OnDragFinish), (games - slider.min) / (float)(slider.max - slider.min)); // the slider dragged to the games
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
+            Assert.True(Person.WaitFor(() => Singleton<Season.AutoPlayer>.Inst.isPlaying, 10), "no quick run: " + Person.Shown());
+            Assert.True(Person.WaitFor(() => !Singleton<Season.AutoPlayer>.Inst.isPlaying && Person.Screen<SeasonMainInfoUI>() != null && Person.Screen<WaitingUI>() == null, 240),
+                "the run did not end on the season screen, round " + SeasonTests.ServerAccount().progress.seasonRound + ": " + Person.Shown());
+            Lobby.Settle();
+        }
+
         /// <summary>Job: quick play of two games (the rounds before the derby day of the schedule)
         /// chosen on the play selection's ticket slider plays the two rounds one after another, each
-        /// to its result on the server, with a ticket each; the run is over after the second and
-        /// leaves its result to the person.</summary>
+        /// to its result on the server, with a ticket each; the run pages through the second's
+        /// result too and ends on the season main screen with the derby day up.</summary>
         [Fact]
         public void QuickPlayOfTwoGamesPlaysTwoResults()
         {
             SeasonTests.GetTickets(2);
             SeasonTests.EnterNewSeason();
             int tickets = Singleton<ItemManager>.Inst.GetItemCountByEffCategory((int)ITEM_EFFECT_CATEGORY.QuickTicket);
-            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
-            Person.Wait(1);
-            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickTeamAutoQuickTab));
-            Unit.SliderSelectUI slider = Person.Screen<Unit.SliderSelectUI>();
-            Assert.True(slider.max >= 2, "tickets to choose: " + slider.max);
-            Person.Tap<Unit.SliderSelectUI>(nameof(Unit.SliderSelectUI.OnDragFinish), 1f / (slider.max - slider.min)); // the slider dragged to 2
-            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
-            Assert.True(Person.WaitFor(() => !Singleton<Season.AutoPlayer>.Inst.isPlaying && Person.Screen<SeasonMatchResultSceneUI>() != null, 180),
-                "round " + SeasonTests.ServerAccount().progress.seasonRound + ": " + Person.Shown());
-            Person.Wait(3);
+            QuickRun(2);
             Assert.Equal(2, SeasonTests.ServerAccount().progress.seasonRound);
             GameServer.ModeProgress p = SeasonTests.ServerAccount().progress;
             Assert.Equal(2, p.seasonWin + p.seasonLose + p.seasonDraw);
             Assert.Equal(tickets - 2, Singleton<ItemManager>.Inst.GetItemCountByEffCategory((int)ITEM_EFFECT_CATEGORY.QuickTicket));
+            Assert.True(Season.roundNumber == 3 && Season.isPlayHRDerby, "round " + Season.roundNumber + ", derby " + Season.isPlayHRDerby);
+            Assert.Null(Person.Screen<SeasonProgressBoxUI>()); // the standings open when asked for
             Lobby.Enter();
         }
 

@@ -67,9 +67,20 @@ namespace Game.Tests
 
         static Season.TeamRankInfo Rank(int teamID) => Season.teamMgr.FindTeam(teamID).rankInfo;
 
+        /// <summary>The text of the match mission the server gives the user's next game.</summary>
+        static string MatchMissionText()
+        {
+            int id;
+            lock (Lobby.Server.gate) id = GameServer.SeasonHandlers.MatchMission(ServerAccount());
+            SeasonGameMissionData mission = SeasonGameMissionTBL.GetData(id);
+            Assert.True(mission != null, "no match mission " + id);
+            return Manage.Utility.GetStringFormat(mission.stringID, 0, 0, Season.seasonLevel);
+        }
+
         /// <summary>Job: a quick ticket from the shop plays the season's first match at once
         /// (simulated); the server records its result and the standings the season screen shows
-        /// hold it for every team of the round.</summary>
+        /// hold it for every team of the round. The season screen shows the match mission the server
+        /// gives each game.</summary>
         [Fact]
         public void QuickPlayedMatchIsRecordedAndTheStandingsShowIt()
         {
@@ -77,6 +88,8 @@ namespace Game.Tests
             EnterNewSeason();
             int tickets = Tickets, me = Season.userTeamID;
             Assert.Equal(0, Rank(me).gameCount);
+            string mission = MatchMissionText();
+            Assert.Contains(mission, Labels(Person.Screen<SeasonMatchMissionUI>()));
             QuickPlay();
             Assert.Equal(tickets - 1, Tickets);
 
@@ -87,6 +100,8 @@ namespace Game.Tests
             Assert.Equal(2, Season.roundNumber); // the second round is up
             Assert.Equal(new[] { p.seasonWin, p.seasonLose, p.seasonDraw }, new[] { Rank(me).winCount, Rank(me).loseCount, Rank(me).drawCount }.Select(x => (byte)x));
             foreach (Season.Team team in Season.teamMgr.teams) Assert.Equal(1, team.rankInfo.gameCount);
+            Assert.NotEqual(mission, MatchMissionText()); // the second game's mission
+            Assert.Contains(MatchMissionText(), Labels(Person.Screen<SeasonMatchMissionUI>()));
             Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnSeasonProgressInfo));
             Lobby.Settle();
             Assert.NotNull(Person.Screen<SeasonProgressBoxUI>());
@@ -94,8 +109,10 @@ namespace Game.Tests
         }
 
         /// <summary>Job: the season goes on over its rounds (quick play) to the homerun derby (before
-        /// the schedule's round 3), the all-star game (before round 4) and, after its last round, the
-        /// pennant race's result and reward that end it (the post-season comes next).</summary>
+        /// the schedule's round 3), the all-star game (before round 4) and its last three rounds in one
+        /// quick run that ends on the season screen with the pennant race's result: its panel, then
+        /// its reward with the team's rank and the gold in the top bar; the post-season (or the
+        /// season's end) comes next.</summary>
         [Fact]
         public void SeasonGoesOnToItsDerbyAllStarGameAndResult()
         {
@@ -103,7 +120,7 @@ namespace Game.Tests
             UnityEngine.Random.InitState(7);   // the games and the derby of a fixed sequence
             EnterNewSeason();
             bool derby = false, allStar = false;
-            for (int i = 0; i < 12 && Season.seriesType == SeasonSeries.PennantRace; i++)
+            for (int i = 0; i < 12 && Season.seriesType == SeasonSeries.PennantRace && !(derby && allStar); i++)
             {
                 if (Season.isPlayHRDerby)
                 {
@@ -124,13 +141,39 @@ namespace Game.Tests
                 Lobby.EnterSeason();
             }
             Assert.True(derby && allStar, "derby " + derby + ", all-star " + allStar);
+            Assert.Equal(4, Season.roundNumber);
+            SeasonPlayTests.QuickRun(3);   // rounds 4 to 6
+            Assert.Equal(6, ServerAccount().progress.seasonRound);
             Assert.Equal(SeasonSeries.PennantResult, Season.seriesType);
-            long gold = ServerAccount().point;
+            SeasonResultStateUI panel = Person.Screen<SeasonResultStateUI>();
+            Assert.True(panel != null && Labels(panel).Contains(Manage.Utility.GetStringFormat(911045, Manage.Utility.GetString(900422))), "no pennant result: " + Person.Shown());
+
+            long gold;
+            lock (Lobby.Server.gate) gold = ServerAccount().point;
             Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
-            Lobby.Settle();
-            Assert.True(ServerAccount().point > gold && Season.rewardInfo.providedRewardInfo.rewardItems.Count > 0, "no reward: " + Person.Shown());
-            Assert.True(Person.WaitFor(() => ServerAccount().progress.seasonSeriesType > 1, 10), "the pennant race did not end: " + Person.Shown()); // post-season or the season's end
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageItemBoxUI>() != null, 10), "no reward shown: " + Person.Shown());
+            int rank;
+            long point;
+            lock (Lobby.Server.gate)
+            {
+                GameServer.Account a = ServerAccount();
+                int me = GameServer.SeasonHandlers.TeamID(a.teamNo);
+                rank = 1 + a.seasonStandings.Count(t => t.Key != me && t.Value[0] > a.seasonStandings[me][0]);
+                point = a.point;
+            }
+            string shown = Labels(Person.Screen<MessageItemBoxUI>());
+            Assert.True(point > gold && shown.Contains(Manage.Utility.GetStringFormat(911248, rank)) && shown.Contains((point - gold).ToString()), "reward of " + (point - gold) + ", rank " + rank + " not in " + shown);
+            Assert.True(Person.WaitFor(() => TopBarGold() == point, 5), "top bar: " + TopBarGold() + ", server: " + point);
+            Person.Tap<MessageItemBoxUI>(nameof(MessageItemBoxUI.OnClick_Ok));
+            Assert.True(Person.WaitFor(() => ServerAccount().progress.seasonSeriesType > 1 && (Person.Screen<SeasonMainInfoUI>() != null || Person.Screen<MessageBoxUI>() != null), 10),
+                "the pennant race did not end: " + Person.Shown()); // the post-season or the season's end
             Lobby.Enter();
         }
+
+        /// <summary>The texts of the labels shown under a screen.</summary>
+        internal static string Labels(UnityEngine.Component screen) => string.Join(" | ", screen.GetComponentsInChildren<UILabel>(false).Select(l => l.text));
+
+        /// <summary>The gold the top bar shows.</summary>
+        internal static long TopBarGold() => long.Parse(Person.Screen<MainTopUI>().label_Gold.GetComponent<UILabel>().text.Trim(), System.Globalization.NumberStyles.Currency | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture);
     }
 }
