@@ -83,6 +83,8 @@ public class SeasonAutoTool : MonoBehaviour
 			case Step.MatchResult:
 				// the game's result is paged through: the last one ends the run on the main screen
 				if (sub == SeasonSubScene.Type.SeasonMain) { if (player.Next()) OnStep(Step.MatchStart); return; }
+				// the user's post-season over: the season's result ends the run
+				if (sub == SeasonSubScene.Type.SeasonFinish || sub == SeasonSubScene.Type.SeasonResult) { player.Break(); return; }
 				SeasonMatchResultScene result = scene.sceneMgr.currentObject as SeasonMatchResultScene;
 				if (result == null) return;
 				// the pick page waits for the reward picked by itself
