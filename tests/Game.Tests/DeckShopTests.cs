@@ -92,6 +92,8 @@ namespace Game.Tests
             Lobby.Settle();
             Assert.False(roster.teamDeckIDs.isValid);
             Assert.Equal(new[] { 0, 0, 0, 0 }, ServerAccount().teamDeck);
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 5), "no word of the reset: " + Person.Shown());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Lobby.Home();
         }
 
