@@ -27,12 +27,7 @@ public class HallofFameManager : Singleton<HallofFameManager>
 	Dictionary<int, Leader>[] leaders = { new Dictionary<int, Leader>(), new Dictionary<int, Leader>() };
 
 	public int Weekly { get; set; }
-	public ExpireTimer WekklyRankExpireTime { get; private set; }
-
-	public HallofFameManager()
-	{
-		WekklyRankExpireTime = new ExpireTimer();
-	}
+	public ExpireTimer WekklyRankExpireTime;
 
 	/// <summary>
 	/// One entry for each record kind of the type table.

@@ -4,17 +4,11 @@
 /// </summary>
 public class VersusDescInfo
 {
-	public VersusDescInfo()
-	{
-		seasonExpireTime = new ExpireTimer();
-		ticketRefillTime = new ExpireTimer();
-	}
-
 	public int seasonNo;
 	public byte dayCount;
-	public ExpireTimer seasonExpireTime { get; private set; }
+	public ExpireTimer seasonExpireTime;
 	public int ticketCount { get; set; }
-	public ExpireTimer ticketRefillTime { get; private set; }
+	public ExpireTimer ticketRefillTime;
 
 	/// <summary>
 	/// True once the server has sent the tickets.

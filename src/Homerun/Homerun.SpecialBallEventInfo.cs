@@ -6,11 +6,9 @@ namespace Homerun
 	/// </summary>
 	public class SpecialBallEventInfo
 	{
-		public SpecialBallEventInfo() { eventRemainTime = new ExpireTimer(); }
-
 		public int specialBallGroupID { get; private set; }
 		public string eventDesc { get; private set; }
-		public ExpireTimer eventRemainTime { get; private set; }
+		public ExpireTimer eventRemainTime;
 		public bool isActiveEvent { get { return 0 < specialBallGroupID && !eventRemainTime.isExpire; } }
 
 		public void SetGroupID(int groupID) { specialBallGroupID = groupID; }

@@ -21,7 +21,7 @@ namespace TurnVersus
 		public Match.InningType pushInningType;
 
 		public bool isMyHome { get; private set; }
-		public ExpireTimer turnTimer { get; private set; }
+		public ExpireTimer turnTimer;
 
 		/// <summary>
 		/// Works out the side of the user and starts the turn timer once the fields are read.

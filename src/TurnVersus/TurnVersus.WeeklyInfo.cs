@@ -22,9 +22,7 @@ namespace TurnVersus
 		public int weeklyNo;
 		public int activePoint;
 		public int[] weeklyRecord = new int[(int)RecordType.Max];
-		public ExpireTimer remainTime { get; private set; }
-
-		public WeeklyInfo() { remainTime = new ExpireTimer(); }
+		public ExpireTimer remainTime;
 
 		public void SetRemainTime(int seconds) { remainTime.Active(seconds); }
 	}
