@@ -206,9 +206,10 @@ namespace GameServer
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_VERSUS_INFO);
             w.Serialize((byte)(mode + 1)); // the client names the answer's mode one up (Versus.Utility.GetModeType)
             w.Serialize(WeekNo());
-            w.Serialize((int)DateTime.Now.DayOfWeek);
-            w.Serialize(SecondsToNextMonday() / 86400);
-            w.Serialize(SecondsToNextMonday() / 86400);
+            w.Serialize(SecondsToNextMonday()); // the season (week) ends
+            MatchHandlers.RefillVersusTickets(a);
+            w.Serialize(a.versusTickets);
+            w.Serialize(MatchHandlers.VersusTicketRefill(a));
             w.Serialize(point(a));
             w.Serialize(RankOf(s, point));
             w.Serialize(rec[3]); // streak

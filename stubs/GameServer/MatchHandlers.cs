@@ -10,7 +10,6 @@ namespace GameServer
     public static class MatchHandlers
     {
         const int HOMERUN_TICKETS_A_DAY = 5;
-        const int VERSUS_TICKETS_MAX = 5;
 
         public static void Register(Server server)
         {
@@ -77,12 +76,59 @@ namespace GameServer
             r.ReadByte(); // overall
             Account a = s.account;
             bool ok = LoggedIn(s) && !a.versusWaiting && a.cards.Exists(c => c.position >= 0);
+            if (ok) RefillVersusTickets(a);
+            if (ok && a.versusTickets <= 0)
+            {
+                Fail(s, PROTOCOL_TYPE.A_VERSUS_JOIN, 2); // no ticket left
+                return;
+            }
             if (ok)
             {
                 a.versusWaiting = true;
+                a.versusTickets--; // a full count's refill time starts now (RefillVersusTickets)
             }
             s.Send(PROTOCOL_TYPE.A_VERSUS_JOIN, (byte)(ok ? 0 : 1));
-            if (ok) ModeHandlers.MatchVersus(s, versusType, rule, innings);
+            if (!ok) return;
+            s.Answer(PROTOCOL_TYPE.E_VERSUS_MATCHSTART, a.versusTickets, VersusTicketRefill(a), (byte)0); // no contracts recharged
+            ModeHandlers.MatchVersus(s, versusType, rule, innings);
+        }
+
+        /// <summary>The most versus tickets held (VersusDefineTBL maxTicket).</summary>
+        static int VersusTicketMax()
+        {
+            return Tables.Int(Tables.Rows("VersusDefineTBL")[0], 4);
+        }
+
+        /// <summary>The seconds a versus ticket takes to come back (VersusDefineTBL refillTime).</summary>
+        static int VersusRefillSeconds()
+        {
+            return Math.Max(1, Tables.Int(Tables.Rows("VersusDefineTBL")[0], 6));
+        }
+
+        /// <summary>Gives back the versus tickets the time passed has refilled, one each refill time
+        /// up to the most held; a new account starts full.</summary>
+        public static void RefillVersusTickets(Account a)
+        {
+            DateTime now = DateTime.Now;
+            if (a.versusTicketFrom == default(DateTime))
+            {
+                a.versusTickets = VersusTicketMax();
+                a.versusTicketFrom = now;
+            }
+            if (a.versusTickets >= VersusTicketMax())
+            {
+                a.versusTicketFrom = now;
+                return;
+            }
+            int n = (int)((now - a.versusTicketFrom).TotalSeconds / VersusRefillSeconds());
+            a.versusTickets = Math.Min(VersusTicketMax(), a.versusTickets + n);
+            a.versusTicketFrom = a.versusTickets >= VersusTicketMax() ? now : a.versusTicketFrom.AddSeconds(n * VersusRefillSeconds());
+        }
+
+        /// <summary>The seconds until the next versus ticket comes back (a full refill time when full).</summary>
+        public static int VersusTicketRefill(Account a)
+        {
+            return Math.Max(0, VersusRefillSeconds() - Clamp((DateTime.Now - a.versusTicketFrom).TotalSeconds));
         }
 
         static void OnVersusCancel(ClientSession s, PacketRead r)
@@ -112,12 +158,14 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_HOMERUNMODE_TICKET, s.account.homerunTicket);
         }
 
-        /// <summary>The versus ticket limit and the count the client holds, capped at the limit.</summary>
+        /// <summary>The client counted a ticket refilled: the tickets the account holds now and the
+        /// seconds to the next one.</summary>
         static void OnVersusTicket(ClientSession s, PacketRead r)
         {
-            int current = r.ReadInt32();
+            r.ReadInt32(); // the count the client holds: the account's own counts
             if (!LoggedIn(s)) return;
-            s.Send(PROTOCOL_TYPE.A_VERSUS_TICKET, (byte)0, VERSUS_TICKETS_MAX, Math.Min(Math.Max(current, 0), VERSUS_TICKETS_MAX));
+            RefillVersusTickets(s.account);
+            s.Answer(PROTOCOL_TYPE.A_VERSUS_TICKET, (byte)0, s.account.versusTickets, VersusTicketRefill(s.account));
         }
 
         /// <summary>Uses a ticket and pays the buffs chosen.</summary>

@@ -1,0 +1,17 @@
+// Stand-in for the game server: the versus match tickets the account holds.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class Account
+    {
+        /// <summary>Versus match tickets held, and when the refill under way began (a new account has
+        /// no time yet and starts with full tickets).</summary>
+        public int versusTickets;
+        public DateTime versusTicketFrom;
+        /// <summary>Turn versus: the rival's lines in the match as the team's last play told them
+        /// (the rival card's unique id to its values so far).</summary>
+        public Dictionary<int, int[]> turnRivalBat = new Dictionary<int, int[]>(), turnRivalPit = new Dictionary<int, int[]>();
+    }
+}
