@@ -138,6 +138,10 @@ namespace Match
 			runState = E_RUN_STATE.None;
 			if (parts == null)
 				parts = new PlayerParts { player = this };
+			// a batter or runner on the field has his attack AI (the runner manager gives the batter
+			// and the runners of a play their own)
+			if (aiAttack == null && (isBatter || isRunner))
+				new PlayerAIAttack(this, isBatter ? 0 : ePosition - E_PLAYER_POSITION.ePP_RUNNER_1B + 1);
 			if (goPlayer != null)
 			{
 				parameter.animator = goPlayer.GetComponent<Animator>();
