@@ -15,8 +15,9 @@ namespace GameServer
         const int INNINGS = 9;
         const byte NONE = 255;
         const int WIN_ACTIVE_POINT = 30, LOSE_ACTIVE_POINT = 10;
-        /// <summary>The lines of the match in play (its record view), beside those of every match.</summary>
-        const string MATCH_LINES = "turnversusMatch";
+        /// <summary>The lines of the match in play (its record view), beside those of every match;
+        /// the rival's lines in it as they stood at the last half inning's end.</summary>
+        const string MATCH_LINES = "turnversusMatch", RIVAL_LINES = "turnversusRival";
 
         public static void Register(Server server)
         {
@@ -162,17 +163,24 @@ namespace GameServer
                 return;
             }
             bool resume = a.turnMatch != null;
-            // a turn is played afresh on the client: its lines start from nothing
-            a.turnBat.Clear(); a.turnPit.Clear(); a.turnBatBase.Clear(); a.turnPitBase.Clear();
             if (!resume)
             {
                 a.turnMatch = new TurnMatch { matchID = a.nextMatchID++, opponentKey = OpponentKey(s) };
-                a.Lines(false, MATCH_LINES).Clear();
-                a.Lines(true, MATCH_LINES).Clear();
+                foreach (string lines in new[] { MATCH_LINES, RIVAL_LINES })
+                {
+                    a.Lines(false, lines).Clear();
+                    a.Lines(true, lines).Clear();
+                }
                 a.turnChanges.Clear();
                 a.turnPitchers = new int[3];
                 s.Save();
             }
+            // a turn goes on from the match's lines (the players' records): what the team's plays
+            // report is counted from them
+            Copy(a.Lines(false, MATCH_LINES), a.turnBat, a.turnBatBase);
+            Copy(a.Lines(true, MATCH_LINES), a.turnPit, a.turnPitBase);
+            Copy(a.Lines(false, RIVAL_LINES), a.turnRivalBat);
+            Copy(a.Lines(true, RIVAL_LINES), a.turnRivalPit);
             TurnMatch m = a.turnMatch;
             if (m.halfScores.Count > Half(m)) m.halfScores.RemoveRange(Half(m), m.halfScores.Count - Half(m)); // a half left unfinished is played again
             Account o = Opponent(s, m.opponentKey);
@@ -202,7 +210,10 @@ namespace GameServer
             WriteStats(w, o);
             w.Serialize((byte)0); // player changes
             w.Serialize((byte)0);
-            for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // records
+            WriteLines(w, a.turnPit);
+            WriteLines(w, a.turnBat);
+            WriteLines(w, a.turnRivalPit);
+            WriteLines(w, a.turnRivalBat);
             w.Serialize((byte)0); // situations
             w.Serialize(0);       // occupied stadiums
             w.Serialize(0);
@@ -272,7 +283,35 @@ namespace GameServer
             r.ReadByte(); // batter
             ReadLines(r, a, a.turnPit);
             ReadLines(r, a, a.turnBat);
+            Account o = Opponent(s, m.opponentKey);
+            ReadLines(r, o, a.turnRivalPit);
+            ReadLines(r, o, a.turnRivalBat);
             s.Save();
+        }
+
+        /// <summary>Lines copied (each card's values) into the dictionaries given.</summary>
+        static void Copy(Dictionary<int, int[]> from, params Dictionary<int, int[]>[] to)
+        {
+            foreach (Dictionary<int, int[]> d in to)
+            {
+                d.Clear();
+                foreach (KeyValuePair<int, int[]> e in from) d[e.Key] = (int[])e.Value.Clone();
+            }
+        }
+
+        /// <summary>Lines as the match readers take them (P_RECORD): card unique id, record type, value.</summary>
+        static void WriteLines(PacketWriter w, Dictionary<int, int[]> lines)
+        {
+            List<int[]> rows = new List<int[]>();
+            foreach (KeyValuePair<int, int[]> e in lines)
+                for (int t = 0; t < e.Value.Length; ++t) if (e.Value[t] > 0 && rows.Count < 255) rows.Add(new[] { e.Key, t, e.Value[t] });
+            w.Serialize((byte)rows.Count);
+            foreach (int[] row in rows)
+            {
+                w.Serialize(row[0]);
+                w.Serialize((byte)row[1]);
+                w.Serialize((byte)Math.Min(255, row[2]));
+            }
         }
 
         /// <summary>A side's lines (the match's player id: the card's unique id, record type, value
@@ -346,6 +385,8 @@ namespace GameServer
             int[] runs = Runs(m);
             end = end || m.inning > INNINGS;
             int[] f = InningFigures(Made(a, false), Made(a, true));
+            Copy(a.turnRivalBat, a.Lines(false, RIVAL_LINES));
+            Copy(a.turnRivalPit, a.Lines(true, RIVAL_LINES));
             int active = f[10], gold = f[8] + f[9];
             if (end)
             {
@@ -412,24 +453,10 @@ namespace GameServer
                 w.Serialize(a.turnChanges[i][1]);
             }
             w.Serialize((byte)0); // the rival's AI changes are not kept
-            foreach (bool pitcher in new[] { true, false })
-            {
-                List<int[]> rows = new List<int[]>();
-                foreach (KeyValuePair<int, int[]> e in a.Lines(pitcher, MATCH_LINES))
-                {
-                    Card card = a.FindCard(e.Key);
-                    for (int t = 0; card != null && t < e.Value.Length; ++t) if (e.Value[t] > 0 && rows.Count < 255) rows.Add(new[] { card.uniqueID, t, e.Value[t] });
-                }
-                w.Serialize((byte)rows.Count);
-                foreach (int[] row in rows)
-                {
-                    w.Serialize(row[0]);
-                    w.Serialize((byte)row[1]);
-                    w.Serialize((byte)Math.Min(255, row[2]));
-                }
-            }
-            w.Serialize((byte)0); // the rival's lines are not kept
-            w.Serialize((byte)0);
+            WriteLines(w, a.Lines(true, MATCH_LINES));
+            WriteLines(w, a.Lines(false, MATCH_LINES));
+            WriteLines(w, a.Lines(true, RIVAL_LINES));
+            WriteLines(w, a.Lines(false, RIVAL_LINES));
             w.Serialize((byte)0); // situations
             s.Send(w);
         }

@@ -67,7 +67,7 @@ namespace UnityEngine.Internal
             // A component made for a field is already on the chain (MakeValue): counted once.
             bool own = chain.Count == 0 || chain[chain.Count - 1] != c.GetType();
             if (own) chain.Add(c.GetType());
-            try { FillFields(c, c.GetType(), c.m_GameObject, chain); NamedChildren(c); SharedFields(c); Wire(c); }
+            try { FillFields(c, c.GetType(), c.m_GameObject, chain); NamedChildren(c); SharedFields(c); Nested(c); Wire(c); }
             finally { if (own) chain.RemoveAt(chain.Count - 1); }
         }
 
@@ -94,6 +94,23 @@ namespace UnityEngine.Internal
                     f.SetValue(target, shared);
                 }
         }
+        /// <summary>A widget the prefab holds inside another (a label in its panel): a line "field
+        /// under other" of the layout file makes the field's object a child of the other field's
+        /// object, so it shows and hides with it.</summary>
+        static void Nested(Component c)
+        {
+            Layout(c.GetType(), "\0");
+            for (Type t = c.GetType(); t != null && s_Layout.TryGetValue(t, out Dictionary<string, string> d); t = t.BaseType)
+                foreach (KeyValuePair<string, string> kv in d)
+                {
+                    if (!kv.Key.EndsWith(" under", StringComparison.Ordinal)) continue;
+                    Transform child = TransformOf(FieldOf(c, kv.Key.Substring(0, kv.Key.Length - 6))?.GetValue(c));
+                    Transform parent = TransformOf(FieldOf(c, kv.Value)?.GetValue(c));
+                    if (child != null && parent != null && child.m_Parent == c.m_GameObject.m_Transform) child.SetParent(parent, false);
+                }
+        }
+        static Transform TransformOf(object o) => (o as GameObject)?.m_Transform ?? (o as Component)?.m_GameObject?.m_Transform;
+
         /// <summary>A widget's event list that the prefab wired to a method of the script (an input's
         /// onChange calling OnInputName): a line "wire PATH.event Method" of the layout file, PATH the
         /// fields down to the widget; a parameter of the method
