@@ -34,5 +34,10 @@ public class MatchRewardPickSlotUI : UIBase
 
 	public void Open(ItemUnit deco) { Open(deco, false); }
 
-	public void Hide() { SetActive(false); }
+	/// <summary>Face down again for the pick: its item no longer shows and a tap picks it.</summary>
+	public void Hide()
+	{
+		isOpen = false;
+		SetLabel(label_Item, "");
+	}
 }

@@ -2,7 +2,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// A state manager for scenes with a back stack. Leaving a back scene pushes it, entering a root
-/// scene empties the stack, and Return goes back to the last pushed scene.
+/// scene empties the stack, entering the last pushed one takes it off, and Return goes back to
+/// the last pushed scene.
 /// </summary>
 public class TSceneManager<T> : TStateManager<T>
 {
@@ -52,6 +53,12 @@ public class TSceneManager<T> : TStateManager<T>
 		if (next.isRootScene)
 		{
 			stack.Clear();
+		}
+		else if (stack.Count > 0 && EqualityComparer<T>.Default.Equals(stack[stack.Count - 1], type))
+		{
+			// going on to the scene left last (a match's scene back to its lobby) is a return to it:
+			// it is not kept on the stack twice
+			stack.RemoveAt(stack.Count - 1);
 		}
 		else
 		{

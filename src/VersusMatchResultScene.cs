@@ -184,12 +184,16 @@ public class VersusMatchResultScene : VersusSubScene
 		}
 		else
 		{
-			// Same lobby routing as OnLobby, without the survival branch, so survival falls into
-			// the VersusAction case here.
 			if(Singleton<VersusManager>.Inst.curModeType == Versus.eModeType.Friendly)
 			{
 				versusMgr.OnStatus(Versus.eStatus.FriendlyWait);
 				sceneMgr.ChangeState(VersusSubScene.Type.FriendShipMain);
+			}
+			else if (Singleton<VersusManager>.Inst.curModeType == Versus.eModeType.Survival)
+			{
+				versusMgr.OnStatus(Versus.eStatus.None);
+				isOnSurvival = true;
+				AppMaster.OnBack();
 			}
 			else if(versusMgr.curModeType == Versus.eModeType.Simulation)
 			{

@@ -49,6 +49,8 @@ namespace GameServer
             public MatchStatus status = MatchStatus.Ready;
             public List<int[]> situations = new List<int[]>();
             public DateTime start = DateTime.Now;
+            /// <summary>The innings the match is played over (VersusGameResultItemTBL's inning).</summary>
+            public int innings;
             public bool ended;
             /// <summary>The id the room is watched by (R_VERSUS_DETAIL_VIEW_EX).</summary>
             public uint matchID = ++nextRoom;
@@ -67,6 +69,10 @@ namespace GameServer
             public readonly Dictionary<int, int> reached = new Dictionary<int, int>();
             public readonly HashSet<int> outRoles = new HashSet<int>();
             public readonly HashSet<ClientSession> ready = new HashSet<ClientSession>();
+            /// <summary>Action match: the calls of time each side has left (GameCommonTBL
+            /// PVPSubstitueLimitCount) and whether it holds the match paused (away, home).</summary>
+            public readonly int[] pauses = { PauseLimit(), PauseLimit() };
+            public readonly bool[] paused = new bool[2];
             public IEnumerable<ClientSession> sessions { get { foreach (ClientSession cs in new[] { awaySession, homeSession }) if (cs != null) yield return cs; } }
             public Side attack { get { return score.inningType == InningType.Top ? away : home; } }
             public Side defense { get { return score.inningType == InningType.Top ? home : away; } }
@@ -118,6 +124,64 @@ namespace GameServer
             server.On(PROTOCOL_TYPE_AX.N_MATCH_DEFENDER_BASE_REACH, (s, r) => Relay(s, r, PROTOCOL_TYPE_AX.E_MATCH_DEFENDER_BASE_REACH, OnRunnerJudged));
             server.On(PROTOCOL_TYPE_AX.N_MATCH_DEFENDER_BASE_TAG, (s, r) => Relay(s, r, PROTOCOL_TYPE_AX.E_MATCH_DEFENDER_BASE_TAG, OnRunnerJudged));
             server.On(PROTOCOL_TYPE_AX.N_MATCH_SITUATION, OnSituation);
+            server.On(PROTOCOL_TYPE_AX.N_MATCH_PAUSE, OnPause);
+            server.On(PROTOCOL_TYPE_AX.N_MATCH_PLAYER_CHANGE, OnPlayerChange);
+        }
+
+        /// <summary>The calls of time a side has in an action match (GameCommonTBL PVPSubstitueLimitCount).</summary>
+        static int PauseLimit()
+        {
+            return Tables.Int(Tables.Row("GameCommonTBL", (int)GameCommonData.PVPSubstitueLimitCount), 1);
+        }
+
+        /// <summary>A side calls time (decrease: one of its calls is used), joins the other's pause
+        /// or is done with its own, or with a pause it took on its own device (N_MATCH_PAUSE:
+        /// decrease, pause). Both sides are told who holds the match paused and the calls left,
+        /// home before away (E_MATCH_PAUSE); once neither does, a pitch the pause held up is
+        /// prepared again.</summary>
+        static void OnPause(ClientSession s, PacketRead r)
+        {
+            bool decrease = r.ReadBoolean(), pause = r.ReadBoolean();
+            Room room;
+            if (!rooms.TryGetValue(s, out room) || !room.relay || room.ended) return;
+            int side = s == room.homeSession ? 1 : 0;
+            if (pause && decrease && room.pauses[side] <= 0) return;
+            if (pause && decrease) room.pauses[side]--;
+            room.paused[side] = pause;
+            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_PAUSE);
+            w.Serialize(room.paused[1]);
+            w.Serialize(room.paused[0]);
+            w.Serialize(room.pauses[1]);
+            w.Serialize(room.pauses[0]);
+            Send(room, w);
+            if (!pause && !room.paused[0] && !room.paused[1] && room.status == MatchStatus.Throw) Prepare(room);
+        }
+
+        /// <summary>A side changed players in its pause (N_MATCH_PLAYER_CHANGE: away or not, then the
+        /// pairs out, in): both sides are told to make the change (E_MATCH_PLAYER_CHANGE, 0), and
+        /// the room counts the players who came in from then on.</summary>
+        static void OnPlayerChange(ClientSession s, PacketRead r)
+        {
+            Room room;
+            if (!rooms.TryGetValue(s, out room) || !room.relay || room.ended) return;
+            bool away = r.ReadBoolean();
+            Side side = away ? room.away : room.home;
+            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_PLAYER_CHANGE);
+            w.Serialize((byte)0);
+            w.Serialize(away);
+            int n = r.ReadByte();
+            w.Serialize((byte)n);
+            for (int i = 0; i < n; ++i)
+            {
+                int outID = r.ReadInt32(), inID = r.ReadInt32();
+                w.Serialize(outID);
+                w.Serialize(inID);
+                Member gone = side.members.Find(m => m.uid == outID), came = side.members.Find(m => m.uid == inID);
+                if (gone == null || came == null) continue;
+                if (side.order.Contains(gone)) side.order[side.order.IndexOf(gone)] = came;
+                if (side.pitcher == gone) side.pitcher = came;
+            }
+            Send(room, w);
         }
 
         /// <summary>Innings of a versus inning type (Versus.eInningType): 1, 4 or 9.</summary>
@@ -126,7 +190,8 @@ namespace GameServer
             return inningType == 0 ? 1 : inningType == 1 ? 4 : 9;
         }
 
-        /// <summary>Lineup members of the user's cards.</summary>
+        /// <summary>Lineup members of the user's cards; a bench batter comes along with no place
+        /// (the match's fielders are the ten lineup positions from DH to RF).</summary>
         public static List<Member> Members(Account a)
         {
             List<Member> list = new List<Member>();
@@ -134,7 +199,7 @@ namespace GameServer
             {
                 Member m = new Member { uid = c.uniqueID, pid = c.playerID, enchant = c.enchant, breakValue = c.breakValue };
                 if (Reply.IsPitcherPosition(c.position)) { m.pitcherPos = (byte)c.position; m.pitcherIdx = (byte)Math.Max(0, c.slot); }
-                else { m.batterPos = (byte)c.position; m.batterIdx = (byte)Math.Max(0, c.slot); }
+                else if (c.position < (int)PlayerPosition.Reserve) { m.batterPos = (byte)c.position; m.batterIdx = (byte)Math.Max(0, c.slot); }
                 list.Add(m);
             }
             return list;
@@ -164,12 +229,16 @@ namespace GameServer
         }
 
         /// <summary>Lineup members of an AI table lineup (player id, pitcher position and index,
-        /// batter position and index); the room numbers them from 1.</summary>
+        /// batter position and index); the room numbers them from 1. A bench batter has no place,
+        /// as a team's own.</summary>
         public static List<Member> Members(List<int[]> ai)
         {
             List<Member> list = new List<Member>();
             for (int i = 0; i < ai.Count; ++i)
-                list.Add(new Member { uid = i + 1, pid = ai[i][0], pitcherPos = (byte)ai[i][1], pitcherIdx = (byte)ai[i][2], batterPos = (byte)ai[i][3], batterIdx = (byte)ai[i][4] });
+            {
+                bool bench = ai[i][3] == (int)PlayerPosition.Reserve;
+                list.Add(new Member { uid = i + 1, pid = ai[i][0], pitcherPos = (byte)ai[i][1], pitcherIdx = (byte)ai[i][2], batterPos = bench ? (byte)255 : (byte)ai[i][3], batterIdx = bench ? (byte)255 : (byte)ai[i][4] });
+            }
             return list;
         }
 
@@ -205,6 +274,7 @@ namespace GameServer
             Fill(room.away, mine, myStarter);
             Fill(room.home, ai, aiStarter);
             room.score.Reset(firstInning, lastInning);
+            room.innings = lastInning - firstInning + 1;
             rooms[s] = room;
             return room;
         }
@@ -265,8 +335,8 @@ namespace GameServer
             for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // records
             for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // substitutions, staff skills
             for (int i = 0; i < 9; ++i) w.Serialize(0); // game recorder
-            w.Serialize(0); // pauses: none in a simulated match
-            w.Serialize(0);
+            w.Serialize(room.relay ? room.pauses[1] : 0); // the calls of time left (none in a simulated match), home first
+            w.Serialize(room.relay ? room.pauses[0] : 0);
             s.Send(w);
         }
 
@@ -708,7 +778,7 @@ namespace GameServer
         /// the base held and whether it is an intentional walk).</summary>
         static void Throw(Room room)
         {
-            if (room.pitch == null || room.steal == null) return;
+            if (room.pitch == null || room.steal == null || room.paused[0] || room.paused[1]) return;
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_THROW);
             w.Serialize(room.pitch.AsSpan(0, 28).ToArray());
             w.Serialize(room.steal);
@@ -937,8 +1007,51 @@ namespace GameServer
             });
         }
 
+        /// <summary>The cards of the pick page (MatchRewardPickUI's slots): the pick and the others.</summary>
+        const int PICK_SLOTS = 4;
+
+        /// <summary>What a versus or survival match pays the team (a friendly match pays nothing):
+        /// the gold of its result (VersusGameResultItemTBL: mode 1 action, 2 simulation, 5 survival,
+        /// the innings, the result 0 loss 1 win 2 draw, item, value), VersusDefineTBL's gold for a
+        /// match against an AI team and, on a win streak, its percent of the result's gold for each
+        /// win in a row before this one; a card picked from the rows of the mode and innings (the
+        /// other rows fill the other cards); a win streak's bounty (VersusBountyRewardTBL). The result,
+        /// match and bonus gold, the pick and the streak reward's item and count.</summary>
+        static int[] Pay(Account a, Room room, bool home, int mine, int other, List<int[]> others)
+        {
+            int[] paid = new int[7];
+            if (room.mode == FRIENDLY) return paid;
+            int mode = room.mode == "versus0" ? 1 : room.mode == "versus1" ? 2 : 5, streak = Math.Max(0, a.Record(room.mode)[3]);
+            string[] define = Tables.Rows("VersusDefineTBL")[0];
+            List<string[]> rows = Tables.Rows("VersusGameResultItemTBL").FindAll(r => Tables.Int(r, 0) == mode && Tables.Int(r, 1) == room.innings);
+            string[] own = rows.Find(r => Tables.Int(r, 3) == (mine > other ? 1 : mine < other ? 0 : 2));
+            if (own != null && Tables.Int(own, 4) == ShopHandlers.ITEM_GOLD) paid[0] = Tables.Int(own, 7);
+            if ((home ? room.awaySession : room.homeSession) == null) paid[1] = Tables.Int(define, 22);
+            if (mine > other && streak > 1) paid[2] = paid[0] * Tables.Int(define, 20) * (streak - 1) / 100;
+            if (rows.Count > 0)
+            {
+                string[] pick = rows[Reply.random.Next(rows.Count)];
+                paid[3] = Tables.Int(pick, 4);
+                paid[4] = Tables.Int(pick, 7);
+                List<string[]> rest = rows.FindAll(r => r != pick);
+                for (int i = 0; i < PICK_SLOTS - 1 && rest.Count > 0; ++i) others.Add(new[] { Tables.Int(rest[i % rest.Count], 4), Tables.Int(rest[i % rest.Count], 7) });
+            }
+            string[] bounty = mine > other ? Tables.Rows("VersusBountyRewardTBL").Find(r => Tables.Int(r, 0) == mode && Tables.Int(r, 1) == (int)WinningType.Win
+                && Tables.Int(r, 2) <= streak && streak <= Tables.Int(r, 3)) : null;
+            if (bounty != null)
+            {
+                paid[5] = Tables.Int(bounty, 4);
+                paid[6] = Math.Min(Tables.Int(bounty, 6), Tables.Int(bounty, 5) + (streak - Tables.Int(bounty, 2)) * Tables.Int(bounty, 9)) * Tables.Int(bounty, 8);
+            }
+            MissionHandlers.Pay(a, ShopHandlers.ITEM_GOLD, paid[0] + paid[1] + paid[2]);
+            if (paid[3] > 0) MissionHandlers.Pay(a, paid[3], paid[4]);
+            if (paid[5] > 0) MissionHandlers.Pay(a, paid[5], paid[6]);
+            return paid;
+        }
+
         /// <summary>The match is over and the client left the field: the result, the records of
-        /// both sides and the user's updated standing in the mode (E_MATCH_GAME_RESULT).</summary>
+        /// both sides, the user's updated standing in the mode and what the match paid
+        /// (E_MATCH_GAME_RESULT).</summary>
         static void SendResult(ClientSession s, Room room)
         {
             bool home = s == room.homeSession;
@@ -947,7 +1060,9 @@ namespace GameServer
             MatchHandlers.RecordResult(a, room.mode, mine, other);
             Keep(a, room, home, mine, other);
             bool survival = room.matchType == ModeHandlers.SURVIVAL;
-            if (survival) SurvivalHandlers.Finish(a.progress, mine > other);
+            if (survival) SurvivalHandlers.Finish(a.progress, mine, other);
+            List<int[]> others = new List<int[]>();
+            int[] paid = Pay(a, room, home, mine, other, others);
             int[] rec = a.Record(room.mode);
             s.Save();
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_GAME_RESULT);
@@ -964,7 +1079,9 @@ namespace GameServer
             w.Serialize(MatchHandlers.Rank(s, room.mode));
             w.Serialize(MatchHandlers.RankPoint(a, room.mode));
             w.Serialize(Math.Max(0, rec[3]));
-            for (int i = 0; i < 7; ++i) w.Serialize(0); // buff rates, pick item, pick rates: none
+            for (int i = 0; i < 5; ++i) w.Serialize(paid[i]); // the result, match and bonus gold, the pick
+            w.Serialize(0); // event rates: no event
+            w.Serialize(0);
             List<int[]> runs = new List<int[]>();
             for (int i = 1; i <= room.score.inningLimit; ++i)
             {
@@ -996,14 +1113,22 @@ namespace GameServer
             w.Serialize((double)(DateTime.Now - room.start).TotalSeconds);
             w.Serialize((double)(DateTime.Now - room.start).TotalSeconds);
             w.Serialize((byte)room.score.inning);
-            w.Serialize((byte)0); // reward items
+            w.Serialize((byte)others.Count); // the cards not picked
+            foreach (int[] e in others)
+            {
+                w.Serialize(e[0]);
+                w.Serialize(e[1]);
+            }
             w.Serialize((byte)0); // scout token
             w.Serialize(0);
+            w.Serialize(RecruitHandlers.DraftNo(a) == 0 ? 0 : a.draftTokens);
+            w.Serialize(paid[5]); // the win streak's reward
+            w.Serialize(paid[6]);
+            w.Serialize(0); // no bounty: the AI teams keep no streak
             w.Serialize(0);
-            for (int i = 0; i < 4; ++i) w.Serialize(0); // streak rewards
             w.Serialize(survival ? a.progress.survivalWin : rec[0]);
             w.Serialize(survival ? a.progress.survivalLose : rec[1]);
-            w.Serialize(survival ? 0 : rec[2]);
+            w.Serialize(rec[2]);
             s.Send(w);
         }
     }

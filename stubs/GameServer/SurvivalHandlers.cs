@@ -99,12 +99,12 @@ namespace GameServer
             if (ok) ModeHandlers.MatchVersus(s, ModeHandlers.SURVIVAL, 0, 0);
         }
 
-        /// <summary>A survival match ended: the run goes on until its losses reach the limit
-        /// (SurvivalDefineTBL Play_End, the client's PlayInfo.maxLoseCount).</summary>
-        public static void Finish(ModeProgress p, bool win)
+        /// <summary>A survival match ended (a draw counts neither way): the run goes on until its
+        /// losses reach the limit (SurvivalDefineTBL Play_End, the client's PlayInfo.maxLoseCount).</summary>
+        public static void Finish(ModeProgress p, int mine, int other)
         {
-            if (win) p.survivalWin++;
-            else p.survivalLose++;
+            if (mine > other) p.survivalWin++;
+            else if (mine < other) p.survivalLose++;
             p.survivalState = p.survivalLose < Tables.Int(Tables.Rows("SurvivalDefineTBL")[0], 6) ? ENABLE_PLAY : END;
         }
 
@@ -158,16 +158,18 @@ namespace GameServer
         }
 
         /// <summary>Start (slot -1) lists a step's candidates; a choice keeps one and moves to the
-        /// next step, after the last to the batting order.</summary>
+        /// next step, after the last to the batting order. A choice of no candidate (OK with none
+        /// picked) is refused as a bad pick (2): the step's candidates stay.</summary>
         static void OnPlayerSelect(ClientSession s, int slot)
         {
             PROTOCOL_TYPE answer = slot < 0 ? PROTOCOL_TYPE.A_SURVIVAL_PLAYERSELECT_START : PROTOCOL_TYPE.A_SURVIVAL_PLAYERSELECT_CHOICE;
             ModeProgress p = Progress(s);
-            bool ok = p != null && Status(p) == PLAYER;
+            bool ok = p != null && Status(p) == PLAYER, badPick = false;
             if (ok && slot >= 0)
             {
                 List<int> now = Candidates(p);
                 ok = slot < now.Count;
+                badPick = !ok;
                 if (ok)
                 {
                     p.survivalPicks.Add(now[slot]);
@@ -180,10 +182,11 @@ namespace GameServer
                     s.Save();
                 }
             }
-            List<int> candidates = ok && Status(p) == PLAYER ? Candidates(p) : new List<int>();
+            List<int> candidates = (ok || badPick) && Status(p) == PLAYER ? Candidates(p) : new List<int>();
             List<string[]> roster = Tables.Rows("SurvivalRosterTBL");
             PacketWriter w = s.Packet(answer);
-            WriteState(w, ok, p);
+            w.Serialize(ok ? 0 : badPick ? 2 : 1);
+            w.Serialize(p != null ? Status(p) : NONE);
             w.Serialize((byte)(p != null ? p.survivalStep + 1 : 0)); // steps of SurvivalStepTBL count from 1
             w.Serialize((byte)candidates.Count);
             for (int i = 0; i < candidates.Count; ++i)
