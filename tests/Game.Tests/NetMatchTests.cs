@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Threading.Tasks;
 using Match;
 using Net;
+using UnityEngine.Internal;
 using Xunit;
 
 namespace Game.Tests
@@ -29,8 +30,47 @@ namespace Game.Tests
             return result;
         }
 
-        /// <summary>A one-inning versus simulation: matched with an AI team, played in the match
-        /// room plate appearance by plate appearance, and its result shown and recorded.</summary>
+        /// <summary>The texts of the active labels under the screen.</summary>
+        static string Labels<T>() where T : UnityEngine.MonoBehaviour
+        {
+            T ui = Person.Screen<T>();
+            Assert.True(ui != null, typeof(T).Name + " not shown: " + Person.Shown());
+            return string.Join(" | ", Array.ConvertAll(ui.GetComponentsInChildren<UILabel>(false), l => l.name + ": " + l.text));
+        }
+
+        /// <summary>Through the result pages with their Next buttons (a card picked on the pick
+        /// page) until done(); the reward page's labels as they were shown.</summary>
+        static string PageThroughResult(Func<bool> done)
+        {
+            string rewards = "";
+            for (int page = 0; page < 8 && !done(); ++page)
+            {
+                if (Person.Screen<VersusMatchResultViewUI>() != null) Person.Tap<VersusMatchResultViewUI>(nameof(VersusMatchResultViewUI.OnClickNext));
+                else if (Person.Screen<VersusMatchRewardPickUI>() != null)
+                {
+                    MatchRewardPickUI pick = Person.Screen<VersusMatchRewardPickUI>().uiRewardPick;
+                    Assert.True(Person.WaitFor(() => pick.isPicking, 5), "the cards are not laid out to pick: " + Person.Shown());
+                    Person.Tap<MatchRewardPickSlotUI>(nameof(MatchRewardPickSlotUI.OnClick));
+                    Assert.True(pick.isPicked, "the card tapped was not picked");
+                    Person.Tap<VersusMatchRewardPickUI>(nameof(VersusMatchRewardPickUI.OnClickNext));
+                }
+                else if (Person.Screen<VersusMatchRewardViewUI>() != null)
+                {
+                    rewards = Labels<VersusMatchRewardViewUI>();
+                    Person.Tap<VersusMatchRewardViewUI>(nameof(VersusMatchRewardViewUI.OnClickNext));
+                }
+                else if (Person.Screen<VersusMatchResultGrowUI>() != null) Person.Tap<VersusMatchResultGrowUI>(nameof(VersusMatchResultGrowUI.OnClickNext));
+                Person.WaitFor(done, 2);
+            }
+            Assert.True(done(), "the result pages do not lead on: " + Person.Shown());
+            Assert.True(Person.Thrown() == "", "the result pages threw: " + Person.Thrown());
+            return rewards;
+        }
+
+        /// <summary>A one-inning versus simulation: matched with an AI team (a ticket of those the
+        /// top bar shows taken), played in the match room plate appearance by plate appearance, its
+        /// result shown with its box score and recorded, its rewards paid; the ticket comes back
+        /// once its refill time has passed.</summary>
         [Fact]
         public void VersusSimulationMatchReachesItsResult()
         {
@@ -38,13 +78,49 @@ namespace Game.Tests
             Person.Tap<GameModeSceneUI>(nameof(GameModeSceneUI.OnClickAction), GameModeSelectUI.BTN.VersusSimul, null);
             Assert.True(Person.WaitFor(() => Person.Scene == "VersusScene", 10), "not opened: " + Person.Shown());
             Lobby.Settle();
+            VersusManager versus = Singleton<VersusManager>.Inst;
+            GameServer.Account account = Lobby.Account;
+            int tickets;
+            long point;
+            lock (Lobby.Server.gate) { tickets = account.versusTickets; point = account.point; }
+            Assert.True(tickets > 0 && versus.vsDescInfo.ticketCount == tickets, "tickets shown " + versus.vsDescInfo.ticketCount + ", held " + tickets);
+            Assert.True(versus.vsDescInfo.seasonExpireTime.totalSeconds > 0 && versus.vsDescInfo.seasonExpireTime.totalDays <= 7,
+                "the week ends in " + versus.vsDescInfo.seasonExpireTime.totalDays + " days");
             Person.Tap<VersusModeDetailInfoUI>(nameof(VersusModeDetailInfoUI.OnClick_ChangeRule_Inn1));
             Lobby.Settle();
             Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickInGameStart));
+            // the walk-off ceremony of the batting side (the batters not on the field yet among them)
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Instance.gameMgr != null && Instance.gameMgr.playerMgr != null
+                && Instance.gameMgr.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_BATTER) != null, 60), "no batter: " + Person.Shown());
+            Host.Post(() => Instance.gameMgr.playerMgr.OnWalkOff_ATK(true, false));
+            Person.Wait(1);
+            Assert.True(Person.Thrown() == "", "the walk-off threw: " + Person.Thrown());
             Match.GameResult result = PlayToResult();
-            VersusInfo info = Singleton<VersusManager>.Inst.GetVersusInfo(Versus.eModeType.Simulation);
+            VersusInfo info = versus.GetVersusInfo(Versus.eModeType.Simulation);
             Assert.True(info.setInfo.btVersusType == (byte)Versus.eModeType.Simulation + 1 && info.noneResult == 0);
             Assert.True(result.awayTeamRecord != null && result.homeTeamRecord != null, "no team records in the result");
+            // the game took a ticket; it paid its gold and the picked card
+            GameReward reward = versus.matchDataMgr.gameReward;
+            Assert.True(reward.matchPoint > 0 && reward.activePoint > 0 && reward.pickItem.isValid, "no rewards: " + reward.matchPoint + " " + reward.activePoint);
+            lock (Lobby.Server.gate)
+            {
+                Assert.Equal(tickets - 1, account.versusTickets);
+                Assert.Equal(point + reward.matchPoint + reward.activePoint + reward.additionPoint + reward.pickItem.itemCount + reward.winStreakItemCount, account.point);
+            }
+            Assert.Equal(tickets - 1, versus.vsDescInfo.ticketCount);
+            // the box score
+            Person.Tap<VersusMatchResultViewUI>(nameof(VersusMatchResultViewUI.OnClickGameRecord));
+            Assert.True(Person.WaitFor(() => Person.Screen<VersusMatchRecordBoxUI>() != null, 5) && Person.Thrown() == "", "no box score: " + Person.Shown() + Person.Thrown());
+            Host.Post(() => AppMaster.OnBack());
+            Assert.True(Person.WaitFor(() => Person.Screen<VersusMatchRecordBoxUI>() == null, 5), "the box score does not close");
+            string rewards = PageThroughResult(() => Person.Screen<VersusModeSceneUI>() != null);
+            Assert.Contains("label_Value: " + Manage.Utility.GetStringFormat(911319, Manage.Utility.GetMoneyText(reward.matchPoint)), rewards);
+            Lobby.Settle();
+            // the ticket's refill time passes: the count shown comes back to the server's, one more
+            lock (Lobby.Server.gate) account.versusTicketFrom = DateTime.Now.AddSeconds(-Versus.Utility.ticketRefilleTime);
+            Host.Post(() => versus.vsDescInfo.ticketRefillTime.Active(0));
+            Assert.True(Person.WaitFor(() => versus.vsDescInfo.ticketCount == tickets && !Person.Awaiting(2), 10), "no ticket back: " + versus.vsDescInfo.ticketCount);
+            lock (Lobby.Server.gate) Assert.Equal(tickets, account.versusTickets);
             Lobby.Enter();
         }
 
@@ -71,17 +147,39 @@ namespace Game.Tests
         }
 
         /// <summary>A survival match: the picked lineup joins, the match is found, played in the
-        /// match room from the seventh inning, and the run's win or loss comes back with the result.</summary>
+        /// match room from the seventh inning, and the run's win, draw or loss comes back with the
+        /// result and its rewards; the result pages lead back to survival, whose win rewards mark
+        /// the steps reached and not taken.</summary>
         [Fact]
         public void SurvivalMatchReachesItsResult()
         {
             SurvivalManager mgr = Lobby.EnterSurvival();
+            GameServer.Account account = Lobby.Account;
+            int wins, losses, draws;
+            long point;
+            lock (Lobby.Server.gate) { wins = account.progress.survivalWin; losses = account.progress.survivalLose; draws = account.Record("survival")[2]; point = account.point; }
             Person.Tap<SurvivalMainSceneUI>(nameof(SurvivalMainSceneUI.OnClickPlay));
             Match.GameResult result = PlayToResult();
             Assert.Equal(Versus.eModeType.Survival, Singleton<VersusManager>.Inst.curModeType);
             VersusInfo info = Singleton<VersusManager>.Inst.GetVersusInfo(Versus.eModeType.Survival);
-            bool won = result.gameScore.awayScore > result.gameScore.homeScore;   // the user's team is the away side
-            Assert.True((won ? info.rateInfo.nWinCount : info.rateInfo.nLoseCount) >= 1, "the run's record did not come back");
+            int mine = result.gameScore.awayScore, other = result.gameScore.homeScore;   // the user's team is the away side
+            GameReward reward = Singleton<VersusManager>.Inst.matchDataMgr.gameReward;
+            lock (Lobby.Server.gate)
+            {
+                Assert.Equal(wins + (mine > other ? 1 : 0), account.progress.survivalWin);
+                Assert.Equal(losses + (mine < other ? 1 : 0), account.progress.survivalLose);    // a draw is no loss
+                Assert.Equal(draws + (mine == other ? 1 : 0), account.Record("survival")[2]);
+                Assert.Equal(point + reward.matchPoint + reward.activePoint + reward.additionPoint + reward.pickItem.itemCount, account.point);
+                Assert.True(info.rateInfo.nWinCount == account.progress.survivalWin && info.rateInfo.nLoseCount == account.progress.survivalLose
+                    && info.rateInfo.nDrawCount == account.Record("survival")[2], "the run's record did not come back");
+            }
+            Assert.True(reward.matchPoint > 0 && reward.pickItem.isValid, "no survival reward");
+            PageThroughResult(() => Person.Scene == "SurvivalScene" && Person.Screen<SurvivalMainSceneUI>() != null);
+            Lobby.Settle();
+            Person.Tap<SurvivalMainSceneUI>(nameof(SurvivalMainSceneUI.OnBasic));
+            Assert.True(Person.WaitFor(() => Person.Screen<SurvivalRewardPopupItem>() != null, 5), "no win rewards: " + Person.Shown());
+            int marked = Person.Screen<SurvivalRewardPopupUI>().GetComponentsInChildren<UILabel>(false).Count(l => l.name == "label_Acqu");
+            Assert.Equal(mgr.basicRewardInfo.lstBase.Count(b => b.isGet && b.data.itemUID > 0), marked);
             Lobby.Enter();
         }
     }
