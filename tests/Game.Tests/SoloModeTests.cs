@@ -67,6 +67,13 @@ namespace Game.Tests
             Person.Tap<SurvivalSelectTeamUI>(nameof(SurvivalSelectTeamUI.OnClickOK));
             SurvivalManager mgr = Singleton<SurvivalManager>.Inst;
             int steps = SurvivalStepTBL.GetDicData().Count;
+            // OK with no card picked is refused as a bad pick: the step and its cards stay
+            Assert.True(Person.WaitFor(() => Person.Screen<DualCardItem>() != null && mgr.selectPlayerInfo.step == 1, 5), "no pick 1: " + Person.Shown());
+            Person.Tap<SurvivalSelectPlayerUI>(nameof(SurvivalSelectPlayerUI.OnClickOK));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageUI>() != null, 5), "no refusal: " + Person.Shown());
+            Assert.Contains("label_Message: " + Manage.Utility.GetString(917063), Labels<MessageUI>());
+            Lobby.Settle();
+            Assert.True(Person.Scene == "SurvivalScene" && Person.Screen<SurvivalSelectPlayerUI>() != null && mgr.selectPlayerInfo.step == 1, "the run was left: " + Person.Shown());
             for (int step = 1; step <= steps; ++step)
             {
                 Assert.True(Person.WaitFor(() => Person.Screen<DualCardItem>() != null && mgr.selectPlayerInfo.step == step, 5), "no pick " + step + ": " + Person.Shown());
