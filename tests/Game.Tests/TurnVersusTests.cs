@@ -10,6 +10,12 @@ namespace Game.Tests
     /// <summary>Turn versus (issue 12): the turns of a match played by hand in the match scene.</summary>
     public class TurnVersusTests
     {
+        /// <summary>The hits of a side's lines (card to BatterRecord values).</summary>
+        static int Hits(System.Collections.Generic.Dictionary<int, int[]> lines)
+        {
+            return lines.Values.Sum(v => v[(int)BatterRecord.Type.Hit1] + v[(int)BatterRecord.Type.Hit2] + v[(int)BatterRecord.Type.Hit3] + v[(int)BatterRecord.Type.Homerun]);
+        }
+
         /// <summary>Job: each turn (an inning: the person bats, then pitches to the rival's AI) is
         /// played in the match scene, its halves told to the server, and its reward closed back to the
         /// lobby; the last one ends the game, the server records it and the result screen shows.</summary>
@@ -32,6 +38,10 @@ namespace Game.Tests
                 Assert.True(Person.WaitFor(() => game.curModuleType == PlayModuleType.TurnVersus, 10), "not the turn versus module: " + game.curModuleType);
                 int inning = account.turnMatch.inning;
                 Assert.True(game.awayTeam.isMyTeam && game.gameInfo.inning == inning && game.gameInfo.inningType == InningType.Top, "turn " + turn + " starts at " + game.gameInfo.inning + game.gameInfo.inningType);
+                // the turn goes on from the match's lines: the team's batters hold the at-bats of the turns before
+                int atBats;
+                lock (Lobby.Server.gate) atBats = account.Lines(false, "turnversusMatch").Values.Sum(v => v[(int)BatterRecord.Type.Bat]);
+                Assert.Equal(atBats, game.awayTeam.batters.Where(p => p != null).Distinct().Sum(p => p.batterRec.GetRecord(BatterRecord.Type.Bat)));
                 GameTurnVersusPlayUI turnUI = Person.Screen<GameTurnVersusPlayUI>();
                 Assert.True(Person.WaitFor(() =>
                 {
@@ -44,6 +54,7 @@ namespace Game.Tests
                 Assert.True(Person.Thrown() == "", "the match threw: " + Person.Thrown());
                 bool end = turnUI.resultUI.reward.isMatchEnd;
                 Person.Tap<GameTurnVersusPlayUI>(nameof(GameTurnVersusPlayUI.OnClickResultOK));
+                Assert.True(turnUI.GetComponentsInChildren<UILabel>(false).Length == 0, "the reward stays on screen after OK");
                 Assert.True(Person.WaitFor(() => Person.Scene == "TurnVersusScene", 20), "not back: " + Person.Shown());
                 Lobby.Settle();
                 if (end) break;
@@ -55,6 +66,13 @@ namespace Game.Tests
             Assert.Equal(played + 1, account.Record("turnversus").Take(3).Sum());
             Assert.True(Person.WaitFor(() => Person.Screen<TurnVersusMatchResultViewUI>() != null && Person.Screen<MatchResultBoardUI>() != null, 10), "no result: " + Person.Shown());
             Assert.True(Person.Thrown() == "", "the result threw: " + Person.Thrown());
+            // the result's hits are those of every turn, as the server kept each side's lines
+            GameScore score = Singleton<TurnVersusManager>.Inst.matchDataMgr.gameResult.gameScore;
+            lock (Lobby.Server.gate)
+            {
+                Assert.Equal(Hits(account.Lines(false, "turnversusMatch")), score.awayRecord.hits);
+                Assert.Equal(Hits(account.Lines(false, "turnversusRival")), score.homeRecord.hits);
+            }
             Lobby.Home();
         }
     }
