@@ -94,6 +94,25 @@ namespace Game.Tests
                 lions.StandardInput.WriteLine("click VersusMatchFriendBottom.OnMatchStart");
                 lions.StandardInput.WriteLine("wait 200");   // Lions' frames run on through the match, not at the idle screen's pace
                 Assert.True(WaitReal(() => Person.Scene == "GamePlayScene", 60), "no match: " + Person.Shown());
+                // This team taps through the match's intro (both lineups), then calls time, which
+                // the other side waits out, and carries on without a change: play goes on on both.
+                Match.GameManager game = null;
+                bool pitch = WaitReal(() =>
+                {
+                    game = Match.Instance.gameMgr;
+                    Match.StateType state = game != null ? game.GetGameState() : Match.StateType.None;
+                    if (state == Match.StateType.MatchInfo || state == Match.StateType.AttackLineupInfo || state == Match.StateType.DefenseLineupInfo) Host.Post(Input.Tap);
+                    return state == Match.StateType.PitchAndSteal && Person.Screen<MatchGameMenuUI>() != null;
+                }, 120);
+                Assert.True(pitch && Person.Thrown() == "", "no pitch after the intro: " + Person.Shown() + Person.Thrown());
+                int calls = game.myTeam.pauseCount;
+                Assert.Equal(GameCommonTBL.GetData(GameCommonData.PVPSubstitueLimitCount), calls);
+                Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnPlayerChange));
+                MatchPlayerChangeUI change = null;
+                Assert.True(WaitReal(() => (change = Person.Screen<MatchPlayerChangeUI>()) != null && change.state == MatchPlayerChangeUI.PopupState.Change, 10), "no player change: " + Person.Shown());
+                Person.Tap<MatchPlayerChangeUI>(nameof(MatchPlayerChangeUI.OnClickOK));
+                Assert.True(WaitReal(() => game.myTeam.pauseCount == calls - 1 && !game.gameInfo.isMyPause && game.GetGameState() == Match.StateType.PitchAndSteal, 30),
+                    "play does not go on after the pause: " + game.GetGameState() + " " + game.myTeam.pauseCount + " " + Person.Shown());
                 bool ended = WaitReal(() => Person.Scene == "VersusScene" && Person.Screen<FriendShipMatchResultSceneUI>() != null, 900);
                 // Lions see the same match through to their own result screen.
                 bool lionsEnded = WaitReal(() => lionsShown().Contains("ui: FriendShipMatchResultSceneUI"), 120);
@@ -101,6 +120,8 @@ namespace Game.Tests
                 lions.StandardInput.WriteLine("quit");
                 if (!lions.WaitForExit(60000)) lions.Kill(true);
                 Assert.True(ended, "no result: " + Person.Shown());
+                Assert.True(Person.Thrown() == "", "the match threw: " + Person.Thrown());
+                Assert.False(lionsShown().Contains("[Exception]"), "the match threw on Lions' device: " + lionsShown());
                 Match.GameResult result = Singleton<VersusManager>.Inst.matchDataMgr.gameResult;
                 Assert.True(result.gameScore != null && result.gameScore.inning >= 9, "the match did not reach its last inning");
                 Assert.True(lionsEnded, "Lions saw no result: " + lionsShown());
