@@ -70,8 +70,8 @@ namespace Game.Tests
             // OK with no card picked is refused as a bad pick: the step and its cards stay
             Assert.True(Person.WaitFor(() => Person.Screen<DualCardItem>() != null && mgr.selectPlayerInfo.step == 1, 5), "no pick 1: " + Person.Shown());
             Person.Tap<SurvivalSelectPlayerUI>(nameof(SurvivalSelectPlayerUI.OnClickOK));
-            Assert.True(Person.WaitFor(() => Person.Screen<MessageUI>() != null, 5), "no refusal: " + Person.Shown());
-            Assert.Contains("label_Message: " + Manage.Utility.GetString(917063), Labels<MessageUI>());
+            string refusal = "label_Message: " + Manage.Utility.GetString(917063);
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageUI>() != null && Labels<MessageUI>().Contains(refusal), 5), "no refusal: " + Person.Shown());
             Lobby.Settle();
             Assert.True(Person.Scene == "SurvivalScene" && Person.Screen<SurvivalSelectPlayerUI>() != null && mgr.selectPlayerInfo.step == 1, "the run was left: " + Person.Shown());
             for (int step = 1; step <= steps; ++step)
