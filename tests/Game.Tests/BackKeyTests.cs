@@ -15,7 +15,7 @@ namespace Game.Tests
             // a message up holds the back key until it closes (MessageUI.Shuts), as for a person
             Assert.True(Person.WaitFor(() => Person.Screen<MessageUI>() == null, 10), "a message stays: " + Person.Shown());
             Host.Post(() => AppMaster.OnBack());
-            Person.Wait(1);
+            Lobby.Settle();   // the screen it goes back to has its answer
         }
 
         /// <summary>From the inventory, opened from team management's own lobby, back goes one

@@ -25,7 +25,7 @@ namespace Game.Tests
             Person.ClearLog();
             if (Person.Scene != "MainMenuScene" && Net.GServer.isLogin)
             {
-                Person.WaitFor(() => !Person.Awaiting(2), 3);
+                Person.WaitFor(() => !Person.Awaiting(Net.Packet.lockTimeout), 30);
                 Host.Post(() => AppScene.Load(SceneType.MainMenuScene));
                 Person.WaitFor(() => Person.Scene == "MainMenuScene", 10);
             }
@@ -36,7 +36,7 @@ namespace Game.Tests
         /// key (Escape on Android), a screen at a time.</summary>
         public static void Home()
         {
-            Person.WaitFor(() => !Person.Awaiting(2), 3);   // as a person sees the answer before leaving
+            Person.WaitFor(() => !Person.Awaiting(Net.Packet.lockTimeout), 30);   // as a person sees the answer before leaving
             string from = Person.Scene;
             for (int i = 0; i < 4 && Person.Scene != "MainMenuScene"; i++)
             {
@@ -102,7 +102,7 @@ namespace Game.Tests
             {
                 Person.Tap<SurvivalLobbySceneUI>(nameof(SurvivalLobbySceneUI.OnClickSelectScene));
                 Assert.True(Person.WaitFor(() => Person.Screen<SurvivalSelectTeamUI>() != null, 5), "no team choice: " + Person.Shown());
-                Person.Wait(1);
+                Lobby.Settle();   // the user's team is centered
                 Person.Tap<SurvivalSelectTeamUI>(nameof(SurvivalSelectTeamUI.OnClickOK));
                 for (int step = 1; step <= SurvivalStepTBL.GetDicData().Count; ++step)
                 {
@@ -128,11 +128,18 @@ namespace Game.Tests
             Home();
         }
 
-        /// <summary>Waits until no request waits for its answer (the waiting screen is gone).</summary>
+        /// <summary>Waits until every request sent has its answer (its lock released, the waiting
+        /// screen gone), however late it comes (a minute on the clock at most), with the frames
+        /// after a late answer that one in time has (a box it opens, a request it sends on).</summary>
         public static void Settle()
         {
             Person.Wait(2);
-            Assert.True(Person.WaitFor(() => Person.Screen<WaitingUI>() == null && !Person.Awaiting(2), 10), "no answer: " + Person.Shown());
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (Person.Screen<WaitingUI>() != null || Person.Awaiting(Net.Packet.lockTimeout))
+            {
+                Assert.True(clock.Elapsed.TotalSeconds < 60, "no answer: " + Person.Shown());
+                if (Person.WaitFor(() => Person.Screen<WaitingUI>() == null && !Person.Awaiting(Net.Packet.lockTimeout), 1)) Person.Wait(1);
+            }
             Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
         }
 
@@ -181,7 +188,9 @@ namespace Game.Tests
             Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
             System.Reflection.FieldInfo mail = typeof(MailListItem).GetField("maildata", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             // the row of the mail just sent (a row kept from an earlier visit may hold an older mail of the same item)
-            MailListItem item = Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nMailUID == sent.uid);
+            MailListItem item = null;
+            Assert.True(Person.WaitFor(() => (item = Host.ActiveBehaviours().OfType<MailListItem>().FirstOrDefault(m => ((MailData)mail.GetValue(m)).nMailUID == sent.uid)) != null, 30),
+                "no row of the mail: " + Person.Shown());
             Host.Post(() => item.OnReceive());   // its take button
             Settle();
         }
@@ -193,8 +202,9 @@ namespace Game.Tests
             Enter();
             var before = Singleton<CardManager>.Inst.GetPlayers().ToList();
             ByMail(playerID, 1);
-            PlayerBase card = Singleton<CardManager>.Inst.GetPlayers().Find(p => p.playerID == playerID && !before.Contains(p));
-            Assert.True(card != null, "no card by mail: " + Person.Shown());
+            PlayerBase card = null;
+            Assert.True(Person.WaitFor(() => (card = Singleton<CardManager>.Inst.GetPlayers().Find(p => p.playerID == playerID && !before.Contains(p))) != null, 30),
+                "no card by mail: " + Person.Shown());
             Home();
             return card;
         }

@@ -86,7 +86,7 @@ namespace Game.Tests
             Person.Tap<EquipmentPlayerSelectStepUI>(nameof(EquipmentPlayerSelectStepUI.OnClickPlayer), player.uniqueID);
             Person.Tap<EquipmentPlayerSelectStepUI>(nameof(EquipmentPlayerSelectStepUI.OnClickNextStep));
             Person.Tap<PlayerEquipSlotListItemUI>(nameof(PlayerEquipSlotListItemUI.OnSelectEquip));   // an empty slot: its pieces are listed
-            Person.Wait(1);
+            Lobby.Settle();
             Person.Tap<EquipSelectEquipInfoItemUI>(nameof(EquipSelectEquipInfoItemUI.OnClickEquipSelect));
             // The equip button of the candidate's side of the compare panel (the worn side comes first).
             EquipChangeSlotUI candidate = UnityEngine.Object.FindObjectsOfType<EquipChangeSlotUI>().First(u => u.isActiveAndEnabled && !u.isDest && u.equipBase != null);

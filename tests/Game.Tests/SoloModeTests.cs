@@ -63,7 +63,7 @@ namespace Game.Tests
             OpenMode(nameof(GameModeItemUI.OnSurvival), "SurvivalScene");
             Person.Tap<SurvivalLobbySceneUI>(nameof(SurvivalLobbySceneUI.OnClickSelectScene));
             Assert.True(Person.WaitFor(() => Person.Screen<SurvivalSelectTeamUI>() != null, 5), "no team choice: " + Person.Shown());
-            Person.Wait(1);   // the user's team is centered
+            Lobby.Settle();   // the user's team is centered
             Person.Tap<SurvivalSelectTeamUI>(nameof(SurvivalSelectTeamUI.OnClickOK));
             SurvivalManager mgr = Singleton<SurvivalManager>.Inst;
             int steps = SurvivalStepTBL.GetDicData().Count;
@@ -86,7 +86,8 @@ namespace Game.Tests
             Person.Tap<SurvivalMainSceneUI>(nameof(SurvivalMainSceneUI.OnClickPlay));
             Assert.True(Person.WaitFor(() => Person.Screen<SurvivalMatchWaitingBoxUI>() != null, 5), "no match waiting: " + Person.Shown());
             Person.Wait(10);  // the join goes out after the box's delay; the server queues the team
-            Assert.True(Person.Screen<WaitingUI>() == null && Person.Thrown() == "", "the join was not answered: " + Person.Shown() + Person.Thrown());
+            Assert.True(Person.WaitFor(() => Person.Screen<WaitingUI>() == null && !Person.Awaiting(Net.Packet.lockTimeout), 30) && Person.Thrown() == "",
+                "the join was not answered: " + Person.Shown() + Person.Thrown());
         }
 
         [Fact]

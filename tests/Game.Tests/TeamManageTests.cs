@@ -100,8 +100,8 @@ namespace Game.Tests
             Person.Tap<PlayerEnchantInfoUI>(nameof(PlayerEnchantInfoUI.OnClick_Enchant));
             Lobby.Settle();
             // The material is used up and the cost paid; the target grew a step or (a failure at +1) stays.
-            Assert.Null(Singleton<CardManager>.Inst.FindCard(material.uniqueID));
-            Assert.True(Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT) < gold);
+            Assert.True(Person.WaitFor(() => Singleton<CardManager>.Inst.FindCard(material.uniqueID) == null && Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT) < gold, 30),
+                "the material is kept or the cost not paid: " + Person.Shown());
             Assert.Contains(target.playerEnchant, new[] { enchant + 1, 1 });
             Lobby.Home();
         }
