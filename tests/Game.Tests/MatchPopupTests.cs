@@ -16,7 +16,7 @@ namespace Game.Tests
         [Fact]
         public void PlayerChangeFromThePausePopupReachesTheGame()
         {
-            UnityEngine.Random.InitState(7);
+            using var random = Person.FixedRandom(7);
             SeasonTests.EnterNewSeason();
             Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
             Person.Wait(1);

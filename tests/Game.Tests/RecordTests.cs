@@ -122,7 +122,7 @@ namespace Game.Tests
         [Fact]
         public void TheHomerunDistanceLabelKeepsTheLastBallInPlay()
         {
-            UnityEngine.Random.InitState(21);
+            using var random = Person.FixedRandom(21);
             Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
             Person.Tap<GameModeItemUI>(nameof(GameModeItemUI.OnHomerun));
             Assert.True(Person.WaitFor(() => Person.Scene == "HomerunScene", 10), "not opened: " + Person.Shown());

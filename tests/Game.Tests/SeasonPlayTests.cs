@@ -149,7 +149,7 @@ namespace Game.Tests
         [Fact]
         public void HandPlayedGameCountsTheRunsOfThePersonsPitchesAndSwings()
         {
-            UnityEngine.Random.InitState(20);
+            using var random = Person.FixedRandom(20);
             SeasonTests.EnterNewSeason();
             Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
             Person.Wait(1);

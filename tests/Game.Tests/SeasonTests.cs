@@ -100,7 +100,7 @@ namespace Game.Tests
         public void SeasonGoesOnToItsDerbyAllStarGameAndResult()
         {
             GetTickets(7);
-            UnityEngine.Random.InitState(7);   // the games and the derby of a fixed sequence
+            using var random = Person.FixedRandom(7);   // the games and the derby of a fixed sequence
             EnterNewSeason();
             bool derby = false, allStar = false;
             for (int i = 0; i < 12 && Season.seriesType == SeasonSeries.PennantRace; i++)

@@ -146,6 +146,20 @@ namespace Game.Tests
 
         public static void Wait(float seconds) => Host.RunSeconds(seconds);
 
+        /// <summary>The engine's Random on the seed's fixed sequence until the test's end (a
+        /// `using` of the result), then seeded from the clock again, as it starts: the tests after
+        /// it do not carry on the fixed sequence.</summary>
+        public static IDisposable FixedRandom(int seed)
+        {
+            UnityEngine.Random.InitState(seed);
+            return new ClockRandom();
+        }
+
+        sealed class ClockRandom : IDisposable
+        {
+            public void Dispose() => UnityEngine.Random.InitState(Environment.TickCount);
+        }
+
         public static T Screen<T>() where T : MonoBehaviour => Host.FindActive(typeof(T).Name) as T;
 
         /// <summary>What the screen shows: the scene and its active UI components.</summary>
