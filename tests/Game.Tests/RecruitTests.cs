@@ -204,14 +204,7 @@ namespace Game.Tests
             Lobby.Enter();
             GameServer.Account a = Account();
             // Ten experience balls come by mail (as the shop sends them) and are taken.
-            lock (Server().gate) GameServer.MailHandlers.Send(a, GameServer.ShopHandlers.MAIL_SHOP, GameServer.ShopHandlers.ITEM_EXP_BALL, 10, "");
-            Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
-            Person.Tap<MailBoxSceneUI>(nameof(MailBoxSceneUI.OnMail));
-            Lobby.Settle();
-            FieldInfo mail = typeof(MailListItem).GetField("maildata", BindingFlags.NonPublic | BindingFlags.Instance);
-            MailListItem item = Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nItemUID == GameServer.ShopHandlers.ITEM_EXP_BALL);
-            Host.Post(() => item.OnReceive());
-            Lobby.Settle();
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_EXP_BALL, 10);
 
             Person.Tap<MailBoxSceneUI>(nameof(MailBoxSceneUI.OnExchange));
             Lobby.Settle();

@@ -1,3 +1,5 @@
+using System.Linq;
+using UnityEngine.Internal;
 using Xunit;
 
 namespace Game.Tests
@@ -68,10 +70,11 @@ namespace Game.Tests
         {
             Lobby.Enter();
             // Another team puts a card on the market the server keeps (cards other jobs left on sale go off).
-            var listing = new GameServer.RecruitHandlers.Listing { tradeNo = 9001, sellerKey = -7, playerID = 2001, enchant = 1, price = 3000 };
+            var listing = new GameServer.RecruitHandlers.Listing { sellerKey = -7, playerID = 2001, enchant = 1, price = 3000 };
             lock (Lobby.Server.gate)
             {
                 GameServer.RecruitHandlers.auction.RemoveAll(l => GameServer.RecruitHandlers.OnSale().Contains(l));
+                listing.tradeNo = GameServer.RecruitHandlers.nextTradeNo++;   // the market's next number, as a listing gets it
                 GameServer.RecruitHandlers.auction.Add(listing);
             }
             Lobby.Open(nameof(MainMenuSceneUI.OnScout), "PlayerRecruitScene");
@@ -81,11 +84,16 @@ namespace Game.Tests
             Person.Tap<AuctionHotUI>(nameof(AuctionHotUI.OnClickSearch));
             Lobby.Settle();
             long gold = Money(E_GAME_MONEY.eGM_POINT);
-            Person.Tap<AuctionPlayerUI>(nameof(AuctionPlayerUI.OnClickButton2));
+            // the row of the card listed (the market's other rows may hold other cards)
+            AuctionPlayerUI row = null;
+            Assert.True(Person.WaitFor(() => (row = Host.ActiveBehaviours().OfType<AuctionPlayerUI>().FirstOrDefault(u => u.player != null && u.player.playerID == listing.playerID && u.price == listing.price)) != null, 30),
+                "no row of the card listed: " + Person.Shown());
+            Host.Post(row.OnClickButton2);
+            Host.Step();
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Lobby.Settle();
-            Assert.Equal(gold - 3000, Money(E_GAME_MONEY.eGM_POINT));
-            Assert.DoesNotContain(listing, GameServer.RecruitHandlers.OnSale());
+            Assert.True(Person.WaitFor(() => Money(E_GAME_MONEY.eGM_POINT) == gold - 3000, 30), "the price is not paid: " + Money(E_GAME_MONEY.eGM_POINT) + " of " + gold + ": " + Person.Shown());
+            lock (Lobby.Server.gate) Assert.DoesNotContain(listing, GameServer.RecruitHandlers.OnSale());
             Lobby.Home();
         }
 
