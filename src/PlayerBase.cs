@@ -134,7 +134,7 @@ public class PlayerBase
 	}
 
 	//--- card state from the server
-	private int enchant;
+	private int enchant = 1;   // a new card is +1
 	public int playerEnchant { get { return enchant; } set { enchant = value; SetEnchantStatus(); } }
 	public int playerEnchantPoint { get; set; }
 	public bool isEnchantSafeness { get { return null != playerData && playerEnchant < playerData.safeEnchant; } }
