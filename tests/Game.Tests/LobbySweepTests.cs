@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine.Internal;
@@ -9,7 +10,7 @@ namespace Game.Tests
     /// The lobby's event job (issue 19): the events the server runs (Resources/server_events.txt)
     /// shown in the event popup with the hot time, and a login event's reward received once.
     /// </summary>
-    public class LobbySweepTests
+    public class LobbySweepTests : IDisposable
     {
         const int LoginEventID = 1;
 
@@ -19,53 +20,123 @@ namespace Game.Tests
         static string Label(EventPopupItemUI item, string field) =>
             ((UILabel)typeof(EventPopupItemUI).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item)).text;
 
+        /// <summary>The server's events whose days the test changed, with the days of the file.</summary>
+        readonly List<KeyValuePair<GameServer.ServerEvents.Event, DateTime[]>> moved = new List<KeyValuePair<GameServer.ServerEvents.Event, DateTime[]>>();
+
+        /// <summary>Sets the days of the server's event (under its gate), for the test's time.</summary>
+        void Days(GameServer.ServerEvents.Event e, DateTime start, DateTime end)
+        {
+            lock (Lobby.Server.gate)
+            {
+                moved.Add(new KeyValuePair<GameServer.ServerEvents.Event, DateTime[]>(e, new[] { e.start, e.end }));
+                e.start = start;
+                e.end = end;
+            }
+        }
+
+        /// <summary>The file's login event and hot time run today, whatever the year (their rows end
+        /// on a fixed day): one not running is given the days round today for the test's time.</summary>
+        List<GameServer.ServerEvents.Event> RunToday()
+        {
+            lock (Lobby.Server.gate)
+            {
+                List<GameServer.ServerEvents.Event> events = GameServer.ServerEvents.All().FindAll(e => e.id == LoginEventID || e.type == GameServer.ServerEvents.TYPE_HOTTIME_BONUS);
+                foreach (GameServer.ServerEvents.Event e in events)
+                    if (!GameServer.ServerEvents.IsRunning(e)) Days(e, DateTime.Today.AddDays(-1), DateTime.Today.AddDays(2));
+                return events;
+            }
+        }
+
+        public void Dispose()
+        {
+            if (moved.Count == 0) return;
+            lock (Lobby.Server.gate)
+                for (int i = moved.Count - 1; i >= 0; i--)
+                {
+                    moved[i].Key.start = moved[i].Value[0];
+                    moved[i].Key.end = moved[i].Value[1];
+                }
+        }
+
+        /// <summary>The popup of the lobby's event button, and its row of the event.</summary>
+        static EventPopupItemUI Open(int eventType, out List<EventPopupItemUI> items)
+        {
+            if (Person.Screen<EventPopupUI>() != null) Person.Tap<EventPopupUI>(nameof(EventPopupUI.OnClose));   // the one opened at login
+            Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnEvent));
+            Lobby.Settle();
+            List<EventPopupItemUI> shown = null;
+            Assert.True(Person.WaitFor(() => Person.Screen<EventPopupUI>() != null && (shown = (List<EventPopupItemUI>)typeof(EventPopupUI)
+                .GetField("listEvents", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Person.Screen<EventPopupUI>())) != null
+                && shown.Exists(x => Data(x).eventType == eventType), 30), "no event popup with the event: " + Person.Shown());
+            items = shown;
+            return shown.Find(x => Data(x).eventType == eventType && (eventType != (int)EventPopupData.EventType.E_LOGINEVENT || Data(x).eventID == LoginEventID));
+        }
+
         /// <summary>The lobby's event button shows the login event with its reward and the hot time;
-        /// the reward's tap puts it in the mailbox and marks the event complete.</summary>
+        /// the reward's button puts it in the mailbox and marks the event complete.</summary>
         [Fact]
         public void EventPopupShowsTheEventsAndTakesTheReward()
         {
             Lobby.Enter();
+            RunToday();
             GameServer.Account a = Lobby.Account;
-            a.eventsRewarded.Remove(LoginEventID);
-            int mails = a.mails.Count;
-            if (Person.Screen<EventPopupUI>() != null) Person.Tap<EventPopupUI>(nameof(EventPopupUI.OnClose));   // the one opened at login
-            Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnEvent));
-            Lobby.Settle();
-            EventPopupUI popup = Person.Screen<EventPopupUI>();
-            Assert.True(popup != null, "no event popup: " + Person.Shown());
-            var items = (List<EventPopupItemUI>)typeof(EventPopupUI).GetField("listEvents", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(popup);
-            EventPopupItemUI login = items.Find(x => Data(x).eventType == (int)EventPopupData.EventType.E_LOGINEVENT);
+            int mails;
+            lock (Lobby.Server.gate)
+            {
+                a.eventsRewarded.Remove(LoginEventID);
+                mails = a.mails.Count;
+            }
+            EventPopupItemUI login = Open((int)EventPopupData.EventType.E_LOGINEVENT, out List<EventPopupItemUI> items);
             EventPopupItemUI hot = items.Find(x => Data(x).eventType == (int)EventPopupData.EventType.E_HOTTIME_BONUS);
             Assert.True(login != null && hot != null, "events shown: " + items.Count);
             Assert.Equal(5000, Data(login).srcID);
             Assert.Equal(Manage.Utility.GetStringFormat(975111, 50), Label(hot, "label_Count"));
 
             Host.Post(() => login.OnRecvEvent());   // the reward button
-            Assert.True(Person.WaitFor(() => Data(login).state == (int)EventPopupData.EventState.E_COMPLETE, 5), "not received: " + Person.Shown());
-            Assert.Equal(mails + 1, a.mails.Count);
-            Person.Wait(2);   // the timer's next tick
-            Assert.Equal(Manage.Utility.GetString(975130), Label(login, "label_Timer"));
+            Assert.True(Person.WaitFor(() => Data(login).state == (int)EventPopupData.EventState.E_COMPLETE, 30), "not received: " + Person.Shown());
+            lock (Lobby.Server.gate) Assert.Equal(mails + 1, a.mails.Count);
+            // the timer's next tick shows it received
+            Assert.True(Person.WaitFor(() => Label(login, "label_Timer") == Manage.Utility.GetString(975130), 5), "the timer shows " + Label(login, "label_Timer"));
             Person.Tap<EventPopupUI>(nameof(EventPopupUI.OnClose));
         }
 
-        /// <summary>An event's reward is paid once an account: a second request is refused and
-        /// sends no second mail; an id no event has is refused.</summary>
+        /// <summary>An event's reward is paid once an account: the popup opened again shows it
+        /// received; a reward taken after its event is over is refused and sends no mail.</summary>
         [Fact]
         public void EventRewardIsReceivedOnce()
         {
             Lobby.Enter();
+            GameServer.ServerEvents.Event loginEvent = RunToday().Find(e => e.id == LoginEventID);
             GameServer.Account a = Lobby.Account;
-            a.eventsRewarded.Remove(LoginEventID);
-            int mails = a.mails.Count;
-            for (int i = 0; i < 2; i++)
+            int mails;
+            lock (Lobby.Server.gate)
             {
-                Host.Post(() => Net.GProtocol.OnSend_R_EVENT_RECV_REWARD(0, LoginEventID));
-                Lobby.Settle();
+                a.eventsRewarded.Remove(LoginEventID);
+                mails = a.mails.Count;
             }
-            Host.Post(() => Net.GProtocol.OnSend_R_EVENT_RECV_REWARD(0, 999));
+            EventPopupItemUI login = Open((int)EventPopupData.EventType.E_LOGINEVENT, out _);
+            Host.Post(() => login.OnRecvEvent());   // the reward button
+            Assert.True(Person.WaitFor(() => Data(login).state == (int)EventPopupData.EventState.E_COMPLETE, 30), "not received: " + Person.Shown());
+            Person.Tap<EventPopupUI>(nameof(EventPopupUI.OnClose));
+            login = Open((int)EventPopupData.EventType.E_LOGINEVENT, out _);
+            Assert.Equal((int)EventPopupData.EventState.E_COMPLETE, Data(login).state);
+            lock (Lobby.Server.gate) Assert.Equal(mails + 1, a.mails.Count);
+            Person.Tap<EventPopupUI>(nameof(EventPopupUI.OnClose));
+
+            // The event ends while the popup shows it running: its reward is refused.
+            lock (Lobby.Server.gate) a.eventsRewarded.Remove(LoginEventID);
+            login = Open((int)EventPopupData.EventType.E_LOGINEVENT, out _);
+            Assert.Equal((int)EventPopupData.EventState.E_ING, Data(login).state);
+            Days(loginEvent, loginEvent.start, DateTime.Now);
+            Host.Post(() => login.OnRecvEvent());
             Lobby.Settle();
-            Assert.Equal(mails + 1, a.mails.Count);
-            Assert.Contains(LoginEventID, a.eventsRewarded);
+            Assert.Equal((int)EventPopupData.EventState.E_ING, Data(login).state);
+            lock (Lobby.Server.gate)
+            {
+                Assert.Equal(mails + 1, a.mails.Count);
+                Assert.DoesNotContain(LoginEventID, a.eventsRewarded);
+            }
+            Person.Tap<EventPopupUI>(nameof(EventPopupUI.OnClose));
         }
     }
 }

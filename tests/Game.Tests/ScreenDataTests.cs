@@ -21,10 +21,10 @@ namespace Game.Tests
             Person.Tap<DailyCheckBoxUI>(nameof(DailyCheckBoxUI.OnClose));
         }
 
-        /// <summary>The name typed into the auction's search field reaches the screen's search
-        /// (the field's onChange, as the prefab wires it).</summary>
+        /// <summary>The name typed into the auction's search field (the field's onChange, as the
+        /// prefab wires it) finds the cards of the players of that name.</summary>
         [Fact]
-        public void TypedNameReachesTheAuctionSearch()
+        public void TypedNameFindsItsPlayersInTheAuctionSearch()
         {
             Lobby.Open(nameof(MainMenuSceneUI.OnScout), "PlayerRecruitScene");
             Person.Tap<PlayerRecruitLobbyItemUI>(nameof(PlayerRecruitLobbyItemUI.OnAuction));
@@ -32,7 +32,16 @@ namespace Game.Tests
             AuctionPlayerNameSearchUI search = Person.Screen<AuctionPlayerNameSearchUI>();
             UIInput input = search.GetComponentsInChildren<UIInput>().First(x => x.name == "Input_Name");
             input.value = "Liu";   // typed
-            Assert.Equal("Liu", typeof(AuctionPlayerNameSearchUI).GetField("searchName", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(search));
+            Person.Tap<AuctionPlayerNameSearchUI>(nameof(AuctionPlayerNameSearchUI.OnClickSearchName));
+            Lobby.Settle();
+            // the search tab's list of the players found
+            AuctionListItemUI[] found = null;
+            Assert.True(Person.WaitFor(() => Person.Screen<AuctionSearchUI>() != null
+                && (found = Person.Screen<AuctionSearchUI>().GetComponentsInChildren<AuctionListItemUI>().Where(u => u.playerID > 0).ToArray()).Length > 0, 30),
+                "nothing found: " + Person.Shown());
+            Assert.All(found, u => Assert.Equal("Liu", PlayerTBL.GetData(u.playerID).lastName));
+            // The search is cleared (the name searched would open the next visit on it).
+            Person.Tap<PlayerRecruitAuctionSceneUI>(nameof(PlayerRecruitAuctionSceneUI.OnClickSearchClear));
             Lobby.Home();
         }
     }

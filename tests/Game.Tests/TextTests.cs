@@ -11,13 +11,20 @@ namespace Game.Tests
         [Fact]
         public void DefaultTimeMessageStaysOpen()
         {
-            Lobby.Enter();
-            Host.Post(() => MessageUI.Active(911054));   // "no quick ticket", the shared close time
-            Person.Wait(1);
-            Assert.True(MessageUI.main.isActive, "the message closed at once: " + Person.Shown());
-            Assert.Contains("quick play ticket", string.Join("|", System.Array.ConvertAll(MessageUI.main.GetComponentsInChildren<UILabel>(false), l => l.text)));
-            // the close time runs on the clock: it ends a few seconds later
-            Assert.True(Person.WaitFor(() => !MessageUI.main.isActive, 6), "the message never closes");
+            // One letter typed into the auction's name search: its check's message, of the shared close time.
+            Lobby.Open(nameof(MainMenuSceneUI.OnScout), "PlayerRecruitScene");
+            Person.Tap<PlayerRecruitLobbyItemUI>(nameof(PlayerRecruitLobbyItemUI.OnAuction));
+            Lobby.Settle();
+            Person.Type(Person.Screen<AuctionPlayerNameSearchUI>(), "input_NameInput", "L");
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            Person.Tap<AuctionPlayerNameSearchUI>(nameof(AuctionPlayerNameSearchUI.OnClickSearchName));
+            Assert.True(MessageUI.main.isActive, "no message: " + Person.Shown());
+            Assert.Contains("at least 2 characters", string.Join("|", System.Array.ConvertAll(MessageUI.main.GetComponentsInChildren<UILabel>(false), l => l.text)));
+            // the close time runs on the clock: it ends that many seconds later, not at once
+            Assert.True(Person.WaitFor(() => !MessageUI.main.isActive, 10), "the message never closes");
+            float closeTime = GameCommonTBL.GetData(GameCommonData.POPUP_CLOSE_MAX) / 1000f;
+            Assert.True(clock.Elapsed.TotalSeconds >= closeTime, "the message closed after " + clock.Elapsed.TotalSeconds + " s of its " + closeTime);
+            Lobby.Home();
         }
 
         [Fact]
