@@ -1,5 +1,5 @@
-// Stand-in for the game server: small info pages (equipment events,
-// item exchange events, versus history). No event runs in the stand-in; the versus history is
+// Stand-in for the game server: small info pages. The equipment event list is empty (the events
+// the server runs, Resources/server_events.txt, hold no equipment event); the versus history is
 // the games the match room kept on the account.
 using System;
 using System.Collections.Generic;

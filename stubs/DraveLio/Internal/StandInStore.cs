@@ -1,8 +1,9 @@
 // Publisher SDK stand-in: the native store behind DraveLio.IAP. No store exists on this machine
 // and no payment can be taken: every purchase answers MARKET_ERROR "not paid". The one way to a
-// paid answer is a test's own call to Purchase.TestSetNextPaid(); the server's verification of
-// that purchase still runs as it would. The product list answers MARKET_ERROR (the game then
-// shows its own price table); there are never unconsumed transactions.
+// paid answer is a test's own call to Purchase.TestSetNextPaid(); the game then sends that purchase
+// to the server, whose verification (ShopHandlers.OnIapVerify) answers not verified and credits
+// nothing. The product list answers MARKET_ERROR (the game then shows its own price table); there
+// are never unconsumed transactions.
 using System;
 
 namespace DraveLio.Internal

@@ -172,7 +172,7 @@ namespace UnityEngine.Internal
                     // A List the prefab filled (its layout file gives the count, as of an array).
                     IList list = (IList)(v ?? Activator.CreateInstance(f.FieldType));
                     foreach (object e in MakeArray(f.FieldType.GetGenericArguments()[0], f.Name, ln, owner, chain)) list.Add(e);
-                    try { f.SetValue(target, list); } catch { }
+                    f.SetValue(target, list);
                     continue;
                 }
                 // The prefab's array (its layout file gives the length) replaces one the script made.
