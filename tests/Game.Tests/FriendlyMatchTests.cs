@@ -92,11 +92,15 @@ namespace Game.Tests
                 Assert.True(WaitReal(() => Singleton<VersusManager>.Inst.vsFriendly.setInfo.IsReady == 1, 10), "not ready: " + Person.Shown());
                 Thread.Sleep(2000);
                 lions.StandardInput.WriteLine("click VersusMatchFriendBottom.OnMatchStart");
-                lions.StandardInput.WriteLine("wait 200");   // Lions' frames run on through the match, not at the idle screen's pace
-                Assert.True(WaitReal(() => Person.Scene == "GamePlayScene", 60), "no match: " + Person.Shown());
-                bool ended = WaitReal(() => Person.Scene == "VersusScene" && Person.Screen<FriendShipMatchResultSceneUI>() != null, 900);
+                // Lions' frames run on through the match, not at the idle screen's pace, however slow
+                // this side is: a wait is typed whenever they have begun the last one, to the results.
+                int typed = 0, begun = 0;
+                lions.OutputDataReceived += (o, e) => { if (e.Data == "> wait 6") Interlocked.Increment(ref begun); };
+                Func<bool> lionsPlay = () => { if (Volatile.Read(ref begun) >= typed) { lions.StandardInput.WriteLine("wait 6"); typed++; } return true; };
+                Assert.True(WaitReal(() => lionsPlay() && Person.Scene == "GamePlayScene", 60), "no match: " + Person.Shown());
+                bool ended = WaitReal(() => lionsPlay() && Person.Scene == "VersusScene" && Person.Screen<FriendShipMatchResultSceneUI>() != null, 900);
                 // Lions see the same match through to their own result screen.
-                bool lionsEnded = WaitReal(() => lionsShown().Contains("ui: FriendShipMatchResultSceneUI"), 120);
+                bool lionsEnded = WaitReal(() => lionsPlay() && lionsShown().Contains("ui: FriendShipMatchResultSceneUI"), 120);
                 lions.StandardInput.WriteLine("scene");
                 lions.StandardInput.WriteLine("quit");
                 if (!lions.WaitForExit(60000)) lions.Kill(true);
