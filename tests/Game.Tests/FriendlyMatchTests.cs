@@ -92,13 +92,18 @@ namespace Game.Tests
                 Assert.True(WaitReal(() => Singleton<VersusManager>.Inst.vsFriendly.setInfo.IsReady == 1, 10), "not ready: " + Person.Shown());
                 Thread.Sleep(2000);
                 lions.StandardInput.WriteLine("click VersusMatchFriendBottom.OnMatchStart");
-                lions.StandardInput.WriteLine("wait 200");   // Lions' frames run on through the match, not at the idle screen's pace
-                Assert.True(WaitReal(() => Person.Scene == "GamePlayScene", 60), "no match: " + Person.Shown());
+                // Lions' frames run on through the match, not at the idle screen's pace, however slow
+                // this side is: a wait is typed whenever they have begun the last one, to the results.
+                int typed = 0, begun = 0;
+                lions.OutputDataReceived += (o, e) => { if (e.Data == "> wait 6") Interlocked.Increment(ref begun); };
+                Func<bool> lionsPlay = () => { if (Volatile.Read(ref begun) >= typed) { lions.StandardInput.WriteLine("wait 6"); typed++; } return true; };
+                Assert.True(WaitReal(() => lionsPlay() && Person.Scene == "GamePlayScene", 60), "no match: " + Person.Shown());
                 // This team taps through the match's intro (both lineups), then calls time, which
                 // the other side waits out, and carries on without a change: play goes on on both.
                 Match.GameManager game = null;
                 bool pitch = WaitReal(() =>
                 {
+                    lionsPlay();
                     game = Match.Instance.gameMgr;
                     Match.StateType state = game != null ? game.GetGameState() : Match.StateType.None;
                     if (state == Match.StateType.MatchInfo || state == Match.StateType.AttackLineupInfo || state == Match.StateType.DefenseLineupInfo) Host.Post(Input.Tap);
@@ -109,13 +114,13 @@ namespace Game.Tests
                 Assert.Equal(GameCommonTBL.GetData(GameCommonData.PVPSubstitueLimitCount), calls);
                 Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnPlayerChange));
                 MatchPlayerChangeUI change = null;
-                Assert.True(WaitReal(() => (change = Person.Screen<MatchPlayerChangeUI>()) != null && change.state == MatchPlayerChangeUI.PopupState.Change, 10), "no player change: " + Person.Shown());
+                Assert.True(WaitReal(() => lionsPlay() && (change = Person.Screen<MatchPlayerChangeUI>()) != null && change.state == MatchPlayerChangeUI.PopupState.Change, 10), "no player change: " + Person.Shown());
                 Person.Tap<MatchPlayerChangeUI>(nameof(MatchPlayerChangeUI.OnClickOK));
-                Assert.True(WaitReal(() => game.myTeam.pauseCount == calls - 1 && !game.gameInfo.isMyPause && game.GetGameState() == Match.StateType.PitchAndSteal, 30),
+                Assert.True(WaitReal(() => lionsPlay() && game.myTeam.pauseCount == calls - 1 && !game.gameInfo.isMyPause && game.GetGameState() == Match.StateType.PitchAndSteal, 30),
                     "play does not go on after the pause: " + game.GetGameState() + " " + game.myTeam.pauseCount + " " + Person.Shown());
-                bool ended = WaitReal(() => Person.Scene == "VersusScene" && Person.Screen<FriendShipMatchResultSceneUI>() != null, 900);
+                bool ended = WaitReal(() => lionsPlay() && Person.Scene == "VersusScene" && Person.Screen<FriendShipMatchResultSceneUI>() != null, 900);
                 // Lions see the same match through to their own result screen.
-                bool lionsEnded = WaitReal(() => lionsShown().Contains("ui: FriendShipMatchResultSceneUI"), 120);
+                bool lionsEnded = WaitReal(() => lionsPlay() && lionsShown().Contains("ui: FriendShipMatchResultSceneUI"), 120);
                 lions.StandardInput.WriteLine("scene");
                 lions.StandardInput.WriteLine("quit");
                 if (!lions.WaitForExit(60000)) lions.Kill(true);
