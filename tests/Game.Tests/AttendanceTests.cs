@@ -42,13 +42,14 @@ namespace Game.Tests
             GameServer.Account a = Lobby.Account;
             Assert.True(Mark(Manage.NoticeType.Attendance), "no check-in due at login");
             int day;
+            long gold;   // the server's: a match's rewards before reach the top bar with the next answer that carries the gold
             lock (Lobby.Server.gate)
             {
                 a.lastAttendance = DateTime.Today.AddDays(-1);   // the two days before were checked in
                 a.attendanceStreak = 2;
                 day = a.attendanceCount + 1;
+                gold = a.point;
             }
-            long gold = Money(E_GAME_MONEY.eGM_POINT);
             Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnAttendanceCheck));
             Assert.Equal(Manage.Utility.GetStringFormat(936018, day), RewardBox());
             Assert.Equal(Manage.Utility.GetStringFormat(936044, 3), RewardBox());   // the streak's gift, after the day's
