@@ -1393,22 +1393,7 @@ namespace GameServer
                 : c.clubPoint < g.price ? (byte)1
                 : pack != null && a.cards.FindAll(x => x.position < 0).Count + g.count > a.cardInvenCount ? (byte)10 : (byte)0;
             if (result == 0) c.clubPoint -= g.price;
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SHOP_BUY);
-            w.Serialize(result);
-            w.Serialize((byte)(result == 0 ? 1 : 0)); // refresh money
-            w.Serialize(goodsID);
-            w.Serialize(slot);
-            w.Serialize(a != null ? a.point : -1L);
-            w.Serialize(a != null ? a.cash : -1L);
-            w.Serialize(a != null ? a.mileage : -1L);
-            w.Serialize(c != null ? c.clubPoint : 0L);
-            w.Serialize(result == 0 ? -g.price : 0); // the club points' change
-            w.Serialize(0); // goods go to the club's stock or the mailbox, not to the inventory
-            w.Serialize(g.itemID);
-            w.Serialize(g.count);
-            w.Serialize(0);
-            w.Serialize((byte)0);
-            s.Send(w);
+            ShopHandlers.SendBuy(s, result, goodsID, slot, g, c != null ? c.clubPoint : 0L, result == 0 ? -g.price : 0);   // to the club's stock or the mailbox
             if (result != 0) return true;
             int buff = BuffOf(g), held;
             if (buff != 0)

@@ -512,6 +512,29 @@ namespace GameServer
         }
 
         /// <summary>Pays the price in the goods' money and mails the goods to the account.</summary>
+        /// <summary>The answer of a buy (A_SHOP_BUY): the result, the team's money after it, the club's
+        /// points and their change, and the goods bought; no goods go straight to the inventory.</summary>
+        internal static void SendBuy(ClientSession s, byte result, int goodsID, byte slot, Goods g, long clubPoint, int clubChange)
+        {
+            Account a = s.account;
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SHOP_BUY);
+            w.Serialize(result);
+            w.Serialize((byte)(result == 0 ? 1 : 0)); // refresh money
+            w.Serialize(goodsID);
+            w.Serialize(slot);
+            w.Serialize(a != null ? a.point : -1L);
+            w.Serialize(a != null ? a.cash : -1L);
+            w.Serialize(a != null ? a.mileage : -1L);
+            w.Serialize(clubPoint);
+            w.Serialize(clubChange);
+            w.Serialize(0);
+            w.Serialize(g != null ? g.itemID : 0);
+            w.Serialize(g != null ? g.count : 0);
+            w.Serialize(0);
+            w.Serialize((byte)0);
+            s.Send(w);
+        }
+
         static void OnBuy(ClientSession s, PacketRead r)
         {
             int goodsID = r.ReadInt32();
@@ -543,22 +566,7 @@ namespace GameServer
             {
                 result = 11; // not enough money, or paid with real money
             }
-            PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SHOP_BUY);
-            w.Serialize(result);
-            w.Serialize((byte)(result == 0 ? 1 : 0)); // refresh money
-            w.Serialize(goodsID);
-            w.Serialize(slot);
-            w.Serialize(a != null ? a.point : -1L);
-            w.Serialize(a != null ? a.cash : -1L);
-            w.Serialize(a != null ? a.mileage : -1L);
-            w.Serialize(0L); // club gold
-            w.Serialize(0);
-            w.Serialize(0); // goods go to the mailbox, not to the inventory
-            w.Serialize(g != null ? g.itemID : 0);
-            w.Serialize(g != null ? g.count : 0);
-            w.Serialize(0);
-            w.Serialize((byte)0);
-            s.Send(w);
+            SendBuy(s, result, goodsID, slot, g, 0L, 0);   // goods go to the mailbox, not to the inventory
             if (result == 0)
             {
                 if (g.eventType == GoodsEventType.Agent)

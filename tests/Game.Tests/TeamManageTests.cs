@@ -27,16 +27,7 @@ namespace Game.Tests
         [Fact]
         public void LineupSwapIsSavedByTheServer()
         {
-            Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
-            Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), TeamManageSubScene.Type.Roster_A);
-            Lobby.Settle();
-            // The pitcher page: the first starter and the first reliever trade places.
-            PlayerBase starter = Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 0);
-            PlayerBase reliever = Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 5);
-            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), starter.uniqueID);
-            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), reliever.uniqueID);
-            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickPlayerChange));
-            Lobby.Settle();
+            SwapStarterAndReliever(out PlayerBase starter, out PlayerBase reliever);
             Assert.Equal(5, starter.pitcherIndex);
             Assert.Equal(0, reliever.pitcherIndex);
             Assert.Same(reliever, Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 0));
@@ -48,16 +39,7 @@ namespace Game.Tests
         [Fact]
         public void RosterAutoLineupShowsTheNewOrderOnItsCards()
         {
-            Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
-            Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), TeamManageSubScene.Type.Roster_A);
-            Lobby.Settle();
-            PlayerBase starter = Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 0);
-            PlayerBase reliever = Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 5);
-            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), starter.uniqueID);
-            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), reliever.uniqueID);
-            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickPlayerChange));
-            Lobby.Settle();
-
+            SwapStarterAndReliever(out _, out _);
             Person.Tap<TeamManageRosterSceneUI>(nameof(TeamManageRosterSceneUI.OnClickAutoLineup));
             Lobby.Settle();
             Assert.True(Person.Screen<MessageBoxUI>() == null, "no auto lineup (the order was the best already?): " + Person.Shown());
@@ -70,6 +52,18 @@ namespace Game.Tests
             Assert.Equal(pitchers.Select(p => p.uniqueID).OrderBy(u => u), cards.Select(c => c.uniqueID).OrderBy(u => u));
             Assert.All(cards, c => Assert.Equal(c.playerBase.name, c.GetComponentsInChildren<UILabel>().First(l => l.name == "label_Name").text));
             Lobby.Home();
+        }
+
+        /// <summary>The roster's pitcher page: the first starter and the first reliever trade places.</summary>
+        static void SwapStarterAndReliever(out PlayerBase starter, out PlayerBase reliever)
+        {
+            OpenScreen(TeamManageSubScene.Type.Roster_A);
+            starter = Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 0);
+            reliever = Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 5);
+            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), starter.uniqueID);
+            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), reliever.uniqueID);
+            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickPlayerChange));
+            Lobby.Settle();
         }
 
         static void OpenScreen(TeamManageSubScene.Type screen)
