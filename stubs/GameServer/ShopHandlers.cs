@@ -554,8 +554,8 @@ namespace GameServer
             w.Serialize(0L); // club gold
             w.Serialize(0);
             w.Serialize(0); // goods go to the mailbox, not to the inventory
-            w.Serialize(g != null ? g.itemID : 0);
-            w.Serialize(g != null ? g.count : 0);
+            w.Serialize(g == null ? 0 : g.category == GoodsCategory.MissionPackage ? g.count : g.itemID); // a package's goods carry the package, as the list's
+            w.Serialize(g == null ? 0 : g.category == GoodsCategory.MissionPackage ? 1 : g.count);
             w.Serialize(0);
             w.Serialize((byte)0);
             s.Send(w);

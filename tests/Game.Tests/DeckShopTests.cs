@@ -56,6 +56,40 @@ namespace Game.Tests
             CloseShop();
         }
 
+        /// <summary>Gold goods (ItemTBL 1) are gold by mail, not taken for a mission package; the
+        /// mission package bought from its box is the team's and its word says so.</summary>
+        [Fact]
+        public void GoldGoodsAreNoMissionPackageAndThePackageIsBought()
+        {
+            Lobby.Enter();
+            GameServer.Account a = ServerAccount();
+            int mails;
+            lock (Lobby.Server.gate)
+            {
+                a.cash = System.Math.Max(a.cash, 40);
+                a.missionPackages.Clear();
+                mails = a.mails.Count;
+            }
+            Buy(() => Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_Toggle_3)), GameServer.ShopHandlers.ITEM_GOLD, GoodsBuyMethod.Diamond);
+            Assert.True(Person.Screen<MessageBoxUI>() == null && Person.Screen<MissionPackageBoxUI>() == null, "the gold was taken for a package: " + Person.Shown());
+            lock (Lobby.Server.gate) Assert.Equal(GameServer.ShopHandlers.ITEM_GOLD, a.mails[mails].itemID);
+
+            Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_MissionPackage));
+            Lobby.Settle();
+            MissionPackageListItemUI title = Host.ActiveBehaviours().OfType<MissionPackageListItemUI>().FirstOrDefault(x => x.name == "goTitleDummy");
+            Assert.True(title != null, "no mission package: " + Person.Shown());
+            Host.Post(() => title.OnClickPackage());   // the package's row
+            Person.Wait(1);
+            Person.Tap<MissionPackagePurchaseBoxUI>(nameof(MissionPackagePurchaseBoxUI.OnClickOK));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 10), "no word of the purchase: " + Person.Shown());
+            Assert.Equal(Manage.Utility.GetString(936412), Person.Screen<MessageBoxUI>().GetComponentsInChildren<UILabel>().First(l => l.name == "Message").text);
+            lock (Lobby.Server.gate) Assert.True(a.missionPackages.ContainsKey(ShopDirectDefineTBL.Inst.tblList[0].packageUID), "the package is not the team's");
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Person.Tap<MainBottomUI>(nameof(MainBottomUI.OnLeftClick));
+            Person.Wait(1);
+            Assert.True(Person.Screen<ShopPopUpUI>() == null && Person.Screen<MissionPackageBoxUI>() == null, "the shop stays: " + Person.Shown());
+        }
+
         static void OpenTeamDeck()
         {
             Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
