@@ -66,7 +66,7 @@ namespace Game.Tests
             int mails;
             lock (Lobby.Server.gate)
             {
-                a.cash = System.Math.Max(a.cash, 40);
+                a.cash += 40;   // the diamonds the gold (10) and the package (30) cost
                 a.missionPackages.Clear();
                 mails = a.mails.Count;
             }
