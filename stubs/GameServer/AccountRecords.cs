@@ -43,6 +43,11 @@ namespace GameServer
         /// and the staff skills used (tickets handed out).</summary>
         public List<int[]> turnChanges = new List<int[]>();
         public int turnTickets;
+        /// <summary>The season's lines of all its players (HRDerbyHandlers.Lines: player id, batters and
+        /// pitchers) for the season seasonLinesNo, and its homerun derby under way.</summary>
+        public Dictionary<int, int[]> seasonLines = new Dictionary<int, int[]>(), seasonPitchLines = new Dictionary<int, int[]>();
+        public int seasonLinesNo;
+        public HRDerbyHandlers.Derby hrDerby;
 
         public const int RECORD_SIZE = 18;
 

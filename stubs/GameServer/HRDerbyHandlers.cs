@@ -1,7 +1,7 @@
 // Stand-in for the game server: the season's homerun derby on the day the schedule flags. The client
 // names its entrants (the season's homerun leaders, the user's batter among them) and plays the
-// user's matches; the server keeps the entrants, each match's homeruns as the client reports them,
-// the round the derby is at and where the user's derby ended, and pays the derby's rewards.
+// user's matches; the server keeps on the account the entrants, each match's homeruns as the client
+// reports them, the round the derby is at and where the user's derby ended, and pays the derby's rewards.
 using System;
 using System.Collections.Generic;
 using Net;
@@ -51,25 +51,16 @@ namespace GameServer
             public bool IsOut(int no) { return results.Exists(r => r[1] == no && r[3] < r[4] || r[2] == no && r[4] < r[3]); }
         }
 
-        static readonly Dictionary<Account, Derby> derbies = new Dictionary<Account, Derby>();
-
-        /// <summary>The season's batting lines the client reports (N_SEASON_MATCHEND): player id, the 18
-        /// values of its record; summed over the season's matches. The derby's leaders come from them.</summary>
-        static readonly Dictionary<Account, Dictionary<int, int[]>> lines = new Dictionary<Account, Dictionary<int, int[]>>();
-
+        /// <summary>The season's batting lines the client reports (N_SEASON_MATCHEND), kept on the account: player
+        /// id, the 18 values of its record; summed over the season's matches. The derby's leaders come from them.</summary>
         internal static Dictionary<int, int[]> Lines(Account a)
         {
-            Dictionary<int, int[]> d;
-            if (!lines.TryGetValue(a, out d) || a.seasonNo != lineSeason.GetValueOrDefault(a)) { lines[a] = d = new Dictionary<int, int[]>(); pitchLines[a] = new Dictionary<int, int[]>(); lineSeason[a] = a.seasonNo; }
-            return d;
+            if (a.seasonLinesNo != a.seasonNo) { a.seasonLines = new Dictionary<int, int[]>(); a.seasonPitchLines = new Dictionary<int, int[]>(); a.seasonLinesNo = a.seasonNo; }
+            return a.seasonLines;
         }
 
         /// <summary>The season's pitching lines the client reports with the batting lines.</summary>
-        static readonly Dictionary<Account, Dictionary<int, int[]>> pitchLines = new Dictionary<Account, Dictionary<int, int[]>>();
-
-        internal static Dictionary<int, int[]> PitchLines(Account a) { Lines(a); return pitchLines[a]; }
-
-        static readonly Dictionary<Account, int> lineSeason = new Dictionary<Account, int>();
+        internal static Dictionary<int, int[]> PitchLines(Account a) { Lines(a); return a.seasonPitchLines; }
 
         /// <summary>The lines of the other teams' players in the round's matches: batters, then pitchers.</summary>
         public static void OnSeasonLines(ClientSession s, PacketRead r)
@@ -83,6 +74,7 @@ namespace GameServer
                     if (!d.TryGetValue(id, out v)) d[id] = v = new int[18];
                     for (int k = 0; k < 18; ++k) v[k] += r.ReadUInt16();
                 }
+            s.Save();
         }
 
         /// <summary>The user's batters in the lineup with their season lines (R_SEASON_RECORD_I).</summary>
@@ -114,8 +106,7 @@ namespace GameServer
 
         public static Derby Get(Account a)
         {
-            Derby d;
-            return a != null && a.seasonStarted && a.progress.seasonHRDerby != 0 && derbies.TryGetValue(a, out d) ? d : null;
+            return a != null && a.seasonStarted && a.progress.seasonHRDerby != 0 ? a.hrDerby : null;
         }
 
         static int Define(SeasonHomerunDefine key)
@@ -208,7 +199,7 @@ namespace GameServer
             }
             d.entrants.Add(new Entrant { no = userNo, teamID = MyTeamID(a), uniqueID = userUID, playerID = card.playerID, enchant = card.enchant, card = card });
             d.entrants.Sort((x, y) => x.no.CompareTo(y.no));
-            derbies[a] = d;
+            a.hrDerby = d;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_HRDERBY_START);
             w.Serialize((byte)0);
             w.Serialize((byte)d.entrants.Count);
@@ -226,7 +217,7 @@ namespace GameServer
                 WriteEquips(w, a, e);
             }
             w.Serialize((byte)0); // training stats
-            s.Send(w);
+            s.Answer(w);
         }
 
         /// <summary>The user's match of the round starts: both entrants still in the derby, the user one
@@ -244,7 +235,7 @@ namespace GameServer
             p.remain = Define(d.rematch ? SeasonHomerunDefine.PlayTime_Rematch : SeasonHomerunDefine.PlayTime);
             p.concentrate = Define(SeasonHomerunDefine.Focus_Max);
             d.play = p;
-            s.Send(PROTOCOL_TYPE.A_SEASON_HRDERBY_MATCHSTART, (byte)0, (byte)d.round, (byte)p.homeNo, (byte)p.awayNo, p.homeSimul, p.awaySimul, p.remain, p.concentrate);
+            s.Answer(PROTOCOL_TYPE.A_SEASON_HRDERBY_MATCHSTART, (byte)0, (byte)d.round, (byte)p.homeNo, (byte)p.awayNo, p.homeSimul, p.awaySimul, p.remain, p.concentrate);
         }
 
         /// <summary>The user's match in play as the server kept it, to go on with it.</summary>
@@ -314,7 +305,7 @@ namespace GameServer
                 else if (d.round >= d.maxRound) d.resultRound = d.round + 1;
                 else d.round++;
             }
-            s.Send(PROTOCOL_TYPE.A_SEASON_HRDERBY_MATCHEND, (byte)0, (byte)d.round, (byte)d.resultRound, (byte)d.entrants.Count, MyTeamID(s.account));
+            s.Answer(PROTOCOL_TYPE.A_SEASON_HRDERBY_MATCHEND, (byte)0, (byte)d.round, (byte)d.resultRound, (byte)d.entrants.Count, MyTeamID(s.account));
         }
 
         /// <summary>The user's derby is over: the reward of the round it ended in (SeasonHomerunResultRewardTBL)
@@ -336,7 +327,7 @@ namespace GameServer
                 if (Tables.Int(row, 0) == level && Tables.Int(row, 1) <= d.homeruns) rewards.Add(new[] { Tables.Int(row, 2), Tables.Int(row, 3) });
             foreach (int[] item in rewards)
                 if (item[0] == ShopHandlers.ITEM_GOLD) a.point += item[1];
-            derbies.Remove(a);
+            a.hrDerby = null;
             a.progress.seasonHRDerby = 0;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_HRDERBY_END);
             w.Serialize((byte)0);
