@@ -92,6 +92,27 @@ public class HRDerbyTests
 		Lobby.Enter();
 	}
 
+	/// <summary>Rule: the server keeps the season's lines and its derby on the saved account, so a restart
+	/// on the derby's day (the account read back as the server loads its data) keeps the leaders the
+	/// entrants come from, and the started derby with its entrants.</summary>
+	[Fact]
+	public void ARestartOnTheDerbyDayKeepsItsLeadersAndTheStartedDerby()
+	{
+		SeasonTests.GetTickets(2);
+		SeasonTests.EnterNewSeason();
+		for (int i = 0; i < 2; ++i) { SeasonTests.QuickPlay(); Lobby.EnterSeason(); }
+		Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+		Assert.True(Person.WaitFor(() => Person.Screen<SeasonHRDerbyResultBoxUI>() != null, 10), "no derby bracket: " + Person.Shown());
+		lock (Lobby.Server.gate)
+		{
+			GameServer.Account live = SeasonTests.ServerAccount(), saved = new GameServer.AccountStore(GameServer.ServerHost.DataDirectory()).FindByPid(live.pid);
+			Assert.Equivalent(live.seasonLines, saved.seasonLines);
+			Assert.Equal(GameServer.HRDerbyHandlers.Get(live).entrants.Select(e => e.playerID), GameServer.HRDerbyHandlers.Get(saved)?.entrants.Select(e => e.playerID));
+			Assert.Contains(saved.hrDerby.entrants, e => e.card == null && saved.seasonLines.ContainsKey(e.playerID));   // the other teams' leaders
+		}
+		Lobby.Enter();
+	}
+
 	/// <summary>Rule: the bracket pairs the seeds 1-8, 4-5, 2-7, 3-6; the side with more homeruns goes on
 	/// to the next round (winners of matches 2k-1 and 2k meet in match k); a match level on homeruns
 	/// is played again when the server answers it with the same round.</summary>
