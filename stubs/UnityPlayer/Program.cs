@@ -8,7 +8,7 @@
 //   type TEXT           set the text of the focused input field (else the first of the last opened screen)
 //   tap                 tap the screen away from the widgets (the left button down for a frame)
 //   key KEY             press a key of the device for one frame (key Escape: the back key)
-//   wait N              run N seconds of game frames
+//   wait N              run N seconds of game frames (a frame holds while a request awaits its reply)
 //   scene               print the loaded scene and the active UI components
 //   quit                stop
 // Options: --commands "wait 3;scene;quit" | --commands-file PATH (instead of standard input),
@@ -60,6 +60,7 @@ namespace UnityPlayer
                 }
             }
 
+            HoldForReplies();
             try { GameServer.ServerHost.EnsureRunning(); }
             catch (Exception e) { Console.WriteLine("player: the game server did not start: " + e.Message); }
 
@@ -104,6 +105,26 @@ namespace UnityPlayer
                 SceneManager.sceneLoaded -= onScene;
                 Host.FrameEnded -= onFrame;
             }
+        }
+
+        static bool s_Holding;
+
+        /// <summary>Each frame holds (up to the engine's BusyWaitMs on the clock) while a request
+        /// awaits its reply: one of the game's request locks holds (for its lockTimeout at most) and
+        /// nothing is received yet to hand on. So a typed wait does not run past an answer.</summary>
+        static void HoldForReplies()
+        {
+            if (s_Holding) return;
+            s_Holding = true;
+            var locks = (Dictionary<int, double>)typeof(Net.Packet).GetField("locks", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var clock = (System.Diagnostics.Stopwatch)typeof(Net.Packet).GetField("clock", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            FieldInfo received = typeof(Net.NetworkManager).GetField("mainQueue", BindingFlags.NonPublic | BindingFlags.Instance);
+            Host.AddBusyCheck(() =>
+            {
+                lock (locks)
+                    if (!locks.Values.Any(t => clock.Elapsed.TotalSeconds - t < Net.Packet.lockTimeout)) return false;
+                return ((ConcurrentQueue<Action>)received.GetValue(Singleton<Net.NetworkManager>.Inst)).IsEmpty;
+            });
         }
 
         static bool Stopped => Host.QuitRequested || s_Frames >= s_FrameLimit;
