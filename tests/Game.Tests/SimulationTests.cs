@@ -14,7 +14,7 @@ public class SimulationTests
 	static DataManager Simulate(int seed, bool user = true)
 	{
 		Lobby.Enter();
-		UnityEngine.Random.InitState(seed);
+		using var random = Person.FixedRandom(seed);   // the game of a fixed sequence, played through at once below
 		int myTeam = Season.Utility.userTeamID;
 		var data = new DataManager(GameMode.Season);
 		data.Initialize();
