@@ -85,11 +85,15 @@ namespace Game.Tests
             Person.Tap<PlayerRecruitCommonPopupUI>(nameof(PlayerRecruitCommonPopupUI.OnClick1stBtn));
             Lobby.Settle();
             int me = Account().userKey;
-            GameServer.RecruitHandlers.Listing listing = GameServer.RecruitHandlers.auction.Last(l => l.sellerKey == me);
-            Assert.Equal((byte)0, listing.state);
-            Assert.Equal(typed, listing.price);
+            GameServer.RecruitHandlers.Listing listing;
+            lock (Server().gate)
+            {
+                listing = GameServer.RecruitHandlers.auction.Last(l => l.sellerKey == me);
+                Assert.Equal((byte)0, listing.state);
+                Assert.Equal(typed, listing.price);
+                Assert.DoesNotContain(Account().cards, c => c.uniqueID == listing.uniqueID);
+            }
             Assert.Null(Singleton<CardManager>.Inst.FindCard(listing.uniqueID));
-            Assert.DoesNotContain(Account().cards, c => c.uniqueID == listing.uniqueID);
 
             // Another person (a second device) finds the card at the top of the market and buys it.
             string device = Path.Combine(Path.GetTempPath(), "game-tests-" + System.Environment.ProcessId, "cubs");
@@ -98,9 +102,12 @@ namespace Game.Tests
                 + "click PlayerSelectSceneUI.OnClickPlayerCard 1001;click PlayerSelectSceneUI.OnNext;wait 2;click TeamCreateStaffSceneUI.OnNext;wait 2;click TeamCreateFinalSceneUI.OnNext;wait 3;"
                 + "click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnScout;wait 3;click PlayerRecruitLobbyItemUI.OnAuction;wait 3;click AuctionHotUI.OnClickSearch;wait 3;"
                 + "click AuctionPlayerUI.OnClickButton2;wait 1;click MessageBoxUI.OnOk;wait 3;show MainTopUI;quit", device);
-            GameServer.Account cubs = Server().store.all.First(a => a.teamName == "Cubs");
-            Assert.True(listing.state == 2 && listing.buyerKey == cubs.userKey, "Cubs did not buy the card: " + shown);
-            Assert.Contains(cubs.mails, m => m.itemID == GameServer.MailHandlers.ITEM_PLAYER_CARD && m.count == listing.playerID);
+            lock (Server().gate)
+            {
+                GameServer.Account cubs = Server().store.all.First(a => a.teamName == "Cubs");
+                Assert.True(listing.state == 2 && listing.buyerKey == cubs.userKey, "Cubs did not buy the card: " + shown);
+                Assert.Contains(cubs.mails, m => m.itemID == GameServer.MailHandlers.ITEM_PLAYER_CARD && m.count == listing.playerID);
+            }
 
             // The seller takes the price, less the fee the box shows, from the record tab.
             long gold = Money(E_GAME_MONEY.eGM_POINT);
@@ -113,7 +120,7 @@ namespace Game.Tests
             Person.Tap<PlayerRecruitCommonPopupUI>(nameof(PlayerRecruitCommonPopupUI.OnClick1stBtn));
             Lobby.Settle();
             Assert.Equal(gold + typed - fee, Money(E_GAME_MONEY.eGM_POINT));
-            Assert.True(listing.collected);
+            lock (Server().gate) Assert.True(listing.collected);
             Lobby.Home();
         }
 
@@ -121,8 +128,12 @@ namespace Game.Tests
         public void CardDearerThanTheTeamsGoldIsNotBought()
         {
             Lobby.Enter();
-            var listing = new GameServer.RecruitHandlers.Listing { tradeNo = 9101, sellerKey = -8, playerID = 2002, enchant = 1, price = Money(E_GAME_MONEY.eGM_POINT) + 1 };
-            lock (Server().gate) GameServer.RecruitHandlers.auction.Insert(0, listing);
+            var listing = new GameServer.RecruitHandlers.Listing { sellerKey = -8, playerID = 2002, enchant = 1, price = Money(E_GAME_MONEY.eGM_POINT) + 1 };
+            lock (Server().gate)
+            {
+                listing.tradeNo = GameServer.RecruitHandlers.nextTradeNo++;   // the market's next number, as a listing gets it
+                GameServer.RecruitHandlers.auction.Insert(0, listing);
+            }
             OpenRecruit(nameof(PlayerRecruitLobbyItemUI.OnAuction));
             Person.Tap<PlayerRecruitAuctionSceneUI>(nameof(PlayerRecruitAuctionSceneUI.OnClickSearchTab));
             Person.Tap<PlayerRecruitAuctionSceneUI>(nameof(PlayerRecruitAuctionSceneUI.OnClickSearch), listing.playerID, 0);
@@ -135,8 +146,11 @@ namespace Game.Tests
             Person.Wait(0.5f);
             MessageUI message = Person.Screen<MessageUI>();
             Assert.True(message != null && message.GetComponentsInChildren<UILabel>().Any(l => l.text == Manage.Utility.GetString(933089)), "no not-enough-gold message: " + Person.Shown());
-            Assert.Equal((byte)0, listing.state);
-            lock (Server().gate) GameServer.RecruitHandlers.auction.Remove(listing);
+            lock (Server().gate)
+            {
+                Assert.Equal((byte)0, listing.state);
+                GameServer.RecruitHandlers.auction.Remove(listing);
+            }
             Lobby.Settle();
             // The search is cleared (the name searched would open the next visit on it).
             Person.Tap<PlayerRecruitAuctionSceneUI>(nameof(PlayerRecruitAuctionSceneUI.OnClickSearchClear));
@@ -157,7 +171,8 @@ namespace Game.Tests
             }
             Assert.True(draft.isProgressMode, "no draft running: " + draft.modeType);
             GameServer.Account a = Account();
-            int slots = GameServer.Tables.Rows("DraftListDetailTBL").Count(x => GameServer.Tables.Int(x, 0) == 1 && GameServer.Tables.Int(x, 1) == a.draftType);
+            int slots;
+            lock (Server().gate) slots = GameServer.Tables.Rows("DraftListDetailTBL").Count(x => GameServer.Tables.Int(x, 0) == 1 && GameServer.Tables.Int(x, 1) == a.draftType);
             // The players of the lowest and the highest overall, and others.
             int[] byOverall;
             lock (Server().gate) byOverall = GameServer.Tables.PlayerIDs().Where(id => !GameServer.RecruitHandlers.OnSale().Exists(l => l.playerID == id))
@@ -248,7 +263,7 @@ namespace Game.Tests
             Assert.Equal(cards + 1, Singleton<CardManager>.Inst.GetPlayers().Count(p => p.playerID == found.nPlayerID));
             Assert.Equal(gold - 1500 - found.nScoutCost, Money(E_GAME_MONEY.eGM_POINT));
             Assert.Null(scouts.GetScouterByKind(1));
-            Assert.Empty(Account().scouts);
+            lock (Server().gate) Assert.Empty(Account().scouts);
             Lobby.Home();
         }
 
@@ -280,19 +295,28 @@ namespace Game.Tests
                 .GetComponentsInChildren<UILabel>().First(l => l.name == "label_DstItemCount").text;
             Assert.EndsWith("/10", Count(1));
             long gold = Money(E_GAME_MONEY.eGM_POINT);
-            int balls = a.items.Where(i => i.itemID == GameServer.ShopHandlers.ITEM_EXP_BALL).Sum(i => i.count);
-            // ItemExchangeTBL 1: ten experience balls and 1000 gold for a player pack.
-            int done = a.exchanges.TryGetValue(1, out int before) ? before : 0;
+            int balls, done, made;
+            lock (Server().gate)
+            {
+                balls = a.items.Where(i => i.itemID == GameServer.ShopHandlers.ITEM_EXP_BALL).Sum(i => i.count);
+                // ItemExchangeTBL 1: ten experience balls and 1000 gold for a player pack.
+                done = a.exchanges.TryGetValue(1, out int before) ? before : 0;
+            }
             Exchange(1, true);
             Assert.Equal(Manage.Utility.GetString(981047), Person.Screen<MessageBoxUI>().GetComponentsInChildren<UILabel>().First(l => l.name == "Message").text);
-            int made = a.exchanges[1] - done;   // the box's count: one, or more where the materials allow
-            Assert.True(made >= 1);
-            Assert.Equal(gold - 1000 * made, Money(E_GAME_MONEY.eGM_POINT));
-            Assert.Equal(balls - 10 * made, a.items.Where(i => i.itemID == GameServer.ShopHandlers.ITEM_EXP_BALL).Sum(i => i.count));
-            Assert.Contains(a.mails, m => m.itemID == GameServer.ShopHandlers.ITEM_PLAYER_PACK);
+            lock (Server().gate)
+            {
+                made = a.exchanges[1] - done;   // the box's count: one, or more where the materials allow
+                Assert.True(made >= 1);
+                Assert.Equal(gold - 1000 * made, Money(E_GAME_MONEY.eGM_POINT));
+                Assert.Equal(balls - 10 * made, a.items.Where(i => i.itemID == GameServer.ShopHandlers.ITEM_EXP_BALL).Sum(i => i.count));
+                Assert.Contains(a.mails, m => m.itemID == GameServer.ShopHandlers.ITEM_PLAYER_PACK);
+            }
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Lobby.Settle();
-            Assert.Equal(Manage.Utility.GetStringFormat(981092, a.exchanges[1], 10), Count(1));
+            int exchanged;
+            lock (Server().gate) exchanged = a.exchanges[1];
+            Assert.Equal(Manage.Utility.GetStringFormat(981092, exchanged, 10), Count(1));
 
             // Row 2 asks for five pieces, which the team lacks: too few materials.
             lock (Server().gate) a.items.RemoveAll(i => i.itemID == GameServer.PieceHandlers.ITEM_PIECE);
