@@ -68,9 +68,19 @@ namespace Game.Tests
                 lions.OutputDataReceived += (o, e) => { lock (output) output.AppendLine(e.Data); };
                 lions.BeginOutputReadLine();
                 Func<string> lionsShown = () => { lock (output) return output.ToString(); };
-                foreach (string line in new[] { "wait 15", "click LoginSceneUI.OnClick_EnterGame", "wait 5", "click MainMenuSceneUI.OnFriend", "wait 3",
-                    "click FriendSceneUI.OnClickListTab", "wait 2", "click FriendListItem.OnMatch", "wait 1" })
+                // a tap goes in once its device has shown the screen it needs (what the device printed);
+                // the friend list's row of this team is asked for with "show" until it is printed
+                Func<string, Func<bool>> printed = text => () => lionsShown().Contains(text);
+                Func<bool> listed = () => { lions.StandardInput.WriteLine("show FriendListItem"); return WaitReal(printed("label_name: " + Lobby.TeamName), 3); };
+                foreach ((string line, Func<bool> ready) in new (string, Func<bool>)[] { ("wait 15", null), ("click LoginSceneUI.OnClick_EnterGame", null), ("wait 5", null),
+                    ("click MainMenuSceneUI.OnFriend", printed("scene: MainMenuScene")), ("wait 3", null), ("click FriendSceneUI.OnClickListTab", printed("ui: FriendSceneUI")),
+                    ("wait 2", null), ("click FriendListItem.OnMatch", listed), ("wait 1", null) })
+                {
+                    bool shown = ready == null || WaitReal(ready, 120);
+                    if (!shown) lions.Kill(true);
+                    Assert.True(shown, "no screen for \"" + line + "\" on Lions' device: " + lionsShown());
                     lions.StandardInput.WriteLine(line);
+                }
                 VersusInvitation invitation = Singleton<VersusManager>.Inst.vsInvitation;
                 bool invited = WaitReal(() => invitation.isActive, 120);
                 if (!invited) lions.Kill(true);
@@ -85,12 +95,12 @@ namespace Game.Tests
                 Versus.MatchInfo match = Singleton<VersusManager>.Inst.vsFriendly.vsMatchInfo;
                 Assert.True(match.awayTeam.isPlayTeam && match.awayTeam.teamName == Lobby.TeamName && match.homeTeam.teamName == "Lions", "teams: " + match.awayTeam.teamName + " at " + match.homeTeam.teamName);
 
-                // This team (away) says it is ready; the host starts the match: both join the
-                // match room and play the one inning in the play scene to the friendly result.
-                Thread.Sleep(3000);
+                // This team (away) says it is ready once the friendly match screen is up on the host's
+                // device too; the host starts the match once the server has the ready (its word came
+                // back here): both join the match room and play the one inning to the friendly result.
+                Assert.True(WaitReal(() => lionsShown().Contains("ui: VersusMatchFriendBottom"), 60), "no friendly match screen on Lions' device: " + lionsShown());
                 Person.Tap<VersusMatchFriendBottom>(nameof(VersusMatchFriendBottom.OnMatchStart));
-                Assert.True(WaitReal(() => Singleton<VersusManager>.Inst.vsFriendly.setInfo.IsReady == 1, 10), "not ready: " + Person.Shown());
-                Thread.Sleep(2000);
+                Assert.True(WaitReal(() => Singleton<VersusManager>.Inst.vsFriendly.setInfo.IsReady == 1, 30), "not ready: " + Person.Shown());
                 lions.StandardInput.WriteLine("click VersusMatchFriendBottom.OnMatchStart");
                 // Lions' frames run on through the match, not at the idle screen's pace, however slow
                 // this side is: a wait is typed whenever they have begun the last one, to the results.

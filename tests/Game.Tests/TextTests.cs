@@ -32,7 +32,7 @@ namespace Game.Tests
         {
             // A new device: team creation, a name with a symbol (the client's check), then one too
             // short (the server's answer).
-            string shown = Person.Run("wait 10;click LoginSceneUI.OnClick_EnterGame;wait 3;"
+            string shown = Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 3;"
                 + "click TeamSelectSceneUI_CPBL.OnSelectTeam1;click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;"
                 + "click TeamSelectBoxUI.OnClose;wait 1;"
                 + "type Owls!;click TeamNameSelectSceneUI.OnNext;wait 0.5;show MessageUI;"
