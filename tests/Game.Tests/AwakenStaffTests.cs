@@ -96,7 +96,7 @@ namespace Game.Tests
             int enchant = card.playerEnchant;
             TrainUp(card, enchant + 1);
             Assert.Equal(enchant + 1, card.playerEnchant);
-            Assert.Equal(Account().FindCard(card.uniqueID).enchant, card.playerEnchant);   // as the server has it
+            lock (Lobby.Server.gate) Assert.Equal(Account().FindCard(card.uniqueID).enchant, card.playerEnchant);   // as the server has it
         }
 
         /// <summary>Taps the card in the open list of small cards.</summary>

@@ -67,9 +67,12 @@ namespace Game.Tests
             Person.Tap<ClubChatBoxUI>(nameof(ClubChatBoxUI.OnClickSend));
             Assert.True(Person.WaitFor(() => club.community.chatting.Exists(l => l.desc == line), 5), "the line did not come back: " + Person.Shown());
             // As if it had been said three hours ago: the list loaded again shows then, not now.
-            GameServer.ClubData c = Lobby.Server.store.FindClub(club.clubBase.clubKey);
             DateTime said = DateTime.Now.AddHours(-3);
-            c.chatSaid[c.chat.FindIndex(t => t.EndsWith(line))] = said;
+            lock (Lobby.Server.gate)
+            {
+                GameServer.ClubData c = Lobby.Server.store.FindClub(club.clubBase.clubKey);
+                c.chatSaid[c.chat.FindIndex(t => t.EndsWith(line))] = said;
+            }
             Lobby.Home();
             Lobby.EnterClub();
             Person.Tap<ClubMainSceneUI>(nameof(ClubMainSceneUI.OnClickLiveTalk));
@@ -120,23 +123,32 @@ namespace Game.Tests
         {
             Lobby.EnterClub();
             string device = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "jays");
-            Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 3;click TeamSelectSceneUI_CPBL.OnSelectTeam1;click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;"
+            string shown = Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 3;click TeamSelectSceneUI_CPBL.OnSelectTeam1;click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;"
                 + "click TeamSelectBoxUI.OnClose;wait 1;type Jays;click TeamNameSelectSceneUI.OnNext;wait 2;click PlayerSelectSceneUI.OnClickPlayerCard 1010;click PlayerSelectSceneUI.OnNext;"
                 + "click PlayerSelectSceneUI.OnClickPlayerCard 1001;click PlayerSelectSceneUI.OnNext;wait 2;click TeamCreateStaffSceneUI.OnNext;wait 2;click TeamCreateFinalSceneUI.OnNext;wait 3;"
                 + "click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnClub;wait 3;type " + club.clubBase.clubName + ";click ClubSearchSceneUI.OnClickSearch;wait 2;"
                 + "click ClubSearchSceneUI.OnClickEnter;wait 1;click ClubEnterBoxUI.OnOK;wait 2;quit", device);
-            GameServer.Account jays = Lobby.Server.store.all.First(a => a.teamName == "Jays");
-            GameServer.ClubData c = Lobby.Server.store.FindClub(club.clubBase.clubKey);
+            GameServer.Account jays;
+            GameServer.ClubData c;
+            bool member;
+            lock (Lobby.Server.gate)
+            {
+                jays = Lobby.Server.store.all.First(a => a.teamName == "Jays");
+                c = Lobby.Server.store.FindClub(club.clubBase.clubKey);
+            }
+            // the join (a notice, no answer) has reached the server: Jays asks, or is in where the club takes all
+            Assert.True(Person.WaitFor(() => { lock (Lobby.Server.gate) return c.joinRequests.Contains(jays.userKey) || c.members.Contains(jays.userKey); }, 30), "Jays did not ask to join: " + shown);
             Lobby.Home();
             Lobby.EnterClub();
-            if (!c.members.Contains(jays.userKey))
+            lock (Lobby.Server.gate) member = c.members.Contains(jays.userKey);
+            if (!member)
             {
                 Person.Tap<ClubMainJoinRecvItemUI>(nameof(ClubMainJoinRecvItemUI.OnJoinRecv));
                 Assert.True(Person.WaitFor(() => Person.Screen<ClubJoinRecvListItemUI>() != null, 5), "no join request of Jays: " + Person.Shown());
                 Person.Tap<ClubJoinRecvListItemUI>(nameof(ClubJoinRecvListItemUI.OnClickConfirm));
                 Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no confirm box: " + Person.Shown());
                 Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
-                Assert.True(Person.WaitFor(() => c.members.Contains(jays.userKey), 5), "Jays was not taken in: " + Person.Shown());
+                Assert.True(Person.WaitFor(() => { lock (Lobby.Server.gate) return c.members.Contains(jays.userKey); }, 5), "Jays was not taken in: " + Person.Shown());
                 Lobby.Settle();
                 Person.Tap<ClubJoinRecvBoxUI>(nameof(ClubJoinRecvBoxUI.OnClose));
             }
@@ -148,23 +160,29 @@ namespace Game.Tests
             Person.Tap<ClubMemberAuthBoxUI>(nameof(ClubMemberAuthBoxUI.OnSelectCoach));
             Person.Tap<ClubMemberAuthBoxUI>(nameof(ClubMemberAuthBoxUI.OnClickOK));
             Assert.True(Person.WaitFor(() => club.members.Find(jays.userKey).authLevel == ClubMemberLevel.Coach, 5), "the level did not change: " + Person.Shown());
-            Assert.Equal((byte)ClubMemberLevel.Coach, c.Level(jays.userKey));
+            lock (Lobby.Server.gate) Assert.Equal((byte)ClubMemberLevel.Coach, c.Level(jays.userKey));
 
             // An expel costs DailyKick_CP club points: without them it is refused with a message.
-            c.clubPoint = 0;
+            lock (Lobby.Server.gate) c.clubPoint = 0;
             TapMemberMenu("Jays", ClubMemberControllMenuType.Withdraw);
             Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no expel question: " + Person.Shown());
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Assert.True(Person.WaitFor(() => Person.Screen<MessageUI>() != null, 5), "the refusal showed nothing: " + Person.Shown());
-            Assert.Contains(jays.userKey, c.members);
-            c.clubPoint = (long)ClubDefineTBL.GetData(ClubDefine.DailyKick_CP);
+            lock (Lobby.Server.gate)
+            {
+                Assert.Contains(jays.userKey, c.members);
+                c.clubPoint = (long)ClubDefineTBL.GetData(ClubDefine.DailyKick_CP);
+            }
             TapMemberMenu("Jays", ClubMemberControllMenuType.Withdraw);
             Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no expel question: " + Person.Shown());
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Assert.True(Person.WaitFor(() => club.members.Find(jays.userKey) == null, 5), "Jays is still listed: " + Person.Shown());
-            Assert.DoesNotContain(jays.userKey, c.members);
-            Assert.Equal(0, jays.clubKey);
-            Assert.Equal(0, c.clubPoint);
+            lock (Lobby.Server.gate)
+            {
+                Assert.DoesNotContain(jays.userKey, c.members);
+                Assert.Equal(0, jays.clubKey);
+                Assert.Equal(0, c.clubPoint);
+            }
             Lobby.Home();
         }
 
@@ -208,7 +226,7 @@ namespace Game.Tests
             Person.Tap<UserLineupViewBoxUI>(nameof(UserLineupViewBoxUI.OnClickFriendDelete));
             Assert.True(Person.WaitFor(() => friends.GetFriends(FriendType.Accept).friends.Find(f => f.friendName == "Reds") == null, 5), "Reds is still a friend: " + Person.Shown());
             Assert.True(Person.WaitFor(() => Person.Screen<UserLineupViewBoxUI>() == null && Person.Screen<WaitingUI>() == null, 3), "the box or the waiting screen stays: " + Person.Shown());
-            Assert.DoesNotContain(Lobby.Account.userKey, Lobby.Server.store.all.First(a => a.teamName == "Reds").friends);
+            lock (Lobby.Server.gate) Assert.DoesNotContain(Lobby.Account.userKey, Lobby.Server.store.all.First(a => a.teamName == "Reds").friends);
             Lobby.Home();
         }
     }

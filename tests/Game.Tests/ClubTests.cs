@@ -146,8 +146,12 @@ namespace Game.Tests
             GoodsData goods = Shelf()[0];
             long points = club.clubBase.clubPoint;
             int buff = ItemTBL.GetData(goods.itemUID).itemEffectValue, held;
-            GameServer.ClubData c = Lobby.Server.store.FindClub(club.clubBase.clubKey);
-            lock (Lobby.Server.gate) c.buffStock.TryGetValue(buff, out held);
+            GameServer.ClubData c;
+            lock (Lobby.Server.gate)
+            {
+                c = Lobby.Server.store.FindClub(club.clubBase.clubKey);
+                c.buffStock.TryGetValue(buff, out held);
+            }
             Person.Tap<ElementShop>(nameof(ElementShop.OnClick_ShopElement));
             Assert.True(Person.WaitFor(() => Person.Screen<ShopProductUI>() != null, 3), "no product box: " + Person.Shown());
             Person.Tap<ShopProductUI>(nameof(ShopProductUI.OnClick_Buy));
@@ -192,6 +196,15 @@ namespace Game.Tests
             }
             finally { Environment.SetEnvironmentVariable("UNITY_PERSISTENT_PATH", mine); }
             Assert.Contains("ClubEnterBoxUI", shown);
+            // the join request (a notice, no answer) has reached the server
+            Assert.True(Person.WaitFor(() =>
+            {
+                lock (Lobby.Server.gate)
+                {
+                    GameServer.Account cubs = Lobby.Server.store.all.FirstOrDefault(a => a.teamName == "Cubs");
+                    return cubs != null && Lobby.Server.store.FindClub(club.clubBase.clubKey).joinRequests.Contains(cubs.userKey);
+                }
+            }, 30), "Cubs did not ask to join: " + shown);
 
             Lobby.EnterClub();
             Person.Tap<ClubMainJoinRecvItemUI>(nameof(ClubMainJoinRecvItemUI.OnJoinRecv));

@@ -51,7 +51,7 @@ namespace Game.Tests
             Assert.True(Manage.Utility.GetMarketPlayerList(GameServer.ShopHandlers.ITEM_PLAYER_PACK, out var list));
             Assert.Contains(card.playerID, list.Select(p => p.playerID));
             Assert.Equal(gold - 5000, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
-            Assert.Contains(ServerAccount().cards, c => c.uniqueID == card.uniqueID && c.playerID == card.playerID && c.position < 0);
+            lock (Lobby.Server.gate) Assert.Contains(ServerAccount().cards, c => c.uniqueID == card.uniqueID && c.playerID == card.playerID && c.position < 0);
             Person.Tap<EffectCardDraft>(nameof(EffectCardDraft.OnClick_Close));
             CloseShop();
         }
@@ -84,14 +84,14 @@ namespace Game.Tests
             int deck = roster.teamDeckIDs.teamID;
             Assert.Equal(TeamDeck.GroupType.Team, TeamDeckTBL.GetData(deck).groupType);
             Assert.True(Person.Screen<MessageBoxUI>() != null, "no word of the deck: " + Person.Shown());
-            Assert.Equal(new[] { 0, deck, 0, 0 }, ServerAccount().teamDeck);
+            lock (Lobby.Server.gate) Assert.Equal(new[] { 0, deck, 0, 0 }, ServerAccount().teamDeck);
             // The reset button clears it again.
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Person.Tap<TeamDeckSynergyBoxUI>(nameof(TeamDeckSynergyBoxUI.OnToggleTeamDeck));
             Person.Tap<TeamDeckUI>(nameof(TeamDeckUI.OnClick_TeamDeckInit));
             Lobby.Settle();
             Assert.False(roster.teamDeckIDs.isValid);
-            Assert.Equal(new[] { 0, 0, 0, 0 }, ServerAccount().teamDeck);
+            lock (Lobby.Server.gate) Assert.Equal(new[] { 0, 0, 0, 0 }, ServerAccount().teamDeck);
             Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 5), "no word of the reset: " + Person.Shown());
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Lobby.Home();
@@ -105,7 +105,7 @@ namespace Game.Tests
             int team = roster.GetLineupBatters()[0].teamID;
             ApplyDeck(d => d.groupType == TeamDeck.GroupType.Team && d.deckTerms.team != team);
             Assert.False(roster.teamDeckIDs.isValid);
-            Assert.Equal(new[] { 0, 0, 0, 0 }, ServerAccount().teamDeck);
+            lock (Lobby.Server.gate) Assert.Equal(new[] { 0, 0, 0, 0 }, ServerAccount().teamDeck);
             Lobby.Home();
         }
 
@@ -143,8 +143,11 @@ namespace Game.Tests
             Assert.True(card.playerLevel > level);
             Assert.Equal(points + Manage.Utility.GetTotalLevelupGivePoint(card.cardKind, level + 1, card.playerLevel), card.trainingPoint);
             Assert.Equal(balls - 3, Singleton<ItemManager>.Inst.GetItemCountByEffCategory((int)ItemEffType.Exp));
-            var saved = ServerAccount().cards.Single(c => c.uniqueID == card.uniqueID);
-            Assert.Equal((card.trainingEXP, card.trainingPoint), (saved.trainingExp, saved.trainingPoint));
+            lock (Lobby.Server.gate)
+            {
+                var saved = ServerAccount().cards.Single(c => c.uniqueID == card.uniqueID);
+                Assert.Equal((card.trainingEXP, card.trainingPoint), (saved.trainingExp, saved.trainingPoint));
+            }
             Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
             Lobby.Home();
         }

@@ -43,15 +43,20 @@ namespace Game.Tests
         public void CombineTurnsThreePiecesIntoANewOne()
         {
             Lobby.Enter();
-            long point = Account().point;
-            int count = Account().equipment.Count;
+            long point;
+            int count;
+            lock (Lobby.Server.gate) { point = Account().point; count = Account().equipment.Count; }
             List<EquipBase> used = Combine();
-            Assert.Equal(count - 2, Account().equipment.Count);
-            Assert.DoesNotContain(Account().equipment, e => used.Exists(u => u.uniqueID == e.uniqueID));
-            // three grade 1 pieces add up to the first ItemMixTBL row: 1000 gold, a grade 1 or 2 piece
-            GameServer.Equip made = Account().equipment.OrderBy(e => e.uniqueID).Last();
-            Assert.Equal(point - 1000, Account().point);
-            Assert.Equal(Account().point, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
+            GameServer.Equip made;
+            lock (Lobby.Server.gate)
+            {
+                Assert.Equal(count - 2, Account().equipment.Count);
+                Assert.DoesNotContain(Account().equipment, e => used.Exists(u => u.uniqueID == e.uniqueID));
+                // three grade 1 pieces add up to the first ItemMixTBL row: 1000 gold, a grade 1 or 2 piece
+                made = Account().equipment.OrderBy(e => e.uniqueID).Last();
+                Assert.Equal(point - 1000, Account().point);
+                Assert.Equal(Account().point, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
+            }
             Assert.Equal(made.itemID, Singleton<EquipManager>.Inst.FindEquip(made.uniqueID).itemID);
             Assert.InRange(Singleton<EquipManager>.Inst.FindEquip(made.uniqueID).grade, 1, 2);
             Assert.All(used, u => Assert.Null(Singleton<EquipManager>.Inst.FindEquip(u.uniqueID)));
@@ -63,21 +68,29 @@ namespace Game.Tests
         {
             Lobby.Enter();
             GameServer.Account a = Account();
-            long point = a.point;
-            a.point = 500;   // spent elsewhere: the screen still shows the gold it had
+            long point;
+            int count;
+            lock (Lobby.Server.gate)
+            {
+                point = a.point;
+                a.point = 500;   // spent elsewhere: the screen still shows the gold it had
+                count = a.equipment.Count;
+            }
             try
             {
-                int count = a.equipment.Count;
                 List<EquipBase> kept = Combine();
                 Assert.True(Person.Screen<MessageBoxUI>() != null, "no refusal shown: " + Person.Shown());
-                Assert.Equal(count, a.equipment.Count);
-                Assert.Equal(500, a.point);
+                lock (Lobby.Server.gate)
+                {
+                    Assert.Equal(count, a.equipment.Count);
+                    Assert.Equal(500, a.point);
+                }
                 Assert.All(kept, k => Assert.NotNull(Singleton<EquipManager>.Inst.FindEquip(k.uniqueID)));
                 Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             }
             finally
             {
-                a.point = point;
+                lock (Lobby.Server.gate) a.point = point;
             }
             Lobby.Home();
         }
@@ -89,15 +102,21 @@ namespace Game.Tests
         {
             Lobby.ByMail(GameServer.ShopHandlers.ITEM_EQUIP_PIECE, 1);
             Lobby.Home();
-            GameServer.Equip got = Account().equipment.OrderBy(e => e.uniqueID).Last();
+            GameServer.Equip got;
+            lock (Lobby.Server.gate) got = Account().equipment.OrderBy(e => e.uniqueID).Last();
             Assert.NotNull(Singleton<EquipManager>.Inst.FindEquip(got.uniqueID));
             OpenScreen(TeamManageSubScene.Type.EquipUpgrade);
             System.Reflection.FieldInfo piece = typeof(EquipUpgradeItemListUI).GetField("equipBase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             EquipUpgradeItemListUI row = UnityEngine.Internal.Host.ActiveBehaviours().OfType<EquipUpgradeItemListUI>()
                 .FirstOrDefault(u => u.isActiveAndEnabled && piece.GetValue(u) is EquipBase e && e.itemID == got.itemID && e.uniqueID != got.uniqueID);
             Assert.True(row != null, "no other piece of the type listed: " + Person.Shown());
-            GameServer.Equip target = Account().equipment.Find(e => e.uniqueID == ((EquipBase)piece.GetValue(row)).uniqueID);
-            int exp = target.enchant;
+            GameServer.Equip target;
+            int exp;
+            lock (Lobby.Server.gate)
+            {
+                target = Account().equipment.Find(e => e.uniqueID == ((EquipBase)piece.GetValue(row)).uniqueID);
+                exp = target.enchant;
+            }
             UnityEngine.Internal.Host.Post(() => row.OnClickItem());
             Person.Wait(1);
             EquipSelectEquipInfoItemUI material = UnityEngine.Internal.Host.ActiveBehaviours().OfType<EquipSelectEquipInfoItemUI>().First(u => u.isActiveAndEnabled && u.uID == got.uniqueID);
@@ -105,9 +124,12 @@ namespace Game.Tests
             Person.Wait(1);
             Person.Tap<PlayerEquipExpupBoxUI>(nameof(PlayerEquipExpupBoxUI.OnClickExpupOK));
             Lobby.Settle();
-            Assert.Equal(exp + 10, target.enchant);   // a grade 1 piece gives 10
-            Assert.Equal(target.enchant, Singleton<EquipManager>.Inst.FindEquip(target.uniqueID).exp);
-            Assert.DoesNotContain(got, Account().equipment);
+            lock (Lobby.Server.gate)
+            {
+                Assert.Equal(exp + 10, target.enchant);   // a grade 1 piece gives 10
+                Assert.Equal(target.enchant, Singleton<EquipManager>.Inst.FindEquip(target.uniqueID).exp);
+                Assert.DoesNotContain(got, Account().equipment);
+            }
             Assert.Null(Singleton<EquipManager>.Inst.FindEquip(got.uniqueID));
             // the box lists again the pieces of the type the account holds, the used one gone, and
             // with nothing picked its OK button is off
@@ -172,15 +194,18 @@ namespace Game.Tests
             OpenScreen(TeamManageSubScene.Type.StaffInven);
             StaffBase staff = Singleton<StaffManager>.Inst.GetStaffs().First(s => !s.isLock && !s.isTraining);
             int before = staff.staffID;
-            long cashBefore = Account().cash;
+            long cashBefore;
+            lock (Lobby.Server.gate) cashBefore = Account().cash;
             Person.Tap<StaffInvenSceneUI>(nameof(StaffInvenSceneUI.OnClickStaffInfo), staff.uniqueID);
             Person.Tap<StaffDetailBoxUI>(nameof(StaffDetailBoxUI.OnClickSwitch));
             Lobby.Settle();
-            GameServer.Staff kept = Account().FindStaff(staff.uniqueID);
             Assert.NotEqual(before, staff.staffID);
-            Assert.Equal(kept.staffID, staff.staffID);
             Assert.Equal(StaffTBL.GetData(before).position, StaffTBL.GetData(staff.staffID).position);
-            Assert.Equal(cashBefore - 100, Account().cash);   // StaffSwitchTBL: 100 cash
+            lock (Lobby.Server.gate)
+            {
+                Assert.Equal(Account().FindStaff(staff.uniqueID).staffID, staff.staffID);
+                Assert.Equal(cashBefore - 100, Account().cash);   // StaffSwitchTBL: 100 cash
+            }
             Lobby.Home();
         }
 
@@ -198,7 +223,8 @@ namespace Game.Tests
             PlayerBase card = Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 0);
             int skill = card.skillUID;
             SkillChangeCostData cost = SkillChangeCostTBL.GetData(card.cardKind, card.playerEnchant);
-            long point = Account().point, cash = Account().cash;
+            long point, cash;
+            lock (Lobby.Server.gate) { point = Account().point; cash = Account().cash; }
             Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), card.uniqueID);
             Person.Wait(1);
             Person.Tap<PlayerDetailStateUI>(nameof(PlayerDetailStateUI.OnSkill));
@@ -213,12 +239,15 @@ namespace Game.Tests
             Lobby.Settle();
             Assert.NotEqual(skill, card.skillUID);
             Assert.NotNull(SkillListTBL.GetData(card.skillUID));
-            Assert.Equal(card.skillUID, Account().FindCard(card.uniqueID).skillUID);
-            Assert.Equal(point - cost.skillChangeMoney, Account().point);
-            Assert.Equal(cash - cost.skillChangeCash, Account().cash);
-            // the top bar shows what the server kept
-            Assert.Equal(Account().point, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
-            Assert.Equal(Account().cash, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_CASH));
+            lock (Lobby.Server.gate)
+            {
+                Assert.Equal(card.skillUID, Account().FindCard(card.uniqueID).skillUID);
+                Assert.Equal(point - cost.skillChangeMoney, Account().point);
+                Assert.Equal(cash - cost.skillChangeCash, Account().cash);
+                // the top bar shows what the server kept
+                Assert.Equal(Account().point, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
+                Assert.Equal(Account().cash, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_CASH));
+            }
             Person.Tap<PlayerSkillListBoxUI>(nameof(PlayerSkillListBoxUI.OnCancel));
             Lobby.Home();
         }
@@ -364,8 +393,12 @@ namespace Game.Tests
             Assert.True(target.isMaxExp, "exp " + target.exp.current + "/" + target.maxExp);
 
             GameServer.Account a = Account();
-            long point = a.point;
-            a.point = 1000;   // spent elsewhere: StaffUpgradeTBL asks 5,000 gold of a grade 1 staff
+            long point;
+            lock (Lobby.Server.gate)
+            {
+                point = a.point;
+                a.point = 1000;   // spent elsewhere: StaffUpgradeTBL asks 5,000 gold of a grade 1 staff
+            }
             try
             {
                 OpenScreen(TeamManageSubScene.Type.StaffUpgrade);
@@ -374,13 +407,16 @@ namespace Game.Tests
                 Lobby.Settle();
                 Assert.True(Person.Screen<MessageBoxUI>() != null, "no refusal shown: " + Person.Shown());
                 Assert.Equal(1, target.grade);
-                Assert.Equal(1, a.FindStaff(target.uniqueID).grade);
-                Assert.Equal(1000, a.point);
+                lock (Lobby.Server.gate)
+                {
+                    Assert.Equal(1, a.FindStaff(target.uniqueID).grade);
+                    Assert.Equal(1000, a.point);
+                }
                 Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnCancel));
             }
             finally
             {
-                a.point = point;
+                lock (Lobby.Server.gate) a.point = point;
             }
             Lobby.Home();
         }

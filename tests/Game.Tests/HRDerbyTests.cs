@@ -41,7 +41,7 @@ public class HRDerbyTests
 					if (Instance.gameMgr.gameInfo.isHit) ++hits;
 				}
 				Person.WaitFor(() => Instance.gameMgr.GetGameState() != StateType.Throw, 5);
-				told = told || hits > 0 && Person.WaitFor(() => GameServer.HRDerbyHandlers.Get(SeasonTests.ServerAccount())?.play?.distance > 0, 2);
+				told = told || hits > 0 && Person.WaitFor(() => { lock (Lobby.Server.gate) return GameServer.HRDerbyHandlers.Get(SeasonTests.ServerAccount())?.play?.distance > 0; }, 2);
 			}
 			Assert.True(Person.WaitFor(() => Instance.gameMgr.GetGameState() == StateType.GameEnd, 10), "the match did not end: " + Person.Shown());
 			// the well-timed swings met the ball, and the server has the longest of them
@@ -70,7 +70,8 @@ public class HRDerbyTests
 		SeasonTests.EnterNewSeason();
 		for (int i = 0; i < 2; ++i) { SeasonTests.QuickPlay(); Lobby.EnterSeason(); }
 		Assert.True(Season.isPlayHRDerby && Season.roundNumber == 3, "no derby day: round " + Season.roundNumber);
-		long gold = SeasonTests.ServerAccount().point;
+		long gold;
+		lock (Lobby.Server.gate) gold = SeasonTests.ServerAccount().point;
 		int[] result = PlayDerby(() =>
 		{
 			UILabel count = Person.Screen<SeasonHRDerbyResultSceneUI>().GetComponentsInChildren<UILabel>(false).First(l => l.name == "label_count");
@@ -84,8 +85,11 @@ public class HRDerbyTests
 		Assert.InRange(result[0], 1, rounds + 1);
 		List<ItemUnit> rewards = new List<ItemUnit> { SeasonHomerunResultRewardTBL.GetData(1).GetRoundReward(result[0]) };
 		SeasonHomerunNumberRewardTBL.GetData(1).GetRewards(result[1], ref rewards);
-		Assert.Equal(gold + rewards.Sum(x => x.itemCount), SeasonTests.ServerAccount().point);
-		Assert.Equal(0, SeasonTests.ServerAccount().progress.seasonHRDerby);
+		lock (Lobby.Server.gate)
+		{
+			Assert.Equal(gold + rewards.Sum(x => x.itemCount), SeasonTests.ServerAccount().point);
+			Assert.Equal(0, SeasonTests.ServerAccount().progress.seasonHRDerby);
+		}
 		Assert.False(Season.isPlayHRDerby);
 		Assert.NotNull(Season.GetUserMatchPlay());   // round 3's match is up
 		Assert.True(Person.Thrown() == "", Person.Thrown());

@@ -50,11 +50,14 @@ public class HomerunTests
 		Assert.True(Person.WaitFor(() => Person.Scene == "HomerunScene" && (Person.Screen<MessageItemBoxUI>() != null || Person.Screen<MessageBoxUI>() != null), 30), "no result: " + Person.Shown());
 		GameServer.Account account = Lobby.Account;
 		Homerun.ResultInfo result = Singleton<HomerunManager>.Inst.GetResult();
-		Assert.False(account.inMatch);
-		Assert.Equal(batter, account.homerunPlayer);
 		// the server's record of the run: the balls put in play scored and the longest one's distance
 		Assert.True(result.point > 0 && result.distance > 0, "no ball in play recorded: " + result.point + " " + result.distance);
-		Assert.True(result.hrCount <= account.Record("homerun")[0] && result.distance <= account.Record("homerun")[2] && result.point <= account.progress.homerunPoint, "not recorded");
+		lock (Lobby.Server.gate)
+		{
+			Assert.False(account.inMatch);
+			Assert.Equal(batter, account.homerunPlayer);
+			Assert.True(result.hrCount <= account.Record("homerun")[0] && result.distance <= account.Record("homerun")[2] && result.point <= account.progress.homerunPoint, "not recorded");
+		}
 		Assert.True(Person.Thrown() == "", Person.Thrown());
 		Lobby.Settle();
 		Lobby.Home();

@@ -97,7 +97,7 @@ namespace Game.Tests
         /// <summary>The server stand-in this run started, and the person's account on it.</summary>
         public static GameServer.Server Server => (GameServer.Server)typeof(GameServer.ServerHost)
             .GetField("running", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-        public static GameServer.Account Account => Server.store.all.First(a => a.teamName == TeamName);
+        public static GameServer.Account Account { get { lock (Server.gate) return Server.store.all.First(a => a.teamName == TeamName); } }
 
         /// <summary>From the lobby to the survival main screen; a run not started yet is begun first:
         /// the team, a player a step, the order and the lineup.</summary>

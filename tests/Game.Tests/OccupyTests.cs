@@ -70,21 +70,30 @@ namespace Game.Tests
                 Assert.True(Person.WaitFor(() => club.occupyMgr.state == Club.OccupyState.ReceiveOk, 5), "the sign-up was not taken: " + Person.Shown());
             }
             GameServer.Account account = Lobby.Account;
-            GameServer.ClubData clubData = Server.store.FindClub(account.clubKey);
-            DateTime signedUp = clubData.occupySince;
+            GameServer.ClubData clubData;
+            DateTime signedUp;
+            lock (Server.gate)
+            {
+                clubData = Server.store.FindClub(account.clubKey);
+                signedUp = clubData.occupySince;
+            }
             RegisterInAParty(account.userKey, clubData);
             try
             {
                 // The war week has come: the sign-up was made in the week before this one (the war
                 // starts the Monday after the sign-up), whatever the day today.
-                clubData.occupySince = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7) - 1);
-                clubData.occupyRecord.Remove(account.userKey);
+                DateTime end;
+                lock (Server.gate)
+                {
+                    clubData.occupySince = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7) - 1);
+                    clubData.occupyRecord.Remove(account.userKey);
+                    end = GameServer.OccupyHandlers.WarStart(clubData.occupySince).AddDays(7);
+                }
                 Lobby.Home();
                 EnterClub();
                 // The club main shows this week's war, and the member's field in it.
-                DateTime end = GameServer.OccupyHandlers.WarStart(clubData.occupySince).AddDays(7);
                 Assert.True(club.mainInfo.isPlaying && club.mainInfo.currOccupy.weeklyIndex > 0, "the club main shows no war: week " + club.mainInfo.currOccupy.weeklyIndex);
-                Assert.Equal(clubData.occupyParty[account.userKey][0], club.mainInfo.currOccupy.fieldID);
+                lock (Server.gate) Assert.Equal(clubData.occupyParty[account.userKey][0], club.mainInfo.currOccupy.fieldID);
                 OpenOccupy();
                 Assert.Equal(Club.OccupyState.Ing, club.occupyMgr.state);
                 // The stadium's timer runs to the war's end.
@@ -110,10 +119,13 @@ namespace Game.Tests
                 int point = ClubOccupyDefineTBL.GetData(ClubOccupyDefine.PlayStartPoint);
                 int expected = result.awayScore > result.homeScore ? point : result.awayScore == result.homeScore ? point / 2 : 0;
                 Assert.Equal(expected, club.occupyMgr.matchInfo.resultInfo.rewardPoint);
-                int[] rec = clubData.occupyRecord[account.userKey];
-                Assert.Equal(1, rec[3]);
-                Assert.Equal(1, rec[0] + rec[1] + rec[2]);
-                Assert.Equal(expected, rec[4]);
+                lock (Server.gate)
+                {
+                    int[] rec = clubData.occupyRecord[account.userKey];
+                    Assert.Equal(1, rec[3]);
+                    Assert.Equal(1, rec[0] + rec[1] + rec[2]);
+                    Assert.Equal(expected, rec[4]);
+                }
 
                 Person.Tap<ClubOccupyMatchResultViewUI>(nameof(ClubOccupyMatchResultViewUI.OnClickNext));
                 Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null || Person.Screen<ClubOccupyFieldSceneUI>() != null, 5), "not back in the club: " + Person.Shown());
@@ -134,7 +146,7 @@ namespace Game.Tests
             }
             finally
             {
-                clubData.occupySince = signedUp;
+                lock (Server.gate) clubData.occupySince = signedUp;
             }
             Lobby.Home();
         }

@@ -41,10 +41,16 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Screen<MessageItemBoxUI>() != null, 10), "no pennant reward: " + Person.Shown());
             Person.Tap<MessageItemBoxUI>(nameof(MessageItemBoxUI.OnClick_Ok));
             Lobby.Settle();
-            int me = GameServer.SeasonHandlers.TeamID(Server.teamNo);
-            bool seeded = Server.progress.seasonSeriesType != 7;
+            int me;
+            bool seeded;
+            lock (Lobby.Server.gate)
+            {
+                me = GameServer.SeasonHandlers.TeamID(Server.teamNo);
+                seeded = Server.progress.seasonSeriesType != 7;
+            }
+            bool Started() { lock (Lobby.Server.gate) return Server.seasonStarted; }
             int played = 0;
-            for (int i = 0; i < 12 && Server.seasonStarted && Person.Screen<SeasonMainInfoUI>() != null; i++)
+            for (int i = 0; i < 12 && Started() && Person.Screen<SeasonMainInfoUI>() != null; i++)
             {
                 Assert.True(Season.GetUserMatchPlay() != null, "no post-season match: " + Season.seriesType + " " + Person.Shown());
                 if (played == 1) ProgressBoxShowsThePostSeason();
@@ -56,30 +62,36 @@ namespace Game.Tests
 
             // the post-season's result: the rank and the reward the server paid, then the season's end
             Assert.True(Person.WaitFor(() => Person.Screen<MessageItemBoxUI>() != null, 10), "no season result: " + Season.seriesType + " " + Person.Shown());
-            Assert.Equal(7, Server.progress.seasonSeriesType); // the post-season reward took it to its result
             int rank = Season.rewardInfo.providedRewardInfo.seriesRank;
-            var last = Server.postSeasonGames.FindAll(g => g[2] == me || g[3] == me).Last();
-            var lastWins = Server.postSeasonGames.FindAll(g => g[0] == last[0] && g[4] != g[5]).GroupBy(g => g[4] > g[5] ? g[2] : g[3]).OrderByDescending(w => w.Count()).First();
-            Assert.Equal(lastWins.Key == me ? 1 : 2 + 5 - last[0], rank); // champion, or out in the series last played
             long point;
-            lock (Lobby.Server.gate) point = Server.point;
+            lock (Lobby.Server.gate)
+            {
+                Assert.Equal(7, Server.progress.seasonSeriesType); // the post-season reward took it to its result
+                var last = Server.postSeasonGames.FindAll(g => g[2] == me || g[3] == me).Last();
+                var lastWins = Server.postSeasonGames.FindAll(g => g[0] == last[0] && g[4] != g[5]).GroupBy(g => g[4] > g[5] ? g[2] : g[3]).OrderByDescending(w => w.Count()).First();
+                Assert.Equal(lastWins.Key == me ? 1 : 2 + 5 - last[0], rank); // champion, or out in the series last played
+                point = Server.point;
+            }
             Assert.Contains(Manage.Utility.GetStringFormat(911248, rank), SeasonTests.Labels(Person.Screen<MessageItemBoxUI>()));
             Assert.True(Person.WaitFor(() => SeasonTests.TopBarGold() == point, 5), "top bar: " + SeasonTests.TopBarGold() + ", server: " + point);
-            Assert.True(Server.seasonStarted, "the season ended before its result was taken");
+            Assert.True(Started(), "the season ended before its result was taken");
             Person.Tap<MessageItemBoxUI>(nameof(MessageItemBoxUI.OnClick_Ok));
-            Assert.True(Person.WaitFor(() => !Server.seasonStarted && Person.Screen<MessageBoxUI>() != null, 10), "the season did not end: " + Person.Shown());
+            Assert.True(Person.WaitFor(() => !Started() && Person.Screen<MessageBoxUI>() != null, 10), "the season did not end: " + Person.Shown());
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk)); // the next season
             Assert.True(Person.WaitFor(() => Person.Screen<SeasonCreateSceneUI>() != null, 10), "no new season: " + Person.Shown());
 
-            var games = Server.postSeasonGames;
-            Assert.Equal(played, games.Count(g => g[2] == me || g[3] == me));
-            // every series on the server has two teams and was played to a winner with the wins it needs
-            foreach (PostSeasonMatchData d in SeasonPostSeasonTBL.GetMatchDataList(1).Where(d => games.Any(g => g[0] == d.seriesType)))
+            lock (Lobby.Server.gate)
             {
-                var series = games.Where(g => g[0] == d.seriesType).ToList();
-                var wins = series.Where(g => g[4] != g[5]).GroupBy(g => g[4] > g[5] ? g[2] : g[3]).Select(w => w.Count()).DefaultIfEmpty(0).ToList();
-                Assert.Equal(2, series.SelectMany(g => new[] { g[2], g[3] }).Distinct().Count());
-                Assert.True(wins.Max() >= d.victoryPoint || series.Count == SeasonPostSeasonTBL.GetScheduleDataList(d.seriesType).Count, "series " + d.seriesType + " not decided");
+                var games = Server.postSeasonGames;
+                Assert.Equal(played, games.Count(g => g[2] == me || g[3] == me));
+                // every series on the server has two teams and was played to a winner with the wins it needs
+                foreach (PostSeasonMatchData d in SeasonPostSeasonTBL.GetMatchDataList(1).Where(d => games.Any(g => g[0] == d.seriesType)))
+                {
+                    var series = games.Where(g => g[0] == d.seriesType).ToList();
+                    var wins = series.Where(g => g[4] != g[5]).GroupBy(g => g[4] > g[5] ? g[2] : g[3]).Select(w => w.Count()).DefaultIfEmpty(0).ToList();
+                    Assert.Equal(2, series.SelectMany(g => new[] { g[2], g[3] }).Distinct().Count());
+                    Assert.True(wins.Max() >= d.victoryPoint || series.Count == SeasonPostSeasonTBL.GetScheduleDataList(d.seriesType).Count, "series " + d.seriesType + " not decided");
+                }
             }
             Lobby.Enter();
         }
@@ -93,8 +105,13 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Screen<SeasonProgressBoxUI>() != null, 5), "no progress box: " + Person.Shown());
             string shown = SeasonTests.Labels(Person.Screen<SeasonProgressBoxUI>());
             Season.PostSeasonSchedule mine = Season.postSeason.schedules.Find(x => x.isUserMatch && x.seriesType == Season.seriesType);
-            int me = GameServer.SeasonHandlers.TeamID(Server.teamNo);
-            var games = Server.postSeasonGames.FindAll(g => g[0] == (int)Season.seriesType);
+            int me;
+            System.Collections.Generic.List<int[]> games;
+            lock (Lobby.Server.gate)
+            {
+                me = GameServer.SeasonHandlers.TeamID(Server.teamNo);
+                games = Server.postSeasonGames.FindAll(g => g[0] == (int)Season.seriesType);
+            }
             int won = games.Count(g => g[4] != g[5] && (g[4] > g[5] ? g[2] : g[3]) == me), lost = games.Count(g => g[4] != g[5]) - won;
             string series = Manage.Utility.GetString(900416 + (Season.seriesType - SeasonSeries.PostSeason_C)); // the series' short name
             Assert.True(mine != null && games.Count > 0 && shown.Contains(series) && shown.Contains(won + "-" + lost) && !shown.Contains(Manage.Utility.GetStringFormat(911621, 1)) /* a pennant round */,

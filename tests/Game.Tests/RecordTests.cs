@@ -26,8 +26,13 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Scene == "VersusScene", 10), "not opened: " + Person.Shown());
             Lobby.Settle();
             GameServer.Account account = Lobby.Account;
-            int[] before = (int[])account.Record("versus1").Clone();
-            var pitched = account.Lines(true, "versus1").ToDictionary(e => e.Key, e => e.Value[0]);
+            int[] before;
+            System.Collections.Generic.Dictionary<int, int> pitched;
+            lock (Lobby.Server.gate)
+            {
+                before = (int[])account.Record("versus1").Clone();
+                pitched = account.Lines(true, "versus1").ToDictionary(e => e.Key, e => e.Value[0]);
+            }
             Person.Tap<VersusModeDetailInfoUI>(nameof(VersusModeDetailInfoUI.OnClick_ChangeRule_Inn1));
             Lobby.Settle();
             Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickInGameStart));
@@ -53,8 +58,11 @@ namespace Game.Tests
             Versus.MatchPoint last = info.vsHistory.matchResultPoints.Last();
             Assert.True(last.homeScore == score.homeScore && last.awayScore == score.awayScore && last.result == result,
                 "history " + last.awayScore + ":" + last.homeScore + " (" + last.result + ") for the game " + score.awayScore + ":" + score.homeScore);
-            Assert.Equal(account.progress.simulRankPoint, last.rankPoint);
-            Assert.Equal(info.vsHistory.myRankPoint, account.progress.simulRankPoint);
+            lock (Lobby.Server.gate)
+            {
+                Assert.Equal(account.progress.simulRankPoint, last.rankPoint);
+                Assert.Equal(info.vsHistory.myRankPoint, account.progress.simulRankPoint);
+            }
             Assert.Contains(Host.ActiveBehaviours(), mb => mb is VersusLatesMatchListItemUI);
             Person.Tap<VersusHistoryBoxUI>(nameof(VersusHistoryBoxUI.OnClickClose));
 
@@ -66,11 +74,16 @@ namespace Game.Tests
             Person.Tap<IntegrationRecordSceneUI>(nameof(IntegrationRecordSceneUI.OnClickSimul));
             Lobby.Settle();
             var mode = Singleton<IntegrationRecordManager>.Inst.Get((int)IntegrationRecordSubScene.Type.VersusSimul);
-            int[] after = account.Record("versus1");
+            int[] after;
+            System.Collections.Generic.KeyValuePair<int, int[]> starter;
+            lock (Lobby.Server.gate)
+            {
+                after = (int[])account.Record("versus1").Clone();
+                // the starter of the game: the card whose pitching line got the game
+                starter = account.Lines(true, "versus1").First(e => e.Value[0] == (pitched.TryGetValue(e.Key, out int g) ? g : 0) + 1);
+            }
             Assert.True(mode.otherRecord.winCount == after[0] && mode.otherRecord.loseCount == after[1] && mode.otherRecord.drawCount == after[2], "records screen");
             Assert.Equal(before.Take(3).Sum() + 1, after.Take(3).Sum());
-            // the starter of the game: the card whose pitching line got the game
-            var starter = account.Lines(true, "versus1").First(e => e.Value[0] == (pitched.TryGetValue(e.Key, out int g) ? g : 0) + 1);
             PitcherRecord line = mode.pitcherRecords.Find(p => p.uID == starter.Key);
             Assert.True(line != null && line.GetRecord(PitcherRecord.Type.Game) == starter.Value[0], "no pitching line of the starter");
             Person.Tap<IntegrationRecordInningModeSceneUI>(nameof(IntegrationRecordInningModeSceneUI.OnClickPitcherTab));
@@ -96,13 +109,20 @@ namespace Game.Tests
             Assert.Equal(first.uniqueID, Singleton<HomerunManager>.Inst.GetGameSetInfo().selectBatterUniqueID);
 
             GameServer.Account account = Lobby.Account;
-            int[] best = account.Record("homerun");
-            if (account.homerunPlayer == 0)
+            int player;
+            int[] expected;
+            lock (Lobby.Server.gate)
             {
-                // the team has not run yet: its best run is one of 2 homeruns, 120m and a combo of 1
-                account.homerunPlayer = first.uniqueID;
-                best[0] = 2; best[1] = 1; best[2] = 120;
-                account.progress.homerunPoint = Math.Max(account.progress.homerunPoint, 300);
+                int[] best = account.Record("homerun");
+                if (account.homerunPlayer == 0)
+                {
+                    // the team has not run yet: its best run is one of 2 homeruns, 120m and a combo of 1
+                    account.homerunPlayer = first.uniqueID;
+                    best[0] = 2; best[1] = 1; best[2] = 120;
+                    account.progress.homerunPoint = Math.Max(account.progress.homerunPoint, 300);
+                }
+                player = account.FindCard(account.homerunPlayer).playerID;
+                expected = new[] { account.progress.homerunPoint, best[2], best[0], best[1] };
             }
             Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
             Person.Tap<GameModeSelectUI>(nameof(GameModeSelectUI.OnClickIntegrationRecord));
@@ -111,9 +131,7 @@ namespace Game.Tests
             Person.Tap<IntegrationRecordSceneUI>(nameof(IntegrationRecordSceneUI.OnClickHomerun));
             Lobby.Settle();
             Integration.Record.HomerunRaceInfo info = Singleton<IntegrationRecordManager>.Inst.homerunInfo;
-            int player = account.FindCard(account.homerunPlayer).playerID;
             var kinds = new[] { info.lstPoints, info.lstDistances, info.lstHomeruns, info.lstCombos };
-            int[] expected = { account.progress.homerunPoint, best[2], best[0], best[1] };
             for (int i = 0; i < kinds.Length; i++)
                 Assert.True(kinds[i].Count == 1 && kinds[i][0].plyaerID == player && kinds[i][0].recordValue == expected[i] && kinds[i][0].rankNo == 1, "kind " + i);
             Assert.Equal(4, Host.ActiveBehaviours().Count(mb => mb is BestHomerunRecordPlayerItemUI));
@@ -190,7 +208,9 @@ namespace Game.Tests
             Person.Tap<GameModeItemUI>(nameof(GameModeItemUI.OnTurnVersus));
             Assert.True(Person.WaitFor(() => Person.Scene == "TurnVersusScene", 10), "not opened: " + Person.Shown());
             Lobby.Settle();
-            if (Lobby.Account.turnMatch == null) Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchStart));
+            bool started;
+            lock (Lobby.Server.gate) started = Lobby.Account.turnMatch != null;
+            if (!started) Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchStart));
             else Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickFirstMatchPlay));
             Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 20), "the turn is not played: " + Person.Shown());
             GameManager game = Instance.gameMgr;

@@ -25,8 +25,10 @@ namespace Game.Tests
             Person.Tap<Unit.SliderSelectUI>(nameof(Unit.SliderSelectUI.OnDragFinish), (games - slider.min) / (float)(slider.max - slider.min)); // the slider dragged to the games
             Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
             Assert.True(Person.WaitFor(() => Singleton<Season.AutoPlayer>.Inst.isPlaying, 10), "no quick run: " + Person.Shown());
-            Assert.True(Person.WaitFor(() => !Singleton<Season.AutoPlayer>.Inst.isPlaying && Person.Screen<SeasonMainInfoUI>() != null && Person.Screen<WaitingUI>() == null, 240),
-                "the run did not end on the season screen, round " + SeasonTests.ServerAccount().progress.seasonRound + ": " + Person.Shown());
+            bool ended = Person.WaitFor(() => !Singleton<Season.AutoPlayer>.Inst.isPlaying && Person.Screen<SeasonMainInfoUI>() != null && Person.Screen<WaitingUI>() == null, 240);
+            int round;
+            lock (Lobby.Server.gate) round = SeasonTests.ServerAccount().progress.seasonRound;
+            Assert.True(ended, "the run did not end on the season screen, round " + round + ": " + Person.Shown());
             Lobby.Settle();
         }
 
@@ -41,9 +43,12 @@ namespace Game.Tests
             SeasonTests.EnterNewSeason();
             int tickets = Singleton<ItemManager>.Inst.GetItemCountByEffCategory((int)ITEM_EFFECT_CATEGORY.QuickTicket);
             QuickRun(2);
-            Assert.Equal(2, SeasonTests.ServerAccount().progress.seasonRound);
-            GameServer.ModeProgress p = SeasonTests.ServerAccount().progress;
-            Assert.Equal(2, p.seasonWin + p.seasonLose + p.seasonDraw);
+            lock (Lobby.Server.gate)
+            {
+                Assert.Equal(2, SeasonTests.ServerAccount().progress.seasonRound);
+                GameServer.ModeProgress p = SeasonTests.ServerAccount().progress;
+                Assert.Equal(2, p.seasonWin + p.seasonLose + p.seasonDraw);
+            }
             Assert.Equal(tickets - 2, Singleton<ItemManager>.Inst.GetItemCountByEffCategory((int)ITEM_EFFECT_CATEGORY.QuickTicket));
             Assert.True(Season.roundNumber == 3 && Season.isPlayHRDerby, "round " + Season.roundNumber + ", derby " + Season.isPlayHRDerby);
             Assert.Null(Person.Screen<SeasonProgressBoxUI>()); // the standings open when asked for
@@ -63,12 +68,12 @@ namespace Game.Tests
             Unit.SliderSelectUI slider = Person.Screen<Unit.SliderSelectUI>();
             Person.Tap<Unit.SliderSelectUI>(nameof(Unit.SliderSelectUI.OnDragFinish), 1f / (slider.max - slider.min));
             Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
-            Assert.True(Person.WaitFor(() => SeasonTests.ServerAccount().progress.seasonRound == 1 && Person.Screen<SeasonMatchResultSceneUI>() != null, 60), "no first result: " + Person.Shown());
+            Assert.True(Person.WaitFor(() => { lock (Lobby.Server.gate) return SeasonTests.ServerAccount().progress.seasonRound == 1 && Person.Screen<SeasonMatchResultSceneUI>() != null; }, 60), "no first result: " + Person.Shown());
             Lobby.Home();
             Assert.False(Singleton<Season.AutoPlayer>.Inst.isPlaying);
             Lobby.EnterSeason();
             Person.Wait(10);
-            Assert.Equal(1, SeasonTests.ServerAccount().progress.seasonRound);
+            lock (Lobby.Server.gate) Assert.Equal(1, SeasonTests.ServerAccount().progress.seasonRound);
             Assert.NotNull(Person.Screen<SeasonMainInfoUI>());
             Lobby.Enter();
         }
@@ -89,14 +94,18 @@ namespace Game.Tests
             Assert.NotNull(box);
             var rows = box.GetComponentsInChildren<SeasonPennantRaceProgressRankUI>(false);
             GameServer.Account server = SeasonTests.ServerAccount();
-            Assert.Equal(server.seasonStandings.Count, rows.Length);
             var records = rows.Select(row => row.GetComponentsInChildren<UILabel>(false).Select(l => l.text).ToList()).ToList();
-            foreach (int team in server.seasonStandings.Keys)
+            int[] first;
+            lock (Lobby.Server.gate)
             {
-                int[] st = server.seasonStandings[team];
-                Assert.Contains(records, texts => texts.Contains(st[0] + "-" + st[1] + "-" + st[2]) && texts.Contains(Manage.Utility.GetTeamNameFromID(team == GameServer.SeasonHandlers.TeamID(server.teamNo) ? Season.userTeamID : team, Config.isCYVERA ? UnitEnum.Language.English : UnitEnum.Language.Korean, UnitEnum.Length.Full)));
+                Assert.Equal(server.seasonStandings.Count, rows.Length);
+                foreach (int team in server.seasonStandings.Keys)
+                {
+                    int[] st = server.seasonStandings[team];
+                    Assert.Contains(records, texts => texts.Contains(st[0] + "-" + st[1] + "-" + st[2]) && texts.Contains(Manage.Utility.GetTeamNameFromID(team == GameServer.SeasonHandlers.TeamID(server.teamNo) ? Season.userTeamID : team, Config.isCYVERA ? UnitEnum.Language.English : UnitEnum.Language.Korean, UnitEnum.Length.Full)));
+                }
+                first = server.seasonGames.First(g => g[0] == 1);
             }
-            int[] first = server.seasonGames.First(g => g[0] == 1);
             string shown = string.Join(" | ", box.GetComponentsInChildren<UILabel>(false).Select(l => l.text));
             Assert.True(shown.Contains(first[3] + " : " + first[4]), first[3] + " : " + first[4] + " not in " + shown);
             Lobby.Enter();
@@ -113,8 +122,12 @@ namespace Game.Tests
             SeasonTests.QuickPlay();
             Lobby.EnterSeason();
             GameServer.Account server = SeasonTests.ServerAccount();
-            int me = GameServer.SeasonHandlers.TeamID(server.teamNo);
-            var winners = server.seasonGames.Select(g => g[3] > g[4] ? (g[1], g[5]) : g[4] > g[3] ? (g[2], g[6]) : (me, 0)).Where(w => w.Item1 != me).Select(w => w.Item2).OrderBy(u => u);
+            System.Collections.Generic.List<int> winners;
+            lock (Lobby.Server.gate)
+            {
+                int me = GameServer.SeasonHandlers.TeamID(server.teamNo);
+                winners = server.seasonGames.Select(g => g[3] > g[4] ? (g[1], g[5]) : g[4] > g[3] ? (g[2], g[6]) : (me, 0)).Where(w => w.Item1 != me).Select(w => w.Item2).OrderBy(u => u).ToList();
+            }
             Assert.Equal(winners, Season.playerRecRanking.GetTopPlayers(UnitEnum.PlayerRecord.P_Win, false, 5).Where(t => !t.isUserTeam).Select(t => t.record.subID).OrderBy(u => u));
             var hits = Season.playerRecRanking.GetTopPlayers(UnitEnum.PlayerRecord.B_HIT, true, 5);
             Assert.NotEmpty(hits);

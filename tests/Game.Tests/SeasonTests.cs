@@ -51,7 +51,9 @@ namespace Game.Tests
         internal static void EnterNewSeason()
         {
             Lobby.NewSeason();
-            Assert.True(Person.Screen<SeasonMainInfoUI>() != null && ServerAccount().progress.seasonRound == 0, "no new season: round " + Season.roundNumber + " " + Season.seriesType + " " + Person.Shown());
+            int round;
+            lock (Lobby.Server.gate) round = ServerAccount().progress.seasonRound;
+            Assert.True(Person.Screen<SeasonMainInfoUI>() != null && round == 0, "no new season: round " + Season.roundNumber + " " + Season.seriesType + " " + Person.Shown());
         }
 
         /// <summary>The round's match played quick with one ticket, to its result screen; then home.</summary>
@@ -93,12 +95,17 @@ namespace Game.Tests
             QuickPlay();
             Assert.Equal(tickets - 1, Tickets);
 
-            GameServer.ModeProgress p = ServerAccount().progress;
-            Assert.Equal(1, p.seasonRound);
-            Assert.Equal(2, ServerAccount().seasonGames.Count(g => g[0] == 1));
+            byte[] record;
+            lock (Lobby.Server.gate)
+            {
+                GameServer.ModeProgress p = ServerAccount().progress;
+                Assert.Equal(1, p.seasonRound);
+                Assert.Equal(2, ServerAccount().seasonGames.Count(g => g[0] == 1));
+                record = new[] { p.seasonWin, p.seasonLose, p.seasonDraw };
+            }
             Lobby.EnterSeason();
             Assert.Equal(2, Season.roundNumber); // the second round is up
-            Assert.Equal(new[] { p.seasonWin, p.seasonLose, p.seasonDraw }, new[] { Rank(me).winCount, Rank(me).loseCount, Rank(me).drawCount }.Select(x => (byte)x));
+            Assert.Equal(record, new[] { Rank(me).winCount, Rank(me).loseCount, Rank(me).drawCount }.Select(x => (byte)x));
             foreach (Season.Team team in Season.teamMgr.teams) Assert.Equal(1, team.rankInfo.gameCount);
             Assert.NotEqual(mission, MatchMissionText()); // the second game's mission
             Assert.Contains(MatchMissionText(), Labels(Person.Screen<SeasonMatchMissionUI>()));
@@ -127,7 +134,7 @@ namespace Game.Tests
                     Assert.Equal(3, Season.roundNumber);
                     derby = true;
                     HRDerbyTests.PlayDerby();
-                    Assert.Equal(0, ServerAccount().progress.seasonHRDerby);
+                    lock (Lobby.Server.gate) Assert.Equal(0, ServerAccount().progress.seasonHRDerby);
                     Lobby.Enter();
                 }
                 else if (Season.isPlayAllStar)
@@ -135,7 +142,7 @@ namespace Game.Tests
                     Assert.Equal(4, Season.roundNumber);
                     allStar = true;
                     QuickPlay(); // the all-star game
-                    Assert.Equal(0, ServerAccount().progress.seasonAllStar);
+                    lock (Lobby.Server.gate) Assert.Equal(0, ServerAccount().progress.seasonAllStar);
                 }
                 else QuickPlay();
                 Lobby.EnterSeason();
@@ -143,7 +150,7 @@ namespace Game.Tests
             Assert.True(derby && allStar, "derby " + derby + ", all-star " + allStar);
             Assert.Equal(4, Season.roundNumber);
             SeasonPlayTests.QuickRun(3);   // rounds 4 to 6
-            Assert.Equal(6, ServerAccount().progress.seasonRound);
+            lock (Lobby.Server.gate) Assert.Equal(6, ServerAccount().progress.seasonRound);
             Assert.Equal(SeasonSeries.PennantResult, Season.seriesType);
             SeasonResultStateUI panel = Person.Screen<SeasonResultStateUI>();
             Assert.True(panel != null && Labels(panel).Contains(Manage.Utility.GetStringFormat(911045, Manage.Utility.GetString(900422))), "no pennant result: " + Person.Shown());
@@ -165,7 +172,7 @@ namespace Game.Tests
             Assert.True(point > gold && shown.Contains(Manage.Utility.GetStringFormat(911248, rank)) && shown.Contains((point - gold).ToString()), "reward of " + (point - gold) + ", rank " + rank + " not in " + shown);
             Assert.True(Person.WaitFor(() => TopBarGold() == point, 5), "top bar: " + TopBarGold() + ", server: " + point);
             Person.Tap<MessageItemBoxUI>(nameof(MessageItemBoxUI.OnClick_Ok));
-            Assert.True(Person.WaitFor(() => ServerAccount().progress.seasonSeriesType > 1 && (Person.Screen<SeasonMainInfoUI>() != null || Person.Screen<MessageBoxUI>() != null), 10),
+            Assert.True(Person.WaitFor(() => { lock (Lobby.Server.gate) return ServerAccount().progress.seasonSeriesType > 1 && (Person.Screen<SeasonMainInfoUI>() != null || Person.Screen<MessageBoxUI>() != null); }, 10),
                 "the pennant race did not end: " + Person.Shown()); // the post-season or the season's end
             Lobby.Enter();
         }

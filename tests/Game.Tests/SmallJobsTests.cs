@@ -22,15 +22,19 @@ namespace Game.Tests
         {
             Lobby.Enter();
             GameServer.Account a = Account();
-            if (a.Record("survival")[0] == 0) GameServer.MatchHandlers.RecordResult(a, "survival", 1, 0);
-            int mails = a.mails.Count;
+            int mails;
+            lock (Lobby.Server.gate)
+            {
+                if (a.Record("survival")[0] == 0) GameServer.MatchHandlers.RecordResult(a, "survival", 1, 0);
+                mails = a.mails.Count;
+            }
             SurvivalManager mgr = Lobby.EnterSurvival();
             int wins = mgr.rankInfo.winCount;
             Assert.True(mgr.basicRewardInfo.IsNotRecv(), "no win reward to take after " + wins + " wins");
             Person.Tap<SurvivalRewardItemUI>(nameof(SurvivalRewardItemUI.OnClickRewardItem));   // the first row's basic reward
             Assert.True(Person.WaitFor(() => !mgr.basicRewardInfo.IsNotRecv(), 5), "the reward was not taken: " + Person.Shown());
             Assert.Equal(System.Math.Min(wins, SurvivalRewardTBL.GetData(mgr.basicRewardInfo.type).Max(x => x.winCount)), mgr.basicRewardInfo.recvCount);
-            Assert.True(a.mails.Count > mails, "no reward mail");
+            lock (Lobby.Server.gate) Assert.True(a.mails.Count > mails, "no reward mail");
             Lobby.Home();
         }
 
@@ -71,11 +75,15 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Screen<CollectionUI>() != null, 5), "no collection page: " + Person.Shown());
             CollectionData filled = Singleton<CollectionManager>.Inst.GetCollectionList().Find(x => x.State == CollectionSeriesData.State.NeedReward);
             Assert.True(filled != null, "no collection filled by the team's cards");
-            int mails = Account().mails.Count;
+            int mails;
+            lock (Lobby.Server.gate) mails = Account().mails.Count;
             Person.Tap<CollectionUI>(nameof(CollectionUI.OnClickReward));
             Assert.True(Person.WaitFor(() => filled.State == CollectionSeriesData.State.Complete, 5), "the reward was not taken: " + Person.Shown());
-            Assert.Equal(mails + 1, Account().mails.Count);
-            Assert.Contains(filled.UniqueID, Account().collections);
+            lock (Lobby.Server.gate)
+            {
+                Assert.Equal(mails + 1, Account().mails.Count);
+                Assert.Contains(filled.UniqueID, Account().collections);
+            }
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Lobby.Home();
         }

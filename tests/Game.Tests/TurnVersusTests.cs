@@ -27,8 +27,10 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Scene == "TurnVersusScene", 10), "not opened: " + Person.Shown());
             Lobby.Settle();
             GameServer.Account account = Lobby.Account;
-            int played = account.Record("turnversus").Take(3).Sum();
-            if (account.turnMatch == null) Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchStart));
+            int played;
+            bool started;
+            lock (Lobby.Server.gate) { played = account.Record("turnversus").Take(3).Sum(); started = account.turnMatch != null; }
+            if (!started) Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchStart));
             else Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickFirstMatchPlay));
             for (int turn = 0; ; ++turn)
             {
@@ -36,7 +38,8 @@ namespace Game.Tests
                 Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 20), "the turn is not played: " + Person.Shown());
                 GameManager game = Instance.gameMgr;
                 Assert.True(Person.WaitFor(() => game.curModuleType == PlayModuleType.TurnVersus, 10), "not the turn versus module: " + game.curModuleType);
-                int inning = account.turnMatch.inning;
+                int inning;
+                lock (Lobby.Server.gate) inning = account.turnMatch.inning;
                 Assert.True(game.awayTeam.isMyTeam && game.gameInfo.inning == inning && game.gameInfo.inningType == InningType.Top, "turn " + turn + " starts at " + game.gameInfo.inning + game.gameInfo.inningType);
                 // the turn goes on from the match's lines: the team's batters hold the at-bats of the turns before
                 int atBats;
@@ -58,12 +61,18 @@ namespace Game.Tests
                 Assert.True(Person.WaitFor(() => Person.Scene == "TurnVersusScene", 20), "not back: " + Person.Shown());
                 Lobby.Settle();
                 if (end) break;
-                Assert.Equal(inning + 1, account.turnMatch.inning);      // the server moved the match on by the inning
-                Assert.Equal(2 * inning, account.turnMatch.halfScores.Count);
+                lock (Lobby.Server.gate)
+                {
+                    Assert.Equal(inning + 1, account.turnMatch.inning);      // the server moved the match on by the inning
+                    Assert.Equal(2 * inning, account.turnMatch.halfScores.Count);
+                }
                 Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickFirstMatchPlay));
             }
-            Assert.Null(account.turnMatch);
-            Assert.Equal(played + 1, account.Record("turnversus").Take(3).Sum());
+            lock (Lobby.Server.gate)
+            {
+                Assert.Null(account.turnMatch);
+                Assert.Equal(played + 1, account.Record("turnversus").Take(3).Sum());
+            }
             Assert.True(Person.WaitFor(() => Person.Screen<TurnVersusMatchResultViewUI>() != null && Person.Screen<MatchResultBoardUI>() != null, 10), "no result: " + Person.Shown());
             Assert.True(Person.Thrown() == "", "the result threw: " + Person.Thrown());
             // the result's hits are those of every turn, as the server kept each side's lines
