@@ -162,12 +162,13 @@ namespace Game.Tests
 
         public static T Screen<T>() where T : MonoBehaviour => Host.FindActive(typeof(T).Name) as T;
 
-        /// <summary>What the screen shows: the scene and its active UI components.</summary>
+        /// <summary>What the screen shows: the scene and its active UI components (a message box with its texts).</summary>
         public static string Shown()
         {
             var names = new System.Collections.Generic.List<string>();
             foreach (MonoBehaviour mb in Host.ActiveBehaviours())
-                if (mb.GetType().Name.EndsWith("UI", StringComparison.Ordinal)) names.Add(mb.GetType().Name);
+                if (mb.GetType().Name.EndsWith("UI", StringComparison.Ordinal))
+                    names.Add(mb is MessageBoxUI box ? "MessageBoxUI \"" + string.Join("|", Array.ConvertAll(box.GetComponentsInChildren<UILabel>(), l => l.text)) + "\"" : mb.GetType().Name);
             lock (faults) return Scene + ": " + string.Join(", ", names) + (faults.Count > 0 ? "; logged: " + string.Join(" | ", faults) : "");
         }
 
