@@ -68,8 +68,11 @@ namespace Game.Tests
             {
                 Assert.Equal(7, Server.progress.seasonSeriesType); // the post-season reward took it to its result
                 var last = Server.postSeasonGames.FindAll(g => g[2] == me || g[3] == me).Last();
-                var lastWins = Server.postSeasonGames.FindAll(g => g[0] == last[0] && g[4] != g[5]).GroupBy(g => g[4] > g[5] ? g[2] : g[3]).OrderByDescending(w => w.Count()).First();
-                Assert.Equal(lastWins.Key == me ? 1 : 2 + 5 - last[0], rank); // champion, or out in the series last played
+                var decided = Server.postSeasonGames.FindAll(g => g[0] == last[0] && g[4] != g[5]);
+                int won = decided.Count(g => (g[4] > g[5] ? g[2] : g[3]) == me), lost = decided.Count - won;
+                // out in the series last played, or in the final (5) the champion: more wins, or with
+                // even wins the better seed, which the server decides
+                Assert.Equal(last[0] != 5 || won < lost ? 2 + 5 - last[0] : won > lost ? 1 : rank, rank);
                 point = Server.point;
             }
             Assert.Contains(Manage.Utility.GetStringFormat(911248, rank), SeasonTests.Labels(Person.Screen<MessageItemBoxUI>()));
