@@ -173,11 +173,12 @@ namespace Game.Tests
         }
 
         /// <summary>Taps the button wired to T.method (with the arguments an NGUI event passes), in
-        /// the next frame as the engine delivers input; what the handler throws fails the test.</summary>
+        /// the next frame as the engine delivers input, once the screen shows it (as a person waits for
+        /// the button); what the handler throws fails the test.</summary>
         public static void Tap<T>(string method, params object[] args) where T : MonoBehaviour
         {
-            T ui = Screen<T>();
-            Assert.True(ui != null, "no active " + typeof(T).Name + " on " + Scene);
+            T ui = null;
+            Assert.True(WaitFor(() => (ui = Screen<T>()) != null, 10), "no active " + typeof(T).Name + ": " + Shown());
             MethodInfo m = Array.Find(typeof(T).GetMethods(), x => x.Name == method && x.GetParameters().Length == args.Length);
             Assert.True(m != null, typeof(T).Name + "." + method);
             Exception thrown = null;
@@ -193,8 +194,8 @@ namespace Game.Tests
         /// <summary>Taps one of several live objects, as the typed "click Type@Name#N.Method" picks it.</summary>
         public static void Tap(string target, string method)
         {
-            MonoBehaviour ui = Host.FindActive(target);
-            Assert.True(ui != null, "no active " + target + ": " + Shown());
+            MonoBehaviour ui = null;
+            Assert.True(WaitFor(() => (ui = Host.FindActive(target)) != null, 10), "no active " + target + ": " + Shown());
             Exception thrown = null;
             Host.Post(() =>
             {
