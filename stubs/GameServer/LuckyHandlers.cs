@@ -118,9 +118,10 @@ namespace GameServer
             }
             else
             {
+                // the day's gold draws used up: it could not be thrown (2); too little gold (1)
                 if (a.luckyBallCount + count > GOLD_DRAWS_A_DAY || !a.Pay(DRAW_COST * count))
                 {
-                    Fail(s, PROTOCOL_TYPE.A_LUCKY_BALL, 3);
+                    Fail(s, PROTOCOL_TYPE.A_LUCKY_BALL, (byte)(a.luckyBallCount + count > GOLD_DRAWS_A_DAY ? 2 : 1));
                     return;
                 }
                 a.luckyBallCount += count;

@@ -284,6 +284,13 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Screen<EffectLuckyBallResult>() != null, 5), "no spin: " + Person.Shown());
             Lobby.Settle();
             Assert.Equal(throws, UnityEngine.Internal.Host.ActiveBehaviours().OfType<EffectLuckyBallResultRewardItemUI>().Count());
+            // the day's gold throws used up: one more could not be thrown, and the lucky ball stays open
+            Person.Tap<EffectLuckyBallResult>(nameof(EffectLuckyBallResult.OnClickClose));
+            Person.Tap<RoulettePlaySelectUI>(nameof(RoulettePlaySelectUI.OnClickGoldMin));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageUI>() != null
+                && Person.Screen<MessageUI>().GetComponentsInChildren<UILabel>().Any(l => l.text == Manage.Utility.GetString(936151)), 5), "no refusal: " + Person.Shown());
+            Lobby.Settle();
+            Assert.Equal("RouletteScene", Person.Scene);
             Lobby.Home();
         }
 
