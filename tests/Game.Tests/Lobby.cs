@@ -203,6 +203,7 @@ namespace Game.Tests
                 "no row of the mail: " + Person.Shown());
             Host.Post(() => item.OnReceive());   // its take button
             Settle();
+            lock (Server.gate) Assert.True(!a.mails.Contains(sent), "the mail is not taken: " + Person.Shown());
         }
 
         /// <summary>A card of the player by mail (as a shop player pack sends one), taken from the

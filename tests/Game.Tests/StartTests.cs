@@ -173,12 +173,12 @@ namespace Game.Tests
         }
 
         /// <summary>Taps the button wired to T.method (with the arguments an NGUI event passes), in
-        /// the next frame as the engine delivers input, once the screen shows it (as a person waits for
-        /// the button); what the handler throws fails the test.</summary>
+        /// the next frame as the engine delivers input, once the screen shows it and no waiting screen
+        /// covers it (as a person waits for the button); what the handler throws fails the test.</summary>
         public static void Tap<T>(string method, params object[] args) where T : MonoBehaviour
         {
             T ui = null;
-            Assert.True(WaitFor(() => (ui = Screen<T>()) != null, 10), "no active " + typeof(T).Name + ": " + Shown());
+            Assert.True(WaitFor(() => (ui = Screen<T>()) != null && (ui is WaitingUI || Screen<WaitingUI>() == null), 10), "no active " + typeof(T).Name + ": " + Shown());
             MethodInfo m = Array.Find(typeof(T).GetMethods(), x => x.Name == method && x.GetParameters().Length == args.Length);
             Assert.True(m != null, typeof(T).Name + "." + method);
             Exception thrown = null;
@@ -195,7 +195,7 @@ namespace Game.Tests
         public static void Tap(string target, string method)
         {
             MonoBehaviour ui = null;
-            Assert.True(WaitFor(() => (ui = Host.FindActive(target)) != null, 10), "no active " + target + ": " + Shown());
+            Assert.True(WaitFor(() => (ui = Host.FindActive(target)) != null && Screen<WaitingUI>() == null, 10), "no active " + target + ": " + Shown());
             Exception thrown = null;
             Host.Post(() =>
             {
