@@ -189,12 +189,13 @@ namespace Game.Tests
 
         /// <summary>A mail of the item (as a shop or reward sends one: the server puts it in the
         /// mailbox), taken with the mail's take button; leaves the person in the mailbox.</summary>
-        public static void ByMail(int itemID, int count)
+        public static void ByMail(int itemID, int count, bool card = false)
         {
             Enter();
             GameServer.Account a = Account;
             GameServer.Mail sent;
-            lock (Server.gate) sent = GameServer.MailHandlers.Send(a, GameServer.ShopHandlers.MAIL_SHOP, itemID, count, "");   // as the server's own thread would
+            // as the server's own thread would (a player's card as a card mail: player 3001 is an item id too)
+            lock (Server.gate) sent = card ? GameServer.MailHandlers.SendCard(a, GameServer.ShopHandlers.MAIL_SHOP, itemID, "") : GameServer.MailHandlers.Send(a, GameServer.ShopHandlers.MAIL_SHOP, itemID, count, "");
             Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
             System.Reflection.FieldInfo mail = typeof(MailListItem).GetField("maildata", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             // the row of the mail just sent (a row kept from an earlier visit may hold an older mail of the same item)
@@ -212,7 +213,7 @@ namespace Game.Tests
         {
             Enter();
             var before = Singleton<CardManager>.Inst.GetPlayers().ToList();
-            ByMail(playerID, 1);
+            ByMail(playerID, 1, true);
             PlayerBase card = null;
             Assert.True(Person.WaitFor(() => (card = Singleton<CardManager>.Inst.GetPlayers().Find(p => p.playerID == playerID && !before.Contains(p))) != null, 30),
                 "no card by mail: " + Person.Shown());
