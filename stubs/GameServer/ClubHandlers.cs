@@ -663,12 +663,7 @@ namespace GameServer
             ClubData.Feed f = new ClubData.Feed { seq = ++c.feedSeq, type = (byte)type, name = name ?? string.Empty };
             c.feed.Add(f);
             if (c.feed.Count > FEED_KEPT) c.feed.RemoveAt(0);
-            foreach (ClientSession cs in Online(c))
-            {
-                PacketWriter push = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_NEWSFEED);
-                WriteFeed(push, c, f);
-                cs.Send(push);
-            }
+            Tell(c, PROTOCOL_TYPE_CX.E_CLUB_NEWSFEED, push => WriteFeed(push, c, f));
         }
 
         /// <summary>A page of the news feed; 1 when it is the last page (no older events), 2 when the team
@@ -710,14 +705,12 @@ namespace GameServer
             c.notices[slot] = text;
             c.noticeWriters[slot] = s.account.teamName;
             s.Save();
-            foreach (ClientSession cs in Online(c))
+            Tell(c, PROTOCOL_TYPE_CX.E_CLUB_NOTICE, push =>
             {
-                PacketWriter push = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_NOTICE);
                 push.Serialize((byte)slot);
                 push.Serialize(s.account.teamName);
                 push.Serialize(text);
-                cs.Send(push);
-            }
+            });
         }
 
         static void OnChat(ClientSession s, PacketRead r)
@@ -741,19 +734,28 @@ namespace GameServer
             s.Send(w);
             if (ok)
             {
-                foreach (ClientSession cs in Online(c))
+                Tell(c, PROTOCOL_TYPE_CX.E_CLUB_CHAT, push =>
                 {
-                    PacketWriter push = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_CHAT);
                     push.Serialize(s.account.userKey);
                     push.Serialize(c.chatSeq);
                     push.Serialize(s.account.teamName);
                     push.Serialize(text);
-                    cs.Send(push);
-                }
+                });
             }
         }
 
         /// <summary>The club server connections of the club's members on line.</summary>
+        /// <summary>Sends each member of the club on line a push of that kind, written by write.</summary>
+        static void Tell(ClubData c, PROTOCOL_TYPE_CX id, Action<PacketWriter> write)
+        {
+            foreach (ClientSession cs in Online(c))
+            {
+                PacketWriter push = new PacketWriter((ushort)id);
+                write(push);
+                cs.Send(push);
+            }
+        }
+
         public static List<ClientSession> Online(ClubData c)
         {
             List<ClientSession> online = new List<ClientSession>();
@@ -1254,12 +1256,7 @@ namespace GameServer
             s.Answer(PROTOCOL_TYPE.A_CLUB_MEMBER_EXPEL, (byte)0, key, c.clubPoint);
             PointsChanged(c);
             News(c, Club.NewsFeeds.FeedType.Expel, u.teamName);
-            foreach (ClientSession cs in Online(c))
-            {
-                PacketWriter other = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_OTHER_MEMBER_EXPEL);
-                other.Serialize(key);
-                cs.Send(other);
-            }
+            Tell(c, PROTOCOL_TYPE_CX.E_CLUB_OTHER_MEMBER_EXPEL, push => push.Serialize(key));
             ClientSession gs = s.server.GameSession(key);
             if (gs != null)
             {
@@ -1391,7 +1388,7 @@ namespace GameServer
                 : g.category == GoodsCategory.Club && !Can(s, c, ClubAuthority.isModifyBuff) ? (byte)5
                 : c.level < LevelOf(g) ? (byte)9 : g.category == GoodsCategory.ClubOccupy ? (byte)14
                 : c.clubPoint < g.price ? (byte)1
-                : pack != null && a.cards.FindAll(x => x.position < 0).Count + g.count > a.cardInvenCount ? (byte)10 : (byte)0;
+                : pack != null && ShopHandlers.BagFull(a, g.count) ? (byte)10 : (byte)0;
             if (result == 0) c.clubPoint -= g.price;
             ShopHandlers.SendBuy(s, result, goodsID, slot, g, c != null ? c.clubPoint : 0L, result == 0 ? -g.price : 0);   // to the club's stock or the mailbox
             if (result != 0) return true;
@@ -1401,8 +1398,7 @@ namespace GameServer
                 c.buffStock.TryGetValue(buff, out held);
                 c.buffStock[buff] = held + g.count;
             }
-            else if (pack != null) ShopHandlers.OpenPack(s, g.itemID, pack, g.count);
-            else MailHandlers.Send(a, ShopHandlers.MAIL_SHOP, g.itemID, g.count, "");
+            else ShopHandlers.Deliver(s, g, pack);
             s.Save();
             PointsChanged(c);
             return true;
@@ -1431,9 +1427,8 @@ namespace GameServer
             PointsChanged(c);
             if (!levelUp) return;
             News(c, Club.NewsFeeds.FeedType.LevelUp, c.level.ToString());
-            foreach (ClientSession cs in Online(c))
+            Tell(c, PROTOCOL_TYPE_CX.E_CLUB_LEVEL_UP, push =>
             {
-                PacketWriter push = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_LEVEL_UP);
                 push.Serialize(c.clubKey);
                 push.Serialize(c.level);
                 push.Serialize(c.exp);
@@ -1441,36 +1436,28 @@ namespace GameServer
                 push.Serialize(c.clubPoint);
                 push.Serialize((byte)c.members.Count);
                 push.Serialize((byte)MAX_MEMBERS);
-                cs.Send(push);
-            }
+            });
         }
 
         /// <summary>Tells the club's members on line of the club's points (E_CLUB_MONEY).</summary>
         internal static void PointsChanged(ClubData c)
         {
-            foreach (ClientSession cs in Online(c))
-            {
-                PacketWriter push = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_MONEY);
-                push.Serialize(c.clubPoint);
-                cs.Send(push);
-            }
+            Tell(c, PROTOCOL_TYPE_CX.E_CLUB_MONEY, push => push.Serialize(c.clubPoint));
         }
 
         /// <summary>Tells the club's members on line of a new member (E_CLUB_NEW_MEMBERJOIN).</summary>
         static void NewMemberJoin(ClubData c, Account u)
         {
             News(c, Club.NewsFeeds.FeedType.Join, u.teamName);
-            foreach (ClientSession cs in Online(c))
+            Tell(c, PROTOCOL_TYPE_CX.E_CLUB_NEW_MEMBERJOIN, push =>
             {
-                PacketWriter push = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_NEW_MEMBERJOIN);
                 push.Serialize(c.clubKey);
                 push.Serialize(u.userKey);
                 push.Serialize(u.teamName);
                 push.Serialize(u.teamNo);
                 push.Serialize(c.Level(u.userKey));
                 push.Serialize(u.nation);
-                cs.Send(push);
-            }
+            });
         }
 
         /// <summary>Tells the club's members on line of each club mission that the member's act has just
@@ -1484,13 +1471,11 @@ namespace GameServer
                 {
                     int now = MissionProgress(s, c, Tables.Int(row, col + 4)), was;
                     if (!before.TryGetValue(Tables.Int(row, col + 1), out was) || was >= Tables.Int(row, col + 5) || now < Tables.Int(row, col + 5)) continue;
-                    foreach (ClientSession cs in Online(c))
+                    Tell(c, PROTOCOL_TYPE_CX.E_CLUB_MISSION, push =>
                     {
-                        PacketWriter push = new PacketWriter((ushort)PROTOCOL_TYPE_CX.E_CLUB_MISSION);
                         push.Serialize(Tables.Int(row, col + 1));
                         push.Serialize(now);
-                        cs.Send(push);
-                    }
+                    });
                 }
             }
         }

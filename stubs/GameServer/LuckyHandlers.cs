@@ -119,9 +119,10 @@ namespace GameServer
             else
             {
                 // the day's gold draws used up: it could not be thrown (2); too little gold (1)
-                if (a.luckyBallCount + count > GOLD_DRAWS_A_DAY || !a.Pay(DRAW_COST * count))
+                byte fail = a.luckyBallCount + count > GOLD_DRAWS_A_DAY ? (byte)2 : !a.Pay(DRAW_COST * count) ? (byte)1 : (byte)0;
+                if (fail != 0)
                 {
-                    Fail(s, PROTOCOL_TYPE.A_LUCKY_BALL, (byte)(a.luckyBallCount + count > GOLD_DRAWS_A_DAY ? 2 : 1));
+                    Fail(s, PROTOCOL_TYPE.A_LUCKY_BALL, fail);
                     return;
                 }
                 a.luckyBallCount += count;

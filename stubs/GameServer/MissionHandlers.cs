@@ -34,8 +34,7 @@ namespace GameServer
         public static int RewardsWaiting(Account a, out int achievements)
         {
             NewDay(a);
-            achievements = Tables.Rows("MissionAchievementTBL").FindAll(row => AchievementLevel(a, Tables.Int(row, 0)) < ACH_LEVELS
-                && AchievementProgress(a, Tables.Int(row, ACH_TYPE)) >= Tables.Int(row, ACH_CONDITION + AchievementLevel(a, Tables.Int(row, 0)))).Count;
+            achievements = Tables.Rows("MissionAchievementTBL").FindAll(row => NextLevelReached(a, row)).Count;
             return Tables.Rows("MissionDailyTBL").FindAll(row => State(a, row) == 1).Count;
         }
 
@@ -92,7 +91,15 @@ namespace GameServer
             if (type == PLAY) a.clubWeekGames += n;
         }
 
-        static int Progress(Account a, int type)
+        /// <summary>The achievement's next level is reached (its progress meets that level's condition).</summary>
+        static bool NextLevelReached(Account a, string[] row)
+        {
+            int level = AchievementLevel(a, Tables.Int(row, 0));
+            return level < ACH_LEVELS && AchievementProgress(a, Tables.Int(row, ACH_TYPE)) >= Tables.Int(row, ACH_CONDITION + level);
+        }
+
+        /// <summary>The day's count of a daily mission type (a login counts once it is made).</summary>
+        public static int Progress(Account a, int type)
         {
             if (type == LOGIN)
             {
@@ -301,7 +308,7 @@ namespace GameServer
                     return;
                 }
                 int level = AchievementLevel(a, uid);
-                if (level >= ACH_LEVELS || AchievementProgress(a, Tables.Int(row, ACH_TYPE)) < Tables.Int(row, ACH_CONDITION + level))
+                if (!NextLevelReached(a, row))
                 {
                     continue;
                 }

@@ -285,7 +285,7 @@ namespace GameServer
                 WriteFriendHead(w, f);
                 w.Serialize((byte)(a.friendGiftDay.Date == DateTime.Now.Date && a.friendGiftsSent.Contains(f.userKey) ? 0 : 1)); // can send
                 w.Serialize((byte)(a.friendGiftsWaiting.Contains(f.userKey) ? 1 : 0)); // gift to receive
-                w.Serialize((int)Math.Min(int.MaxValue, (DateTime.Now - f.lastLogin).TotalHours)); // the client counts hours
+                w.Serialize(Reply.Clamp((DateTime.Now - f.lastLogin).TotalHours)); // the client counts hours
                 w.Serialize((byte)(s.server.GameSession(f.userKey) != null ? 1 : 0)); // online
                 w.Serialize(0);       // club
                 w.Serialize(string.Empty);

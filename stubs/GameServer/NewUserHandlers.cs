@@ -101,12 +101,8 @@ namespace GameServer
             {
                 return 0;
             }
-            int type = Tables.Int(stage, STAGE_TYPE), n;
-            if (type == MissionHandlers.LOGIN)
-            {
-                return 1;
-            }
-            return a.missionDay.Date == DateTime.Today && a.missionCount.TryGetValue(type, out n) ? Math.Min(n, 255) : 0;
+            int type = Tables.Int(stage, STAGE_TYPE);
+            return type == MissionHandlers.LOGIN || a.missionDay.Date == DateTime.Today ? Math.Min(MissionHandlers.Progress(a, type), 255) : 0;
         }
 
         /// <summary>The running stage has reached its condition and its reward is not taken.</summary>

@@ -217,6 +217,7 @@ namespace GameServer
             }
             Account o = TurnVersusHandlers.Opponent(s, 0);
             string name = TeamName(o);
+            byte overall = Overall(o);
             List<int> shown = Shown(c, s.account.userKey);
             w.Serialize(0);         // the stadium's team holds it: no club key
             w.Serialize((byte)1);
@@ -243,7 +244,7 @@ namespace GameServer
                 w.Serialize((byte)ClubMemberLevel.Athlete);
                 w.Serialize(o.teamNo);
                 w.Serialize(o.nation);
-                w.Serialize(Overall(o));
+                w.Serialize(overall);
                 w.Serialize((byte)(shown.Contains(slot) ? 0 : 1)); // 1: blind until the member has it shown
                 int point = ClubHandlers.Define(ClubOccupyDefine.PlayStartPoint);
                 w.Serialize(point);   // the occupy points of a win, a draw, a loss

@@ -511,7 +511,6 @@ namespace GameServer
             s.Answer(w);
         }
 
-        /// <summary>Pays the price in the goods' money and mails the goods to the account.</summary>
         /// <summary>The answer of a buy (A_SHOP_BUY): the result, the team's money after it, the club's
         /// points and their change, and the goods bought; no goods go straight to the inventory.</summary>
         internal static void SendBuy(ClientSession s, byte result, int goodsID, byte slot, Goods g, long clubPoint, int clubChange)
@@ -535,6 +534,20 @@ namespace GameServer
             s.Send(w);
         }
 
+        /// <summary>The player card bag (the cards out of the roster) cannot take that many more.</summary>
+        internal static bool BagFull(Account a, int adding)
+        {
+            return a.cards.FindAll(c => c.position < 0).Count + adding > a.cardInvenCount;
+        }
+
+        /// <summary>The goods bought: a player pack opened (its players by mail), else the goods by mail.</summary>
+        internal static void Deliver(ClientSession s, Goods g, List<int> pack)
+        {
+            if (pack != null) OpenPack(s, g.itemID, pack, g.count);
+            else MailHandlers.Send(s.account, MAIL_SHOP, g.itemID, g.count, "");
+        }
+
+        /// <summary>Pays the price in the goods' money and mails the goods to the account.</summary>
         static void OnBuy(ClientSession s, PacketRead r)
         {
             int goodsID = r.ReadInt32();
@@ -558,7 +571,7 @@ namespace GameServer
             {
                 result = 6; // not on sale to the team now
             }
-            else if (pack != null && a.cards.FindAll(c => c.position < 0).Count + g.count > a.cardInvenCount)
+            else if (pack != null && BagFull(a, g.count))
             {
                 result = 10; // the player card bag is full
             }
@@ -579,13 +592,9 @@ namespace GameServer
                     long[] games = Games(a);
                     a.missionPackages[g.count] = new long[] { DateTime.Now.Ticks, 0, games[0], games[1] };
                 }
-                else if (pack != null)
-                {
-                    OpenPack(s, g.itemID, pack, g.count);
-                }
                 else
                 {
-                    MailHandlers.Send(a, MAIL_SHOP, g.itemID, g.count, "");
+                    Deliver(s, g, pack);
                 }
                 if (g.category == GoodsCategory.Chain)
                 {

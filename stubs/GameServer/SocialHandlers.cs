@@ -92,7 +92,7 @@ namespace GameServer
             w.Serialize((byte)0);
             w.Serialize(f.userKey); // registration index
             ModeHandlers.WriteFriendHead(w, f);
-            w.Serialize((int)Math.Min(int.MaxValue, (DateTime.Now - f.lastLogin).TotalHours)); // the client counts hours
+            w.Serialize(Clamp((DateTime.Now - f.lastLogin).TotalHours)); // the client counts hours
             w.Serialize((byte)(s.server.GameSession(f.userKey) != null ? 1 : 0)); // online
             w.Serialize(f.clubKey);
             w.Serialize(string.Empty);

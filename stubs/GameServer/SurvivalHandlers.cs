@@ -78,9 +78,9 @@ namespace GameServer
             p.survivalStep = 0;
         }
 
-        static void WriteState(PacketWriter w, bool ok, ModeProgress p)
+        static void WriteState(PacketWriter w, bool ok, ModeProgress p, int fail = 1)
         {
-            w.Serialize(ok ? 0 : 1);
+            w.Serialize(ok ? 0 : fail);
             w.Serialize(p != null ? Status(p) : NONE);
         }
 
@@ -182,11 +182,10 @@ namespace GameServer
                     s.Save();
                 }
             }
-            List<int> candidates = (ok || badPick) && Status(p) == PLAYER ? Candidates(p) : new List<int>();
+            List<int> candidates = p != null && Status(p) == PLAYER ? Candidates(p) : new List<int>();
             List<string[]> roster = Tables.Rows("SurvivalRosterTBL");
             PacketWriter w = s.Packet(answer);
-            w.Serialize(ok ? 0 : badPick ? 2 : 1);
-            w.Serialize(p != null ? Status(p) : NONE);
+            WriteState(w, ok, p, badPick ? 2 : 1);
             w.Serialize((byte)(p != null ? p.survivalStep + 1 : 0)); // steps of SurvivalStepTBL count from 1
             w.Serialize((byte)candidates.Count);
             for (int i = 0; i < candidates.Count; ++i)
