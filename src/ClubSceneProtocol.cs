@@ -113,8 +113,8 @@ public class ClubSceneProtocol : IProtocol
             case PROTOCOL_TYPE_CX.E_CLUB_CHAT: GProtocol.OnRecv_E_CLUB_CHAT(reader); ClubInterface.OnUpdateLiveTalk(); break;
             case PROTOCOL_TYPE_CX.A_CLUB_NEWSFEED_INFO: OnRecv_A_CLUB_NEWSFEED_INFO(reader); break;
             case PROTOCOL_TYPE_CX.E_CLUB_NEWSFEED: GlobalProtocol.OnRecvMessageCX(pType, reader); RefreshUI.Action(RefreshType.Club_NewsFeed); break;
-            case PROTOCOL_TYPE_CX.E_CLUB_MONEY:
-            case PROTOCOL_TYPE_CX.E_CLUB_LEVEL_UP: GlobalProtocol.OnRecvMessageCX(pType, reader); ClubShopPopupUI.Refresh_CP(); Refresh(); break;
+            case PROTOCOL_TYPE_CX.E_CLUB_MONEY: GlobalProtocol.OnRecvMessageCX(pType, reader); ClubShopPopupUI.Refresh_CP(); Refresh(); break;
+            case PROTOCOL_TYPE_CX.E_CLUB_LEVEL_UP: GlobalProtocol.OnRecvMessageCX(pType, reader); Refresh(); break;   // the shop's level and points are redrawn by the global handler
             case PROTOCOL_TYPE_CX.A_CLUB_ONLINE_MEMBER: Report("online member", GProtocol.OnRecv_A_CLUB_ONLINE_MEMBER(reader)); break;
             case PROTOCOL_TYPE_CX.E_CLUB_NEW_MEMBERJOIN: Report("new member", GProtocol.OnRecv_E_CLUB_NEW_MEMBERJOIN(reader)); break;
             case PROTOCOL_TYPE_CX.E_CLUB_OTHER_MEMBER_EXPEL: Report("member expelled", GProtocol.OnRecv_E_CLUB_OTHER_MEMBER_EXPEL(reader)); break;

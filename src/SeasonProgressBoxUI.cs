@@ -40,24 +40,30 @@ public class SeasonProgressBoxUI : UIBase
 	{
 		if (grid_Schedule == null) return;
 		grid_Schedule.transform.DestroyChildren();
-		MatchSchedule schedule = seasonMgr.pennantRace != null ? seasonMgr.pennantRace.matchSchedule : null;
-		for (int r = 1; !isPostSeason && schedule != null && r <= schedule.roundCount; ++r)
+		UnitEnum.Language language = Config.isCYVERA ? UnitEnum.Language.English : UnitEnum.Language.Korean;
+		if (isPostSeason)
 		{
-			foreach (MatchInfo match in schedule.GetRound(r)) AddMatch(Season.App.Utility.GetSeasonRoundName(r), match);
+			foreach (PostSeasonSchedule series in seasonMgr.postSeason.schedules)
+			{
+				string name = Manage.Utility.GetString(Season.App.Utility.GetPostSeasonSeriseTypeNameID(series.seriesType, true));
+				bool isEnding = series.isSeriesEnding;
+				foreach (MatchInfo match in series.matches)
+					if (match.isMatchEnd || !isEnding) AddMatch(string.Format("{0} {1}", name, match.roundNumber), match, language);
+			}
 		}
-		foreach (PostSeasonSchedule series in isPostSeason ? seasonMgr.postSeason.schedules : new List<PostSeasonSchedule>())
+		else
 		{
-			string name = Manage.Utility.GetString(Season.App.Utility.GetPostSeasonSeriseTypeNameID(series.seriesType, true));
-			bool isEnding = series.isSeriesEnding;
-			foreach (MatchInfo match in series.matches)
-				if (match.isMatchEnd || !isEnding) AddMatch(string.Format("{0} {1}", name, match.roundNumber), match);
+			MatchSchedule schedule = seasonMgr.pennantRace != null ? seasonMgr.pennantRace.matchSchedule : null;
+			for (int r = 1; schedule != null && r <= schedule.roundCount; ++r)
+			{
+				foreach (MatchInfo match in schedule.GetRound(r)) AddMatch(Season.App.Utility.GetSeasonRoundName(r), match, language);
+			}
 		}
 		grid_Schedule.Reposition();
 	}
 
-	void AddMatch(string title, MatchInfo match)
+	void AddMatch(string title, MatchInfo match, UnitEnum.Language language)
 	{
-		UnitEnum.Language language = Config.isCYVERA ? UnitEnum.Language.English : UnitEnum.Language.Korean;
 		UILabel label = NGUITools.AddChild<UILabel>(grid_Schedule.gameObject);
 		string score = match.isMatchEnd ? string.Format("{0} : {1}", match.awayTeamScore, match.homeTeamScore) : "-";
 		label.text = string.Format("{0}  {1} {2} {3}", title,

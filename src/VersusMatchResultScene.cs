@@ -184,27 +184,7 @@ public class VersusMatchResultScene : VersusSubScene
 		}
 		else
 		{
-			if(Singleton<VersusManager>.Inst.curModeType == Versus.eModeType.Friendly)
-			{
-				versusMgr.OnStatus(Versus.eStatus.FriendlyWait);
-				sceneMgr.ChangeState(VersusSubScene.Type.FriendShipMain);
-			}
-			else if (Singleton<VersusManager>.Inst.curModeType == Versus.eModeType.Survival)
-			{
-				versusMgr.OnStatus(Versus.eStatus.None);
-				isOnSurvival = true;
-				AppMaster.OnBack();
-			}
-			else if(versusMgr.curModeType == Versus.eModeType.Simulation)
-			{
-				versusMgr.OnStatus(Versus.eStatus.None);
-				sceneMgr.ChangeState(VersusSubScene.Type.VersusSimul);
-			}
-			else
-			{
-				versusMgr.OnStatus(Versus.eStatus.None);
-				sceneMgr.ChangeState(VersusSubScene.Type.VersusAction);
-			}
+			OnLobby();
 		}
 	}
 

@@ -25,7 +25,7 @@ namespace Match
 			runEffect.Clear();
 		}
 
-		static int BaseOf(E_PLAYER_POSITION pos)
+		internal static int BaseOf(E_PLAYER_POSITION pos)
 		{
 			switch (pos)
 			{

@@ -141,7 +141,7 @@ namespace Match
 			// a batter or runner on the field has his attack AI (the runner manager gives the batter
 			// and the runners of a play their own)
 			if (aiAttack == null && (isBatter || isRunner))
-				new PlayerAIAttack(this, isBatter ? 0 : ePosition - E_PLAYER_POSITION.ePP_RUNNER_1B + 1);
+				new PlayerAIAttack(this, AttackAIManager.BaseOf(ePosition));
 			if (goPlayer != null)
 			{
 				parameter.animator = goPlayer.GetComponent<Animator>();

@@ -107,15 +107,11 @@ namespace UnityPlayer
             }
         }
 
-        static bool s_Holding;
-
         /// <summary>Each frame holds (up to the engine's BusyWaitMs on the clock) while a request
         /// awaits its reply: one of the game's request locks holds (for its lockTimeout at most) and
         /// nothing is received yet to hand on. So a typed wait does not run past an answer.</summary>
         static void HoldForReplies()
         {
-            if (s_Holding) return;
-            s_Holding = true;
             var locks = (Dictionary<int, double>)typeof(Net.Packet).GetField("locks", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             var clock = (System.Diagnostics.Stopwatch)typeof(Net.Packet).GetField("clock", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             FieldInfo received = typeof(Net.NetworkManager).GetField("mainQueue", BindingFlags.NonPublic | BindingFlags.Instance);

@@ -155,17 +155,12 @@ namespace UnityEngine.Internal
             if (!HasMemberLines(c.GetType(), "clip", out List<string> keys)) return;
             foreach (string key in keys)
             {
-                GameObject g = ObjectOf(c, key.Substring("clip ".Length));
+                GameObject g = TransformOf(ValueAt(c, key.Substring("clip ".Length)))?.m_GameObject;
                 if (g == null) continue;
                 Animation an = (Animation)(g.TryGetComponentOfType(typeof(Animation)) ?? Host.AddComponent(g, typeof(Animation)));
                 an.clip = new AnimationClip { length = 1f };
                 an.clip.AddEvent(new AnimationEvent { functionName = Layout(c.GetType(), key), time = an.clip.length });
             }
-        }
-        static GameObject ObjectOf(Component c, string field)
-        {
-            object v = FieldOf(c, field)?.GetValue(c);
-            return v as GameObject ?? (v as Component)?.m_GameObject;
         }
         static FieldInfo FieldOf(object o, string name)
         {
