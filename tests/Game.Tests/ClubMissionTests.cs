@@ -48,8 +48,7 @@ namespace Game.Tests
             Lobby.Settle();   // the missions asked again after the reward
             // Asked again, the server has nothing left to give.
             Net.GProtocol.OnSend_R_CLUB_MISSION_REWARD(new System.Collections.Generic.List<int> { row.uID });
-            Assert.True(Person.WaitFor(() => Person.Screen<MessageUI>() != null
-                && Person.Screen<MessageUI>().GetComponentsInChildren<UILabel>().Any(l => l.text == Manage.Utility.GetString(953004)), 5), "a second reward was not refused: " + Person.Shown());
+            Assert.True(Person.WaitFor(() => Person.Says(953004), 5), "a second reward was not refused: " + Person.Shown());
             Lobby.Home();
             Lobby.EnterClub();
             Assert.Equal(points + row.rewardCount, club.clubBase.clubPoint);

@@ -84,11 +84,9 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 10), "no word of the purchase: " + Person.Shown());
             Assert.Equal(Manage.Utility.GetString(936412), Person.Screen<MessageBoxUI>().GetComponentsInChildren<UILabel>().First(l => l.name == "Message").text);
             lock (Lobby.Server.gate) Assert.True(a.missionPackages.ContainsKey(ShopDirectDefineTBL.Inst.tblList[0].packageUID), "the package is not the team's");
-            Lobby.Settle();   // the package list asked again after the purchase (the waiting screen holds the taps)
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
-            Person.Tap<MainBottomUI>(nameof(MainBottomUI.OnLeftClick));
-            Person.Wait(1);
-            Assert.True(Person.Screen<ShopPopUpUI>() == null && Person.Screen<MissionPackageBoxUI>() == null, "the shop stays: " + Person.Shown());
+            CloseShop();
+            Assert.True(Person.Screen<MissionPackageBoxUI>() == null, "the package box stays: " + Person.Shown());
         }
 
         static void OpenTeamDeck()

@@ -11,6 +11,22 @@ public class HRDerbyTests
 {
 	static SeasonManager Season => Singleton<SeasonManager>.Inst;
 
+	/// <summary>A new season with its first two rounds played quick: the derby's day (before round 3).</summary>
+	static void ToDerbyDay()
+	{
+		SeasonTests.GetTickets(2);
+		SeasonTests.EnterNewSeason();
+		for (int i = 0; i < 2; ++i) { SeasonTests.QuickPlay(); Lobby.EnterSeason(); }
+		Assert.True(Season.isPlayHRDerby && Season.roundNumber == 3, "no derby day: round " + Season.roundNumber);
+	}
+
+	/// <summary>The derby day's match start shows the derby's bracket.</summary>
+	static void OpenBracket()
+	{
+		Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+		Assert.True(Person.WaitFor(() => Person.Screen<SeasonHRDerbyResultBoxUI>() != null, 10), "no derby bracket: " + Person.Shown());
+	}
+
 	/// <summary>From the season main screen on the derby's day: start, the bracket's OK, then each of the
 	/// user's matches in the play scene (start, swings when the ball is in the batting zone, which meet
 	/// it and are told to the server, then the pitches taken until the clock runs out, next) until his
@@ -19,8 +35,7 @@ public class HRDerbyTests
 	/// atResult runs on the result screen.</summary>
 	internal static int[] PlayDerby(System.Action atResult = null)
 	{
-		Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
-		Assert.True(Person.WaitFor(() => Person.Screen<SeasonHRDerbyResultBoxUI>() != null, 10), "no derby bracket: " + Person.Shown());
+		OpenBracket();
 		Person.Tap<SeasonHRDerbyResultBoxUI>(nameof(SeasonHRDerbyResultBoxUI.OnOk));
 		for (int match = 0; match < 8 && Person.Scene != "SeasonScene" || match == 0; ++match)
 		{
@@ -66,10 +81,7 @@ public class HRDerbyTests
 	[Fact]
 	public void SeasonDerbyIsPlayedToItsRewardsAndTheSeasonGoesOn()
 	{
-		SeasonTests.GetTickets(2);
-		SeasonTests.EnterNewSeason();
-		for (int i = 0; i < 2; ++i) { SeasonTests.QuickPlay(); Lobby.EnterSeason(); }
-		Assert.True(Season.isPlayHRDerby && Season.roundNumber == 3, "no derby day: round " + Season.roundNumber);
+		ToDerbyDay();
 		long gold;
 		lock (Lobby.Server.gate) gold = SeasonTests.ServerAccount().point;
 		int[] result = PlayDerby(() =>
@@ -102,11 +114,8 @@ public class HRDerbyTests
 	[Fact]
 	public void ARestartOnTheDerbyDayKeepsItsLeadersAndTheStartedDerby()
 	{
-		SeasonTests.GetTickets(2);
-		SeasonTests.EnterNewSeason();
-		for (int i = 0; i < 2; ++i) { SeasonTests.QuickPlay(); Lobby.EnterSeason(); }
-		Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
-		Assert.True(Person.WaitFor(() => Person.Screen<SeasonHRDerbyResultBoxUI>() != null, 10), "no derby bracket: " + Person.Shown());
+		ToDerbyDay();
+		OpenBracket();
 		lock (Lobby.Server.gate)
 		{
 			GameServer.Account live = SeasonTests.ServerAccount(), saved = new GameServer.AccountStore(GameServer.ServerHost.DataDirectory()).FindByPid(live.pid);

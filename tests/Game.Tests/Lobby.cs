@@ -197,14 +197,20 @@ namespace Game.Tests
             // as the server's own thread would (a player's card as a card mail: player 3001 is an item id too)
             lock (Server.gate) sent = card ? GameServer.MailHandlers.SendCard(a, GameServer.ShopHandlers.MAIL_SHOP, itemID, "") : GameServer.MailHandlers.Send(a, GameServer.ShopHandlers.MAIL_SHOP, itemID, count, "");
             Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
-            System.Reflection.FieldInfo mail = typeof(MailListItem).GetField("maildata", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-            // the row of the mail just sent (a row kept from an earlier visit may hold an older mail of the same item)
-            MailListItem item = null;
-            Assert.True(Person.WaitFor(() => (item = Host.ActiveBehaviours().OfType<MailListItem>().FirstOrDefault(m => ((MailData)mail.GetValue(m)).nMailUID == sent.uid)) != null, 30),
-                "no row of the mail: " + Person.Shown());
+            MailListItem item = MailRow(sent.uid);
             Host.Post(() => item.OnReceive());   // its take button
             Settle();
             lock (Server.gate) Assert.True(!a.mails.Contains(sent), "the mail is not taken: " + Person.Shown());
+        }
+
+        /// <summary>The mailbox's row of that mail (a row kept from an earlier visit may hold an older mail of the same item).</summary>
+        public static MailListItem MailRow(int uid)
+        {
+            System.Reflection.FieldInfo mail = typeof(MailListItem).GetField("maildata", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            MailListItem item = null;
+            Assert.True(Person.WaitFor(() => (item = Host.ActiveBehaviours().OfType<MailListItem>().FirstOrDefault(m => ((MailData)mail.GetValue(m)).nMailUID == uid)) != null, 30),
+                "no row of the mail: " + Person.Shown());
+            return item;
         }
 
         /// <summary>A card of the player by mail (as a shop player pack sends one), taken from the

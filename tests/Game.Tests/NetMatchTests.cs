@@ -30,14 +30,6 @@ namespace Game.Tests
             return result;
         }
 
-        /// <summary>The texts of the active labels under the screen.</summary>
-        static string Labels<T>() where T : UnityEngine.MonoBehaviour
-        {
-            T ui = Person.Screen<T>();
-            Assert.True(ui != null, typeof(T).Name + " not shown: " + Person.Shown());
-            return string.Join(" | ", Array.ConvertAll(ui.GetComponentsInChildren<UILabel>(false), l => l.name + ": " + l.text));
-        }
-
         /// <summary>Through the result pages with their Next buttons (a card picked on the pick
         /// page) until done(); the reward page's labels as they were shown.</summary>
         static string PageThroughResult(Func<bool> done)
@@ -56,7 +48,7 @@ namespace Game.Tests
                 }
                 else if (Person.Screen<VersusMatchRewardViewUI>() != null)
                 {
-                    rewards = Labels<VersusMatchRewardViewUI>();
+                    rewards = Person.Labels<VersusMatchRewardViewUI>();
                     Person.Tap<VersusMatchRewardViewUI>(nameof(VersusMatchRewardViewUI.OnClickNext));
                 }
                 else if (Person.Screen<VersusMatchResultGrowUI>() != null) Person.Tap<VersusMatchResultGrowUI>(nameof(VersusMatchResultGrowUI.OnClickNext));

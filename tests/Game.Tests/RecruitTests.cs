@@ -144,8 +144,7 @@ namespace Game.Tests
             Host.Step();
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Person.Wait(0.5f);
-            MessageUI message = Person.Screen<MessageUI>();
-            Assert.True(message != null && message.GetComponentsInChildren<UILabel>().Any(l => l.text == Manage.Utility.GetString(933089)), "no not-enough-gold message: " + Person.Shown());
+            Assert.True(Person.Says(933089), "no not-enough-gold message: " + Person.Shown());
             lock (Server().gate)
             {
                 Assert.Equal((byte)0, listing.state);
@@ -185,7 +184,7 @@ namespace Game.Tests
             OpenRecruit(nameof(PlayerRecruitLobbyItemUI.OnPlayerDraft));
             Person.Tap<PlayerDraftPickStepUI>(nameof(PlayerDraftPickStepUI.OnClickPlayDraft));
             Person.Tap<PlayerDraftNominationResultBoxUI>(nameof(PlayerDraftNominationResultBoxUI.OnPlayDraft));
-            Assert.True(Person.WaitFor(() => Person.Screen<MessageUI>() != null && Person.Screen<MessageUI>().GetComponentsInChildren<UILabel>().Any(l => l.text == Manage.Utility.GetString(934083)), 5), "no refusal shown: " + Person.Shown());
+            Assert.True(Person.WaitFor(() => Person.Says(934083), 5), "no refusal shown: " + Person.Shown());
             lock (Server().gate) Assert.NotEqual((byte)0, a.draftType);
 
             // Every slot has named its player (as DraftNominatesAPlayer names one with a nomination).
@@ -218,8 +217,7 @@ namespace Game.Tests
             string Tab() => mailbox.GetComponentsInChildren<UILabel>().First(l => l.name == "label0" && l.transform.parent == mailbox.transform).text;
             string Mails() { lock (Server().gate) return Manage.Utility.GetString(981009) + (a.mails.Count > 0 ? "(" + a.mails.Count + ")" : ""); }
             Assert.Equal(Mails(), Tab());
-            FieldInfo data = typeof(MailListItem).GetField("maildata", BindingFlags.NonPublic | BindingFlags.Instance);
-            MailListItem row = Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)data.GetValue(m)).nMailUID == mail.uid);
+            MailListItem row = Lobby.MailRow(mail.uid);
             UILabel[] labels = row.GetComponentsInChildren<UILabel>();
             Assert.Equal(MessageItemBoxUI.GetPlayerDisplayInfo(PlayerTBL.GetData(mail.count), mail.enchant, mail.breakValue), labels.First(l => l.name == "label1").text);
             Assert.False(string.IsNullOrEmpty(labels.First(l => l.name == "label2").text), "no time left shown");

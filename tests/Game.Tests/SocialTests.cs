@@ -153,13 +153,18 @@ namespace Game.Tests
             Lobby.Open(nameof(MainMenuSceneUI.OnScout), "PlayerRecruitScene");
             Person.Tap<PlayerRecruitLobbyItemUI>(nameof(PlayerRecruitLobbyItemUI.OnPlayerDraft));
             Lobby.Settle();
-            Person.Tap<PlayerDraftNominationItemUI>(nameof(PlayerDraftNominationItemUI.OnClickBasic));
-            Lobby.Settle();
-            UIInput input = System.Array.Find(Person.Screen<PlayerDraftSearchBoxUI>().GetComponentsInChildren<UIInput>(), x => x.name == "input_PlayerName");
-            input.value = "Liu";   // typed
-            Person.Tap<PlayerDraftSearchBoxUI>(nameof(PlayerDraftSearchBoxUI.OnChangeInput), input);
-            Person.Tap<PlayerDraftSearchBoxUI>(nameof(PlayerDraftSearchBoxUI.OnClickSimpleSearch));
-            Lobby.Settle();
+            // a basic nomination's search for the name typed
+            void SearchBasic(string name)
+            {
+                Person.Tap<PlayerDraftNominationItemUI>(nameof(PlayerDraftNominationItemUI.OnClickBasic));
+                Lobby.Settle();
+                UIInput input = System.Array.Find(Person.Screen<PlayerDraftSearchBoxUI>().GetComponentsInChildren<UIInput>(), x => x.name == "input_PlayerName");
+                input.value = name;   // typed
+                Person.Tap<PlayerDraftSearchBoxUI>(nameof(PlayerDraftSearchBoxUI.OnChangeInput), input);
+                Person.Tap<PlayerDraftSearchBoxUI>(nameof(PlayerDraftSearchBoxUI.OnClickSimpleSearch));
+                Lobby.Settle();
+            }
+            SearchBasic("Liu");
             Person.Tap<PlayerDraftSearchPlayerItemUI>(nameof(PlayerDraftSearchPlayerItemUI.OnClickSearchPlayer));
             Lobby.Settle();
             Person.Tap<PlayerDraftSearchBoxUI>(nameof(PlayerDraftSearchBoxUI.OnClickSelectPlayer));
@@ -168,19 +173,13 @@ namespace Game.Tests
             Assert.Equal(2, draft.pickSlotNo);
 
             // The same player named again in the next slot is refused, with the message saying so.
-            Person.Tap<PlayerDraftNominationItemUI>(nameof(PlayerDraftNominationItemUI.OnClickBasic));
-            Lobby.Settle();
-            input = System.Array.Find(Person.Screen<PlayerDraftSearchBoxUI>().GetComponentsInChildren<UIInput>(), x => x.name == "input_PlayerName");
-            input.value = "Liu";
-            Person.Tap<PlayerDraftSearchBoxUI>(nameof(PlayerDraftSearchBoxUI.OnChangeInput), input);
-            Person.Tap<PlayerDraftSearchBoxUI>(nameof(PlayerDraftSearchBoxUI.OnClickSimpleSearch));
-            Lobby.Settle();
+            SearchBasic("Liu");
             int first = draft.GetDraftBase(1).playerID;
             PlayerDraftSearchPlayerItemUI same = UnityEngine.Internal.Host.ActiveBehaviours().OfType<PlayerDraftSearchPlayerItemUI>().First(r => r.player != null && r.player.playerID == first);
             UnityEngine.Internal.Host.Post(same.OnClickSearchPlayer);
             Lobby.Settle();
             Person.Tap<PlayerDraftSearchBoxUI>(nameof(PlayerDraftSearchBoxUI.OnClickSelectPlayer));
-            Assert.True(Person.WaitFor(() => Person.Screen<MessageUI>() != null && Person.Screen<MessageUI>().GetComponentsInChildren<UILabel>().Any(l => l.text == Manage.Utility.GetString(934082)), 5), "no refusal shown: " + Person.Shown());
+            Assert.True(Person.WaitFor(() => Person.Says(934082), 5), "no refusal shown: " + Person.Shown());
             Assert.Equal(2, draft.pickSlotNo);
             Lobby.Home();
         }
@@ -287,8 +286,7 @@ namespace Game.Tests
             // the day's gold throws used up: one more could not be thrown, and the lucky ball stays open
             Person.Tap<EffectLuckyBallResult>(nameof(EffectLuckyBallResult.OnClickClose));
             Person.Tap<RoulettePlaySelectUI>(nameof(RoulettePlaySelectUI.OnClickGoldMin));
-            Assert.True(Person.WaitFor(() => Person.Screen<MessageUI>() != null
-                && Person.Screen<MessageUI>().GetComponentsInChildren<UILabel>().Any(l => l.text == Manage.Utility.GetString(936151)), 5), "no refusal: " + Person.Shown());
+            Assert.True(Person.WaitFor(() => Person.Says(936151), 5), "no refusal: " + Person.Shown());
             Lobby.Settle();
             Assert.Equal("RouletteScene", Person.Scene);
             Lobby.Home();

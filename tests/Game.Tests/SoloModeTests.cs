@@ -10,14 +10,6 @@ namespace Game.Tests
     [Collection("Survival run")]
     public class SoloModeTests
     {
-        /// <summary>The texts the screen's labels show.</summary>
-        static string Labels<T>() where T : UnityEngine.MonoBehaviour
-        {
-            T ui = Person.Screen<T>();
-            Assert.True(ui != null, typeof(T).Name + " not shown: " + Person.Shown());
-            return string.Join(" | ", System.Array.ConvertAll(ui.GetComponentsInChildren<UILabel>(false), l => l.name + ": " + l.text));
-        }
-
         static void OpenMode(string itemButton, string scene)
         {
             Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
@@ -51,7 +43,7 @@ namespace Game.Tests
                 OpenMode(nameof(GameModeItemUI.OnTurnVersus), "TurnVersusScene");
             }
             Assert.Single(Singleton<TurnVersusManager>.Inst.matches);
-            Assert.Contains("label_MatchCount: 1", Labels<TurnVersusMainUI>());
+            Assert.Contains("label_MatchCount: 1", Person.Labels<TurnVersusMainUI>());
             Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickFirstMatchPlay));
             Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "the match does not resume: " + Person.Shown());
             Assert.Contains("TurnVersusScene", string.Join(",", Person.loaded.GetRange(Person.loaded.Count - 2, 2)));
@@ -71,7 +63,7 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Screen<DualCardItem>() != null && mgr.selectPlayerInfo.step == 1, 5), "no pick 1: " + Person.Shown());
             Person.Tap<SurvivalSelectPlayerUI>(nameof(SurvivalSelectPlayerUI.OnClickOK));
             string refusal = "label_Message: " + Manage.Utility.GetString(917063);
-            Assert.True(Person.WaitFor(() => Person.Screen<MessageUI>() != null && Labels<MessageUI>().Contains(refusal), 5), "no refusal: " + Person.Shown());
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageUI>() != null && Person.Labels<MessageUI>().Contains(refusal), 5), "no refusal: " + Person.Shown());
             Lobby.Settle();
             Assert.True(Person.Scene == "SurvivalScene" && Person.Screen<SurvivalSelectPlayerUI>() != null && mgr.selectPlayerInfo.step == 1, "the run was left: " + Person.Shown());
             for (int step = 1; step <= steps; ++step)
@@ -104,7 +96,7 @@ namespace Game.Tests
             Person.Tap<GameModeSelectUI>(nameof(GameModeSelectUI.OnClickIntegrationRecord));
             Assert.True(Person.WaitFor(() => Person.Scene == "IntegrationRecordScene" && Person.Screen<IntegrationRecordMainStepUI>() != null, 10), "not opened: " + Person.Shown());
             Lobby.Settle();
-            Assert.Matches(@"\d+W \d+L \d+D", Labels<IntegrationRecordMainStepUI>());
+            Assert.Matches(@"\d+W \d+L \d+D", Person.Labels<IntegrationRecordMainStepUI>());
             Lobby.Home();
 
             Lobby.Open(nameof(MainMenuSceneUI.OnMission), "MissionScene");
@@ -114,7 +106,7 @@ namespace Game.Tests
             Assert.True(Singleton<HallofFameManager>.Inst.Weekly > 0, "no week from the server");
             Person.Tap<HallofFameUI>(nameof(HallofFameUI.OnClickTotalRank));
             Lobby.Settle();
-            Assert.Matches(@"label_RankCount: [1-9]", Labels<HallofFameUI>());   // the team, and any other the server knows by then
+            Assert.Matches(@"label_RankCount: [1-9]", Person.Labels<HallofFameUI>());   // the team, and any other the server knows by then
             Lobby.Home();
         }
 

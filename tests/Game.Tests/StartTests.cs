@@ -162,6 +162,21 @@ namespace Game.Tests
 
         public static T Screen<T>() where T : MonoBehaviour => Host.FindActive(typeof(T).Name) as T;
 
+        /// <summary>The texts the screen's active labels show.</summary>
+        public static string Labels<T>() where T : MonoBehaviour
+        {
+            T ui = Screen<T>();
+            Assert.True(ui != null, typeof(T).Name + " not shown: " + Shown());
+            return string.Join(" | ", Array.ConvertAll(ui.GetComponentsInChildren<UILabel>(false), l => l.name + ": " + l.text));
+        }
+
+        /// <summary>A message (MessageUI) on screen says the text of StringTBL's id.</summary>
+        public static bool Says(int stringID)
+        {
+            MessageUI m = Screen<MessageUI>();
+            return m != null && Array.Exists(m.GetComponentsInChildren<UILabel>(), l => l.text == Manage.Utility.GetString(stringID));
+        }
+
         /// <summary>What the screen shows: the scene and its active UI components (a message box with its texts).</summary>
         public static string Shown()
         {
@@ -178,7 +193,7 @@ namespace Game.Tests
         public static void Tap<T>(string method, params object[] args) where T : MonoBehaviour
         {
             T ui = null;
-            Assert.True(WaitFor(() => (ui = Screen<T>()) != null && (ui is WaitingUI || Screen<WaitingUI>() == null), 10), "no active " + typeof(T).Name + ": " + Shown());
+            Assert.True(WaitFor(() => (ui = Screen<T>()) != null && Screen<WaitingUI>() == null, 10), "no active " + typeof(T).Name + ": " + Shown());
             MethodInfo m = Array.Find(typeof(T).GetMethods(), x => x.Name == method && x.GetParameters().Length == args.Length);
             Assert.True(m != null, typeof(T).Name + "." + method);
             Exception thrown = null;
