@@ -113,6 +113,9 @@ namespace Game.Tests
             long gold = Money(E_GAME_MONEY.eGM_POINT);
             Person.Tap<PlayerRecruitAuctionSceneUI>(nameof(PlayerRecruitAuctionSceneUI.OnClickRecordTab));
             Lobby.Settle();
+            // the sale's row: its card names the player, with no market price or batting order (its price is the sale's)
+            string record = Person.Labels<AuctionRecordUI>();
+            Assert.True(record.Contains("label_Name") && !record.Contains("label_AuctionPrice") && !record.Contains("label_SlotIndex"), "the record's card: " + record);
             Person.Tap<AuctionRecordUI>(nameof(AuctionRecordUI.OnClickAllRecive));
             PlayerRecruitCommonPopupUI collect = Person.Screen<PlayerRecruitCommonPopupUI>();
             Assert.Equal(Manage.Utility.GetMoneyText(fee), Label(collect, "uiDealOnlyGroup", "label_OrigialValue"));
@@ -191,6 +194,9 @@ namespace Game.Tests
             lock (Server().gate) { a.draftPicks.Clear(); a.draftPicks.AddRange(nominated); }
             Lobby.Home();
             OpenRecruit(nameof(PlayerRecruitLobbyItemUI.OnPlayerDraft));
+            // the slots' cards name their players, with no batting order (none is in a lineup)
+            string picked = Person.Labels<PlayerDraftPickStepUI>();
+            Assert.True(picked.Contains("label_Name") && !picked.Contains("label_SlotIndex"), "the slots' cards: " + picked);
             Person.Tap<PlayerDraftPickStepUI>(nameof(PlayerDraftPickStepUI.OnClickPlayDraft));
             // The nomination box shows the players named, each at its price by the overall.
             PlayerDraftNominationResultBoxUI nominations = Person.Screen<PlayerDraftNominationResultBoxUI>();
@@ -351,8 +357,8 @@ namespace Game.Tests
             Lobby.Settle();
             Assert.True(Person.Screen<MissionPackageBoxUI>() != null, "no mission packages: " + Person.Shown());
             Person.Tap<MainBottomUI>(nameof(MainBottomUI.OnLeftClick));
-            Person.Wait(1);
-            Assert.True(Person.Screen<ChainGoodsBoxUI>() == null && Person.Screen<MissionPackageBoxUI>() == null, "a box stays after the shop: " + Person.Shown());
+            Assert.True(Person.WaitFor(() => Person.Screen<ShopPopUpUI>() == null && Person.Screen<ChainGoodsBoxUI>() == null && Person.Screen<MissionPackageBoxUI>() == null, 5),
+                "a box stays after the shop: " + Person.Shown());
             // The chain box popped up by itself once (at the first shop visit of the run): not again.
             Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnShop));
             Assert.True(Person.WaitFor(() => Person.Screen<ShopPopUpUI>() != null, 5), "no shop: " + Person.Shown());

@@ -77,19 +77,22 @@ namespace UnityEngine.Internal
 
         /// <summary>One widget that several scripts of a prefab point at (a panel its tabs share): a
         /// line "child.field same field" of the layout file makes the field of a filled child hold
-        /// the object of the owner's field; the blank the child got instead is dropped.</summary>
+        /// the object of the owner's field; the blank the child got instead is dropped. A widget the
+        /// prefab's copy of a shared part does not have (a card with no price label on that screen): a
+        /// line "child.field none" leaves the field empty, as the prefab did.</summary>
         static void SharedFields(Component c)
         {
             Layout(c.GetType(), "\0");
             for (Type t = c.GetType(); t != null && s_Layout.TryGetValue(t, out Dictionary<string, string> d); t = t.BaseType)
                 foreach (KeyValuePair<string, string> kv in d)
                 {
-                    if (!kv.Key.EndsWith(" same", StringComparison.Ordinal)) continue;
-                    object shared = FieldOf(c, kv.Value)?.GetValue(c), target = c;
-                    string[] path = kv.Key.Substring(0, kv.Key.Length - 5).Split('.');
+                    bool none = kv.Value == "none" && kv.Key.Contains('.');
+                    if (!none && !kv.Key.EndsWith(" same", StringComparison.Ordinal)) continue;
+                    object shared = none ? null : FieldOf(c, kv.Value)?.GetValue(c), target = c;
+                    string[] path = (none ? kv.Key : kv.Key.Substring(0, kv.Key.Length - 5)).Split('.');
                     for (int i = 0; i < path.Length - 1 && target != null; i++) target = FieldOf(target, path[i])?.GetValue(target);
                     FieldInfo f = target == null ? null : FieldOf(target, path[path.Length - 1]);
-                    if (f == null || shared == null || !f.FieldType.IsInstanceOfType(shared)) continue;
+                    if (f == null || !none && (shared == null || !f.FieldType.IsInstanceOfType(shared))) continue;
                     if (f.GetValue(target) is Component blank && !ReferenceEquals(blank, shared)) Object.DestroyImmediate(blank.gameObject);
                     f.SetValue(target, shared);
                 }
