@@ -18,9 +18,9 @@ namespace GameServer
             public int hostKey, guestKey;
             public bool started, ready;
             /// <summary>The settings the host chose (stadium, play type, rule, innings) and each side's
-            /// roster and starting pitcher slot.</summary>
+            /// roster (the first, Roster.defRosterNo, until one is picked) and starting pitcher slot.</summary>
             public int stadium;
-            public byte versusType, rule, inning, hostRoster, guestRoster;
+            public byte versusType, rule, inning, hostRoster = Roster.defRosterNo, guestRoster = Roster.defRosterNo;
             public int hostStarter = -1, guestStarter = -1;
         }
 

@@ -94,6 +94,9 @@ namespace Game.Tests
                 // The inviter plays at home, this team away, as the server sent.
                 Versus.MatchInfo match = Singleton<VersusManager>.Inst.vsFriendly.vsMatchInfo;
                 Assert.True(match.awayTeam.isPlayTeam && match.awayTeam.teamName == Lobby.TeamName && match.homeTeam.teamName == "Lions", "teams: " + match.awayTeam.teamName + " at " + match.homeTeam.teamName);
+                // Neither side has picked a roster: each plays its first (A).
+                string rosters = Person.Labels<VersusMatchFriendBottom>();
+                Assert.True(rosters.Contains(Manage.Utility.GetStringFormat(912017, "A")) && !rosters.Contains(Manage.Utility.GetStringFormat(912017, "B")), "rosters: " + rosters);
 
                 // This team (away) says it is ready once the friendly match screen is up on the host's
                 // device too; the host starts the match once the server has the ready (its word came
