@@ -120,7 +120,12 @@ public class FriendSceneProtocol : IProtocol
     {
         string name = string.Empty;
         Result ret = GProtocol.OnRecv_A_FRIEND_SEARCH(reader, ref name);
-        if (!ret.isOK)
+        if (ret.server == 5)
+        {
+            // No such team: the friend answers' refusal 5 (DataGlobalProtocol), told with its message.
+            MessageBoxUI.Open(MsgType.Ok, null, NotiType.Notification, null, Manage.Utility.GetString(961019));
+        }
+        else if (!ret.isOK)
         {
             Debug.LogWarningFormat("[FRIEND] search {0} : {1}", name, ret);
             MessageUI.Active(Manage.Utility.GetStringFormat(970093, ret.server), -1, true, false, null, true);

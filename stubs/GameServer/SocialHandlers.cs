@@ -10,10 +10,12 @@ namespace GameServer
 {
     public static class SocialHandlers
     {
-        const int MAX_FRIENDS = 50;
+        const int MAX_FRIENDS = 500;   // the client's message for a full list names it (961021)
         const int GIFT_POINT = 10;
         const int REWARD_POINT = 100;
         const int REWARD_MILEAGE = 10;
+        /// <summary>The client's refusal for a team that is not there (DataGlobalProtocol: deleted).</summary>
+        const byte NO_TEAM = 5;
 
         public static void Register(Server server)
         {
@@ -41,13 +43,14 @@ namespace GameServer
             return null;
         }
 
-        /// <summary>Sends a request to a team by name; two teams asking each other become friends.</summary>
+        /// <summary>Sends a request to a team by name; two teams asking each other become friends. The
+        /// refusals are the client's: no such team, 7 list full, 8 asked already, 9 a friend already.</summary>
         static void OnRequest(ClientSession s, PacketRead r)
         {
             string name = r.ReadString();
             Account a = s.account;
             Account f = LoggedIn(s) ? FindTeam(s, name) : null;
-            byte result = f == null ? (byte)1 : a.friends.Contains(f.userKey) ? (byte)2 : a.friendRequestsSent.Contains(f.userKey) ? (byte)3 : a.friends.Count >= MAX_FRIENDS ? (byte)4 : (byte)0;
+            byte result = f == null ? NO_TEAM : a.friends.Contains(f.userKey) ? (byte)9 : a.friendRequestsSent.Contains(f.userKey) ? (byte)8 : a.friends.Count >= MAX_FRIENDS ? (byte)7 : (byte)0;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_FRIEND_REQUEST);
             w.Serialize(result);
             if (result == 0)
@@ -144,7 +147,7 @@ namespace GameServer
             string name = r.ReadString();
             Account f = LoggedIn(s) ? FindTeam(s, name) : null;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_FRIEND_SEARCH);
-            w.Serialize((byte)(f == null ? 1 : 0));
+            w.Serialize(f == null ? NO_TEAM : (byte)0);
             if (f != null)
             {
                 w.Serialize(f.teamName);

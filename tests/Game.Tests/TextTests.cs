@@ -4,8 +4,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Texts and messages (issue 17): a message stays up for its time, and a checked
-    /// mistake shows its own text.</summary>
+    /// <summary>Texts and messages (issues 17 and 46): a message stays up for its time, and a checked
+    /// mistake or refusal shows its own text.</summary>
     public class TextTests
     {
         [Fact]
@@ -24,6 +24,22 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => !MessageUI.main.isActive, 10), "the message never closes");
             float closeTime = GameCommonTBL.GetData(GameCommonData.POPUP_CLOSE_MAX) / 1000f;
             Assert.True(clock.Elapsed.TotalSeconds >= closeTime, "the message closed after " + clock.Elapsed.TotalSeconds + " s of its " + closeTime);
+            Lobby.Home();
+        }
+
+        [Fact]
+        public void FriendSearchForNoSuchTeamSaysSo()
+        {
+            // A search asks about the name typed; the server finds no team of it and the client
+            // tells it with its message for a team that is not there.
+            Lobby.Open(nameof(MainMenuSceneUI.OnFriend), "FriendScene");
+            Person.Type(Person.Screen<FriendSceneUI>(), "input_Search", "Nobodies");
+            Person.Tap<FriendSceneUI>(nameof(FriendSceneUI.OnClickSearch));
+            Assert.Contains(Manage.Utility.GetStringFormat(913031, "Nobodies"), Person.Labels<MessageBoxUI>());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null && Person.Labels<MessageBoxUI>().Contains(Manage.Utility.GetString(961019)), 5),
+                "no message for the team not there: " + Person.Shown());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Lobby.Home();
         }
 
