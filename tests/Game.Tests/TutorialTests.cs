@@ -5,6 +5,7 @@ using Xunit;
 
 // The tutorial (issue 11): a new account takes the tutorial match offered at team creation; its steps
 // (TutorialStepTBL, TutorialUI, TutorialAction_InGame) run in GamePlayScene on Match.TutorialModule.
+// The options' tutorial tab replays them and runs the others (TutorialAction_Roaster, _Enchant, _Training).
 namespace Game.Tests
 {
 public class TutorialTests
@@ -36,15 +37,31 @@ public class TutorialTests
 		+ "click TutorialItemUI.OnNext;wait 4;show TutorialUI;click TutorialItemUI.OnNext;click MatchControlButtonItem@button_Objects0.OnActionPress;wait 6;"
 		+ "show TutorialUI;click TutorialItemUI.OnNext;wait 5;";
 
+	/// <summary>A step of the overlay tapped, and the step it shows next.</summary>
+	const string Step = "click TutorialItemUI.OnNext;wait 2;show TutorialUI;";
+
+	/// <summary>The options' tutorial row n (TutorialInfoTBL's order) played: its steps tapped from
+	/// the first to the end, which brings the options back. An enchant's result holds the steps for
+	/// seven seconds on the clock (EffectPlayerEnchant.IsClose); the training result for two.</summary>
+	static string FromTheOptions(int n, string steps) =>
+		"click OptionTutorialItemUI#" + n + ".OnTutorialPlay;wait 1;click MessageBoxUI.OnOk;wait 5;show TutorialUI;" + steps;
+
+	static string Steps(int n) => string.Concat(System.Linq.Enumerable.Repeat(Step, n));
+
 	[Fact]
-	public void NewAccountPlaysTheTutorialMatchToItsEndAndReachesTheLobby()
+	public void NewAccountPlaysEachTutorialToItsEndAndIsPaidForEachOnce()
 	{
 		string shown = RunNewDevice("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 3;click TeamSelectSceneUI_CPBL.OnSelectTeam1;"
 			+ "click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;click TeamSelectBoxUI.OnOk;wait 30;" + TutorialMatch
 			// back in team creation: name, players, staff, and the lobby
 			+ "type Tigers;click TeamNameSelectSceneUI.OnNext;wait 2;click PlayerSelectSceneUI.OnClickPlayerCard 1010;click PlayerSelectSceneUI.OnNext;"
 			+ "click PlayerSelectSceneUI.OnClickPlayerCard 1001;click PlayerSelectSceneUI.OnNext;wait 2;click TeamCreateStaffSceneUI.OnNext;wait 2;"
-			+ "click TeamCreateFinalSceneUI.OnNext;wait 3;click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnMail;wait 3;show MailBoxSceneUI;quit");
+			+ "click TeamCreateFinalSceneUI.OnNext;wait 3;click MessageLogoBoxUI.OnOk;wait 5;"
+			// the options' tutorials: roster and lineup, enchant, training, and roster and lineup again
+			+ "click MainMenuScene.OnOption;wait 3;click OptionSceneUI.OnChangeTutorialTab;wait 2;" + FromTheOptions(2, Steps(12))
+			+ FromTheOptions(3, Steps(5) + "wait 150;show TutorialUI;" + Steps(3) + "wait 150;show TutorialUI;" + Steps(1))
+			+ FromTheOptions(4, Steps(10) + "wait 3;show TutorialUI;" + Steps(2)) + FromTheOptions(2, Steps(12))
+			+ "click QuickMenuUI.OnClickMainMenu;wait 3;click MainMenuSceneUI.OnMail;wait 3;show MailBoxSceneUI;quit");
 		int match = shown.IndexOf("scene: GamePlayScene", StringComparison.Ordinal);
 		Assert.True(match > 0, "no tutorial match: " + shown);
 		string play = shown.Substring(match);
@@ -64,40 +81,30 @@ public class TutorialTests
 		// The end hands back to team creation, which the player finishes into the lobby.
 		int back = play.IndexOf("scene: TeamCreateScene", at, StringComparison.Ordinal);
 		Assert.True(back > at, play.Substring(at));
-		Assert.True(play.IndexOf("scene: MainMenuScene", back, StringComparison.Ordinal) > back, play.Substring(back));
-		// The tutorial's reward (TutorialInfoTBL) waits in the mailbox.
+		at = play.IndexOf("scene: MainMenuScene", back, StringComparison.Ordinal);
+		Assert.True(at > back, play.Substring(back));
+		// Each tutorial of the options shows its steps in their turn and ends back in the options.
 		if (!AppTables.isValid) Assert.True(AppTables.Initialize());
+		foreach (TutorialInfoTBL.TYPE type in new[] { TutorialInfoTBL.TYPE.Roaster, TutorialInfoTBL.TYPE.Enchant, TutorialInfoTBL.TYPE.Training, TutorialInfoTBL.TYPE.Roaster })
+		{
+			foreach (TutorialStepData step in TutorialStepTBL.GetData(type))
+			{
+				int next = play.IndexOf(": " + StringTBL.GetString(step.nString, (int)GameSetting.LANGUAGE.ENG) + "\n", at, StringComparison.Ordinal);
+				Assert.True(next > at, type + " step " + step.Number + " not shown after the one before it: " + play.Substring(at));
+				at = next;
+			}
+			int end = play.IndexOf("scene: OptionScene", at, StringComparison.Ordinal);
+			Assert.True(end > at, type + " does not end: " + play.Substring(at));
+			at = end;
+		}
+		// Each tutorial's reward (TutorialInfoTBL) waits in the mailbox once, and the reward for them
+		// all (TutorialCompleteRewardTBL's last row, as the options show it) once.
 		string mailbox = play.Substring(play.LastIndexOf("> show MailBoxSceneUI", StringComparison.Ordinal));
-		Assert.Contains("x" + TutorialInfoTBL.GetData(TutorialInfoTBL.TYPE.InGame).RewardItemValue, mailbox);
-	}
-
-	/// <summary>Each tutorial done pays its TutorialInfoTBL reward once, by mail; the last one done
-	/// also pays the reward for them all (TutorialCompleteRewardTBL's last row, as the options show it).</summary>
-	[Fact]
-	public void EachTutorialPaysItsRewardOnceAndTheLastPaysTheRewardForAll()
-	{
-		Lobby.Enter();
-		GameServer.Account a = Lobby.Account;
-		var tutorials = TutorialInfoTBL.GetData();
-		int mails, left = tutorials.FindAll(t => !Singleton<TutorialManager>.Inst.IsComplete(t.type)).Count;
-		Assert.True(left > 0, "the tutorials are done already");
-		lock (Lobby.Server.gate) mails = a.mails.Count;
-		foreach (TutorialInfoData t in tutorials)
-		{
-			Host.Post(() => DataGlobalProtocol.OnSend_R_TUTORIAL_COMPLETE((int)t.type));
-			Lobby.Settle();
-		}
-		Host.Post(() => DataGlobalProtocol.OnSend_R_TUTORIAL_COMPLETE((int)tutorials[0].type));   // done again
-		Lobby.Settle();
+		var paid = new System.Collections.Generic.List<int>(TutorialInfoTBL.GetData().ConvertAll(t => t.RewardItemValue));
 		var all = TutorialCompleteRewardTBL.GetData();
-		lock (Lobby.Server.gate)
-		{
-			Assert.Equal(mails + left + 1, a.mails.Count);
-			GameServer.Mail last = a.mails[a.mails.Count - 1];
-			Assert.Equal(all[all.Count - 1].RewardItem, last.itemID);
-			Assert.Equal(all[all.Count - 1].RewardItemValue, last.count);
-		}
-		Assert.True(Singleton<TutorialManager>.Inst.IsComplete(), "the tutorials are not all done");
+		paid.Add(all[all.Count - 1].RewardItemValue);
+		foreach (int value in paid)
+			Assert.True(paid.FindAll(v => v == value).Count == mailbox.Split("x" + value + "\n").Length - 1, "not paid once each: " + mailbox);
 	}
 
 	[Fact]
