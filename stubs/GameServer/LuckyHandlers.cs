@@ -9,8 +9,6 @@ namespace GameServer
 {
     public static class LuckyHandlers
     {
-        const int GOLD_DRAWS_A_DAY = 5;
-        const long DRAW_COST = 1000;
         const int COL_TYPE = 1, COL_ITEM = 2, COL_COUNT = 3, COL_PROB = 4;
 
         /// <summary>The jackpot: a share of every paid draw, kept for the server's run.</summary>
@@ -22,6 +20,18 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_LUCKY_INFO, OnInfo);
             server.On(PROTOCOL_TYPE.R_LUCKY_BALL, OnDraw);
             server.On(PROTOCOL_TYPE.N_LUCKY_REFRESH, OnRefresh);
+        }
+
+        /// <summary>A value of LuckyBallDefineTBL (one row, its columns in LuckyBallDefine's order).</summary>
+        static int Define(LuckyBallDefine d)
+        {
+            List<string[]> rows = Tables.Rows("LuckyBallDefineTBL");
+            return rows.Count > 0 ? Tables.Int(rows[0], (int)d) : 0;
+        }
+
+        static int GoldLeft(Account a)
+        {
+            return Math.Max(0, Define(LuckyBallDefine.Roulette_Limit_Gold_Count) - a.luckyBallCount);
         }
 
         static void NewDay(Account a)
@@ -56,7 +66,7 @@ namespace GameServer
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_LUCKY_INFO);
             w.Serialize((byte)0);
             w.Serialize((byte)(FreeLeft(a) ? 1 : 0));
-            w.Serialize((byte)Math.Max(0, GOLD_DRAWS_A_DAY - a.luckyBallCount));
+            w.Serialize((byte)GoldLeft(a));
             w.Serialize(SecondsToFree(a));
             w.Serialize(jackpotRound);
             w.Serialize(jackpot);
@@ -98,7 +108,7 @@ namespace GameServer
         static void OnDraw(ClientSession s, PacketRead r)
         {
             bool free = r.ReadByte() != 0;
-            r.ReadByte(); // gold
+            bool gold = r.ReadByte() != 0;
             int count = Math.Max(1, (int)r.ReadByte());
             Account a = s.account;
             if (!LoggedIn(s))
@@ -116,17 +126,29 @@ namespace GameServer
                 }
                 a.luckyBalls.Add(1);
             }
-            else
+            else if (gold)
             {
                 // the day's gold draws used up: it could not be thrown (2); too little gold (1)
-                byte fail = a.luckyBallCount + count > GOLD_DRAWS_A_DAY ? (byte)2 : !a.Pay(DRAW_COST * count) ? (byte)1 : (byte)0;
+                long cost = (long)Define(LuckyBallDefine.Roulette_NeedCost_GOLD_1) * count;
+                byte fail = count > GoldLeft(a) ? (byte)2 : !a.Pay(cost) ? (byte)1 : (byte)0;
                 if (fail != 0)
                 {
                     Fail(s, PROTOCOL_TYPE.A_LUCKY_BALL, fail);
                     return;
                 }
                 a.luckyBallCount += count;
-                jackpot += DRAW_COST * count / 10;
+                jackpot += cost / 10;
+            }
+            else
+            {
+                // diamond draws, at their own price
+                long cost = (long)Define(LuckyBallDefine.Roulette_NeedCost_Cash_1) * count;
+                if (a.cash < cost)
+                {
+                    Fail(s, PROTOCOL_TYPE.A_LUCKY_BALL, 1);
+                    return;
+                }
+                a.cash -= cost;
             }
             List<string[]> prizes = new List<string[]>();
             for (int i = 0; i < count; ++i)
@@ -144,7 +166,7 @@ namespace GameServer
             w.Serialize((byte)0);
             w.Serialize((byte)prizes.Count);
             w.Serialize((byte)(FreeLeft(a) ? 1 : 0));
-            w.Serialize((byte)Math.Max(0, GOLD_DRAWS_A_DAY - a.luckyBallCount));
+            w.Serialize((byte)GoldLeft(a));
             w.Serialize(SecondsToFree(a));
             w.Serialize(jackpot);
             w.Serialize((byte)prizes.Count);

@@ -271,14 +271,44 @@ namespace Game.Tests
         public void LuckyBallSpinsForGold()
         {
             Lobby.Open(nameof(MainMenuSceneUI.OnRoulette), "RouletteScene");
-            long gold = Money(E_GAME_MONEY.eGM_POINT);
+            RouletteManager mgr = Singleton<RouletteManager>.Inst;
+            if (mgr.isFreeMode)   // the day's free throw comes first: the gold buttons show after it
+            {
+                Person.Tap<RoulettePlaySelectUI>(nameof(RoulettePlaySelectUI.OnClickFree));
+                Assert.True(Person.WaitFor(() => Person.Screen<EffectLuckyBallResult>() != null, 5), "no spin: " + Person.Shown());
+                Lobby.Settle();
+                Person.Tap<EffectLuckyBallResult>(nameof(EffectLuckyBallResult.OnClickClose));
+            }
+            // Each gold button shows its throws and their cost at the table's price; the title the
+            // day's throws of the table's limit.
+            int price = LuckyBallDefineTBL.GetData(LuckyBallDefine.Roulette_NeedCost_GOLD_1), limit = LuckyBallDefineTBL.GetData(LuckyBallDefine.Roulette_Limit_Gold_Count);
+            string shown = Person.Labels<RoulettePlaySelectUI>();
+            Assert.Contains("label_Title_Gold: " + Manage.Utility.GetStringFormat(936142, limit, limit), shown);
+            Assert.Contains("label_Cost: " + Manage.Utility.GetMoneyText(price, false), shown);
+            Assert.Contains("label_Cost: " + Manage.Utility.GetMoneyText((long)limit * price, false), shown);
+            // A throw the team's gold cannot cover is stopped before it is sent: the team holds one
+            // throw's price, which the first throw spends.
+            GameServer.Account a = Lobby.Account;
+            long gold;
+            lock (Lobby.Server.gate) { gold = a.point; a.point = price; }
             Person.Tap<RoulettePlaySelectUI>(nameof(RoulettePlaySelectUI.OnClickGoldMin));
             Assert.True(Person.WaitFor(() => Person.Screen<EffectLuckyBallResult>() != null, 5), "no spin: " + Person.Shown());
-            Assert.True(Money(E_GAME_MONEY.eGM_POINT) < gold, "the spin cost no gold");
             Lobby.Settle();
-            // The most throws the day's gold allows: the box shows a card of each, none of the last throw's.
             Person.Tap<EffectLuckyBallResult>(nameof(EffectLuckyBallResult.OnClickClose));
-            int throws = Singleton<RouletteManager>.Inst.goldCount;
+            Assert.True(Money(E_GAME_MONEY.eGM_POINT) < (long)mgr.goldCount * price, "the gold covers the throws left");
+            Person.Tap<RoulettePlaySelectUI>(nameof(RoulettePlaySelectUI.OnClickGoldMax));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 5), "no word of the gold: " + Person.Shown());
+            Assert.Equal(Manage.Utility.GetString(936150), Person.Screen<MessageBoxUI>().GetComponentsInChildren<UILabel>().First(l => l.name == "Message").text);
+            Assert.Equal(limit - 1, mgr.goldCount);
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnCancel));
+            // The gold back (the team learns it with a mail's gold): the most throws the day allows,
+            // a card of each, none of the last throw's.
+            lock (Lobby.Server.gate) a.point = gold;
+            Lobby.Home();
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_GOLD, 1);
+            Lobby.Home();
+            Lobby.Open(nameof(MainMenuSceneUI.OnRoulette), "RouletteScene");
+            int throws = mgr.goldCount;
             Person.Tap<RoulettePlaySelectUI>(nameof(RoulettePlaySelectUI.OnClickGoldMax));
             Assert.True(Person.WaitFor(() => Person.Screen<EffectLuckyBallResult>() != null, 5), "no spin: " + Person.Shown());
             Lobby.Settle();
