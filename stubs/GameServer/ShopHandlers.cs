@@ -44,6 +44,8 @@ namespace GameServer
             /// <summary>ChargeTBL row of goods bought with real money (Directly): the in-app product.</summary>
             public int chargeID;
             public GoodsEventType eventType;
+            /// <summary>The times one person may buy it (GoodsEventType.PersonalCount).</summary>
+            public int limit;
             /// <summary>The sub tab; for special goods the banner (R_SHOP_SPACIAL_LIST's category).</summary>
             public byte sub;
         }
@@ -74,7 +76,7 @@ namespace GameServer
             new Goods { goodsID = 10031, category = GoodsCategory.Spacial, method = GoodsBuyMethod.Diamond, itemID = ITEM_TRAINING_HELP, count = 10, price = 20, order = 1, sub = 1 },
             new Goods { goodsID = 10032, category = GoodsCategory.Monthly, method = GoodsBuyMethod.Diamond, itemID = ITEM_GOLD, count = 30000, price = 30, order = 1 },
             new Goods { goodsID = 10033, category = GoodsCategory.UserCase, method = GoodsBuyMethod.Gold, itemID = ITEM_EXP_BALL, count = 30, price = 2500, order = 1 },
-            new Goods { goodsID = 10034, category = GoodsCategory.ComebackPakage, method = GoodsBuyMethod.Gold, itemID = ITEM_QUICK_TICKET, count = 10, price = 1500, order = 1 },
+            new Goods { goodsID = 10034, category = GoodsCategory.ComebackPakage, method = GoodsBuyMethod.Directly, itemID = ITEM_QUICK_TICKET, count = 10, price = 0, order = 1, chargeID = 4, eventType = GoodsEventType.PersonalCount, limit = 1 },
             new Goods { goodsID = 10035, category = GoodsCategory.Chain, method = GoodsBuyMethod.Gold, itemID = ITEM_EXP_BALL, count = 10, price = 800, order = 1 },
             new Goods { goodsID = 10036, category = GoodsCategory.Chain, method = GoodsBuyMethod.Gold, itemID = ITEM_TRAINING_HELP, count = 3, price = 1200, order = 2 },
             new Goods { goodsID = 10037, category = GoodsCategory.Chain, method = GoodsBuyMethod.Diamond, itemID = ITEM_STAFF_PACK, count = 1, price = 10, order = 3 },
@@ -248,8 +250,8 @@ namespace GameServer
                 WriteGoods(w, g);
                 w.Serialize(g.order);
                 w.Serialize((byte)g.eventType);
-                w.Serialize(0); // limit
-                w.Serialize(0);
+                w.Serialize(g.limit);
+                w.Serialize(0); // bought: none, the billing stand-in never pays
             }
             s.Send(w);
         }

@@ -89,6 +89,24 @@ namespace Game.Tests
             Assert.True(Person.Screen<MissionPackageBoxUI>() == null, "the package box stays: " + Person.Shown());
         }
 
+        /// <summary>The lobby's new-user package is sold through its store product: its buy button
+        /// is enabled and a tap reaches the store (the billing stand-in takes no payment).</summary>
+        [Fact]
+        public void NewUserPackageIsBoughtThroughTheStore()
+        {
+            Lobby.Enter();
+            Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnNewUser));
+            NewUserPackage_Element pack = null;
+            Assert.True(Person.WaitFor(() => (pack = Person.Screen<NewUserPackage_Element>()) != null, 10), "no package: " + Person.Shown());
+            UIButton buy = (UIButton)typeof(NewUserPackage_Element).GetField("btn_Buy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pack);
+            Assert.True(buy.isEnabled, "the package cannot be bought: " + Person.Labels<NewUserPackage_Element>());
+            Person.Tap<NewUserPackage_Element>(nameof(NewUserPackage_Element.OnClickBuy));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 10), "no word from the store: " + Person.Shown());
+            Assert.StartsWith(Manage.Utility.GetString(999006), Person.Screen<MessageBoxUI>().GetComponentsInChildren<UILabel>().First(l => l.name == "Message").text);
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Settle();
+        }
+
         static void OpenTeamDeck()
         {
             Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
