@@ -10,11 +10,8 @@ public class ChainGoodsBoxUI : UIBase
 {
     private const string TodayKey = "ChainGoodsTodayDisable";
 
-    /// <summary>True while the box is asked for by the player, false when it pops up by itself.</summary>
+    /// <summary>True when the box pops up by itself as the shop opens, false when the player asks for it.</summary>
     public static bool isCheckTodayDisable { get; set; }
-
-    /// <summary>The box popped up by itself once this run: a later shop visit does not pop it again.</summary>
-    static bool popped;
 
     /// <summary>True when the player closed it "for today".</summary>
     public static bool isTodayDisable
@@ -30,8 +27,6 @@ public class ChainGoodsBoxUI : UIBase
 
     public static ChainGoodsBoxUI Open()
     {
-        if (isCheckTodayDisable && (isTodayDisable || popped)) return null;
-        popped |= isCheckTodayDisable;
         ChainGoodsBoxUI ui = MainUI.ActiveUI<ChainGoodsBoxUI>(UI.ChainGoodsBoxUI, new UIResc("Shop/ChainGoodsBoxUI"), true, false);
         if (null != ui) ui.Apply();
         return ui;

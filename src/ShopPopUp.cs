@@ -737,9 +737,6 @@ public class ShopPopUp
         Active_MainBar(false);
 
         UIUtil.SetActive(sceneUI, false);
-        // The boxes the shop opened close with it.
-        MainUI.InactiveUI<MissionPackageBoxUI>(UI.MissionPackageBoxUI);
-        MainUI.InactiveUI<ChainGoodsBoxUI>(UI.ChainGoodsBoxUI);
         // Cleared before the Shop_Close broadcast, so listeners see the shop as already closed.
         Inst = null;
 

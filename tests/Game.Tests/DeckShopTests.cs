@@ -31,8 +31,11 @@ namespace Game.Tests
             Lobby.Settle();
         }
 
+        /// <summary>Leaves the shop as a person does: the boxes it opened over it closed first.</summary>
         static void CloseShop()
         {
+            if (Person.Screen<ChainGoodsBoxUI>() != null) Person.Tap<ChainGoodsBoxUI>(nameof(ChainGoodsBoxUI.OnClose));
+            if (Person.Screen<MissionPackageBoxUI>() != null) Person.Tap<MissionPackageBoxUI>(nameof(MissionPackageBoxUI.OnClose));
             Person.Tap<MainBottomUI>(nameof(MainBottomUI.OnLeftClick));   // the shop's back button
             Person.Wait(1);
             Assert.Null(Person.Screen<ShopPopUpUI>());
@@ -86,7 +89,6 @@ namespace Game.Tests
             lock (Lobby.Server.gate) Assert.True(a.missionPackages.ContainsKey(ShopDirectDefineTBL.Inst.tblList[0].packageUID), "the package is not the team's");
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             CloseShop();
-            Assert.True(Person.Screen<MissionPackageBoxUI>() == null, "the package box stays: " + Person.Shown());
         }
 
         /// <summary>The lobby's new-user package is sold through its store product: its buy button

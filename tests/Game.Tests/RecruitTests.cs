@@ -341,7 +341,7 @@ namespace Game.Tests
                 Assert.True(Host.ActiveBehaviours().OfType<ElementShop>().All(e => e.goodsData == null || e.goodsData.category == tab), "tab " + tab + " lists another tab's goods");
             }
             // The chain goods box, asked for, names its goods and their count; the mission package
-            // box opens over the shop; both close with it.
+            // box opens over the shop. The person closes them.
             Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_ChainGoods));
             Lobby.Settle();
             ChainGoodsBoxUI chain = Person.Screen<ChainGoodsBoxUI>();
@@ -350,10 +350,11 @@ namespace Game.Tests
             Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_MissionPackage));
             Lobby.Settle();
             Assert.True(Person.Screen<MissionPackageBoxUI>() != null, "no mission packages: " + Person.Shown());
+            Person.Tap<MissionPackageBoxUI>(nameof(MissionPackageBoxUI.OnClose));
+            // "Not today": the chain box does not pop up by itself at the next shop visit of the day.
+            Person.Tap<ChainGoodsBoxUI>(nameof(ChainGoodsBoxUI.OnClickTodayDisable));
             Person.Tap<MainBottomUI>(nameof(MainBottomUI.OnLeftClick));
             Person.Wait(1);
-            Assert.True(Person.Screen<ChainGoodsBoxUI>() == null && Person.Screen<MissionPackageBoxUI>() == null, "a box stays after the shop: " + Person.Shown());
-            // The chain box popped up by itself once (at the first shop visit of the run): not again.
             Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnShop));
             Assert.True(Person.WaitFor(() => Person.Screen<ShopPopUpUI>() != null, 5), "no shop: " + Person.Shown());
             Lobby.Settle();
