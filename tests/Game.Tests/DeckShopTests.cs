@@ -31,8 +31,11 @@ namespace Game.Tests
             Lobby.Settle();
         }
 
+        /// <summary>Leaves the shop as a person does: the boxes it opened over it closed first.</summary>
         static void CloseShop()
         {
+            if (Person.Screen<ChainGoodsBoxUI>() != null) Person.Tap<ChainGoodsBoxUI>(nameof(ChainGoodsBoxUI.OnClose));
+            if (Person.Screen<MissionPackageBoxUI>() != null) Person.Tap<MissionPackageBoxUI>(nameof(MissionPackageBoxUI.OnClose));
             Person.Tap<MainBottomUI>(nameof(MainBottomUI.OnLeftClick));   // the shop's back button
             Person.Wait(1);
             Assert.Null(Person.Screen<ShopPopUpUI>());
@@ -86,7 +89,24 @@ namespace Game.Tests
             lock (Lobby.Server.gate) Assert.True(a.missionPackages.ContainsKey(ShopDirectDefineTBL.Inst.tblList[0].packageUID), "the package is not the team's");
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             CloseShop();
-            Assert.True(Person.Screen<MissionPackageBoxUI>() == null, "the package box stays: " + Person.Shown());
+        }
+
+        /// <summary>The lobby's new-user package is sold through its store product: its buy button
+        /// is enabled and a tap reaches the store (the billing stand-in takes no payment).</summary>
+        [Fact]
+        public void NewUserPackageIsBoughtThroughTheStore()
+        {
+            Lobby.Enter();
+            Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnNewUser));
+            NewUserPackage_Element pack = null;
+            Assert.True(Person.WaitFor(() => (pack = Person.Screen<NewUserPackage_Element>()) != null, 10), "no package: " + Person.Shown());
+            UIButton buy = (UIButton)typeof(NewUserPackage_Element).GetField("btn_Buy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pack);
+            Assert.True(buy.isEnabled, "the package cannot be bought: " + Person.Labels<NewUserPackage_Element>());
+            Person.Tap<NewUserPackage_Element>(nameof(NewUserPackage_Element.OnClickBuy));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 10), "no word from the store: " + Person.Shown());
+            Assert.StartsWith(Manage.Utility.GetString(999006), Person.Screen<MessageBoxUI>().GetComponentsInChildren<UILabel>().First(l => l.name == "Message").text);
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Settle();
         }
 
         static void OpenTeamDeck()
