@@ -629,12 +629,7 @@ public class EquipTuningBoxUI : UIBase
         if(null != ani_TuningEffect)
         {
             ani_TuningEffect.enabled = true;
-            // The clip's last frame calls aniCheck.End_Animation; an effect with no clip to play
-            // has no such frame, so it ends at once.
-            if (!ani_TuningEffect.Play() && null != aniCheck)
-            {
-                aniCheck.End_Animation();
-            }
+            ani_TuningEffect.Play();
             AppSound.PlayUISound(UIEffectSound.PlayerEquip_Tuning, true);
         }
         

@@ -1,7 +1,7 @@
 // Stands in for the Unity engine: the legacy Animation component. Nothing is animated: Play
 // remembers the clip and reports playing until the clip's length of game time has passed. A clip
-// played automatically when its object becomes active calls its events' methods on the object's
-// scripts at their times (as the clip's animation events do).
+// played (by Play, or automatically when its object becomes active) calls its events' methods on
+// the object's scripts at their times (as the clip's animation events do).
 using System.Collections;
 using System.Collections.Generic;
 
@@ -113,6 +113,7 @@ namespace UnityEngine
             foreach (AnimationState o in m_States) if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) o.enabled = false;
             s.enabled = true;
             s.m_StartTime = Time.time;
+            Events(s.clip, true);
             return true;
         }
         public void CrossFade(string animation) => Play(animation);
@@ -126,26 +127,32 @@ namespace UnityEngine
         public void Blend(string animation) { }
         public void Blend(string animation, float targetWeight) { }
         public void Blend(string animation, float targetWeight, float fadeLength) { }
-        public void Stop() { foreach (AnimationState s in m_States) { s.enabled = false; s.m_StartTime = -1f; } }
-        public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.m_StartTime = -1f; } }
+        public void Stop() { foreach (AnimationState s in m_States) { s.enabled = false; s.m_StartTime = -1f; Events(s.clip, false); } }
+        public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.m_StartTime = -1f; Events(s.clip, false); } }
         public void Rewind() { foreach (AnimationState s in m_States) if (s.enabled) s.m_StartTime = Time.time; }
         public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.m_StartTime = Time.time; }
         public void Sample() { }
 
         public IEnumerator GetEnumerator() => new List<AnimationState>(m_States).GetEnumerator();
 
-        /// <summary>The object became active: the clip plays automatically and its events are due at
-        /// their times; the object going inactive stops them.</summary>
-        internal void OnLive(bool live)
+        /// <summary>A clip played: its events are due at their times from now (or no longer due).</summary>
+        void Events(AnimationClip played, bool due)
         {
-            foreach (AnimationEvent e in clip != null ? clip.events : new AnimationEvent[0])
+            foreach (AnimationEvent e in played != null ? played.events : new AnimationEvent[0])
                 foreach (Component c in m_GameObject.m_Components.ToArray())
                     if (c is MonoBehaviour mb && Internal.Messages.Find(mb.GetType(), e.functionName, 0) != null)
                     {
                         Internal.Host.CancelInvoke(mb, e.functionName);
-                        if (live && playAutomatically && enabled) Internal.Host.AddInvoke(mb, e.functionName, e.time, -1f);
+                        if (due) Internal.Host.AddInvoke(mb, e.functionName, e.time, -1f);
                     }
+        }
+
+        /// <summary>The object became active: the clip plays automatically; the object going inactive
+        /// stops the events due.</summary>
+        internal void OnLive(bool live)
+        {
             if (live && playAutomatically && enabled && clip != null) Play();
+            else if (!live) foreach (AnimationState s in m_States) Events(s.clip, false);
         }
     }
 }

@@ -77,7 +77,8 @@ namespace UnityEngine.Internal
 
         /// <summary>One widget that several scripts of a prefab point at (a panel its tabs share): a
         /// line "child.field same field" of the layout file makes the field of a filled child hold
-        /// the object of the owner's field; the blank the child got instead is dropped.</summary>
+        /// the object of the owner's field (a field of another component type: that component on the
+        /// object, as a script beside an effect's Animation); the blank the child got instead is dropped.</summary>
         static void SharedFields(Component c)
         {
             Layout(c.GetType(), "\0");
@@ -89,6 +90,8 @@ namespace UnityEngine.Internal
                     string[] path = kv.Key.Substring(0, kv.Key.Length - 5).Split('.');
                     for (int i = 0; i < path.Length - 1 && target != null; i++) target = FieldOf(target, path[i])?.GetValue(target);
                     FieldInfo f = target == null ? null : FieldOf(target, path[path.Length - 1]);
+                    if (f != null && shared is Component sc && !f.FieldType.IsInstanceOfType(shared) && typeof(Component).IsAssignableFrom(f.FieldType))
+                        shared = sc.m_GameObject.TryGetComponentOfType(f.FieldType) ?? Host.AddComponent(sc.m_GameObject, f.FieldType);
                     if (f == null || shared == null || !f.FieldType.IsInstanceOfType(shared)) continue;
                     if (f.GetValue(target) is Component blank && !ReferenceEquals(blank, shared)) Object.DestroyImmediate(blank.gameObject);
                     f.SetValue(target, shared);
