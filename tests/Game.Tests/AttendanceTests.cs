@@ -176,30 +176,33 @@ namespace Game.Tests
             CloseCheckIn();
         }
 
-        /// <summary>A day missed starts the streak again at one; a second check-in the same day is refused.</summary>
+        /// <summary>A day missed starts the streak again: the next day's check-in pays the day's gift
+        /// and shows the streak at one (not the third day's gift); opened again the same day, it pays nothing.</summary>
         [Fact]
         public void StreakStartsAgainAfterAMissedDay()
         {
             Lobby.Enter();
             GameServer.Account a = Lobby.Account;
-            int count;
+            int day;
             lock (Lobby.Server.gate)
             {
-                a.lastAttendance = DateTime.Today.AddDays(-2);
-                a.attendanceStreak = 5;
-                count = a.attendanceCount;
+                a.lastAttendance = DateTime.Today.AddDays(-2);   // two days in a row, then a day missed
+                a.attendanceStreak = 2;
+                a.dailyUpdateDay = DateTime.Today.AddDays(-1);   // the lobby last looked yesterday
+                day = a.attendanceCount + 1;
             }
-            for (int i = 0; i < 2; i++)
-            {
-                Host.Post(() => Net.GProtocol.OnSend_R_DAILY_UPDATE_ATTENDANCE());
-                Lobby.Settle();
-            }
-            lock (Lobby.Server.gate)
-            {
-                Assert.Equal(1, a.attendanceStreak);
-                Assert.Equal(count + 1, a.attendanceCount);
-            }
-            Assert.Equal(1, Singleton<UserBase>.Inst.continueDailyData.attendCount);
+            Lobby.OpenAndHome(nameof(MainMenuSceneUI.OnMission), "MissionScene");   // today's lobby
+            Assert.True(Mark(Manage.NoticeType.Attendance), "no check-in due today");
+            Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnAttendanceCheck));
+            Assert.Equal(Manage.Utility.GetStringFormat(936018, day), RewardBox());
+            FieldInfo count = typeof(ContinueDailyCheckUI).GetField("label_AttendCount", BindingFlags.NonPublic | BindingFlags.Instance);
+            Func<string> streak = () => ((UILabel)count.GetValue(Person.Screen<ContinueDailyCheckUI>())).text;
+            Assert.True(Person.WaitFor(() => streak() == "1", 5), "the streak shows " + streak());
+            CloseCheckIn();
+            Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnAttendanceCheck));
+            Lobby.Settle();
+            Assert.True(Person.Screen<MessageItemBoxExUI>() == null && streak() == "1", "checked in again: " + Person.Shown());
+            CloseCheckIn();
         }
     }
 }

@@ -73,9 +73,10 @@ namespace Game.Tests
         }
 
         /// <summary>The lobby's event button shows the login event with its reward and the hot time;
-        /// the reward's button puts it in the mailbox and marks the event complete.</summary>
+        /// the reward's button puts it in the mailbox and marks the event complete, once an account:
+        /// the popup opened again shows it received.</summary>
         [Fact]
-        public void EventPopupShowsTheEventsAndTakesTheReward()
+        public void EventPopupShowsTheEventsAndTakesTheRewardOnce()
         {
             Lobby.Enter();
             RunToday();
@@ -98,12 +99,16 @@ namespace Game.Tests
             // the timer's next tick shows it received
             Assert.True(Person.WaitFor(() => Label(login, "label_Timer") == Manage.Utility.GetString(975130), 5), "the timer shows " + Label(login, "label_Timer"));
             Person.Tap<EventPopupUI>(nameof(EventPopupUI.OnClose));
+            login = Open((int)EventPopupData.EventType.E_LOGINEVENT, out _);
+            Assert.True(Person.WaitFor(() => Label(login, "label_Timer") == Manage.Utility.GetString(975130), 5), "opened again, the timer shows " + Label(login, "label_Timer"));
+            lock (Lobby.Server.gate) Assert.Equal(mails + 1, a.mails.Count);
+            Person.Tap<EventPopupUI>(nameof(EventPopupUI.OnClose));
         }
 
-        /// <summary>An event's reward is paid once an account: the popup opened again shows it
-        /// received; a reward taken after its event is over is refused and sends no mail.</summary>
+        /// <summary>A reward taken after its event is over (the popup showing it running) is refused
+        /// and sends no mail.</summary>
         [Fact]
-        public void EventRewardIsReceivedOnce()
+        public void EventRewardIsRefusedOnceTheEventIsOver()
         {
             Lobby.Enter();
             GameServer.ServerEvents.Event loginEvent = RunToday().Find(e => e.id == LoginEventID);
@@ -115,17 +120,6 @@ namespace Game.Tests
                 mails = a.mails.Count;
             }
             EventPopupItemUI login = Open((int)EventPopupData.EventType.E_LOGINEVENT, out _);
-            Host.Post(() => login.OnRecvEvent());   // the reward button
-            Assert.True(Person.WaitFor(() => Data(login).state == (int)EventPopupData.EventState.E_COMPLETE, 30), "not received: " + Person.Shown());
-            Person.Tap<EventPopupUI>(nameof(EventPopupUI.OnClose));
-            login = Open((int)EventPopupData.EventType.E_LOGINEVENT, out _);
-            Assert.Equal((int)EventPopupData.EventState.E_COMPLETE, Data(login).state);
-            lock (Lobby.Server.gate) Assert.Equal(mails + 1, a.mails.Count);
-            Person.Tap<EventPopupUI>(nameof(EventPopupUI.OnClose));
-
-            // The event ends while the popup shows it running: its reward is refused.
-            lock (Lobby.Server.gate) a.eventsRewarded.Remove(LoginEventID);
-            login = Open((int)EventPopupData.EventType.E_LOGINEVENT, out _);
             Assert.Equal((int)EventPopupData.EventState.E_ING, Data(login).state);
             Days(loginEvent, loginEvent.start, DateTime.Now);
             Host.Post(() => login.OnRecvEvent());
@@ -133,7 +127,7 @@ namespace Game.Tests
             Assert.Equal((int)EventPopupData.EventState.E_ING, Data(login).state);
             lock (Lobby.Server.gate)
             {
-                Assert.Equal(mails + 1, a.mails.Count);
+                Assert.Equal(mails, a.mails.Count);
                 Assert.DoesNotContain(LoginEventID, a.eventsRewarded);
             }
             Person.Tap<EventPopupUI>(nameof(EventPopupUI.OnClose));

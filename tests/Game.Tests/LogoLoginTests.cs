@@ -42,13 +42,16 @@ namespace Game.Tests
         public void AStartDuringMaintenanceShowsTheMaintenanceText()
         {
             Person.Start();
-            string flag = System.IO.Path.Combine(GameServer.ServerHost.DataDirectory(), "maintenance");
+            string flag = System.IO.Path.Combine(System.IO.Directory.CreateDirectory(GameServer.ServerHost.DataDirectory()).FullName, "maintenance");
             System.IO.File.WriteAllText(flag, "");
             string shown;
             try { shown = Person.Run("wait 20;scene;show MessageBoxUI;quit"); }
             finally { System.IO.File.Delete(flag); }
+            // the config beside the player, read as the client reads it
+            var config = LitJson.JsonMapper.ToObject<Garlania.Service.Patch.ServerConfigJson>(
+                System.IO.File.ReadAllText(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources", "server_config.json")));
             Assert.Contains("scene: BreakScene", shown);
-            Assert.Contains("MessageBox/Message: ", shown);
+            Assert.Contains("MessageBox/Message: " + config.GetConfig(config.selected_config).maintenanceMessage + "\n", shown);
         }
     }
 }
