@@ -54,6 +54,10 @@ namespace GameServer
         /// <summary>0 top (the team bats), 1 bottom (the opponent bats).</summary>
         public byte inningType;
         public List<int> halfScores = new List<int>();
+        /// <summary>The next batter (batting order index) of the away and the home side, and the
+        /// match's plays as the turns told them (sequence, then GameSituationInfo's values).</summary>
+        public byte[] batters = new byte[2];
+        public List<int[]> situations = new List<int[]>();
     }
 
     /// <summary>A card in a training slot.</summary>

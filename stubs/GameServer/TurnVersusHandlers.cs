@@ -183,6 +183,7 @@ namespace GameServer
             Copy(a.Lines(true, RIVAL_LINES), a.turnRivalPit);
             TurnMatch m = a.turnMatch;
             if (m.halfScores.Count > Half(m)) m.halfScores.RemoveRange(Half(m), m.halfScores.Count - Half(m)); // a half left unfinished is played again
+            m.situations.RemoveAll(e => (e[2] - 1) * 2 + e[3] >= Half(m));                                     // and its plays
             Account o = Opponent(s, m.opponentKey);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TURNVERSUS_MATCH_PLAY);
             w.Serialize((byte)0);
@@ -193,8 +194,8 @@ namespace GameServer
             WriteTeams(w, a, o);
             w.Serialize(a.uniforms[1]);
             w.Serialize(o.uniforms[1]);
-            w.Serialize((byte)0); // batter index
-            w.Serialize((byte)0);
+            w.Serialize(m.batters[0]); // batter index
+            w.Serialize(m.batters[1]);
             w.Serialize(Starter(a));
             w.Serialize(Starter(o));
             w.Serialize((byte)0); // hold condition
@@ -214,7 +215,7 @@ namespace GameServer
             WriteLines(w, a.turnBat);
             WriteLines(w, a.turnRivalPit);
             WriteLines(w, a.turnRivalBat);
-            w.Serialize((byte)0); // situations
+            WriteSituations(w, m);
             w.Serialize(0);       // occupied stadiums
             w.Serialize(0);
             w.Serialize((byte)0); // staff
@@ -280,12 +281,20 @@ namespace GameServer
             Account a = s.account;
             r.ReadByte(); // stamina
             r.ReadByte(); // pitch count
-            r.ReadByte(); // batter
+            m.batters[m.inningType] = r.ReadByte(); // the batter up next of the side at bat
             ReadLines(r, a, a.turnPit);
             ReadLines(r, a, a.turnBat);
             Account o = Opponent(s, m.opponentKey);
             ReadLines(r, o, a.turnRivalPit);
             ReadLines(r, o, a.turnRivalBat);
+            for (int i = 0, n = r.ReadByte(); i < n; ++i)
+            {
+                int[] e = new int[11];
+                e[0] = m.situations.Count + 1;
+                e[1] = r.ReadInt32();
+                for (int k = 2; k < e.Length; ++k) e[k] = r.ReadByte();
+                m.situations.Add(e);
+            }
             s.Save();
         }
 
@@ -299,12 +308,16 @@ namespace GameServer
             }
         }
 
-        /// <summary>Lines as the match readers take them (P_RECORD): card unique id, record type, value.</summary>
-        static void WriteLines(PacketWriter w, Dictionary<int, int[]> lines)
+        /// <summary>Lines as the match readers take them (P_RECORD): card unique id (the record view's
+        /// reader, given the cards' owner: the player's table id), record type, value.</summary>
+        static void WriteLines(PacketWriter w, Dictionary<int, int[]> lines, Account owner = null)
         {
             List<int[]> rows = new List<int[]>();
             foreach (KeyValuePair<int, int[]> e in lines)
-                for (int t = 0; t < e.Value.Length; ++t) if (e.Value[t] > 0 && rows.Count < 255) rows.Add(new[] { e.Key, t, e.Value[t] });
+            {
+                Card card = owner != null ? owner.FindCard(e.Key) : null;
+                for (int t = 0; t < e.Value.Length; ++t) if (e.Value[t] > 0 && rows.Count < 255) rows.Add(new[] { card != null ? card.playerID : e.Key, t, e.Value[t] });
+            }
             w.Serialize((byte)rows.Count);
             foreach (int[] row in rows)
             {
@@ -453,12 +466,26 @@ namespace GameServer
                 w.Serialize(a.turnChanges[i][1]);
             }
             w.Serialize((byte)0); // the rival's AI changes are not kept
-            WriteLines(w, a.Lines(true, MATCH_LINES));
-            WriteLines(w, a.Lines(false, MATCH_LINES));
-            WriteLines(w, a.Lines(true, RIVAL_LINES));
-            WriteLines(w, a.Lines(false, RIVAL_LINES));
-            w.Serialize((byte)0); // situations
+            WriteLines(w, a.Lines(true, MATCH_LINES), a);
+            WriteLines(w, a.Lines(false, MATCH_LINES), a);
+            WriteLines(w, a.Lines(true, RIVAL_LINES), o);
+            WriteLines(w, a.Lines(false, RIVAL_LINES), o);
+            WriteSituations(w, m);
             s.Send(w);
+        }
+
+        /// <summary>The match's plays as the match readers take them (the last 255).</summary>
+        static void WriteSituations(PacketWriter w, TurnMatch m)
+        {
+            int from = Math.Max(0, m.situations.Count - 255);
+            w.Serialize((byte)(m.situations.Count - from));
+            for (int i = from; i < m.situations.Count; ++i)
+            {
+                int[] e = m.situations[i];
+                w.Serialize(e[0]);
+                w.Serialize(e[1]);
+                for (int k = 2; k < e.Length; ++k) w.Serialize((byte)e[k]);
+            }
         }
 
         /// <summary>A side changes players (out, in: the cards' unique ids) in a turn: the team's own

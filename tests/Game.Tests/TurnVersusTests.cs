@@ -16,9 +16,37 @@ namespace Game.Tests
             return lines.Values.Sum(v => v[(int)BatterRecord.Type.Hit1] + v[(int)BatterRecord.Type.Hit2] + v[(int)BatterRecord.Type.Hit3] + v[(int)BatterRecord.Type.Homerun]);
         }
 
+        /// <summary>The match's record box (the lobby's view of the match in play, or the result's game
+        /// record): its plays, the first one naming the team's leadoff batter, and a row for each of
+        /// the team's batters with his name, at-bats and hits as the server kept the match's lines.</summary>
+        static void RecordBoxShows(GameServer.Account account, int plays, string leadoff)
+        {
+            Assert.True(Person.WaitFor(() => Person.Screen<TurnVersusHistoryBoxUI>() != null, 10), "no record box: " + Person.Shown());
+            Assert.True(Person.Thrown() == "", "the record box threw: " + Person.Thrown());
+            TurnVersusHistoryBoxUI box = Person.Screen<TurnVersusHistoryBoxUI>();
+            Person.Tap<TurnVersusHistoryBoxUI>(nameof(TurnVersusHistoryBoxUI.OnToggle_MatchRecord));
+            Assert.Equal(plays, box.uiSituationRec.lines.Count);
+            Assert.Contains(Lobby.TeamName + " " + leadoff + " ", box.uiSituationRec.lines[0]);
+            Person.Tap<TurnVersusHistoryBoxUI>(nameof(TurnVersusHistoryBoxUI.OnToggle_BatterRecord));
+            lock (Lobby.Server.gate)
+                foreach (var e in account.Lines(false, "turnversusMatch"))
+                {
+                    int[] v = e.Value;
+                    if (v[(int)BatterRecord.Type.Bat] == 0) continue;   // a player who did not come up
+                    int atBats = v[(int)BatterRecord.Type.Bat] - v[(int)BatterRecord.Type.SacrificeHit] - v[(int)BatterRecord.Type.Balls] - v[(int)BatterRecord.Type.BallD];
+                    int hits = v[(int)BatterRecord.Type.Hit1] + v[(int)BatterRecord.Type.Hit2] + v[(int)BatterRecord.Type.Hit3] + v[(int)BatterRecord.Type.Homerun];
+                    string row = PlayerTBL.GetData(account.FindCard(e.Key).playerID).name + " " + Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.B_AB) + " " + atBats
+                        + " " + Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.B_HIT) + " " + hits + " ";
+                    Assert.True(box.uiBatterRec.rows.Exists(r => r.StartsWith(row)), "no row " + row + " in " + string.Join(" / ", box.uiBatterRec.rows));
+                }
+            Person.Tap<TurnVersusHistoryBoxUI>(nameof(TurnVersusHistoryBoxUI.OnClose));
+        }
+
         /// <summary>Job: each turn (an inning: the person bats, then pitches to the rival's AI) is
         /// played in the match scene, its halves told to the server, and its reward closed back to the
-        /// lobby; the last one ends the game, the server records it and the result screen shows.</summary>
+        /// lobby; the batting order goes on from turn to turn; the match's record box shows its plays
+        /// and lines; the last turn ends the game, the server records it and the result screen shows,
+        /// with the game record.</summary>
         [Fact]
         public void ATurnReachesItsResult()
         {
@@ -32,6 +60,7 @@ namespace Game.Tests
             lock (Lobby.Server.gate) { played = account.Record("turnversus").Take(3).Sum(); started = account.turnMatch != null; }
             if (!started) Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchStart));
             else Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickFirstMatchPlay));
+            string leadoff = null;
             for (int turn = 0; ; ++turn)
             {
                 Assert.True(turn < 12, "the match does not end");
@@ -45,6 +74,8 @@ namespace Game.Tests
                 int atBats;
                 lock (Lobby.Server.gate) atBats = account.Lines(false, "turnversusMatch").Values.Sum(v => v[(int)BatterRecord.Type.Bat]);
                 Assert.Equal(atBats, game.awayTeam.batters.Where(p => p != null).Distinct().Sum(p => p.batterRec.GetRecord(BatterRecord.Type.Bat)));
+                Assert.Equal(atBats % 9, game.awayTeam.curBattingOrder);   // the batter after the last one up
+                leadoff = game.awayTeam.batters[0].playerBase.name;
                 GameTurnVersusPlayUI turnUI = Person.Screen<GameTurnVersusPlayUI>();
                 Assert.True(Person.WaitFor(() =>
                 {
@@ -61,10 +92,17 @@ namespace Game.Tests
                 Assert.True(Person.WaitFor(() => Person.Scene == "TurnVersusScene", 20), "not back: " + Person.Shown());
                 Lobby.Settle();
                 if (end) break;
+                int plays;
                 lock (Lobby.Server.gate)
                 {
                     Assert.Equal(inning + 1, account.turnMatch.inning);      // the server moved the match on by the inning
                     Assert.Equal(2 * inning, account.turnMatch.halfScores.Count);
+                    plays = account.turnMatch.situations.Count;
+                }
+                if (turn == 0)
+                {
+                    Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickFirstMatch));
+                    RecordBoxShows(account, plays, leadoff);
                 }
                 Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickFirstMatchPlay));
             }
@@ -82,6 +120,8 @@ namespace Game.Tests
                 Assert.Equal(Hits(account.Lines(false, "turnversusMatch")), score.awayRecord.hits);
                 Assert.Equal(Hits(account.Lines(false, "turnversusRival")), score.homeRecord.hits);
             }
+            Person.Tap<TurnVersusMatchResultViewUI>(nameof(TurnVersusMatchResultViewUI.OnClickGameRecord));
+            RecordBoxShows(account, Singleton<TurnVersusManager>.Inst.matchDataMgr.gameResult.gameSituation.count, leadoff);
             Lobby.Home();
         }
     }
