@@ -13,10 +13,12 @@ public class MatchPlayerRecordListUI : UIBase
 		rows = new List<string>();
 		if (records != null)
 			foreach (PitcherRecord r in records)
-				rows.Add(string.Format("{0} IP {1}.{2} H {3} R {4} BB {5} K {6}", r.playerUID,
-					r.GetRecord(PitcherRecord.Type.Outs) / 3, r.GetRecord(PitcherRecord.Type.Outs) % 3,
-					r.GetRecord(PitcherRecord.Type.PHit), r.GetRecord(PitcherRecord.Type.PRuns),
-					r.GetRecord(PitcherRecord.Type.Balls), r.GetRecord(PitcherRecord.Type.PStrikeOut)));
+				rows.Add(string.Format("{0} {1} {2} {3} {4} {5} {6} {7} {8} {9} {10}", Name(r.playerUID),
+					Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.P_Inning), r.InningString,
+					Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.P_PHit), r.GetRecord(PitcherRecord.Type.PHit),
+					Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.P_PRuns), r.GetRecord(PitcherRecord.Type.PRuns),
+					Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.P_Balls), r.GetRecord(PitcherRecord.Type.Balls),
+					Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.P_PStrikeOut), r.GetRecord(PitcherRecord.Type.PStrikeOut)));
 		SetLabel(label_List, string.Join("\n", rows));
 	}
 
@@ -25,8 +27,19 @@ public class MatchPlayerRecordListUI : UIBase
 		rows = new List<string>();
 		if (records != null)
 			foreach (BatterRecord r in records)
-				rows.Add(string.Format("{0} {1}-{2} HR {3} RBI {4} BB {5}", r.playerUID, r.HIT, r.AB,
-					r.GetRecord(BatterRecord.Type.Homerun), r.GetRecord(BatterRecord.Type.RBI), r.BSD));
+				rows.Add(string.Format("{0} {1} {2} {3} {4} {5} {6} {7} {8} {9} {10}", Name(r.playerUID),
+					Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.B_AB), r.AB,
+					Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.B_HIT), r.HIT,
+					Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.B_Homerun), r.GetRecord(BatterRecord.Type.Homerun),
+					Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.B_RBI), r.GetRecord(BatterRecord.Type.RBI),
+					Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.B_Balls), r.BSD));
 		SetLabel(label_List, string.Join("\n", rows));
+	}
+
+	/// <summary>The name of a record's player (its table id).</summary>
+	public static string Name(int playerID)
+	{
+		PlayerData data = PlayerTBL.GetData(playerID);
+		return data != null ? data.name : string.Empty;
 	}
 }

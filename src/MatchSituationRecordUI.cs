@@ -30,8 +30,21 @@ public class MatchSituationRecordUI : UIBase
 			for (int i = 0; i < situation.count; ++i)
 			{
 				GameSituationInfo info = situation[i];
-				lines.Add(string.Format("{0}{1} {2} {3}", info.inning, info.inningType == InningType.Top ? awayName : homeName, info.playerID, info.situation));
+				lines.Add(string.Format("{0} {1} {2} {3}", Season.App.Utility.GetSeasonInningTypeName(info.inning, info.inningType),
+					info.inningType == InningType.Top ? awayName : homeName, PlayerName(info.playerID),
+					Unit.Utility.GetResultFromSituationType(info.situation, info.extraValue)));
 			}
 		SetLabel(label_Text, string.Join("\n", lines));
+	}
+
+	/// <summary>The name of a play's player (the match's player id: his record's unique id).</summary>
+	string PlayerName(int uniqueID)
+	{
+		foreach (TeamRecord rec in new[] { teamRec, otherRec })
+		{
+			IRecord r = rec == null ? null : (IRecord)rec.FindBatterRecord(uniqueID) ?? rec.FindPitcherRecord(uniqueID);
+			if (r != null) return MatchPlayerRecordListUI.Name(r.subID);
+		}
+		return string.Empty;
 	}
 }
