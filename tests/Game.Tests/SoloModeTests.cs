@@ -89,6 +89,27 @@ namespace Game.Tests
                 "the join was not answered: " + Person.Shown() + Person.Thrown());
         }
 
+        /// <summary>Job: the survival rank box lists the ranked teams (a team with a win at its rank,
+        /// without the no-rankers text), and the win rewards' box of the basic track offers no buying.</summary>
+        [Fact]
+        public void SurvivalRankAndRewardBoxesReadRight()
+        {
+            Lobby.Enter();
+            GameServer.Account a = Lobby.Account;
+            lock (Lobby.Server.gate) if (a.Record("survival")[0] == 0) GameServer.MatchHandlers.RecordResult(a, "survival", 1, 0);
+            Lobby.EnterSurvival();
+            Person.Tap<SurvivalMainSceneUI>(nameof(SurvivalMainSceneUI.OnClickRankAdd));
+            Assert.True(Person.WaitFor(() => Person.Screen<SurvivalRankUserItemUI>() != null, 5), "no ranked team: " + Person.Shown());
+            string box = Person.Labels<SurvivalRankViewBoxUI>();
+            Assert.Contains("userName: " + Lobby.TeamName, box);
+            Assert.DoesNotContain(Manage.Utility.GetString(917108), box);
+            Person.Tap<SurvivalRankViewBoxUI>(nameof(SurvivalRankViewBoxUI.OnOK));
+            Person.Tap<SurvivalMainSceneUI>(nameof(SurvivalMainSceneUI.OnBasic));
+            Assert.True(Person.WaitFor(() => Person.Screen<SurvivalRewardPopupItem>() != null, 5), "no win rewards: " + Person.Shown());
+            Assert.DoesNotContain("label_Buy", Person.Labels<SurvivalRewardPopupUI>());
+            Lobby.Enter();
+        }
+
         [Fact]
         public void RecordsAndHallOfFameListWhatTheServerSent()
         {

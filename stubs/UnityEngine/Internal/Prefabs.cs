@@ -225,7 +225,8 @@ namespace UnityEngine.Internal
                 object nv = f.FieldType.IsArray && ArraySize(target.GetType(), f.Name) is int n && n > 0
                     ? MakeArray(f.FieldType.GetElementType(), f.Name, n, owner, chain)
                     : MakeValue(f.FieldType, f.Name, owner, chain);
-                if (nv is Object made) SetMembers(target.GetType(), f.Name, made);
+                // "uiList showItemCount 10": a value the prefab set on a widget, or on a [Serializable] entry
+                if (nv is Object || nv != null && IsSerializableClass(nv.GetType())) SetMembers(target.GetType(), f.Name, nv);
                 // "items0 member value": a value the prefab set on an entry of the array
                 if (nv is Array entries) for (int i = 0; i < entries.Length; i++) if (entries.GetValue(i) is object entry && !entry.GetType().IsValueType) SetMembers(target.GetType(), f.Name + i, entry);
                 if (nv != null) { try { f.SetValue(target, nv); } catch { } }
