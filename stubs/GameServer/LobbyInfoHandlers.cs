@@ -33,21 +33,30 @@ namespace GameServer
             return Clamp((now.Date.AddDays(days == 0 ? 7 : days) - now).TotalSeconds);
         }
 
-        /// <summary>Teams ranked by a value, best first (teams with none left out).</summary>
-        public static List<Account> Ranking(ClientSession s, Func<Account, int> value)
+        /// <summary>Teams ranked by a value, best first (teams with none left out, but for those that
+        /// played the mode given: they are ranked with theirs).</summary>
+        public static List<Account> Ranking(ClientSession s, Func<Account, int> value, string mode = null)
         {
             List<Account> list = new List<Account>();
             foreach (Account a in s.server.store.all)
             {
-                if (a.teamCreated && value(a) > 0) list.Add(a);
+                if (a.teamCreated && (value(a) > 0 || mode != null && Played(a, mode))) list.Add(a);
             }
             list.Sort((x, y) => value(y).CompareTo(value(x)));
             return list;
         }
 
-        public static int RankOf(ClientSession s, Func<Account, int> value)
+        public static int RankOf(ClientSession s, Func<Account, int> value, string mode = null)
         {
-            return Ranking(s, value).IndexOf(s.account) + 1;
+            return Ranking(s, value, mode).IndexOf(s.account) + 1;
+        }
+
+        /// <summary>A team played a mode: a result of it recorded, or a player's line in it.</summary>
+        static bool Played(Account a, string mode)
+        {
+            int[] rec;
+            Dictionary<int, int[]> lines;
+            return a.records.TryGetValue(mode, out rec) && rec[0] + rec[1] + rec[2] > 0 || a.batting.TryGetValue(mode, out lines) && lines.Count > 0;
         }
 
         static void OnManageLobby(ClientSession s, PacketRead r)
@@ -97,7 +106,7 @@ namespace GameServer
             if (!LoggedIn(s)) return;
             Account a = s.account;
             int[] rec = a.Record("homerun"); // wins = homeruns, draws = best distance
-            List<Account> rank = Ranking(s, x => x.progress.homerunPoint);
+            List<Account> rank = Ranking(s, x => x.progress.homerunPoint, "homerun");
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_HOMERUNMODE_INFO);
             w.Serialize(WeekNo());
             w.Serialize(SecondsToNextMonday());
@@ -148,7 +157,7 @@ namespace GameServer
             w.Serialize(rec[2]);
             w.Serialize(rec[1]);
             w.Serialize(Math.Max(p.survivalWin, rec[0]));
-            w.Serialize(RankOf(s, x => x.Record("survival")[0]));
+            w.Serialize(RankOf(s, x => x.Record("survival")[0], "survival"));
             w.Serialize(SmallHandlers.PremiumRewardType()); // special reward
             w.Serialize((byte)0); // league
             w.Serialize(3);
@@ -159,7 +168,7 @@ namespace GameServer
             w.Serialize(week);
             w.Serialize(week);
             w.Serialize(0); // sleep time left: none, the league is open
-            List<Account> rank = Ranking(s, x => x.Record("survival")[0]);
+            List<Account> rank = Ranking(s, x => x.Record("survival")[0], "survival");
             int n = Math.Min(10, rank.Count);
             w.Serialize((byte)n);
             for (int i = 0; i < n; ++i)
@@ -211,7 +220,7 @@ namespace GameServer
             w.Serialize(a.versusTickets);
             w.Serialize(MatchHandlers.VersusTicketRefill(a));
             w.Serialize(point(a));
-            w.Serialize(RankOf(s, point));
+            w.Serialize(RankOf(s, point, key));
             w.Serialize(rec[3]); // streak
             w.Serialize(0);
             w.Serialize(0);
@@ -227,7 +236,7 @@ namespace GameServer
             w.Serialize(0);
             w.Serialize(0);
             w.Serialize(0); // penalty
-            List<Account> rank = Ranking(s, point);
+            List<Account> rank = Ranking(s, point, key);
             int n = Math.Min(10, rank.Count);
             w.Serialize((byte)n);
             for (int i = 0; i < n; ++i)

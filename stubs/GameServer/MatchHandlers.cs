@@ -33,7 +33,7 @@ namespace GameServer
         /// <summary>The team's place in the mode's rank points (0 when unranked or not a ranked mode).</summary>
         public static int Rank(ClientSession s, string mode)
         {
-            return LobbyInfoHandlers.RankOf(s, x => RankPoint(x, mode));
+            return LobbyInfoHandlers.RankOf(s, x => RankPoint(x, mode), mode);
         }
 
         /// <summary>Records a finished match of a mode: win/loss/draw, streaks and the daily missions.</summary>
@@ -238,7 +238,7 @@ namespace GameServer
             if (!LoggedIn(s)) return;
             string mode = "versus" + (versusType == 1 ? 0 : 1);
             Func<Account, int> value = rankType == 1 ? x => x.Record(mode)[0] : rankType == 2 ? x => x.Record(mode)[4] : (Func<Account, int>)(x => RankPoint(x, mode));
-            List<Account> rank = LobbyInfoHandlers.Ranking(s, value);
+            List<Account> rank = LobbyInfoHandlers.Ranking(s, value, mode);
             int n = Math.Min(50, rank.Count);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_VERSUS_RANKING_USER);
             w.Serialize(versusType);

@@ -16,8 +16,8 @@ namespace Game.Tests
     public class RecordTests
     {
         /// <summary>Job: a one-inning versus simulation is played; the versus history then lists that
-        /// game (opponent, score, result, rank point), and the integrated records of the mode show its
-        /// result and its starter's pitching line.</summary>
+        /// game (opponent, score, result, rank point), its ranking the team, and the integrated records
+        /// of the mode show its result and its starter's pitching line.</summary>
         [Fact]
         public void AVersusGameShowsInTheHistoryAndTheRecords()
         {
@@ -64,6 +64,11 @@ namespace Game.Tests
                 Assert.Equal(info.vsHistory.myRankPoint, account.progress.simulRankPoint);
             }
             Assert.Contains(Host.ActiveBehaviours(), mb => mb is VersusLatesMatchListItemUI);
+            // the weekly ranking lists the team that played at its points, at 0 too (as losses leave it)
+            lock (Lobby.Server.gate) account.progress.simulRankPoint = 0;
+            Person.Tap<VersusHistoryBoxUI>(nameof(VersusHistoryBoxUI.OnClickRankTab), (int)Versus.eRankKind.UserRank);
+            Lobby.Settle();
+            Assert.Contains(Person.Screen<VersusHistoryBoxUI>().rankList.userRankList, r => r.userTeamName == Lobby.TeamName && r.rankPoint == 0);
             Person.Tap<VersusHistoryBoxUI>(nameof(VersusHistoryBoxUI.OnClickClose));
 
             // the integrated records of the simulation mode
