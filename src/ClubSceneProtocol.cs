@@ -155,8 +155,8 @@ public class ClubSceneProtocol : IProtocol
 
     /// <summary>
     /// A club's members: the club key, name and nation, then each member. The player's own club
-    /// refreshes its member list (the player's entry stays the club manager's own object); another
-    /// club's members open in the member box.
+    /// refreshes its member list (the player's entry stays the club manager's own object) and the
+    /// members on line; another club's members open in the member box.
     /// </summary>
     void OnRecv_A_CLUB_MEMBER_LIST(PacketRead reader)
     {
@@ -206,6 +206,8 @@ public class ClubSceneProtocol : IProtocol
         {
             users.Clean(keys);
             clubMgr.clubBase.curMemberCnt = (uint)users.Count;
+            clubMgr.online.Clear();
+            clubMgr.online.AddRange(users.FindAll(u => u.isLogin));
             OnRecv_MainInfo("member list", ret, 1);
         }
         else

@@ -235,14 +235,16 @@ namespace Game.Tests
             Person.Tap<ClubCommunityBoxUI>(nameof(ClubCommunityBoxUI.OnClose));
             Lobby.Settle();
 
-            // Cubs, on its own device, sees the notice and the feed's news of its joining, and gives
-            // gold while the master's club screen stays open.
+            // Cubs, on its own device, sees the notice, both members on line, the feed's news of its
+            // joining, and gives gold while the master's club screen stays open.
             long points = club.clubBase.clubPoint;
-            string shown = Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 5;click MainMenuSceneUI.OnClub;wait 6;show ClubMainNoticeUI;"
+            string shown = Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 5;click MainMenuSceneUI.OnClub;wait 6;show ClubMainNoticeUI;show ClubMainOnlineItemUI;"
                 + "click ClubMainSceneUI.OnClickNewsFeed;wait 2;show ClubCommunityBoxUI;click ClubCommunityBoxUI.OnClose;"
                 + "click MenuListUI@uiActivity.OnOpenMenu;wait 1;click UIActionButton@uiActivity#3.OnClick;wait 2;click ClubDonateBoxUI.OnClickDonateGold;wait 2;quit",
                 Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "cubs"));
             Assert.Contains("label_Notice: " + notice, shown);
+            Assert.Contains("Online/label_Count: 2", shown);
+            Assert.Contains("Online/unit_ScrollView/grid/prefab/label_UserName: " + Lobby.TeamName, shown);
             Assert.Contains(new Club.NewsFeeds.Feed(0, Club.NewsFeeds.FeedType.Join, "Cubs", 0, 0, 0).GetColorString(), shown);
             // The master's screen shows the club's points the gift raised, without entering again.
             long raised = points + ClubDonateTBL.GetMoneyList(ClubDonateBoxUI.GoldID)[0].rewardValue1;
