@@ -68,7 +68,7 @@ public class ClubSceneProtocol : IProtocol
             case PROTOCOL_TYPE.E_CLUB_EXPELLED: OnRecv_E_CLUB_EXPELLED(reader); break;
             case PROTOCOL_TYPE.A_CLUB_SEARCH: { GProtocol.SearchResultInfo info; Report("search", GProtocol.OnRecv_A_CLUB_SEARCH(reader, out info)); if (null != info && null != scene && null != scene.sceneMgr) (scene.sceneMgr.currentObject as ClubSearchScene)?.OnSearchResult(info.lstSearch); } break;
             case PROTOCOL_TYPE.A_CLUB_MYCLUB_INFO: OnRecv_MainInfo("myclub", GProtocol.OnRecv_A_CLUB_MYCLUB_INFO(reader), 1); break;
-            case PROTOCOL_TYPE.E_CLUB_MYCLUB_INFO_OCCUPY: GProtocol.OnRecv_E_CLUB_MYCLUB_INFO_OCCUPY(reader); ClubInterface.RefreshMainScene(); break;
+            case PROTOCOL_TYPE.E_CLUB_MYCLUB_INFO_OCCUPY: GProtocol.OnRecv_E_CLUB_MYCLUB_INFO_OCCUPY(reader); clubMgr.occupyMgr.SetSubmitStadium(clubMgr.mainInfo.currOccupy.stadiumID); ClubInterface.RefreshMainScene(); break;
             case PROTOCOL_TYPE.A_CLUB_MEMBER_SYNC: OnRecv_MainInfo("member sync", GProtocol.OnRecv_A_CLUB_MEMBER_SYNC(reader), 0); break;
             case PROTOCOL_TYPE.A_CLUB_MEMBER_LIST: OnRecv_A_CLUB_MEMBER_LIST(reader); break;
             case PROTOCOL_TYPE.A_CLUB_MONEY_DONATE: OnRecv_A_CLUB_MONEY_DONATE(reader); break;
