@@ -123,9 +123,9 @@ public class ClubSceneProtocol : IProtocol
             case PROTOCOL_TYPE_CX.E_CLUB_OCCUPY_BLIND_OFF: { int fieldIdx, slotIdx; if (GProtocol.OnRecv_E_CLUB_OCCUPY_BLIND_OFF(reader, out fieldIdx, out slotIdx).isOK) (scene?.sceneMgr?.currentObject as ClubOccupyFieldScene)?.Refresh(); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTYMATCH_INFO: { int fieldIdx, stadiumID; Result ret = GProtocol.OnRecv_A_CLUB_OCCUPY_PARTYMATCH_INFO(reader, out fieldIdx, out stadiumID); if (ret.isOK) { OnPartyMatchClub(); (scene?.sceneMgr?.currentObject as ClubOccupyFieldScene)?.Refresh(); } Report("party match info", ret); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_DETAIL: OnRecv_A_CLUB_OCCUPY_PARTY_DETAIL(reader); break;
-            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST: { int fieldIdx, slotIdx; OnPartyChanged("party regist", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_REGIST(reader, out fieldIdx, out slotIdx), fieldIdx); } break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST: { int fieldIdx, slotIdx; Result ret = GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_REGIST(reader, out fieldIdx, out slotIdx); if (ret.server == 2) OnSlotTaken(); else OnPartyChanged("party regist", ret, fieldIdx); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST_CANCLE: { int fieldIdx, slotIdx; OnPartyChanged("party regist cancel", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_REGIST_CANCLE(reader, out fieldIdx, out slotIdx), fieldIdx); } break;
-            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_SEND: { int fieldIdx, slotIdx, userKey, registSec; OnPartyChanged("party change", GProtocol.OnRecv_A_CLUB_OCCUPY_CHANGE_SEND(reader, out fieldIdx, out slotIdx, out userKey, out registSec), fieldIdx); } break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_SEND: { int fieldIdx, slotIdx, userKey, registSec; Result ret = GProtocol.OnRecv_A_CLUB_OCCUPY_CHANGE_SEND(reader, out fieldIdx, out slotIdx, out userKey, out registSec); OnPartyChanged("party change", ret, fieldIdx); if (ret.isOK) MessageUI.Active(970679); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_CANCLE: { int fieldIdx, slotIdx, userKey; OnPartyChanged("party change cancel", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_CANCEL(reader, out fieldIdx, out slotIdx, out userKey), fieldIdx); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_CONFIRM: { int fieldIdx, slotIdx, userKey, destFieldIdx; OnPartyChanged("party change confirm", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_CONFIRM(reader, out fieldIdx, out slotIdx, out userKey, out destFieldIdx), fieldIdx); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_DENY: { int fieldIdx, slotIdx, userKey; OnPartyChanged("party change deny", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_DENY(reader, out fieldIdx, out slotIdx, out userKey), fieldIdx); } break;
@@ -354,6 +354,14 @@ public class ClubSceneProtocol : IProtocol
             ClubOccupySituationBoxUI.Refresh(null != party ? party.users : new List<Club.OccupyUser>(), fieldIdx);
         }
         Report(what, ret);
+    }
+
+    /// <summary>The slot tapped was taken by another member meanwhile: the person is told so, and the
+    /// field's party shows anew.</summary>
+    void OnSlotTaken()
+    {
+        MessageUI.Active(970623);
+        OnSend_R_CLUB_OCCUPY_PARTY_DETAIL(registFieldIdx);
     }
 
     /// <summary>A page of the teams asking to join: the join request box opens on it, or shows it anew.</summary>
@@ -723,7 +731,8 @@ public class ClubSceneProtocol : IProtocol
     public void OnSend_R_CLUB_BUFF_CHANGE_CONFIRM(byte clubLevel, byte authLevel, byte slotIdx, int buffID, byte useCount) { GProtocol.OnSend_R_CLUB_BUFF_CHANGE_CONFIRM(authLevel, slotIdx, buffID, useCount); }
     public void OnSend_R_CLUB_OCCUPY_PARTY_LIST() { GProtocol.OnSend_R_CLUB_OCCUPY_PARTY_LIST(); }
     public void OnSend_R_CLUB_OCCUPY_PARTY_DETAIL(int fieldIdx) { GProtocol.OnSend_R_CLUB_OCCUPY_PARTY_DETAIL(fieldIdx); }
-    public void OnSend_R_CLUB_OCCUPY_PARTY_REGIST(int fieldIdx, int slotIdx) { GProtocol.OnSend_R_CLUB_OCCUPY_PARTY_REGIST(fieldIdx, slotIdx); }
+    int registFieldIdx;   // the field of the last party slot asked for; a slot taken meanwhile shows it anew
+    public void OnSend_R_CLUB_OCCUPY_PARTY_REGIST(int fieldIdx, int slotIdx) { registFieldIdx = fieldIdx; GProtocol.OnSend_R_CLUB_OCCUPY_PARTY_REGIST(fieldIdx, slotIdx); }
     public void OnSend_R_CLUB_OCCUPY_PARTY_REGIST_CANCLE() { GProtocol.OnSend_R_CLUB_OCCUPY_PARTY_REGIST_CANCLE(); }
     public void OnSend_R_CLUB_OCCUPY_CHANGE_SEND(int fieldIdx, int slotIdx) { GProtocol.OnSend_R_CLUB_OCCUPY_CHANGE_SEND(fieldIdx, slotIdx); }
     public void OnSend_R_CLUB_OCCUPY_PARTY_CHANGE_CANCEL() { GProtocol.OnSend_R_CLUB_OCCUPY_PARTY_CHANGE_CANCEL(); }

@@ -35,6 +35,16 @@ namespace Game.Tests
             Lobby.Settle();
         }
 
+        /// <summary>The club signed up for the stadium picked (the fee question taken), when it has not yet.</summary>
+        static void SignUp()
+        {
+            if (club.occupyMgr.state != Club.OccupyState.Receive) return;
+            Person.Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no fee question: " + Person.Shown());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.True(Person.WaitFor(() => club.occupyMgr.state == Club.OccupyState.ReceiveOk, 5), "the sign-up was not taken: " + Person.Shown());
+        }
+
         /// <summary>Before the war the member takes an empty slot of the field the situation box opens on
         /// (the box lists each field; the first field's party shows); the party shows the member then.</summary>
         static void RegisterInAParty(int userKey, GameServer.ClubData clubData)
@@ -57,18 +67,75 @@ namespace Game.Tests
             Person.Tap<ClubOccupySituationBoxUI>(nameof(ClubOccupySituationBoxUI.OnClose));
         }
 
+        /// <summary>The situation box's row of the slot (its rows stand in slot order).</summary>
+        static ClubOccupySituationUserListItemUI SlotRow(int slot)
+        {
+            FieldInfo userOf = typeof(ClubOccupySituationUserListItemUI).GetField("user", BindingFlags.NonPublic | BindingFlags.Instance);
+            return Host.ActiveBehaviours().OfType<ClubOccupySituationUserListItemUI>().FirstOrDefault(r => ((Club.OccupyUser)userOf.GetValue(r)).slotIdx == slot);
+        }
+
+        [Fact]
+        public void OtherMemberAsksForThePlaceFromItsDeviceAndTheMemberTakesTheChange()
+        {
+            EnterClub();
+            if (club.members.Find(m => m.userName == "Cubs") == null) { Lobby.Home(); new ClubTests().SecondTeamAsksToJoinAndTheMasterTakesIt(); EnterClub(); }
+            OpenOccupy();
+            SignUp();
+            GameServer.Account account = Lobby.Account, cubs;
+            GameServer.ClubData clubData;
+            lock (Server.gate)
+            {
+                clubData = Server.store.FindClub(account.clubKey);
+                cubs = Server.store.all.First(a => a.teamName == "Cubs");
+                clubData.occupyParty.Remove(cubs.userKey);   // Cubs holds no place yet
+            }
+            RegisterInAParty(account.userKey, clubData);
+            int field, slot, free, stadium = club.occupyMgr.submitStadiumID;
+            lock (Server.gate)
+            {
+                field = clubData.occupyParty[account.userKey][0];
+                slot = clubData.occupyParty[account.userKey][1];
+                free = Enumerable.Range(1, ClubOccupyDefineTBL.GetData(ClubOccupyDefine.TeamMemberMax)).First(x => x != slot && !clubData.occupyParty.Values.Any(p => p[0] == field && p[1] == x));
+            }
+            // This screen's party list stays open on the member's field.
+            Person.Tap("UIButton@Button_Situation", nameof(UIButton.OnClick));
+            Assert.True(Person.WaitFor(() => SlotRow(free) != null, 5), "no party in the situation box: " + Person.Shown());
+
+            // Cubs, which has not opened the war screen on its device, opens the party list from the
+            // club main: it names the stadium's fields. It takes an empty slot of the member's field and
+            // asks the member for its place: it is told the request was sent.
+            string shown = Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 5;click MainMenuSceneUI.OnClub;wait 6;click ClubMainMyInfoUI.OnClickSituation;wait 3;"
+                + "show ClubOccupySituationBoxUI;click ClubOccupyFieldIconUI#" + field + ".OnClickField;wait 2;click ClubOccupySituationUserListItemUI#" + free + ".OnClickRegsit;wait 2;"
+                + "click ClubOccupySituationUserListItemUI#" + slot + ".OnClickMenuOpen;click ClubMemberControllMenuItemUI@uiItems2.OnControll;wait 1;show MessageUI;quit",
+                System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "cubs"));
+            for (int f = 0; f < ClubOccupyInfoTBL.GetData(stadium).fieldNameID.Length; f++)
+                Assert.Contains("grid_Field/prefab/label_FieldName: " + Club.Utility.GetFieldName(stadium, f), shown);
+            Assert.Contains("label_Desc: " + Manage.Utility.GetStringFormat(970628, Club.Utility.GetFieldName(stadium, 0)), shown);
+            Assert.Contains("label_Message: " + Manage.Utility.GetString(970679), shown);
+            lock (Server.gate) Assert.Equal(cubs.userKey, clubData.occupyAsked[account.userKey]);
+
+            // The member taps the slot Cubs took meanwhile: told so, its list shows Cubs there.
+            Host.Post(SlotRow(free).OnClickRegsit);
+            Assert.True(Person.WaitFor(() => Person.Says(970623), 5), "the slot taken is not told: " + Person.Shown());
+            Assert.True(Person.WaitFor(() => SlotRow(free) != null && Person.Screen<ClubOccupySituationBoxUI>().GetComponentsInChildren<UILabel>().Any(l => l.text == "Cubs"), 5), "the party is not shown anew: " + Person.Shown());
+            // The member opens its own row and accepts the change it is asked.
+            Host.Post(SlotRow(slot).OnClickMenuOpen);
+            Person.Tap("ClubMemberControllMenuItemUI@uiItems3", nameof(ClubMemberControllMenuItemUI.OnControll));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no change question: " + Person.Shown());
+            Assert.Contains(Manage.Utility.GetString(970676), Person.Labels<MessageBoxUI>());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.True(Person.WaitFor(() => { lock (Server.gate) return clubData.occupyParty[cubs.userKey][1] == slot && clubData.occupyParty[account.userKey][1] == free; }, 5), "the places were not changed: " + Person.Shown());
+            Lobby.Settle();
+            Person.Tap<ClubOccupySituationBoxUI>(nameof(ClubOccupySituationBoxUI.OnClose));
+            Lobby.Home();
+        }
+
         [Fact]
         public void OccupyMatchPlaysOnAutoToTheResultAndRecordsTheMembersGame()
         {
             EnterClub();
             OpenOccupy();
-            if (club.occupyMgr.state == Club.OccupyState.Receive)
-            {
-                Person.Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
-                Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no fee question: " + Person.Shown());
-                Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
-                Assert.True(Person.WaitFor(() => club.occupyMgr.state == Club.OccupyState.ReceiveOk, 5), "the sign-up was not taken: " + Person.Shown());
-            }
+            SignUp();
             GameServer.Account account = Lobby.Account;
             GameServer.ClubData clubData;
             DateTime signedUp;
