@@ -556,6 +556,7 @@ public class ClubSceneProtocol : IProtocol
             info.fieldRecord.rank = rank;
             info.fieldRecord.point = point;
             info.fieldRecord.users = users;
+            fields.Sort(Club.Utility.CompareByOccupyField);   // in field order: the reader puts the fields played last
             info.fieldRecord.fields = fields;
             ClubInterface.OnOpenClubOccupyHistoryBox(info);
         }

@@ -709,7 +709,8 @@ namespace GameServer
             s.Send(w);
         }
 
-        /// <summary>The team's own matches of this war (against the stadium's team): each result and its points.</summary>
+        /// <summary>The team's own matches of this war (against the stadium's team): each result (as the client's
+        /// BallGame.ResultType numbers it) and its points.</summary>
         static void OnRecordI(ClientSession s, PacketRead r)
         {
             byte prev = r.ReadByte();
@@ -740,7 +741,7 @@ namespace GameServer
                 w.Serialize(a.nation);
                 w.Serialize(overall);
                 w.Serialize(c.Level(a.userKey));
-                w.Serialize((byte)m[1]);
+                w.Serialize((byte)(m[1] == WIN ? BallGame.ResultType.Win : m[1] == DRAW ? BallGame.ResultType.Draw : BallGame.ResultType.Lose));
                 w.Serialize((short)m[2]);
                 w.Serialize((short)m[3]);
                 w.Serialize(m[4]);

@@ -207,8 +207,24 @@ namespace Game.Tests
                 Lobby.Settle();
                 Club.OccupyUser me = Person.Screen<ClubOccupyHistoryBoxUI>().setInfo.fieldRecord.users.Find(u => u.userKey == account.userKey);
                 Assert.True(me != null && me.rateInfos.totalRate.win + me.rateInfos.totalRate.draw + me.rateInfos.totalRate.lose == 1, "the club's record has not the member's game: " + Person.Shown());
+                // the member's row shows, not the empty text; the stadium's fields in their order
+                int stadium = club.occupyMgr.submitStadiumID;
+                string shown = Person.Labels<ClubOccupyHistoryBoxUI>();
+                Assert.True(Person.Screen<ClubHistoryRankItemUI>() != null && !shown.Contains("label_Empty:"), "the club's record shows empty: " + shown);
+                Assert.Contains("label_FieldNames0: " + Club.Utility.GetFieldName(stadium, 0), shown);
+                // The team's own record lists the match with its result.
                 Person.Tap<ClubOccupyHistoryBoxUI>(nameof(ClubOccupyHistoryBoxUI.OnClickTeamHistory));
-                Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyHistoryBoxUI>().setInfo.matchRecord?.matchCount == 1, 5), "the team's record has not the match: " + Person.Shown());
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyMatchListItemUI>() != null, 5), "the team's record has not the match: " + Person.Shown());
+                string won = result.awayScore > result.homeScore ? "1" : "0";
+                Assert.Contains("label_Value0: " + won, Person.Labels<ClubOccupyHistoryBoxUI>());
+                // The stadium's record, the club's stadium picked in its filter, lists the club.
+                Person.Tap<ClubOccupyHistoryBoxUI>(nameof(ClubOccupyHistoryBoxUI.OnClickStadiumHistory));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyStadiumFilterUI>() != null, 5), "no stadium filter: " + Person.Shown());
+                Person.Tap<ClubOccupyStadiumFilterUI>(nameof(ClubOccupyStadiumFilterUI.OnClickBox));
+                ClubOccupyStadiumFilterItemUI pick = null;
+                Assert.True(Person.WaitFor(() => (pick = Host.ActiveBehaviours().OfType<ClubOccupyStadiumFilterItemUI>().FirstOrDefault(f => f.label_Name.text == Club.Utility.GetStadiumName(stadium))) != null, 3), "no stadium to pick: " + Person.Shown());
+                Host.Post(pick.OnClickItem);
+                Assert.True(Person.WaitFor(() => Person.Labels<ClubOccupyHistoryBoxUI>().Contains("label_ClubName: " + club.clubBase.clubName), 5), "the stadium's record has not the club: " + Person.Labels<ClubOccupyHistoryBoxUI>());
                 Person.Tap<ClubOccupyHistoryBoxUI>(nameof(ClubOccupyHistoryBoxUI.OnClose));
             }
             finally
