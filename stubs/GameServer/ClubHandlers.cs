@@ -1,6 +1,7 @@
 // Stand-in for the game server: clubs between the accounts the server keeps (create, search, join,
-// quit, info, members, chat, notices and news feed, donations and levels, the club shop). The club server is this same listener: R_CLUB_CONNECT answers 127.0.0.1 and its
-// port, and the club (CX) requests come on that second connection.
+// quit, info, members, chat, notices and news feed, donations and levels, the club shop). The club
+// server is this same listener: R_CLUB_CONNECT answers 127.0.0.1 and its port, and the club (CX)
+// requests come on that second connection.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -744,7 +745,6 @@ namespace GameServer
             }
         }
 
-        /// <summary>The club server connections of the club's members on line.</summary>
         /// <summary>Sends each member of the club on line a push of that kind, written by write.</summary>
         static void Tell(ClubData c, PROTOCOL_TYPE_CX id, Action<PacketWriter> write)
         {
@@ -756,6 +756,7 @@ namespace GameServer
             }
         }
 
+        /// <summary>The club server connections of the club's members on line.</summary>
         public static List<ClientSession> Online(ClubData c)
         {
             List<ClientSession> online = new List<ClientSession>();
