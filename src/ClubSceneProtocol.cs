@@ -422,7 +422,8 @@ public class ClubSceneProtocol : IProtocol
             if (null != occupyScene && null != occupy) occupyScene.Refresh_Stadium(occupy);
             return;
         }
-        Report("occupy regist", ret);
+        if (ret.server == 2) MessageUI.Active(970210);   // too few club points
+        else Report("occupy regist", ret);
     }
 
     /// <summary>Today's attendance: month, day, whether the team has checked in, and how many members have.</summary>
@@ -530,7 +531,14 @@ public class ClubSceneProtocol : IProtocol
             clubBase.nationNO = reader.ReadByte();
             ClubInterface.RefreshMainScene();
         }
-        Report("info change", ret);
+        ReportName("info change", ret);
+    }
+
+    /// <summary>A club name refused for its length (2) tells the name's rule; another answer is reported.</summary>
+    void ReportName(string what, Result ret)
+    {
+        if (ret.server == 2) MessageUI.Active(920011);
+        else Report(what, ret);
     }
 
     /// <summary>The occupy war's records open in the history box, at the step they belong to.</summary>
@@ -657,7 +665,7 @@ public class ClubSceneProtocol : IProtocol
         }
         else
         {
-            Report("create", ret);
+            ReportName("create", ret);
         }
     }
 

@@ -48,19 +48,20 @@ namespace Club
             }
 
             /// <summary>
-            /// The feed line: who did what; for occupy feeds also the field. Empty for an unknown type.
+            /// The feed line: who did what; for occupy feeds also the field and the stadium. Empty for an
+            /// unknown type.
             /// </summary>
             public string GetString()
             {
                 switch (type)
                 {
-                    case FeedType.Join: return string.Format("{0} +", name);
-                    case FeedType.Leave:
-                    case FeedType.Expel: return string.Format("{0} -", name);
-                    case FeedType.LevelUp: return string.Format("Lv. {0}", name);
-                    case FeedType.Occupy:
-                    case FeedType.Lose: return string.Format("{0} [{1}-{2}]", name, stadiumID, fieldIdx);
-                    case FeedType.Donate: return string.Format("{0} +CP", name);
+                    case FeedType.Join: return Manage.Utility.GetStringFormat(970190, name);
+                    case FeedType.Leave: return Manage.Utility.GetStringFormat(970191, name);
+                    case FeedType.Expel: return Manage.Utility.GetStringFormat(970192, name);
+                    case FeedType.LevelUp: return Manage.Utility.GetStringFormat(970193, name);
+                    case FeedType.Occupy: return Manage.Utility.GetStringFormat(970194, name, Utility.GetFieldName(stadiumID, fieldIdx - 1), Utility.GetStadiumName(stadiumID));
+                    case FeedType.Lose: return Manage.Utility.GetStringFormat(970195, name, Utility.GetFieldName(stadiumID, fieldIdx - 1), Utility.GetStadiumName(stadiumID));
+                    case FeedType.Donate: return Manage.Utility.GetStringFormat(970196, name);
                 }
                 return string.Empty;
             }

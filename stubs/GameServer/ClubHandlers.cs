@@ -16,6 +16,8 @@ namespace GameServer
         const int MAX_MEMBERS = 30;
         const int PAGE = 10;
         const byte MANAGER = (byte)ClubMemberLevel.Manager, ATHLETE = (byte)ClubMemberLevel.Athlete;
+        /// <summary>The refusal of a club name outside 2 to 12 characters (the client tells the rule).</summary>
+        const byte NAME_LENGTH = 2;
         /// <summary>The club server connection of each member on line (by user key): pushes go there.</summary>
         static readonly Dictionary<int, ClientSession> clubSessions = new Dictionary<int, ClientSession>();
         /// <summary>The game server connection of each team seen at the club screens (by user key):
@@ -222,8 +224,12 @@ namespace GameServer
             byte nation = r.ReadByte();
             Account a = s.account;
             List<ClubData> clubs = s.server.store.clubs;
-            if (!LoggedIn(s) || a.clubKey != 0 || name.Length < 2 || name.Length > 12
-                || clubs.Exists(c => string.Equals(c.name, name, StringComparison.OrdinalIgnoreCase)) || !a.Pay(CREATE_COST))
+            if (LoggedIn(s) && (name.Length < 2 || name.Length > 12))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_CREATE, NAME_LENGTH);
+                return;
+            }
+            if (!LoggedIn(s) || a.clubKey != 0 || clubs.Exists(c => string.Equals(c.name, name, StringComparison.OrdinalIgnoreCase)) || !a.Pay(CREATE_COST))
             {
                 Fail(s, PROTOCOL_TYPE.A_CLUB_CREATE);
                 return;
@@ -1061,7 +1067,12 @@ namespace GameServer
             int emblem = r.ReadInt32();
             byte joinType = r.ReadByte(), accessType = r.ReadByte(), nation = r.ReadByte();
             ClubData c = ClubOf(s);
-            if (c == null || !Can(s, c, ClubAuthority.isDescription) || name.Length < 2 || name.Length > 12 || joinType >= (byte)Club.JoinType.Max
+            if (c != null && (name.Length < 2 || name.Length > 12))
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_INFO_CHANGE, NAME_LENGTH);
+                return;
+            }
+            if (c == null || !Can(s, c, ClubAuthority.isDescription) || joinType >= (byte)Club.JoinType.Max
                 || (name != c.name && (!Can(s, c, ClubAuthority.isModifyName) || s.server.store.clubs.Exists(o => o != c && string.Equals(o.name, name, StringComparison.OrdinalIgnoreCase)))))
             {
                 Fail(s, PROTOCOL_TYPE.A_CLUB_INFO_CHANGE);

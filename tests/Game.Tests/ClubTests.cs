@@ -90,6 +90,14 @@ namespace Game.Tests
             Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickJoinType));
             Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
             Assert.True(Person.WaitFor(() => club.clubBase.joinType == was, 5), "the settings were not taken back");
+            // A name past 12 characters is refused with the name's rule.
+            string name = club.clubBase.clubName;
+            Person.Tap<ClubMainClubCardItemUI>(nameof(ClubMainClubCardItemUI.OnSetup));
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club setup box: " + Person.Shown());
+            Person.Type(Person.Screen<ClubCreateBoxUI>(), "input_Name", "Thirteen Chrs");
+            Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
+            Assert.True(Person.WaitFor(() => Person.Says(920011), 5), "the long name is not refused with its rule: " + Person.Shown());
+            Assert.Equal(name, club.clubBase.clubName);
             Lobby.Home();
         }
 
@@ -109,6 +117,14 @@ namespace Game.Tests
             if (club.occupyMgr.submitStadiumID != first.stadiumID)
             {
                 int joined = first.joinCount;
+                // Too few club points: the sign-up is refused as such.
+                GameServer.ClubData c;
+                lock (Lobby.Server.gate) { c = Lobby.Server.store.FindClub(club.clubBase.clubKey); c.clubPoint = fee - 1; }
+                Person.Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
+                Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no fee question: " + Person.Shown());
+                Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+                Assert.True(Person.WaitFor(() => Person.Says(970210), 5), "the sign-up is not refused for its points: " + Person.Shown());
+                lock (Lobby.Server.gate) c.clubPoint = points;
                 Person.Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
                 Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no fee question: " + Person.Shown());
                 Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
