@@ -68,7 +68,7 @@ public class ClubSceneProtocol : IProtocol
             case PROTOCOL_TYPE.E_CLUB_EXPELLED: OnRecv_E_CLUB_EXPELLED(reader); break;
             case PROTOCOL_TYPE.A_CLUB_SEARCH: { GProtocol.SearchResultInfo info; Report("search", GProtocol.OnRecv_A_CLUB_SEARCH(reader, out info)); if (null != info && null != scene && null != scene.sceneMgr) (scene.sceneMgr.currentObject as ClubSearchScene)?.OnSearchResult(info.lstSearch); } break;
             case PROTOCOL_TYPE.A_CLUB_MYCLUB_INFO: OnRecv_MainInfo("myclub", GProtocol.OnRecv_A_CLUB_MYCLUB_INFO(reader), 1); break;
-            case PROTOCOL_TYPE.E_CLUB_MYCLUB_INFO_OCCUPY: GProtocol.OnRecv_E_CLUB_MYCLUB_INFO_OCCUPY(reader); ClubInterface.RefreshMainScene(); break;
+            case PROTOCOL_TYPE.E_CLUB_MYCLUB_INFO_OCCUPY: GProtocol.OnRecv_E_CLUB_MYCLUB_INFO_OCCUPY(reader); clubMgr.occupyMgr.SetSubmitStadium(clubMgr.mainInfo.currOccupy.stadiumID); ClubInterface.RefreshMainScene(); break;
             case PROTOCOL_TYPE.A_CLUB_MEMBER_SYNC: OnRecv_MainInfo("member sync", GProtocol.OnRecv_A_CLUB_MEMBER_SYNC(reader), 0); break;
             case PROTOCOL_TYPE.A_CLUB_MEMBER_LIST: OnRecv_A_CLUB_MEMBER_LIST(reader); break;
             case PROTOCOL_TYPE.A_CLUB_MONEY_DONATE: OnRecv_A_CLUB_MONEY_DONATE(reader); break;
@@ -123,9 +123,9 @@ public class ClubSceneProtocol : IProtocol
             case PROTOCOL_TYPE_CX.E_CLUB_OCCUPY_BLIND_OFF: { int fieldIdx, slotIdx; if (GProtocol.OnRecv_E_CLUB_OCCUPY_BLIND_OFF(reader, out fieldIdx, out slotIdx).isOK) (scene?.sceneMgr?.currentObject as ClubOccupyFieldScene)?.Refresh(); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTYMATCH_INFO: { int fieldIdx, stadiumID; Result ret = GProtocol.OnRecv_A_CLUB_OCCUPY_PARTYMATCH_INFO(reader, out fieldIdx, out stadiumID); if (ret.isOK) { OnPartyMatchClub(); (scene?.sceneMgr?.currentObject as ClubOccupyFieldScene)?.Refresh(); } Report("party match info", ret); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_DETAIL: OnRecv_A_CLUB_OCCUPY_PARTY_DETAIL(reader); break;
-            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST: { int fieldIdx, slotIdx; OnPartyChanged("party regist", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_REGIST(reader, out fieldIdx, out slotIdx), fieldIdx); } break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST: { int fieldIdx, slotIdx; Result ret = GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_REGIST(reader, out fieldIdx, out slotIdx); if (ret.server == 2) OnSlotTaken(); else OnPartyChanged("party regist", ret, fieldIdx); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST_CANCLE: { int fieldIdx, slotIdx; OnPartyChanged("party regist cancel", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_REGIST_CANCLE(reader, out fieldIdx, out slotIdx), fieldIdx); } break;
-            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_SEND: { int fieldIdx, slotIdx, userKey, registSec; OnPartyChanged("party change", GProtocol.OnRecv_A_CLUB_OCCUPY_CHANGE_SEND(reader, out fieldIdx, out slotIdx, out userKey, out registSec), fieldIdx); } break;
+            case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_SEND: { int fieldIdx, slotIdx, userKey, registSec; Result ret = GProtocol.OnRecv_A_CLUB_OCCUPY_CHANGE_SEND(reader, out fieldIdx, out slotIdx, out userKey, out registSec); OnPartyChanged("party change", ret, fieldIdx); if (ret.isOK) MessageUI.Active(970679); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_CANCLE: { int fieldIdx, slotIdx, userKey; OnPartyChanged("party change cancel", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_CANCEL(reader, out fieldIdx, out slotIdx, out userKey), fieldIdx); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_CONFIRM: { int fieldIdx, slotIdx, userKey, destFieldIdx; OnPartyChanged("party change confirm", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_CONFIRM(reader, out fieldIdx, out slotIdx, out userKey, out destFieldIdx), fieldIdx); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_DENY: { int fieldIdx, slotIdx, userKey; OnPartyChanged("party change deny", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_DENY(reader, out fieldIdx, out slotIdx, out userKey), fieldIdx); } break;
@@ -155,8 +155,8 @@ public class ClubSceneProtocol : IProtocol
 
     /// <summary>
     /// A club's members: the club key, name and nation, then each member. The player's own club
-    /// refreshes its member list (the player's entry stays the club manager's own object); another
-    /// club's members open in the member box.
+    /// refreshes its member list (the player's entry stays the club manager's own object) and the
+    /// members on line; another club's members open in the member box.
     /// </summary>
     void OnRecv_A_CLUB_MEMBER_LIST(PacketRead reader)
     {
@@ -206,6 +206,8 @@ public class ClubSceneProtocol : IProtocol
         {
             users.Clean(keys);
             clubMgr.clubBase.curMemberCnt = (uint)users.Count;
+            clubMgr.online.Clear();
+            clubMgr.online.AddRange(users.FindAll(u => u.isLogin));
             OnRecv_MainInfo("member list", ret, 1);
         }
         else
@@ -354,6 +356,14 @@ public class ClubSceneProtocol : IProtocol
         Report(what, ret);
     }
 
+    /// <summary>The slot tapped was taken by another member meanwhile: the person is told so, and the
+    /// field's party shows anew.</summary>
+    void OnSlotTaken()
+    {
+        MessageUI.Active(970623);
+        OnSend_R_CLUB_OCCUPY_PARTY_DETAIL(registFieldIdx);
+    }
+
     /// <summary>A page of the teams asking to join: the join request box opens on it, or shows it anew.</summary>
     void OnRecv_A_CLUB_JOIN_RECV_INFO(PacketRead reader)
     {
@@ -412,7 +422,8 @@ public class ClubSceneProtocol : IProtocol
             if (null != occupyScene && null != occupy) occupyScene.Refresh_Stadium(occupy);
             return;
         }
-        Report("occupy regist", ret);
+        if (ret.server == 2) MessageUI.Active(970210);   // too few club points
+        else Report("occupy regist", ret);
     }
 
     /// <summary>Today's attendance: month, day, whether the team has checked in, and how many members have.</summary>
@@ -520,7 +531,14 @@ public class ClubSceneProtocol : IProtocol
             clubBase.nationNO = reader.ReadByte();
             ClubInterface.RefreshMainScene();
         }
-        Report("info change", ret);
+        ReportName("info change", ret);
+    }
+
+    /// <summary>A club name refused for its length (2) tells the name's rule; another answer is reported.</summary>
+    void ReportName(string what, Result ret)
+    {
+        if (ret.server == 2) MessageUI.Active(920011);
+        else Report(what, ret);
     }
 
     /// <summary>The occupy war's records open in the history box, at the step they belong to.</summary>
@@ -546,6 +564,7 @@ public class ClubSceneProtocol : IProtocol
             info.fieldRecord.rank = rank;
             info.fieldRecord.point = point;
             info.fieldRecord.users = users;
+            fields.Sort(Club.Utility.CompareByOccupyField);   // in field order: the reader puts the fields played last
             info.fieldRecord.fields = fields;
             ClubInterface.OnOpenClubOccupyHistoryBox(info);
         }
@@ -646,7 +665,7 @@ public class ClubSceneProtocol : IProtocol
         }
         else
         {
-            Report("create", ret);
+            ReportName("create", ret);
         }
     }
 
@@ -721,7 +740,8 @@ public class ClubSceneProtocol : IProtocol
     public void OnSend_R_CLUB_BUFF_CHANGE_CONFIRM(byte clubLevel, byte authLevel, byte slotIdx, int buffID, byte useCount) { GProtocol.OnSend_R_CLUB_BUFF_CHANGE_CONFIRM(authLevel, slotIdx, buffID, useCount); }
     public void OnSend_R_CLUB_OCCUPY_PARTY_LIST() { GProtocol.OnSend_R_CLUB_OCCUPY_PARTY_LIST(); }
     public void OnSend_R_CLUB_OCCUPY_PARTY_DETAIL(int fieldIdx) { GProtocol.OnSend_R_CLUB_OCCUPY_PARTY_DETAIL(fieldIdx); }
-    public void OnSend_R_CLUB_OCCUPY_PARTY_REGIST(int fieldIdx, int slotIdx) { GProtocol.OnSend_R_CLUB_OCCUPY_PARTY_REGIST(fieldIdx, slotIdx); }
+    int registFieldIdx;   // the field of the last party slot asked for; a slot taken meanwhile shows it anew
+    public void OnSend_R_CLUB_OCCUPY_PARTY_REGIST(int fieldIdx, int slotIdx) { registFieldIdx = fieldIdx; GProtocol.OnSend_R_CLUB_OCCUPY_PARTY_REGIST(fieldIdx, slotIdx); }
     public void OnSend_R_CLUB_OCCUPY_PARTY_REGIST_CANCLE() { GProtocol.OnSend_R_CLUB_OCCUPY_PARTY_REGIST_CANCLE(); }
     public void OnSend_R_CLUB_OCCUPY_CHANGE_SEND(int fieldIdx, int slotIdx) { GProtocol.OnSend_R_CLUB_OCCUPY_CHANGE_SEND(fieldIdx, slotIdx); }
     public void OnSend_R_CLUB_OCCUPY_PARTY_CHANGE_CANCEL() { GProtocol.OnSend_R_CLUB_OCCUPY_PARTY_CHANGE_CANCEL(); }

@@ -90,6 +90,14 @@ namespace Game.Tests
             Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickJoinType));
             Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
             Assert.True(Person.WaitFor(() => club.clubBase.joinType == was, 5), "the settings were not taken back");
+            // A name past 12 characters is refused with the name's rule.
+            string name = club.clubBase.clubName;
+            Person.Tap<ClubMainClubCardItemUI>(nameof(ClubMainClubCardItemUI.OnSetup));
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club setup box: " + Person.Shown());
+            Person.Type(Person.Screen<ClubCreateBoxUI>(), "input_Name", "Thirteen Chrs");
+            Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
+            Assert.True(Person.WaitFor(() => Person.Says(920011), 5), "the long name is not refused with its rule: " + Person.Shown());
+            Assert.Equal(name, club.clubBase.clubName);
             Lobby.Home();
         }
 
@@ -109,6 +117,14 @@ namespace Game.Tests
             if (club.occupyMgr.submitStadiumID != first.stadiumID)
             {
                 int joined = first.joinCount;
+                // Too few club points: the sign-up is refused as such.
+                GameServer.ClubData c;
+                lock (Lobby.Server.gate) { c = Lobby.Server.store.FindClub(club.clubBase.clubKey); c.clubPoint = fee - 1; }
+                Person.Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
+                Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no fee question: " + Person.Shown());
+                Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+                Assert.True(Person.WaitFor(() => Person.Says(970210), 5), "the sign-up is not refused for its points: " + Person.Shown());
+                lock (Lobby.Server.gate) c.clubPoint = points;
                 Person.Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
                 Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no fee question: " + Person.Shown());
                 Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
@@ -235,14 +251,16 @@ namespace Game.Tests
             Person.Tap<ClubCommunityBoxUI>(nameof(ClubCommunityBoxUI.OnClose));
             Lobby.Settle();
 
-            // Cubs, on its own device, sees the notice and the feed's news of its joining, and gives
-            // gold while the master's club screen stays open.
+            // Cubs, on its own device, sees the notice, both members on line, the feed's news of its
+            // joining, and gives gold while the master's club screen stays open.
             long points = club.clubBase.clubPoint;
-            string shown = Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 5;click MainMenuSceneUI.OnClub;wait 6;show ClubMainNoticeUI;"
+            string shown = Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 5;click MainMenuSceneUI.OnClub;wait 6;show ClubMainNoticeUI;show ClubMainOnlineItemUI;"
                 + "click ClubMainSceneUI.OnClickNewsFeed;wait 2;show ClubCommunityBoxUI;click ClubCommunityBoxUI.OnClose;"
                 + "click MenuListUI@uiActivity.OnOpenMenu;wait 1;click UIActionButton@uiActivity#3.OnClick;wait 2;click ClubDonateBoxUI.OnClickDonateGold;wait 2;quit",
                 Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "cubs"));
             Assert.Contains("label_Notice: " + notice, shown);
+            Assert.Contains("Online/label_Count: 2", shown);
+            Assert.Contains("Online/unit_ScrollView/grid/prefab/label_UserName: " + Lobby.TeamName, shown);
             Assert.Contains(new Club.NewsFeeds.Feed(0, Club.NewsFeeds.FeedType.Join, "Cubs", 0, 0, 0).GetColorString(), shown);
             // The master's screen shows the club's points the gift raised, without entering again.
             long raised = points + ClubDonateTBL.GetMoneyList(ClubDonateBoxUI.GoldID)[0].rewardValue1;
