@@ -8,6 +8,10 @@ public class TeamDeckListUI : UIBase
 	public Action<TeamDeckData> onClickTeamDeck;
 	public Action<TeamDeckData> onTeamDeckApply;
 
+	[SerializeField] private UIGrid grid_Decks = null;
+	[SerializeField] private UILabel label_Name = null;   // the row the prefab repeats, one a deck: its name
+	private List<UILabel> rows = new List<UILabel>();
+
 	public List<TeamDeckData> decks { get; private set; } = new List<TeamDeckData>();
 	public TeamDeckData selected { get; private set; }
 	public Roster roster { get; private set; }
@@ -17,6 +21,19 @@ public class TeamDeckListUI : UIBase
 		this.roster = roster;
 		decks = TeamDeckTBL.GetDataList() ?? new List<TeamDeckData>();
 		selected = null;
+		foreach (UILabel row in rows) if (null != row) Destroy(row.gameObject);
+		rows.Clear();
+		UIUtil.SetActive(label_Name, false);
+		if (null == label_Name || null == grid_Decks) return;
+		foreach (TeamDeckData data in decks)
+		{
+			GameObject go = NGUITools.AddChild(grid_Decks.gameObject, label_Name.gameObject);
+			go.SetActive(true);
+			UILabel row = go.GetComponent<UILabel>();
+			UIUtil.SetLabel(row, Manage.Utility.GetString(data.stringNo));
+			rows.Add(row);
+		}
+		grid_Decks.Reposition();
 	}
 
 	public void SetSelected(TeamDeckData data) { selected = data; }

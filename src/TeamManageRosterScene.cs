@@ -321,7 +321,7 @@ public class TeamManageRosterScene : TeamManageSubScene
 	{
 		setInfo.SetStepType(selStepType);
 
-		stateMgr.ChangeState(selStepType);
+		stateMgr.ChangeState(selStepType, true);
 
 		rosterUI.SetTopGroupUI(setInfo);
 	}

@@ -111,12 +111,17 @@ namespace Game.Tests
         public void TeamDeckOfTheLineupsTeamIsAppliedAndSaved()
         {
             OpenTeamDeck();
+            // The list names each deck of the table.
+            string list = Person.Labels<TeamDeckListUI>();
+            foreach (TeamDeckData d in TeamDeckTBL.GetDataList()) Assert.Contains("label_Name: " + Manage.Utility.GetString(d.stringNo), list);
             Roster roster = Singleton<RosterManager>.Inst.FindRoster(Roster.defRosterNo);
             int team = roster.GetLineupBatters()[0].teamID;
             ApplyDeck(d => d.groupType == TeamDeck.GroupType.Team && d.deckTerms.team == team);
             int deck = roster.teamDeckIDs.teamID;
             Assert.Equal(TeamDeck.GroupType.Team, TeamDeckTBL.GetData(deck).groupType);
             Assert.True(Person.Screen<MessageBoxUI>() != null, "no word of the deck: " + Person.Shown());
+            // The roster shows the applied deck at once.
+            Assert.Contains("label_TeamDeck: " + Manage.Utility.GetString(TeamDeckTBL.GetData(deck).stringNo), Person.Labels<RosterWaitStepUI>());
             lock (Lobby.Server.gate) Assert.Equal(new[] { 0, deck, 0, 0 }, ServerAccount().teamDeck);
             // The reset button clears it again.
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
