@@ -11,6 +11,9 @@ public class PlayerTradeSceneUI : UIBase
 	[SerializeField] GameObject group_Suggest = null;
 	[SerializeField] UILabel label_SuggestCount = null;
 	[SerializeField] UILabel label_SelectCount = null;
+	[SerializeField] PlayerTradeSuggestUI uiSuggest = null;   // the offers, what each gives
+
+	List<TradeSuggestData> suggests = new List<TradeSuggestData>();
 
 	public bool isReOffer { get; private set; }
 
@@ -19,8 +22,15 @@ public class PlayerTradeSceneUI : UIBase
 	public dgOnUIEventArg1 onClickSuggest;
 	public dgOnUIEventArg1 onClickReOffer;
 
+	public override void Init()
+	{
+		base.Init();
+		if (null != uiSuggest) uiSuggest.Init();
+	}
+
 	public void Apply(List<TradeSuggestData> suggests, List<int> picked)
 	{
+		this.suggests = suggests;
 		UIUtil.SetLabel(label_SuggestCount, suggests.Count.ToString());
 		UIUtil.SetLabel(label_SelectCount, picked.Count.ToString());
 	}
@@ -29,6 +39,7 @@ public class PlayerTradeSceneUI : UIBase
 	{
 		isReOffer = reOffer;
 		UIUtil.SetActive(group_Suggest, active);
+		if (active && null != uiSuggest) uiSuggest.Apply(suggests, OnClickSuggest, null, reOffer);
 	}
 
 	public void SetActiveGuideGroup(bool active)

@@ -233,7 +233,7 @@ namespace GameServer
         /// <summary>Waiting in the versus matching queue (cleared at login).</summary>
         public bool versusWaiting;
         public uint nextMatchID = 1;
-        /// <summary>Trade offers waiting for a choice: type (0 player, 1 money, 2 both), money, player id.</summary>
+        /// <summary>Trade offers waiting for a choice: type (0 player, 1 money), money, player id.</summary>
         public List<int[]> tradeOffers = new List<int[]>();
         /// <summary>Uniform item unique id worn by each roster (index = roster no).</summary>
         public int[] uniforms = new int[8];

@@ -1,5 +1,5 @@
-// Stand-in for the game server: trading cards away for offers (a player of PlayerTBL, game money,
-// or both), choosing one, asking for new offers. Replies follow the client's readers.
+// Stand-in for the game server: trading cards away for offers (a player of PlayerTBL or game money:
+// the two kinds the client shows), choosing one, asking for new offers. Replies follow the client's readers.
 using System;
 using System.Collections.Generic;
 using Net;
@@ -27,7 +27,7 @@ namespace GameServer
             int money = (int)Math.Min(int.MaxValue, Math.Max(100, value));
             a.tradeOffers.Add(new[] { 0, 0, Tables.RandomPlayer(random) });
             a.tradeOffers.Add(new[] { 1, money, 0 });
-            a.tradeOffers.Add(new[] { 2, money / 2, Tables.RandomPlayer(random) });
+            a.tradeOffers.Add(new[] { 0, 0, Tables.RandomPlayer(random) });
         }
 
         static void WriteOffers(PacketWriter w, Account a)

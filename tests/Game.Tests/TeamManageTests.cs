@@ -100,9 +100,16 @@ namespace Game.Tests
             Person.Tap<PlayerTradeSceneUI>(nameof(PlayerTradeSceneUI.OnClickTrade));
             Lobby.Settle();
             Assert.Null(Singleton<CardManager>.Inst.FindCard(card.uniqueID));
-            // The offer of money (the server's offer 1) is taken.
+            // Each offer shows what it gives: the player's card (its name) or the gold.
+            string shown = Person.Labels<PlayerTradeSuggestUI>();
+            lock (Lobby.Server.gate)
+                foreach (int[] offer in Lobby.Account.tradeOffers)
+                    Assert.Contains(offer[2] != 0 ? "label_Name: " + new PlayerBase(0, offer[2]).name : "x " + offer[1], shown);
+            // The offer of money (the server's offer 1) is picked and taken.
             long gold = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT);
-            Person.Tap<PlayerTradeSceneUI>(nameof(PlayerTradeSceneUI.OnClickSuggest), 1);
+            PlayerTradeSuggestItemUI money = UnityEngine.Internal.Host.ActiveBehaviours().OfType<PlayerTradeSuggestItemUI>().First(i => i.idx == 1);
+            UnityEngine.Internal.Host.Post(() => money.OnClickElement());   // its tile
+            Person.Tap<PlayerTradeSuggestUI>(nameof(PlayerTradeSuggestUI.OnClick_OK));
             Lobby.Settle();
             Assert.True(Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT) > gold);
             Lobby.Home();
