@@ -122,9 +122,14 @@ namespace GameServer
             s.Answer(w);
         }
 
+        /// <summary>The stats a staff's card shows (PlayerAddStat): a pitching coach's, a batting coach's, both.</summary>
+        static readonly PlayerAddStat[] PitchingStats = { PlayerAddStat.P_Control, PlayerAddStat.P_Movement, PlayerAddStat.P_Power, PlayerAddStat.P_Speed, PlayerAddStat.P_Spirits, PlayerAddStat.P_Recovery },
+            BattingStats = { PlayerAddStat.B_LContact, PlayerAddStat.B_Power, PlayerAddStat.B_Eye, PlayerAddStat.B_Speed, PlayerAddStat.B_Defense, PlayerAddStat.B_Throw },
+            AllStats = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(PitchingStats, BattingStats));
+
         /// <summary>Staff upgrade: a staff whose exp has reached the StaffUpgradeTBL exp of its
         /// position, kind and grade (StaffTBL) goes a grade up with its exp reset, for the row's
-        /// points (money type 0) or cash.</summary>
+        /// points (money type 0) or cash, and the stats its new grade adds.</summary>
         static void OnStaffEnchant(ClientSession s, PacketRead r)
         {
             int uid = r.ReadInt32();
@@ -141,6 +146,23 @@ namespace GameServer
             }
             if (cash) a.cash -= price;
             else a.point -= price;
+            // the stats the grade adds (StaffStatTBL's lastStat of the next grade less this one's), a
+            // point each to a stat of the position drawn at random (a coach's six, a manager's or head's twelve)
+            Func<int, string[]> stat = g => Tables.Rows("StaffStatTBL").Find(x => Tables.Int(x, 0) == Tables.Int(staff, 2) && Tables.Int(x, 1) == Tables.Int(staff, 3) && Tables.Int(x, 2) == g);
+            int gain = stat(st.grade) != null && stat(st.grade + 1) != null ? Tables.Int(stat(st.grade + 1), 3) - Tables.Int(stat(st.grade), 3) : 0;
+            PlayerAddStat[] kinds = Tables.Int(staff, 2) == 2 ? PitchingStats : Tables.Int(staff, 2) == 3 ? BattingStats : AllStats;
+            SortedDictionary<byte, byte> added = new SortedDictionary<byte, byte>();
+            for (int i = 0; i < gain; ++i)
+            {
+                byte k = (byte)kinds[random.Next(kinds.Length)];
+                added.TryGetValue(k, out byte v);
+                added[k] = (byte)(v + 1);
+            }
+            foreach (KeyValuePair<byte, byte> kv in added)
+            {
+                st.stats.TryGetValue(kv.Key, out byte v);
+                st.stats[kv.Key] = (byte)Math.Min(255, v + kv.Value);
+            }
             st.grade++;
             st.exp = 0;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_STAFF_ENCHANT);
@@ -148,7 +170,12 @@ namespace GameServer
             w.Serialize(st.uniqueID);
             w.Serialize(st.grade);
             w.Serialize((byte)0); // skills
-            w.Serialize((byte)0); // stats added
+            w.Serialize((byte)added.Count);
+            foreach (KeyValuePair<byte, byte> kv in added)
+            {
+                w.Serialize(kv.Key);
+                w.Serialize(kv.Value);
+            }
             w.Serialize(0);       // enchant deck item
             w.Serialize(a.staffs.Count);
             w.Serialize((int)a.staffInvenCount);
