@@ -973,7 +973,7 @@ public class StaffExpupSceneUI : UIBase
 
             if (bActive)
             {
-                UIUtil.SetLabel(label_CurrExp, Manage.Utility.GetMoneyText(setInfo.targetMaxExp, false));
+                UIUtil.SetLabel(label_CurrExp, Manage.Utility.GetMoneyText(setInfo.targetCurExp, false));
                 // Added experience is the staff card experience plus the card pack experience
                 // scaled by eventAmount, then truncated to long. For example, 100 + 200 × 1.5 =
                 // 400.

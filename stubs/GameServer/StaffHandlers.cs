@@ -59,7 +59,7 @@ namespace GameServer
             s.Send(w);
         }
 
-        /// <summary>Material staff (unlocked; a lineup staff leaves its place) are used up and exp packs spent for exp.</summary>
+        /// <summary>Material staff (unlocked, in no training slot; a lineup staff leaves its place) are used up and exp packs spent for exp.</summary>
         static void OnExpUp(ClientSession s, PacketRead r)
         {
             int dst = r.ReadInt32();
@@ -71,7 +71,7 @@ namespace GameServer
             for (int i = 0; i < n; ++i) packs.Add(new[] { r.ReadInt32(), r.ReadInt32() });
             Account a = s.account;
             Staff st = LoggedIn(s) ? a.FindStaff(dst) : null;
-            if (st == null || materials.Contains(dst) || materials.Exists(m => a.FindStaff(m) == null || a.FindStaff(m).locked)
+            if (st == null || materials.Contains(dst) || materials.Exists(m => a.FindStaff(m) == null || a.FindStaff(m).locked || a.trainings.Exists(t => t.staff && t.cardUID == m))
                 || packs.Exists(p => p[1] <= 0 || a.ItemCount(p[0]) < p[1]) || materials.Count + packs.Count == 0)
             {
                 Fail(s, PROTOCOL_TYPE.A_STAFF_EXPUP);

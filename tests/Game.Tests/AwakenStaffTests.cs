@@ -176,23 +176,58 @@ namespace Game.Tests
         {
             Lobby.Enter();
             var before = Singleton<StaffManager>.Inst.GetStaffs().ToList();
-            ByMail(STAFF_PACK, 1);
-            StaffBase material = Singleton<StaffManager>.Inst.GetStaffs().Find(s => !before.Contains(s));
-            Assert.True(material != null, "no staff from the pack");
+            ByMail(STAFF_PACK, 2);
+            var packs = Singleton<StaffManager>.Inst.GetStaffs().Where(s => !before.Contains(s)).ToList();
+            Assert.True(packs.Count == 2, "no staff from the packs");
             StaffBase target = before.First(s => s.exp.current < s.maxExp);
             int exp = target.exp.current;
 
-            ExpUp(target, material);
-            Assert.Null(Singleton<StaffManager>.Inst.FindCard(material.uniqueID));
+            OpenScreen(TeamManageSubScene.Type.StaffManage);
+            PickTarget(target);
+            // the materials offered are the staff the server would use up: not the target, locked,
+            // in training or in the lineup
+            Assert.Equal(Usable(target), Listed());
+            PickStaff(packs[0]);
+            Person.Tap<StaffExpupSceneUI>(nameof(StaffExpupSceneUI.OnExpupOK));
+            if (Person.Screen<MessageBoxUI>() != null) Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Settle();
+            Assert.Null(Singleton<StaffManager>.Inst.FindCard(packs[0].uniqueID));
             Assert.True(target.exp.current > exp, "exp " + exp + " -> " + target.exp.current);
+            // the list shows what the account holds now, and the preview the target's exp
+            Assert.Equal(Usable(target), Listed());
+            Assert.Contains(packs[1].uniqueID, Listed());
+            Assert.Contains("label_CurrExp: " + Manage.Utility.GetMoneyText(target.exp.current, false), Person.Labels<StaffExpupSceneUI>());
             Lobby.Home();
+        }
+
+        /// <summary>The staff exp up screen's target picked, and its staff card materials shown.</summary>
+        static void PickTarget(StaffBase target)
+        {
+            PickStaff(target);
+            Person.Tap<StaffExpupSceneUI>(nameof(StaffExpupSceneUI.OnClickStaffCardMode));
+            Lobby.Settle();
+        }
+
+        /// <summary>The staff the exp up screen lists (its staff cards other than the target's).</summary>
+        static int[] Listed() => UnityEngine.Internal.Host.ActiveBehaviours().OfType<StaffSmallCardUI>()
+            .Where(c => c.isActiveAndEnabled && c.staffBase != null && c.GetComponentInParent<StaffExpupInvenListUI>() != null).Select(c => c.staffBase.uniqueID).OrderBy(u => u).ToArray();
+
+        /// <summary>The account's staff that the server takes as the target's materials.</summary>
+        static int[] Usable(StaffBase target)
+        {
+            lock (Lobby.Server.gate)
+            {
+                GameServer.Account a = Account();
+                return a.staffs.Where(s => s.uniqueID != target.uniqueID && !s.locked && s.position < 0 && !a.trainings.Exists(t => t.staff && t.cardUID == s.uniqueID))
+                    .Select(s => s.uniqueID).OrderBy(u => u).ToArray();
+            }
         }
 
         /// <summary>The staff exp up screen: the target, then the materials, then the exp up button.</summary>
         static void ExpUp(StaffBase target, params StaffBase[] materials)
         {
             OpenScreen(TeamManageSubScene.Type.StaffManage);
-            PickStaff(target);
+            PickTarget(target);
             foreach (StaffBase m in materials) PickStaff(m);
             Person.Tap<StaffExpupSceneUI>(nameof(StaffExpupSceneUI.OnExpupOK));
             if (Person.Screen<MessageBoxUI>() != null) Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
@@ -219,6 +254,27 @@ namespace Game.Tests
             Lobby.Settle();
             Assert.Equal(grade + 1, target.grade);
             Assert.Equal(0, target.exp.current);
+            // the new grade's stats (StaffStatTBL: the next grade's last stat less this one's) are the staff's
+            StaffStatData stat(int g) => StaffStatTBL.GetData(target.enum_position, target.kind, g);
+            lock (Lobby.Server.gate) Assert.Equal(stat(grade + 1).lastStat - stat(grade).lastStat, Account().FindStaff(target.uniqueID).stats.Values.Sum(v => v));
+            // the screen no longer shows the staff at its old grade (its card and cost)
+            Assert.DoesNotContain("label_Money", Person.Labels<StaffUpgradeSceneUI>());
+            Lobby.Home();
+
+            // the staff roster lists the staff outside it; optimize puts the upgraded manager in the lineup
+            Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
+            Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), TeamManageSubScene.Type.Roster_A);
+            Lobby.Settle();
+            Person.Tap<TeamManageRosterSceneUI>(nameof(TeamManageRosterSceneUI.OnClickStaff));
+            Lobby.Settle();
+            string list = Person.Labels<StaffRosterInvenGroupUI>();
+            Assert.DoesNotContain("label_NullDesc", list);
+            Assert.Equal(Singleton<StaffManager>.Inst.GetNonRosterStaffs(Roster.defRosterNo).Count, UnityEngine.Internal.Host.ActiveBehaviours().OfType<StaffRosterCardItem>()
+                .Count(c => c.isActiveAndEnabled && c.staffBase != null && c.GetComponentInParent<StaffRosterInvenGroupUI>() != null));
+            Person.Tap<StaffRosterSceneUI>(nameof(StaffRosterSceneUI.OnClickAutoLineup));
+            Lobby.Settle();
+            lock (Lobby.Server.gate) Assert.Equal((int)StaffPosition.Manager, Account().FindStaff(target.uniqueID).position);
+            Assert.True(target.IsIncludeToRoster(Roster.defRosterNo), "the lineup does not show the upgraded manager");
             Lobby.Home();
         }
     }

@@ -322,7 +322,7 @@ namespace Game.Tests
             foreach (StaffSmallCardUI row in rows)
             {
                 UILabel mark = row.GetComponentsInChildren<UILabel>(true).First(l => l.name == "label_RosterEquipDesc");
-                Assert.False(mark.gameObject.activeInHierarchy && !row.staffBase.IsIncludeToRoster(), row.staffBase.name + " (in no roster) reads " + mark.text);
+                Assert.True(mark.gameObject.activeInHierarchy == row.staffBase.IsIncludeToRoster(), row.staffBase.name + (row.staffBase.IsIncludeToRoster() ? " (in the roster) has no mark" : " (in no roster) reads " + mark.text));
             }
             Lobby.Home();
         }
@@ -384,6 +384,7 @@ namespace Game.Tests
             {
                 OpenScreen(TeamManageSubScene.Type.StaffManage);
                 PickStaff(target);
+                Person.Tap<StaffExpupSceneUI>(nameof(StaffExpupSceneUI.OnClickStaffCardMode));
                 foreach (StaffBase m in materials) PickStaff(m);
                 Person.Tap<StaffExpupSceneUI>(nameof(StaffExpupSceneUI.OnExpupOK));
                 if (Person.Screen<MessageBoxUI>() != null) Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
