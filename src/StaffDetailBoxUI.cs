@@ -45,6 +45,13 @@ public class StaffDetailBoxUI : UIBase
 
 	public static void Close() { MainUI.InactiveUI<StaffDetailBoxUI>(UI.StaffDetailBoxUI); }
 
+	public override void Init()
+	{
+		base.Init();
+		if (null != uiDetail) uiDetail.Init();
+		if (null != uiCompare) uiCompare.Init();
+	}
+
 	/// <summary>A card's lock changed: the open box shows it again.</summary>
 	public static void RefreshLock(int uniqueID)
 	{
@@ -55,7 +62,8 @@ public class StaffDetailBoxUI : UIBase
 	public void Apply(StaffBase staff)
 	{
 		this.staff = staff;
-		if (null != uiDetail && null != staff) uiDetail.Apply(staff, rosterNo);
+		// the full detail: the card, its exp and the roster's players it affects
+		if (null != uiDetail && null != staff) uiDetail.Apply(staff, Singleton<CardManager>.Inst.GetRosterPlayers(rosterNo), rosterNo);
 	}
 
 	public void OnClickChange() { if (null != onChange) onChange(compareStaff); Close(); }

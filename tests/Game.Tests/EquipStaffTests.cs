@@ -197,6 +197,10 @@ namespace Game.Tests
             long cashBefore;
             lock (Lobby.Server.gate) cashBefore = Account().cash;
             Person.Tap<StaffInvenSceneUI>(nameof(StaffInvenSceneUI.OnClickStaffInfo), staff.uniqueID);
+            // the detail box shows the staff: its card and its exp
+            string box = Person.Labels<StaffDetailBoxUI>();
+            Assert.Contains("label_Name: " + staff.name, box);
+            Assert.Contains("label_Exp: " + Manage.Utility.GetStringFormat(929612, staff.exp.current, staff.exp.max, string.Format("{0:0.##}", staff.exp.expPercent)), box);
             Person.Tap<StaffDetailBoxUI>(nameof(StaffDetailBoxUI.OnClickSwitch));
             Lobby.Settle();
             Assert.NotEqual(before, staff.staffID);
