@@ -72,12 +72,13 @@ public class EquipListTBL : Singleton<EquipListTBL>, ITable
 	}
 
 	/// <summary>
-	/// True when the equip goes into the slot (0..5) of a player's equipment.
+	/// True when the equip is of the type of the slot row (0..5) of a player's equipment
+	/// (PlayerEquip.Utility.ConvertEquipTypeToIndex, as the row shows it).
 	/// </summary>
 	public static bool IsMatchType(int slot, int uID)
 	{
 		PlayerEquipData data = null;
-		return Inst.dicData.TryGetValue(uID, out data) && data.GetEquipSlot() == slot;
+		return Inst.dicData.TryGetValue(uID, out data) && Manage.App.PlayerEquip.Utility.ConvertEquipTypeToIndex(slot, data.isPitcher) == data.enum_EquipType;
 	}
 
 	/// <summary>

@@ -6,6 +6,9 @@ using UnityEngine;
 public class TeamUniformListInfoUI : UIBase
 {
 	public GameObject goConfirmBox = null;
+	public UIGrid grid_Uniforms = null;
+	public UniformInfoItemUI item_Uniform = null;   // the row the prefab repeats, one an owned uniform
+	private List<UniformInfoItemUI> rows = new List<UniformInfoItemUI>();
 	public Action<int> onEquipUniform;
 	public Action<int> onDeleteUniform;
 
@@ -25,6 +28,19 @@ public class TeamUniformListInfoUI : UIBase
 		List<ItemData> list = uniforms;
 		Manage.App.Uniform.GatherUniformItems(ref list);
 		uniforms = list;
+		foreach (UniformInfoItemUI row in rows) if (null != row) Destroy(row.gameObject);
+		rows.Clear();
+		UIUtil.SetActive(item_Uniform, false);
+		if (null == item_Uniform || null == grid_Uniforms) return;
+		foreach (ItemData data in uniforms)
+		{
+			GameObject go = NGUITools.AddChild(grid_Uniforms.gameObject, item_Uniform.gameObject);
+			go.SetActive(true);
+			UniformInfoItemUI row = go.GetComponent<UniformInfoItemUI>();
+			row.Apply(Singleton<UserBase>.Inst.TeamID, data.nItemID);
+			rows.Add(row);
+		}
+		grid_Uniforms.Reposition();
 	}
 
 	public void OnClickEquip(int itemUID) { if (null != onEquipUniform) onEquipUniform(itemUID); }

@@ -79,8 +79,17 @@ namespace Game.Tests
                     Lobby.Settle();
                     Assert.True(Person.Thrown() == "", Person.Thrown());
                 }
+                int before = card.playerEnchant;
                 TapSlot(ui, u => u.OnClick_TrainingComplete());
-                if (Person.Screen<TrainingCompletePopupUI>() != null) Person.Tap<TrainingCompletePopupUI>(nameof(TrainingCompletePopupUI.OnClickTouchScreen));
+                Assert.True(card.playerEnchant == before || Person.Screen<TrainingCompletePopupUI>() != null, "no popup of the finished training: " + Person.Shown());
+                if (Person.Screen<TrainingCompletePopupUI>() != null)
+                {
+                    // the popup shows the card, before the training and at its new enchant
+                    string shown = Person.Labels<TrainingCompletePopupUI>();
+                    Assert.Contains("label_Name: " + card.name, shown);
+                    Assert.Contains("+" + card.playerEnchant + "[-]", shown);
+                    Person.Tap<TrainingCompletePopupUI>(nameof(TrainingCompletePopupUI.OnClickTouchScreen));
+                }
                 Lobby.Settle();
                 if (card.playerEnchant < enchant) Assert.True(ui.data.cardUID == card.uniqueID || ui.data.isEmpty, "the card left the slot at +" + card.playerEnchant);
             }

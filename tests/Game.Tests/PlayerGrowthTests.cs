@@ -67,6 +67,8 @@ namespace Game.Tests
             List<ItemData> uniforms;
             Assert.True(Singleton<ItemManager>.Inst.GatherItemByEffCategory(ITEM_EFFECT_CATEGORY.Uniform, out uniforms), "a new team has its uniform");
             ItemData uniform = uniforms[0];
+            // the list has a row for each uniform the team holds, with its name
+            Assert.Contains("label_UniformName: " + ManageUniformSpecTBL.GetBuffInfo(ItemTBL.GetData(uniform.nItemID).itemEffectValue).GetName(), Person.Labels<TeamUniformListInfoUI>());
 
             Person.Tap<TeamUniformListInfoUI>(nameof(TeamUniformListInfoUI.OnClickEquip), uniform.nUniqueID);
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
@@ -98,6 +100,11 @@ namespace Game.Tests
 
             Assert.Equal(player.uniqueID, piece.playerUniqueID);
             Assert.Same(piece, player.GetEquip(piece.enum_EquipType).equipBase);
+            // back at the slots, the worn piece's row reads its name only (not the empty slot's text too)
+            PlayerEquipSlotListItemUI row = UnityEngine.Internal.Host.ActiveBehaviours().OfType<PlayerEquipSlotListItemUI>().FirstOrDefault(u => u.isActiveAndEnabled && u.equipType == piece.enum_EquipType);
+            Assert.True(row != null, "no slot row of the piece: " + Person.Shown());
+            Assert.Equal(new[] { Manage.Utility.GetString(piece.nameID).Replace(System.Environment.NewLine, " ") },
+                row.GetComponentsInChildren<UILabel>().Where(l => l.name == "label_Name").Select(l => l.text));
             Lobby.Home();
         }
 
