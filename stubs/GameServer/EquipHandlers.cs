@@ -178,7 +178,8 @@ namespace GameServer
             string[] parts = target == null ? null : Parts(EquipRow(target.itemID));
             if (parts == null || mats.Contains(uid) || mats.Exists(m => Find(a, m) == null || Find(a, m).cardUID != 0) || mats.Count + items.Count + packs.Count == 0)
             {
-                Fail(s, PROTOCOL_TYPE.A_EQUIP_EXPUP, NOT_SAME_ITEM);
+                // nothing given is no exp up at all, not a material of another item
+                Fail(s, PROTOCOL_TYPE.A_EQUIP_EXPUP, mats.Count + items.Count + packs.Count == 0 ? (byte)Result.Code.INVALID_EQUIP_EXPUPGRADE : NOT_SAME_ITEM);
                 return;
             }
             int max = Tables.Int(parts, 3);
