@@ -284,6 +284,7 @@ namespace Game.Tests
             Lobby.Settle();
             lock (Lobby.Server.gate) Assert.Equal((int)StaffPosition.Manager, Account().FindStaff(target.uniqueID).position);
             Assert.True(target.IsIncludeToRoster(Roster.defRosterNo), "the lineup does not show the upgraded manager");
+            Person.Tap<TeamManageRosterSceneUI>(nameof(TeamManageRosterSceneUI.OnClickPitcher));   // the roster is left on its pitchers, as the others open it
             Lobby.Home();
         }
     }

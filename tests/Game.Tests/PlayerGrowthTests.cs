@@ -50,7 +50,7 @@ namespace Game.Tests
             OpenFromTeamLobby(TeamManageSubScene.Type.StaffInven);
             List<StaffBase> staffs = Singleton<StaffManager>.Inst.GetStaffs();
             Assert.True(staffs.Count >= 4, "a new team has its default staff: " + staffs.Count);
-            StaffBase staff = staffs.First(s => s.bLock == 0);
+            StaffBase staff = staffs.First(s => s.bLock == 0 && s.IsIncludeToRoster(Roster.defRosterNo));   // of the roster A tab the list opens on
 
             Person.Tap<StaffInvenSceneUI>(nameof(StaffInvenSceneUI.OnClickStaff), staff.uniqueID);
             Person.Tap<StaffInvenSceneUI>(nameof(StaffInvenSceneUI.OnClickLock));
