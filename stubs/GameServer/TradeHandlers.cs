@@ -35,7 +35,7 @@ namespace GameServer
             for (int i = 0; i < a.tradeOffers.Count; ++i)
             {
                 int[] o = a.tradeOffers[i];
-                w.Serialize((byte)i);
+                w.Serialize((byte)(i + 1)); // the offer's row from 1 (the client's 0 is no choice)
                 w.Serialize((byte)o[0]);
                 w.Serialize(o[1]);
                 w.Serialize(o[2]);
@@ -99,7 +99,7 @@ namespace GameServer
             byte index = r.ReadByte();
             Account a = s.account;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_TRADE_SELECT);
-            if (!LoggedIn(s) || index >= a.tradeOffers.Count)
+            if (!LoggedIn(s) || index < 1 || index > a.tradeOffers.Count)
             {
                 w.Serialize((byte)1);
                 w.Serialize((byte)0);
@@ -108,7 +108,7 @@ namespace GameServer
                 s.Send(w);
                 return;
             }
-            int[] o = a.tradeOffers[index];
+            int[] o = a.tradeOffers[index - 1];
             a.tradeOffers.Clear();
             a.point += o[1];
             Card c = o[2] != 0 ? a.AddCard(o[2]) : null;

@@ -105,13 +105,15 @@ namespace Game.Tests
             lock (Lobby.Server.gate)
                 foreach (int[] offer in Lobby.Account.tradeOffers)
                     Assert.Contains(offer[2] != 0 ? "label_Name: " + new PlayerBase(0, offer[2]).name : "x " + offer[1], shown);
-            // The offer of money (the server's offer 1) is picked and taken.
-            long gold = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT);
-            PlayerTradeSuggestItemUI money = UnityEngine.Internal.Host.ActiveBehaviours().OfType<PlayerTradeSuggestItemUI>().First(i => i.idx == 1);
-            UnityEngine.Internal.Host.Post(() => money.OnClickElement());   // its tile
+            // The first offer (a player's card) is picked on its tile and taken.
+            int player;
+            lock (Lobby.Server.gate) player = Lobby.Account.tradeOffers[0][2];
+            var before = Singleton<CardManager>.Inst.GetPlayers().ToList();
+            PlayerTradeSuggestItemUI first = UnityEngine.Internal.Host.ActiveBehaviours().OfType<PlayerTradeSuggestItemUI>().First(i => i.isActiveAndEnabled);
+            UnityEngine.Internal.Host.Post(() => first.OnClickElement());   // its tile
             Person.Tap<PlayerTradeSuggestUI>(nameof(PlayerTradeSuggestUI.OnClick_OK));
             Lobby.Settle();
-            Assert.True(Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT) > gold);
+            Assert.True(Singleton<CardManager>.Inst.GetPlayers().Exists(p => p.playerID == player && !before.Contains(p)), "the offer's card did not join: " + Person.Shown());
             Lobby.Home();
         }
 
