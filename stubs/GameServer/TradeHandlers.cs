@@ -1,5 +1,5 @@
-// Stand-in for the game server: trading cards away for offers (a player of PlayerTBL, game money,
-// or both), choosing one, asking for new offers. Replies follow the client's readers.
+// Stand-in for the game server: trading cards away for offers (a player of PlayerTBL or game money:
+// the two kinds the client shows), choosing one, asking for new offers. Replies follow the client's readers.
 using System;
 using System.Collections.Generic;
 using Net;
@@ -27,7 +27,7 @@ namespace GameServer
             int money = (int)Math.Min(int.MaxValue, Math.Max(100, value));
             a.tradeOffers.Add(new[] { 0, 0, Tables.RandomPlayer(random) });
             a.tradeOffers.Add(new[] { 1, money, 0 });
-            a.tradeOffers.Add(new[] { 2, money / 2, Tables.RandomPlayer(random) });
+            a.tradeOffers.Add(new[] { 0, 0, Tables.RandomPlayer(random) });
         }
 
         static void WriteOffers(PacketWriter w, Account a)
@@ -35,7 +35,7 @@ namespace GameServer
             for (int i = 0; i < a.tradeOffers.Count; ++i)
             {
                 int[] o = a.tradeOffers[i];
-                w.Serialize((byte)i);
+                w.Serialize((byte)(i + 1)); // the offer's row from 1 (the client's 0 is no choice)
                 w.Serialize((byte)o[0]);
                 w.Serialize(o[1]);
                 w.Serialize(o[2]);
@@ -99,7 +99,7 @@ namespace GameServer
             byte index = r.ReadByte();
             Account a = s.account;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_TRADE_SELECT);
-            if (!LoggedIn(s) || index >= a.tradeOffers.Count)
+            if (!LoggedIn(s) || index < 1 || index > a.tradeOffers.Count)
             {
                 w.Serialize((byte)1);
                 w.Serialize((byte)0);
@@ -108,7 +108,7 @@ namespace GameServer
                 s.Send(w);
                 return;
             }
-            int[] o = a.tradeOffers[index];
+            int[] o = a.tradeOffers[index - 1];
             a.tradeOffers.Clear();
             a.point += o[1];
             Card c = o[2] != 0 ? a.AddCard(o[2]) : null;

@@ -197,6 +197,10 @@ namespace Game.Tests
             long cashBefore;
             lock (Lobby.Server.gate) cashBefore = Account().cash;
             Person.Tap<StaffInvenSceneUI>(nameof(StaffInvenSceneUI.OnClickStaffInfo), staff.uniqueID);
+            // the detail box shows the staff: its card and its exp
+            string box = Person.Labels<StaffDetailBoxUI>();
+            Assert.Contains("label_Name: " + staff.name, box);
+            Assert.Contains("label_Exp: " + Manage.Utility.GetStringFormat(929612, staff.exp.current, staff.exp.max, string.Format("{0:0.##}", staff.exp.expPercent)), box);
             Person.Tap<StaffDetailBoxUI>(nameof(StaffDetailBoxUI.OnClickSwitch));
             Lobby.Settle();
             Assert.NotEqual(before, staff.staffID);
@@ -322,7 +326,7 @@ namespace Game.Tests
             foreach (StaffSmallCardUI row in rows)
             {
                 UILabel mark = row.GetComponentsInChildren<UILabel>(true).First(l => l.name == "label_RosterEquipDesc");
-                Assert.False(mark.gameObject.activeInHierarchy && !row.staffBase.IsIncludeToRoster(), row.staffBase.name + " (in no roster) reads " + mark.text);
+                Assert.True(mark.gameObject.activeInHierarchy == row.staffBase.IsIncludeToRoster(), row.staffBase.name + (row.staffBase.IsIncludeToRoster() ? " (in the roster) has no mark" : " (in no roster) reads " + mark.text));
             }
             Lobby.Home();
         }
@@ -384,6 +388,7 @@ namespace Game.Tests
             {
                 OpenScreen(TeamManageSubScene.Type.StaffManage);
                 PickStaff(target);
+                Person.Tap<StaffExpupSceneUI>(nameof(StaffExpupSceneUI.OnClickStaffCardMode));
                 foreach (StaffBase m in materials) PickStaff(m);
                 Person.Tap<StaffExpupSceneUI>(nameof(StaffExpupSceneUI.OnExpupOK));
                 if (Person.Screen<MessageBoxUI>() != null) Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
