@@ -210,9 +210,10 @@ namespace UnityEngine.Internal
                         if (given.GetValue(i) == null) given.SetValue(MakeValue(given.GetType().GetElementType(), f.Name + i, owner, chain), i);
                     continue;
                 }
-                if (v != null && IsSerializableStruct(f.FieldType))
+                if (v != null && (IsSerializableStruct(f.FieldType) || IsSerializableClass(v.GetType()) && chain.Count <= MaxDepth && !chain.Contains(f.FieldType)))
                 {
-                    // A [Serializable] struct (ItemUnitUX): the prefab filled its fields as a class's.
+                    // A [Serializable] struct (ItemUnitUX), or a class the script made (new FrontPage()):
+                    // the prefab filled its fields.
                     chain.Add(f.FieldType);
                     try { FillFields(v, f.FieldType, owner, chain); f.SetValue(target, v); } catch { }
                     finally { chain.RemoveAt(chain.Count - 1); }
