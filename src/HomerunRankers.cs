@@ -23,6 +23,7 @@ public class HomerunRankers
 		foreach (Season.Team team in seasonMgr.teamMgr.teams) sorted.AddRange(team.recordInfo.batterRecords);
 		sorted.Sort(BatterRecord.CompareByHomerun);
 		BatterRecord mine = sorted.Find(r => seasonMgr.IsUserTeam(r.teamID));
+		sorted.RemoveAll(r => r != mine && seasonMgr.IsUserTeam(r.teamID));
 		for (int i = 0; i < sorted.Count && rankers.Count < 8; ++i) rankers.Add(sorted[i]);
 		if (mine == null) rankers.Clear();
 		else if (!rankers.Contains(mine)) rankers[rankers.Count - 1] = mine;

@@ -134,6 +134,7 @@ public class SeasonManager : Singleton<SeasonManager>
 		if (resumeInfo != null) resumeInfo.Clear();
 		if (rewardInfo != null) rewardInfo.Clear();
 		if (asFactory != null) asFactory.Clear();
+		missionMgr = new MissionManager();
 		userAllStarTeamID = 0;
 		isPlayBreakTime = false;
 		status = SeasonStatus.None;

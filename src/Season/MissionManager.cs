@@ -32,17 +32,16 @@ namespace Season
 			lstClear = new List<MissionClear>(count);
 		}
 
+		/// <summary>
+		/// A clear of the list or of the last match; the mission's card is kept on its mission once
+		/// the list is in (before, the list brings it).
+		/// </summary>
 		public void AddMissionClear(int missionID, PlayerBase player)
 		{
-			MissionInfo info = GetMissionInfo(missionID);
-			if (info == null)
-			{
-				SeasonMissionData data;
-				if (!SeasonMissionTBL.GetDataList().TryGetValue(missionID, out data)) return;
-				info = new MissionInfo(data);
-				missions[missionID] = info;
-			}
-			lstClear.Add(new MissionClear(info.data, player));
+			SeasonMissionData data;
+			if (!SeasonMissionTBL.GetDataList().TryGetValue(missionID, out data)) return;
+			lstClear.Add(new MissionClear(data, player));
+			ApplyMissionInfo();
 		}
 
 		/// <summary>

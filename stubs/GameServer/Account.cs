@@ -224,6 +224,8 @@ namespace GameServer
         public List<int[]> seasonGames = new List<int[]>();
         /// <summary>The post-season's games: series, round, away id, home id, away score, home score, away and home starters.</summary>
         public List<int[]> postSeasonGames = new List<int[]>();
+        /// <summary>The season's missions cleared (their rewards paid): SeasonMissionTBL id, the card that cleared it.</summary>
+        public List<int[]> seasonMissions = new List<int[]>();
         public bool inMatch;
         public int homerunTicket = 5;
         public DateTime homerunDay;

@@ -51,8 +51,9 @@ namespace GameServer
             public bool IsOut(int no) { return results.Exists(r => r[1] == no && r[3] < r[4] || r[2] == no && r[4] < r[3]); }
         }
 
-        /// <summary>The season's batting lines the client reports (N_SEASON_MATCHEND), kept on the account: player
-        /// id, the 18 values of its record; summed over the season's matches. The derby's leaders come from them.</summary>
+        /// <summary>The season's batting lines the client reports (N_SEASON_MATCHEND; the user's cards' with his
+        /// games' turns), kept on the account: player id, the 18 values of its record; summed over the season's
+        /// matches. The derby's leaders come from them.</summary>
         internal static Dictionary<int, int[]> Lines(Account a)
         {
             if (a.seasonLinesNo != a.seasonNo) { a.seasonLines = new Dictionary<int, int[]>(); a.seasonPitchLines = new Dictionary<int, int[]>(); a.seasonLinesNo = a.seasonNo; }
@@ -61,6 +62,21 @@ namespace GameServer
 
         /// <summary>The season's pitching lines the client reports with the batting lines.</summary>
         internal static Dictionary<int, int[]> PitchLines(Account a) { Lines(a); return a.seasonPitchLines; }
+
+        /// <summary>The user's game of the round ends: the lines of his cards its turns told ("seasonGame")
+        /// go to the season's lines.</summary>
+        internal static void KeepGameLines(Account a)
+        {
+            if (a.seasonLineGame != a.seasonNo * 1000 + a.progress.seasonRound) return; // no turn of this game told
+            foreach (bool pitcher in new[] { false, true })
+                foreach (KeyValuePair<int, int[]> e in a.Lines(pitcher, "seasonGame"))
+                {
+                    Dictionary<int, int[]> d = pitcher ? PitchLines(a) : Lines(a);
+                    int[] v;
+                    if (!d.TryGetValue(e.Key, out v)) d[e.Key] = v = new int[18];
+                    for (int k = 0; k < 18; ++k) v[k] += e.Value[k];
+                }
+        }
 
         /// <summary>The lines of the other teams' players in the round's matches: batters, then pitchers.</summary>
         public static void OnSeasonLines(ClientSession s, PacketRead r)

@@ -25,6 +25,7 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_SEASON_INGAME_INNING_CHANGE, OnInningChange);
             server.On(PROTOCOL_TYPE.N_SEASON_INGAME_TURNEND, OnTurnEnd);
             server.On(PROTOCOL_TYPE.R_SEASON_INGAME_PLAYER_CHANGE, OnPlayerChange);
+            server.On(PROTOCOL_TYPE.N_SEASON_UPDATE_HOLD_CONDITION, OnHoldCondition);
             server.On(PROTOCOL_TYPE.R_SEASON_MATCHEND, OnMatchEnd);
             server.On(PROTOCOL_TYPE.R_SEASON_EXIT, OnExit);
             server.On(PROTOCOL_TYPE.R_SEASON_END, OnEnd);
@@ -253,6 +254,7 @@ namespace GameServer
             // and the pitching lines the client reported (a starter's games, decisions and runs come from the games above)
             foreach (KeyValuePair<int, int[]> kept in HRDerbyHandlers.PitchLines(a))
             {
+                if (a.FindCard(kept.Key) != null) continue; // the user's pitchers
                 bool starter = pitchers.ContainsKey(kept.Key);
                 int[] v;
                 if (!pitchers.TryGetValue(kept.Key, out v)) pitchers[kept.Key] = v = new int[18];
@@ -288,6 +290,7 @@ namespace GameServer
             a.seasonYear = year;
             a.seasonStandings.Clear();
             a.seasonGames.Clear();
+            a.seasonMissions.Clear();
             playing.Remove(a);
             ModeProgress p = a.progress;
             p.seasonLevel = level;
@@ -361,7 +364,8 @@ namespace GameServer
             lose[3] = Math.Min(0, lose[3]) - 1;
         }
 
-        /// <summary>Records the round's results the client played or simulated; pays the team's reward.</summary>
+        /// <summary>Records the round's results the client played or simulated; pays the team's reward and
+        /// the season missions the game cleared.</summary>
         static void OnMatchEnd(ClientSession s, PacketRead r)
         {
             int count = r.ReadByte();
@@ -382,6 +386,7 @@ namespace GameServer
             }
             int me = MyTeamID(a);
             playing.Remove(a);
+            HRDerbyHandlers.KeepGameLines(a);
             byte userResult = 0; // 0 none, 1 win, 2 loss, 3 draw
             int reward = 0;
             foreach (int[] g in games)
@@ -404,6 +409,13 @@ namespace GameServer
             Schedule(a);
             int pick = userResult == 0 ? 0 : (userResult == 1 ? 100 : 50) * a.progress.seasonLevel; // the match's picked reward: gold
             a.point += reward + pick;
+            List<int[]> cleared = Reached(a);
+            foreach (int[] m in cleared)
+            {
+                string[] row = Tables.Row("SeasonMissionTBL", m[0]);
+                MissionHandlers.Pay(a, Tables.Int(row, 3), Tables.Int(row, 4));
+                a.seasonMissions.Add(m);
+            }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_MATCHEND);
             w.Serialize((byte)0);
             w.Serialize((byte)0); // played
@@ -423,7 +435,8 @@ namespace GameServer
             w.Serialize(0);
             w.Serialize(userResult);
             w.Serialize((byte)0); // conditions
-            w.Serialize((byte)0); // missions
+            w.Serialize((byte)cleared.Count);
+            foreach (int[] m in cleared) WriteMission(w, a, m);
             w.Serialize((byte)(pick > 0 ? 2 : 0)); // items: the picked reward and the combo reward (none)
             if (pick > 0)
             {
@@ -528,6 +541,8 @@ namespace GameServer
             public int home, away;
             public byte playType, playStyle, passInning, inning = 1, inningType;
             public byte awayStarter, homeStarter;
+            /// <summary>Each side's hold condition as the client last told it (N_SEASON_UPDATE_HOLD_CONDITION).</summary>
+            public byte awayHold, homeHold;
             public bool quick;
             public int homeScore, awayScore;
             /// <summary>Runs of each half played: inning, type (0 top, 1 bottom), runs.</summary>
@@ -683,8 +698,8 @@ namespace GameServer
             w.Serialize(0);
             w.Serialize(m.awayStarter);
             w.Serialize(m.homeStarter);
-            w.Serialize((byte)0); // hold conditions
-            w.Serialize((byte)0);
+            w.Serialize(m.awayHold);
+            w.Serialize(m.homeHold);
             w.Serialize(0); // pitch counts
             w.Serialize(0);
             w.Serialize((byte)0); // batter order
@@ -748,6 +763,16 @@ namespace GameServer
             w.Serialize(count);
             foreach (int id in pairs) w.Serialize(id);
             s.Send(w);
+        }
+
+        /// <summary>A side's hold condition after a player change: kept with the match for its load.</summary>
+        static void OnHoldCondition(ClientSession s, PacketRead r)
+        {
+            byte field = r.ReadByte(), hold = r.ReadByte();
+            SeasonMatch m = Playing(s.account);
+            if (m == null) return;
+            if (field == 0) m.awayHold = hold;
+            else m.homeHold = hold;
         }
 
         /// <summary>A turn of the match: the runs of the half go to the batting team (top: away).</summary>
@@ -843,43 +868,56 @@ namespace GameServer
             s.Answer(w);
         }
 
-        /// <summary>Season missions of SeasonMissionTBL (group 1 pitcher, 2 batter, 3 team; the goal in
-        /// column 5) the account has cleared, each with the card that cleared it: a team mission by the
-        /// season's wins (its goal 1 mission: first in the pennant race's standings once it is over) and
-        /// the team's first batter, a batter mission by a lineup batter's homeruns in the season's lines.
-        /// Pitchers' lines are not kept, so a pitcher mission is not cleared.</summary>
-        static void OnMissionList(ClientSession s, PacketRead r)
+        /// <summary>The season missions of SeasonMissionTBL (group 1 pitcher, 2 batter, 3 team; the goal in
+        /// column 5) the season has reached and not cleared yet, each with the card that reached it: a
+        /// team mission by the season's wins (its goal 1 mission: first in the pennant race's standings
+        /// once it is over) and the team's first batter, a batter mission by a card's homeruns and a
+        /// pitcher mission by a card's strikeouts in the season's lines.</summary>
+        static List<int[]> Reached(Account a)
         {
-            Account a = s.account;
-            List<int[]> clears = new List<int[]>(); // mission, card unique id
-            Card first = LoggedIn(s) ? a.cards.Find(c => c.slot == 0 && c.position >= 0) : null;
-            Dictionary<int, int[]> lines = LoggedIn(s) ? HRDerbyHandlers.Lines(a) : new Dictionary<int, int[]>();
-            foreach (string[] row in LoggedIn(s) && a.seasonStarted ? Tables.Rows("SeasonMissionTBL") : new List<string[]>())
+            List<int[]> reached = new List<int[]>(); // mission, card unique id
+            Card first = a.cards.Find(c => c.slot == 0 && c.position >= 0);
+            foreach (string[] row in Tables.Rows("SeasonMissionTBL"))
             {
                 int id = Tables.Int(row, 0), group = Tables.Int(row, 1), goal = Tables.Int(row, 5);
-                if (group == 3 && first != null)
+                if (a.seasonMissions.Exists(m => m[0] == id)) continue;
+                Card c = null;
+                if (group == 3)
                 {
                     int me = MyTeamID(a), rank = 1;
                     foreach (int t in Teams()) if (t != me && Standing(a, t)[0] > Standing(a, me)[0]) rank++;
-                    if (goal == 1 ? a.progress.seasonSeriesType >= 1 && rank == 1 : a.progress.seasonWin >= goal) clears.Add(new[] { id, first.uniqueID });
+                    if (goal == 1 ? a.progress.seasonSeriesType >= 1 && rank == 1 : a.progress.seasonWin >= goal) c = first;
                 }
-                else if (group == 2)
+                else
                 {
-                    Card c = a.cards.Find(x => lines.ContainsKey(x.uniqueID) && lines[x.uniqueID][(int)BatterRecord.Type.Homerun] >= goal);
-                    if (c != null) clears.Add(new[] { id, c.uniqueID });
+                    Dictionary<int, int[]> lines = group == 1 ? HRDerbyHandlers.PitchLines(a) : HRDerbyHandlers.Lines(a);
+                    int k = group == 1 ? (int)PitcherRecord.Type.PStrikeOut : (int)BatterRecord.Type.Homerun;
+                    c = a.cards.Find(x => lines.ContainsKey(x.uniqueID) && lines[x.uniqueID][k] >= goal);
                 }
+                if (c != null) reached.Add(new[] { id, c.uniqueID });
             }
+            return reached;
+        }
+
+        /// <summary>A mission cleared as the mission readers take it: mission, the card (unique id, player id, level, inherit level).</summary>
+        static void WriteMission(PacketWriter w, Account a, int[] m)
+        {
+            Card c = a.FindCard(m[1]);
+            w.Serialize(m[0]);
+            w.Serialize(m[1]);
+            w.Serialize(c != null ? c.playerID : 0);
+            w.Serialize((byte)Math.Max(1, c != null ? (int)c.enchant : 0));
+            w.Serialize((byte)0);
+        }
+
+        /// <summary>The season missions cleared this season, each with the card that cleared it.</summary>
+        static void OnMissionList(ClientSession s, PacketRead r)
+        {
+            Account a = s.account;
+            List<int[]> clears = LoggedIn(s) && a.seasonStarted ? a.seasonMissions : new List<int[]>();
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_MISSION_LIST);
             w.Serialize((ushort)clears.Count);
-            foreach (int[] m in clears)
-            {
-                Card c = a.cards.Find(x => x.uniqueID == m[1]);
-                w.Serialize(m[0]);
-                w.Serialize(c.uniqueID);
-                w.Serialize(c.playerID);
-                w.Serialize((byte)Math.Max(1, (int)c.enchant));
-                w.Serialize((byte)0); // inherit level
-            }
+            foreach (int[] m in clears) WriteMission(w, a, m);
             s.Send(w);
         }
 

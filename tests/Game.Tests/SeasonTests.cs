@@ -177,6 +177,89 @@ namespace Game.Tests
             Lobby.Enter();
         }
 
+        /// <summary>The round's match played quick to its result, paged to its rewards (the person picks the
+        /// first card), where the person opens the season missions it cleared: the box's texts; then home.
+        /// The match (its rewards and box score) comes back with them.</summary>
+        static string QuickPlayToSeasonMissions(out Season.MatchPlay game)
+        {
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+            Person.Wait(1);
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickTeamAutoQuickTab));
+            Person.Tap<Unit.SliderSelectUI>(nameof(Unit.SliderSelectUI.OnDragFinish), 0f);   // one game
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
+            Assert.True(Person.WaitFor(() => Person.Screen<SeasonMatchResultViewUI>() != null, 60), "no result: " + Person.Shown());
+            Lobby.Settle();
+            Person.Tap<SeasonMatchResultViewUI>(nameof(SeasonMatchResultViewUI.OnClickNext));
+            if (Person.Screen<SeasonMatchResultMVPBoxUI>() != null) Person.Tap<SeasonMatchResultMVPBoxUI>(nameof(SeasonMatchResultMVPBoxUI.OnClickOk)); // the user's MVP first
+            Assert.True(Person.WaitFor(() => Person.Screen<SeasonMatchRewardPickUI>()?.uiRewardPick.isPicking == true, 10), "no reward pick: " + Person.Shown());
+            Person.Tap<MatchRewardPickSlotUI>(nameof(MatchRewardPickSlotUI.OnClick));
+            Assert.True(Person.WaitFor(() => Person.Screen<SeasonMatchRewardPickUI>().uiRewardPick.isPicked, 10), "no card picked: " + Person.Shown());
+            Person.Tap<SeasonMatchRewardPickUI>(nameof(SeasonMatchRewardPickUI.OnClickNext));
+            Assert.True(Person.WaitFor(() => Person.Screen<SeasonMatchRewardViewUI>() != null, 10), "no rewards: " + Person.Shown());
+            Person.Tap<SeasonMatchRewardViewUI>(nameof(SeasonMatchRewardViewUI.OnClickSeasonMission));
+            Assert.True(Person.WaitFor(() => Person.Screen<SeasonMatchSeasonMissionBoxUI>() != null, 5), "no season missions: " + Person.Shown());
+            string shown = Labels(Person.Screen<SeasonMatchSeasonMissionBoxUI>());
+            game = Season.GetUserMatchPlay();
+            Person.Tap<SeasonMatchSeasonMissionBoxUI>(nameof(SeasonMatchSeasonMissionBoxUI.OnClickOk));
+            Lobby.Enter();
+            return shown;
+        }
+
+        /// <summary>Job: a season mission clears in the match that reaches its goal: "Strike out 10 batters"
+        /// in the match where a pitcher's strikeouts of the box scores reach 10, "Win 3 games" in that of
+        /// the third win. That match's season missions show each with its player and its gold, which
+        /// comes with the match's rewards; no later match shows or pays it again, and the season's
+        /// mission page shows its player.</summary>
+        [Fact]
+        public void SeasonMissionClearsInTheMatchOfItsGoalAndPaysOnce()
+        {
+            GetTickets(6);
+            using var random = Person.FixedRandom(9);   // a sequence where both clear, the strikeouts first
+            EnterNewSeason();
+            SeasonMissionData wins = SeasonMissionTBL.GetDataList()[1], strikeouts = SeasonMissionTBL.GetDataList()[4];
+            string Text(SeasonMissionData m) => Manage.Utility.GetStringFormat(m.stringID, m.goals);
+            var ks = new System.Collections.Generic.Dictionary<int, int>();
+            var players = new System.Collections.Generic.Dictionary<int, string>();   // mission, player
+            for (int i = 0, after = 0; i < 12 && Season.seriesType == SeasonSeries.PennantRace && after < 2; i++)
+            {
+                if (Season.isPlayHRDerby) HRDerbyTests.PlayDerby();
+                else if (Season.isPlayAllStar) QuickPlay();
+                else
+                {
+                    long before;
+                    lock (Lobby.Server.gate) before = ServerAccount().point;
+                    string shown = QuickPlayToSeasonMissions(out Season.MatchPlay game);
+                    Season.MissionClear[] clears = Season.missionMgr.lstClear.ToArray();
+                    long paid;
+                    int won;
+                    lock (Lobby.Server.gate) { paid = ServerAccount().point - before; won = ServerAccount().progress.seasonWin; }
+                    Assert.Equal(game.matchReward.matchPoint + game.matchReward.pickItem.itemCount + clears.Where(c => c.data.reward.itemID == GameServer.ShopHandlers.ITEM_GOLD).Sum(c => c.data.reward.itemCount), paid);
+                    TeamRecord mine = new[] { game.matchResult.awayTeamRecord, game.matchResult.homeTeamRecord }.First(t => t.teamID == Season.userTeamID);
+                    foreach (PitcherRecord p in mine.pitcherRecords) ks[p.uniqueID] = System.Collections.Generic.CollectionExtensions.GetValueOrDefault(ks, p.uniqueID) + p.GetRecord(PitcherRecord.Type.PStrikeOut);
+                    foreach (SeasonMissionData m in new[] { wins, strikeouts })
+                    {
+                        bool reached = m == wins ? won >= m.goals : ks.Values.Any(k => k >= m.goals);
+                        bool clearsNow = reached && !players.ContainsKey(m.uID);
+                        Assert.True(shown.Contains(Text(m)) == clearsNow, Text(m) + (clearsNow ? " not shown: " : " shown again: ") + shown);
+                        if (!clearsNow) continue;
+                        Season.MissionClear clear = clears.Single(c => c.data.uID == m.uID);
+                        Assert.True(shown.Contains(clear.player.name) && shown.Contains(Manage.Utility.GetItemName(m.reward.itemID, m.reward.itemCount, true)), shown);
+                        players[m.uID] = clear.player.name;
+                    }
+                    if (players.Count == 2) after++;
+                }
+                Lobby.EnterSeason();
+            }
+            Assert.True(players.Count > 0, "no season mission cleared");
+            Person.Tap<SeasonMainTabUI>(nameof(SeasonMainTabUI.OnClickSeasonMissionTab));
+            Lobby.Settle();
+            if (players.TryGetValue(wins.uID, out string winner)) Assert.Contains(winner, Labels(Person.Screen<SeasonMainMissionRewardUI>())); // the team missions' first
+            Person.Tap<SeasonMainMissionTabUI>(nameof(SeasonMainMissionTabUI.OnClickPitcherMissionTab));
+            string page = Labels(Person.Screen<SeasonMainMissionRewardUI>());   // its players, not "No players yet."
+            if (players.TryGetValue(strikeouts.uID, out string pitcher)) Assert.True(page.Contains(pitcher) && !page.Contains(Manage.Utility.GetString(911083)), page);
+            Lobby.Enter();
+        }
+
         /// <summary>The texts of the labels shown under a screen.</summary>
         internal static string Labels(UnityEngine.Component screen) => string.Join(" | ", screen.GetComponentsInChildren<UILabel>(false).Select(l => l.text));
 
