@@ -119,6 +119,8 @@ namespace Game.Tests
             string series = Manage.Utility.GetString(900416 + (Season.seriesType - SeasonSeries.PostSeason_C)); // the series' short name
             Assert.True(mine != null && games.Count > 0 && shown.Contains(series) && shown.Contains(won + "-" + lost) && !shown.Contains(Manage.Utility.GetStringFormat(911621, 1)) /* a pennant round */,
                 series + " " + won + "-" + lost + " not in " + shown);
+            foreach (SeasonSeries type in new[] { SeasonSeries.PostSeason_C, SeasonSeries.PostSeason_B, SeasonSeries.PostSeason_A, SeasonSeries.PostSeason_S })   // the bracket's series only
+                Assert.Equal(SeasonPostSeasonTBL.GetMatchDataList(1).Any(d => d.seriesType == (int)type), shown.Contains(Manage.Utility.GetString(900416 + (type - SeasonSeries.PostSeason_C))));
             foreach (int[] g in games) Assert.Contains(g[4] + " : " + g[5], shown);
             Person.Tap<SeasonProgressBoxUI>(nameof(SeasonProgressBoxUI.OnClickClose));
         }

@@ -117,7 +117,7 @@ namespace Game.Tests
 
         /// <summary>Job: the season goes on over its rounds (quick play) to the homerun derby (before
         /// the schedule's round 3), the all-star game (before round 4) and its last three rounds in one
-        /// quick run that ends on the season screen with the pennant race's result: its panel, then
+        /// quick run that ends on the season screen with the pennant race's result: its panel (its six games played), then
         /// its reward with the team's rank and the gold in the top bar; the post-season (or the
         /// season's end) comes next.</summary>
         [Fact]
@@ -154,6 +154,8 @@ namespace Game.Tests
             Assert.Equal(SeasonSeries.PennantResult, Season.seriesType);
             SeasonResultStateUI panel = Person.Screen<SeasonResultStateUI>();
             Assert.True(panel != null && Labels(panel).Contains(Manage.Utility.GetStringFormat(911045, Manage.Utility.GetString(900422))), "no pennant result: " + Person.Shown());
+            string progress = Labels(Person.Screen<SeasonPennantRaceInfoUI>());   // the season's games: the six rounds played
+            Assert.True(progress.Contains(Manage.Utility.GetStringFormat(911221, Manage.Utility.GetString(911038), 6, 6, 6)), progress);
 
             long gold;
             lock (Lobby.Server.gate) gold = ServerAccount().point;
