@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Match;
 using Xunit;
 
@@ -108,22 +110,49 @@ public class HRDerbyTests
 		Lobby.Enter();
 	}
 
-	/// <summary>Rule: the server keeps the season's lines and its derby on the saved account, so a restart
-	/// on the derby's day (the account read back as the server loads its data) keeps the leaders the
-	/// entrants come from, and the started derby with its entrants.</summary>
+	/// <summary>Job: the derby started on the derby's day goes on after a restart: the server started again
+	/// from its saved accounts (on a port of its own) and the game again on the person's device show the
+	/// season's derby bracket with the entrants the person saw (the other teams' leaders among them).</summary>
 	[Fact]
-	public void ARestartOnTheDerbyDayKeepsItsLeadersAndTheStartedDerby()
+	public void ARestartOnTheDerbyDayGoesOnWithTheStartedDerby()
 	{
 		ToDerbyDay();
 		OpenBracket();
-		lock (Lobby.Server.gate)
-		{
-			GameServer.Account live = SeasonTests.ServerAccount(), saved = new GameServer.AccountStore(GameServer.ServerHost.DataDirectory()).FindByPid(live.pid);
-			Assert.Equivalent(live.seasonLines, saved.seasonLines);
-			Assert.Equal(GameServer.HRDerbyHandlers.Get(live).entrants.Select(e => e.playerID), GameServer.HRDerbyHandlers.Get(saved)?.entrants.Select(e => e.playerID));
-			Assert.Contains(saved.hrDerby.entrants, e => e.card == null && saved.seasonLines.ContainsKey(e.playerID));   // the other teams' leaders
-		}
+		string[] entrants = Enumerable.Range(0, Season.hrDerbyMgr.players.count).Select(i => Season.hrDerbyMgr.players.At(i).player.name).ToArray();
 		Lobby.Enter();
+		string root = Path.Combine(Path.GetTempPath(), "game-tests-" + System.Environment.ProcessId, "restart"), device, server;
+		lock (Lobby.Server.gate)   // the device and the accounts as they are saved now
+		{
+			device = Copy(System.Environment.GetEnvironmentVariable("UNITY_PERSISTENT_PATH"), Path.Combine(root, "player"));
+			server = Copy(GameServer.ServerHost.DataDirectory(), Path.Combine(root, "server"));
+		}
+		string config = Path.Combine(System.AppContext.BaseDirectory, "Resources", "server_config.json"), text = File.ReadAllText(config), shown;
+		var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		File.WriteAllText(config, Regex.Replace(text, "\"serverPort\"\\s*:\\s*\"\\d+\"", "\"serverPort\": \"" + port + "\""));
+		try
+		{
+			shown = Person.Run("wait 20;click LoginSceneUI.OnClick_EnterGame;wait 5;click MainMenuSceneUI.OnPlayMode;wait 3;click GameModeItemUI.OnSeason;wait 6;"
+				+ "click SeasonMainInfoUI.OnMatchStart;wait 3;show SeasonHRDerbyResultBoxUI;quit", device, server);
+		}
+		finally { File.WriteAllText(config, text); }
+		Assert.Contains("GameServer: listening on 127.0.0.1:" + port, shown);
+		Assert.Contains("ui: SeasonHRDerbyResultBoxUI", shown);
+		foreach (string name in entrants) Assert.Contains("label_Name: " + name, shown);
+	}
+
+	/// <summary>A folder's files copied to another (a device or a server's data as it is now).</summary>
+	static string Copy(string from, string to)
+	{
+		foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+		{
+			string t = Path.Combine(to, Path.GetRelativePath(from, f));
+			Directory.CreateDirectory(Path.GetDirectoryName(t));
+			File.Copy(f, t, true);
+		}
+		return to;
 	}
 
 	/// <summary>Rule: the bracket pairs the seeds 1-8, 4-5, 2-7, 3-6; the side with more homeruns goes on
