@@ -2515,7 +2515,7 @@ public class PlayerManager
 			Player player = gameMgr.attackTeam.batters[i];
 			if (player == null) continue;
 
-			if (player.parameter == null || player.playerObject == null)
+			if (player.parameter == null)
 			{
 				gameMgr.playerMgr.CreateCharater_Force(player);
 			}

@@ -23,7 +23,6 @@ namespace Match
 			pitcherRec = recorder.pitcherRecord;
 			totalRec = recorder.totalBatter;
 			skillCaster = new SkillCaster(this);
-			parameter = new PlayerParameter();
 			StaminaValue = StaminaMax;
 			isChangable = true;
 			if (playerBase != null && playerBase.playerData != null)
@@ -54,7 +53,7 @@ namespace Match
 		/// <summary>Where he plays now: the pitcher slot for pitchers, else his field position.</summary>
 		public PlayerPosition	position		{ get { return isLineupPitcher ? pitcherPos : batterPos; } }
 		public bool				isPitcher		{ get { return playerBase != null && playerBase.isPitcher; } }
-		public bool				isLineupPitcher	{ get { return pitcherPos == PlayerPosition.SP || pitcherPos == PlayerPosition.RP || pitcherPos == PlayerPosition.P; } }
+		public bool				isLineupPitcher	{ get { return pitcherPos == PlayerPosition.SP || pitcherPos == PlayerPosition.P; } }
 		/// <summary>A bench player: neither in the batting order nor on the mound.</summary>
 		public bool				isLineupSubPlayer { get { return batterIdx < 0 && !isLineupPitcher; } }
 		/// <summary>False once he left the game; a player taken out may not come back.</summary>
@@ -136,6 +135,8 @@ namespace Match
 			playerRole = ePosition;
 			isLeftHand = bLeftThrow;
 			runState = E_RUN_STATE.None;
+			if (parameter == null)
+				parameter = new PlayerParameter();
 			if (parts == null)
 				parts = new PlayerParts { player = this };
 			// a batter or runner on the field has his attack AI (the runner manager gives the batter
@@ -174,7 +175,7 @@ namespace Match
 				playerObject.SetActive(false);
 			playerObject = null;
 			playerRootDummy = playerThrowHand = playerShadow = playerShadowPJ = null;
-			parameter.animator = null;
+			parameter = null;
 			aiAttack = null;
 			aiDefense = null;
 		}

@@ -84,9 +84,9 @@ namespace Game.Tests
             // the walk-off ceremony of the batting side (the batters not on the field yet among them)
             Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Instance.gameMgr != null && Instance.gameMgr.playerMgr != null
                 && Instance.gameMgr.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_BATTER) != null, 60), "no batter: " + Person.Shown());
-            Host.Post(() => Instance.gameMgr.playerMgr.OnWalkOff_ATK(true, false));
-            Person.Wait(1);
-            Assert.True(Person.Thrown() == "", "the walk-off threw: " + Person.Thrown());
+            bool ceremony = false;
+            Host.Post(() => { Instance.gameMgr.playerMgr.OnWalkOff_ATK(true, false); ceremony = true; });
+            Assert.True(Person.WaitFor(() => ceremony, 5) && Person.Thrown() == "", "the walk-off threw: " + Person.Thrown());
             Match.GameResult result = PlayToResult();
             VersusInfo info = versus.GetVersusInfo(Versus.eModeType.Simulation);
             Assert.True(info.setInfo.btVersusType == (byte)Versus.eModeType.Simulation + 1 && info.noneResult == 0);
