@@ -70,9 +70,10 @@ namespace GameServer
             public readonly HashSet<int> outRoles = new HashSet<int>();
             public readonly HashSet<ClientSession> ready = new HashSet<ClientSession>();
             /// <summary>Action match: the calls of time each side has left (GameCommonTBL
-            /// PVPSubstitueLimitCount) and whether it holds the match paused (away, home).</summary>
+            /// PVPSubstitueLimitCount), whether it holds the match paused and whether it changed
+            /// players in the pause (away, home).</summary>
             public readonly int[] pauses = { PauseLimit(), PauseLimit() };
-            public readonly bool[] paused = new bool[2];
+            public readonly bool[] paused = new bool[2], changed = new bool[2];
             public IEnumerable<ClientSession> sessions { get { foreach (ClientSession cs in new[] { awaySession, homeSession }) if (cs != null) yield return cs; } }
             public Side attack { get { return score.inningType == InningType.Top ? away : home; } }
             public Side defense { get { return score.inningType == InningType.Top ? home : away; } }
@@ -137,8 +138,8 @@ namespace GameServer
         /// <summary>A side calls time (decrease: one of its calls is used), joins the other's pause
         /// or is done with its own, or with a pause it took on its own device (N_MATCH_PAUSE:
         /// decrease, pause). Both sides are told who holds the match paused and the calls left,
-        /// home before away (E_MATCH_PAUSE); once neither does, a pitch the pause held up is
-        /// prepared again.</summary>
+        /// home before away (E_MATCH_PAUSE); once neither does, the players a side changed take
+        /// the field (E_MATCH_PLAYER_CHANGE, 1) and a pitch the pause held up is prepared again.</summary>
         static void OnPause(ClientSession s, PacketRead r)
         {
             bool decrease = r.ReadBoolean(), pause = r.ReadBoolean();
@@ -154,18 +155,31 @@ namespace GameServer
             w.Serialize(room.pauses[1]);
             w.Serialize(room.pauses[0]);
             Send(room, w);
-            if (!pause && !room.paused[0] && !room.paused[1] && room.status == MatchStatus.Throw) Prepare(room);
+            if (pause || room.paused[0] || room.paused[1]) return;
+            for (int i = 0; i < 2; ++i)
+            {
+                if (!room.changed[i]) continue;
+                room.changed[i] = false;
+                PacketWriter c = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_PLAYER_CHANGE);
+                c.Serialize((byte)1);
+                c.Serialize(i == 0);
+                Send(room, c);
+            }
+            if (room.status == MatchStatus.Throw) Prepare(room);
         }
 
         /// <summary>A side changed players in its pause (N_MATCH_PLAYER_CHANGE: away or not, then the
-        /// pairs out, in): both sides are told to make the change (E_MATCH_PLAYER_CHANGE, 0), and
-        /// the room counts the players who came in from then on.</summary>
+        /// pairs out, in): both sides are told to make the change (E_MATCH_PLAYER_CHANGE, 0), the
+        /// side's pause is over (the client that plays the side says so, N_MATCH_PAUSE), and the
+        /// room counts the players who came in from then on.</summary>
         static void OnPlayerChange(ClientSession s, PacketRead r)
         {
             Room room;
             if (!rooms.TryGetValue(s, out room) || !room.relay || room.ended) return;
             bool away = r.ReadBoolean();
             Side side = away ? room.away : room.home;
+            room.paused[away ? 0 : 1] = false;
+            room.changed[away ? 0 : 1] = true;
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_PLAYER_CHANGE);
             w.Serialize((byte)0);
             w.Serialize(away);

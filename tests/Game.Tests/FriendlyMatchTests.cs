@@ -43,11 +43,12 @@ namespace Game.Tests
             Lobby.Home();
         }
 
-        /// <summary>Runs frames, a little wall-clock time between steps, while the other device works, until done().</summary>
-        static bool WaitReal(Func<bool> done, int seconds)
+        /// <summary>Runs frames, a little wall-clock time between steps (paced: about the clock's
+        /// pace, as the other device's idle screen), while the other device works, until done().</summary>
+        static bool WaitReal(Func<bool> done, int seconds, bool paced = false)
         {
             Stopwatch clock = Stopwatch.StartNew();
-            while (!done() && clock.Elapsed.TotalSeconds < seconds) { Person.Wait(0.1f); Thread.Sleep(10); }
+            while (!done() && clock.Elapsed.TotalSeconds < seconds) { Person.Wait(0.1f); Thread.Sleep(paced ? 100 : 10); }
             return done();
         }
 
@@ -107,10 +108,27 @@ namespace Game.Tests
                 int typed = 0, begun = 0;
                 lions.OutputDataReceived += (o, e) => { if (e.Data == "> wait 6") Interlocked.Increment(ref begun); };
                 Func<bool> lionsPlay = () => { if (Volatile.Read(ref begun) >= typed) { lions.StandardInput.WriteLine("wait 6"); typed++; } return true; };
+                // what a screen of Lions' shows, asked again until it has the text (their frames at the idle pace)
+                Func<string, string, bool> lionsSee = (ui, text) =>
+                {
+                    int from = lionsShown().Length;
+                    Stopwatch every = Stopwatch.StartNew();
+                    lions.StandardInput.WriteLine("show " + ui);
+                    return WaitReal(() =>
+                    {
+                        if (every.ElapsedMilliseconds > 2000) { every.Restart(); lions.StandardInput.WriteLine("show " + ui); }
+                        return lionsShown().Substring(from).Contains(text);
+                    }, 30, true);
+                };
                 Assert.True(WaitReal(() => lionsPlay() && Person.Scene == "GamePlayScene", 60), "no match: " + Person.Shown());
+                // This team's person keeps touching the screen of this match until the closer has
+                // pitched, so the match does not hand the side to the AI: its pitches wait for him.
+                int frames = 0;
+                Match.GameManager game = null;
+                Action touch = () => { if (game != null && Match.Instance.gameMgr == game && ++frames % 30 == 0) Host.Post(Input.Touch); };
+                Host.FrameEnded += touch;
                 // This team taps through the match's intro (both lineups), then calls time, which
                 // the other side waits out, and carries on without a change: play goes on on both.
-                Match.GameManager game = null;
                 bool pitch = WaitReal(() =>
                 {
                     lionsPlay();
@@ -125,9 +143,32 @@ namespace Game.Tests
                 Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnPlayerChange));
                 MatchPlayerChangeUI change = null;
                 Assert.True(WaitReal(() => lionsPlay() && (change = Person.Screen<MatchPlayerChangeUI>()) != null && change.state == MatchPlayerChangeUI.PopupState.Change, 10), "no player change: " + Person.Shown());
+                Assert.True(lionsSee("MessageUI", ": The other team is changing players. Please wait."), "Lions are not told to wait: " + lionsShown());
                 Person.Tap<MatchPlayerChangeUI>(nameof(MatchPlayerChangeUI.OnClickOK));
                 Assert.True(WaitReal(() => lionsPlay() && game.myTeam.pauseCount == calls - 1 && !game.gameInfo.isMyPause && game.GetGameState() == Match.StateType.PitchAndSteal, 30),
                     "play does not go on after the pause: " + game.GetGameState() + " " + game.myTeam.pauseCount + " " + Person.Shown());
+                // Fielding in the bottom half, this team brings in a reliever, then the closer at the
+                // same pitch: each takes the mound here and on Lions' device (their pitcher card names
+                // him); the closer pitches.
+                foreach (PlayerPosition role in new[] { PlayerPosition.RP, PlayerPosition.CP })
+                {
+                    Assert.True(WaitReal(() => lionsPlay() && game.defenseTeam.isMyTeam && game.GetGameState() == Match.StateType.PitchAndSteal && Person.Screen<MatchGameMenuUI>() != null, 300),
+                        "this team does not field for the " + role + ": " + game.GetGameState() + " " + Person.Shown() + Person.Thrown());
+                    Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnPlayerChange));
+                    Assert.True(WaitReal(() => (change = Person.Screen<MatchPlayerChangeUI>()) != null && change.state == MatchPlayerChangeUI.PopupState.Change, 10), "no player change: " + Person.Shown());
+                    MatchPlayerChange.MatchChangePlayerSubPlayer bullpen = Array.Find(change.GetComponentsInChildren<MatchPlayerChange.MatchChangePlayerSubPlayer>(false), b => b.player.lineupData.pitcher_pos == role);
+                    Assert.True(bullpen != null, "no " + role + " in the bullpen");
+                    Match.Player pitcher = bullpen.player.player;
+                    bullpen.GetComponentInChildren<SmallCardItem>().OnCardClick();
+                    bullpen.OnChange();
+                    Person.Tap<MatchPlayerChangeUI>(nameof(MatchPlayerChangeUI.OnClickOK));
+                    Assert.True(WaitReal(() => game.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_P) == pitcher && game.GetGameState() == Match.StateType.PitchAndSteal, 30),
+                        "the " + role + " is not on the mound: " + game.defenseTeam.pitcher.playerBase.name + " " + game.GetGameState() + " " + Person.Shown() + Person.Thrown());
+                    Assert.True(lionsSee("MatchDetailViewUI", "pitcherDetailView/unit_PlayerBaseUI/label_Name: " + pitcher.playerBase.name), "Lions do not face the " + role + " " + pitcher.playerBase.name + ": " + lionsShown());
+                    if (role == PlayerPosition.CP)
+                        Assert.True(WaitReal(() => lionsPlay() && pitcher.pitchCount > 0, 30), "the closer does not pitch: " + game.GetGameState() + " " + Person.Shown() + Person.Thrown());
+                }
+                Host.FrameEnded -= touch;
                 bool ended = WaitReal(() => lionsPlay() && Person.Scene == "VersusScene" && Person.Screen<FriendShipMatchResultSceneUI>() != null, 900);
                 // Lions see the same match through to their own result screen.
                 bool lionsEnded = WaitReal(() => lionsPlay() && lionsShown().Contains("ui: FriendShipMatchResultSceneUI"), 120);
