@@ -432,7 +432,6 @@ namespace GameServer
             p.pit[(int)PitcherRecord.Type.OpponentBat]++;
             Member[] bs = room.bases;
             int runs = 0;
-            bool atBat = true;
             switch (res)
             {
                 case MatchSimulator.Result.StrikeOut:
@@ -462,7 +461,6 @@ namespace GameServer
                 case MatchSimulator.Result.FlyOut:
                     if (bs[2] != null && room.outs < 2 && Reply.random.Next(2) == 0)
                     {
-                        atBat = false;
                         b.bat[(int)BatterRecord.Type.SacrificeHit]++;
                         Situation(room, b, GameSituationType.SF);
                         Out(room, p);
@@ -475,7 +473,6 @@ namespace GameServer
                     break;
                 case MatchSimulator.Result.Walk:
                 case MatchSimulator.Result.HitByPitch:
-                    atBat = false;
                     bool walk = res == MatchSimulator.Result.Walk;
                     b.bat[(int)(walk ? BatterRecord.Type.Balls : BatterRecord.Type.BallD)]++;
                     p.pit[(int)(walk ? PitcherRecord.Type.Balls : PitcherRecord.Type.BallD)]++;
@@ -509,7 +506,7 @@ namespace GameServer
                     if (n == 4) Score(room, b, ref runs); else bs[n - 1] = b;
                     break;
             }
-            if (atBat) b.bat[(int)BatterRecord.Type.Bat]++;
+            b.bat[(int)BatterRecord.Type.Bat]++;
             b.bat[(int)BatterRecord.Type.RBI] += runs;
             p.pit[(int)PitcherRecord.Type.PRuns] += runs;
             a.next = (a.next + 1) % a.order.Count;
@@ -882,7 +879,7 @@ namespace GameServer
                 else if (res == HitResult.GroundDouble) batterTo = 2;
                 else if (walk) batterTo = 1;
                 else if (!room.reached.TryGetValue(10, out batterTo)) batterTo = 0;
-                if (!walk) b.bat[(int)BatterRecord.Type.Bat]++;
+                b.bat[(int)BatterRecord.Type.Bat]++;
                 if (batterTo == 0)
                 {
                     Out(room, p);
@@ -1123,7 +1120,14 @@ namespace GameServer
             w.Serialize(lose != null ? lose.pitcher.pid : 0);
             w.Serialize(0); // no save: starters pitch the whole simulated match
             w.Serialize((byte)0); // experience: none in this mode
-            WriteSituationList(w, room.situations.Count > 255 ? room.situations.GetRange(room.situations.Count - 255, 255) : room.situations);
+            // the plays name their batter by the id of the result's players (his player id)
+            List<int[]> plays = room.situations.ConvertAll(e => (int[])e.Clone());
+            foreach (int[] e in plays)
+            {
+                Member m = (e[3] == (int)InningType.Top ? room.away : room.home).members.Find(x => x.uid == e[1]);
+                if (m != null) e[1] = m.pid;
+            }
+            WriteSituationList(w, plays.Count > 255 ? plays.GetRange(plays.Count - 255, 255) : plays);
             w.Serialize((double)(DateTime.Now - room.start).TotalSeconds);
             w.Serialize((double)(DateTime.Now - room.start).TotalSeconds);
             w.Serialize((byte)room.score.inning);

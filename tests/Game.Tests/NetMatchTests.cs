@@ -59,6 +59,44 @@ namespace Game.Tests
             return rewards;
         }
 
+        /// <summary>The box score (on its plays tab): each play names a batter of its team, and the
+        /// user's (away) batters' lines and the team's R H B on the score board agree with their plays.</summary>
+        static void CheckBoxScore(Match.GameResult result)
+        {
+            // the lines a screen's labels of that name show
+            Func<string, string, string[]> shown = (labels, label) => string.Join("\n", Array.ConvertAll(Array.FindAll(labels.Split(" | "),
+                l => l.StartsWith(label + ": ") && l.Length > label.Length + 2), l => l.Substring(label.Length + 2))).Split('\n');
+            string[] plays = shown(Person.Labels<VersusMatchRecordBoxUI>(), "label_Text");
+            Match.TeamManager teams = Singleton<VersusManager>.Inst.matchDataMgr.teamMgr;
+            var lines = new System.Collections.Generic.Dictionary<string, int[]>();   // a batter's plate appearances, hits, walks, sacrifice flies
+            for (int i = 0; i < result.gameSituation.count; ++i)
+            {
+                GameSituationInfo info = result.gameSituation[i];
+                bool away = info.inningType == InningType.Top;
+                string team = " " + (away ? teams.awayTeam : teams.homeTeam).teamName + " ", tail = " " + Unit.Utility.GetResultFromSituationType(info.situation, info.extraValue);
+                int at = plays[i].IndexOf(team) + team.Length;
+                string name = at >= team.Length && plays[i].EndsWith(tail) ? plays[i].Substring(at, plays[i].Length - at - tail.Length) : null;
+                Assert.True((away ? result.awayTeamRecord : result.homeTeamRecord).batterRecords.Exists(r => MatchPlayerRecordListUI.Name(r.playerUID) == name), "no batter named in: " + plays[i]);
+                if (!away) continue;
+                if (!lines.ContainsKey(name)) lines[name] = new int[4];
+                lines[name][0]++;
+                if (info.situation <= GameSituationType.HR) lines[name][1]++;
+                else if (info.situation <= GameSituationType.HBP) lines[name][2]++;
+                else if (info.situation == GameSituationType.SF) lines[name][3]++;
+            }
+            Person.Tap<MatchRecordTapUI>(nameof(MatchRecordTapUI.OnClickBatterRecord));
+            string[] rows = shown(Person.Labels<VersusMatchRecordBoxUI>(), "label_List");
+            foreach (var e in lines)
+            {
+                string row = Array.Find(rows, r => r.StartsWith(e.Key + " "));
+                Assert.True(row != null && row.StartsWith(e.Key + " " + Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.B_AB) + " " + (e.Value[0] - e.Value[2] - e.Value[3])
+                    + " " + Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.B_HIT) + " " + e.Value[1] + " ") && row.EndsWith(" " + e.Value[2]),
+                    "the line " + row + " for " + string.Join(", ", Array.FindAll(plays, p => p.Contains(" " + e.Key + " "))));
+            }
+            string board = shown(Person.Labels<VersusMatchResultViewUI>(), "label_AwayRHE")[0];
+            Assert.True(board.StartsWith(result.gameScore.awayScore + " " + lines.Values.Sum(c => c[1]) + " " + lines.Values.Sum(c => c[2]) + " "), board + " for " + string.Join(", ", plays));
+        }
+
         /// <summary>A one-inning versus simulation: matched with an AI team (a ticket of those the
         /// top bar shows taken), played in the match room plate appearance by plate appearance, its
         /// result shown with its box score and recorded, its rewards paid; the ticket comes back
@@ -103,6 +141,7 @@ namespace Game.Tests
             // the box score
             Person.Tap<VersusMatchResultViewUI>(nameof(VersusMatchResultViewUI.OnClickGameRecord));
             Assert.True(Person.WaitFor(() => Person.Screen<VersusMatchRecordBoxUI>() != null, 5) && Person.Thrown() == "", "no box score: " + Person.Shown() + Person.Thrown());
+            CheckBoxScore(result);
             Host.Post(() => AppMaster.OnBack());
             Assert.True(Person.WaitFor(() => Person.Screen<VersusMatchRecordBoxUI>() == null, 5), "the box score does not close");
             string rewards = PageThroughResult(() => Person.Screen<VersusModeSceneUI>() != null);
