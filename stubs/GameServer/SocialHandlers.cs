@@ -10,7 +10,8 @@ namespace GameServer
 {
     public static class SocialHandlers
     {
-        const int MAX_FRIENDS = 500;   // the client's message for a full list names it (961021)
+        /// <summary>The friends a team may have (GameCommonTBL FriendListMax; 961021 names it).</summary>
+        static int MAX_FRIENDS => Tables.Int(Tables.Row("GameCommonTBL", (int)GameCommonData.FriendListMax), 1);
         const int GIFT_POINT = 10;
         const int REWARD_POINT = 100;
         const int REWARD_MILEAGE = 10;
