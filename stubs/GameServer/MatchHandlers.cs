@@ -286,7 +286,7 @@ namespace GameServer
                 w.Serialize(a.userKey);
                 w.Serialize(a.teamName);
                 w.Serialize(SeasonHandlers.TeamID(a.teamNo));
-                w.Serialize(LobbyInfoHandlers.Ranking(s, x => RankPoint(x, room.mode)).IndexOf(a) + 1);
+                w.Serialize(LobbyInfoHandlers.Ranking(s, x => RankPoint(x, room.mode), room.mode).IndexOf(a) + 1);
                 w.Serialize(RankPoint(a, room.mode));
                 return;
             }
@@ -331,7 +331,7 @@ namespace GameServer
                 w.Serialize(a != null ? s.server.store.FindClub(a.clubKey)?.name ?? "" : "");
                 w.Serialize(a != null ? SeasonHandlers.TeamID(a.teamNo) : team);
                 w.Serialize((byte)0);
-                w.Serialize(a != null ? LobbyInfoHandlers.Ranking(s, x => RankPoint(x, room.mode)).IndexOf(a) + 1 : 0);
+                w.Serialize(a != null ? LobbyInfoHandlers.Ranking(s, x => RankPoint(x, room.mode), room.mode).IndexOf(a) + 1 : 0);
                 w.Serialize(a != null ? RankPoint(a, room.mode) : 0);
                 long price = 0;
                 if (a != null) foreach (Card c in a.cards) if (c.position >= 0) price += c.price;
