@@ -58,6 +58,9 @@ namespace GameServer
         /// match's plays as the turns told them (sequence, then GameSituationInfo's values).</summary>
         public byte[] batters = new byte[2];
         public List<int[]> situations = new List<int[]>();
+        /// <summary>The hold condition and the pitcher's pitch count of the away and the home side.</summary>
+        public byte[] holds = new byte[2];
+        public int[] pitches = new int[2];
     }
 
     /// <summary>A card in a training slot.</summary>

@@ -24,7 +24,7 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_TURNVERSUS_MATCH_PLAY, OnPlay);
             server.On(PROTOCOL_TYPE.N_TURNVERSUS_MATCH_TURN_END, OnTurnEnd);
             server.On(PROTOCOL_TYPE.R_TURNVERSUS_MATCH_INNING_END, OnInningEnd);
-            server.On(PROTOCOL_TYPE.N_TURNVERSUS_MATCH_HOLD_CONDITION, (s, r) => { });
+            server.On(PROTOCOL_TYPE.N_TURNVERSUS_MATCH_HOLD_CONDITION, OnHoldCondition);
             server.On(PROTOCOL_TYPE.R_TURNVERSUS_MATCH_INFO, OnMatchInfo);
             server.On(PROTOCOL_TYPE.R_TURNVERSUS_MATCH_PLAYER_CHANGE, OnPlayerChange);
             server.On(PROTOCOL_TYPE.R_TURNVERSUS_MATCH_PUSH, OnPush);
@@ -198,10 +198,10 @@ namespace GameServer
             w.Serialize(m.batters[1]);
             w.Serialize(Starter(a));
             w.Serialize(Starter(o));
-            w.Serialize((byte)0); // hold condition
-            w.Serialize((byte)0);
-            w.Serialize(0);       // pitch counts
-            w.Serialize(0);
+            w.Serialize(m.holds[0]); // hold condition
+            w.Serialize(m.holds[1]);
+            w.Serialize(m.pitches[0]); // pitch counts
+            w.Serialize(m.pitches[1]);
             WriteHalfScores(w, m);
             WritePlayers(w, a);
             WritePlayers(w, o);
@@ -280,7 +280,7 @@ namespace GameServer
             m.halfScores[Half(m)] = score;
             Account a = s.account;
             r.ReadByte(); // stamina
-            r.ReadByte(); // pitch count
+            m.pitches[1 - m.inningType] = r.ReadByte(); // the pitch count of the side in the field
             m.batters[m.inningType] = r.ReadByte(); // the batter up next of the side at bat
             ReadLines(r, a, a.turnPit);
             ReadLines(r, a, a.turnBat);
@@ -295,6 +295,16 @@ namespace GameServer
                 for (int k = 2; k < e.Length; ++k) e[k] = r.ReadByte();
                 m.situations.Add(e);
             }
+            s.Save();
+        }
+
+        /// <summary>A side's hold condition after its player change (0 away, 1 home).</summary>
+        static void OnHoldCondition(ClientSession s, PacketRead r)
+        {
+            byte field = r.ReadByte(), hold = r.ReadByte();
+            TurnMatch m = LoggedIn(s) ? s.account.turnMatch : null;
+            if (m == null) return;
+            m.holds[field] = hold;
             s.Save();
         }
 
