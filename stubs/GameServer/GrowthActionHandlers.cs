@@ -149,7 +149,8 @@ namespace GameServer
             // the stats the grade adds (StaffStatTBL's lastStat of the next grade less this one's), a
             // point each to a stat of the position drawn at random (a coach's six, a manager's or head's twelve)
             Func<int, string[]> stat = g => Tables.Rows("StaffStatTBL").Find(x => Tables.Int(x, 0) == Tables.Int(staff, 2) && Tables.Int(x, 1) == Tables.Int(staff, 3) && Tables.Int(x, 2) == g);
-            int gain = stat(st.grade) != null && stat(st.grade + 1) != null ? Tables.Int(stat(st.grade + 1), 3) - Tables.Int(stat(st.grade), 3) : 0;
+            string[] cur = stat(st.grade), next = stat(st.grade + 1);
+            int gain = cur != null && next != null ? Tables.Int(next, 3) - Tables.Int(cur, 3) : 0;
             PlayerAddStat[] kinds = Tables.Int(staff, 2) == 2 ? PitchingStats : Tables.Int(staff, 2) == 3 ? BattingStats : AllStats;
             SortedDictionary<byte, byte> added = new SortedDictionary<byte, byte>();
             for (int i = 0; i < gain; ++i)
