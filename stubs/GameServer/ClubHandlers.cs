@@ -51,6 +51,12 @@ namespace GameServer
             return row != null && Tables.Int(row, 4 + (int)what) != 0;
         }
 
+        /// <summary>A club name outside 2 to 12 characters (refused with NAME_LENGTH).</summary>
+        static bool BadName(string name)
+        {
+            return name.Length < 2 || name.Length > 12;
+        }
+
         /// <summary>A value of ClubDefineTBL (one row, the values in order).</summary>
         static int Define(ClubDefine what)
         {
@@ -224,14 +230,9 @@ namespace GameServer
             byte nation = r.ReadByte();
             Account a = s.account;
             List<ClubData> clubs = s.server.store.clubs;
-            if (LoggedIn(s) && (name.Length < 2 || name.Length > 12))
+            if (!LoggedIn(s) || a.clubKey != 0 || BadName(name) || clubs.Exists(c => string.Equals(c.name, name, StringComparison.OrdinalIgnoreCase)) || !a.Pay(CREATE_COST))
             {
-                Fail(s, PROTOCOL_TYPE.A_CLUB_CREATE, NAME_LENGTH);
-                return;
-            }
-            if (!LoggedIn(s) || a.clubKey != 0 || clubs.Exists(c => string.Equals(c.name, name, StringComparison.OrdinalIgnoreCase)) || !a.Pay(CREATE_COST))
-            {
-                Fail(s, PROTOCOL_TYPE.A_CLUB_CREATE);
+                Fail(s, PROTOCOL_TYPE.A_CLUB_CREATE, LoggedIn(s) && BadName(name) ? NAME_LENGTH : (byte)1);
                 return;
             }
             ClubData club = new ClubData { clubKey = clubs.Count == 0 ? 1 : clubs[clubs.Count - 1].clubKey + 1, name = name, introduce = introduce, emblemKey = emblem, joinType = joinType, accessType = accessType, nation = nation, overall = overall, created = DateTime.Now };
@@ -1067,15 +1068,10 @@ namespace GameServer
             int emblem = r.ReadInt32();
             byte joinType = r.ReadByte(), accessType = r.ReadByte(), nation = r.ReadByte();
             ClubData c = ClubOf(s);
-            if (c != null && (name.Length < 2 || name.Length > 12))
-            {
-                Fail(s, PROTOCOL_TYPE.A_CLUB_INFO_CHANGE, NAME_LENGTH);
-                return;
-            }
-            if (c == null || !Can(s, c, ClubAuthority.isDescription) || joinType >= (byte)Club.JoinType.Max
+            if (c == null || BadName(name) || !Can(s, c, ClubAuthority.isDescription) || joinType >= (byte)Club.JoinType.Max
                 || (name != c.name && (!Can(s, c, ClubAuthority.isModifyName) || s.server.store.clubs.Exists(o => o != c && string.Equals(o.name, name, StringComparison.OrdinalIgnoreCase)))))
             {
-                Fail(s, PROTOCOL_TYPE.A_CLUB_INFO_CHANGE);
+                Fail(s, PROTOCOL_TYPE.A_CLUB_INFO_CHANGE, c != null && BadName(name) ? NAME_LENGTH : (byte)1);
                 return;
             }
             c.name = name;
