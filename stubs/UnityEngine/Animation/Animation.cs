@@ -110,7 +110,7 @@ namespace UnityEngine
         {
             AnimationState s = StateFor(animation);
             if (s == null) return false;
-            foreach (AnimationState o in m_States) if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) o.enabled = false;
+            foreach (AnimationState o in m_States) if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) { o.enabled = false; Events(o.clip, false); }
             s.enabled = true;
             s.m_StartTime = Time.time;
             Events(s.clip, true);
