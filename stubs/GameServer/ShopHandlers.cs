@@ -133,7 +133,7 @@ namespace GameServer
             {
                 WriteRowHead(w, g);
                 bool agentRunning = g.eventType == GoodsEventType.Agent && s.account != null && s.account.agentCards.Count > 0;
-                w.Serialize(0); // limits
+                w.Serialize(g.limit); // limits
                 w.Serialize(0);
                 w.Serialize(agentRunning ? AgentSeconds(s.account) : 0); // end of sale: the running agent's time
                 w.Serialize(0);
@@ -184,7 +184,7 @@ namespace GameServer
             foreach (Goods g in list)
             {
                 WriteRowHead(w, g);
-                w.Serialize(0); // limit
+                w.Serialize(g.limit);
                 w.Serialize(0);
                 w.Serialize(SecondsToMidnight()); // end of sale
             }
@@ -207,7 +207,7 @@ namespace GameServer
                 w.Serialize(string.Empty);
                 w.Serialize(g.order);
                 w.Serialize((byte)g.eventType);
-                w.Serialize(0); // limit
+                w.Serialize(g.limit);
                 w.Serialize(Clamp((month - DateTime.Now).TotalSeconds));
                 w.Serialize(0);
                 w.Serialize((byte)1); // purchasable (the server keeps no running pass)
@@ -229,7 +229,7 @@ namespace GameServer
                 w.Serialize((byte)0); // background
                 w.Serialize(g.order);
                 w.Serialize((byte)g.eventType);
-                w.Serialize(0); // limit
+                w.Serialize(g.limit);
                 w.Serialize(0);
                 w.Serialize(SecondsToMidnight()); // end of sale
             }
@@ -272,7 +272,7 @@ namespace GameServer
                 w.Serialize(string.Empty);
                 w.Serialize(g.order);
                 w.Serialize((byte)g.eventType);
-                w.Serialize(0); // limit
+                w.Serialize(g.limit);
                 w.Serialize(0);
                 w.Serialize(0);
                 w.Serialize((byte)(a != null && a.missionPackages.ContainsKey(g.count) ? GoodsState.Ing : GoodsState.None));
@@ -378,7 +378,7 @@ namespace GameServer
                 w.Serialize(string.Empty);
                 w.Serialize(g.order);
                 w.Serialize((byte)g.eventType);
-                w.Serialize(0); // limit
+                w.Serialize(g.limit);
                 w.Serialize(SecondsToMidnight());
                 w.Serialize(0);
                 w.Serialize((byte)(a != null && list.IndexOf(g) < ChainIndex(a) ? 1 : 0)); // bought
