@@ -70,12 +70,15 @@ namespace GameServer
             if (a.seasonLineGame != a.seasonNo * 1000 + a.progress.seasonRound) return; // no turn of this game told
             foreach (bool pitcher in new[] { false, true })
                 foreach (KeyValuePair<int, int[]> e in a.Lines(pitcher, "seasonGame"))
-                {
-                    Dictionary<int, int[]> d = pitcher ? PitchLines(a) : Lines(a);
-                    int[] v;
-                    if (!d.TryGetValue(e.Key, out v)) d[e.Key] = v = new int[18];
-                    for (int k = 0; k < 18; ++k) v[k] += e.Value[k];
-                }
+                    AddUp(pitcher ? PitchLines(a) : Lines(a), e.Key, k => e.Value[k]);
+        }
+
+        /// <summary>A player's 18 values (value of each) added to his line in the lines given.</summary>
+        static void AddUp(Dictionary<int, int[]> d, int id, Func<int, int> value)
+        {
+            int[] v;
+            if (!d.TryGetValue(id, out v)) d[id] = v = new int[18];
+            for (int k = 0; k < 18; ++k) v[k] += value(k);
         }
 
         /// <summary>The lines of the other teams' players in the round's matches: batters, then pitchers.</summary>
@@ -84,12 +87,7 @@ namespace GameServer
             if (!LoggedIn(s) || !s.account.seasonStarted) return;
             foreach (Dictionary<int, int[]> d in new[] { Lines(s.account), PitchLines(s.account) })
                 for (int i = 0, n = r.ReadByte(); i < n; ++i)
-                {
-                    int id = r.ReadInt32();
-                    int[] v;
-                    if (!d.TryGetValue(id, out v)) d[id] = v = new int[18];
-                    for (int k = 0; k < 18; ++k) v[k] += r.ReadUInt16();
-                }
+                    AddUp(d, r.ReadInt32(), k => r.ReadUInt16());
             s.Save();
         }
 
