@@ -204,7 +204,7 @@ public class ClubOccupyHistoryBoxUI : UIManager
 	{
 		setInfo.SetStepType(selStepType);
 		// changeNow forces the switch at once so the entered view's apply runs within this call.
-		this.stateMgr.ChangeState(selStepType, true);
+		this.stateMgr.ChangeState(selStepType, changeNow: true);
 	}
 
 	public void OnClose()

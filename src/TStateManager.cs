@@ -62,12 +62,12 @@ public class TStateManager<T>
 	}
 
 	/// <summary>
-	/// A change to the current state is ignored unless forced. A key with no state leaves no state
+	/// A change to the current state is ignored unless changeNow. A key with no state leaves no state
 	/// current (false), as the logo sequence's End.
 	/// </summary>
-	public virtual bool ChangeState(T type, bool forced = false)
+	public virtual bool ChangeState(T type, bool changeNow = false)
 	{
-		if (!forced && null != currentObject && EqualityComparer<T>.Default.Equals(currentState, type))
+		if (!changeNow && null != currentObject && EqualityComparer<T>.Default.Equals(currentState, type))
 			return false;
 
 		IState next = Find(type);
