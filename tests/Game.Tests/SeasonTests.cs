@@ -208,21 +208,38 @@ namespace Game.Tests
         }
 
         /// <summary>Job: a season mission clears in the match that reaches its goal: "Strike out 10 batters"
-        /// in the match where a pitcher's strikeouts of the box scores reach 10, "Win 3 games" in that of
-        /// the third win. That match's season missions show each with its player and its gold, which
-        /// comes with the match's rewards; no later match shows or pays it again, and the season's
+        /// in the match where a pitcher's strikeouts reach 10 (the season's lines stand at 9 for each
+        /// pitcher of the lineup, then the box scores add), "Win 3 games" in the first match once the
+        /// season stands at 3 wins. That match's season missions show each with its player and its gold,
+        /// which comes with the match's rewards; no later match shows or pays it again, and the season's
         /// mission page shows its player.</summary>
         [Fact]
         public void SeasonMissionClearsInTheMatchOfItsGoalAndPaysOnce()
         {
             GetTickets(6);
-            using var random = Person.FixedRandom(9);   // a sequence where both clear, the strikeouts first
             EnterNewSeason();
             SeasonMissionData wins = SeasonMissionTBL.GetDataList()[1], strikeouts = SeasonMissionTBL.GetDataList()[4];
             string Text(SeasonMissionData m) => Manage.Utility.GetStringFormat(m.stringID, m.goals);
-            var ks = new System.Collections.Generic.Dictionary<int, int>();
+            var ks = new System.Collections.Generic.Dictionary<int, int>();   // a pitcher's season strikeouts
+            lock (Lobby.Server.gate)
+            {
+                GameServer.Account a = ServerAccount();
+                int me = GameServer.SeasonHandlers.TeamID(a.teamNo);
+                if (!a.seasonStandings.ContainsKey(me)) a.seasonStandings[me] = new int[4];
+                a.seasonStandings[me][0] = a.progress.seasonWin = (byte)wins.goals;
+                a.seasonLinesNo = a.seasonNo;
+                a.seasonLines = new System.Collections.Generic.Dictionary<int, int[]>();
+                a.seasonPitchLines = new System.Collections.Generic.Dictionary<int, int[]>();
+                foreach (GameServer.Card c in a.cards.Where(c => c.position >= (int)PlayerPosition.SP && c.position <= (int)PlayerPosition.CP))
+                {
+                    a.seasonPitchLines[c.uniqueID] = new int[18];
+                    a.seasonPitchLines[c.uniqueID][(int)PitcherRecord.Type.PStrikeOut] = ks[c.uniqueID] = strikeouts.goals - 1;
+                }
+            }
+            Assert.NotEmpty(ks);
             var players = new System.Collections.Generic.Dictionary<int, string>();   // mission, player
-            for (int i = 0, after = 0; i < 12 && Season.seriesType == SeasonSeries.PennantRace && after < 2; i++)
+            int after = 0;
+            for (int i = 0; i < 12 && Season.seriesType == SeasonSeries.PennantRace && after < 2; i++)
             {
                 if (Season.isPlayHRDerby) HRDerbyTests.PlayDerby();
                 else if (Season.isPlayAllStar) QuickPlay();
@@ -252,13 +269,13 @@ namespace Game.Tests
                 }
                 Lobby.EnterSeason();
             }
-            Assert.True(players.Count > 0, "no season mission cleared");
+            Assert.True(players.Count == 2 && after == 2, "cleared: " + string.Join(", ", players.Keys) + ", matches after both: " + after);
             Person.Tap<SeasonMainTabUI>(nameof(SeasonMainTabUI.OnClickSeasonMissionTab));
             Lobby.Settle();
-            if (players.TryGetValue(wins.uID, out string winner)) Assert.Contains(winner, Labels(Person.Screen<SeasonMainMissionRewardUI>())); // the team missions' first
+            Assert.Contains(players[wins.uID], Labels(Person.Screen<SeasonMainMissionRewardUI>())); // the team missions' first
             Person.Tap<SeasonMainMissionTabUI>(nameof(SeasonMainMissionTabUI.OnClickPitcherMissionTab));
             string page = Labels(Person.Screen<SeasonMainMissionRewardUI>());   // its players, not "No players yet."
-            if (players.TryGetValue(strikeouts.uID, out string pitcher)) Assert.True(page.Contains(pitcher) && !page.Contains(Manage.Utility.GetString(911083)), page);
+            Assert.True(page.Contains(players[strikeouts.uID]) && !page.Contains(Manage.Utility.GetString(911083)), page);
             Lobby.Enter();
         }
 
