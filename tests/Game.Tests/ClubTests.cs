@@ -108,30 +108,28 @@ namespace Game.Tests
             int fee = ClubOccupyDefineTBL.GetData(ClubOccupyDefine.Apply_CP);
             Lobby.DonateUntil(fee);
             long points = club.clubBase.clubPoint;
+            GameServer.ClubData clubData;
+            lock (Lobby.Server.gate) { clubData = Lobby.Server.store.FindClub(club.clubBase.clubKey); clubData.occupyStadium = 0; }   // not signed up (another test may have)
             Person.Tap<ClubMainWarInfoUI>(nameof(ClubMainWarInfoUI.OnMoveOccupy));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyStadiumListItemUI>() != null, 5), "no occupy war stadiums: " + Person.Shown());
             Club.Occupy first = club.occupyMgr.lstOccupy[0];
             first.joinCount = -1;
             Person.Tap<ClubOccupyStadiumListItemUI>(nameof(ClubOccupyStadiumListItemUI.OnClickStadium));
             Assert.True(Person.WaitFor(() => first.joinCount >= 0, 5), "no stadium detail: " + Person.Shown());
-            if (club.occupyMgr.submitStadiumID != first.stadiumID)
-            {
-                int joined = first.joinCount;
-                // Too few club points: the sign-up is refused as such.
-                GameServer.ClubData c;
-                lock (Lobby.Server.gate) { c = Lobby.Server.store.FindClub(club.clubBase.clubKey); c.clubPoint = fee - 1; }
-                Person.Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
-                Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no fee question: " + Person.Shown());
-                Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
-                Assert.True(Person.WaitFor(() => Person.Says(970210), 5), "the sign-up is not refused for its points: " + Person.Shown());
-                lock (Lobby.Server.gate) c.clubPoint = points;
-                Person.Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
-                Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no fee question: " + Person.Shown());
-                Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
-                Assert.True(Person.WaitFor(() => club.occupyMgr.submitStadiumID == first.stadiumID, 5), "the sign-up was not taken: " + Person.Shown());
-                Assert.Equal(points - fee, club.clubBase.clubPoint);
-                Assert.Equal(joined + 1, first.joinCount);
-            }
+            int joined = first.joinCount;
+            // Too few club points: the sign-up is refused as such.
+            lock (Lobby.Server.gate) clubData.clubPoint = fee - 1;
+            Person.Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no fee question: " + Person.Shown());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.True(Person.WaitFor(() => Person.Says(970210), 5), "the sign-up is not refused for its points: " + Person.Shown());
+            lock (Lobby.Server.gate) clubData.clubPoint = points;
+            Person.Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no fee question: " + Person.Shown());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.True(Person.WaitFor(() => club.occupyMgr.submitStadiumID == first.stadiumID, 5), "the sign-up was not taken: " + Person.Shown());
+            Assert.Equal(points - fee, club.clubBase.clubPoint);
+            Assert.Equal(joined + 1, first.joinCount);
             Assert.Equal(Club.OccupyState.ReceiveOk, club.occupyMgr.state);
             // The war screen opened again lists each stadium with the clubs signed up for it.
             Lobby.Home();
