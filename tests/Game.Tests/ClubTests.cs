@@ -194,11 +194,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SecondTeamAsksToJoinAndTheMasterTakesIt()
+        public void SecondTeamAsksToJoinAndTheMasterTakesIt() => CubsJoins();
+
+        /// <summary>Another person on a second device makes the team "Cubs" and asks the first club found;
+        /// the master takes it from the club's join requests. From the lobby, back to it.</summary>
+        internal static void CubsJoins()
         {
             Lobby.EnterClub();
             Lobby.Home();
-            // Another person on a second device makes the team "Cubs" and asks the first club found.
             string mine = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_PATH"), shown;
             Environment.SetEnvironmentVariable("UNITY_PERSISTENT_PATH", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "cubs"));
             try
@@ -237,7 +240,7 @@ namespace Game.Tests
         public void TheOtherMemberSeesTheNoticeTheNewsFeedAndTheClubsPoints()
         {
             Lobby.EnterClub();
-            if (club.members.Find(m => m.userName == "Cubs") == null) { Lobby.Home(); SecondTeamAsksToJoinAndTheMasterTakesIt(); Lobby.EnterClub(); }
+            if (club.members.Find(m => m.userName == "Cubs") == null) { Lobby.Home(); CubsJoins(); Lobby.EnterClub(); }
             // The master writes the main notice in the club board.
             Person.Tap<ClubMainSceneUI>(nameof(ClubMainSceneUI.OnClickNotice));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubCommunityBoxUI>() != null, 3), "no club board: " + Person.Shown());

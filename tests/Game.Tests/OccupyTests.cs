@@ -78,7 +78,7 @@ namespace Game.Tests
         public void OtherMemberAsksForThePlaceFromItsDeviceAndTheMemberTakesTheChange()
         {
             EnterClub();
-            if (club.members.Find(m => m.userName == "Cubs") == null) { Lobby.Home(); new ClubTests().SecondTeamAsksToJoinAndTheMasterTakesIt(); EnterClub(); }
+            if (club.members.Find(m => m.userName == "Cubs") == null) { Lobby.Home(); ClubTests.CubsJoins(); EnterClub(); }
             OpenOccupy();
             SignUp();
             GameServer.Account account = Lobby.Account, cubs;
