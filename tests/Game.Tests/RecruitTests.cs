@@ -336,6 +336,9 @@ namespace Game.Tests
             Lobby.Enter();
             Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnShop));
             Assert.True(Person.WaitFor(() => Person.Screen<ShopPopUpUI>() != null, 5), "no shop: " + Person.Shown());
+            // The chain goods box pops up by itself at a shop visit; the person closes it.
+            Assert.True(Person.WaitFor(() => Person.Screen<ChainGoodsBoxUI>() != null, 5), "the chain goods box did not pop up: " + Person.Shown());
+            Person.Tap<ChainGoodsBoxUI>(nameof(ChainGoodsBoxUI.OnClose));
             Lobby.Settle();
             // The tab buttons and their categories (the special tab's button is the eighth).
             foreach ((string button, GoodsCategory tab) in new[] { ("OnClick_Toggle_1", GoodsCategory.Package), ("OnClick_Toggle_4", GoodsCategory.Uniform),
