@@ -115,7 +115,7 @@ namespace Game.Tests
             Lobby.Settle();
             // the sale's row: its card names the player, with no market price or batting order (its price is the sale's)
             string record = Person.Labels<AuctionRecordUI>();
-            Assert.True(record.Contains("label_Name") && !record.Contains("label_AuctionPrice") && !record.Contains("label_SlotIndex"), "the record's card: " + record);
+            Assert.True(record.Contains("label_Name: " + Manage.Utility.GetPlayerNameText(listing.playerID)) && !record.Contains("label_AuctionPrice") && !record.Contains("label_SlotIndex"), "the record's card: " + record);
             Person.Tap<AuctionRecordUI>(nameof(AuctionRecordUI.OnClickAllRecive));
             PlayerRecruitCommonPopupUI collect = Person.Screen<PlayerRecruitCommonPopupUI>();
             Assert.Equal(Manage.Utility.GetMoneyText(fee), Label(collect, "uiDealOnlyGroup", "label_OrigialValue"));
@@ -196,7 +196,7 @@ namespace Game.Tests
             OpenRecruit(nameof(PlayerRecruitLobbyItemUI.OnPlayerDraft));
             // the slots' cards name their players, with no batting order (none is in a lineup)
             string picked = Person.Labels<PlayerDraftPickStepUI>();
-            Assert.True(picked.Contains("label_Name") && !picked.Contains("label_SlotIndex"), "the slots' cards: " + picked);
+            Assert.True(nominated.All(id => picked.Contains("label_Name: " + Manage.Utility.GetPlayerNameText(id))) && !picked.Contains("label_SlotIndex"), "the slots' cards: " + picked);
             Person.Tap<PlayerDraftPickStepUI>(nameof(PlayerDraftPickStepUI.OnClickPlayDraft));
             // The nomination box shows the players named, each at its price by the overall.
             PlayerDraftNominationResultBoxUI nominations = Person.Screen<PlayerDraftNominationResultBoxUI>();
