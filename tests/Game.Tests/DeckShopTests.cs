@@ -37,8 +37,7 @@ namespace Game.Tests
             if (Person.Screen<ChainGoodsBoxUI>() != null) Person.Tap<ChainGoodsBoxUI>(nameof(ChainGoodsBoxUI.OnClose));
             if (Person.Screen<MissionPackageBoxUI>() != null) Person.Tap<MissionPackageBoxUI>(nameof(MissionPackageBoxUI.OnClose));
             Person.Tap<MainBottomUI>(nameof(MainBottomUI.OnLeftClick));   // the shop's back button
-            Person.Wait(1);
-            Assert.Null(Person.Screen<ShopPopUpUI>());
+            Assert.True(Person.WaitFor(() => Person.Screen<ShopPopUpUI>() == null, 5), "the shop stays open: " + Person.Shown());
         }
 
         [Fact]
