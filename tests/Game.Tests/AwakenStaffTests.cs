@@ -265,7 +265,7 @@ namespace Game.Tests
             Assert.Equal(0, target.exp.current);
             // the new grade's stats (StaffStatTBL: the next grade's last stat less this one's) are the staff's
             StaffStatData stat(int g) => StaffStatTBL.GetData(target.enum_position, target.kind, g);
-            lock (Lobby.Server.gate) Assert.Equal(stat(grade + 1).lastStat - stat(grade).lastStat, Account().FindStaff(target.uniqueID).stats.Values.Sum(v => v));
+            Assert.Equal(stat(grade + 1).lastStat - stat(grade).lastStat, Enumerable.Range(0, (int)PlayerAddStat.Max).Sum(i => target.stat[(PlayerAddStat)i]));
             // the screen no longer shows the staff at its old grade (its card and cost)
             Assert.DoesNotContain("label_Money", Person.Labels<StaffUpgradeSceneUI>());
             Lobby.Home();
