@@ -233,7 +233,7 @@ namespace Game.Tests
         }
 
         /// <summary>The staff exp up screen: the target, then the materials, then the exp up button.</summary>
-        static void ExpUp(StaffBase target, params StaffBase[] materials)
+        internal static void ExpUp(StaffBase target, params StaffBase[] materials)
         {
             OpenScreen(TeamManageSubScene.Type.StaffManage);
             PickTarget(target);

@@ -384,17 +384,8 @@ namespace Game.Tests
             List<StaffBase> packs = Singleton<StaffManager>.Inst.GetStaffs().Where(s => !before.Contains(s)).ToList();
             StaffBase target = packs[0];
             // the exp up screen takes up to eight materials a time: ten packs fill a grade 1 staff
-            foreach (StaffBase[] materials in new[] { packs.Skip(1).Take(8).ToArray(), packs.Skip(9).ToArray() })
-            {
-                OpenScreen(TeamManageSubScene.Type.StaffManage);
-                PickStaff(target);
-                Person.Tap<StaffExpupSceneUI>(nameof(StaffExpupSceneUI.OnClickStaffCardMode));
-                foreach (StaffBase m in materials) PickStaff(m);
-                Person.Tap<StaffExpupSceneUI>(nameof(StaffExpupSceneUI.OnExpupOK));
-                if (Person.Screen<MessageBoxUI>() != null) Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
-                Lobby.Settle();
-                Lobby.Home();
-            }
+            AwakenStaffTests.ExpUp(target, packs.Skip(1).Take(8).ToArray());
+            AwakenStaffTests.ExpUp(target, packs.Skip(9).ToArray());
             Assert.True(target.isMaxExp, "exp " + target.exp.current + "/" + target.maxExp);
 
             GameServer.Account a = Account();
