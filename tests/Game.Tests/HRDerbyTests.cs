@@ -127,11 +127,7 @@ public class HRDerbyTests
 			server = Copy(GameServer.ServerHost.DataDirectory(), Path.Combine(root, "server"));
 		}
 		string config = Path.Combine(System.AppContext.BaseDirectory, "Resources", "server_config.json"), text = File.ReadAllText(config), shown;
-		var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		File.WriteAllText(config, Regex.Replace(text, "\"serverPort\"\\s*:\\s*\"\\d+\"", "\"serverPort\": \"" + port + "\""));
+		int port = Person.NewPort(config);
 		try
 		{
 			shown = Person.Run("wait 20;click LoginSceneUI.OnClick_EnterGame;wait 5;click MainMenuSceneUI.OnPlayMode;wait 3;click GameModeItemUI.OnSeason;wait 6;"

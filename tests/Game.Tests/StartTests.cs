@@ -45,12 +45,18 @@ namespace Game.Tests
             // The player and the server stand-in both read the port from Resources/server_config.json
             // beside the tests: give this run a free one, away from any player running on the machine.
             string config = Path.Combine(AppContext.BaseDirectory, "Resources", "server_config.json");
-            if (!File.Exists(config)) return;
+            if (File.Exists(config)) NewPort(config);
+        }
+
+        /// <summary>A free port of this machine written into the server config; it is returned.</summary>
+        internal static int NewPort(string config)
+        {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), "\"serverPort\"\\s*:\\s*\"\\d+\"", "\"serverPort\": \"" + port + "\""));
+            return port;
         }
 
         /// <summary>Starts the player program (a process of its own, as a person starts it) with
