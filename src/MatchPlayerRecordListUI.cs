@@ -36,10 +36,6 @@ public class MatchPlayerRecordListUI : UIBase
 		SetLabel(label_List, string.Join("\n", rows));
 	}
 
-	/// <summary>The name of a record's player (its table id).</summary>
-	public static string Name(int playerID)
-	{
-		PlayerData data = PlayerTBL.GetData(playerID);
-		return data != null ? data.name : string.Empty;
-	}
+	/// <summary>The name of a record's player (its table id; "--" for an id of no player).</summary>
+	public static string Name(int playerID) { return Manage.Utility.GetPlayerNameText(playerID); }
 }

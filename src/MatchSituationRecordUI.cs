@@ -43,7 +43,7 @@ public class MatchSituationRecordUI : UIBase
 		foreach (TeamRecord rec in new[] { teamRec, otherRec })
 		{
 			IRecord r = rec == null ? null : (IRecord)rec.FindBatterRecord(uniqueID) ?? rec.FindPitcherRecord(uniqueID);
-			if (r != null) return MatchPlayerRecordListUI.Name(r.subID);
+			if (r != null) return Manage.Utility.GetPlayerNameText(r.subID);
 		}
 		return string.Empty;
 	}
