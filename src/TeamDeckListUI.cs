@@ -21,19 +21,7 @@ public class TeamDeckListUI : UIBase
 		this.roster = roster;
 		decks = TeamDeckTBL.GetDataList() ?? new List<TeamDeckData>();
 		selected = null;
-		foreach (UILabel row in rows) if (null != row) Destroy(row.gameObject);
-		rows.Clear();
-		UIUtil.SetActive(label_Name, false);
-		if (null == label_Name || null == grid_Decks) return;
-		foreach (TeamDeckData data in decks)
-		{
-			GameObject go = NGUITools.AddChild(grid_Decks.gameObject, label_Name.gameObject);
-			go.SetActive(true);
-			UILabel row = go.GetComponent<UILabel>();
-			UIUtil.SetLabel(row, Manage.Utility.GetString(data.stringNo));
-			rows.Add(row);
-		}
-		grid_Decks.Reposition();
+		grid_Decks.FillRows(rows, label_Name, decks, (row, data) => UIUtil.SetLabel(row, Manage.Utility.GetString(data.stringNo)));
 	}
 
 	public void SetSelected(TeamDeckData data) { selected = data; }

@@ -28,19 +28,7 @@ public class TeamUniformListInfoUI : UIBase
 		List<ItemData> list = uniforms;
 		Manage.App.Uniform.GatherUniformItems(ref list);
 		uniforms = list;
-		foreach (UniformInfoItemUI row in rows) if (null != row) Destroy(row.gameObject);
-		rows.Clear();
-		UIUtil.SetActive(item_Uniform, false);
-		if (null == item_Uniform || null == grid_Uniforms) return;
-		foreach (ItemData data in uniforms)
-		{
-			GameObject go = NGUITools.AddChild(grid_Uniforms.gameObject, item_Uniform.gameObject);
-			go.SetActive(true);
-			UniformInfoItemUI row = go.GetComponent<UniformInfoItemUI>();
-			row.Apply(Singleton<UserBase>.Inst.TeamID, data.nItemID);
-			rows.Add(row);
-		}
-		grid_Uniforms.Reposition();
+		grid_Uniforms.FillRows(rows, item_Uniform, uniforms, (row, data) => row.Apply(Singleton<UserBase>.Inst.TeamID, data.nItemID));
 	}
 
 	public void OnClickEquip(int itemUID) { if (null != onEquipUniform) onEquipUniform(itemUID); }

@@ -1,13 +1,36 @@
+using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// The UIUtil setters called on the widget, button or root itself (label.SetLabel(id),
 /// sprite.SetActive(false), root.SetLabel("Label_Name", id), root.GetPrefab<T>(prefab),
 /// strings.SetLabel(index, id) for StringUIs.SetLabel(strings, index, id)); each checks
-/// for null as UIUtil does.
+/// for null as UIUtil does. grid.FillRows(rows, template, items, apply) makes a list's rows anew.
 /// </summary>
 public static class UIUtilExtension
 {
+	/// <summary>
+	/// The old rows dropped and the template hidden; then a copy of the template under the grid for
+	/// each item, set by apply, and the grid laid out again.
+	/// </summary>
+	public static void FillRows<TRow, TItem>(this UIGrid grid, List<TRow> rows, TRow template, IEnumerable<TItem> items, Action<TRow, TItem> apply) where TRow : MonoBehaviour
+	{
+		foreach (TRow row in rows) if (null != row) UnityEngine.Object.Destroy(row.gameObject);
+		rows.Clear();
+		UIUtil.SetActive(template, false);
+		if (null == template || null == grid) return;
+		foreach (TItem item in items)
+		{
+			GameObject go = NGUITools.AddChild(grid.gameObject, template.gameObject);
+			go.SetActive(true);
+			TRow row = go.GetComponent<TRow>();
+			apply(row, item);
+			rows.Add(row);
+		}
+		grid.Reposition();
+	}
+
 	public static void SetActive(this MonoBehaviour component, bool value)
 	{
 		UIUtil.SetActive(component, value);
