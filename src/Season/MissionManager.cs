@@ -40,8 +40,9 @@ namespace Season
 		{
 			SeasonMissionData data;
 			if (!SeasonMissionTBL.GetDataList().TryGetValue(missionID, out data)) return;
-			lstClear.Add(new MissionClear(data, player));
-			ApplyMissionInfo();
+			MissionClear clear = new MissionClear(data, player);
+			lstClear.Add(clear);
+			Keep(clear);
 		}
 
 		/// <summary>
@@ -49,12 +50,14 @@ namespace Season
 		/// </summary>
 		public void ApplyMissionInfo()
 		{
-			foreach (MissionClear c in lstClear)
-			{
-				if (c.data == null) continue;
-				MissionInfo info = GetMissionInfo(c.data.uID);
-				if (info != null && c.player != null && !info.players.Contains(c.player)) info.players.Add(c.player);
-			}
+			foreach (MissionClear c in lstClear) Keep(c);
+		}
+
+		void Keep(MissionClear c)
+		{
+			if (c.data == null) return;
+			MissionInfo info = GetMissionInfo(c.data.uID);
+			if (info != null && c.player != null && !info.players.Contains(c.player)) info.players.Add(c.player);
 		}
 
 		public MissionInfo GetMissionInfo(int uID)
