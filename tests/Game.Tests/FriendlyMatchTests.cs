@@ -130,48 +130,51 @@ namespace Game.Tests
                 Match.GameManager game = null;
                 Action touch = () => { if (game != null && Match.Instance.gameMgr == game && ++frames % 30 == 0) Host.Post(Input.Touch); };
                 Host.FrameEnded += touch;
-                // This team taps through the match's intro (both lineups), then calls time, which
-                // the other side waits out, and carries on without a change: play goes on on both.
-                bool pitch = WaitReal(() =>
+                try
                 {
-                    lionsPlay();
-                    game = Match.Instance.gameMgr;
-                    Match.StateType state = game != null ? game.GetGameState() : Match.StateType.None;
-                    if (state == Match.StateType.MatchInfo || state == Match.StateType.AttackLineupInfo || state == Match.StateType.DefenseLineupInfo) Host.Post(Input.Tap);
-                    return state == Match.StateType.PitchAndSteal && Person.Screen<MatchGameMenuUI>() != null;
-                }, 120);
-                Assert.True(pitch && Person.Thrown() == "", "no pitch after the intro: " + Person.Shown() + Person.Thrown());
-                int calls = game.myTeam.pauseCount;
-                Assert.Equal(GameCommonTBL.GetData(GameCommonData.PVPSubstitueLimitCount), calls);
-                Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnPlayerChange));
-                MatchPlayerChangeUI change = null;
-                Assert.True(WaitReal(() => lionsPlay() && (change = Person.Screen<MatchPlayerChangeUI>()) != null && change.state == MatchPlayerChangeUI.PopupState.Change, 10), "no player change: " + Person.Shown());
-                Assert.True(lionsSee("MessageUI", ": The other team is changing players. Please wait."), "Lions are not told to wait: " + lionsShown());
-                Person.Tap<MatchPlayerChangeUI>(nameof(MatchPlayerChangeUI.OnClickOK));
-                Assert.True(WaitReal(() => lionsPlay() && game.myTeam.pauseCount == calls - 1 && !game.gameInfo.isMyPause && game.GetGameState() == Match.StateType.PitchAndSteal, 30),
-                    "play does not go on after the pause: " + game.GetGameState() + " " + game.myTeam.pauseCount + " " + Person.Shown());
-                // Fielding in the bottom half, this team brings in a reliever, then the closer at the
-                // same pitch: each takes the mound here and on Lions' device (their pitcher card names
-                // him); the closer pitches.
-                foreach (PlayerPosition role in new[] { PlayerPosition.RP, PlayerPosition.CP })
-                {
-                    Assert.True(WaitReal(() => lionsPlay() && game.defenseTeam.isMyTeam && game.GetGameState() == Match.StateType.PitchAndSteal && Person.Screen<MatchGameMenuUI>() != null, 300),
-                        "this team does not field for the " + role + ": " + game.GetGameState() + " " + Person.Shown() + Person.Thrown());
+                    // This team taps through the match's intro (both lineups), then calls time, which
+                    // the other side waits out, and carries on without a change: play goes on on both.
+                    bool pitch = WaitReal(() =>
+                    {
+                        lionsPlay();
+                        game = Match.Instance.gameMgr;
+                        Match.StateType state = game != null ? game.GetGameState() : Match.StateType.None;
+                        if (state == Match.StateType.MatchInfo || state == Match.StateType.AttackLineupInfo || state == Match.StateType.DefenseLineupInfo) Host.Post(Input.Tap);
+                        return state == Match.StateType.PitchAndSteal && Person.Screen<MatchGameMenuUI>() != null;
+                    }, 120);
+                    Assert.True(pitch && Person.Thrown() == "", "no pitch after the intro: " + Person.Shown() + Person.Thrown());
+                    int calls = game.myTeam.pauseCount;
+                    Assert.Equal(GameCommonTBL.GetData(GameCommonData.PVPSubstitueLimitCount), calls);
                     Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnPlayerChange));
-                    Assert.True(WaitReal(() => (change = Person.Screen<MatchPlayerChangeUI>()) != null && change.state == MatchPlayerChangeUI.PopupState.Change, 10), "no player change: " + Person.Shown());
-                    MatchPlayerChange.MatchChangePlayerSubPlayer bullpen = Array.Find(change.GetComponentsInChildren<MatchPlayerChange.MatchChangePlayerSubPlayer>(false), b => b.player.lineupData.pitcher_pos == role);
-                    Assert.True(bullpen != null, "no " + role + " in the bullpen");
-                    Match.Player pitcher = bullpen.player.player;
-                    bullpen.GetComponentInChildren<SmallCardItem>().OnCardClick();
-                    bullpen.OnChange();
+                    MatchPlayerChangeUI change = null;
+                    Assert.True(WaitReal(() => lionsPlay() && (change = Person.Screen<MatchPlayerChangeUI>()) != null && change.state == MatchPlayerChangeUI.PopupState.Change, 10), "no player change: " + Person.Shown());
+                    Assert.True(lionsSee("MessageUI", ": The other team is changing players. Please wait."), "Lions are not told to wait: " + lionsShown());
                     Person.Tap<MatchPlayerChangeUI>(nameof(MatchPlayerChangeUI.OnClickOK));
-                    Assert.True(WaitReal(() => game.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_P) == pitcher && game.GetGameState() == Match.StateType.PitchAndSteal, 30),
-                        "the " + role + " is not on the mound: " + game.defenseTeam.pitcher.playerBase.name + " " + game.GetGameState() + " " + Person.Shown() + Person.Thrown());
-                    Assert.True(lionsSee("MatchDetailViewUI", "pitcherDetailView/unit_PlayerBaseUI/label_Name: " + pitcher.playerBase.name), "Lions do not face the " + role + " " + pitcher.playerBase.name + ": " + lionsShown());
-                    if (role == PlayerPosition.CP)
-                        Assert.True(WaitReal(() => lionsPlay() && pitcher.pitchCount > 0, 30), "the closer does not pitch: " + game.GetGameState() + " " + Person.Shown() + Person.Thrown());
+                    Assert.True(WaitReal(() => lionsPlay() && game.myTeam.pauseCount == calls - 1 && !game.gameInfo.isMyPause && game.GetGameState() == Match.StateType.PitchAndSteal, 30),
+                        "play does not go on after the pause: " + game.GetGameState() + " " + game.myTeam.pauseCount + " " + Person.Shown());
+                    // Fielding in the bottom half, this team brings in a reliever, then the closer at the
+                    // same pitch: each takes the mound here and on Lions' device (their pitcher card names
+                    // him); the closer pitches.
+                    foreach (PlayerPosition role in new[] { PlayerPosition.RP, PlayerPosition.CP })
+                    {
+                        Assert.True(WaitReal(() => lionsPlay() && game.defenseTeam.isMyTeam && game.GetGameState() == Match.StateType.PitchAndSteal && Person.Screen<MatchGameMenuUI>() != null, 300),
+                            "this team does not field for the " + role + ": " + game.GetGameState() + " " + Person.Shown() + Person.Thrown());
+                        Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnPlayerChange));
+                        Assert.True(WaitReal(() => (change = Person.Screen<MatchPlayerChangeUI>()) != null && change.state == MatchPlayerChangeUI.PopupState.Change, 10), "no player change: " + Person.Shown());
+                        MatchPlayerChange.MatchChangePlayerSubPlayer bullpen = Array.Find(change.GetComponentsInChildren<MatchPlayerChange.MatchChangePlayerSubPlayer>(false), b => b.player.lineupData.pitcher_pos == role);
+                        Assert.True(bullpen != null, "no " + role + " in the bullpen");
+                        Match.Player pitcher = bullpen.player.player;
+                        bullpen.GetComponentInChildren<SmallCardItem>().OnCardClick();
+                        bullpen.OnChange();
+                        Person.Tap<MatchPlayerChangeUI>(nameof(MatchPlayerChangeUI.OnClickOK));
+                        Assert.True(WaitReal(() => game.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_P) == pitcher && game.GetGameState() == Match.StateType.PitchAndSteal, 30),
+                            "the " + role + " is not on the mound: " + game.defenseTeam.pitcher.playerBase.name + " " + game.GetGameState() + " " + Person.Shown() + Person.Thrown());
+                        Assert.True(lionsSee("MatchDetailViewUI", "pitcherDetailView/unit_PlayerBaseUI/label_Name: " + pitcher.playerBase.name), "Lions do not face the " + role + " " + pitcher.playerBase.name + ": " + lionsShown());
+                        if (role == PlayerPosition.CP)
+                            Assert.True(WaitReal(() => lionsPlay() && pitcher.pitchCount > 0, 30), "the closer does not pitch: " + game.GetGameState() + " " + Person.Shown() + Person.Thrown());
+                    }
                 }
-                Host.FrameEnded -= touch;
+                finally { Host.FrameEnded -= touch; }
                 bool ended = WaitReal(() => lionsPlay() && Person.Scene == "VersusScene" && Person.Screen<FriendShipMatchResultSceneUI>() != null, 900);
                 // Lions see the same match through to their own result screen.
                 bool lionsEnded = WaitReal(() => lionsPlay() && lionsShown().Contains("ui: FriendShipMatchResultSceneUI"), 120);
