@@ -286,7 +286,8 @@ namespace Match
 		/// One frame: in the time-based play the runners sent to steal go as the pitch leaves the hand;
 		/// the runners move on (and reach their bases) with the clock; a runner crossing the plate is
 		/// reported to the judge at once (the home side's go-ahead run in the last inning ends the game
-		/// there, with the runs scored so far).
+		/// there, with the runs scored so far). In a network game each base a runner reaches beyond
+		/// his start is reported in the play (Control), as the base he ran to, for the room to count.
 		/// </summary>
 		public void Update()
 		{
@@ -297,6 +298,19 @@ namespace Match
 			List<PlayerAIAttack> home = null;
 			foreach (PlayerAIAttack r in All())
 				if (r.isScore && scored.Add(r)) (home = home ?? new List<PlayerAIAttack>()).Add(r);
+			if (!simulator && gm != null && gm.isNetworkGame && gm.GetGameState() == StateType.Control)
+			{
+				// his run state names the base last reported (the room reads it as the base he ran to)
+				List<Player> reach = new List<Player>();
+				foreach (PlayerAIAttack r in All())
+					if (!r.isOut && r.isBaseReach && r.safeBase > r.startBase && r.m_Player != null && r.m_Player.aiAttack == r
+						&& r.m_Player.runState != E_RUN_STATE.RunTo1B + (r.safeBase - 1)) reach.Add(r.m_Player);
+				foreach (Player p in reach)
+				{
+					p.runState = E_RUN_STATE.RunTo1B + (p.aiAttack.safeBase - 1);
+					gm.OnJudgeReport(AI_REPORT.eAR_ATTACKER_BASE_REACH, p);
+				}
+			}
 			if (home == null || simulator || gm == null || !(gm.isLocalGame || gm.isTutorial)) return;
 			StateType state = gm.GetGameState();
 			if (state != StateType.Throw && state != StateType.ThrowEnd && state != StateType.Hit && state != StateType.Control) return;

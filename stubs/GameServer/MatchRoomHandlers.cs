@@ -393,7 +393,7 @@ namespace GameServer
             w.Serialize((ushort)b.bat[(int)BatterRecord.Type.Hit2]);
             w.Serialize((ushort)b.bat[(int)BatterRecord.Type.Hit3]);
             w.Serialize((ushort)b.bat[(int)BatterRecord.Type.Homerun]);
-            foreach (Member m in room.bases) w.Serialize(m != null ? m.uid : 0);
+            foreach (Member m in room.bases) w.Serialize(m != null ? m.pid : 0);
             w.Serialize((byte)room.score.inning);
             w.Serialize((byte)room.score.inningType);
             Send(room, w);
@@ -524,7 +524,7 @@ namespace GameServer
             if (room.outs < 3)
             {
                 PacketWriter ri = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_RUNNER_INFO);
-                foreach (Member m in bs) ri.Serialize(m != null ? m.uid : 0);
+                foreach (Member m in bs) ri.Serialize(m != null ? m.pid : 0);
                 ri.Serialize((byte)room.score.inning);
                 ri.Serialize((byte)room.score.inningType);
                 s.Send(ri);
@@ -746,7 +746,7 @@ namespace GameServer
         static void RunnerInfo(Room room)
         {
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_RUNNER_INFO);
-            foreach (Member m in room.bases) w.Serialize(m != null ? m.uid : 0);
+            foreach (Member m in room.bases) w.Serialize(m != null ? m.pid : 0);
             w.Serialize((byte)room.score.inning);
             w.Serialize((byte)room.score.inningType);
             Send(room, w);
@@ -835,9 +835,11 @@ namespace GameServer
             Send(room, w, s);
         }
 
+        /// <summary>The play is over once it has its pitch's result, or at once after a pickoff
+        /// (a throw to a held base), which has none.</summary>
         static void TryResolve(Room room)
         {
-            if (room.status == MatchStatus.Throw && room.inPlayEnd && room.result != HitResult.None) Resolve(room, true);
+            if (room.status == MatchStatus.Throw && room.inPlayEnd && (room.result != HitResult.None || room.pitch != null && room.pitch[29] < (byte)BaseType.Base_H)) Resolve(room, true);
         }
 
         /// <summary>The pitch is over: the count, outs, runners and runs follow from its result and
@@ -856,14 +858,14 @@ namespace GameServer
             Member[] start = (Member[])room.bases.Clone();
             List<Member> scored = new List<Member>();
             for (int i = 0; i < 3; ++i) room.bases[i] = null;
-            bool forced = true;
+            bool forced = true, forceOut = false;
             for (int i = 0; i < 3; ++i)
             {
                 Member m = start[i];
                 forced &= m != null;
                 if (m == null) continue;
                 int to;
-                if (room.outRoles.Contains(11 + i)) { Out(room, p); continue; }
+                if (room.outRoles.Contains(11 + i)) { Out(room, p); forceOut |= forced; continue; }
                 if (res == HitResult.Homerun) to = 4;
                 else if (res == HitResult.GroundDouble) to = i + 3;
                 else if (walk) to = forced ? i + 2 : i + 1;
@@ -892,7 +894,7 @@ namespace GameServer
                     p.pit[(int)(ball ? PitcherRecord.Type.Balls : PitcherRecord.Type.BallD)]++;
                     a.balls++;
                 }
-                else
+                else if (!forceOut)   // safe while a forced runner is out: a fielder's choice, no hit
                 {
                     b.bat[(int)(batterTo == 1 ? BatterRecord.Type.Hit1 : batterTo == 2 ? BatterRecord.Type.Hit2 : batterTo == 3 ? BatterRecord.Type.Hit3 : BatterRecord.Type.Homerun)]++;
                     p.pit[(int)PitcherRecord.Type.PHit]++;

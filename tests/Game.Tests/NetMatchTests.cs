@@ -77,7 +77,7 @@ namespace Game.Tests
                 int at = plays[i].IndexOf(team) + team.Length;
                 string name = at >= team.Length && plays[i].EndsWith(tail) ? plays[i].Substring(at, plays[i].Length - at - tail.Length) : null;
                 Assert.True((away ? result.awayTeamRecord : result.homeTeamRecord).batterRecords.Exists(r => MatchPlayerRecordListUI.Name(r.playerUID) == name), "no batter named in: " + plays[i]);
-                if (!away) continue;
+                if (!away || info.situation >= GameSituationType.SB && info.situation <= GameSituationType.PKO) continue;   // a runner's play is no plate appearance
                 if (!lines.ContainsKey(name)) lines[name] = new int[4];
                 lines[name][0]++;
                 if (info.situation <= GameSituationType.HR) lines[name][1]++;
@@ -155,9 +155,10 @@ namespace Game.Tests
             Lobby.Enter();
         }
 
-        /// <summary>A one-inning versus action against an AI team: played in the play scene by the
+        /// <summary>A four-inning versus action against an AI team: played in the play scene by the
         /// network module (the AI side and, once the person leaves it alone, the user's side too by
-        /// the client's AI), each pitch thrown and judged through the room, to the result.</summary>
+        /// the client's AI), each pitch thrown and judged through the room, to the result; the room
+        /// counts the bases the runners reached, so its box score agrees with the plays.</summary>
         [Fact]
         public void VersusActionMatchIsPlayedOnTheClientToItsResult()
         {
@@ -165,7 +166,7 @@ namespace Game.Tests
             Person.Tap<GameModeSceneUI>(nameof(GameModeSceneUI.OnClickAction), GameModeSelectUI.BTN.VersusAction, null);
             Assert.True(Person.WaitFor(() => Person.Scene == "VersusScene", 10), "not opened: " + Person.Shown());
             Lobby.Settle();
-            Person.Tap<VersusModeDetailInfoUI>(nameof(VersusModeDetailInfoUI.OnClick_ChangeRule_Inn1));
+            Person.Tap<VersusModeDetailInfoUI>(nameof(VersusModeDetailInfoUI.OnClick_ChangeRule_Inn4));
             Lobby.Settle();
             Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickInGameStart));
             Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Match.Instance.gameMgr != null && Match.Instance.gameMgr.GetGameState() == Match.StateType.PitchAndSteal, 120), "no pitch: " + Person.Shown());
@@ -174,6 +175,9 @@ namespace Game.Tests
             VersusInfo info = Singleton<VersusManager>.Inst.GetVersusInfo(Versus.eModeType.Action);
             Assert.True(info.setInfo.btVersusType == (byte)Versus.eModeType.Action + 1 && info.noneResult == 0);
             Assert.True(result.awayTeamRecord != null && result.homeTeamRecord != null, "no team records in the result");
+            Person.Tap<VersusMatchResultViewUI>(nameof(VersusMatchResultViewUI.OnClickGameRecord));
+            Assert.True(Person.WaitFor(() => Person.Screen<VersusMatchRecordBoxUI>() != null, 5) && Person.Thrown() == "", "no box score: " + Person.Shown() + Person.Thrown());
+            CheckBoxScore(result);
             Lobby.Enter();
         }
 
