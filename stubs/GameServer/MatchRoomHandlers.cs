@@ -715,8 +715,10 @@ namespace GameServer
                     if (room.status == MatchStatus.Throw && (room.pitcherSession == null || room.pitcherSession == s)) { room.inPlayEnd = true; TryResolve(room); }
                     break;
                 case MatchStatus.ScoreComplete:
+                    // the turn ends first, a game-ending score too: the client that plays the
+                    // defense sends the turn's situations as it ends, and its end ends the game
                     if (room.status != MatchStatus.Score) break;
-                    room.status = room.ended ? MatchStatus.End : MatchStatus.TurnEnd;
+                    room.status = MatchStatus.TurnEnd;
                     SendStatus(room, room.status);
                     break;
                 case MatchStatus.TurnEndComplete:

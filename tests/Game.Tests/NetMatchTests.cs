@@ -69,6 +69,7 @@ namespace Game.Tests
             string[] plays = shown(Person.Labels<VersusMatchRecordBoxUI>(), "label_Text");
             Match.TeamManager teams = Singleton<VersusManager>.Inst.matchDataMgr.teamMgr;
             var lines = new System.Collections.Generic.Dictionary<string, int[]>();   // a batter's plate appearances, hits, walks, sacrifice flies
+            int homeHits = 0;   // the other side's hits: its last play, a walk-off too, is in the list
             for (int i = 0; i < result.gameSituation.count; ++i)
             {
                 GameSituationInfo info = result.gameSituation[i];
@@ -77,6 +78,7 @@ namespace Game.Tests
                 int at = plays[i].IndexOf(team) + team.Length;
                 string name = at >= team.Length && plays[i].EndsWith(tail) ? plays[i].Substring(at, plays[i].Length - at - tail.Length) : null;
                 Assert.True((away ? result.awayTeamRecord : result.homeTeamRecord).batterRecords.Exists(r => MatchPlayerRecordListUI.Name(r.playerUID) == name), "no batter named in: " + plays[i]);
+                if (info.situation <= GameSituationType.HR) homeHits += away ? 0 : 1;
                 if (!away || info.situation >= GameSituationType.SB && info.situation <= GameSituationType.PKO) continue;   // a runner's play is no plate appearance
                 if (!lines.ContainsKey(name)) lines[name] = new int[4];
                 lines[name][0]++;
@@ -95,6 +97,8 @@ namespace Game.Tests
             }
             string board = shown(Person.Labels<VersusMatchResultViewUI>(), "label_AwayRHE")[0];
             Assert.True(board.StartsWith(result.gameScore.awayScore + " " + lines.Values.Sum(c => c[1]) + " " + lines.Values.Sum(c => c[2]) + " "), board + " for " + string.Join(", ", plays));
+            board = shown(Person.Labels<VersusMatchResultViewUI>(), "label_HomeRHE")[0];
+            Assert.True(board.StartsWith(result.gameScore.homeScore + " " + homeHits + " "), board + " for " + string.Join(", ", plays));
         }
 
         /// <summary>A one-inning versus simulation: matched with an AI team (a ticket of those the
