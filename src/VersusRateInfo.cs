@@ -13,13 +13,17 @@ public class VersusRateInfo
 		public int successive;
 		public int homerun;
 		public int strikeOut;
-		public int prevRank;
+		/// <summary>The rank before the last match: the user rank of the record it was copied to.</summary>
+		public int prevRank { get { return null != before ? before.userRank : 0; } }
+		internal RankRecord before;
 	}
 
 	public int currSeasonPrevPoint;
 	public int currSeasonCurrPoint;
 	public RankRecord currRankRecord = new RankRecord();
 	public RankRecord prevRankRecord = new RankRecord();
+
+	public VersusRateInfo() { currRankRecord.before = prevRankRecord; }
 
 	public int nWinCount;
 	public int nDrawCount;
