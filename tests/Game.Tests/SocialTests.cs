@@ -106,7 +106,8 @@ namespace Game.Tests
             Lobby.Open(nameof(MainMenuSceneUI.OnScout), "PlayerRecruitScene");
             Person.Tap<PlayerRecruitLobbyItemUI>(nameof(PlayerRecruitLobbyItemUI.OnAuction));
             Lobby.Settle();
-            // The hot page shows the cheapest card on sale; its search lists the goods of that player.
+            // The hot page shows the cheapest card on sale (once its list is in); its search lists the goods of that player.
+            Assert.True(Person.WaitFor(() => Person.Screen<AuctionHotUI>()?.selected?.playerID == listing.playerID, 30), "the hot page does not show the card listed: " + Person.Shown());
             Person.Tap<AuctionHotUI>(nameof(AuctionHotUI.OnClickSearch));
             Lobby.Settle();
             long gold = Money(E_GAME_MONEY.eGM_POINT);
