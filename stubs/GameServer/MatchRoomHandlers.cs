@@ -393,9 +393,7 @@ namespace GameServer
             w.Serialize((ushort)b.bat[(int)BatterRecord.Type.Hit2]);
             w.Serialize((ushort)b.bat[(int)BatterRecord.Type.Hit3]);
             w.Serialize((ushort)b.bat[(int)BatterRecord.Type.Homerun]);
-            foreach (Member m in room.bases) w.Serialize(m != null ? m.pid : 0);
-            w.Serialize((byte)room.score.inning);
-            w.Serialize((byte)room.score.inningType);
+            WriteBases(w, room);
             Send(room, w);
         }
 
@@ -524,9 +522,7 @@ namespace GameServer
             if (room.outs < 3)
             {
                 PacketWriter ri = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_RUNNER_INFO);
-                foreach (Member m in bs) ri.Serialize(m != null ? m.pid : 0);
-                ri.Serialize((byte)room.score.inning);
-                ri.Serialize((byte)room.score.inningType);
+                WriteBases(ri, room);
                 s.Send(ri);
             }
             if (runs > 0)
@@ -548,14 +544,31 @@ namespace GameServer
             s.Send(w);
         }
 
-        static void WriteSituationList(PacketWriter w, List<int[]> list)
+        /// <summary>Situations as the clients read them: a count, then each one's number, player and
+        /// bytes (the last 255 of a longer list).</summary>
+        internal static void WriteSituationList(PacketWriter w, List<int[]> list)
         {
+            if (list.Count > 255) list = list.GetRange(list.Count - 255, 255);
             w.Serialize((byte)list.Count);
             foreach (int[] e in list)
             {
                 w.Serialize(e[0]);
                 w.Serialize(e[1]);
                 for (int i = 2; i < e.Length; ++i) w.Serialize((byte)e[i]);
+            }
+        }
+
+        /// <summary>Situations as a client sends them (N_MATCH_SITUATION, the turn versus turn's end):
+        /// a count, then each one's player and bytes; numbered on from the list's end.</summary>
+        internal static void ReadSituations(PacketRead r, List<int[]> into)
+        {
+            for (int n = r.ReadByte(); n > 0; --n)
+            {
+                int[] e = new int[11];
+                e[0] = into.Count + 1;
+                e[1] = r.ReadInt32();
+                for (int i = 2; i < e.Length; ++i) e[i] = r.ReadByte();
+                into.Add(e);
             }
         }
 
@@ -745,12 +758,19 @@ namespace GameServer
             Send(room, new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_PREPARE2THROW));
         }
 
-        static void RunnerInfo(Room room)
+        /// <summary>The runners on base by player id (the id the client's CreateRunner finds its
+        /// batters by), then the inning.</summary>
+        static void WriteBases(PacketWriter w, Room room)
         {
-            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_RUNNER_INFO);
             foreach (Member m in room.bases) w.Serialize(m != null ? m.pid : 0);
             w.Serialize((byte)room.score.inning);
             w.Serialize((byte)room.score.inningType);
+        }
+
+        static void RunnerInfo(Room room)
+        {
+            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_RUNNER_INFO);
+            WriteBases(w, room);
             Send(room, w);
         }
 
@@ -824,14 +844,7 @@ namespace GameServer
             Room room;
             if (!rooms.TryGetValue(s, out room) || !room.relay) return;
             int from = room.situations.Count;
-            for (int n = r.ReadByte(); n > 0; --n)
-            {
-                int[] e = new int[11];
-                e[0] = room.situations.Count + 1;
-                e[1] = r.ReadInt32();
-                for (int i = 2; i < e.Length; ++i) e[i] = r.ReadByte();
-                room.situations.Add(e);
-            }
+            ReadSituations(r, room.situations);
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_SITUATION);
             WriteSituationList(w, room.situations.GetRange(from, room.situations.Count - from));
             Send(room, w, s);
@@ -1131,7 +1144,7 @@ namespace GameServer
                 Member m = (e[3] == (int)InningType.Top ? room.away : room.home).members.Find(x => x.uid == e[1]);
                 if (m != null) e[1] = m.pid;
             }
-            WriteSituationList(w, plays.Count > 255 ? plays.GetRange(plays.Count - 255, 255) : plays);
+            WriteSituationList(w, plays);
             w.Serialize((double)(DateTime.Now - room.start).TotalSeconds);
             w.Serialize((double)(DateTime.Now - room.start).TotalSeconds);
             w.Serialize((byte)room.score.inning);

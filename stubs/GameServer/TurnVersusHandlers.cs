@@ -215,7 +215,7 @@ namespace GameServer
             WriteLines(w, a.turnBat);
             WriteLines(w, a.turnRivalPit);
             WriteLines(w, a.turnRivalBat);
-            WriteSituations(w, m);
+            MatchRoomHandlers.WriteSituationList(w, m.situations);
             w.Serialize(0);       // occupied stadiums
             w.Serialize(0);
             w.Serialize((byte)0); // staff
@@ -287,14 +287,7 @@ namespace GameServer
             Account o = Opponent(s, m.opponentKey);
             ReadLines(r, o, a.turnRivalPit);
             ReadLines(r, o, a.turnRivalBat);
-            for (int i = 0, n = r.ReadByte(); i < n; ++i)
-            {
-                int[] e = new int[11];
-                e[0] = m.situations.Count + 1;
-                e[1] = r.ReadInt32();
-                for (int k = 2; k < e.Length; ++k) e[k] = r.ReadByte();
-                m.situations.Add(e);
-            }
+            MatchRoomHandlers.ReadSituations(r, m.situations);
             s.Save();
         }
 
@@ -480,22 +473,8 @@ namespace GameServer
             WriteLines(w, a.Lines(false, MATCH_LINES), a);
             WriteLines(w, a.Lines(true, RIVAL_LINES), o);
             WriteLines(w, a.Lines(false, RIVAL_LINES), o);
-            WriteSituations(w, m);
+            MatchRoomHandlers.WriteSituationList(w, m.situations);
             s.Send(w);
-        }
-
-        /// <summary>The match's plays as the match readers take them (the last 255).</summary>
-        static void WriteSituations(PacketWriter w, TurnMatch m)
-        {
-            int from = Math.Max(0, m.situations.Count - 255);
-            w.Serialize((byte)(m.situations.Count - from));
-            for (int i = from; i < m.situations.Count; ++i)
-            {
-                int[] e = m.situations[i];
-                w.Serialize(e[0]);
-                w.Serialize(e[1]);
-                for (int k = 2; k < e.Length; ++k) w.Serialize((byte)e[k]);
-            }
         }
 
         /// <summary>A side changes players (out, in: the cards' unique ids) in a turn: the team's own
