@@ -13,7 +13,7 @@ public class MatchPlayerRecordListUI : UIBase
 		rows = new List<string>();
 		if (records != null)
 			foreach (PitcherRecord r in records)
-				rows.Add(string.Format("{0} {1} {2} {3} {4} {5} {6} {7} {8} {9} {10}", Name(r.playerUID),
+				rows.Add(string.Format("{0} {1} {2} {3} {4} {5} {6} {7} {8} {9} {10}", Manage.Utility.GetPlayerNameText(r.playerUID),
 					Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.P_Inning), r.InningString,
 					Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.P_PHit), r.GetRecord(PitcherRecord.Type.PHit),
 					Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.P_PRuns), r.GetRecord(PitcherRecord.Type.PRuns),
@@ -27,7 +27,7 @@ public class MatchPlayerRecordListUI : UIBase
 		rows = new List<string>();
 		if (records != null)
 			foreach (BatterRecord r in records)
-				rows.Add(string.Format("{0} {1} {2} {3} {4} {5} {6} {7} {8} {9} {10}", Name(r.playerUID),
+				rows.Add(string.Format("{0} {1} {2} {3} {4} {5} {6} {7} {8} {9} {10}", Manage.Utility.GetPlayerNameText(r.playerUID),
 					Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.B_AB), r.AB,
 					Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.B_HIT), r.HIT,
 					Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.B_Homerun), r.GetRecord(BatterRecord.Type.Homerun),
@@ -35,7 +35,4 @@ public class MatchPlayerRecordListUI : UIBase
 					Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.B_Balls), r.BSD));
 		SetLabel(label_List, string.Join("\n", rows));
 	}
-
-	/// <summary>The name of a record's player (its table id; "--" for an id of no player).</summary>
-	public static string Name(int playerID) { return Manage.Utility.GetPlayerNameText(playerID); }
 }

@@ -77,8 +77,8 @@ namespace Game.Tests
                 string team = " " + (away ? teams.awayTeam : teams.homeTeam).teamName + " ", tail = " " + Unit.Utility.GetResultFromSituationType(info.situation, info.extraValue);
                 int at = plays[i].IndexOf(team) + team.Length;
                 string name = at >= team.Length && plays[i].EndsWith(tail) ? plays[i].Substring(at, plays[i].Length - at - tail.Length) : null;
-                Assert.True((away ? result.awayTeamRecord : result.homeTeamRecord).batterRecords.Exists(r => MatchPlayerRecordListUI.Name(r.playerUID) == name), "no batter named in: " + plays[i]);
-                if (info.situation <= GameSituationType.HR) homeHits += away ? 0 : 1;
+                Assert.True((away ? result.awayTeamRecord : result.homeTeamRecord).batterRecords.Exists(r => Manage.Utility.GetPlayerNameText(r.playerUID) == name), "no batter named in: " + plays[i]);
+                if (!away && info.situation <= GameSituationType.HR) homeHits++;
                 if (!away || info.situation >= GameSituationType.SB && info.situation <= GameSituationType.PKO) continue;   // a runner's play is no plate appearance
                 if (!lines.ContainsKey(name)) lines[name] = new int[4];
                 lines[name][0]++;
