@@ -103,11 +103,14 @@ namespace Game.Tests
                 listing.tradeNo = GameServer.RecruitHandlers.nextTradeNo++;   // the market's next number, as a listing gets it
                 GameServer.RecruitHandlers.auction.Add(listing);
             }
+            // the hot list the last visit left on this device goes, so the page shows only this visit's
+            Singleton<AuctionManager>.Inst.hotPlayerList.Clear();
             Lobby.Open(nameof(MainMenuSceneUI.OnScout), "PlayerRecruitScene");
             Person.Tap<PlayerRecruitLobbyItemUI>(nameof(PlayerRecruitLobbyItemUI.OnAuction));
             Lobby.Settle();
             // The hot page shows the cheapest card on sale (once its list is in); its search lists the goods of that player.
             Assert.True(Person.WaitFor(() => Person.Screen<AuctionHotUI>()?.selected?.playerID == listing.playerID, 30), "the hot page does not show the card listed: " + Person.Shown());
+            Lobby.Settle();
             Person.Tap<AuctionHotUI>(nameof(AuctionHotUI.OnClickSearch));
             Lobby.Settle();
             long gold = Money(E_GAME_MONEY.eGM_POINT);
