@@ -64,7 +64,7 @@ namespace GameServer
             public int strikes, balls;
             public ClientSession pitcherSession;
             public byte[] pitch, steal;
-            public bool inPlayEnd;
+            public bool inPlayEnd, calledEnd;
             public HitResult result;
             public readonly Dictionary<int, int> reached = new Dictionary<int, int>();
             public readonly HashSet<int> outRoles = new HashSet<int>();
@@ -724,8 +724,12 @@ namespace GameServer
                     if (room.status == MatchStatus.BatterAdmission) Prepare(room);
                     break;
                 case MatchStatus.InPlayEnd:
-                    // the play is over once the client that played the defense says so
-                    if (room.status == MatchStatus.Throw && (room.pitcherSession == null || room.pitcherSession == s)) { room.inPlayEnd = true; TryResolve(room); }
+                    // the play is over once the client that played the defense says so; a pitch not
+                    // put in play, with no runner going, has no play, and either client's word ends
+                    // it (the side's play may have gone over to the other client's AI since it pitched)
+                    if (room.status != MatchStatus.Throw) break;
+                    if (room.pitcherSession == null || room.pitcherSession == s) room.inPlayEnd = true; else room.calledEnd = true;
+                    TryResolve(room);
                     break;
                 case MatchStatus.ScoreComplete:
                     // the turn ends first, a game-ending score too: the client that plays the
@@ -751,7 +755,7 @@ namespace GameServer
             room.status = MatchStatus.Throw;
             room.pitcherSession = null;
             room.pitch = room.steal = null;
-            room.inPlayEnd = false;
+            room.inPlayEnd = room.calledEnd = false;
             room.result = HitResult.None;
             room.reached.Clear();
             room.outRoles.Clear();
@@ -855,6 +859,16 @@ namespace GameServer
         static void TryResolve(Room room)
         {
             if (room.status == MatchStatus.Throw && room.inPlayEnd && (room.result != HitResult.None || room.pitch != null && room.pitch[29] < (byte)BaseType.Base_H)) Resolve(room, true);
+            else if (room.status == MatchStatus.Throw && room.calledEnd && Called(room)) Resolve(room, true);
+        }
+
+        /// <summary>The pitch was called (a strike, a ball, a walk, a hit batter): not put in play,
+        /// thrown to the plate and with no runner sent to steal (the steal flags end the steal data).</summary>
+        static bool Called(Room room)
+        {
+            HitResult r = room.result;
+            bool called = r == HitResult.Strike || r == HitResult.Ball || r == HitResult.StrikeOut || r == HitResult.Balls || r == HitResult.HitByPitch;
+            return called && room.pitch != null && room.pitch[29] >= (byte)BaseType.Base_H && room.steal != null && Array.TrueForAll(room.steal[^3..], b => b == 0);
         }
 
         /// <summary>The pitch is over: the count, outs, runners and runs follow from its result and
