@@ -858,17 +858,18 @@ namespace GameServer
         /// (a throw to a held base), which has none.</summary>
         static void TryResolve(Room room)
         {
-            if (room.status == MatchStatus.Throw && room.inPlayEnd && (room.result != HitResult.None || room.pitch != null && room.pitch[29] < (byte)BaseType.Base_H)) Resolve(room, true);
-            else if (room.status == MatchStatus.Throw && room.calledEnd && Called(room)) Resolve(room, true);
+            if (room.status != MatchStatus.Throw) return;
+            bool pickoff = room.pitch != null && room.pitch[29] < (byte)BaseType.Base_H;
+            if (room.inPlayEnd && (room.result != HitResult.None || pickoff) || room.calledEnd && !pickoff && Called(room)) Resolve(room, true);
         }
 
         /// <summary>The pitch was called (a strike, a ball, a walk, a hit batter): not put in play,
-        /// thrown to the plate and with no runner sent to steal (the steal flags end the steal data).</summary>
+        /// and with no runner sent to steal (the steal flags end the steal data).</summary>
         static bool Called(Room room)
         {
             HitResult r = room.result;
             bool called = r == HitResult.Strike || r == HitResult.Ball || r == HitResult.StrikeOut || r == HitResult.Balls || r == HitResult.HitByPitch;
-            return called && room.pitch != null && room.pitch[29] >= (byte)BaseType.Base_H && room.steal != null && Array.TrueForAll(room.steal[^3..], b => b == 0);
+            return called && room.pitch != null && room.steal != null && Array.TrueForAll(room.steal[^3..], b => b == 0);
         }
 
         /// <summary>The pitch is over: the count, outs, runners and runs follow from its result and
