@@ -525,8 +525,9 @@ namespace Card
             if (isPitcher)
                 return "P";
 
-            // slotIndex is zero-based, so slot 0 is shown as batting order "1".
-            return (slotIndex + 1).ToString();
+            // slotIndex is zero-based, so slot 0 is shown as batting order "1"; a batter in no
+            // lineup (slot -1) has no batting order to show.
+            return slotIndex < 0 ? string.Empty : (slotIndex + 1).ToString();
         }
 
         public virtual string GetConditionIcon(ConditionState type)

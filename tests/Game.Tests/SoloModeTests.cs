@@ -70,6 +70,9 @@ namespace Game.Tests
             {
                 Assert.True(Person.WaitFor(() => Person.Screen<DualCardItem>() != null && mgr.selectPlayerInfo.step == step, 5), "no pick " + step + ": " + Person.Shown());
                 Assert.Equal(3, mgr.selectPlayerInfo.lstPlayer.Count);
+                // the cards offered show no batting order (none is in the lineup yet)
+                string faces = Person.Labels<SurvivalSelectPlayerUI>() + " |";
+                Assert.False(faces.Contains("label_SlotIndex: 0 |"), "the cards' batting order: " + faces);
                 Person.Tap<DualCardItem>(nameof(DualCardItem.OnCardClick));
                 Person.Tap<SurvivalSelectPlayerUI>(nameof(SurvivalSelectPlayerUI.OnClickOK));
                 Lobby.Settle();
