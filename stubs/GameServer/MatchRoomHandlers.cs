@@ -854,8 +854,9 @@ namespace GameServer
             Send(room, w, s);
         }
 
-        /// <summary>The play is over once it has its pitch's result, or at once after a pickoff
-        /// (a throw to a held base), which has none.</summary>
+        /// <summary>The play is over once the pitching client's word and its pitch's result are in, or
+        /// at once on that word after a pickoff (a throw to a held base), which has none; a called
+        /// pitch (Called) is over on the other client's word too.</summary>
         static void TryResolve(Room room)
         {
             if (room.status != MatchStatus.Throw) return;
