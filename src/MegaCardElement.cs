@@ -58,6 +58,7 @@ public class MegaCardElement : UIBase
             UIUtil.SetLabel(label_Price, Manage.Utility.GetMoneyText(pb.price));
             UIUtil.SetActive(goEffectGood, pb.isGoodCard);
             UIUtil.SetActive(goEffectProtect, isProtect);
+            UIUtil.SetActive(label_Protected, isProtect);   // a card kept at the last reopen reads "Protected", as UpdateProtect shows it
             uiCardItem.Apply(pb);
             uiCardItem.ApplyClickEvent(OnClickCard, pb.uniqueID);
             string money = string.Empty;

@@ -30,6 +30,8 @@ namespace GameServer
         /// <summary>The draft agent's cards (player, enchant), its draws left and its end.</summary>
         public List<int[]> agentCards = new List<int[]>();
         public int agentReopen;
+        /// <summary>The slots (from 1) of the agent's cards kept at its last reopen.</summary>
+        public List<int> agentKept = new List<int>();
         public DateTime agentEnd;
     }
 }

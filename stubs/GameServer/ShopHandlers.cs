@@ -392,21 +392,22 @@ namespace GameServer
             return a.chainBought;
         }
 
-        /// <summary>The draft agent's cards: player, enchant.</summary>
+        /// <summary>The draft agent's cards: slot (from 1, as the client's card list counts them),
+        /// player, enchant and, with having, whether the last reopen kept it.</summary>
         static void WriteAgentCards(PacketWriter w, Account a, bool having)
         {
             w.Serialize((byte)a.agentCards.Count);
             for (int i = 0; i < a.agentCards.Count; ++i)
             {
                 int player = a.agentCards[i][0];
-                w.Serialize((byte)i);
+                w.Serialize((byte)(i + 1));
                 w.Serialize(player);
                 w.Serialize((byte)a.agentCards[i][1]);
                 w.Serialize(0); // no skill
                 w.Serialize((byte)0); // not rented
                 w.Serialize((byte)PlayerConst.RecharterMax);
                 w.Serialize(RecruitHandlers.MarketPrice(player, a.agentCards[i][1], 0));
-                if (having) w.Serialize((byte)(a.cards.Exists(c => c.playerID == player) ? 1 : 0));
+                if (having) w.Serialize((byte)(a.agentKept.Contains(i + 1) ? 1 : 0));
             }
         }
 
@@ -435,6 +436,7 @@ namespace GameServer
             }
             for (int i = 0; i < g.count; ++i) a.agentCards.Add(new[] { players[random.Next(players.Count)], 1 });
             a.agentReopen = AGENT_REOPEN;
+            a.agentKept.Clear();
             a.agentEnd = DateTime.Now.AddDays(1);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AGENT_START);
             w.Serialize((byte)0);
@@ -497,9 +499,10 @@ namespace GameServer
                 return;
             }
             a.agentReopen--;
+            a.agentKept = kept;
             for (int i = 0; i < a.agentCards.Count; ++i)
             {
-                if (!kept.Contains(i)) a.agentCards[i] = new[] { players[random.Next(players.Count)], 1 };
+                if (!kept.Contains(i + 1)) a.agentCards[i] = new[] { players[random.Next(players.Count)], 1 };
             }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AGENT_UPDATE);
             w.Serialize((byte)0);

@@ -58,6 +58,63 @@ namespace Game.Tests
             CloseShop();
         }
 
+        static readonly FieldInfo agentCard = typeof(MegaCardElement).GetField("playerBase", BindingFlags.NonPublic | BindingFlags.Instance);
+        static int Slot(MegaCardElement e) => ((PlayerBase)agentCard.GetValue(e)).uniqueID;
+        static int Player(MegaCardElement e) => ((PlayerBase)agentCard.GetValue(e)).playerID;
+        static bool Marked(MegaCardElement e) => e.GetComponentsInChildren<UILabel>(false).Any(l => l.name == "label_Protected");
+        static bool Told(string text) => Person.Screen<MessageUI>() != null && Person.Screen<MessageUI>().GetComponentsInChildren<UILabel>().Any(l => l.text == text);
+
+        /// <summary>The person taps through the draft agent's reveal; its cards in slot order.</summary>
+        static MegaCardElement[] AgentCards()
+        {
+            for (int i = 0; i < 10 && !Person.WaitFor(() => Person.Screen<MegaCardDraft_Result>() != null, 1); i++) Person.Tap<MegaCardDraft_Init>(nameof(MegaCardDraft_Init.OnClickNext));
+            Assert.True(Person.Screen<MegaCardDraft_Result>() != null, "no agent's cards: " + Person.Shown());
+            return Host.ActiveBehaviours().OfType<MegaCardElement>().OrderBy(Slot).ToArray();
+        }
+
+        static void Protect(MegaCardElement card)
+        {
+            Host.Post(() => card.OnClickProtect());   // the card's protect button
+            Host.Step();
+        }
+
+        /// <summary>The hot tab's player pack draft (issue 53): each card's protect marks that card,
+        /// the first too; a reopen keeps the protected cards, marked; the protect limit and the last
+        /// reopen are told.</summary>
+        [Fact]
+        public void PlayerPackDraftKeepsTheProtectedCardsOnAReopen()
+        {
+            Lobby.Enter();
+            lock (Lobby.Server.gate) ServerAccount().agentCards.Clear();   // no agent running from an earlier run
+            Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnShop));
+            Assert.True(Person.WaitFor(() => Person.Screen<ShopPopUpUI>() != null, 5), "no shop: " + Person.Shown());
+            Lobby.Settle();
+            Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_Toggle_0));
+            Lobby.Settle();
+            ElementShop row = Host.ActiveBehaviours().OfType<ElementShop>().FirstOrDefault(e => e.goodsData.eventType == GoodsEventType.Agent);
+            Assert.True(row != null, "the hot tab lists no agent: " + Person.Shown());
+            Host.Post(() => row.OnClick_ShopElement());   // the row
+            Person.Tap<MessageItemBoxExUI>(nameof(MessageItemBoxExUI.OnClick_Ok));
+            MegaCardElement[] cards = AgentCards();
+            Protect(cards[0]);
+            Protect(cards[2]);
+            Assert.True(cards.Select(Marked).SequenceEqual(new[] { true, false, true, false, false }), "protected 1 and 3, marked: " + string.Join(",", cards.Select(Marked)) + " " + Person.Thrown());
+
+            int[] kept = { Player(cards[0]), Player(cards[2]) };
+            lock (Lobby.Server.gate) ServerAccount().agentReopen = 1;   // the last of RuleFutureTBL's reopens
+            Person.Tap<MegaCardDraft_Result>(nameof(MegaCardDraft_Result.OnClickReOpen));
+            Assert.True(Person.WaitFor(() => Person.Screen<MegaCardDraft_Result>() == null, 10), "no reopen: " + Person.Shown());
+            cards = AgentCards();
+            Assert.True(cards.Select(Marked).SequenceEqual(new[] { true, false, true, false, false }), "kept 1 and 3, marked: " + string.Join(",", cards.Select(Marked)));
+            Assert.Equal(kept, new[] { Player(cards[0]), Player(cards[2]) });
+            Protect(cards[1]);
+            Assert.True(Told(Manage.Utility.GetStringFormat(938037, 2)) && !Marked(cards[1]), "a 3rd protect: " + Person.Shown());
+            Person.Tap<MegaCardDraft_Result>(nameof(MegaCardDraft_Result.OnClickReOpen));
+            Assert.True(Person.WaitFor(() => Told(Manage.Utility.GetString(938039)), 5), "a 4th reopen: " + Person.Shown());
+            Person.Tap<MegaCardDraft_Result>(nameof(MegaCardDraft_Result.OnClickClose));
+            CloseShop();
+        }
+
         /// <summary>Gold goods (ItemTBL 1) are gold by mail, not taken for a mission package; the
         /// mission package bought from its box is the team's and its word says so.</summary>
         [Fact]
