@@ -173,41 +173,34 @@ namespace GameServer
         }
 
         // The stand-in keeps the standings and scores the client reports (R_SEASON_MATCHEND) and the
-        // batters' lines of N_SEASON_MATCHEND (HRDerbyHandlers): the record replies carry the batter
-        // rows, the starters' rows and the team totals computed from the team's games played.
+        // batting and pitching lines of N_SEASON_MATCHEND and of the user's games (HRDerbyHandlers): the
+        // record replies carry the rows of the user's batters and pitchers and the team totals, the
+        // games, runs and decisions from the team's games played, the rest from its players' lines.
         static void OnRecordMine(ClientSession s, PacketRead r)
         {
             if (!LoggedIn(s) || !s.account.seasonStarted) { Fail(s, PROTOCOL_TYPE.A_SEASON_RECORD_I); return; }
             Account a = s.account;
             int me = MyTeamID(a);
-            // the team's games in order (round, away, home, away runs, home runs); the starter of each
-            // goes round the rotation as at the match start
             List<int[]> games = a.seasonGames.FindAll(g => g[1] == me || g[2] == me);
-            games.Sort((x, y) => x[0].CompareTo(y[0]));
-            List<Card> starters = a.cards.FindAll(c => c.position == 10 && c.slot >= 0 && c.slot < 5);
-            starters.Sort((x, y) => x.slot.CompareTo(y.slot));
-            Dictionary<int, int[]> pitchers = new Dictionary<int, int[]>();
             int[] batting = new int[18], pitching = new int[18];
-            for (int k = 0; k < games.Count; ++k)
+            foreach (int[] g in games)
             {
-                int[] g = games[k];
                 int mine = g[1] == me ? g[3] : g[4], other = g[1] == me ? g[4] : g[3];
                 batting[(int)BatterRecord.Type.Game]++;
                 batting[(int)BatterRecord.Type.Runs] += mine;
-                List<int[]> lines = new List<int[]> { pitching };
-                if (starters.Count > 0)
-                {
-                    int uid = starters[k % starters.Count].uniqueID;
-                    if (!pitchers.ContainsKey(uid)) pitchers[uid] = new int[18];
-                    lines.Add(pitchers[uid]);
-                }
-                foreach (int[] v in lines)
-                {
-                    v[(int)PitcherRecord.Type.Game]++;
-                    v[(int)PitcherRecord.Type.PRuns] += other;
-                    if (mine > other) v[(int)PitcherRecord.Type.Win]++;
-                    if (mine < other) v[(int)PitcherRecord.Type.Lose]++;
-                }
+                pitching[(int)PitcherRecord.Type.Game]++;
+                pitching[(int)PitcherRecord.Type.PRuns] += other;
+                if (mine > other) pitching[(int)PitcherRecord.Type.Win]++;
+                if (mine < other) pitching[(int)PitcherRecord.Type.Lose]++;
+            }
+            // the user's pitchers: their lines as the client reported them
+            Dictionary<int, int[]> pitchers = new Dictionary<int, int[]>();
+            foreach (KeyValuePair<int, int[]> kept in HRDerbyHandlers.PitchLines(a))
+            {
+                if (a.FindCard(kept.Key) == null) continue;
+                pitchers[kept.Key] = kept.Value;
+                for (int k = 0; k < 18; ++k)
+                    if (k != (int)PitcherRecord.Type.Game && k != (int)PitcherRecord.Type.Win && k != (int)PitcherRecord.Type.Lose && k != (int)PitcherRecord.Type.PRuns) pitching[k] += kept.Value[k];
             }
             Dictionary<int, int[]> batterLines = HRDerbyHandlers.Lines(a);
             foreach (Card c in a.cards)

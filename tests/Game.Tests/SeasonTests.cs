@@ -82,7 +82,7 @@ namespace Game.Tests
         /// <summary>Job: a quick ticket from the shop plays the season's first match at once
         /// (simulated); the server records its result and the standings the season screen shows
         /// hold it for every team of the round. The season screen shows the match mission the server
-        /// gives each game.</summary>
+        /// gives each game; the record tab the team's pitching and its pitchers.</summary>
         [Fact]
         public void QuickPlayedMatchIsRecordedAndTheStandingsShowIt()
         {
@@ -112,6 +112,28 @@ namespace Game.Tests
             Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnSeasonProgressInfo));
             Lobby.Settle();
             Assert.NotNull(Person.Screen<SeasonProgressBoxUI>());
+
+            // the record tab: the team's ERA and strikeouts from the lines of the team's pitchers in the
+            // game, each of whom the Pitchers tab lists for the team
+            int runs, outs, ks, pitchers;
+            lock (Lobby.Server.gate)
+            {
+                GameServer.Account a = ServerAccount();
+                int[][] lines = a.seasonPitchLines.Where(e => a.FindCard(e.Key) != null).Select(e => e.Value).ToArray();
+                int team = GameServer.SeasonHandlers.TeamID(a.teamNo);
+                runs = a.seasonGames.Where(g => g[1] == team || g[2] == team).Sum(g => g[1] == team ? g[4] : g[3]);
+                outs = lines.Sum(v => v[(int)PitcherRecord.Type.Outs]);
+                ks = lines.Sum(v => v[(int)PitcherRecord.Type.PStrikeOut]);
+                pitchers = lines.Length;
+            }
+            Person.Tap<SeasonMainTabUI>(nameof(SeasonMainTabUI.OnClickSeasonRecordTab));
+            Lobby.Settle();
+            UILabel[] shown = (UILabel[])typeof(SeasonMainTeamRecordUI).GetField("Label_RegularValueArray", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Person.Screen<SeasonMainTeamRecordUI>());
+            Assert.True(outs > 0 && ks > 0, "no pitching kept: " + outs + " outs, " + ks + " strikeouts");
+            Assert.Equal(new[] { (27f * runs / outs).ToString("0.00"), ks.ToString() }, new[] { shown[10].text, shown[13].text });
+            Person.Tap<SeasonMainRecordTabUI>(nameof(SeasonMainRecordTabUI.OnClickPitcherRecordTab));
+            Person.Tap<SeasonMainPitcherRecordUI>(nameof(SeasonMainPitcherRecordUI.OnClickTeamTitle));   // my team
+            Assert.Equal(pitchers, Person.Screen<SeasonMainPitcherRecordUI>().GetComponentsInChildren<SeasonPlayerRecordListItem>(false).Length);
             Lobby.Enter();
         }
 
