@@ -48,6 +48,8 @@ namespace GameServer
         public Dictionary<int, int[]> seasonLines = new Dictionary<int, int[]>(), seasonPitchLines = new Dictionary<int, int[]>();
         public int seasonLinesNo;
         public HRDerbyHandlers.Derby hrDerby;
+        /// <summary>The season match in play (its state as the last turn told it), kept so a restart goes on with it.</summary>
+        public SeasonHandlers.SeasonMatch seasonMatch;
 
         public const int RECORD_SIZE = 18;
 

@@ -284,7 +284,7 @@ namespace GameServer
             a.seasonStandings.Clear();
             a.seasonGames.Clear();
             a.seasonMissions.Clear();
-            playing.Remove(a);
+            a.seasonMatch = null;
             ModeProgress p = a.progress;
             p.seasonLevel = level;
             p.seasonRound = 0;
@@ -378,7 +378,7 @@ namespace GameServer
                 return;
             }
             int me = MyTeamID(a);
-            playing.Remove(a);
+            a.seasonMatch = null;
             HRDerbyHandlers.KeepGameLines(a);
             byte userResult = 0; // 0 none, 1 win, 2 loss, 3 draw
             int reward = 0;
@@ -528,8 +528,9 @@ namespace GameServer
             s.Save();
         }
 
-        /// <summary>The user's match in play: its teams, options, the half being played and the runs.</summary>
-        internal class SeasonMatch
+        /// <summary>The user's match in play, kept on the account (Account.seasonMatch): its teams, options,
+        /// the half being played and the runs.</summary>
+        public class SeasonMatch
         {
             public int home, away;
             public byte playType, playStyle, passInning, inning = 1, inningType;
@@ -540,14 +541,15 @@ namespace GameServer
             public int homeScore, awayScore;
             /// <summary>Runs of each half played: inning, type (0 top, 1 bottom), runs.</summary>
             public List<int[]> halves = new List<int[]>();
+            /// <summary>As the last turn told them: the pitch count of the away and the home side's pitcher,
+            /// the batter up next (batting order) of each, and the count (out, strike, ball).</summary>
+            public int[] pitches = new int[2];
+            public byte[] batters = new byte[2], count = new byte[3];
         }
-
-        internal static readonly Dictionary<Account, SeasonMatch> playing = new Dictionary<Account, SeasonMatch>();
 
         static SeasonMatch Playing(Account a)
         {
-            SeasonMatch m;
-            return a != null && playing.TryGetValue(a, out m) ? m : null;
+            return a != null ? a.seasonMatch : null;
         }
 
         /// <summary>The starting pitcher's slot: the rotation of starters goes round by the games played.</summary>
@@ -623,7 +625,7 @@ namespace GameServer
             byte myStarter = Starter(myStarters, mine[0] + mine[1] + mine[2]), aiStarter = Starter(aiStarters, theirs[0] + theirs[1] + theirs[2]);
             m.awayStarter = m.away == me ? myStarter : aiStarter;
             m.homeStarter = m.away == me ? aiStarter : myStarter;
-            playing[a] = m;
+            a.seasonMatch = m;
 
             PacketWriter w = s.Packet(answer);
             w.Serialize((byte)0);
@@ -675,7 +677,8 @@ namespace GameServer
         }
 
         /// <summary>The match in play, to be continued: its options, the half and the runs of each half
-        /// so far. The client finishes a match whose runs already decide it.</summary>
+        /// so far, and as its last turn told them the pitch counts, the batters up next, the count and the
+        /// user's players' lines. The client finishes a match whose runs already decide it.</summary>
         static void OnOngameLoad(ClientSession s, PacketRead r)
         {
             Account a = s.account;
@@ -693,17 +696,15 @@ namespace GameServer
             w.Serialize(m.homeStarter);
             w.Serialize(m.awayHold);
             w.Serialize(m.homeHold);
-            w.Serialize(0); // pitch counts
-            w.Serialize(0);
-            w.Serialize((byte)0); // batter order
-            w.Serialize((byte)0);
+            w.Serialize(m.pitches[0]); // pitch counts
+            w.Serialize(m.pitches[1]);
+            w.Serialize(m.batters[0]); // batter order
+            w.Serialize(m.batters[1]);
             w.Serialize(m.away);
             w.Serialize(m.home);
             w.Serialize(m.inningType);
             w.Serialize(m.inning);
-            w.Serialize((byte)0); // out, strike, ball
-            w.Serialize((byte)0);
-            w.Serialize((byte)0);
+            foreach (byte c in m.count) w.Serialize(c); // out, strike, ball
             w.Serialize((short)m.halves.Count);
             foreach (int[] h in m.halves)
             {
@@ -713,7 +714,17 @@ namespace GameServer
             }
             for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // staffs, staff operations
             WriteLineups(w, a, m, true, true);
-            for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // player records
+            bool told = a.seasonLineGame == a.seasonNo * 1000 + a.progress.seasonRound; // a turn of this game told its lines
+            for (int side = 0; side < 2; ++side) // player records (away, home: pitchers, batters): the user's side's lines in the game
+                foreach (bool pitcher in new[] { true, false })
+                {
+                    List<int[]> rows = new List<int[]>();
+                    if (told && (side == 0) == (m.home != MyTeamID(a)))
+                        foreach (KeyValuePair<int, int[]> e in a.Lines(pitcher, "seasonGame"))
+                            for (int k = 0; k < e.Value.Length; ++k) if (e.Value[k] > 0) rows.Add(new[] { e.Key, k, e.Value[k] });
+                    w.Serialize((byte)rows.Count);
+                    foreach (int[] row in rows) { w.Serialize(row[0]); w.Serialize((byte)row[1]); w.Serialize((byte)row[2]); }
+                }
             w.Serialize((byte)0); // streaks of the user's team
             w.Serialize((byte)0); // situations
             for (int i = 0; i < 6; ++i) w.Serialize(0); // no runners
@@ -734,7 +745,8 @@ namespace GameServer
             if (m == null) { Fail(s, PROTOCOL_TYPE.A_SEASON_INGAME_INNING_CHANGE); return; }
             m.inningType = inningType;
             m.inning = inning;
-            s.Send(PROTOCOL_TYPE.A_SEASON_INGAME_INNING_CHANGE, (byte)0, inningType, inning);
+            m.count = new byte[3]; // the new half starts with no outs
+            s.Answer(PROTOCOL_TYPE.A_SEASON_INGAME_INNING_CHANGE, (byte)0, inningType, inning);
         }
 
         /// <summary>A side changes players (out, in) during the match: the change is taken as asked.</summary>
@@ -768,19 +780,24 @@ namespace GameServer
             else m.homeHold = hold;
         }
 
-        /// <summary>A turn of the match: the runs of the half go to the batting team (top: away).</summary>
+        /// <summary>A turn of the match: the runs of the half so far go to the batting team (top: away).</summary>
         static void OnTurnEnd(ClientSession s, PacketRead r)
         {
             r.ReadByte(); // play type
-            int runs = r.ReadByte();
+            int runs = r.ReadByte(); // the half's runs so far
             SeasonMatch m = Playing(s.account);
             if (m == null) return;
-            RecordHandlers.KeepSeasonTurn(s.account, m.home == MyTeamID(s.account), r);
-            if (m.inningType == 0) m.awayScore += runs;
-            else m.homeScore += runs;
+            byte[] turn = r.ReadBytes(r.remain); // stamina, pitch count, batter, outs, strikes, balls, then the lines
+            m.pitches[1 - m.inningType] = turn[1]; // the pitch count of the side in the field
+            m.batters[m.inningType] = turn[2];     // the batter up next of the side at bat
+            Array.Copy(turn, 3, m.count, 0, 3);
+            RecordHandlers.KeepSeasonTurn(s.account, m.home == MyTeamID(s.account), new PacketRead(r.id, turn));
             int[] half = m.halves.Find(h => h[0] == m.inning && h[1] == m.inningType);
             if (half == null) m.halves.Add(half = new[] { (int)m.inning, (int)m.inningType, 0 });
-            half[2] += runs;
+            if (m.inningType == 0) m.awayScore += runs - half[2];
+            else m.homeScore += runs - half[2];
+            half[2] = runs;
+            s.Save();
         }
 
         /// <summary>The request carries a team as one byte (its team number, or its id's low byte): back to the TeamListTBL id.</summary>
@@ -805,7 +822,7 @@ namespace GameServer
             if (ok)
             {
                 a.seasonStarted = false;
-                playing.Remove(a);
+                a.seasonMatch = null;
                 s.Save();
             }
         }

@@ -245,7 +245,7 @@ namespace GameServer
                 Fail(s, PROTOCOL_TYPE.A_SEASON_POSTSEASON_MATCHEND);
                 return;
             }
-            SeasonHandlers.playing.Remove(a);
+            a.seasonMatch = null;
             int mine = home == me ? game[2] : game[3], other = home == me ? game[3] : game[2];
             MatchHandlers.RecordResult(a, "season", mine, other);
             byte userResult = (byte)(mine > other ? 1 : mine < other ? 2 : 3);
@@ -382,7 +382,7 @@ namespace GameServer
             m.away = userTeam;
             foreach (int t in teams.Keys) if (t != userTeam) m.home = t;
             m.quick = itemUID > 0;
-            SeasonHandlers.playing[a] = m;
+            a.seasonMatch = m;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_ALLSTAR_START);
             w.Serialize((byte)0);
             w.Serialize(itemUID > 0 ? itemUID : 0);
@@ -429,13 +429,13 @@ namespace GameServer
             int home = r.ReadInt32(), away = r.ReadInt32(), hs = r.ReadUInt16(), vs = r.ReadUInt16();
             r.ReadInt32(); // MVP
             Account a = s.account;
-            SeasonHandlers.SeasonMatch m = LoggedIn(s) && SeasonHandlers.playing.ContainsKey(a) ? SeasonHandlers.playing[a] : null;
+            SeasonHandlers.SeasonMatch m = LoggedIn(s) ? a.seasonMatch : null;
             if (m == null || a.progress.seasonAllStar == 0 || m.home != home || m.away != away)
             {
                 Fail(s, PROTOCOL_TYPE.A_SEASON_ALLSTAR_END);
                 return;
             }
-            SeasonHandlers.playing.Remove(a);
+            a.seasonMatch = null;
             a.progress.seasonAllStar = 0;
             string[] bonus = Tables.Row("SeasonAllStarBonusRewardTBL", a.progress.seasonLevel);
             int gold = bonus != null && Tables.Int(bonus, 1) == ShopHandlers.ITEM_GOLD ? Tables.Int(bonus, 2) : 0;

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine.Internal;
 using Xunit;
@@ -169,7 +170,8 @@ namespace Game.Tests
 
         /// <summary>Job: a season game of the Play tab played by hand: the person throws each pitch of
         /// his pitcher and swings when the AI's pitch comes into the batting zone; the runs that
-        /// cross the plate, his side's or the AI's, go up on the score board.</summary>
+        /// cross the plate, his side's or the AI's, go up on the score board. Left in play, the match
+        /// goes on after a restart at the batter and count it was left at.</summary>
         [Fact]
         public void HandPlayedGameCountsTheRunsOfThePersonsPitchesAndSwings()
         {
@@ -215,7 +217,39 @@ namespace Game.Tests
             }
             Assert.Equal(runs, game.gameInfo.awayScore + game.gameInfo.homeScore);
             Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
+
+            // the person pitches on until his pitcher is to throw with an out and a count on the board, and
+            // leaves the match there; the game and the server started again (from the device and the
+            // accounts as they are saved) take the match up at that batter and count
+            Assert.True(Person.WaitFor(() =>
+            {
+                if (++frames % 30 == 0) Host.Post(UnityEngine.Input.Tap);
+                MatchPitcherUI p = Person.Screen<MatchPitcherUI>();
+                bool pitch = game.GetGameState() == Match.StateType.PitchAndSteal && game.defenseTeam.isControl && p != null && p.button_Pitch.gameObject.activeInHierarchy;
+                if (pitch && game.gameInfo.outCount > 0 && game.gameInfo.ballCount + game.gameInfo.strikeCount > 0) return true;
+                if (pitch && frames % 10 == 0) Host.Post(() => { p.OnSelectPitch(0); p.OnReleasePitching(); });
+                return false;
+            }, 600), "the person does not pitch: " + Person.Shown());
+            string batter = game.attackTeam.curBatter.playerBase.name, count = game.gameInfo.ballCount + "-" + game.gameInfo.strikeCount,
+                outs = game.gameInfo.outCount.ToString(), score = game.gameInfo.awayScore + ":" + game.gameInfo.homeScore;
             Lobby.Enter();
+            string root = Path.Combine(Path.GetTempPath(), "game-tests-" + System.Environment.ProcessId, "season-restart");
+            lock (Lobby.Server.gate)   // the device and the accounts as they are saved now
+            {
+                Microsoft.VisualBasic.FileIO.FileSystem.CopyDirectory(System.Environment.GetEnvironmentVariable("UNITY_PERSISTENT_PATH"), Path.Combine(root, "player"), true);
+                Microsoft.VisualBasic.FileIO.FileSystem.CopyDirectory(GameServer.ServerHost.DataDirectory(), Path.Combine(root, "server"), true);
+            }
+            string config = Path.Combine(System.AppContext.BaseDirectory, "Resources", "server_config.json"), text = File.ReadAllText(config), shown;
+            Person.NewPort(config);
+            try
+            {
+                shown = Person.Run("wait 20;click LoginSceneUI.OnClick_EnterGame;wait 5;click MainMenuSceneUI.OnPlayMode;wait 3;click GameModeItemUI.OnSeason;wait 6;show SeasonMatchPlayingStateUI;click SeasonMainInfoUI.OnMatchStart;wait 3;"
+                    + "click MessageBoxUI.OnOk;wait 8;tap;wait 1;tap;wait 1;show GameNameCardUI;show GameBottomUI;tap;wait 1;show GameNameCardUI;show GameBottomUI;quit", Path.Combine(root, "player"), Path.Combine(root, "server"));
+            }
+            finally { File.WriteAllText(config, text); }
+            Assert.True(shown.Contains("NameCardUI/label_Name: " + batter) && shown.Contains("BottomUI/label_Count: " + count) && shown.Contains("BottomUI/label_Out: " + outs)
+                && shown.Contains("label_MatchScore: " + score),
+                batter + " at " + count + ", " + outs + " out, " + score + " not taken up: " + string.Join("\n", shown.Split('\n').Where(l => l.Contains("label_") || l.StartsWith("scene:") || l.StartsWith("show:"))));
         }
     }
 }
