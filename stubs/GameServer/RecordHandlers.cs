@@ -225,7 +225,7 @@ namespace GameServer
             s.Send(w);
         }
 
-        /// <summary>The lines a season game played on the client reports at each half inning's end
+        /// <summary>The lines a season game played on the client reports at each turn's end
         /// (N_SEASON_INGAME_TURNEND: the game's lines so far, by the match's player id: the card's unique id): the team's side replaces
         /// the game's lines ("seasonGame"); a new game first adds the last one's to the season's.</summary>
         public static void KeepSeasonTurn(Account a, bool home, PacketRead r)
