@@ -579,6 +579,9 @@ public class ClubSceneProtocol : IProtocol
         Result ret = GProtocol.OnRecv_A_CLUB_OCCUPY_RECORD_I(reader, out records, out prevRecord, out turningCount);
         if (ret.isOK)
         {
+            // a match's club comes as its key, name and emblem alone: the team's own club shows as its card has it
+            foreach (Club.OccupyMatchRecord record in records.records)
+                if (record.clubBase.clubKey == clubMgr.clubBase.clubKey) record.clubBase = clubMgr.clubBase.Clone();
             ClubOccupyHistory.SetInfo info = HistoryInfo(prevRecord, turningCount, ClubOccupyHistory.StepType.TeamHistory);
             info.matchRecord = records;
             ClubInterface.OnOpenClubOccupyHistoryBox(info);

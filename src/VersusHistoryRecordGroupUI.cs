@@ -3,13 +3,16 @@ using UnityEngine;
 
 /// <summary>
 /// Base of the player record tables (versus history, club occupy): a title, sort tags over the
-/// columns and the record rows in the chosen order. Subclasses name the columns and fill the rows.
+/// columns and the record rows in the chosen order (rows of the season's record lists, their columns
+/// those of the sort tags). Subclasses name the columns and fill the rows.
 /// </summary>
 public class VersusHistoryRecordGroupUI : UIBase
 {
 	[SerializeField] protected UILabel label_Title = null;
 	[SerializeField] protected Unit.SortRecordTagUI[] uiSortTag = new Unit.SortRecordTagUI[8];
 	[SerializeField] protected UIScrollView scrollView = null;
+	[SerializeField] protected UIGrid grid = null;
+	GameObjectPool goPool;
 
 	public UnitEnum.PlayerRecord sortType { get; set; }
 	public bool sortLesser { get; set; }
@@ -23,6 +26,7 @@ public class VersusHistoryRecordGroupUI : UIBase
 	{
 		base.Init();
 		sortType = UnitEnum.PlayerRecord.None;
+		goPool = GameObjectPool.MakeComponent(gameObject, UIManager.LoadOBJ(new UIResc("Season/SeasonPlayerRecordListItem")), 16, 8);
 		foreach (Unit.SortRecordTagUI tag in uiSortTag)
 		{
 			if (tag == null) continue;
@@ -66,10 +70,25 @@ public class VersusHistoryRecordGroupUI : UIBase
 		SortList(type, (sortType == type) ? !sortLesser : false);
 	}
 
-	public void ClearRecords() { rows.Clear(); }
+	public void ClearRecords()
+	{
+		rows.Clear();
+		if (goPool != null && goPool.Remove(grid.gameObject)) grid.Reposition();
+	}
 
-	public void ApplyRecord(int index, BatterRecord record) { if (record != null) rows.Add(new KeyValuePair<int, IRecord>(index, record)); }
-	public void ApplyRecord(int index, PitcherRecord record, bool isInning = false) { if (record != null) rows.Add(new KeyValuePair<int, IRecord>(index, record)); }
+	public void ApplyRecord(int index, BatterRecord record) { if (record != null) AddRow(index, record, false); }
+	public void ApplyRecord(int index, PitcherRecord record, bool isInning = false) { if (record != null) AddRow(index, record, true); }
+
+	void AddRow(int index, IRecord record, bool isPitcher)
+	{
+		rows.Add(new KeyValuePair<int, IRecord>(index, record));
+		GameObject go = goPool.AddChild(grid.gameObject);
+		SeasonPlayerRecordListItem item = go != null ? go.GetComponent<SeasonPlayerRecordListItem>() : null;
+		if (item == null) return;
+		for (int i = 0; i < uiSortTag.Length; ++i)
+			if (uiSortTag[i] != null) item.SetRecordType(i, uiSortTag[i].recType);
+		item.Apply(index, record, isPitcher);
+	}
 
 	public void RefreshUI()
 	{

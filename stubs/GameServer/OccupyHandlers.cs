@@ -4,7 +4,8 @@
 // field) and may swap places; the stadium is held by its ClubOccupyInfoTBL team, which defends every
 // field. A member plays PlayCount matches a match round of the field (ClubOccupyDefineTBL; a new round,
 // paid in club points past MatchCountMin, gives them again) as the away side against that team; a win
-// earns PlayStartPoint occupy points, a draw half.
+// earns PlayStartPoint occupy points, a draw half. The member's batting and pitching lines of the war
+// are its matches' lines as the client reports them at each turn's end.
 using System;
 using System.Collections.Generic;
 using Net;
@@ -15,6 +16,8 @@ namespace GameServer
     public static class OccupyHandlers
     {
         const int WIN = 0, DRAW = 1, LOSE = 2, PLAYS = 3, POINT = 4;
+        /// <summary>The account's lines of the war's matches ended, and of the match in play.</summary>
+        const string LINES = "occupy", MATCH_LINES = "occupyMatch";
         /// <summary>The match each member has started and not ended: the defender's slot.</summary>
         static readonly Dictionary<int, int> playing = new Dictionary<int, int>();
 
@@ -35,7 +38,7 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_INNING_CHANGE, OnInningChange);
             server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_PLAYER_CHANGE, OnPlayerChange);
             server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_END, OnMatchEnd);
-            server.On(PROTOCOL_TYPE.N_CLUB_OCCUPY_MATCH_TURNEND, (s, r) => { });
+            server.On(PROTOCOL_TYPE.N_CLUB_OCCUPY_MATCH_TURNEND, OnTurnEnd);
             server.On(PROTOCOL_TYPE.N_CLUB_OCCUPY_MATCH_UPDATE_HOLD_CONDITION, (s, r) => { });
             server.On(PROTOCOL_TYPE.N_CLUB_OCCUPY_MATCH_PLAYTYPE_CHANGE, (s, r) => { });
             server.On(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_STAFF_OPERATION, OnStaffOperation);
@@ -310,6 +313,8 @@ namespace GameServer
                 return;
             }
             playing[a.userKey] = slot;
+            a.Lines(false, MATCH_LINES).Clear();
+            a.Lines(true, MATCH_LINES).Clear();
             WriteMatch(s, a, stadiumID);
         }
 
@@ -335,6 +340,20 @@ namespace GameServer
             s.Answer(w);
         }
 
+        /// <summary>A turn of the member's match ended: the match's lines so far of the member's side (away),
+        /// after the play type, the turn's runs, the count and the home side's lines.</summary>
+        static void OnTurnEnd(ClientSession s, PacketRead r)
+        {
+            if (!LoggedIn(s) || !playing.ContainsKey(s.account.userKey)) return;
+            for (int i = 0; i < 8; ++i) r.ReadByte(); // play type, runs, stamina, pitch count, batter, outs, strikes, balls
+            Dictionary<int, int[]> home = new Dictionary<int, int[]>();
+            TurnVersusHandlers.ReadLines(r, s.account, home);
+            TurnVersusHandlers.ReadLines(r, s.account, home);
+            TurnVersusHandlers.ReadLines(r, s.account, s.account.Lines(true, MATCH_LINES));
+            TurnVersusHandlers.ReadLines(r, s.account, s.account.Lines(false, MATCH_LINES));
+            s.Save();
+        }
+
         static void OnInningChange(ClientSession s, PacketRead r)
         {
             byte inningType = r.ReadByte(), inning = r.ReadByte();
@@ -348,7 +367,7 @@ namespace GameServer
             SeasonHandlers.PlayerChange(s, r, LoggedIn(s) && playing.ContainsKey(s.account.userKey), PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_PLAYER_CHANGE);
         }
 
-        /// <summary>The member's match ends: its result (the member is away) is recorded and the
+        /// <summary>The member's match ends: its result (the member is away) and its lines are recorded and the
         /// occupy points of a win (PlayStartPoint) or a draw (half) go to the member and the field.</summary>
         static void OnMatchEnd(ClientSession s, PacketRead r)
         {
@@ -369,6 +388,11 @@ namespace GameServer
             rec[PLAYS]++;
             rec[POINT] += point;
             c.occupyMatches.Add(new[] { s.account.userKey, outcome, home, away, point });
+            foreach (bool pitcher in new[] { false, true })
+            {
+                foreach (KeyValuePair<int, int[]> e in s.account.Lines(pitcher, MATCH_LINES)) s.account.AddLine(pitcher, LINES, e.Key, e.Value);
+                s.account.Lines(pitcher, MATCH_LINES).Clear();
+            }
             int field = FieldOf(c, s.account.userKey);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_END);
             w.Serialize((byte)0);
@@ -710,7 +734,7 @@ namespace GameServer
         }
 
         /// <summary>The team's own matches of this war (against the stadium's team): each result (as the client's
-        /// BallGame.ResultType numbers it) and its points.</summary>
+        /// BallGame.ResultType numbers it) and its points, then its cards' batting and pitching lines in them.</summary>
         static void OnRecordI(ClientSession s, PacketRead r)
         {
             byte prev = r.ReadByte();
@@ -746,8 +770,16 @@ namespace GameServer
                 w.Serialize((short)m[3]);
                 w.Serialize(m[4]);
             }
-            w.Serialize((byte)0); // batting lines are not kept
-            w.Serialize((byte)0); // pitching lines
+            foreach (bool pitcher in new[] { false, true })
+            {
+                List<int> cards = prev != 0 ? new List<int>() : new List<int>(a.Lines(pitcher, LINES).Keys).FindAll(uid => a.FindCard(uid) != null);
+                w.Serialize((byte)cards.Count);
+                foreach (int uid in cards)
+                {
+                    w.Serialize(uid);
+                    foreach (int v in a.Lines(pitcher, LINES)[uid]) w.Serialize((short)v);
+                }
+            }
             s.Send(w);
         }
 

@@ -332,7 +332,7 @@ namespace GameServer
 
         /// <summary>A side's lines (the match's player id: the card's unique id, record type, value
         /// so far), kept for the team's cards.</summary>
-        static void ReadLines(PacketRead r, Account a, Dictionary<int, int[]> lines)
+        internal static void ReadLines(PacketRead r, Account a, Dictionary<int, int[]> lines)
         {
             lines.Clear();
             for (int i = 0, n = r.ReadByte(); i < n; ++i)

@@ -217,6 +217,25 @@ namespace Game.Tests
                 Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyMatchListItemUI>() != null, 5), "the team's record has not the match: " + Person.Shown());
                 string won = result.awayScore > result.homeScore ? "1" : "0";
                 Assert.Contains("label_Value0: " + won, Person.Labels<ClubOccupyHistoryBoxUI>());
+                // The win rate, the club's card and the hits of the lines kept; the batters' and the
+                // pitchers' tabs list a row a player with a line.
+                int[][] counts;
+                lock (Server.gate)
+                {
+                    var mine = clubData.occupyMatches.Where(m => m[0] == account.userKey);
+                    counts = new[] { new[] { mine.Count(m => m[1] == 0), mine.Count() },
+                        new[] { account.Lines(false, "occupy").Values.Sum(v => v[3] + v[4] + v[5] + v[6]), account.Lines(false, "occupy").Count, account.Lines(true, "occupy").Count } };
+                }
+                string team = Person.Labels<ClubOccupyHistoryBoxUI>();
+                Assert.Contains("label_Value3: " + ((float)counts[0][0] / counts[0][1]).ToString("F3"), team);
+                Assert.Contains("label_Value6: " + counts[1][0], team);
+                Assert.Contains("label_ClubLevel: " + club.clubBase.level, team);
+                Assert.Contains("label_ClubMemCount: " + club.clubBase.curMemberCnt, team);
+                Person.Tap<ClubOccupyTeamHistoryUI>(nameof(ClubOccupyTeamHistoryUI.OnClickBatterRecord));
+                Assert.Equal(counts[1][1], Host.ActiveBehaviours().OfType<SeasonPlayerRecordListItem>().Count());
+                Person.Tap<ClubOccupyTeamHistoryUI>(nameof(ClubOccupyTeamHistoryUI.OnClickPitcherRecord));
+                Assert.True(counts[1][2] > 0, "no pitching line kept");
+                Assert.Equal(counts[1][2], Host.ActiveBehaviours().OfType<SeasonPlayerRecordListItem>().Count());
                 // The stadium's record, the club's stadium picked in its filter, lists the club.
                 Person.Tap<ClubOccupyHistoryBoxUI>(nameof(ClubOccupyHistoryBoxUI.OnClickStadiumHistory));
                 Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyStadiumFilterUI>() != null, 5), "no stadium filter: " + Person.Shown());
