@@ -46,13 +46,17 @@ public class AppScene : Singleton<AppScene>
 
     /// <summary>
     /// Each scene reports itself here on start. The waiting UI is cleared and time scale is reset
-    /// to 1, so a pause left by the previous scene does not carry over.
+    /// to 1, so a pause left by the previous scene does not carry over. A loading image left over
+    /// the change (the tutorial match's end) closes; the play scene's closes when its match has
+    /// loaded (GameLoadScene.Exit).
     /// </summary>
     static public void Push(IScene obj)
     {
         scene = obj;
         WaitingUI.Break();
         Time.timeScale = 1.0f;
+        if (!(obj is GamePlayScene))
+            LoadingImageUI.Close();
     }
 
     static public void Change(int subType)

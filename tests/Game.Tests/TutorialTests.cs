@@ -48,6 +48,10 @@ public class TutorialTests
 
 	static string Steps(int n) => string.Concat(System.Linq.Enumerable.Repeat(Step, n));
 
+	/// <summary>The back key in the lobby (where the events pop up once a run): the box that asks
+	/// to quit, cancelled.</summary>
+	const string Quit = "click EventPopupUI.OnClose;wait 1;key Escape;wait 1;show MessageBoxUI;click MessageBoxUI.OnCancel;wait 1;";
+
 	[Fact]
 	public void NewAccountPlaysEachTutorialToItsEndAndIsPaidForEachOnce()
 	{
@@ -61,7 +65,10 @@ public class TutorialTests
 			+ "click MainMenuScene.OnOption;wait 3;click OptionSceneUI.OnChangeTutorialTab;wait 2;" + FromTheOptions(2, Steps(12))
 			+ FromTheOptions(3, Steps(5) + "wait 150;show TutorialUI;" + Steps(3) + "wait 150;show TutorialUI;" + Steps(1))
 			+ FromTheOptions(4, Steps(10) + "wait 3;show TutorialUI;" + Steps(2)) + FromTheOptions(2, Steps(12))
-			+ "click QuickMenuUI.OnClickMainMenu;wait 3;click MainMenuSceneUI.OnMail;wait 3;show MailBoxSceneUI;quit");
+			+ "click QuickMenuUI.OnClickMainMenu;wait 3;" + Quit
+			// the tutorial match replayed from the options (row 1), and the back key: to the lobby
+			+ "click MainMenuScene.OnOption;wait 3;click OptionSceneUI.OnChangeTutorialTab;wait 2;" + FromTheOptions(1, "wait 25;" + TutorialMatch) + "key Escape;wait 3;" + Quit
+			+ "click MainMenuSceneUI.OnMail;wait 3;show MailBoxSceneUI;quit");
 		int match = shown.IndexOf("scene: GamePlayScene", StringComparison.Ordinal);
 		Assert.True(match > 0, "no tutorial match: " + shown);
 		string play = shown.Substring(match);
@@ -96,6 +103,15 @@ public class TutorialTests
 			int end = play.IndexOf("scene: OptionScene", at, StringComparison.Ordinal);
 			Assert.True(end > at, type + " does not end: " + play.Substring(at));
 			at = end;
+		}
+		// After the first tutorial match (whose end opened the loading image) the back key in the
+		// lobby asks to quit; after its replay it steps back from the options to the lobby, which asks.
+		string quit = "Message: " + StringTBL.GetString(999044, (int)GameSetting.LANGUAGE.ENG) + "\n";
+		foreach (string step in new[] { "scene: MainMenuScene", quit, "scene: GamePlayScene", "scene: OptionScene", "> key Escape", "scene: MainMenuScene", quit })
+		{
+			int next = play.IndexOf(step, at, StringComparison.Ordinal);
+			Assert.True(next > at, step.Trim() + " not after: " + play.Substring(at));
+			at = next;
 		}
 		// Each tutorial's reward (TutorialInfoTBL) waits in the mailbox once, and the reward for them
 		// all (TutorialCompleteRewardTBL's last row, as the options show it) once.
