@@ -276,6 +276,8 @@ namespace Game.Tests
         {
             Lobby.Open(nameof(MainMenuSceneUI.OnRoulette), "RouletteScene");
             RouletteManager mgr = Singleton<RouletteManager>.Inst;
+            // the jackpot reads its word and the amount
+            Assert.Matches(@"tweenNumber: \p{L}+ " + System.Text.RegularExpressions.Regex.Escape(Manage.Utility.GetMoneyText(mgr.luckyPrice)) + " ", Person.Labels<RoulettePlayBallUI>());
             if (mgr.isFreeMode)   // the day's free throw comes first: the gold buttons show after it
             {
                 Person.Tap<RoulettePlaySelectUI>(nameof(RoulettePlaySelectUI.OnClickFree));
@@ -291,10 +293,10 @@ namespace Game.Tests
             Assert.Contains("label_Cost: " + Manage.Utility.GetMoneyText(price, false), shown);
             Assert.Contains("label_Cost: " + Manage.Utility.GetMoneyText((long)limit * price, false), shown);
             // A throw the team's gold cannot cover is stopped before it is sent: the team holds one
-            // throw's price, which the first throw spends.
+            // throw's price, which the first throw spends (and no diamonds, which its answer tells).
             GameServer.Account a = Lobby.Account;
-            long gold;
-            lock (Lobby.Server.gate) { gold = a.point; a.point = price; }
+            long gold, cash;
+            lock (Lobby.Server.gate) { gold = a.point; a.point = price; cash = a.cash; a.cash = 0; }
             Person.Tap<RoulettePlaySelectUI>(nameof(RoulettePlaySelectUI.OnClickGoldMin));
             Assert.True(Person.WaitFor(() => Person.Screen<EffectLuckyBallResult>() != null, 5), "no spin: " + Person.Shown());
             Lobby.Settle();
@@ -305,9 +307,14 @@ namespace Game.Tests
             Assert.Equal(Manage.Utility.GetString(936150), Person.Screen<MessageBoxUI>().GetComponentsInChildren<UILabel>().First(l => l.name == "Message").text);
             Assert.Equal(limit - 1, mgr.goldCount);
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnCancel));
-            // The gold back (the team learns it with a mail's gold): the most throws the day allows,
-            // a card of each, none of the last throw's.
-            lock (Lobby.Server.gate) a.point = gold;
+            // so is a diamond throw, with the same word, which names the diamonds too
+            Person.Tap<RoulettePlaySelectUI>(nameof(RoulettePlaySelectUI.OnClickDiaMax));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 5), "no word of the diamonds: " + Person.Shown());
+            Assert.Contains(Manage.Utility.GetString(936144), Person.Screen<MessageBoxUI>().GetComponentsInChildren<UILabel>().First(l => l.name == "Message").text, System.StringComparison.OrdinalIgnoreCase);
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnCancel));
+            // The gold and diamonds back (the team learns them with a mail's gold): the most throws
+            // the day allows, a card of each, none of the last throw's.
+            lock (Lobby.Server.gate) { a.point = gold; a.cash = cash; }
             Lobby.Home();
             Lobby.ByMail(GameServer.ShopHandlers.ITEM_GOLD, 1);
             Lobby.Home();
