@@ -100,6 +100,8 @@ namespace Game.Tests
             Protect(cards[2]);
             Assert.True(cards.Select(Marked).SequenceEqual(new[] { true, false, true, false, false }), "protected 1 and 3, marked: " + string.Join(",", cards.Select(Marked)) + " " + Person.Thrown());
 
+            string price = Person.Screen<MegaCardDraft_Result>().GetComponentsInChildren<UILabel>().First(l => l.name == "label_ReOpenAmount").text;
+            Assert.True(price.Any(char.IsDigit), "the reopen's price: " + price);
             int[] kept = { Player(cards[0]), Player(cards[2]) };
             lock (Lobby.Server.gate) ServerAccount().agentReopen = 1;   // the last of RuleFutureTBL's reopens
             Person.Tap<MegaCardDraft_Result>(nameof(MegaCardDraft_Result.OnClickReOpen));
