@@ -168,7 +168,9 @@ namespace Match
 			return true;
 		}
 
-		/// <summary>Walk or hit by pitch: the batter takes first and forced runners move up one.</summary>
+		/// <summary>Walk or hit by pitch: forced runners move up one; the batter takes first at the turn's
+		/// end (TurnEnd), as the home run's batter scores with no base of his own, so that the turn end
+		/// records his walk once, from the result, and no hit from his base.</summary>
 		public void OnBaseOnBalls(bool bPlay)
 		{
 			PlayerAIAttack batter = GetRunner(E_PLAYER_POSITION.ePP_BATTER);
@@ -193,7 +195,7 @@ namespace Match
 					r.ReachBase();
 				}
 			}
-			if (batter != null) { batter.isForce = true; batter.RunTo(1); batter.ReachBase(); }
+			if (batter != null) { batter.isForce = true; batter.isWalk = true; }
 		}
 
 		/// <summary>Ground rule double: everyone moves up two bases.</summary>
@@ -330,7 +332,7 @@ namespace Match
 		/// <summary>
 		/// The play is over: each runner left safe on a base takes that base's runner role (in
 		/// the player manager too) with a fresh run from it; those out or scored leave the bases.
-		/// The batter stays batter while he has not reached a base.
+		/// The batter stays batter while he has not reached a base; a walked batter takes first here.
 		/// </summary>
 		public void TurnEnd()
 		{
@@ -340,6 +342,7 @@ namespace Match
 			foreach (KeyValuePair<E_PLAYER_POSITION, PlayerAIAttack> kv in runners)
 			{
 				PlayerAIAttack r = kv.Value;
+				if (r.isWalk) { r.RunTo(1); r.ReachBase(); }
 				bool onBase = !r.isOut && r.safeBase >= 1 && r.safeBase <= 3;
 				if (onBase) stay.Add(r);
 				if (kv.Key == E_PLAYER_POSITION.ePP_BATTER && r.safeBase == 0 && !r.isScore) continue;

@@ -18,6 +18,9 @@ namespace Match
 		/// <summary>The batter of a ball over the fence: he scores, though no base is his (the
 		/// turn end records the home run from the hit result, not from his base).</summary>
 		public bool		isHomerunTrot	{ get; set; }
+		/// <summary>The batter of a walk or a hit by pitch: he takes first at the turn's end (the turn
+		/// end records the walk from the hit result, not a hit from his base).</summary>
+		public bool		isWalk			{ get; set; }
 		/// <summary>Forced: every base behind him is taken, so he must run.</summary>
 		public bool		isForce			{ get; set; }
 		/// <summary>Between bases (left his base, not yet at the target).</summary>

@@ -121,8 +121,8 @@ public class MatchTests
 	}
 
 	/// <summary>A walk moves up only the runners it forces; with the bases full the runner on third
-	/// scores; at the end of the play each runner takes the role of the base he stands on; a home
-	/// run brings everyone in.</summary>
+	/// scores; at the end of the play each runner takes the role of the base he stands on, the walked
+	/// batter first; a home run brings everyone in.</summary>
 	[Fact]
 	public void WalkForcesRunnersAheadAndTheyKeepTheirBases()
 	{
@@ -136,7 +136,7 @@ public class MatchTests
 		runners.OnBaseOnBalls(false);                 // 1st and 3rd: only the runner on first is forced
 		Assert.Equal(2, first.aiAttack.safeBase);
 		Assert.Equal(3, third.aiAttack.safeBase);
-		Assert.Equal(1, batter.aiAttack.safeBase);
+		Assert.Equal(0, batter.aiAttack.safeBase);   // he takes first at the turn's end: his walk is recorded once, as a walk
 		Assert.Equal(0, runners.GetScoreRunner());
 		runners.TurnEnd();
 		Assert.Equal(BaseRunnerState.BaseFull, runners.GetBaseRunnerState());

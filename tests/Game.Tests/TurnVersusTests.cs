@@ -16,6 +16,12 @@ namespace Game.Tests
             return lines.Values.Sum(v => v[(int)BatterRecord.Type.Hit1] + v[(int)BatterRecord.Type.Hit2] + v[(int)BatterRecord.Type.Hit3] + v[(int)BatterRecord.Type.Homerun]);
         }
 
+        /// <summary>A batter's plate appearances, walks and hits.</summary>
+        static int[] Line(Player p)
+        {
+            return new[] { p.batterRec.GetRecord(BatterRecord.Type.Bat), p.batterRec.GetRecord(BatterRecord.Type.Balls), p.batterRec.HIT };
+        }
+
         /// <summary>The match's record box (the lobby's view of the match in play, or the result's game
         /// record): its plays, the first one naming the team's leadoff batter, and a row for each of
         /// the team's batters with his name, at-bats and hits as the server kept the match's lines.</summary>
@@ -44,7 +50,8 @@ namespace Game.Tests
 
         /// <summary>Job: each turn (an inning: the person bats, then pitches to the rival's AI) is
         /// played in the match scene, its halves told to the server, and its reward closed back to the
-        /// lobby; the batting order goes on from turn to turn; the match's record box shows its plays
+        /// lobby; the batting order goes on from turn to turn; a batter walked (the first the person
+        /// pitches to) has one plate appearance more and no hit; the match's record box shows its plays
         /// and lines; the last turn ends the game, the server records it and the result screen shows,
         /// with the game record.</summary>
         [Fact]
@@ -61,6 +68,8 @@ namespace Game.Tests
             if (!started) Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchStart));
             else Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickFirstMatchPlay));
             string leadoff = null;
+            Player walked = null;           // the first batter the team pitches to: the person walks him
+            int[] before = null, after = null;
             for (int turn = 0; ; ++turn)
             {
                 Assert.True(turn < 12, "the match does not end");
@@ -82,7 +91,11 @@ namespace Game.Tests
                     StateType state = game.GetGameState();
                     if (state == StateType.PlayerStatusView || state == StateType.MatchInfo) Host.Post(Input.Tap);   // skips the intro and status screens
                     if (state == StateType.PitchAndSteal && Person.Screen<MatchControlButtonItem>() != null && game.defenseTeam.isControl)
-                        Person.Tap<MatchPitcherUI>(nameof(MatchPitcherUI.OnReleasePitching));                          // the pitch button
+                    {
+                        if (walked == null) { walked = game.attackTeam.curBatter; before = Line(walked); game.gameInterface.OnBallsThrow(); }   // an intentional walk
+                        else Person.Tap<MatchPitcherUI>(nameof(MatchPitcherUI.OnReleasePitching));                     // the pitch button
+                    }
+                    if (walked != null && after == null && game.attackTeam.curBatter != walked) after = Line(walked);  // his plate appearance is over
                     return turnUI.resultUI.isOpen && game.GetGameState() != StateType.ChangeInningEnd || turnUI.resultUI.isOpen && game.gameInfo.inning > inning;
                 }, 900), "the turn does not end: " + game.GetGameState() + " " + game.gameInfo.inning + game.gameInfo.inningType + " " + Person.Shown());
                 Assert.True(Person.Thrown() == "", "the match threw: " + Person.Thrown());
@@ -106,6 +119,8 @@ namespace Game.Tests
                 }
                 Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickFirstMatchPlay));
             }
+            // the walk: one plate appearance, one walk, no hit
+            Assert.Equal(new[] { before[0] + 1, before[1] + 1, before[2] }, after);
             lock (Lobby.Server.gate)
             {
                 Assert.Null(account.turnMatch);
