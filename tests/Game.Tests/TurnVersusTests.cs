@@ -48,6 +48,26 @@ namespace Game.Tests
             Person.Tap<TurnVersusHistoryBoxUI>(nameof(TurnVersusHistoryBoxUI.OnClose));
         }
 
+        /// <summary>The record box names a play's player from the record of the team that batted in the
+        /// play's half (the user's team bats in the half of its name), though card ids repeat from team to
+        /// team: each account numbers its cards from 1.</summary>
+        [Fact]
+        public void ThePlaysNameThePlayersOfTheTeamThatBatted()
+        {
+            Assert.True(AppTables.Initialize());
+            TeamRecord mine = new TeamRecord(1, 1), rival = new TeamRecord(2, 2);
+            mine.MakeBatterRecord(3, 1010, 1);
+            rival.MakeBatterRecord(3, 1001, 2);
+            GameSituation plays = new GameSituation();
+            foreach (InningType half in new[] { InningType.Top, InningType.Bottom })
+                plays.Happend(new GameSituationInfo { inning = 1, inningType = half, playerID = 3, situation = GameSituationType.SO });
+            MatchSituationRecordUI box = new GameObject("plays").AddComponent<MatchSituationRecordUI>();
+            box.Apply(plays, mine, rival, Singleton<UserBase>.Inst.TeamName, "Kestrels", false);
+            Object.Destroy(box.gameObject);
+            Assert.Contains(" " + Manage.Utility.GetPlayerNameText(1010) + " ", box.lines[0]);
+            Assert.Contains(" " + Manage.Utility.GetPlayerNameText(1001) + " ", box.lines[1]);
+        }
+
         /// <summary>Job: each turn (an inning: the person bats, then pitches to the rival's AI) is
         /// played in the match scene, its halves told to the server, and its reward closed back to the
         /// lobby; the batting order goes on from turn to turn; a batter walked (the first the person
