@@ -1163,8 +1163,8 @@ namespace Match
                                 if (IsBatterWalkOff(awayScore, homeScore))
                                 {
                                     // A batter with no safe base is credited with first so the
-                                    // winning hit counts.
-                                    if (attackTeam.curBatter.aiAttack.safeBase == 0)
+                                    // winning hit counts (a walked batter's walk is recorded as such).
+                                    if (attackTeam.curBatter.aiAttack.safeBase == 0 && !attackTeam.curBatter.aiAttack.isWalk)
                                         attackTeam.curBatter.aiAttack.safeBase = 1;
 
                                     SetGameState(StateType.Score, true);
