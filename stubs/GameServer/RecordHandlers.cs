@@ -226,11 +226,10 @@ namespace GameServer
         }
 
         /// <summary>The lines a season game played on the client reports at each turn's end
-        /// (N_SEASON_INGAME_TURNEND: the game's lines so far, by the match's player id: the card's unique id): the team's side replaces
+        /// (N_SEASON_INGAME_TURNEND after the turn's count: the game's lines so far, by the match's player id: the card's unique id): the team's side replaces
         /// the game's lines ("seasonGame"); a new game first adds the last one's to the season's.</summary>
         public static void KeepSeasonTurn(Account a, bool home, PacketRead r)
         {
-            for (int i = 0; i < 6; ++i) r.ReadByte(); // stamina, pitch count, batter, outs, strikes, balls
             int game = a.seasonNo * 1000 + a.progress.seasonRound;
             NewWeek(a);
             if (a.seasonLineGame != game)
@@ -246,15 +245,7 @@ namespace GameServer
                 foreach (bool pitcher in new[] { true, false })
                 {
                     Dictionary<int, int[]> lines = new Dictionary<int, int[]>();
-                    for (int i = 0, n = r.ReadByte(); i < n; ++i)
-                    {
-                        int id = r.ReadInt32();
-                        int type = r.ReadByte(), value = r.ReadByte();
-                        Card card = a.FindCard(id);
-                        if ((side == 0) != home || card == null || type >= Account.RECORD_SIZE) continue;
-                        if (!lines.ContainsKey(card.uniqueID)) lines[card.uniqueID] = new int[Account.RECORD_SIZE];
-                        lines[card.uniqueID][type] = value;
-                    }
+                    TurnVersusHandlers.ReadLines(r, a, lines);
                     if ((side == 0) == home) (pitcher ? a.pitching : a.batting)["seasonGame"] = lines;
                 }
             }

@@ -717,14 +717,7 @@ namespace GameServer
             bool told = a.seasonLineGame == a.seasonNo * 1000 + a.progress.seasonRound; // a turn of this game told its lines
             for (int side = 0; side < 2; ++side) // player records (away, home: pitchers, batters): the user's side's lines in the game
                 foreach (bool pitcher in new[] { true, false })
-                {
-                    List<int[]> rows = new List<int[]>();
-                    if (told && (side == 0) == (m.home != MyTeamID(a)))
-                        foreach (KeyValuePair<int, int[]> e in a.Lines(pitcher, "seasonGame"))
-                            for (int k = 0; k < e.Value.Length; ++k) if (e.Value[k] > 0) rows.Add(new[] { e.Key, k, e.Value[k] });
-                    w.Serialize((byte)rows.Count);
-                    foreach (int[] row in rows) { w.Serialize(row[0]); w.Serialize((byte)row[1]); w.Serialize((byte)row[2]); }
-                }
+                    TurnVersusHandlers.WriteLines(w, told && (side == 0) == (m.home != MyTeamID(a)) ? a.Lines(pitcher, "seasonGame") : new Dictionary<int, int[]>());
             w.Serialize((byte)0); // streaks of the user's team
             w.Serialize((byte)0); // situations
             for (int i = 0; i < 6; ++i) w.Serialize(0); // no runners
@@ -787,11 +780,11 @@ namespace GameServer
             int runs = r.ReadByte(); // the half's runs so far
             SeasonMatch m = Playing(s.account);
             if (m == null) return;
-            byte[] turn = r.ReadBytes(r.remain); // stamina, pitch count, batter, outs, strikes, balls, then the lines
-            m.pitches[1 - m.inningType] = turn[1]; // the pitch count of the side in the field
-            m.batters[m.inningType] = turn[2];     // the batter up next of the side at bat
-            Array.Copy(turn, 3, m.count, 0, 3);
-            RecordHandlers.KeepSeasonTurn(s.account, m.home == MyTeamID(s.account), new PacketRead(r.id, turn));
+            r.ReadByte(); // stamina
+            m.pitches[1 - m.inningType] = r.ReadByte(); // the pitch count of the side in the field
+            m.batters[m.inningType] = r.ReadByte();     // the batter up next of the side at bat
+            m.count = r.ReadBytes(3);                    // outs, strikes, balls
+            RecordHandlers.KeepSeasonTurn(s.account, m.home == MyTeamID(s.account), r);
             int[] half = m.halves.Find(h => h[0] == m.inning && h[1] == m.inningType);
             if (half == null) m.halves.Add(half = new[] { (int)m.inning, (int)m.inningType, 0 });
             if (m.inningType == 0) m.awayScore += runs - half[2];

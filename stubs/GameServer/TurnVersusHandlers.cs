@@ -313,7 +313,7 @@ namespace GameServer
 
         /// <summary>Lines as the match readers take them (P_RECORD): card unique id (the record view's
         /// reader, given the cards' owner: the player's table id), record type, value.</summary>
-        static void WriteLines(PacketWriter w, Dictionary<int, int[]> lines, Account owner = null)
+        internal static void WriteLines(PacketWriter w, Dictionary<int, int[]> lines, Account owner = null)
         {
             List<int[]> rows = new List<int[]>();
             foreach (KeyValuePair<int, int[]> e in lines)
