@@ -31,12 +31,13 @@ namespace Game.Tests
             List<EquipSelectEquipInfoItemUI> items = UnityEngine.Internal.Host.ActiveBehaviours().OfType<EquipSelectEquipInfoItemUI>()
                 .Where(u => u.isActiveAndEnabled && u.equipBase != null && u.equipBase.isPitcher && !u.equipBase.isEquip).Take(3).ToList();
             Assert.True(items.Count == 3, "no three pieces to combine: " + Person.Shown());
+            List<EquipBase> picked = items.ConvertAll(u => u.equipBase);   // the rows show others once the list is refreshed
             foreach (EquipSelectEquipInfoItemUI item in items) UnityEngine.Internal.Host.Post(() => item.OnClickEquipSelect());
             Person.Wait(1);
             Person.Tap<EquipCombineUI>(nameof(EquipCombineUI.OnCombine));
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Lobby.Settle();
-            return items.ConvertAll(u => u.equipBase);
+            return picked;
         }
 
         [Fact]
@@ -60,6 +61,11 @@ namespace Game.Tests
             Assert.Equal(made.itemID, Singleton<EquipManager>.Inst.FindEquip(made.uniqueID).itemID);
             Assert.InRange(Singleton<EquipManager>.Inst.FindEquip(made.uniqueID).grade, 1, 2);
             Assert.All(used, u => Assert.Null(Singleton<EquipManager>.Inst.FindEquip(u.uniqueID)));
+            // the effect's end shows the piece made and lists the pieces left
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageItemBoxExUI>() != null, 10), "no combine result: " + Person.Shown());
+            Assert.Contains(Singleton<EquipManager>.Inst.FindEquip(made.uniqueID).itemData.GetItemName(), Person.Labels<MessageItemBoxExUI>());
+            Assert.DoesNotContain(UnityEngine.Internal.Host.ActiveBehaviours().OfType<EquipSelectEquipInfoItemUI>(), u => u.isActiveAndEnabled && u.equipBase != null && used.Exists(e => e.uniqueID == u.equipBase.uniqueID));
+            Person.Tap<MessageItemBoxExUI>(nameof(MessageItemBoxExUI.OnClick_Ok));
             Lobby.Home();
         }
 
