@@ -62,7 +62,6 @@ namespace Game.Tests
         static int Slot(MegaCardElement e) => ((PlayerBase)agentCard.GetValue(e)).uniqueID;
         static int Player(MegaCardElement e) => ((PlayerBase)agentCard.GetValue(e)).playerID;
         static bool Marked(MegaCardElement e) => e.GetComponentsInChildren<UILabel>(false).Any(l => l.name == "label_Protected");
-        static bool Told(string text) => Person.Screen<MessageUI>() != null && Person.Screen<MessageUI>().GetComponentsInChildren<UILabel>().Any(l => l.text == text);
 
         /// <summary>The person taps through the draft agent's reveal; its cards in slot order.</summary>
         static MegaCardElement[] AgentCards()
@@ -110,9 +109,9 @@ namespace Game.Tests
             Assert.True(cards.Select(Marked).SequenceEqual(new[] { true, false, true, false, false }), "kept 1 and 3, marked: " + string.Join(",", cards.Select(Marked)));
             Assert.Equal(kept, new[] { Player(cards[0]), Player(cards[2]) });
             Protect(cards[1]);
-            Assert.True(Told(Manage.Utility.GetStringFormat(938037, 2)) && !Marked(cards[1]), "a 3rd protect: " + Person.Shown());
+            Assert.True(Person.Says(938037, 2) && !Marked(cards[1]), "a 3rd protect: " + Person.Shown());
             Person.Tap<MegaCardDraft_Result>(nameof(MegaCardDraft_Result.OnClickReOpen));
-            Assert.True(Person.WaitFor(() => Told(Manage.Utility.GetString(938039)), 5), "a 4th reopen: " + Person.Shown());
+            Assert.True(Person.WaitFor(() => Person.Says(938039), 5), "a 4th reopen: " + Person.Shown());
             Person.Tap<MegaCardDraft_Result>(nameof(MegaCardDraft_Result.OnClickClose));
             CloseShop();
         }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Match;
@@ -120,35 +119,11 @@ public class HRDerbyTests
 		OpenBracket();
 		string[] entrants = Enumerable.Range(0, Season.hrDerbyMgr.players.count).Select(i => Season.hrDerbyMgr.players.At(i).player.name).ToArray();
 		Lobby.Enter();
-		string root = Path.Combine(Path.GetTempPath(), "game-tests-" + System.Environment.ProcessId, "restart"), device, server;
-		lock (Lobby.Server.gate)   // the device and the accounts as they are saved now
-		{
-			device = Copy(System.Environment.GetEnvironmentVariable("UNITY_PERSISTENT_PATH"), Path.Combine(root, "player"));
-			server = Copy(GameServer.ServerHost.DataDirectory(), Path.Combine(root, "server"));
-		}
-		string config = Path.Combine(System.AppContext.BaseDirectory, "Resources", "server_config.json"), text = File.ReadAllText(config), shown;
-		int port = Person.NewPort(config);
-		try
-		{
-			shown = Person.Run("wait 20;click LoginSceneUI.OnClick_EnterGame;wait 5;click MainMenuSceneUI.OnPlayMode;wait 3;click GameModeItemUI.OnSeason;wait 6;"
-				+ "click SeasonMainInfoUI.OnMatchStart;wait 3;show SeasonHRDerbyResultBoxUI;quit", device, server);
-		}
-		finally { File.WriteAllText(config, text); }
+		string shown = Person.Restart("restart", "wait 20;click LoginSceneUI.OnClick_EnterGame;wait 5;click MainMenuSceneUI.OnPlayMode;wait 3;click GameModeItemUI.OnSeason;wait 6;"
+			+ "click SeasonMainInfoUI.OnMatchStart;wait 3;show SeasonHRDerbyResultBoxUI;quit", out int port);
 		Assert.Contains("GameServer: listening on 127.0.0.1:" + port, shown);
 		Assert.Contains("ui: SeasonHRDerbyResultBoxUI", shown);
 		foreach (string name in entrants) Assert.Contains("label_Name: " + name, shown);
-	}
-
-	/// <summary>A folder's files copied to another (a device or a server's data as it is now).</summary>
-	static string Copy(string from, string to)
-	{
-		foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
-		{
-			string t = Path.Combine(to, Path.GetRelativePath(from, f));
-			Directory.CreateDirectory(Path.GetDirectoryName(t));
-			File.Copy(f, t, true);
-		}
-		return to;
 	}
 
 	/// <summary>Rule: the bracket pairs the seeds 1-8, 4-5, 2-7, 3-6; the side with more homeruns goes on

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine.Internal;
 using Xunit;
@@ -233,20 +232,8 @@ namespace Game.Tests
             string batter = game.attackTeam.curBatter.playerBase.name, count = game.gameInfo.ballCount + "-" + game.gameInfo.strikeCount,
                 outs = game.gameInfo.outCount.ToString(), score = game.gameInfo.awayScore + ":" + game.gameInfo.homeScore;
             Lobby.Enter();
-            string root = Path.Combine(Path.GetTempPath(), "game-tests-" + System.Environment.ProcessId, "season-restart");
-            lock (Lobby.Server.gate)   // the device and the accounts as they are saved now
-            {
-                Microsoft.VisualBasic.FileIO.FileSystem.CopyDirectory(System.Environment.GetEnvironmentVariable("UNITY_PERSISTENT_PATH"), Path.Combine(root, "player"), true);
-                Microsoft.VisualBasic.FileIO.FileSystem.CopyDirectory(GameServer.ServerHost.DataDirectory(), Path.Combine(root, "server"), true);
-            }
-            string config = Path.Combine(System.AppContext.BaseDirectory, "Resources", "server_config.json"), text = File.ReadAllText(config), shown;
-            Person.NewPort(config);
-            try
-            {
-                shown = Person.Run("wait 20;click LoginSceneUI.OnClick_EnterGame;wait 5;click MainMenuSceneUI.OnPlayMode;wait 3;click GameModeItemUI.OnSeason;wait 6;show SeasonMatchPlayingStateUI;click SeasonMainInfoUI.OnMatchStart;wait 3;"
-                    + "click MessageBoxUI.OnOk;wait 8;tap;wait 1;tap;wait 1;show GameNameCardUI;show GameBottomUI;tap;wait 1;show GameNameCardUI;show GameBottomUI;quit", Path.Combine(root, "player"), Path.Combine(root, "server"));
-            }
-            finally { File.WriteAllText(config, text); }
+            string shown = Person.Restart("season-restart", "wait 20;click LoginSceneUI.OnClick_EnterGame;wait 5;click MainMenuSceneUI.OnPlayMode;wait 3;click GameModeItemUI.OnSeason;wait 6;show SeasonMatchPlayingStateUI;click SeasonMainInfoUI.OnMatchStart;wait 3;"
+                + "click MessageBoxUI.OnOk;wait 8;tap;wait 1;tap;wait 1;show GameNameCardUI;show GameBottomUI;tap;wait 1;show GameNameCardUI;show GameBottomUI;quit", out _);
             Assert.True(shown.Contains("NameCardUI/label_Name: " + batter) && shown.Contains("BottomUI/label_Count: " + count) && shown.Contains("BottomUI/label_Out: " + outs)
                 && shown.Contains("label_MatchScore: " + score),
                 batter + " at " + count + ", " + outs + " out, " + score + " not taken up: " + string.Join("\n", shown.Split('\n').Where(l => l.Contains("label_") || l.StartsWith("scene:") || l.StartsWith("show:"))));

@@ -86,6 +86,34 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The game and the server started again from the device and the accounts as they are
+        /// saved now (copied to the run's folder NAME), the server on a port of its own (given back),
+        /// with typed commands; returns what the player printed.</summary>
+        public static string Restart(string name, string commands, out int port)
+        {
+            string root = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, name);
+            lock (Lobby.Server.gate)   // the device and the accounts as they are saved now
+            {
+                Copy(Environment.GetEnvironmentVariable("UNITY_PERSISTENT_PATH"), Path.Combine(root, "player"));
+                Copy(GameServer.ServerHost.DataDirectory(), Path.Combine(root, "server"));
+            }
+            string config = Path.Combine(AppContext.BaseDirectory, "Resources", "server_config.json"), text = File.ReadAllText(config);
+            port = NewPort(config);
+            try { return Run(commands, Path.Combine(root, "player"), Path.Combine(root, "server")); }
+            finally { File.WriteAllText(config, text); }
+        }
+
+        /// <summary>A folder's files copied to another (a device or a server's data as it is now).</summary>
+        static void Copy(string from, string to)
+        {
+            foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+            {
+                string t = Path.Combine(to, Path.GetRelativePath(from, f));
+                Directory.CreateDirectory(Path.GetDirectoryName(t));
+                File.Copy(f, t, true);
+            }
+        }
+
         /// <summary>The last errors and exceptions the engine logged (what the frames threw).</summary>
         static readonly System.Collections.Generic.List<string> faults = new System.Collections.Generic.List<string>();
 
@@ -176,11 +204,12 @@ namespace Game.Tests
             return string.Join(" | ", Array.ConvertAll(ui.GetComponentsInChildren<UILabel>(false), l => l.name + ": " + l.text));
         }
 
-        /// <summary>A message (MessageUI) on screen says the text of StringTBL's id.</summary>
-        public static bool Says(int stringID)
+        /// <summary>A message (MessageUI) on screen says the text of StringTBL's id (filled with the values given).</summary>
+        public static bool Says(int stringID, params object[] args)
         {
             MessageUI m = Screen<MessageUI>();
-            return m != null && Array.Exists(m.GetComponentsInChildren<UILabel>(), l => l.text == Manage.Utility.GetString(stringID));
+            string text = args.Length > 0 ? Manage.Utility.GetStringFormat(stringID, args) : Manage.Utility.GetString(stringID);
+            return m != null && Array.Exists(m.GetComponentsInChildren<UILabel>(), l => l.text == text);
         }
 
         /// <summary>What the screen shows: the scene and its active UI components (a message box with its texts).</summary>
