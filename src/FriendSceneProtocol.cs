@@ -40,7 +40,7 @@ public class FriendSceneProtocol : IProtocol
         {
             case PROTOCOL_TYPE.A_FRIEND_LIST:           OnRecv_A_FRIEND_LIST(reader); break;
             case PROTOCOL_TYPE.A_FRIEND_SEARCH:         OnRecv_A_FRIEND_SEARCH(reader); break;
-            case PROTOCOL_TYPE.A_FRIEND_REQUEST:        OnRecv_FriendChange(GProtocol.OnRecv_A_FRIEND_REQUEST(reader, out FriendData requested)); break;
+            case PROTOCOL_TYPE.A_FRIEND_REQUEST:        GlobalProtocol.OnRecvMessage(pType, reader); if (null != scene) scene.Refresh(); break;
             case PROTOCOL_TYPE.A_FRIEND_CONFIRM:        OnRecv_FriendChange(GProtocol.OnRecv_A_FRIEND_CONFIRM(reader, out FriendData confirmed)); break;
             case PROTOCOL_TYPE.A_FRIEND_REQUEST_CANCEL: OnRecv_FriendChange(GProtocol.OnRecv_A_FRIEND_REQUEST_CANCEL(reader, out FriendData cancelled)); break;
             case PROTOCOL_TYPE.A_FRIEND_REQUEST_DENY:   OnRecv_FriendChange(GProtocol.OnRecv_A_FRIEND_REQUEST_DENY(reader, out FriendData denied)); break;
@@ -148,7 +148,7 @@ public class FriendSceneProtocol : IProtocol
         }
     }
 
-    /// <summary>A request, confirm, cancel or deny changed the lists: the screen shows them again.</summary>
+    /// <summary>A confirm, cancel or deny changed the lists: the screen shows them again.</summary>
     void OnRecv_FriendChange(Result ret)
     {
         if (!ret.isOK)

@@ -1,5 +1,5 @@
 // Stand-in for the game server: taking mail. Money mails pay the account, item mails go to the
-// inventory, player card mails become cards. The reply follows the client's reader section by section.
+// inventory, player card and player pack mails become cards. The reply follows the client's reader section by section.
 // A player's card is mailed as the client's mail row reads it: ItemTBL's player card (a user pack)
 // with the player as its count, a mail a card.
 using System;
@@ -100,12 +100,13 @@ namespace GameServer
                 else if (m.itemID == ShopHandlers.ITEM_GOLD) gold += m.count;
                 else if (m.itemID == ShopHandlers.ITEM_CASH) cash += m.count;
                 else if (m.itemID == ShopHandlers.ITEM_MILEAGE) mileage += m.count;
-                else if (Tables.IsPlayer(m.itemID))
+                else if (ShopHandlers.PackPlayers(m.itemID) is List<int> players)
                 {
+                    // a player pack (the mail's item; a player comes as ITEM_PLAYER_CARD): a player drawn from its players a pack, as the shop opens one
                     for (int i = 0; i < Math.Max(1, m.count); ++i)
                     {
-                        Card c = a.AddCard(m.itemID);
-                        c.price = CardPrice(0, 0);
+                        Card c = a.AddCard(players[random.Next(players.Count)]);
+                        c.price = RecruitHandlers.MarketPrice(c.playerID, c.enchant, c.breakValue);
                         cards.Add(c);
                     }
                 }

@@ -10,7 +10,7 @@ namespace Game.Tests
     /// The club and the friends (issues 13 and 34), each from the lobby as a person goes: a club is
     /// made (or entered), its main screen shows, a line is posted in its chat, gold is donated (the
     /// top bar shows what is left), its buffs, the occupy war's stadiums and its missions are shown;
-    /// a friend is taken on and sent a gift; a team that takes on this team's request sees it on line.
+    /// a friend is taken on and sent a gift; a team that takes on this team's request (told as sent, and asked again as waiting) sees it on line.
     /// </summary>
     public class ClubFriendTests
     {
@@ -120,6 +120,19 @@ namespace Game.Tests
             Person.Tap<FriendRelationListItem>(nameof(FriendRelationListItem.OnRequest));   // the team found leads the list
             Assert.True(Person.WaitFor(() => { lock (Lobby.Server.gate) return Lobby.Account.friendRequestsSent.Count > 0 && Lobby.Server.store.FindByUserKey(Lobby.Account.friendRequestsSent[^1]).teamName == "Expos"; }, 5),
                 "Expos was not asked: " + Person.Shown());
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 5), "no word of the request: " + Person.Shown());
+            Assert.Contains(Manage.Utility.GetStringFormat(912091, "Expos"), Person.Labels<MessageBoxUI>());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            // found and asked again: the request is already waiting
+            Person.Type(Person.Screen<FriendSceneUI>(), "input_Search", "Expos");
+            Person.Tap<FriendSceneUI>(nameof(FriendSceneUI.OnClickSearch));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no search question: " + Person.Shown());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.True(Person.WaitFor(() => Person.Screen<FriendRelationListItem>() is FriendRelationListItem row && Array.Exists(row.GetComponentsInChildren<UILabel>(), l => l.text == "Expos"), 5), "Expos was not found again: " + Person.Shown());
+            Person.Tap<FriendRelationListItem>(nameof(FriendRelationListItem.OnRequest));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 5), "no word of the second request: " + Person.Shown());
+            Assert.Contains(Manage.Utility.GetString(961022), Person.Labels<MessageBoxUI>());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Lobby.Home();
 
             // Expos takes the request on its device while this team is on line: its friend list shows it on.

@@ -11,7 +11,7 @@ public class HomerunTests
 {
 	/// <summary>Mode select, homerun, select player, start; a swing too early misses, then the person swings
 	/// when the ball is in the batting zone and meets it; the clock runs out and back in the homerun scene
-	/// the server's record of the run (its points, homeruns and longest ball) is shown.</summary>
+	/// the server's record of the run (its points, homeruns and longest ball) is shown, and the ranking names the batter.</summary>
 	[Fact]
 	public void HomerunModeRunReachesItsResultWithTheServersRecord()
 	{
@@ -21,7 +21,10 @@ public class HomerunTests
 		Lobby.Settle();
 		Person.Tap<HomerunMainSceneUI>(nameof(HomerunMainSceneUI.OnClickSelectPlayer));
 		Person.Wait(1);
-		int batter = Singleton<CardManager>.Inst.GetRosterBatters()[0].uniqueID;
+		int first;
+		lock (Lobby.Server.gate) first = Lobby.Account.cards[0].uniqueID;
+		PlayerBase picked = Singleton<CardManager>.Inst.GetRosterBatters().Find(b => b.uniqueID != first);   // not the team's first card
+		int batter = picked.uniqueID;
 		Person.Tap<HomerunStartSceneUI>(nameof(HomerunStartSceneUI.OnClickLineupCard), batter);
 		Person.Tap<HomerunStartSceneUI>(nameof(HomerunStartSceneUI.OnClickStartGame));
 		Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Instance.gameMgr != null && !Instance.isLoading && Instance.gameMgr.GetGameState() == StateType.MatchInfo, 20), "no play scene: " + Person.Shown());
@@ -60,6 +63,9 @@ public class HomerunTests
 		}
 		Assert.True(Person.Thrown() == "", Person.Thrown());
 		Lobby.Settle();
+		// the ranking's row of the team names the player the run was hit with
+		Assert.True(Person.WaitFor(() => Singleton<HomerunManager>.Inst.GetRankInfo().lstUserRank.Exists(x => x.teamName == Lobby.TeamName && x.playerID == picked.playerID), 5),
+			"the ranking names another player: " + Person.Labels<HomerunRankInfoUI>());
 		Lobby.Home();
 	}
 

@@ -6,7 +6,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// Rewards and slots that had no server answer (issues 12 and 13): the survival win reward, a
-    /// club buff put in its slot, and a card collection's reward, from the lobby as a person goes.
+    /// club buff put in its slot, a card collection's reward and mailed player packs, from the lobby as a person goes.
     /// </summary>
     [Collection("Survival run")]
     public class SmallJobsTests
@@ -35,6 +35,20 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => !mgr.basicRewardInfo.IsNotRecv(), 5), "the reward was not taken: " + Person.Shown());
             Assert.Equal(System.Math.Min(wins, SurvivalRewardTBL.GetData(mgr.basicRewardInfo.type).Max(x => x.winCount)), mgr.basicRewardInfo.recvCount);
             lock (Lobby.Server.gate) Assert.True(a.mails.Count > mails, "no reward mail");
+            Lobby.Home();
+        }
+
+        /// <summary>Player packs by mail (as the item exchange sends them) open into drawn players, not
+        /// the player whose id the pack's item shares.</summary>
+        [Fact]
+        public void PlayerPacksTakenFromTheMailGiveDrawnPlayers()
+        {
+            Lobby.Enter();
+            var before = Singleton<CardManager>.Inst.GetPlayers().ToList();
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_PLAYER_PACK, 3);
+            System.Collections.Generic.List<PlayerBase> drawn = null;
+            Assert.True(Person.WaitFor(() => (drawn = Singleton<CardManager>.Inst.GetPlayers().Except(before).ToList()).Count == 3, 5), "no card a pack: " + Person.Shown());
+            Assert.False(drawn.TrueForAll(p => p.playerID == GameServer.ShopHandlers.ITEM_PLAYER_PACK), "each pack gave player " + GameServer.ShopHandlers.ITEM_PLAYER_PACK);
             Lobby.Home();
         }
 

@@ -276,6 +276,8 @@ namespace Game.Tests
         {
             Lobby.Open(nameof(MainMenuSceneUI.OnRoulette), "RouletteScene");
             RouletteManager mgr = Singleton<RouletteManager>.Inst;
+            // the reward list's rows name their hits (single, double, triple, home run)
+            foreach (int hit in new[] { 936160, 936161, 936162, 936163 }) Assert.Contains("label_Type: " + Manage.Utility.GetString(hit), Person.Labels<RouletteRewardListUI>());
             // the jackpot reads its word and the amount
             Assert.Matches(@"tweenNumber: \p{L}+ " + System.Text.RegularExpressions.Regex.Escape(Manage.Utility.GetMoneyText(mgr.luckyPrice)) + " ", Person.Labels<RoulettePlayBallUI>());
             if (mgr.isFreeMode)   // the day's free throw comes first: the gold buttons show after it
