@@ -13,7 +13,7 @@ namespace Match
 	{
 		/// <summary>The tutorial step watching this match.</summary>
 		public TutorialAction_InGame tutorialAction { get; set; }
-		/// <summary>Set by the batting steps: the clock stops when the pitch reaches the middle of the batting zone.</summary>
+		/// <summary>Set by the batting steps: the clock stops when the pitch reaches the middle of the batting zone unhit, for the step that swings at it.</summary>
 		public bool bTime { get; set; }
 
 		TutorialUI tutorialUI;
@@ -35,14 +35,17 @@ namespace Match
 			}
 			if (state == StateType.Control)
 				controlOuts = gameInfo.outCount;
-			if (tutorialUI.IsHide() && IsStepState(NextStep(), state))
+			// The steps before a pitch the person swings at (the runner off, then the zone step; the home run step, which
+			// PitchAndSteal3 shows at once) show as the ball leaves the hand, so that their tap hands the whole pitch over.
+			if ((tutorialUI.IsHide() || state == StateType.Throw) && IsStepState(NextStep(), state))
 				Show(NextStep());
 		}
 
-		/// <summary>Shows the next step; the steps that hand the play back (a throw, the runners) stop the clock until then.</summary>
+		/// <summary>Shows the next step; the steps that hand the play back (a throw, the runners, the pitch the person swings at) stop the clock until then.</summary>
 		void Show(TutorialAction_InGame.Type step)
 		{
-			if (step == TutorialAction_InGame.Type.Base2 || step == TutorialAction_InGame.Type.Base1 || step == TutorialAction_InGame.Type.field)
+			if (step == TutorialAction_InGame.Type.Base2 || step == TutorialAction_InGame.Type.Base1 || step == TutorialAction_InGame.Type.field
+				|| step == TutorialAction_InGame.Type.steal2 || step == TutorialAction_InGame.Type.homerun)
 				gameInterface.OnTime(true, false);
 			tutorialUI.Play();
 		}
@@ -52,7 +55,7 @@ namespace Match
 
 		public override void OnUpdate(StateType state)
 		{
-			if (bTime && state == StateType.Throw && 0.5f <= SwingZoneRatio())
+			if (bTime && state == StateType.Throw && !gameInfo.isHit && 0.5f <= SwingZoneRatio())
 			{
 				bTime = false;
 				gameInterface.OnTime(true, false);
@@ -105,6 +108,8 @@ namespace Match
 				case TutorialAction_InGame.Type.Base2:
 				case TutorialAction_InGame.Type.field:			return state == StateType.Control;
 				case TutorialAction_InGame.Type.Base1:			return false;
+				case TutorialAction_InGame.Type.steal2:
+				case TutorialAction_InGame.Type.homerun:		return state == StateType.Throw;
 				case TutorialAction_InGame.Type.InningChange:	return state == StateType.ChangeInning;
 				case TutorialAction_InGame.Type.end:			return state == StateType.HomeRun || state == StateType.Score || state == StateType.GameEnd;
 				default:										return state == StateType.PlayerStatusView || state == StateType.PitchAndSteal;

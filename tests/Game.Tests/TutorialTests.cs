@@ -21,8 +21,10 @@ public class TutorialTests
 		finally { try { Directory.Delete(root, true); } catch (Exception) { } }
 	}
 
-	/// <summary>The taps of the tutorial match, step by step (TutorialStepTBL rows), from its first step to its end.</summary>
-	const string TutorialMatch = "show TutorialUI;click TutorialItemUI.OnNext;wait 2;click TutorialItemUI.OnNext;wait 1;click TutorialItemUI.OnNext;wait 1;"
+	/// <summary>The taps of the tutorial match, step by step (TutorialStepTBL rows), from its first step to its end; swing is
+	/// what the person does after the tap of the zone and the home run steps (a swing some frames later, or none): the ball
+	/// stops in the zone and "Swing!" hits it.</summary>
+	static string TutorialMatch(string swing) => "show TutorialUI;click TutorialItemUI.OnNext;wait 2;click TutorialItemUI.OnNext;wait 1;click TutorialItemUI.OnNext;wait 1;"
 		// the stick picks the pitch; the pitch button throws it (the AI batter singles)
 		+ "tap;wait 1;show TutorialUI;click TutorialItemUI.OnNext;wait 1;click MatchControlButtonItem@ui_ButtonPitch.OnActionRelease;wait 10;show TutorialUI;"
 		// the runner on first: a pickoff, then the catcher-lead pitch (a ground ball) thrown to second and on to first
@@ -32,10 +34,10 @@ public class TutorialTests
 		// batting: the pitch stops in the zone and the swing step hits it; a steal, a zone swing, the runners sent
 		+ "click TutorialItemUI.OnNext;wait 1;click TutorialItemUI.OnNext;wait 3;click TutorialItemUI.OnNext;wait 1;show TutorialUI;click TutorialItemUI.OnNext;wait 8;show TutorialUI;"
 		+ "click TutorialItemUI.OnNext;wait 1;show TutorialUI;click TutorialItemUI.OnNext;wait 4;click TutorialItemUI.OnNext;wait 1;show TutorialUI;"
-		+ "click TutorialItemUI.OnNext;click MatchControlButtonItem@button_Objects0.OnActionPress;wait 4;show TutorialUI;click TutorialItemUI.OnNext;wait 8;"
+		+ "click TutorialItemUI.OnNext;" + swing + "wait 4;show TutorialUI;click TutorialItemUI.OnNext;wait 4;show TutorialUI;click TutorialItemUI.OnNext;wait 2;show TutorialUI;click TutorialItemUI.OnNext;wait 8;"
 		// the last pitch: the home run ends the tutorial
-		+ "click TutorialItemUI.OnNext;wait 4;show TutorialUI;click TutorialItemUI.OnNext;click MatchControlButtonItem@button_Objects0.OnActionPress;wait 6;"
-		+ "show TutorialUI;click TutorialItemUI.OnNext;wait 5;";
+		+ "click TutorialItemUI.OnNext;wait 4;show TutorialUI;click TutorialItemUI.OnNext;" + swing + "wait 4;show TutorialUI;click TutorialItemUI.OnNext;wait 6;"
+		+ "show TutorialUI;click TutorialItemUI.OnNext;wait 3;show TutorialUI;click TutorialItemUI.OnNext;wait 5;";
 
 	/// <summary>A step of the overlay tapped, and the step it shows next.</summary>
 	const string Step = "click TutorialItemUI.OnNext;wait 2;show TutorialUI;";
@@ -56,7 +58,7 @@ public class TutorialTests
 	public void NewAccountPlaysEachTutorialToItsEndAndIsPaidForEachOnce()
 	{
 		string shown = RunNewDevice("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 3;click TeamSelectSceneUI_CPBL.OnSelectTeam1;"
-			+ "click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;click TeamSelectBoxUI.OnOk;wait 30;" + TutorialMatch
+			+ "click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;click TeamSelectBoxUI.OnOk;wait 30;" + TutorialMatch("wait 0.3;click MatchControlButtonItem@button_Objects0.OnActionPress;")
 			// back in team creation: name, players, staff, and the lobby
 			+ "type Tigers;click TeamNameSelectSceneUI.OnNext;wait 2;click PlayerSelectSceneUI.OnClickPlayerCard 1010;click PlayerSelectSceneUI.OnNext;"
 			+ "click PlayerSelectSceneUI.OnClickPlayerCard 1001;click PlayerSelectSceneUI.OnNext;wait 2;click TeamCreateStaffSceneUI.OnNext;wait 2;"
@@ -67,17 +69,18 @@ public class TutorialTests
 			+ FromTheOptions(4, Steps(10) + "wait 3;show TutorialUI;" + Steps(2)) + FromTheOptions(2, Steps(12))
 			+ "click QuickMenuUI.OnClickMainMenu;wait 3;" + Quit
 			// the tutorial match replayed from the options (row 1), and the back key: to the lobby
-			+ "click MainMenuScene.OnOption;wait 3;click OptionSceneUI.OnChangeTutorialTab;wait 2;" + FromTheOptions(1, "wait 25;" + TutorialMatch) + "key Escape;wait 3;" + Quit
+			+ "click MainMenuScene.OnOption;wait 3;click OptionSceneUI.OnChangeTutorialTab;wait 2;" + FromTheOptions(1, "wait 25;" + TutorialMatch("")) + "key Escape;wait 3;" + Quit
 			+ "click MainMenuSceneUI.OnMail;wait 3;show MailBoxSceneUI;quit");
 		int match = shown.IndexOf("scene: GamePlayScene", StringComparison.Ordinal);
 		Assert.True(match > 0, "no tutorial match: " + shown);
 		string play = shown.Substring(match);
 		Assert.DoesNotContain("[Exception]", play);
 		// Each step shows in its turn: the pitching steps, the pickoff, the double play that ends the
-		// inning, the batting steps and the home run that ends the tutorial.
+		// inning, the batting steps (the zone swing and the home run pressed late: "Swing!" hits them) and the home run that ends the tutorial.
 		string[] steps = { "Top of the 7th", "Fastball it is.", "A runner is on first base", "Throw to first to catch him", "catcher lead",
 			"A ground ball! Throw to second", "throw on to first", "Three outs", "Bottom of the 7th", "Now swing!", "A runner on base",
-			"steal second", "Zone batting", "send every runner", "Go for the home run", "Home run! You have learned" };
+			"steal second", "Zone batting", "Swing!", "A hit! Now the runners go", "send every runner", "Go for the home run", "Swing!", "That ball is gone",
+			"Home run! You have learned" };
 		int at = 0;
 		foreach (string step in steps)
 		{
