@@ -1,7 +1,8 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The auto lineup of the roster screen. Pitchers: the best 5 by overall start (SP, slots 0-4),
+/// The auto lineup of the roster screen. A player takes one place: of his cards only the best by
+/// overall is lined up. Pitchers: the best 5 by overall start (SP, slots 0-4),
 /// the next 5 relieve (RP, 5-9), the next closes (CP, 10). Batters: each field position takes the
 /// best-rated player left there, the best hitter left is the DH, and the next 5 sit on the bench
 /// (Reserve); the batting order is by overall. Without DH the pitcher bats ninth (an empty slot,
@@ -17,7 +18,8 @@ public static class LineupOptimizer
 		List<PlayerBase> list = null != cards ? new List<PlayerBase>(cards) : new List<PlayerBase>();
 		list.RemoveAll(p => null == p);
 		list.Sort((a, b) => b.overall != a.overall ? b.overall.CompareTo(a.overall) : a.uniqueID.CompareTo(b.uniqueID));
-		return list;
+		HashSet<int> players = new HashSet<int>();
+		return list.FindAll(p => players.Add(p.playerID));
 	}
 
 	public static List<OptimizerData> PitcherOptimize(List<PlayerBase> pitchers)

@@ -147,11 +147,12 @@ namespace GameServer
             s.Answer(PROTOCOL_TYPE.A_TEAMCARD_SWAPINVEN, (byte)0, rosterNo, dest.uniqueID, src.uniqueID, (byte)src.position, (byte)Math.Max(0, src.slot), (byte)srcOldPos, (byte)Math.Max(0, srcOldSlot));
         }
 
-        /// <summary>Stores the lineup the client optimized: each card's position and order.</summary>
+        /// <summary>Stores the lineup the client optimized: each card's position and order; a card of
+        /// that side (pitchers or batters) the list leaves out is out of the lineup.</summary>
         static void OnLineupOptimize(ClientSession s, PacketRead r)
         {
             byte rosterNo = r.ReadByte();
-            r.ReadByte(); // lineup selection
+            bool pitchers = r.ReadByte() == 0; // lineup selection: 0 the pitchers, 1 the batters
             int count = r.ReadByte();
             List<int[]> rows = new List<int[]>();
             for (int i = 0; i < count; ++i)
@@ -170,6 +171,11 @@ namespace GameServer
                     int[] x = rows.Find(y => y[0] == c.uniqueID);
                     c.position = x[1];
                     c.slot = x[2];
+                }
+                else if (c.position >= 0 && Reply.IsPitcherPosition(c.position) == pitchers)
+                {
+                    c.position = -1;
+                    c.slot = -1;
                 }
             }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_LINEUP_OPTIMIZE);

@@ -35,17 +35,27 @@ namespace Game.Tests
         }
 
         /// <summary>The roster's auto lineup after a swap (so the order is not the best one): the
-        /// server keeps the optimizer's pitching staff and the lineup's cards show it.</summary>
+        /// server keeps the optimizer's pitching staff and the lineup's cards show it. With a second card
+        /// of the best pitcher and a card of a better pitcher than the staff's last: each player takes
+        /// one place, and the server's staff is the screen's (the card left out is out).</summary>
         [Fact]
         public void RosterAutoLineupShowsTheNewOrderOnItsCards()
         {
+            Lobby.Enter();
+            PlayerBase best = Singleton<RosterManager>.Inst.GetLineupPitchers(Roster.defRosterNo).OrderByDescending(p => p.overall).First();
+            int star = PlayerTBL.GetPlayerDataList().Keys.Select(id => new PlayerBase(0, id))
+                .Where(p => p.isPitcher && Singleton<CardManager>.Inst.FindCard2CardID(p.playerID) == null).OrderByDescending(p => p.overall).First().playerID;
+            Lobby.CardByMail(best.playerID);
+            Lobby.CardByMail(star);
             SwapStarterAndReliever(out _, out _);
             Person.Tap<TeamManageRosterSceneUI>(nameof(TeamManageRosterSceneUI.OnClickAutoLineup));
             Lobby.Settle();
             Assert.True(Person.Screen<MessageBoxUI>() == null, "no auto lineup (the order was the best already?): " + Person.Shown());
             var pitchers = Singleton<RosterManager>.Inst.GetLineupPitchers(Roster.defRosterNo);
+            Assert.Equal(11, pitchers.Select(p => p.playerID).Distinct().Count());
             lock (Lobby.Server.gate)
-                Assert.All(pitchers, p => Assert.Equal(p.pitcherIndex, Lobby.Account.FindCard(p.uniqueID).slot));
+                Assert.Equal(pitchers.Select(p => p.uniqueID + " " + p.pitcherPosition + " " + p.pitcherIndex),
+                    Lobby.Account.cards.Where(c => GameServer.Reply.IsPitcherPosition(c.position)).OrderBy(c => c.slot).Select(c => c.uniqueID + " " + (PlayerPosition)c.position + " " + c.slot));
             // each lineup card shows the name of the pitcher now in its place
             var cards = UnityEngine.Internal.Host.ActiveBehaviours().OfType<TeamManageCardItem>()
                 .Where(c => c.isActiveAndEnabled && c.playerBase != null && c.GetComponentInParent<TeamManageLineupGroupUI>() != null).ToList();
