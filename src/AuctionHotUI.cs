@@ -4,53 +4,47 @@ using UnityEngine;
 
 /// <summary>
 /// The "hot" page of the auction: the quickest risers, the highest prices and the best sellers.
-/// A player of it can be marked favorite, searched for, or opened in detail.
+/// Each list's row has a menu that marks its player favorite, searches for him or opens him in detail.
 /// </summary>
 public class AuctionHotUI : UIBase
 {
     [SerializeField] UILabel label_UpdateTime;
+    [SerializeField] Unit.ScrollViewUI uiQuickPriceList;   // quickest risers
+    [SerializeField] Unit.ScrollViewUI uiTopPriceList;     // top prices
+    [SerializeField] Unit.ScrollViewUI uiBestSellerList;   // best sellers
 
     public Action<int, bool> onClickFavorite { get; set; }
     public Action<int, int> onClickSearch { get; set; }
     public Action<int, int, byte> onClickDetail { get; set; }
     public Action<int> onClickPlayerType { get; set; }
 
-    public Auction.HotPlayerList hotList { get; private set; }
-
-    /// <summary>The player the page points at: the first quick riser, else the first top price, else the first best seller.</summary>
-    public Auction.HotRankListData selected
-    {
-        get
-        {
-            if (hotList == null) return null;
-            foreach (List<Auction.HotRankListData> lst in new[] { hotList.quickPriceList, hotList.topPriceList, hotList.bestSellerList })
-                if (lst != null && 0 < lst.Count) return lst[0];
-            return null;
-        }
-    }
-
     public void Apply(Auction.HotPlayerList list)
     {
-        hotList = list;
-        if (list != null) UIUtil.SetLabel(label_UpdateTime, list.updateTime.ToString("MM/dd HH:mm"));
+        if (list == null) return;
+        UIUtil.SetLabel(label_UpdateTime, list.updateTime.ToString("MM/dd HH:mm"));
+        ApplyList(uiQuickPriceList, list.quickPriceList);
+        ApplyList(uiTopPriceList, list.topPriceList);
+        ApplyList(uiBestSellerList, list.bestSellerList);
     }
 
-    public void OnClickFavorite()
+    /// <summary>A row for each player of the list, its menu acting on that player.</summary>
+    void ApplyList(Unit.ScrollViewUI view, List<Auction.HotRankListData> lst)
     {
-        Auction.HotRankListData data = selected;
-        if (data != null && onClickFavorite != null) onClickFavorite(data.playerID, !Singleton<AuctionManager>.Inst.IsFavorite(data.playerID));
-    }
-
-    public void OnClickSearch()
-    {
-        Auction.HotRankListData data = selected;
-        if (data != null && onClickSearch != null) onClickSearch(data.playerID, data.rankType);
-    }
-
-    public void OnClickDetail()
-    {
-        Auction.HotRankListData data = selected;
-        if (data != null && onClickDetail != null) onClickDetail(data.playerID, data.enchant, (byte)data.breakValue);
+        view.RemoveAll();
+        foreach (Auction.HotRankListData data in lst)
+        {
+            AuctionHotPlayerListItemUI item = view.AddItem<AuctionHotPlayerListItemUI>();
+            if (item == null) return;
+            if (!item.Apply(data))
+            {
+                view.RemoveItem(item);
+                continue;
+            }
+            item.onClickFavorite = onClickFavorite;
+            item.onClickSearch = onClickSearch;
+            item.onClickDetail = onClickDetail;
+        }
+        view.Reposition();
     }
 
     public void OnClickPlayerType()

@@ -153,6 +153,7 @@ public class AuctionSearchUI : UIBase
 
     /// <summary>
     /// An empty goods list shows the "not found" label and hides the player and action buttons.
+    /// The price list is emptied too, so the last player's listings do not stay under this one.
     /// </summary>
     public void ApplyGoodsList(List<Auction.DefaultInfo> lstInfo)
     {
@@ -161,6 +162,7 @@ public class AuctionSearchUI : UIBase
             UIUtil.SetActive(label_Empty, true);
             uiPlayer.SetActionButton2Name(933152); // SPECIAL ORDERRECRUIT!   
             uiPlayer.SetActivePlayerAndButton(false);
+            uiPlayerPriceList.uiEnchantList.RemoveAll();
             return;
         }
 

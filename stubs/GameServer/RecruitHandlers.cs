@@ -259,23 +259,42 @@ namespace GameServer
             return auction.FindAll(l => l.sellerKey == a.userKey && State(l) == 0).Count;
         }
 
+        /// <summary>The hot page's lists: the cards on sale dearer than they last sold (by the rate of
+        /// the rise), the dearest cards on sale, and the players sold most in the last week.</summary>
         static void OnInitialList(ClientSession s, PacketRead r)
         {
             Account a = s.account;
-            List<Listing> cheapest = OnSale();
-            cheapest.Sort((x, y) => x.price.CompareTo(y.price));
-            int n = Math.Min(20, cheapest.Count);
+            List<Listing> sold = auction.FindAll(l => l.state == 2 && DateTime.Now.AddDays(-7) < l.sold);
+            var risers = OnSale().GroupBy(l => (l.playerID, l.enchant, l.breakValue))
+                .Select(g => (card: g.Key, now: g.Min(l => l.price), last: sold.Where(x => (x.playerID, x.enchant, x.breakValue) == g.Key).OrderBy(x => x.sold).LastOrDefault()))
+                .Where(x => x.last != null && x.last.price < x.now).OrderByDescending(x => (double)x.now / x.last.price).Take(20).ToList();
+            List<Listing> top = OnSale().OrderByDescending(l => l.price).Take(20).ToList();
+            var sellers = sold.GroupBy(l => l.playerID).OrderByDescending(g => g.Count()).Take(20).ToList();
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_INITIAL_LIST);
-            w.Serialize((byte)0); // rising prices
-            w.Serialize((byte)n);
-            for (int i = 0; i < n; ++i)
+            w.Serialize((byte)risers.Count);
+            foreach (var x in risers)
             {
-                w.Serialize(cheapest[i].playerID);
-                w.Serialize(cheapest[i].enchant);
-                w.Serialize(cheapest[i].breakValue);
-                w.Serialize(cheapest[i].price);
+                w.Serialize(x.card.playerID);
+                w.Serialize(x.card.enchant);
+                w.Serialize(x.card.breakValue);
+                w.Serialize(x.last.price);
+                w.Serialize(x.now - x.last.price);
+                w.Serialize((float)((x.now - x.last.price) * 100.0 / x.last.price));
             }
-            w.Serialize((byte)0); // most sold
+            w.Serialize((byte)top.Count);
+            foreach (Listing l in top)
+            {
+                w.Serialize(l.playerID);
+                w.Serialize(l.enchant);
+                w.Serialize(l.breakValue);
+                w.Serialize(l.price);
+            }
+            w.Serialize((byte)sellers.Count);
+            foreach (var g in sellers)
+            {
+                w.Serialize(g.Key);
+                w.Serialize(g.Count());
+            }
             w.Serialize(DateTime.Now.ToOADate());
             w.Serialize((byte)MAX_LISTED);
             w.Serialize((byte)(a == null ? 0 : ListedBy(s, a)));

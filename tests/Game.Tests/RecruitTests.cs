@@ -100,7 +100,7 @@ namespace Game.Tests
             string shown = Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 3;click TeamSelectSceneUI_CPBL.OnSelectTeam1;click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;"
                 + "click TeamSelectBoxUI.OnClose;wait 1;type Cubs;click TeamNameSelectSceneUI.OnNext;wait 2;click PlayerSelectSceneUI.OnClickPlayerCard 1010;click PlayerSelectSceneUI.OnNext;"
                 + "click PlayerSelectSceneUI.OnClickPlayerCard 1001;click PlayerSelectSceneUI.OnNext;wait 2;click TeamCreateStaffSceneUI.OnNext;wait 2;click TeamCreateFinalSceneUI.OnNext;wait 3;"
-                + "click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnScout;wait 3;click PlayerRecruitLobbyItemUI.OnAuction;wait 3;click AuctionHotUI.OnClickSearch;wait 3;"
+                + "click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnScout;wait 3;click PlayerRecruitLobbyItemUI.OnAuction;wait 3;click AuctionHotPlayerListItemUI@uiTopPriceList.OnClickOpenMenu;click AuctionHotPlayerListItemUI@uiTopPriceList.OnClickSearch;wait 3;"
                 + "click AuctionPlayerUI.OnClickButton2;wait 1;click MessageBoxUI.OnOk;wait 3;show MainTopUI;quit", device);
             lock (Server().gate)
             {

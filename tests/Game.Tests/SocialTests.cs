@@ -96,7 +96,7 @@ namespace Game.Tests
         {
             Lobby.Enter();
             // Another team puts a card on the market the server keeps (cards other jobs left on sale go off).
-            var listing = new GameServer.RecruitHandlers.Listing { sellerKey = -7, playerID = 2001, enchant = 1, price = 3000 };
+            var listing = new GameServer.RecruitHandlers.Listing { sellerKey = -7, playerID = 2001, enchant = 1, price = 9000 };
             lock (Lobby.Server.gate)
             {
                 GameServer.RecruitHandlers.auction.RemoveAll(l => GameServer.RecruitHandlers.OnSale().Contains(l));
@@ -108,10 +108,26 @@ namespace Game.Tests
             Lobby.Open(nameof(MainMenuSceneUI.OnScout), "PlayerRecruitScene");
             Person.Tap<PlayerRecruitLobbyItemUI>(nameof(PlayerRecruitLobbyItemUI.OnAuction));
             Lobby.Settle();
-            // The hot page shows the cheapest card on sale (once its list is in); its search lists the goods of that player.
-            Assert.True(Person.WaitFor(() => Person.Screen<AuctionHotUI>()?.selected?.playerID == listing.playerID, 30), "the hot page does not show the card listed: " + Person.Shown());
+            // The hot page's top prices list the card on sale (once its list is in); the row's menu searches for its player, whose goods are listed.
+            AuctionHotPlayerListItemUI hot = null;
+            Assert.True(Person.WaitFor(() => (hot = Host.ActiveBehaviours().OfType<AuctionHotPlayerListItemUI>().FirstOrDefault(r => r.auctionData.playerID == listing.playerID && r.auctionData.price == listing.price)) != null, 30), "the hot page does not show the card listed: " + Person.Shown());
+            Assert.Contains("label_Name: " + PlayerTBL.GetData(listing.playerID).name + " | label_Value: 9,000", Person.Labels<AuctionHotUI>());
             Lobby.Settle();
-            Person.Tap<AuctionHotUI>(nameof(AuctionHotUI.OnClickSearch));
+            Host.Post(hot.OnClickOpenMenu);
+            Host.Post(hot.OnClickSearch);
+            Lobby.Settle();
+            // Found by name, the first found (nothing on sale) shows neither the listing nor the panel of the player
+            // searched before; the player listed, tapped, shows his listing.
+            UIInput input = Person.Screen<AuctionPlayerNameSearchUI>().GetComponentsInChildren<UIInput>().First(x => x.name == "Input_Name");
+            input.value = PlayerTBL.GetData(listing.playerID).lastName;   // typed
+            Person.Tap<AuctionPlayerNameSearchUI>(nameof(AuctionPlayerNameSearchUI.OnClickSearchName));
+            AuctionListItemUI[] found = null;
+            Assert.True(Person.WaitFor(() => (found = Person.Screen<AuctionSearchUI>().GetComponentsInChildren<AuctionListItemUI>().Where(r => r.priceInfo == null).ToArray()).Length > 1, 30), "not found by name: " + Person.Shown());
+            Lobby.Settle();
+            Assert.NotEqual(listing.playerID, found[0].playerID);
+            Assert.DoesNotContain("label_Price: 9,000", Person.Labels<AuctionSearchUI>() + " | " + Person.Labels<AuctionPlayerUI>());
+            Host.Post(found.First(r => r.playerID == listing.playerID).OnClickValueListItem);
+            Assert.True(Person.WaitFor(() => Person.Labels<AuctionSearchUI>().Contains("label_Price: 9,000"), 30), "no listing of the player found: " + Person.Labels<AuctionSearchUI>());
             Lobby.Settle();
             long gold = Money(E_GAME_MONEY.eGM_POINT);
             // the row of the card listed (the market's other rows may hold other cards)
@@ -122,8 +138,16 @@ namespace Game.Tests
             Host.Step();
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Lobby.Settle();
-            Assert.True(Person.WaitFor(() => Money(E_GAME_MONEY.eGM_POINT) == gold - 3000, 30), "the price is not paid: " + Money(E_GAME_MONEY.eGM_POINT) + " of " + gold + ": " + Person.Shown());
+            Assert.True(Person.WaitFor(() => Money(E_GAME_MONEY.eGM_POINT) == gold - listing.price, 30), "the price is not paid: " + Money(E_GAME_MONEY.eGM_POINT) + " of " + gold + ": " + Person.Shown());
             lock (Lobby.Server.gate) Assert.DoesNotContain(listing, GameServer.RecruitHandlers.OnSale());
+            // Sold, the player is among the best sellers; on sale again dearer, among the quickest risers.
+            var again = new GameServer.RecruitHandlers.Listing { sellerKey = -7, playerID = listing.playerID, enchant = 1, price = 9900 };
+            lock (Lobby.Server.gate) { again.tradeNo = GameServer.RecruitHandlers.nextTradeNo++; GameServer.RecruitHandlers.auction.Add(again); }
+            Person.Tap<PlayerRecruitAuctionSceneUI>(nameof(PlayerRecruitAuctionSceneUI.OnClickRecruitTab));
+            bool Listed(string list) => Host.ActiveBehaviours().OfType<AuctionHotPlayerListItemUI>().Any(r => r.playerData.playerID == listing.playerID && Host.PathOf(r.gameObject).Contains(list));
+            Assert.True(Person.WaitFor(() => Listed("uiBestSellerList") && Listed("uiQuickPriceList"), 30), "not a best seller and riser: " + Person.Labels<AuctionHotUI>());
+            Assert.Contains("label_Value: 9,900 (+10%)", Person.Labels<AuctionHotUI>());
+            lock (Lobby.Server.gate) GameServer.RecruitHandlers.auction.Remove(again);
             Lobby.Home();
         }
 
