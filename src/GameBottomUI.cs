@@ -11,10 +11,12 @@ public class GameBottomUI : UIBase, IGameStateUI
 	public override void Init()
 	{
 		base.Init();
+		gameMgr.gameInterface.AttachDelegate("OnRefreshScoreBoard", Refresh);
 		Refresh();
 	}
 
-	public void Refresh()
+	/// <summary>Also the match's "OnRefreshScoreBoard" (a pitch called, an out), and each state's entry (a new batter or inning).</summary>
+	public void Refresh(params object[] args)
 	{
 		if (gameMgr == null) return;
 		GameInfo info = gameMgr.gameInfo;
@@ -22,7 +24,7 @@ public class GameBottomUI : UIBase, IGameStateUI
 		SetLabel(label_Out, info.outCount.ToString());
 	}
 
-	public virtual void OnEnter(StateType type) { SetActive(type == StateType.BatterAdmission || type == StateType.PlayerStatusView || type == StateType.PitchAndSteal || type == StateType.ThrowWait || type == StateType.ThrowStart || type == StateType.Throw || type == StateType.Hit || type == StateType.ThrowEnd || type == StateType.Hold || type == StateType.Control || type == StateType.TurnEnd); }
+	public virtual void OnEnter(StateType type) { SetActive(type == StateType.BatterAdmission || type == StateType.PlayerStatusView || type == StateType.PitchAndSteal || type == StateType.ThrowWait || type == StateType.ThrowStart || type == StateType.Throw || type == StateType.Hit || type == StateType.ThrowEnd || type == StateType.Hold || type == StateType.Control || type == StateType.TurnEnd); Refresh(); }
 	public virtual void OnUpdate(StateType type) { }
 	public virtual void OnExit(StateType type) {  }
 }

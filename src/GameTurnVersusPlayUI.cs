@@ -1,7 +1,7 @@
 using UnityEngine;
 using Match;
 
-/// <summary>The turn versus screen: at the end of a turn's inning, its reward until the user closes it.</summary>
+/// <summary>The turn versus screen: at the end of each half of a turn's inning, its reward until the user closes it.</summary>
 public class GameTurnVersusPlayUI : UIBase, IGameStateUI
 {
 	/// <summary>The reward popup of a finished turn inning.</summary>
@@ -41,7 +41,7 @@ public class GameTurnVersusPlayUI : UIBase, IGameStateUI
 		UIUtil.SetLabel(label_PointReward, r.pointReward.ToString());
 	}
 
-	/// <summary>The reward's OK button: the turn ends.</summary>
+	/// <summary>The reward's OK button: the bottom half goes on, or the turn ends.</summary>
 	public void OnClickResultOK()
 	{
 		resultUI.Close();

@@ -28,8 +28,8 @@ namespace Match
 			isTurnOver = gameInfo.inningType == InningType.Top;
 		}
 
-		/// <summary>After the top half the bottom half goes on (its reward put away); after the
-		/// inning the turn ends once the user has seen its reward.</summary>
+		/// <summary>Once the user has seen the half's reward: after the top half the bottom half goes
+		/// on; after the inning the turn ends.</summary>
 		protected override void OnUpdateChangeInningEnd()
 		{
 			if (isTurnOver)
@@ -38,10 +38,8 @@ namespace Match
 					gameMgr.SetGameState(StateType.GameExit);
 				return;
 			}
-			if (GameKeeper.IsPauseInningChange())
+			if (!IsRewardSeen())
 				return;
-			GameTurnVersusPlayUI ui = TurnUI();
-			if (ui != null) ui.resultUI.Close();
 			base.OnUpdateChangeInningEnd();
 		}
 

@@ -231,6 +231,8 @@ namespace Game.Tests
             }, 600), "the person does not pitch: " + Person.Shown());
             string batter = game.attackTeam.curBatter.playerBase.name, count = game.gameInfo.ballCount + "-" + game.gameInfo.strikeCount,
                 outs = game.gameInfo.outCount.ToString(), score = game.gameInfo.awayScore + ":" + game.gameInfo.homeScore;
+            string bar = Person.Labels<GameBottomUI>();   // the bottom bar follows the match's count and outs
+            Assert.True(bar.Contains("label_Count: " + count) && bar.Contains("label_Out: " + outs), count + ", " + outs + " out: " + bar);
             Lobby.Enter();
             string shown = Person.Restart("season-restart", "wait 20;click LoginSceneUI.OnClick_EnterGame;wait 5;click MainMenuSceneUI.OnPlayMode;wait 3;click GameModeItemUI.OnSeason;wait 6;show SeasonMatchPlayingStateUI;click SeasonMainInfoUI.OnMatchStart;wait 3;"
                 + "click MessageBoxUI.OnOk;wait 8;tap;wait 1;tap;wait 1;show GameNameCardUI;show GameBottomUI;tap;wait 1;show GameNameCardUI;show GameBottomUI;quit", out _);

@@ -68,9 +68,9 @@ namespace Game.Tests
             Assert.Contains(" " + Manage.Utility.GetPlayerNameText(1001) + " ", box.lines[1]);
         }
 
-        /// <summary>Job: each turn (an inning: the person bats, then pitches to the rival's AI) is
-        /// played in the match scene, its halves told to the server, and its reward closed back to the
-        /// lobby; the batting order goes on from turn to turn; a batter walked (the first the person
+        /// <summary>Job: each turn (an inning: the person bats, swinging in the zone, then pitches to the
+        /// rival's AI) is played in the match scene, its halves told to the server, each half's reward
+        /// seen and closed (the top half's with its hit gold when he hit), back to the lobby; the batting order goes on from turn to turn; a batter walked (the first the person
         /// pitches to) has one plate appearance more and no hit; the match's record box shows its plays
         /// and lines; the last turn ends the game, the server records it and the result screen shows,
         /// with the game record.</summary>
@@ -90,6 +90,7 @@ namespace Game.Tests
             string leadoff = null;
             Player walked = null;           // the first batter the team pitches to: the person walks him
             int[] before = null, after = null;
+            int hitTurns = 0;               // turns whose top half had a hit, and its reward showed hit gold
             for (int turn = 0; ; ++turn)
             {
                 Assert.True(turn < 12, "the match does not end");
@@ -106,10 +107,28 @@ namespace Game.Tests
                 Assert.Equal(atBats % 9, game.awayTeam.curBattingOrder);   // the batter after the last one up
                 leadoff = game.awayTeam.batters[0].playerBase.name;
                 GameTurnVersusPlayUI turnUI = Person.Screen<GameTurnVersusPlayUI>();
+                int hitsBefore = game.awayTeam.batters.Where(p => p != null).Distinct().Sum(p => p.batterRec.HIT);
+                string top = null;              // the top half's reward box, as the person read it
+                bool topOK = false;             // and tapped its OK, a frame later
                 Assert.True(Person.WaitFor(() =>
                 {
                     StateType state = game.GetGameState();
                     if (state == StateType.PlayerStatusView || state == StateType.MatchInfo) Host.Post(Input.Tap);   // skips the intro and status screens
+                    if (state == StateType.Throw && game.attackTeam.isControl && !game.gameInfo.isSwing && Person.Screen<MatchBatterUI>() != null && HomerunTests.ZoneRatio() >= 0f && HomerunTests.ZoneRatio() <= 1f)
+                        Host.Post(() => Person.Screen<MatchBatterUI>().OnSwing());                                    // swings in the zone
+                    if (top != null && !topOK)
+                    {
+                        Assert.True(turnUI.resultUI.isOpen, "the top half's reward went before its OK: " + state);
+                        Host.Post(turnUI.OnClickResultOK);
+                        topOK = true;
+                    }
+                    if (top == null && turnUI.resultUI.isOpen && state == StateType.ChangeInningEnd && game.gameInfo.inning == inning && game.gameInfo.inningType == InningType.Bottom)
+                    {
+                        int hits = game.awayTeam.batters.Where(p => p != null).Distinct().Sum(p => p.batterRec.HIT) - hitsBefore;
+                        top = Person.Labels<GameTurnVersusPlayUI>();
+                        Assert.Contains("label_HitReward: " + turnUI.resultUI.reward.hitReward, top.Split(" | "));
+                        if (hits > 0) { Assert.True(turnUI.resultUI.reward.hitReward > 0, hits + " hits: " + top); ++hitTurns; }
+                    }
                     if (state == StateType.PitchAndSteal && Person.Screen<MatchControlButtonItem>() != null && game.defenseTeam.isControl)
                     {
                         if (walked == null) { walked = game.attackTeam.curBatter; before = Line(walked); game.gameInterface.OnBallsThrow(); }   // an intentional walk
@@ -119,6 +138,7 @@ namespace Game.Tests
                     return turnUI.resultUI.isOpen && game.GetGameState() != StateType.ChangeInningEnd || turnUI.resultUI.isOpen && game.gameInfo.inning > inning;
                 }, 900), "the turn does not end: " + game.GetGameState() + " " + game.gameInfo.inning + game.gameInfo.inningType + " " + Person.Shown());
                 Assert.True(Person.Thrown() == "", "the match threw: " + Person.Thrown());
+                Assert.True(top != null || game.GetGameState() == StateType.GameEnd && game.gameInfo.inningType == InningType.Top, "the top half's reward was not seen");
                 bool end = turnUI.resultUI.reward.isMatchEnd;
                 Person.Tap<GameTurnVersusPlayUI>(nameof(GameTurnVersusPlayUI.OnClickResultOK));
                 Assert.True(turnUI.GetComponentsInChildren<UILabel>(false).Length == 0, "the reward stays on screen after OK");
@@ -139,6 +159,7 @@ namespace Game.Tests
                 }
                 Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickFirstMatchPlay));
             }
+            Assert.True(hitTurns > 0, "no turn with a hit");
             // the walk: one plate appearance, one walk, no hit
             Assert.Equal(new[] { before[0] + 1, before[1] + 1, before[2] }, after);
             lock (Lobby.Server.gate)
