@@ -1,6 +1,6 @@
 // Stand-in for the game server: what an account keeps of recruit and items (draft slots opened,
-// its scouters, its item exchanges, the shop's chain, mission packages and draft agent). The
-// auction's listings are shared: AccountStore.auction.
+// its scouters, its item exchanges, the shop's chain, mission packages, draft agent and its auction
+// favorites). The auction's listings are shared: AccountStore.auction.
 using System;
 using System.Collections.Generic;
 
@@ -33,5 +33,7 @@ namespace GameServer
         /// <summary>The slots (from 1) of the agent's cards kept at its last reopen.</summary>
         public List<int> agentKept = new List<int>();
         public DateTime agentEnd;
+        /// <summary>The auction's favorite players (player ids), in the order marked.</summary>
+        public List<int> favorites = new List<int>();
     }
 }

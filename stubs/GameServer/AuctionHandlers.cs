@@ -30,6 +30,19 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_AUCTION_FAILED_RECV, OnFailedRecv);
             server.On(PROTOCOL_TYPE.R_AUCTION_EVENT_SELL_INFO, OnEventSellInfo);
             server.On(PROTOCOL_TYPE.R_AUCTION_EVENT_SELL, OnEventSell);
+            server.On(PROTOCOL_TYPE.N_FAVARITE_ADD, (s, r) => OnFavorite(s, r, true));
+            server.On(PROTOCOL_TYPE.N_FAVARITE_REMOVE, (s, r) => OnFavorite(s, r, false));
+        }
+
+        /// <summary>A player marked or unmarked as a favorite (no answer): the account keeps its
+        /// favorites, sent back in the watch list of the next login.</summary>
+        static void OnFavorite(ClientSession s, PacketRead r, bool add)
+        {
+            int playerID = r.ReadInt32();
+            if (!LoggedIn(s)) return;
+            s.account.favorites.Remove(playerID);
+            if (add) s.account.favorites.Add(playerID);
+            s.Save();
         }
 
         /// <summary>The seller's own listing of that trade number, not yet collected.</summary>

@@ -385,7 +385,8 @@ namespace GameServer
                 w.Serialize(t.cardUID);
                 w.Serialize((int)Math.Max(0, Math.Ceiling((t.end - DateTime.Now).TotalMinutes)));
             }
-            w.Serialize((byte)0); // auction watch list
+            w.Serialize((byte)a.favorites.Count); // auction watch list
+            foreach (int playerID in a.favorites) w.Serialize(playerID);
             return w;
         }
 

@@ -100,7 +100,8 @@ namespace Game.Tests
             string shown = Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 3;click TeamSelectSceneUI_CPBL.OnSelectTeam1;click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;"
                 + "click TeamSelectBoxUI.OnClose;wait 1;type Cubs;click TeamNameSelectSceneUI.OnNext;wait 2;click PlayerSelectSceneUI.OnClickPlayerCard 1010;click PlayerSelectSceneUI.OnNext;"
                 + "click PlayerSelectSceneUI.OnClickPlayerCard 1001;click PlayerSelectSceneUI.OnNext;wait 2;click TeamCreateStaffSceneUI.OnNext;wait 2;click TeamCreateFinalSceneUI.OnNext;wait 3;"
-                + "click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnScout;wait 3;click PlayerRecruitLobbyItemUI.OnAuction;wait 3;click AuctionHotPlayerListItemUI@uiTopPriceList.OnClickOpenMenu;click AuctionHotPlayerListItemUI@uiTopPriceList.OnClickSearch;wait 3;"
+                + "click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnScout;wait 3;click PlayerRecruitLobbyItemUI.OnAuction;wait 3;click AuctionHotPlayerListItemUI@uiTopPriceList.OnClickOpenMenu;click AuctionHotPlayerListItemUI@uiTopPriceList.OnClickFavorite;"
+                + "click AuctionHotPlayerListItemUI@uiTopPriceList.OnClickOpenMenu;click AuctionHotPlayerListItemUI@uiTopPriceList.OnClickSearch;wait 3;"
                 + "click AuctionPlayerUI.OnClickButton2;wait 1;click MessageBoxUI.OnOk;wait 3;show MainTopUI;quit", device);
             lock (Server().gate)
             {
@@ -108,6 +109,10 @@ namespace Game.Tests
                 Assert.True(listing.state == 2 && listing.buyerKey == cubs.userKey, "Cubs did not buy the card: " + shown);
                 Assert.Contains(cubs.mails, m => m.itemID == GameServer.MailHandlers.ITEM_PLAYER_CARD && m.count == listing.playerID);
             }
+            // Cubs marked the player a favorite on the row's menu: logged in again, the Favorite tab lists him.
+            shown = Person.Run("wait 10;click LoginSceneUI.OnClick_EnterGame;wait 4;key Escape;key Escape;wait 2;click MainMenuSceneUI.OnScout;wait 3;click PlayerRecruitLobbyItemUI.OnAuction;wait 3;"
+                + "click PlayerRecruitAuctionSceneUI.OnClickFavoriteTab;wait 3;show AuctionFavoriteUI;quit", device);
+            Assert.Contains("uiFavorite/uiPlayerValueList/uiPlayerValueList/grid/prefab/label_Name: " + Manage.Utility.GetPlayerNameText(listing.playerID), shown);
 
             // The seller takes the price, less the fee the box shows, from the record tab.
             long gold = Money(E_GAME_MONEY.eGM_POINT);
