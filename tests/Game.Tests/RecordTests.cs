@@ -241,6 +241,7 @@ namespace Game.Tests
             Assert.Equal(0, reward.pitchingReward);    // the team's pitchers did not pitch in the top half
             Assert.Equal(reward.hitReward, reward.pointReward);
             Assert.Equal(hits + homeruns + steals, reward.addActivePoint);
+            Person.Tap<GameTurnVersusPlayUI>(nameof(GameTurnVersusPlayUI.OnClickResultOK));   // the bottom half waits for it
 
             // the second half (the team pitches): the reward of its pitching, the outs and strikeouts
             Assert.True(Person.WaitFor(() =>
