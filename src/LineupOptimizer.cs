@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// overall is lined up. Pitchers: the best 5 by overall start (SP, slots 0-4),
 /// the next 5 relieve (RP, 5-9), the next closes (CP, 10). Batters: each field position takes the
 /// best-rated player left there, the best hitter left is the DH, and the next 5 sit on the bench
-/// (Reserve); the batting order is by overall. Without DH the pitcher bats ninth (an empty slot,
+/// (Max); the batting order is by overall. Without DH the pitcher bats ninth (an empty slot,
 /// uniqueId 0) and the DH joins the bench. A short list means too few players.
 /// </summary>
 public static class LineupOptimizer
@@ -55,7 +55,7 @@ public static class LineupOptimizer
 		List<PlayerBase> bench = new List<PlayerBase>();
 		if (!isDH && null != dh) bench.Add(dh);
 		for (int i = 0; i < left.Count && i < benchCount; i++) bench.Add(left[i]);
-		foreach (PlayerBase p in bench) result.Add(new OptimizerData(p, PlayerPosition.Reserve, result.Count));
+		foreach (PlayerBase p in bench) result.Add(new OptimizerData(p, PlayerPosition.Max, result.Count));
 		return result;
 	}
 }

@@ -37,10 +37,12 @@ public class PlayerTBL : Singleton<PlayerTBL>, ITable
 
 	/// <summary>
 	/// Pitches cell: "type:pitchID:control:speed:move:power" entries separated by ',', type being
-	/// the PitchType slot.
+	/// the PitchType slot; a slot with no pitch holds pitch 0, as StatUnit.Build reads every slot.
 	/// </summary>
 	static void ReadPitches(string cell, PlayerPitchStat[] pitches)
 	{
+		for (int t = 0; t < pitches.Length; ++t)
+			pitches[t] = new PlayerPitchStat();
 		if (string.IsNullOrEmpty(cell))
 			return;
 		foreach (string entry in cell.Split(','))

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
@@ -61,8 +62,16 @@ namespace Game.Tests
                 .Where(c => c.isActiveAndEnabled && c.playerBase != null && c.GetComponentInParent<TeamManageLineupGroupUI>() != null).ToList();
             Assert.Equal(pitchers.Select(p => p.uniqueID).OrderBy(u => u), cards.Select(c => c.uniqueID).OrderBy(u => u));
             Assert.All(cards, c => Assert.Equal(c.playerBase.name, c.GetComponentsInChildren<UILabel>().First(l => l.name == "label_Name").text));
+            // the preview: each tab's cards name the lineup's players, the bench with the batters
+            Person.Tap<TeamManageRosterSceneUI>(nameof(TeamManageRosterSceneUI.OnClickPreview));
+            Assert.Equal(pitchers.Select(p => p.name).OrderBy(n => n), PreviewNames());
+            Person.Tap<TeamManagePreviewBoxUI>(nameof(TeamManagePreviewBoxUI.OnClickBatter));
+            Assert.Equal(Singleton<RosterManager>.Inst.GetLineupBatters(Roster.defRosterNo).Select(p => p.name).OrderBy(n => n), PreviewNames());
             Lobby.Home();
         }
+
+        static IEnumerable<string> PreviewNames() => Person.Screen<TeamManagePreviewBoxUI>().GetComponentsInChildren<UILabel>()
+            .Where(l => l.name == "label_Name" && l.GetComponentInParent<TeamManagePreviewCardItem>() != null).Select(l => l.text).OrderBy(n => n);
 
         /// <summary>The roster's pitcher page: the first starter and the first reliever trade places.</summary>
         static void SwapStarterAndReliever(out PlayerBase starter, out PlayerBase reliever)
