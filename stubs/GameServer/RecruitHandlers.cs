@@ -265,10 +265,11 @@ namespace GameServer
         {
             Account a = s.account;
             List<Listing> sold = auction.FindAll(l => l.state == 2 && DateTime.Now.AddDays(-7) < l.sold);
-            var risers = OnSale().GroupBy(l => (l.playerID, l.enchant, l.breakValue))
+            List<Listing> onSale = OnSale();
+            var risers = onSale.GroupBy(l => (l.playerID, l.enchant, l.breakValue))
                 .Select(g => (card: g.Key, now: g.Min(l => l.price), last: sold.Where(x => (x.playerID, x.enchant, x.breakValue) == g.Key).OrderBy(x => x.sold).LastOrDefault()))
                 .Where(x => x.last != null && x.last.price < x.now).OrderByDescending(x => (double)x.now / x.last.price).Take(20).ToList();
-            List<Listing> top = OnSale().OrderByDescending(l => l.price).Take(20).ToList();
+            List<Listing> top = onSale.OrderByDescending(l => l.price).Take(20).ToList();
             var sellers = sold.GroupBy(l => l.playerID).OrderByDescending(g => g.Count()).Take(20).ToList();
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_AUCTION_INITIAL_LIST);
             w.Serialize((byte)risers.Count);
