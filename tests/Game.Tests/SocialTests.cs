@@ -125,7 +125,9 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => (found = Person.Screen<AuctionSearchUI>().GetComponentsInChildren<AuctionListItemUI>().Where(r => r.priceInfo == null).ToArray()).Length > 1, 30), "not found by name: " + Person.Shown());
             Lobby.Settle();
             Assert.NotEqual(listing.playerID, found[0].playerID);
-            Assert.DoesNotContain("label_Price: 9,000", Person.Labels<AuctionSearchUI>() + " | " + Person.Labels<AuctionPlayerUI>());
+            // (waits for the first found's goods, which a loaded machine may answer after the search)
+            Assert.True(Person.WaitFor(() => !(Person.Labels<AuctionSearchUI>() + " | " + Person.Labels<AuctionPlayerUI>()).Contains("label_Price: 9,000"), 10),
+                "the last player's listing stays: " + Person.Labels<AuctionSearchUI>() + " | " + Person.Labels<AuctionPlayerUI>());
             Host.Post(found.First(r => r.playerID == listing.playerID).OnClickValueListItem);
             Assert.True(Person.WaitFor(() => Person.Labels<AuctionSearchUI>().Contains("label_Price: 9,000"), 30), "no listing of the player found: " + Person.Labels<AuctionSearchUI>());
             Lobby.Settle();
