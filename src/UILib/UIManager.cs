@@ -41,11 +41,13 @@ namespace UILib
 		}
 
 		/// <summary>
-		/// The back key goes to the last active child first; true when one of them closed.
+		/// The back key goes to the active children from the first slot on: UI lists the popups and
+		/// boxes before the screens, so the box on top is asked before the screen under it; true
+		/// when one of them closed.
 		/// </summary>
 		public override bool Shuts()
 		{
-			for (int i = uiBases.Length - 1; i >= 0; --i)
+			for (int i = 0; i < uiBases.Length; ++i)
 			{
 				UIBase ui = uiBases[i];
 				if (null != ui && ui.isActive && ui.Shuts())

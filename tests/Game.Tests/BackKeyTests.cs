@@ -49,5 +49,23 @@ namespace Game.Tests
             Escape();
             Assert.True(Person.Screen<MessageBoxUI>() == null && Person.Scene == "MainMenuScene", "the box stays: " + Person.Shown());
         }
+
+        /// <summary>With the chain goods box over the shop (issue 63), back closes the box on top,
+        /// then the shop under it.</summary>
+        [Fact]
+        public void EscapeClosesTheBoxOnTopBeforeTheScreenUnderIt()
+        {
+            Lobby.Enter();
+            Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnShop));
+            Assert.True(Person.WaitFor(() => Person.Screen<ShopPopUpUI>() != null, 5), "no shop: " + Person.Shown());
+            Lobby.Settle();
+            if (Person.Screen<ChainGoodsBoxUI>() == null) Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_ChainGoods));
+            Assert.True(Person.WaitFor(() => Person.Screen<ChainGoodsBoxUI>() != null, 5), "no chain goods box: " + Person.Shown());
+
+            Escape();
+            Assert.True(Person.Screen<ChainGoodsBoxUI>() == null && Person.Screen<ShopPopUpUI>() != null, "not the box on top closed: " + Person.Shown());
+            Escape();
+            Assert.True(Person.WaitFor(() => Person.Screen<ShopPopUpUI>() == null, 5), "the shop stays: " + Person.Shown());
+        }
     }
 }
