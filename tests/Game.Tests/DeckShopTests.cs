@@ -78,8 +78,8 @@ namespace Game.Tests
         }
 
         /// <summary>The hot tab's player pack draft (issue 53): each card's protect marks that card,
-        /// the first too; a reopen keeps the protected cards, marked; the protect limit and the last
-        /// reopen are told.</summary>
+        /// the first too; the screen's line tells the protect limit in words; a reopen keeps the
+        /// protected cards, marked; the protect limit and the last reopen are told.</summary>
         [Fact]
         public void PlayerPackDraftKeepsTheProtectedCardsOnAReopen()
         {
@@ -101,6 +101,8 @@ namespace Game.Tests
 
             string price = Person.Screen<MegaCardDraft_Result>().GetComponentsInChildren<UILabel>().First(l => l.name == "label_ReOpenAmount").text;
             Assert.True(price.Any(char.IsDigit), "the reopen's price: " + price);
+            string desc = Person.Screen<MegaCardDraft_Result>().GetComponentsInChildren<UILabel>().First(l => l.name == "label_Desc").text;
+            Assert.True(desc.Contains('2') && desc.Any(char.IsLetter), "the protect limit's text: " + desc);
             int[] kept = { Player(cards[0]), Player(cards[2]) };
             lock (Lobby.Server.gate) ServerAccount().agentReopen = 1;   // the last of RuleFutureTBL's reopens
             Person.Tap<MegaCardDraft_Result>(nameof(MegaCardDraft_Result.OnClickReOpen));
