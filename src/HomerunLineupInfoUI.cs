@@ -11,10 +11,28 @@ public class HomerunLineupInfoUI : UIBase
 	public System.Action<int> onClickLineupCard { get; set; }
 
 	List<PlayerBase> players = new List<PlayerBase>();
+	TeamManage.SetInfo setInfo;
+
+	public override void Init()
+	{
+		base.Init();
+
+		// The cards show batters; the pick is marked by the scene (uiLineupGroup.SetSelectCard).
+		setInfo = new TeamManage.SetInfo( TeamManage.ContentsType.HomeRunModeScene, 0, TeamManage.Roster.LineupType.Batter, true, true );
+
+		uiLineupGroup.Init();
+		uiLineupGroup.onClickCard = OnClickLineupCard;
+	}
 
 	public void RefreshLineup(List<PlayerBase> list)
 	{
 		players = (list != null) ? list : new List<PlayerBase>();
+		uiLineupGroup.Apply( setInfo, players );
+	}
+
+	void OnClickLineupCard(int uID)
+	{
+		if (onClickLineupCard != null) onClickLineupCard(uID);
 	}
 
 	/// <summary>

@@ -9,7 +9,8 @@ namespace Game.Tests
 {
 public class HomerunTests
 {
-	/// <summary>Mode select, homerun, select player, start; a swing too early misses, then the person swings
+	/// <summary>Mode select, homerun, select player: the roster's batters are listed, the person taps one and he is
+	/// marked and named as the pick; start; a swing too early misses, then the person swings
 	/// when the ball is in the batting zone and meets it; the clock runs out and back in the homerun scene
 	/// the server's record of the run (its points, homeruns and longest ball) is shown, and the ranking names the batter.</summary>
 	[Fact]
@@ -20,12 +21,20 @@ public class HomerunTests
 		Assert.True(Person.WaitFor(() => Person.Scene == "HomerunScene", 10), "not opened: " + Person.Shown());
 		Lobby.Settle();
 		Person.Tap<HomerunMainSceneUI>(nameof(HomerunMainSceneUI.OnClickSelectPlayer));
-		Person.Wait(1);
+		// the start screen lists the roster's batters on cards; the person taps one not marked, not the team's first card
+		var batters = Singleton<CardManager>.Inst.GetRosterBatters().Select(b => b.uniqueID).OrderBy(u => u);
+		SmallCardItem[] cards = null;
+		Assert.True(Person.WaitFor(() => Person.Screen<HomerunLineupInfoUI>() != null
+			&& (cards = Person.Screen<HomerunLineupInfoUI>().GetComponentsInChildren<SmallCardItem>().Where(c => c.playerBase != null).ToArray()).Select(c => c.uniqueID).OrderBy(u => u).SequenceEqual(batters), 5),
+			"the start screen does not list the batters: " + (cards == null ? Person.Shown() : string.Join(" ", cards.Select(c => c.uniqueID))));
 		int first;
 		lock (Lobby.Server.gate) first = Lobby.Account.cards[0].uniqueID;
-		PlayerBase picked = Singleton<CardManager>.Inst.GetRosterBatters().Find(b => b.uniqueID != first);   // not the team's first card
+		SmallCardItem card = cards.First(c => c.uniqueID != first && !c.isSelected);
+		PlayerBase picked = card.playerBase;
 		int batter = picked.uniqueID;
-		Person.Tap<HomerunStartSceneUI>(nameof(HomerunStartSceneUI.OnClickLineupCard), batter);
+		card.OnCardClick();
+		Assert.Equal(new[] { batter }, cards.Where(c => c.isSelected).Select(c => c.uniqueID));
+		Assert.Contains("label_Name: " + picked.name, Person.Labels<HomerunSelectPlayerInfoUI>());
 		Person.Tap<HomerunStartSceneUI>(nameof(HomerunStartSceneUI.OnClickStartGame));
 		Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Instance.gameMgr != null && !Instance.isLoading && Instance.gameMgr.GetGameState() == StateType.MatchInfo, 20), "no play scene: " + Person.Shown());
 		Person.Tap<GameHRModePlayUI>(nameof(GameHRModePlayUI.OnClickStart));
