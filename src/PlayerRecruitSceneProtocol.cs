@@ -69,8 +69,9 @@ public class PlayerRecruitSceneProtocol : IProtocol
 					Auction.WeeklyPrice info;
 					if (GProtocol.OnRecv_A_AUCTION_WEEKLY_PRICE(reader, out info).isOK && auctionScene != null)
 					{
-						if (0 < auctionMgr.registUID) auctionScene.ApplyRegistPlayerInfo(auctionMgr.registUID, info);
-						else auctionScene.Refresh();
+						// The price row tapped stays on the panel with its week's prices (the search keeps its own pick).
+						if (auctionScene.currStat == PlayerRecruit.AuctionState.Regist) auctionScene.ApplyRegistPlayerInfo(auctionMgr.registUID, info);
+						else auctionScene.ApplyPlayerInfo(auctionScene.currStat == PlayerRecruit.AuctionState.Search ? auctionMgr.searchInfo.lastSelectInfo : auctionMgr.recruitInfo.selectInfo, info);
 					}
 				}
 				break;

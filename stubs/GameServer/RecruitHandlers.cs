@@ -46,8 +46,6 @@ namespace GameServer
         /// <summary>The market and its records, kept with the accounts (AccountStore.auction).</summary>
         public static List<Listing> auction = new List<Listing>();
         public static long nextTradeNo = 1;
-        /// <summary>Sales of the server's run: day (yyyymmdd), player, enchant, break, price.</summary>
-        static readonly List<long[]> sales = new List<long[]>();
 
         static int Day(DateTime d)
         {
@@ -113,15 +111,15 @@ namespace GameServer
             return listed.Count == 0 ? price : listed.ConvertAll(l => l.price).Min();
         }
 
-        /// <summary>The average sale price of each of the last seven days a card sold on.</summary>
+        /// <summary>The average sale price of each of the last seven days a card sold on (the listings bought, as the market keeps them).</summary>
         static List<long[]> Weekly(int playerID, int enchant, int breakValue)
         {
             List<long[]> days = new List<long[]>();
             for (int i = 6; i >= 0; --i)
             {
                 int day = Day(DateTime.Today.AddDays(-i));
-                List<long[]> sold = sales.FindAll(x => x[0] == day && x[1] == playerID && x[2] == enchant && x[3] == breakValue);
-                if (sold.Count > 0) days.Add(new long[] { day, (long)sold.Average(x => x[4]) });
+                List<Listing> sold = auction.FindAll(l => l.state == 2 && l.buyerKey != 0 && Day(l.sold) == day && l.playerID == playerID && l.enchant == enchant && l.breakValue == breakValue);
+                if (sold.Count > 0) days.Add(new long[] { day, (long)sold.Average(l => l.price) });
             }
             return days;
         }
@@ -329,7 +327,6 @@ namespace GameServer
             best.state = 2;
             best.buyerKey = a.userKey;
             best.sold = DateTime.Now;
-            sales.Add(new long[] { Day(DateTime.Today), best.playerID, best.enchant, best.breakValue, best.price });
             MailHandlers.SendCard(a, MAIL_AUCTION, best.playerID, a.teamName, best.enchant, best.breakValue);
             AuctionHandlers.TellSeller(s, best);
             w.Serialize(0);

@@ -116,6 +116,13 @@ namespace Game.Tests
             Host.Post(hot.OnClickOpenMenu);
             Host.Post(hot.OnClickSearch);
             Lobby.Settle();
+            // The player sold at 8,000 today, and is on sale dearer at +2 too.
+            var sale = new GameServer.RecruitHandlers.Listing { sellerKey = -7, buyerKey = -8, playerID = listing.playerID, enchant = 1, price = 8000, state = 2, sold = System.DateTime.Today };
+            var dearer = new GameServer.RecruitHandlers.Listing { sellerKey = -7, playerID = listing.playerID, enchant = 2, price = 9500 };
+            lock (Lobby.Server.gate)
+            {
+                foreach (var l in new[] { sale, dearer }) { l.tradeNo = GameServer.RecruitHandlers.nextTradeNo++; GameServer.RecruitHandlers.auction.Add(l); }
+            }
             // Found by name, the first found (nothing on sale) shows neither the listing nor the panel of the player
             // searched before; the player listed, tapped, shows his listing.
             UIInput input = Person.Screen<AuctionPlayerNameSearchUI>().GetComponentsInChildren<UIInput>().First(x => x.name == "Input_Name");
@@ -131,6 +138,24 @@ namespace Game.Tests
             Host.Post(found.First(r => r.playerID == listing.playerID).OnClickValueListItem);
             Assert.True(Person.WaitFor(() => Person.Labels<AuctionSearchUI>().Contains("label_Price: 9,000"), 30), "no listing of the player found: " + Person.Labels<AuctionSearchUI>());
             Lobby.Settle();
+            // The listing's price row, tapped, keeps it on the panel with its week's prices and the bid button.
+            AuctionListItemUI PriceRow<T>(long price) where T : UnityEngine.MonoBehaviour => Person.Screen<T>().GetComponentsInChildren<AuctionListItemUI>().First(r => r.priceInfo != null && r.priceInfo.price == price);
+            Host.Post(PriceRow<AuctionSearchUI>(listing.price).OnClickPriceListItem);
+            Lobby.Settle();
+            string panel = Person.Labels<AuctionPlayerUI>();
+            Assert.True(panel.Contains("label_Name: " + PlayerTBL.GetData(listing.playerID).name) && panel.Contains("label_Price: 9,000") && panel.Contains("label_High: 8,000") && panel.Contains("label_Button2"), "the price row's listing is not on the panel: " + panel);
+            // A favorite, the player's price rows on the Favorite tab pick each listing: the dearer, then the one bid on.
+            if (!Singleton<AuctionManager>.Inst.IsFavorite(listing.playerID)) Host.Post(Person.Screen<AuctionPlayerUI>().OnClickButton1);
+            Person.Tap<PlayerRecruitAuctionSceneUI>(nameof(PlayerRecruitAuctionSceneUI.OnClickFavoriteTab));
+            Lobby.Settle();
+            Host.Post(Person.Screen<AuctionFavoriteUI>().GetComponentsInChildren<AuctionListItemUI>().First(r => r.priceInfo == null && r.playerID == listing.playerID).OnClickValueListItem);
+            Lobby.Settle();
+            foreach (long price in new[] { dearer.price, listing.price })
+            {
+                Host.Post(PriceRow<AuctionFavoriteUI>(price).OnClickPriceListItem);
+                Lobby.Settle();
+                Assert.Contains("label_Price: " + Manage.Utility.GetMoneyText(price, false), Person.Labels<AuctionPlayerUI>());
+            }
             long gold = Money(E_GAME_MONEY.eGM_POINT);
             // the row of the card listed (the market's other rows may hold other cards)
             AuctionPlayerUI row = null;
@@ -149,7 +174,7 @@ namespace Game.Tests
             bool Listed(string list) => Host.ActiveBehaviours().OfType<AuctionHotPlayerListItemUI>().Any(r => r.playerData.playerID == listing.playerID && Host.PathOf(r.gameObject).Contains(list));
             Assert.True(Person.WaitFor(() => Listed("uiBestSellerList") && Listed("uiQuickPriceList"), 30), "not a best seller and riser: " + Person.Labels<AuctionHotUI>());
             Assert.Contains("label_Value: 9,900 (+10%)", Person.Labels<AuctionHotUI>());
-            lock (Lobby.Server.gate) GameServer.RecruitHandlers.auction.Remove(again);
+            lock (Lobby.Server.gate) GameServer.RecruitHandlers.auction.RemoveAll(l => l == again || l == sale || l == dearer);
             Lobby.Home();
         }
 
