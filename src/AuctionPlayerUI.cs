@@ -94,7 +94,7 @@ public class AuctionPlayerUI : UIBase
             case Type.Recruit:
                 if (!hasStock) return;
                 if (onClickRecruit != null)
-                    onClickRecruit(new Auction.DefaultInfo() { playerID = player.playerID, enchant = player.playerEnchant, price = price, count = 1 });
+                    onClickRecruit(new Auction.DefaultInfo() { playerID = player.playerID, enchant = player.playerEnchant, breakValue = player.breakValue, price = price, count = 1 });
                 break;
             case Type.Regist:
                 if (onClickRegist != null) onClickRegist(player.uniqueID);

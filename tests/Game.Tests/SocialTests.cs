@@ -96,7 +96,7 @@ namespace Game.Tests
         {
             Lobby.Enter();
             // Another team puts a card on the market the server keeps (cards other jobs left on sale go off).
-            var listing = new GameServer.RecruitHandlers.Listing { sellerKey = -7, playerID = 2001, enchant = 1, price = 9000 };
+            var listing = new GameServer.RecruitHandlers.Listing { sellerKey = -7, playerID = 2001, enchant = 1, breakValue = 1, price = 9000 };   // a limit broken card: the bid names its break
             lock (Lobby.Server.gate)
             {
                 GameServer.RecruitHandlers.auction.RemoveAll(l => GameServer.RecruitHandlers.OnSale().Contains(l));
@@ -117,7 +117,7 @@ namespace Game.Tests
             Host.Post(hot.OnClickSearch);
             Lobby.Settle();
             // The player sold at 8,000 today, and is on sale dearer at +2 too.
-            var sale = new GameServer.RecruitHandlers.Listing { sellerKey = -7, buyerKey = -8, playerID = listing.playerID, enchant = 1, price = 8000, state = 2, sold = System.DateTime.Today };
+            var sale = new GameServer.RecruitHandlers.Listing { sellerKey = -7, buyerKey = -8, playerID = listing.playerID, enchant = 1, breakValue = 1, price = 8000, state = 2, sold = System.DateTime.Today };
             var dearer = new GameServer.RecruitHandlers.Listing { sellerKey = -7, playerID = listing.playerID, enchant = 2, price = 9500 };
             lock (Lobby.Server.gate)
             {
@@ -168,7 +168,7 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Money(E_GAME_MONEY.eGM_POINT) == gold - listing.price, 30), "the price is not paid: " + Money(E_GAME_MONEY.eGM_POINT) + " of " + gold + ": " + Person.Shown());
             lock (Lobby.Server.gate) Assert.DoesNotContain(listing, GameServer.RecruitHandlers.OnSale());
             // Sold, the player is among the best sellers; on sale again dearer, among the quickest risers.
-            var again = new GameServer.RecruitHandlers.Listing { sellerKey = -7, playerID = listing.playerID, enchant = 1, price = 9900 };
+            var again = new GameServer.RecruitHandlers.Listing { sellerKey = -7, playerID = listing.playerID, enchant = 1, breakValue = 1, price = 9900 };
             lock (Lobby.Server.gate) { again.tradeNo = GameServer.RecruitHandlers.nextTradeNo++; GameServer.RecruitHandlers.auction.Add(again); }
             Person.Tap<PlayerRecruitAuctionSceneUI>(nameof(PlayerRecruitAuctionSceneUI.OnClickRecruitTab));
             bool Listed(string list) => Host.ActiveBehaviours().OfType<AuctionHotPlayerListItemUI>().Any(r => r.playerData.playerID == listing.playerID && Host.PathOf(r.gameObject).Contains(list));
