@@ -147,7 +147,7 @@ namespace GameServer
             a.point -= gold;
             a.cash -= cash;
             ScoutTrip trip = new ScoutTrip { kind = kind, expire = DateTime.Now.AddHours(Tables.Int(row, SEND_HOURS)) };
-            List<int> ids = Tables.PlayerIDs();
+            List<int> ids = new List<int>(Tables.PlayerIDs());   // a copy: the players found are drawn out of it, not out of the table
             for (int i = 0; i < found && ids.Count > 0; ++i)
             {
                 int player = ids[random.Next(ids.Count)];

@@ -273,6 +273,8 @@ namespace Game.Tests
             Assert.Equal(gold - 1500 - found.nScoutCost, Money(E_GAME_MONEY.eGM_POINT));
             Assert.Null(scouts.GetScouterByKind(1));
             lock (Server().gate) Assert.Empty(Account().scouts);
+            // the player found stays one of the server's table (the auction finds his goods)
+            Assert.True(GameServer.Tables.IsPlayer(found.nPlayerID), "the player found left the server's table");
             Lobby.Home();
         }
 
