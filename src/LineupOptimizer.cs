@@ -2,8 +2,10 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The auto lineup of the roster screen. A player takes one place: of his cards only the best by
-/// overall is lined up. Pitchers: the best 5 by overall start (SP, slots 0-4),
-/// the next 5 relieve (RP, 5-9), the next closes (CP, 10). Batters: each field position takes the
+/// overall is lined up. Pitchers: each slot (SP 0-4, RP 5-9, CP 10) takes the best-rated pitcher left
+/// at its position, the closer first (the scarcest: one slot, few rated there), then the starters,
+/// then the relievers; a slot where nobody left has a rating (a pitcher without one cannot fill it)
+/// takes, once all rated ones are placed, the best left by overall. Batters: each field position takes the
 /// best-rated player left there, the best hitter left is the DH, and the next 5 sit on the bench
 /// (Max); the batting order is by overall. Without DH the pitcher bats ninth (an empty slot,
 /// uniqueId 0) and the DH joins the bench. A short list means too few players.
@@ -11,7 +13,10 @@ using System.Collections.Generic;
 public static class LineupOptimizer
 {
 	static readonly PlayerPosition[] fields = { PlayerPosition.C, PlayerPosition.FB, PlayerPosition.SB, PlayerPosition.TB, PlayerPosition.SS, PlayerPosition.LF, PlayerPosition.CF, PlayerPosition.RF };
+	static readonly int[] pitcherFillOrder = { 10, 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 };
 	const int benchCount = 5;
+
+	static PlayerPosition PitcherSlotPosition(int i) { return i < 5 ? PlayerPosition.SP : i < 10 ? PlayerPosition.RP : PlayerPosition.CP; }
 
 	static List<PlayerBase> ByOverall(List<PlayerBase> cards)
 	{
@@ -24,10 +29,22 @@ public static class LineupOptimizer
 
 	public static List<OptimizerData> PitcherOptimize(List<PlayerBase> pitchers)
 	{
-		List<PlayerBase> list = ByOverall(pitchers);
+		List<PlayerBase> left = ByOverall(pitchers);
+		PlayerBase[] slots = new PlayerBase[11];
+		foreach (int i in pitcherFillOrder)
+		{
+			PlayerPosition pos = PitcherSlotPosition(i);
+			foreach (PlayerBase p in left)
+				if (0 < p.GetPositionStat(pos) && (null == slots[i] || p.GetPositionStat(pos) > slots[i].GetPositionStat(pos))) slots[i] = p;
+			if (null != slots[i]) left.Remove(slots[i]);
+		}
 		List<OptimizerData> result = new List<OptimizerData>();
-		for (int i = 0; i < list.Count && i < 11; i++)
-			result.Add(new OptimizerData(list[i], i < 5 ? PlayerPosition.SP : i < 10 ? PlayerPosition.RP : PlayerPosition.CP, i));
+		for (int i = 0; i < slots.Length; i++)
+		{
+			if (null == slots[i] && 0 < left.Count) { slots[i] = left[0]; left.RemoveAt(0); }
+			if (null == slots[i]) break;
+			result.Add(new OptimizerData(slots[i], PitcherSlotPosition(i), i));
+		}
 		return result;
 	}
 

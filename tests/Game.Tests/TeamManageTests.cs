@@ -54,6 +54,8 @@ namespace Game.Tests
             Assert.True(Person.Screen<MessageBoxUI>() == null, "no auto lineup (the order was the best already?): " + Person.Shown());
             var pitchers = Singleton<RosterManager>.Inst.GetLineupPitchers(Roster.defRosterNo);
             Assert.Equal(11, pitchers.Select(p => p.playerID).Distinct().Count());
+            // the team holds 5 starters, 5 relievers and a closer: each stands where he has a rating
+            Assert.All(pitchers, p => Assert.True(p.GetPositionStat(p.pitcherPosition) > 0, p.name + " at " + p.pitcherPosition + " (slot " + p.pitcherIndex + ")"));
             lock (Lobby.Server.gate)
                 Assert.Equal(pitchers.Select(p => p.uniqueID + " " + p.pitcherPosition + " " + p.pitcherIndex),
                     Lobby.Account.cards.Where(c => GameServer.Reply.IsPitcherPosition(c.position)).OrderBy(c => c.slot).Select(c => c.uniqueID + " " + (PlayerPosition)c.position + " " + c.slot));
