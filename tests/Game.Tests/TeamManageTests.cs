@@ -64,6 +64,7 @@ namespace Game.Tests
                 .Where(c => c.isActiveAndEnabled && c.playerBase != null && c.GetComponentInParent<TeamManageLineupGroupUI>() != null).ToList();
             Assert.Equal(pitchers.Select(p => p.uniqueID).OrderBy(u => u), cards.Select(c => c.uniqueID).OrderBy(u => u));
             Assert.All(cards, c => Assert.Equal(c.playerBase.name, c.GetComponentsInChildren<UILabel>().First(l => l.name == "label_Name").text));
+            Assert.Equal("Closer", cards.Single(c => c.playerBase.pitcherPosition == PlayerPosition.CP).GetComponentsInChildren<UILabel>().First(l => l.name == "label_LineupPosition").text);
             // the preview: each tab's cards name the lineup's players, the bench with the batters
             Person.Tap<TeamManageRosterSceneUI>(nameof(TeamManageRosterSceneUI.OnClickPreview));
             Assert.Equal(pitchers.Select(p => p.name).OrderBy(n => n), PreviewNames());
