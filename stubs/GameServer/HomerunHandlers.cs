@@ -1,6 +1,6 @@
 // Stand-in for the game server: the homerun mode run. Each ball put in play is told
 // (N_HOMERUNMODE_DATA) and tallied; the end of the run (R_HOMERUNMODE_END) records the tally as the
-// run: best point, homeruns and longest ball, its medal and the gold of HomerunGameResultRewardTBL.
+// run: best point (with its batter), homeruns and longest ball, its medal and the gold of HomerunGameResultRewardTBL.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -78,7 +78,7 @@ namespace GameServer
             }
             runs.Remove(s);
             a.inMatch = false;
-            a.homerunPlayer = playerUID;
+            if (a.homerunPlayer == 0 || run.point > a.progress.homerunPoint) a.homerunPlayer = playerUID; // the batter of the best run
             int[] rec = a.Record("homerun"); // wins = homeruns, losses = best combo, draws = best distance
             rec[0] = Math.Max(rec[0], run.homeruns);
             rec[1] = Math.Max(rec[1], run.combo);

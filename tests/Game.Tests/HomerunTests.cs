@@ -12,7 +12,8 @@ public class HomerunTests
 	/// <summary>Mode select, homerun, select player: the roster's batters are listed, the person taps one and he is
 	/// marked and named as the pick; start; a swing too early misses, then the person swings
 	/// when the ball is in the batting zone and meets it; the clock runs out and back in the homerun scene
-	/// the server's record of the run (its points, homeruns and longest ball) is shown, and the ranking names the batter.</summary>
+	/// the server's record of the run (its points, homeruns and longest ball) is shown and the batter's line counts it; the
+	/// run does not beat the team's best (its first card's), so the ranking still names that run's batter.</summary>
 	[Fact]
 	public void HomerunModeRunReachesItsResultWithTheServersRecord()
 	{
@@ -27,14 +28,23 @@ public class HomerunTests
 		Assert.True(Person.WaitFor(() => Person.Screen<HomerunLineupInfoUI>() != null
 			&& (cards = Person.Screen<HomerunLineupInfoUI>().GetComponentsInChildren<SmallCardItem>().Where(c => c.playerBase != null).ToArray()).Select(c => c.uniqueID).OrderBy(u => u).SequenceEqual(batters), 5),
 			"the start screen does not list the batters: " + (cards == null ? Person.Shown() : string.Join(" ", cards.Select(c => c.uniqueID))));
-		int first;
-		lock (Lobby.Server.gate) first = Lobby.Account.cards[0].uniqueID;
+		int first, firstID;
+		lock (Lobby.Server.gate) { first = Lobby.Account.cards[0].uniqueID; firstID = Lobby.Account.cards[0].playerID; }
 		SmallCardItem card = cards.First(c => c.uniqueID != first && !c.isSelected);
 		PlayerBase picked = card.playerBase;
 		int batter = picked.uniqueID;
 		card.OnCardClick();
 		Assert.Equal(new[] { batter }, cards.Where(c => c.isSelected).Select(c => c.uniqueID));
 		Assert.Contains("label_Name: " + picked.name, Person.Labels<HomerunSelectPlayerInfoUI>());
+		GameServer.Account account = Lobby.Account;
+		int games;
+		lock (Lobby.Server.gate)
+		{
+			// the team's best run so far was hit with its first card, for more points than this run makes
+			account.homerunPlayer = first;
+			account.progress.homerunPoint = 100000;
+			games = account.LineOf(false, batter, "homerun")[(int)BatterRecord.Type.Game];
+		}
 		Person.Tap<HomerunStartSceneUI>(nameof(HomerunStartSceneUI.OnClickStartGame));
 		Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Instance.gameMgr != null && !Instance.isLoading && Instance.gameMgr.GetGameState() == StateType.MatchInfo, 20), "no play scene: " + Person.Shown());
 		Person.Tap<GameHRModePlayUI>(nameof(GameHRModePlayUI.OnClickStart));
@@ -60,20 +70,20 @@ public class HomerunTests
 		Assert.True(swings > 0, "no swing taken");
 		Assert.True(hits > 0, "no swing of " + swings + " made contact");
 		Assert.True(Person.WaitFor(() => Person.Scene == "HomerunScene" && (Person.Screen<MessageItemBoxUI>() != null || Person.Screen<MessageBoxUI>() != null), 30), "no result: " + Person.Shown());
-		GameServer.Account account = Lobby.Account;
 		Homerun.ResultInfo result = Singleton<HomerunManager>.Inst.GetResult();
 		// the server's record of the run: the balls put in play scored and the longest one's distance
 		Assert.True(result.point > 0 && result.distance > 0, "no ball in play recorded: " + result.point + " " + result.distance);
 		lock (Lobby.Server.gate)
 		{
 			Assert.False(account.inMatch);
-			Assert.Equal(batter, account.homerunPlayer);
+			Assert.Equal(games + 1, account.LineOf(false, batter, "homerun")[(int)BatterRecord.Type.Game]);
+			Assert.Equal(first, account.homerunPlayer);
 			Assert.True(result.hrCount <= account.Record("homerun")[0] && result.distance <= account.Record("homerun")[2] && result.point <= account.progress.homerunPoint, "not recorded");
 		}
 		Assert.True(Person.Thrown() == "", Person.Thrown());
 		Lobby.Settle();
-		// the ranking's row of the team names the player the run was hit with
-		Assert.True(Person.WaitFor(() => Singleton<HomerunManager>.Inst.GetRankInfo().lstUserRank.Exists(x => x.teamName == Lobby.TeamName && x.playerID == picked.playerID), 5),
+		// the ranking's row of the team names the player its best run was hit with
+		Assert.True(Person.WaitFor(() => Singleton<HomerunManager>.Inst.GetRankInfo().lstUserRank.Exists(x => x.teamName == Lobby.TeamName && x.playerID == firstID), 5),
 			"the ranking names another player: " + Person.Labels<HomerunRankInfoUI>());
 		Lobby.Home();
 	}
