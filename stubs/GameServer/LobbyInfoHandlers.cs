@@ -125,7 +125,7 @@ namespace GameServer
                 // as the client builds the row: RankRecordInfo(rank, point), then SetUserRankInfo(user
                 // key, team no, division, team name, player id, enchant, break) from the fields below
                 Account x = rank[i];
-                Card best = x.homerunPlayer != 0 ? x.FindCard(x.homerunPlayer) : null;   // the player the team's runs are hit with
+                Card best = x.homerunPlayer != 0 ? x.FindCard(x.homerunPlayer) : null;   // the batter of the team's best run
                 w.Serialize(x.progress.homerunPoint);
                 w.Serialize(i + 1);
                 w.Serialize(best == null ? 0 : best.playerID);
