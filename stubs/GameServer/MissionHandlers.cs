@@ -218,8 +218,9 @@ namespace GameServer
                 w.Serialize(Tables.Int(row, COL_ITEM));
                 w.Serialize(Tables.Int(row, COL_COUNT));
             }
-            w.Serialize((byte)0);
-            w.Serialize((byte)0);
+            ServerEvents.Event e = EventMission(a); // the event mission: running, the daily missions taken toward it
+            w.Serialize((byte)(e != null ? 1 : 0));
+            w.Serialize((byte)Math.Min(a.missionRewarded.Count, e != null ? e.value : 0));
             w.Serialize(a.point);
             w.Serialize(a.cash);
             w.Serialize(a.mileage);

@@ -25,6 +25,14 @@ namespace Game.Tests
             Lobby.Settle();
             Assert.Equal(MissionDailyData.MissionDailyState.Complete, Singleton<MissionDailyManager>.Inst.GetMissionDailyData(3).eState);
             Assert.Equal(cash + 10, Money(E_GAME_MONEY.eGM_CASH));
+            // the day's event mission (its reward not taken yet) stays at the head and counts the reward taken
+            MissionDailyEventData ev = Singleton<MissionDailyManager>.Inst.m_EventmissionData;
+            GameServer.Account a = Lobby.Account;
+            lock (Lobby.Server.gate)
+            {
+                Assert.Equal(a.eventMissionDay.Date != System.DateTime.Today, ev.bIsEvent);
+                if (ev.bIsEvent) Assert.Equal(System.Math.Min(a.missionRewarded.Count, ev.nMaxCount), ev.nCurCount);
+            }
             Lobby.Home();
         }
 
