@@ -72,6 +72,8 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => slot.isEqiup, 5), "the buff is not in the slot: " + Person.Shown());
             Assert.False(slot.expireTimer.isExpire);
             Assert.Equal(ClubBuffTBL.GetLevelBuff(club.clubBase.level)[0].uID, slot.buffID);
+            // the open box shows the buff in its first slot, with its time left
+            Assert.True(Person.WaitFor(() => System.Text.RegularExpressions.Regex.IsMatch(Person.Labels<ClubBuffBoxUI>(), "label_Time: \\d"), 5), "the box does not show the buff: " + Person.Labels<ClubBuffBoxUI>());
             // the slot is the server's: asked again, it still holds the buff
             Host.Post(() => ClubInterface.OnClubBuffList());
             Lobby.Settle();
