@@ -1095,7 +1095,7 @@ namespace GameServer
 
         /// <summary>The match is over and the client left the field: the result, the records of
         /// both sides, the user's updated standing in the mode and what the match paid
-        /// (E_MATCH_GAME_RESULT).</summary>
+        /// (E_MATCH_GAME_RESULT), then on the game server the gold held (E_VERSUS_WEEKLY_REWARD_EX).</summary>
         static void SendResult(ClientSession s, Room room)
         {
             bool home = s == room.homeSession;
@@ -1181,6 +1181,9 @@ namespace GameServer
             w.Serialize(survival ? a.progress.survivalLose : rec[1]);
             w.Serialize(rec[2]);
             s.Send(w);
+            // the result only shows what was paid: the game server tells the gold the team now holds
+            // (VersusSceneProtocol sets it and redraws the top bar); a friendly match pays nothing
+            if (room.mode != FRIENDLY) s.server.GameSession(a.userKey)?.Send(PROTOCOL_TYPE.E_VERSUS_WEEKLY_REWARD_EX, a.point);
         }
     }
 }

@@ -103,7 +103,8 @@ namespace Game.Tests
 
         /// <summary>A one-inning versus simulation: matched with an AI team (a ticket of those the
         /// top bar shows taken), played in the match room plate appearance by plate appearance, its
-        /// result shown with its box score and recorded, its rewards paid; the ticket comes back
+        /// result shown with its box score and recorded, its rewards paid (the top bar shows the
+        /// gold the server holds after); the ticket comes back
         /// once its refill time has passed.</summary>
         [Fact]
         public void VersusSimulationMatchReachesItsResult()
@@ -151,6 +152,9 @@ namespace Game.Tests
             string rewards = PageThroughResult(() => Person.Screen<VersusModeSceneUI>() != null);
             Assert.Contains("label_Value: " + Manage.Utility.GetStringFormat(911319, Manage.Utility.GetMoneyText(reward.matchPoint)), rewards);
             Lobby.Settle();
+            // the top bar holds the gold the server holds after paying
+            lock (Lobby.Server.gate) point = account.point;
+            Assert.True(Person.WaitFor(() => SeasonTests.TopBarGold() == point, 5), "top bar: " + SeasonTests.TopBarGold() + ", server: " + point);
             // the ticket's refill time passes: the count shown comes back to the server's, one more
             lock (Lobby.Server.gate) account.versusTicketFrom = DateTime.Now.AddSeconds(-Versus.Utility.ticketRefilleTime);
             Host.Post(() => versus.vsDescInfo.ticketRefillTime.Active(0));
@@ -187,7 +191,8 @@ namespace Game.Tests
 
         /// <summary>A survival match: the picked lineup joins, the match is found, played in the
         /// match room from the seventh inning, and the run's win, draw or loss comes back with the
-        /// result and its rewards; the result pages lead back to survival, whose win rewards mark
+        /// result and its rewards (the top bar shows the gold the server holds after); the result
+        /// pages lead back to survival, whose win rewards mark
         /// the steps reached and not taken.</summary>
         [Fact]
         public void SurvivalMatchReachesItsResult()
@@ -215,6 +220,8 @@ namespace Game.Tests
             Assert.True(reward.matchPoint > 0 && reward.pickItem.isValid, "no survival reward");
             PageThroughResult(() => Person.Scene == "SurvivalScene" && Person.Screen<SurvivalMainSceneUI>() != null);
             Lobby.Settle();
+            lock (Lobby.Server.gate) point = account.point;
+            Assert.True(Person.WaitFor(() => SeasonTests.TopBarGold() == point, 5), "top bar: " + SeasonTests.TopBarGold() + ", server: " + point);
             Person.Tap<SurvivalMainSceneUI>(nameof(SurvivalMainSceneUI.OnBasic));
             Assert.True(Person.WaitFor(() => Person.Screen<SurvivalRewardPopupItem>() != null, 5), "no win rewards: " + Person.Shown());
             int marked = Person.Screen<SurvivalRewardPopupUI>().GetComponentsInChildren<UILabel>(false).Count(l => l.name == "label_Acqu");
