@@ -39,7 +39,7 @@ public class PlayerTradeSceneUI : UIBase
 	{
 		isReOffer = reOffer;
 		UIUtil.SetActive(group_Suggest, active);
-		if (active && null != uiSuggest) uiSuggest.Apply(suggests, OnClickSuggest, null, reOffer);
+		if (active && null != uiSuggest) uiSuggest.Apply(suggests, OnClickSuggest, OnClickReOffer, reOffer);
 	}
 
 	public void SetActiveGuideGroup(bool active)
@@ -52,6 +52,6 @@ public class PlayerTradeSceneUI : UIBase
 	public void OnClickTrade() { if (null != onClickTrade) onClickTrade(); }
 	/// <summary>An offer (its index in the suggest list) chosen.</summary>
 	public void OnClickSuggest(int index) { if (null != onClickSuggest) onClickSuggest(index); }
-	/// <summary>New offers asked for, paid in cash (1) or points (0).</summary>
+	/// <summary>New offers asked for, paid in cash (1) or points (0); the offers' New offer button passes its offer count.</summary>
 	public void OnClickReOffer(int isCash) { if (null != onClickReOffer) onClickReOffer(isCash); }
 }

@@ -170,5 +170,37 @@ namespace Game.Tests
             Assert.Equal(screen, Person.Screen<TeamManageScene>().sceneMgr.currentScene);
             Lobby.Home();
         }
+
+        /// <summary>The offers' New offer button asks the server for other offers, paid in cash: the
+        /// panel shows the server's new offers, after which one is taken (no trade is left waiting).</summary>
+        [Fact]
+        public void TradeNewOfferBringsOtherOffers()
+        {
+            Lobby.Enter();
+            PlayerBase card = Lobby.CardByMail(Singleton<RosterManager>.Inst.GetLineupBatterByIndex(Roster.defRosterNo, 1).playerID);
+            long cash;
+            lock (Lobby.Server.gate) cash = Lobby.Account.cash = System.Math.Max(Lobby.Account.cash, 100);
+            OpenScreen(TeamManageSubScene.Type.PlayerTrade);
+            Person.Tap<PlayerTradeSceneUI>(nameof(PlayerTradeSceneUI.OnClickCard), card.uniqueID);
+            Person.Tap<PlayerTradeSceneUI>(nameof(PlayerTradeSceneUI.OnClickTrade));
+            Lobby.Settle();
+            Person.Tap<PlayerTradeSuggestUI>(nameof(PlayerTradeSuggestUI.OnClick_ReqeustSuggest));
+            Lobby.Settle();
+            lock (Lobby.Server.gate)
+            {
+                Assert.True(Lobby.Account.cash < cash, "no new offers asked for: " + Person.Shown());
+                Assert.Equal(Lobby.Account.cash, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_CASH));
+                string shown = Person.Labels<PlayerTradeSuggestUI>();
+                foreach (int[] offer in Lobby.Account.tradeOffers)
+                    Assert.Contains(offer[2] != 0 ? "label_Name: " + new PlayerBase(0, offer[2]).name : "x " + offer[1], shown);
+            }
+            Assert.True(Person.Screen<PlayerTradeSceneUI>().isReOffer, "a second new offer is open");
+            PlayerTradeSuggestItemUI first = UnityEngine.Internal.Host.ActiveBehaviours().OfType<PlayerTradeSuggestItemUI>().First(i => i.isActiveAndEnabled);
+            UnityEngine.Internal.Host.Post(() => first.OnClickElement());
+            Person.Tap<PlayerTradeSuggestUI>(nameof(PlayerTradeSuggestUI.OnClick_OK));
+            Lobby.Settle();
+            lock (Lobby.Server.gate) Assert.Empty(Lobby.Account.tradeOffers);
+            Lobby.Home();
+        }
     }
 }
