@@ -187,8 +187,9 @@ public class PlayerRecruitSceneProtocol : IProtocol
 			case PROTOCOL_TYPE.A_DRAFT_START:
 				{
 					byte draftType = 0;
-					// The draft begins: the screen goes from its create step to its pick step.
-					if (GProtocol.OnRecv_A_DRAFT_START(reader, ref draftType).isOK && draftScene != null) { draftScene.Apply(); MainTopUI.RefreshMyMoney(); }
+					// The draft begins: the screen goes from its create step to its pick step and asks for the
+					// draft's tokens and slots, as on entering a running draft (the start's answer carries none).
+					if (GProtocol.OnRecv_A_DRAFT_START(reader, ref draftType).isOK && draftScene != null) { draftScene.Apply(); MainTopUI.RefreshMyMoney(); OnSend_R_DRAFT_INFO(); }
 				}
 				break;
 			case PROTOCOL_TYPE.A_DRAFT_PICK:

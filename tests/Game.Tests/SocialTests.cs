@@ -201,6 +201,11 @@ namespace Game.Tests
             // The basic draft (DraftListTBL 1) costs gold; its nomination slots open at once.
             Assert.Equal(gold - 5000, Money(E_GAME_MONEY.eGM_POINT));
             Assert.True(draft.isProgressMode, "not running: " + draft.modeType);
+            // Its pick step shows the draft's tokens the server gives at its start.
+            int tokens;
+            lock (Lobby.Server.gate) tokens = Lobby.Account.draftTokens;
+            Assert.True(tokens > 0 && Person.WaitFor(() => Person.Labels<PlayerDraftPickStepUI>().Contains("]" + tokens + "[-] / "), 5),
+                tokens + " tokens not shown: " + Person.Labels<PlayerDraftPickStepUI>());
 
             // The day's tokens become basic nominations, which come by mail.
             Person.Tap<PlayerDraftPickStepUI>(nameof(PlayerDraftPickStepUI.OnClickTakeNomination));
