@@ -247,6 +247,9 @@ namespace Game.Tests
             PlayerBase card = Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 1);
             int level = card.playerLevel, exp = card.trainingEXP, points = card.trainingPoint;
             int balls = Singleton<ItemManager>.Inst.GetItemCountByEffCategory((int)ItemEffType.Exp);
+            // its lineup card reads its level as the detail page's level page does ("Lv.1")
+            TeamManageCardItem shown = Host.ActiveBehaviours().OfType<TeamManageCardItem>().First(c => c.isActiveAndEnabled && c.uniqueID == card.uniqueID && c.GetComponentInParent<TeamManageLineupGroupUI>() != null);
+            Assert.Equal(Manage.Utility.GetStringFormat(900209, level), shown.GetComponentsInChildren<UILabel>().First(l => l.name == "label_Level").text);
             Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), card.uniqueID);
             Person.Wait(1);
             Person.Tap<PlayerDetailStateUI>(nameof(PlayerDetailStateUI.OnLevel));
