@@ -211,6 +211,9 @@ namespace GameServer
         public byte draftType;
         public DateTime draftEnd;
         public int draftTokens;
+        /// <summary>The draft's tokens given on its token day, and when the next comes.</summary>
+        public int draftTokensToday;
+        public DateTime draftTokenDay, draftTokenNext;
         /// <summary>The players nominated in the draft, by slot (0 an empty slot).</summary>
         public List<int> draftPicks = new List<int>();
         public int luckyBallCount;

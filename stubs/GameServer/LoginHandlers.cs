@@ -306,7 +306,7 @@ namespace GameServer
             w.Serialize(LobbyInfoHandlers.SecondsToNextMonday()); // weekly reset
             w.Serialize(0); // draft: mileage begin
             w.Serialize(RecruitHandlers.DraftSeconds(a)); // draft: mileage end
-            w.Serialize(RecruitHandlers.DraftNo(a) == 0 ? 0 : a.draftTokens); // draft: tokens
+            w.Serialize(RecruitHandlers.DraftNo(a) == 0 ? 0 : RecruitHandlers.DraftTokens(a)); // draft: tokens
             w.Serialize(RecruitHandlers.DraftNo(a)); // draft id
             w.Serialize(RecruitHandlers.DraftNo(a) == 0 ? (byte)0 : a.draftType); // draft type
             w.Serialize((byte)RecruitHandlers.DraftNo(a)); // pick no

@@ -20,8 +20,9 @@ namespace GameServer
         const int PIECE_COST = 10;
         const int PIECE_GOLD = 3000;
         public const int MAIL_AUCTION = 2, MAIL_DRAFT = 3;
-        /// <summary>DraftDefineTBL columns: default tokens, the basic and premium nomination items and their use counts.</summary>
-        const int DEF_TOKENS = 0, DEF_BASIC_ITEM = 8, DEF_BASIC_USE = 9, DEF_PREMIUM_ITEM = 10, DEF_PREMIUM_USE = 11;
+        /// <summary>DraftDefineTBL columns: tokens a day and the time each takes, the tokens a nomination takes and
+        /// what it gives, the basic and premium nomination items and their use counts.</summary>
+        const int DEF_TOKENS = 0, DEF_TOKEN_TIME = 1, DEF_GAUGE_MAX = 2, DEF_GAUGE_ITEM = 3, DEF_GAUGE_COUNT = 4, DEF_BASIC_ITEM = 8, DEF_BASIC_USE = 9, DEF_PREMIUM_ITEM = 10, DEF_PREMIUM_USE = 11;
 
         /// <summary>A card on the market.</summary>
         public class Listing
@@ -398,7 +399,7 @@ namespace GameServer
         }
 
         /// <summary>Starts a draft of DraftListTBL: its cost is paid, nominations open at once for
-        /// its pick days with DraftDefineTBL's default tokens. 1 a draft runs, 2 too little money.</summary>
+        /// its pick days, its tokens come from now on. 1 a draft runs, 2 too little money.</summary>
         static void OnDraftStart(ClientSession s, PacketRead r)
         {
             byte type = r.ReadByte();
@@ -423,7 +424,9 @@ namespace GameServer
             List<string[]> define = Tables.Rows("DraftDefineTBL");
             a.draftType = type;
             a.draftEnd = DateTime.Now.AddDays(Tables.Int(row, 3));
-            a.draftTokens = define.Count == 0 ? 0 : Tables.Int(define[0], DEF_TOKENS);
+            a.draftTokens = a.draftTokensToday = 0;
+            a.draftTokenDay = DateTime.Today;
+            a.draftTokenNext = DateTime.Now.AddSeconds(define.Count == 0 ? 0 : Tables.Int(define[0], DEF_TOKEN_TIME));
             a.draftPicks.Clear();
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_DRAFT_START);
             w.Serialize((byte)0);
@@ -436,6 +439,21 @@ namespace GameServer
             w.Serialize(0); // nominations open now
             w.Serialize(DraftSeconds(a));
             s.Answer(w);
+        }
+
+        /// <summary>The draft's tokens, with those come since: DraftDefineTBL's tokens a day, one each token
+        /// time; after the day's last the next comes with the next day.</summary>
+        public static int DraftTokens(Account a)
+        {
+            List<string[]> define = Tables.Rows("DraftDefineTBL");
+            int daily = define.Count == 0 ? 0 : Tables.Int(define[0], DEF_TOKENS), every = define.Count == 0 ? 0 : Math.Max(1, Tables.Int(define[0], DEF_TOKEN_TIME));
+            while (daily > 0 && a.draftTokenNext <= DateTime.Now)
+            {
+                if (a.draftTokenNext.Date != a.draftTokenDay) { a.draftTokenDay = a.draftTokenNext.Date; a.draftTokensToday = 0; }
+                a.draftTokens++;
+                a.draftTokenNext = ++a.draftTokensToday < daily ? a.draftTokenNext.AddSeconds(every) : a.draftTokenDay.AddDays(1);
+            }
+            return a.draftTokens;
         }
 
         /// <summary>The slot that nominates next (1 the first): one after those picked.</summary>
@@ -454,18 +472,17 @@ namespace GameServer
                 return;
             }
             List<string[]> slots = Tables.Rows("DraftListDetailTBL").FindAll(x => Tables.Int(x, 0) == DraftNo(a) && Tables.Int(x, 1) == a.draftType);
-            List<string[]> define = Tables.Rows("DraftDefineTBL");
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_DRAFT_INFO);
             w.Serialize((byte)0);
             w.Serialize(DraftNo(a));
             w.Serialize(a.draftType);
-            w.Serialize(a.draftTokens);
+            w.Serialize(DraftTokens(a));
             w.Serialize((byte)NextPick(a)); // the slot that picks next
             w.Serialize((byte)0); // not locked
             w.Serialize(0);
             w.Serialize(DraftSeconds(a));
-            w.Serialize(define.Count == 0 ? 0 : Tables.Int(define[0], 0));
-            w.Serialize(define.Count == 0 ? 0 : Tables.Int(define[0], 1));
+            w.Serialize(a.draftTokenDay == DateTime.Today ? a.draftTokensToday : 0);
+            w.Serialize(Clamp((a.draftTokenNext - DateTime.Now).TotalSeconds));
             w.Serialize((byte)slots.Count);
             foreach (string[] slot in slots)
             {
@@ -479,8 +496,8 @@ namespace GameServer
             s.Send(w);
         }
 
-        /// <summary>Exchanges the draft's tokens for basic nominations (DraftDefineTBL: one per use
-        /// count of tokens), sent by mail. 1 no draft runs, 2 too few tokens.</summary>
+        /// <summary>Exchanges the draft's tokens for nominations (DraftDefineTBL: the gauge's reward per
+        /// its maximum of tokens), sent by mail. 1 no draft runs, 2 too few tokens.</summary>
         static void OnDraftExchangeToken(ClientSession s, PacketRead r)
         {
             Account a = s.account;
@@ -490,14 +507,15 @@ namespace GameServer
                 Fail(s, PROTOCOL_TYPE.A_DRAFT_EXCHANGE_TOKEN);
                 return;
             }
-            int item = Tables.Int(define[0], DEF_BASIC_ITEM), use = Math.Max(1, Tables.Int(define[0], DEF_BASIC_USE));
-            int count = a.draftTokens / use;
+            int item = Tables.Int(define[0], DEF_GAUGE_ITEM), use = Math.Max(1, Tables.Int(define[0], DEF_GAUGE_MAX));
+            int count = DraftTokens(a) / use;
             if (count == 0)
             {
                 Fail(s, PROTOCOL_TYPE.A_DRAFT_EXCHANGE_TOKEN, 2);
                 return;
             }
             a.draftTokens -= count * use;
+            count *= Tables.Int(define[0], DEF_GAUGE_COUNT);
             MailHandlers.Send(a, MAIL_DRAFT, item, count, "");
             s.Answer(PROTOCOL_TYPE.A_DRAFT_EXCHANGE_TOKEN, (byte)0, item, count, a.draftTokens);
         }

@@ -201,15 +201,26 @@ namespace Game.Tests
             // The basic draft (DraftListTBL 1) costs gold; its nomination slots open at once.
             Assert.Equal(gold - 5000, Money(E_GAME_MONEY.eGM_POINT));
             Assert.True(draft.isProgressMode, "not running: " + draft.modeType);
-            // Its pick step shows the draft's tokens the server gives at its start.
+            // Its pick step shows the server's tokens: none yet, and when the next comes.
+            Assert.True(Person.WaitFor(() => Person.Labels<PlayerDraftPickStepUI>().Contains("]0[-] / ") && Person.Labels<PlayerDraftPickStepUI>().Contains(Manage.Utility.GetStringFormat(934072, "")), 5),
+                "no tokens or next token shown: " + Person.Labels<PlayerDraftPickStepUI>());
+
+            // Three days on (the server's token time set back), two whole days' tokens have come: a
+            // nomination's worth, which the pick step offers to take.
+            lock (Lobby.Server.gate) Lobby.Account.draftTokenNext = System.DateTime.Now.AddDays(-3);
+            Lobby.Home();
+            Lobby.Open(nameof(MainMenuSceneUI.OnScout), "PlayerRecruitScene");
+            Person.Tap<PlayerRecruitLobbyItemUI>(nameof(PlayerRecruitLobbyItemUI.OnPlayerDraft));
+            Lobby.Settle();
+            UIButton take = Person.Screen<PlayerDraftPickStepUI>().GetComponentsInChildren<UIButton>().First(b => b.name == "button_TakeNomination");
+            Assert.True(Person.WaitFor(() => take.isEnabled, 5), "no nomination to take: " + Person.Labels<PlayerDraftPickStepUI>());
             int tokens;
             lock (Lobby.Server.gate) tokens = Lobby.Account.draftTokens;
-            Assert.True(tokens > 0 && Person.WaitFor(() => Person.Labels<PlayerDraftPickStepUI>().Contains("]" + tokens + "[-] / "), 5),
-                tokens + " tokens not shown: " + Person.Labels<PlayerDraftPickStepUI>());
 
-            // The day's tokens become basic nominations, which come by mail.
+            // The tokens of a nomination (DraftDefineTBL's gauge) become a basic nomination, which comes by mail.
             Person.Tap<PlayerDraftPickStepUI>(nameof(PlayerDraftPickStepUI.OnClickTakeNomination));
             Lobby.Settle();
+            lock (Lobby.Server.gate) Assert.Equal(tokens % draft.tokenInfo.remainMax, Lobby.Account.draftTokens);
             Lobby.Home();
             Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
             Person.Tap<MailListItem>(nameof(MailListItem.OnReceive));
