@@ -1172,7 +1172,7 @@ namespace GameServer
             }
             w.Serialize((byte)0); // scout token
             w.Serialize(0);
-            w.Serialize(RecruitHandlers.DraftNo(a) == 0 ? 0 : a.draftTokens);
+            w.Serialize(RecruitHandlers.DraftNo(a) == 0 ? 0 : RecruitHandlers.DraftTokens(a));
             w.Serialize(paid[5]); // the win streak's reward
             w.Serialize(paid[6]);
             w.Serialize(0); // no bounty: the AI teams keep no streak

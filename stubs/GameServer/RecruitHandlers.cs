@@ -447,6 +447,7 @@ namespace GameServer
         {
             List<string[]> define = Tables.Rows("DraftDefineTBL");
             int daily = define.Count == 0 ? 0 : Tables.Int(define[0], DEF_TOKENS), every = define.Count == 0 ? 0 : Math.Max(1, Tables.Int(define[0], DEF_TOKEN_TIME));
+            if (a.draftTokenNext == default(DateTime)) a.draftTokenNext = DateTime.Now.AddSeconds(every); // a draft kept from before its tokens were timed
             while (daily > 0 && a.draftTokenNext <= DateTime.Now)
             {
                 if (a.draftTokenNext.Date != a.draftTokenDay) { a.draftTokenDay = a.draftTokenNext.Date; a.draftTokensToday = 0; }
