@@ -357,8 +357,8 @@ namespace GameServer
             lose[3] = Math.Min(0, lose[3]) - 1;
         }
 
-        /// <summary>Records the round's results the client played or simulated; pays the team's reward and
-        /// the season missions the game cleared.</summary>
+        /// <summary>Records the round's results the client played or simulated; pays the team's reward, the
+        /// match mission of a won game and the season missions the game cleared.</summary>
         static void OnMatchEnd(ClientSession s, PacketRead r)
         {
             int count = r.ReadByte();
@@ -377,7 +377,7 @@ namespace GameServer
                 Fail(s, PROTOCOL_TYPE.A_SEASON_MATCHEND);
                 return;
             }
-            int me = MyTeamID(a);
+            int me = MyTeamID(a), mission = MatchMission(a); // the match mission of the game played
             a.seasonMatch = null;
             HRDerbyHandlers.KeepGameLines(a);
             byte userResult = 0; // 0 none, 1 win, 2 loss, 3 draw
@@ -401,7 +401,10 @@ namespace GameServer
             a.progress.seasonHRDerby = 0; // a derby not held is past with its day
             Schedule(a);
             int pick = userResult == 0 ? 0 : (userResult == 1 ? 100 : 50) * a.progress.seasonLevel; // the match's picked reward: gold
-            a.point += reward + pick;
+            // the match mission is done with a win (MatchMission.ApplyMission): its gold of SeasonGameMissionTBL at the level
+            string[] done = userResult == 1 ? Tables.Rows("SeasonGameMissionTBL").Find(x => Tables.Int(x, 0) == mission && Tables.Int(x, 2) == a.progress.seasonLevel) : null;
+            int missionPoint = done != null ? Tables.Int(done, 4) : 0;
+            a.point += reward + pick + missionPoint;
             List<int[]> cleared = Reached(a);
             foreach (int[] m in cleared)
             {
@@ -422,7 +425,7 @@ namespace GameServer
             w.Serialize(reward);
             w.Serialize(0);
             w.Serialize(0);
-            w.Serialize(0);
+            w.Serialize(missionPoint); // the client's match mission reward
             w.Serialize(0); // action point
             w.Serialize(a.point);
             w.Serialize(0);

@@ -203,8 +203,8 @@ namespace Game.Tests
 
         /// <summary>The round's match played quick to its result, paged to its rewards (the person picks the
         /// first card), where the person opens the season missions it cleared: the box's texts; then home.
-        /// The match (its rewards and box score) comes back with them.</summary>
-        static string QuickPlayToSeasonMissions(out Season.MatchPlay game)
+        /// The match (its rewards and box score) and the texts of the rewards' match missions row come back with them.</summary>
+        static string QuickPlayToSeasonMissions(out Season.MatchPlay game, out string matchMission)
         {
             Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
             Person.Wait(1);
@@ -220,6 +220,7 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Screen<SeasonMatchRewardPickUI>().uiRewardPick.isPicked, 10), "no card picked: " + Person.Shown());
             Person.Tap<SeasonMatchRewardPickUI>(nameof(SeasonMatchRewardPickUI.OnClickNext));
             Assert.True(Person.WaitFor(() => Person.Screen<SeasonMatchRewardViewUI>() != null, 10), "no rewards: " + Person.Shown());
+            matchMission = Labels((UnityEngine.Component)typeof(SeasonMatchRewardViewUI).GetField("uiRewardMatchMission", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Person.Screen<SeasonMatchRewardViewUI>()));
             Person.Tap<SeasonMatchRewardViewUI>(nameof(SeasonMatchRewardViewUI.OnClickSeasonMission));
             Assert.True(Person.WaitFor(() => Person.Screen<SeasonMatchSeasonMissionBoxUI>() != null, 5), "no season missions: " + Person.Shown());
             string shown = Labels(Person.Screen<SeasonMatchSeasonMissionBoxUI>());
@@ -234,11 +235,14 @@ namespace Game.Tests
         /// pitcher of the lineup, then the box scores add), "Win 3 games" in the first match once the
         /// season stands at 3 wins. That match's season missions show each with its player and its gold,
         /// which comes with the match's rewards; no later match shows or pays it again, and the season's
-        /// mission page shows its player.</summary>
+        /// mission page shows its player. A won match has done its match mission (MatchMission.ApplyMission):
+        /// its gold of SeasonGameMissionTBL at the season level shows in the match missions row, is paid
+        /// with the rewards and the top bar shows the server's gold.</summary>
         [Fact]
         public void SeasonMissionClearsInTheMatchOfItsGoalAndPaysOnce()
         {
             GetTickets(6);
+            using var random = Person.FixedRandom(3);   // the games of a fixed sequence, one of them won
             EnterNewSeason();
             SeasonMissionData wins = SeasonMissionTBL.GetDataList()[1], strikeouts = SeasonMissionTBL.GetDataList()[4];
             string Text(SeasonMissionData m) => Manage.Utility.GetStringFormat(m.stringID, m.goals);
@@ -260,7 +264,7 @@ namespace Game.Tests
             }
             Assert.NotEmpty(ks);
             var players = new System.Collections.Generic.Dictionary<int, string>();   // mission, player
-            int after = 0;
+            int after = 0, missionsPaid = 0;
             for (int i = 0; i < 12 && Season.seriesType == SeasonSeries.PennantRace && after < 2; i++)
             {
                 if (Season.isPlayHRDerby) HRDerbyTests.PlayDerby();
@@ -268,13 +272,18 @@ namespace Game.Tests
                 else
                 {
                     long before;
-                    lock (Lobby.Server.gate) before = ServerAccount().point;
-                    string shown = QuickPlayToSeasonMissions(out Season.MatchPlay game);
+                    int mission, wonBefore;
+                    lock (Lobby.Server.gate) { before = ServerAccount().point; mission = GameServer.SeasonHandlers.MatchMission(ServerAccount()); wonBefore = ServerAccount().progress.seasonWin; }
+                    string shown = QuickPlayToSeasonMissions(out Season.MatchPlay game, out string matchMission);
                     Season.MissionClear[] clears = Season.missionMgr.lstClear.ToArray();
                     long paid;
                     int won;
                     lock (Lobby.Server.gate) { paid = ServerAccount().point - before; won = ServerAccount().progress.seasonWin; }
-                    Assert.Equal(game.matchReward.matchPoint + game.matchReward.pickItem.itemCount + clears.Where(c => c.data.reward.itemID == GameServer.ShopHandlers.ITEM_GOLD).Sum(c => c.data.reward.itemCount), paid);
+                    int missionGold = won > wonBefore ? SeasonGameMissionTBL.GetData(mission).GetLevel(Season.seasonLevel).itemValue : 0;
+                    Assert.True(missionGold == game.matchReward.missionPoint && matchMission.Contains(missionGold > 0 ? Manage.Utility.GetItemName(GameServer.ShopHandlers.ITEM_GOLD, missionGold, true) : "-"),
+                        "match mission " + mission + (won > wonBefore ? " done" : " not done") + ": its gold " + missionGold + ", the result's " + game.matchReward.missionPoint + ", row " + matchMission);
+                    if (missionGold > 0) missionsPaid++;
+                    Assert.Equal(game.matchReward.matchPoint + game.matchReward.pickItem.itemCount + game.matchReward.missionPoint + clears.Where(c => c.data.reward.itemID == GameServer.ShopHandlers.ITEM_GOLD).Sum(c => c.data.reward.itemCount), paid);
                     TeamRecord mine = new[] { game.matchResult.awayTeamRecord, game.matchResult.homeTeamRecord }.First(t => t.teamID == Season.userTeamID);
                     foreach (PitcherRecord p in mine.pitcherRecords) ks[p.uniqueID] = System.Collections.Generic.CollectionExtensions.GetValueOrDefault(ks, p.uniqueID) + p.GetRecord(PitcherRecord.Type.PStrikeOut);
                     foreach (SeasonMissionData m in new[] { wins, strikeouts })
@@ -290,8 +299,12 @@ namespace Game.Tests
                     if (players.Count == 2) after++;
                 }
                 Lobby.EnterSeason();
+                long point;
+                lock (Lobby.Server.gate) point = ServerAccount().point;
+                Assert.True(Person.WaitFor(() => TopBarGold() == point, 5), "top bar: " + TopBarGold() + ", server: " + point);
             }
             Assert.True(players.Count == 2 && after == 2, "cleared: " + string.Join(", ", players.Keys) + ", matches after both: " + after);
+            Assert.True(missionsPaid > 0, "no match won, no match mission paid");
             Person.Tap<SeasonMainTabUI>(nameof(SeasonMainTabUI.OnClickSeasonMissionTab));
             Lobby.Settle();
             Assert.Contains(players[wins.uID], Labels(Person.Screen<SeasonMainMissionRewardUI>())); // the team missions' first
