@@ -16,8 +16,6 @@ public static class LineupOptimizer
 	static readonly int[] pitcherFillOrder = { 10, 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 };
 	const int benchCount = 5;
 
-	static PlayerPosition PitcherSlotPosition(int i) { return i < 5 ? PlayerPosition.SP : i < 10 ? PlayerPosition.RP : PlayerPosition.CP; }
-
 	static List<PlayerBase> ByOverall(List<PlayerBase> cards)
 	{
 		List<PlayerBase> list = null != cards ? new List<PlayerBase>(cards) : new List<PlayerBase>();
@@ -33,7 +31,7 @@ public static class LineupOptimizer
 		PlayerBase[] slots = new PlayerBase[11];
 		foreach (int i in pitcherFillOrder)
 		{
-			PlayerPosition pos = PitcherSlotPosition(i);
+			PlayerPosition pos = TeamFactory.GetPitcherPositionByLineup(i);
 			foreach (PlayerBase p in left)
 				if (0 < p.GetPositionStat(pos) && (null == slots[i] || p.GetPositionStat(pos) > slots[i].GetPositionStat(pos))) slots[i] = p;
 			if (null != slots[i]) left.Remove(slots[i]);
@@ -43,7 +41,7 @@ public static class LineupOptimizer
 		{
 			if (null == slots[i] && 0 < left.Count) { slots[i] = left[0]; left.RemoveAt(0); }
 			if (null == slots[i]) break;
-			result.Add(new OptimizerData(slots[i], PitcherSlotPosition(i), i));
+			result.Add(new OptimizerData(slots[i], TeamFactory.GetPitcherPositionByLineup(i), i));
 		}
 		return result;
 	}

@@ -124,7 +124,7 @@ public static class TeamFactory
     /// <summary>
     /// 투수라인업에따른 포지션
     /// </summary>
-    static PlayerPosition GetPitcherPositionByLineup(int index)
+    internal static PlayerPosition GetPitcherPositionByLineup(int index)
     {
         // Index 0-4 gives SP, 5-9 gives RP, and 10 or more gives CP.
         if (index < 5)
