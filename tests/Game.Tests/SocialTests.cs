@@ -205,9 +205,10 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Labels<PlayerDraftPickStepUI>().Contains("]0[-] / ") && Person.Labels<PlayerDraftPickStepUI>().Contains(Manage.Utility.GetStringFormat(934072, "")), 5),
                 "no tokens or next token shown: " + Person.Labels<PlayerDraftPickStepUI>());
 
-            // Three days on (the server's token time set back), two whole days' tokens have come: a
-            // nomination's worth, which the pick step offers to take.
-            lock (Lobby.Server.gate) Lobby.Account.draftTokenNext = System.DateTime.Now.AddDays(-3);
+            // Five days on (the server's token time set back), four whole days' tokens and the first of the
+            // others have come, at any hour at least 22: two nominations' worth (the two slots named below),
+            // which the pick step offers to take.
+            lock (Lobby.Server.gate) Lobby.Account.draftTokenNext = System.DateTime.Now.AddDays(-5);
             Lobby.Home();
             Lobby.Open(nameof(MainMenuSceneUI.OnScout), "PlayerRecruitScene");
             Person.Tap<PlayerRecruitLobbyItemUI>(nameof(PlayerRecruitLobbyItemUI.OnPlayerDraft));
