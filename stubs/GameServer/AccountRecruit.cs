@@ -1,6 +1,7 @@
 // Stand-in for the game server: what an account keeps of recruit and items (draft slots opened,
 // its scouters, its item exchanges, the shop's chain, mission packages, draft agent and its auction
-// favorites). The auction's listings are shared: AccountStore.auction.
+// favorites, the in-app purchase opened and the monthly passes). The auction's listings are
+// shared: AccountStore.auction.
 using System;
 using System.Collections.Generic;
 
@@ -35,5 +36,10 @@ namespace GameServer
         public DateTime agentEnd;
         /// <summary>The auction's favorite players (player ids), in the order marked.</summary>
         public List<int> favorites = new List<int>();
+        /// <summary>The in-app purchase opened last (R_IAP_INIT): its transaction (0 once verified) and product.</summary>
+        public long iapTransaction;
+        public string iapProduct = "";
+        /// <summary>Monthly passes bought: ChargeMonthTBL UID -> the pass's end.</summary>
+        public Dictionary<int, DateTime> monthlyPasses = new Dictionary<int, DateTime>();
     }
 }

@@ -301,7 +301,7 @@ namespace GameServer
             w.Serialize(a.tutorialCompleteCount);
             w.Serialize((byte)0); // banners
             w.Serialize((byte)0); // event banners
-            w.Serialize((byte)0); // monthly passes
+            ShopHandlers.WritePasses(w, a); // monthly passes
             w.Serialize(s.server.store.FindClub(a.clubKey) != null ? a.clubKey : 0); // club key
             w.Serialize(LobbyInfoHandlers.SecondsToNextMonday()); // weekly reset
             w.Serialize(0); // draft: mileage begin

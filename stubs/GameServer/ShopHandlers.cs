@@ -1,7 +1,7 @@
 // Stand-in for the game server: the shop (goods lists of every tab and of the special, monthly,
 // user case, comeback, chain and mission package offers, buying with game money, the draft agent,
 // mission package rewards) and in-app purchase. Bought goods go to the mailbox. The billing
-// stand-in never pays, so no purchase verifies.
+// stand-in never pays (only a test's own call makes it pay): a paid monthly pass verifies.
 using System;
 using System.Collections.Generic;
 using Net;
@@ -29,6 +29,8 @@ namespace GameServer
         const int AGENT_CARDS = 5, AGENT_REOPEN = 3;
         /// <summary>Mail type of goods bought in the shop.</summary>
         public const int MAIL_SHOP = 1;
+        /// <summary>Days a monthly pass runs (its ChargeMonthTBL text: cash every day for 30 days).</summary>
+        const int PASS_DAYS = 30;
 
         /// <summary>One goods the shop sells: what it gives for what price (one slot).</summary>
         public class Goods
@@ -74,7 +76,7 @@ namespace GameServer
             new Goods { goodsID = 10020, category = GoodsCategory.Hot, method = GoodsBuyMethod.Gold, itemID = ITEM_PLAYER_PACK, count = AGENT_CARDS, price = 3000, order = 3, eventType = GoodsEventType.Agent },
             new Goods { goodsID = 10030, category = GoodsCategory.Spacial, method = GoodsBuyMethod.Gold, itemID = ITEM_STAFF_PACK, count = 2, price = 9000, order = 1, sub = 0 },
             new Goods { goodsID = 10031, category = GoodsCategory.Spacial, method = GoodsBuyMethod.Diamond, itemID = ITEM_TRAINING_HELP, count = 10, price = 20, order = 1, sub = 1 },
-            new Goods { goodsID = 10032, category = GoodsCategory.Monthly, method = GoodsBuyMethod.Diamond, itemID = ITEM_GOLD, count = 30000, price = 30, order = 1 },
+            new Goods { goodsID = 10032, category = GoodsCategory.Monthly, method = GoodsBuyMethod.Directly, itemID = ITEM_GOLD, count = 30000, price = 0, order = 1, chargeID = 5 },
             new Goods { goodsID = 10033, category = GoodsCategory.UserCase, method = GoodsBuyMethod.Gold, itemID = ITEM_EXP_BALL, count = 30, price = 2500, order = 1 },
             new Goods { goodsID = 10034, category = GoodsCategory.ComebackPakage, method = GoodsBuyMethod.Directly, itemID = ITEM_QUICK_TICKET, count = 10, price = 0, order = 1, chargeID = 4, eventType = GoodsEventType.PersonalCount, limit = 1 },
             new Goods { goodsID = 10035, category = GoodsCategory.Chain, method = GoodsBuyMethod.Gold, itemID = ITEM_EXP_BALL, count = 10, price = 800, order = 1 },
@@ -210,7 +212,7 @@ namespace GameServer
                 w.Serialize(g.limit);
                 w.Serialize(Clamp((month - DateTime.Now).TotalSeconds));
                 w.Serialize(0);
-                w.Serialize((byte)1); // purchasable (the server keeps no running pass)
+                w.Serialize((byte)1); // purchasable (the box refuses a pass still running)
             }
             s.Send(w);
         }
@@ -677,6 +679,8 @@ namespace GameServer
             // The client hands (platform id, server response) to the store: the response is the
             // transaction the store opens, as JSON (DraveLio.PurchaseData reads it).
             long transactionID = System.Threading.Interlocked.Increment(ref s_Transaction);
+            s.account.iapTransaction = transactionID;
+            s.account.iapProduct = productID;
             w.SerializeA(productID);
             w.SerializeA(LitJson.JsonMapper.ToJson(new Dictionary<string, object>
             {
@@ -688,29 +692,55 @@ namespace GameServer
         /// <summary>Id of the last purchase transaction opened (unique while the server runs).</summary>
         static long s_Transaction = DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond;
 
-        /// <summary>The billing stand-in never pays: no receipt verifies, the account is not credited.</summary>
+        /// <summary>Verifies a purchase the store paid: the account's transaction opened last, of its
+        /// product. A monthly goods' product starts its pass (the ChargeMonthTBL row of its order) for
+        /// PASS_DAYS and mails the goods; no other product is credited, nothing is verified twice.</summary>
         static void OnIapVerify(ClientSession s, PacketRead r)
         {
             r.ReadStringA(); // player id
-            r.ReadStringA(); // purchases
+            LitJson.JsonData bought = LitJson.JsonMapper.ToObject(r.ReadStringA())[0];
             r.ReadStringA(); // phone
             byte isRemain = r.ReadByte();
             Account a = s.account;
+            string productID = bought["productId"].ToString();
+            string[] charge = Tables.Rows("ChargeTBL").Find(x => x[2] == productID);
+            Goods g = charge == null ? null : Array.Find(catalogue, x => x.category == GoodsCategory.Monthly && x.chargeID == Tables.Int(charge, 0));
+            string[] pass = g == null ? null : Tables.Row("ChargeMonthTBL", g.order);
+            bool verified = LoggedIn(s) && pass != null && bought["transactionId"].ToString() == a.iapTransaction.ToString() && productID == a.iapProduct;
+            if (verified)
+            {
+                a.iapTransaction = 0;
+                a.monthlyPasses[Tables.Int(pass, 1)] = DateTime.Now.AddDays(PASS_DAYS);
+                Deliver(s, g, null);
+                s.Save();
+            }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_IAP_VERIFY);
-            w.Serialize((byte)1); // not verified
-            w.Serialize(0);
-            w.Serialize(0);
+            w.Serialize((byte)(verified ? 0 : 1)); // 1 not verified
+            w.Serialize(verified ? g.goodsID : 0);
+            w.Serialize(verified ? g.itemID : 0);
             w.Serialize((byte)0); // nothing remains to give
             w.Serialize(0);
             w.Serialize(0);
             w.Serialize(0);
-            w.Serialize(0);
-            w.Serialize(0);
+            w.Serialize(verified ? Tables.Int(pass, 1) : 0); // the pass and its seconds left
+            w.Serialize(verified ? Clamp((a.monthlyPasses[Tables.Int(pass, 1)] - DateTime.Now).TotalSeconds) : 0);
             w.Serialize(a != null ? a.cash : 0L);
             w.Serialize((byte)0);
-            w.SerializeA("unpaid");
-            w.SerializeA("no payment was made");
+            w.SerializeA(verified ? charge[3] : "not verified"); // ChargeTBL's item id of the product
+            w.SerializeA(verified ? "{\"resCode\":0,\"results\":[{\"transactionId\":" + bought["transactionId"] + ",\"result\":0}]}" : "no purchase of the account to credit");
             s.Send(w);
+        }
+
+        /// <summary>The account's monthly passes still running (the login's list): pass, seconds left.</summary>
+        internal static void WritePasses(PacketWriter w, Account a)
+        {
+            List<KeyValuePair<int, DateTime>> running = new List<KeyValuePair<int, DateTime>>(a.monthlyPasses).FindAll(p => p.Value > DateTime.Now);
+            w.Serialize((byte)running.Count);
+            foreach (KeyValuePair<int, DateTime> p in running)
+            {
+                w.Serialize(p.Key);
+                w.Serialize(Clamp((p.Value - DateTime.Now).TotalSeconds));
+            }
         }
     }
 }

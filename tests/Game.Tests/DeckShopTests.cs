@@ -168,6 +168,54 @@ namespace Game.Tests
             Lobby.Settle();
         }
 
+        /// <summary>The lobby's monthly pass box buys it through its store product (ChargeTBL 5, a
+        /// monthly pass): the store unpaid, nothing is taken or given; paid (the test's hook), the
+        /// verify gives the pass and its time, the lobby shows it, the next login sends it and a
+        /// second buy is refused as bought.</summary>
+        [Fact]
+        public void MonthlyPassIsBoughtThroughTheStore()
+        {
+            Lobby.Enter();
+            GameServer.Account a = ServerAccount();
+            long cash = a.cash;
+            int mails = a.mails.Count;
+            System.Func<string> message = () => Person.Screen<MessageBoxUI>().GetComponentsInChildren<UILabel>().First(l => l.name == "Message").text;
+            System.Action buy = () =>
+            {
+                Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnMonthly));
+                Assert.True(Person.WaitFor(() => Person.Screen<MonthlyPassBoxUI>() != null, 10), "no monthly pass box: " + Person.Shown());
+                Lobby.Settle();
+                Person.Tap<MonthlyPassBoxUI>(nameof(MonthlyPassBoxUI.OnClickBuy));
+            };
+            buy();
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 10), "no word from the store: " + Person.Shown());
+            Assert.StartsWith(Manage.Utility.GetString(999006), message());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Settle();
+            lock (Lobby.Server.gate) Assert.True(a.cash == cash && a.mails.Count == mails && a.monthlyPasses.Count == 0, "unpaid, yet cash " + a.cash + " of " + cash + ", mails " + a.mails.Count + " of " + mails + ", passes " + a.monthlyPasses.Count);
+            Assert.Empty(Singleton<UserBase>.Inst.lstMonthlyData);
+            CloseShop();
+
+            DraveLio.Purchase.TestSetNextPaid();
+            buy();
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 10), "no word of the pass: " + Person.Shown());
+            Assert.Equal(Manage.Utility.GetString(936383), message());
+            MonthlyPassData pass = Singleton<UserBase>.Inst.lstMonthlyData.Single();
+            Assert.True(pass.monthlyPassID == 4 && pass.timer.totalDays > 29.9, "the verify's pass " + pass.monthlyPassID + ", days " + pass.timer.totalDays);
+            lock (Lobby.Server.gate) Assert.True(a.cash == cash && a.mails.Count == mails + 1 && a.monthlyPasses.ContainsKey(4), "paid: cash " + a.cash + " of " + cash + ", mails " + a.mails.Count + " of " + mails);
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            CloseShop();
+            Assert.Contains("label_Monthly: " + Manage.Utility.GetString(936455), Person.Labels<MainMenuSceneUI>());
+
+            buy();
+            Assert.True(Person.Says(936378), "a second pass: " + Person.Shown());
+            lock (Lobby.Server.gate) Assert.Equal(0, a.iapTransaction);   // no purchase opened
+            CloseShop();
+            string shown = Person.Restart("monthly-restart", "wait 20;click LoginSceneUI.OnClick_EnterGame;wait 5;show MainMenuSceneUI;quit", out int port);
+            Assert.Contains("GameServer: listening on 127.0.0.1:" + port, shown);
+            Assert.Contains("label_Monthly: " + Manage.Utility.GetString(936455), shown);
+        }
+
         static void OpenTeamDeck()
         {
             Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
