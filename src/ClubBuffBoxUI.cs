@@ -134,23 +134,25 @@ public class ClubBuffBoxUI : UIBase
         if (onChangeTap != null) onChangeTap(tap);
     }
 
-    /// <summary>Puts the first buff of the club's level into the selected slot (Function mode only).</summary>
-    public void OnClickEquip()
+    /// <summary>The club buff goods picked in the shop tab: the one last tapped, else the first.</summary>
+    GoodsData PickedGoods()
     {
-        if (curType != Type.Function || onClickEquip == null) return;
-        Club.ClubBase clubBase = Singleton<ClubManager>.Inst.clubBase;
-        List<ClubBuffData> lst = ClubBuffTBL.GetLevelBuff(clubBase != null ? clubBase.level : 0);
-        if (lst == null || lst.Count == 0) return;
-        onClickEquip(lst[0].uID, selectSlot);
+        List<GoodsData> lst = Singleton<GoodsManager>.Inst.GetGoodsList(GoodsCategory.ClubItem);
+        return lst.Contains(selectGoods) ? selectGoods : (0 < lst.Count ? lst[0] : null);
     }
 
-    /// <summary>Buys the club buff goods last tapped, else the first (Function mode only).</summary>
+    /// <summary>Puts the buff of the goods picked (the one bought) into the selected slot (Function mode only).</summary>
+    public void OnClickEquip()
+    {
+        if (curType != Type.Function || onClickEquip == null || PickedGoods() == null) return;
+        onClickEquip(PickedGoods().goodsID, selectSlot);
+    }
+
+    /// <summary>Buys the club buff goods picked (Function mode only).</summary>
     public void OnClickBuy()
     {
-        if (curType != Type.Function || onClickBuy == null) return;
-        List<GoodsData> lst = Singleton<GoodsManager>.Inst.GetGoodsList(GoodsCategory.ClubItem);
-        if (lst != null && lst.Contains(selectGoods)) onClickBuy(selectGoods);
-        else if (lst != null && 0 < lst.Count) onClickBuy(lst[0]);
+        if (curType != Type.Function || onClickBuy == null || PickedGoods() == null) return;
+        onClickBuy(PickedGoods());
     }
 
     public void OnClose()

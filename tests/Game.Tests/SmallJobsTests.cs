@@ -52,7 +52,7 @@ namespace Game.Tests
             Lobby.Home();
         }
 
-        /// <summary>A buff bought in the club's buff shop goes into the first slot for its time.</summary>
+        /// <summary>A buff picked and bought in the club's buff shop (not the first of its level) goes into the first slot for its time.</summary>
         [Fact]
         public void ClubBuffBoughtIsPutInTheFirstSlot()
         {
@@ -64,6 +64,8 @@ namespace Game.Tests
             Lobby.Settle();
             Person.Tap<ClubBuffBoxUI>(nameof(ClubBuffBoxUI.OnClickShopTap));
             Assert.True(Person.WaitFor(() => Singleton<GoodsManager>.Inst.GetGoodsList(GoodsCategory.ClubItem).Count > 0, 5), "no buff goods: " + Person.Shown());
+            Person.Tap("ElementShop#2", nameof(ElementShop.OnClick_ShopElement));
+            int buff = Singleton<GoodsManager>.Inst.GetGoodsList(GoodsCategory.ClubItem)[1].goodsID;
             Person.Tap<ClubBuffBoxUI>(nameof(ClubBuffBoxUI.OnClickBuy));
             Assert.True(Person.WaitFor(() => club.clubBase.clubPoint == points - price, 5), "the buff was not bought: " + club.clubBase.clubPoint);
             Person.Tap<ClubBuffBoxUI>(nameof(ClubBuffBoxUI.OnClickBuffTap));
@@ -71,7 +73,7 @@ namespace Game.Tests
             Club.BuffSlot slot = club.buffs.buffSlot[0];
             Assert.True(Person.WaitFor(() => slot.isEqiup, 5), "the buff is not in the slot: " + Person.Shown());
             Assert.False(slot.expireTimer.isExpire);
-            Assert.Equal(ClubBuffTBL.GetLevelBuff(club.clubBase.level)[0].uID, slot.buffID);
+            Assert.Equal(buff, slot.buffID);
             // the open box shows the buff in its first slot, with its time left
             Assert.True(Person.WaitFor(() => System.Text.RegularExpressions.Regex.IsMatch(Person.Labels<ClubBuffBoxUI>(), "label_Time: \\d"), 5), "the box does not show the buff: " + Person.Labels<ClubBuffBoxUI>());
             // the slot is the server's: asked again, it still holds the buff
