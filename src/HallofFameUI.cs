@@ -30,7 +30,8 @@ public class HallofFameUI : UIBase
 	public void ApplyRanking(HallofFameData data, HallofFameManager.TYPE type)
 	{
 		if (data == null) return;
-		int count = (type == HallofFameManager.TYPE.TOTAL) ? data.totalRanking.Count : data.weeklyRanking.Count;
+		// the list's first line is the user's own, not a ranked team
+		int count = ((type == HallofFameManager.TYPE.TOTAL) ? data.totalRanking.Count : data.weeklyRanking.Count) - 1;
 		UIUtil.SetLabel(label_RankCount, count.ToString());
 		UIUtil.SetLabel(label_MyRank, data.myRank[type == HallofFameManager.TYPE.TOTAL ? 1 : 0].ToString());
 	}

@@ -130,7 +130,8 @@ namespace Game.Tests
             Assert.True(Singleton<HallofFameManager>.Inst.Weekly > 0, "no week from the server");
             Person.Tap<HallofFameUI>(nameof(HallofFameUI.OnClickTotalRank));
             Lobby.Settle();
-            Assert.Matches(@"label_RankCount: [1-9]", Person.Labels<HallofFameUI>());   // the team, and any other the server knows by then
+            // the teams ranked: the lines with a rank, not the user's own line above them
+            Assert.Matches("label_RankCount: " + Singleton<HallofFameManager>.Inst.GetData(1).totalRanking.FindAll(r => 0 < r.rank).Count + "\\b", Person.Labels<HallofFameUI>());
             Lobby.Home();
         }
 
