@@ -204,9 +204,10 @@ public class PlayerRecruitSceneProtocol : IProtocol
 			case PROTOCOL_TYPE.A_DRAFT_RESULT:
 				{
 					PlayerDraftPickInfo resultInfo = new PlayerDraftPickInfo();
-					// Refused while a slot has no player nominated.
+					// Refused while a slot has no player nominated and the draft's days are not over. Played, the
+					// screen goes to the create step of a new draft, under the player drafted.
 					Result res = GProtocol.OnRecv_A_DRAFT_RESULT(reader, ref resultInfo);
-					if (res.isOK && draftScene != null) draftScene.OpenResult();
+					if (res.isOK && draftScene != null) { draftScene.Apply(); draftScene.OpenResult(); }
 					else if (!res.isOK) MessageUI.Active(934083, 2f);
 				}
 				break;

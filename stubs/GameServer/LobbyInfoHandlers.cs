@@ -96,7 +96,7 @@ namespace GameServer
             w.Serialize(a == null ? 0 : RecruitHandlers.DraftNo(a)); // draft round
             w.Serialize(a == null || RecruitHandlers.DraftNo(a) == 0 ? (byte)0 : a.draftType);
             w.Serialize((byte)(a == null ? 0 : RecruitHandlers.DraftNo(a))); // next pick
-            w.Serialize(0);
+            w.Serialize(a == null ? 0 : RecruitHandlers.DraftBeginSeconds(a));
             w.Serialize(a == null ? -1 : RecruitHandlers.DraftSeconds(a));
             s.Send(w);
         }

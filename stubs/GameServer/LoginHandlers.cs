@@ -304,7 +304,7 @@ namespace GameServer
             ShopHandlers.WritePasses(w, a); // monthly passes
             w.Serialize(s.server.store.FindClub(a.clubKey) != null ? a.clubKey : 0); // club key
             w.Serialize(LobbyInfoHandlers.SecondsToNextMonday()); // weekly reset
-            w.Serialize(0); // draft: mileage begin
+            w.Serialize(RecruitHandlers.DraftBeginSeconds(a)); // draft: mileage begin
             w.Serialize(RecruitHandlers.DraftSeconds(a)); // draft: mileage end
             w.Serialize(RecruitHandlers.DraftNo(a) == 0 ? 0 : RecruitHandlers.DraftTokens(a)); // draft: tokens
             w.Serialize(RecruitHandlers.DraftNo(a)); // draft id

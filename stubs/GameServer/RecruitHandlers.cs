@@ -385,17 +385,25 @@ namespace GameServer
             s.Send(w);
         }
 
-        /// <summary>The round of the draft running (DraftListDetailTBL's draft number), 0 when none.</summary>
+        /// <summary>The round of the draft held (DraftListDetailTBL's draft number), 0 when none: a draft
+        /// runs to its end, and after it while it has nominations not played yet.</summary>
         public static int DraftNo(Account a)
         {
-            return a.draftType != 0 && DateTime.Now < a.draftEnd ? 1 : 0;
+            return a.draftType != 0 && (DateTime.Now < a.draftEnd || a.draftPicks.Count > 0) ? 1 : 0;
         }
 
-        /// <summary>Seconds to the draft's end; with none running, -1: it ended before nominations
-        /// could begin, which the client shows as the draft to create.</summary>
+        /// <summary>Seconds to the draft's end, negative past it (the client plays it then); with none
+        /// held, -1: it ended before nominations could begin, which the client shows as the draft to create.</summary>
         public static int DraftSeconds(Account a)
         {
-            return DraftNo(a) == 0 ? -1 : Clamp((a.draftEnd - DateTime.Now).TotalSeconds);
+            return DraftNo(a) == 0 ? -1 : (int)(a.draftEnd - DateTime.Now).TotalSeconds;
+        }
+
+        /// <summary>Seconds to the draft's nominations opening, at its start (DraftListTBL's days before
+        /// its end): negative, since how long, for the draft held; 0 with none.</summary>
+        public static int DraftBeginSeconds(Account a)
+        {
+            return DraftNo(a) == 0 ? 0 : (int)(a.draftEnd.AddDays(-Tables.Int(Tables.Row("DraftListTBL", a.draftType), 3)) - DateTime.Now).TotalSeconds;
         }
 
         /// <summary>Starts a draft of DraftListTBL: its cost is paid, nominations open at once for
@@ -480,7 +488,7 @@ namespace GameServer
             w.Serialize(DraftTokens(a));
             w.Serialize((byte)NextPick(a)); // the slot that picks next
             w.Serialize((byte)0); // not locked
-            w.Serialize(0);
+            w.Serialize(DraftBeginSeconds(a));
             w.Serialize(DraftSeconds(a));
             w.Serialize(a.draftTokenDay == DateTime.Today ? a.draftTokensToday : 0);
             w.Serialize(Clamp((a.draftTokenNext - DateTime.Now).TotalSeconds));
@@ -503,7 +511,7 @@ namespace GameServer
         {
             Account a = s.account;
             List<string[]> define = Tables.Rows("DraftDefineTBL");
-            if (!LoggedIn(s) || DraftNo(a) == 0 || define.Count == 0)
+            if (!LoggedIn(s) || DraftNo(a) == 0 || DateTime.Now >= a.draftEnd || define.Count == 0)
             {
                 Fail(s, PROTOCOL_TYPE.A_DRAFT_EXCHANGE_TOKEN);
                 return;
@@ -553,7 +561,7 @@ namespace GameServer
             Account a = s.account;
             List<string[]> define = Tables.Rows("DraftDefineTBL");
             bool slotKnown = Tables.Rows("DraftListDetailTBL").Exists(x => a != null && Tables.Int(x, 0) == DraftNo(a) && Tables.Int(x, 1) == a.draftType && Tables.Int(x, 2) == slot);
-            if (!LoggedIn(s) || DraftNo(a) == 0 || define.Count == 0 || slot != NextPick(a) || !slotKnown)
+            if (!LoggedIn(s) || DraftNo(a) == 0 || DateTime.Now >= a.draftEnd || define.Count == 0 || slot != NextPick(a) || !slotKnown)
             {
                 Fail(s, PROTOCOL_TYPE.A_DRAFT_PICK);
                 return;
@@ -641,7 +649,7 @@ namespace GameServer
         {
             int slot = r.ReadByte();
             Account a = s.account;
-            string[] row = LoggedIn(s) && DraftNo(a) != 0 ? DraftSlots(a).Find(x => Tables.Int(x, 2) == slot) : null;
+            string[] row = LoggedIn(s) && DraftNo(a) != 0 && DateTime.Now < a.draftEnd ? DraftSlots(a).Find(x => Tables.Int(x, 2) == slot) : null;
             if (row == null || a.draftOpenSlots.Contains(slot))
             {
                 Fail(s, PROTOCOL_TYPE.A_DRAFT_SLOT_OPEN, (byte)(row == null ? 1 : 2));

@@ -262,6 +262,26 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Says(934082), 5), "no refusal shown: " + Person.Shown());
             Assert.Equal(2, draft.pickSlotNo);
             Lobby.Home();
+
+            // The draft's days over (the server's draft end set back) with a slot left empty: the recruit lobby and the
+            // draft screen show its result, whose "Play draft" drafts the player nominated (his card by mail) and
+            // offers a new draft.
+            lock (Lobby.Server.gate) Lobby.Account.draftEnd = System.DateTime.Now.AddHours(-1);
+            Lobby.Open(nameof(MainMenuSceneUI.OnScout), "PlayerRecruitScene");
+            Assert.True(draft.isResultMode, "the recruit lobby shows no draft to play: " + draft.modeType);
+            Person.Tap<PlayerRecruitLobbyItemUI>(nameof(PlayerRecruitLobbyItemUI.OnPlayerDraft));
+            Lobby.Settle();
+            Assert.True(draft.isResultMode && Person.Screen<PlayerDraftPickStepUI>().GetComponentsInChildren<UIButton>().Any(b => b.name == "button_DraftOnPlay"),
+                "no Play draft: " + draft.modeType + ", " + Person.Shown());
+            Person.Tap<PlayerDraftPickStepUI>(nameof(PlayerDraftPickStepUI.OnClickPlayDraft));
+            Assert.True(Person.WaitFor(() => Person.Screen<PlayerDraftNominationResultBoxUI>()?.GetComponentsInChildren<UIButton>().First(b => b.name == "button_OnPlayDraft").isEnabled == true, 5),
+                "Play draft not enabled: " + Person.Shown());
+            Person.Tap<PlayerDraftNominationResultBoxUI>(nameof(PlayerDraftNominationResultBoxUI.OnPlayDraft));
+            Lobby.Settle();
+            Assert.True(Person.Screen<EffectPlayerDraftResultBoxUI>() != null && draft.isCreateMode && Person.Screen<PlayerDraftCreateStepUI>() != null,
+                "no player drafted and new draft offered: " + draft.modeType + ", " + Person.Shown());
+            lock (Lobby.Server.gate) Assert.Contains(Lobby.Account.mails, m => m.mailType == GameServer.RecruitHandlers.MAIL_DRAFT && m.itemID == GameServer.MailHandlers.ITEM_PLAYER_CARD && m.count == first);
+            Lobby.Home();
         }
 
         [Fact]
