@@ -95,7 +95,7 @@ namespace GameServer
             w.Serialize((ushort)RecruitHandlers.OnSale().Count);
             w.Serialize(a == null ? 0 : RecruitHandlers.DraftNo(a)); // draft round
             w.Serialize(a == null || RecruitHandlers.DraftNo(a) == 0 ? (byte)0 : a.draftType);
-            w.Serialize((byte)(a == null ? 0 : RecruitHandlers.DraftNo(a))); // next pick
+            w.Serialize((byte)(a == null || RecruitHandlers.DraftNo(a) == 0 ? 0 : RecruitHandlers.NextPick(a))); // next pick
             w.Serialize(a == null ? 0 : RecruitHandlers.DraftBeginSeconds(a));
             w.Serialize(a == null ? -1 : RecruitHandlers.DraftSeconds(a));
             s.Send(w);

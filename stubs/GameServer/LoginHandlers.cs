@@ -309,7 +309,7 @@ namespace GameServer
             w.Serialize(RecruitHandlers.DraftNo(a) == 0 ? 0 : RecruitHandlers.DraftTokens(a)); // draft: tokens
             w.Serialize(RecruitHandlers.DraftNo(a)); // draft id
             w.Serialize(RecruitHandlers.DraftNo(a) == 0 ? (byte)0 : a.draftType); // draft type
-            w.Serialize((byte)RecruitHandlers.DraftNo(a)); // pick no
+            w.Serialize((byte)(RecruitHandlers.DraftNo(a) == 0 ? 0 : RecruitHandlers.NextPick(a))); // pick no
             w.Serialize(MissionHandlers.OfferedStepMission(a)); // step mission
             w.Serialize((byte)(a.stepMissionRunning ? 1 : 0));
             return w;

@@ -466,7 +466,7 @@ namespace GameServer
         }
 
         /// <summary>The slot that nominates next (1 the first): one after those picked.</summary>
-        static int NextPick(Account a)
+        internal static int NextPick(Account a)
         {
             return a.draftPicks.Count + 1;
         }

@@ -269,6 +269,7 @@ namespace Game.Tests
             lock (Lobby.Server.gate) Lobby.Account.draftEnd = System.DateTime.Now.AddHours(-1);
             Lobby.Open(nameof(MainMenuSceneUI.OnScout), "PlayerRecruitScene");
             Assert.True(draft.isResultMode, "the recruit lobby shows no draft to play: " + draft.modeType);
+            Assert.Equal(2, draft.pickSlotNo);   // the lobby's next pick: one nominated
             Person.Tap<PlayerRecruitLobbyItemUI>(nameof(PlayerRecruitLobbyItemUI.OnPlayerDraft));
             Lobby.Settle();
             Assert.True(draft.isResultMode && Person.Screen<PlayerDraftPickStepUI>().GetComponentsInChildren<UIButton>().Any(b => b.name == "button_DraftOnPlay"),
