@@ -1,7 +1,7 @@
 // Stand-in for the game server: what an account keeps of recruit and items (draft slots opened,
 // its scouters, its item exchanges, the shop's chain, mission packages, draft agent and its auction
-// favorites, the in-app purchase opened and the monthly passes). The auction's listings are
-// shared: AccountStore.auction.
+// favorites, the in-app purchase opened, the monthly passes and the store goods bought). The
+// auction's listings are shared: AccountStore.auction.
 using System;
 using System.Collections.Generic;
 
@@ -41,5 +41,7 @@ namespace GameServer
         public string iapProduct = "";
         /// <summary>Monthly passes bought: ChargeMonthTBL UID -> the pass's end.</summary>
         public Dictionary<int, DateTime> monthlyPasses = new Dictionary<int, DateTime>();
+        /// <summary>Goods of a personal count bought through the store: goods -> times.</summary>
+        public Dictionary<int, int> goodsBought = new Dictionary<int, int>();
     }
 }

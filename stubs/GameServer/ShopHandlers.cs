@@ -1,7 +1,7 @@
 // Stand-in for the game server: the shop (goods lists of every tab and of the special, monthly,
 // user case, comeback, chain and mission package offers, buying with game money, the draft agent,
 // mission package rewards) and in-app purchase. Bought goods go to the mailbox. The billing
-// stand-in never pays (only a test's own call makes it pay): a paid monthly pass verifies.
+// stand-in never pays (only a test's own call makes it pay): a paid purchase of its goods verifies.
 using System;
 using System.Collections.Generic;
 using Net;
@@ -253,7 +253,7 @@ namespace GameServer
                 w.Serialize(g.order);
                 w.Serialize((byte)g.eventType);
                 w.Serialize(g.limit);
-                w.Serialize(0); // bought: none, the billing stand-in never pays
+                w.Serialize(LoggedIn(s) ? s.account.goodsBought.GetValueOrDefault(g.goodsID) : 0); // bought
             }
             s.Send(w);
         }
@@ -692,9 +692,10 @@ namespace GameServer
         /// <summary>Id of the last purchase transaction opened (unique while the server runs).</summary>
         static long s_Transaction = DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond;
 
-        /// <summary>Verifies a purchase the store paid: the account's transaction opened last, of its
-        /// product. A monthly goods' product starts its pass (the ChargeMonthTBL row of its order) for
-        /// PASS_DAYS and mails the goods; no other product is credited, nothing is verified twice.</summary>
+        /// <summary>Verifies a purchase the store paid: the account's transaction opened last, of the
+        /// product of goods the shop sells. A monthly goods' product starts its pass (the ChargeMonthTBL
+        /// row of its order) for PASS_DAYS; cash goods give their cash, other goods go by mail and a
+        /// personal count goods counts the buy; no other product is credited, nothing is verified twice.</summary>
         static void OnIapVerify(ClientSession s, PacketRead r)
         {
             r.ReadStringA(); // player id
@@ -704,14 +705,16 @@ namespace GameServer
             Account a = s.account;
             string productID = bought["productId"].ToString();
             string[] charge = Tables.Rows("ChargeTBL").Find(x => x[2] == productID);
-            Goods g = charge == null ? null : Array.Find(catalogue, x => x.category == GoodsCategory.Monthly && x.chargeID == Tables.Int(charge, 0));
-            string[] pass = g == null ? null : Tables.Row("ChargeMonthTBL", g.order);
-            bool verified = LoggedIn(s) && pass != null && bought["transactionId"].ToString() == a.iapTransaction.ToString() && productID == a.iapProduct;
+            Goods g = charge == null ? null : Array.Find(catalogue, x => x.chargeID == Tables.Int(charge, 0));
+            string[] pass = g == null || g.category != GoodsCategory.Monthly ? null : Tables.Row("ChargeMonthTBL", g.order);
+            bool verified = LoggedIn(s) && g != null && bought["transactionId"].ToString() == a.iapTransaction.ToString() && productID == a.iapProduct;
             if (verified)
             {
                 a.iapTransaction = 0;
-                a.monthlyPasses[Tables.Int(pass, 1)] = DateTime.Now.AddDays(PASS_DAYS);
-                Deliver(s, g, null);
+                if (pass != null) a.monthlyPasses[Tables.Int(pass, 1)] = DateTime.Now.AddDays(PASS_DAYS);
+                if (g.itemID == ITEM_CASH) a.cash += g.count;
+                else Deliver(s, g, null);
+                if (g.eventType == GoodsEventType.PersonalCount) a.goodsBought[g.goodsID] = a.goodsBought.GetValueOrDefault(g.goodsID) + 1;
                 s.Save();
             }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_IAP_VERIFY);
@@ -722,8 +725,8 @@ namespace GameServer
             w.Serialize(0);
             w.Serialize(0);
             w.Serialize(0);
-            w.Serialize(verified ? Tables.Int(pass, 1) : 0); // the pass and its seconds left
-            w.Serialize(verified ? Clamp((a.monthlyPasses[Tables.Int(pass, 1)] - DateTime.Now).TotalSeconds) : 0);
+            w.Serialize(verified && pass != null ? Tables.Int(pass, 1) : 0); // the pass and its seconds left
+            w.Serialize(verified && pass != null ? Clamp((a.monthlyPasses[Tables.Int(pass, 1)] - DateTime.Now).TotalSeconds) : 0);
             w.Serialize(a != null ? a.cash : 0L);
             w.Serialize((byte)0);
             w.SerializeA(verified ? charge[3] : "not verified"); // ChargeTBL's item id of the product

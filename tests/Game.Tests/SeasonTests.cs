@@ -318,6 +318,7 @@ namespace Game.Tests
         internal static string Labels(UnityEngine.Component screen) => string.Join(" | ", screen.GetComponentsInChildren<UILabel>(false).Select(l => l.text));
 
         /// <summary>The gold the top bar shows.</summary>
-        internal static long TopBarGold() => long.Parse(Person.Screen<MainTopUI>().label_Gold.GetComponent<UILabel>().text.Trim(), System.Globalization.NumberStyles.Currency | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture);
+        internal static long TopBarGold() => TopBar(Person.Screen<MainTopUI>().label_Gold);
+        internal static long TopBar(UITweenNumber money) => long.Parse(money.GetComponent<UILabel>().text.Trim(), System.Globalization.NumberStyles.Currency | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture);
     }
 }

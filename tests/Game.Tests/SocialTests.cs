@@ -328,6 +328,16 @@ namespace Game.Tests
             Assert.Equal(cash, Money(E_GAME_MONEY.eGM_CASH));
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Lobby.Settle();
+            // Paid (the test's own hook), the verify gives the pack's cash: the top bar reads the server's.
+            DraveLio.Purchase.TestSetNextPaid();
+            Person.Tap<ElementShop>(nameof(ElementShop.OnClick_ShopElement));
+            Person.Tap<ShopProductUI>(nameof(ShopProductUI.OnClick_Buy));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 10), "no word of the cash: " + Person.Shown());
+            long pack = Singleton<GoodsManager>.Inst.GetGoodsList(GoodsCategory.Charge)[0].slotData[0].saleCount, server, top = 0;
+            lock (Lobby.Server.gate) server = Lobby.Account.cash;
+            Assert.True(server == cash + pack && Person.WaitFor(() => (top = SeasonTests.TopBar(MainTopUI.main.label_Cash)) == server, 5), "pack " + pack + " on " + cash + ": server " + server + ", top bar " + top + "; " + Person.Shown());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Settle();
             Lobby.Home();
         }
 

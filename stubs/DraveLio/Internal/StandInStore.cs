@@ -1,8 +1,8 @@
 // Publisher SDK stand-in: the native store behind DraveLio.IAP. No store exists on this machine
 // and no payment can be taken: every purchase answers MARKET_ERROR "not paid". The one way to a
 // paid answer is a test's own call to Purchase.TestSetNextPaid(); the game then sends that purchase
-// to the server, whose verification (ShopHandlers.OnIapVerify) credits a monthly pass only (the
-// rest is not verified). The product list answers MARKET_ERROR (the game then shows its own price
+// to the server, whose verification (ShopHandlers.OnIapVerify) credits the shop's goods of its
+// product (the rest is not verified). The product list answers MARKET_ERROR (the game then shows its own price
 // table); there are never unconsumed transactions.
 using System;
 
