@@ -110,6 +110,16 @@ namespace Game.Tests
             Person.Tap<SurvivalMainSceneUI>(nameof(SurvivalMainSceneUI.OnBasic));
             Assert.True(Person.WaitFor(() => Person.Screen<SurvivalRewardPopupItem>() != null, 5), "no win rewards: " + Person.Shown());
             Assert.DoesNotContain("label_Buy", Person.Labels<SurvivalRewardPopupUI>());
+            // the rank rewards' box lists each row of SurvivalRankRewardTBL: its ranks and its rewards
+            Person.Tap<SurvivalMainSceneUI>(nameof(SurvivalMainSceneUI.OnClickRankReward));
+            Assert.True(Person.WaitFor(() => Person.Screen<SurvivalRankRewardItemUI>() != null, 5), "no rank rewards: " + Person.Shown());
+            string rewards = Person.Labels<SurvivalRewardViewBoxUI>() + " |";
+            foreach (SurvivalRankRewardData r in SurvivalRankRewardTBL.GetDataList())
+            {
+                Assert.Contains(r.isRangeRank ? "label_RankRange: " + Manage.Utility.GetStringFormat(917105, r.min, r.max) + " |" : "label_Rank: " + r.min + " |", rewards);
+                Assert.Contains("label_ItemCount: " + Manage.Utility.GetStringFormat(917049, r.itemUnits.At(0).itemCount) + " |", rewards);
+            }
+            Assert.DoesNotContain(Manage.Utility.GetString(929755), rewards);
             Lobby.Enter();
         }
 
