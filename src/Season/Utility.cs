@@ -134,15 +134,16 @@ namespace Season
 		}
 
 		/// <summary>
-		/// Adds the records a team made in the match just played to the season records.
+		/// Adds the records a team made in the match just played to the season records; a match
+		/// only starting (where the game calls it) has none yet.
 		/// </summary>
 		public static bool BuildSeasonPlayerRecords(DataManager dataMgr, FieldType field)
 		{
 			TeamInfo team = dataMgr.teamMgr.GetTeam(field);
 			Integration.Record.ModeRecordInfo records = seasonMgr.playerRecRanking.records;
 			TeamRecord rec = (dataMgr.gameResult == null) ? null : (field == FieldType.Home) ? dataMgr.gameResult.homeTeamRecord : dataMgr.gameResult.awayTeamRecord;
-			if (team == null || records == null || rec == null) return false;
-			records.ApplyGameRecord(rec, seasonMgr.IsUserTeam(team.teamID));
+			if (team == null || records == null) return false;
+			if (rec != null) records.ApplyGameRecord(rec, seasonMgr.IsUserTeam(team.teamID));
 			return true;
 		}
 

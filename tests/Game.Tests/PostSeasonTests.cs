@@ -126,7 +126,7 @@ namespace Game.Tests
         }
 
         /// <summary>Job: before round 4 the all-star game is up: the user's all-star team (his own lineup)
-        /// plays the all-stars of the other teams (quick play), the server records it as done and pays
+        /// plays the all-stars of the other teams (auto play: its start logs no error), the server records it as done and pays
         /// the level's all-star bonus; the pennant race goes on with its round.</summary>
         [Fact]
         public void AllStarGameIsPlayedAndTheSeasonGoesOn()
@@ -143,9 +143,13 @@ namespace Game.Tests
             long gold = Server.point;
             Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
             Person.Wait(1);
-            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickTeamAutoQuickTab));
+            // auto play: the match starts in the play scene, its start logging no error, and is simulated to its result
+            Person.ClearLog();
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickAutoSimulTab));
             Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
-            Assert.True(Person.WaitFor(() => Person.Screen<SeasonMatchResultSceneUI>() != null, 60), "no result: " + Person.Shown());
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 20), "no match: " + Person.Shown());
+            Assert.DoesNotContain("!!!--ERROR--!!!", Person.Shown());
+            Assert.True(Person.WaitFor(() => Person.Screen<SeasonMatchResultSceneUI>() != null, 1500), "no result: " + Person.Shown());
             Season.MatchPlay game = Season.GetUserMatchPlay();
             Assert.True(game.isAllStar && game.IsExitsResult());
             Assert.Equal(new[] { SeasonAllStarDefine.aTeamID, SeasonAllStarDefine.bTeamID }, new[] { game.awayTeamID, game.homeTeamID });
