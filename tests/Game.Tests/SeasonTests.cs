@@ -131,6 +131,8 @@ namespace Game.Tests
             UILabel[] shown = (UILabel[])typeof(SeasonMainTeamRecordUI).GetField("Label_RegularValueArray", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Person.Screen<SeasonMainTeamRecordUI>());
             Assert.True(outs > 0 && ks > 0, "no pitching kept: " + outs + " outs, " + ks + " strikeouts");
             Assert.Equal(new[] { (27f * runs / outs).ToString("0.00"), ks.ToString() }, new[] { shown[10].text, shown[13].text });
+            UILabel[] titles = (UILabel[])typeof(SeasonMainTeamRecordUI).GetField("Label_RegularRecordArray", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Person.Screen<SeasonMainTeamRecordUI>());
+            Assert.Equal("Runs per game", titles[5].text);   // the column of runs over games
             Person.Tap<SeasonMainRecordTabUI>(nameof(SeasonMainRecordTabUI.OnClickPitcherRecordTab));
             Person.Tap<SeasonMainPitcherRecordUI>(nameof(SeasonMainPitcherRecordUI.OnClickTeamTitle));   // my team
             Assert.Equal(pitchers, Person.Screen<SeasonMainPitcherRecordUI>().GetComponentsInChildren<SeasonPlayerRecordListItem>(false).Length);
