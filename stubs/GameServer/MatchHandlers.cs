@@ -270,7 +270,7 @@ namespace GameServer
             foreach (MatchRoomHandlers.Room room in rooms.GetRange(0, Math.Min(255, rooms.Count)))
             {
                 w.Serialize(room.matchID);
-                w.Serialize((byte)(mode + 1));
+                w.Serialize(mode); // 0 action, 1 simulation, as the client names it
                 WriteRanker(w, s, room, false);
                 WriteRanker(w, s, room, true);
             }
@@ -315,7 +315,7 @@ namespace GameServer
             w.SerializeA("127.0.0.1");
             w.Serialize((ushort)s.server.port);
             w.Serialize(LobbyInfoHandlers.WeekNo());
-            w.Serialize(room.matchType);
+            w.Serialize((byte)(room.matchType - 1)); // the kind counted from 0 (the room's from 1)
             w.Serialize((byte)(room.mode == MatchRoomHandlers.FRIENDLY ? 1 : 0));
             w.Serialize((byte)(room.matchType == ModeHandlers.SURVIVAL ? 1 : 0));
             w.Serialize((byte)room.score.inning);
@@ -330,7 +330,7 @@ namespace GameServer
                 w.Serialize(a != null ? a.teamName : row != null ? row[2] : "");
                 w.Serialize(a != null ? s.server.store.FindClub(a.clubKey)?.name ?? "" : "");
                 w.Serialize(a != null ? SeasonHandlers.TeamID(a.teamNo) : team);
-                w.Serialize((byte)0);
+                w.Serialize((byte)MatchRoomHandlers.Overall(home ? room.home : room.away));
                 w.Serialize(a != null ? LobbyInfoHandlers.Ranking(s, x => RankPoint(x, room.mode), room.mode).IndexOf(a) + 1 : 0);
                 w.Serialize(a != null ? RankPoint(a, room.mode) : 0);
                 long price = 0;

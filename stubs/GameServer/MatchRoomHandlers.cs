@@ -74,12 +74,16 @@ namespace GameServer
             /// players in the pause (away, home).</summary>
             public readonly int[] pauses = { PauseLimit(), PauseLimit() };
             public readonly bool[] paused = new bool[2], changed = new bool[2];
+            /// <summary>The clients watching the match, each with how it came (IsTeamWatch of its join).</summary>
+            public readonly Dictionary<ClientSession, byte> watchers = new Dictionary<ClientSession, byte>();
             public IEnumerable<ClientSession> sessions { get { foreach (ClientSession cs in new[] { awaySession, homeSession }) if (cs != null) yield return cs; } }
             public Side attack { get { return score.inningType == InningType.Top ? away : home; } }
             public Side defense { get { return score.inningType == InningType.Top ? home : away; } }
         }
 
         static readonly Dictionary<ClientSession, Room> rooms = new Dictionary<ClientSession, Room>();
+        /// <summary>The match each watcher watches, until it has its result.</summary>
+        static readonly Dictionary<ClientSession, Room> watching = new Dictionary<ClientSession, Room>();
         static uint nextRoom;
 
         /// <summary>The rooms of a mode in play.</summary>
@@ -300,9 +304,11 @@ namespace GameServer
             Send(room, w);
         }
 
-        /// <summary>To every client of the room (the one client of a simulated match).</summary>
-        static void Send(Room room, PacketWriter w, ClientSession except = null)
+        /// <summary>To every client of the room (the one client of a simulated match), and to its
+        /// watchers (what they are told instead, if given).</summary>
+        static void Send(Room room, PacketWriter w, ClientSession except = null, PacketWriter watched = null)
         {
+            foreach (ClientSession cs in room.watchers.Keys) cs.Send(watched ?? w);
             if (!room.relay) { foreach (KeyValuePair<ClientSession, Room> e in rooms) if (e.Value == room) e.Key.Send(w); return; }
             foreach (ClientSession cs in room.sessions) if (cs != except) cs.Send(w);
         }
@@ -312,29 +318,51 @@ namespace GameServer
         static void OnPlayerStatus(ClientSession s, PacketRead r)
         {
             Room room;
+            if (watching.TryGetValue(s, out room))
+            {
+                // a watcher has loaded: the players learn of it, and it gets the match as it stands
+                if ((MatchPlayerStatus)r.ReadByte() != MatchPlayerStatus.Loading) return;
+                Send(room, PlayerStatus(room, false), null, PlayerStatus(room, true));
+                SendMatchInfo(s, room);
+                return;
+            }
             if (!rooms.TryGetValue(s, out room)) return;
             bool home = s == room.homeSession;
             MatchPlayerStatus before = home ? room.homeStatus : room.userStatus;
             if (home) room.homeStatus = (MatchPlayerStatus)r.ReadByte(); else room.userStatus = (MatchPlayerStatus)r.ReadByte();
+            Send(room, PlayerStatus(room, false), null, PlayerStatus(room, true));
+            if ((home ? room.homeStatus : room.userStatus) == MatchPlayerStatus.Loading && before != MatchPlayerStatus.Loading)
+                SendMatchInfo(s, room);
+        }
+
+        /// <summary>E_PLAYER_STATUS: to a player or a watcher, both sides' statuses and the watchers
+        /// on line (each team's key and how it came).</summary>
+        static PacketWriter PlayerStatus(Room room, bool watcher)
+        {
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_PLAYER_STATUS);
-            w.Serialize((byte)0); // a player, not a watcher
+            w.Serialize((byte)(watcher ? 1 : 0));
             w.Serialize((byte)0);
             w.Serialize(room.home.userID);
             w.Serialize((byte)room.homeStatus);
             w.Serialize(room.away.userID);
             w.Serialize((byte)room.userStatus);
-            w.Serialize((byte)0); // watchers
-            Send(room, w);
-            if ((home ? room.homeStatus : room.userStatus) == MatchPlayerStatus.Loading && before != MatchPlayerStatus.Loading)
-                SendMatchInfo(s, room);
+            List<ClientSession> on = new List<ClientSession>(room.watchers.Keys).FindAll(cs => cs.connected);
+            w.Serialize((byte)on.Count);
+            foreach (ClientSession cs in on)
+            {
+                w.Serialize(cs.account.userKey);
+                w.Serialize(room.watchers[cs]);
+            }
+            return w;
         }
 
         /// <summary>The match as it stands (E_MATCH_INFO), read by the client once it has loaded.</summary>
         static void SendMatchInfo(ClientSession s, Room room)
         {
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_INFO);
-            w.Serialize((byte)0);
-            w.Serialize((byte)0); // the module the client chose (simulation: both sides AI)
+            bool watcher = watching.ContainsKey(s);
+            w.Serialize((byte)(watcher ? 1 : 0));
+            w.Serialize((byte)(watcher ? 1 : 0)); // the module: a watcher's view, or the one the client chose (simulation: both sides AI)
             w.Serialize((byte)room.status);
             w.Serialize(room.home.pitcher.player.pitchCount);
             w.Serialize(room.away.pitcher.player.pitchCount);
@@ -345,7 +373,7 @@ namespace GameServer
             w.Serialize((byte)room.outs);
             w.Serialize((byte)0);
             w.Serialize((byte)0);
-            w.Serialize((short)0); // no runs yet
+            WriteRuns(w, room); // the runs so far (a watcher may come in late)
             for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // records
             for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // substitutions, staff skills
             for (int i = 0; i < 9; ++i) w.Serialize(0); // game recorder
@@ -358,8 +386,18 @@ namespace GameServer
         static void OnMatchStatus(ClientSession s, PacketRead r)
         {
             Room room;
-            if (!rooms.TryGetValue(s, out room)) return;
             MatchStatus st = (MatchStatus)r.ReadByte();
+            if (!rooms.TryGetValue(s, out room))
+            {
+                // a watcher moves nothing on: once the match is over and it left the field, its result
+                if (st == MatchStatus.Exit && watching.TryGetValue(s, out room) && room.ended)
+                {
+                    watching.Remove(s);
+                    room.watchers.Remove(s);
+                    SendResult(s, room, true);
+                }
+                return;
+            }
             if (room.relay) { OnRelayStatus(s, room, st); return; }
             switch (st)
             {
@@ -517,13 +555,13 @@ namespace GameServer
             w.Serialize((ushort)p.player.pitchCount);
             foreach (PitcherRecord.Type t in new[] { PitcherRecord.Type.Outs, PitcherRecord.Type.PRuns, PitcherRecord.Type.PHit, PitcherRecord.Type.PHomerun, PitcherRecord.Type.Balls, PitcherRecord.Type.BallD })
                 w.Serialize((byte)p.pit[(int)t]);
-            s.Send(w);
-            WriteSituations(s, room, room.situations.Count - 1);
+            Send(room, w);
+            WriteSituations(room, room.situations.Count - 1);
             if (room.outs < 3)
             {
                 PacketWriter ri = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_RUNNER_INFO);
                 WriteBases(ri, room);
-                s.Send(ri);
+                Send(room, ri);
             }
             if (runs > 0)
             {
@@ -531,17 +569,17 @@ namespace GameServer
                 PacketWriter sc = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_GAME_SCORE);
                 sc.Serialize((byte)room.score.awayScore);
                 sc.Serialize((byte)room.score.homeScore);
-                s.Send(sc);
+                Send(room, sc);
                 return;
             }
             Next(s, room);
         }
 
-        static void WriteSituations(ClientSession s, Room room, int from)
+        static void WriteSituations(Room room, int from)
         {
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_SITUATION);
             WriteSituationList(w, room.situations.GetRange(from, room.situations.Count - from));
-            s.Send(w);
+            Send(room, w);
         }
 
         /// <summary>Situations as the clients read them: a count, then each one's number, player and
@@ -686,6 +724,56 @@ namespace GameServer
             status.Serialize((byte)MatchStatus.Buff);
             s.Send(status);
             return true;
+        }
+
+        /// <summary>A team watches a match in play (R_USER_JOIN with the id the detail view gave, from
+        /// the watch list or a friend's or club member's row); false when no match of that id is in
+        /// play. It is told the match as it stands and both teams as a watcher (A_USER_JOIN), and
+        /// from then on gets what the players get.</summary>
+        public static bool Watch(ClientSession s, uint id, string pid, byte teamWatch)
+        {
+            Room room = null;
+            foreach (Room r in rooms.Values) if (r.matchID == id && !r.ended) room = r;
+            Account a = s.server.store.FindByPid(pid);
+            if (room == null || a == null) return false;
+            s.account = a;
+            room.watchers[s] = teamWatch;
+            watching[s] = room;
+            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.A_USER_JOIN);
+            w.Serialize((byte)0);
+            w.Serialize((byte)(1 + room.watchers.Count)); // the watchers count from 2
+            w.Serialize((byte)room.status);
+            w.Serialize(room.matchType);
+            w.Serialize(room.matchType); // AI level
+            w.Serialize(room.rule);
+            w.Serialize((byte)(room.mode == FRIENDLY ? 1 : 0)); // a stadium the friends chose
+            w.Serialize(0);
+            w.Serialize((byte)(SideAccount(room, true) == null ? 1 : 0)); // the enemy is AI
+            foreach (bool home in new[] { false, true })
+            {
+                Account t = SideAccount(room, home);
+                Side side = home ? room.home : room.away;
+                string[] row = t == null ? Tables.Row("SeasonTeamLineupTBL", side.userID) : null;
+                ModeHandlers.WriteJoinTeam(w, side.userID, t != null ? t.teamName : row[2], t != null ? SeasonHandlers.TeamID(t.teamNo) : side.userID, t != null ? t.nation : (byte)0,
+                    side.pitcher.pitcherIdx, (byte)(home ? room.homeStatus : room.userStatus));
+            }
+            for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // staffs, staff operations
+            ModeHandlers.WriteJoinPlayers(w, room.matchType == ModeHandlers.SURVIVAL ? null : SideAccount(room, false), room.away.members);
+            ModeHandlers.WriteJoinPlayers(w, SideAccount(room, true), room.home.members);
+            for (int i = 0; i < 8; ++i) w.Serialize((byte)0); // substitutions, synergies, season records
+            for (int i = 0; i < 6; ++i) w.Serialize(0); // occupied stadiums, survival wins and losses
+            s.Send(w);
+            return true;
+        }
+
+        /// <summary>A side's overall as the client counts a lineup's (Manage.Utility.GetLineupTotalOverall):
+        /// the average of its players with a place.</summary>
+        public static int Overall(Side side)
+        {
+            List<Member> lineup = side.members.FindAll(m => m.pitcherPos != 255 || m.batterPos != 255);
+            int sum = 0;
+            foreach (Member m in lineup) sum += m.player.playerBase.overall;
+            return lineup.Count > 0 ? sum / lineup.Count : 0;
         }
 
         /// <summary>A side chose its buffs (N_MATCH_BUFFITEM); false outside an action match. Once
@@ -970,6 +1058,24 @@ namespace GameServer
             }
         }
 
+        /// <summary>The runs of each half inning that has some: inning, half, runs.</summary>
+        static void WriteRuns(PacketWriter w, Room room)
+        {
+            List<int[]> runs = new List<int[]>();
+            for (int i = 1; i <= room.score.inningLimit; ++i)
+            {
+                if (room.score.GetInningScore(i, InningType.Top) > 0) runs.Add(new[] { i, (int)InningType.Top, room.score.GetInningScore(i, InningType.Top) });
+                if (room.score.GetInningScore(i, InningType.Bottom) > 0) runs.Add(new[] { i, (int)InningType.Bottom, room.score.GetInningScore(i, InningType.Bottom) });
+            }
+            w.Serialize((short)runs.Count);
+            foreach (int[] e in runs)
+            {
+                w.Serialize((byte)e[0]);
+                w.Serialize((byte)e[1]);
+                w.Serialize((short)e[2]);
+            }
+        }
+
         static void WritePlayers(PacketWriter w, Side side)
         {
             w.Serialize((byte)side.members.Count);
@@ -1095,23 +1201,28 @@ namespace GameServer
 
         /// <summary>The match is over and the client left the field: the result, the records of
         /// both sides, the user's updated standing in the mode and what the match paid
-        /// (E_MATCH_GAME_RESULT), then on the game server the gold held (E_VERSUS_WEEKLY_REWARD_EX).</summary>
-        static void SendResult(ClientSession s, Room room)
+        /// (E_MATCH_GAME_RESULT), then on the game server the gold held (E_VERSUS_WEEKLY_REWARD_EX).
+        /// A watcher gets the result as the away side has it, with nothing kept or paid.</summary>
+        static void SendResult(ClientSession s, Room room, bool watcher = false)
         {
             bool home = s == room.homeSession;
             Account a = home ? s.account : room.account;
             int mine = home ? room.score.homeScore : room.score.awayScore, other = home ? room.score.awayScore : room.score.homeScore;
-            MatchHandlers.RecordResult(a, room.mode, mine, other);
-            Keep(a, room, home, mine, other);
             bool survival = room.matchType == ModeHandlers.SURVIVAL;
-            if (survival) SurvivalHandlers.Finish(a.progress, mine, other);
             List<int[]> others = new List<int[]>();
-            int[] paid = Pay(a, room, home, mine, other, others);
+            int[] paid = new int[7];
+            if (!watcher)
+            {
+                MatchHandlers.RecordResult(a, room.mode, mine, other);
+                Keep(a, room, home, mine, other);
+                if (survival) SurvivalHandlers.Finish(a.progress, mine, other);
+                paid = Pay(a, room, home, mine, other, others);
+                s.Save();
+            }
             int[] rec = a.Record(room.mode);
-            s.Save();
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_GAME_RESULT);
             w.Serialize((byte)0);
-            w.Serialize((byte)0); // a player
+            w.Serialize((byte)(watcher ? 1 : 0)); // a player or a watcher
             w.Serialize((byte)(room.mode == FRIENDLY ? 1 : 0)); // the stadium the friends chose
             w.Serialize(room.matchType);
             w.Serialize(room.rule);
@@ -1126,19 +1237,7 @@ namespace GameServer
             for (int i = 0; i < 5; ++i) w.Serialize(paid[i]); // the result, match and bonus gold, the pick
             w.Serialize(0); // event rates: no event
             w.Serialize(0);
-            List<int[]> runs = new List<int[]>();
-            for (int i = 1; i <= room.score.inningLimit; ++i)
-            {
-                if (room.score.GetInningScore(i, InningType.Top) > 0) runs.Add(new[] { i, (int)InningType.Top, room.score.GetInningScore(i, InningType.Top) });
-                if (room.score.GetInningScore(i, InningType.Bottom) > 0) runs.Add(new[] { i, (int)InningType.Bottom, room.score.GetInningScore(i, InningType.Bottom) });
-            }
-            w.Serialize((short)runs.Count);
-            foreach (int[] e in runs)
-            {
-                w.Serialize((byte)e[0]);
-                w.Serialize((byte)e[1]);
-                w.Serialize((short)e[2]);
-            }
+            WriteRuns(w, room);
             WritePlayers(w, room.away);
             WritePlayers(w, room.home);
             w.Serialize((byte)0); // substitutions
@@ -1172,7 +1271,7 @@ namespace GameServer
             }
             w.Serialize((byte)0); // scout token
             w.Serialize(0);
-            w.Serialize(RecruitHandlers.DraftNo(a) == 0 ? 0 : RecruitHandlers.DraftTokens(a));
+            w.Serialize(watcher || RecruitHandlers.DraftNo(a) == 0 ? 0 : RecruitHandlers.DraftTokens(a));
             w.Serialize(paid[5]); // the win streak's reward
             w.Serialize(paid[6]);
             w.Serialize(0); // no bounty: the AI teams keep no streak
@@ -1183,7 +1282,7 @@ namespace GameServer
             s.Send(w);
             // the result only shows what was paid: the game server tells the gold the team now holds
             // (VersusSceneProtocol sets it and redraws the top bar); a friendly match pays nothing
-            if (room.mode != FRIENDLY) s.server.GameSession(a.userKey)?.Send(PROTOCOL_TYPE.E_VERSUS_WEEKLY_REWARD_EX, a.point);
+            if (room.mode != FRIENDLY && !watcher) s.server.GameSession(a.userKey)?.Send(PROTOCOL_TYPE.E_VERSUS_WEEKLY_REWARD_EX, a.point);
         }
     }
 }

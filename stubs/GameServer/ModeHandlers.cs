@@ -53,16 +53,22 @@ namespace GameServer
             s.Send(w);
         }
 
-        /// <summary>The team enters the match room: the match and both teams (A_USER_JOIN).</summary>
+        /// <summary>The team enters the match room: the match and both teams (A_USER_JOIN); another
+        /// team watches the match in play of that id.</summary>
         static void OnVersusUserJoin(ClientSession s, PacketRead r)
         {
             uint id = r.ReadUInt32();
             string pid = r.ReadStringA();
+            r.ReadStringA(); // version, market
+            r.ReadByte();
+            r.ReadInt32(); // the team watched (the room's id names it)
+            byte teamWatch = r.ReadByte();
             if (MatchRoomHandlers.Join(s, id, pid)) return;
             VersusMatch m;
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.A_USER_JOIN);
             if (!versusMatches.TryGetValue(id, out m) || m.account.pid != pid)
             {
+                if (MatchRoomHandlers.Watch(s, id, pid, teamWatch)) return;
                 w.Serialize((byte)1);
                 s.Send(w);
                 return;

@@ -163,6 +163,112 @@ namespace Game.Tests
             Lobby.Enter();
         }
 
+        /// <summary>Another person (a second device, the team "Herons") plays a four-inning versus
+        /// simulation; this team, on line, finds it in the versus screen's watch list, sees its
+        /// detail box under its kind with both teams' overalls, and watches it: the play screen
+        /// follows the match as a watcher to the result the player sees, and the result pages lead
+        /// back to the versus screen, with nothing of the match kept or paid to this team. The
+        /// Herons' team is taken off the server's lists at the end, so no other test finds it.</summary>
+        [Fact]
+        public void VersusSimulationOfAnotherTeamIsWatchedToItsResult()
+        {
+            Lobby.Enter();
+            GameServer.Account account = Lobby.Account;
+            int[] record;
+            long point;
+            lock (Lobby.Server.gate) { record = (int[])account.Record("versus1").Clone(); point = account.point; }
+            string device = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "herons");
+            var start = new System.Diagnostics.ProcessStartInfo("dotnet") { WorkingDirectory = AppContext.BaseDirectory, RedirectStandardOutput = true, RedirectStandardInput = true, UseShellExecute = false };
+            start.Environment["UNITY_PERSISTENT_PATH"] = device;
+            foreach (string a in new[] { System.IO.Path.Combine(AppContext.BaseDirectory, "UnityPlayer.dll"), "--tail", "0" }) start.ArgumentList.Add(a);
+            using (var player = System.Diagnostics.Process.Start(start))
+            {
+                var output = new System.Text.StringBuilder();
+                player.OutputDataReceived += (o, e) => { lock (output) output.AppendLine(e.Data); };
+                player.BeginOutputReadLine();
+                Func<string> shown = () => { lock (output) return output.ToString(); };
+                // frames here while the Herons' device works on the clock, until done()
+                Func<Func<bool>, int, bool> real = (done, seconds) =>
+                {
+                    var clock = System.Diagnostics.Stopwatch.StartNew();
+                    while (!done() && clock.Elapsed.TotalSeconds < seconds) { Person.Wait(0.1f); System.Threading.Thread.Sleep(10); }
+                    return done();
+                };
+                // once watched, the Herons' frames run on through the match: a wait is typed whenever they have begun the last
+                int typed = 0, begun = 0;
+                player.OutputDataReceived += (o, e) => { if (e.Data == "> wait 6") System.Threading.Interlocked.Increment(ref begun); };
+                Func<bool> play = () => { if (System.Threading.Volatile.Read(ref begun) >= typed) { player.StandardInput.WriteLine("wait 6"); typed++; } return true; };
+                try
+                {
+                    // the Herons make their team and start a four-inning simulation; they stay on line
+                    foreach (string line in ("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 3;click TeamSelectSceneUI_CPBL.OnSelectTeam1;click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;"
+                        + "click TeamSelectBoxUI.OnClose;wait 1;type Herons;click TeamNameSelectSceneUI.OnNext;wait 2;click PlayerSelectSceneUI.OnClickPlayerCard 1010;click PlayerSelectSceneUI.OnNext;"
+                        + "click PlayerSelectSceneUI.OnClickPlayerCard 1001;click PlayerSelectSceneUI.OnNext;wait 2;click TeamCreateStaffSceneUI.OnNext;wait 2;click TeamCreateFinalSceneUI.OnNext;wait 3;"
+                        + "click MessageLogoBoxUI.OnOk;wait 5;click MessageItemBoxExUI.OnClick_Ok;click DailyCheckBoxUI.OnClickClose;wait 2;click MainMenuSceneUI.OnPlayMode;wait 3;"
+                        + "click GameModeItemUI.OnVersusSimul;wait 4;click VersusModeDetailInfoUI.OnClick_ChangeRule_Inn4;wait 2;click VersusModeSceneUI.OnClickInGameStart").Split(';'))
+                        player.StandardInput.WriteLine(line);
+                    Assert.True(real(() => shown().Contains("scene: GamePlayScene"), 180), "the Herons do not play: " + shown());
+                    GameServer.MatchRoomHandlers.Room room;
+                    lock (Lobby.Server.gate) room = GameServer.MatchRoomHandlers.Playing(Lobby.Server.store.all.First(a => a.teamName == "Herons").userKey, 0);
+                    Assert.NotNull(room);
+
+                    Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+                    Person.Tap<GameModeSceneUI>(nameof(GameModeSceneUI.OnClickAction), GameModeSelectUI.BTN.VersusSimul, null);
+                    Assert.True(Person.WaitFor(() => Person.Scene == "VersusScene", 10), "not opened: " + Person.Shown());
+                    Lobby.Settle();
+                    Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickWatch));
+                    Assert.True(Person.WaitFor(() => Person.Screen<WatchingRankUserItemUI>() != null, 10), "no match in the watch list: " + Person.Shown());
+                    Assert.Contains("label_TeamName: Herons", Person.Labels<WatchingRankListBoxUI>());
+                    Person.Tap<WatchingRankUserItemUI>(nameof(WatchingRankUserItemUI.OnClickEnterWatch));
+                    Assert.True(Person.WaitFor(() => Person.Screen<WatchingVersusDetailBoxUI>() != null, 10), "no detail box: " + Person.Shown());
+                    string detail = Person.Labels<WatchingVersusDetailBoxUI>();
+                    Assert.Contains("label_GameType: " + Manage.Utility.GetString(880003) + " " + Manage.Utility.GetString(900823), detail);
+                    int awayOverall, homeOverall;
+                    // each side's lineup overall as the client counts a lineup's, of the players the room plays
+                    Func<GameServer.MatchRoomHandlers.Side, int> overall = side => Manage.Utility.GetLineupTotalOverall(side.members.Where(m => m.pitcherPos != 255 || m.batterPos != 255).Select(m => m.player.playerBase).ToList());
+                    lock (Lobby.Server.gate) { awayOverall = overall(room.away); homeOverall = overall(room.home); }
+                    Assert.True(awayOverall > 0 && homeOverall > 0, "overalls " + awayOverall + ", " + homeOverall);
+                    Assert.Equal(new[] { "label_Overal: " + awayOverall, "label_Overal: " + homeOverall }, detail.Split(" | ").Where(l => l.StartsWith("label_Overal: ")));
+
+                    // watching: the play screen as a watcher, to the result the Herons see
+                    Person.Tap<WatchingVersusDetailBoxUI>(nameof(WatchingVersusDetailBoxUI.OnClickWatch));
+                    Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Match.Instance.gameMgr != null, 60), "not watching: " + Person.Shown());
+                    Assert.True(Singleton<VersusManager>.Inst.matchDataMgr.isWatch && Match.Instance.gameMgr.isWatch, "not a watcher");
+                    Assert.True(real(() => play() && Person.Scene == "VersusScene" && Person.Screen<VersusMatchResultSceneUI>() != null, 600), "no result: " + Person.Shown());
+                    Match.GameResult result = Singleton<VersusManager>.Inst.matchDataMgr.gameResult;
+                    Assert.True(result.gameScore != null && result.gameScore.inning >= 9, "the match did not reach its last inning");
+                    Assert.True(real(() => play() && shown().Contains("ui: VersusMatchResultViewUI"), 120), "the Herons saw no result: " + shown());
+                    int from = shown().Length;
+                    player.StandardInput.WriteLine("show VersusMatchResultViewUI");
+                    Assert.True(real(() => shown().Substring(from).Contains("label_HomeRHE"), 30), "the Herons' result not shown: " + shown());
+                    string theirs = shown().Substring(from), mine = Person.Labels<VersusMatchResultViewUI>();
+                    lock (Lobby.Server.gate) Assert.True(room.ended && result.gameScore.awayScore == room.score.awayScore && result.gameScore.homeScore == room.score.homeScore,
+                        "watched " + result.gameScore.awayScore + "-" + result.gameScore.homeScore + ", played " + room.score.awayScore + "-" + room.score.homeScore);
+                    foreach (string board in new[] { "label_AwayRHE", "label_HomeRHE" })
+                    {
+                        string line = mine.Split(" | ").First(l => l.StartsWith(board + ": "));
+                        Assert.True(theirs.Split('\n').Any(l => l.TrimEnd().EndsWith("/" + line)), "watched " + line + ", the Herons: " + theirs);
+                    }
+                    PageThroughResult(() => Person.Screen<VersusModeSceneUI>() != null);
+                    lock (Lobby.Server.gate)
+                    {
+                        Assert.Equal(record, account.Record("versus1"));
+                        Assert.Equal(point, account.point);
+                    }
+                    player.StandardInput.WriteLine("quit");
+                    if (!player.WaitForExit(60000)) player.Kill(true);
+                    Assert.False(shown().Contains("[Exception]"), "the match threw on the Herons' device: " + shown());
+                }
+                finally
+                {
+                    if (!player.HasExited) player.Kill(true);
+                    // the Herons' team leaves the server's lists (friends' recommendations, rankings, the turn versus rival)
+                    lock (Lobby.Server.gate) foreach (GameServer.Account a in Lobby.Server.store.all) if (a.teamName == "Herons") a.teamCreated = false;
+                }
+            }
+            Lobby.Enter();
+        }
+
         /// <summary>A four-inning versus action against an AI team: played in the play scene by the
         /// network module (the AI side and, once the person leaves it alone, the user's side too by
         /// the client's AI), each pitch thrown and judged through the room, to the result; the room
