@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Frame of the friend screen: the list, relationship and invite pages (one shown at a time),
+/// Frame of the friend screen: the list and relationship pages (one shown at a time; the invite
+/// page's UI is made only for FriendInviteScene, which FriendSceneMananger does not register),
 /// the tabs between them, the name search, the friendship point and the friend count.
 /// </summary>
 public class FriendSceneUI : UILib.UIManager
@@ -51,7 +52,6 @@ public class FriendSceneUI : UILib.UIManager
 
     public void OnClickListTab() { if (stateChange != null) stateChange(FriendSubScene.Type.List); }
     public void OnClickRelationTab() { if (stateChange != null) stateChange(FriendSubScene.Type.relation); }
-    public void OnClickInviteTab() { if (stateChange != null) stateChange(FriendSubScene.Type.Invite); }
 
     public void OnClickSearch()
     {
