@@ -69,6 +69,9 @@ namespace Game.Tests
             ItemData uniform = uniforms[0];
             // the list has a row for each uniform the team holds, with its name
             Assert.Contains("label_UniformName: " + ManageUniformSpecTBL.GetBuffInfo(ItemTBL.GetData(uniform.nItemID).itemEffectValue).GetName(), Person.Labels<TeamUniformListInfoUI>());
+            // each roster's card names its roster
+            string rosters = Person.Labels<TeamUniformEquipmentSceneUI>();
+            Assert.True(rosters.Contains("label_Roster: Roster A") && rosters.Contains("label_Roster: Roster B"), "rosters: " + rosters);
 
             Person.Tap<TeamUniformListInfoUI>(nameof(TeamUniformListInfoUI.OnClickEquip), uniform.nUniqueID);
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
