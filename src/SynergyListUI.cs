@@ -5,6 +5,9 @@ using UnityEngine;
 public class SynergyListUI : UIBase
 {
 	public dgOnClickSynergy onClickSynergy;
+	[SerializeField] private UIGrid grid_Synergy = null;
+	[SerializeField] private SynergyListItemUI itemPrefab = null;   // the row the prefab repeats, one a synergy
+	private List<SynergyListItemUI> rows = new List<SynergyListItemUI>();
 	public SynergyData selSynergyData { get; private set; }
 	public int curfilter { get; private set; }
 	public int rosterNo { get; private set; }
@@ -29,6 +32,7 @@ public class SynergyListUI : UIBase
 			data.usableSynergy = 0 < data.lstCount && data.playerCount == data.lstCount;
 			if (0 == filter || data.usableSynergy) items.Add(data);
 		}
+		grid_Synergy.FillRows(rows, itemPrefab, items, (row, data) => { row.Apply(data); row.onClickSynergy = d => OnClickSynergy(items.IndexOf(d)); });
 	}
 
 	public void OnClickSynergy(int index)

@@ -259,6 +259,10 @@ namespace Game.Tests
             lock (Lobby.Server.gate) Assert.Equal(new[] { 0, 0, 0, 0 }, ServerAccount().teamDeck);
             Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 5), "no word of the reset: " + Person.Shown());
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            // The synergy tab lists each synergy of the table by its skill's name.
+            Person.Tap<TeamDeckSynergyBoxUI>(nameof(TeamDeckSynergyBoxUI.OnToggleSynergy));
+            string synergies = Person.Labels<SynergyListUI>();
+            foreach (SynergyData s in PlayerSynergyTBL.GetDataList()) Assert.Contains("label_Name: " + Manage.Utility.GetString(SkillListTBL.GetData(s.skillUID).nameID), synergies);
             Lobby.Home();
         }
 
