@@ -9,7 +9,6 @@ namespace GameServer
 {
     public static class TeamManageHandlers
     {
-        const long INVEN_EXTEND_CASH = 10;
         const long TRAINING_SLOT_CASH = 20;
         const int MAX_TRAINING_SLOTS = 5;
 
@@ -794,9 +793,11 @@ namespace GameServer
         static void OnStaffInventoryExtend(ClientSession s, PacketRead r)
         {
             Account a = s.account;
-            const int STEP = 5;
-            long cost = INVEN_EXTEND_CASH;
-            if (!LoggedIn(s) || a.staffInvenCount + STEP > 255 || a.cash < cost)
+            // ManageInventoryTBL (type 2, staff): the step from the present size, its cash cost.
+            string[] step = LoggedIn(s) ? Tables.Rows("ManageInventoryTBL").Find(x => x[0] == "2" && x[1] == a.staffInvenCount.ToString()) : null;
+            int add = step != null ? int.Parse(step[2]) : 0;
+            long cost = step != null ? long.Parse(step[3]) : 0;
+            if (step == null || a.staffInvenCount + add > 255 || a.cash < cost)
             {
                 PacketWriter f = s.Packet(PROTOCOL_TYPE.A_STAFF_INVENTORY_EXTEND);
                 f.Serialize((byte)1);
@@ -809,8 +810,8 @@ namespace GameServer
                 return;
             }
             a.cash -= cost;
-            a.staffInvenCount += STEP;
-            s.Answer(PROTOCOL_TYPE.A_STAFF_INVENTORY_EXTEND, (byte)0, a.staffInvenCount, (255 - a.staffInvenCount) / STEP, (int)cost, a.cash, a.point);
+            a.staffInvenCount += (byte)add;
+            s.Answer(PROTOCOL_TYPE.A_STAFF_INVENTORY_EXTEND, (byte)0, a.staffInvenCount, Tables.Rows("ManageInventoryTBL").FindAll(x => x[0] == "2" && int.Parse(x[1]) >= a.staffInvenCount).Count, (int)cost, a.cash, a.point);
         }
 
         /// <summary>Opens the next training slot for cash.</summary>

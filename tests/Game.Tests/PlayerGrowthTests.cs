@@ -58,6 +58,22 @@ namespace Game.Tests
 
             Assert.Equal(1, (int)Singleton<StaffManager>.Inst.FindCard(staff.uniqueID).bLock);
             Lobby.Home();
+
+            // The extend button adds ManageInventoryTBL's step of the staff inventory's size for its cash.
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_CASH, 200);
+            Lobby.Home();
+            OpenFromTeamLobby(TeamManageSubScene.Type.StaffInven);
+            int size = Singleton<StaffManager>.Inst.invenCount;
+            ManageInventoryTBLData step = ManageInventoryTBL.GetCost(size, 2);
+            Assert.True(step != null, "no step from the staff inventory's size " + size);
+            long cash;
+            lock (Lobby.Server.gate) cash = Lobby.Account.cash;
+            Person.Tap<StaffInvenSceneUI>(nameof(StaffInvenSceneUI.OnClickInvenExtend));
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Settle();
+            Assert.Equal(size + step.IncreaseNum, Singleton<StaffManager>.Inst.invenCount);
+            lock (Lobby.Server.gate) Assert.Equal(cash - step.Cost, Lobby.Account.cash);
+            Lobby.Home();
         }
 
         [Fact]
