@@ -160,6 +160,27 @@ namespace Game.Tests
             Lobby.Home();
         }
 
+        /// <summary>Roster B bought from the team lobby (by a copy of the team, so the other tests keep
+        /// one roster): the top bar shows the gold and cash the server keeps after the price.</summary>
+        [Fact]
+        public void RosterBoughtLeavesTheTopBarWithTheServersMoney()
+        {
+            Lobby.Enter();
+            ManageRosterAddData price = ManageRosterAddTBL.GetData(2);
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_GOLD, price.rosterAddMoney + 1);
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_CASH, price.rosterAddCash + 1);
+            Lobby.Home();
+            string shown = Person.Restart("roster-b", "wait 20;click LoginSceneUI.OnClick_EnterGame;wait 8;click MainMenuSceneUI.OnTeamManageMent;wait 3;"
+                + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 2;click MessageBoxUI.OnOk;wait 3;show MessageUI;show MainTopUI;quit", out _);
+            Assert.Contains("label_Message: " + Manage.Utility.GetString(925250), shown);
+            string saved = System.IO.File.ReadAllText(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + System.Environment.ProcessId, "roster-b", "server", "accounts.json"));
+            System.Text.Json.JsonElement team = System.Text.Json.JsonDocument.Parse(saved).RootElement.EnumerateArray().First(t => t.GetProperty("teamName").GetString() == Lobby.TeamName);
+            System.Func<string, long> bar = label => long.Parse(shown.Split('\n').Last(l => l.Contains("MainTopUI/" + label + ":")).Split(':')[1].Trim(), System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture);
+            Assert.Equal(2, team.GetProperty("rosterCount").GetInt32());
+            Assert.Equal(team.GetProperty("point").GetInt64(), bar("label_Gold"));
+            Assert.Equal(team.GetProperty("cash").GetInt64(), bar("label_Cash"));
+        }
+
         [Fact]
         public void UpgradeScreenOpensFromTheTeamLobby()
         {
