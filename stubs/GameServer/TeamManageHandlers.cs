@@ -9,7 +9,6 @@ namespace GameServer
 {
     public static class TeamManageHandlers
     {
-        const long TRAINING_SLOT_CASH = 20;
         const int MAX_TRAINING_SLOTS = 5;
 
         public static void Register(Server server)
@@ -819,9 +818,11 @@ namespace GameServer
         {
             int index = r.ReadInt32();
             Account a = s.account;
-            long cost = TRAINING_SLOT_CASH * (a != null ? a.trainingSlotCount : 1);
+            // TrainingOpenCostTBL: the cash of the slot opened (the unlock box shows its first row's)
+            string[] row = Tables.Rows("TrainingOpenCostTBL").Find(x => Tables.Int(x, 0) == index);
+            long cost = row != null ? Tables.Int(row, 1) : 0;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TRAINING_SLOT_ADD);
-            bool ok = LoggedIn(s) && index == a.trainingSlotCount + 1 && a.trainingSlotCount < MAX_TRAINING_SLOTS && a.cash >= cost;
+            bool ok = LoggedIn(s) && row != null && index == a.trainingSlotCount + 1 && a.trainingSlotCount < MAX_TRAINING_SLOTS && a.cash >= cost;
             if (ok)
             {
                 a.cash -= cost;

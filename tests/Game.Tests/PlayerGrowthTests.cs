@@ -23,6 +23,9 @@ namespace Game.Tests
         [Fact]
         public void TrainingStartsAPlayerInASlot()
         {
+            Lobby.Enter();
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_CASH, Singleton<TrainingOpenCostTBL>.Inst.GetStartCost() + 1);   // for a slot's unlock
+            Lobby.Home();
             OpenFromTeamLobby(TeamManageSubScene.Type.PlayerTraining);
             PlayerBase player = Singleton<CardManager>.Inst.GetRosterPlayers().First(p => !p.isTraining);
             long points = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT);
@@ -41,6 +44,20 @@ namespace Game.Tests
 
             Assert.True(slot.isTraining, "the slot does not train");
             Assert.Equal(points - cost, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
+
+            // The first locked slot opens for the cash its unlock box asks (TrainingOpenCostTBL's).
+            int slots;
+            long cash;
+            lock (Lobby.Server.gate) { slots = Lobby.Account.trainingSlotCount; cash = Lobby.Account.cash; }
+            TrainingListItemUI locked = UnityEngine.Internal.Host.ActiveBehaviours().OfType<TrainingListItemUI>().First(i => i.isActiveAndEnabled && i.slotIndex == slots + 1);
+            UnityEngine.Internal.Host.Post(locked.OnClick_Unlock);
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Settle();
+            lock (Lobby.Server.gate)
+            {
+                Assert.Equal(slots + 1, Lobby.Account.trainingSlotCount);
+                Assert.Equal(cash - Singleton<TrainingOpenCostTBL>.Inst.GetStartCost(), Lobby.Account.cash);
+            }
             Lobby.Home();
         }
 
