@@ -156,7 +156,7 @@ public class StaffExpupScene : TeamManageSubScene
     }
     private void OnStaffList()
     {
-        AppMove.Action(200, 10);
+        AppMove.Action(200, 50);
     }
     private void OnAutoSelect()
     {

@@ -326,6 +326,6 @@ public class StaffTranscentScene : TeamManageSubScene
 	/// </summary>
 	public void OnClickStaffList ()
 	{
-		AppMove.Action (200, 10);
+		AppMove.Action (200, 50);
 	}
 }

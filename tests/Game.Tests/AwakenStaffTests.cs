@@ -206,6 +206,14 @@ namespace Game.Tests
             Assert.Equal(Usable(target), Listed());
             Assert.Contains(packs[1].uniqueID, Listed());
             Assert.Contains("label_CurrExp: " + Manage.Utility.GetMoneyText(target.exp.current, false), Person.Labels<StaffExpupSceneUI>());
+            // the staff list button (929416) goes to the staff list, as the transcend screen's does
+            Person.Tap<StaffExpupSceneUI>(nameof(StaffExpupSceneUI.OnStaffList));
+            Lobby.Settle();
+            Assert.Equal(TeamManageSubScene.Type.StaffInven, Person.Screen<TeamManageScene>().sceneMgr.currentScene);
+            OpenScreen(TeamManageSubScene.Type.StaffTranscent);
+            Person.Tap<StaffTranscentSceneUI>(nameof(StaffTranscentSceneUI.OnClickStaffList));
+            Lobby.Settle();
+            Assert.Equal(TeamManageSubScene.Type.StaffInven, Person.Screen<TeamManageScene>().sceneMgr.currentScene);
             Lobby.Home();
         }
 
