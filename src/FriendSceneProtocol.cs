@@ -210,6 +210,7 @@ public class FriendSceneProtocol : IProtocol
         if (!ret.isOK)
         {
             Debug.LogWarningFormat("[FRIEND] reward : {0}", ret);
+            MessageUI.Active(Manage.Utility.GetStringFormat(970093, ret.server), -1, true, false, null, true);
         }
         if (null != scene)
         {

@@ -99,6 +99,10 @@ namespace Game.Tests
             Assert.True(friends.friendShipPoint > points, "no friendship points for the gift: " + Person.Shown());
             Assert.False(friends.GetFriends(FriendType.Accept).friends.Find(f => f.friendName == "Bears").isSendOK, "the gift can be sent again today");
             if (Person.Screen<MessageBoxUI>() != null) Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            // the friendship reward with too few points for it is refused with a word
+            lock (Lobby.Server.gate) Lobby.Account.friendShipPoint = 0;
+            Person.Tap<FriendSceneUI>(nameof(FriendSceneUI.OnClickFriendshipReward));
+            Assert.True(Person.WaitFor(() => Person.Says(970093, 1), 5), "no word of the refused reward: " + Person.Shown());
             Lobby.Home();
         }
 
