@@ -300,6 +300,7 @@ namespace Game.Tests
 
             Person.Tap<MailBoxSceneUI>(nameof(MailBoxSceneUI.OnExchange));
             Lobby.Settle();
+            Assert.Contains("label2: Exchange", Person.Labels<MailBoxSceneUI>());   // the tab names its page
             // Each row counts up to its table maximum (ItemExchangeTBL 1: ten).
             FieldInfo rowData = typeof(ItemExchangeItemUI).GetField("data", BindingFlags.NonPublic | BindingFlags.Instance);
             string Count(int uid) => Host.ActiveBehaviours().OfType<ItemExchangeItemUI>().First(r => ((ItemExchangeData)rowData.GetValue(r)).ExchangeUID == uid)
