@@ -124,7 +124,8 @@ namespace Net
 		}
 
 		/// <summary>
-		/// The occupy match starts: result byte; on 0 the match number, the two teams (names, user
+		/// The occupy match starts: result byte; on 0 the match number, the quick ticket used (its
+		/// unique ID, one of it taken from the inventory; 0 for none), the two teams (names, user
 		/// keys, team numbers, nations, away first), then away and home in turn: uniform, starter,
 		/// players, synergies, added stats, occupied stadium and staff. The teams go into the occupy
 		/// match data with the play options the player chose.
@@ -137,6 +138,8 @@ namespace Net
 			if (result != 0) return new Result(result);
 			DataLoader loader = new DataLoader();
 			loader.gameNo = reader.ReadInt32();
+			int ticket = reader.ReadInt32();
+			if (ticket > 0) itemMgr.UseItem(ticket, 1);
 			loader.gameRule = GameRule.Normal;
 			loader.gameInning = Season.Utility.gamePlayInning;
 			xTeamLoadData[] teams = { loader.awayTeamData, loader.homeTeamData };

@@ -301,13 +301,13 @@ namespace GameServer
             int stadiumID = r.ReadInt32();
             int slot = r.ReadByte();
             r.ReadByte(); r.ReadByte(); r.ReadByte(); r.ReadByte(); // roster, play type, style, pass inning: the client plays them
-            r.ReadInt32(); // quick ticket
+            int ticket = r.ReadInt32(); // the quick ticket of a quick play: one is used
             int buffs = r.ReadByte();
             for (int i = 0; i < buffs; ++i) r.ReadInt32();
             ClubData c = AtWar(s);
             Account a = s.account;
             if (c == null || c.occupyStadium != stadiumID || slot < 1 || FieldOf(c, a.userKey) == 0 || Record(c, a.userKey)[PLAYS] >= ClubHandlers.Define(ClubOccupyDefine.PlayCount)
-                || !a.cards.Exists(x => x.position >= 0))
+                || !a.cards.Exists(x => x.position >= 0) || (ticket > 0 && !a.UseItem(ticket, 1)))
             {
                 Fail(s, PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_START);
                 return;
@@ -315,17 +315,18 @@ namespace GameServer
             playing[a.userKey] = slot;
             a.Lines(false, MATCH_LINES).Clear();
             a.Lines(true, MATCH_LINES).Clear();
-            WriteMatch(s, a, stadiumID);
+            WriteMatch(s, a, stadiumID, Math.Max(ticket, 0));
         }
 
-        /// <summary>The member's match as A_CLUB_OCCUPY_MATCH_START gives it: the two teams (away: the
-        /// member's, home: the stadium's).</summary>
-        static void WriteMatch(ClientSession s, Account a, int stadiumID)
+        /// <summary>The member's match as A_CLUB_OCCUPY_MATCH_START gives it: the quick ticket used (0 for
+        /// none), the two teams (away: the member's, home: the stadium's).</summary>
+        static void WriteMatch(ClientSession s, Account a, int stadiumID, int ticket = 0)
         {
             Account o = TurnVersusHandlers.Opponent(s, 0);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_START);
             w.Serialize((byte)0);
             w.Serialize((int)a.nextMatchID++);
+            w.Serialize(ticket);
             TurnVersusHandlers.WriteTeams(w, a, o);
             foreach (Account t in new[] { a, o })
             {

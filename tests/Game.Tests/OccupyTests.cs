@@ -245,6 +245,26 @@ namespace Game.Tests
                 Host.Post(pick.OnClickItem);
                 Assert.True(Person.WaitFor(() => Person.Labels<ClubOccupyHistoryBoxUI>().Contains("label_ClubName: " + club.clubBase.clubName), 5), "the stadium's record has not the club: " + Person.Labels<ClubOccupyHistoryBoxUI>());
                 Person.Tap<ClubOccupyHistoryBoxUI>(nameof(ClubOccupyHistoryBoxUI.OnClose));
+
+                // A quick play uses one club quick ticket (the one the club shop sells), on the server and in the box's count.
+                int ticket = GameServer.ClubHandlers.clubGoods.First(g => g.category == GoodsCategory.ClubItem).itemID;
+                Lobby.ByMail(ticket, 1);
+                Lobby.Home();
+                EnterClub();
+                OpenOccupy();
+                int tickets = Manage.Utility.GetMyItemCount(ITEM_EFFECT_CATEGORY.ClubQuickTicket);
+                Person.Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
+                Assert.True(Person.WaitFor(() => Host.FindActive("ClubOccupyFieldMatchUserItemUI@uiHomeInfo") != null, 5), "no field: " + Person.Shown());
+                Person.Tap("ClubOccupyFieldMatchUserItemUI@uiHomeInfo", nameof(ClubOccupyFieldMatchUserItemUI.OnClickUser));
+                Person.Tap<ClubOccupyFieldBottomBarUI>(nameof(ClubOccupyFieldBottomBarUI.OnClickEnterGame));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyMatchPlaySelectBoxUI>() != null, 3), "no play select box: " + Person.Shown());
+                Person.Tap<ClubOccupyMatchPlaySelectBoxUI>(nameof(ClubOccupyMatchPlaySelectBoxUI.OnClickAutoQuickTab));
+                Person.Tap<ClubOccupyMatchPlaySelectBoxUI>(nameof(ClubOccupyMatchPlaySelectBoxUI.OnClick1stBtn));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyMatchResultSceneUI>() != null, 120), "no occupy result of the quick play: " + Person.Shown());
+                lock (Server.gate) Assert.Equal(tickets - 1, account.items.Where(i => i.itemID == ticket).Sum(i => i.count));
+                Assert.Equal(tickets - 1, Manage.Utility.GetMyItemCount(ITEM_EFFECT_CATEGORY.ClubQuickTicket));
+                Person.Tap<ClubOccupyMatchResultViewUI>(nameof(ClubOccupyMatchResultViewUI.OnClickNext));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null || Person.Screen<ClubOccupyFieldSceneUI>() != null, 5), "not back in the club: " + Person.Shown());
             }
             finally
             {
