@@ -44,6 +44,8 @@ namespace Game.Tests
             Assert.True(item != null, "no attendance mission row: " + Person.Shown());
             Host.Post(item.OnClickReceive);
             Assert.True(Person.WaitFor(() => Person.Screen<MessageItemBoxUI>() != null, 5), "no reward box: " + Person.Shown());
+            // The mission's exp goes to the club: the box names it the club's exp (960007), not an item of the team's.
+            Assert.Contains(Manage.Utility.GetString(960007) + " x " + row.expCount, Person.Labels<MessageItemBoxUI>());
             Assert.True(Person.WaitFor(() => club.mission.lstDailyMission.Exists(m => m.uID == row.uID && m.state == Club.MissionState.Complete), 5), "the reward was not received: " + Person.Shown());
             Lobby.Settle();   // the missions asked again after the reward
             // Asked again, the server has nothing left to give.
