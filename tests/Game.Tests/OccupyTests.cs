@@ -112,6 +112,8 @@ namespace Game.Tests
                 Assert.Contains("grid_Field/prefab/label_FieldName: " + Club.Utility.GetFieldName(stadium, f), shown);
             Assert.Contains("label_Desc: " + Manage.Utility.GetStringFormat(970628, Club.Utility.GetFieldName(stadium, 0)), shown);
             Assert.Contains("label_Message: " + Manage.Utility.GetString(970679), shown);
+            // The member's field, its party within TeamMemberMin..TeamMemberMax, reads ready to play (it still takes members).
+            Assert.Contains("grid_Field/prefab/label_Desc: Ready", shown);
             lock (Server.gate) Assert.Equal(cubs.userKey, clubData.occupyAsked[account.userKey]);
 
             // The member taps the slot Cubs took meanwhile: told so, its list shows Cubs there.
