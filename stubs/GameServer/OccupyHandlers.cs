@@ -368,8 +368,9 @@ namespace GameServer
             SeasonHandlers.PlayerChange(s, r, LoggedIn(s) && playing.ContainsKey(s.account.userKey), PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_PLAYER_CHANGE);
         }
 
-        /// <summary>The member's match ends: its result (the member is away) and its lines are recorded and the
-        /// occupy points of a win (PlayStartPoint) or a draw (half) go to the member and the field.</summary>
+        /// <summary>The member's match ends: its result (the member is away) and its lines are recorded, the
+        /// game counts for the missions (a game played, a win) as any match's does, and the occupy points of a
+        /// win (PlayStartPoint) or a draw (half) go to the member and the field.</summary>
         static void OnMatchEnd(ClientSession s, PacketRead r)
         {
             int stadiumID = r.ReadInt32();
@@ -389,6 +390,8 @@ namespace GameServer
             rec[PLAYS]++;
             rec[POINT] += point;
             c.occupyMatches.Add(new[] { s.account.userKey, outcome, home, away, point });
+            if (outcome == WIN) MissionHandlers.Count(s.account, MissionHandlers.WIN, 1);
+            MissionHandlers.Count(s.account, MissionHandlers.PLAY, 1);
             foreach (bool pitcher in new[] { false, true })
             {
                 foreach (KeyValuePair<int, int[]> e in s.account.Lines(pitcher, MATCH_LINES)) s.account.AddLine(pitcher, LINES, e.Key, e.Value);

@@ -175,6 +175,8 @@ namespace Game.Tests
                 Club.OccupyMatchClub home = club.occupyMgr.matchInfo.homeClub;
                 Assert.False(string.IsNullOrEmpty(home.clubBase.clubName), "the stadium's team has no name");
                 Assert.Equal((uint)club.occupyMgr.matchInfo.awayClub.party.users.Count, home.clubBase.curMemberCnt);
+                int games;
+                lock (Server.gate) { account.ClubMissionNewDay(); games = account.clubWeekGames; }
                 Person.Tap("ClubOccupyFieldMatchUserItemUI@uiHomeInfo", nameof(ClubOccupyFieldMatchUserItemUI.OnClickUser));
                 Person.Tap<ClubOccupyFieldBottomBarUI>(nameof(ClubOccupyFieldBottomBarUI.OnClickEnterGame));
                 Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyMatchPlaySelectBoxUI>() != null, 3), "no play select box: " + Person.Shown());
@@ -198,6 +200,18 @@ namespace Game.Tests
 
                 Person.Tap<ClubOccupyMatchResultViewUI>(nameof(ClubOccupyMatchResultViewUI.OnClickNext));
                 Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null || Person.Screen<ClubOccupyFieldSceneUI>() != null, 5), "not back in the club: " + Person.Shown());
+
+                // The game counts toward the club's weekly games, which the club's weekly mission shows.
+                Lobby.Home();
+                EnterClub();
+                Lobby.TapClubActivity(2);
+                Assert.True(Person.WaitFor(() => Person.Scene == "MissionScene", 10), "no mission screen: " + Person.Shown());
+                Lobby.Settle();
+                lock (Server.gate)
+                {
+                    Assert.Equal(games + 1, account.clubWeekGames);
+                    Assert.Equal(clubData.members.Sum(k => Server.store.FindByUserKey(k).clubWeekGames), club.mission.lstWeeklyMisiion[0].condition);
+                }
 
                 // The war screen's record button opens the club's record with the member's game, and
                 // the team's own record lists the match.
