@@ -233,6 +233,7 @@ namespace GameServer
             a.nation = nation;
             a.point = START_POINT;
             a.cash = START_CASH;
+            foreach (Card c in a.cards) c.price = RecruitHandlers.MarketPrice(c.playerID, c.enchant, c.breakValue);   // the starting cards' value, as a card from the shop or a mail has it
             a.ticket = s.server.store.NewTicket();
             w.Serialize(a.ticket);
             s.Send(w);

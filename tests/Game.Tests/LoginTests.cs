@@ -15,6 +15,8 @@ namespace Game.Tests
         {
             Assert.Contains("TeamCreateScene", Lobby.FirstLogin());
             Assert.Equal(Lobby.TeamName, Singleton<UserBase>.Inst.TeamName);
+            // The lobby's roster value sums its cards' prices: each card has its value, the starting ones too.
+            Assert.True(Singleton<CardManager>.Inst.GetRosterPlayers(Roster.defRosterNo).TrueForAll(p => p.price > 0), "a roster card has no price: " + Person.Labels<MainMenuSceneUI>());
 
             string again = Person.Run("wait 20;show LoginSceneUI;click LoginSceneUI.OnClick_EnterGame;wait 5;scene;quit");
             Assert.DoesNotContain("label_StateMsg", again);
