@@ -320,18 +320,19 @@ namespace GameServer
             s.Answer(PROTOCOL_TYPE.A_CLUB_QUIT, (byte)0, c.clubKey);
         }
 
-        static bool IsMaster(ClientSession s, ClubData c)
+        /// <summary>The member's level may take or turn down join requests (ClubAuthorityTBL isJoinConfirm).</summary>
+        static bool ConfirmsJoins(ClientSession s, ClubData c)
         {
-            return c != null && c.members.Count > 0 && c.members[0] == s.account.userKey;
+            return c != null && Can(s, c, ClubAuthority.isJoinConfirm);
         }
 
-        /// <summary>The teams asking to join, for the master.</summary>
+        /// <summary>The teams asking to join, for a member who takes them.</summary>
         static void OnJoinRecvInfo(ClientSession s, PacketRead r)
         {
             r.ReadByte(); // authority
             byte page = r.ReadByte();
             ClubData c = ClubOf(s);
-            if (!IsMaster(s, c))
+            if (!ConfirmsJoins(s, c))
             {
                 Fail(s, PROTOCOL_TYPE.A_CLUB_JOIN_RECV_INFO);
                 return;
@@ -400,7 +401,7 @@ namespace GameServer
             List<int> keys = new List<int>();
             for (int i = 0; i < n; ++i) keys.Add(r.ReadInt32());
             ClubData c = ClubOf(s);
-            if (!IsMaster(s, c))
+            if (!ConfirmsJoins(s, c))
             {
                 Fail(s, PROTOCOL_TYPE.A_CLUB_JOIN_RECV_DENY);
                 return;
@@ -413,7 +414,7 @@ namespace GameServer
             s.Answer(w);
         }
 
-        /// <summary>The master takes a team that asked; 2 when it joined another club meanwhile.</summary>
+        /// <summary>A member who takes join requests takes a team that asked; 2 when it joined another club meanwhile.</summary>
         static void OnJoinRecvConfirm(ClientSession s, PacketRead r)
         {
             int key = r.ReadInt32();
@@ -421,7 +422,7 @@ namespace GameServer
             ClubData c = ClubOf(s);
             Account u = s.server.store.FindByUserKey(key);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_JOIN_RECV_CONFIRM);
-            if (!IsMaster(s, c) || !c.joinRequests.Contains(key) || u == null || c.members.Count >= MAX_MEMBERS)
+            if (!ConfirmsJoins(s, c) || !c.joinRequests.Contains(key) || u == null || c.members.Count >= MAX_MEMBERS)
             {
                 w.Serialize((byte)1);
                 w.Serialize(key);

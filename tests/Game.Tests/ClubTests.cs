@@ -253,12 +253,31 @@ namespace Game.Tests
             Lobby.Settle();
 
             // Cubs, on its own device, sees the notice, both members on line, the feed's news of its
-            // joining, and gives gold while the master's club screen stays open.
+            // joining, and gives gold while the master's club screen stays open; made a coach, whose
+            // level takes join requests (ClubAuthorityTBL), it opens the club's join requests.
             long points = club.clubBase.clubPoint;
-            string shown = Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 5;click MainMenuSceneUI.OnClub;wait 6;show ClubMainNoticeUI;show ClubMainOnlineItemUI;"
-                + "click ClubMainSceneUI.OnClickNewsFeed;wait 2;show ClubCommunityBoxUI;click ClubCommunityBoxUI.OnClose;"
-                + "click MenuListUI@uiActivity.OnOpenMenu;wait 1;click UIActionButton@uiActivity#3.OnClick;wait 2;click ClubDonateBoxUI.OnClickDonateGold;wait 2;quit",
-                Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "cubs"));
+            GameServer.ClubData clubData;
+            int cubs;
+            byte level;
+            lock (Lobby.Server.gate)
+            {
+                clubData = Lobby.Server.store.FindClub(club.clubBase.clubKey);
+                cubs = Lobby.Server.store.all.First(a => a.teamName == "Cubs").userKey;
+                level = clubData.Level(cubs);
+                clubData.memberLevel[cubs] = (byte)ClubMemberLevel.Coach;
+            }
+            string shown;
+            try
+            {
+                shown = Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 5;click MainMenuSceneUI.OnClub;wait 6;show ClubMainNoticeUI;show ClubMainOnlineItemUI;"
+                    + "click ClubMainSceneUI.OnClickNewsFeed;wait 2;show ClubCommunityBoxUI;click ClubCommunityBoxUI.OnClose;"
+                    + "click MenuListUI@uiActivity.OnOpenMenu;wait 1;click UIActionButton@uiActivity#3.OnClick;wait 2;click ClubDonateBoxUI.OnClickDonateGold;wait 2;"
+                    + "click ClubMainJoinRecvItemUI.OnJoinRecv;wait 2;show MessageUI;quit",
+                    Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "cubs"));
+            }
+            finally { lock (Lobby.Server.gate) clubData.memberLevel[cubs] = level; }
+            Assert.Contains("ui: ClubJoinRecvBoxUI", shown);
+            Assert.DoesNotContain(Manage.Utility.GetStringFormat(970093, 1), shown);
             Assert.Contains("label_Notice: " + notice, shown);
             Assert.Contains("Online/label_Count: 2", shown);
             Assert.Contains("Online/unit_ScrollView/grid/prefab/label_UserName: " + Lobby.TeamName, shown);
