@@ -113,7 +113,7 @@ namespace Game.Tests
 
         /// <summary>Job: after a round played the season screen's award pages show the season's
         /// leaders from the records the server keeps: the other teams' starters who won the round's
-        /// games on the wins page, and the batter with the most hits with his hits.</summary>
+        /// games on the wins page, and the batter with the most hits with his hits; the award box shows the same pages.</summary>
         [Fact]
         public void AwardPagesShowTheSeasonsLeadersAfterAGame()
         {
@@ -136,6 +136,11 @@ namespace Game.Tests
             SeasonMainAwardPlayerItemUI hitPage = pages[8]; // seven pitchers' pages, then AVG, H
             Assert.NotEmpty(hitPage.GetComponentsInChildren<Unit.PlayerBaseUI>(false));
             Assert.Contains(((BatterRecord)hits[0].record).HIT.ToString(), hitPage.GetComponentsInChildren<UILabel>(false).Select(l => l.text));
+            // the award box shows the same pages
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnSeasonAwardBox));
+            pages = Person.Screen<SeasonAwardBoxUI>().GetComponentsInChildren<SeasonMainAwardPlayerItemUI>(false);
+            Assert.True(pages.Length == 15, "the award box shows " + pages.Length + " pages");
+            Assert.Contains(((BatterRecord)hits[0].record).HIT.ToString(), pages[8].GetComponentsInChildren<UILabel>(false).Select(l => l.text));
             Lobby.Enter();
         }
 
