@@ -779,8 +779,9 @@ namespace GameServer
             return online;
         }
 
-        /// <summary>A club's members in join order (the master first): the asker sees which are
-        /// friends, and which are on line at the club server.</summary>
+        /// <summary>A club's members in rank order, as the client ranks them in the order sent (the most
+        /// club exp first, the earlier join on a tie: Club.Utility.RankMemberByAccExp): the asker sees
+        /// which are friends, and which are on line at the club server.</summary>
         static void OnMemberList(ClientSession s, PacketRead r)
         {
             ClubData c = LoggedIn(s) ? s.server.store.FindClub(r.ReadInt32()) : null;
@@ -789,7 +790,8 @@ namespace GameServer
                 Fail(s, PROTOCOL_TYPE.A_CLUB_MEMBER_LIST);
                 return;
             }
-            List<Account> members = c.members.ConvertAll(k => s.server.store.FindByUserKey(k)).FindAll(m => m != null);
+            List<Account> members = c.members.ConvertAll(k => s.server.store.FindByUserKey(k)).FindAll(m => m != null)
+                .OrderByDescending(m => c.memberExp.GetValueOrDefault(m.userKey)).ThenBy(m => c.memberJoined.GetValueOrDefault(m.userKey, c.created)).ToList();
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_MEMBER_LIST);
             w.Serialize((byte)0);
             w.Serialize(c.clubKey);

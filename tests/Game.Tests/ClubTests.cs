@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -194,7 +195,28 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SecondTeamAsksToJoinAndTheMasterTakesIt() => CubsJoins();
+        public void SecondTeamAsksToJoinAndTheMasterTakesIt()
+        {
+            CubsJoins();
+            // Members rank by their club exp: Cubs, the later member, with more exp ranks first.
+            GameServer.ClubData c;
+            int cubs;
+            long had;
+            lock (Lobby.Server.gate)
+            {
+                c = Lobby.Server.store.FindClub(club.clubBase.clubKey);
+                cubs = Lobby.Server.store.all.First(a => a.teamName == "Cubs").userKey;
+                had = c.memberExp.GetValueOrDefault(cubs);
+                c.memberExp[cubs] = c.memberExp.GetValueOrDefault(c.members[0]) + 1;
+            }
+            try
+            {
+                Lobby.EnterClub();
+                Assert.True(Person.WaitFor(() => club.members.Find(m => m.userName == "Cubs")?.rank == 1, 5), "Cubs ranks " + club.members.Find(m => m.userName == "Cubs")?.rank);
+                Lobby.Home();
+            }
+            finally { lock (Lobby.Server.gate) c.memberExp[cubs] = had; }
+        }
 
         /// <summary>Another person on a second device makes the team "Cubs" and asks the first club found;
         /// the master takes it from the club's join requests. From the lobby, back to it.</summary>
