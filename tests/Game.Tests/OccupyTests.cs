@@ -171,6 +171,9 @@ namespace Game.Tests
                 Person.Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
                 Assert.True(Person.WaitFor(() => Host.FindActive("ClubOccupyFieldMatchUserItemUI@uiHomeInfo") != null, 5), "no field: " + Person.Shown());
                 Assert.True(club.occupyMgr.matchInfo.awayClub.isMyClub, "the club does not play away");
+                // The club's points show on its own side only, not on the stadium's team's.
+                Assert.DoesNotContain(Host.FindActive("ClubOccupyFieldClubInfoUI@uiHomeInfo").GetComponentsInChildren<UILabel>(false), l => l.name == "label_CP");
+                Assert.Contains(Host.FindActive("ClubOccupyFieldClubInfoUI@uiAwayInfo").GetComponentsInChildren<UILabel>(false), l => l.name == "label_CP" && l.text == Manage.Utility.GetMoneyText(club.clubBase.clubPoint, false));
                 // The stadium's team (home) stands with its name and as many members as the field's party.
                 Club.OccupyMatchClub home = club.occupyMgr.matchInfo.homeClub;
                 Assert.False(string.IsNullOrEmpty(home.clubBase.clubName), "the stadium's team has no name");
