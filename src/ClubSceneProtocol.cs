@@ -711,7 +711,7 @@ public class ClubSceneProtocol : IProtocol
     public void OnSend_R_CLUB_CONNECT() { WaitingUI.Active(true); GProtocol.OnSend_R_CLUB_CONNECT(); }
     public void OnSend_R_CLUB_CREATE(string name, string introduce, int emblemKey, byte joinType, byte accessType, int overall, int nationNO) { GProtocol.OnSend_R_CLUB_CREATE(name, introduce, emblemKey, joinType, accessType, (byte)overall, (byte)nationNO); }
     public void OnSend_R_CLUB_SEARCH(string name, byte level, byte filterType, byte sortType, int pageNO) { GProtocol.OnSend_R_CLUB_SEARCH(name, level, filterType, sortType, (byte)pageNO); }
-    public void OnSend_N_CLUB_JOIN_SEND(int clubKey, string userDesc, byte overall) { GProtocol.OnSend_N_CLUB_JOIN_SEND(clubKey, userDesc, overall); }
+    public void OnSend_N_CLUB_JOIN_SEND(int clubKey, string userDesc, byte overall) { GProtocol.OnSend_N_CLUB_JOIN_SEND(clubKey, userDesc, overall); ClubEnterBoxUI.Close(); }   // sent, the box is done: a notice has no answer
     public void OnSend_R_CLUB_JOIN_SEND_INFO() { GProtocol.OnSend_R_CLUB_JOIN_SEND_INFO(); }
     public void OnSend_R_CLUB_JOIN_SEND_CANCEL(int clubKey) { GProtocol.OnSend_R_CLUB_JOIN_SEND_CANCEL(clubKey); }
     public void OnSend_R_CLUB_JOIN_RECV_INFO(ClubMemberLevel authLevel, int pageNO) { GProtocol.OnSend_R_CLUB_JOIN_RECV_INFO((byte)authLevel, (byte)pageNO); }

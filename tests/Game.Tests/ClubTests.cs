@@ -231,10 +231,11 @@ namespace Game.Tests
                 shown = Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 3;click TeamSelectSceneUI_CPBL.OnSelectTeam1;click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;"
                     + "click TeamSelectBoxUI.OnClose;wait 1;type Cubs;click TeamNameSelectSceneUI.OnNext;wait 2;click PlayerSelectSceneUI.OnClickPlayerCard 1010;click PlayerSelectSceneUI.OnNext;"
                     + "click PlayerSelectSceneUI.OnClickPlayerCard 1001;click PlayerSelectSceneUI.OnNext;wait 2;click TeamCreateStaffSceneUI.OnNext;wait 2;click TeamCreateFinalSceneUI.OnNext;wait 3;"
-                    + "click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnClub;wait 3;click ClubSearchSceneUI.OnClickEnter;wait 1;click ClubEnterBoxUI.OnOK;wait 3;quit");
+                    + "click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnClub;wait 3;click ClubSearchSceneUI.OnClickEnter;wait 1;click ClubEnterBoxUI.OnOK;wait 3;scene;quit");
             }
             finally { Environment.SetEnvironmentVariable("UNITY_PERSISTENT_PATH", mine); }
             Assert.Contains("ClubEnterBoxUI", shown);
+            Assert.DoesNotContain("ClubEnterBoxUI", shown.Substring(shown.LastIndexOf("> scene")));   // the box closes once the request is sent
             // the join request (a notice, no answer) has reached the server
             Assert.True(Person.WaitFor(() =>
             {
