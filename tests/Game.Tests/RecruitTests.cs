@@ -273,6 +273,14 @@ namespace Game.Tests
             Assert.Equal(gold - 1500 - found.nScoutCost, Money(E_GAME_MONEY.eGM_POINT));
             Assert.Null(scouts.GetScouterByKind(1));
             lock (Server().gate) Assert.Empty(Account().scouts);
+            // a dearer scouter is away as long as the screen counts from its dispatch
+            Person.Tap<PlayerRecruitScoutSceneUI>(nameof(PlayerRecruitScoutSceneUI.OnClickScouter), 2);
+            Person.Tap<PlayerRecruitScoutSceneUI>(nameof(PlayerRecruitScoutSceneUI.OnClickDispatch));
+            Lobby.Settle();
+            int shown = scouts.GetScouterByKind(2).nExpireSecond;
+            lock (Server().gate) Assert.InRange((Account().scouts.Find(t => t.kind == 2).expire - System.DateTime.Now).TotalSeconds, shown - 60, shown);
+            Person.Tap<PlayerRecruitScoutSceneUI>(nameof(PlayerRecruitScoutSceneUI.OnClickRelease));
+            Lobby.Settle();
             // the player found stays one of the server's table (the auction finds his goods)
             Assert.True(GameServer.Tables.IsPlayer(found.nPlayerID), "the player found left the server's table");
             Lobby.Home();
