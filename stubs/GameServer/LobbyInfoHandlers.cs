@@ -84,7 +84,7 @@ namespace GameServer
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_RECRUIT_LOBBY_INFO);
             w.Serialize((byte)(a == null ? 0 : Math.Min(255, RecruitHandlers.ListedBy(s, a))));
             w.Serialize((byte)RecruitHandlers.MAX_LISTED);
-            w.Serialize((ushort)0); // sold today
+            w.Serialize((ushort)(a == null ? 0 : RecruitHandlers.auction.FindAll(l => l.sellerKey == a.userKey && l.state == 2 && l.sold.Date == DateTime.Today).Count)); // sold today
             w.Serialize((byte)0);
             w.Serialize((byte)0);
             for (int i = 0; i < 3; ++i) w.Serialize((byte)0); // notices

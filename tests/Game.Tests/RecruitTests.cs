@@ -130,6 +130,13 @@ namespace Game.Tests
             Assert.Equal(gold + typed - fee, Money(E_GAME_MONEY.eGM_POINT));
             lock (Server().gate) Assert.True(listing.collected);
             Lobby.Home();
+            // the recruit lobby's auction tile counts the sale among the team's sold today
+            Lobby.Open(nameof(MainMenuSceneUI.OnScout), "PlayerRecruitScene");
+            Lobby.Settle();
+            int soldToday;
+            lock (Server().gate) soldToday = GameServer.RecruitHandlers.auction.Count(l => l.sellerKey == me && l.state == 2 && l.sold.Date == System.DateTime.Today);
+            Assert.Contains("label_Desc1: " + soldToday + " |", Person.Labels<PlayerRecruitLobbyItemUI>() + " |");
+            Lobby.Home();
         }
 
         [Fact]
