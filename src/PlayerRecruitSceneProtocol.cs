@@ -78,7 +78,9 @@ public class PlayerRecruitSceneProtocol : IProtocol
 			case PROTOCOL_TYPE.A_AUCTION_BUY:
 				{
 					Auction.DefaultInfo info;
-					if (GProtocol.OnRecv_A_AUCTION_BUY(reader, out info).isOK) { MainTopUI.RefreshMyMoney(); RefreshAuction(); }
+					Result res = GProtocol.OnRecv_A_AUCTION_BUY(reader, out info);
+					if (res.isOK) { MainTopUI.RefreshMyMoney(); RefreshAuction(); }
+					else if (res.isClientOK) MessageUI.Active(res.server == 2 ? 933089 : 936345, 2f);
 				}
 				break;
 			case PROTOCOL_TYPE.A_AUCTION_BUY_HISTORY:

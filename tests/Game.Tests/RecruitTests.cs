@@ -160,6 +160,15 @@ namespace Game.Tests
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Person.Wait(0.5f);
             Assert.True(Person.Says(933089), "no not-enough-gold message: " + Person.Shown());
+            // the team's own card, cheap enough, is not sold to it: the refusal says so
+            lock (Server().gate) { listing.sellerKey = Account().userKey; listing.price = 1; }
+            Person.Tap<PlayerRecruitAuctionSceneUI>(nameof(PlayerRecruitAuctionSceneUI.OnClickSearch), listing.playerID, 0);
+            Lobby.Settle();
+            row = Host.ActiveBehaviours().OfType<AuctionPlayerUI>().First(u => u.player != null && u.player.playerID == listing.playerID && u.price == 1);
+            Host.Post(row.OnClickButton2);
+            Host.Step();
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.True(Person.WaitFor(() => Person.Says(936345), 5), "no word of the refused bid: " + Person.Shown());
             lock (Server().gate)
             {
                 Assert.Equal((byte)0, listing.state);
