@@ -177,6 +177,9 @@ namespace Game.Tests
             Person.Tap<PlayerSelectSceneUI>(nameof(PlayerSelectSceneUI.OnNext));
 
             Assert.True(Person.WaitFor(() => Person.Screen<TeamCreateStaffSceneUI>() != null, 5), "no staff step");
+            // the team's staff each on a card of the step (its name)
+            Assert.True(Person.WaitFor(() => TeamCreateManager.Inst.StaffList.Count == 4 && TeamCreateManager.Inst.StaffList.TrueForAll(s => Person.Labels<TeamCreateStaffSceneUI>().Contains("label_Name: " + s.name + " |")), 2),
+                "the staff step shows no staff: " + Person.Labels<TeamCreateStaffSceneUI>());
             Person.Tap<TeamCreateStaffSceneUI>(nameof(TeamCreateStaffSceneUI.OnNext));
             if (Person.WaitFor(() => Person.Screen<TeamNationSelectSceneUI>() != null, 1))
                 Person.Tap<TeamNationSelectSceneUI>(nameof(TeamNationSelectSceneUI.OnNext));

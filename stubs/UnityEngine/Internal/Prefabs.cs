@@ -205,9 +205,9 @@ namespace UnityEngine.Internal
                 if (v is Array given && (IsSerializableClass(given.GetType().GetElementType()) || typeof(Object).IsAssignableFrom(given.GetType().GetElementType())))
                 {
                     // An array the script sized (new Slot[4], new GameObject[4]): the prefab's array
-                    // replaces it, holding an entry in each place.
+                    // replaces it, holding an entry in each place ("slots0 member value" as below).
                     for (int i = 0; i < given.Length; i++)
-                        if (given.GetValue(i) == null) given.SetValue(MakeValue(given.GetType().GetElementType(), f.Name + i, owner, chain), i);
+                        if (given.GetValue(i) == null && MakeValue(given.GetType().GetElementType(), f.Name + i, owner, chain) is object e) { given.SetValue(e, i); SetMembers(target.GetType(), f.Name + i, e); }
                     continue;
                 }
                 if (v != null && (IsSerializableStruct(f.FieldType) || IsSerializableClass(v.GetType()) && chain.Count <= MaxDepth && !chain.Contains(f.FieldType)))
@@ -231,7 +231,7 @@ namespace UnityEngine.Internal
                 if (v != null && !(v is Array && ArraySize(target.GetType(), f.Name) != null)) continue;
                 object nv = f.FieldType.IsArray && ArraySize(target.GetType(), f.Name) is int n && n > 0
                     ? MakeArray(f.FieldType.GetElementType(), f.Name, n, owner, chain)
-                    : MakeValue(f.FieldType, f.Name, owner, chain);
+                    : MakeValue(DerivedType(target.GetType(), f) ?? f.FieldType, f.Name, owner, chain);
                 // "uiGold type Gold": a value the prefab set on a widget, or on a [Serializable] class's field
                 if (nv is Object || nv != null && IsSerializableClass(nv.GetType())) SetMembers(target.GetType(), f.Name, nv);
                 // "items0 member value": a value the prefab set on an entry of the array
@@ -303,6 +303,8 @@ namespace UnityEngine.Internal
             }
             return null;
         }
+        // "prefab_object StaffSmallCardUI": the widget a prefab gave a Component field is a script of a class derived from the field's.
+        static Type DerivedType(Type owner, FieldInfo f) => typeof(Component).IsAssignableFrom(f.FieldType) && Host.FindType(Layout(owner, f.Name)) is Type d && f.FieldType.IsAssignableFrom(d) ? d : null;
         static int? ArraySize(Type type, string field) => int.TryParse(Layout(type, field), out int n) ? n : (int?)null;
 
         static void SetMembers(Type owner, string field, object target)
