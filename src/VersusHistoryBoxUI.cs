@@ -105,7 +105,7 @@ public class VersusHistoryBoxUI : UIBase
 
 	public void OnClickRankTab(int page)
 	{
-		if (onChangeRankTab != null) onChangeRankTab(Versus.Utility.GetDefaultPlayType(modeType), Versus.eRankType.RankPoint, page);
+		if (onChangeRankTab != null) onChangeRankTab(Versus.Utility.GetDefaultPlayType(modeType), page == (int)Versus.eRankKind.MaxSuccessive ? Versus.eRankType.MaxSuccessive : Versus.eRankType.RankPoint, page);
 	}
 
 	public void OnClickRecordTab()

@@ -69,6 +69,12 @@ namespace Game.Tests
             Person.Tap<VersusHistoryBoxUI>(nameof(VersusHistoryBoxUI.OnClickRankTab), (int)Versus.eRankKind.UserRank);
             Lobby.Settle();
             Assert.Contains(Person.Screen<VersusHistoryBoxUI>().rankList.userRankList, r => r.userTeamName == Lobby.TeamName && r.rankPoint == 0);
+            // the win streak ranking lists it at its best streak, not its points
+            int best;
+            lock (Lobby.Server.gate) best = account.Record("versus1")[4] = Math.Max(1, account.Record("versus1")[4]);
+            Person.Tap<VersusHistoryBoxUI>(nameof(VersusHistoryBoxUI.OnClickRankTab), (int)Versus.eRankKind.MaxSuccessive);
+            Lobby.Settle();
+            Assert.Contains(Person.Screen<VersusHistoryBoxUI>().rankList.userRankList, r => r.userTeamName == Lobby.TeamName && r.rankPoint == best);
             Person.Tap<VersusHistoryBoxUI>(nameof(VersusHistoryBoxUI.OnClickClose));
 
             // the integrated records of the simulation mode
