@@ -143,6 +143,12 @@ namespace Game.Tests
                 Assert.Equal(point + reward.matchPoint + reward.activePoint + reward.additionPoint + reward.pickItem.itemCount + reward.winStreakItemCount, account.point);
             }
             Assert.Equal(tickets - 1, versus.vsDescInfo.ticketCount);
+            // the grade steps play on past the rank point to the grade: the rank reached shows
+            MatchResultVsEffGradeUI grade = null;
+            Assert.True(Person.WaitFor(() => (grade = Host.ActiveBehaviours().OfType<MatchResultVsEffGradeUI>().FirstOrDefault(g => g.stateMgr != null)) != null && grade.stateMgr.currentState == MatchResultVsEffGradeUI.EffectStep.GradeIcon, 10),
+                "the grade steps stop at " + grade?.stateMgr?.currentState + ": " + Person.Shown());
+            Assert.True(info.nowRank > 0, "no rank after the match");
+            Assert.Contains(Manage.Utility.GetStringFormat(900414, Manage.Utility.GetMoneyText(info.nowRank)), grade.GetComponentsInChildren<UILabel>(false).Select(l => l.text));
             // the box score
             Person.Tap<VersusMatchResultViewUI>(nameof(VersusMatchResultViewUI.OnClickGameRecord));
             Assert.True(Person.WaitFor(() => Person.Screen<VersusMatchRecordBoxUI>() != null, 5) && Person.Thrown() == "", "no box score: " + Person.Shown() + Person.Thrown());
