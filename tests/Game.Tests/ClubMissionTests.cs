@@ -224,6 +224,11 @@ namespace Game.Tests
             Assert.True(listed != null, "Reds is not in the friend list: " + Person.Shown());
             Host.Post(listed.OnUserLineupView);
             Assert.True(Person.WaitFor(() => Person.Screen<UserLineupViewBoxUI>() != null, 5), "no lineup of Reds: " + Person.Shown());
+            // the staff tab shows Reds' four staff (a slot shows the staff of its position)
+            Person.Tap("LineupSelectTapUI@UserLineupViewBoxUI/root_object", nameof(LineupSelectTapUI.OnClickStaff));
+            string[] staffNames;
+            lock (Lobby.Server.gate) staffNames = Lobby.Server.store.all.First(a => a.teamName == "Reds").staffs.Where(st => st.position > 0).Select(st => "label_Name: " + StaffTBL.GetData(st.staffID).name + " |").ToArray();
+            Assert.True(staffNames.Length == 4 && Person.WaitFor(() => staffNames.All(Person.Labels<UserLineupViewBoxUI>().Contains), 2), "Reds' staff tab shows no staff: " + Person.Labels<UserLineupViewBoxUI>());
             Person.Tap<UserLineupViewBoxUI>(nameof(UserLineupViewBoxUI.OnClickFriendDelete));
             Assert.True(Person.WaitFor(() => friends.GetFriends(FriendType.Accept).friends.Find(f => f.friendName == "Reds") == null, 5), "Reds is still a friend: " + Person.Shown());
             Assert.True(Person.WaitFor(() => Person.Screen<UserLineupViewBoxUI>() == null && Person.Screen<WaitingUI>() == null, 3), "the box or the waiting screen stays: " + Person.Shown());
