@@ -192,11 +192,18 @@ namespace Game.Tests
             int exp = target.exp.current;
 
             OpenScreen(TeamManageSubScene.Type.StaffManage);
-            PickTarget(target);
+            // the target's card and a picked material's card each show their staff (the name), apart from the list
+            System.Func<StaffBase, bool> carded = s => UnityEngine.Internal.Host.ActiveBehaviours().OfType<StaffCardUI>().Any(c => c.isActiveAndEnabled && c.staffBase == s
+                && c.GetComponentInParent<StaffExpupInvenListUI>() == null && c.GetComponentsInChildren<UILabel>().Any(l => l.name == "label_Name" && l.text == s.name));
+            PickStaff(target);
+            Assert.True(carded(target), "no card of the target in the card pack mode: " + Person.Labels<StaffExpupSceneUI>());
+            Person.Tap<StaffExpupSceneUI>(nameof(StaffExpupSceneUI.OnClickStaffCardMode));
+            Lobby.Settle();
             // the materials offered are the staff the server would use up: not the target, locked,
             // in training or in the lineup
             Assert.Equal(Usable(target), Listed());
             PickStaff(packs[0]);
+            Assert.True(carded(target) && carded(packs[0]), "no card of the target or the material: " + Person.Labels<StaffExpupSceneUI>());
             Person.Tap<StaffExpupSceneUI>(nameof(StaffExpupSceneUI.OnExpupOK));
             if (Person.Screen<MessageBoxUI>() != null) Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Lobby.Settle();
