@@ -180,6 +180,8 @@ namespace Game.Tests
             // the team's staff each on a card of the step (its name)
             Assert.True(Person.WaitFor(() => TeamCreateManager.Inst.StaffList.Count == 4 && TeamCreateManager.Inst.StaffList.TrueForAll(s => Person.Labels<TeamCreateStaffSceneUI>().Contains("label_Name: " + s.name + " |")), 2),
                 "the staff step shows no staff: " + Person.Labels<TeamCreateStaffSceneUI>());
+            // and its own labels (title, staff, next, overall)
+            Assert.True(new[] { 920050, 920051, 920052, 920026 }.All(id => Person.Labels<TeamCreateStaffSceneUI>().Contains(": " + Manage.Utility.GetString(id) + " |")), "the staff step's labels are missing: " + Person.Labels<TeamCreateStaffSceneUI>());
             Person.Tap<TeamCreateStaffSceneUI>(nameof(TeamCreateStaffSceneUI.OnNext));
             if (Person.WaitFor(() => Person.Screen<TeamNationSelectSceneUI>() != null, 1))
                 Person.Tap<TeamNationSelectSceneUI>(nameof(TeamNationSelectSceneUI.OnNext));

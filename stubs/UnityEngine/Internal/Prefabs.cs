@@ -232,6 +232,8 @@ namespace UnityEngine.Internal
                 object nv = f.FieldType.IsArray && ArraySize(target.GetType(), f.Name) is int n && n > 0
                     ? MakeArray(f.FieldType.GetElementType(), f.Name, n, owner, chain)
                     : MakeValue(DerivedType(target.GetType(), f) ?? f.FieldType, f.Name, owner, chain);
+                // "unit_strings.labels 5": the length of an array of a [Serializable] class the prefab gave this field
+                if (nv != null && IsSerializableClass(nv.GetType())) foreach (FieldInfo g in SerializedFields(nv.GetType())) if (g.FieldType.IsArray && ArraySize(target.GetType(), f.Name + "." + g.Name) is int m && m > 0) g.SetValue(nv, MakeArray(g.FieldType.GetElementType(), g.Name, m, owner, chain));
                 // "uiGold type Gold": a value the prefab set on a widget, or on a [Serializable] class's field
                 if (nv is Object || nv != null && IsSerializableClass(nv.GetType())) SetMembers(target.GetType(), f.Name, nv);
                 // "items0 member value": a value the prefab set on an entry of the array
