@@ -113,7 +113,7 @@ namespace Versus
 		// saved roster of each mode
 		static string RosterKey(eModeType mode) { return "VERSUS_PLAY_ROSTER_" + (int)mode; }
 
-		public static int LoadPlayRoster(eModeType mode) { return PlayerPrefs.GetInt(RosterKey(mode), 0); }
+		public static int LoadPlayRoster(eModeType mode) { return PlayerPrefs.GetInt(RosterKey(mode), Roster.defRosterNo); }
 
 		public static void SavePlayRoster(eModeType mode, int roster)
 		{

@@ -121,6 +121,11 @@ namespace Game.Tests
             Assert.True(tickets > 0 && versus.vsDescInfo.ticketCount == tickets, "tickets shown " + versus.vsDescInfo.ticketCount + ", held " + tickets);
             Assert.True(versus.vsDescInfo.seasonExpireTime.totalSeconds > 0 && versus.vsDescInfo.seasonExpireTime.totalDays <= 7,
                 "the week ends in " + versus.vsDescInfo.seasonExpireTime.totalDays + " days");
+            // the lineup the match plays, in its box (its pitchers' tab): the team's starters
+            Person.Tap<VersusModeDetailInfoUI>(nameof(VersusModeDetailInfoUI.OnClickLineupView));
+            Assert.True(Person.WaitFor(() => Person.Screen<VersusLineupViewBoxUI>() != null, 5), "no lineup box: " + Person.Shown());
+            Assert.Contains("label_Position: SP", Person.Labels<VersusLineupViewBoxUI>());
+            Person.Tap<VersusLineupViewBoxUI>(nameof(VersusLineupViewBoxUI.OnClose));
             Person.Tap<VersusModeDetailInfoUI>(nameof(VersusModeDetailInfoUI.OnClick_ChangeRule_Inn1));
             Lobby.Settle();
             Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickInGameStart));
