@@ -187,6 +187,8 @@ namespace Game.Tests
                 Person.Tap<TeamNationSelectSceneUI>(nameof(TeamNationSelectSceneUI.OnNext));
 
             Assert.True(Person.WaitFor(() => Person.Screen<TeamCreateFinalSceneUI>() != null, 5), "no final step");
+            // and its own labels (title, welcome, overall, ace, star batter, start)
+            Assert.True(Person.WaitFor(() => new[] { 920035, 920036, 920026, 920037, 920038, 920039 }.All(id => Person.Labels<TeamCreateFinalSceneUI>().Contains(": " + Manage.Utility.GetString(id) + " |")), 1), "the final step's labels are missing: " + Person.Labels<TeamCreateFinalSceneUI>());
             Person.Tap<TeamCreateFinalSceneUI>(nameof(TeamCreateFinalSceneUI.OnNext));
             Assert.True(Person.WaitFor(() => Person.Screen<MessageLogoBoxUI>() != null, 2), "no confirmation box");
             Person.Tap<MessageLogoBoxUI>(nameof(MessageLogoBoxUI.OnOk));
