@@ -10,6 +10,9 @@ namespace GameServer
         /// no time yet and starts with full tickets).</summary>
         public int versusTickets;
         public DateTime versusTicketFrom;
+        /// <summary>Versus action and simulation: the week (LobbyInfoHandlers.WeekNo) the rank points are
+        /// of (0: none yet), the matches played before it, and the rank the last ended week left.</summary>
+        public int[] versusWeek = new int[2], versusWeekPlays = new int[2], versusPrevRank = new int[2];
         /// <summary>Turn versus: the rival's lines in the match as the team's last play told them
         /// (the rival card's unique id to its values so far).</summary>
         public Dictionary<int, int[]> turnRivalBat = new Dictionary<int, int[]>(), turnRivalPit = new Dictionary<int, int[]>();

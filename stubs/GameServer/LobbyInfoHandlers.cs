@@ -212,6 +212,27 @@ namespace GameServer
             string key = "versus" + mode;
             int[] rec = a.Record(key);
             Func<Account, int> point = x => mode == 0 ? x.progress.actionRankPoint : x.progress.simulRankPoint;
+            // the week of the points ended: VersusDefineTBL's base reward for its count of matches played,
+            // its rank's reward (VersusNewWeeklyResultRewardTBL); the new week's points start at 0
+            int ended = a.versusWeek[mode], endedPoint = point(a), endedRank = RankOf(s, point, key), plays = rec[0] + rec[1] + rec[2] - a.versusWeekPlays[mode];
+            List<int[]> paid = new List<int[]>(); // item, count, RewardInfo.Type (0 base, 1 rank)
+            if (ended != 0 && ended != WeekNo())
+            {
+                string[] define = Tables.Rows("VersusDefineTBL")[0], row = Tables.Rows("VersusNewWeeklyResultRewardTBL")
+                    .Find(x => Tables.Int(x, 0) == mode + 1 && Tables.Int(x, 1) == 1 && Tables.Int(x, 2) <= endedRank && endedRank <= Tables.Int(x, 3));
+                if (plays >= Tables.Int(define, 18)) paid.Add(new[] { ShopHandlers.ITEM_GOLD, Tables.Int(define, 19), 0 });
+                if (row != null) paid.Add(new[] { ShopHandlers.ITEM_GOLD, Tables.Int(row, 5), 1 });
+                if (row != null && Tables.Int(row, 7) > 0) paid.Add(new[] { Tables.Int(row, 6), Tables.Int(row, 7), 1 });
+                foreach (int[] item in paid) MissionHandlers.Pay(a, item[0], item[1]);
+                a.versusPrevRank[mode] = endedRank;
+                if (mode == 0) a.progress.actionRankPoint = 0;
+                else a.progress.simulRankPoint = 0;
+            }
+            if (ended != WeekNo())
+            {
+                a.versusWeek[mode] = WeekNo();
+                a.versusWeekPlays[mode] = rec[0] + rec[1] + rec[2];
+            }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_VERSUS_INFO);
             w.Serialize((byte)(mode + 1)); // the client names the answer's mode one up (Versus.Utility.GetModeType)
             w.Serialize(WeekNo());
@@ -224,7 +245,7 @@ namespace GameServer
             w.Serialize(rec[3]); // streak
             w.Serialize(0);
             w.Serialize(0);
-            w.Serialize(0);
+            w.Serialize(a.versusPrevRank[mode]); // last week's rank
             w.Serialize(0);
             w.Serialize(0);
             w.Serialize(0);
@@ -243,7 +264,7 @@ namespace GameServer
             {
                 w.Serialize(i + 1);
                 w.Serialize(point(rank[i]));
-                w.Serialize(0);
+                w.Serialize(rank[i].versusPrevRank[mode]);
                 w.Serialize(rank[i].userKey);
                 w.Serialize((byte)0);
                 w.Serialize(rank[i].teamNo);
@@ -252,6 +273,26 @@ namespace GameServer
             }
             w.Serialize((byte)0); // last results
             s.Send(w);
+            if (ended == 0 || ended == WeekNo()) return;
+            // the ended week's standing and what it paid, then the gold now held
+            w = s.Packet(PROTOCOL_TYPE.E_VERSUS_WEEKLY_REWARD);
+            w.Serialize(ended);
+            w.Serialize((byte)(mode + 1));
+            w.Serialize(endedPoint);
+            w.Serialize(plays);
+            w.Serialize(endedRank);
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize(0);
+            w.Serialize((byte)paid.Count);
+            foreach (int[] item in paid)
+            {
+                w.Serialize(item[0]);
+                w.Serialize(item[1]);
+                w.Serialize((byte)item[2]);
+            }
+            w.Serialize(a.point);
+            s.Answer(w);
         }
     }
 }

@@ -171,6 +171,19 @@ namespace Game.Tests
             Host.Post(() => versus.vsDescInfo.ticketRefillTime.Active(0));
             Assert.True(Person.WaitFor(() => versus.vsDescInfo.ticketCount == tickets && !Person.Awaiting(2), 10), "no ticket back: " + versus.vsDescInfo.ticketCount);
             lock (Lobby.Server.gate) Assert.Equal(tickets, account.versusTickets);
+            // the week ends: the next visit pays the ended week's rank its reward, shows it, and the new week's points start at 0
+            int rank = info.nowRank;
+            VersusNewResultRewardData paid = VersusNewWeeklyResultRewardTBL.GetData(Versus.eModeType.Simulation, Versus.eRankKind.UserRank, rank);
+            lock (Lobby.Server.gate) { account.versusWeek[1]--; point = account.point; }
+            Lobby.Enter();
+            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+            Person.Tap<GameModeSceneUI>(nameof(GameModeSceneUI.OnClickAction), GameModeSelectUI.BTN.VersusSimul, null);
+            Assert.True(Person.WaitFor(() => Person.Scene == "VersusScene" && Person.Screen<VersusWeeklyRewardBoxUI>() != null, 10), "no weekly reward: " + Person.Shown());
+            Assert.Contains("label_Rank: " + rank, Person.Labels<VersusWeeklyRewardBoxUI>());
+            Assert.Contains(info.rewardInfo.rewardItems, r => r.type == Versus.RewardInfo.Type.PointRank && r.item.itemCount == paid.rewardMoney);
+            lock (Lobby.Server.gate) Assert.True(account.point == point + paid.rewardMoney && account.progress.simulRankPoint == 0, "paid " + (account.point - point) + ", points " + account.progress.simulRankPoint);
+            Assert.True(Person.WaitFor(() => info.nowRankPoint == 0 && info.prevRank == rank && SeasonTests.TopBarGold() == point + paid.rewardMoney, 5), "shown " + info.nowRankPoint + " points, last rank " + info.prevRank);
+            Person.Tap<VersusWeeklyRewardBoxUI>(nameof(VersusWeeklyRewardBoxUI.OnClickClose));
             Lobby.Enter();
         }
 
