@@ -99,7 +99,7 @@ namespace Game.Tests
         {
             Lobby.Enter();
             GameServer.Account a = Lobby.Account;
-            lock (Lobby.Server.gate) if (a.Record("survival")[0] == 0) GameServer.MatchHandlers.RecordResult(a, "survival", 1, 0);
+            lock (Lobby.Server.gate) if (a.Record("survival")[0] <= a.progress.survivalBasicRecv) GameServer.MatchHandlers.RecordResult(a, "survival", 1, 0);
             Lobby.EnterSurvival();
             Person.Tap<SurvivalMainSceneUI>(nameof(SurvivalMainSceneUI.OnClickRankAdd));
             Assert.True(Person.WaitFor(() => Person.Screen<SurvivalRankUserItemUI>() != null, 5), "no ranked team: " + Person.Shown());
@@ -110,6 +110,8 @@ namespace Game.Tests
             Person.Tap<SurvivalMainSceneUI>(nameof(SurvivalMainSceneUI.OnBasic));
             Assert.True(Person.WaitFor(() => Person.Screen<SurvivalRewardPopupItem>() != null, 5), "no win rewards: " + Person.Shown());
             Assert.DoesNotContain("label_Buy", Person.Labels<SurvivalRewardPopupUI>());
+            // the step reached and not taken is marked to be taken, not as taken
+            Assert.Contains("label_Acqu: Ready to take", Person.Labels<SurvivalRewardPopupUI>());
             // the rank rewards' box lists each row of SurvivalRankRewardTBL: its ranks and its rewards
             Person.Tap<SurvivalMainSceneUI>(nameof(SurvivalMainSceneUI.OnClickRankReward));
             Assert.True(Person.WaitFor(() => Person.Screen<SurvivalRankRewardItemUI>() != null, 5), "no rank rewards: " + Person.Shown());
