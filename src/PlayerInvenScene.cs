@@ -76,7 +76,7 @@ public class PlayerInvenScene : TeamManageSubScene
 	{
 		ManageInventoryTBLData data = ManageInventoryTBL.GetCost(cardMgr.invenCount, 1);
 		if (data == null) { MessageUI.Active(925261); return; }
-		if (userBase.GetMoney(E_GAME_MONEY.eGM_CASH) < data.Cost) { MessageUI.Active(925548); return; }
+		if (userBase.GetMoney(E_GAME_MONEY.eGM_CASH) < data.Cost) { MessageUI.Active(929722); return; }
 		sceneProtocol.OnSend_R_PLAYER_INVENTORY_EXTEND((byte)data.IncreaseNum);
 	}
 }

@@ -109,6 +109,17 @@ namespace Game.Tests
             Assert.Null(Singleton<CardManager>.Inst.FindCard(card.uniqueID));
             Assert.DoesNotContain(card, Person.Screen<PlayerInvenSceneUI>().players);
             Assert.True(Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT) > gold);
+            // An extension the team's diamonds cannot pay is refused with the word of the diamonds
+            // (a toast: no question it cannot answer); the team learns its 0 diamonds with a mail's gold.
+            GameServer.Account a = Lobby.Account;
+            long cash;
+            lock (Lobby.Server.gate) { cash = a.cash; a.cash = 0; }
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_GOLD, 1);
+            OpenScreen(TeamManageSubScene.Type.PlayerInven);
+            Person.Tap<PlayerInvenSceneUI>(nameof(PlayerInvenSceneUI.OnClickExtend));
+            Assert.True(Person.WaitFor(() => Person.Says(929722), 5), "no word of the diamonds: " + Person.Shown());
+            lock (Lobby.Server.gate) a.cash = cash;
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_GOLD, 1);
             Lobby.Home();
         }
 
