@@ -435,6 +435,9 @@ namespace Game.Tests
             Assert.Equal(throws, UnityEngine.Internal.Host.ActiveBehaviours().OfType<EffectLuckyBallResultRewardItemUI>().Count());
             // the day's gold throws used up: one more could not be thrown, and the lucky ball stays open
             Person.Tap<EffectLuckyBallResult>(nameof(EffectLuckyBallResult.OnClickClose));
+            // the gold buttons and the title of the day's throws are hidden, as the free one is
+            shown = Person.Labels<RoulettePlaySelectUI>();
+            Assert.True(!shown.Contains("label_Title_Gold") && !shown.Contains(Manage.Utility.GetMoneyText(price, false)) && !shown.Contains("label_Count: " + Manage.Utility.GetString(936140)), "gold or free buttons shown: " + shown);
             Person.Tap<RoulettePlaySelectUI>(nameof(RoulettePlaySelectUI.OnClickGoldMin));
             Assert.True(Person.WaitFor(() => Person.Says(936151), 5), "no refusal: " + Person.Shown());
             Lobby.Settle();
