@@ -392,6 +392,12 @@ namespace GameServer
             return a.draftType != 0 && (DateTime.Now < a.draftEnd || a.draftPicks.Count > 0) ? 1 : 0;
         }
 
+        /// <summary>A draft held and within its days (nominations, tokens and slots are taken only then).</summary>
+        static bool DraftRunning(Account a)
+        {
+            return DraftNo(a) != 0 && DateTime.Now < a.draftEnd;
+        }
+
         /// <summary>Seconds to the draft's end, negative past it (the client plays it then); with none
         /// held, -1: it ended before nominations could begin, which the client shows as the draft to create.</summary>
         public static int DraftSeconds(Account a)
@@ -511,7 +517,7 @@ namespace GameServer
         {
             Account a = s.account;
             List<string[]> define = Tables.Rows("DraftDefineTBL");
-            if (!LoggedIn(s) || DraftNo(a) == 0 || DateTime.Now >= a.draftEnd || define.Count == 0)
+            if (!LoggedIn(s) || !DraftRunning(a) || define.Count == 0)
             {
                 Fail(s, PROTOCOL_TYPE.A_DRAFT_EXCHANGE_TOKEN);
                 return;
@@ -561,7 +567,7 @@ namespace GameServer
             Account a = s.account;
             List<string[]> define = Tables.Rows("DraftDefineTBL");
             bool slotKnown = Tables.Rows("DraftListDetailTBL").Exists(x => a != null && Tables.Int(x, 0) == DraftNo(a) && Tables.Int(x, 1) == a.draftType && Tables.Int(x, 2) == slot);
-            if (!LoggedIn(s) || DraftNo(a) == 0 || DateTime.Now >= a.draftEnd || define.Count == 0 || slot != NextPick(a) || !slotKnown)
+            if (!LoggedIn(s) || !DraftRunning(a) || define.Count == 0 || slot != NextPick(a) || !slotKnown)
             {
                 Fail(s, PROTOCOL_TYPE.A_DRAFT_PICK);
                 return;
@@ -649,7 +655,7 @@ namespace GameServer
         {
             int slot = r.ReadByte();
             Account a = s.account;
-            string[] row = LoggedIn(s) && DraftNo(a) != 0 && DateTime.Now < a.draftEnd ? DraftSlots(a).Find(x => Tables.Int(x, 2) == slot) : null;
+            string[] row = LoggedIn(s) && DraftRunning(a) ? DraftSlots(a).Find(x => Tables.Int(x, 2) == slot) : null;
             if (row == null || a.draftOpenSlots.Contains(slot))
             {
                 Fail(s, PROTOCOL_TYPE.A_DRAFT_SLOT_OPEN, (byte)(row == null ? 1 : 2));
