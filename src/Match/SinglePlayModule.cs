@@ -1406,6 +1406,13 @@ namespace Match
                                     GameRecorder.OnDoubleHit(attackTeam.curBatter);
                                     GameRecorder.OnSituation(GameSituationType.HIT_2B, attackTeam.curBatter, originRunnerOut);
                                 }
+                                else if (gameInfo.isHit && 2 < gameInfo.outCount)
+                                {
+                                    // The third out was made on a runner before the batter reached
+                                    // base: a fielder's choice, recorded as the force-out branch does.
+                                    GameRecorder.OnAtBat(attackTeam.curBatter);
+                                    GameRecorder.OnSituation(GameSituationType.GO, attackTeam.curBatter, originRunnerOut);
+                                }
 
                                 break;
                         }
