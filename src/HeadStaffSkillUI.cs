@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public class HeadStaffSkillUI : UIBase
 {
-	public Unit.StaffSkillUI[] uiSkills = new Unit.StaffSkillUI[0];
-	public GameObject[] goActive = new GameObject[0];
+	public Unit.StaffSkillUI[] uiSkills;
+	public GameObject[] goActive;
 
 	public void Apply(StaffBase staff, int rosterNum) { Show(staff, rosterNum); }
 

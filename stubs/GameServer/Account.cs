@@ -100,6 +100,8 @@ namespace GameServer
         public int breakPoint;
         /// <summary>Stats added by training: stat index to value.</summary>
         public Dictionary<byte, byte> stats = new Dictionary<byte, byte>();
+        /// <summary>The staff's skills (StaffSkillListTBL ids), slot 0 first.</summary>
+        public List<int> skills = new List<int>();
     }
 
     /// <summary>One mail waiting in the mailbox.</summary>

@@ -170,7 +170,8 @@ namespace GameServer
             w.Serialize((byte)0);
             w.Serialize(st.uniqueID);
             w.Serialize(st.grade);
-            w.Serialize((byte)0); // skills
+            StaffHandlers.GrantSkills(st);
+            StaffHandlers.WriteSkills(w, st);
             w.Serialize((byte)added.Count);
             foreach (KeyValuePair<byte, byte> kv in added)
             {

@@ -415,7 +415,18 @@ namespace GameServer
                 w.Serialize((byte)st.position);
                 w.Serialize(st.uniqueID);
             }
-            w.Serialize((ushort)0); // skills
+            int skills = 0;
+            foreach (Staff st in a.staffs) skills += st.skills.Count;
+            w.Serialize((ushort)skills);
+            foreach (Staff st in a.staffs)
+            {
+                for (int i = 0; i < st.skills.Count; ++i)
+                {
+                    w.Serialize(st.uniqueID);
+                    w.Serialize((byte)i);
+                    w.Serialize(st.skills[i]);
+                }
+            }
             int staffStats = 0;
             foreach (Staff st in a.staffs) staffStats += st.stats.Count;
             w.Serialize((ushort)staffStats); // stats

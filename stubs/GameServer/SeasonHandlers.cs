@@ -636,8 +636,7 @@ namespace GameServer
             w.Serialize((byte)0); // no player kept out
             w.Serialize(m.awayStarter);
             w.Serialize(m.homeStarter);
-            w.Serialize((byte)0); // staffs
-            w.Serialize((byte)0);
+            WriteStaffs(w, a, m);
             WriteLineups(w, a, m);
             w.Serialize((byte)0); // synergies
             w.Serialize((byte)0);
@@ -648,6 +647,32 @@ namespace GameServer
         }
 
         static int Other(Account a, SeasonMatch m) { return m.home == MyTeamID(a) ? m.away : m.home; }
+
+        /// <summary>The staffs of both sides (away, home): the user's lineup staff with their grade,
+        /// skills (two slots) and stats (less the unsent first); the AI side's none.</summary>
+        static void WriteStaffs(PacketWriter w, Account a, SeasonMatch m)
+        {
+            List<Staff> lineup = a.staffs.FindAll(st => st.position >= 0);
+            for (int side = 0; side < 2; ++side)
+            {
+                bool mine = (side == 0) == (m.away == MyTeamID(a));
+                w.Serialize((byte)(mine ? lineup.Count : 0));
+                if (!mine) continue;
+                foreach (Staff st in lineup)
+                {
+                    w.Serialize(st.uniqueID);
+                    w.Serialize(st.staffID);
+                    w.Serialize(st.grade);
+                    w.Serialize(0); // enchant deck
+                    for (int i = 0; i < 2; ++i) w.Serialize(i < st.skills.Count ? st.skills[i] : 0);
+                    for (byte k = 1; k < (byte)PlayerAddStat.Max; ++k)
+                    {
+                        st.stats.TryGetValue(k, out byte v);
+                        w.Serialize(v);
+                    }
+                }
+            }
+        }
 
         internal static byte AIEnchant(Account a)
         {
@@ -715,7 +740,8 @@ namespace GameServer
                 w.Serialize((byte)h[1]);
                 w.Serialize((short)h[2]);
             }
-            for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // staffs, staff operations
+            WriteStaffs(w, a, m);
+            for (int i = 0; i < 2; ++i) w.Serialize((byte)0); // staff operations
             WriteLineups(w, a, m, true, true);
             bool told = a.seasonLineGame == a.seasonNo * 1000 + a.progress.seasonRound; // a turn of this game told its lines
             for (int side = 0; side < 2; ++side) // player records (away, home: pitchers, batters): the user's side's lines in the game

@@ -181,12 +181,41 @@ namespace GameServer
             w.Serialize(t.slotNo);
             w.Serialize(st.uniqueID);
             w.Serialize(0);       // enchant item
-            w.Serialize((byte)0); // skills
+            GrantSkills(st);
+            WriteSkills(w, st);
             w.Serialize((byte)st.stats.Count);
             foreach (KeyValuePair<byte, byte> kv in st.stats)
             {
                 w.Serialize(kv.Key);
                 w.Serialize(kv.Value);
+            }
+        }
+
+        /// <summary>Gives a staff of skills (StaffTBL's isSkill) the skills of its grade: StaffSkillTBL's
+        /// slot count for its position, kind and grade (at most StaffDefineTBL's Staff_Skill_Max_Count),
+        /// each slot not yet held drawn among the StaffSkillListTBL skills of its grade or lower that it
+        /// does not hold.</summary>
+        public static void GrantSkills(Staff st)
+        {
+            string[] row = StaffRow(st);
+            string[] tbl = row == null || Tables.Int(row, 11) == 0 ? null : Tables.Rows("StaffSkillTBL").Find(x => Tables.Int(x, 0) == Tables.Int(row, 2) && Tables.Int(x, 1) == Tables.Int(row, 3) && Tables.Int(x, 2) == st.grade);
+            int slots = tbl == null ? 0 : Math.Min(Tables.Int(tbl, 4), Tables.Int(Tables.Row("StaffDefineTBL", (int)StaffDefine.Staff_Skill_Max_Count), 1));
+            while (st.skills.Count < slots)
+            {
+                List<string[]> can = Tables.Rows("StaffSkillListTBL").FindAll(x => Tables.Int(x, 2) <= st.grade && !st.skills.Contains(Tables.Int(x, 0)));
+                if (can.Count == 0) break;
+                st.skills.Add(Tables.Int(can[random.Next(can.Count)], 0));
+            }
+        }
+
+        /// <summary>A staff's skills as the staff answers carry them: the count, then each slot and skill.</summary>
+        public static void WriteSkills(PacketWriter w, Staff st)
+        {
+            w.Serialize((byte)st.skills.Count);
+            for (int i = 0; i < st.skills.Count; ++i)
+            {
+                w.Serialize((byte)i);
+                w.Serialize(st.skills[i]);
             }
         }
 
@@ -352,7 +381,8 @@ namespace GameServer
             w.Serialize(st.staffID);
             w.Serialize(st.exp);
             w.Serialize(0);       // enchant deck
-            w.Serialize((byte)0); // skills
+            GrantSkills(st);
+            WriteSkills(w, st);
             w.Serialize((byte)0); // stats added
             s.Answer(w);
         }

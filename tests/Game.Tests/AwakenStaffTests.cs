@@ -259,6 +259,68 @@ namespace Game.Tests
             Lobby.Home();
         }
 
+        /// <summary>Job: the head staff (the one whose skills a match uses) upgraded a grade gains the
+        /// skills of its grade (StaffSkillTBL's slots), which its detail box shows; in a season game
+        /// played by hand the person uses the first skill, the server answers it and the skill goes
+        /// into action with its event shown.</summary>
+        [Fact]
+        public void HeadStaffUpgradedGainsASkillThatAMatchUses()
+        {
+            Lobby.Enter();
+            StaffBase head = Singleton<StaffManager>.Inst.FindRoster(Roster.defRosterNo)[StaffPosition.Head];
+            var before = Singleton<StaffManager>.Inst.GetStaffs().ToList();
+            ByMail(STAFF_PACK, 10);
+            var packs = Singleton<StaffManager>.Inst.GetStaffs().Where(s => !before.Contains(s)).ToList();
+            ExpUp(head, packs.Take(8).ToArray());
+            ExpUp(head, packs.Skip(8).ToArray());
+            Assert.True(head.isMaxExp, "exp " + head.exp.current + "/" + head.maxExp);
+            OpenScreen(TeamManageSubScene.Type.StaffUpgrade);
+            PickStaff(head);
+            Person.Tap<StaffUpgradeSceneUI>(nameof(StaffUpgradeSceneUI.OnClickUpgrade));
+            Lobby.Settle();
+            int slots = StaffSkillTBL.GetData(head.position, head.kind, head.grade).skillSlotCount;
+            var skills = Enumerable.Range(0, slots).Select(i => head.skill.FindToSlot(i)).Where(u => u != null).Select(u => u.tblData).ToList();
+            lock (Lobby.Server.gate) Assert.Equal(skills.Select(d => d.uniqueID), Account().FindStaff(head.uniqueID).skills);
+            Assert.True(skills.Count == slots, "the upgraded head staff holds " + skills.Count + " of its grade's " + slots + " skills");
+            Lobby.Home();
+
+            OpenScreen(TeamManageSubScene.Type.StaffInven);
+            Person.Tap<StaffInvenSceneUI>(nameof(StaffInvenSceneUI.OnClickStaffInfo), head.uniqueID);
+            string box = Person.Labels<StaffDetailBoxUI>();
+            foreach (StaffSkillListData d in skills) Assert.True(box.Contains("label_SkillName: " + Manage.Utility.GetString(d.nameID)), "the detail box shows no skill " + d.uniqueID + ": " + string.Join(",", UnityEngine.Internal.Host.ActiveBehaviours().OfType<HeadStaffSkillUI>().Select(h => h.uiSkills.Length + "/" + h.isActiveAndEnabled + "/" + string.Join(";", h.uiSkills.Select(u => u == null ? "null" : u.gameObject.activeSelf + ":" + (u.label_SkillName == null ? "nolabel" : u.label_SkillName.text)))))  + " || " + box);
+            Lobby.Home();
+
+            SeasonTests.EnterNewSeason();
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+            Person.Wait(1);
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickPlayAllTab));
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "no match: " + Person.Shown());
+            Match.GameManager game = Match.Instance.gameMgr;
+            Match.StaffSkillInfo used = null;
+            int frames = 0;
+            Assert.True(Person.WaitFor(() =>
+            {
+                if (++frames % 30 == 0) UnityEngine.Internal.Host.Post(UnityEngine.Input.Tap);   // past the line-up and player views
+                used = game.myTeam.sSkillMgr.Get(skills[0].uniqueID);
+                return used != null && used.state == Match.StaffSkillState.Ready && game.GetGameState() == Match.StateType.PitchAndSteal && Person.Screen<MatchGameMenuUI>() != null;
+            }, 60), "the head staff's skill is not ready: " + (used == null ? "none" : used.state.ToString()) + " " + Person.Shown());
+            Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnStaffSkill_00));
+            // it goes into action with the next pitch (the person throws it when his side pitches),
+            // and its event shows its name
+            string name = Manage.Utility.GetString(skills[0].nameID), shown = "";
+            Assert.True(Person.WaitFor(() =>
+            {
+                MatchPitcherUI pitcher = Person.Screen<MatchPitcherUI>();
+                if (++frames % 10 == 0 && game.GetGameState() == Match.StateType.PitchAndSteal && game.defenseTeam.isControl && pitcher != null && pitcher.button_Pitch.gameObject.activeInHierarchy)
+                    UnityEngine.Internal.Host.Post(() => { pitcher.OnSelectPitch(0); pitcher.OnReleasePitching(); });
+                if (Person.Screen<GameStaffSkillEventUI>() != null) shown = Person.Labels<GameStaffSkillEventUI>();
+                return shown.Contains("label_SkillName: " + name);
+            }, 60), "no event of the skill: " + used.state + " " + game.GetGameState() + " " + shown);
+            Assert.True(used.state == Match.StaffSkillState.Action || used.state == Match.StaffSkillState.Active, "the skill is not in action: " + used.state);
+            Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
+        }
+
         [Fact]
         public void StaffAtFullExpIsUpgradedAGrade()
         {
