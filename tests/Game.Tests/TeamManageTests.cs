@@ -172,7 +172,8 @@ namespace Game.Tests
         }
 
         /// <summary>Roster B bought from the team lobby (by a copy of the team, so the other tests keep
-        /// one roster): the top bar shows the gold and cash the server keeps after the price.</summary>
+        /// one roster): the confirm box asks its price; the top bar shows the gold and cash the server
+        /// keeps after the price.</summary>
         [Fact]
         public void RosterBoughtLeavesTheTopBarWithTheServersMoney()
         {
@@ -182,7 +183,9 @@ namespace Game.Tests
             Lobby.ByMail(GameServer.ShopHandlers.ITEM_CASH, price.rosterAddCash + 1);
             Lobby.Home();
             string shown = Person.Restart("roster-b", "wait 20;click LoginSceneUI.OnClick_EnterGame;wait 8;click MainMenuSceneUI.OnTeamManageMent;wait 3;"
-                + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 2;click MessageBoxUI.OnOk;wait 3;show MessageUI;show MainTopUI;quit", out _);
+                + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 2;show MessageBoxUI;click MessageBoxUI.OnOk;wait 3;show MessageUI;show MainTopUI;quit", out _);
+            // the confirm box asks with the roster's price
+            Assert.True(shown.Contains("MessageBox/Grid_Cost/Group_Cost(Clone)/Label_Cost: " + Manage.Utility.GetMoneyText(price.rosterAddCash)), "the confirm box shows no price: " + shown);
             Assert.Contains("label_Message: " + Manage.Utility.GetString(925250), shown);
             string saved = System.IO.File.ReadAllText(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + System.Environment.ProcessId, "roster-b", "server", "accounts.json"));
             System.Text.Json.JsonElement team = System.Text.Json.JsonDocument.Parse(saved).RootElement.EnumerateArray().First(t => t.GetProperty("teamName").GetString() == Lobby.TeamName);
