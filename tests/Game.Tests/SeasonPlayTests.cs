@@ -113,7 +113,8 @@ namespace Game.Tests
 
         /// <summary>Job: after a round played the season screen's award pages show the season's
         /// leaders from the records the server keeps: the other teams' starters who won the round's
-        /// games on the wins page, and the batter with the most hits with his hits; the award box shows the same pages.</summary>
+        /// games on the wins page, and the batter with the most hits with his hits; the award box shows the same pages,
+        /// the leader of each on his card.</summary>
         [Fact]
         public void AwardPagesShowTheSeasonsLeadersAfterAGame()
         {
@@ -141,6 +142,10 @@ namespace Game.Tests
             pages = Person.Screen<SeasonAwardBoxUI>().GetComponentsInChildren<SeasonMainAwardPlayerItemUI>(false);
             Assert.True(pages.Length == 15, "the award box shows " + pages.Length + " pages");
             Assert.Contains(((BatterRecord)hits[0].record).HIT.ToString(), pages[8].GetComponentsInChildren<UILabel>(false).Select(l => l.text));
+            // and the leader on its card
+            string leader = global::Season.Utility.GetPlayerBase(hits[0].record).name;
+            string card = string.Join(" | ", pages[8].GetComponentsInChildren<PlayerCardUI>(false).SelectMany(c => c.GetComponentsInChildren<UILabel>(false)).Select(l => l.name + ": " + l.text));
+            Assert.True(card.Contains(": " + leader + " |") || card.EndsWith(": " + leader), "the leader's card shows no " + leader + ": " + card);
             Lobby.Enter();
         }
 

@@ -315,12 +315,19 @@ namespace UnityEngine.Internal
             foreach (string key in keys)
             {
                 // "label_Gold UILabel.text 0": a member of another component on the widget's object;
-                // "item_Stats0 unit_Stat.statType P_Power": a field's member of a [Serializable] class entry.
+                // "item_Stats0 unit_Stat.statType P_Power": a field's member of a [Serializable] class entry;
+                // "item_FrontCard go_Root.StaffFrontCardUI.enabled True": a component on a widget of that entry.
                 string member = key.Substring(field.Length + 1);
                 int dot = member.IndexOf('.');
-                if (dot > 0 && !(target is Object)) SetMember(FieldOf(target, member.Substring(0, dot))?.GetValue(target), member.Substring(dot + 1), Layout(owner, key));
-                else if (dot > 0) SetMember((target as GameObject ?? (target as Component)?.gameObject)?.GetComponent(member.Substring(0, dot)), member.Substring(dot + 1), Layout(owner, key));
-                else SetMember(target, member, Layout(owner, key));
+                object on = target;
+                if (dot > 0 && !(target is Object))
+                {
+                    on = FieldOf(target, member.Substring(0, dot))?.GetValue(target);
+                    member = member.Substring(dot + 1);
+                    dot = on is Object ? member.IndexOf('.') : -1;
+                }
+                if (dot > 0) SetMember((on as GameObject ?? (on as Component)?.gameObject)?.GetComponent(member.Substring(0, dot)), member.Substring(dot + 1), Layout(owner, key));
+                else SetMember(on, member, Layout(owner, key));
             }
         }
         static void SetMember(object target, string name, string v)
