@@ -103,7 +103,8 @@ namespace UnityEngine.Internal
         /// <summary>A widget the prefab holds under another one of the script's (a result's label in
         /// the group that shows it): a line "parent PATH PATH2" of the layout file moves the object
         /// at PATH (of each entry, an array's) under the object at PATH2, so hiding PATH2 hides it; a PATH
-        /// is the fields down to the widget ("uiRosterActive.root").</summary>
+        /// is the fields down to the widget ("uiRosterActive.root"), an array's entry named by its
+        /// index ("button0", "stringUIs.labels2").</summary>
         static void Parents(Component c)
         {
             if (!HasMemberLines(c.GetType(), "parent", out List<string> keys)) return;
@@ -124,8 +125,15 @@ namespace UnityEngine.Internal
         }
         static object ValueAt(object o, string path)
         {
-            foreach (string f in path.Split('.')) o = o == null ? null : FieldOf(o, f)?.GetValue(o);
+            foreach (string f in path.Split('.')) o = o == null ? null : FieldOf(o, f) is FieldInfo fi ? fi.GetValue(o) : Entry(o, f);
             return o;
+        }
+        // "labels0": entry 0 of the array field labels (as "labels0 member value" names it)
+        static object Entry(object o, string f)
+        {
+            int k = f.Length;
+            while (k > 0 && char.IsDigit(f[k - 1])) k--;
+            return k > 0 && k < f.Length && FieldOf(o, f.Substring(0, k))?.GetValue(o) is Array a && int.Parse(f.Substring(k)) < a.Length ? a.GetValue(int.Parse(f.Substring(k))) : null;
         }
         static Transform TransformOf(object o) => o is GameObject g ? g.m_Transform : o is Component k && Object.IsAlive(k) ? k.m_GameObject.m_Transform : null;
 
