@@ -212,13 +212,14 @@ namespace GameServer
             string key = "versus" + mode;
             int[] rec = a.Record(key);
             Func<Account, int> point = x => mode == 0 ? x.progress.actionRankPoint : x.progress.simulRankPoint;
-            // the week of the points ended: VersusDefineTBL's base reward for its count of matches played,
-            // its rank's reward (VersusNewWeeklyResultRewardTBL); the new week's points start at 0
+            // the week of the points ended: a week of VersusDefineTBL's count of matches played or more is paid
+            // its base reward and its rank's reward (VersusNewWeeklyResultRewardTBL), a shorter one nothing;
+            // the new week's points start at 0
             int ended = a.versusWeek[mode], endedPoint = point(a), endedRank = RankOf(s, point, key), plays = rec[0] + rec[1] + rec[2] - a.versusWeekPlays[mode];
             List<int[]> paid = new List<int[]>(); // item, count, RewardInfo.Type (0 base, 1 rank)
             if (ended != 0 && ended != WeekNo())
             {
-                string[] define = Tables.Rows("VersusDefineTBL")[0], row = Tables.Rows("VersusNewWeeklyResultRewardTBL")
+                string[] define = Tables.Rows("VersusDefineTBL")[0], row = plays < Tables.Int(define, 18) ? null : Tables.Rows("VersusNewWeeklyResultRewardTBL")
                     .Find(x => Tables.Int(x, 0) == mode + 1 && Tables.Int(x, 1) == 1 && Tables.Int(x, 2) <= endedRank && endedRank <= Tables.Int(x, 3));
                 if (plays >= Tables.Int(define, 18)) paid.Add(new[] { ShopHandlers.ITEM_GOLD, Tables.Int(define, 19), 0 });
                 if (row != null) paid.Add(new[] { ShopHandlers.ITEM_GOLD, Tables.Int(row, 5), 1 });

@@ -171,18 +171,40 @@ namespace Game.Tests
             Host.Post(() => versus.vsDescInfo.ticketRefillTime.Active(0));
             Assert.True(Person.WaitFor(() => versus.vsDescInfo.ticketCount == tickets && !Person.Awaiting(2), 10), "no ticket back: " + versus.vsDescInfo.ticketCount);
             lock (Lobby.Server.gate) Assert.Equal(tickets, account.versusTickets);
-            // the week ends: the next visit pays the ended week's rank its reward, shows it, and the new week's points start at 0
-            int rank = info.nowRank;
-            VersusNewResultRewardData paid = VersusNewWeeklyResultRewardTBL.GetData(Versus.eModeType.Simulation, Versus.eRankKind.UserRank, rank);
+            // the week ends with the team's one match, short of VersusDefineTBL's count: the next visit shows the
+            // ended week, its rank, points and matches in the weekly box, pays nothing, and the new week's points start at 0
+            int rank = info.nowRank, rankPoint = info.nowRankPoint, week = versus.vsDescInfo.seasonNo, count = VersusDefineTBL.GetData().playCountForDefaultReward;
+            Assert.True(count > 1, "a week of one match earns the base reward");
+            Func<string> weekEnds = () =>
+            {
+                Lobby.Enter();
+                Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+                Person.Tap<GameModeSceneUI>(nameof(GameModeSceneUI.OnClickAction), GameModeSelectUI.BTN.VersusSimul, null);
+                Assert.True(Person.WaitFor(() => Person.Scene == "VersusScene" && Person.Screen<VersusWeeklyRewardBoxUI>() != null, 10), "no weekly reward: " + Person.Shown());
+                return Person.Labels<VersusWeeklyRewardBoxUI>();
+            };
             lock (Lobby.Server.gate) { account.versusWeek[1]--; point = account.point; }
-            Lobby.Enter();
-            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
-            Person.Tap<GameModeSceneUI>(nameof(GameModeSceneUI.OnClickAction), GameModeSelectUI.BTN.VersusSimul, null);
-            Assert.True(Person.WaitFor(() => Person.Scene == "VersusScene" && Person.Screen<VersusWeeklyRewardBoxUI>() != null, 10), "no weekly reward: " + Person.Shown());
-            Assert.Contains("label_Rank: " + rank, Person.Labels<VersusWeeklyRewardBoxUI>());
+            string box = weekEnds();
+            foreach (string label in new[] { "label_Title: " + Manage.Utility.GetStringFormat(914033, week - 1), "label_Rank: " + Manage.Utility.GetStringFormat(900414, rank),
+                "label_Point: " + Manage.Utility.GetString(913013) + " " + Manage.Utility.GetMoneyText(rankPoint), "label_PlayCount: " + Manage.Utility.GetStringFormat(913064, 1, count) })
+                Assert.True(box.Contains(label), "the weekly box shows no " + label + ": " + box);
+            Assert.True(info.rewardInfo.rewardItems.Count == 0 && !box.Contains(Manage.Utility.GetString(912260)), "a short week's rewards: " + box);
+            lock (Lobby.Server.gate) Assert.True(account.point == point && account.progress.simulRankPoint == 0, "a short week paid " + (account.point - point) + ", points " + account.progress.simulRankPoint);
+            Assert.True(Person.WaitFor(() => info.nowRankPoint == 0 && info.prevRank == rank, 5), "shown " + info.nowRankPoint + " points, last rank " + info.prevRank);
+            Person.Tap<VersusWeeklyRewardBoxUI>(nameof(VersusWeeklyRewardBoxUI.OnClickClose));
+            // a week of the count's matches ends: the next visit pays its base reward and its rank's reward and the box lists them
+            rank = info.nowRank;
+            VersusNewResultRewardData paid = VersusNewWeeklyResultRewardTBL.GetData(Versus.eModeType.Simulation, Versus.eRankKind.UserRank, rank);
+            long baseGold = VersusDefineTBL.GetData().rewardGoldWeekly;
+            lock (Lobby.Server.gate) { account.versusWeek[1]--; account.versusWeekPlays[1] -= count; point = account.point; }
+            box = weekEnds();
+            string gold = Manage.Utility.GetItemName(GameServer.ShopHandlers.ITEM_GOLD) + " ";
+            foreach (string line in new[] { Manage.Utility.GetString(912260) + ": " + gold + Manage.Utility.GetMoneyText(paid.rewardMoney), Manage.Utility.GetString(912261) + ": " + gold + Manage.Utility.GetMoneyText(baseGold),
+                "label_PlayCount: " + Manage.Utility.GetStringFormat(913064, count, count) })
+                Assert.True(box.Contains(line), "the weekly box shows no " + line + ": " + box);
             Assert.Contains(info.rewardInfo.rewardItems, r => r.type == Versus.RewardInfo.Type.PointRank && r.item.itemCount == paid.rewardMoney);
-            lock (Lobby.Server.gate) Assert.True(account.point == point + paid.rewardMoney && account.progress.simulRankPoint == 0, "paid " + (account.point - point) + ", points " + account.progress.simulRankPoint);
-            Assert.True(Person.WaitFor(() => info.nowRankPoint == 0 && info.prevRank == rank && SeasonTests.TopBarGold() == point + paid.rewardMoney, 5), "shown " + info.nowRankPoint + " points, last rank " + info.prevRank);
+            lock (Lobby.Server.gate) Assert.True(account.point == point + paid.rewardMoney + baseGold, "paid " + (account.point - point));
+            Assert.True(Person.WaitFor(() => SeasonTests.TopBarGold() == point + paid.rewardMoney + baseGold, 5), "top bar: " + SeasonTests.TopBarGold());
             Person.Tap<VersusWeeklyRewardBoxUI>(nameof(VersusWeeklyRewardBoxUI.OnClickClose));
             Lobby.Enter();
         }
