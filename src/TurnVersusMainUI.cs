@@ -3,13 +3,16 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Turn versus lobby screen: the week number, the active point and the list of matches.
+/// Turn versus lobby screen: the week number, the active point and the list of running matches, a
+/// line per match (the rival, the inning, the score and the turn's time left), each opened and played
+/// by its row.
 /// </summary>
 public class TurnVersusMainUI : UIBase
 {
 	[SerializeField] UILabel label_Weekly = null;
 	[SerializeField] UILabel label_ActivePoint = null;
 	[SerializeField] UILabel label_MatchCount = null;
+	[SerializeField] UILabel label_MatchList = null;
 
 	public Action<uint> onClickMatch;
 	public Action<byte, uint> onClickPlay;
@@ -22,6 +25,14 @@ public class TurnVersusMainUI : UIBase
 		UIUtil.SetLabel(label_Weekly, Manage.Utility.GetStringFormat(915030, mgr.weeklyNo));
 		UIUtil.SetLabel(label_ActivePoint, mgr.gradePoint.ToString());
 		UIUtil.SetLabel(label_MatchCount, matches.Count.ToString());
+		List<string> lines = new List<string>();
+		for (int i = 0; i < matches.Count; ++i)
+		{
+			TurnVersus.MatchInfo m = matches[i];
+			string inning = Manage.Utility.GetStringFormat(m.inningType == Match.InningType.Top ? 915021 : 915022, m.inning);
+			lines.Add(string.Format("{0}. {1} {2} {3}:{4} {5}", i + 1, m.otherTeamName, inning, m.awayTeamScore, m.homeTeamScore, Manage.Utility.ToExpireTimerStringStyle2(ref m.turnTimer)));
+		}
+		UIUtil.SetLabel(label_MatchList, string.Join("\n", lines));
 	}
 
 	/// <summary>
@@ -33,18 +44,18 @@ public class TurnVersusMainUI : UIBase
 	}
 
 	/// <summary>
-	/// Plays the next inning of the first running match.
+	/// Plays the next inning of the running match of the row (0 the first).
 	/// </summary>
-	public void OnClickFirstMatchPlay()
+	public void OnClickMatchPlay(int row)
 	{
-		if (0 < matches.Count && onClickPlay != null) onClickPlay(0, matches[0].matchIDx);
+		if (0 <= row && row < matches.Count && onClickPlay != null) onClickPlay(0, matches[row].matchIDx);
 	}
 
 	/// <summary>
-	/// Opens the first running match of the list.
+	/// Opens the running match of the row (0 the first).
 	/// </summary>
-	public void OnClickFirstMatch()
+	public void OnClickMatchInfo(int row)
 	{
-		if (0 < matches.Count && onClickMatch != null) onClickMatch(matches[0].matchIDx);
+		if (0 <= row && row < matches.Count && onClickMatch != null) onClickMatch(matches[row].matchIDx);
 	}
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The score of a turn versus match in the history box.
+/// The line of a turn versus match in the history box: both teams' names and the score between them.
 /// </summary>
 public class TurnVersusMatchInfoUI : MonoBehaviour
 {
@@ -10,7 +10,7 @@ public class TurnVersusMatchInfoUI : MonoBehaviour
 
 	public void Apply(Match.GameResult result, Match.TeamInfo away, Match.TeamInfo home, bool isEnd)
 	{
-		if (result != null) UIUtil.SetLabel(label_Score, string.Format("{0}:{1}", result.awayScore, result.homeScore));
+		if (result != null) UIUtil.SetLabel(label_Score, string.Format("{0} {1}:{2} {3}", away != null ? away.teamName : string.Empty, result.awayScore, result.homeScore, home != null ? home.teamName : string.Empty));
 		UIUtil.SetActive(go_End, isEnd);
 	}
 }

@@ -131,7 +131,7 @@ namespace GameServer
         }
 
         /// <summary>The rival's team: its account, or for key 0 the default lineup
-        /// (TeamCreatePlayerDefaultTBL) of the next team after the user's own.</summary>
+        /// (TeamCreatePlayerDefaultTBL) of the next team after the user's own, named as that team (TeamListTBL).</summary>
         public static Account Opponent(ClientSession s, int key)
         {
             Account o = key != 0 ? s.server.store.FindByUserKey(key) : null;
@@ -140,7 +140,8 @@ namespace GameServer
             List<int> teams = new List<int>();
             foreach (string[] row in rows) if (!teams.Contains(int.Parse(row[0]))) teams.Add(int.Parse(row[0]));
             int teamNo = teams[(Math.Max(0, teams.IndexOf(s.account.teamNo)) + 1) % teams.Count];
-            o = new Account { teamNo = (byte)teamNo, teamName = string.Empty, nation = s.account.nation, nextUniqueID = AI_UNIQUE_BASE, teamCreated = true };
+            string[] team = Tables.Rows("TeamListTBL").Find(x => Tables.Int(x, 1) == teamNo); // the AI team bears its team's name
+            o = new Account { teamNo = (byte)teamNo, teamName = team != null ? team[2] : string.Empty, nation = s.account.nation, nextUniqueID = AI_UNIQUE_BASE, teamCreated = true };
             foreach (string[] row in rows)
             {
                 if (int.Parse(row[0]) != teamNo) continue;

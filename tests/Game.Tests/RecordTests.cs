@@ -223,7 +223,7 @@ namespace Game.Tests
             bool started;
             lock (Lobby.Server.gate) started = Lobby.Account.turnMatch != null;
             if (!started) Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchStart));
-            else Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickFirstMatchPlay));
+            else Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchPlay), 0);
             Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 20), "the turn is not played: " + Person.Shown());
             GameManager game = Instance.gameMgr;
             GameTurnVersusPlayUI turnUI = null;

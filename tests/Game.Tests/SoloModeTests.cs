@@ -44,7 +44,7 @@ namespace Game.Tests
             }
             Assert.Single(Singleton<TurnVersusManager>.Inst.matches);
             Assert.Contains("label_MatchCount: 1", Person.Labels<TurnVersusMainUI>());
-            Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickFirstMatchPlay));
+            Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchPlay), 0);
             Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "the match does not resume: " + Person.Shown());
             Assert.Contains("TurnVersusScene", string.Join(",", Person.loaded.GetRange(Person.loaded.Count - 2, 2)));
         }

@@ -23,13 +23,17 @@ namespace Game.Tests
         }
 
         /// <summary>The match's record box (the lobby's view of the match in play, or the result's game
-        /// record): its plays, the first one naming the team's leadoff batter, and a row for each of
-        /// the team's batters with his name, at-bats and hits as the server kept the match's lines.</summary>
-        static void RecordBoxShows(GameServer.Account account, int plays, string leadoff)
+        /// record): its line naming both teams about the score, its plays, the first one naming the team's
+        /// leadoff batter, and a row for each of the team's batters with his name, at-bats and hits as the
+        /// server kept the match's lines.</summary>
+        static void RecordBoxShows(GameServer.Account account, int plays, string leadoff, string rival)
         {
             Assert.True(Person.WaitFor(() => Person.Screen<TurnVersusHistoryBoxUI>() != null, 10), "no record box: " + Person.Shown());
             Assert.True(Person.Thrown() == "", "the record box threw: " + Person.Thrown());
             TurnVersusHistoryBoxUI box = Person.Screen<TurnVersusHistoryBoxUI>();
+            string labels = Person.Labels<TurnVersusHistoryBoxUI>();
+            Assert.True(System.Text.RegularExpressions.Regex.IsMatch(labels, "label_Score: " + System.Text.RegularExpressions.Regex.Escape(Lobby.TeamName) + " \\d+:\\d+ " + System.Text.RegularExpressions.Regex.Escape(rival) + "( \\||$)"),
+                "the match's line does not name both teams: " + labels);
             Person.Tap<TurnVersusHistoryBoxUI>(nameof(TurnVersusHistoryBoxUI.OnToggle_MatchRecord));
             Assert.Equal(plays, box.uiSituationRec.lines.Count);
             Assert.Contains(Lobby.TeamName + " " + leadoff + " ", box.uiSituationRec.lines[0]);
@@ -86,8 +90,8 @@ namespace Game.Tests
             bool started;
             lock (Lobby.Server.gate) { played = account.Record("turnversus").Take(3).Sum(); started = account.turnMatch != null; }
             if (!started) Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchStart));
-            else Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickFirstMatchPlay));
-            string leadoff = null;
+            else Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchPlay), 0);
+            string leadoff = null, rivalName = null;
             Player walked = null;           // the first batter the team pitches to: the person walks him
             int[] before = null, after = null;
             int hitTurns = 0;               // turns whose top half had a hit, and its reward showed hit gold
@@ -154,10 +158,23 @@ namespace Game.Tests
                 }
                 if (turn == 0)
                 {
-                    Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickFirstMatch));
-                    RecordBoxShows(account, plays, leadoff);
+                    // the lobby lists the running match: its rival, the inning to play, the score and the turn's time left
+                    string line, rival;
+                    lock (Lobby.Server.gate)
+                    {
+                        GameServer.TurnMatch m = account.turnMatch;
+                        int away = 0, home = 0;
+                        for (int i = 0; i < m.halfScores.Count; ++i) if (i % 2 == 0) away += m.halfScores[i]; else home += m.halfScores[i];
+                        rival = GameServer.TurnVersusHandlers.Opponent(Lobby.Server.GameSession(account.userKey), m.opponentKey).teamName;
+                        Assert.False(string.IsNullOrEmpty(rival), "the rival has no name");
+                        line = "label_MatchList: 1. " + rival + " " + Manage.Utility.GetStringFormat(915021, m.inning) + " " + away + ":" + home + " ";
+                    }
+                    string list = Person.Labels<TurnVersusMainUI>();
+                    Assert.True(list.Split(" | ").Any(l => l.StartsWith(line) && l.Length > line.Length), "the lobby's match list shows no " + line + "(time left): " + list);
+                    Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchInfo), 0);
+                    RecordBoxShows(account, plays, leadoff, rivalName = rival);
                 }
-                Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickFirstMatchPlay));
+                Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchPlay), 0);
             }
             Assert.True(hitTurns > 0, "no turn with a hit");
             // the walk: one plate appearance, one walk, no hit
@@ -177,7 +194,7 @@ namespace Game.Tests
                 Assert.Equal(Hits(account.Lines(false, "turnversusRival")), score.homeRecord.hits);
             }
             Person.Tap<TurnVersusMatchResultViewUI>(nameof(TurnVersusMatchResultViewUI.OnClickGameRecord));
-            RecordBoxShows(account, Singleton<TurnVersusManager>.Inst.matchDataMgr.gameResult.gameSituation.count, leadoff);
+            RecordBoxShows(account, Singleton<TurnVersusManager>.Inst.matchDataMgr.gameResult.gameSituation.count, leadoff, rivalName);
             Lobby.Home();
         }
     }
