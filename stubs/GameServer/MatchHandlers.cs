@@ -248,7 +248,7 @@ namespace GameServer
             {
                 w.Serialize(i + 1);
                 w.Serialize(value(rank[i]));
-                w.Serialize(0); // no ranking of a past week
+                w.Serialize(rankType == 0 ? rank[i].versusPrevRank[versusType == 1 ? 0 : 1] : 0); // the point rank the last ended week left (no other kind's is kept)
                 w.Serialize(rank[i].userKey);
                 w.Serialize((byte)0);
                 w.Serialize(rank[i].teamNo);

@@ -171,10 +171,12 @@ namespace Game.Tests
             Host.Post(() => versus.vsDescInfo.ticketRefillTime.Active(0));
             Assert.True(Person.WaitFor(() => versus.vsDescInfo.ticketCount == tickets && !Person.Awaiting(2), 10), "no ticket back: " + versus.vsDescInfo.ticketCount);
             lock (Lobby.Server.gate) Assert.Equal(tickets, account.versusTickets);
-            // the week ends with the team's one match, short of VersusDefineTBL's count: the next visit shows the
-            // ended week, its rank, points and matches in the weekly box, pays nothing, and the new week's points start at 0
-            int rank = info.nowRank, rankPoint = info.nowRankPoint, week = versus.vsDescInfo.seasonNo, count = VersusDefineTBL.GetData().playCountForDefaultReward;
-            Assert.True(count > 1, "a week of one match earns the base reward");
+            // the week ends with the team's matches (this one, and those of other tests of the week), short of VersusDefineTBL's
+            // count: the next visit shows the ended week, its rank, points and matches in the weekly box, pays nothing, and the new
+            // week's points start at 0
+            int rank = info.nowRank, rankPoint = info.nowRankPoint, week = versus.vsDescInfo.seasonNo, count = VersusDefineTBL.GetData().playCountForDefaultReward, plays;
+            lock (Lobby.Server.gate) plays = account.Record("versus1").Take(3).Sum() - account.versusWeekPlays[1];
+            Assert.True(0 < plays && plays < count, "a week of " + plays + " matches earns the base reward");
             Func<string> weekEnds = () =>
             {
                 Lobby.Enter();
@@ -186,17 +188,17 @@ namespace Game.Tests
             lock (Lobby.Server.gate) { account.versusWeek[1]--; point = account.point; }
             string box = weekEnds();
             foreach (string label in new[] { "label_Title: " + Manage.Utility.GetStringFormat(914033, week - 1), "label_Rank: " + Manage.Utility.GetStringFormat(900414, rank),
-                "label_Point: " + Manage.Utility.GetString(913013) + " " + Manage.Utility.GetMoneyText(rankPoint), "label_PlayCount: " + Manage.Utility.GetStringFormat(913064, 1, count) })
+                "label_Point: " + Manage.Utility.GetString(913013) + " " + Manage.Utility.GetMoneyText(rankPoint), "label_PlayCount: " + Manage.Utility.GetStringFormat(913064, plays, count) })
                 Assert.True(box.Contains(label), "the weekly box shows no " + label + ": " + box);
             Assert.True(info.rewardInfo.rewardItems.Count == 0 && !box.Contains(Manage.Utility.GetString(912260)), "a short week's rewards: " + box);
             lock (Lobby.Server.gate) Assert.True(account.point == point && account.progress.simulRankPoint == 0, "a short week paid " + (account.point - point) + ", points " + account.progress.simulRankPoint);
             Assert.True(Person.WaitFor(() => info.nowRankPoint == 0 && info.prevRank == rank, 5), "shown " + info.nowRankPoint + " points, last rank " + info.prevRank);
             Person.Tap<VersusWeeklyRewardBoxUI>(nameof(VersusWeeklyRewardBoxUI.OnClickClose));
-            // a week of the count's matches ends: the next visit pays its base reward and its rank's reward and the box lists them
+            // a week of the count's matches (the team's week moved back as if it had played them) ends: the next visit pays its base reward and its rank's reward and the box lists them
             rank = info.nowRank;
             VersusNewResultRewardData paid = VersusNewWeeklyResultRewardTBL.GetData(Versus.eModeType.Simulation, Versus.eRankKind.UserRank, rank);
             long baseGold = VersusDefineTBL.GetData().rewardGoldWeekly;
-            lock (Lobby.Server.gate) { account.versusWeek[1]--; account.versusWeekPlays[1] -= count; point = account.point; }
+            lock (Lobby.Server.gate) { account.versusWeek[1]--; account.versusWeekPlays[1] = account.Record("versus1").Take(3).Sum() - count; point = account.point; }
             box = weekEnds();
             string gold = Manage.Utility.GetItemName(GameServer.ShopHandlers.ITEM_GOLD) + " ";
             foreach (string line in new[] { Manage.Utility.GetString(912260) + ": " + gold + Manage.Utility.GetMoneyText(paid.rewardMoney), Manage.Utility.GetString(912261) + ": " + gold + Manage.Utility.GetMoneyText(baseGold),
@@ -206,6 +208,17 @@ namespace Game.Tests
             lock (Lobby.Server.gate) Assert.True(account.point == point + paid.rewardMoney + baseGold, "paid " + (account.point - point));
             Assert.True(Person.WaitFor(() => SeasonTests.TopBarGold() == point + paid.rewardMoney + baseGold, 5), "top bar: " + SeasonTests.TopBarGold());
             Person.Tap<VersusWeeklyRewardBoxUI>(nameof(VersusWeeklyRewardBoxUI.OnClickClose));
+            // the ranking box's row of the team reads the rank the ended week left, as the versus screen's list
+            Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickRecordHistory));
+            Lobby.Settle();
+            Person.Tap<VersusHistoryBoxUI>(nameof(VersusHistoryBoxUI.OnClickRankTab), (int)Versus.eRankKind.UserRank);
+            Lobby.Settle();
+            VersusModeWeeklyRankItemUI row = Person.Screen<VersusHistoryBoxUI>().GetComponentsInChildren<VersusModeWeeklyRankItemUI>(false)
+                .FirstOrDefault(r => r.GetComponentsInChildren<UILabel>(false).Any(l => l.name == "label_UserName" && l.text == Lobby.TeamName));
+            Assert.True(row != null, "no row of the team: " + Person.Labels<VersusHistoryBoxUI>());
+            string prev = "label_PrevRank: " + Manage.Utility.GetStringFormat(913061, Manage.Utility.GetMoneyText(rank));
+            Assert.True(row.GetComponentsInChildren<UILabel>(false).Any(l => l.name + ": " + l.text == prev), "the team's row shows no " + prev + ": " + Person.Labels<VersusHistoryBoxUI>());
+            Person.Tap<VersusHistoryBoxUI>(nameof(VersusHistoryBoxUI.OnClickClose));
             Lobby.Enter();
         }
 

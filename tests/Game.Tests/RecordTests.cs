@@ -69,7 +69,9 @@ namespace Game.Tests
             Person.Tap<VersusHistoryBoxUI>(nameof(VersusHistoryBoxUI.OnClickRankTab), (int)Versus.eRankKind.UserRank);
             Lobby.Settle();
             Assert.Contains(Person.Screen<VersusHistoryBoxUI>().rankList.userRankList, r => r.userTeamName == Lobby.TeamName && r.rankPoint == 0);
-            Assert.Contains("label_PrevRank: " + Manage.Utility.GetStringFormat(913061, "-"), Person.Labels<VersusHistoryBoxUI>());   // no rank last week
+            int prevRank;
+            lock (Lobby.Server.gate) prevRank = account.versusPrevRank[1];
+            Assert.Contains("label_PrevRank: " + (prevRank > 0 ? Manage.Utility.GetStringFormat(913061, Manage.Utility.GetMoneyText(prevRank)) : Manage.Utility.GetString(913062)), Person.Labels<VersusHistoryBoxUI>());   // its rank last week, "-" for none
             // the win streak ranking lists it at its best streak, not its points
             int best;
             lock (Lobby.Server.gate) best = account.Record("versus1")[4] = Math.Max(1, account.Record("versus1")[4]);
