@@ -10,5 +10,7 @@ public class MatchResultVsPointGradeUI : UIBase
 	{
 		info = vsInfo;
 		SetActive(vsInfo != null && !isWatch);
+		// the rank points after the match, as the grade steps show them (MatchResultVsEffGradeUI)
+		if (vsInfo != null) UIUtil.SetLabel(label_Point, string.Format("{0}P", Manage.Utility.GetMoneyText(vsInfo.nowRankPoint)));
 	}
 }

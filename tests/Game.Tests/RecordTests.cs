@@ -35,9 +35,16 @@ namespace Game.Tests
             }
             Person.Tap<VersusModeDetailInfoUI>(nameof(VersusModeDetailInfoUI.OnClick_ChangeRule_Inn1));
             Lobby.Settle();
+            // the team in the middle of its class (no promotion or demotion near): the result shows the point panel
+            lock (Lobby.Server.gate) account.progress.simulRankPoint = 500;
             Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickInGameStart));
             Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 40), "no match: " + Person.Shown());
             Assert.True(Person.WaitFor(() => Person.Scene == "VersusScene" && Person.Screen<VersusMatchResultSceneUI>() != null, 240), "no result: " + Person.Shown());
+            // the point panel holds the team's points after the match
+            string points;
+            lock (Lobby.Server.gate) points = "label_Point: " + Manage.Utility.GetMoneyText(account.progress.simulRankPoint) + "P";
+            Assert.True(Person.WaitFor(() => Host.ActiveBehaviours().OfType<MatchResultVsPointGradeUI>().Any(u => u.GetComponentsInChildren<UILabel>(false).Any(l => l.name + ": " + l.text == points)), 5),
+                "the point panel shows no " + points + ": " + string.Join(" | ", Host.ActiveBehaviours().OfType<MatchResultVsPointGradeUI>().SelectMany(u => u.GetComponentsInChildren<UILabel>(false)).Select(l => l.name + ": " + l.text)));
             GameScore score = Singleton<VersusManager>.Inst.matchDataMgr.gameResult.gameScore;
             byte result = (byte)(score.awayScore > score.homeScore ? 1 : score.awayScore < score.homeScore ? 0 : 2);
 
