@@ -212,18 +212,30 @@ namespace GameServer
             string key = "versus" + mode;
             int[] rec = a.Record(key);
             Func<Account, int> point = x => mode == 0 ? x.progress.actionRankPoint : x.progress.simulRankPoint;
-            // the week of the points ended: a week of VersusDefineTBL's count of matches played or more is paid
-            // its base reward and its rank's reward (VersusNewWeeklyResultRewardTBL), a shorter one nothing;
-            // the new week's points start at 0
+            // the week of the points ended: a week of VersusDefineTBL's count of matches played or more is paid its
+            // base reward and, in each kind the server ranks, the row of VersusNewWeeklyResultRewardTBL that the team's
+            // place reaches (the class by its class ID, the point rank, the win streak rank), each sent with the
+            // RewardInfo.Type of its kind (RewardInfo.GetRankKind); a shorter week nothing; the new week's points start at 0
             int ended = a.versusWeek[mode], endedPoint = point(a), endedRank = RankOf(s, point, key), plays = rec[0] + rec[1] + rec[2] - a.versusWeekPlays[mode];
-            List<int[]> paid = new List<int[]>(); // item, count, RewardInfo.Type (0 base, 1 rank)
+            int streakRank = RankOf(s, x => x.Record(key)[4], key);
+            List<int[]> paid = new List<int[]>(); // item, count, RewardInfo.Type
             if (ended != 0 && ended != WeekNo())
             {
-                string[] define = Tables.Rows("VersusDefineTBL")[0], row = plays < Tables.Int(define, 18) ? null : Tables.Rows("VersusNewWeeklyResultRewardTBL")
-                    .Find(x => Tables.Int(x, 0) == mode + 1 && Tables.Int(x, 1) == 1 && Tables.Int(x, 2) <= endedRank && endedRank <= Tables.Int(x, 3));
-                if (plays >= Tables.Int(define, 18)) paid.Add(new[] { ShopHandlers.ITEM_GOLD, Tables.Int(define, 19), 0 });
-                if (row != null) paid.Add(new[] { ShopHandlers.ITEM_GOLD, Tables.Int(row, 5), 1 });
-                if (row != null && Tables.Int(row, 7) > 0) paid.Add(new[] { Tables.Int(row, 6), Tables.Int(row, 7), 1 });
+                string[] define = Tables.Rows("VersusDefineTBL")[0];
+                if (plays >= Tables.Int(define, 18))
+                {
+                    paid.Add(new[] { ShopHandlers.ITEM_GOLD, Tables.Int(define, 19), (int)Versus.RewardInfo.Type.PlayCount });
+                    string[] group = Tables.Rows("VersusUserGroupPointTBL").Find(x => Tables.Int(x, 0) == mode + 1 && Tables.Int(x, 3) <= endedPoint && endedPoint <= Tables.Int(x, 4));
+                    var places = new[] { (Versus.RewardInfo.Type.PlayCount, group != null ? Tables.Int(group, 1) : 0), (Versus.RewardInfo.Type.PointRank, endedRank), (Versus.RewardInfo.Type.SuccessiveRank, streakRank) };
+                    foreach (var (type, place) in places)
+                    {
+                        int kind = (int)Versus.RewardInfo.GetRankKind(type) + 1; // the table numbers the kinds from 1
+                        string[] row = Tables.Rows("VersusNewWeeklyResultRewardTBL").Find(x => Tables.Int(x, 0) == mode + 1 && Tables.Int(x, 1) == kind && Tables.Int(x, 2) <= place && place <= Tables.Int(x, 3));
+                        if (row == null) continue;
+                        if (Tables.Int(row, 5) > 0) paid.Add(new[] { ShopHandlers.ITEM_GOLD, Tables.Int(row, 5), (int)type });
+                        for (int c = 6; c <= 8; c += 2) if (Tables.Int(row, c + 1) > 0) paid.Add(new[] { Tables.Int(row, c), Tables.Int(row, c + 1), (int)type });
+                    }
+                }
                 foreach (int[] item in paid) MissionHandlers.Pay(a, item[0], item[1]);
                 a.versusPrevRank[mode] = endedRank;
                 if (mode == 0) a.progress.actionRankPoint = 0;
@@ -282,7 +294,7 @@ namespace GameServer
             w.Serialize(endedPoint);
             w.Serialize(plays);
             w.Serialize(endedRank);
-            w.Serialize(0);
+            w.Serialize(streakRank);
             w.Serialize(0);
             w.Serialize(0);
             w.Serialize((byte)paid.Count);

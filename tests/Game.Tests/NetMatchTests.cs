@@ -194,19 +194,27 @@ namespace Game.Tests
             lock (Lobby.Server.gate) Assert.True(account.point == point && account.progress.simulRankPoint == 0, "a short week paid " + (account.point - point) + ", points " + account.progress.simulRankPoint);
             Assert.True(Person.WaitFor(() => info.nowRankPoint == 0 && info.prevRank == rank, 5), "shown " + info.nowRankPoint + " points, last rank " + info.prevRank);
             Person.Tap<VersusWeeklyRewardBoxUI>(nameof(VersusWeeklyRewardBoxUI.OnClickClose));
-            // a week of the count's matches (the team's week moved back as if it had played them) ends: the next visit pays its base reward and its rank's reward and the box lists them
+            // a week of the count's matches (the team's week moved back as if it had played them) ends: the next visit pays its
+            // base reward and the rows its class (of the week's points), its point rank and its win streak rank reach, under
+            // their kinds, and the box lists them
             rank = info.nowRank;
-            VersusNewResultRewardData paid = VersusNewWeeklyResultRewardTBL.GetData(Versus.eModeType.Simulation, Versus.eRankKind.UserRank, rank);
-            long baseGold = VersusDefineTBL.GetData().rewardGoldWeekly;
+            int streakRank;
+            lock (Lobby.Server.gate) streakRank = GameServer.LobbyInfoHandlers.RankOf(Lobby.Server.GameSession(account.userKey), x => x.Record("versus1")[4], "versus1");
+            var rows = new[] { (Versus.RewardInfo.Type.PointRank, VersusNewWeeklyResultRewardTBL.GetData(Versus.eModeType.Simulation, Versus.eRankKind.UserRank, rank)),
+                (Versus.RewardInfo.Type.PlayCount, VersusNewWeeklyResultRewardTBL.GetData(Versus.eModeType.Simulation, Versus.eRankKind.UserClass, VersusUserGroupPointTBL.GetData(Versus.eModeType.Simulation, info.nowRankPoint).classID)),
+                (Versus.RewardInfo.Type.SuccessiveRank, VersusNewWeeklyResultRewardTBL.GetData(Versus.eModeType.Simulation, Versus.eRankKind.MaxSuccessive, streakRank)) };
+            Assert.True(rows.All(r => r.Item2 != null), "no reward row of the team's place in each kind");
+            long baseGold = VersusDefineTBL.GetData().rewardGoldWeekly, paidGold = baseGold + rows.Sum(r => r.Item2.rewardMoney);
             lock (Lobby.Server.gate) { account.versusWeek[1]--; account.versusWeekPlays[1] = account.Record("versus1").Take(3).Sum() - count; point = account.point; }
             box = weekEnds();
             string gold = Manage.Utility.GetItemName(GameServer.ShopHandlers.ITEM_GOLD) + " ";
-            foreach (string line in new[] { Manage.Utility.GetString(912260) + ": " + gold + Manage.Utility.GetMoneyText(paid.rewardMoney), Manage.Utility.GetString(912261) + ": " + gold + Manage.Utility.GetMoneyText(baseGold),
-                "label_PlayCount: " + Manage.Utility.GetStringFormat(913064, count, count) })
+            foreach (string line in rows.Select(r => Manage.Utility.GetString(912260 + (int)Versus.RewardInfo.GetRankKind(r.Item1)) + ": " + gold + Manage.Utility.GetMoneyText(r.Item2.rewardMoney))
+                .Append(Manage.Utility.GetString(912261) + ": " + gold + Manage.Utility.GetMoneyText(baseGold)).Append("label_PlayCount: " + Manage.Utility.GetStringFormat(913064, count, count)))
                 Assert.True(box.Contains(line), "the weekly box shows no " + line + ": " + box);
-            Assert.Contains(info.rewardInfo.rewardItems, r => r.type == Versus.RewardInfo.Type.PointRank && r.item.itemCount == paid.rewardMoney);
-            lock (Lobby.Server.gate) Assert.True(account.point == point + paid.rewardMoney + baseGold, "paid " + (account.point - point));
-            Assert.True(Person.WaitFor(() => SeasonTests.TopBarGold() == point + paid.rewardMoney + baseGold, 5), "top bar: " + SeasonTests.TopBarGold());
+            foreach (var (type, kindRow) in rows)
+                Assert.True(info.rewardInfo.rewardItems.Exists(r => r.type == type && r.item.itemCount == kindRow.rewardMoney), "no " + type + " reward of " + kindRow.rewardMoney);
+            lock (Lobby.Server.gate) Assert.True(account.point == point + paidGold, "paid " + (account.point - point) + ", the rows " + paidGold);
+            Assert.True(Person.WaitFor(() => SeasonTests.TopBarGold() == point + paidGold, 5), "top bar: " + SeasonTests.TopBarGold());
             Person.Tap<VersusWeeklyRewardBoxUI>(nameof(VersusWeeklyRewardBoxUI.OnClickClose));
             // the ranking box's row of the team reads the rank the ended week left, as the versus screen's list
             Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickRecordHistory));
