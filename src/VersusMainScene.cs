@@ -34,6 +34,7 @@ public class VersusMainScene : VersusSubScene
 			versusMainUI.onRosterChange		= OnClickRosterChange;
 			versusMainUI.onMatchJoin		= OnClickMatchJoin;
 			versusMainUI.onPrevResult		= OnClickPrevResult;
+			versusMainUI.Apply(versusMgr);
 		}
 
 		// Starts true so the first UpdateDateInfo call always draws the season date.

@@ -87,6 +87,29 @@ namespace Game.Tests
             Assert.Contains(Person.Screen<VersusHistoryBoxUI>().rankList.userRankList, r => r.userTeamName == Lobby.TeamName && r.rankPoint == best);
             Person.Tap<VersusHistoryBoxUI>(nameof(VersusHistoryBoxUI.OnClickClose));
 
+            // the versus main screen (the link to versus, AppMove 520 0): a row per mode naming it, with its points and record;
+            // the simulation row's rule buttons set the mode's rule, its history button opens the ranking box, its roster
+            // button asks to play with the other roster
+            Host.Post(() => AppMove.Action(520, 0));
+            Assert.True(Person.WaitFor(() => Person.Screen<VersusMainSceneUI>() != null, 10), "no versus main screen: " + Person.Shown());
+            Lobby.Settle();
+            VersusMainListItem[] modeRows = Host.ActiveBehaviours().OfType<VersusMainListItem>().ToArray();
+            string rowsShown = string.Join(" / ", modeRows.Select(r => string.Join(" | ", r.GetComponentsInChildren<UILabel>(false).Select(l => l.name + ": " + l.text))));
+            VersusMainListItem simRow = modeRows.FirstOrDefault(r => r.GetComponentsInChildren<UILabel>(false).Any(l => l.name + ": " + l.text == "label_Mode: " + Manage.Utility.GetString(912012)));
+            Assert.True(simRow != null && modeRows.Any(r => r.GetComponentsInChildren<UILabel>(false).Any(l => l.name + ": " + l.text == "label_Mode: " + Manage.Utility.GetString(912013))), "the rows name no mode: " + rowsShown);
+            Assert.Contains("label_Point: " + info.rateInfo.currSeasonCurrPoint, simRow.GetComponentsInChildren<UILabel>(false).Select(l => l.name + ": " + l.text));
+            foreach (Versus.eInningType inning in new[] { Versus.eInningType.Inning9, Versus.eInningType.Inning1 })
+            {
+                Host.Post(inning == Versus.eInningType.Inning9 ? simRow.OnClick_ChangeRule_Inn9 : simRow.OnClick_ChangeRule_Inn1);
+                Assert.True(Person.WaitFor(() => info.inningType == inning, 5), "the rule button left the mode at " + info.inningType);
+            }
+            Host.Post(simRow.OnClickHistory);
+            Assert.True(Person.WaitFor(() => Person.Screen<VersusHistoryBoxUI>() != null, 10), "the history button opens no ranking: " + Person.Shown());
+            Person.Tap<VersusHistoryBoxUI>(nameof(VersusHistoryBoxUI.OnClickClose));
+            Host.Post(simRow.OnClickRosterChange);
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null && Person.Labels<MessageBoxUI>().Contains(Manage.Utility.GetString(911151)), 5), "the roster button asks nothing: " + Person.Shown());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+
             // the integrated records of the simulation mode
             Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
             Person.Tap<GameModeSelectUI>(nameof(GameModeSelectUI.OnClickIntegrationRecord));
