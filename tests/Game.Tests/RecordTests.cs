@@ -35,9 +35,16 @@ namespace Game.Tests
             }
             Person.Tap<VersusModeDetailInfoUI>(nameof(VersusModeDetailInfoUI.OnClick_ChangeRule_Inn1));
             Lobby.Settle();
+            // the team in the middle of its class (no promotion or demotion near): the result shows the point panel
+            lock (Lobby.Server.gate) account.progress.simulRankPoint = 500;
             Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickInGameStart));
             Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 40), "no match: " + Person.Shown());
             Assert.True(Person.WaitFor(() => Person.Scene == "VersusScene" && Person.Screen<VersusMatchResultSceneUI>() != null, 240), "no result: " + Person.Shown());
+            // the point panel holds the team's points after the match
+            string points;
+            lock (Lobby.Server.gate) points = "label_Point: " + Manage.Utility.GetMoneyText(account.progress.simulRankPoint) + "P";
+            Assert.True(Person.WaitFor(() => Host.ActiveBehaviours().OfType<MatchResultVsPointGradeUI>().Any(u => u.GetComponentsInChildren<UILabel>(false).Any(l => l.name + ": " + l.text == points)), 5),
+                "the point panel shows no " + points + ": " + string.Join(" | ", Host.ActiveBehaviours().OfType<MatchResultVsPointGradeUI>().SelectMany(u => u.GetComponentsInChildren<UILabel>(false)).Select(l => l.name + ": " + l.text)));
             GameScore score = Singleton<VersusManager>.Inst.matchDataMgr.gameResult.gameScore;
             byte result = (byte)(score.awayScore > score.homeScore ? 1 : score.awayScore < score.homeScore ? 0 : 2);
 
@@ -69,7 +76,9 @@ namespace Game.Tests
             Person.Tap<VersusHistoryBoxUI>(nameof(VersusHistoryBoxUI.OnClickRankTab), (int)Versus.eRankKind.UserRank);
             Lobby.Settle();
             Assert.Contains(Person.Screen<VersusHistoryBoxUI>().rankList.userRankList, r => r.userTeamName == Lobby.TeamName && r.rankPoint == 0);
-            Assert.Contains("label_PrevRank: " + Manage.Utility.GetStringFormat(913061, "-"), Person.Labels<VersusHistoryBoxUI>());   // no rank last week
+            int prevRank;
+            lock (Lobby.Server.gate) prevRank = account.versusPrevRank[1];
+            Assert.Contains("label_PrevRank: " + (prevRank > 0 ? Manage.Utility.GetStringFormat(913061, Manage.Utility.GetMoneyText(prevRank)) : Manage.Utility.GetString(913062)), Person.Labels<VersusHistoryBoxUI>());   // its rank last week, "-" for none
             // the win streak ranking lists it at its best streak, not its points
             int best;
             lock (Lobby.Server.gate) best = account.Record("versus1")[4] = Math.Max(1, account.Record("versus1")[4]);
@@ -77,6 +86,29 @@ namespace Game.Tests
             Lobby.Settle();
             Assert.Contains(Person.Screen<VersusHistoryBoxUI>().rankList.userRankList, r => r.userTeamName == Lobby.TeamName && r.rankPoint == best);
             Person.Tap<VersusHistoryBoxUI>(nameof(VersusHistoryBoxUI.OnClickClose));
+
+            // the versus main screen (the link to versus, AppMove 520 0): a row per mode naming it, with its points and record;
+            // the simulation row's rule buttons set the mode's rule, its history button opens the ranking box, its roster
+            // button asks to play with the other roster
+            Host.Post(() => AppMove.Action(520, 0));
+            Assert.True(Person.WaitFor(() => Person.Screen<VersusMainSceneUI>() != null, 10), "no versus main screen: " + Person.Shown());
+            Lobby.Settle();
+            VersusMainListItem[] modeRows = Host.ActiveBehaviours().OfType<VersusMainListItem>().ToArray();
+            string rowsShown = string.Join(" / ", modeRows.Select(r => string.Join(" | ", r.GetComponentsInChildren<UILabel>(false).Select(l => l.name + ": " + l.text))));
+            VersusMainListItem simRow = modeRows.FirstOrDefault(r => r.GetComponentsInChildren<UILabel>(false).Any(l => l.name + ": " + l.text == "label_Mode: " + Manage.Utility.GetString(912012)));
+            Assert.True(simRow != null && modeRows.Any(r => r.GetComponentsInChildren<UILabel>(false).Any(l => l.name + ": " + l.text == "label_Mode: " + Manage.Utility.GetString(912013))), "the rows name no mode: " + rowsShown);
+            Assert.Contains("label_Point: " + info.rateInfo.currSeasonCurrPoint, simRow.GetComponentsInChildren<UILabel>(false).Select(l => l.name + ": " + l.text));
+            foreach (Versus.eInningType inning in new[] { Versus.eInningType.Inning9, Versus.eInningType.Inning1 })
+            {
+                Host.Post(inning == Versus.eInningType.Inning9 ? simRow.OnClick_ChangeRule_Inn9 : simRow.OnClick_ChangeRule_Inn1);
+                Assert.True(Person.WaitFor(() => info.inningType == inning, 5), "the rule button left the mode at " + info.inningType);
+            }
+            Host.Post(simRow.OnClickHistory);
+            Assert.True(Person.WaitFor(() => Person.Screen<VersusHistoryBoxUI>() != null, 10), "the history button opens no ranking: " + Person.Shown());
+            Person.Tap<VersusHistoryBoxUI>(nameof(VersusHistoryBoxUI.OnClickClose));
+            Host.Post(simRow.OnClickRosterChange);
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null && Person.Labels<MessageBoxUI>().Contains(Manage.Utility.GetString(911151)), 5), "the roster button asks nothing: " + Person.Shown());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
 
             // the integrated records of the simulation mode
             Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
@@ -223,7 +255,7 @@ namespace Game.Tests
             bool started;
             lock (Lobby.Server.gate) started = Lobby.Account.turnMatch != null;
             if (!started) Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchStart));
-            else Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickFirstMatchPlay));
+            else Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchPlay), 0);
             Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 20), "the turn is not played: " + Person.Shown());
             GameManager game = Instance.gameMgr;
             GameTurnVersusPlayUI turnUI = null;
