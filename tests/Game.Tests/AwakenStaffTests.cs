@@ -312,6 +312,7 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() =>
             {
                 MatchPitcherUI pitcher = Person.Screen<MatchPitcherUI>();
+                if (frames % 30 == 0) UnityEngine.Internal.Host.Post(UnityEngine.Input.Tap);   // past the player views
                 if (++frames % 10 == 0 && game.GetGameState() == Match.StateType.PitchAndSteal && game.defenseTeam.isControl && pitcher != null && pitcher.button_Pitch.gameObject.activeInHierarchy)
                     UnityEngine.Internal.Host.Post(() => { pitcher.OnSelectPitch(0); pitcher.OnReleasePitching(); });
                 if (Person.Screen<GameStaffSkillEventUI>() != null) shown = Person.Labels<GameStaffSkillEventUI>();
