@@ -6,7 +6,8 @@ namespace GameServer
 {
     public static class Reply
     {
-        public static readonly Random random = new Random();
+        /// <summary>The server's dice (a test may put one of a known roll in its place).</summary>
+        public static Random random = new Random();
 
         public static bool LoggedIn(ClientSession s)
         {

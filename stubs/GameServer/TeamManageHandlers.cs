@@ -396,7 +396,10 @@ namespace GameServer
             SendWithMoney(s, a, w);
         }
 
-        /// <summary>Limit break: material cards and items add break points; a full bar raises the break value.</summary>
+        /// <summary>Limit break: the chance and cost the client's panel (TeamManage.Limit.SetInfo) shows,
+        /// from the LimitBreakPerTBL row of the card's kind, enchant and next break value, the booster
+        /// of its materials and the item; a failure adds the materials' fail points, and a full fail
+        /// bar makes the next break sure.</summary>
         static void OnLimitBreak(ClientSession s, PacketRead r)
         {
             int uid = r.ReadInt32();
@@ -405,8 +408,8 @@ namespace GameServer
             List<int> used = ReadUIDs(r);
             Account a = s.account;
             Card c = LoggedIn(s) ? a.FindCard(uid) : null;
-            // the LimitBreakPerTBL row of the card's kind, enchant and break: breakable, and its cost
-            string[] per = c == null ? null : Tables.Rows("LimitBreakPerTBL").Find(x => Tables.Int(x, 0) == Kind(c) && Tables.Int(x, 1) == c.enchant && Tables.Int(x, 2) == c.breakValue);
+            // the row the client reads: LimitBreakPerTBL.GetData looks up breakBase = break value + 1
+            string[] per = c == null ? null : Tables.Rows("LimitBreakPerTBL").Find(x => Tables.Int(x, 0) == Kind(c) && Tables.Int(x, 1) == c.enchant && Tables.Int(x, 2) == c.breakValue + 1);
             if (c == null || used.Contains(uid) || used.Exists(x => a.FindCard(x) == null || a.FindCard(x).locked)
                 || (invenID != 0 && a.ItemCount(invenID) < itemCount) || per == null || Tables.Int(per, 3) == 0)
             {
@@ -430,9 +433,24 @@ namespace GameServer
             {
                 a.UseItem(invenID, itemCount);
             }
-            int gain = 20 * used.Count + 10 * (invenID != 0 ? itemCount : 0);
-            int probability = Math.Min(100, c.breakPoint + gain);
-            bool success = random.Next(100) < probability;
+            List<Card> materials = used.ConvertAll(x => a.FindCard(x));
+            int booster = LimitBreakBooster(c, materials);
+            // the chance in percent as SetInfo.totalPer adds it: the row's par (100,000,000 is 100 %),
+            // the booster level's addPar (1 with no level row) and the item's addSuccessPar
+            string[] level = Tables.Rows("LimitBreakBoosterTBL").Find(x => Tables.Int(x, 0) == c.breakValue + 1 && Tables.Int(x, 2) <= booster && booster <= Tables.Int(x, 3));
+            string[] bonusItem = Tables.Rows("LimitBreakItemTBL").Find(x => Tables.Int(x, 0) == Kind(c));
+            float chance = Tables.Int(per, 6) / 100000000f * 100f + (level != null ? Tables.Int(level, 4) / 100000000f * 100f : 1f)
+                + (invenID != 0 && itemCount > 0 && bonusItem != null ? Tables.Int(bonusItem, 3) / 100000000f * 100f : 0f);
+            if (c.breakPoint >= PlayerBase.LimitBreak.LimitMaxPoint)
+            {
+                chance = 100f;
+            }
+            int gain = 0;
+            foreach (Card m in materials)
+            {
+                gain += LimitBreakFailPoint(c, m);
+            }
+            bool success = random.Next(100000000) < chance * 1000000f;
             if (success)
             {
                 c.breakValue++;
@@ -440,7 +458,7 @@ namespace GameServer
             }
             else
             {
-                c.breakPoint = Math.Min(100, c.breakPoint + gain);
+                c.breakPoint = (int)Math.Min(int.MaxValue, (long)c.breakPoint + gain);
             }
             foreach (int x in used)
             {
@@ -467,9 +485,57 @@ namespace GameServer
             w.Serialize((byte)0); // normal item kind
             w.Serialize(itemID);
             w.Serialize(a.point);
-            w.Serialize(probability);
-            w.Serialize(0); // booster
+            w.Serialize((int)Math.Min(1000000f, chance * 10000f)); // 1,000,000 is 100 % (PlayerLimitBreakInfo.totalProbability)
+            w.Serialize(booster);
             s.Answer(w);
+        }
+
+        /// <summary>The booster points of the materials, as TeamManage.Limit.BoosterInfo sums them: per
+        /// material kind (LimitBreakBasicPointTBL), each material's addPoint raised by its enchant's
+        /// and overall gap's percent, the kind's sum capped at its maxPoint. The server keeps no
+        /// overall: LimitBreakOVRPointTBL holds one row a kind, covering every gap.</summary>
+        static int LimitBreakBooster(Card target, List<Card> materials)
+        {
+            Dictionary<int, int> keep = new Dictionary<int, int>();
+            Dictionary<int, int> max = new Dictionary<int, int>();
+            foreach (Card m in materials)
+            {
+                string[] basic = Tables.Rows("LimitBreakBasicPointTBL").Find(x => Tables.Int(x, 0) == Kind(target) && Tables.Int(x, 1) == Kind(m));
+                string[] ovr = Tables.Rows("LimitBreakOVRPointTBL").Find(x => Tables.Int(x, 0) == Kind(m));
+                string[] enchant = Tables.Rows("LimitBreakEnchantPointTBL").Find(x => Tables.Int(x, 0) == Kind(m) && Tables.Int(x, 1) <= m.enchant && m.enchant <= Tables.Int(x, 2));
+                if (basic == null)
+                {
+                    continue;
+                }
+                float percent = (ovr != null ? Tables.Int(ovr, 3) / 100000000f * 100 : 0f) + (enchant != null ? Tables.Int(enchant, 3) / 100000000f * 100 : 0f);
+                int kind = Tables.Int(basic, 1);
+                keep.TryGetValue(kind, out int sum);
+                keep[kind] = sum + (int)(Tables.Int(basic, 2) * (1 + percent));
+                if (!max.ContainsKey(kind))
+                {
+                    max[kind] = Tables.Int(basic, 3);
+                }
+            }
+            int booster = 0;
+            foreach (KeyValuePair<int, int> k in keep)
+            {
+                booster += Math.Min(k.Value, max[k.Key]);
+            }
+            return booster;
+        }
+
+        /// <summary>The fail points a material adds, as TeamManage.Limit.FailPointInfo counts them:
+        /// LimitBreakFailEnchantPointTBL's value of its enchant at the target's break value, and the
+        /// overall gap's and level's points (LimitBreakFailOVRPointTBL and LimitBreakFailLevelPointTBL
+        /// hold one row a kind, as the server keeps no overall or level).</summary>
+        static int LimitBreakFailPoint(Card target, Card m)
+        {
+            string[] enchant = Tables.Rows("LimitBreakFailEnchantPointTBL").Find(x => Tables.Int(x, 0) == Kind(target) && Tables.Int(x, 1) == Kind(m) && Tables.Int(x, 2) == target.breakValue);
+            string[] ovr = Tables.Rows("LimitBreakFailOVRPointTBL").Find(x => Tables.Int(x, 0) == Kind(m));
+            string[] level = Tables.Rows("LimitBreakFailLevelPointTBL").Find(x => Tables.Int(x, 0) == Kind(m));
+            // FailEnchantPointData.GetRateByEnchant: the value of enchant n is the row's n-th (of 13)
+            int point = enchant != null && m.enchant >= 1 && m.enchant <= 13 ? Tables.Int(enchant, 2 + m.enchant) : 0;
+            return point + (ovr != null ? Tables.Int(ovr, 3) : 0) + (level != null ? Tables.Int(level, 3) : 0);
         }
 
         static void OnTrainingInfo(ClientSession s, PacketRead r)

@@ -145,15 +145,32 @@ namespace Game.Tests
             Lobby.Home();
         }
 
-        [Fact]
-        public void LimitBreakOfATrainedCardUsesUpTheMaterial()
+        /// <summary>The server's dice rolling the one fraction of whatever range it is asked for.</summary>
+        sealed class Roll : System.Random
         {
-            ByMail(HELP_ITEM, 40);
-            ByMail(GameServer.ShopHandlers.ITEM_GOLD, 600000);
-            PlayerBase target = Grown(10);
-            PlayerBase material = Lobby.CardByMail(target.playerID);
-            TrainUp(target, 10);
+            readonly double fraction;
+            public Roll(double fraction) { this.fraction = fraction; }
+            public override int Next(int maxValue) => (int)(maxValue * fraction);
+        }
 
+        /// <summary>The limit break panel's chance (percent), cost and the fail points the next slider adds.</summary>
+        static (float chance, long cost, int nextPoints) LimitBreakPanel()
+        {
+            PlayerLimitBreakCostInfo panel = Person.Screen<PlayerLimitBreakCostInfo>();
+            Assert.True(panel != null, "no limit break panel: " + Person.Shown());
+            object Field(object o, string name) => o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).GetValue(o);
+            string chance = ((UILabel)Field(Field(panel, "upGradeGroup"), "label_Value")).text;
+            string cost = ((UILabel)Field(Field(panel, "cost"), "label_Cash")).text;
+            object fail = Field(panel, "failPointGroup");
+            float next = ((Unit.SliderSelectUI)Field(fail, "nextUnit_Slider")).value - ((Unit.SliderSelectUI)Field(fail, "currUnit_Slider")).value;
+            return (float.Parse(chance, System.Globalization.CultureInfo.InvariantCulture), long.Parse(cost, System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture),
+                (int)System.Math.Round(next * PlayerBase.LimitBreak.LimitMaxPoint / 1000000f));
+        }
+
+        /// <summary>The limit break screen: the target, one material, then the break button with the
+        /// server's dice rolling the fraction given.</summary>
+        static (float chance, long cost, int nextPoints) LimitBreak(PlayerBase target, PlayerBase material, System.Func<float, double> roll)
+        {
             OpenScreen(TeamManageSubScene.Type.PlayerLimitBreak);
             Person.Tap<PlayerLimitBreakSceneUI>(nameof(PlayerLimitBreakSceneUI.OnClickTargetSlot));
             PickCard(target);
@@ -161,14 +178,48 @@ namespace Game.Tests
             Person.Tap<PlayerLimitBreakSceneUI>(nameof(PlayerLimitBreakSceneUI.OnClickMaterialSlot));
             PickCard(material);
             Person.Tap<PlayerLimitBreakSceneUI>(nameof(PlayerLimitBreakSceneUI.OnClickMaterialSelect));
-            long gold = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT);
-            Person.Tap<PlayerLimitBreakSceneUI>(nameof(PlayerLimitBreakSceneUI.OnClickBreakOK));
-            Lobby.Settle();
-            // The material is used up and the cost paid; the break went up, or its points grew.
+            var shown = LimitBreakPanel();
+            System.Random dice = GameServer.Reply.random;
+            GameServer.Reply.random = new Roll(roll(shown.chance));
+            try
+            {
+                Person.Tap<PlayerLimitBreakSceneUI>(nameof(PlayerLimitBreakSceneUI.OnClickBreakOK));
+                Lobby.Settle();
+            }
+            finally
+            {
+                GameServer.Reply.random = dice;
+            }
             Assert.Null(Singleton<CardManager>.Inst.FindCard(material.uniqueID));
-            Assert.True(Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT) < gold);
-            Assert.True(target.breakValue == 1 || target.breakPoint > 0, "break " + target.breakValue + " points " + target.breakPoint);
             Lobby.Home();
+            return shown;
+        }
+
+        [Fact]
+        public void LimitBreakOfATrainedCardUsesUpTheMaterial()
+        {
+            ByMail(HELP_ITEM, 40);
+            ByMail(GameServer.ShopHandlers.ITEM_GOLD, 600000);
+            PlayerBase target = Grown(10);
+            PlayerBase material = Lobby.CardByMail(target.playerID);
+            PlayerBase second = Lobby.CardByMail(target.playerID);
+            TrainUp(target, 10);
+
+            // The server rolls the chance the panel shows, takes the cost it shows and, on a
+            // failure, adds the fail points its slider shows: a roll just past the chance fails,
+            // one just under it breaks.
+            long gold = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT);
+            int points = target.breakPoint;
+            var shown = LimitBreak(target, material, chance => (chance + 0.5) / 100);
+            Assert.True(shown.chance > 1 && shown.chance < 99, "the panel's chance: " + shown.chance);
+            Assert.Equal(gold - shown.cost, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
+            Assert.Equal(0, target.breakValue);
+            Assert.True(shown.nextPoints > 0 && target.breakPoint == points + shown.nextPoints * 1000000, "fail points " + points + " + " + shown.nextPoints + " shown, now " + target.breakPoint);
+            lock (Lobby.Server.gate) Assert.Equal(target.breakPoint, Account().FindCard(target.uniqueID).breakPoint);   // as the server has it
+            gold = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT);
+            shown = LimitBreak(target, second, chance => (chance - 0.5) / 100);
+            Assert.Equal(gold - shown.cost, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
+            Assert.True(target.breakValue == 1, "a roll under the panel's chance " + shown.chance + " did not break");
         }
 
         /// <summary>Taps the staff's card in the open staff list.</summary>
