@@ -129,9 +129,12 @@ namespace Game.Tests
 
             OpenScreen(TeamManageSubScene.Type.PlayerAwaken);
             Person.Tap<PlayerAwakenSceneUI>(nameof(PlayerAwakenSceneUI.OnClickTargetSlot));
+            // each list is titled for what it offers: first the target, then the material
+            Assert.Contains("label_Desc: Target cards", Person.Labels<PlayerAwakenListUI>());
             PickCard(target);
             Person.Tap<PlayerAwakenListUI>(nameof(PlayerAwakenListUI.OnClickSelectOK));
             Person.Tap<PlayerAwakenSceneUI>(nameof(PlayerAwakenSceneUI.OnClickMaterialSlot));
+            Assert.Contains("label_Desc: Material cards", Person.Labels<PlayerAwakenListUI>());
             PickCard(material);
             Person.Tap<PlayerAwakenListUI>(nameof(PlayerAwakenListUI.OnClickSelectOK));
             long gold = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT);
