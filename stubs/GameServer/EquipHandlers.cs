@@ -205,7 +205,7 @@ namespace GameServer
             {
                 Item it = a.FindItem(x[0]);
                 string[] row = it == null ? null : Tables.Row("ItemTBL", it.itemID);
-                string[] exp = row == null ? null : Tables.Rows("PackExpTBL").Find(y => Tables.Int(y, 0) == Tables.Int(row, 2) && Tables.Int(y, 1) == Tables.Int(row, 12));
+                string[] exp = row == null ? null : Tables.Rows("PackExpTBL").Find(y => Tables.Int(y, 0) == Tables.Int(row, 2) && Tables.Int(y, 1) == Tables.Int(row, 16));
                 if (exp == null || x[1] <= 0 || it.count < x[1])
                 {
                     Fail(s, PROTOCOL_TYPE.A_EQUIP_EXPUP, NOT_SAME_ITEM);

@@ -150,6 +150,65 @@ namespace Game.Tests
             Lobby.Home();
         }
 
+        const int EQUIP_OIL = 5301;   // ItemTBL: an equipment exp up item of grade 1, 10 exp each
+        const int EQUIP_PACK = 5302;  // ItemTBL: an equipment exp card pack (PackExpTBL: 30 exp)
+
+        /// <summary>The exp up box's items and card packs, as a person picks them: the items of the
+        /// piece's grade listed with their counts, two picked with plus and given; then the card pack
+        /// mode's pack row, picked and given. The server adds their exp and takes them.</summary>
+        [Fact]
+        public void ExpUpGivesTheItemsAndPacksPicked()
+        {
+            Lobby.ByMail(EQUIP_OIL, 3);
+            Lobby.ByMail(EQUIP_PACK, 2);
+            Lobby.Home();
+            OpenScreen(TeamManageSubScene.Type.EquipUpgrade);
+            System.Reflection.FieldInfo piece = typeof(EquipUpgradeItemListUI).GetField("equipBase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            EquipUpgradeItemListUI row = UnityEngine.Internal.Host.ActiveBehaviours().OfType<EquipUpgradeItemListUI>()
+                .Where(u => u.isActiveAndEnabled && piece.GetValue(u) is EquipBase e && e.grade == 1 && e.exp == 0).FirstOrDefault();
+            Assert.True(row != null, "no grade 1 piece without exp listed: " + Person.Shown());
+            EquipBase target = (EquipBase)piece.GetValue(row);
+            UnityEngine.Internal.Host.Post(() => row.OnClickItem());
+            Person.Wait(1);
+            string items() => Person.Labels<EquipExpUpItemSelectUI>();
+            Assert.Contains("Equipment oil  EXP +10  Item count: 3  Item used count: 0/3", items());
+            Person.Tap<EquipExpUpItemSelectUI>(nameof(EquipExpUpItemSelectUI.OnClickPlus), EQUIP_OIL);
+            Person.Tap<EquipExpUpItemSelectUI>(nameof(EquipExpUpItemSelectUI.OnClickPlus), EQUIP_OIL);
+            Assert.Contains("Item used count: 2/3", items());
+            Person.Tap<PlayerEquipExpupBoxUI>(nameof(PlayerEquipExpupBoxUI.OnClickExpupOK));
+            Lobby.Settle();
+            GameServer.Equip held() => Account().equipment.Find(e => e.uniqueID == target.uniqueID);
+            int count(int itemID) => Account().items.Where(i => i.itemID == itemID).Sum(i => i.count);
+            lock (Lobby.Server.gate)
+            {
+                Assert.Equal(20, held().enchant);
+                Assert.Equal(1, count(EQUIP_OIL));
+            }
+            Assert.Equal(20, target.exp);
+            Assert.Contains("Item count: 1  Item used count: 0/1", items());
+
+            Person.Tap<PlayerEquipExpupEquipItemGroupUI>(nameof(PlayerEquipExpupEquipItemGroupUI.OnClickCardPackMode));
+            Lobby.Settle();
+            EquipExpupCardPackItemUI pack = UnityEngine.Internal.Host.ActiveBehaviours().OfType<EquipExpupCardPackItemUI>().FirstOrDefault(u => u.isActiveAndEnabled && u.helpItem != null && u.helpItem.itemID == EQUIP_PACK);
+            Assert.True(pack != null, "no pack row: " + Person.Labels<PlayerEquipExpupCardPackGroupUI>());
+            string packShown() => string.Join(" | ", pack.GetComponentsInChildren<UILabel>().Select(l => l.name + ": " + l.text));
+            Assert.Equal("label_ItemDesc: Equipment exp pack | label_ExpValue: EXP 30 | label_ItemCount: Item count: 2 | label_ItemUsedCount: Item used count: 0/2", packShown());
+            UnityEngine.Internal.Host.Post(() => pack.OnClickCardPack());
+            Lobby.Settle();
+            // 20 + 2 x 30 stays under the piece's 100: both packs are used
+            Assert.Contains("Item used count: 2/2", packShown());
+            Person.Tap<PlayerEquipExpupBoxUI>(nameof(PlayerEquipExpupBoxUI.OnClickExpupOK));
+            Lobby.Settle();
+            lock (Lobby.Server.gate)
+            {
+                Assert.Equal(80, held().enchant);
+                Assert.Equal(0, count(EQUIP_PACK));
+            }
+            Assert.Equal(80, target.exp);
+            Person.Tap<PlayerEquipExpupBoxUI>(nameof(PlayerEquipExpupBoxUI.OnClose));
+            Lobby.Home();
+        }
+
         [Fact]
         public void AnExpBallShowsInTheInventoryAndItsUseGoesToThePlayers()
         {
