@@ -74,6 +74,22 @@ namespace Game.Tests
             Lobby.Settle();
 
             Assert.Equal(1, (int)Singleton<StaffManager>.Inst.FindCard(staff.uniqueID).bLock);
+
+            // The sort bar: each tap changes what the list shows, and the bar names its sort.
+            string bar() => Person.Labels<StaffInvenSortUI>();
+            Assert.Contains("label_SortName: Default", bar());
+            Person.Tap<StaffInvenSortUI>(nameof(StaffInvenSortUI.OnClickSort), StaffSortType.Grade);
+            Assert.Contains("label_SortName: Grade", bar());
+            int listed = Singleton<StaffManager>.Inst.GetRosterList(Roster.defRosterNo).Count;
+            Person.Tap<StaffInvenSortUI>(nameof(StaffInvenSortUI.OnClickAllSelect));
+            Assert.Contains("label_SelectStaffCount: " + listed + " selected", Person.Labels<StaffInvenSceneUI>());
+            Person.Tap<StaffInvenSortUI>(nameof(StaffInvenSortUI.OnClickAllSelect));
+            Assert.Contains("label_SelectStaffCount: 0 selected", Person.Labels<StaffInvenSceneUI>());
+            System.Reflection.FieldInfo infoB = typeof(StaffInvenListItemUI).GetField("objt_InfoB", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            bool secondPage() => UnityEngine.Internal.Host.ActiveBehaviours().OfType<StaffInvenListItemUI>().Where(i => i.isActiveAndEnabled).All(i => ((UnityEngine.GameObject)infoB.GetValue(i)).activeSelf);
+            Assert.False(secondPage(), "the list opens on its second info page");
+            Person.Tap<StaffInvenSortUI>(nameof(StaffInvenSortUI.OnClickInfoGroup));
+            Assert.True(secondPage(), "the info page tap shows no second page");
             Lobby.Home();
 
             // The extend button adds ManageInventoryTBL's step of the staff inventory's size for its cash.
