@@ -29,7 +29,6 @@ public class EquipExpEnchantInfoUI : UIBase
 
 	public void Refresh()
 	{
-		if (null != uiSortBox) uiSortBox.Apply(setInfo.equipSortType);
 		if (null != onSelectEquip) onSelectEquip(setInfo);
 	}
 
@@ -41,7 +40,7 @@ public class EquipExpEnchantInfoUI : UIBase
 	}
 
 	public void OnClickReset() { setInfo.selItemDatas.Clear(); Refresh(); }
-	public void OnClickSortBoxOpen() { if (null != uiSortBox) uiSortBox.OpenSortUI(); }
+	public void OnClickSortBoxOpen() { if (null != uiSortBox) uiSortBox.Apply(setInfo.equipSortType); }
 	private void OnSortPicked(EquipSortType type) { if (null != onSortType) onSortType(type); }
 	public void OnEquiprSort(EquipSortType type) { setInfo.SetEquipSortType(type); Refresh(); }
 	public void OnClickSortOpen() { if (null != onClickSortOpen) onClickSortOpen(); }

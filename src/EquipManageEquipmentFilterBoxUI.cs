@@ -1,22 +1,43 @@
+using System;
 using UnityEngine;
 using TeamManage.Equip;
 
-/// <summary>The equipment kind filter; a click reports the chosen kind.</summary>
+/// <summary>The equipment kind filter: Apply opens the box with the current kind marked (as
+/// RosterInvenSortBoxUI does), a line a kind in its list; a click reports the chosen kind and closes it.</summary>
 public class EquipManageEquipmentFilterBoxUI : UIBase
 {
 	public delegate void dgOnClickEquipmentFilter(EquipFilterType type);
 
 	public GameObject goFilterList = null;
+	public UILabel label_List = null;
 	public dgOnClickEquipmentFilter onClickEquipmentFilter;
 	public EquipFilterType filterType { get; private set; }
 
-	public void Apply(EquipFilterType type) { filterType = type; }
-	public void OpenFilterUI() { UIUtil.SetActive(goFilterList, true); }
-	public void CloseFilterUI() { UIUtil.SetActive(goFilterList, false); }
+	public override void Init()
+	{
+		base.Init();
+		CloseFilterUI();
+	}
+
+	public void Apply(EquipFilterType type)
+	{
+		filterType = type;
+		OpenFilterUI();
+		System.Text.StringBuilder sb = new System.Text.StringBuilder();
+		foreach (EquipFilterType t in Enum.GetValues(typeof(EquipFilterType)))
+		{
+			if (0 < sb.Length) sb.Append("\n");
+			sb.Append(t == type ? "> " : "  ").Append(Equip.Utility.GetCurFilterName(t));
+		}
+		UIUtil.SetLabel(label_List, sb.ToString());
+	}
+
+	public void OpenFilterUI() { SetActive(true); UIUtil.SetActive(goFilterList, true); }
+	public void CloseFilterUI() { UIUtil.SetActive(goFilterList, false); if (isActive) SetActive(false); }
 
 	public void OnClickFilter(EquipFilterType type)
 	{
-		Apply(type);
+		filterType = type;
 		CloseFilterUI();
 		if (null != onClickEquipmentFilter) onClickEquipmentFilter(type);
 	}

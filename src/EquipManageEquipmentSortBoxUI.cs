@@ -1,22 +1,48 @@
 using UnityEngine;
 using TeamManage.Equip;
 
-/// <summary>The equipment sort choices (high, low, latest); a click reports the chosen sort.</summary>
+/// <summary>The equipment sort choices (high, low, latest): Apply opens the box with the current sort
+/// marked (as RosterInvenSortBoxUI does), a line a sort in its list; a click reports the chosen sort
+/// and closes it.</summary>
 public class EquipManageEquipmentSortBoxUI : UIBase
 {
 	public delegate void dgOnClickEquipmentSort(EquipSortType type);
 
 	public GameObject goSortList = null;
+	public UILabel label_List = null;
 	public dgOnClickEquipmentSort onClickEquipmentSort;
 	public EquipSortType sortType { get; private set; }
 
-	public void Apply(EquipSortType type) { sortType = type; }
-	public void OpenSortUI() { UIUtil.SetActive(goSortList, true); }
-	public void CloseSortUI() { UIUtil.SetActive(goSortList, false); }
+	public override void Init()
+	{
+		base.Init();
+		CloseSortUI();
+	}
+
+	public void Apply(EquipSortType type)
+	{
+		sortType = type;
+		OpenSortUI();
+	}
+
+	public void OpenSortUI()
+	{
+		SetActive(true);
+		UIUtil.SetActive(goSortList, true);
+		System.Text.StringBuilder sb = new System.Text.StringBuilder();
+		foreach (EquipSortType t in new[] { EquipSortType.High, EquipSortType.Low, EquipSortType.Latest })
+		{
+			if (0 < sb.Length) sb.Append("\n");
+			sb.Append(t == sortType ? "> " : "  ").Append(Equip.Utility.GetCurSortName(t));
+		}
+		UIUtil.SetLabel(label_List, sb.ToString());
+	}
+
+	public void CloseSortUI() { UIUtil.SetActive(goSortList, false); if (isActive) SetActive(false); }
 
 	public void OnClickSort(EquipSortType type)
 	{
-		Apply(type);
+		sortType = type;
 		CloseSortUI();
 		if (null != onClickEquipmentSort) onClickEquipmentSort(type);
 	}

@@ -66,6 +66,12 @@ namespace Game.Tests
             Assert.Contains(Singleton<EquipManager>.Inst.FindEquip(made.uniqueID).itemData.GetItemName(), Person.Labels<MessageItemBoxExUI>());
             Assert.DoesNotContain(UnityEngine.Internal.Host.ActiveBehaviours().OfType<EquipSelectEquipInfoItemUI>(), u => u.isActiveAndEnabled && u.equipBase != null && used.Exists(e => e.uniqueID == u.equipBase.uniqueID));
             Person.Tap<MessageItemBoxExUI>(nameof(MessageItemBoxExUI.OnClick_Ok));
+            // the kind filter opens on its button with the current kind marked, and a pick closes it
+            Assert.Null(Person.Screen<EquipManageEquipmentFilterBoxUI>());
+            Person.Tap<EquipmentConbineListUI>(nameof(EquipmentConbineListUI.OnClickFilterBoxOpen));
+            Assert.Contains("> All\n  Pitching\n  Batting", Person.Labels<EquipManageEquipmentFilterBoxUI>());
+            Person.Tap<EquipManageEquipmentFilterBoxUI>(nameof(EquipManageEquipmentFilterBoxUI.OnClickFilter), TeamManage.Equip.EquipFilterType.All);
+            Assert.Null(Person.Screen<EquipManageEquipmentFilterBoxUI>());
             Lobby.Home();
         }
 
@@ -170,6 +176,13 @@ namespace Game.Tests
             EquipBase target = (EquipBase)piece.GetValue(row);
             UnityEngine.Internal.Host.Post(() => row.OnClickItem());
             Person.Wait(1);
+            // the sort box opens on its button with the current sort marked, and a pick closes it
+            Assert.Null(Person.Screen<EquipManageEquipmentSortBoxUI>());
+            Person.Tap<PlayerEquipExpupEquipItemGroupUI>(nameof(PlayerEquipExpupEquipItemGroupUI.OnClickSortBoxOpen));
+            Assert.Contains("> Grade\n  Level\n  Newest", Person.Labels<EquipManageEquipmentSortBoxUI>());
+            Person.Tap<EquipManageEquipmentSortBoxUI>(nameof(EquipManageEquipmentSortBoxUI.OnClickLow));
+            Assert.Null(Person.Screen<EquipManageEquipmentSortBoxUI>());
+            Assert.Contains("label_CurSortName: Level", Person.Labels<PlayerEquipExpupEquipItemGroupUI>());
             string items() => Person.Labels<EquipExpUpItemSelectUI>();
             Assert.Contains("Equipment oil  EXP +10  Item count: 3  Item used count: 0/3", items());
             Person.Tap<EquipExpUpItemSelectUI>(nameof(EquipExpUpItemSelectUI.OnClickPlus), EQUIP_OIL);

@@ -137,6 +137,18 @@ namespace Game.Tests
             OpenFromTeamLobby(TeamManageSubScene.Type.EquipManage);
             PlayerBase player = Singleton<CardManager>.Inst.GetRosterPlayers().First(p => !p.isPitcher && p.GetEquipList().Count == 0);
 
+            // the position filter and the sort box open on their buttons with the current choice
+            // marked, and a pick closes them
+            Assert.Null(Person.Screen<EquipManagePlayerFilterBoxUI>());
+            Person.Tap<EquipmentPlayerSelectPlayerListUI>(nameof(EquipmentPlayerSelectPlayerListUI.OnClickPosFilterBoxOpen));
+            Assert.Contains("> All\n  SP", Person.Labels<EquipManagePlayerFilterBoxUI>());
+            Person.Tap<EquipManagePlayerFilterBoxUI>(nameof(EquipManagePlayerFilterBoxUI.OnClickFilter), TeamManage.Equip.PlayerFilterType.PosAll);
+            Assert.Null(Person.Screen<EquipManagePlayerFilterBoxUI>());
+            Person.Tap<EquipmentPlayerSelectPlayerListUI>(nameof(EquipmentPlayerSelectPlayerListUI.OnClickPlayerSortBoxOpen));
+            Assert.Contains("  Newest\n> High overall\n  Low overall", Person.Labels<EquipManagePlayerSortBoxUI>());
+            Person.Tap<EquipManagePlayerSortBoxUI>(nameof(EquipManagePlayerSortBoxUI.OnClickSort), TeamManage.Equip.PlayerSortType.HighOverall);
+            Assert.Null(Person.Screen<EquipManagePlayerSortBoxUI>());
+
             Person.Tap<EquipmentPlayerSelectStepUI>(nameof(EquipmentPlayerSelectStepUI.OnClickPlayer), player.uniqueID);
             Person.Tap<EquipmentPlayerSelectStepUI>(nameof(EquipmentPlayerSelectStepUI.OnClickNextStep));
             Person.Tap<PlayerEquipSlotListItemUI>(nameof(PlayerEquipSlotListItemUI.OnSelectEquip));   // an empty slot: its pieces are listed
