@@ -147,7 +147,9 @@ namespace GameServer
             if (cash) a.cash -= price;
             else a.point -= price;
             // the stats the grade adds (StaffStatTBL's lastStat of the next grade less this one's), a
-            // point each to a stat of the position drawn at random (a coach's six, a manager's or head's twelve)
+            // point each to a stat of the position drawn at random (a coach's six, a manager's or head's
+            // twelve); a contact point raises the left and the right contact, as a staff's contact is
+            // their average (StaffStat.GetContact)
             Func<int, string[]> stat = g => Tables.Rows("StaffStatTBL").Find(x => Tables.Int(x, 0) == Tables.Int(staff, 2) && Tables.Int(x, 1) == Tables.Int(staff, 3) && Tables.Int(x, 2) == g);
             string[] cur = stat(st.grade), next = stat(st.grade + 1);
             int gain = cur != null && next != null ? Tables.Int(next, 3) - Tables.Int(cur, 3) : 0;
@@ -156,8 +158,11 @@ namespace GameServer
             for (int i = 0; i < gain; ++i)
             {
                 byte k = (byte)kinds[random.Next(kinds.Length)];
-                added.TryGetValue(k, out byte v);
-                added[k] = (byte)(v + 1);
+                foreach (byte raised in k == (byte)PlayerAddStat.B_LContact ? new[] { k, (byte)PlayerAddStat.B_RContact } : new[] { k })
+                {
+                    added.TryGetValue(raised, out byte v);
+                    added[raised] = (byte)(v + 1);
+                }
             }
             foreach (KeyValuePair<byte, byte> kv in added)
             {

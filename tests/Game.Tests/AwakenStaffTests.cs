@@ -328,13 +328,29 @@ namespace Game.Tests
 
             OpenScreen(TeamManageSubScene.Type.StaffUpgrade);
             PickStaff(target);
-            Person.Tap<StaffUpgradeSceneUI>(nameof(StaffUpgradeSceneUI.OnClickUpgrade));
-            Lobby.Settle();
+            // the server's dice draw the seventh of a manager's twelve stats, contact, for each point
+            System.Random dice = GameServer.Reply.random;
+            GameServer.Reply.random = new Roll(6.5 / 12);
+            try
+            {
+                Person.Tap<StaffUpgradeSceneUI>(nameof(StaffUpgradeSceneUI.OnClickUpgrade));
+                Lobby.Settle();
+            }
+            finally
+            {
+                GameServer.Reply.random = dice;
+            }
             Assert.Equal(grade + 1, target.grade);
             Assert.Equal(0, target.exp.current);
-            // the new grade's stats (StaffStatTBL: the next grade's last stat less this one's) are the staff's
+            // the new grade's stats (StaffStatTBL: the next grade's last stat less this one's) are the
+            // staff's, each point in the contact the staff shows (the left and right contact's average)
             StaffStatData stat(int g) => StaffStatTBL.GetData(target.enum_position, target.kind, g);
-            Assert.Equal(stat(grade + 1).lastStat - stat(grade).lastStat, Enumerable.Range(0, (int)PlayerAddStat.Max).Sum(i => target.stat[(PlayerAddStat)i]));
+            int gain = stat(grade + 1).lastStat - stat(grade).lastStat;
+            Assert.Equal(gain, target.stat.GetContact());
+            // the result box lists the points by stat: contact +10 of the manager's twelve
+            Unit.StaffStatUI panel = (Unit.StaffStatUI)typeof(EffectStaffCardUpgrade).GetField("uiManagerStats", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Person.Screen<EffectStaffCardUpgrade>());
+            Assert.Equal("+" + gain, panel.GetStaffStat(UnitEnum.PlayerStat.B_Contact).label_StatValue.text);
+            Assert.Equal(gain, panel.stats.Sum(r => int.Parse(r.label_StatValue.text.TrimStart('+'))));
             // the screen no longer shows the staff at its old grade (its card and cost)
             Assert.DoesNotContain("label_Money", Person.Labels<StaffUpgradeSceneUI>());
             Lobby.Home();
