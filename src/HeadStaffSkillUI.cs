@@ -2,12 +2,13 @@ using UnityEngine;
 
 /// <summary>
 /// The skills of a head coach card by slot, each marked active when the roster's manager makes it
-/// work (Staff.Utility.IsActiveHeaderStaffSkill).
+/// work (Staff.Utility.IsActiveHeaderStaffSkill). The prefab gives the slots (its layout file: two,
+/// as StaffSkillInfoUI shows a head coach's slots 0 and 1).
 /// </summary>
 public class HeadStaffSkillUI : UIBase
 {
-	public Unit.StaffSkillUI[] uiSkills = new Unit.StaffSkillUI[0];
-	public GameObject[] goActive = new GameObject[0];
+	public Unit.StaffSkillUI[] uiSkills;
+	public GameObject[] goActive;
 
 	public void Apply(StaffBase staff, int rosterNum) { Show(staff, rosterNum); }
 
