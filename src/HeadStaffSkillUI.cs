@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The skills of a head coach card by slot, each marked active when the roster's manager makes it
-/// work (Staff.Utility.IsActiveHeaderStaffSkill).
+/// work (Staff.Utility.IsActiveHeaderStaffSkill). The prefab gives the slots (its layout file: two,
+/// as StaffSkillInfoUI shows a head coach's slots 0 and 1).
 /// </summary>
 public class HeadStaffSkillUI : UIBase
 {
