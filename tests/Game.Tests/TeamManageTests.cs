@@ -32,6 +32,16 @@ namespace Game.Tests
             Assert.Equal(5, starter.pitcherIndex);
             Assert.Equal(0, reliever.pitcherIndex);
             Assert.Same(reliever, Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 0));
+            // A card pressed opens the player's detail; one of two picked for a change, the two compared.
+            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnPressCard), starter.uniqueID);
+            Assert.Contains("label_Name: " + starter.name + " |", Person.Labels<PlayerDetailBoxUI>());
+            Person.Tap<PlayerDetailBoxUI>(nameof(PlayerDetailBoxUI.OnClose));
+            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), starter.uniqueID);
+            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), reliever.uniqueID);
+            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnPressCard), reliever.uniqueID);
+            string compare = Person.Labels<PlayerDetailBoxUI>();
+            Assert.True(compare.Contains("Title: Player compare") && compare.Contains("label_Name: " + reliever.name + " |") && compare.Contains("label_Name: " + starter.name + " |"), "no compare of the two: " + compare);
+            Person.Tap<PlayerDetailBoxUI>(nameof(PlayerDetailBoxUI.OnClose));
             Lobby.Home();
         }
 
