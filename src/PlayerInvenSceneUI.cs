@@ -4,11 +4,13 @@ using UnityEngine;
 
 /// <summary>
 /// Player inventory screen: the cards kept out of the roster (count against the inventory size),
-/// the cards picked, and the lock, release and extend buttons.
+/// the cards picked, and the lock, release and extend buttons. Each card is shown (a tap picks
+/// it or takes the pick back), picked ones and locked ones marked.
 /// </summary>
 public class PlayerInvenSceneUI : UIBase
 {
 	[SerializeField] UILabel label_Count = null;
+	[SerializeField] PlayerTradeListUI lstCard = null;
 
 	public List<PlayerBase> players { get; private set; }
 	public List<int> selected { get; private set; }
@@ -23,6 +25,9 @@ public class PlayerInvenSceneUI : UIBase
 		players = (list != null) ? list : new List<PlayerBase>();
 		selected = picked;
 		UIUtil.SetLabel(label_Count, string.Format("{0}/{1}", players.Count, invenCount));
+		if (null == lstCard) return;
+		lstCard.Apply(players, null, OnClickCard);
+		lstCard.SetMarks(picked, true);
 	}
 
 	public void OnClickCard(int uID) { if (null != onClickCard) onClickCard(uID); }

@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The cards that can be given in a trade, drawn from a card prefab under a grid.
+/// A list of player cards drawn from a card prefab under a grid: the cards given in a trade, and
+/// the cards of the inventory, the trade and the player pickers. A tap on a card passes its
+/// uniqueID; picked cards carry the select mark.
 /// </summary>
 public class PlayerTradeListUI : MonoBehaviour
 {
@@ -12,7 +14,7 @@ public class PlayerTradeListUI : MonoBehaviour
 	List<PlayerBase> players = new List<PlayerBase>();
 	List<PlayerCardUI> cards = new List<PlayerCardUI>();
 
-	public Vector3 cardScale { get; set; }
+	public Vector3 cardScale { get; set; } = Vector3.one;
 	public dgOnUIEventArg1 onDetail { get; set; }
 	public int count { get { return players.Count; } }
 
@@ -51,15 +53,28 @@ public class PlayerTradeListUI : MonoBehaviour
 		if (pb == null) return;
 		players.Add(pb);
 		if (prefab_Card == null) return;
+		prefab_Card.SetActive(false);	// the template stays hidden; each card is a copy of it
 		GameObject go = (GameObject)Instantiate(prefab_Card);
-		if (goGrid != null) go.transform.parent = goGrid.transform;
+		go.transform.parent = (goGrid != null ? goGrid : gameObject).transform;
 		go.transform.localScale = cardScale;
+		go.SetActive(true);
 		PlayerCardUI card = go.GetComponent<PlayerCardUI>();
 		if (card != null)
 		{
 			card.Apply(pb);
-			card.onClick = onClick;
+			card.onClickUID = onClick;
 			cards.Add(card);
+		}
+	}
+
+	/// <summary>Marks the picked cards; the lock mark shows on locked cards when showLock.</summary>
+	public void SetMarks(ICollection<int> picked, bool showLock)
+	{
+		foreach (PlayerCardUI c in cards)
+		{
+			if (c == null || c.playerBase == null) continue;
+			c.SetSelected(picked != null && picked.Contains(c.uniqueID));
+			c.SetLockActive(showLock && c.playerBase.isLock);
 		}
 	}
 }

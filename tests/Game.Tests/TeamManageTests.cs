@@ -112,7 +112,13 @@ namespace Game.Tests
             OpenScreen(TeamManageSubScene.Type.PlayerInven);
             Assert.Contains(card, Person.Screen<PlayerInvenSceneUI>().players);
             long gold = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT);
-            Person.Tap<PlayerInvenSceneUI>(nameof(PlayerInvenSceneUI.OnClickCard), card.uniqueID);
+            // each card of the inventory is shown, the card picked with its tap (marked)
+            SmallCardItem shown = InvenCards().FirstOrDefault(c => c.uniqueID == card.uniqueID);
+            Assert.True(shown != null && InvenCards().Count() == Person.Screen<PlayerInvenSceneUI>().players.Count, "the inventory shows not its cards: " + Person.Labels<PlayerInvenSceneUI>());
+            Assert.Equal(card.name, shown.GetComponentsInChildren<UILabel>().First(l => l.name == "label_Name").text);
+            UnityEngine.Internal.Host.Post(() => shown.OnCardClick());
+            Person.Wait(0.1f);
+            Assert.True(InvenCards().Single(c => c.uniqueID == card.uniqueID).isSelected, "the card tapped is not picked");
             Person.Tap<PlayerInvenSceneUI>(nameof(PlayerInvenSceneUI.OnClickRelease));
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));   // the return shown is confirmed
             Lobby.Settle();
@@ -132,6 +138,8 @@ namespace Game.Tests
             Lobby.ByMail(GameServer.ShopHandlers.ITEM_GOLD, 1);
             Lobby.Home();
         }
+
+        static IEnumerable<SmallCardItem> InvenCards() => Person.Screen<PlayerInvenSceneUI>().GetComponentsInChildren<SmallCardItem>().Where(c => c.playerBase != null);
 
         [Fact]
         public void TradeGivesCardsForTheOfferChosen()
