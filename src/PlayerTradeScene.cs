@@ -53,7 +53,7 @@ public class PlayerTradeScene : TeamManageSubScene
 	{
 		List<PlayerBase> tradable = GetTradablePlayers();
 		selected.RemoveAll(uID => !tradable.Exists(p => p.uniqueID == uID));
-		if (uiTradeScene != null) uiTradeScene.Apply(suggestList, selected);
+		if (uiTradeScene != null) uiTradeScene.Apply(tradable, suggestList, selected);
 	}
 
 	public void SetSuggestList(List<TradeSuggestData> list)

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Player trade screen: the guide, the cards picked to give, and the offers suggested for them.
+/// Player trade screen: the guide, the cards that can be given (a tap picks one or takes the pick
+/// back), the cards picked to give, and the offers suggested for them.
 /// </summary>
 public class PlayerTradeSceneUI : UIBase
 {
@@ -12,6 +13,8 @@ public class PlayerTradeSceneUI : UIBase
 	[SerializeField] UILabel label_SuggestCount = null;
 	[SerializeField] UILabel label_SelectCount = null;
 	[SerializeField] PlayerTradeSuggestUI uiSuggest = null;   // the offers, what each gives
+	[SerializeField] PlayerTradeListUI lstTradable = null;
+	[SerializeField] PlayerTradeTargetListUI uiTargetList = null;   // the cards picked
 
 	List<TradeSuggestData> suggests = new List<TradeSuggestData>();
 
@@ -26,13 +29,25 @@ public class PlayerTradeSceneUI : UIBase
 	{
 		base.Init();
 		if (null != uiSuggest) uiSuggest.Init();
+		if (null != uiTargetList)
+		{
+			uiTargetList.dgOnClickCard = OnClickCard;
+			uiTargetList.Init();
+			uiTargetList.Setup();
+		}
 	}
 
-	public void Apply(List<TradeSuggestData> suggests, List<int> picked)
+	public void Apply(List<PlayerBase> tradable, List<TradeSuggestData> suggests, List<int> picked)
 	{
 		this.suggests = suggests;
 		UIUtil.SetLabel(label_SuggestCount, suggests.Count.ToString());
 		UIUtil.SetLabel(label_SelectCount, picked.Count.ToString());
+		if (null != lstTradable)
+		{
+			lstTradable.Apply(tradable, null, OnClickCard);
+			lstTradable.SetMarks(picked, false);
+		}
+		if (null != uiTargetList) uiTargetList.Apply(tradable.FindAll(p => picked.Contains(p.uniqueID)));
 	}
 
 	public void SetActiveSuggest(bool active, bool reOffer)

@@ -147,7 +147,14 @@ namespace Game.Tests
             Lobby.Enter();
             PlayerBase card = Lobby.CardByMail(Singleton<RosterManager>.Inst.GetLineupBatterByIndex(Roster.defRosterNo, 0).playerID);
             OpenScreen(TeamManageSubScene.Type.PlayerTrade);
-            Person.Tap<PlayerTradeSceneUI>(nameof(PlayerTradeSceneUI.OnClickCard), card.uniqueID);
+            // the tradable cards are listed, the card tapped shown among the picked with their count
+            System.Func<bool, SmallCardItem> listed = picked => Person.Screen<PlayerTradeSceneUI>().GetComponentsInChildren<SmallCardItem>()
+                .FirstOrDefault(c => c.uniqueID == card.uniqueID && (c.GetComponentInParent<PlayerTradeTargetListUI>() != null) == picked);
+            Assert.True(listed(false) != null, "the trade lists not the card: " + Person.Labels<PlayerTradeSceneUI>());
+            Assert.Equal(card.name, listed(false).GetComponentsInChildren<UILabel>().First(l => l.name == "label_Name").text);
+            UnityEngine.Internal.Host.Post(() => listed(false).OnCardClick());
+            Person.Wait(0.1f);
+            Assert.True(listed(true) != null && Person.Labels<PlayerTradeSceneUI>().Contains("label_SelectCount: 1 |"), "the card tapped is not among the picked: " + Person.Labels<PlayerTradeSceneUI>());
             Person.Tap<PlayerTradeSceneUI>(nameof(PlayerTradeSceneUI.OnClickTrade));
             Lobby.Settle();
             Assert.Null(Singleton<CardManager>.Inst.FindCard(card.uniqueID));
