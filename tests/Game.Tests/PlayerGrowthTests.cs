@@ -32,7 +32,13 @@ namespace Game.Tests
 
             Person.Tap<TrainingListItemUI>(nameof(TrainingListItemUI.OnClick_SelectPlayer));
             Person.Wait(1);
-            Person.Tap<PlayerListGroupUI>(nameof(PlayerListGroupUI.OnClickCard), player.uniqueID);
+            // the roster's players each on a card of the picker, the player's card (its name) tapped
+            SmallCardItem card = Person.Screen<PlayerListGroupUI>().GetComponentsInChildren<SmallCardItem>().FirstOrDefault(c => c.uniqueID == player.uniqueID);
+            Assert.True(card != null, "the picker shows not the player: " + Person.Labels<PlayerListGroupUI>());
+            Assert.Equal(player.name, card.GetComponentsInChildren<UILabel>().First(l => l.name == "label_Name").text);
+            UnityEngine.Internal.Host.Post(() => card.OnCardClick());
+            Person.Wait(0.1f);
+            Assert.True(card.isSelected, "the card tapped is not picked");
             Person.Tap<PlayerSelectPopupUI>(nameof(PlayerSelectPopupUI.OnClick_SelectPlayer));
             Person.Wait(1);
             TrainingSlotData slot = Singleton<TrainingManager>.Inst.GetDataByCardUID(player.uniqueID);
