@@ -2,11 +2,11 @@ using UnityEngine;
 
 namespace Unit
 {
-	/// <summary>The pitches of a pitcher card, each with its average rating.</summary>
+	/// <summary>The pitches of a pitcher card, each with its name and average rating.</summary>
 	public class PlayerPitchRankUI : UIBase
 	{
-		public UILabel[] label_PitchName = new UILabel[0];
-		public UILabel[] label_PitchValue = new UILabel[0];
+		public UILabel[] label_PitchName = null;
+		public UILabel[] label_PitchValue = null;
 
 		public void Apply(PlayerBase player)
 		{
@@ -14,6 +14,8 @@ namespace Unit
 			{
 				int pitchID = null != player ? player.GetPitchID((PitchType)i) : 0;
 				if (i < label_PitchName.Length) UIUtil.SetActive(label_PitchName[i], 0 < pitchID);
+				PlayerDefinePitch pitch = PlayerDefinePitchTBL.GetData(pitchID);
+				if (i < label_PitchName.Length && null != pitch) UIUtil.SetLabel(label_PitchName[i], pitch.stringID);
 				UIUtil.SetActive(label_PitchValue[i], 0 < pitchID);
 				if (0 < pitchID) UIUtil.SetLabel(label_PitchValue[i], player.GetPitchAverage(pitchID).ToString());
 			}

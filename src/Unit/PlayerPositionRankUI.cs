@@ -5,7 +5,7 @@ namespace Unit
 	/// <summary>A batter card's rating at each fielding position (one label per PlayerPosition).</summary>
 	public class PlayerPositionRankUI : UIBase
 	{
-		public UILabel[] label_Position = new UILabel[0];
+		public UILabel[] label_Position = null;
 
 		public void Apply(PlayerBase player)
 		{

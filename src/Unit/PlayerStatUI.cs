@@ -14,7 +14,8 @@ namespace Unit
 		public UILabel label_StatName = null;
 	}
 
-	/// <summary>Rows of player stats; SetType picks the stat of a row, Apply shows a card's values.</summary>
+	/// <summary>Rows of player stats; SetType picks the stat of a row (a row past the last is added
+	/// with its labels), Apply shows a card's values.</summary>
 	public class PlayerStatUI : UIBase
 	{
 		public PlayerStatRow[] stats = new PlayerStatRow[0];
@@ -26,9 +27,17 @@ namespace Unit
 			{
 				int old = stats.Length;
 				Array.Resize(ref stats, index + 1);
-				for (int i = old; i < stats.Length; ++i) stats[i] = new PlayerStatRow();
+				for (int i = old; i < stats.Length; ++i) stats[i] = new PlayerStatRow { label_StatValue = NewLabel("label_StatValue"), label_StatName = NewLabel("label_StatName") };
 			}
 			return stats[index];
+		}
+
+		/// <summary>A label of a row the code asks for past the rows there are.</summary>
+		private UILabel NewLabel(string name)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.parent = transform;
+			return go.AddComponent<UILabel>();
 		}
 
 		public void SetType(int index, PlayerStat type)

@@ -34,7 +34,13 @@ namespace Game.Tests
             Assert.Same(reliever, Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 0));
             // A card pressed opens the player's detail; one of two picked for a change, the two compared.
             Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnPressCard), starter.uniqueID);
-            Assert.Contains("label_Name: " + starter.name + " |", Person.Labels<PlayerDetailBoxUI>());
+            string detail = Person.Labels<PlayerDetailBoxUI>();
+            Assert.Contains("label_Name: " + starter.name + " |", detail);
+            // the card's back: its stats, its pitches by name and its rating at its position
+            Assert.True(detail.Contains("label_StatValue: " + starter.GetStat(PlayerAddStat.P_Control) + " | label_StatName: " + Manage.Utility.GetStatName(UnitEnum.PlayerStat.P_Control) + " |")
+                && detail.Contains("label_PitchName0: " + Manage.Utility.GetString(PlayerDefinePitchTBL.GetData(starter.GetPitchID(PitchType.Pitch1)).stringID) + " |")
+                && detail.Contains("label_PitchValue0: " + starter.GetPitchAverage(starter.GetPitchID(PitchType.Pitch1)) + " |")
+                && detail.Contains("label_Position10: " + starter.GetPositionStat(PlayerPosition.SP) + " |"), "the back shows not the pitcher's stats: " + detail);
             Person.Tap<PlayerDetailBoxUI>(nameof(PlayerDetailBoxUI.OnClose));
             Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), starter.uniqueID);
             Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), reliever.uniqueID);
