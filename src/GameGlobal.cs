@@ -22,9 +22,9 @@ public class GameGlobal
 	public float hitMotionTime			{ get; private set; }
 	/// <summary>Time the bunt motion takes to meet the ball (s).</summary>
 	public float buntTiming				{ get; private set; }
-	/// <summary>The range player statuses are scaled in.</summary>
-	public float minStatusLimit			{ get; private set; }
-	public float maxStatusLimit			{ get; private set; }
+	/// <summary>The range player statuses are scaled in (outside a match too: the stat panels cap by it).</summary>
+	public float minStatusLimit			{ get; private set; } = 0f;
+	public float maxStatusLimit			{ get; private set; } = 100f;
 	/// <summary>How far the camera may turn sideways (degrees).</summary>
 	public float limitAngleX			{ get; private set; }
 

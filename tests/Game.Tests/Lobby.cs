@@ -172,6 +172,12 @@ namespace Game.Tests
 
             // One pitcher card, then one batter card.
             Person.Tap<PlayerSelectSceneUI>(nameof(PlayerSelectSceneUI.OnClickPlayerCard), TeamCreateManager.Inst.PitcherList[0].uniqueID);
+            // the bonus panel: a row for each of the seven stats, the stamina's (the fifth) with its bonus and total
+            PlayerBase ace = TeamCreateManager.Inst.PitcherList[0];
+            PlayerBase core = new PlayerBase(0, ace.playerID) { playerEnchant = TeamCreatePlayerEnchantTBL.GetDataList()[0].coreEnchant };
+            int bonus = core.enchantStatus.Get(PlayerAddStat.P_Stamina);
+            string buff = Person.Labels<PlayerBuffStatUI>();
+            Assert.True(buff.Split("Label_item: ").Length == 8 && buff.Contains("Label_item: +" + bonus + " | Label_buff: " + System.Math.Min(ace.GetStat(PlayerAddStat.P_Stamina) + bonus, 100)), "the stat bonuses are missing: " + buff);
             Person.Tap<PlayerSelectSceneUI>(nameof(PlayerSelectSceneUI.OnNext));
             Person.Tap<PlayerSelectSceneUI>(nameof(PlayerSelectSceneUI.OnClickPlayerCard), TeamCreateManager.Inst.BatterList[0].uniqueID);
             Person.Tap<PlayerSelectSceneUI>(nameof(PlayerSelectSceneUI.OnNext));
