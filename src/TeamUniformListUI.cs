@@ -2,10 +2,14 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>The user's uniform items; one is selected, and can be equipped, deleted or found expired.</summary>
+/// <summary>The user's uniform items, a row each (a row's tap selects its uniform: OnSelect); the one
+/// selected can be equipped or deleted, and expired ones are found.</summary>
 public class TeamUniformListUI : UIBase
 {
 	public GameObject goEquipButton = null;
+	public UIGrid grid_Uniforms = null;
+	public UniformInfoItemUI item_Uniform = null;   // the row the prefab repeats, one an owned uniform
+	private List<UniformInfoItemUI> rows = new List<UniformInfoItemUI>();
 
 	private Action onSelect;
 	private Action<int> onDelete;
@@ -33,6 +37,7 @@ public class TeamUniformListUI : UIBase
 		List<ItemData> list = uniforms;
 		Manage.App.Uniform.GatherUniformItems(ref list);
 		uniforms = list;
+		grid_Uniforms.FillRows(rows, item_Uniform, uniforms, (row, data) => row.Apply(Singleton<UserBase>.Inst.TeamID, data.nItemID));
 	}
 
 	public void OnSelect(int invenID)
