@@ -281,16 +281,20 @@ namespace Game.Tests
         [Fact]
         public void ExperienceItemsRaiseThePlayersLevel()
         {
-            // Experience balls from the shop's item tab come by mail and are taken.
-            Buy(() => Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_Toggle_3)), GameServer.ShopHandlers.ITEM_EXP_BALL, GoodsBuyMethod.Gold);
-            CloseShop();
-            Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
-            FieldInfo mail = typeof(MailListItem).GetField("maildata", BindingFlags.NonPublic | BindingFlags.Instance);
-            MailListItem item = Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nItemUID == GameServer.ShopHandlers.ITEM_EXP_BALL);
-            Host.Post(() => item.OnReceive());   // its take button
-            Lobby.Settle();
-            Lobby.Home();
-            Assert.True(Singleton<ItemManager>.Inst.GetItemCountByEffCategory((int)ItemEffType.Exp) >= 3);
+            // Experience balls from the shop's item tab come by mail and are taken (two packs: the
+            // levels' points pay a stat step below).
+            for (int pack = 0; pack < 2; pack++)
+            {
+                Buy(() => Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_Toggle_3)), GameServer.ShopHandlers.ITEM_EXP_BALL, GoodsBuyMethod.Gold);
+                CloseShop();
+                Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
+                FieldInfo mail = typeof(MailListItem).GetField("maildata", BindingFlags.NonPublic | BindingFlags.Instance);
+                MailListItem item = Host.ActiveBehaviours().OfType<MailListItem>().First(m => ((MailData)mail.GetValue(m)).nItemUID == GameServer.ShopHandlers.ITEM_EXP_BALL);
+                Host.Post(() => item.OnReceive());   // its take button
+                Lobby.Settle();
+                Lobby.Home();
+            }
+            Assert.True(Singleton<ItemManager>.Inst.GetItemCountByEffCategory((int)ItemEffType.Exp) >= 15);
 
             // The player detail box of a starter, its level page: three balls picked and used.
             Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
@@ -306,6 +310,8 @@ namespace Game.Tests
             Person.Wait(1);
             Person.Tap<PlayerDetailStateUI>(nameof(PlayerDetailStateUI.OnLevel));
             Person.Wait(1);
+            // the page lists the experience balls held
+            Assert.Contains("label_ExpItems: " + Manage.Utility.GetItemName(GameServer.ShopHandlers.ITEM_EXP_BALL) + " 0/" + balls, Person.Labels<PlayerTrainingUI>());
             for (int i = 0; i < 3; i++) Person.Tap<PlayerTrainingUI>(nameof(PlayerTrainingUI.OnClickExpAdd), 0);
             Person.Tap<PlayerTrainingUI>(nameof(PlayerTrainingUI.OnClickExpApply));
             Assert.True(Person.WaitFor(() => card.trainingEXP != exp, 10), "no level up: " + Person.Shown());
@@ -320,6 +326,21 @@ namespace Game.Tests
                 var saved = ServerAccount().cards.Single(c => c.uniqueID == card.uniqueID);
                 Assert.Equal((card.trainingEXP, card.trainingPoint), (saved.trainingExp, saved.trainingPoint));
             }
+            // the other balls used too, the levels' points shown, spent on a step of the first stat
+            // (control, at 72 a step of 4 points: ManageLevelupNeedPointTBL) and sent
+            exp = card.trainingEXP;
+            for (int i = 0; i < balls - 3; i++) Person.Tap<PlayerTrainingUI>(nameof(PlayerTrainingUI.OnClickExpAdd), 0);
+            Person.Tap<PlayerTrainingUI>(nameof(PlayerTrainingUI.OnClickExpApply));
+            Assert.True(Person.WaitFor(() => card.trainingEXP != exp, 10), "no level up: " + Person.Shown());
+            Assert.True(Person.WaitFor(() => Person.Labels<PlayerTrainingUI>().Contains("label_Point: " + card.trainingPoint + "P |"), 2), "the points are not shown: " + Person.Labels<PlayerTrainingUI>());
+            int control = card.GetStat(PlayerAddStat.P_Control);
+            points = card.trainingPoint;
+            Person.Tap<PlayerTrainingUI>(nameof(PlayerTrainingUI.OnClickAbilityAdd), 0);
+            string page = Person.Labels<PlayerTrainingUI>();
+            Assert.True(page.Contains("label_Ability: " + Manage.Utility.GetStatName(UnitEnum.PlayerStat.P_Control) + " " + control + " +1 ("), "the raise is not shown: " + page);
+            Person.Tap<PlayerTrainingUI>(nameof(PlayerTrainingUI.OnClickAbilityApply));
+            Assert.True(Person.WaitFor(() => card.GetStat(PlayerAddStat.P_Control) == control + 1, 10), "no stat raised: " + Person.Shown());
+            Assert.True(card.trainingPoint < points, "no points spent");
             Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
             Lobby.Home();
         }
