@@ -31,8 +31,20 @@ public class RosterSelectBoxUI : UIBase
             UIUtil.SetLabel(label_RosterA, Manage.Utility.GetLineupTotalOverall(Roster.defRosterNo).ToString());
             UIUtil.SetLabel(label_RosterB, Manage.Utility.GetLineupTotalOverall(Roster.maxRosterNo).ToString());
         }
+        else
+        {
+            UIUtil.SetLabel(label_RosterA, OtherOverall(info, Roster.defRosterNo));
+            UIUtil.SetLabel(label_RosterB, OtherOverall(info, Roster.maxRosterNo));
+        }
         UIUtil.SetActive(go_SelectA, rosterNo == Roster.defRosterNo);
         UIUtil.SetActive(go_SelectB, rosterNo == Roster.maxRosterNo);
+    }
+
+    /// <summary>The overall of that user's roster, "-" for a roster the user does not have.</summary>
+    static string OtherOverall(UserRosterInfo info, int no)
+    {
+        Roster roster = info.FindRoster(no);
+        return roster != null ? Manage.Utility.GetLineupTotalOverall(roster.GetLineupPlayers()).ToString() : "-";
     }
 
     public void OnClickRosterA() { Select(Roster.defRosterNo); }

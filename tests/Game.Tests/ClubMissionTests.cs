@@ -229,6 +229,14 @@ namespace Game.Tests
             string[] staffNames;
             lock (Lobby.Server.gate) staffNames = Lobby.Server.store.all.First(a => a.teamName == "Reds").staffs.Where(st => st.position > 0).Select(st => "label_Name: " + StaffTBL.GetData(st.staffID).name + " |").ToArray();
             Assert.True(staffNames.Length == 4 && Person.WaitFor(() => staffNames.All(Person.Labels<UserLineupViewBoxUI>().Contains), 2), "Reds' staff tab shows no staff: " + Person.Labels<UserLineupViewBoxUI>());
+            // the roster picker shows Reds' rosters: the first's overall, no second
+            Person.Tap("LineupSelectTapUI@UserLineupViewBoxUI/root_object", nameof(LineupSelectTapUI.OnClickRoster));
+            RosterSelectBoxUI picker = Host.FindActive("RosterSelectBoxUI@UserLineupViewBoxUI/root_object") as RosterSelectBoxUI;
+            Assert.True(picker != null && picker.userRosterInfo != null, "no picker of Reds' rosters: " + Person.Shown());
+            int overall = Manage.Utility.GetLineupTotalOverall(picker.userRosterInfo.FindRoster(Roster.defRosterNo).GetLineupPlayers());
+            string rosters = string.Join(" | ", System.Array.ConvertAll(picker.GetComponentsInChildren<UILabel>(), l => l.name + ": " + l.text));
+            Assert.True(overall > 0 && rosters.Contains("label_RosterA: " + overall + " |") && rosters.Contains("label_RosterB: -"), "Reds' rosters are not shown: " + rosters);
+            Person.Tap("RosterSelectBoxUI@UserLineupViewBoxUI/root_object", nameof(RosterSelectBoxUI.OnClose));
             Person.Tap<UserLineupViewBoxUI>(nameof(UserLineupViewBoxUI.OnClickFriendDelete));
             Assert.True(Person.WaitFor(() => friends.GetFriends(FriendType.Accept).friends.Find(f => f.friendName == "Reds") == null, 5), "Reds is still a friend: " + Person.Shown());
             Assert.True(Person.WaitFor(() => Person.Screen<UserLineupViewBoxUI>() == null && Person.Screen<WaitingUI>() == null, 3), "the box or the waiting screen stays: " + Person.Shown());
