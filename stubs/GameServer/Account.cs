@@ -18,7 +18,7 @@ namespace GameServer
         public int skillUID;
         public long price;
         public int enchantPoint;
-        /// <summary>Lineup position (PlayerPosition) in roster 1, or -1 when not in the lineup.</summary>
+        /// <summary>Lineup position (PlayerPosition) in roster 1 (the others': extraRosters), or -1 when not in the lineup.</summary>
         public int position = -1;
         /// <summary>Index in the lineup (batting order or pitching slot), -1 when not set.</summary>
         public int slot = -1;
@@ -249,7 +249,7 @@ namespace GameServer
         public List<int[]> tradeOffers = new List<int[]>();
         /// <summary>Uniform item unique id worn by each roster (index = roster no).</summary>
         public int[] uniforms = new int[8];
-        /// <summary>Team deck of roster 1: TeamDeckTBL ids of the year, team, kind and enchant groups (0 none).</summary>
+        /// <summary>Team deck of roster 1 (the others': extraRosters): TeamDeckTBL ids of the year, team, kind and enchant groups (0 none).</summary>
         public int[] teamDeck = new int[4];
         public List<int> hallOfFame = new List<int>();
 

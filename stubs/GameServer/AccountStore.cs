@@ -84,7 +84,9 @@ namespace GameServer
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             string temp = path + ".tmp";
-            File.WriteAllText(temp, JsonSerializer.Serialize(accounts, options));
+            foreach (Account a in accounts) a.SwapView();   // each roster 1 as kept
+            try { File.WriteAllText(temp, JsonSerializer.Serialize(accounts, options)); }
+            finally { foreach (Account a in accounts) a.SwapView(); }
             File.Move(temp, path, true);
             File.WriteAllText(temp, JsonSerializer.Serialize(clubs, options));
             File.Move(temp, clubPath, true);

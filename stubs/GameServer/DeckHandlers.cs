@@ -1,4 +1,4 @@
-// Stand-in for the game server: the team deck of roster 1 (one TeamDeckTBL row a group: year, team,
+// Stand-in for the game server: the team deck of each roster (one TeamDeckTBL row a group: year, team,
 // player kind, enchant). A deck is taken only when every lineup card meets its terms.
 using System;
 using Net;
@@ -19,6 +19,7 @@ namespace GameServer
         {
             byte rosterNo = r.ReadByte();
             int[] ids = { r.ReadInt32(), r.ReadInt32(), r.ReadInt32(), r.ReadInt32() };
+            using IDisposable view = LoggedIn(s) ? s.account.View(rosterNo) : null;
             byte result = LoggedIn(s) ? Check(s.account, rosterNo, ids) : (byte)Result.Code.NOT_EXIST;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMDECK_REGIST);
             w.Serialize(result);
@@ -37,6 +38,7 @@ namespace GameServer
         {
             int[] ids = { r.ReadInt32(), r.ReadInt32(), r.ReadInt32(), r.ReadInt32() };
             byte rosterNo = r.ReadByte();
+            using IDisposable view = LoggedIn(s) ? s.account.View(rosterNo) : null;
             if (LoggedIn(s) && Check(s.account, rosterNo, ids) == 0)
             {
                 s.account.teamDeck = ids;
@@ -48,7 +50,7 @@ namespace GameServer
         /// terms every lineup card of the roster meets.</summary>
         static byte Check(Account a, byte rosterNo, int[] ids)
         {
-            if (rosterNo != 1) return (byte)Result.Code.NOT_EXIST;
+            if (rosterNo < 1 || rosterNo > a.rosterCount) return (byte)Result.Code.NOT_EXIST;
             for (int g = 0; g < ids.Length; ++g)
             {
                 if (ids[g] == 0) continue;

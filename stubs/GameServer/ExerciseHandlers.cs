@@ -244,6 +244,7 @@ namespace GameServer
         /// equipment and training.</summary>
         static void WriteTeam(PacketWriter w, Account a, byte roster, int starter, bool full)
         {
+            using IDisposable view = a.View(roster);
             w.Serialize(a.userKey);
             if (full)
             {

@@ -18,8 +18,8 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_TEAMCARD_SKILL_REGRANT, OnSkillRegrant);
         }
 
-        /// <summary>Buys the next roster for its ManageRosterAddTBL points and cash; it starts with
-        /// the lineup of roster 1.</summary>
+        /// <summary>Buys the next roster for its ManageRosterAddTBL points and cash; it starts as a
+        /// copy of roster 1 (its lineup and deck), kept apart from then on.</summary>
         static void OnRosterPurchase(ClientSession s, PacketRead r)
         {
             byte rosterNo = r.ReadByte();
@@ -37,6 +37,7 @@ namespace GameServer
             }
             a.cash -= Tables.Int(row, 2);
             a.rosterCount = rosterNo;
+            using IDisposable view = a.View(rosterNo);
             List<Card> lineup = a.cards.FindAll(c => c.position >= 0);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_ROSTER_PURCHASE);
             w.Serialize((byte)0);

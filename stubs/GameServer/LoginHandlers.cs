@@ -321,9 +321,10 @@ namespace GameServer
         {
             Account a = s.account;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.E_LOAD_CARDINFO);
-            w.Serialize(a.rosterCount); // team decks: one a roster, the server keeps one deck and one lineup for all
+            w.Serialize(a.rosterCount); // team decks: one a roster
             for (byte roster = 1; roster <= a.rosterCount; ++roster)
             {
+                using IDisposable view = a.View(roster);
                 w.Serialize(roster);
                 for (int i = 0; i < 4; ++i)
                 {
@@ -363,10 +364,17 @@ namespace GameServer
                     w.Serialize(st.Value);
                 }
             }
-            System.Collections.Generic.List<Card> lineup = a.cards.FindAll(c => c.position >= 0);
-            w.Serialize((byte)(lineup.Count * a.rosterCount));
+            int places = 0;  // each roster's own lineup
             for (byte roster = 1; roster <= a.rosterCount; ++roster)
             {
+                using IDisposable view = a.View(roster);
+                places += a.cards.FindAll(c => c.position >= 0).Count;
+            }
+            w.Serialize((byte)places);
+            for (byte roster = 1; roster <= a.rosterCount; ++roster)
+            {
+                using IDisposable view = a.View(roster);
+                System.Collections.Generic.List<Card> lineup = a.cards.FindAll(c => c.position >= 0);
                 int batting = 0, pitching = 0;
                 foreach (Card c in lineup)
                 {

@@ -87,6 +87,7 @@ namespace GameServer
         static void OnSwapLineup(ClientSession s, PacketRead r, PROTOCOL_TYPE answer)
         {
             byte rosterNo = r.ReadByte();
+            using IDisposable view = LoggedIn(s) ? s.account.View(rosterNo) : null;
             int destUID = r.ReadInt32();
             r.ReadInt32();
             int srcUID = r.ReadInt32();
@@ -125,6 +126,7 @@ namespace GameServer
         static void OnSwapInven(ClientSession s, PacketRead r)
         {
             byte rosterNo = r.ReadByte();
+            using IDisposable view = LoggedIn(s) ? s.account.View(rosterNo) : null;
             int destUID = r.ReadInt32();
             r.ReadInt32();
             int srcUID = r.ReadInt32();
@@ -150,6 +152,7 @@ namespace GameServer
         static void OnLineupOptimize(ClientSession s, PacketRead r)
         {
             byte rosterNo = r.ReadByte();
+            using IDisposable view = LoggedIn(s) ? s.account.View(rosterNo) : null;
             bool pitchers = r.ReadByte() == 0; // lineup selection: 0 the pitchers, 1 the batters
             int count = r.ReadByte();
             List<int[]> rows = new List<int[]>();

@@ -87,12 +87,13 @@ namespace Game.Tests
         }
 
         /// <summary>The game and the server started again from the device and the accounts as they are
-        /// saved now (copied to the run's folder NAME), the server on a port of its own (given back),
-        /// with typed commands; returns what the player printed.</summary>
-        public static string Restart(string name, string commands, out int port)
+        /// saved now (copied to the run's folder NAME; with copy false, as the last run there left
+        /// them), the server on a port of its own (given back), with typed commands; returns what the
+        /// player printed.</summary>
+        public static string Restart(string name, string commands, out int port, bool copy = true)
         {
             string root = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, name);
-            lock (Lobby.Server.gate)   // the device and the accounts as they are saved now
+            if (copy) lock (Lobby.Server.gate)   // the device and the accounts as they are saved now
             {
                 Copy(Environment.GetEnvironmentVariable("UNITY_PERSISTENT_PATH"), Path.Combine(root, "player"));
                 Copy(GameServer.ServerHost.DataDirectory(), Path.Combine(root, "server"));

@@ -212,8 +212,12 @@ namespace Game.Tests
             Lobby.ByMail(GameServer.ShopHandlers.ITEM_GOLD, price.rosterAddMoney + 1);
             Lobby.ByMail(GameServer.ShopHandlers.ITEM_CASH, price.rosterAddCash + 1);
             Lobby.Home();
+            // roster B's first starter and first reliever then trade places there
+            PlayerBase sp = Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 0), rp = Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 5);
             string shown = Person.Restart("roster-b", "wait 20;click LoginSceneUI.OnClick_EnterGame;wait 8;click MainMenuSceneUI.OnTeamManageMent;wait 3;"
-                + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 2;click MessageBoxUI.OnOk;wait 3;show MessageUI;show MainTopUI;quit", out _);
+                + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 2;click MessageBoxUI.OnOk;wait 3;show MessageUI;show MainTopUI;"
+                + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 3;click TeamManageLineupGroupUI.OnClickCard " + sp.uniqueID + ";click TeamManageLineupGroupUI.OnClickCard " + rp.uniqueID
+                + ";click TeamManageLineupGroupUI.OnClickPlayerChange;wait 3;quit", out _);
             Assert.Contains("label_Message: " + Manage.Utility.GetString(925250), shown);
             string saved = System.IO.File.ReadAllText(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + System.Environment.ProcessId, "roster-b", "server", "accounts.json"));
             System.Text.Json.JsonElement team = System.Text.Json.JsonDocument.Parse(saved).RootElement.EnumerateArray().First(t => t.GetProperty("teamName").GetString() == Lobby.TeamName);
@@ -221,6 +225,17 @@ namespace Game.Tests
             Assert.Equal(2, team.GetProperty("rosterCount").GetInt32());
             Assert.Equal(team.GetProperty("point").GetInt64(), bar("label_Gold"));
             Assert.Equal(team.GetProperty("cash").GetInt64(), bar("label_Cash"));
+            // the server keeps roster B's change apart: roster A's places stay, roster B's are traded
+            System.Func<PlayerBase, string> placeA = p => team.GetProperty("cards").EnumerateArray().Where(c => c.GetProperty("uniqueID").GetInt32() == p.uniqueID)
+                .Select(c => (PlayerPosition)c.GetProperty("position").GetInt32() + " " + c.GetProperty("slot").GetInt32()).Single();
+            System.Func<PlayerBase, string> placeB = p => string.Join(" ", team.GetProperty("extraRosters")[0].GetProperty("places").GetProperty(p.uniqueID.ToString()).EnumerateArray().Select(v => v.GetInt32()));
+            Assert.Equal(sp.pitcherPosition + " " + sp.pitcherIndex, placeA(sp));
+            Assert.Equal((int)rp.pitcherPosition + " " + rp.pitcherIndex, placeB(sp));
+            Assert.Equal((int)sp.pitcherPosition + " " + sp.pitcherIndex, placeB(rp));
+            // and the next login loads roster B with its own lineup: its first starter is the reliever
+            shown = Person.Restart("roster-b", "wait 20;click LoginSceneUI.OnClick_EnterGame;wait 8;click MainMenuSceneUI.OnTeamManageMent;wait 3;"
+                + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 3;show TeamManageLineupGroupUI;quit", out _, false);
+            Assert.Equal(rp.name, shown.Split('\n').First(l => l.Contains("uiLineupGroup/uiGrid/cardPrefab/goCardRoot/label_Name:")).Split(": ")[1].Trim());
         }
 
         [Fact]
