@@ -32,6 +32,22 @@ namespace Game.Tests
             Assert.Equal(5, starter.pitcherIndex);
             Assert.Equal(0, reliever.pitcherIndex);
             Assert.Same(reliever, Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 0));
+            // A card pressed opens the player's detail; one of two picked for a change, the two compared.
+            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnPressCard), starter.uniqueID);
+            string detail = Person.Labels<PlayerDetailBoxUI>();
+            Assert.Contains("label_Name: " + starter.name + " |", detail);
+            // the card's back: its stats, its pitches by name and its rating at its position
+            Assert.True(detail.Contains("label_StatValue: " + starter.GetStat(PlayerAddStat.P_Control) + " | label_StatName: " + Manage.Utility.GetStatName(UnitEnum.PlayerStat.P_Control) + " |")
+                && detail.Contains("label_PitchName0: " + Manage.Utility.GetString(PlayerDefinePitchTBL.GetData(starter.GetPitchID(PitchType.Pitch1)).stringID) + " |")
+                && detail.Contains("label_PitchValue0: " + starter.GetPitchAverage(starter.GetPitchID(PitchType.Pitch1)) + " |")
+                && detail.Contains("label_Position10: " + starter.GetPositionStat(PlayerPosition.SP) + " |"), "the back shows not the pitcher's stats: " + detail);
+            Person.Tap<PlayerDetailBoxUI>(nameof(PlayerDetailBoxUI.OnClose));
+            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), starter.uniqueID);
+            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), reliever.uniqueID);
+            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnPressCard), reliever.uniqueID);
+            string compare = Person.Labels<PlayerDetailBoxUI>();
+            Assert.True(compare.Contains("Title: Player compare") && compare.Contains("label_Name: " + reliever.name + " |") && compare.Contains("label_Name: " + starter.name + " |"), "no compare of the two: " + compare);
+            Person.Tap<PlayerDetailBoxUI>(nameof(PlayerDetailBoxUI.OnClose));
             Lobby.Home();
         }
 
@@ -102,7 +118,13 @@ namespace Game.Tests
             OpenScreen(TeamManageSubScene.Type.PlayerInven);
             Assert.Contains(card, Person.Screen<PlayerInvenSceneUI>().players);
             long gold = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT);
-            Person.Tap<PlayerInvenSceneUI>(nameof(PlayerInvenSceneUI.OnClickCard), card.uniqueID);
+            // each card of the inventory is shown, the card picked with its tap (marked)
+            SmallCardItem shown = InvenCards().FirstOrDefault(c => c.uniqueID == card.uniqueID);
+            Assert.True(shown != null && InvenCards().Count() == Person.Screen<PlayerInvenSceneUI>().players.Count, "the inventory shows not its cards: " + Person.Labels<PlayerInvenSceneUI>());
+            Assert.Equal(card.name, shown.GetComponentsInChildren<UILabel>().First(l => l.name == "label_Name").text);
+            UnityEngine.Internal.Host.Post(() => shown.OnCardClick());
+            Person.Wait(0.1f);
+            Assert.True(InvenCards().Single(c => c.uniqueID == card.uniqueID).isSelected, "the card tapped is not picked");
             Person.Tap<PlayerInvenSceneUI>(nameof(PlayerInvenSceneUI.OnClickRelease));
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));   // the return shown is confirmed
             Lobby.Settle();
@@ -123,13 +145,22 @@ namespace Game.Tests
             Lobby.Home();
         }
 
+        static IEnumerable<SmallCardItem> InvenCards() => Person.Screen<PlayerInvenSceneUI>().GetComponentsInChildren<SmallCardItem>().Where(c => c.playerBase != null);
+
         [Fact]
         public void TradeGivesCardsForTheOfferChosen()
         {
             Lobby.Enter();
             PlayerBase card = Lobby.CardByMail(Singleton<RosterManager>.Inst.GetLineupBatterByIndex(Roster.defRosterNo, 0).playerID);
             OpenScreen(TeamManageSubScene.Type.PlayerTrade);
-            Person.Tap<PlayerTradeSceneUI>(nameof(PlayerTradeSceneUI.OnClickCard), card.uniqueID);
+            // the tradable cards are listed, the card tapped shown among the picked with their count
+            System.Func<bool, SmallCardItem> listed = picked => Person.Screen<PlayerTradeSceneUI>().GetComponentsInChildren<SmallCardItem>()
+                .FirstOrDefault(c => c.uniqueID == card.uniqueID && (c.GetComponentInParent<PlayerTradeTargetListUI>() != null) == picked);
+            Assert.True(listed(false) != null, "the trade lists not the card: " + Person.Labels<PlayerTradeSceneUI>());
+            Assert.Equal(card.name, listed(false).GetComponentsInChildren<UILabel>().First(l => l.name == "label_Name").text);
+            UnityEngine.Internal.Host.Post(() => listed(false).OnCardClick());
+            Person.Wait(0.1f);
+            Assert.True(listed(true) != null && Person.Labels<PlayerTradeSceneUI>().Contains("label_SelectCount: 1 |"), "the card tapped is not among the picked: " + Person.Labels<PlayerTradeSceneUI>());
             Person.Tap<PlayerTradeSceneUI>(nameof(PlayerTradeSceneUI.OnClickTrade));
             Lobby.Settle();
             Assert.Null(Singleton<CardManager>.Inst.FindCard(card.uniqueID));
@@ -182,8 +213,12 @@ namespace Game.Tests
             Lobby.ByMail(GameServer.ShopHandlers.ITEM_GOLD, price.rosterAddMoney + 1);
             Lobby.ByMail(GameServer.ShopHandlers.ITEM_CASH, price.rosterAddCash + 1);
             Lobby.Home();
+            // roster B's first starter and first reliever then trade places there
+            PlayerBase sp = Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 0), rp = Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 5);
             string shown = Person.Restart("roster-b", "wait 20;click LoginSceneUI.OnClick_EnterGame;wait 8;click MainMenuSceneUI.OnTeamManageMent;wait 3;"
-                + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 2;show MessageBoxUI;click MessageBoxUI.OnOk;wait 3;show MessageUI;show MainTopUI;quit", out _);
+                + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 2;show MessageBoxUI;click MessageBoxUI.OnOk;wait 3;show MessageUI;show MainTopUI;"
+                + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 3;click TeamManageLineupGroupUI.OnClickCard " + sp.uniqueID + ";click TeamManageLineupGroupUI.OnClickCard " + rp.uniqueID
+                + ";click TeamManageLineupGroupUI.OnClickPlayerChange;wait 3;quit", out _);
             // the confirm box asks with the roster's price
             Assert.True(shown.Contains("MessageBox/Grid_Cost/Group_Cost(Clone)/Label_Cost: " + Manage.Utility.GetMoneyText(price.rosterAddCash)), "the confirm box shows no price: " + shown);
             Assert.Contains("label_Message: " + Manage.Utility.GetString(925250), shown);
@@ -193,6 +228,17 @@ namespace Game.Tests
             Assert.Equal(2, team.GetProperty("rosterCount").GetInt32());
             Assert.Equal(team.GetProperty("point").GetInt64(), bar("label_Gold"));
             Assert.Equal(team.GetProperty("cash").GetInt64(), bar("label_Cash"));
+            // the server keeps roster B's change apart: roster A's places stay, roster B's are traded
+            System.Func<PlayerBase, string> placeA = p => team.GetProperty("cards").EnumerateArray().Where(c => c.GetProperty("uniqueID").GetInt32() == p.uniqueID)
+                .Select(c => (PlayerPosition)c.GetProperty("position").GetInt32() + " " + c.GetProperty("slot").GetInt32()).Single();
+            System.Func<PlayerBase, string> placeB = p => string.Join(" ", team.GetProperty("extraRosters")[0].GetProperty("places").GetProperty(p.uniqueID.ToString()).EnumerateArray().Select(v => v.GetInt32()));
+            Assert.Equal(sp.pitcherPosition + " " + sp.pitcherIndex, placeA(sp));
+            Assert.Equal((int)rp.pitcherPosition + " " + rp.pitcherIndex, placeB(sp));
+            Assert.Equal((int)sp.pitcherPosition + " " + sp.pitcherIndex, placeB(rp));
+            // and the next login loads roster B with its own lineup: its first starter is the reliever
+            shown = Person.Restart("roster-b", "wait 20;click LoginSceneUI.OnClick_EnterGame;wait 8;click MainMenuSceneUI.OnTeamManageMent;wait 3;"
+                + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 3;show TeamManageLineupGroupUI;quit", out _, false);
+            Assert.Equal(rp.name, shown.Split('\n').First(l => l.Contains("uiLineupGroup/uiGrid/cardPrefab/goCardRoot/label_Name:")).Split(": ")[1].Trim());
         }
 
         [Fact]
