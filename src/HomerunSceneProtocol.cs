@@ -34,6 +34,7 @@ public class HomerunSceneProtocol : IProtocol
 			case PROTOCOL_TYPE.A_HOMERUNMODE_TICKET: OnRecv_A_HOMERUNMODE_TICKET(reader); break;
 			case PROTOCOL_TYPE.A_HOMERUNMODE_START: OnRecv_A_HOMERUNMODE_START(reader); break;
 			case PROTOCOL_TYPE.A_HOMERUNMODE_END: OnRecv_A_HOMERUNMODE_END(reader); break;
+			case PROTOCOL_TYPE.E_HOMERUNMODE_REWARD: OnRecv_E_HOMERUNMODE_REWARD(reader); break;
 			default: GlobalProtocol.OnRecvMessage(pType, reader); break;
 		}
 	}
@@ -51,6 +52,13 @@ public class HomerunSceneProtocol : IProtocol
 			if (main != null) main.ApplyMainUI();
 			OnSend_R_HOMERUNMODE_TICKET();
 		}
+	}
+
+	/// <summary>The ended week's reward (its week, the user's record and rank, what it paid): the box shows it.</summary>
+	void OnRecv_E_HOMERUNMODE_REWARD(PacketRead reader)
+	{
+		if (GProtocol.OnRecv_E_HOMERUNMODE_REWARD(reader).isOK && scene != null)
+			HomerunWeeklyRewardBoxUI.OpenDialog();
 	}
 
 	public void OnSend_R_HOMERUNMODE_TICKET()

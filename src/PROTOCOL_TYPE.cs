@@ -550,6 +550,7 @@ public enum PROTOCOL_TYPE : ushort
 	A_CLUB_OCCUPY_MATCH_START, // the occupy match's teams, the answer of R_CLUB_OCCUPY_MATCH_START (appended: earlier values unchanged)
 	A_AUCTION_REGIST, A_AUCTION_REREGIST, A_AUCTION_REGIST_COUNT, A_SCOUT_INFO, A_SCOUT_DETAIL_INFO, A_SCOUT_DISPATCH, A_SCOUT_RECRUIT, A_SCOUT_RELEASE, // the answers of listing a card and of the scout (appended: earlier values unchanged)
 	A_CLUB_OCCUPY_RECORD_CLUB, A_CLUB_OCCUPY_RECORD_I, A_CLUB_OCCUPY_RECORD_STADIUM, A_FRIEND_DELETE, // the answers of the occupy records and of a friend's delete (appended: earlier values unchanged)
+	E_HOMERUNMODE_REWARD, // the ended homerun week's reward, pushed after the homerun info (appended: earlier values unchanged)
 	R_CLUB_CONNECT = 34000,
 	A_CLUB_CONNECT = 34001,
 	R_CLUB_CREATE = 34010,

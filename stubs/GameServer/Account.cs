@@ -240,6 +240,9 @@ namespace GameServer
         public int homerunTicket = 5;
         public DateTime homerunDay;
         public int homerunPlayer;
+        /// <summary>Homerun mode: the week (LobbyInfoHandlers.WeekNo) the best point is of (0: none yet), and the
+        /// last ended week with the point and rank it left.</summary>
+        public int homerunWeek, homerunEndedWeek, homerunEndedPoint, homerunEndedRank;
         public int pieceCount;
         public TurnMatch turnMatch;
         /// <summary>Waiting in the versus matching queue (cleared at login).</summary>

@@ -106,6 +106,23 @@ namespace GameServer
             if (!LoggedIn(s)) return;
             Account a = s.account;
             int[] rec = a.Record("homerun"); // wins = homeruns, draws = best distance
+            // the week of the best point ended: its rank (among the points teams left for that week) is paid
+            // its HomerunWeeklyResultRewardTBL row, and the new week's point starts at 0
+            int ended = a.homerunWeek, endedPoint = a.progress.homerunPoint, endedRank = 0;
+            List<int[]> paid = new List<int[]>(); // item, count
+            if (ended != 0 && ended != WeekNo())
+            {
+                if (endedPoint > 0) endedRank = RankOf(s, x => x.homerunWeek == ended ? x.progress.homerunPoint : x.homerunEndedWeek == ended ? x.homerunEndedPoint : 0);
+                string[] row = Tables.Rows("HomerunWeeklyResultRewardTBL").Find(x => Tables.Int(x, 0) <= endedRank && endedRank <= Tables.Int(x, 1));
+                if (row != null && Tables.Int(row, 2) > 0) paid.Add(new[] { ShopHandlers.ITEM_GOLD, Tables.Int(row, 2) });
+                for (int c = 3; row != null && c < 7; c += 2) if (Tables.Int(row, c) > 0 && Tables.Int(row, c + 1) > 0) paid.Add(new[] { Tables.Int(row, c), Tables.Int(row, c + 1) });
+                foreach (int[] item in paid) MissionHandlers.Pay(a, item[0], item[1]);
+                a.homerunEndedWeek = ended;
+                a.homerunEndedPoint = endedPoint;
+                a.homerunEndedRank = endedRank;
+                a.progress.homerunPoint = 0;
+            }
+            if (ended != WeekNo()) a.homerunWeek = WeekNo();
             List<Account> rank = Ranking(s, x => x.progress.homerunPoint, "homerun");
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_HOMERUNMODE_INFO);
             w.Serialize(WeekNo());
@@ -137,6 +154,25 @@ namespace GameServer
                 w.Serialize(x.teamNo);
             }
             s.Send(w);
+            if (endedPoint <= 0 || ended == 0 || ended == WeekNo()) return;
+            // the ended week's record and rank (the client reads the rank where the homeruns' field is named,
+            // as in the info's own record) and what it paid, the gold with the gold now held
+            int gold = paid.Exists(x => x[0] == ShopHandlers.ITEM_GOLD) ? paid.Find(x => x[0] == ShopHandlers.ITEM_GOLD)[1] : 0;
+            w = s.Packet(PROTOCOL_TYPE.E_HOMERUNMODE_REWARD);
+            w.Serialize(ended);
+            w.Serialize(endedPoint);
+            w.Serialize(endedRank);
+            w.Serialize(rec[2]);
+            w.Serialize((byte)Math.Min(255, rec[1]));
+            w.Serialize(gold);
+            if (gold > 0) w.Serialize(a.point);
+            w.Serialize((byte)paid.Count);
+            foreach (int[] item in paid)
+            {
+                w.Serialize(item[0]);
+                w.Serialize(item[1]);
+            }
+            s.Answer(w);
         }
 
         static void OnSurvivalInfo(ClientSession s, PacketRead r)

@@ -88,6 +88,45 @@ public class HomerunTests
 		Lobby.Home();
 	}
 
+	/// <summary>The homerun week of the team's best run ends: the next visit to the homerun mode pays the ended week's
+	/// rank its HomerunWeeklyResultRewardTBL row and the box shows the week, the rank, the record and the rewards; the
+	/// gold reaches the top bar and the new week's point starts at 0.</summary>
+	[Fact]
+	public void TheEndedHomerunWeekIsPaidAndShown()
+	{
+		Lobby.Enter();
+		GameServer.Account account = Lobby.Account;
+		int week = GameServer.LobbyInfoHandlers.WeekNo() - 1;
+		long gold, cash;
+		lock (Lobby.Server.gate)
+		{
+			// the team's best run was made last week, the best of that week
+			account.homerunWeek = week;
+			account.progress.homerunPoint = 123456;
+			gold = account.point;
+			cash = account.cash;
+		}
+		HomerunWeeklyResultRewardData row = HomerunWeeklyResultRewardTBL.GetRewardItemData(1);
+		Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+		Person.Tap<GameModeSceneUI>(nameof(GameModeSceneUI.OnClickAction), GameModeSelectUI.BTN.Homerun, null);
+		Assert.True(Person.WaitFor(() => Person.Scene == "HomerunScene" && Person.Screen<HomerunWeeklyRewardBoxUI>() != null, 10), "no weekly reward: " + Person.Shown());
+		Lobby.Settle();
+		string labels = Person.Labels<HomerunWeeklyRewardBoxUI>();
+		Assert.True(labels.Contains(Manage.Utility.GetStringFormat(914033, week)) && labels.Contains("label_Rank: " + Manage.Utility.GetStringFormat(900414, 1))
+			&& labels.Contains("label_Record: " + Manage.Utility.GetMoneyText(123456)), "the box shows: " + labels);
+		Homerun.RewardInfo shown = Singleton<HomerunManager>.Inst.GetWeeklyRewardInfo().rewardItemInfo;
+		Unit.ItemUnitUI[] slots = Person.Screen<HomerunWeeklyRewardBoxUI>().GetComponentsInChildren<Unit.ItemUnitUI>(false);
+		Assert.True(shown.GetRewardItemCount() == 2 && slots.Length == 2 && shown.lstRewardItem[0].itemCount == row.rewardMoney && shown.lstRewardItem[1].itemID == row.rewardItem && shown.lstRewardItem[1].itemCount == row.rewardItem_Value,
+			"rewards shown: " + slots.Length + " of " + string.Join(" ", shown.lstRewardItem.Select(r => r.itemID + "x" + r.itemCount)));
+		lock (Lobby.Server.gate)
+			Assert.True(account.point == gold + row.rewardMoney && account.cash == cash + row.rewardItem_Value && account.progress.homerunPoint == 0,
+				"paid " + (account.point - gold) + " gold, " + (account.cash - cash) + " cash, point " + account.progress.homerunPoint);
+		Assert.True(Person.WaitFor(() => SeasonTests.TopBarGold() == gold + row.rewardMoney, 5), "top bar: " + SeasonTests.TopBarGold());
+		Person.Tap<HomerunWeeklyRewardBoxUI>(nameof(HomerunWeeklyRewardBoxUI.OnClick_Close));
+		Assert.True(Person.Thrown() == "", Person.Thrown());
+		Lobby.Home();
+	}
+
 	/// <summary>Where a swing now would meet the pitch in the batting zone (0 its front, 1 its back), as the
 	/// tutorial's batting steps time it.</summary>
 	internal static float ZoneRatio()
