@@ -65,15 +65,27 @@ public class HallofFameManager : Singleton<HallofFameManager>
 	}
 
 	/// <summary>
-	/// The leader of a record kind; a line without a team name keeps the name already known.
+	/// The leader of a record kind (a line with its team name), or the user's own record and rank
+	/// in it (a line without a team name; the user ranked first comes again with the user's name,
+	/// as the leader).
 	/// </summary>
 	public void ApplyData(TYPE type, int subType, long record, int rank, string teamName, int nation)
 	{
+		if (string.IsNullOrEmpty(teamName))
+		{
+			HallofFameData data = GetData(subType);
+			if (data == null) { data = new HallofFameData(null); dicData[subType] = data; }
+			// slot 1 the total, slot 0 the weekly, as the rankings keep them
+			data.myRank[type == TYPE.TOTAL ? 1 : 0] = rank;
+			data.myRecord[type == TYPE.TOTAL ? 1 : 0] = record;
+			return;
+		}
 		Leader leader = GetLeader(type, subType);
 		if (leader == null) { leader = new Leader(); leaders[(int)type][subType] = leader; }
 		leader.record = record;
 		leader.rank = rank;
-		if (!string.IsNullOrEmpty(teamName)) { leader.teamName = teamName; leader.nation = nation; }
+		leader.teamName = teamName;
+		leader.nation = nation;
 	}
 
 	/// <summary>

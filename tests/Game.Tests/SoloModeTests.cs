@@ -135,16 +135,38 @@ namespace Game.Tests
             Assert.Matches(@"\d+W \d+L \d+D", Person.Labels<IntegrationRecordMainStepUI>());
             Lobby.Home();
 
-            Lobby.Open(nameof(MainMenuSceneUI.OnMission), "MissionScene");
-            Person.Tap<MissionLobbyItemUI>(nameof(MissionLobbyItemUI.OnHallofFame));
-            Assert.True(Person.WaitFor(() => Person.Screen<HallofFameUI>() != null, 5), "no hall of fame: " + Person.Shown());
-            Lobby.Settle();
-            Assert.True(Singleton<HallofFameManager>.Inst.Weekly > 0, "no week from the server");
-            Person.Tap<HallofFameUI>(nameof(HallofFameUI.OnClickTotalRank));
-            Lobby.Settle();
-            // the teams ranked: the lines with a rank, not the user's own line above them
-            Assert.Matches("label_RankCount: " + Singleton<HallofFameManager>.Inst.GetData(1).totalRanking.FindAll(r => 0 < r.rank).Count + "\\b", Person.Labels<HallofFameUI>());
-            Lobby.Home();
+            // the user has a win, and another team leads the total wins (HOFTypeDefineTBL's first kind), a team
+            // the server makes for this check and takes off the lists after it
+            GameServer.Account rival, a = Lobby.Account;
+            lock (Lobby.Server.gate)
+            {
+                if (a.Record("survival")[0] == 0) GameServer.MatchHandlers.RecordResult(a, "survival", 1, 0);
+                rival = Lobby.Server.store.Create("hall-of-fame-rival");
+                rival.teamName = "Larks";
+                rival.teamNo = 2;
+                rival.Record("versus0")[0] = 1000;
+                rival.teamCreated = true;
+            }
+            try
+            {
+                Lobby.Open(nameof(MainMenuSceneUI.OnMission), "MissionScene");
+                Person.Tap<MissionLobbyItemUI>(nameof(MissionLobbyItemUI.OnHallofFame));
+                Assert.True(Person.WaitFor(() => Person.Screen<HallofFameUI>() != null, 5), "no hall of fame: " + Person.Shown());
+                Lobby.Settle();
+                Assert.True(Singleton<HallofFameManager>.Inst.Weekly > 0, "no week from the server");
+                // the leader line is the leader's, its name and its record, not the user's own record beside it
+                string hof = Person.Labels<HallofFameUI>() + " |";
+                Assert.True(hof.Contains("label_LeaderName: Larks |") && hof.Contains("label_LeaderRecord: 1000 |"), "the leader line: " + hof);
+                Person.Tap<HallofFameUI>(nameof(HallofFameUI.OnClickTotalRank));
+                Lobby.Settle();
+                // the teams ranked: the lines with a rank, not the user's own line above them
+                Assert.Matches("label_RankCount: " + Singleton<HallofFameManager>.Inst.GetData(1).totalRanking.FindAll(r => 0 < r.rank).Count + "\\b", Person.Labels<HallofFameUI>());
+                Lobby.Home();
+            }
+            finally
+            {
+                lock (Lobby.Server.gate) rival.teamCreated = false;
+            }
         }
 
         [Fact]
