@@ -18,6 +18,7 @@ public class HallofFame : MissionSubScene
 	public override void Enter()
 	{
 		base.Enter();
+		MainBottomUI.Active(MainBottomUI.Type.Default, Manage.Utility.GetString(901043), null, -1, false);
 		hofUI = sceneUI.ActiveUI(MissionSubScene.Type.HallofFame) as HallofFameUI;
 		if (hofUI != null) hofUI.onClickRank = OnClickRank;
 		sceneProtocol.OnSend_R_HALLOFFAME_LIST();
@@ -52,11 +53,12 @@ public class HallofFame : MissionSubScene
 	}
 
 	/// <summary>
-	/// The weekly rewards were handed out: the total is shown.
+	/// The weekly rewards were handed out: the total is shown, named as the hall of fame's weekly
+	/// ranking rewards.
 	/// </summary>
 	public void RecvReward(int total, List<HallofFameRankingData> ranks)
 	{
-		if (0 < total) MessageUI.Active(Manage.Utility.GetMoneyText(total));
+		if (0 < total) MessageUI.Active(string.Format("{0} - {1}: {2}", Manage.Utility.GetString(901043), Manage.Utility.GetString(914042), Manage.Utility.GetMoneyText(total)));
 		RefreshTotalRank();
 	}
 }

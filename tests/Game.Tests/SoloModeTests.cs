@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -140,7 +142,7 @@ namespace Game.Tests
             GameServer.Account rival, a = Lobby.Account;
             lock (Lobby.Server.gate)
             {
-                if (a.Record("survival")[0] == 0) GameServer.MatchHandlers.RecordResult(a, "survival", 1, 0);
+                if (a.Record("friendly")[0] == 0) GameServer.MatchHandlers.RecordResult(a, "friendly", 1, 0);
                 rival = Lobby.Server.store.Create("hall-of-fame-rival");
                 rival.teamName = "Larks";
                 rival.teamNo = 2;
@@ -154,13 +156,21 @@ namespace Game.Tests
                 Assert.True(Person.WaitFor(() => Person.Screen<HallofFameUI>() != null, 5), "no hall of fame: " + Person.Shown());
                 Lobby.Settle();
                 Assert.True(Singleton<HallofFameManager>.Inst.Weekly > 0, "no week from the server");
+                // the week with its text, and a line for each record kind: its name, the total and the weekly leader;
                 // the leader line is the leader's, its name and its record, not the user's own record beside it
                 string hof = Person.Labels<HallofFameUI>() + " |";
-                Assert.True(hof.Contains("label_LeaderName: Larks |") && hof.Contains("label_LeaderRecord: 1000 |"), "the leader line: " + hof);
+                var kinds = HOFTypeDefineTBL.GetDataList();
+                Assert.True(hof.Contains("label_Weekly: " + Manage.Utility.GetStringFormat(912002, Singleton<HallofFameManager>.Inst.Weekly) + " |")
+                    && kinds.Values.All(k => hof.Contains(Manage.Utility.GetString(k.NameStringID) + ": ")) && hof.Split('\n').Length == kinds.Count, "the kinds: " + hof);
+                Assert.True(hof.Contains(Manage.Utility.GetString(kinds[1].NameStringID) + ": Larks 1,000 (" + Manage.Utility.GetString(970328) + ": "), "the leader line: " + hof);
+                Assert.Contains(": " + Manage.Utility.GetString(901043) + " |", Person.Labels<MainBottomUI>() + " |");
                 Person.Tap<HallofFameUI>(nameof(HallofFameUI.OnClickTotalRank));
                 Lobby.Settle();
-                // the teams ranked: the lines with a rank, not the user's own line above them
-                Assert.Matches("label_RankCount: " + Singleton<HallofFameManager>.Inst.GetData(1).totalRanking.FindAll(r => 0 < r.rank).Count + "\\b", Person.Labels<HallofFameUI>());
+                // the teams ranked: the lines with a rank, not the user's own line above them, each its rank, team and record
+                List<HallofFameRankingData> ranked = Singleton<HallofFameManager>.Inst.GetData(1).totalRanking.FindAll(r => 0 < r.rank);
+                hof = Person.Labels<HallofFameUI>();
+                Assert.Matches("label_RankCount: " + ranked.Count + "\\b", hof);
+                Assert.True(ranked.Count > 1 && ranked.All(r => hof.Contains(r.rank + "  " + r.teamName + "  " + Manage.Utility.GetMoneyText(r.record))) && hof.Contains("1  Larks  1,000"), "the ranking: " + hof);
                 Lobby.Home();
             }
             finally
