@@ -128,7 +128,7 @@ namespace GameServer
             w.Serialize(WeekNo());
             w.Serialize(SecondsToNextMonday());
             w.Serialize(a.progress.homerunPoint);
-            w.Serialize(rec[0]);
+            w.Serialize(RankOf(s, x => x.progress.homerunPoint)); // the client reads the team's rank where the homeruns' field is named ("My rank")
             w.Serialize(rec[2]);
             w.Serialize((byte)rec[1]); // best combo
             w.Serialize((byte)Math.Max(0, Math.Min(255, a.homerunTicket)));

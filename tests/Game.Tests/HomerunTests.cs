@@ -36,6 +36,15 @@ public class HomerunTests
 		card.OnCardClick();
 		Assert.Equal(new[] { batter }, cards.Where(c => c.isSelected).Select(c => c.uniqueID));
 		Assert.Contains("label_Name: " + picked.name, Person.Labels<HomerunSelectPlayerInfoUI>());
+		// the buff choice: a line for each buff of the table, its name, its price, off; a tap turns one on, another off again
+		string Buffs() => Person.Labels<HomerunBuffItemInfoUI>() + "\n";
+		HomerunBuffItemData power = HomerunBuffItemTBL.GetData((int)BuffItemEffectType.Buff_Power);
+		string powerLine = Manage.Utility.GetString(power.buffNameStringID) + ": " + Manage.Utility.GetStringFormat(901062, Manage.Utility.GetMoneyText(power.buffMoney)) + " (";
+		Assert.True(Buffs().Contains(powerLine + Manage.Utility.GetString(STRING.ACTIVE_OFF) + ")\n") && Buffs().Split('\n').Length == (int)BuffItemEffectType.e_MAX + 1, "the buffs: " + Buffs());
+		Person.Tap<HomerunBuffItemInfoUI>(nameof(HomerunBuffItemInfoUI.OnClickBuff), (int)BuffItemEffectType.Buff_Power);
+		Assert.Contains(powerLine + Manage.Utility.GetString(STRING.ACTIVE_ON) + ")\n", Buffs());
+		Person.Tap<HomerunBuffItemInfoUI>(nameof(HomerunBuffItemInfoUI.OnClickBuff), (int)BuffItemEffectType.Buff_Power);
+		Assert.Contains(powerLine + Manage.Utility.GetString(STRING.ACTIVE_OFF) + ")\n", Buffs());
 		GameServer.Account account = Lobby.Account;
 		int games;
 		lock (Lobby.Server.gate)
@@ -48,6 +57,18 @@ public class HomerunTests
 		Person.Tap<HomerunStartSceneUI>(nameof(HomerunStartSceneUI.OnClickStartGame));
 		Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Instance.gameMgr != null && !Instance.isLoading && Instance.gameMgr.GetGameState() == StateType.MatchInfo, 20), "no play scene: " + Person.Shown());
 		Person.Tap<GameHRModePlayUI>(nameof(GameHRModePlayUI.OnClickStart));
+		// the play screen shows the clock the run has left, and the points and combo the batter has made
+		HRDerbyPlayerEx user = Instance.dataMgr.hrDerby.GetPlayerRound().GetUserPlayer();
+		string shown = "";
+		System.Func<bool> boardShowsTheRun = () =>
+		{
+			string Text(string name) => Person.Screen<GameHRModePlayUI>()?.GetComponentsInChildren<UILabel>().Where(l => l.name == name).Select(l => l.text).FirstOrDefault() ?? "none";
+			shown = Text("label_Time") + " s, " + Text("label_Point") + " points, combo " + Text("label_Combo");
+			return Instance.dataMgr != null && Text("label_Time") == UnityEngine.Mathf.CeilToInt(UnityEngine.Mathf.Max(0f, Instance.dataMgr.hrDerby.info.playTime)).ToString()
+				&& Text("label_Point") == Manage.Utility.GetMoneyText(user.curPoint) && Text("label_Combo") == user.comboCount.ToString();
+		};
+		Assert.True(Person.WaitFor(boardShowsTheRun, 2), "the play screen shows " + shown);
+		bool pointsShown = false;
 		// a swing as the ball leaves the hand meets nothing
 		Assert.True(Person.WaitFor(() => Instance.gameMgr.GetGameState() == StateType.Throw, 10) && ZoneRatio() < 0f, "no pitch");
 		Person.Tap<MatchBatterUI>(nameof(MatchBatterUI.OnSwing));
@@ -66,9 +87,15 @@ public class HomerunTests
 				if (Instance.gameMgr.gameInfo.isHit) ++hits;
 			}
 			Person.WaitFor(() => Person.Scene != "GamePlayScene" || Instance.gameMgr.GetGameState() != StateType.Throw, 5);
+			if (!pointsShown && 0 < user.curPoint && Person.Scene == "GamePlayScene")
+			{
+				Assert.True(Person.WaitFor(() => Person.Scene != "GamePlayScene" || boardShowsTheRun(), 2), "the play screen shows " + shown + " after the batter made " + user.curPoint);
+				pointsShown = true;
+			}
 		}
 		Assert.True(swings > 0, "no swing taken");
 		Assert.True(hits > 0, "no swing of " + swings + " made contact");
+		Assert.True(pointsShown, "no points made");
 		Assert.True(Person.WaitFor(() => Person.Scene == "HomerunScene" && (Person.Screen<MessageItemBoxUI>() != null || Person.Screen<MessageBoxUI>() != null), 30), "no result: " + Person.Shown());
 		Homerun.ResultInfo result = Singleton<HomerunManager>.Inst.GetResult();
 		// the server's record of the run: the balls put in play scored and the longest one's distance
@@ -85,6 +112,22 @@ public class HomerunTests
 		// the ranking's row of the team names the player its best run was hit with
 		Assert.True(Person.WaitFor(() => Singleton<HomerunManager>.Inst.GetRankInfo().lstUserRank.Exists(x => x.teamName == Lobby.TeamName && x.playerID == firstID), 5),
 			"the ranking names another player: " + Person.Labels<HomerunRankInfoUI>());
+		// "My rank": the team's rank and its row's rewards (gold and the item) in the reward slots
+		int rank;
+		lock (Lobby.Server.gate) rank = Lobby.Server.store.all.Count(x => x.teamCreated && x.progress.homerunPoint > account.progress.homerunPoint) + 1;
+		HomerunWeeklyResultRewardData row = HomerunWeeklyResultRewardTBL.GetRewardItemData(rank);
+		string mine = Person.Labels<HomerunUserInfoUI>() + " |";
+		Assert.True(mine.Contains("label_UserRankValue: " + Manage.Utility.GetStringFormat(900414, rank) + " |")
+			&& mine.Contains("label_ItemName: " + Manage.Utility.GetItemName(GameServer.ShopHandlers.ITEM_GOLD, row.rewardMoney) + " |")
+			&& mine.Contains("label_ItemName: " + Manage.Utility.GetItemName(row.rewardItem, row.rewardItem_Value) + " |"), "my rank " + rank + " shows: " + mine);
+		// the rank rewards' box lists each row of the table: its ranks and its rewards
+		Person.Tap<HomerunMainSceneUI>(nameof(HomerunMainSceneUI.OnClickRankRewardInfo));
+		Assert.True(Person.WaitFor(() => Person.Screen<HomerunRankRewardBoxUI>() != null, 5), "no rank rewards: " + Person.Shown());
+		string tiers = Person.Labels<HomerunRankRewardBoxUI>();
+		foreach (HomerunWeeklyResultRewardData tier in HomerunWeeklyResultRewardTBL.GetRewardItemDataList())
+			Assert.True(tiers.Contains((tier.rankingMIN == tier.rankingMAX ? Manage.Utility.GetStringFormat(900414, tier.rankingMIN) : Manage.Utility.GetStringFormat(917105, tier.rankingMIN, tier.rankingMAX))
+				+ "  " + Manage.Utility.GetStringFormat(901062, Manage.Utility.GetMoneyText(tier.rewardMoney)) + ", " + Manage.Utility.GetItemName(tier.rewardItem) + " x" + Manage.Utility.GetMoneyText(tier.rewardItem_Value)), "the rank rewards: " + tiers);
+		Person.Tap<HomerunRankRewardBoxUI>(nameof(HomerunRankRewardBoxUI.OnClickClose));
 		Lobby.Home();
 	}
 
