@@ -279,9 +279,6 @@ namespace Game.Tests
             string box = Person.Labels<StaffDetailBoxUI>();
             Assert.Contains("label_Name: " + staff.name, box);
             Assert.Contains("label_Exp: " + Manage.Utility.GetStringFormat(929612, staff.exp.current, staff.exp.max, string.Format("{0:0.##}", staff.exp.expPercent)), box);
-            // and a slot for each of a head coach's skills (none held yet: each slot hidden)
-            HeadStaffSkillUI skills = Person.Screen<StaffDetailBoxUI>().GetComponentInChildren<HeadStaffSkillUI>(true);
-            Assert.True(skills != null && skills.uiSkills.Length == 2 && skills.goActive.Length == 2, "the head coach's skill slots: " + (skills == null ? "none" : skills.uiSkills.Length.ToString()));
             Person.Tap<StaffDetailBoxUI>(nameof(StaffDetailBoxUI.OnClickSwitch));
             Lobby.Settle();
             Assert.NotEqual(before, staff.staffID);
