@@ -193,6 +193,8 @@ public class ClubSceneProtocol : IProtocol
             user.lastLoginTime = reader.ReadInt32();
             user.isLogin = 0 != reader.ReadByte();
             user.btFriend = reader.ReadByte();
+            user.btVersusPlay = reader.ReadByte();
+            user.btVersusType = reader.ReadByte();
             user.rank = i + 1;
             if (mine && null != clubMgr.myMemberInfo && clubMgr.myMemberInfo.userKey == user.userKey)
             {

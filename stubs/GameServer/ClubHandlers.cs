@@ -781,7 +781,7 @@ namespace GameServer
 
         /// <summary>A club's members in rank order, as the client ranks them in the order sent (the most
         /// club exp first, the earlier join on a tie: Club.Utility.RankMemberByAccExp): the asker sees
-        /// which are friends, and which are on line at the club server.</summary>
+        /// which are friends, which are on line at the club server and which play a match (its kind).</summary>
         static void OnMemberList(ClientSession s, PacketRead r)
         {
             ClubData c = LoggedIn(s) ? s.server.store.FindClub(r.ReadInt32()) : null;
@@ -823,6 +823,7 @@ namespace GameServer
                 w.Serialize(Clamp((DateTime.Now - m.lastLogin).TotalSeconds));
                 w.Serialize((byte)(online ? 1 : 0));
                 w.Serialize((byte)(s.account.friends.Contains(m.userKey) ? 1 : 0));
+                MatchRoomHandlers.WriteVersusPlay(w, m.userKey);
             }
             s.Send(w);
         }

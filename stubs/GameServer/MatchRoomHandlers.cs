@@ -105,6 +105,15 @@ namespace GameServer
             return null;
         }
 
+        /// <summary>A team's versus play as its friend or club member row reads it: whether it has a
+        /// match in play (the one the row's detail view finds) and the match's kind (FriendVersusType).</summary>
+        public static void WriteVersusPlay(PacketWriter w, int userKey)
+        {
+            Room room = Playing(userKey, 0);
+            w.Serialize((byte)(room != null ? 1 : 0));
+            w.Serialize((byte)(room != null && Versus.Utility.GetPlayType(room.matchType) == PlayType.Play ? FriendVersusType.Action : FriendVersusType.Simul));
+        }
+
         /// <summary>The account playing a side of a room (null: the AI team).</summary>
         public static Account SideAccount(Room room, bool home)
         {

@@ -298,8 +298,7 @@ namespace GameServer
                 w.Serialize(0);
                 w.Serialize((byte)0); // relation
                 w.Serialize(0);       // expire
-                w.Serialize((byte)0); // versus play
-                w.Serialize((byte)0);
+                MatchRoomHandlers.WriteVersusPlay(w, f.userKey);
             }
             foreach (List<Account> list in new[] { sent, received, others })
             {

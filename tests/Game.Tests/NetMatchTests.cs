@@ -218,6 +218,20 @@ namespace Game.Tests
                     while (!done() && clock.Elapsed.TotalSeconds < seconds) { Person.Wait(0.1f); System.Threading.Thread.Sleep(10); }
                     return done();
                 };
+                // the Herons' row in this team's friend list: whether its watch and friendly match buttons show
+                int heron = 0;
+                BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
+                Func<string> HeronsRow = () =>
+                {
+                    Lobby.Open(nameof(MainMenuSceneUI.OnFriend), "FriendScene");
+                    Person.Tap<FriendSceneUI>(nameof(FriendSceneUI.OnClickListTab));
+                    FriendListItem row = null;
+                    Person.WaitFor(() => (row = Host.ActiveBehaviours().OfType<FriendListItem>().FirstOrDefault(i => ((FriendData)typeof(FriendListItem).GetField("data", field).GetValue(i))?.friendName == "Herons")) != null, 3);
+                    Assert.True(row != null, "the Herons are not in the friend list: " + Person.Shown());
+                    object buttons = typeof(FriendListItem).GetField("uiDummy", field).GetValue(row);
+                    Func<string, bool> shows = name => ((UIButton)buttons.GetType().GetField(name, field).GetValue(buttons)).gameObject.activeInHierarchy;
+                    return "watch " + shows("button_Detail") + ", match " + shows("button_Match");
+                };
                 // once watched, the Herons' frames run on through the match: a wait is typed whenever they have begun the last
                 int typed = 0, begun = 0;
                 player.OutputDataReceived += (o, e) => { if (e.Data == "> wait 6") System.Threading.Interlocked.Increment(ref begun); };
@@ -235,6 +249,9 @@ namespace Game.Tests
                     GameServer.MatchRoomHandlers.Room room;
                     lock (Lobby.Server.gate) room = GameServer.MatchRoomHandlers.Playing(Lobby.Server.store.all.First(a => a.teamName == "Herons").userKey, 0);
                     Assert.NotNull(room);
+                    // the Herons are this team's friend: while they play, their row offers the watch button, not a friendly match
+                    lock (Lobby.Server.gate) { heron = Lobby.Server.store.all.First(a => a.teamName == "Herons").userKey; account.friends.Add(heron); }
+                    Assert.Equal("watch True, match False", HeronsRow());
 
                     Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
                     Person.Tap<GameModeSceneUI>(nameof(GameModeSceneUI.OnClickAction), GameModeSelectUI.BTN.VersusSimul, null);
@@ -274,6 +291,7 @@ namespace Game.Tests
                         Assert.True(theirs.Split('\n').Any(l => l.TrimEnd().EndsWith("/" + line)), "watched " + line + ", the Herons: " + theirs);
                     }
                     PageThroughResult(() => Person.Screen<VersusModeSceneUI>() != null);
+                    Assert.Equal("watch False, match True", HeronsRow());
                     lock (Lobby.Server.gate)
                     {
                         Assert.Equal(record, account.Record("versus1"));
@@ -287,7 +305,7 @@ namespace Game.Tests
                 {
                     if (!player.HasExited) player.Kill(true);
                     // the Herons' team leaves the server's lists (friends' recommendations, rankings, the turn versus rival)
-                    lock (Lobby.Server.gate) foreach (GameServer.Account a in Lobby.Server.store.all) if (a.teamName == "Herons") a.teamCreated = false;
+                    lock (Lobby.Server.gate) { foreach (GameServer.Account a in Lobby.Server.store.all) if (a.teamName == "Herons") a.teamCreated = false; account.friends.Remove(heron); }
                 }
             }
             Lobby.Enter();
