@@ -1,6 +1,7 @@
 using Match;
 
-/// <summary>Panels of a versus match the AI plays.</summary>
+/// <summary>Panels of a versus match the AI plays: a watcher's simulation panels are the watch ones
+/// (WatchSimulUI, whose chat shows what the match's watchers send).</summary>
 public class NetAIPlayModuleUI : ModuleUI
 {
 	public NetAIPlayModuleUI(GamePlaySceneUI sceneUI) : base(sceneUI) { }
@@ -12,7 +13,10 @@ public class NetAIPlayModuleUI : ModuleUI
 		if (!base.Initialize())
 			return false;
 		sceneUI.ActiveGamePlayUI();
-		sceneUI.ActiveSimulPlayUI();
+		if (sceneUI.gameMgr.isWatch)
+			sceneUI.ActiveWatchSimulUI();
+		else
+			sceneUI.ActiveSimulPlayUI();
 		sceneUI.ActiveVersusPlayUI();
 		return true;
 	}

@@ -1,6 +1,7 @@
 using Match;
 
-/// <summary>Panels of a versus match the user watches.</summary>
+/// <summary>Panels of a versus match the user views: a watcher's action panels are the watch ones
+/// (WatchActionUI, whose chat shows what the match's watchers send, and the pitch zone).</summary>
 public class NetViewPlayModuleUI : ModuleUI
 {
 	public NetViewPlayModuleUI(GamePlaySceneUI sceneUI) : base(sceneUI) { }
@@ -12,7 +13,13 @@ public class NetViewPlayModuleUI : ModuleUI
 		if (!base.Initialize())
 			return false;
 		sceneUI.ActiveGamePlayUI();
-		sceneUI.ActiveActionPlayUI();
+		if (sceneUI.gameMgr.isWatch)
+		{
+			sceneUI.ActiveWatchActionUI();
+			sceneUI.ActiveWatchPitchZoneUI();
+		}
+		else
+			sceneUI.ActiveActionPlayUI();
 		sceneUI.ActiveVersusPlayUI();
 		return true;
 	}

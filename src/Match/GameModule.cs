@@ -30,7 +30,7 @@ namespace Match
 				case PlayModuleType.SingleView:		return new SingleViewPlayModule();
 				case PlayModuleType.Network:		return new NetPlayModule();
 				case PlayModuleType.TurnVersus:		return new TurnVersusPlayModule();
-				case PlayModuleType.NetworkAI:
+				case PlayModuleType.NetworkAI:		return new NetAIPlayModule();
 				case PlayModuleType.NetworkView:
 				case PlayModuleType.WatchAction:	return new NetViewPlayModule();
 				case PlayModuleType.WatchSimul:		return new SingleViewPlayModule();

@@ -84,12 +84,17 @@ namespace Versus
 			return playType == PlayType.Play ? eModeType.Action : eModeType.Simulation;
 		}
 
+		/// <summary>
+		/// The module a match is played or viewed in: a watcher (Watch) views a simulation in the AI
+		/// module its player has (the mode set is the match's), any other match in the view module.
+		/// </summary>
 		public static PlayModuleType GetModuleType(PlayType playType)
 		{
 			switch (playType)
 			{
 				case PlayType.Play: return PlayModuleType.Network;
 				case PlayType.Simul: return PlayModuleType.NetworkAI;
+				case PlayType.Watch: return Singleton<VersusManager>.Inst.curModeType == eModeType.Simulation ? PlayModuleType.NetworkAI : PlayModuleType.NetworkView;
 				default: return PlayModuleType.NetworkView;
 			}
 		}

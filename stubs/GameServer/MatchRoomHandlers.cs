@@ -125,6 +125,7 @@ namespace GameServer
         {
             server.On(PROTOCOL_TYPE_AX.N_PLAYER_STATUS, OnPlayerStatus);
             server.On(PROTOCOL_TYPE_AX.N_MATCH_STATUS, OnMatchStatus);
+            server.On(PROTOCOL_TYPE_AX.N_WATCHER_CAHT, OnWatcherChat);
             // relayed to the other side as they are
             foreach (PROTOCOL_TYPE_AX id in new[] { PROTOCOL_TYPE_AX.N_MATCH_SWING, PROTOCOL_TYPE_AX.N_MATCH_BUNT, PROTOCOL_TYPE_AX.N_MATCH_LEAD,
                 PROTOCOL_TYPE_AX.N_MATCH_ATTACKER_CHANGE_TOBASE, PROTOCOL_TYPE_AX.N_MATCH_DEFENDER_RUN_TO_BASE, PROTOCOL_TYPE_AX.N_MATCH_DEFENDER_THROW,
@@ -344,6 +345,19 @@ namespace GameServer
                 SendMatchInfo(s, room);
         }
 
+        /// <summary>A watcher's chat (a WatchChatTBL id): every watcher of its match is shown it with the
+        /// sender's team name (E_WATCHER_CAHT), the sender too, whose chat button waits for its own line.</summary>
+        static void OnWatcherChat(ClientSession s, PacketRead r)
+        {
+            Room room;
+            int chatID = r.ReadInt32();
+            if (!watching.TryGetValue(s, out room)) return;
+            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_WATCHER_CAHT);
+            w.Serialize(s.account.teamName);
+            w.Serialize(chatID);
+            foreach (ClientSession cs in room.watchers.Keys) cs.Send(w);
+        }
+
         /// <summary>E_PLAYER_STATUS: to a player or a watcher, both sides' statuses and the watchers
         /// on line (each team's key and how it came).</summary>
         static PacketWriter PlayerStatus(Room room, bool watcher)
@@ -371,7 +385,8 @@ namespace GameServer
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_INFO);
             bool watcher = watching.ContainsKey(s);
             w.Serialize((byte)(watcher ? 1 : 0));
-            w.Serialize((byte)(watcher ? 1 : 0)); // the module: a watcher's view, or the one the client chose (simulation: both sides AI)
+            // the module: an action match's watcher the view; a player, or a simulation's watcher, the one its client chose (simulation: both sides AI)
+            w.Serialize((byte)(watcher && Versus.Utility.GetPlayType(room.matchType) == PlayType.Play ? 1 : 0));
             w.Serialize((byte)room.status);
             w.Serialize(room.home.pitcher.player.pitchCount);
             w.Serialize(room.away.pitcher.player.pitchCount);

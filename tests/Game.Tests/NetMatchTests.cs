@@ -275,6 +275,13 @@ namespace Game.Tests
                     Person.Tap<WatchingVersusDetailBoxUI>(nameof(WatchingVersusDetailBoxUI.OnClickWatch));
                     Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Match.Instance.gameMgr != null, 60), "not watching: " + Person.Shown());
                     Assert.True(Singleton<VersusManager>.Inst.matchDataMgr.isWatch && Match.Instance.gameMgr.isWatch, "not a watcher");
+                    // a watcher's screen has the watch panels of a simulation: its chat picker sends a line, which the match's watchers are shown
+                    Assert.True(real(() => play() && Person.Screen<WatchChatUI>() != null && Person.Screen<WatchSimulUI>() != null, 120), "no watch panels: " + Person.Shown());
+                    Person.Tap<WatchChatUI>(nameof(WatchChatUI.OnClickOnOff));
+                    Assert.True(real(() => play() && Person.Screen<WatchChatItemUI>() != null, 60), "no chat picker: " + Person.Shown());
+                    Person.Tap<WatchChatItemUI>(nameof(WatchChatItemUI.OnClickChatIcon));
+                    string cheer = "(" + Lobby.TeamName + ")       [ffffff]" + WatchChatTBL.GetData(1).text;
+                    Assert.True(real(() => play() && Person.Screen<WatchChatWindowUI>() != null && Person.Labels<WatchChatWindowUI>().Contains(cheer), 30), "the chat is not shown: " + Person.Shown());
                     Assert.True(real(() => play() && Person.Scene == "VersusScene" && Person.Screen<VersusMatchResultSceneUI>() != null, 600), "no result: " + Person.Shown());
                     Match.GameResult result = Singleton<VersusManager>.Inst.matchDataMgr.gameResult;
                     Assert.True(result.gameScore != null && result.gameScore.inning >= 9, "the match did not reach its last inning");
