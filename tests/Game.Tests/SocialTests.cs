@@ -301,6 +301,8 @@ namespace Game.Tests
         {
             Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_Toggle_3));
             Lobby.Settle();
+            // goods at their price show it once (a crossed-out first price only for an event's cut)
+            Assert.DoesNotContain("label_BeforePrice", Person.Labels<ShopPopUpUI>());
             Person.Tap<ElementShop>(nameof(ElementShop.OnClick_ShopElement));
             Person.Wait(1);
             long gold = Money(E_GAME_MONEY.eGM_POINT);
