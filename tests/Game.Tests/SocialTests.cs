@@ -19,6 +19,8 @@ namespace Game.Tests
             Lobby.Open(nameof(MainMenuSceneUI.OnMission), "MissionScene");
             Person.Tap<MissionLobbyItemUI>(nameof(MissionLobbyItemUI.OnMission));
             Lobby.Settle();
+            // each row's progress reads as a percent (the figure and its sign)
+            Assert.Matches(@"label_complete0: \d+ \| label_complete1: % \|", Person.Labels<DailyMissionUI>());
             long cash = Money(E_GAME_MONEY.eGM_CASH);
             // The login mission is reached by logging in: its reward (cash) is paid once a day.
             Person.Tap<DailyMissionUI>(nameof(DailyMissionUI.OnAllReceive));
