@@ -84,6 +84,9 @@ namespace Game.Tests
             Lobby.Enter();
             BearsAskForFriendship();
             Lobby.Open(nameof(MainMenuSceneUI.OnFriend), "FriendScene");
+            // the requests page opens on its recommend tab: the teams recommended, or its empty text
+            string opened = Person.Labels<FriendRelationSceneUI>();
+            Assert.True(opened.Contains("label_name: ") || opened.Contains("label_empty: " + Manage.Utility.GetString(961042)), "the requests page opens on no tab: " + opened);
             Person.Tap<FriendRelationSceneUI>(nameof(FriendRelationSceneUI.OnToggleReceive));
             Assert.True(Person.WaitFor(() => Person.Screen<FriendRelationListItem>() != null, 3), "no request from Bears: " + Person.Shown());
             Person.Tap<FriendRelationListItem>(nameof(FriendRelationListItem.OnAccept));
