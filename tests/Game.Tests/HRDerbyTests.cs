@@ -83,6 +83,8 @@ public class HRDerbyTests
 	public void SeasonDerbyIsPlayedToItsRewardsAndTheSeasonGoesOn()
 	{
 		ToDerbyDay();
+		// the season screen's state panel names the day's derby
+		Assert.Contains("label_SeasonTitle: Homerun derby!", Person.Labels<SeasonHomerunDerbyStateUI>());
 		long gold;
 		lock (Lobby.Server.gate) gold = SeasonTests.ServerAccount().point;
 		int[] result = PlayDerby(() =>
