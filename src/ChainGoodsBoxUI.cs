@@ -22,6 +22,8 @@ public class ChainGoodsBoxUI : UIBase
     [SerializeField] UILabel label_Name;
     [SerializeField] UILabel label_Order;
     [SerializeField] UILabel label_Time;
+    /// <summary>The goods' price (its buy method's icon and its slot's sale price).</summary>
+    [SerializeField] GoodsPriceUI priceUI;
 
     public GoodsData curGoods { get; private set; }
 
@@ -62,6 +64,7 @@ public class ChainGoodsBoxUI : UIBase
         UIUtil.SetLabel(label_Order, string.Format("{0}/{1}", goodsMgr.chainGoodsPurchaseOrger, list.Count));
         TimeSpan remain = goodsMgr.chainGoodsRemainTime;
         UIUtil.SetLabel(label_Time, string.Format("{0:00}:{1:00}:{2:00}", (int)remain.TotalHours, remain.Minutes, remain.Seconds));
+        if (null != priceUI) priceUI.Apply(curGoods, curGoods.slotData.Count > 0 ? curGoods.slotData[0] : null);
     }
 
     public void OnClickBuy()

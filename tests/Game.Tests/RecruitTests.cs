@@ -388,6 +388,8 @@ namespace Game.Tests
             ChainGoodsBoxUI chain = Person.Screen<ChainGoodsBoxUI>();
             Assert.True(chain != null, "no chain goods: " + Person.Shown());
             Assert.Equal(Manage.Utility.GetItemName(chain.curGoods.itemUID, chain.curGoods.slotData[0].saleCount), chain.GetComponentsInChildren<UILabel>().First(l => l.name == "label_Name").text);
+            // and the price it is bought at
+            Assert.Contains("label_AfterPrice: " + Manage.Utility.GetMoneyText(chain.curGoods.slotData[0].salePrice), Person.Labels<ChainGoodsBoxUI>());
             Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_MissionPackage));
             Lobby.Settle();
             Assert.True(Person.Screen<MissionPackageBoxUI>() != null, "no mission packages: " + Person.Shown());
