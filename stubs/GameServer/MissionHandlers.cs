@@ -121,7 +121,7 @@ namespace GameServer
             return (byte)(Progress(a, Tables.Int(row, COL_TYPE)) >= Tables.Int(row, COL_CONDITION) ? 1 : 0);
         }
 
-        /// <summary>The mission lobby: daily missions reached or taken, achievement levels cleared,
+        /// <summary>The mission lobby: daily missions taken, achievement levels cleared,
         /// collections rewarded, then the seconds to the weekly rank's end (next Monday).</summary>
         static void OnLobbyInfo(ClientSession s, PacketRead r)
         {
@@ -132,7 +132,7 @@ namespace GameServer
             Account a = s.account;
             NewDay(a);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_MISSION_LOBBY_INFO);
-            w.Serialize((short)Tables.Rows("MissionDailyTBL").FindAll(row => State(a, row) != 0).Count);
+            w.Serialize((short)Tables.Rows("MissionDailyTBL").FindAll(row => State(a, row) == 2).Count);
             int levels = 0;
             foreach (int level in a.achievements.Values)
             {

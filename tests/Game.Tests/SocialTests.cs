@@ -17,8 +17,12 @@ namespace Game.Tests
         public void DailyMissionRewardIsTaken()
         {
             Lobby.Open(nameof(MainMenuSceneUI.OnMission), "MissionScene");
+            string lobby = Person.Labels<MissionLobbyItemUI>();
             Person.Tap<MissionLobbyItemUI>(nameof(MissionLobbyItemUI.OnMission));
             Lobby.Settle();
+            // the lobby's daily progress counts the missions the daily screen counts complete
+            string complete = Person.Screen<DailyMissionUI>().GetComponentsInChildren<UILabel>(false).First(l => l.name == "label_completeCount").text;
+            Assert.True(lobby.Contains("(" + complete + ")"), "the lobby reads " + lobby + ", the daily missions " + complete);
             // each row's progress reads as a percent (the figure and its sign)
             Assert.Matches(@"label_complete0: \d+ \| label_complete1: % \|", Person.Labels<DailyMissionUI>());
             long cash = Money(E_GAME_MONEY.eGM_CASH);
