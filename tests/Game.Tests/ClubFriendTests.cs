@@ -96,6 +96,9 @@ namespace Game.Tests
 
             Person.Tap<FriendSceneUI>(nameof(FriendSceneUI.OnClickListTab));
             Assert.True(Person.WaitFor(() => Person.Screen<FriendListItem>() != null, 3), "no friend list: " + Person.Shown());
+            // Bears' device has quit: the row reads off line, with its last login, not on line
+            string bears = Person.Labels<FriendListItem>();
+            Assert.True(bears.Contains("label_onoff: " + Manage.Utility.GetString(910062)) && !bears.Contains("label0: Online"), "Bears' row: " + bears);
             int points = friends.friendShipPoint;
             Person.Tap<FriendListItem>(nameof(FriendListItem.OnSend));
             Lobby.Settle();
