@@ -84,6 +84,9 @@ namespace Game.Tests
             Lobby.Enter();
             BearsAskForFriendship();
             Lobby.Open(nameof(MainMenuSceneUI.OnFriend), "FriendScene");
+            // the requests page opens on its recommend tab: the teams recommended, or its empty text
+            string opened = Person.Labels<FriendRelationSceneUI>();
+            Assert.True(opened.Contains("label_name: ") || opened.Contains("label_empty: " + Manage.Utility.GetString(961042)), "the requests page opens on no tab: " + opened);
             Person.Tap<FriendRelationSceneUI>(nameof(FriendRelationSceneUI.OnToggleReceive));
             Assert.True(Person.WaitFor(() => Person.Screen<FriendRelationListItem>() != null, 3), "no request from Bears: " + Person.Shown());
             Person.Tap<FriendRelationListItem>(nameof(FriendRelationListItem.OnAccept));
@@ -93,6 +96,9 @@ namespace Game.Tests
 
             Person.Tap<FriendSceneUI>(nameof(FriendSceneUI.OnClickListTab));
             Assert.True(Person.WaitFor(() => Person.Screen<FriendListItem>() != null, 3), "no friend list: " + Person.Shown());
+            // Bears' device has quit: the row reads off line, with its last login, not on line
+            string bears = Person.Labels<FriendListItem>();
+            Assert.True(bears.Contains("label_onoff: " + Manage.Utility.GetString(910062)) && !bears.Contains("label0: Online"), "Bears' row: " + bears);
             int points = friends.friendShipPoint;
             Person.Tap<FriendListItem>(nameof(FriendListItem.OnSend));
             Lobby.Settle();

@@ -17,8 +17,14 @@ namespace Game.Tests
         public void DailyMissionRewardIsTaken()
         {
             Lobby.Open(nameof(MainMenuSceneUI.OnMission), "MissionScene");
+            string lobby = Person.Labels<MissionLobbyItemUI>();
             Person.Tap<MissionLobbyItemUI>(nameof(MissionLobbyItemUI.OnMission));
             Lobby.Settle();
+            // the lobby's daily progress counts the missions the daily screen counts complete
+            string complete = Person.Screen<DailyMissionUI>().GetComponentsInChildren<UILabel>(false).First(l => l.name == "label_completeCount").text;
+            Assert.True(lobby.Contains("(" + complete + ")"), "the lobby reads " + lobby + ", the daily missions " + complete);
+            // each row's progress reads as a percent (the figure and its sign)
+            Assert.Matches(@"label_complete0: \d+ \| label_complete1: % \|", Person.Labels<DailyMissionUI>());
             long cash = Money(E_GAME_MONEY.eGM_CASH);
             // The login mission is reached by logging in: its reward (cash) is paid once a day.
             Person.Tap<DailyMissionUI>(nameof(DailyMissionUI.OnAllReceive));
@@ -301,6 +307,8 @@ namespace Game.Tests
         {
             Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_Toggle_3));
             Lobby.Settle();
+            // goods at their price show it once (a crossed-out first price only for an event's cut)
+            Assert.DoesNotContain("label_BeforePrice", Person.Labels<ShopPopUpUI>());
             Person.Tap<ElementShop>(nameof(ElementShop.OnClick_ShopElement));
             Person.Wait(1);
             long gold = Money(E_GAME_MONEY.eGM_POINT);
