@@ -218,7 +218,7 @@ namespace Game.Tests
             finally { lock (Lobby.Server.gate) c.memberExp[cubs] = had; }
         }
 
-        /// <summary>Another person on a second device makes the team "Cubs" and asks the first club found;
+        /// <summary>Another person on a second device makes the team "Cubs", picks the master's club among those found and asks it;
         /// the master takes it from the club's join requests. From the lobby, back to it.</summary>
         internal static void CubsJoins()
         {
@@ -226,15 +226,33 @@ namespace Game.Tests
             Lobby.Home();
             string mine = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_PATH"), shown;
             Environment.SetEnvironmentVariable("UNITY_PERSISTENT_PATH", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "cubs"));
+            // Another club is found first: Cubs picks the master's club by its card.
+            GameServer.ClubData other;
+            int at;
+            lock (Lobby.Server.gate)
+            {
+                other = new GameServer.ClubData { clubKey = Lobby.Server.store.clubs.Max(c => c.clubKey) + 1000, name = "Dunmore Nine", created = DateTime.Now };
+                Lobby.Server.store.clubs.Insert(0, other);
+                at = Lobby.Server.store.clubs.FindIndex(c => c.clubKey == club.clubBase.clubKey);
+            }
             try
             {
                 shown = Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 3;click TeamSelectSceneUI_CPBL.OnSelectTeam1;click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;"
                     + "click TeamSelectBoxUI.OnClose;wait 1;type Cubs;click TeamNameSelectSceneUI.OnNext;wait 2;click PlayerSelectSceneUI.OnClickPlayerCard 1010;click PlayerSelectSceneUI.OnNext;"
                     + "click PlayerSelectSceneUI.OnClickPlayerCard 1001;click PlayerSelectSceneUI.OnNext;wait 2;click TeamCreateStaffSceneUI.OnNext;wait 2;click TeamCreateFinalSceneUI.OnNext;wait 3;"
-                    + "click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnClub;wait 3;click ClubSearchSceneUI.OnClickEnter;wait 1;click ClubEnterBoxUI.OnOK;wait 3;scene;quit");
+                    + "click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnClub;wait 3;click ClubSearchSceneUI.OnClickCard " + at + ";click ClubSearchSceneUI.OnClickEnter;wait 1;show ClubEnterBoxUI;click ClubEnterBoxUI.OnOK;wait 3;"
+                    + "click ClubSearchSceneUI.OnClickSearch;wait 2;show ClubSearchSceneUI;scene;quit");
             }
-            finally { Environment.SetEnvironmentVariable("UNITY_PERSISTENT_PATH", mine); }
+            finally
+            {
+                Environment.SetEnvironmentVariable("UNITY_PERSISTENT_PATH", mine);
+                lock (Lobby.Server.gate) Lobby.Server.store.clubs.Remove(other);
+            }
             Assert.Contains("ClubEnterBoxUI", shown);
+            Assert.DoesNotContain("Dunmore Nine", shown.Substring(shown.IndexOf("> show ClubEnterBoxUI"), shown.IndexOf("> click ClubEnterBoxUI.OnOK") - shown.IndexOf("> show ClubEnterBoxUI")));
+            // Searched again, the club asked reads "Waiting", the other not.
+            Assert.Contains(club.clubBase.clubName + "  " + Manage.Utility.GetString(970114), shown);
+            Assert.DoesNotContain("Dunmore Nine  " + Manage.Utility.GetString(970114), shown);
             Assert.DoesNotContain("ClubEnterBoxUI", shown.Substring(shown.LastIndexOf("> scene")));   // the box closes once the request is sent
             // the join request (a notice, no answer) has reached the server
             Assert.True(Person.WaitFor(() =>
