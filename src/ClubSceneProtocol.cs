@@ -194,7 +194,9 @@ public class ClubSceneProtocol : IProtocol
             user.isLogin = 0 != reader.ReadByte();
             user.btFriend = reader.ReadByte();
             user.rank = i + 1;
-            if (mine && null != clubMgr.myMemberInfo && clubMgr.myMemberInfo.userKey == user.userKey)
+            // The user's own row, matched by the login's key (the club's login load gives myMemberInfo
+            // its key only when the team was in a club at login, not in the session it made or joined one).
+            if (mine && null != clubMgr.myMemberInfo && Singleton<UserBase>.Inst.nUserKey == user.userKey)
             {
                 clubMgr.myMemberInfo.CopyTo(user);
                 user = clubMgr.myMemberInfo;

@@ -155,6 +155,10 @@ namespace Game.Tests
             }
             Host.Post(((UIActionButton)Host.FindActive("UIActionButton@TapUI#2")).OnClick);
             Assert.True(Person.WaitFor(() => Person.Screen<ClubMainMemberUI>() != null && club.members.Find(jays.userKey) != null, 5), "no member list with Jays: " + Person.Shown());
+            // The team's own row (the club made in this run's session) shows its name and rank.
+            ClubMemberControllItemUI own = (ClubMemberControllItemUI)typeof(ClubMainMemberUI).GetField("myUserItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Person.Screen<ClubMainMemberUI>());
+            Func<string> ownRow = () => string.Join(" | ", Array.ConvertAll(own.GetComponentsInChildren<UILabel>(false), l => l.name + ": " + l.text));
+            Assert.True(Person.WaitFor(() => ownRow().Contains(": " + Lobby.TeamName) && !ownRow().Contains("label_memberRanking: -"), 5), "the own row reads " + ownRow());
 
             TapMemberMenu("Jays", ClubMemberControllMenuType.ModifyAuth);
             Assert.True(Person.WaitFor(() => Person.Screen<ClubMemberAuthBoxUI>() != null, 3), "no level box: " + Person.Shown());
