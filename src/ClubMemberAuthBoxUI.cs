@@ -12,6 +12,9 @@ public class ClubMemberAuthBoxUI : UIBase
     }
 
     [SerializeField] UILabel label_Name;
+    /// <summary>The member's rank now, and the rank picked (changing with each pick).</summary>
+    [SerializeField] UILabel label_Auth;
+    [SerializeField] UILabel label_SelectAuth;
 
     SetInfo setInfo { get; set; }
     public ClubMemberLevel selectLevel { get; private set; }
@@ -35,12 +38,16 @@ public class ClubMemberAuthBoxUI : UIBase
         this.setInfo = setInfo;
         selectLevel = setInfo.user.authLevel;
         UIUtil.SetLabel(label_Name, setInfo.user.userName);
+        UIUtil.SetLabel(label_Auth, Club.Utility.GetAuthName(setInfo.user.authLevel));
+        ApplySelect();
     }
 
-    public void OnSelectManager() { selectLevel = ClubMemberLevel.Manager; }
-    public void OnSelectHeadCoach() { selectLevel = ClubMemberLevel.HeadCoach; }
-    public void OnSelectCoach() { selectLevel = ClubMemberLevel.Coach; }
-    public void OnSelectNone() { selectLevel = ClubMemberLevel.None; }
+    void ApplySelect() { UIUtil.SetLabel(label_SelectAuth, Club.Utility.GetAuthName(selectLevel)); }
+
+    public void OnSelectManager() { selectLevel = ClubMemberLevel.Manager; ApplySelect(); }
+    public void OnSelectHeadCoach() { selectLevel = ClubMemberLevel.HeadCoach; ApplySelect(); }
+    public void OnSelectCoach() { selectLevel = ClubMemberLevel.Coach; ApplySelect(); }
+    public void OnSelectNone() { selectLevel = ClubMemberLevel.None; ApplySelect(); }
 
     /// <summary>Sends the rank change when the rank differs from the member's own.</summary>
     public void OnClickOK()

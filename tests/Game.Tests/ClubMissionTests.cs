@@ -162,7 +162,10 @@ namespace Game.Tests
 
             TapMemberMenu("Jays", ClubMemberControllMenuType.ModifyAuth);
             Assert.True(Person.WaitFor(() => Person.Screen<ClubMemberAuthBoxUI>() != null, 3), "no level box: " + Person.Shown());
+            // The box shows the member's level and the one picked.
+            Assert.Contains("label_Auth: " + Club.Utility.GetAuthName(ClubMemberLevel.Athlete), Person.Labels<ClubMemberAuthBoxUI>());
             Person.Tap<ClubMemberAuthBoxUI>(nameof(ClubMemberAuthBoxUI.OnSelectCoach));
+            Assert.Contains("label_SelectAuth: " + Club.Utility.GetAuthName(ClubMemberLevel.Coach), Person.Labels<ClubMemberAuthBoxUI>());
             Person.Tap<ClubMemberAuthBoxUI>(nameof(ClubMemberAuthBoxUI.OnClickOK));
             Assert.True(Person.WaitFor(() => club.members.Find(jays.userKey).authLevel == ClubMemberLevel.Coach, 5), "the level did not change: " + Person.Shown());
             lock (Lobby.Server.gate) Assert.Equal((byte)ClubMemberLevel.Coach, c.Level(jays.userKey));
