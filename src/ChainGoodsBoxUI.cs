@@ -22,6 +22,8 @@ public class ChainGoodsBoxUI : UIBase
     [SerializeField] UILabel label_Name;
     [SerializeField] UILabel label_Order;
     [SerializeField] UILabel label_Time;
+    /// <summary>What the goods costs now.</summary>
+    [SerializeField] GoodsPriceUI unit_Price;
 
     public GoodsData curGoods { get; private set; }
 
@@ -59,6 +61,7 @@ public class ChainGoodsBoxUI : UIBase
         ItemTBLData item = ItemTBL.GetData(curGoods.itemUID);
         long count = curGoods.slotData.Count > 0 ? curGoods.slotData[0].saleCount : 1;
         UIUtil.SetLabel(label_Name, item != null ? Manage.Utility.GetItemName(item.uID, count) : string.Empty);
+        if (unit_Price != null) unit_Price.Apply(curGoods, curGoods.slotData.Count > 0 ? curGoods.slotData[0] : null);
         UIUtil.SetLabel(label_Order, string.Format("{0}/{1}", goodsMgr.chainGoodsPurchaseOrger, list.Count));
         TimeSpan remain = goodsMgr.chainGoodsRemainTime;
         UIUtil.SetLabel(label_Time, string.Format("{0:00}:{1:00}:{2:00}", (int)remain.TotalHours, remain.Minutes, remain.Seconds));

@@ -493,7 +493,7 @@ public class ClubSceneProtocol : IProtocol
                 goods.goodsID = reader.ReadInt32();
                 goods.itemUID = reader.ReadInt32();
                 int price = reader.ReadInt32();
-                goods.slotData.Add(new GoodsSlotData { saleCount = 1, salePrice = price, realPrice = price });
+                goods.slotData.Add(new GoodsSlotData { saleCount = 1, salePrice = price });
                 goods.clubLevel = reader.ReadByte();
                 goodsMgr.AddGoods(goods);
             }

@@ -161,7 +161,7 @@ namespace GameServer
                 bool used = j == 0;
                 w.Serialize(used ? g.count : 0);
                 w.Serialize(used ? g.price : 0);
-                w.Serialize(used ? g.price : 0);
+                w.Serialize(0); // the price before a sale: no goods is sold below one
                 w.Serialize(0); // bonus item
                 w.Serialize(0);
                 w.Serialize(0); // bonus mileage

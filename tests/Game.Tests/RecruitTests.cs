@@ -380,14 +380,17 @@ namespace Game.Tests
                 Lobby.Settle();
                 Assert.True(Host.ActiveBehaviours().OfType<ElementShop>().Any(e => e.goodsData != null && e.goodsData.category == tab), "tab " + tab + " lists nothing: " + Person.Shown());
                 Assert.True(Host.ActiveBehaviours().OfType<ElementShop>().All(e => e.goodsData == null || e.goodsData.category == tab), "tab " + tab + " lists another tab's goods");
+                // No goods is on sale below a before price: no row shows one.
+                Assert.DoesNotContain(Host.ActiveBehaviours().OfType<GoodsPriceUI>().SelectMany(p => p.GetComponentsInChildren<UILabel>(false)), l => l.name == "label_BeforePrice");
             }
-            // The chain goods box, asked for, names its goods and their count; the mission package
+            // The chain goods box, asked for, names its goods, their count and price; the mission package
             // box opens over the shop. The person closes them.
             Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_ChainGoods));
             Lobby.Settle();
             ChainGoodsBoxUI chain = Person.Screen<ChainGoodsBoxUI>();
             Assert.True(chain != null, "no chain goods: " + Person.Shown());
             Assert.Equal(Manage.Utility.GetItemName(chain.curGoods.itemUID, chain.curGoods.slotData[0].saleCount), chain.GetComponentsInChildren<UILabel>().First(l => l.name == "label_Name").text);
+            Assert.Contains(chain.GetComponentsInChildren<UILabel>(), l => l.name == "label_AfterPrice" && l.text == Manage.Utility.GetMoneyText(chain.curGoods.slotData[0].salePrice));
             Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_MissionPackage));
             Lobby.Settle();
             Assert.True(Person.Screen<MissionPackageBoxUI>() != null, "no mission packages: " + Person.Shown());
