@@ -10,6 +10,9 @@ public class AuctionHotPlayerListItemUI : AuctionHotPlayerListItemBaseUI
 	UILabel			label_Name;
 	[SerializeField]
 	UILabel			label_Value;
+	/// <summary>The enchant the row's figure is of (one player can stand at two).</summary>
+	[SerializeField]
+	UILabel			label_Enchant;
 
 	public bool Apply(Auction.HotRankListData data)
 	{
@@ -19,6 +22,7 @@ public class AuctionHotPlayerListItemUI : AuctionHotPlayerListItemBaseUI
 			return false;
 
 		UIUtil.SetLabel(label_Name, playerData.name);
+		UIUtil.SetLabel(label_Enchant, Manage.Utility.GetStringFormat(933168, data.enchant));
 		switch (data.rankType)
 		{
 		case Auction.HotRankListData.HIGHEST_RISE:	UIUtil.SetLabel(label_Value, string.Format("{0} (+{1:0.#}%)", Manage.Utility.GetMoneyText(data.risePrice, false), data.rate)); break;

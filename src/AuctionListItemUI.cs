@@ -10,6 +10,9 @@ public class AuctionListItemUI : UIBase
     [SerializeField] UILabel label_Name;
     [SerializeField] UILabel label_Price;
     [SerializeField] UILabel label_Rank;
+    /// <summary>A price row's enchant and the number on sale at its price.</summary>
+    [SerializeField] UILabel label_Enchant;
+    [SerializeField] UILabel label_Count;
     [SerializeField] GameObject go_New;
 
     public dgOnUIEventArg1 onClickValueItem;
@@ -54,6 +57,8 @@ public class AuctionListItemUI : UIBase
         playerID = info.playerID;
         this.index = index;
         UIUtil.SetLabel(label_Price, Manage.Utility.GetMoneyText(info.price, false));
+        UIUtil.SetLabel(label_Enchant, Manage.Utility.GetStringFormat(933168, info.enchant));
+        UIUtil.SetLabel(label_Count, info.count.ToString());
         return true;
     }
 

@@ -100,8 +100,8 @@ namespace Game.Tests
             string shown = Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 3;click TeamSelectSceneUI_CPBL.OnSelectTeam1;click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;"
                 + "click TeamSelectBoxUI.OnClose;wait 1;type Cubs;click TeamNameSelectSceneUI.OnNext;wait 2;click PlayerSelectSceneUI.OnClickPlayerCard 1010;click PlayerSelectSceneUI.OnNext;"
                 + "click PlayerSelectSceneUI.OnClickPlayerCard 1001;click PlayerSelectSceneUI.OnNext;wait 2;click TeamCreateStaffSceneUI.OnNext;wait 2;click TeamCreateFinalSceneUI.OnNext;wait 3;"
-                + "click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnScout;wait 3;click PlayerRecruitLobbyItemUI.OnAuction;wait 3;click AuctionHotPlayerListItemUI@uiTopPriceList.OnClickOpenMenu;click AuctionHotPlayerListItemUI@uiTopPriceList.OnClickFavorite;"
-                + "click AuctionHotPlayerListItemUI@uiTopPriceList.OnClickOpenMenu;click AuctionHotPlayerListItemUI@uiTopPriceList.OnClickSearch;wait 3;"
+                + "click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnScout;wait 3;click PlayerRecruitLobbyItemUI.OnAuction;wait 3;show AuctionHotUI;click AuctionHotPlayerListItemUI@uiTopPriceList.OnClickOpenMenu;click AuctionHotPlayerListItemUI@uiTopPriceList.OnClickFavorite;"
+                + "click AuctionHotPlayerListItemUI@uiTopPriceList.OnClickOpenMenu;click AuctionHotPlayerListItemUI@uiTopPriceList.OnClickSearch;wait 3;show AuctionPlayerPriceListUI;"
                 + "click AuctionPlayerUI.OnClickButton2;wait 1;click MessageBoxUI.OnOk;wait 3;show MainTopUI;quit", device);
             lock (Server().gate)
             {
@@ -109,6 +109,11 @@ namespace Game.Tests
                 Assert.True(listing.state == 2 && listing.buyerKey == cubs.userKey, "Cubs did not buy the card: " + shown);
                 Assert.Contains(cubs.mails, m => m.itemID == GameServer.MailHandlers.ITEM_PLAYER_CARD && m.count == listing.playerID);
             }
+            // The hot page's row and the player's price row name the card's enchant, the price row the number on sale.
+            string enchant = "label_Enchant: " + Manage.Utility.GetStringFormat(933168, listing.enchant);
+            Assert.Contains("uiTopPriceList/grid/prefab/" + enchant, shown);
+            Assert.Contains("prefab/" + enchant, shown.Substring(shown.IndexOf("> show AuctionPlayerPriceListUI")));
+            Assert.Contains("prefab/label_Count: 1", shown.Substring(shown.IndexOf("> show AuctionPlayerPriceListUI")));
             // Cubs marked the player a favorite on the row's menu: logged in again, the Favorite tab lists him.
             shown = Person.Run("wait 10;click LoginSceneUI.OnClick_EnterGame;wait 4;key Escape;key Escape;wait 2;click MainMenuSceneUI.OnScout;wait 3;click PlayerRecruitLobbyItemUI.OnAuction;wait 3;"
                 + "click PlayerRecruitAuctionSceneUI.OnClickFavoriteTab;wait 3;show AuctionFavoriteUI;quit", device);
