@@ -159,6 +159,12 @@ namespace Game.Tests
             ClubMemberControllItemUI own = (ClubMemberControllItemUI)typeof(ClubMainMemberUI).GetField("myUserItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Person.Screen<ClubMainMemberUI>());
             Func<string> ownRow = () => string.Join(" | ", Array.ConvertAll(own.GetComponentsInChildren<UILabel>(false), l => l.name + ": " + l.text));
             Assert.True(Person.WaitFor(() => ownRow().Contains(": " + Lobby.TeamName) && !ownRow().Contains("label_memberRanking: -"), 5), "the own row reads " + ownRow());
+            // The member's detail shows the week tables: a day a cell, this week's and last's, of points and of donations.
+            TapMemberMenu("Jays", ClubMemberControllMenuType.Detail);
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubDetailMemberInfoBoxUI>() != null, 5), "no member detail: " + Person.Shown());
+            Assert.Equal(4, System.Text.RegularExpressions.Regex.Matches(Person.Labels<ClubDetailMemberInfoBoxUI>(), "label_WeekName: " + Manage.Utility.GetString(970321)).Count);
+            ClubDetailMemberInfoBoxUI.Close();
+            Lobby.Settle();
 
             TapMemberMenu("Jays", ClubMemberControllMenuType.ModifyAuth);
             Assert.True(Person.WaitFor(() => Person.Screen<ClubMemberAuthBoxUI>() != null, 3), "no level box: " + Person.Shown());

@@ -79,6 +79,15 @@ namespace Game.Tests
         public void ClubSettingsAreChangedByTheMaster()
         {
             Lobby.EnterClub();
+            // The club card's info box: its title, and each tab's list of its table's rows, in the tab's group.
+            Person.Tap<ClubMainClubCardItemUI>(nameof(ClubMainClubCardItemUI.OnInfo));
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubInfomationBoxUI>() != null, 3), "no club info box: " + Person.Shown());
+            Assert.Contains("Label_TItle: " + Manage.Utility.GetString(970348), Person.Labels<ClubInfomationBoxUI>());
+            Person.Tap<ClubInfomationBoxUI>(nameof(ClubInfomationBoxUI.OnWarClubRwdTab));
+            ClubInfoItemUI[] rows = Person.Screen<ClubInfomationBoxUI>().GetComponentsInChildren<ClubInfoItemUI>(false);
+            Assert.Equal(Singleton<ClubOccupyRankRewardTBL>.Inst.length, rows.Length);
+            Assert.All(rows, r => Assert.Contains("go_TabGroups1", Host.PathOf(r.gameObject)));
+            Person.Tap<ClubInfomationBoxUI>(nameof(ClubInfomationBoxUI.OnClose));
             Club.JoinType was = club.clubBase.joinType;
             Person.Tap<ClubMainClubCardItemUI>(nameof(ClubMainClubCardItemUI.OnSetup));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club setup box: " + Person.Shown());

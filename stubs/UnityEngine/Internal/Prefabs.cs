@@ -14,6 +14,9 @@ namespace UnityEngine.Internal
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         static readonly ConcurrentDictionary<Type, FieldInfo[]> s_Fields = new ConcurrentDictionary<Type, FieldInfo[]>();
         [ThreadStatic] static List<Type> s_Chain;
+        /// <summary>The owner's field a component is being made for: its layout values ("frame_BoxUI
+        /// titleStringID 970348") are set before the new component's Awake reads them, as a prefab's are.</summary>
+        [ThreadStatic] static Tuple<Type, string> s_For;
         const int MaxDepth = 10;   // as Unity's own limit on nested serialized data
 
         /// <summary>A blank object standing for a prefab asset (not in the scene).</summary>
@@ -67,7 +70,9 @@ namespace UnityEngine.Internal
             // A component made for a field is already on the chain (MakeValue): counted once.
             bool own = chain.Count == 0 || chain[chain.Count - 1] != c.GetType();
             if (own) chain.Add(c.GetType());
-            try { FillFields(c, c.GetType(), c.m_GameObject, chain); NamedChildren(c); SharedFields(c); Parents(c); Wire(c); Clips(c); }
+            Tuple<Type, string> made = s_For;
+            s_For = null;
+            try { FillFields(c, c.GetType(), c.m_GameObject, chain); NamedChildren(c); SharedFields(c); Parents(c); Wire(c); Clips(c); if (made != null) SetMembers(made.Item1, made.Item2, c); }
             finally { if (own) chain.RemoveAt(chain.Count - 1); }
         }
 
@@ -103,7 +108,7 @@ namespace UnityEngine.Internal
         /// <summary>A widget the prefab holds under another one of the script's (a result's label in
         /// the group that shows it): a line "parent PATH PATH2" of the layout file moves the object
         /// at PATH (of each entry, an array's) under the object at PATH2, so hiding PATH2 hides it; a PATH
-        /// is the fields down to the widget ("uiRosterActive.root").</summary>
+        /// is the fields down to the widget ("uiRosterActive.root"), a number an array's entry ("go_Tabs.0").</summary>
         static void Parents(Component c)
         {
             if (!HasMemberLines(c.GetType(), "parent", out List<string> keys)) return;
@@ -124,7 +129,9 @@ namespace UnityEngine.Internal
         }
         static object ValueAt(object o, string path)
         {
-            foreach (string f in path.Split('.')) o = o == null ? null : FieldOf(o, f)?.GetValue(o);
+            // a number takes that entry of an array ("unit_ScrollViews.0" under "go_TabGroups.0")
+            foreach (string f in path.Split('.'))
+                o = o == null ? null : o is Array a && int.TryParse(f, out int i) ? (i < a.Length ? a.GetValue(i) : null) : FieldOf(o, f)?.GetValue(o);
             return o;
         }
         static Transform TransformOf(object o) => o is GameObject g ? g.m_Transform : o is Component k && Object.IsAlive(k) ? k.m_GameObject.m_Transform : null;
@@ -229,11 +236,22 @@ namespace UnityEngine.Internal
                 }
                 // The prefab's array (its layout file gives the length) replaces one the script made.
                 if (v != null && !(v is Array && ArraySize(target.GetType(), f.Name) != null)) continue;
-                object nv = f.FieldType.IsArray && ArraySize(target.GetType(), f.Name) is int n && n > 0
-                    ? MakeArray(f.FieldType.GetElementType(), f.Name, n, owner, chain)
-                    : MakeValue(DerivedType(target.GetType(), f) ?? f.FieldType, f.Name, owner, chain);
+                object nv;
+                if (f.FieldType.IsArray && ArraySize(target.GetType(), f.Name) is int n && n > 0) nv = MakeArray(f.FieldType.GetElementType(), f.Name, n, owner, chain);
+                else
+                {
+                    s_For = Tuple.Create(target.GetType(), f.Name);
+                    try { nv = MakeValue(DerivedType(target.GetType(), f) ?? f.FieldType, f.Name, owner, chain); }
+                    finally { s_For = null; }
+                }
                 // "unit_strings.labels 5": the length of an array of a [Serializable] class the prefab gave this field
-                if (nv != null && IsSerializableClass(nv.GetType())) foreach (FieldInfo g in SerializedFields(nv.GetType())) if (g.FieldType.IsArray && ArraySize(target.GetType(), f.Name + "." + g.Name) is int m && m > 0) g.SetValue(nv, MakeArray(g.FieldType.GetElementType(), g.Name, m, owner, chain));
+                // ("weeks.days0 member value": a value the prefab set on an entry of that array)
+                if (nv != null && IsSerializableClass(nv.GetType())) foreach (FieldInfo g in SerializedFields(nv.GetType())) if (g.FieldType.IsArray && ArraySize(target.GetType(), f.Name + "." + g.Name) is int m && m > 0)
+                {
+                    Array made = MakeArray(g.FieldType.GetElementType(), g.Name, m, owner, chain);
+                    g.SetValue(nv, made);
+                    for (int i = 0; i < made.Length; i++) if (made.GetValue(i) is object entry && !entry.GetType().IsValueType) SetMembers(target.GetType(), f.Name + "." + g.Name + i, entry);
+                }
                 // "uiGold type Gold": a value the prefab set on a widget, or on a [Serializable] class's field
                 if (nv is Object || nv != null && IsSerializableClass(nv.GetType())) SetMembers(target.GetType(), f.Name, nv);
                 // "items0 member value": a value the prefab set on an entry of the array
