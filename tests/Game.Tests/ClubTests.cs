@@ -278,6 +278,12 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Screen<ClubJoinRecvListItemUI>() != null, 5), "no join request: " + Person.Shown());
             // The asking team is not a member yet: its role reads so, not a bare number.
             Assert.Contains(Person.Screen<ClubJoinRecvListItemUI>().GetComponentsInChildren<UILabel>(), l => l.text == Manage.Utility.GetString(970114));
+            // A request's detail shows apart from the list: the list hides while it shows, and it hides back on the list.
+            Person.Tap<ClubJoinRecvListItemUI>(nameof(ClubJoinRecvListItemUI.OnClickIntroduce));
+            Assert.DoesNotContain("label_Page", Person.Labels<ClubJoinRecvBoxUI>());
+            Assert.Contains("unit_MemberUI", string.Join(",", Array.ConvertAll(Person.Screen<ClubJoinRecvBoxUI>().GetComponentsInChildren<UILabel>(false), l => Host.PathOf(l.gameObject))));
+            Person.Tap<ClubJoinRecvBoxUI>(nameof(ClubJoinRecvBoxUI.OnClose));
+            Assert.DoesNotContain("unit_MemberUI", string.Join(",", Array.ConvertAll(Person.Screen<ClubJoinRecvBoxUI>().GetComponentsInChildren<UILabel>(false), l => Host.PathOf(l.gameObject))));
             Person.Tap<ClubJoinRecvListItemUI>(nameof(ClubJoinRecvListItemUI.OnClickConfirm));
             Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no confirm question: " + Person.Shown());
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
