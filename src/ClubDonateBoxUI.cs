@@ -12,6 +12,10 @@ public class ClubDonateBoxUI : UIBase
 
     [SerializeField] UILabel label_Gold;
     [SerializeField] UILabel label_Cash;
+    /// <summary>What each picked donation gives the club (ClubDonateTBL's rewards), and what the team gave today.</summary>
+    [SerializeField] UILabel label_GoldReward;
+    [SerializeField] UILabel label_CashReward;
+    [SerializeField] UILabel label_Donated;
 
     List<ClubDonateData> lstGold = new List<ClubDonateData>();
     List<ClubDonateData> lstCash = new List<ClubDonateData>();
@@ -38,7 +42,7 @@ public class ClubDonateBoxUI : UIBase
     public static void SetDonated(long gold, long cash)
     {
         ClubDonateBoxUI ui = MainUI.GetUI<ClubDonateBoxUI>(UI.ClubDonateBoxUI);
-        if (null != ui) { ui.donatedGold = gold; ui.donatedCash = cash; }
+        if (null != ui) { ui.donatedGold = gold; ui.donatedCash = cash; ui.Refresh(); }
     }
 
     /// <summary>A donation past the day's most (ClubDefineTBL Donate_GoldMax / Donate_CashMax) is refused here.</summary>
@@ -70,6 +74,21 @@ public class ClubDonateBoxUI : UIBase
         ClubDonateData cash = Get(lstCash, selectCash);
         UIUtil.SetLabel(label_Gold, gold != null ? Manage.Utility.GetMoneyText(gold.unit, false) : string.Empty);
         UIUtil.SetLabel(label_Cash, cash != null ? Manage.Utility.GetMoneyText(cash.unit, false) : string.Empty);
+        UIUtil.SetLabel(label_GoldReward, Rewards(gold));
+        UIUtil.SetLabel(label_CashReward, Rewards(cash));
+        // today's gifts: "Gold 1,000 / Cash 10"
+        UIUtil.SetLabel(label_Donated, string.Format("{0} {1} / {2} {3}", Manage.Utility.GetString(960001), Manage.Utility.GetMoneyText(donatedGold, false),
+            Manage.Utility.GetString(960002), Manage.Utility.GetMoneyText(donatedCash, false)));
+    }
+
+    /// <summary>A donation's rewards by their items' names ("Club gold x 10").</summary>
+    static string Rewards(ClubDonateData data)
+    {
+        if (data == null) return string.Empty;
+        List<string> given = new List<string>();
+        if (0 < data.rewardID1 && 0 < data.rewardValue1) given.Add(Manage.Utility.GetItemName(data.rewardID1, data.rewardValue1));
+        if (0 < data.rewardID2 && 0 < data.rewardValue2) given.Add(Manage.Utility.GetItemName(data.rewardID2, data.rewardValue2));
+        return string.Join(", ", given);
     }
 
     static ClubDonateData Get(List<ClubDonateData> lst, int idx)

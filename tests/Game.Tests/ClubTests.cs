@@ -54,6 +54,11 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
             Lobby.Settle();
             Assert.Equal(given + ClubDonateTBL.GetMoneyList(ClubDonateBoxUI.CashID)[0].unit, Person.Screen<ClubDonateBoxUI>().donatedCash);
+            // The box reads what the diamonds give and what the team gave today.
+            ClubDonateData cash = ClubDonateTBL.GetMoneyList(ClubDonateBoxUI.CashID)[0];
+            string box = Person.Labels<ClubDonateBoxUI>();
+            Assert.Contains("label_CashReward: " + Manage.Utility.GetItemName(cash.rewardID1, cash.rewardValue1), box);
+            Assert.Contains(Manage.Utility.GetString(960002) + " " + Manage.Utility.GetMoneyText(given + cash.unit, false), box);
             Person.Tap<ClubDonateBoxUI>(nameof(ClubDonateBoxUI.OnClose));
             Lobby.Home();
         }
