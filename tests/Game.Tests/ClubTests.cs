@@ -343,6 +343,7 @@ namespace Game.Tests
             Assert.Contains("Online/label_Count: 2", shown);
             Assert.Contains("Online/unit_ScrollView/grid/prefab/label_UserName: " + Lobby.TeamName, shown);
             Assert.Contains(new Club.NewsFeeds.Feed(0, Club.NewsFeeds.FeedType.Join, "Cubs", 0, 0, 0).GetColorString(), shown);
+            Assert.DoesNotContain(Manage.Utility.GetString(970132), shown);   // no "No posts yet." beside the posts
             // The master's screen shows the club's points the gift raised, without entering again.
             long raised = points + ClubDonateTBL.GetMoneyList(ClubDonateBoxUI.GoldID)[0].rewardValue1;
             UILabel label = (UILabel)typeof(ClubSimplyInfoUI).GetField("label_ClubPoint", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Person.Screen<ClubSimplyInfoUI>());
