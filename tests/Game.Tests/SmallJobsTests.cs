@@ -64,6 +64,14 @@ namespace Game.Tests
             Lobby.Settle();
             Person.Tap<ClubBuffBoxUI>(nameof(ClubBuffBoxUI.OnClickShopTap));
             Assert.True(Person.WaitFor(() => Singleton<GoodsManager>.Inst.GetGoodsList(GoodsCategory.ClubItem).Count > 0, 5), "no buff goods: " + Person.Shown());
+            // each row names its buff (its item's name)
+            Lobby.Settle();
+            foreach (GoodsData g in Singleton<GoodsManager>.Inst.GetGoodsList(GoodsCategory.ClubItem))
+            {
+                string name = Manage.Utility.GetItemName(g.itemUID);
+                Assert.False(string.IsNullOrEmpty(name), "buff " + g.goodsID + " has no name");
+                Assert.Contains("label_ItemName: " + name + " |", Person.Labels<ClubBuffBoxUI>() + " |");
+            }
             Person.Tap("ElementShop#2", nameof(ElementShop.OnClick_ShopElement));
             int buff = Singleton<GoodsManager>.Inst.GetGoodsList(GoodsCategory.ClubItem)[1].goodsID;
             Person.Tap<ClubBuffBoxUI>(nameof(ClubBuffBoxUI.OnClickBuy));
