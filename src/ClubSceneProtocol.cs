@@ -68,6 +68,7 @@ public class ClubSceneProtocol : IProtocol
             case PROTOCOL_TYPE.E_CLUB_EXPELLED: OnRecv_E_CLUB_EXPELLED(reader); break;
             case PROTOCOL_TYPE.A_CLUB_SEARCH: { GProtocol.SearchResultInfo info; Report("search", GProtocol.OnRecv_A_CLUB_SEARCH(reader, out info)); if (null != info && null != scene && null != scene.sceneMgr) (scene.sceneMgr.currentObject as ClubSearchScene)?.OnSearchResult(info.lstSearch); } break;
             case PROTOCOL_TYPE.A_CLUB_MYCLUB_INFO: OnRecv_MainInfo("myclub", GProtocol.OnRecv_A_CLUB_MYCLUB_INFO(reader), 1); break;
+            case PROTOCOL_TYPE.E_CLUB_OCCUPY_REWARD_RECV: OnRecv_E_CLUB_OCCUPY_REWARD_RECV(reader); break;
             case PROTOCOL_TYPE.E_CLUB_MYCLUB_INFO_OCCUPY: GProtocol.OnRecv_E_CLUB_MYCLUB_INFO_OCCUPY(reader); clubMgr.occupyMgr.SetSubmitStadium(clubMgr.mainInfo.currOccupy.stadiumID); ClubInterface.RefreshMainScene(); break;
             case PROTOCOL_TYPE.A_CLUB_MEMBER_SYNC: OnRecv_MainInfo("member sync", GProtocol.OnRecv_A_CLUB_MEMBER_SYNC(reader), 0); break;
             case PROTOCOL_TYPE.A_CLUB_MEMBER_LIST: OnRecv_A_CLUB_MEMBER_LIST(reader); break;
@@ -364,6 +365,16 @@ public class ClubSceneProtocol : IProtocol
     {
         MessageUI.Active(970623);
         OnSend_R_CLUB_OCCUPY_PARTY_DETAIL(registFieldIdx);
+    }
+
+    /// <summary>An occupy war has ended: its result effect shows (the stadium, the club's rank and points),
+    /// and a tap on it opens the reward box (the stadium's holder, the club's rank and the team's points,
+    /// with their rewards).</summary>
+    void OnRecv_E_CLUB_OCCUPY_REWARD_RECV(PacketRead reader)
+    {
+        GProtocol.OccupyReward reward;
+        if (GProtocol.OnRecv_E_CLUB_OCCUPY_REWARD_RECV(reader, out reward).isOK)
+            EffClubOccupyResult.Open(reward, () => ClubOccupyResultRewardBoxUI.Open(reward));
     }
 
     /// <summary>A page of the teams asking to join: the join request box opens on it, or shows it anew.</summary>

@@ -74,6 +74,21 @@ namespace GameServer
         /// away runs, occupy points (OccupyHandlers).</summary>
         public List<int[]> occupyMatches = new List<int[]>();
 
+        /// <summary>The stadium the club holds (0: none), won at the end of a war week, and the weeks in a row it has held it.</summary>
+        public int heldStadium, heldWeeks;
+        /// <summary>The ended war's result each member is yet to be told of, by user key (OccupyHandlers.Settle).</summary>
+        public Dictionary<int, OccupyResult> occupyResults = new Dictionary<int, OccupyResult>();
+
+        /// <summary>A member's result of an ended war (E_CLUB_OCCUPY_REWARD_RECV): the club holding the stadium
+        /// and its weeks held, the stadium, the war's week, the club's rank and points, the member's points, and
+        /// the rewards of the stadium, of the club's rank and of the member's points (item and count).</summary>
+        public class OccupyResult
+        {
+            public int holder, weeks, stadiumID, week, rank;
+            public long clubPoint, userPoint;
+            public List<int[]> stadiumReward = new List<int[]>(), rankReward = new List<int[]>(), userReward = new List<int[]>();
+        }
+
         /// <summary>An event of the news feed: its number, Club.NewsFeeds.FeedType, the team (or the level
         /// reached), and for the occupy war the stadium and the field.</summary>
         public class Feed

@@ -149,8 +149,8 @@ namespace GameServer
             w.Serialize(c.clubKey);
             w.Serialize(c.name);
             w.Serialize(c.emblemKey);
-            w.Serialize(0); // stadium
-            w.Serialize((byte)0);
+            w.Serialize(c.heldStadium); // the stadium it holds and its weeks held
+            w.Serialize((byte)c.heldWeeks);
             w.Serialize(c.nation);
             w.Serialize(c.level);
             w.Serialize((byte)c.members.Count);
@@ -196,6 +196,7 @@ namespace GameServer
 
         static void OnMyClubInfo(ClientSession s, PacketRead r)
         {
+            OccupyHandlers.Settle(s.server);   // a war whose week is over ends first
             ClubData c = ClubOf(s);
             if (c == null)
             {
@@ -217,6 +218,7 @@ namespace GameServer
             }
             w.Serialize((byte)0); // emblems
             s.Send(w);
+            OccupyHandlers.Tell(s, c);
         }
 
         static void OnCreate(ClientSession s, PacketRead r)
@@ -911,7 +913,7 @@ namespace GameServer
         }
 
         /// <summary>One stadium of the occupy war: the clubs signed up for it, the weeks it has been
-        /// held and the club holding it (none: the stadium's table team holds it, OccupyHandlers).</summary>
+        /// held and the club holding it (none: the stadium's table team holds it).</summary>
         static void OnOccupyDetail(ClientSession s, PacketRead r)
         {
             int stadiumID = r.ReadInt32();
@@ -924,10 +926,11 @@ namespace GameServer
             w.Serialize((byte)0);
             w.Serialize(stadiumID);
             w.Serialize(Joined(s, stadiumID));
-            w.Serialize(0); // weeks held
-            w.Serialize(0); // holding club, its name and emblem
-            w.Serialize(string.Empty);
-            w.Serialize(0);
+            ClubData holder = s.server.store.clubs.Find(o => o.heldStadium == stadiumID);
+            w.Serialize(holder != null ? holder.heldWeeks : 0); // weeks held
+            w.Serialize(holder != null ? holder.clubKey : 0); // holding club, its name and emblem
+            w.Serialize(holder != null ? holder.name : string.Empty);
+            w.Serialize(holder != null ? holder.emblemKey : 0);
             s.Send(w);
         }
 
@@ -1008,7 +1011,7 @@ namespace GameServer
             MissionsReached(s, c, before);
         }
 
-        const int ITEM_CLUB_GOLD = 4;
+        internal const int ITEM_CLUB_GOLD = 4;
 
         /// <summary>The buff shop: the club's points, then each ClubBuffTBL buff of the club's level
         /// for Buff_ChangeClubGold club points (ClubDefineTBL).</summary>
@@ -1386,7 +1389,7 @@ namespace GameServer
         /// <summary>Buys club shop goods (R_SHOP_BUY of a club goods; false for other goods): the club pays
         /// its points, a buff goes to the club's stock, a player pack opens into cards, other goods go to
         /// the team's mailbox. 11 not a member, 5 a level not allowed to change buffs, 9 the club's level
-        /// too low, 14 occupy goods (no club holds a stadium: the stadiums stay with their table teams),
+        /// too low, 14 occupy goods for a club holding no stadium,
         /// 1 the club lacks the points, 10 the card bag is full.</summary>
         public static bool ShopBuy(ClientSession s, int goodsID, byte slot)
         {
@@ -1397,7 +1400,7 @@ namespace GameServer
             List<int> pack = g.category == GoodsCategory.ClubPlayerPack ? ShopHandlers.PackPlayers(g.itemID) : null;
             byte result = c == null || !LoggedIn(s) ? (byte)11 : slot != 0 ? (byte)6
                 : g.category == GoodsCategory.Club && !Can(s, c, ClubAuthority.isModifyBuff) ? (byte)5
-                : c.level < LevelOf(g) ? (byte)9 : g.category == GoodsCategory.ClubOccupy ? (byte)14
+                : c.level < LevelOf(g) ? (byte)9 : g.category == GoodsCategory.ClubOccupy && c.heldStadium == 0 ? (byte)14
                 : c.clubPoint < g.price ? (byte)1
                 : pack != null && ShopHandlers.BagFull(a, g.count) ? (byte)10 : (byte)0;
             if (result == 0) c.clubPoint -= g.price;

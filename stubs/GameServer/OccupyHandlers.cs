@@ -8,6 +8,7 @@
 // are its matches' lines as the client reports them at each turn's end.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Net;
 using static GameServer.Reply;
 
@@ -675,6 +676,97 @@ namespace GameServer
                 w.Serialize(u[3]);
             }
             s.Send(w);
+        }
+
+        /// <summary>Ends each war whose week is over: the stadium goes to the club signed up for it with the most
+        /// occupy points (none with no points: the holder before keeps it), a club holding it again counting one
+        /// week more; each club signed up takes its rank's reward (ClubOccupyRankRewardTBL) and each member who
+        /// played the reward of its points (ClubOccupyPointRewardTBL): club gold to the club's points, other
+        /// items to the member (as a mission's). Each member is to be told the result at its next club visit
+        /// (Tell), and the club's war ends (its sign-up, parties and records).</summary>
+        public static void Settle(Server server)
+        {
+            DateTime now = DateTime.Now;
+            List<ClubData> ended = server.store.clubs.FindAll(c => c.occupyStadium != 0 && now >= WarStart(c.occupySince).AddDays(7));
+            foreach (int stadiumID in ended.ConvertAll(c => c.occupyStadium).Distinct().ToList())
+            {
+                List<ClubData> war = ended.FindAll(c => c.occupyStadium == stadiumID);
+                war.Sort((x, y) => ClubPoint(y).CompareTo(ClubPoint(x)));
+                ClubData was = server.store.clubs.Find(c => c.heldStadium == stadiumID), winner = ClubPoint(war[0]) > 0 ? war[0] : was;
+                if (winner != was)
+                {
+                    if (was != null) { was.heldStadium = 0; was.heldWeeks = 0; }
+                    winner.heldStadium = stadiumID;
+                    winner.heldWeeks = 1;
+                }
+                else if (winner != null && war.Contains(winner)) winner.heldWeeks++;
+                foreach (ClubData c in war)
+                {
+                    int rank = 1 + war.FindAll(o => ClubPoint(o) > ClubPoint(c)).Count;
+                    List<int[]> rankReward = Rewards("ClubOccupyRankRewardTBL", rank);
+                    foreach (int[] item in rankReward) if (item[0] == ClubHandlers.ITEM_CLUB_GOLD) c.clubPoint += item[1];
+                    foreach (int key in c.members)
+                    {
+                        int[] rec = Record(c, key);
+                        List<int[]> userReward = rec[PLAYS] > 0 ? Rewards("ClubOccupyPointRewardTBL", rec[POINT]) : new List<int[]>();
+                        Account a = server.store.FindByUserKey(key);
+                        foreach (int[] item in rankReward.Concat(userReward))
+                        {
+                            if (item[0] == ClubHandlers.ITEM_CLUB_GOLD) { if (userReward.Contains(item)) c.clubPoint += item[1]; }
+                            else if (a != null) MissionHandlers.Pay(a, item[0], item[1]);
+                        }
+                        c.occupyResults[key] = new ClubData.OccupyResult
+                        {
+                            holder = winner != null ? winner.clubKey : 0, weeks = winner != null ? winner.heldWeeks : 0, stadiumID = stadiumID,
+                            week = System.Globalization.ISOWeek.GetWeekOfYear(WarStart(c.occupySince)), rank = rank, clubPoint = ClubPoint(c),
+                            userPoint = rec[POINT], rankReward = rankReward, userReward = userReward,
+                        };
+                    }
+                    c.occupyStadium = 0;
+                    c.occupySince = default(DateTime);
+                    c.occupyRecord.Clear();
+                    c.occupyParty.Clear();
+                    c.occupyAsked.Clear();
+                    c.occupyMatchNo.Clear();
+                    c.occupyShown.Clear();
+                    c.occupyMatches.Clear();
+                    ClubHandlers.PointsChanged(c);
+                }
+            }
+            if (ended.Count > 0) server.store.Save();
+        }
+
+        /// <summary>The items of a reward table's row whose range (its first two cells) holds the value.</summary>
+        static List<int[]> Rewards(string table, long value)
+        {
+            List<int[]> items = new List<int[]>();
+            string[] row = Tables.Rows(table).Find(x => Tables.Int(x, 0) <= value && value <= Tables.Int(x, 1));
+            for (int i = 2; row != null && i + 1 < row.Length; i += 2)
+                if (Tables.Int(row, i) > 0) items.Add(new[] { Tables.Int(row, i), Tables.Int(row, i + 1) });
+            return items;
+        }
+
+        /// <summary>Tells the member of the ended war's result it has not been told (E_CLUB_OCCUPY_REWARD_RECV).</summary>
+        public static void Tell(ClientSession s, ClubData c)
+        {
+            ClubData.OccupyResult o;
+            if (!c.occupyResults.TryGetValue(s.account.userKey, out o)) return;
+            c.occupyResults.Remove(s.account.userKey);
+            PacketWriter w = s.Packet(PROTOCOL_TYPE.E_CLUB_OCCUPY_REWARD_RECV);
+            w.Serialize(o.holder);
+            w.Serialize(o.weeks);
+            w.Serialize(o.stadiumID);
+            w.Serialize(o.week);
+            w.Serialize(o.rank);
+            w.Serialize(o.clubPoint);
+            w.Serialize(o.userPoint);
+            foreach (List<int[]> items in new[] { o.stadiumReward, o.rankReward, o.userReward })
+            {
+                w.Serialize((byte)items.Count);
+                foreach (int[] item in items) { w.Serialize(item[0]); w.Serialize(item[1]); }
+            }
+            s.Send(w);
+            s.Save();
         }
 
         /// <summary>The week numbers of the war: 1 once the club has signed up (the stand-in keeps one war).</summary>

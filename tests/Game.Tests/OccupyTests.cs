@@ -291,5 +291,99 @@ namespace Game.Tests
             }
             Lobby.Home();
         }
-    }
+    
+        /// <summary>Two clubs signed up for a stadium, the war week moved back so it is over: at the next club
+        /// visit the stadium goes to the club with the most points, the result effect and the reward box show
+        /// the club's rank, points and rewards, the rewards are paid (club gold to the club, diamonds to the
+        /// member), and the holding club buys the club shop's occupy goods.</summary>
+        [Fact]
+        public void WarWeekOverGivesTheStadiumToTheClubWithTheMostPointsAndPaysItsRewards()
+        {
+            EnterClub();
+            Lobby.Home();
+            int me = Lobby.Account.userKey, stadium = ClubOccupyInfoTBL.GetList()[0].stadiumID;
+            GameServer.ClubData mine, other;
+            long points, cash;
+            lock (Server.gate)
+            {
+                mine = Server.store.FindClub(club.clubBase.clubKey);
+                // the other club's one member has no account here
+                other = new GameServer.ClubData { clubKey = Server.store.clubs.Max(c => c.clubKey) + 1000, name = "Dunmore Nine", created = DateTime.Now };
+                other.AddMember(999999, 50);
+                Server.store.clubs.Add(other);
+                foreach (GameServer.ClubData c in new[] { mine, other })
+                {
+                    c.occupyStadium = stadium;
+                    c.occupySince = DateTime.Today.AddDays(-14);
+                    c.occupyRecord.Clear();
+                }
+                mine.occupyRecord[me] = new[] { 1, 0, 0, 1, 500 };     // wins, draws, losses, plays, points
+                other.occupyRecord[999999] = new[] { 1, 0, 0, 1, 200 };
+                points = mine.clubPoint;
+                cash = Lobby.Account.cash;
+            }
+            try
+            {
+                Lobby.EnterClub();
+                Assert.True(Person.WaitFor(() => Person.Screen<EffClubOccupyResult>() != null, 5), "no war result: " + Person.Shown());
+                int[] rankReward = RewardOf(ClubOccupyRankRewardTBL.GetList()[0].rewards.Select(r => new[] { r.itemID, r.itemCount }));
+                int[] pointReward = RewardOf(ClubOccupyPointRewardTBL.GetList().Find(r => r.minPoint <= 500 && 500 <= r.maxPoint).rewards.Select(r => new[] { r.itemID, r.itemCount }));
+                lock (Server.gate)
+                {
+                    Assert.Equal(stadium, mine.heldStadium);
+                    Assert.Equal(0, other.heldStadium);
+                    Assert.Equal(0, mine.occupyStadium);   // the war is over
+                    Assert.Equal(points + rankReward[0] + pointReward[0], mine.clubPoint);
+                    Assert.Equal(cash + rankReward[1] + pointReward[1], Lobby.Account.cash);
+                }
+                Assert.Contains("label_Rank: " + Manage.Utility.GetStringFormat(970768, Manage.Utility.GetMoneyText(1)) + "/", Person.Labels<EffClubOccupyResult>());
+                Assert.Contains("label_Point: " + Manage.Utility.GetStringFormat(970608, Manage.Utility.GetMoneyText(500)), Person.Labels<EffClubOccupyResult>());
+                Person.Tap<EffClubOccupyResult>(nameof(EffClubOccupyResult.OnClickStep_1));
+                Person.Tap<EffClubOccupyResult>(nameof(EffClubOccupyResult.OnClickStep_2));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyResultRewardBoxUI>() != null, 3), "no reward box: " + Person.Shown());
+                // the box: the club's rank and its rewards, the team's points and their rewards
+                string box = Person.Labels<ClubOccupyResultRewardBoxUI>() + " |";
+                Assert.Contains("label_Rank: " + Manage.Utility.GetStringFormat(970768, 1) + " |", box);
+                Assert.Contains("label_Rank: " + Manage.Utility.GetStringFormat(970608, Manage.Utility.GetMoneyText(500, false)) + " |", box);
+                foreach (ClubOccupyRankRewardData.Reward r in ClubOccupyRankRewardTBL.GetList()[0].rewards)
+                    Assert.True(box.Contains("label_ItemName: x " + r.itemCount + " |"), "the reward box reads " + box);
+                Person.Tap<ClubOccupyResultRewardBoxUI>(nameof(ClubOccupyResultRewardBoxUI.OnClose));
+                Lobby.Settle();
+
+                // The holding club buys the occupy goods with its points.
+                Person.Tap<ClubMainShopInfoUI>(nameof(ClubMainShopInfoUI.OnShopOpen));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubShopPopupUI>() != null, 5), "no club shop: " + Person.Shown());
+                Person.Tap<ClubShopPopupUI>(nameof(ClubShopPopupUI.OnClubOccupy));
+                Assert.True(Person.WaitFor(() => Host.ActiveBehaviours().OfType<ElementShop>().Any(e => e.goodsData != null && e.goodsData.category == GoodsCategory.ClubOccupy), 5), "no occupy goods: " + Person.Shown());
+                GoodsData goods = Host.ActiveBehaviours().OfType<ElementShop>().First(e => e.goodsData != null && e.goodsData.category == GoodsCategory.ClubOccupy).goodsData;
+                long before = club.clubBase.clubPoint;
+                Person.Tap<ElementShop>(nameof(ElementShop.OnClick_ShopElement));
+                Assert.True(Person.WaitFor(() => Person.Screen<ShopProductUI>() != null, 3), "no product box: " + Person.Shown());
+                Person.Tap<ShopProductUI>(nameof(ShopProductUI.OnClick_Buy));
+                Assert.True(Person.WaitFor(() => club.clubBase.clubPoint == before - goods.slotData[0].salePrice, 5), "the occupy goods were not bought: " + Person.Shown());
+                Person.Tap<ClubShopPopupUI>(nameof(ClubShopPopupUI.OnClose));
+            }
+            finally
+            {
+                lock (Server.gate)
+                {
+                    Server.store.clubs.Remove(other);
+                    mine.heldStadium = mine.heldWeeks = 0;
+                }
+            }
+            Lobby.Home();
+        }
+
+        /// <summary>The club gold and the diamonds of a reward's items.</summary>
+        static int[] RewardOf(System.Collections.Generic.IEnumerable<int[]> items)
+        {
+            int[] sum = new int[2];
+            foreach (int[] item in items)
+            {
+                if (item[0] == 4) sum[0] += item[1];
+                else if (item[0] == GameServer.ShopHandlers.ITEM_CASH) sum[1] += item[1];
+            }
+            return sum;
+        }
+}
 }
