@@ -394,7 +394,7 @@ public class ClubSceneProtocol : IProtocol
     ClubOccupyMainScene occupyScene { get { return null != scene && null != scene.sceneMgr ? scene.sceneMgr.currentObject as ClubOccupyMainScene : null; } }
 
     /// <summary>
-    /// One stadium of the occupy war: its id, the clubs signed up for it, the weeks held, and the
+    /// One stadium of the occupy war: its id, the clubs signed up for it, the war's week, and the
     /// club holding it (key, name, emblem; key 0 when none). The stadium shows on the war screen.
     /// </summary>
     void OnRecv_A_CLUB_OCCUPY_DETAIL(PacketRead reader)

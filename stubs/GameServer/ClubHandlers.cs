@@ -756,7 +756,7 @@ namespace GameServer
         }
 
         /// <summary>Sends each member of the club on line a push of that kind, written by write.</summary>
-        static void Tell(ClubData c, PROTOCOL_TYPE_CX id, Action<PacketWriter> write)
+        internal static void Tell(ClubData c, PROTOCOL_TYPE_CX id, Action<PacketWriter> write)
         {
             foreach (ClientSession cs in Online(c))
             {
@@ -895,11 +895,12 @@ namespace GameServer
             w.Serialize((byte)rows.Count);
             foreach (string[] row in rows)
             {
+                ClubData holder = s.server.store.clubs.Find(o => o.heldStadium == Tables.Int(row, 1));
                 w.Serialize(Tables.Int(row, 1));
-                w.Serialize(0);
-                w.Serialize(string.Empty);
-                w.Serialize(0);
-                w.Serialize(0);
+                w.Serialize(holder != null ? holder.clubKey : 0);   // the club holding it, its name and emblem
+                w.Serialize(holder != null ? holder.name : string.Empty);
+                w.Serialize(holder != null ? holder.emblemKey : 0);
+                w.Serialize(OccupyHandlers.Week(club));   // the war's week ("Date: N")
                 w.Serialize(Clamp((start - now).TotalSeconds));
                 w.Serialize(Clamp((end - now).TotalSeconds));
                 w.Serialize(Joined(s, Tables.Int(row, 1)));
@@ -912,8 +913,8 @@ namespace GameServer
             return s.server.store.clubs.FindAll(o => o.occupyStadium == stadiumID).Count;
         }
 
-        /// <summary>One stadium of the occupy war: the clubs signed up for it, the weeks it has been
-        /// held and the club holding it (none: the stadium's table team holds it).</summary>
+        /// <summary>One stadium of the occupy war: the clubs signed up for it, the war's week and the club
+        /// holding it (none: the stadium's table team holds it).</summary>
         static void OnOccupyDetail(ClientSession s, PacketRead r)
         {
             int stadiumID = r.ReadInt32();
@@ -927,7 +928,7 @@ namespace GameServer
             w.Serialize(stadiumID);
             w.Serialize(Joined(s, stadiumID));
             ClubData holder = s.server.store.clubs.Find(o => o.heldStadium == stadiumID);
-            w.Serialize(holder != null ? holder.heldWeeks : 0); // weeks held
+            w.Serialize(OccupyHandlers.Week(ClubOf(s))); // the war's week ("Date: N")
             w.Serialize(holder != null ? holder.clubKey : 0); // holding club, its name and emblem
             w.Serialize(holder != null ? holder.name : string.Empty);
             w.Serialize(holder != null ? holder.emblemKey : 0);

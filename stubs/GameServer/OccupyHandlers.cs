@@ -57,6 +57,12 @@ namespace GameServer
             return signUp.Date.AddDays(days == 0 ? 7 : days);
         }
 
+        /// <summary>The week of the year of the club's war (of the next war when it has not signed up).</summary>
+        public static int Week(ClubData c)
+        {
+            return System.Globalization.ISOWeek.GetWeekOfYear(WarStart(c.occupyStadium != 0 ? c.occupySince : DateTime.Now));
+        }
+
         public static Club.OccupyState State(ClubData c)
         {
             if (c == null || c.occupyStadium == 0) return Club.OccupyState.Receive;

@@ -171,6 +171,10 @@ namespace Game.Tests
                 Person.Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
                 Assert.True(Person.WaitFor(() => Host.FindActive("ClubOccupyFieldMatchUserItemUI@uiHomeInfo") != null, 5), "no field: " + Person.Shown());
                 Assert.True(club.occupyMgr.matchInfo.awayClub.isMyClub, "the club does not play away");
+                // The field's top bar dates the war by its week.
+                int week;
+                lock (Server.gate) week = System.Globalization.ISOWeek.GetWeekOfYear(GameServer.OccupyHandlers.WarStart(clubData.occupySince));
+                Assert.Contains(Host.FindActive("ClubOccupyFieldTopBarUI").GetComponentsInChildren<UILabel>(false), l => l.name == "label_Date" && l.text == Manage.Utility.GetStringFormat(970626, week));
                 // The club's points show on its own side only, not on the stadium's team's.
                 Assert.DoesNotContain(Host.FindActive("ClubOccupyFieldClubInfoUI@uiHomeInfo").GetComponentsInChildren<UILabel>(false), l => l.name == "label_CP");
                 Assert.Contains(Host.FindActive("ClubOccupyFieldClubInfoUI@uiAwayInfo").GetComponentsInChildren<UILabel>(false), l => l.name == "label_CP" && l.text == Manage.Utility.GetMoneyText(club.clubBase.clubPoint, false));
