@@ -416,6 +416,9 @@ namespace GameServer
             w.Serialize(FieldPoint(c, field));
             w.Serialize((byte)1);   // rank
             s.Answer(w);
+            // the club's members on line count the match on their field screens (E_CLUB_OCCUPY_MATCH_END)
+            int round = MatchNo(c, field), place = SlotOf(c, s.account.userKey), key = s.account.userKey;
+            ClubHandlers.Tell(c, PROTOCOL_TYPE_CX.E_CLUB_OCCUPY_MATCH_END, push => { push.Serialize(key); push.Serialize(round); push.Serialize((byte)field); push.Serialize((byte)place); });
         }
 
         /// <summary>The club's occupy war for the club main screen (E_CLUB_MYCLUB_INFO_OCCUPY, pushed with
@@ -638,6 +641,8 @@ namespace GameServer
             }
             s.Send(w);
             if (result == 0 && cost > 0) ClubHandlers.PointsChanged(c);
+            // the field's members on line take the next match (E_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH)
+            if (result == 0) ClubHandlers.Tell(c, PROTOCOL_TYPE_CX.E_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH, push => { push.Serialize(stadiumID); push.Serialize((byte)field); });
         }
 
         /// <summary>The match the member started and has not ended, again (A_CLUB_OCCUPY_MATCH_START); 1 when
@@ -714,7 +719,7 @@ namespace GameServer
                     foreach (int key in c.members)
                     {
                         int[] rec = Record(c, key);
-                        List<int[]> userReward = rec[PLAYS] > 0 ? Rewards("ClubOccupyPointRewardTBL", rec[POINT]) : new List<int[]>();
+                        List<int[]> userReward = rec[WIN] + rec[DRAW] + rec[LOSE] > 0 ? Rewards("ClubOccupyPointRewardTBL", rec[POINT]) : new List<int[]>();
                         Account a = server.store.FindByUserKey(key);
                         foreach (int[] item in rankReward.Concat(userReward))
                         {

@@ -296,6 +296,62 @@ namespace Game.Tests
             Lobby.Home();
         }
     
+        /// <summary>In the war week Cubs, of the member's field, makes the field's next match from its
+        /// device while the member's field screen stays open: the member's screen takes the next match
+        /// (the round's count moves on) from the server's word of it.</summary>
+        [Fact]
+        public void NextMatchMadeByAnotherMemberMovesTheRoundOnTheMembersFieldScreen()
+        {
+            EnterClub();
+            if (club.members.Find(m => m.userName == "Cubs") == null) { Lobby.Home(); ClubTests.CubsJoins(); EnterClub(); }
+            OpenOccupy();
+            SignUp();
+            GameServer.Account account = Lobby.Account, cubs;
+            GameServer.ClubData clubData;
+            lock (Server.gate)
+            {
+                clubData = Server.store.FindClub(account.clubKey);
+                cubs = Server.store.all.First(a => a.teamName == "Cubs");
+            }
+            RegisterInAParty(account.userKey, clubData);
+            DateTime signedUp;
+            int field, round;
+            lock (Server.gate)
+            {
+                signedUp = clubData.occupySince;
+                clubData.occupySince = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7) - 1);   // the war week has come
+                field = clubData.occupyParty[account.userKey][0];
+                int free = Enumerable.Range(1, ClubOccupyDefineTBL.GetData(ClubOccupyDefine.TeamMemberMax)).First(x => !clubData.occupyParty.Any(p => p.Key != cubs.userKey && p.Value[0] == field && p.Value[1] == x));
+                clubData.occupyParty[cubs.userKey] = new[] { field, free };
+                clubData.occupyMatchNo.Remove(field);
+            }
+            try
+            {
+                Lobby.Home();
+                EnterClub();
+                OpenOccupy();
+                Person.Tap("ClubMenuButtonUI@ClubOccupyMainSceneUI", nameof(ClubMenuButtonUI.OnAction));
+                Assert.True(Person.WaitFor(() => Host.FindActive("ClubOccupyFieldMatchUserItemUI@uiHomeInfo") != null, 5), "no field: " + Person.Shown());
+                Lobby.Settle();
+                round = club.occupyMgr.matchInfo.GetMatchCount();
+                string shown = Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 5;click MainMenuSceneUI.OnClub;wait 6;click ClubMainWarInfoUI.OnMoveOccupy;wait 3;"
+                    + "click ClubOccupyStadiumListItemUI.OnClickStadium;wait 2;click ClubMenuButtonUI@ClubOccupyMainSceneUI.OnAction;wait 3;click ClubOccupyFieldBottomBarUI.OnClickNewMatch;wait 1;"
+                    + "click MessageBoxUI.OnOk;wait 3;quit", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "cubs"));
+                lock (Server.gate) Assert.True(System.Collections.Generic.CollectionExtensions.GetValueOrDefault(clubData.occupyMatchNo, field) == round + 1, "Cubs made no next match: " + shown);
+                Assert.True(Person.WaitFor(() => club.occupyMgr.matchInfo.GetMatchCount() == round + 1, 5), "the member's field screen stays at round " + club.occupyMgr.matchInfo.GetMatchCount());
+            }
+            finally
+            {
+                lock (Server.gate)
+                {
+                    clubData.occupySince = signedUp;
+                    clubData.occupyParty.Remove(cubs.userKey);
+                    clubData.occupyMatchNo.Remove(field);
+                }
+            }
+            Lobby.Home();
+        }
+
         /// <summary>Two clubs signed up for a stadium, the war week moved back so it is over: at the next club
         /// visit the stadium goes to the club with the most points, the result effect and the reward box show
         /// the club's rank, points and rewards, the rewards are paid (club gold to the club, diamonds to the
