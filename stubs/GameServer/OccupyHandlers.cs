@@ -702,8 +702,9 @@ namespace GameServer
             foreach (int stadiumID in ended.ConvertAll(c => c.occupyStadium).Distinct().ToList())
             {
                 List<ClubData> war = ended.FindAll(c => c.occupyStadium == stadiumID);
-                war.Sort((x, y) => ClubPoint(y).CompareTo(ClubPoint(x)));
-                ClubData was = server.store.clubs.Find(c => c.heldStadium == stadiumID), winner = ClubPoint(war[0]) > 0 ? war[0] : was;
+                Dictionary<ClubData, long> points = war.ToDictionary(c => c, c => ClubPoint(c));   // before the records end
+                war.Sort((x, y) => points[y].CompareTo(points[x]));
+                ClubData was = server.store.clubs.Find(c => c.heldStadium == stadiumID), winner = points[war[0]] > 0 ? war[0] : was;
                 if (winner != was)
                 {
                     if (was != null) { was.heldStadium = 0; was.heldWeeks = 0; }
@@ -713,7 +714,7 @@ namespace GameServer
                 else if (winner != null && war.Contains(winner)) winner.heldWeeks++;
                 foreach (ClubData c in war)
                 {
-                    int rank = 1 + war.FindAll(o => ClubPoint(o) > ClubPoint(c)).Count;
+                    int rank = 1 + war.FindAll(o => points[o] > points[c]).Count;
                     List<int[]> rankReward = Rewards("ClubOccupyRankRewardTBL", rank);
                     foreach (int[] item in rankReward) if (item[0] == ClubHandlers.ITEM_CLUB_GOLD) c.clubPoint += item[1];
                     foreach (int key in c.members)
@@ -729,7 +730,7 @@ namespace GameServer
                         c.occupyResults[key] = new ClubData.OccupyResult
                         {
                             holder = winner != null ? winner.clubKey : 0, weeks = winner != null ? winner.heldWeeks : 0, stadiumID = stadiumID,
-                            week = System.Globalization.ISOWeek.GetWeekOfYear(WarStart(c.occupySince)), rank = rank, clubPoint = ClubPoint(c),
+                            week = System.Globalization.ISOWeek.GetWeekOfYear(WarStart(c.occupySince)), rank = rank, clubPoint = points[c],
                             userPoint = rec[POINT], rankReward = rankReward, userReward = userReward,
                         };
                     }

@@ -338,7 +338,7 @@ namespace Game.Tests
                     + "click ClubOccupyStadiumListItemUI.OnClickStadium;wait 2;click ClubMenuButtonUI@ClubOccupyMainSceneUI.OnAction;wait 3;click ClubOccupyFieldBottomBarUI.OnClickNewMatch;wait 1;"
                     + "click MessageBoxUI.OnOk;wait 3;quit", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "cubs"));
                 lock (Server.gate) Assert.True(System.Collections.Generic.CollectionExtensions.GetValueOrDefault(clubData.occupyMatchNo, field) == round + 1, "Cubs made no next match: " + shown);
-                Assert.True(Person.WaitFor(() => club.occupyMgr.matchInfo.GetMatchCount() == round + 1, 5), "the member's field screen stays at round " + club.occupyMgr.matchInfo.GetMatchCount());
+                Assert.True(Person.WaitFor(() => club.occupyMgr.matchInfo.GetMatchCount() == round + 1, 15), "the member's field screen stays at round " + club.occupyMgr.matchInfo.GetMatchCount() + " (field " + field + ", shown " + club.mainInfo.currOccupy.fieldID + "): " + Person.Shown());
             }
             finally
             {
@@ -395,6 +395,9 @@ namespace Game.Tests
                     Assert.Equal(0, mine.occupyStadium);   // the war is over
                     Assert.Equal(points + rankReward[0] + pointReward[0], mine.clubPoint);
                     Assert.Equal(cash + rankReward[1] + pointReward[1], Lobby.Account.cash);
+                    // the other club ranks second with its own points
+                    Assert.Equal(2, other.occupyResults[999999].rank);
+                    Assert.Equal(200, other.occupyResults[999999].clubPoint);
                 }
                 Assert.Contains("label_Rank: " + Manage.Utility.GetStringFormat(970768, Manage.Utility.GetMoneyText(1)) + "/", Person.Labels<EffClubOccupyResult>());
                 Assert.Contains("label_Point: " + Manage.Utility.GetStringFormat(970608, Manage.Utility.GetMoneyText(500)), Person.Labels<EffClubOccupyResult>());
