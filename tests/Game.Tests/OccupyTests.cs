@@ -235,6 +235,9 @@ namespace Game.Tests
                 string shown = Person.Labels<ClubOccupyHistoryBoxUI>();
                 Assert.True(Person.Screen<ClubHistoryRankItemUI>() != null && !shown.Contains("label_Empty:"), "the club's record shows empty: " + shown);
                 Assert.Contains("label_FieldNames0: " + Club.Utility.GetFieldName(stadium, 0), shown);
+                // each of the record's five field rows is a field of the stadium
+                Assert.False(string.IsNullOrEmpty(Club.Utility.GetFieldName(stadium, 4)), "the stadium has no fifth field");
+                Assert.Contains("label_FieldNames4: " + Club.Utility.GetFieldName(stadium, 4), shown);
                 // The team's own record lists the match with its result.
                 Person.Tap<ClubOccupyHistoryBoxUI>(nameof(ClubOccupyHistoryBoxUI.OnClickTeamHistory));
                 Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyMatchListItemUI>() != null, 5), "the team's record has not the match: " + Person.Shown());
