@@ -68,6 +68,7 @@ public class ClubSceneProtocol : IProtocol
             case PROTOCOL_TYPE.E_CLUB_EXPELLED: OnRecv_E_CLUB_EXPELLED(reader); break;
             case PROTOCOL_TYPE.A_CLUB_SEARCH: { GProtocol.SearchResultInfo info; Report("search", GProtocol.OnRecv_A_CLUB_SEARCH(reader, out info)); if (null != info && null != scene && null != scene.sceneMgr) (scene.sceneMgr.currentObject as ClubSearchScene)?.OnSearchResult(info.lstSearch); } break;
             case PROTOCOL_TYPE.A_CLUB_MYCLUB_INFO: OnRecv_MainInfo("myclub", GProtocol.OnRecv_A_CLUB_MYCLUB_INFO(reader), 1); break;
+            case PROTOCOL_TYPE.E_CLUB_OCCUPY_REWARD_RECV: OnRecv_E_CLUB_OCCUPY_REWARD_RECV(reader); break;
             case PROTOCOL_TYPE.E_CLUB_MYCLUB_INFO_OCCUPY: GProtocol.OnRecv_E_CLUB_MYCLUB_INFO_OCCUPY(reader); clubMgr.occupyMgr.SetSubmitStadium(clubMgr.mainInfo.currOccupy.stadiumID); ClubInterface.RefreshMainScene(); break;
             case PROTOCOL_TYPE.A_CLUB_MEMBER_SYNC: OnRecv_MainInfo("member sync", GProtocol.OnRecv_A_CLUB_MEMBER_SYNC(reader), 0); break;
             case PROTOCOL_TYPE.A_CLUB_MEMBER_LIST: OnRecv_A_CLUB_MEMBER_LIST(reader); break;
@@ -129,6 +130,8 @@ public class ClubSceneProtocol : IProtocol
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_CANCLE: { int fieldIdx, slotIdx, userKey; OnPartyChanged("party change cancel", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_CANCEL(reader, out fieldIdx, out slotIdx, out userKey), fieldIdx); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_CONFIRM: { int fieldIdx, slotIdx, userKey, destFieldIdx; OnPartyChanged("party change confirm", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_CONFIRM(reader, out fieldIdx, out slotIdx, out userKey, out destFieldIdx), fieldIdx); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_DENY: { int fieldIdx, slotIdx, userKey; OnPartyChanged("party change deny", GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_DENY(reader, out fieldIdx, out slotIdx, out userKey), fieldIdx); } break;
+            case PROTOCOL_TYPE_CX.E_CLUB_OCCUPY_MATCH_END: if (GProtocol.OnRecv_E_CLUB_OCCUPY_MATCH_END(reader).isOK) (scene?.sceneMgr?.currentObject as ClubOccupyFieldScene)?.Refresh(); break;
+            case PROTOCOL_TYPE_CX.E_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH: { int stadiumID, fieldIdx; if (GProtocol.OnRecv_E_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH(reader, out stadiumID, out fieldIdx).isOK && scene?.sceneMgr?.currentObject is ClubOccupyFieldScene && fieldIdx == clubMgr.mainInfo.currOccupy.fieldID) OnSend_R_CLUB_OCCUPY_PARTYMATCH_INFO(stadiumID); } break;
             case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH: { GProtocol.LogOccupyPartyMatchInfo info; Result ret = GProtocol.OnRecv_A_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH(reader, out info); if (ret.isOK) OnSend_R_CLUB_OCCUPY_PARTYMATCH_INFO(clubMgr.occupyMgr.submitStadiumID); Report("new match", ret); } break;
             default: GlobalProtocol.OnRecvMessageCX(pType, reader); break;
         }
@@ -196,7 +199,9 @@ public class ClubSceneProtocol : IProtocol
             user.btVersusPlay = reader.ReadByte();
             user.btVersusType = reader.ReadByte();
             user.rank = i + 1;
-            if (mine && null != clubMgr.myMemberInfo && clubMgr.myMemberInfo.userKey == user.userKey)
+            // The user's own row, matched by the login's key (the club's login load gives myMemberInfo
+            // its key only when the team was in a club at login, not in the session it made or joined one).
+            if (mine && null != clubMgr.myMemberInfo && Singleton<UserBase>.Inst.nUserKey == user.userKey)
             {
                 clubMgr.myMemberInfo.CopyTo(user);
                 user = clubMgr.myMemberInfo;
@@ -366,6 +371,16 @@ public class ClubSceneProtocol : IProtocol
         OnSend_R_CLUB_OCCUPY_PARTY_DETAIL(registFieldIdx);
     }
 
+    /// <summary>An occupy war has ended: its result effect shows (the stadium, the club's rank and points),
+    /// and a tap on it opens the reward box (the stadium's holder, the club's rank and the team's points,
+    /// with their rewards).</summary>
+    void OnRecv_E_CLUB_OCCUPY_REWARD_RECV(PacketRead reader)
+    {
+        GProtocol.OccupyReward reward;
+        if (GProtocol.OnRecv_E_CLUB_OCCUPY_REWARD_RECV(reader, out reward).isOK)
+            EffClubOccupyResult.Open(reward, () => ClubOccupyResultRewardBoxUI.Open(reward));
+    }
+
     /// <summary>A page of the teams asking to join: the join request box opens on it, or shows it anew.</summary>
     void OnRecv_A_CLUB_JOIN_RECV_INFO(PacketRead reader)
     {
@@ -383,7 +398,7 @@ public class ClubSceneProtocol : IProtocol
     ClubOccupyMainScene occupyScene { get { return null != scene && null != scene.sceneMgr ? scene.sceneMgr.currentObject as ClubOccupyMainScene : null; } }
 
     /// <summary>
-    /// One stadium of the occupy war: its id, the clubs signed up for it, the weeks held, and the
+    /// One stadium of the occupy war: its id, the clubs signed up for it, the war's week, and the
     /// club holding it (key, name, emblem; key 0 when none). The stadium shows on the war screen.
     /// </summary>
     void OnRecv_A_CLUB_OCCUPY_DETAIL(PacketRead reader)
@@ -493,7 +508,7 @@ public class ClubSceneProtocol : IProtocol
                 goods.goodsID = reader.ReadInt32();
                 goods.itemUID = reader.ReadInt32();
                 int price = reader.ReadInt32();
-                goods.slotData.Add(new GoodsSlotData { saleCount = 1, salePrice = price, realPrice = price });
+                goods.slotData.Add(new GoodsSlotData { saleCount = 1, salePrice = price });
                 goods.clubLevel = reader.ReadByte();
                 goodsMgr.AddGoods(goods);
             }

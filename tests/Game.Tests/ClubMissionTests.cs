@@ -155,10 +155,23 @@ namespace Game.Tests
             }
             Host.Post(((UIActionButton)Host.FindActive("UIActionButton@TapUI#2")).OnClick);
             Assert.True(Person.WaitFor(() => Person.Screen<ClubMainMemberUI>() != null && club.members.Find(jays.userKey) != null, 5), "no member list with Jays: " + Person.Shown());
+            // The team's own row (the club made in this run's session) shows its name and rank.
+            ClubMemberControllItemUI own = (ClubMemberControllItemUI)typeof(ClubMainMemberUI).GetField("myUserItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Person.Screen<ClubMainMemberUI>());
+            Func<string> ownRow = () => string.Join(" | ", Array.ConvertAll(own.GetComponentsInChildren<UILabel>(false), l => l.name + ": " + l.text));
+            Assert.True(Person.WaitFor(() => ownRow().Contains(": " + Lobby.TeamName) && !ownRow().Contains("label_memberRanking: -"), 5), "the own row reads " + ownRow());
+            // The member's detail shows the week tables: a day a cell, this week's and last's, of points and of donations.
+            TapMemberMenu("Jays", ClubMemberControllMenuType.Detail);
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubDetailMemberInfoBoxUI>() != null, 5), "no member detail: " + Person.Shown());
+            Assert.Equal(4, System.Text.RegularExpressions.Regex.Matches(Person.Labels<ClubDetailMemberInfoBoxUI>(), "label_WeekName: " + Manage.Utility.GetString(970321)).Count);
+            ClubDetailMemberInfoBoxUI.Close();
+            Lobby.Settle();
 
             TapMemberMenu("Jays", ClubMemberControllMenuType.ModifyAuth);
             Assert.True(Person.WaitFor(() => Person.Screen<ClubMemberAuthBoxUI>() != null, 3), "no level box: " + Person.Shown());
+            // The box shows the member's level and the one picked.
+            Assert.Contains("label_Auth: " + Club.Utility.GetAuthName(ClubMemberLevel.Athlete), Person.Labels<ClubMemberAuthBoxUI>());
             Person.Tap<ClubMemberAuthBoxUI>(nameof(ClubMemberAuthBoxUI.OnSelectCoach));
+            Assert.Contains("label_SelectAuth: " + Club.Utility.GetAuthName(ClubMemberLevel.Coach), Person.Labels<ClubMemberAuthBoxUI>());
             Person.Tap<ClubMemberAuthBoxUI>(nameof(ClubMemberAuthBoxUI.OnClickOK));
             Assert.True(Person.WaitFor(() => club.members.Find(jays.userKey).authLevel == ClubMemberLevel.Coach, 5), "the level did not change: " + Person.Shown());
             lock (Lobby.Server.gate) Assert.Equal((byte)ClubMemberLevel.Coach, c.Level(jays.userKey));

@@ -54,6 +54,11 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Screen<ClubDonateBoxUI>() != null, 3), "no donate box: " + Person.Shown());
             Lobby.Settle();
             Assert.Equal(given + ClubDonateTBL.GetMoneyList(ClubDonateBoxUI.CashID)[0].unit, Person.Screen<ClubDonateBoxUI>().donatedCash);
+            // The box reads what the diamonds give and what the team gave today.
+            ClubDonateData cash = ClubDonateTBL.GetMoneyList(ClubDonateBoxUI.CashID)[0];
+            string box = Person.Labels<ClubDonateBoxUI>();
+            Assert.Contains("label_CashReward: " + Manage.Utility.GetItemName(cash.rewardID1, cash.rewardValue1), box);
+            Assert.Contains(Manage.Utility.GetString(960002) + " " + Manage.Utility.GetMoneyText(given + cash.unit, false), box);
             Person.Tap<ClubDonateBoxUI>(nameof(ClubDonateBoxUI.OnClose));
             Lobby.Home();
         }
@@ -79,6 +84,15 @@ namespace Game.Tests
         public void ClubSettingsAreChangedByTheMaster()
         {
             Lobby.EnterClub();
+            // The club card's info box: its title, and each tab's list of its table's rows, in the tab's group.
+            Person.Tap<ClubMainClubCardItemUI>(nameof(ClubMainClubCardItemUI.OnInfo));
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubInfomationBoxUI>() != null, 3), "no club info box: " + Person.Shown());
+            Assert.Contains("Label_TItle: " + Manage.Utility.GetString(970348), Person.Labels<ClubInfomationBoxUI>());
+            Person.Tap<ClubInfomationBoxUI>(nameof(ClubInfomationBoxUI.OnWarClubRwdTab));
+            ClubInfoItemUI[] rows = Person.Screen<ClubInfomationBoxUI>().GetComponentsInChildren<ClubInfoItemUI>(false);
+            Assert.Equal(Singleton<ClubOccupyRankRewardTBL>.Inst.length, rows.Length);
+            Assert.All(rows, r => Assert.Contains("go_TabGroups1", Host.PathOf(r.gameObject)));
+            Person.Tap<ClubInfomationBoxUI>(nameof(ClubInfomationBoxUI.OnClose));
             Club.JoinType was = club.clubBase.joinType;
             Person.Tap<ClubMainClubCardItemUI>(nameof(ClubMainClubCardItemUI.OnSetup));
             Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club setup box: " + Person.Shown());
@@ -218,7 +232,7 @@ namespace Game.Tests
             finally { lock (Lobby.Server.gate) c.memberExp[cubs] = had; }
         }
 
-        /// <summary>Another person on a second device makes the team "Cubs" and asks the first club found;
+        /// <summary>Another person on a second device makes the team "Cubs", picks the master's club among those found and asks it;
         /// the master takes it from the club's join requests. From the lobby, back to it.</summary>
         internal static void CubsJoins()
         {
@@ -226,15 +240,33 @@ namespace Game.Tests
             Lobby.Home();
             string mine = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_PATH"), shown;
             Environment.SetEnvironmentVariable("UNITY_PERSISTENT_PATH", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "cubs"));
+            // Another club is found first: Cubs picks the master's club by its card.
+            GameServer.ClubData other;
+            int at;
+            lock (Lobby.Server.gate)
+            {
+                other = new GameServer.ClubData { clubKey = Lobby.Server.store.clubs.Max(c => c.clubKey) + 1000, name = "Dunmore Nine", created = DateTime.Now };
+                Lobby.Server.store.clubs.Insert(0, other);
+                at = Lobby.Server.store.clubs.FindIndex(c => c.clubKey == club.clubBase.clubKey);
+            }
             try
             {
                 shown = Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 3;click TeamSelectSceneUI_CPBL.OnSelectTeam1;click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;"
                     + "click TeamSelectBoxUI.OnClose;wait 1;type Cubs;click TeamNameSelectSceneUI.OnNext;wait 2;click PlayerSelectSceneUI.OnClickPlayerCard 1010;click PlayerSelectSceneUI.OnNext;"
                     + "click PlayerSelectSceneUI.OnClickPlayerCard 1001;click PlayerSelectSceneUI.OnNext;wait 2;click TeamCreateStaffSceneUI.OnNext;wait 2;click TeamCreateFinalSceneUI.OnNext;wait 3;"
-                    + "click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnClub;wait 3;click ClubSearchSceneUI.OnClickEnter;wait 1;click ClubEnterBoxUI.OnOK;wait 3;scene;quit");
+                    + "click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnClub;wait 3;click ClubSearchSceneUI.OnClickCard " + at + ";click ClubSearchSceneUI.OnClickEnter;wait 1;show ClubEnterBoxUI;click ClubEnterBoxUI.OnOK;wait 3;"
+                    + "click ClubSearchSceneUI.OnClickSearch;wait 2;show ClubSearchSceneUI;scene;quit");
             }
-            finally { Environment.SetEnvironmentVariable("UNITY_PERSISTENT_PATH", mine); }
+            finally
+            {
+                Environment.SetEnvironmentVariable("UNITY_PERSISTENT_PATH", mine);
+                lock (Lobby.Server.gate) Lobby.Server.store.clubs.Remove(other);
+            }
             Assert.Contains("ClubEnterBoxUI", shown);
+            Assert.DoesNotContain("Dunmore Nine", shown.Substring(shown.IndexOf("> show ClubEnterBoxUI"), shown.IndexOf("> click ClubEnterBoxUI.OnOK") - shown.IndexOf("> show ClubEnterBoxUI")));
+            // Searched again, the club asked reads "Waiting", the other not.
+            Assert.Contains(club.clubBase.clubName + "  " + Manage.Utility.GetString(970114), shown);
+            Assert.DoesNotContain("Dunmore Nine  " + Manage.Utility.GetString(970114), shown);
             Assert.DoesNotContain("ClubEnterBoxUI", shown.Substring(shown.LastIndexOf("> scene")));   // the box closes once the request is sent
             // the join request (a notice, no answer) has reached the server
             Assert.True(Person.WaitFor(() =>
@@ -251,6 +283,12 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Screen<ClubJoinRecvListItemUI>() != null, 5), "no join request: " + Person.Shown());
             // The asking team is not a member yet: its role reads so, not a bare number.
             Assert.Contains(Person.Screen<ClubJoinRecvListItemUI>().GetComponentsInChildren<UILabel>(), l => l.text == Manage.Utility.GetString(970114));
+            // A request's detail shows apart from the list: the list hides while it shows, and it hides back on the list.
+            Person.Tap<ClubJoinRecvListItemUI>(nameof(ClubJoinRecvListItemUI.OnClickIntroduce));
+            Assert.DoesNotContain("label_Page", Person.Labels<ClubJoinRecvBoxUI>());
+            Assert.Contains("unit_MemberUI", string.Join(",", Array.ConvertAll(Person.Screen<ClubJoinRecvBoxUI>().GetComponentsInChildren<UILabel>(false), l => Host.PathOf(l.gameObject))));
+            Person.Tap<ClubJoinRecvBoxUI>(nameof(ClubJoinRecvBoxUI.OnClose));
+            Assert.DoesNotContain("unit_MemberUI", string.Join(",", Array.ConvertAll(Person.Screen<ClubJoinRecvBoxUI>().GetComponentsInChildren<UILabel>(false), l => Host.PathOf(l.gameObject))));
             Person.Tap<ClubJoinRecvListItemUI>(nameof(ClubJoinRecvListItemUI.OnClickConfirm));
             Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 3), "no confirm question: " + Person.Shown());
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
@@ -305,6 +343,7 @@ namespace Game.Tests
             Assert.Contains("Online/label_Count: 2", shown);
             Assert.Contains("Online/unit_ScrollView/grid/prefab/label_UserName: " + Lobby.TeamName, shown);
             Assert.Contains(new Club.NewsFeeds.Feed(0, Club.NewsFeeds.FeedType.Join, "Cubs", 0, 0, 0).GetColorString(), shown);
+            Assert.DoesNotContain(Manage.Utility.GetString(970132), shown);   // no "No posts yet." beside the posts
             // The master's screen shows the club's points the gift raised, without entering again.
             long raised = points + ClubDonateTBL.GetMoneyList(ClubDonateBoxUI.GoldID)[0].rewardValue1;
             UILabel label = (UILabel)typeof(ClubSimplyInfoUI).GetField("label_ClubPoint", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Person.Screen<ClubSimplyInfoUI>());
