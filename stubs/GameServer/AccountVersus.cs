@@ -16,5 +16,10 @@ namespace GameServer
         /// <summary>Turn versus: the rival's lines in the match as the team's last play told them
         /// (the rival card's unique id to its values so far).</summary>
         public Dictionary<int, int[]> turnRivalBat = new Dictionary<int, int[]>(), turnRivalPit = new Dictionary<int, int[]>();
+        /// <summary>Turn versus: the week (LobbyInfoHandlers.WeekNo) the active point and record are of (0: none
+        /// yet), and that week's record (TurnVersus.WeeklyInfo.RecordType: hits, homeruns, steals, sacrifices, runs
+        /// batted in, outs, strikeouts, scoreless halves pitched) summed over its half innings.</summary>
+        public int turnWeek;
+        public int[] turnWeekRecord = new int[8];
     }
 }

@@ -225,19 +225,54 @@ namespace GameServer
                 return;
             }
             Account a = s.account;
-            int[] rec = a.Record("turnversus");
+            // the week of the active point ended: a week with a turn played is paid the reward of its point's grade
+            // (TurnVersusActivePointGradeTBL's gold and item), and the new week's point and record start afresh
+            int ended = a.turnWeek, endedPoint = a.progress.turnVersusActivePoint;
+            int[] endedRecord = a.turnWeekRecord;
+            bool pays = ended != 0 && ended != WeekNo() && (endedPoint > 0 || Array.Exists(endedRecord, x => x > 0));
+            int gold = 0;
+            List<int[]> items = new List<int[]>(); // item, count
+            if (pays)
+            {
+                string[] grade = Tables.Rows("TurnVersusActivePointGradeTBL").FindLast(x => Tables.Int(x, 0) <= endedPoint);
+                if (grade != null)
+                {
+                    gold = Tables.Int(grade, 4);
+                    if (Tables.Int(grade, 5) > 0 && Tables.Int(grade, 6) > 0) items.Add(new[] { Tables.Int(grade, 5), Tables.Int(grade, 6) });
+                }
+                MissionHandlers.Pay(a, ShopHandlers.ITEM_GOLD, gold);
+                foreach (int[] item in items) MissionHandlers.Pay(a, item[0], item[1]);
+            }
+            if (ended != WeekNo())
+            {
+                a.turnWeek = WeekNo();
+                a.progress.turnVersusActivePoint = 0;
+                a.turnWeekRecord = new int[8];
+            }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TURNVERSUS_USER_INFO);
             w.Serialize((byte)0);
             w.Serialize(WeekNo());
             w.Serialize(a.progress.turnVersusActivePoint);
-            for (int i = 0; i < 8; ++i)
-            {
-                w.Serialize(i < rec.Length ? rec[i] : 0);
-            }
+            foreach (int x in a.turnWeekRecord) w.Serialize(x);
             w.Serialize(SecondsToNextMonday());
             TurnVersusHandlers.WriteMatches(w, s);
             w.Serialize((byte)0); // history
-            s.Send(w);
+            s.Answer(w);
+            if (!pays) return;
+            // the ended week's number, active point and record, what it paid and the gold now held
+            w = s.Packet(PROTOCOL_TYPE.E_TURNVERSUS_REWARD);
+            w.Serialize(ended);
+            w.Serialize(endedPoint);
+            foreach (int x in endedRecord) w.Serialize(x);
+            w.Serialize(gold);
+            w.Serialize(a.point);
+            w.Serialize((byte)items.Count);
+            foreach (int[] item in items)
+            {
+                w.Serialize(item[0]);
+                w.Serialize(item[1]);
+            }
+            s.Answer(w);
         }
 
         static void OnVersusInfo(ClientSession s, PacketRead r)

@@ -422,6 +422,7 @@ namespace GameServer
                 a.turnMatch = null;
             }
             a.progress.turnVersusActivePoint += active;
+            for (int i = 0; i < a.turnWeekRecord.Length; ++i) a.turnWeekRecord[i] += f[i];
             a.point += gold;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TURNVERSUS_MATCH_INNING_END);
             w.Serialize((byte)0);

@@ -196,6 +196,45 @@ namespace Game.Tests
             Person.Tap<TurnVersusMatchResultViewUI>(nameof(TurnVersusMatchResultViewUI.OnClickGameRecord));
             RecordBoxShows(account, Singleton<TurnVersusManager>.Inst.matchDataMgr.gameResult.gameSituation.count, leadoff, rivalName);
             Lobby.Home();
+            // the week of the match ends (the team's turn versus week moved back): the next visit pays the week's grade
+            // its reward (TurnVersusActivePointGradeTBL's gold and item), the closing box shows the week, its point and
+            // grade, the gold, the item and the week's record, the top bar the gold, and the new week starts afresh
+            int week, activePoint;
+            long gold, cash;
+            int[] record;
+            string[] grade;
+            lock (Lobby.Server.gate)
+            {
+                week = --account.turnWeek;
+                activePoint = account.progress.turnVersusActivePoint;
+                record = (int[])account.turnWeekRecord.Clone();
+                gold = account.point;
+                cash = account.cash;
+                grade = GameServer.Tables.Rows("TurnVersusActivePointGradeTBL").FindLast(x => GameServer.Tables.Int(x, 0) <= activePoint);
+            }
+            Assert.True(activePoint > 0 && record.Sum() > 0, "the match left no week: point " + activePoint + ", record " + string.Join(" ", record));
+            int rewardGold = GameServer.Tables.Int(grade, 4), itemID = GameServer.Tables.Int(grade, 5), itemCount = GameServer.Tables.Int(grade, 6);
+            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+            Person.Tap<GameModeItemUI>(nameof(GameModeItemUI.OnTurnVersus));
+            Assert.True(Person.WaitFor(() => Person.Scene == "TurnVersusScene" && Person.Screen<TurnVersusGradeResultBoxUI>() != null, 10), "no week's closing box: " + Person.Shown());
+            Lobby.Settle();
+            string box = Person.Labels<TurnVersusGradeResultBoxUI>();
+            string recordLine = "label_Record: " + Manage.Utility.GetString(917054) + ": " + Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.B_HIT) + " " + record[0] + " "
+                + Manage.Utility.GetRecordName(UnitEnum.PlayerRecord.B_Homerun) + " " + record[1];
+            foreach (string label in new[] { "label_Weekly: " + Manage.Utility.GetStringFormat(914033, week), "label_Point: " + activePoint,
+                "label_Grade: " + Manage.Utility.GetString(901010) + " " + Manage.Utility.GetString(TurnVersusActivePointGradeTBL.GetDataByPoint(activePoint).GradeName),
+                "label_Gold: " + Manage.Utility.GetStringFormat(901062, Manage.Utility.GetMoneyText(rewardGold)),
+                "label_Reward: " + Manage.Utility.GetItemName(itemID) + " x" + Manage.Utility.GetMoneyText(itemCount), recordLine })
+                Assert.True(box.Contains(label), "the closing box shows no " + label + ": " + box);
+            Assert.Equal(record, Singleton<TurnVersusManager>.Inst.weeklyResult.weeklyRecord);
+            lock (Lobby.Server.gate)
+                Assert.True(account.point == gold + rewardGold && account.cash == cash + itemCount && account.progress.turnVersusActivePoint == 0 && account.turnWeekRecord.Sum() == 0,
+                    "paid " + (account.point - gold) + " gold, " + (account.cash - cash) + " cash, point " + account.progress.turnVersusActivePoint);
+            Assert.True(Person.WaitFor(() => SeasonTests.TopBarGold() == gold + rewardGold, 5), "top bar: " + SeasonTests.TopBarGold());
+            Assert.True(Person.WaitFor(() => Person.Labels<TurnVersusMainUI>().Contains("label_ActivePoint: 0"), 5), "the new week's point: " + Person.Labels<TurnVersusMainUI>());
+            Person.Tap<TurnVersusGradeResultBoxUI>(nameof(TurnVersusGradeResultBoxUI.OnClickClose));
+            Assert.True(Person.Thrown() == "", Person.Thrown());
+            Lobby.Home();
         }
     }
 }
