@@ -54,8 +54,8 @@ namespace Match
 		public PlayerPosition	position		{ get { return isLineupPitcher ? pitcherPos : batterPos; } }
 		public bool				isPitcher		{ get { return playerBase != null && playerBase.isPitcher; } }
 		public bool				isLineupPitcher	{ get { return pitcherPos == PlayerPosition.SP || pitcherPos == PlayerPosition.P; } }
-		/// <summary>A bench player: neither in the batting order nor on the mound.</summary>
-		public bool				isLineupSubPlayer { get { return batterIdx < 0 && !isLineupPitcher; } }
+		/// <summary>A bench player: neither in the batting order (a bench batter's slot is past it) nor on the mound.</summary>
+		public bool				isLineupSubPlayer { get { return (batterIdx < 0 || lineupData.IsSubPosition()) && !isLineupPitcher; } }
 		/// <summary>False once he left the game; a player taken out may not come back.</summary>
 		public bool				isChangable		{ get; set; }
 		public bool				isHomeTeam		{ get; set; }

@@ -71,10 +71,10 @@ namespace Match
         public bool isRental;
 
         /// <summary>
-        /// Anything outside -1..13 maps to -1, so a bad saved position cannot produce an undefined
+        /// Anything outside -1..Max maps to -1, so a bad saved position cannot produce an undefined
         /// enum value.
         /// </summary>
-        private PlayerPosition GetPlayerPosition(int pos) { return (PlayerPosition)(-1 < pos && pos <= 13 ? pos : -1); }
+        private PlayerPosition GetPlayerPosition(int pos) { return (PlayerPosition)(-1 < pos && pos <= (int)PlayerPosition.Max ? pos : -1); }
         /// <summary>
         /// Indexes outside 0..254 become -1.
         /// </summary>

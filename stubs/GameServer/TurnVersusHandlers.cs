@@ -86,8 +86,8 @@ namespace GameServer
                 }
                 w.Serialize(pitcher ? (byte)c.position : NONE);
                 w.Serialize(pitcher ? (byte)slot : NONE);
-                // a bench batter (no field position) bats as a designated hitter, as TeamFactory lines up the bench
-                w.Serialize(pitcher ? NONE : (byte)(c.position <= (int)PlayerPosition.RF ? c.position : POS_DH));
+                // a bench batter keeps his no-field position (Max), the lineup's DH stays the DH
+                w.Serialize(pitcher ? NONE : (byte)c.position);
                 w.Serialize(pitcher ? NONE : (byte)slot);
             }
         }

@@ -12,7 +12,8 @@ namespace Game.Tests
         /// <summary>Job: in a season game played by hand, once his pitcher has faced a batter the person
         /// calls time, opens the player change, taps a reliever of the bench list, changes him in and
         /// confirms: the reliever pitches (the change went through the server to the game) and the
-        /// game goes on to the next pitch.</summary>
+        /// game goes on to the next pitch. Batting, the change
+        /// offers the bench batters: one comes in as a pinch hitter and takes the batter's turn.</summary>
         [Fact]
         public void PlayerChangeFromThePausePopupReachesTheGame()
         {
@@ -55,6 +56,33 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => { if (++frames % 30 == 0) Host.Post(UnityEngine.Input.Tap); return game.GetGameState() == Match.StateType.PitchAndSteal; }, 30),
                 "the game stuck after the change: " + game.GetGameState() + " " + Person.Shown());
             Assert.Null(Person.Screen<MatchPlayerChangeUI>());
+
+            // Batting, the person calls time again: the change offers the bench batters; one of them
+            // comes in as a pinch hitter.
+            frames = 0;
+            ready = Person.WaitFor(() =>
+            {
+                if (++frames % 30 == 0) Host.Post(UnityEngine.Input.Tap);
+                if (game.attackTeam.isControl) return game.GetGameState() == Match.StateType.PitchAndSteal && Person.Screen<MatchGameMenuUI>() != null;
+                MatchPitcherUI pitcher = Person.Screen<MatchPitcherUI>();
+                if (frames % 10 == 0 && pitcher != null && pitcher.button_Pitch.gameObject.activeInHierarchy) Host.Post(() => { pitcher.OnSelectPitch(0); pitcher.OnReleasePitching(); });
+                return false;
+            }, 600);
+            Assert.True(ready, "the person's team never batted: " + game.GetGameState() + " " + Person.Shown());
+            Match.Player batter = game.attackTeam.curBatter;
+            int slot = batter.batterIdx;
+            Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnTime));
+            Person.Tap<MatchPausePopupUI>(nameof(MatchPausePopupUI.OnClickChange));
+            Assert.True(Person.WaitFor(() => Person.Screen<MatchPlayerChangeUI>() != null, 3), "no player change: " + Person.Shown());
+            bench = Person.Screen<MatchPlayerChangeUI>().GetComponentsInChildren<MatchPlayerChange.MatchChangePlayerSubPlayer>(false);
+            Assert.True(bench.Length > 0 && bench.All(b => b.player.player.batterPos == PlayerPosition.Max), "no bench batter offered: " + Person.Labels<MatchPlayerChangeUI>());
+            MatchPlayerChange.MatchChangePlayerSubPlayer pinch = bench.First();
+            int pinchID = pinch.player.playerID;
+            pinch.GetComponentInChildren<SmallCardItem>().OnCardClick();
+            pinch.OnChange();
+            Person.Tap<MatchPlayerChangeUI>(nameof(MatchPlayerChangeUI.OnClickOK));
+            Assert.True(Person.WaitFor(() => game.attackTeam.curBatter.playerID == pinchID, 10), "the batter is still " + game.attackTeam.curBatter.playerID + " (pinch hitter " + pinchID + ")");
+            Assert.Equal(slot, game.attackTeam.curBatter.batterIdx);
             Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
             Lobby.Enter();
         }
