@@ -8,6 +8,8 @@ using Match;
 public class MatchPlayerChangeUI : UIBase, IGameStateUI
 {
 	[SerializeField] MatchPlayerChange.MatchChangePlayerSubListUI item_SubList;
+	/// <summary>The players who can go out (the runners and the batter, or the fielders), a line each, the one picked marked.</summary>
+	[SerializeField] UILabel label_MainPlayers;
 	public MatchPlayerChange.MatchChangePlayerSubListUI subListUI { get { return item_SubList; } }
 
 	public enum PopupState { None, Waiting, Change }
@@ -33,6 +35,23 @@ public class MatchPlayerChangeUI : UIBase, IGameStateUI
 	void Update()
 	{
 		if (current != null) current.Execute();
+	}
+
+	/// <summary>Lists the change manager's main players by their index (OnSelectMain's), the picked one marked.</summary>
+	public void ShowMainPlayers(MatchPlayerChange.CacheData cache)
+	{
+		System.Text.StringBuilder text = new System.Text.StringBuilder();
+		PlayerChangeData[] mains = cache != null ? cache.changeMgr.mainPlayers : null;
+		for (int i = 0; mains != null && i < mains.Length; i++)
+		{
+			if (mains[i] == null || mains[i].player == null) continue;
+			LineupData lineup = mains[i].lineupData;
+			string position = lineup.IsPitcherPosition() ? Manage.Utility.GetLineupPositionPitcherName(lineup.pitcher_idx) : Manage.Utility.GetPositionNameENG(lineup.batter_pos);
+			bool picked = cache.outPlayerData == mains[i];
+			if (text.Length > 0) text.Append('\n');
+			text.Append(picked ? "> " : "  ").Append(i).Append(' ').Append(position).Append(' ').Append(mains[i].player.playerBase.name);
+		}
+		UIUtil.SetLabel(label_MainPlayers, text.ToString());
 	}
 
 	/// <summary>A lineup card (the batter and runners when batting, the fielders when fielding): who goes out.</summary>

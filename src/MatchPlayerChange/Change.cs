@@ -21,6 +21,7 @@ namespace MatchPlayerChange
 
         public void Refresh()
         {
+            parents.ShowMainPlayers(cacheData);
             if (parents.subListUI != null)
             {
                 parents.subListUI.Refresh(cacheData);
@@ -47,6 +48,7 @@ namespace MatchPlayerChange
         public void Exit()
         {
             cacheData.Reset();
+            parents.ShowMainPlayers(null);
         }
 
         public void OnSelect(Match.PlayerChangeData player)

@@ -12,7 +12,7 @@ namespace Game.Tests
         /// <summary>Job: in a season game played by hand, once his pitcher has faced a batter the person
         /// calls time, opens the player change, taps a reliever of the bench list, changes him in and
         /// confirms: the reliever pitches (the change went through the server to the game) and the
-        /// game goes on to the next pitch. Batting, the change
+        /// game goes on to the next pitch. Batting, the change lists the batter (picked) and runners and
         /// offers the bench batters: one comes in as a pinch hitter and takes the batter's turn.</summary>
         [Fact]
         public void PlayerChangeFromThePausePopupReachesTheGame()
@@ -57,8 +57,8 @@ namespace Game.Tests
                 "the game stuck after the change: " + game.GetGameState() + " " + Person.Shown());
             Assert.Null(Person.Screen<MatchPlayerChangeUI>());
 
-            // Batting, the person calls time again: the change offers the bench batters; one of them
-            // comes in as a pinch hitter.
+            // Batting, the person calls time again: the change lists the batter and runners, the batter
+            // picked, and offers the bench batters; one of them comes in as a pinch hitter.
             frames = 0;
             ready = Person.WaitFor(() =>
             {
@@ -74,6 +74,7 @@ namespace Game.Tests
             Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnTime));
             Person.Tap<MatchPausePopupUI>(nameof(MatchPausePopupUI.OnClickChange));
             Assert.True(Person.WaitFor(() => Person.Screen<MatchPlayerChangeUI>() != null, 3), "no player change: " + Person.Shown());
+            Assert.Contains("> 3 " + Manage.Utility.GetPositionNameENG(batter.batterPos) + " " + batter.playerBase.name, Person.Labels<MatchPlayerChangeUI>());
             bench = Person.Screen<MatchPlayerChangeUI>().GetComponentsInChildren<MatchPlayerChange.MatchChangePlayerSubPlayer>(false);
             Assert.True(bench.Length > 0 && bench.All(b => b.player.player.batterPos == PlayerPosition.Max), "no bench batter offered: " + Person.Labels<MatchPlayerChangeUI>());
             MatchPlayerChange.MatchChangePlayerSubPlayer pinch = bench.First();
