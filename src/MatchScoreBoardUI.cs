@@ -8,7 +8,7 @@ public class MatchScoreBoardUI : UIBase
 {
 	[SerializeField] Unit.TeamInfoUI teamInfo_Away;
 	[SerializeField] Unit.TeamInfoUI teamInfo_Home;
-	[SerializeField] MatchScoreBoardItemUI[] item_Innings = new MatchScoreBoardItemUI[0];
+	[SerializeField] MatchScoreBoardItemUI[] item_Innings;
 	[SerializeField] UILabel label_AwayRHE;
 	[SerializeField] UILabel label_HomeRHE;
 

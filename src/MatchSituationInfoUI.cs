@@ -1,7 +1,7 @@
 using UnityEngine;
 using Match;
 
-/// <summary>One at-bat result of a batter (hit, walk, out ...) in his situation row.</summary>
+/// <summary>One at-bat result of a batter (hit, walk, out ...) in his situation row, in words; its inning when given (above 0).</summary>
 public class MatchSituationInfoUI : UIBase
 {
 	[SerializeField] UILabel label_Situation;
@@ -17,7 +17,8 @@ public class MatchSituationInfoUI : UIBase
 	public void SetSituation(GameSituationType type, int inning)
 	{
 		situation = type;
-		SetLabel(label_Situation, string.Format("{0} {1}", inning, type));
+		string play = Unit.Utility.GetResultFromSituationType(type);
+		SetLabel(label_Situation, inning > 0 ? string.Format("{0} {1}", inning, play) : play);
 		SetActive(true);
 	}
 

@@ -48,7 +48,8 @@ public class MatchDataTests
 	}
 
 	/// <summary>Job: in a match played by hand the person's menu holds the simulation button, and
-	/// a tap on it hands the rest of the match to the AI (SingleAI) with the simulation screen.</summary>
+	/// a tap on it hands the rest of the match to the AI (SingleAI) with the simulation screen, whose
+	/// play-by-play names each play's half inning, player and play in words.</summary>
 	[Fact]
 	public void HandPlayedMatchIsHandedToTheAIFromTheMenu()
 	{
@@ -57,6 +58,20 @@ public class MatchDataTests
 		Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnClickSimulation));
 		Assert.True(Person.WaitFor(() => game.curModuleType == PlayModuleType.SingleAI && Person.Screen<MatchSimulPlayUI>() != null, 10),
 			"not handed to the AI: " + game.curModuleType + " " + Person.Shown());
+		// the simulation's play-by-play reads the last play in words, with its half inning and player
+		string line = null, expected = null;
+		Assert.True(Person.WaitFor(() =>
+		{
+			MatchSimulSituationUI situation = Person.Screen<MatchSimulSituationUI>();
+			if (situation == null || game.gameSituation.count == 0) return false;
+			GameSituationInfo p = game.gameSituation[game.gameSituation.count - 1];
+			Player player = (p.inningType == InningType.Top ? game.awayTeam : game.homeTeam).FindPlayer(p.playerID);
+			expected = Manage.Utility.GetStringFormat(911043, p.inning, Manage.Utility.GetString(p.inningType == InningType.Top ? 910020 : 910021))
+				+ " " + player.playerBase.name + " " + Unit.Utility.GetResultFromSituationType(p.situation, p.extraValue);
+			line = Person.Labels<MatchSimulSituationUI>();
+			return true;
+		}, 60), "no play shown: " + Person.Shown());
+		Assert.Equal("label_Situation: " + expected, line);
 		Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
 		Lobby.Enter();
 	}

@@ -139,6 +139,11 @@ namespace Game.Tests
             VersusInfo info = versus.GetVersusInfo(Versus.eModeType.Simulation);
             Assert.True(info.setInfo.btVersusType == (byte)Versus.eModeType.Simulation + 1 && info.noneResult == 0);
             Assert.True(result.awayTeamRecord != null && result.homeTeamRecord != null, "no team records in the result");
+            // the score board's innings hold the runs of each half
+            MatchScoreBoardItemUI[] innings = Person.Screen<VersusMatchResultViewUI>().GetComponentsInChildren<MatchScoreBoardItemUI>(true);
+            Assert.True(innings.Length >= result.gameScore.inning, "the score board has " + innings.Length + " innings");
+            for (int i = 1; i <= result.gameScore.inning; i++)
+                Assert.Contains("label_TopValue: " + result.gameScore.GetInningScore(i, InningType.Top), string.Join(" | ", innings[i - 1].GetComponentsInChildren<UILabel>(true).Select(l => l.name + ": " + l.text)));
             // the game took a ticket; it paid its gold and the picked card
             GameReward reward = versus.matchDataMgr.gameReward;
             Assert.True(reward.matchPoint > 0 && reward.activePoint > 0 && reward.pickItem.isValid, "no rewards: " + reward.matchPoint + " " + reward.activePoint);
