@@ -55,6 +55,11 @@ public class MatchDataTests
 	{
 		GameManager game = HandPlayedMatch();
 		Assert.Equal(PlayModuleType.Single, game.curModuleType);
+		// a pitcher's bad release: the error banner marks him by name
+		Player pitcher = game.defenseTeam.pitcher;
+		Host.Post(() => game.gameInterface.OnShowExclamationError(pitcher, true));
+		Assert.True(Person.WaitFor(() => Person.Screen<GameErrorUI>() != null, 2), "no error banner: " + Person.Shown());
+		Assert.Equal("label_Error: ! " + pitcher.playerBase.name, Person.Labels<GameErrorUI>());
 		Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnClickSimulation));
 		Assert.True(Person.WaitFor(() => game.curModuleType == PlayModuleType.SingleAI && Person.Screen<MatchSimulPlayUI>() != null, 10),
 			"not handed to the AI: " + game.curModuleType + " " + Person.Shown());

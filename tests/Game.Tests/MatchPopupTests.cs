@@ -28,9 +28,11 @@ namespace Game.Tests
             Assert.Null(Person.Screen<MatchPausePopupUI>());
             Assert.Null(Person.Screen<MatchPlayerChangeUI>());
             int frames = 0;
+            string message = null;   // the message banner opened with no message
             bool ready = Person.WaitFor(() =>
             {
                 if (++frames % 30 == 0) Host.Post(UnityEngine.Input.Tap);
+                if (message == null && Person.Screen<MatchMessageUI>() != null) message = Person.Labels<MatchMessageUI>();
                 MatchPitcherUI pitcher = Person.Screen<MatchPitcherUI>();
                 if (game.GetGameState() != Match.StateType.PitchAndSteal || !game.defenseTeam.isControl || pitcher == null || !pitcher.button_Pitch.gameObject.activeInHierarchy) return false;
                 if (game.defenseTeam.pitcher.pitcherRec.GetRecord(PitcherRecord.Type.OpponentBat) > 0) return true;
@@ -38,6 +40,7 @@ namespace Game.Tests
                 return false;
             }, 300);
             Assert.True(ready, "the person's pitcher faced no batter: " + game.GetGameState() + " " + Person.Shown());
+            Assert.True(message == null, "the message banner opened with no message: " + message);
             int starter = game.defenseTeam.pitcher.playerID;
 
             Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnTime));
