@@ -87,6 +87,9 @@ public class MatchTests
 		foreach (Player p in game.homeTeam.pitchers) if (p != null) outs += p.pitcherRec.GetRecord(PitcherRecord.Type.Outs);
 		Assert.Equal(3 * info.inning, outs);
 		Assert.True(Person.WaitFor(() => Person.Scene == "SeasonScene", 30), "not back: " + Person.Shown());
+		// the result's team record names each record kind before its leaders (the strikeouts of the team's pitchers)
+		Assert.True(Person.WaitFor(() => Person.Screen<MatchResultTeamRecUI>() != null, 10), "no team record: " + Person.Shown());
+		Assert.Contains("labels0: " + Manage.Utility.GetString(900129) + ": ", Person.Labels<MatchResultTeamRecUI>());
 		Lobby.Settle();
 		Lobby.Home();
 	}

@@ -129,6 +129,15 @@ namespace Game.Tests
             Person.Tap<VersusModeDetailInfoUI>(nameof(VersusModeDetailInfoUI.OnClick_ChangeRule_Inn1));
             Lobby.Settle();
             Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickInGameStart));
+            // the start screen names the match by its balance and the simulation as such
+            Assert.True(Person.WaitFor(() => Person.Screen<VersusMatchingUI>() != null, 20), "no start screen: " + Person.Shown());
+            string start = Person.Labels<VersusMatchingUI>(), balance = versus.vsCurrent.GetBalance() switch
+            {
+                Versus.eBalanceType.Challenger => "Promotion match",
+                Versus.eBalanceType.Demotion => "Demotion match",
+                _ => "Ranked match",
+            };
+            Assert.True(start.Contains("label_title: " + balance + " |") && start.Contains("label_playtype: Simulation mode |"), "the start screen reads: " + start);
             // the walk-off ceremony of the batting side (the batters not on the field yet among them)
             Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Instance.gameMgr != null && Instance.gameMgr.playerMgr != null
                 && Instance.gameMgr.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_BATTER) != null, 60), "no batter: " + Person.Shown());
