@@ -91,12 +91,12 @@ namespace GameServer
             w.Serialize((byte)0); // stadium type
             w.Serialize(0);
             w.Serialize((byte)1); // the enemy is AI
-            WriteJoinTeam(w, a.userKey, a.teamName, SeasonHandlers.TeamID(a.teamNo), a.nation, myStarter, (byte)Match.MatchPlayerStatus.Init);
-            string[] row = Tables.Row("SeasonTeamLineupTBL", m.aiTeam);
-            WriteJoinTeam(w, m.aiTeam, row[2], m.aiTeam, 0, aiStarter, (byte)Match.MatchPlayerStatus.Init);
-            for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // staffs, staff operations
             List<MatchRoomHandlers.Member> mine = survival ? MatchRoomHandlers.SurvivalMembers(SurvivalHandlers.Lineup(a.progress)) : MatchRoomHandlers.Members(a);
             List<MatchRoomHandlers.Member> theirs = MatchRoomHandlers.Members(ai);
+            WriteJoinTeam(w, a.userKey, a.teamName, SeasonHandlers.TeamID(a.teamNo), a.nation, myStarter, (byte)Match.MatchPlayerStatus.Init, Price(survival ? null : a, mine));
+            string[] row = Tables.Row("SeasonTeamLineupTBL", m.aiTeam);
+            WriteJoinTeam(w, m.aiTeam, row[2], m.aiTeam, 0, aiStarter, (byte)Match.MatchPlayerStatus.Init, Price(null, theirs));
+            for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // staffs, staff operations
             WriteJoinPlayers(w, survival ? null : a, mine);
             WriteJoinPlayers(w, null, theirs);
             for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // substitutions, synergies
@@ -118,7 +118,19 @@ namespace GameServer
             s.Send(status);
         }
 
-        internal static void WriteJoinTeam(PacketWriter w, int userID, string name, int teamID, byte nation, byte starter, byte status)
+        /// <summary>A lineup's price: its cards' prices (an AI's players at their market price).</summary>
+        internal static long Price(Account a, List<MatchRoomHandlers.Member> members)
+        {
+            long price = 0;
+            foreach (MatchRoomHandlers.Member m in members)
+            {
+                Card c = a != null ? a.cards.Find(x => x.uniqueID == m.uid) : null;
+                price += c != null ? c.price : RecruitHandlers.MarketPrice(m.pid, m.enchant, m.breakValue);
+            }
+            return price;
+        }
+
+        internal static void WriteJoinTeam(PacketWriter w, int userID, string name, int teamID, byte nation, byte starter, byte status, long price)
         {
             w.Serialize(userID);
             w.Serialize(name);
@@ -131,7 +143,7 @@ namespace GameServer
             w.Serialize(0);
             w.Serialize(string.Empty); // club
             w.Serialize((byte)0);
-            w.Serialize(0L); // team price
+            w.Serialize(price);
             w.Serialize(status);
         }
 

@@ -138,6 +138,9 @@ namespace Game.Tests
                 _ => "Ranked match",
             };
             Assert.True(start.Contains("label_title: " + balance + " |") && start.Contains("label_playtype: Simulation mode |"), "the start screen reads: " + start);
+            // both teams' overalls count up and their prices show
+            Assert.True(Person.WaitFor(() => Person.Screen<VersusMatchingUI>() != null && !new[] { "label_pitcherOVR: 0 |", "label_batterOVR: 0 |", "label_Overall: 0 |", "label_price: 0 |" }.Any((start = Person.Labels<VersusMatchingUI>()).Contains), 5)
+                && System.Text.RegularExpressions.Regex.Matches(start, "label_price: [1-9]").Count == 2, "the start screen reads: " + start);
             // the walk-off ceremony of the batting side (the batters not on the field yet among them)
             Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Instance.gameMgr != null && Instance.gameMgr.playerMgr != null
                 && Instance.gameMgr.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_BATTER) != null, 60), "no batter: " + Person.Shown());

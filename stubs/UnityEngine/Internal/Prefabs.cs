@@ -155,17 +155,21 @@ namespace UnityEngine.Internal
         }
         /// <summary>A widget's animation whose clip calls a method of the widget's scripts at its end (an
         /// animation event, as a check mark's stamp ends): a line "clip FIELD Method" of the layout file
-        /// gives the widget an Animation playing automatically a clip of a second with that event.</summary>
+        /// gives the widget an Animation playing automatically a clip of a second with that event
+        /// ("clip . Method": the script's own object, as a screen's opening animation calls it).</summary>
         static void Clips(Component c)
         {
             if (!HasMemberLines(c.GetType(), "clip", out List<string> keys)) return;
             foreach (string key in keys)
             {
-                GameObject g = TransformOf(ValueAt(c, key.Substring("clip ".Length)))?.m_GameObject;
+                string field = key.Substring("clip ".Length);
+                GameObject g = TransformOf(field == "." ? c : ValueAt(c, field))?.m_GameObject;
                 if (g == null) continue;
                 Animation an = (Animation)(g.TryGetComponentOfType(typeof(Animation)) ?? Host.AddComponent(g, typeof(Animation)));
                 an.clip = new AnimationClip { length = 1f };
                 an.clip.AddEvent(new AnimationEvent { functionName = Layout(c.GetType(), key), time = an.clip.length });
+                // a script added to an object already on the screen (GetComponent on a made object): its clip starts now
+                if (!g.m_IsAsset && g.activeInHierarchy) an.OnLive(true);
             }
         }
         static FieldInfo FieldOf(object o, string name)
