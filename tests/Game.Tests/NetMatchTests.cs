@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Threading.Tasks;
 using Match;
 using Net;
+using UnityEngine;
 using UnityEngine.Internal;
 using Xunit;
 
@@ -326,6 +327,15 @@ namespace Game.Tests
             Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickInGameStart));
             Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Match.Instance.gameMgr != null && Match.Instance.gameMgr.GetGameState() == Match.StateType.PitchAndSteal, 120), "no pitch: " + Person.Shown());
             Assert.True(Match.Instance.gameMgr.isNetworkGame && Match.Instance.gameMgr.homeTeam.isAI, "not played on the client with its AI");
+            // the emoticon panel offers VersusEmoticonTBL's four; one is sent, and when its time is up the panel opens again
+            GameEmoticonUI emoticons = Person.Screen<GameEmoticonUI>();
+            Assert.True(emoticons != null, "no emoticons: " + Person.Shown());
+            GameEmoticonItem[] items = emoticons.GetComponentsInChildren<GameEmoticonItem>(true).Where(i => i.gameObject.activeSelf).ToArray();
+            Assert.Equal(4, items.Length);
+            GameObject open = (GameObject)typeof(GameEmoticonUI).GetField("group_Open", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(emoticons);
+            Host.Post(() => { emoticons.OnOpen(); items[0].OnClickEvent(); });
+            Assert.True(Person.WaitFor(() => !open.activeSelf, 2), "the emoticon was not sent");
+            Assert.True(Person.WaitFor(() => open.activeSelf, 10), "the emoticon panel does not open again");
             Match.GameResult result = PlayToResult(900);
             VersusInfo info = Singleton<VersusManager>.Inst.GetVersusInfo(Versus.eModeType.Action);
             Assert.True(info.setInfo.btVersusType == (byte)Versus.eModeType.Action + 1 && info.noneResult == 0);
