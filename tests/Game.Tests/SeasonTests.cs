@@ -92,6 +92,13 @@ namespace Game.Tests
             Assert.Equal(0, Rank(me).gameCount);
             string mission = MatchMissionText();
             Assert.Contains(mission, Labels(Person.Screen<SeasonMatchMissionUI>()));
+            // the mission's box shows the combo's reward steps of the season's level
+            Person.Tap<SeasonCommonInfoUI>(nameof(SeasonCommonInfoUI.OnClickMatchMission));
+            Assert.True(Person.WaitFor(() => Person.Screen<SeasonMatchMissionBoxUI>() != null, 5), "no mission box: " + Person.Shown());
+            string steps = Labels(Person.Screen<SeasonMatchMissionComboUI>());
+            foreach (SeasonGameMissionComboRewardData step in SeasonGameMissionComboRewardTBL.GetMissionRewards(Season.seasonLevel))
+                Assert.Contains(Manage.Utility.GetStringFormat(911034, step.missionCombo.ToString()), steps);
+            Person.Tap<SeasonMatchMissionBoxUI>(nameof(SeasonMatchMissionBoxUI.OnClickClose));
             QuickPlay();
             Assert.Equal(tickets - 1, Tickets);
 
