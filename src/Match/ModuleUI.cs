@@ -21,10 +21,23 @@ namespace Match
 			return null != sceneUI;
 		}
 
-		/// <summary>Closes every panel the module opened.</summary>
+		/// <summary>The match scene's panels a module opens (the stadium's own are not a module's).</summary>
+		static readonly GamePlaySceneUI.UI[] panels =
+		{
+			GamePlaySceneUI.UI.GamePlay, GamePlaySceneUI.UI.ActionPlay, GamePlaySceneUI.UI.SimulPlay, GamePlaySceneUI.UI.VersusPlay,
+			GamePlaySceneUI.UI.BatterControl, GamePlaySceneUI.UI.RunnerControl, GamePlaySceneUI.UI.PitcherControl, GamePlaySceneUI.UI.DefenderControl,
+			GamePlaySceneUI.UI.TurnVersusPlay, GamePlaySceneUI.UI.HRModePlay, GamePlaySceneUI.UI.HRDerbyPlay,
+			GamePlaySceneUI.UI.WatchAction, GamePlaySceneUI.UI.WatchSimul, GamePlaySceneUI.UI.WatchPitchZoneUI,
+		};
+
+		/// <summary>Closes every panel the module opened (a module opens only the scene's module
+		/// panels, one module at a time) and clears their state listeners.</summary>
 		public virtual void Destroy()
 		{
-			if (null != sceneUI && null != sceneUI.gameStateUI)
+			if (null == sceneUI) return;
+			foreach (GamePlaySceneUI.UI panel in panels)
+				sceneUI.Inactive<UIBase>((int)panel);
+			if (null != sceneUI.gameStateUI)
 				sceneUI.gameStateUI.Clear();
 		}
 

@@ -48,7 +48,8 @@ public class MatchDataTests
 	}
 
 	/// <summary>Job: in a match played by hand the person's menu holds the simulation button, and
-	/// a tap on it hands the rest of the match to the AI (SingleAI) with the simulation screen, whose
+	/// a tap on it hands the rest of the match to the AI (SingleAI) with the simulation screen in place
+	/// of the hand-played panels, whose
 	/// play-by-play names each play's half inning, player and play in words.</summary>
 	[Fact]
 	public void HandPlayedMatchIsHandedToTheAIFromTheMenu()
@@ -63,6 +64,9 @@ public class MatchDataTests
 		Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnClickSimulation));
 		Assert.True(Person.WaitFor(() => game.curModuleType == PlayModuleType.SingleAI && Person.Screen<MatchSimulPlayUI>() != null, 10),
 			"not handed to the AI: " + game.curModuleType + " " + Person.Shown());
+		// the hand-played module's panels are closed
+		Assert.True(Person.Screen<MatchActionPlayUI>() == null && Person.Screen<MatchBatterUI>() == null && Person.Screen<MatchRunnerUI>() == null
+			&& Person.Screen<MatchPitcherUI>() == null && Person.Screen<MatchDefenderUI>() == null, "the hand-played panels stay: " + Person.Shown());
 		// the simulation's play-by-play reads the last play in words, with its half inning and player
 		string line = null, expected = null;
 		Assert.True(Person.WaitFor(() =>
