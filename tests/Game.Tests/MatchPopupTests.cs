@@ -72,6 +72,14 @@ namespace Game.Tests
                 return false;
             }, 600);
             Assert.True(ready, "the person's team never batted: " + game.GetGameState() + " " + Person.Shown());
+            // the batter's panel holds the defense formation picker: the default alone (no table holds a formation), marked; a tap keeps it
+            GameFormShiftUI forms = Person.Screen<GameFormShiftUI>();
+            Assert.True(forms != null, "no formation picker: " + Person.Shown());
+            GameFormShiftItem[] shown = forms.GetComponentsInChildren<GameFormShiftItem>(false);
+            Assert.True(shown.Length == 1 && shown[0].formID == 0 && Person.Labels<GameFormShiftUI>().Contains("label_FormName: " + Manage.Utility.GetString(910069)), "the picker shows: " + shown.Length + " " + Person.Labels<GameFormShiftUI>());
+            Host.Post(() => shown[0].OnClickItem());
+            Person.Wait(0.1f);
+            Assert.True(game.defenseTeam.defenseForm.formationId <= 0 && shown[0].GetComponentInChildren<UIToggleEx>(true).value, "the default is not marked");
             Match.Player batter = game.attackTeam.curBatter;
             int slot = batter.batterIdx;
             Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnTime));
