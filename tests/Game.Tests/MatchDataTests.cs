@@ -48,15 +48,39 @@ public class MatchDataTests
 	}
 
 	/// <summary>Job: in a match played by hand the person's menu holds the simulation button, and
-	/// a tap on it hands the rest of the match to the AI (SingleAI) with the simulation screen.</summary>
+	/// a tap on it hands the rest of the match to the AI (SingleAI) with the simulation screen in place
+	/// of the hand-played panels, whose
+	/// play-by-play names each play's half inning, player and play in words.</summary>
 	[Fact]
 	public void HandPlayedMatchIsHandedToTheAIFromTheMenu()
 	{
 		GameManager game = HandPlayedMatch();
 		Assert.Equal(PlayModuleType.Single, game.curModuleType);
+		// a pitcher's bad release: the error banner marks him by name
+		Player pitcher = game.defenseTeam.pitcher;
+		Host.Post(() => game.gameInterface.OnShowExclamationError(pitcher, true));
+		Assert.True(Person.WaitFor(() => Person.Screen<GameErrorUI>() != null, 2), "no error banner: " + Person.Shown());
+		Assert.Equal("label_Error: ! " + pitcher.playerBase.name, Person.Labels<GameErrorUI>());
 		Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnClickSimulation));
 		Assert.True(Person.WaitFor(() => game.curModuleType == PlayModuleType.SingleAI && Person.Screen<MatchSimulPlayUI>() != null, 10),
 			"not handed to the AI: " + game.curModuleType + " " + Person.Shown());
+		// the hand-played module's panels are closed
+		Assert.True(Person.Screen<MatchActionPlayUI>() == null && Person.Screen<MatchBatterUI>() == null && Person.Screen<MatchRunnerUI>() == null
+			&& Person.Screen<MatchPitcherUI>() == null && Person.Screen<MatchDefenderUI>() == null, "the hand-played panels stay: " + Person.Shown());
+		// the simulation's play-by-play reads the last play in words, with its half inning and player
+		string line = null, expected = null;
+		Assert.True(Person.WaitFor(() =>
+		{
+			MatchSimulSituationUI situation = Person.Screen<MatchSimulSituationUI>();
+			if (situation == null || game.gameSituation.count == 0) return false;
+			GameSituationInfo p = game.gameSituation[game.gameSituation.count - 1];
+			Player player = (p.inningType == InningType.Top ? game.awayTeam : game.homeTeam).FindPlayer(p.playerID);
+			expected = Manage.Utility.GetStringFormat(911043, p.inning, Manage.Utility.GetString(p.inningType == InningType.Top ? 910020 : 910021))
+				+ " " + player.playerBase.name + " " + Unit.Utility.GetResultFromSituationType(p.situation, p.extraValue);
+			line = Person.Labels<MatchSimulSituationUI>();
+			return true;
+		}, 60), "no play shown: " + Person.Shown());
+		Assert.Equal("label_Situation: " + expected, line);
 		Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
 		Lobby.Enter();
 	}

@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Threading.Tasks;
 using Match;
 using Net;
+using UnityEngine;
 using UnityEngine.Internal;
 using Xunit;
 
@@ -129,6 +130,18 @@ namespace Game.Tests
             Person.Tap<VersusModeDetailInfoUI>(nameof(VersusModeDetailInfoUI.OnClick_ChangeRule_Inn1));
             Lobby.Settle();
             Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickInGameStart));
+            // the start screen names the match by its balance and the simulation as such
+            Assert.True(Person.WaitFor(() => Person.Screen<VersusMatchingUI>() != null, 20), "no start screen: " + Person.Shown());
+            string start = Person.Labels<VersusMatchingUI>(), balance = versus.vsCurrent.GetBalance() switch
+            {
+                Versus.eBalanceType.Challenger => "Promotion match",
+                Versus.eBalanceType.Demotion => "Demotion match",
+                _ => "Ranked match",
+            };
+            Assert.True(start.Contains("label_title: " + balance + " |") && start.Contains("label_playtype: Simulation mode |"), "the start screen reads: " + start);
+            // both teams' overalls count up and their prices show
+            Assert.True(Person.WaitFor(() => Person.Screen<VersusMatchingUI>() != null && !new[] { "label_pitcherOVR: 0 |", "label_batterOVR: 0 |", "label_Overall: 0 |", "label_price: 0 |" }.Any((start = Person.Labels<VersusMatchingUI>()).Contains), 5)
+                && System.Text.RegularExpressions.Regex.Matches(start, "label_price: [1-9]").Count == 2, "the start screen reads: " + start);
             // the walk-off ceremony of the batting side (the batters not on the field yet among them)
             Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Instance.gameMgr != null && Instance.gameMgr.playerMgr != null
                 && Instance.gameMgr.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_BATTER) != null, 60), "no batter: " + Person.Shown());
@@ -139,6 +152,11 @@ namespace Game.Tests
             VersusInfo info = versus.GetVersusInfo(Versus.eModeType.Simulation);
             Assert.True(info.setInfo.btVersusType == (byte)Versus.eModeType.Simulation + 1 && info.noneResult == 0);
             Assert.True(result.awayTeamRecord != null && result.homeTeamRecord != null, "no team records in the result");
+            // the score board's innings hold the runs of each half
+            MatchScoreBoardItemUI[] innings = Person.Screen<VersusMatchResultViewUI>().GetComponentsInChildren<MatchScoreBoardItemUI>(true);
+            Assert.True(innings.Length >= result.gameScore.inning, "the score board has " + innings.Length + " innings");
+            for (int i = 1; i <= result.gameScore.inning; i++)
+                Assert.Contains("label_TopValue: " + result.gameScore.GetInningScore(i, InningType.Top), string.Join(" | ", innings[i - 1].GetComponentsInChildren<UILabel>(true).Select(l => l.name + ": " + l.text)));
             // the game took a ticket; it paid its gold and the picked card
             GameReward reward = versus.matchDataMgr.gameReward;
             Assert.True(reward.matchPoint > 0 && reward.activePoint > 0 && reward.pickItem.isValid, "no rewards: " + reward.matchPoint + " " + reward.activePoint);
@@ -377,6 +395,15 @@ namespace Game.Tests
             Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickInGameStart));
             Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Match.Instance.gameMgr != null && Match.Instance.gameMgr.GetGameState() == Match.StateType.PitchAndSteal, 120), "no pitch: " + Person.Shown());
             Assert.True(Match.Instance.gameMgr.isNetworkGame && Match.Instance.gameMgr.homeTeam.isAI, "not played on the client with its AI");
+            // the emoticon panel offers VersusEmoticonTBL's four; one is sent, and when its time is up the panel opens again
+            GameEmoticonUI emoticons = Person.Screen<GameEmoticonUI>();
+            Assert.True(emoticons != null, "no emoticons: " + Person.Shown());
+            GameEmoticonItem[] items = emoticons.GetComponentsInChildren<GameEmoticonItem>(true).Where(i => i.gameObject.activeSelf).ToArray();
+            Assert.Equal(4, items.Length);
+            GameObject open = (GameObject)typeof(GameEmoticonUI).GetField("group_Open", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(emoticons);
+            Host.Post(() => { emoticons.OnOpen(); items[0].OnClickEvent(); });
+            Assert.True(Person.WaitFor(() => !open.activeSelf, 2), "the emoticon was not sent");
+            Assert.True(Person.WaitFor(() => open.activeSelf, 10), "the emoticon panel does not open again");
             Match.GameResult result = PlayToResult(900);
             VersusInfo info = Singleton<VersusManager>.Inst.GetVersusInfo(Versus.eModeType.Action);
             Assert.True(info.setInfo.btVersusType == (byte)Versus.eModeType.Action + 1 && info.noneResult == 0);
