@@ -19,7 +19,8 @@ namespace GameServer
         /// <summary>The refusal of a club name outside 2 to 12 characters (the client tells the rule).</summary>
         const byte NAME_LENGTH = 2;
         /// <summary>The club server connection of each member on line (by user key): pushes go there.</summary>
-        static readonly Dictionary<int, ClientSession> clubSessions = new Dictionary<int, ClientSession>();
+        /// <summary>The club server connections of each user (a user may be on line on more than one device).</summary>
+        static readonly Dictionary<int, List<ClientSession>> clubSessions = new Dictionary<int, List<ClientSession>>();
         /// <summary>The game server connection of each team seen at the club screens (by user key):
         /// a join taken by a club's master is told there.</summary>
         static readonly Dictionary<int, ClientSession> gameSessions = new Dictionary<int, ClientSession>();
@@ -603,7 +604,7 @@ namespace GameServer
             if (ok)
             {
                 s.account = a;
-                lock (clubSessions) clubSessions[a.userKey] = s;
+                Register(a.userKey, s);
             }
             PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_CX.A_CLUB_USERJOIN);
             w.Serialize((byte)(ok ? 0 : 1));
@@ -733,7 +734,7 @@ namespace GameServer
             bool ok = c != null && c.clubKey == clubKey && !string.IsNullOrWhiteSpace(text);
             if (ok)
             {
-                lock (clubSessions) clubSessions[s.account.userKey] = s;   // the club connection the member talks on now
+                Register(s.account.userKey, s);   // the club connection the member talks on now
                 c.chat.Add(s.account.teamName + ": " + text);
                 c.chatSaid.Add(DateTime.Now);
                 ++c.chatSeq;
@@ -766,7 +767,18 @@ namespace GameServer
             }
         }
 
-        /// <summary>The club server connections of the club's members on line.</summary>
+        /// <summary>A user's club server connection, beside the other devices' still on line.</summary>
+        static void Register(int userKey, ClientSession s)
+        {
+            lock (clubSessions)
+            {
+                if (!clubSessions.TryGetValue(userKey, out List<ClientSession> list)) clubSessions[userKey] = list = new List<ClientSession>();
+                list.RemoveAll(cs => !cs.connected || cs == s);
+                list.Add(s);
+            }
+        }
+
+        /// <summary>The club server connections of the club's members on line (each device of each).</summary>
         public static List<ClientSession> Online(ClubData c)
         {
             List<ClientSession> online = new List<ClientSession>();
@@ -774,8 +786,7 @@ namespace GameServer
             {
                 foreach (int key in c.members)
                 {
-                    ClientSession cs;
-                    if (clubSessions.TryGetValue(key, out cs) && cs.connected) online.Add(cs);
+                    if (clubSessions.TryGetValue(key, out List<ClientSession> list)) online.AddRange(list.FindAll(cs => cs.connected));
                 }
             }
             return online;
