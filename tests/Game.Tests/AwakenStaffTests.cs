@@ -344,13 +344,7 @@ namespace Game.Tests
             foreach (StaffSkillListData d in skills) Assert.True(box.Contains("label_SkillName: " + Manage.Utility.GetString(d.nameID)), "the detail box shows no skill " + d.uniqueID + ": " + string.Join(",", UnityEngine.Internal.Host.ActiveBehaviours().OfType<HeadStaffSkillUI>().Select(h => h.uiSkills.Length + "/" + h.isActiveAndEnabled + "/" + string.Join(";", h.uiSkills.Select(u => u == null ? "null" : u.gameObject.activeSelf + ":" + (u.label_SkillName == null ? "nolabel" : u.label_SkillName.text)))))  + " || " + box);
             Lobby.Home();
 
-            SeasonTests.EnterNewSeason();
-            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
-            Person.Wait(1);
-            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickPlayAllTab));
-            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
-            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "no match: " + Person.Shown());
-            Match.GameManager game = Match.Instance.gameMgr;
+            Match.GameManager game = MatchDataTests.HandPlayedMatch();
             Match.StaffSkillInfo used = null;
             int frames = 0;
             Assert.True(Person.WaitFor(() =>

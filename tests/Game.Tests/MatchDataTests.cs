@@ -9,7 +9,7 @@ namespace Game.Tests
 public class MatchDataTests
 {
 	/// <summary>A new season's first match played by hand, at its first pitch.</summary>
-	static GameManager HandPlayedMatch()
+	internal static GameManager HandPlayedMatch()
 	{
 		SeasonTests.EnterNewSeason();
 		Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
