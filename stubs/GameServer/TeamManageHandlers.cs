@@ -658,20 +658,25 @@ namespace GameServer
             s.Answer(PROTOCOL_TYPE.A_TRAINING_CANCEL, (byte)0, slotNo);
         }
 
-        /// <summary>Spends training points on stats: each point adds one to the chosen stat.</summary>
+        /// <summary>Spends training points on stats: each step adds one to the chosen stat for the
+        /// points ManageLevelupNeedPointTBL asks at the stat reached (StepCost).</summary>
         static void OnUpdateStat(ClientSession s, PacketRead r)
         {
             int uid = r.ReadInt32();
             int count = r.ReadByte();
             List<byte[]> adds = new List<byte[]>();
-            int total = 0;
             for (int i = 0; i < count; ++i)
             {
-                byte[] x = new byte[] { r.ReadByte(), r.ReadByte() };
-                adds.Add(x);
-                total += x[1];
+                adds.Add(new byte[] { r.ReadByte(), r.ReadByte() });
             }
             Card c = LoggedIn(s) ? s.account.FindCard(uid) : null;
+            int total = 0;
+            foreach (byte[] x in adds)
+            {
+                byte v = 0;
+                if (c != null) c.stats.TryGetValue(x[0], out v);
+                for (int k = 0; c != null && k < x[1]; ++k) total += StepCost(c, x[0], v + k);
+            }
             if (c == null || total > c.trainingPoint)
             {
                 Fail(s, PROTOCOL_TYPE.A_TEAMCARD_UPDATE_STAT);
@@ -710,12 +715,39 @@ namespace GameServer
                 return;
             }
             a.cash -= cost;
-            foreach (byte v in c.stats.Values)
+            foreach (KeyValuePair<byte, byte> v in c.stats)
             {
-                c.trainingPoint += v;
+                for (int t = 0; t < v.Value; ++t) c.trainingPoint += StepCost(c, v.Key, t);
             }
             c.stats.Clear();
             s.Answer(PROTOCOL_TYPE.A_TEAMCARD_RESET_STAT, (byte)0, uid, a.cash, c.trainingPoint);
+        }
+
+        /// <summary>The points of the training step from trained to trained + 1 of a stat, as the
+        /// client's PlayerTraining counts it: the ManageLevelupNeedPointTBL row of the stat reached so
+        /// far (the card's table stat, its enchant and the training) gives calcBase + calcPlus * trained.</summary>
+        static int StepCost(Card c, byte type, int trained)
+        {
+            string[] player = Tables.Row("PlayerTBL", c.playerID);
+            string[] up = player == null ? null : Tables.Rows("ManageEnchantStatUpTBL").Find(x => Tables.Int(x, 0) == Tables.Int(player, 5) && Tables.Int(x, 1) == c.enchant);
+            int stat = 0;
+            if (player != null && type >= (byte)PlayerAddStat.P_Control && type <= (byte)PlayerAddStat.P_Power)
+            {
+                // a pitch rating: the average over the card's pitches (PlayerTBL pitches "slot:id:control:speed:move:power")
+                string[] pitches = player[28].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                foreach (string p in pitches)
+                {
+                    string[] v = p.Split(':');
+                    stat += int.Parse(v[2 + type - (byte)PlayerAddStat.P_Control]) + (up == null ? 0 : Tables.Int(up, 9 + int.Parse(v[0]) * 4 + type - (byte)PlayerAddStat.P_Control));
+                }
+                stat = pitches.Length == 0 ? 0 : stat / pitches.Length;
+            }
+            else if (player != null)
+            {
+                stat = Tables.Int(new[] { player[26].Split(',')[type] }, 0) + (up == null ? 0 : Tables.Int(up, type >= (byte)PlayerAddStat.B_LContact ? 2 + type - (byte)PlayerAddStat.B_LContact : 41 + type));
+            }
+            string[] row = Tables.Row("ManageLevelupNeedPointTBL", stat + trained);
+            return row == null ? 1 : Tables.Int(row, 1) + Tables.Int(row, 2) * trained;
         }
 
         /// <summary>Experience items (ItemTBL category ItemEffType.Exp, the value the exp each gives)

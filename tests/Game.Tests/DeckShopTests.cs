@@ -335,12 +335,16 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Labels<PlayerTrainingUI>().Contains("label_Point: " + card.trainingPoint + "P |"), 2), "the points are not shown: " + Person.Labels<PlayerTrainingUI>());
             int control = card.GetStat(PlayerAddStat.P_Control);
             points = card.trainingPoint;
+            // the step's cost the page shows before the raise, which the server charges
+            string before = Person.Labels<PlayerTrainingUI>();
+            int cost = int.Parse(System.Text.RegularExpressions.Regex.Match(before, "label_Ability: [^\\n|]*? " + control + @" \((\d+)P\)").Groups[1].Value);
             Person.Tap<PlayerTrainingUI>(nameof(PlayerTrainingUI.OnClickAbilityAdd), 0);
             string page = Person.Labels<PlayerTrainingUI>();
             Assert.True(page.Contains("label_Ability: " + Manage.Utility.GetStatName(UnitEnum.PlayerStat.P_Control) + " " + control + " +1 ("), "the raise is not shown: " + page);
             Person.Tap<PlayerTrainingUI>(nameof(PlayerTrainingUI.OnClickAbilityApply));
             Assert.True(Person.WaitFor(() => card.GetStat(PlayerAddStat.P_Control) == control + 1, 10), "no stat raised: " + Person.Shown());
-            Assert.True(card.trainingPoint < points, "no points spent");
+            Assert.True(cost > 1, "the step costs " + cost + ": " + before);
+            Assert.Equal(points - cost, card.trainingPoint);
             Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
             Lobby.Home();
         }
