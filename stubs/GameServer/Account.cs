@@ -184,6 +184,8 @@ namespace GameServer
 
         // friends, by user key
         public int friendShipPoint;
+        /// <summary>The FriendRewardTBL step whose reward comes next.</summary>
+        public int friendRewardUID = 1;
         public List<int> friends = new List<int>();
         public List<int> friendRequestsSent = new List<int>();
         /// <summary>Friends the team sent friendship points to today (user keys), and points waiting.</summary>

@@ -295,7 +295,7 @@ namespace GameServer
 
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_FRIEND_LIST);
             w.Serialize(a.friendShipPoint);
-            w.Serialize(0); // next reward
+            w.Serialize(a.friendRewardUID); // next reward (FriendRewardTBL)
             w.Serialize((byte)friends.Count);
             foreach (Account f in friends)
             {

@@ -13,8 +13,6 @@ namespace GameServer
         /// <summary>The friends a team may have (GameCommonTBL FriendListMax; 961021 names it).</summary>
         static int MAX_FRIENDS => Tables.Int(Tables.Row("GameCommonTBL", (int)GameCommonData.FriendListMax), 1);
         const int GIFT_POINT = 10;
-        const int REWARD_POINT = 100;
-        const int REWARD_MILEAGE = 10;
         /// <summary>The client's refusal for a team that is not there (DataGlobalProtocol: deleted).</summary>
         const byte NO_TEAM = 5;
 
@@ -248,18 +246,20 @@ namespace GameServer
             s.Answer(w);
         }
 
-        /// <summary>Trades friendship points for mileage.</summary>
+        /// <summary>Pays the reward of the team's FriendRewardTBL step once its friendship points reach
+        /// the step's maxFriendshipPoint (the steps' bands count the points in total), and moves to the next step.</summary>
         static void OnReward(ClientSession s, PacketRead r)
         {
             Account a = s.account;
-            if (!LoggedIn(s) || a.friendShipPoint < REWARD_POINT)
+            string[] step = LoggedIn(s) ? Tables.Row("FriendRewardTBL", a.friendRewardUID) : null;
+            if (step == null || a.friendShipPoint < Tables.Int(step, 1))
             {
                 Fail(s, PROTOCOL_TYPE.A_FRIEND_REWARD);
                 return;
             }
-            a.friendShipPoint -= REWARD_POINT;
-            a.mileage += REWARD_MILEAGE;
-            s.Answer(PROTOCOL_TYPE.A_FRIEND_REWARD, (byte)0, ShopHandlers.ITEM_MILEAGE, REWARD_MILEAGE, a.friendShipPoint, ShopHandlers.ITEM_MILEAGE);
+            MissionHandlers.Pay(a, Tables.Int(step, 4), Tables.Int(step, 5));
+            a.friendRewardUID++;
+            s.Answer(PROTOCOL_TYPE.A_FRIEND_REWARD, (byte)0, Tables.Int(step, 4), Tables.Int(step, 5), a.friendShipPoint, a.friendRewardUID);
         }
     }
 }

@@ -109,6 +109,17 @@ namespace Game.Tests
             lock (Lobby.Server.gate) Lobby.Account.friendShipPoint = 0;
             Person.Tap<FriendSceneUI>(nameof(FriendSceneUI.OnClickFriendshipReward));
             Assert.True(Person.WaitFor(() => Person.Says(970093, 1), 5), "no word of the refused reward: " + Person.Shown());
+            // with the points of the list's next step (FriendRewardTBL) its reward is paid and the next step comes
+            FriendRewardData step = friends.friendRewardData;
+            Assert.True(step != null, "the friend list gives no next reward");
+            long gold;
+            lock (Lobby.Server.gate) { Lobby.Account.friendShipPoint = step.maxFriendshipPoint; gold = Lobby.Account.point; }
+            if (Person.Screen<MessageBoxUI>() != null) Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Person.Tap<FriendSceneUI>(nameof(FriendSceneUI.OnClickFriendshipReward));
+            Assert.True(Person.WaitFor(() => friends.friendRewardData != step, 5), "no next reward: " + Person.Shown());
+            Assert.Equal(step.UID + 1, friends.friendRewardData.UID);
+            Assert.Equal(GameServer.ShopHandlers.ITEM_GOLD, step.rewardID);
+            lock (Lobby.Server.gate) Assert.Equal(gold + step.rewardAmount, Lobby.Account.point);
             Lobby.Home();
         }
 
