@@ -228,10 +228,11 @@ namespace GameServer
         }
 
         /// <summary>An achievement's count by MissionAchievementTBL type: 1 wins, 2 home runs (best
-        /// homerun run), 3 strikeouts (not recorded by the stand-in), 4 games, 5 days logged in.</summary>
+        /// homerun run), 3 strikeouts of the team's pitchers (their lines), 4 games, 5 days logged in.</summary>
         static int AchievementProgress(Account a, int type)
         {
-            int wins = 0, games = 0;
+            int wins = 0, games = 0, strikeOuts = 0;
+            foreach (Card c in a.cards) strikeOuts += a.LineOf(true, c.uniqueID)[(int)PitcherRecord.Type.PStrikeOut];
             foreach (KeyValuePair<string, int[]> rec in a.records)
             {
                 if (rec.Key == "homerun")
@@ -246,6 +247,7 @@ namespace GameServer
             {
                 case 1: return wins;
                 case 2: return a.records.TryGetValue("homerun", out homerun) ? homerun[0] : 0;
+                case 3: return strikeOuts;
                 case 4: return games;
                 case 5: return a.totalLoginCount;
                 default: return 0;

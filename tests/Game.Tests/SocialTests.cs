@@ -45,6 +45,18 @@ namespace Game.Tests
         [Fact]
         public void AchievementRewardIsTaken()
         {
+            Lobby.Enter();
+            // a pitcher's strikeouts in its lines (as a match leaves them) count toward the strikeout achievement (type 3)
+            int strikeOuts = 0;
+            int[] line;
+            lock (Lobby.Server.gate)
+            {
+                GameServer.Account a = Lobby.Account;
+                foreach (GameServer.Card c in a.cards) strikeOuts += a.LineOf(true, c.uniqueID)[(int)PitcherRecord.Type.PStrikeOut];
+                if (!a.pitching.ContainsKey("season")) a.pitching["season"] = new System.Collections.Generic.Dictionary<int, int[]>();
+                if (!a.pitching["season"].TryGetValue(a.cards[0].uniqueID, out line)) a.pitching["season"][a.cards[0].uniqueID] = line = new int[GameServer.Account.RECORD_SIZE];
+                line[(int)PitcherRecord.Type.PStrikeOut] += 2;
+            }
             Lobby.Open(nameof(MainMenuSceneUI.OnMission), "MissionScene");
             Person.Tap<MissionLobbyItemUI>(nameof(MissionLobbyItemUI.OnAchievement));
             Lobby.Settle();
@@ -53,6 +65,8 @@ namespace Game.Tests
             Person.Tap<AchievementUI>(nameof(AchievementUI.AllReceive));
             Lobby.Settle();
             Assert.Equal(1, Singleton<AchievementManager>.Inst.GetAchievementData(5).nClearLevel);
+            Assert.Equal(strikeOuts + 2, Singleton<AchievementManager>.Inst.GetAchievementData(3).nProgress);
+            lock (Lobby.Server.gate) line[(int)PitcherRecord.Type.PStrikeOut] -= 2;
             Assert.True(Money(E_GAME_MONEY.eGM_POINT) >= gold + 300, "the level's 300 gold not paid");   // with any other achievement reached by then
             Assert.NotNull(Person.Screen<MessageItemBoxExUI>());
             Lobby.Home();
