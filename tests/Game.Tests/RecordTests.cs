@@ -130,14 +130,18 @@ namespace Game.Tests
             Assert.Equal(before.Take(3).Sum() + 1, after.Take(3).Sum());
             PitcherRecord line = mode.pitcherRecords.Find(p => p.uID == starter.Key);
             Assert.True(line != null && line.GetRecord(PitcherRecord.Type.Game) == starter.Value[0], "no pitching line of the starter");
-            // the main tab lists the mode's top players of each record kind, a panel each (the innings pitched's has
-            // the starter's game), and a tap on a player opens his detail
+            // the main tab lists the mode's top players of each record kind, a panel each (the first kind the
+            // game's lines rank: a one-inning game may leave a side's pitcher without an out), and a tap on a
+            // player opens his detail
             BestRecordRankPlayerInfoItemUI[] panels = Person.Screen<IntegrationRecordMainStepUI>().GetComponentsInChildren<BestRecordRankPlayerInfoItemUI>();
-            BestRecordRankPlayerInfoItemUI innings = panels.FirstOrDefault(p => p.recType == UnitEnum.PlayerRecord.P_Inning);
-            var top = mode.recRanking.recTopRankers.GetTopRankPitchersOfType(UnitEnum.PlayerRecord.P_Inning, 5).Select(r => r.uniqueID).ToArray();
-            IntegrationRecordMainPlayerItemUI[] listed = innings == null ? new IntegrationRecordMainPlayerItemUI[0] : innings.GetComponentsInChildren<IntegrationRecordMainPlayerItemUI>().Where(r => r.player != null).ToArray();
+            Season.RecordTopRankers ranks = mode.recRanking.recTopRankers;
+            int[] Top(BestRecordRankPlayerInfoItemUI p) => ((p.recType.ToString().StartsWith("B_") ? ranks.GetTopRankBattersOfType(p.recType, 5) : ranks.GetTopRankPitchersOfType(p.recType, 5))
+                ?? new System.Collections.Generic.List<Season.TopRankerInfo>()).Select(r => r.uniqueID).ToArray();
+            BestRecordRankPlayerInfoItemUI ranked = panels.FirstOrDefault(p => Top(p).Length > 0);
+            int[] top = ranked == null ? new int[0] : Top(ranked);
+            IntegrationRecordMainPlayerItemUI[] listed = ranked == null ? new IntegrationRecordMainPlayerItemUI[0] : ranked.GetComponentsInChildren<IntegrationRecordMainPlayerItemUI>().Where(r => r.player != null).ToArray();
             Assert.True(panels.Length == (int)SeasonBatterAwardType.B_MAX + (int)SeasonPitcherAwardType.P_MAX && top.Length > 0 && listed.Select(r => r.player.uniqueID).SequenceEqual(top),
-                panels.Length + " best-record panels, the innings pitched's lists " + string.Join(" ", listed.Select(r => r.player.uniqueID)) + " of " + string.Join(" ", top));
+                panels.Length + " best-record panels, the " + (ranked == null ? "none" : ranked.recType.ToString()) + " panel lists " + string.Join(" ", listed.Select(r => r.player.uniqueID)) + " of " + string.Join(" ", top));
             Host.Post(() => listed[0].OnClickDetail());   // the player's line
             Assert.True(Person.WaitFor(() => Person.Screen<PlayerDetailBoxUI>() != null, 5), "no player detail: " + Person.Shown());
             Person.Tap<PlayerDetailBoxUI>(nameof(PlayerDetailBoxUI.OnClose));
