@@ -23,13 +23,7 @@ public class EquipManageEquipmentFilterBoxUI : UIBase
 	{
 		filterType = type;
 		OpenFilterUI();
-		System.Text.StringBuilder sb = new System.Text.StringBuilder();
-		foreach (EquipFilterType t in Enum.GetValues(typeof(EquipFilterType)))
-		{
-			if (0 < sb.Length) sb.Append("\n");
-			sb.Append(t == type ? "> " : "  ").Append(Equip.Utility.GetCurFilterName(t));
-		}
-		UIUtil.SetLabel(label_List, sb.ToString());
+		UIUtil.SetChoiceList(label_List, (EquipFilterType[])Enum.GetValues(typeof(EquipFilterType)), type, Equip.Utility.GetCurFilterName);
 	}
 
 	public void OpenFilterUI() { SetActive(true); UIUtil.SetActive(goFilterList, true); }

@@ -29,13 +29,7 @@ public class EquipManageEquipmentSortBoxUI : UIBase
 	{
 		SetActive(true);
 		UIUtil.SetActive(goSortList, true);
-		System.Text.StringBuilder sb = new System.Text.StringBuilder();
-		foreach (EquipSortType t in new[] { EquipSortType.High, EquipSortType.Low, EquipSortType.Latest })
-		{
-			if (0 < sb.Length) sb.Append("\n");
-			sb.Append(t == sortType ? "> " : "  ").Append(Equip.Utility.GetCurSortName(t));
-		}
-		UIUtil.SetLabel(label_List, sb.ToString());
+		UIUtil.SetChoiceList(label_List, new[] { EquipSortType.High, EquipSortType.Low, EquipSortType.Latest }, sortType, Equip.Utility.GetCurSortName);
 	}
 
 	public void CloseSortUI() { UIUtil.SetActive(goSortList, false); if (isActive) SetActive(false); }

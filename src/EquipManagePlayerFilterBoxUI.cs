@@ -23,14 +23,8 @@ public class EquipManagePlayerFilterBoxUI : UIBase
 		filterType = type;
 		SetActive(true);
 		UIUtil.SetActive(goFilterList, true);
-		System.Text.StringBuilder sb = new System.Text.StringBuilder();
-		foreach (PlayerFilterType t in Enum.GetValues(typeof(PlayerFilterType)))
-		{
-			if (0 < sb.Length) sb.Append("\n");
-			// 929100 all, 929101-929112 the positions in the enum's order (EquipmentPlayerSelectPlayerListUI)
-			sb.Append(t == type ? "> " : "  ").Append(Manage.Utility.GetString(929100 + (int)t));
-		}
-		UIUtil.SetLabel(label_List, sb.ToString());
+		// 929100 all, 929101-929112 the positions in the enum's order (EquipmentPlayerSelectPlayerListUI)
+		UIUtil.SetChoiceList(label_List, (PlayerFilterType[])Enum.GetValues(typeof(PlayerFilterType)), type, t => Manage.Utility.GetString(929100 + (int)t));
 	}
 
 	public void CloseFilterUI() { UIUtil.SetActive(goFilterList, false); if (isActive) SetActive(false); }

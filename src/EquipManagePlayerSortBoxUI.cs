@@ -22,14 +22,10 @@ public class EquipManagePlayerSortBoxUI : UIBase
 		sortType = type;
 		SetActive(true);
 		UIUtil.SetActive(goSortList, true);
-		System.Text.StringBuilder sb = new System.Text.StringBuilder();
 		// the names the list's label shows (EquipmentPlayerSelectPlayerListUI.GetCurSortName)
-		foreach (var t in new[] { new { type = PlayerSortType.Latest, name = 929026 }, new { type = PlayerSortType.HighOverall, name = 929083 }, new { type = PlayerSortType.LowOverall, name = 929084 } })
-		{
-			if (0 < sb.Length) sb.Append("\n");
-			sb.Append(t.type == type ? "> " : "  ").Append(Manage.Utility.GetString(t.name));
-		}
-		UIUtil.SetLabel(label_List, sb.ToString());
+		PlayerSortType[] sorts = { PlayerSortType.Latest, PlayerSortType.HighOverall, PlayerSortType.LowOverall };
+		int[] names = { 929026, 929083, 929084 };
+		UIUtil.SetChoiceList(label_List, sorts, type, t => Manage.Utility.GetString(names[System.Array.IndexOf(sorts, t)]));
 	}
 
 	public void CloseSortUI() { UIUtil.SetActive(goSortList, false); if (isActive) SetActive(false); }

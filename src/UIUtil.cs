@@ -608,4 +608,16 @@ public class UIUtil
         return false;
     }
     #endregion
+
+    /// <summary>A choice box's list on one label: a line per choice, the current one marked "> ".</summary>
+    public static void SetChoiceList<T>(UILabel label, IEnumerable<T> choices, T current, Func<T, string> name)
+    {
+        System.Text.StringBuilder sb = new System.Text.StringBuilder();
+        foreach (T t in choices)
+        {
+            if (0 < sb.Length) sb.Append("\n");
+            sb.Append(EqualityComparer<T>.Default.Equals(t, current) ? "> " : "  ").Append(name(t));
+        }
+        SetLabel(label, sb.ToString());
+    }
 }
