@@ -74,21 +74,27 @@ namespace Game.Tests
             return Host.ActiveBehaviours().OfType<ClubOccupySituationUserListItemUI>().FirstOrDefault(r => ((Club.OccupyUser)userOf.GetValue(r)).slotIdx == slot);
         }
 
-        [Fact]
-        public void OtherMemberAsksForThePlaceFromItsDeviceAndTheMemberTakesTheChange()
+        /// <summary>The member's club, with Cubs (another person's team) in it, signed up for the war on
+        /// the occupy screen; the member's and Cubs' accounts on the server.</summary>
+        static GameServer.ClubData SignedUpWithCubs(out GameServer.Account account, out GameServer.Account cubs)
         {
             EnterClub();
             if (club.members.Find(m => m.userName == "Cubs") == null) { Lobby.Home(); ClubTests.CubsJoins(); EnterClub(); }
             OpenOccupy();
             SignUp();
-            GameServer.Account account = Lobby.Account, cubs;
-            GameServer.ClubData clubData;
+            account = Lobby.Account;
             lock (Server.gate)
             {
-                clubData = Server.store.FindClub(account.clubKey);
                 cubs = Server.store.all.First(a => a.teamName == "Cubs");
-                clubData.occupyParty.Remove(cubs.userKey);   // Cubs holds no place yet
+                return Server.store.FindClub(account.clubKey);
             }
+        }
+
+        [Fact]
+        public void OtherMemberAsksForThePlaceFromItsDeviceAndTheMemberTakesTheChange()
+        {
+            GameServer.ClubData clubData = SignedUpWithCubs(out GameServer.Account account, out GameServer.Account cubs);
+            lock (Server.gate) clubData.occupyParty.Remove(cubs.userKey);   // Cubs holds no place yet
             RegisterInAParty(account.userKey, clubData);
             int field, slot, free, stadium = club.occupyMgr.submitStadiumID;
             lock (Server.gate)
@@ -305,17 +311,7 @@ namespace Game.Tests
         [Fact]
         public void NextMatchMadeByAnotherMemberMovesTheRoundOnTheMembersFieldScreen()
         {
-            EnterClub();
-            if (club.members.Find(m => m.userName == "Cubs") == null) { Lobby.Home(); ClubTests.CubsJoins(); EnterClub(); }
-            OpenOccupy();
-            SignUp();
-            GameServer.Account account = Lobby.Account, cubs;
-            GameServer.ClubData clubData;
-            lock (Server.gate)
-            {
-                clubData = Server.store.FindClub(account.clubKey);
-                cubs = Server.store.all.First(a => a.teamName == "Cubs");
-            }
+            GameServer.ClubData clubData = SignedUpWithCubs(out GameServer.Account account, out GameServer.Account cubs);
             RegisterInAParty(account.userKey, clubData);
             DateTime signedUp;
             int field, round;
