@@ -30,9 +30,10 @@ namespace GameServer
         public List<VersusGame> versusGames = new List<VersusGame>();
         /// <summary>The season game whose lines "seasonGame" holds (season number * 1000 + round).</summary>
         public int seasonLineGame;
-        /// <summary>The week the hall of fame's weekly records count from, and each kind's record then.</summary>
-        public int hofWeek;
-        public Dictionary<int, long> hofWeekBase = new Dictionary<int, long>();
+        /// <summary>The week the hall of fame's weekly records count from, and each kind's record then; the last
+        /// ended week with each kind's record in it, and the last ended week paid its rewards.</summary>
+        public int hofWeek, hofEndedWeek, hofPaidWeek;
+        public Dictionary<int, long> hofWeekBase = new Dictionary<int, long>(), hofEnded = new Dictionary<int, long>();
         /// <summary>Turn versus: the team's lines in the turn in play as its last play told them
         /// (card unique id to the values so far in the turn), and as they stood at the last half
         /// inning's end; the winning, losing and saving pitchers (unique ids) the client last named.</summary>

@@ -123,12 +123,13 @@ namespace GameServer
                 a.progress.homerunPoint = 0;
             }
             if (ended != WeekNo()) a.homerunWeek = WeekNo();
-            List<Account> rank = Ranking(s, x => x.progress.homerunPoint, "homerun");
+            Func<Account, int> point = x => x.homerunWeek == WeekNo() ? x.progress.homerunPoint : 0; // this week's points alone
+            List<Account> rank = Ranking(s, point, "homerun");
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_HOMERUNMODE_INFO);
             w.Serialize(WeekNo());
             w.Serialize(SecondsToNextMonday());
             w.Serialize(a.progress.homerunPoint);
-            w.Serialize(RankOf(s, x => x.progress.homerunPoint)); // the client reads the team's rank where the homeruns' field is named ("My rank")
+            w.Serialize(RankOf(s, point, "homerun")); // the client reads the team's rank where the homeruns' field is named ("My rank")
             w.Serialize(rec[2]);
             w.Serialize((byte)rec[1]); // best combo
             w.Serialize((byte)Math.Max(0, Math.Min(255, a.homerunTicket)));
@@ -143,7 +144,7 @@ namespace GameServer
                 // key, team no, division, team name, player id, enchant, break) from the fields below
                 Account x = rank[i];
                 Card best = x.homerunPlayer != 0 ? x.FindCard(x.homerunPlayer) : null;   // the batter of the team's best run
-                w.Serialize(x.progress.homerunPoint);
+                w.Serialize(point(x));
                 w.Serialize(i + 1);
                 w.Serialize(best == null ? 0 : best.playerID);
                 w.Serialize(best == null ? (byte)0 : (byte)best.enchant);

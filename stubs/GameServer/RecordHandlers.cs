@@ -52,12 +52,22 @@ namespace GameServer
             return weekly ? n - (a.hofWeek == LobbyInfoHandlers.WeekNo() && a.hofWeekBase.TryGetValue(kind, out start) ? start : n) : n;
         }
 
-        /// <summary>Before a game is recorded: in a new week, the records it starts from.</summary>
+        /// <summary>Before a game is recorded and at a hall of fame visit: in a new week, the ended week's records
+        /// kept and the records the new week starts from.</summary>
         public static void NewWeek(Account a)
         {
             if (a.hofWeek == LobbyInfoHandlers.WeekNo()) return;
+            foreach (int kind in HofKinds()) a.hofEnded[kind] = EndedFigure(a, kind, a.hofWeek);
+            a.hofEndedWeek = a.hofWeek;
             a.hofWeek = LobbyInfoHandlers.WeekNo();
             foreach (int kind in HofKinds()) a.hofWeekBase[kind] = Figure(a, kind, false);
+        }
+
+        /// <summary>A team's record in a kind in a week that ended: since that week began, till it ended or now.</summary>
+        static long EndedFigure(Account a, int kind, int week)
+        {
+            long n;
+            return a.hofWeek == week ? Figure(a, kind, false) - (a.hofWeekBase.TryGetValue(kind, out n) ? n : 0) : a.hofEndedWeek == week && a.hofEnded.TryGetValue(kind, out n) ? n : 0;
         }
 
         static void OnRecordLoad(ClientSession s, PacketRead r)
@@ -156,10 +166,31 @@ namespace GameServer
             return Tables.Rows("HOFTypeDefineTBL").ConvertAll(row => Tables.Int(row, 0));
         }
 
-        /// <summary>Each record kind's leader, total and weekly, then the team's own record and rank in each.</summary>
+        /// <summary>Each record kind's leader, total and weekly, then the team's own record and rank in each. At the
+        /// first visit after the team's week ended, its rank in each kind of that week is paid its
+        /// HOFWeeklyResultRewardTBL row (item, count) and the ranks and counts paid are sent after the list.</summary>
         static void OnHofList(ClientSession s, PacketRead r)
         {
             List<int> kinds = HofKinds();
+            List<long[]> paid = new List<long[]>(); // kind, record, rank, count
+            if (s.account != null)
+            {
+                Account me = s.account;
+                NewWeek(me);
+                int ended = me.hofEndedWeek;
+                if (ended != 0 && ended != me.hofPaidWeek)
+                {
+                    me.hofPaidWeek = ended;
+                    foreach (int kind in kinds)
+                    {
+                        int rank = LobbyInfoHandlers.RankOf(s, x => (int)Math.Min(int.MaxValue, EndedFigure(x, kind, ended)));
+                        string[] row = Tables.Rows("HOFWeeklyResultRewardTBL").Find(x => Tables.Int(x, 0) == kind && Tables.Int(x, 1) <= rank && rank <= Tables.Int(x, 2));
+                        if (row == null) continue;
+                        MissionHandlers.Pay(me, Tables.Int(row, 3), Tables.Int(row, 4));
+                        paid.Add(new long[] { kind, EndedFigure(me, kind, ended), rank, Tables.Int(row, 4) });
+                    }
+                }
+            }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_HOF_LIST);
             w.Serialize(LobbyInfoHandlers.WeekNo());
             w.Serialize(LobbyInfoHandlers.SecondsToNextMonday());
@@ -192,6 +223,17 @@ namespace GameServer
                 }
             }
             s.Send(w);
+            if (paid.Count == 0) return;
+            w = s.Packet(PROTOCOL_TYPE.E_HOF_REWARD);
+            w.Serialize((byte)paid.Count);
+            foreach (long[] p in paid)
+            {
+                w.Serialize((int)p[0]);
+                w.Serialize(p[1]);
+                w.Serialize((int)p[2]);
+                w.Serialize((int)p[3]);
+            }
+            s.Answer(w);
         }
 
         static void OnHofRank(ClientSession s, PacketRead r)

@@ -17,10 +17,28 @@ public class HomerunTests
 	[Fact]
 	public void HomerunModeRunReachesItsResultWithTheServersRecord()
 	{
-		Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
-		Person.Tap<GameModeSceneUI>(nameof(GameModeSceneUI.OnClickAction), GameModeSelectUI.BTN.Homerun, null);
-		Assert.True(Person.WaitFor(() => Person.Scene == "HomerunScene", 10), "not opened: " + Person.Shown());
-		Lobby.Settle();
+		// a team whose best point is of a week gone (the server makes it for this check and takes it off the lists after)
+		GameServer.Account past;
+		lock (Lobby.Server.gate)
+		{
+			past = Lobby.Server.store.Create("homerun-past-week");
+			past.teamName = "Wrens";
+			past.teamCreated = true;
+			past.homerunWeek = GameServer.LobbyInfoHandlers.WeekNo() - 2;
+			past.progress.homerunPoint = 900000;
+		}
+		try
+		{
+			Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+			Person.Tap<GameModeSceneUI>(nameof(GameModeSceneUI.OnClickAction), GameModeSelectUI.BTN.Homerun, null);
+			Assert.True(Person.WaitFor(() => Person.Scene == "HomerunScene", 10), "not opened: " + Person.Shown());
+			Lobby.Settle();
+		}
+		finally { lock (Lobby.Server.gate) past.teamCreated = false; }
+		// the ranking and "My rank" count this week's points alone, alike
+		Homerun.RankListInfo ranking = Singleton<HomerunManager>.Inst.GetRankInfo();
+		Assert.True(!ranking.lstUserRank.Exists(x => x.teamName == "Wrens") && ranking.myRankInfo.rank == ranking.lstUserRank.FindIndex(x => x.teamName == Lobby.TeamName) + 1,
+			"my rank " + ranking.myRankInfo.rank + " of the ranking: " + string.Join(", ", ranking.lstUserRank.Select(x => x.teamName)));
 		Person.Tap<HomerunMainSceneUI>(nameof(HomerunMainSceneUI.OnClickSelectPlayer));
 		// the start screen lists the roster's batters on cards; the person taps one not marked, not the team's first card
 		var batters = Singleton<CardManager>.Inst.GetRosterBatters().Select(b => b.uniqueID).OrderBy(u => u);
@@ -114,7 +132,7 @@ public class HomerunTests
 			"the ranking names another player: " + Person.Labels<HomerunRankInfoUI>());
 		// "My rank": the team's rank and its row's rewards (gold and the item) in the reward slots
 		int rank;
-		lock (Lobby.Server.gate) rank = Lobby.Server.store.all.Count(x => x.teamCreated && x.progress.homerunPoint > account.progress.homerunPoint) + 1;
+		lock (Lobby.Server.gate) rank = Lobby.Server.store.all.Count(x => x.teamCreated && x.homerunWeek == account.homerunWeek && x.progress.homerunPoint > account.progress.homerunPoint) + 1;
 		HomerunWeeklyResultRewardData row = HomerunWeeklyResultRewardTBL.GetRewardItemData(rank);
 		string mine = Person.Labels<HomerunUserInfoUI>() + " |";
 		Assert.True(mine.Contains("label_UserRankValue: " + Manage.Utility.GetStringFormat(900414, rank) + " |")

@@ -179,6 +179,44 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The hall of fame week of the team's records ends: the next visit to the hall of fame pays the ended
+        /// week's rank in each record kind its HOFWeeklyResultRewardTBL row and shows their sum; the weekly box of the
+        /// strikeouts shows the team's reward and each rank's.</summary>
+        [Fact]
+        public void TheEndedHallOfFameWeekIsPaidAndShown()
+        {
+            Lobby.Enter();
+            GameServer.Account a = Lobby.Account;
+            var rows = HOFTypeDefineTBL.GetDataList().Values.Select(k => Singleton<HOFWeeklyResultRewardTBL>.Inst.lstData.Find(d => d.Type == k.Type && d.MinRank == 1)).ToList();
+            long gold, cash;
+            lock (Lobby.Server.gate)
+            {
+                // last week the team led every kind, far beyond any other team
+                GameServer.RecordHandlers.NewWeek(a);
+                a.hofWeek = GameServer.LobbyInfoHandlers.WeekNo() - 1;
+                foreach (int kind in HOFTypeDefineTBL.GetDataList().Keys) a.hofWeekBase[kind] -= 1000000;
+                gold = a.point;
+                cash = a.cash;
+            }
+            Lobby.Open(nameof(MainMenuSceneUI.OnMission), "MissionScene");
+            Person.Tap<MissionLobbyItemUI>(nameof(MissionLobbyItemUI.OnHallofFame));
+            string toast = Manage.Utility.GetString(901043) + " - " + Manage.Utility.GetString(914042) + ": " + Manage.Utility.GetMoneyText(rows.Sum(r => r.Reward));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageUI>() != null && Person.Labels<MessageUI>().Contains(toast), 5), "no \"" + toast + "\": " + Person.Shown());
+            lock (Lobby.Server.gate)
+                Assert.True(a.point == gold + rows.Where(r => r.RewardItem == 1).Sum(r => r.Reward) && a.cash == cash + rows.Where(r => r.RewardItem == 2).Sum(r => r.Reward),
+                    "paid " + (a.point - gold) + " gold, " + (a.cash - cash) + " cash");
+            // this week the team leads the strikeouts: the box shows its reward and the first rank's
+            lock (Lobby.Server.gate) a.hofWeekBase[3] -= 1000000;
+            Person.Tap<HallofFameUI>(nameof(HallofFameUI.OnClickWeeklyRank), 3);
+            Assert.True(Person.WaitFor(() => Person.Screen<HallofFameWeeklyRankingBox>() != null, 5), "no weekly box: " + Person.Shown());
+            Person.Tap<HallofFameWeeklyRankingBox>(nameof(HallofFameWeeklyRankingBox.OnClickRewardTab));
+            string box = Person.Labels<HallofFameWeeklyRankingBox>() + " |", reward = Manage.Utility.GetMoneyText(HOFWeeklyResultRewardTBL.GetReward(3, 1));
+            lock (Lobby.Server.gate) a.hofWeekBase[3] += 1000000;
+            Assert.True(HOFWeeklyResultRewardTBL.GetReward(3, 1) > 0 && box.Contains("label_myReward: " + reward + " |") && box.Contains("label_Reward: " + reward + " |"), "the box: " + box);
+            Person.Tap<HallofFameWeeklyRankingBox>(nameof(HallofFameWeeklyRankingBox.OnClick_Close));
+            Lobby.Home();
+        }
+
         [Fact]
         public void RecruitLobbyListsItsWays()
         {
