@@ -246,8 +246,9 @@ namespace GameServer
             w.Serialize((byte)0);
             // homerun
             w.Serialize(week);
-            w.Serialize(Rank(s, a => a.progress.homerunPoint));
-            w.Serialize(p.homerunPoint);
+            Func<Account, int> homerunPoint = a => a.homerunWeek == LobbyInfoHandlers.WeekNo() ? a.progress.homerunPoint : 0; // this week's points alone
+            w.Serialize(Rank(s, homerunPoint));
+            w.Serialize(homerunPoint(s.account));
             w.Serialize((byte)0);
             // turn versus
             w.Serialize(week);
