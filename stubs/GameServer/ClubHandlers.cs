@@ -13,7 +13,8 @@ namespace GameServer
     public static class ClubHandlers
     {
         const long CREATE_COST = 10000;
-        const int MAX_MEMBERS = 30;
+        /// <summary>The club's member maximum: its level's ClubLevelUpTBL row.</summary>
+        static int MaxMembers(ClubData c) => Tables.Int(Tables.Row("ClubLevelUpTBL", c.level), 2);
         const int PAGE = 10;
         const byte MANAGER = (byte)ClubMemberLevel.Manager, ATHLETE = (byte)ClubMemberLevel.Athlete;
         /// <summary>The refusal of a club name outside 2 to 12 characters (the client tells the rule).</summary>
@@ -155,7 +156,7 @@ namespace GameServer
             w.Serialize(c.nation);
             w.Serialize(c.level);
             w.Serialize((byte)c.members.Count);
-            w.Serialize((byte)MAX_MEMBERS);
+            w.Serialize((byte)MaxMembers(c));
             w.Serialize(c.overall);
             w.Serialize(c.exp);
             w.Serialize(0L); // action point
@@ -180,7 +181,7 @@ namespace GameServer
                 w.Serialize((byte)0);
                 w.Serialize(c.level);
                 w.Serialize((byte)c.members.Count);
-                w.Serialize((byte)MAX_MEMBERS);
+                w.Serialize((byte)MaxMembers(c));
             }
             for (int i = 0; i < 5; ++i)
             {
@@ -285,7 +286,7 @@ namespace GameServer
             Account a = s.account;
             ClubData c = s.server.store.FindClub(clubKey);
             Seen(s);
-            if (!LoggedIn(s) || c == null || a.clubKey != 0 || c.members.Count >= MAX_MEMBERS || c.joinRequests.Contains(a.userKey) || c.joinType == (byte)Club.JoinType.Reject)
+            if (!LoggedIn(s) || c == null || a.clubKey != 0 || c.members.Count >= MaxMembers(c) || c.joinRequests.Contains(a.userKey) || c.joinType == (byte)Club.JoinType.Reject)
             {
                 return;
             }
@@ -425,7 +426,7 @@ namespace GameServer
             ClubData c = ClubOf(s);
             Account u = s.server.store.FindByUserKey(key);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_CLUB_JOIN_RECV_CONFIRM);
-            if (!ConfirmsJoins(s, c) || !c.joinRequests.Contains(key) || u == null || c.members.Count >= MAX_MEMBERS)
+            if (!ConfirmsJoins(s, c) || !c.joinRequests.Contains(key) || u == null || c.members.Count >= MaxMembers(c))
             {
                 w.Serialize((byte)1);
                 w.Serialize(key);
@@ -1379,7 +1380,7 @@ namespace GameServer
                 {
                     w.Serialize(j == 0 ? g.count : 0);
                     w.Serialize(j == 0 ? g.price : 0);
-                    w.Serialize(j == 0 ? g.price : 0);
+                    w.Serialize(0); // real price: none, no goods is sold at a cut (an event price)
                     w.Serialize(0); // bonus item
                     w.Serialize(0);
                 }
@@ -1462,7 +1463,7 @@ namespace GameServer
                 push.Serialize(0L); // action point
                 push.Serialize(c.clubPoint);
                 push.Serialize((byte)c.members.Count);
-                push.Serialize((byte)MAX_MEMBERS);
+                push.Serialize((byte)MaxMembers(c));
             });
         }
 
