@@ -693,7 +693,7 @@ namespace GameServer
         /// occupy points (none with no points: the holder before keeps it), a club holding it again counting one
         /// week more; each club signed up takes its rank's reward (ClubOccupyRankRewardTBL) and each member who
         /// played the reward of its points (ClubOccupyPointRewardTBL): club gold to the club's points, other
-        /// items to the member (as a mission's). Each member is to be told the result at its next club visit
+        /// items to the member's mailbox (as the reward box says). Each member is to be told the result at its next club visit
         /// (Tell), and the club's war ends (its sign-up, parties and records).</summary>
         public static void Settle(Server server)
         {
@@ -725,7 +725,7 @@ namespace GameServer
                         foreach (int[] item in rankReward.Concat(userReward))
                         {
                             if (item[0] == ClubHandlers.ITEM_CLUB_GOLD) { if (userReward.Contains(item)) c.clubPoint += item[1]; }
-                            else if (a != null) MissionHandlers.Pay(a, item[0], item[1]);
+                            else if (a != null) MailHandlers.Send(a, ShopHandlers.MAIL_SHOP, item[0], item[1], "");
                         }
                         c.occupyResults[key] = new ClubData.OccupyResult
                         {

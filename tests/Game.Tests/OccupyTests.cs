@@ -354,7 +354,7 @@ namespace Game.Tests
         /// <summary>Two clubs signed up for a stadium, the war week moved back so it is over: at the next club
         /// visit the stadium goes to the club with the most points, the result effect and the reward box show
         /// the club's rank, points and rewards, the rewards are paid (club gold to the club, diamonds to the
-        /// member), and the holding club buys the club shop's occupy goods.</summary>
+        /// member's mailbox), and the holding club buys the club shop's occupy goods.</summary>
         [Fact]
         public void WarWeekOverGivesTheStadiumToTheClubWithTheMostPointsAndPaysItsRewards()
         {
@@ -363,6 +363,7 @@ namespace Game.Tests
             int me = Lobby.Account.userKey, stadium = ClubOccupyInfoTBL.GetList()[0].stadiumID;
             GameServer.ClubData mine, other;
             long points, cash;
+            int mail;
             lock (Server.gate)
             {
                 mine = Server.store.FindClub(club.clubBase.clubKey);
@@ -380,6 +381,7 @@ namespace Game.Tests
                 other.occupyRecord[999999] = new[] { 1, 0, 0, 1, 200 };
                 points = mine.clubPoint;
                 cash = Lobby.Account.cash;
+                mail = Lobby.Account.nextMailUID;
             }
             try
             {
@@ -393,7 +395,8 @@ namespace Game.Tests
                     Assert.Equal(0, other.heldStadium);
                     Assert.Equal(0, mine.occupyStadium);   // the war is over
                     Assert.Equal(points + rankReward[0] + pointReward[0], mine.clubPoint);
-                    Assert.Equal(cash + rankReward[1] + pointReward[1], Lobby.Account.cash);
+                    Assert.Equal(cash, Lobby.Account.cash);   // the team's diamonds come by mail, as the reward box says
+                    Assert.Equal(rankReward[1] + pointReward[1], Lobby.Account.mails.Where(x => x.uid >= mail && x.itemID == GameServer.ShopHandlers.ITEM_CASH).Sum(x => x.count));
                     // the other club ranks second with its own points
                     Assert.Equal(2, other.occupyResults[999999].rank);
                     Assert.Equal(200, other.occupyResults[999999].clubPoint);
@@ -405,6 +408,8 @@ namespace Game.Tests
                 Assert.True(Person.WaitFor(() => Person.Screen<ClubOccupyResultRewardBoxUI>() != null, 3), "no reward box: " + Person.Shown());
                 // the box: the club's rank and its rewards, the team's points and their rewards
                 string box = Person.Labels<ClubOccupyResultRewardBoxUI>() + " |";
+                // its title, and the stadium held: no word of no reward
+                Assert.True(box.Contains("Label_TItle: " + Manage.Utility.GetString(970767) + " |") && !box.Contains(Manage.Utility.GetString(970769)), "the reward box reads " + box);
                 Assert.Contains("label_Rank: " + Manage.Utility.GetStringFormat(970768, 1) + " |", box);
                 Assert.Contains("label_Rank: " + Manage.Utility.GetStringFormat(970608, Manage.Utility.GetMoneyText(500, false)) + " |", box);
                 foreach (ClubOccupyRankRewardData.Reward r in ClubOccupyRankRewardTBL.GetList()[0].rewards)
