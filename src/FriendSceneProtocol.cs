@@ -212,6 +212,17 @@ public class FriendSceneProtocol : IProtocol
             Debug.LogWarningFormat("[FRIEND] reward : {0}", ret);
             MessageUI.Active(Manage.Utility.GetStringFormat(970093, ret.server), -1, true, false, null, true);
         }
+        else
+        {
+            // the reply carries the reward, not the money held: the top bar adds it, as a season's reward
+            UserBase userBase = Singleton<UserBase>.Inst;
+            userBase.InitPrevExchange();
+            ITEM_EFFECT_CATEGORY category = Manage.Utility.GetItemCategoryByID(itemUID);
+            if (category == ITEM_EFFECT_CATEGORY.GameMoney) userBase.Point_Add(itemCount);
+            else if (category == ITEM_EFFECT_CATEGORY.Cash) userBase.Cash_Add(itemCount);
+            MainTopUI.RefreshMyMoney();
+            MessageItemBoxUI.OpenDialog(MessageItemBoxUI.TYPE.Item, itemUID, itemCount, MsgType.Ok, null, NotiType.Notification, Manage.Utility.GetString(952003));
+        }
         if (null != scene)
         {
             scene.Refresh();
