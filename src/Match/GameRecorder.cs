@@ -36,27 +36,24 @@ namespace Match
 			if (awayTeam != null) awayTeam.holdCondition = awayHC;
 		}
 
-		/// <summary>Sets the H/B/E columns of the score board from the records.</summary>
+		/// <summary>Sets the H/B/E columns of the score board from the records: each team's row its own
+		/// hits, walks and errors (as GameLoader fills a loaded match's rows).</summary>
 		public void ChangeScore()
 		{
 			GameManager gm = gameMgr;
 			if (gm == null || gm.gameInfo == null || gm.gameInfo.gameScore == null) return;
-			Apply(gm.gameInfo.gameScore.awayRecord, gm.awayTeam, gm.homeTeam);
-			Apply(gm.gameInfo.gameScore.homeRecord, gm.homeTeam, gm.awayTeam);
+			Apply(gm.gameInfo.gameScore.awayRecord, gm.awayTeam);
+			Apply(gm.gameInfo.gameScore.homeRecord, gm.homeTeam);
 		}
 
-		static void Apply(BaseRecord rec, Team bat, Team field)
+		static void Apply(BaseRecord rec, Team team)
 		{
-			if (rec == null || bat == null) return;
+			if (rec == null || team == null) return;
 			int hits = 0, balls = 0, errors = 0;
-			if (bat.batters != null)
-				foreach (Player p in bat.batters)
-					if (p != null) { hits += p.batterRec.HIT; balls += p.batterRec.BSD; }
-			if (field != null)
-			{
-				if (field.batters != null) foreach (Player p in field.batters) if (p != null) errors += p.batterRec.GetRecord(BatterRecord.Type.BError);
-				if (field.pitchers != null) foreach (Player p in field.pitchers) if (p != null) errors += p.pitcherRec.GetRecord(PitcherRecord.Type.PError);
-			}
+			if (team.batters != null)
+				foreach (Player p in team.batters)
+					if (p != null) { hits += p.batterRec.HIT; balls += p.batterRec.BSD; errors += p.batterRec.GetRecord(BatterRecord.Type.BError); }
+			if (team.pitchers != null) foreach (Player p in team.pitchers) if (p != null) errors += p.pitcherRec.GetRecord(PitcherRecord.Type.PError);
 			rec.SetHits(hits);
 			rec.SetBalls(balls);
 			rec.SetErrors(errors);

@@ -21,6 +21,8 @@ public class MatchTests
 		public GameManager game;
 		public GameScore score;
 		public int flyOuts, flyOutsNotOut, battersAstray, sideChanges, sideChangesWrong, homersSeen;
+		public int[] firstTurnErrors;   // the board's away and home E once the first at-bat is over
+		public bool charged;
 	}
 	private static PlayedMatch played;
 
@@ -61,6 +63,9 @@ public class MatchTests
 				}
 				if (now == StateType.HomeRun) ++m.homersSeen;
 				if (now == StateType.ChangeInning) { sideOut = game.attackTeam; if (g.outCount != 3) ++m.sideChangesWrong; }
+				// the first at-bat ends with an error of the fielding (home) side's shortstop, as a misplay is charged
+				if (now == StateType.TurnEnd && !m.charged) { GameRecorder.OnError(game.defenseAIMgr.GetDefensePlayer(E_PLAYER_POSITION.ePP_SS).m_Player, 1); m.charged = true; }
+				else if (m.charged && m.firstTurnErrors == null) m.firstTurnErrors = new[] { g.gameScore.awayRecord.errors, g.gameScore.homeRecord.errors };
 				last = now;
 			}
 			return now == StateType.GameEnd;
@@ -109,12 +114,18 @@ public class MatchTests
 		Assert.Equal(score.homeScore, score.homeInningScore.total);
 		Assert.Equal(Hits(m.game.awayTeam), score.awayRecord.hits);
 		Assert.Equal(Hits(m.game.homeTeam), score.homeRecord.hits);
+		// each side's errors in its own row: the home shortstop's in the home row, not the batting side's
+		Assert.True(m.firstTurnErrors[0] == 0 && m.firstTurnErrors[1] > 0, "after the first at-bat the board's E reads " + string.Join(" / ", m.firstTurnErrors));
+		Assert.Equal(Errors(m.game.awayTeam), score.awayRecord.errors);
+		Assert.Equal(Errors(m.game.homeTeam), score.homeRecord.errors);
 		Assert.Equal(m.homersSeen, Hits(m.game.awayTeam, BatterRecord.Type.Homerun) + Hits(m.game.homeTeam, BatterRecord.Type.Homerun));
 		Assert.True(m.battersAstray == 0, "at-bats ended with the batter not at the plate: " + m.battersAstray);
 		Assert.True(m.flyOutsNotOut == 0, "a caught fly left the batter in: " + seen);
 		Assert.True(m.sideChanges >= 16, "sides changed " + m.sideChanges + ": " + seen);
 		Assert.Equal(0, m.sideChangesWrong);
 	}
+
+	private static int Errors(Team team) => Hits(team, BatterRecord.Type.BError) + System.Linq.Enumerable.Sum(team.pitchers, p => p != null ? p.pitcherRec.GetRecord(PitcherRecord.Type.PError) : 0);
 
 	private static int Hits(Team team, BatterRecord.Type type = BatterRecord.Type.RecordMax)
 	{
