@@ -77,6 +77,8 @@ public class PlayerInvenScene : TeamManageSubScene
 		ManageInventoryTBLData data = ManageInventoryTBL.GetCost(cardMgr.invenCount, 1);
 		if (data == null) { MessageUI.Active(925261); return; }
 		if (userBase.GetMoney(E_GAME_MONEY.eGM_CASH) < data.Cost) { MessageUI.Active(929722); return; }
-		sceneProtocol.OnSend_R_PLAYER_INVENTORY_EXTEND((byte)data.IncreaseNum);
+		// asked first with its cost, as the staff inventory's extend
+		MessageBoxUI.Open(MsgType.OkCancel, msg => { if (MsgID.Ok == msg) sceneProtocol.OnSend_R_PLAYER_INVENTORY_EXTEND((byte)data.IncreaseNum); },
+			NotiType.Notification, null, Manage.Utility.GetStringFormat(929721, data.IncreaseNum), null, null, data.Cost);
 	}
 }
