@@ -61,6 +61,13 @@ namespace GameServer
         /// <summary>The hold condition and the pitcher's pitch count of the away and the home side.</summary>
         public byte[] holds = new byte[2];
         public int[] pitches = new int[2];
+        /// <summary>The lines of the match (its record view): the team's and the rival's batting and pitching
+        /// (the rival's as they stood at the last half inning's end); the winning, losing and saving pitchers
+        /// (unique ids) the client last named, and the team's player changes (out, in: unique ids).</summary>
+        public Dictionary<int, int[]> bat = new Dictionary<int, int[]>(), pit = new Dictionary<int, int[]>();
+        public Dictionary<int, int[]> rivalBat = new Dictionary<int, int[]>(), rivalPit = new Dictionary<int, int[]>();
+        public int[] pitchers = new int[3];
+        public List<int[]> changes = new List<int[]>();
     }
 
     /// <summary>A card in a training slot.</summary>
@@ -248,6 +255,10 @@ namespace GameServer
         /// last ended week with the point and rank it left.</summary>
         public int homerunWeek, homerunEndedWeek, homerunEndedPoint, homerunEndedRank;
         public int pieceCount;
+        /// <summary>Turn versus: the running matches, the one whose turn is in play (the last played), and the
+        /// one match an account saved before several could run (moved into turnMatches when next read).</summary>
+        public List<TurnMatch> turnMatches = new List<TurnMatch>();
+        public uint turnPlaying;
         public TurnMatch turnMatch;
         /// <summary>Waiting in the versus matching queue (cleared at login).</summary>
         public bool versusWaiting;

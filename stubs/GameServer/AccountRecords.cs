@@ -35,13 +35,10 @@ namespace GameServer
         public Dictionary<int, long> hofWeekBase = new Dictionary<int, long>();
         /// <summary>Turn versus: the team's lines in the turn in play as its last play told them
         /// (card unique id to the values so far in the turn), and as they stood at the last half
-        /// inning's end; the winning, losing and saving pitchers (unique ids) the client last named.</summary>
+        /// inning's end.</summary>
         public Dictionary<int, int[]> turnBat = new Dictionary<int, int[]>(), turnPit = new Dictionary<int, int[]>();
         public Dictionary<int, int[]> turnBatBase = new Dictionary<int, int[]>(), turnPitBase = new Dictionary<int, int[]>();
-        public int[] turnPitchers = new int[3];
-        /// <summary>Turn versus: the team's player changes in the match in play (out, in: unique ids),
-        /// and the staff skills used (tickets handed out).</summary>
-        public List<int[]> turnChanges = new List<int[]>();
+        /// <summary>Turn versus: the staff skills used (tickets handed out).</summary>
         public int turnTickets;
         /// <summary>The season's lines of all its players (HRDerbyHandlers.Lines: player id, batters and
         /// pitchers) for the season seasonLinesNo, and its homerun derby under way.</summary>
@@ -64,7 +61,12 @@ namespace GameServer
         /// <summary>Adds a game's line of a card to the mode's lines.</summary>
         public void AddLine(bool pitcher, string mode, int uid, int[] values)
         {
-            Dictionary<int, int[]> d = Lines(pitcher, mode);
+            AddLine(Lines(pitcher, mode), uid, values);
+        }
+
+        /// <summary>Adds a game's line of a card to the lines given.</summary>
+        public static void AddLine(Dictionary<int, int[]> d, int uid, int[] values)
+        {
             int[] sum;
             if (!d.TryGetValue(uid, out sum)) d[uid] = sum = new int[RECORD_SIZE];
             for (int i = 0; i < Math.Min(values.Length, RECORD_SIZE); ++i) sum[i] += values[i];

@@ -2,7 +2,9 @@
 // another account's team (or, alone on the server, the default lineup of another table team); a
 // turn is an inning played on the client against the rival's AI: each play reports the runs of the
 // half inning so far (N_TURNVERSUS_MATCH_TURN_END), each half's end moves the match on
-// (R_TURNVERSUS_MATCH_INNING_END), and the end of the game records the result.
+// (R_TURNVERSUS_MATCH_INNING_END), and the end of the game records the result. The team runs a
+// match for each start, each played from its own row; the requests that name no match go to the
+// match whose turn is in play.
 using System;
 using System.Collections.Generic;
 using Net;
@@ -15,8 +17,7 @@ namespace GameServer
         const int INNINGS = 9;
         const byte NONE = 255;
         const int WIN_ACTIVE_POINT = 30, LOSE_ACTIVE_POINT = 10;
-        /// <summary>The lines of the match in play (its record view), beside those of every match;
-        /// the rival's lines in it as they stood at the last half inning's end.</summary>
+        /// <summary>Where an account saved with one match kept that match's lines and its rival's.</summary>
         const string MATCH_LINES = "turnversusMatch", RIVAL_LINES = "turnversusRival";
 
         public static void Register(Server server)
@@ -158,31 +159,25 @@ namespace GameServer
             r.ReadByte(); // roster
             uint matchID = r.ReadUInt32();
             Account a = s.account;
-            if (!LoggedIn(s) || !a.cards.Exists(c => c.position >= 0) || (a.turnMatch == null && matching == 0) || (a.turnMatch != null && matchID != 0 && matchID != a.turnMatch.matchID))
+            TurnMatch m = matching == 0 ? Find(s, matchID) : null;
+            if (!LoggedIn(s) || !a.cards.Exists(c => c.position >= 0) || (m == null && matching == 0))
             {
                 Fail(s, PROTOCOL_TYPE.A_TURNVERSUS_MATCH_PLAY);
                 return;
             }
-            bool resume = a.turnMatch != null;
+            bool resume = m != null;
             if (!resume)
             {
-                a.turnMatch = new TurnMatch { matchID = a.nextMatchID++, opponentKey = OpponentKey(s) };
-                foreach (string lines in new[] { MATCH_LINES, RIVAL_LINES })
-                {
-                    a.Lines(false, lines).Clear();
-                    a.Lines(true, lines).Clear();
-                }
-                a.turnChanges.Clear();
-                a.turnPitchers = new int[3];
+                a.turnMatches.Add(m = new TurnMatch { matchID = a.nextMatchID++, opponentKey = OpponentKey(s) });
                 s.Save();
             }
+            a.turnPlaying = m.matchID;
             // a turn goes on from the match's lines (the players' records): what the team's plays
             // report is counted from them
-            Copy(a.Lines(false, MATCH_LINES), a.turnBat, a.turnBatBase);
-            Copy(a.Lines(true, MATCH_LINES), a.turnPit, a.turnPitBase);
-            Copy(a.Lines(false, RIVAL_LINES), a.turnRivalBat);
-            Copy(a.Lines(true, RIVAL_LINES), a.turnRivalPit);
-            TurnMatch m = a.turnMatch;
+            Copy(m.bat, a.turnBat, a.turnBatBase);
+            Copy(m.pit, a.turnPit, a.turnPitBase);
+            Copy(m.rivalBat, a.turnRivalBat);
+            Copy(m.rivalPit, a.turnRivalPit);
             if (m.halfScores.Count > Half(m)) m.halfScores.RemoveRange(Half(m), m.halfScores.Count - Half(m)); // a half left unfinished is played again
             m.situations.RemoveAll(e => (e[2] - 1) * 2 + e[3] >= Half(m));                                     // and its plays
             Account o = Opponent(s, m.opponentKey);
@@ -237,27 +232,56 @@ namespace GameServer
             return (byte)(sp != null ? sp.slot : 0);
         }
 
-        /// <summary>The matches in play for the lobby (A_TURNVERSUS_USER_INFO): the team's running match.</summary>
+        /// <summary>The matches in play for the lobby (A_TURNVERSUS_USER_INFO): the team's running matches.</summary>
         public static void WriteMatches(PacketWriter w, ClientSession s)
         {
-            TurnMatch m = s.account.turnMatch;
-            w.Serialize((byte)(m != null ? 1 : 0));
-            if (m == null) return;
-            Account o = Opponent(s, m.opponentKey);
-            int[] runs = Runs(m);
-            w.Serialize(m.matchID);
-            w.Serialize(o.teamName);
-            w.Serialize(o.teamNo);
-            w.Serialize(o.nation);
-            w.Serialize(m.inning);
-            w.Serialize(m.inningType);
-            w.Serialize(s.account.userKey);
-            w.Serialize(o.userKey);
-            w.Serialize((short)runs[0]);
-            w.Serialize((short)runs[1]);
-            w.Serialize((short)(m.halfScores.Count > 0 ? m.halfScores[m.halfScores.Count - 1] : 0));
-            w.Serialize((double)LobbyInfoHandlers.SecondsToNextMonday()); // the turn waits until the week ends
-            w.Serialize(m.inningType);
+            List<TurnMatch> matches = Matches(s.account);
+            w.Serialize((byte)matches.Count);
+            foreach (TurnMatch m in matches)
+            {
+                Account o = Opponent(s, m.opponentKey);
+                int[] runs = Runs(m);
+                w.Serialize(m.matchID);
+                w.Serialize(o.teamName);
+                w.Serialize(o.teamNo);
+                w.Serialize(o.nation);
+                w.Serialize(m.inning);
+                w.Serialize(m.inningType);
+                w.Serialize(s.account.userKey);
+                w.Serialize(o.userKey);
+                w.Serialize((short)runs[0]);
+                w.Serialize((short)runs[1]);
+                w.Serialize((short)(m.halfScores.Count > 0 ? m.halfScores[m.halfScores.Count - 1] : 0));
+                w.Serialize((double)LobbyInfoHandlers.SecondsToNextMonday()); // the turn waits until the week ends
+                w.Serialize(m.inningType);
+            }
+        }
+
+        /// <summary>The team's running matches; an account saved with its one match has it moved in, with its lines.</summary>
+        static List<TurnMatch> Matches(Account a)
+        {
+            TurnMatch m = a.turnMatch;
+            if (m != null)
+            {
+                m.bat = a.Lines(false, MATCH_LINES);
+                m.pit = a.Lines(true, MATCH_LINES);
+                m.rivalBat = a.Lines(false, RIVAL_LINES);
+                m.rivalPit = a.Lines(true, RIVAL_LINES);
+                foreach (string lines in new[] { MATCH_LINES, RIVAL_LINES })
+                {
+                    a.batting.Remove(lines);
+                    a.pitching.Remove(lines);
+                }
+                a.turnMatches.Add(m);
+                a.turnMatch = null;
+            }
+            return a.turnMatches;
+        }
+
+        /// <summary>A running match by its id; 0: the match whose turn is in play (the last played).</summary>
+        static TurnMatch Find(ClientSession s, uint matchID)
+        {
+            return LoggedIn(s) ? Matches(s.account).Find(m => m.matchID == (matchID != 0 ? matchID : s.account.turnPlaying)) : null;
         }
 
         static int[] Runs(TurnMatch m)
@@ -275,7 +299,7 @@ namespace GameServer
         static void OnTurnEnd(ClientSession s, PacketRead r)
         {
             int score = r.ReadUInt16();
-            TurnMatch m = LoggedIn(s) ? s.account.turnMatch : null;
+            TurnMatch m = Find(s, 0);
             if (m == null) return;
             while (m.halfScores.Count <= Half(m)) m.halfScores.Add(0);
             m.halfScores[Half(m)] = score;
@@ -296,7 +320,7 @@ namespace GameServer
         static void OnHoldCondition(ClientSession s, PacketRead r)
         {
             byte field = r.ReadByte(), hold = r.ReadByte();
-            TurnMatch m = LoggedIn(s) ? s.account.turnMatch : null;
+            TurnMatch m = Find(s, 0);
             if (m == null) return;
             m.holds[field] = hold;
             s.Save();
@@ -348,7 +372,7 @@ namespace GameServer
         }
 
         /// <summary>The lines made since the last half inning's end (kept for the records), summed.</summary>
-        static int[] Made(Account a, bool pitcher)
+        static int[] Made(Account a, TurnMatch m, bool pitcher)
         {
             Dictionary<int, int[]> now = pitcher ? a.turnPit : a.turnBat, before = pitcher ? a.turnPitBase : a.turnBatBase;
             int[] sum = new int[Account.RECORD_SIZE];
@@ -358,7 +382,7 @@ namespace GameServer
                 before.TryGetValue(e.Key, out b);
                 for (int i = 0; i < Account.RECORD_SIZE; ++i) sum[i] += made[i] = e.Value[i] - (b != null ? b[i] : 0);
                 a.AddLine(pitcher, "turnversus", e.Key, made);
-                a.AddLine(pitcher, MATCH_LINES, e.Key, made);
+                Account.AddLine(pitcher ? m.pit : m.bat, e.Key, made);
             }
             before.Clear();
             foreach (KeyValuePair<int, int[]> e in now) before[e.Key] = (int[])e.Value.Clone();
@@ -389,21 +413,21 @@ namespace GameServer
             r.ReadUInt32(); // game no
             bool end = r.ReadByte() != 0;
             Account a = s.account;
-            TurnMatch m = LoggedIn(s) ? a.turnMatch : null;
+            TurnMatch m = Find(s, 0);
             if (m == null)
             {
                 Fail(s, PROTOCOL_TYPE.A_TURNVERSUS_MATCH_INNING_END);
                 return;
             }
-            for (int i = 0; i < 3; ++i) a.turnPitchers[i] = r.ReadInt32(); // win, lose, save (the match's player ids: unique ids)
+            for (int i = 0; i < 3; ++i) m.pitchers[i] = r.ReadInt32(); // win, lose, save (the match's player ids: unique ids)
             while (m.halfScores.Count <= Half(m)) m.halfScores.Add(0);
             if (m.inningType == 0) m.inningType = 1;
             else { m.inningType = 0; m.inning++; }
             int[] runs = Runs(m);
             end = end || m.inning > INNINGS;
-            int[] f = InningFigures(Made(a, false), Made(a, true));
-            Copy(a.turnRivalBat, a.Lines(false, RIVAL_LINES));
-            Copy(a.turnRivalPit, a.Lines(true, RIVAL_LINES));
+            int[] f = InningFigures(Made(a, m, false), Made(a, m, true));
+            Copy(a.turnRivalBat, m.rivalBat);
+            Copy(a.turnRivalPit, m.rivalPit);
             int active = f[10], gold = f[8] + f[9];
             if (end)
             {
@@ -414,12 +438,12 @@ namespace GameServer
                 if (row != null) gold += Tables.Int(row, 3);
                 for (int i = 0; i < 3; ++i)
                 {
-                    Card card = a.FindCard(a.turnPitchers[i]);
+                    Card card = a.FindCard(m.pitchers[i]);
                     int[] line = new int[Account.RECORD_SIZE];
                     line[i == 0 ? (int)PitcherRecord.Type.Win : i == 1 ? (int)PitcherRecord.Type.Lose : (int)PitcherRecord.Type.Save] = 1;
                     if (card != null) a.AddLine(true, "turnversus", card.uniqueID, line);
                 }
-                a.turnMatch = null;
+                a.turnMatches.Remove(m);
             }
             a.progress.turnVersusActivePoint += active;
             for (int i = 0; i < a.turnWeekRecord.Length; ++i) a.turnWeekRecord[i] += f[i];
@@ -435,13 +459,13 @@ namespace GameServer
             s.Answer(w);
         }
     
-        /// <summary>The record view of the match in play: both teams, the runs of each half, the
+        /// <summary>The record view of a running match: both teams, the runs of each half, the
         /// decision's pitchers, the team's player changes and its players' lines in the match.</summary>
         static void OnMatchInfo(ClientSession s, PacketRead r)
         {
             uint matchID = r.ReadUInt32();
             Account a = s.account;
-            TurnMatch m = LoggedIn(s) ? a.turnMatch : null;
+            TurnMatch m = Find(s, matchID);
             if (m == null || m.matchID != matchID)
             {
                 Fail(s, PROTOCOL_TYPE.A_TURNVERSUS_MATCH_INFO);
@@ -457,24 +481,24 @@ namespace GameServer
             WriteTeams(w, a, o);
             w.Serialize(Starter(a));
             w.Serialize(Starter(o));
-            foreach (int id in a.turnPitchers) w.Serialize(id);
+            foreach (int id in m.pitchers) w.Serialize(id);
             WriteHalfScores(w, m);
             WritePlayers(w, a);
             WritePlayers(w, o);
             WriteStats(w, a);
             WriteStats(w, o);
-            w.Serialize((byte)a.turnChanges.Count);
-            for (int i = 0; i < a.turnChanges.Count; ++i)
+            w.Serialize((byte)m.changes.Count);
+            for (int i = 0; i < m.changes.Count; ++i)
             {
                 w.Serialize(i + 1);
-                w.Serialize(a.turnChanges[i][0]);
-                w.Serialize(a.turnChanges[i][1]);
+                w.Serialize(m.changes[i][0]);
+                w.Serialize(m.changes[i][1]);
             }
             w.Serialize((byte)0); // the rival's AI changes are not kept
-            WriteLines(w, a.Lines(true, MATCH_LINES), a);
-            WriteLines(w, a.Lines(false, MATCH_LINES), a);
-            WriteLines(w, a.Lines(true, RIVAL_LINES), o);
-            WriteLines(w, a.Lines(false, RIVAL_LINES), o);
+            WriteLines(w, m.pit, a);
+            WriteLines(w, m.bat, a);
+            WriteLines(w, m.rivalPit, o);
+            WriteLines(w, m.rivalBat, o);
             MatchRoomHandlers.WriteSituationList(w, m.situations);
             s.Send(w);
         }
@@ -487,14 +511,15 @@ namespace GameServer
             int[] pairs = new int[count * 2];
             for (int i = 0; i < pairs.Length; ++i) pairs[i] = r.ReadInt32();
             Account a = s.account;
-            bool ok = LoggedIn(s) && a.turnMatch != null && side <= 1;
+            TurnMatch m = Find(s, 0);
+            bool ok = m != null && side <= 1;
             for (int i = 0; ok && side == 0 && i < count; ++i) ok = a.FindCard(pairs[2 * i + 1]) != null;
             if (!ok)
             {
                 Fail(s, PROTOCOL_TYPE.A_TURNVERSUS_MATCH_PLAYER_CHANGE);
                 return;
             }
-            if (side == 0) for (int i = 0; i < count; ++i) a.turnChanges.Add(new[] { pairs[2 * i], pairs[2 * i + 1] });
+            if (side == 0) for (int i = 0; i < count; ++i) m.changes.Add(new[] { pairs[2 * i], pairs[2 * i + 1] });
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TURNVERSUS_MATCH_PLAYER_CHANGE);
             w.Serialize((byte)0);
             w.Serialize(side);
@@ -507,12 +532,12 @@ namespace GameServer
             s.Send(w);
         }
 
-        /// <summary>The team asks its rival to play its turn: only for the match in play.</summary>
+        /// <summary>The team asks its rival to play its turn: only for a running match.</summary>
         static void OnPush(ClientSession s, PacketRead r)
         {
             uint matchID = r.ReadUInt32();
             r.ReadByte(); // inning state
-            TurnMatch m = LoggedIn(s) ? s.account.turnMatch : null;
+            TurnMatch m = Find(s, matchID);
             Fail(s, PROTOCOL_TYPE.A_TURNVERSUS_MATCH_PUSH, (byte)(m != null && m.matchID == matchID ? 0 : 1));
         }
 
@@ -524,7 +549,7 @@ namespace GameServer
             int[][] ops = new int[count][];
             for (int i = 0; i < count; ++i) ops[i] = new int[] { r.ReadByte(), r.ReadInt32(), r.ReadInt32() };
             Account a = s.account;
-            bool ok = LoggedIn(s) && a.turnMatch != null;
+            bool ok = Find(s, 0) != null;
             foreach (int[] op in ops) ok = ok && (op[0] != 0 || a.staffs.Exists(st => (st.staffID == op[1] || st.uniqueID == op[1]) && st.position >= 0));
             if (!ok)
             {

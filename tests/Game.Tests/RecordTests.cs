@@ -268,7 +268,7 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Scene == "TurnVersusScene", 10), "not opened: " + Person.Shown());
             Lobby.Settle();
             bool started;
-            lock (Lobby.Server.gate) started = Lobby.Account.turnMatch != null;
+            lock (Lobby.Server.gate) started = Lobby.Account.turnMatches.Count > 0;
             if (!started) Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchStart));
             else Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchPlay), 0);
             Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 20), "the turn is not played: " + Person.Shown());

@@ -26,7 +26,7 @@ namespace Game.Tests
         /// record): its line naming both teams about the score, its plays, the first one naming the team's
         /// leadoff batter, and a row for each of the team's batters with his name, at-bats and hits as the
         /// server kept the match's lines.</summary>
-        static void RecordBoxShows(GameServer.Account account, int plays, string leadoff, string rival)
+        static void RecordBoxShows(GameServer.Account account, GameServer.TurnMatch match, int plays, string leadoff, string rival)
         {
             Assert.True(Person.WaitFor(() => Person.Screen<TurnVersusHistoryBoxUI>() != null, 10), "no record box: " + Person.Shown());
             Assert.True(Person.Thrown() == "", "the record box threw: " + Person.Thrown());
@@ -39,7 +39,7 @@ namespace Game.Tests
             Assert.Contains(Lobby.TeamName + " " + leadoff + " ", box.uiSituationRec.lines[0]);
             Person.Tap<TurnVersusHistoryBoxUI>(nameof(TurnVersusHistoryBoxUI.OnToggle_BatterRecord));
             lock (Lobby.Server.gate)
-                foreach (var e in account.Lines(false, "turnversusMatch"))
+                foreach (var e in match.bat)
                 {
                     int[] v = e.Value;
                     if (v[(int)BatterRecord.Type.Bat] == 0) continue;   // a player who did not come up
@@ -50,6 +50,95 @@ namespace Game.Tests
                     Assert.True(box.uiBatterRec.rows.Exists(r => r.StartsWith(row)), "no row " + row + " in " + string.Join(" / ", box.uiBatterRec.rows));
                 }
             Person.Tap<TurnVersusHistoryBoxUI>(nameof(TurnVersusHistoryBoxUI.OnClose));
+        }
+
+        /// <summary>Plays the turn opened (the person lets the rival's AI pitch, then pitches), each half's
+        /// reward closed, back to the lobby.</summary>
+        static void PlayTurn()
+        {
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 20), "the turn is not played: " + Person.Shown());
+            GameManager game = Instance.gameMgr;
+            GameTurnVersusPlayUI turnUI = null;
+            TurnVersus.MatchReward top = null;
+            Assert.True(Person.WaitFor(() =>
+            {
+                StateType state = game.GetGameState();
+                if (state == StateType.PlayerStatusView || state == StateType.MatchInfo) Host.Post(Input.Tap);
+                if (state == StateType.PitchAndSteal && Person.Screen<MatchControlButtonItem>() != null && game.defenseTeam.isControl)
+                    Person.Tap<MatchPitcherUI>(nameof(MatchPitcherUI.OnReleasePitching));
+                turnUI = Person.Screen<GameTurnVersusPlayUI>();
+                if (top == null && turnUI != null && turnUI.resultUI.isOpen) { top = turnUI.resultUI.reward; Host.Post(turnUI.OnClickResultOK); }
+                return top != null && turnUI.resultUI.isOpen && turnUI.resultUI.reward != top;
+            }, 900), "the turn does not end: " + game.GetGameState() + " " + Person.Shown() + " " + Person.Thrown());
+            Person.Tap<GameTurnVersusPlayUI>(nameof(GameTurnVersusPlayUI.OnClickResultOK));
+            Assert.True(Person.WaitFor(() => Person.Scene == "TurnVersusScene" && Person.Screen<TurnVersusMainUI>() != null, 20), "not back: " + Person.Shown());
+            Lobby.Settle();
+        }
+
+        /// <summary>A match's score: the team's runs (it bats first), the rival's.</summary>
+        static string Score(GameServer.TurnMatch m)
+        {
+            return m.halfScores.Where((r, h) => h % 2 == 0).Sum() + ":" + m.halfScores.Where((r, h) => h % 2 == 1).Sum();
+        }
+
+        /// <summary>The lobby's rows as the server's running matches make them: number, rival, inning to play, score.</summary>
+        static string[] Rows(GameServer.Account account)
+        {
+            lock (Lobby.Server.gate)
+                return account.turnMatches.Select((m, i) => (i + 1) + ". " + GameServer.TurnVersusHandlers.Opponent(Lobby.Server.GameSession(account.userKey), m.opponentKey).teamName
+                    + " " + Manage.Utility.GetStringFormat(m.inningType == 0 ? 915021 : 915022, m.inning) + " " + Score(m) + " ").ToArray();
+        }
+
+        /// <summary>Job: several matches run at once: while a match waits for the rival's turn, the start
+        /// button starts another one; the lobby shows each running match on its row (rival, inning, score,
+        /// time left), and the new match's row opens its record and plays its next turn while the first
+        /// match waits as it was.</summary>
+        [Fact]
+        public void ASecondMatchIsPlayedFromItsOwnRow()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+            Person.Tap<GameModeItemUI>(nameof(GameModeItemUI.OnTurnVersus));
+            Assert.True(Person.WaitFor(() => Person.Scene == "TurnVersusScene", 10), "not opened: " + Person.Shown());
+            Lobby.Settle();
+            GameServer.Account account = Lobby.Account;
+            if (Rows(account).Length == 0)
+            {
+                Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchStart));
+                PlayTurn();
+            }
+            GameServer.TurnMatch first;
+            string waiting;
+            int row;
+            lock (Lobby.Server.gate)
+            {
+                first = account.turnMatches[0];
+                waiting = Rows(account)[0];
+                row = account.turnMatches.Count;
+            }
+            Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchStart));
+            PlayTurn();
+            for (int turn = 0; turn < 2; ++turn)
+            {
+                string[] rows = Rows(account);
+                Assert.True(rows.Length == row + 1 && rows[0] == waiting, "the start did not start another match: " + string.Join(" / ", rows));
+                string list = Person.Labels<TurnVersusMainUI>();
+                Assert.Contains("label_MatchCount: " + rows.Length, list);
+                foreach (string line in rows)
+                    Assert.True(System.Text.RegularExpressions.Regex.IsMatch(list, "(label_MatchList: |\n)" + System.Text.RegularExpressions.Regex.Escape(line) + "\\S"), "the lobby shows no " + line + "(time left): " + list);
+                GameServer.TurnMatch second;
+                lock (Lobby.Server.gate) second = account.turnMatches[row];
+                Assert.True(second != first && second.inning == turn + 2 && second.halfScores.Count == 2 * turn + 2, "the second match is at " + second.inning);
+                Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchInfo), row);
+                Assert.True(Person.WaitFor(() => Person.Screen<TurnVersusHistoryBoxUI>() != null, 10), "no record box: " + Person.Shown());
+                Assert.Contains("label_Score: " + Lobby.TeamName + " " + Score(second) + " ", Person.Labels<TurnVersusHistoryBoxUI>());
+                Person.Tap<TurnVersusHistoryBoxUI>(nameof(TurnVersusHistoryBoxUI.OnClose));
+                if (turn == 0)
+                {
+                    Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchPlay), row);
+                    PlayTurn();
+                }
+            }
+            Lobby.Home();
         }
 
         /// <summary>The record box names a play's player from the record of the team that batted in the
@@ -88,10 +177,11 @@ namespace Game.Tests
             GameServer.Account account = Lobby.Account;
             int played;
             bool started;
-            lock (Lobby.Server.gate) { played = account.Record("turnversus").Take(3).Sum(); started = account.turnMatch != null; }
+            lock (Lobby.Server.gate) { played = account.Record("turnversus").Take(3).Sum(); started = account.turnMatches.Count > 0; }
             if (!started) Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchStart));
             else Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchPlay), 0);
             string leadoff = null, rivalName = null;
+            GameServer.TurnMatch match = null;  // the match of the first row
             Player walked = null;           // the first batter the team pitches to: the person walks him
             int[] before = null, after = null;
             int hitTurns = 0;               // turns whose top half had a hit, and its reward showed hit gold
@@ -102,11 +192,11 @@ namespace Game.Tests
                 GameManager game = Instance.gameMgr;
                 Assert.True(Person.WaitFor(() => game.curModuleType == PlayModuleType.TurnVersus, 10), "not the turn versus module: " + game.curModuleType);
                 int inning;
-                lock (Lobby.Server.gate) inning = account.turnMatch.inning;
+                lock (Lobby.Server.gate) inning = (match = match ?? account.turnMatches[0]).inning;
                 Assert.True(game.awayTeam.isMyTeam && game.gameInfo.inning == inning && game.gameInfo.inningType == InningType.Top, "turn " + turn + " starts at " + game.gameInfo.inning + game.gameInfo.inningType);
                 // the turn goes on from the match's lines: the team's batters hold the at-bats of the turns before
                 int atBats;
-                lock (Lobby.Server.gate) atBats = account.Lines(false, "turnversusMatch").Values.Sum(v => v[(int)BatterRecord.Type.Bat]);
+                lock (Lobby.Server.gate) atBats = match.bat.Values.Sum(v => v[(int)BatterRecord.Type.Bat]);
                 Assert.Equal(atBats, game.awayTeam.batters.Where(p => p != null).Distinct().Sum(p => p.batterRec.GetRecord(BatterRecord.Type.Bat)));
                 Assert.Equal(atBats % 9, game.awayTeam.curBattingOrder);   // the batter after the last one up
                 leadoff = game.awayTeam.batters[0].playerBase.name;
@@ -152,9 +242,9 @@ namespace Game.Tests
                 int plays;
                 lock (Lobby.Server.gate)
                 {
-                    Assert.Equal(inning + 1, account.turnMatch.inning);      // the server moved the match on by the inning
-                    Assert.Equal(2 * inning, account.turnMatch.halfScores.Count);
-                    plays = account.turnMatch.situations.Count;
+                    Assert.Equal(inning + 1, match.inning);      // the server moved the match on by the inning
+                    Assert.Equal(2 * inning, match.halfScores.Count);
+                    plays = match.situations.Count;
                 }
                 if (turn == 0)
                 {
@@ -162,7 +252,7 @@ namespace Game.Tests
                     string line, rival;
                     lock (Lobby.Server.gate)
                     {
-                        GameServer.TurnMatch m = account.turnMatch;
+                        GameServer.TurnMatch m = match;
                         int away = 0, home = 0;
                         for (int i = 0; i < m.halfScores.Count; ++i) if (i % 2 == 0) away += m.halfScores[i]; else home += m.halfScores[i];
                         rival = GameServer.TurnVersusHandlers.Opponent(Lobby.Server.GameSession(account.userKey), m.opponentKey).teamName;
@@ -172,7 +262,7 @@ namespace Game.Tests
                     string list = Person.Labels<TurnVersusMainUI>();
                     Assert.True(list.Split(" | ").Any(l => l.StartsWith(line) && l.Length > line.Length), "the lobby's match list shows no " + line + "(time left): " + list);
                     Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchInfo), 0);
-                    RecordBoxShows(account, plays, leadoff, rivalName = rival);
+                    RecordBoxShows(account, match, plays, leadoff, rivalName = rival);
                 }
                 Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchPlay), 0);
             }
@@ -181,7 +271,7 @@ namespace Game.Tests
             Assert.Equal(new[] { before[0] + 1, before[1] + 1, before[2] }, after);
             lock (Lobby.Server.gate)
             {
-                Assert.Null(account.turnMatch);
+                Assert.DoesNotContain(match, account.turnMatches);
                 Assert.Equal(played + 1, account.Record("turnversus").Take(3).Sum());
             }
             Assert.True(Person.WaitFor(() => Person.Screen<TurnVersusMatchResultViewUI>() != null && Person.Screen<MatchResultBoardUI>() != null, 10), "no result: " + Person.Shown());
@@ -190,11 +280,11 @@ namespace Game.Tests
             GameScore score = Singleton<TurnVersusManager>.Inst.matchDataMgr.gameResult.gameScore;
             lock (Lobby.Server.gate)
             {
-                Assert.Equal(Hits(account.Lines(false, "turnversusMatch")), score.awayRecord.hits);
-                Assert.Equal(Hits(account.Lines(false, "turnversusRival")), score.homeRecord.hits);
+                Assert.Equal(Hits(match.bat), score.awayRecord.hits);
+                Assert.Equal(Hits(match.rivalBat), score.homeRecord.hits);
             }
             Person.Tap<TurnVersusMatchResultViewUI>(nameof(TurnVersusMatchResultViewUI.OnClickGameRecord));
-            RecordBoxShows(account, Singleton<TurnVersusManager>.Inst.matchDataMgr.gameResult.gameSituation.count, leadoff, rivalName);
+            RecordBoxShows(account, match, Singleton<TurnVersusManager>.Inst.matchDataMgr.gameResult.gameSituation.count, leadoff, rivalName);
             Lobby.Home();
             // the week of the match ends (the team's turn versus week moved back): the next visit pays the week's grade
             // its reward (TurnVersusActivePointGradeTBL's gold and item), the closing box shows the week, its point and
