@@ -188,7 +188,8 @@ public class AuctionRosterUI : UIBase
 
     /// <summary>
     /// An empty result shows the "not found" label and hides the player panel instead of building
-    /// an empty list.
+    /// an empty list; the price list is emptied too, so the last player's listings do not stay
+    /// under this one.
     /// </summary>
     public void ApplyGoodsList(List<Auction.DefaultInfo> lstInfo)
     {
@@ -197,6 +198,7 @@ public class AuctionRosterUI : UIBase
             UIUtil.SetActive(label_Empty, true);
             uiPlayer.SetActionButton2Name(933152);
             uiPlayer.SetActivePlayerAndButton(false);
+            uiPlayerPriceList.uiEnchantList.RemoveAll();
             return;
         }
 

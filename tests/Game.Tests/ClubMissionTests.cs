@@ -163,6 +163,7 @@ namespace Game.Tests
             TapMemberMenu("Jays", ClubMemberControllMenuType.Detail);
             Assert.True(Person.WaitFor(() => Person.Screen<ClubDetailMemberInfoBoxUI>() != null, 5), "no member detail: " + Person.Shown());
             Assert.Equal(4, System.Text.RegularExpressions.Regex.Matches(Person.Labels<ClubDetailMemberInfoBoxUI>(), "label_WeekName: " + Manage.Utility.GetString(970321)).Count);
+            Assert.Contains("Label_AcquisitionTitle: " + Manage.Utility.GetString(970319) + " | Label_DonationTitle: " + Manage.Utility.GetString(970320), Person.Labels<ClubDetailMemberInfoBoxUI>());
             ClubDetailMemberInfoBoxUI.Close();
             Lobby.Settle();
 

@@ -291,7 +291,7 @@ namespace Game.Tests
                     Assert.True(row != null, "the Herons are not in the friend list: " + Person.Shown());
                     object buttons = typeof(FriendListItem).GetField("uiDummy", field).GetValue(row);
                     Func<string, bool> shows = name => ((UIButton)buttons.GetType().GetField(name, field).GetValue(buttons)).gameObject.activeInHierarchy;
-                    return "watch " + shows("button_Detail") + ", match " + shows("button_Match");
+                    return "watch " + shows("button_Detail") + ", match " + shows("button_Match") + ", watch text " + row.GetComponentsInChildren<UILabel>(false).Any(l => l.text == Manage.Utility.GetString(972005));
                 };
                 // once watched, the Herons' frames run on through the match: a wait is typed whenever they have begun the last
                 int typed = 0, begun = 0;
@@ -312,7 +312,7 @@ namespace Game.Tests
                     Assert.NotNull(room);
                     // the Herons are this team's friend: while they play, their row offers the watch button, not a friendly match
                     lock (Lobby.Server.gate) { heron = Lobby.Server.store.all.First(a => a.teamName == "Herons").userKey; account.friends.Add(heron); }
-                    Assert.Equal("watch True, match False", HeronsRow());
+                    Assert.Equal("watch True, match False, watch text True", HeronsRow());
 
                     Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
                     Person.Tap<GameModeSceneUI>(nameof(GameModeSceneUI.OnClickAction), GameModeSelectUI.BTN.VersusSimul, null);
@@ -359,7 +359,7 @@ namespace Game.Tests
                         Assert.True(theirs.Split('\n').Any(l => l.TrimEnd().EndsWith("/" + line)), "watched " + line + ", the Herons: " + theirs);
                     }
                     PageThroughResult(() => Person.Screen<VersusModeSceneUI>() != null);
-                    Assert.Equal("watch False, match True", HeronsRow());
+                    Assert.Equal("watch False, match True, watch text False", HeronsRow());
                     lock (Lobby.Server.gate)
                     {
                         Assert.Equal(record, account.Record("versus1"));

@@ -33,6 +33,7 @@ namespace Game.Tests
                 before = (int[])account.Record("versus1").Clone();
                 pitched = account.Lines(true, "versus1").ToDictionary(e => e.Key, e => e.Value[0]);
             }
+            Assert.Single(Host.ActiveBehaviours().OfType<VersusModeDetailInfoUI>());
             Person.Tap<VersusModeDetailInfoUI>(nameof(VersusModeDetailInfoUI.OnClick_ChangeRule_Inn1));
             Lobby.Settle();
             // the team in the middle of its class (no promotion or demotion near): the result shows the point panel
@@ -45,6 +46,7 @@ namespace Game.Tests
             lock (Lobby.Server.gate) points = "label_Point: " + Manage.Utility.GetMoneyText(account.progress.simulRankPoint) + "P";
             Assert.True(Person.WaitFor(() => Host.ActiveBehaviours().OfType<MatchResultVsPointGradeUI>().Any(u => u.GetComponentsInChildren<UILabel>(false).Any(l => l.name + ": " + l.text == points)), 5),
                 "the point panel shows no " + points + ": " + string.Join(" | ", Host.ActiveBehaviours().OfType<MatchResultVsPointGradeUI>().SelectMany(u => u.GetComponentsInChildren<UILabel>(false)).Select(l => l.name + ": " + l.text)));
+            Assert.DoesNotContain("Money: ", Person.Labels<VersusMatchResultSceneUI>());   // no win streak stopped: no bounty
             GameScore score = Singleton<VersusManager>.Inst.matchDataMgr.gameResult.gameScore;
             byte result = (byte)(score.awayScore > score.homeScore ? 1 : score.awayScore < score.homeScore ? 0 : 2);
 

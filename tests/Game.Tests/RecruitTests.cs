@@ -73,6 +73,7 @@ namespace Game.Tests
             AuctionRegistBoxUI box = Person.Screen<AuctionRegistBoxUI>();
             Assert.True(box != null, "no listing box: " + Person.Shown());
             Assert.Equal(Manage.Utility.GetString(933069), Label(box, "BoxBaseFrameRC(Clone)", "Title"));
+            Assert.DoesNotContain("label_PrevPrice", Person.Labels<AuctionRegistBoxUI>());   // a new listing has no last price
             // The price is typed on the box's pad, in the units of its lowest price's step
             // (MarketSalePriceRangeTBL): one unit over the lowest price.
             var info = (Auction.TradeRecordInfo)typeof(AuctionRegistBoxUI).GetField("info", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
@@ -82,6 +83,7 @@ namespace Game.Tests
             // The confirmation names the fee the sale will take (GameCommonTBL's percent of the price).
             long fee = typed * GameCommonTBL.GetData(GameCommonData.MarketSellingConcession) / 100;
             Assert.Equal(Manage.Utility.GetMoneyText(fee, false), Label(Person.Screen<PlayerRecruitCommonPopupUI>(), "uiBottomComboGroup", "label_CostValue"));
+            Assert.DoesNotContain("label_AuctionPrice", Person.Labels<PlayerRecruitCommonPopupUI>());   // the card built for the deal has no market price
             Person.Tap<PlayerRecruitCommonPopupUI>(nameof(PlayerRecruitCommonPopupUI.OnClick1stBtn));
             Lobby.Settle();
             int me = Account().userKey;

@@ -85,7 +85,8 @@ namespace UnityEngine.Internal
         /// the object of the owner's field (a field of another component type: that component on the
         /// object, as a script beside an effect's Animation); the blank the child got instead is dropped.
         /// A widget the prefab's copy of a shared part does not have (a card with no price label on that
-        /// screen): a line "child.field none" leaves the field empty, as the prefab did.</summary>
+        /// screen): a line "child.field none" leaves the field empty, as the prefab did (a step named for a
+        /// class takes that component of a GameObject field: "go_Card.PlayerBaseUI.cardData.label_AuctionPrice none").</summary>
         static void SharedFields(Component c)
         {
             Layout(c.GetType(), "\0");
@@ -96,7 +97,7 @@ namespace UnityEngine.Internal
                     if (!none && !kv.Key.EndsWith(" same", StringComparison.Ordinal)) continue;
                     object shared = none ? null : FieldOf(c, kv.Value)?.GetValue(c), target = c;
                     string[] path = (none ? kv.Key : kv.Key.Substring(0, kv.Key.Length - 5)).Split('.');
-                    for (int i = 0; i < path.Length - 1 && target != null; i++) target = FieldOf(target, path[i])?.GetValue(target);
+                    for (int i = 0; i < path.Length - 1 && target != null; i++) target = FieldOf(target, path[i]) is FieldInfo pf ? pf.GetValue(target) : (target as GameObject)?.GetComponent(path[i]);
                     FieldInfo f = target == null ? null : FieldOf(target, path[path.Length - 1]);
                     if (f != null && shared is Component sc && !f.FieldType.IsInstanceOfType(shared) && typeof(Component).IsAssignableFrom(f.FieldType))
                         shared = sc.m_GameObject.TryGetComponentOfType(f.FieldType) ?? Host.AddComponent(sc.m_GameObject, f.FieldType);
