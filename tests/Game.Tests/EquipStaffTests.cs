@@ -424,6 +424,8 @@ namespace Game.Tests
             Person.Tap<StaffTrainingSettingBoxUI>(nameof(StaffTrainingSettingBoxUI.OnClickStat_00));   // the first stat, P_Power
             Person.Tap<StaffTrainingSettingBoxUI>(nameof(StaffTrainingSettingBoxUI.OnOk));
             Person.Wait(1);
+            string slot = Person.Labels<StaffTrainingListItemUI>();
+            Assert.True(new[] { 929513, 929514, 929515 }.All(id => !slot.Contains(": " + Manage.Utility.GetString(id) + " |")), "the staff's slot reads the empty or locked slot's texts: " + slot);
             Person.Tap<StaffTrainingListItemUI>(nameof(StaffTrainingListItemUI.OnClickStart));
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Lobby.Settle();

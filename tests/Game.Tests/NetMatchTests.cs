@@ -126,6 +126,7 @@ namespace Game.Tests
             Person.Tap<VersusModeDetailInfoUI>(nameof(VersusModeDetailInfoUI.OnClickLineupView));
             Assert.True(Person.WaitFor(() => Person.Screen<VersusLineupViewBoxUI>() != null, 5), "no lineup box: " + Person.Shown());
             Assert.Contains("label_Position: SP", Person.Labels<VersusLineupViewBoxUI>());
+            Assert.Contains("label_Position: " + StaffCard.Utility.GetPosition((int)StaffPosition.Manager) + " | label_EffectInfo: ", Person.Labels<VersusLineupViewBoxUI>());   // the staff effects' manager row
             Person.Tap<VersusLineupViewBoxUI>(nameof(VersusLineupViewBoxUI.OnClose));
             Person.Tap<VersusModeDetailInfoUI>(nameof(VersusModeDetailInfoUI.OnClick_ChangeRule_Inn1));
             Lobby.Settle();

@@ -39,8 +39,10 @@ namespace Game.Tests
             UnityEngine.Internal.Host.Post(() => card.OnCardClick());
             Person.Wait(0.1f);
             Assert.True(card.isSelected, "the card tapped is not picked");
+            Assert.DoesNotContain("label_EmptySlot", Person.Labels<PlayerSelectPopupUI>());   // the empty slot's text goes with the pick
             Person.Tap<PlayerSelectPopupUI>(nameof(PlayerSelectPopupUI.OnClick_SelectPlayer));
             Person.Wait(1);
+            Assert.Contains("label_Name: " + player.name + " |", Person.Labels<TrainingSceneUI>());   // the slot's card
             TrainingSlotData slot = Singleton<TrainingManager>.Inst.GetDataByCardUID(player.uniqueID);
             Assert.True(slot != null && slot.cost != null, "no training slot with a cost for the player: " + Person.Shown());
             long cost = slot.cost.trainingCostMoney;

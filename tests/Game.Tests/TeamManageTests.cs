@@ -192,6 +192,7 @@ namespace Game.Tests
             Person.Tap<PlayerEnchantMaterialListUI>(nameof(PlayerEnchantMaterialListUI.OnClickCard), target.uniqueID);
             Lobby.Settle();
             Person.Tap<PlayerEnchantMaterialListUI>(nameof(PlayerEnchantMaterialListUI.OnClickCard), material.uniqueID);
+            Assert.Equal(2, Person.Labels<PlayerEnchantSlotUI>().Split("label_Name: " + target.name + " |").Length - 1);   // the target's and the material's cards
             long gold = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT);
             Person.Tap<PlayerEnchantInfoUI>(nameof(PlayerEnchantInfoUI.OnClick_Enchant));
             Lobby.Settle();
