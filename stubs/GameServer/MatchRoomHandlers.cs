@@ -52,6 +52,8 @@ namespace GameServer
             /// <summary>The innings the match is played over (VersusGameResultItemTBL's inning).</summary>
             public int innings;
             public bool ended;
+            /// <summary>The staff skill tickets given so far.</summary>
+            public int tickets;
             /// <summary>The id the room is watched by (R_VERSUS_DETAIL_VIEW_EX).</summary>
             public uint matchID = ++nextRoom;
             /// <summary>Action match: the clients of the away and home sides (null: the AI side) and
@@ -141,6 +143,26 @@ namespace GameServer
             server.On(PROTOCOL_TYPE_AX.N_MATCH_SITUATION, OnSituation);
             server.On(PROTOCOL_TYPE_AX.N_MATCH_PAUSE, OnPause);
             server.On(PROTOCOL_TYPE_AX.N_MATCH_PLAYER_CHANGE, OnPlayerChange);
+            server.On(PROTOCOL_TYPE_AX.N_STAFF_OPERATION, OnStaffOperation);
+        }
+
+        /// <summary>Staff skills a side uses (N_STAFF_OPERATION: side, staff, skill each): each takes the
+        /// room's next ticket and both sides are told (E_STAFF_OPERATION).</summary>
+        static void OnStaffOperation(ClientSession s, PacketRead r)
+        {
+            Room room;
+            if (!rooms.TryGetValue(s, out room) || room.ended) return;
+            PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_STAFF_OPERATION);
+            int n = r.ReadByte();
+            w.Serialize((byte)n);
+            for (int i = 0; i < n; ++i)
+            {
+                w.Serialize(++room.tickets);
+                w.Serialize(r.ReadByte());
+                w.Serialize(r.ReadInt32());
+                w.Serialize(r.ReadInt32());
+            }
+            Send(room, w);
         }
 
         /// <summary>The calls of time a side has in an action match (GameCommonTBL PVPSubstitueLimitCount).</summary>
@@ -738,7 +760,9 @@ namespace GameServer
             w.Serialize((byte)0); // the enemy is a user
             ModeHandlers.WriteJoinTeam(w, p.away.userKey, p.away.teamName, SeasonHandlers.TeamID(p.away.teamNo), p.away.nation, p.awayStarter, (byte)room.userStatus, ModeHandlers.Price(p.away, room.away.members));
             ModeHandlers.WriteJoinTeam(w, p.home.userKey, p.home.teamName, SeasonHandlers.TeamID(p.home.teamNo), p.home.nation, p.homeStarter, (byte)room.homeStatus, ModeHandlers.Price(p.home, room.home.members));
-            for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // staffs, staff operations
+            SeasonHandlers.WriteStaffs(w, p.away, 0);
+            SeasonHandlers.WriteStaffs(w, p.home, 0);
+            for (int i = 0; i < 2; ++i) w.Serialize((byte)0); // staff operations
             ModeHandlers.WriteJoinPlayers(w, p.away, room.away.members);
             ModeHandlers.WriteJoinPlayers(w, p.home, room.home.members);
             for (int i = 0; i < 8; ++i) w.Serialize((byte)0); // substitutions, synergies, season records
@@ -781,7 +805,9 @@ namespace GameServer
                 ModeHandlers.WriteJoinTeam(w, side.userID, t != null ? t.teamName : row[2], t != null ? SeasonHandlers.TeamID(t.teamNo) : side.userID, t != null ? t.nation : (byte)0,
                     side.pitcher.pitcherIdx, (byte)(home ? room.homeStatus : room.userStatus), ModeHandlers.Price(!home && room.matchType == ModeHandlers.SURVIVAL ? null : t, side.members));
             }
-            for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // staffs, staff operations
+            SeasonHandlers.WriteStaffs(w, room.matchType == ModeHandlers.SURVIVAL ? null : SideAccount(room, false), 0);
+            SeasonHandlers.WriteStaffs(w, SideAccount(room, true), 0);
+            for (int i = 0; i < 2; ++i) w.Serialize((byte)0); // staff operations
             ModeHandlers.WriteJoinPlayers(w, room.matchType == ModeHandlers.SURVIVAL ? null : SideAccount(room, false), room.away.members);
             ModeHandlers.WriteJoinPlayers(w, SideAccount(room, true), room.home.members);
             for (int i = 0; i < 8; ++i) w.Serialize((byte)0); // substitutions, synergies, season records

@@ -96,7 +96,9 @@ namespace GameServer
             WriteJoinTeam(w, a.userKey, a.teamName, SeasonHandlers.TeamID(a.teamNo), a.nation, myStarter, (byte)Match.MatchPlayerStatus.Init, Price(survival ? null : a, mine));
             string[] row = Tables.Row("SeasonTeamLineupTBL", m.aiTeam);
             WriteJoinTeam(w, m.aiTeam, row[2], m.aiTeam, 0, aiStarter, (byte)Match.MatchPlayerStatus.Init, Price(null, theirs));
-            for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // staffs, staff operations
+            SeasonHandlers.WriteStaffs(w, survival ? null : a, 0);
+            SeasonHandlers.WriteStaffs(w, null, 0);
+            for (int i = 0; i < 2; ++i) w.Serialize((byte)0); // staff operations
             WriteJoinPlayers(w, survival ? null : a, mine);
             WriteJoinPlayers(w, null, theirs);
             for (int i = 0; i < 4; ++i) w.Serialize((byte)0); // substitutions, synergies

@@ -343,7 +343,7 @@ namespace GameServer
                 w.Serialize((byte)0); // synergies
                 TurnVersusHandlers.WriteStats(w, t);
                 w.Serialize(t == o ? stadiumID : 0); // the stadium's holder gets its buff
-                w.Serialize((byte)0); // staff
+                SeasonHandlers.WriteStaffs(w, t);
             }
             s.Answer(w);
         }

@@ -652,24 +652,27 @@ namespace GameServer
         /// skills (two slots) and stats (less the unsent first); the AI side's none.</summary>
         static void WriteStaffs(PacketWriter w, Account a, SeasonMatch m)
         {
-            List<Staff> lineup = a.staffs.FindAll(st => st.position >= 0);
-            for (int side = 0; side < 2; ++side)
+            for (int side = 0; side < 2; ++side) WriteStaffs(w, (side == 0) == (m.away == MyTeamID(a)) ? a : null);
+        }
+
+        /// <summary>A team's lineup staff as the match starts read them, each with its skills and added
+        /// stats from the first one read (A_USER_JOIN reads them all, the other starts from 1); none for
+        /// an AI team (null).</summary>
+        internal static void WriteStaffs(PacketWriter w, Account a, byte first = 1)
+        {
+            List<Staff> lineup = a == null ? new List<Staff>() : a.staffs.FindAll(st => st.position >= 0);
+            w.Serialize((byte)lineup.Count);
+            foreach (Staff st in lineup)
             {
-                bool mine = (side == 0) == (m.away == MyTeamID(a));
-                w.Serialize((byte)(mine ? lineup.Count : 0));
-                if (!mine) continue;
-                foreach (Staff st in lineup)
+                w.Serialize(st.uniqueID);
+                w.Serialize(st.staffID);
+                w.Serialize(st.grade);
+                w.Serialize(0); // enchant deck
+                for (int i = 0; i < 2; ++i) w.Serialize(i < st.skills.Count ? st.skills[i] : 0);
+                for (byte k = first; k < (byte)PlayerAddStat.Max; ++k)
                 {
-                    w.Serialize(st.uniqueID);
-                    w.Serialize(st.staffID);
-                    w.Serialize(st.grade);
-                    w.Serialize(0); // enchant deck
-                    for (int i = 0; i < 2; ++i) w.Serialize(i < st.skills.Count ? st.skills[i] : 0);
-                    for (byte k = 1; k < (byte)PlayerAddStat.Max; ++k)
-                    {
-                        st.stats.TryGetValue(k, out byte v);
-                        w.Serialize(v);
-                    }
+                    st.stats.TryGetValue(k, out byte v);
+                    w.Serialize(v);
                 }
             }
         }

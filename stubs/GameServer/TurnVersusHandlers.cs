@@ -219,8 +219,8 @@ namespace GameServer
             MatchRoomHandlers.WriteSituationList(w, m.situations);
             w.Serialize(0);       // occupied stadiums
             w.Serialize(0);
-            w.Serialize((byte)0); // staff
-            w.Serialize((byte)0);
+            SeasonHandlers.WriteStaffs(w, a);
+            SeasonHandlers.WriteStaffs(w, o);
             w.Serialize((byte)0); // staff skills used
             w.Serialize((byte)0);
             s.Send(w);

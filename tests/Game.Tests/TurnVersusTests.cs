@@ -72,6 +72,58 @@ namespace Game.Tests
             Assert.Contains(" " + Manage.Utility.GetPlayerNameText(1001) + " ", box.lines[1]);
         }
 
+        /// <summary>Job: the head staff's skill (a staff training gives a head staff the skill of its grade)
+        /// comes with the team into a turn versus match; used from the match menu, the server answers it
+        /// and it goes into action with its event shown.</summary>
+        [Fact]
+        public void AStaffSkillUsedInATurnShowsItsEvent()
+        {
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_CASH, 100);
+            Lobby.Home();
+            StaffBase head = Singleton<StaffManager>.Inst.FindRoster(Roster.defRosterNo)[StaffPosition.Head];
+            Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
+            Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), TeamManageSubScene.Type.StaffTraining);
+            Lobby.Settle();
+            Person.Tap<StaffTrainingListItemUI>(nameof(StaffTrainingListItemUI.OnClickSelect));
+            Person.Wait(1);
+            Person.Tap<StaffTrainingSettingBoxUI>(nameof(StaffTrainingSettingBoxUI.OnClickStaff), head.uniqueID);
+            Person.Tap<StaffTrainingSettingBoxUI>(nameof(StaffTrainingSettingBoxUI.OnClickStat_00));
+            Person.Tap<StaffTrainingSettingBoxUI>(nameof(StaffTrainingSettingBoxUI.OnOk));
+            Person.Wait(1);
+            Person.Tap<StaffTrainingListItemUI>(nameof(StaffTrainingListItemUI.OnClickStart));
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Settle();
+            Person.Tap<StaffTrainingListItemUI>(nameof(StaffTrainingListItemUI.OnClickQuick));
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.True(Person.WaitFor(() => Person.Screen<StaffTrainingCompleteUI>() != null, 10), "no training result: " + Person.Shown());
+            Person.Tap<StaffTrainingCompleteUI>(nameof(StaffTrainingCompleteUI.OnClose));
+            StaffSkillListData skill = head.skill.FindToSlot(0)?.tblData;
+            Assert.True(skill != null, "the head staff has no skill");
+
+            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+            Person.Tap<GameModeItemUI>(nameof(GameModeItemUI.OnTurnVersus));
+            Assert.True(Person.WaitFor(() => Person.Scene == "TurnVersusScene", 10), "not opened: " + Person.Shown());
+            Lobby.Settle();
+            Person.Tap<TurnVersusMainUI>(nameof(TurnVersusMainUI.OnClickMatchStart));
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 20), "the turn is not played: " + Person.Shown());
+            GameManager game = Instance.gameMgr;
+            StaffSkillInfo used = null;
+            Assert.True(Person.WaitFor(() =>
+            {
+                if (game.GetGameState() == StateType.PlayerStatusView || game.GetGameState() == StateType.MatchInfo) Host.Post(Input.Tap);   // skips the intro and status screens
+                used = game.myTeam.sSkillMgr.Get(skill.uniqueID);
+                return used != null && used.state == StaffSkillState.Ready && game.GetGameState() == StateType.PitchAndSteal && Person.Screen<MatchGameMenuUI>() != null;
+            }, 60), "the head staff's skill is not ready: " + (used == null ? "none" : used.state.ToString()) + " " + Person.Shown());
+            Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnStaffSkill_00));
+            string name = Manage.Utility.GetString(skill.nameID), shown = "";
+            Assert.True(Person.WaitFor(() =>
+            {
+                if (Person.Screen<GameStaffSkillEventUI>() != null) shown = Person.Labels<GameStaffSkillEventUI>();
+                return shown.Contains("label_SkillName: " + name);
+            }, 60), "no event of the skill: " + used.state + " " + game.GetGameState() + " " + shown);
+            Assert.True(Person.Thrown() == "", "the match threw: " + Person.Thrown());
+        }
+
         /// <summary>Job: each turn (an inning: the person bats, swinging in the zone, then pitches to the
         /// rival's AI) is played in the match scene, its halves told to the server, each half's reward
         /// seen and closed (the top half's with its hit gold when he hit), back to the lobby; the batting order goes on from turn to turn; a batter walked (the first the person
