@@ -26,6 +26,8 @@ public class Roster
 
 	private readonly SortedDictionary<int, PlayerBase> batters = new SortedDictionary<int, PlayerBase>();
 	private readonly SortedDictionary<int, PlayerBase> pitchers = new SortedDictionary<int, PlayerBase>();
+	/// <summary>Each player's position in this roster (a card holds the place of the roster applied last; Stamp puts this one's back).</summary>
+	private readonly Dictionary<PlayerBase, PlayerPosition> positions = new Dictionary<PlayerBase, PlayerPosition>();
 
 	public Roster(int rosterNo) { this.rosterNo = rosterNo; }
 
@@ -65,7 +67,15 @@ public class Roster
 		side[slotIndex] = player;
 		if (pitcherSide) { player.pitcherIndex = slotIndex; player.pitcherPosition = pos; }
 		else { player.batterIndex = slotIndex; player.batterPosition = pos; }
+		positions[player] = pos;
 		player.rosterFlag.Active(rosterNo);
+	}
+
+	/// <summary>This roster's slots and positions go back on its players before they are read.</summary>
+	private void Stamp()
+	{
+		foreach (var pair in batters) { pair.Value.batterIndex = pair.Key; pair.Value.batterPosition = positions[pair.Value]; }
+		foreach (var pair in pitchers) { pair.Value.pitcherIndex = pair.Key; pair.Value.pitcherPosition = positions[pair.Value]; }
 	}
 
 	/// <summary>The card uniqueID leaves the lineup (used as a material or removed); replacement takes its slot when given and not already in it.</summary>
@@ -77,7 +87,7 @@ public class Roster
 			{
 				if (pair.Value.uniqueID != uniqueID) continue;
 				side.Remove(pair.Key);
-				PlayerPosition pos = side == pitchers ? pair.Value.pitcherPosition : pair.Value.batterPosition;
+				PlayerPosition pos = positions[pair.Value];
 				Release(pair.Value);
 				if (null != replacement && replacement.uniqueID != uniqueID && !Contains(replacement))
 					ApplyLineup(pair.Key, pos, replacement, false);
@@ -117,6 +127,7 @@ public class Roster
 
 	public PlayerBase GetLineupBatterByIndex(int index)
 	{
+		Stamp();
 		PlayerBase p;
 		return batters.TryGetValue(index, out p) ? p : null;
 	}
@@ -129,11 +140,12 @@ public class Roster
 
 	public PlayerBase GetLineupPitcherByIndex(int index)
 	{
+		Stamp();
 		PlayerBase p;
 		return pitchers.TryGetValue(index, out p) ? p : null;
 	}
 
-	public List<PlayerBase> GetLineupBatters() { return new List<PlayerBase>(batters.Values); }
+	public List<PlayerBase> GetLineupBatters() { Stamp(); return new List<PlayerBase>(batters.Values); }
 
 	/// <summary>The batters for a game without DH: the starter pitcher (pitcher slot starter) bats in place of the DH.</summary>
 	public List<PlayerBase> GetLineupBatters(int starter)
@@ -145,7 +157,7 @@ public class Roster
 		return list;
 	}
 
-	public List<PlayerBase> GetLineupPitchers() { return new List<PlayerBase>(pitchers.Values); }
+	public List<PlayerBase> GetLineupPitchers() { Stamp(); return new List<PlayerBase>(pitchers.Values); }
 
 	/// <summary>The players of a game without DH: the DH sits out when the starter pitcher is there to bat, then the pitchers.</summary>
 	public List<PlayerBase> GetLineupPlayers(int starter)
@@ -158,13 +170,15 @@ public class Roster
 
 	public List<PlayerBase> GetLineupPlayers()
 	{
+		Stamp();
 		var list = new List<PlayerBase>(batters.Values);
 		list.AddRange(pitchers.Values);
 		return list;
 	}
 
-	private static PlayerBase Find(SortedDictionary<int, PlayerBase> side, int uniqueID)
+	private PlayerBase Find(SortedDictionary<int, PlayerBase> side, int uniqueID)
 	{
+		Stamp();
 		foreach (PlayerBase p in side.Values) if (p.uniqueID == uniqueID) return p;
 		return null;
 	}

@@ -30,18 +30,29 @@ namespace GameServer
                 s.Send(w);
                 return;
             }
-            List<Card> lineup = a.cards.FindAll(c => c.position >= 0);
+            List<Card> lineup = new List<Card>();  // the cards of each roster's lineup, once
+            List<int[]> places = new List<int[]>(); // each roster's own: roster, position, slot, card
             w.Serialize(a.userKey);
             w.Serialize(division);
             w.Serialize(a.teamName);
             w.Serialize(a.nation);
             w.Serialize((byte)0);
-            w.Serialize((byte)1); // rosters
-            w.Serialize((byte)1);
-            w.Serialize(0);
-            long price = 0;
-            foreach (Card c in lineup) price += c.price;
-            w.Serialize(price);
+            w.Serialize(a.rosterCount); // rosters
+            for (byte roster = 1; roster <= a.rosterCount; ++roster)
+            {
+                using IDisposable view = a.View(roster);
+                w.Serialize(roster);
+                w.Serialize(0);
+                long price = 0;
+                int batting = 0, pitching = 0;
+                foreach (Card c in a.cards.FindAll(x => x.position >= 0))
+                {
+                    price += c.price;
+                    if (!lineup.Contains(c)) lineup.Add(c);
+                    places.Add(new[] { roster, c.position, c.slot >= 0 ? c.slot : IsPitcherPosition(c.position) ? pitching++ : batting++, c.uniqueID });
+                }
+                w.Serialize(price);
+            }
             w.Serialize((byte)lineup.Count);
             foreach (Card c in lineup)
             {
@@ -65,14 +76,13 @@ namespace GameServer
                 }
                 w.Serialize(c.breakValue);
             }
-            w.Serialize((byte)lineup.Count);
-            int batting = 0, pitching = 0;
-            foreach (Card c in lineup)
+            w.Serialize((byte)places.Count);
+            foreach (int[] p in places)
             {
-                w.Serialize((byte)1);
-                w.Serialize((byte)c.position);
-                w.Serialize((byte)(c.slot >= 0 ? c.slot : IsPitcherPosition(c.position) ? pitching++ : batting++));
-                w.Serialize(c.uniqueID);
+                w.Serialize((byte)p[0]);
+                w.Serialize((byte)p[1]);
+                w.Serialize((byte)p[2]);
+                w.Serialize(p[3]);
                 w.Serialize((byte)0);
             }
             List<Staff> staffs = a.staffs.FindAll(x => x.position >= 0);

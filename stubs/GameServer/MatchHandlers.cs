@@ -71,7 +71,7 @@ namespace GameServer
         /// <summary>Joins the versus matching queue with a lineup; the team is matched (ModeHandlers).</summary>
         static void OnVersusJoin(ClientSession s, PacketRead r)
         {
-            r.ReadByte(); // roster
+            byte roster = r.ReadByte();
             byte versusType = r.ReadByte(), rule = r.ReadByte(), innings = r.ReadByte();
             r.ReadByte(); // overall
             Account a = s.account;
@@ -90,7 +90,7 @@ namespace GameServer
             s.Send(PROTOCOL_TYPE.A_VERSUS_JOIN, (byte)(ok ? 0 : 1));
             if (!ok) return;
             s.Answer(PROTOCOL_TYPE.E_VERSUS_MATCHSTART, a.versusTickets, VersusTicketRefill(a), (byte)0); // no contracts recharged
-            ModeHandlers.MatchVersus(s, versusType, rule, innings);
+            ModeHandlers.MatchVersus(s, versusType, rule, innings, roster);
         }
 
         /// <summary>The most versus tickets held (VersusDefineTBL maxTicket).</summary>

@@ -23,7 +23,7 @@ namespace GameServer
         class VersusMatch
         {
             public Account account;
-            public byte versusType, rule, inning;
+            public byte versusType, rule, inning, roster;
             public int aiTeam;
         }
 
@@ -35,12 +35,12 @@ namespace GameServer
 
         /// <summary>The team joined the versus queue: it is matched at once with the AI lineup of
         /// another table team, and told where the match room is (this listener).</summary>
-        public static void MatchVersus(ClientSession s, byte versusType, byte rule, byte inning)
+        public static void MatchVersus(ClientSession s, byte versusType, byte rule, byte inning, byte roster = Roster.defRosterNo)
         {
             Account a = s.account;
             List<string[]> others = Tables.Rows("SeasonTeamLineupTBL").FindAll(row => Tables.Int(row, 1) != a.teamNo);
             if (others.Count == 0) return;
-            VersusMatch m = new VersusMatch { account = a, versusType = versusType, rule = rule, inning = inning };
+            VersusMatch m = new VersusMatch { account = a, versusType = versusType, rule = rule, inning = inning, roster = roster };
             m.aiTeam = Tables.Int(others[Reply.random.Next(others.Count)], 0);
             uint id = nextVersusMatch++;
             versusMatches[id] = m;
@@ -75,6 +75,7 @@ namespace GameServer
             }
             s.account = m.account;
             Account a = m.account;
+            using IDisposable view = a.View(m.roster);
             bool survival = m.versusType == SURVIVAL;
             List<int[]> ai = SeasonHandlers.AIPlayers(m.aiTeam);
             byte aiStarter = 0;

@@ -307,7 +307,8 @@ namespace GameServer
         {
             int stadiumID = r.ReadInt32();
             int slot = r.ReadByte();
-            r.ReadByte(); r.ReadByte(); r.ReadByte(); r.ReadByte(); // roster, play type, style, pass inning: the client plays them
+            byte roster = r.ReadByte();
+            r.ReadByte(); r.ReadByte(); r.ReadByte(); // play type, style, pass inning: the client plays them
             int ticket = r.ReadInt32(); // the quick ticket of a quick play: one is used
             int buffs = r.ReadByte();
             for (int i = 0; i < buffs; ++i) r.ReadInt32();
@@ -322,6 +323,7 @@ namespace GameServer
             playing[a.userKey] = slot;
             a.Lines(false, MATCH_LINES).Clear();
             a.Lines(true, MATCH_LINES).Clear();
+            using IDisposable view = a.View(roster);
             WriteMatch(s, a, stadiumID, Math.Max(ticket, 0));
         }
 

@@ -531,12 +531,12 @@ namespace GameServer
             s.Save();
         }
 
-        /// <summary>The user's match in play, kept on the account (Account.seasonMatch): its teams, options,
+        /// <summary>The user's match in play, kept on the account (Account.seasonMatch): its teams, roster, options,
         /// the half being played and the runs.</summary>
         public class SeasonMatch
         {
             public int home, away;
-            public byte playType, playStyle, passInning, inning = 1, inningType;
+            public byte roster, playType, playStyle, passInning, inning = 1, inningType;
             public byte awayStarter, homeStarter;
             /// <summary>Each side's hold condition as the client last told it (N_SEASON_UPDATE_HOLD_CONDITION).</summary>
             public byte awayHold, homeHold;
@@ -604,7 +604,7 @@ namespace GameServer
         internal static void OnMatchStart(ClientSession s, PacketRead r, PROTOCOL_TYPE answer)
         {
             SeasonMatch m = new SeasonMatch();
-            r.ReadByte(); // roster
+            m.roster = r.ReadByte();
             m.playType = r.ReadByte();
             m.playStyle = r.ReadByte();
             m.passInning = r.ReadByte();
@@ -613,6 +613,7 @@ namespace GameServer
             m.away = FullID(r.ReadInt32());
             Account a = s.account;
             int me = LoggedIn(s) ? MyTeamID(a) : 0;
+            using IDisposable view = LoggedIn(s) ? a.View(m.roster) : null;
             if (!LoggedIn(s) || !a.seasonStarted || (m.home != me && m.away != me) || m.home == m.away
                 || (itemUID > 0 && !a.UseItem(itemUID, 1)))
             {
@@ -712,6 +713,7 @@ namespace GameServer
             Account a = s.account;
             SeasonMatch m = Playing(a);
             if (!LoggedIn(s) || m == null) { Fail(s, PROTOCOL_TYPE.A_SEASON_ONGAME_LOAD); return; }
+            using IDisposable view = a.View(m.roster);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_ONGAME_LOAD);
             w.Serialize((byte)0);
             w.Serialize(m.playType);

@@ -155,9 +155,10 @@ namespace GameServer
         static void OnPlay(ClientSession s, PacketRead r)
         {
             byte matching = r.ReadByte();
-            r.ReadByte(); // roster
+            byte roster = r.ReadByte();
             uint matchID = r.ReadUInt32();
             Account a = s.account;
+            using IDisposable view = LoggedIn(s) ? a.View(roster) : null;
             if (!LoggedIn(s) || !a.cards.Exists(c => c.position >= 0) || (a.turnMatch == null && matching == 0) || (a.turnMatch != null && matchID != 0 && matchID != a.turnMatch.matchID))
             {
                 Fail(s, PROTOCOL_TYPE.A_TURNVERSUS_MATCH_PLAY);

@@ -241,6 +241,39 @@ namespace Game.Tests
             Assert.Equal(rp.name, shown.Split('\n').First(l => l.Contains("uiLineupGroup/uiGrid/cardPrefab/goCardRoot/label_Name:")).Split(": ")[1].Trim());
         }
 
+        /// <summary>Roster B (bought by a copy of the team) with two batters traded there plays a season
+        /// match with B's places; after a new login roster A's screen still shows A's places.</summary>
+        [Fact]
+        public void SeasonMatchOfRosterBPlaysItsPlacesAndRosterAKeepsItsOwn()
+        {
+            SeasonTests.EnterNewSeason();
+            Lobby.Enter();
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_CASH, ManageRosterAddTBL.GetData(2).rosterAddCash + 1);
+            Lobby.Home();
+            List<PlayerBase> batters = Singleton<RosterManager>.Inst.GetLineupBatters(Roster.defRosterNo).Take(9).Where(p => p.batterPosition != PlayerPosition.DH).ToList();
+            PlayerBase one = batters[0], two = batters[1];
+            PlayerPosition onePos = one.batterPosition, twoPos = two.batterPosition;
+            int oneSlot = one.batterIndex;
+            string shown = Person.Restart("roster-b-match", "wait 20;click LoginSceneUI.OnClick_EnterGame;wait 8;click MainMenuSceneUI.OnTeamManageMent;wait 3;"
+                + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 2;click MessageBoxUI.OnOk;wait 3;click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 3;click TeamManageRosterSceneUI.OnClickBatter;wait 2;"
+                + "click TeamManageLineupGroupUI.OnClickCard " + one.uniqueID + ";click TeamManageLineupGroupUI.OnClickCard " + two.uniqueID + ";click TeamManageLineupGroupUI.OnClickPlayerChange;wait 3;"
+                + "click QuickMenuUI.OnClickMainMenu;wait 3;click MainMenuSceneUI.OnPlayMode;wait 3;click GameModeItemUI.OnSeason;wait 6;click SeasonMainInfoUI.OnClickRosterChange 2;wait 1;click MessageBoxUI.OnOk;wait 1;"
+                + "click SeasonMainInfoUI.OnMatchStart;wait 1;click SeasonMatchPlaySelectBoxUI.OnClickPlayAllTab;click SeasonMatchPlaySelectBoxUI.OnClick1stBtn;wait 8;show MatchOffenceLineupUI;tap;wait 1;show MatchDefenceLineupUI;quit", out _);
+            // the match's lineup (the side batting first, then the side in the field) has the first batter at the second's place
+            string[] lines = shown.Split('\n').Select(l => l.Trim()).ToArray();
+            Assert.True(lines.Contains("MainUI/GamePlaySceneUI/GamePlayUI/DefenceLineupUI/object_CardRoots" + (int)twoPos + "/label_Name: " + one.name)
+                || lines.Where(l => l.StartsWith("MainUI/GamePlaySceneUI/GamePlayUI/OffenceLineupUI/") && l.EndsWith("/label_Name: " + one.name))
+                    .Any(l => lines.Contains(l.Replace("label_Name: " + one.name, "label_Position: " + Manage.Utility.GetPositionNameENG(twoPos)))),
+                one.name + " does not play " + twoPos + ": " + string.Join("\n", lines.Where(l => l.Contains("LineupUI/") && (l.Contains("label_Name") || l.Contains("label_Position")))));
+            // after a new login roster A's card of the first batter reads his place in A
+            shown = Person.Restart("roster-b-match", "wait 20;click LoginSceneUI.OnClick_EnterGame;wait 8;click MainMenuSceneUI.OnTeamManageMent;wait 3;"
+                + "click TeamManageLobbySceneUI.OnClickSceneType Roster_A;wait 3;click TeamManageRosterSceneUI.OnClickBatter;wait 2;show TeamManageLineupGroupUI;quit", out _, false);
+            lines = shown.Split('\n').Select(l => l.Trim()).ToArray();
+            int at = System.Array.FindIndex(lines, l => l.EndsWith("uiLineupGroup/uiGrid/cardPrefab/goCardRoot/label_Name: " + one.name));
+            Assert.True(at >= 2, "no card of " + one.name + ": " + shown);
+            Assert.EndsWith("label_LineupPosition: " + TeamManage.Utility.GetLineupItemBatterPositionName(onePos) + " label_SlotNo: " + (oneSlot + 1), lines[at - 2] + " " + lines[at - 1].Split('/').Last());
+        }
+
         [Fact]
         public void UpgradeScreenOpensFromTheTeamLobby()
         {
