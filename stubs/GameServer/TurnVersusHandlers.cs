@@ -156,10 +156,11 @@ namespace GameServer
         static void OnPlay(ClientSession s, PacketRead r)
         {
             byte matching = r.ReadByte();
-            r.ReadByte(); // roster
+            byte roster = r.ReadByte();
             uint matchID = r.ReadUInt32();
             Account a = s.account;
             TurnMatch m = matching == 0 ? Find(s, matchID) : null;
+            using IDisposable view = LoggedIn(s) ? a.View(roster) : null;
             if (!LoggedIn(s) || !a.cards.Exists(c => c.position >= 0) || (m == null && matching == 0))
             {
                 Fail(s, PROTOCOL_TYPE.A_TURNVERSUS_MATCH_PLAY);
