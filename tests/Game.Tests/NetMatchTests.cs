@@ -423,8 +423,11 @@ namespace Game.Tests
         [Fact]
         public void SurvivalMatchReachesItsResult()
         {
-            SurvivalManager mgr = Lobby.EnterSurvival();
+            Lobby.Enter();
             GameServer.Account account = Lobby.Account;
+            // a win another test recorded leaves its reward untaken, which blocks play ("Take your win rewards first.")
+            lock (Lobby.Server.gate) account.progress.survivalBasicRecv = (byte)Math.Min(255, account.Record("survival")[0]);
+            SurvivalManager mgr = Lobby.EnterSurvival();
             int wins, losses, draws;
             long point;
             lock (Lobby.Server.gate) { wins = account.progress.survivalWin; losses = account.progress.survivalLose; draws = account.Record("survival")[2]; point = account.point; }
