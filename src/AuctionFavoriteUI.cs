@@ -109,7 +109,7 @@ public class AuctionFavoriteUI : UIBase
 
     /// <summary>
     /// Shows the offers for the selected player. When there are none, show the empty label and hide
-    /// the panel.
+    /// the panel; the price list is emptied too, so the last player's offers do not stay under this one.
     /// </summary>
     public void ApplyGoodsList(List<DefaultInfo> lstInfo)
     {
@@ -118,6 +118,7 @@ public class AuctionFavoriteUI : UIBase
             UIUtil.SetActive(label_Empty, true);
             uiPlayer.SetActionButton2Name(E_StringTBL.PlayerRecruit_Recruit);
             uiPlayer.SetActivePlayerAndButton(false);
+            uiPlayerPriceList.uiEnchantList.RemoveAll();
             return;
         }
 
