@@ -121,6 +121,7 @@ public class FriendRelationSceneUI : UIBase
 			UIUtil.SetLabel(label_empty, 961042);
 		}
 
+		toggle[(int)type].value = true;
 		pool.Remove(Grid.gameObject);
 		
 		for(int i = 0; i < list.friendCount; ++ i)

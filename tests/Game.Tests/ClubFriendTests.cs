@@ -76,6 +76,7 @@ namespace Game.Tests
                 + "click FriendRelationListItem.OnRequest;wait 2;quit";
             string shown = Person.Run(commands, device);
             Assert.True(shown.Contains("label_name: " + Lobby.TeamName), "Bears did not find " + Lobby.TeamName + ": " + shown);
+            Assert.True(shown.Contains("btn_Request: Add friend"), "the request button has no text: " + shown);
         }
 
         [Fact]
@@ -91,6 +92,8 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Screen<FriendRelationListItem>() != null, 3), "no request from Bears: " + Person.Shown());
             Person.Tap<FriendRelationListItem>(nameof(FriendRelationListItem.OnAccept));
             Lobby.Settle();
+            string after = Person.Labels<FriendRelationSceneUI>();   // the page stays on its received tab
+            Assert.True(after.Contains("label_empty: " + Manage.Utility.GetString(961043)) || after.Contains(Manage.Utility.GetString(961035)), "the requests page left its received tab: " + after);
             FriendManager friends = Singleton<FriendManager>.Inst;
             Assert.NotNull(friends.GetFriends(FriendType.Accept).friends.Find(f => f.friendName == "Bears"));
 
