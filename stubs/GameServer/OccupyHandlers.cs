@@ -21,6 +21,8 @@ namespace GameServer
         const string LINES = "occupy", MATCH_LINES = "occupyMatch";
         /// <summary>The match each member has started and not ended: the defender's slot.</summary>
         static readonly Dictionary<int, int> playing = new Dictionary<int, int>();
+        /// <summary>The roster each member's match in play was started with.</summary>
+        static readonly Dictionary<int, byte> playingRoster = new Dictionary<int, byte>();
 
         public static void Register(Server server)
         {
@@ -321,6 +323,7 @@ namespace GameServer
                 return;
             }
             playing[a.userKey] = slot;
+            playingRoster[a.userKey] = roster;
             a.Lines(false, MATCH_LINES).Clear();
             a.Lines(true, MATCH_LINES).Clear();
             using IDisposable view = a.View(roster);
@@ -658,6 +661,7 @@ namespace GameServer
                 Fail(s, PROTOCOL_TYPE.A_CLUB_OCCUPY_MATCH_START);
                 return;
             }
+            using IDisposable view = s.account.View(playingRoster[s.account.userKey]);
             WriteMatch(s, s.account, stadiumID);
         }
 

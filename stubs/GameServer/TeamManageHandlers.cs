@@ -245,12 +245,16 @@ namespace GameServer
                     dest.enchant = 1;
                 }
             }
-            a.cards.Remove(src);
-            if (src.position >= 0 && dest.position < 0)
+            for (int roster = Roster.defRosterNo; roster <= a.rosterCount; ++roster)
             {
-                dest.position = src.position; // the target takes the material's lineup place
-                dest.slot = src.slot;
+                using IDisposable view = a.View(roster);
+                if (src.position >= 0 && dest.position < 0)
+                {
+                    dest.position = src.position; // the target takes the material's lineup place in each roster
+                    dest.slot = src.slot;
+                }
             }
+            a.cards.Remove(src);
             dest.price = CardPrice(dest.enchant, dest.breakValue);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_ENCHANT);
             w.Serialize((byte)0);

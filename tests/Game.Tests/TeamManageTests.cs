@@ -275,6 +275,28 @@ namespace Game.Tests
             Assert.EndsWith("label_LineupPosition: " + TeamManage.Utility.GetLineupItemBatterPositionName(onePos) + " label_SlotNo: " + (oneSlot + 1), lines[at - 2] + " " + lines[at - 1].Split('/').Last());
         }
 
+        /// <summary>A spare card that stands only in roster B's lineup (bought by a copy of the team), used
+        /// up as an enchant's material, leaves its place in B to the target, as in roster A.</summary>
+        [Fact]
+        public void EnchantMaterialOfRosterBLeavesItsPlaceToTheTarget()
+        {
+            Lobby.Enter();
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_CASH, ManageRosterAddTBL.GetData(2).rosterAddCash + 1);
+            PlayerBase rp = Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 5);
+            PlayerBase target = Lobby.CardByMail(rp.playerID), material = Lobby.CardByMail(rp.playerID);
+            Person.Restart("roster-b-enchant", "wait 20;click LoginSceneUI.OnClick_EnterGame;wait 8;click MainMenuSceneUI.OnTeamManageMent;wait 3;"
+                + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 2;click MessageBoxUI.OnOk;wait 3;click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 3;"
+                + "click TeamManageLineupGroupUI.OnClickCard " + rp.uniqueID + ";click TeamManageInvenGroupUI.OnClickCard " + material.uniqueID + ";click TeamManageLineupGroupUI.OnClickPlayerChange;wait 3;"
+                + "click QuickMenuUI.OnClickMainMenu;wait 3;click MainMenuSceneUI.OnTeamManageMent;wait 3;click TeamManageLobbySceneUI.OnClickSceneType PlayerEnchant;wait 3;"
+                + "click PlayerEnchantMaterialListUI.OnClickCard " + target.uniqueID + ";wait 2;click PlayerEnchantMaterialListUI.OnClickCard " + material.uniqueID + ";click PlayerEnchantInfoUI.OnClick_Enchant;wait 5;quit", out _);
+            string saved = System.IO.File.ReadAllText(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + System.Environment.ProcessId, "roster-b-enchant", "server", "accounts.json"));
+            System.Text.Json.JsonElement team = System.Text.Json.JsonDocument.Parse(saved).RootElement.EnumerateArray().First(t => t.GetProperty("teamName").GetString() == Lobby.TeamName);
+            Assert.DoesNotContain(team.GetProperty("cards").EnumerateArray(), c => c.GetProperty("uniqueID").GetInt32() == material.uniqueID);
+            System.Text.Json.JsonElement places = team.GetProperty("extraRosters")[0].GetProperty("places");
+            Assert.True(places.TryGetProperty(target.uniqueID.ToString(), out System.Text.Json.JsonElement place), "roster B's place is left empty: " + places);
+            Assert.Equal((int)rp.pitcherPosition + " " + rp.pitcherIndex, string.Join(" ", place.EnumerateArray().Select(v => v.GetInt32())));
+        }
+
         [Fact]
         public void UpgradeScreenOpensFromTheTeamLobby()
         {
