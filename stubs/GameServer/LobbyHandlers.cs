@@ -9,7 +9,6 @@ namespace GameServer
     public static class LobbyHandlers
     {
         const int MAIL_PAGE = 20;
-        const long DAILY_GIFT_POINT = 500;
         /// <summary>The DailyContGiftTBL term of the attendance streak.</summary>
         public const byte STREAK_TERM = 1;
 
@@ -47,6 +46,7 @@ namespace GameServer
                 if (a.lastLogin.Month != now.Month || a.lastLogin.Year != now.Year)
                 {
                     a.monthLoginCount = 0;
+                    a.attendanceCount = 0;
                 }
                 a.totalLoginCount++;
                 a.monthLoginCount++;
@@ -69,7 +69,7 @@ namespace GameServer
             w.Serialize((byte)(attendDue ? 1 : 0)); // eLogin
             w.Serialize(a.monthLoginCount);
             w.Serialize((byte)0); // continued attendance count
-            w.Serialize((byte)0); // attendance term (DailyGiftTBL)
+            w.Serialize(Term()); // attendance term (DailyGiftTBL)
             w.Serialize(a.attendanceCount); // days checked in
             w.Serialize(STREAK_TERM);
             w.Serialize(Streak(a));
@@ -166,8 +166,21 @@ namespace GameServer
             return a.lastAttendance.Date >= DateTime.Today.AddDays(-1) ? a.attendanceStreak : (byte)0;
         }
 
-        /// <summary>Once a day: the attendance count goes up and pays the DailyGiftTBL gift of that day
-        /// (term 0: gold, diamonds or mileage); the streak goes on from yesterday's (else starts again,
+        /// <summary>The DailyGiftTBL term of the check-in: the month (the client's monthly check-in,
+        /// terms 1 to 12, which sells the days of the month logged in but not checked in).</summary>
+        public static byte Term()
+        {
+            return (byte)DateTime.Now.Month;
+        }
+
+        /// <summary>The DailyGiftTBL row of a day of the month's check-in.</summary>
+        static string[] DayGift(int day)
+        {
+            return Tables.Rows("DailyGiftTBL").Find(x => Tables.Int(x, 0) == Term() && Tables.Int(x, 1) == day);
+        }
+
+        /// <summary>Once a day: the month's attendance count goes up and pays the DailyGiftTBL gift of that day
+        /// (gold, diamonds or mileage); the streak goes on from yesterday's (else starts again,
         /// as after its last DailyContGiftTBL day) and pays that day's gift; 1 when already attended today.</summary>
         static void OnAttendance(ClientSession s, PacketRead r)
         {
@@ -183,7 +196,7 @@ namespace GameServer
             a.attendanceStreak = (byte)(Streak(a) > 0 && Streak(a) < streakDays.Count ? Streak(a) + 1 : 1);
             a.lastAttendance = DateTime.Now;
             a.attendanceCount++;
-            string[] gift = Tables.Rows("DailyGiftTBL").Find(x => Tables.Int(x, 0) == 0 && Tables.Int(x, 1) == a.attendanceCount);
+            string[] gift = DayGift(a.attendanceCount);
             int item = gift != null ? Tables.Int(gift, 2) : 0, value = gift != null ? Tables.Int(gift, 3) : 0;
             if (item == 1) a.point += value;
             else if (item == 2) a.cash += value;
@@ -195,7 +208,7 @@ namespace GameServer
             }
             Notice(s, Manage.NoticeType.Attendance, 0);
             w.Serialize((byte)0);
-            w.Serialize((byte)0); // attendance term
+            w.Serialize(Term()); // attendance term
             w.Serialize(a.attendanceCount);
             w.Serialize(a.attendanceStreak); // the streak (the client reads it before its term)
             w.Serialize(STREAK_TERM);
@@ -205,21 +218,25 @@ namespace GameServer
             s.Answer(w);
         }
 
-        /// <summary>The gift of a login day, paid once for the day the account has reached.</summary>
+        /// <summary>The extra check-in: the month's next day, for a day of the month logged in but not
+        /// checked in, bought at its DailyGiftTBL cost in diamonds; pays that day's gift.</summary>
         static void OnDailyGift(ClientSession s, PacketRead r)
         {
             byte day = r.ReadByte();
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_DAILY_GIFT_ADD);
-            if (!LoggedIn(s) || day == 0 || day > s.account.monthLoginCount)
+            string[] gift = LoggedIn(s) ? DayGift(day) : null;
+            if (gift == null || day != s.account.attendanceCount + 1 || day > s.account.monthLoginCount || s.account.cash < Tables.Int(gift, 4))
             {
                 w.Serialize((byte)1);
                 s.Send(w);
                 return;
             }
             Account a = s.account;
-            a.point += DAILY_GIFT_POINT * day;
+            a.cash -= Tables.Int(gift, 4);
+            a.attendanceCount = day;
+            MissionHandlers.Pay(a, Tables.Int(gift, 2), Tables.Int(gift, 3));
             w.Serialize((byte)0);
-            w.Serialize((byte)DateTime.Now.Month);
+            w.Serialize(Term());
             w.Serialize(day);
             w.Serialize(a.point);
             w.Serialize(a.cash);

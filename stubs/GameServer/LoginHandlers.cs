@@ -93,6 +93,7 @@ namespace GameServer
                 if (a.lastLogin.Month != now.Month || a.lastLogin.Year != now.Year)
                 {
                     a.monthLoginCount = 0;
+                    a.attendanceCount = 0;
                 }
                 a.totalLoginCount++;
                 a.monthLoginCount++;
@@ -294,7 +295,7 @@ namespace GameServer
             foreach (int id in a.collections) w.Serialize(id);
             w.Serialize((byte)(a.lastAttendance.Date == now.Date ? 0 : 1)); // eLogin
             w.Serialize(a.monthLoginCount);
-            w.Serialize((byte)0); // attendance term (DailyGiftTBL)
+            w.Serialize(LobbyHandlers.Term()); // attendance term (DailyGiftTBL)
             w.Serialize(a.attendanceCount); // days checked in
             w.Serialize(LobbyHandlers.STREAK_TERM);
             w.Serialize(LobbyHandlers.Streak(a));

@@ -59,8 +59,41 @@ namespace Game.Tests
                 Assert.Equal(3, a.attendanceStreak);
             }
             Assert.Equal(3, Singleton<UserBase>.Inst.continueDailyData.attendCount);
-            Assert.Equal(gold + DailyGiftTBL.GetDataList(0).GetData(day).nItemValue + DailyContGiftTBL.GetDataList(1)[2].itemValue, Money(E_GAME_MONEY.eGM_POINT));
+            Assert.Equal(gold + DailyGiftTBL.GetDataList(DateTime.Now.Month).GetData(day).nItemValue + DailyContGiftTBL.GetDataList(1)[2].itemValue, Money(E_GAME_MONEY.eGM_POINT));
             Assert.False(Mark(Manage.NoticeType.Attendance), "the attendance mark stays");
+            CloseCheckIn();
+        }
+
+        /// <summary>The monthly check-in's extra check-in buys a day of the month logged in but not
+        /// checked in: the next DailyGiftTBL day at its cost in diamonds, paying its gift; with every
+        /// login day checked in it says so and sends nothing.</summary>
+        [Fact]
+        public void ExtraCheckInBuysTheNextDayAtItsCost()
+        {
+            Lobby.Enter();
+            GameServer.Account a = Lobby.Account;
+            int day;
+            lock (Lobby.Server.gate)
+            {
+                a.lastAttendance = DateTime.Today;   // checked in today, a login day of the month missed
+                a.monthLoginCount = (byte)(a.attendanceCount + 1);
+                a.dailyUpdateDay = DateTime.Today.AddDays(-1);
+                day = a.attendanceCount + 1;
+            }
+            Lobby.OpenAndHome(nameof(MainMenuSceneUI.OnMission), "MissionScene");   // today's lobby
+            DailyGiftData gift = DailyGiftTBL.GetDataList(DateTime.Now.Month).GetData(day);
+            long cash = Money(E_GAME_MONEY.eGM_CASH), gold = Money(E_GAME_MONEY.eGM_POINT);
+            Assert.True(cash >= gift.nCost, "too few diamonds: " + cash);
+            Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnAttendanceCheck));
+            Lobby.Settle();
+            Person.Tap<DailyCheckUI>(nameof(DailyCheckUI.OnClickAddAttendance));
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.Equal(Manage.Utility.GetStringFormat(936027, day), RewardBox());
+            Assert.Equal(cash - gift.nCost + (gift.nItemUID == 2 ? gift.nItemValue : 0), Money(E_GAME_MONEY.eGM_CASH));
+            Assert.Equal(gold + (gift.nItemUID == 1 ? gift.nItemValue : 0), Money(E_GAME_MONEY.eGM_POINT));
+            lock (Lobby.Server.gate) Assert.Equal(day, a.attendanceCount);
+            Person.Tap<DailyCheckUI>(nameof(DailyCheckUI.OnClickAddAttendance));   // every login day checked in
+            Assert.True(Person.Screen<MessageUI>() != null && Person.Screen<MessageBoxUI>() == null, "no 'already checked in': " + Person.Shown());
             CloseCheckIn();
         }
 
