@@ -70,7 +70,7 @@ namespace Game.Tests
         [Fact]
         public void ExtraCheckInBuysTheNextDayAtItsCost()
         {
-            Lobby.Enter();
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_CASH, 100);   // diamonds for the day's cost, whatever other tests spent
             GameServer.Account a = Lobby.Account;
             int day;
             lock (Lobby.Server.gate)
