@@ -240,8 +240,8 @@ namespace GameServer
             return inningType == 0 ? 1 : inningType == 1 ? 4 : 9;
         }
 
-        /// <summary>Lineup members of the user's cards; a bench batter comes along with no place
-        /// (the match's fielders are the ten lineup positions from DH to RF).</summary>
+        /// <summary>Lineup members of the user's cards; a bench batter keeps his no-field position
+        /// (Max) and his slot after the nine, as the season's match sends him.</summary>
         public static List<Member> Members(Account a)
         {
             List<Member> list = new List<Member>();
@@ -249,7 +249,7 @@ namespace GameServer
             {
                 Member m = new Member { uid = c.uniqueID, pid = c.playerID, enchant = c.enchant, breakValue = c.breakValue };
                 if (Reply.IsPitcherPosition(c.position)) { m.pitcherPos = (byte)c.position; m.pitcherIdx = (byte)Math.Max(0, c.slot); }
-                else if (c.position < (int)PlayerPosition.Reserve) { m.batterPos = (byte)c.position; m.batterIdx = (byte)Math.Max(0, c.slot); }
+                else { m.batterPos = (byte)c.position; m.batterIdx = (byte)Math.Max(0, c.slot); }
                 list.Add(m);
             }
             return list;
@@ -279,8 +279,7 @@ namespace GameServer
         }
 
         /// <summary>Lineup members of an AI table lineup (player id, pitcher position and index,
-        /// batter position and index); the room numbers them from 1. A bench batter has no place,
-        /// as a team's own.</summary>
+        /// batter position and index); the room numbers them from 1. A bench batter has no place.</summary>
         public static List<Member> Members(List<int[]> ai)
         {
             List<Member> list = new List<Member>();

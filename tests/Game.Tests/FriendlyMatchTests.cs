@@ -133,7 +133,7 @@ namespace Game.Tests
                 try
                 {
                     // This team taps through the match's intro (both lineups), then calls time, which
-                    // the other side waits out, and carries on without a change: play goes on on both.
+                    // the other side waits out, and sends in a bench batter: he bats on both.
                     bool pitch = WaitReal(() =>
                     {
                         lionsPlay();
@@ -149,9 +149,15 @@ namespace Game.Tests
                     MatchPlayerChangeUI change = null;
                     Assert.True(WaitReal(() => lionsPlay() && (change = Person.Screen<MatchPlayerChangeUI>()) != null && change.state == MatchPlayerChangeUI.PopupState.Change, 10), "no player change: " + Person.Shown());
                     Assert.True(lionsSee("MessageUI", ": The other team is changing players. Please wait."), "Lions are not told to wait: " + lionsShown());
+                    MatchPlayerChange.MatchChangePlayerSubPlayer bench = Array.Find(change.GetComponentsInChildren<MatchPlayerChange.MatchChangePlayerSubPlayer>(false), b => b.player.player.batterPos == PlayerPosition.Max);
+                    Assert.True(bench != null, "no bench batter offered: " + Person.Labels<MatchPlayerChangeUI>());
+                    Match.Player hitter = bench.player.player;
+                    bench.GetComponentInChildren<SmallCardItem>().OnCardClick();
+                    bench.OnChange();
                     Person.Tap<MatchPlayerChangeUI>(nameof(MatchPlayerChangeUI.OnClickOK));
                     Assert.True(WaitReal(() => lionsPlay() && game.myTeam.pauseCount == calls - 1 && !game.gameInfo.isMyPause && game.GetGameState() == Match.StateType.PitchAndSteal, 30),
                         "play does not go on after the pause: " + game.GetGameState() + " " + game.myTeam.pauseCount + " " + Person.Shown());
+                    Assert.True(game.attackTeam.curBatter == hitter && lionsSee("MatchDetailViewUI", "batterDetailView/unit_PlayerBaseUI/label_Name: " + hitter.playerBase.name), "the pinch hitter does not bat on both: " + lionsShown());
                     // Fielding in the bottom half, this team brings in a reliever, then the closer at the
                     // same pitch: each takes the mound here and on Lions' device (their pitcher card names
                     // him); the closer pitches.
