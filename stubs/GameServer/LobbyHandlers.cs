@@ -41,17 +41,7 @@ namespace GameServer
             }
             Account a = s.account;
             DateTime now = DateTime.Now;
-            if (a.lastLogin.Date != now.Date)
-            {
-                if (a.lastLogin.Month != now.Month || a.lastLogin.Year != now.Year)
-                {
-                    a.monthLoginCount = 0;
-                    a.attendanceCount = 0;
-                }
-                a.totalLoginCount++;
-                a.monthLoginCount++;
-            }
-            a.lastLogin = now;
+            LoginHandlers.CountLoginDay(a, now);
             // The first daily update of a day gives the day's login state (attendance, the new
             // user's gift) again; its notices come first, as the client reads them on this answer.
             bool changed = a.dailyUpdateDay.Date != now.Date;

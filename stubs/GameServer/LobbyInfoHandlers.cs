@@ -26,6 +26,12 @@ namespace GameServer
             return (int)((DateTime.Now - new DateTime(2017, 1, 2)).TotalDays / 7) + 1;
         }
 
+        /// <summary>A team's homerun points of this week alone (a best point of an ended week counts 0).</summary>
+        public static int WeekHomerunPoint(Account x)
+        {
+            return x.homerunWeek == WeekNo() ? x.progress.homerunPoint : 0;
+        }
+
         public static int SecondsToNextMonday()
         {
             DateTime now = DateTime.Now;
@@ -123,13 +129,12 @@ namespace GameServer
                 a.progress.homerunPoint = 0;
             }
             if (ended != WeekNo()) a.homerunWeek = WeekNo();
-            Func<Account, int> point = x => x.homerunWeek == WeekNo() ? x.progress.homerunPoint : 0; // this week's points alone
-            List<Account> rank = Ranking(s, point, "homerun");
+            List<Account> rank = Ranking(s, WeekHomerunPoint, "homerun");
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_HOMERUNMODE_INFO);
             w.Serialize(WeekNo());
             w.Serialize(SecondsToNextMonday());
             w.Serialize(a.progress.homerunPoint);
-            w.Serialize(RankOf(s, point, "homerun")); // the client reads the team's rank where the homeruns' field is named ("My rank")
+            w.Serialize(RankOf(s, WeekHomerunPoint, "homerun")); // the client reads the team's rank where the homeruns' field is named ("My rank")
             w.Serialize(rec[2]);
             w.Serialize((byte)rec[1]); // best combo
             w.Serialize((byte)Math.Max(0, Math.Min(255, a.homerunTicket)));
@@ -144,7 +149,7 @@ namespace GameServer
                 // key, team no, division, team name, player id, enchant, break) from the fields below
                 Account x = rank[i];
                 Card best = x.homerunPlayer != 0 ? x.FindCard(x.homerunPlayer) : null;   // the batter of the team's best run
-                w.Serialize(point(x));
+                w.Serialize(WeekHomerunPoint(x));
                 w.Serialize(i + 1);
                 w.Serialize(best == null ? 0 : best.playerID);
                 w.Serialize(best == null ? (byte)0 : (byte)best.enchant);

@@ -88,6 +88,13 @@ namespace GameServer
         static void CountLogin(Account a, DateTime now)
         {
             NewUserHandlers.OnLogin(a, now);
+            CountLoginDay(a, now);
+        }
+
+        /// <summary>A login on a new day counts in the total and the month's logins (a new month starts its
+        /// logins and check-ins again).</summary>
+        public static void CountLoginDay(Account a, DateTime now)
+        {
             if (a.lastLogin.Date != now.Date)
             {
                 if (a.lastLogin.Month != now.Month || a.lastLogin.Year != now.Year)

@@ -249,9 +249,8 @@ namespace GameServer
             w.Serialize((byte)0);
             // homerun
             w.Serialize(week);
-            Func<Account, int> homerunPoint = a => a.homerunWeek == LobbyInfoHandlers.WeekNo() ? a.progress.homerunPoint : 0; // this week's points alone
-            w.Serialize(Rank(s, homerunPoint));
-            w.Serialize(homerunPoint(s.account));
+            w.Serialize(Rank(s, LobbyInfoHandlers.WeekHomerunPoint));
+            w.Serialize(LobbyInfoHandlers.WeekHomerunPoint(s.account));
             w.Serialize((byte)0);
             // turn versus
             w.Serialize(week);
