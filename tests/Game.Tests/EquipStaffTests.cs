@@ -441,6 +441,8 @@ namespace Game.Tests
             Unit.StaffStatUI Panel(string name) => box.GetComponentsInChildren<Unit.StaffStatUI>().First(u => u.name == name);
             Assert.Equal("+" + (power - 1), Panel("prev_StaffStat").GetStaffStat(UnitEnum.PlayerStat.P_Power).label_StatValue.text);
             Assert.Equal("+" + power, Panel("curr_StaffStat").GetStaffStat(UnitEnum.PlayerStat.P_Power).label_StatValue.text);
+            // and no skill slot (a head staff's side)
+            Assert.True(box.GetComponentsInChildren<Unit.StaffSkillUI>().Length == 0, "another staff's result shows skill slots: " + Person.Labels<StaffTrainingCompleteUI>());
             Person.Tap<StaffTrainingCompleteUI>(nameof(StaffTrainingCompleteUI.OnClose));
             Lobby.Home();
         }

@@ -185,9 +185,13 @@ namespace Game.Tests
             Person.Tap<StaffTrainingListItemUI>(nameof(StaffTrainingListItemUI.OnClickQuick));
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Assert.True(Person.WaitFor(() => Person.Screen<StaffTrainingCompleteUI>() != null, 10), "no training result: " + Person.Shown());
-            Person.Tap<StaffTrainingCompleteUI>(nameof(StaffTrainingCompleteUI.OnClose));
             StaffSkillListData skill = head.skill.FindToSlot(0)?.tblData;
             Assert.True(skill != null, "the head staff has no skill");
+            // the result shows the head staff's skills before and after (the gained one named after only), no stat rows
+            string result = Person.Labels<StaffTrainingCompleteUI>();
+            Assert.True(result.Split("label_SkillName: " + Manage.Utility.GetString(skill.nameID) + " |").Length == 2, "the result does not name the gained skill once: " + result);
+            Assert.True(Person.Screen<StaffTrainingCompleteUI>().GetComponentsInChildren<Unit.StaffStatUI>().Length == 0, "the head staff's result shows stat rows: " + result);
+            Person.Tap<StaffTrainingCompleteUI>(nameof(StaffTrainingCompleteUI.OnClose));
 
             Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
             Person.Tap<GameModeItemUI>(nameof(GameModeItemUI.OnTurnVersus));
