@@ -302,6 +302,15 @@ namespace Game.Tests
         {
             TeamManageSubScene.Type screen = TeamManageSubScene.Type.PlayerUpgrade;
             Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
+            // the staff row ("Staff:" and its grades) shows on the tiles of the rosters the team has only
+            List<TeamManageLobbyItemUI> tiles = UnityEngine.Internal.Host.ActiveBehaviours().OfType<TeamManageLobbyItemUI>().Where(t => t.isActiveAndEnabled).ToList();
+            Assert.Equal((int)TeamManageLobbySelectUI.BTN.Max, tiles.Count);
+            foreach (TeamManageLobbyItemUI tile in tiles)
+            {
+                List<string> texts = tile.GetComponentsInChildren<UILabel>().Select(l => l.text).ToList();
+                bool roster = texts.Contains(Manage.Utility.GetString(901046)) || texts.Contains(Manage.Utility.GetString(901047)) && Manage.Utility.IsValidRoster(2);
+                Assert.True(texts.Contains(Manage.Utility.GetString(925270) + ":") == roster, (roster ? "a roster tile has no staff row: " : "a tile not a roster's shows the staff row: ") + string.Join(" | ", texts));
+            }
             Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), screen);
             Lobby.Settle();
             Assert.Equal(screen, Person.Screen<TeamManageScene>().sceneMgr.currentScene);
