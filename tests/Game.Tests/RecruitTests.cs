@@ -128,6 +128,17 @@ namespace Game.Tests
             // the sale's row: its card names the player, with no market price or batting order (its price is the sale's)
             string record = Person.Labels<AuctionRecordUI>();
             Assert.True(record.Contains("label_Name: " + Manage.Utility.GetPlayerNameText(listing.playerID)) && !record.Contains("label_AuctionPrice") && !record.Contains("label_SlotIndex"), "the record's card: " + record);
+            // each row shows its state's button alone: the sale's row "Won" only
+            string[] states = new[] { 933034, 933035, 933036 }.Select(id => Manage.Utility.GetString(id)).ToArray();
+            bool seen = false;
+            foreach (AuctionDataUI row in Host.ActiveBehaviours().OfType<AuctionDataUI>().Where(r => r.isActiveAndEnabled))
+            {
+                string[] texts = row.GetComponentsInChildren<UILabel>().Select(l => l.text).ToArray();
+                string[] buttons = states.Where(texts.Contains).ToArray();
+                Assert.True(buttons.Length <= 1, "a record row shows " + string.Join(", ", buttons) + ": " + record);
+                if (texts.Contains("No." + listing.tradeNo)) { seen = true; Assert.Equal(new[] { states[0] }, buttons); }
+            }
+            Assert.True(seen, "the sale has no row: " + record);
             Person.Tap<AuctionRecordUI>(nameof(AuctionRecordUI.OnClickAllRecive));
             PlayerRecruitCommonPopupUI collect = Person.Screen<PlayerRecruitCommonPopupUI>();
             Assert.Equal(Manage.Utility.GetMoneyText(fee), Label(collect, "uiDealOnlyGroup", "label_OrigialValue"));
