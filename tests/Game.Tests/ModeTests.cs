@@ -89,6 +89,8 @@ namespace Game.Tests
             Person.Tap<GameModeSceneUI>(nameof(GameModeSceneUI.OnClickAction), GameModeSelectUI.BTN.VersusSimul, null);
             Assert.True(Person.WaitFor(() => Person.Scene == "VersusScene", 10), "not opened: " + Person.Shown());
             Lobby.Settle();
+            // the mode's screen names the roster that plays (the team has roster A only)
+            Assert.Contains("Label_Name: " + Manage.Utility.GetStringFormat(912017, "A"), Person.Labels<VersusModeDetailInfoUI>());
             Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickInGameStart));
             Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 30), "no match: " + Person.Shown());
             Match.DataManager data = Singleton<VersusManager>.Inst.matchDataMgr;

@@ -92,6 +92,8 @@ namespace Game.Tests
             Assert.Equal(0, Rank(me).gameCount);
             string mission = MatchMissionText();
             Assert.Contains(mission, Labels(Person.Screen<SeasonMatchMissionUI>()));
+            // the match box names the roster that plays (the team has roster A only)
+            Assert.Contains("Label_Name: " + Manage.Utility.GetStringFormat(912017, "A"), Person.Labels<SeasonMatchWaitingStateUI>());
             // the mission's box shows the combo's reward steps of the season's level
             Person.Tap<SeasonCommonInfoUI>(nameof(SeasonCommonInfoUI.OnClickMatchMission));
             Assert.True(Person.WaitFor(() => Person.Screen<SeasonMatchMissionBoxUI>() != null, 5), "no mission box: " + Person.Shown());
