@@ -6,10 +6,10 @@ public enum PlayerIndex_Pitcher
 	Starter_E3,
 	Starter_E4,
 	Starter_E5,
+	SetUp,
+	Closer,
 	Middler_E1,
 	Middler_E2,
 	Middler_E3,
-	SetUp,
-	Closer,
 	Soalser,
 }

@@ -92,8 +92,17 @@ namespace Game.Tests
             Assert.Equal(0, Rank(me).gameCount);
             string mission = MatchMissionText();
             Assert.Contains(mission, Labels(Person.Screen<SeasonMatchMissionUI>()));
-            // the match box names the roster that plays (the team has roster A only)
+            // the match box names the roster that plays (the team has roster A only); its lineup view
+            // names each pitcher's slot as team manage does
             Assert.Contains("Label_Name: " + Manage.Utility.GetStringFormat(912017, "A"), Person.Labels<SeasonMatchWaitingStateUI>());
+            Person.Tap<SeasonMatchWaitingStateUI>(nameof(SeasonMatchWaitingStateUI.OnLineupView));
+            Assert.True(Person.WaitFor(() => Person.Screen<SeasonLineupViewBoxUI>() != null, 5), "no lineup view: " + Person.Shown());
+            Person.Tap("LineupSelectTapUI@SeasonLineupViewBoxUI/root_object", nameof(LineupSelectTapUI.OnClickPitcher));
+            LineupViewCardItemUI[] cards = Person.Screen<SeasonLineupViewBoxUI>().GetComponentsInChildren<LineupViewCardItemUI>(false).Where(c => c.playerBase != null).ToArray();
+            Assert.Equal(11, cards.Length);
+            Assert.Equal(cards.Select(c => c.playerBase.pitcherIndex + " " + TeamManage.Utility.GetLineupItemPitcherName(c.playerBase.pitcherIndex)),
+                cards.Select(c => c.playerBase.pitcherIndex + " " + c.GetComponentsInChildren<UILabel>(false).First(l => l.name == "label_LineupPosition").text));
+            Person.Tap<SeasonLineupViewBoxUI>(nameof(SeasonLineupViewBoxUI.OnClose));
             // the mission's box shows the combo's reward steps of the season's level
             Person.Tap<SeasonCommonInfoUI>(nameof(SeasonCommonInfoUI.OnClickMatchMission));
             Assert.True(Person.WaitFor(() => Person.Screen<SeasonMatchMissionBoxUI>() != null, 5), "no mission box: " + Person.Shown());
