@@ -129,12 +129,12 @@ namespace GameServer
                 a.progress.homerunPoint = 0;
             }
             if (ended != WeekNo()) a.homerunWeek = WeekNo();
-            List<Account> rank = Ranking(s, WeekHomerunPoint, "homerun");
+            List<Account> rank = Ranking(s, WeekHomerunPoint);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_HOMERUNMODE_INFO);
             w.Serialize(WeekNo());
             w.Serialize(SecondsToNextMonday());
             w.Serialize(a.progress.homerunPoint);
-            w.Serialize(RankOf(s, WeekHomerunPoint, "homerun")); // the client reads the team's rank where the homeruns' field is named ("My rank")
+            w.Serialize(RankOf(s, WeekHomerunPoint)); // the client reads the team's rank where the homeruns' field is named ("My rank")
             w.Serialize(rec[2]);
             w.Serialize((byte)rec[1]); // best combo
             w.Serialize((byte)Math.Max(0, Math.Min(255, a.homerunTicket)));

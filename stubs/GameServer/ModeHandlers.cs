@@ -249,7 +249,7 @@ namespace GameServer
             w.Serialize((byte)0);
             // homerun
             w.Serialize(week);
-            w.Serialize(Rank(s, LobbyInfoHandlers.WeekHomerunPoint));
+            w.Serialize(LobbyInfoHandlers.RankOf(s, LobbyInfoHandlers.WeekHomerunPoint));
             w.Serialize(LobbyInfoHandlers.WeekHomerunPoint(s.account));
             w.Serialize((byte)0);
             // turn versus

@@ -17,6 +17,7 @@ public class HomerunTests
 	[Fact]
 	public void HomerunModeRunReachesItsResultWithTheServersRecord()
 	{
+		Lobby.Enter();
 		// a team whose best point is of a week gone (the server makes it for this check and takes it off the lists after)
 		GameServer.Account past;
 		lock (Lobby.Server.gate)
@@ -27,18 +28,45 @@ public class HomerunTests
 			past.homerunWeek = GameServer.LobbyInfoHandlers.WeekNo() - 2;
 			past.progress.homerunPoint = 900000;
 		}
+		// the person's team at 0 points this week, having played the mode before (put back after)
+		GameServer.Account own = Lobby.Account;
+		int ownWeek, ownPoint;
+		int[] ownRecord;
+		lock (Lobby.Server.gate)
+		{
+			ownWeek = own.homerunWeek;
+			ownPoint = own.progress.homerunPoint;
+			own.records.TryGetValue("homerun", out ownRecord);
+			own.homerunWeek = GameServer.LobbyInfoHandlers.WeekNo();
+			own.progress.homerunPoint = 0;
+			own.records["homerun"] = new[] { 1, 0, 100, 0, 0 };
+		}
+		string modeSelect;
 		try
 		{
 			Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+			modeSelect = string.Join(" | ", UnityEngine.Internal.Host.ActiveBehaviours().OfType<GameModeItemUI>().Select(i => string.Join(", ", i.GetComponentsInChildren<UILabel>(false).Select(l => l.text))));
 			Person.Tap<GameModeSceneUI>(nameof(GameModeSceneUI.OnClickAction), GameModeSelectUI.BTN.Homerun, null);
 			Assert.True(Person.WaitFor(() => Person.Scene == "HomerunScene", 10), "not opened: " + Person.Shown());
 			Lobby.Settle();
 		}
-		finally { lock (Lobby.Server.gate) past.teamCreated = false; }
+		finally
+		{
+			lock (Lobby.Server.gate)
+			{
+				past.teamCreated = false;
+				own.homerunWeek = ownWeek;
+				own.progress.homerunPoint = ownPoint;
+				if (ownRecord != null) own.records["homerun"] = ownRecord; else own.records.Remove("homerun");
+			}
+		}
 		// the ranking and "My rank" count this week's points alone, alike
 		Homerun.RankListInfo ranking = Singleton<HomerunManager>.Inst.GetRankInfo();
 		Assert.True(!ranking.lstUserRank.Exists(x => x.teamName == "Wrens") && ranking.myRankInfo.rank == ranking.lstUserRank.FindIndex(x => x.teamName == Lobby.TeamName) + 1,
 			"my rank " + ranking.myRankInfo.rank + " of the ranking: " + string.Join(", ", ranking.lstUserRank.Select(x => x.teamName)));
+		// a team at 0 points this week is not rated on either screen: the mode select's "Not rated", the homerun screen's rank 0, off its list
+		Assert.Contains(modeSelect.Split(" | "), i => i.StartsWith(Manage.Utility.GetString(901008) + ", ") && i.Contains(Manage.Utility.GetString(901067)));
+		Assert.True(ranking.myRankInfo.rank == 0, "a team at 0 points ranks " + ranking.myRankInfo.rank + " on the homerun screen; the mode select shows " + modeSelect);
 		Person.Tap<HomerunMainSceneUI>(nameof(HomerunMainSceneUI.OnClickSelectPlayer));
 		// the start screen lists the roster's batters on cards; the person taps one not marked, not the team's first card
 		var batters = Singleton<CardManager>.Inst.GetRosterBatters().Select(b => b.uniqueID).OrderBy(u => u);
