@@ -39,6 +39,7 @@ public class ClubCreateBoxUI : UILib.UIManager
     [SerializeField] UIInput input_Name;
     [SerializeField] UIInput input_Desc;
     [SerializeField] UILabel label_Nation;
+    [SerializeField] UILabel label_Cost;
 
     SetInfo setInfo;
     State mainState;
@@ -103,6 +104,10 @@ public class ClubCreateBoxUI : UILib.UIManager
                 }
                 TeamNationData nation = setInfo.clubBase.nationNO > 0 ? TeamCreateNationTBL.GetTeamNationData(setInfo.clubBase.nationNO) : null;
                 UIUtil.SetLabel(label_Nation, nation != null ? nation.nationName : Manage.Utility.GetString(901038));
+                // A new club's found cost (ClubDefineTBL) shows before OK.
+                UIUtil.SetActive(label_Cost, next == State.Create);
+                UIUtil.SetLabel(label_Cost, Manage.Utility.GetStringFormat(970335, Manage.Utility.GetStringFormat(901061, Manage.Utility.GetMoneyText((long)ClubDefineTBL.GetData(ClubDefine.Found_Cash)))
+                    + " " + Manage.Utility.GetStringFormat(901062, Manage.Utility.GetMoneyText((long)ClubDefineTBL.GetData(ClubDefine.Found_Gold)))));
                 break;
         }
         if (curState != null) curState.OnEnter(ref frame_BoxUI, ref setInfo);

@@ -555,6 +555,7 @@ public class ClubSceneProtocol : IProtocol
     void ReportName(string what, Result ret)
     {
         if (ret.server == 2) MessageUI.Active(920011);
+        else if (ret.server == (int)Result.Code.NOT_ENOUGH_MONEY) MessageUI.Active(981028);
         else Report(what, ret);
     }
 

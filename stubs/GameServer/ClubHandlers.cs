@@ -12,7 +12,6 @@ namespace GameServer
 {
     public static class ClubHandlers
     {
-        const long CREATE_COST = 10000;
         /// <summary>The club's member maximum: its level's ClubLevelUpTBL row.</summary>
         static int MaxMembers(ClubData c) => Tables.Int(Tables.Row("ClubLevelUpTBL", c.level), 2);
         const int PAGE = 10;
@@ -234,11 +233,20 @@ namespace GameServer
             byte nation = r.ReadByte();
             Account a = s.account;
             List<ClubData> clubs = s.server.store.clubs;
-            if (!LoggedIn(s) || a.clubKey != 0 || BadName(name) || clubs.Exists(c => string.Equals(c.name, name, StringComparison.OrdinalIgnoreCase)) || !a.Pay(CREATE_COST))
+            if (!LoggedIn(s) || a.clubKey != 0 || BadName(name) || clubs.Exists(c => string.Equals(c.name, name, StringComparison.OrdinalIgnoreCase)))
             {
                 Fail(s, PROTOCOL_TYPE.A_CLUB_CREATE, LoggedIn(s) && BadName(name) ? NAME_LENGTH : (byte)1);
                 return;
             }
+            // The found cost of ClubDefineTBL, its cash and its gold both.
+            long cash = Define(ClubDefine.Found_Cash), gold = Define(ClubDefine.Found_Gold);
+            if (a.cash < cash || a.point < gold)
+            {
+                Fail(s, PROTOCOL_TYPE.A_CLUB_CREATE, (byte)Result.Code.NOT_ENOUGH_MONEY);
+                return;
+            }
+            a.cash -= cash;
+            a.point -= gold;
             ClubData club = new ClubData { clubKey = clubs.Count == 0 ? 1 : clubs[clubs.Count - 1].clubKey + 1, name = name, introduce = introduce, emblemKey = emblem, joinType = joinType, accessType = accessType, nation = nation, overall = overall, created = DateTime.Now };
             club.AddMember(a.userKey, overall);
             clubs.Add(club);

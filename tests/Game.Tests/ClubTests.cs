@@ -249,19 +249,37 @@ namespace Game.Tests
                 Lobby.Server.store.clubs.Insert(0, other);
                 at = Lobby.Server.store.clubs.FindIndex(c => c.clubKey == club.clubBase.clubKey);
             }
+            // The create page names the found cost (ClubDefineTBL) before OK; Cubs, a diamond short of it, is refused with
+            // the message of too little money and keeps its money.
+            long cash = (long)ClubDefineTBL.GetData(ClubDefine.Found_Cash), gold = (long)ClubDefineTBL.GetData(ClubDefine.Found_Gold), hadGold, hadCash = 0;
+            GameServer.Account cubs = null;
             try
             {
-                shown = Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 3;click TeamSelectSceneUI_CPBL.OnSelectTeam1;click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;"
+                Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 3;click TeamSelectSceneUI_CPBL.OnSelectTeam1;click TeamSelectSceneUI_CPBL.OnCreateTeam_OK;wait 1;"
                     + "click TeamSelectBoxUI.OnClose;wait 1;type Cubs;click TeamNameSelectSceneUI.OnNext;wait 2;click PlayerSelectSceneUI.OnClickPlayerCard 1010;click PlayerSelectSceneUI.OnNext;"
                     + "click PlayerSelectSceneUI.OnClickPlayerCard 1001;click PlayerSelectSceneUI.OnNext;wait 2;click TeamCreateStaffSceneUI.OnNext;wait 2;click TeamCreateFinalSceneUI.OnNext;wait 3;"
-                    + "click MessageLogoBoxUI.OnOk;wait 5;click MainMenuSceneUI.OnClub;wait 3;click ClubSearchSceneUI.OnClickCard " + at + ";click ClubSearchSceneUI.OnClickEnter;wait 1;show ClubEnterBoxUI;click ClubEnterBoxUI.OnOK;wait 3;"
+                    + "click MessageLogoBoxUI.OnOk;wait 5;quit");
+                lock (Lobby.Server.gate)
+                {
+                    cubs = Lobby.Server.store.all.First(a => a.teamName == "Cubs");
+                    hadCash = cubs.cash;
+                    cubs.cash = cash - 1;
+                    cubs.point = hadGold = Math.Max(cubs.point, gold);
+                }
+                shown = Person.Run("wait 15;click LoginSceneUI.OnClick_EnterGame;wait 5;click MainMenuSceneUI.OnClub;wait 3;"
+                    + "click ClubSearchSceneUI.OnClickCreate;wait 1;show ClubCreateBoxUI;type Cubs Nine;click ClubCreateBoxUI.OnClickOK;wait 2;show MessageUI;"
+                    + "click ClubSearchSceneUI.OnClickCard " + at + ";click ClubSearchSceneUI.OnClickEnter;wait 1;show ClubEnterBoxUI;click ClubEnterBoxUI.OnOK;wait 3;"
                     + "click ClubSearchSceneUI.OnClickSearch;wait 2;show ClubSearchSceneUI;scene;quit");
+                lock (Lobby.Server.gate) Assert.True(cubs.cash == cash - 1 && cubs.point == hadGold, "Cubs paid for a club it could not found: " + cubs.cash + " cash, " + cubs.point + " gold");
             }
             finally
             {
                 Environment.SetEnvironmentVariable("UNITY_PERSISTENT_PATH", mine);
-                lock (Lobby.Server.gate) Lobby.Server.store.clubs.Remove(other);
+                lock (Lobby.Server.gate) { Lobby.Server.store.clubs.Remove(other); if (cubs != null) cubs.cash = hadCash; }
             }
+            Assert.Contains("label_Cost: " + Manage.Utility.GetStringFormat(970335, Manage.Utility.GetStringFormat(901061, Manage.Utility.GetMoneyText(cash))
+                + " " + Manage.Utility.GetStringFormat(901062, Manage.Utility.GetMoneyText(gold))), shown);
+            Assert.Contains("label_Message: " + Manage.Utility.GetString(981028), shown);
             Assert.Contains("ClubEnterBoxUI", shown);
             Assert.DoesNotContain("Dunmore Nine", shown.Substring(shown.IndexOf("> show ClubEnterBoxUI"), shown.IndexOf("> click ClubEnterBoxUI.OnOK") - shown.IndexOf("> show ClubEnterBoxUI")));
             // Searched again, the club asked reads "Waiting", the other not.

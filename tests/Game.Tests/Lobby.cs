@@ -249,7 +249,12 @@ namespace Game.Tests
                 Person.Tap<ClubSearchSceneUI>(nameof(ClubSearchSceneUI.OnClickCreate));
                 Assert.True(Person.WaitFor(() => Person.Screen<ClubCreateBoxUI>() != null, 3), "no club create box: " + Person.Shown());
                 Person.Type(Person.Screen<ClubCreateBoxUI>(), "input_Name", "Sluggers");
+                // the found cost (ClubDefineTBL) is given first, so other tests find the money they had, and the club takes it
+                long cash = (long)ClubDefineTBL.GetData(ClubDefine.Found_Cash), gold = (long)ClubDefineTBL.GetData(ClubDefine.Found_Gold), hadCash, hadGold;
+                lock (Server.gate) { hadCash = Account.cash += cash; hadGold = Account.point += gold; }
                 Person.Tap<ClubCreateBoxUI>(nameof(ClubCreateBoxUI.OnClickOK));
+                Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null, 10), "no club main screen: " + Person.Shown());
+                lock (Server.gate) Assert.True(Account.cash == hadCash - cash && Account.point == hadGold - gold, "the club took " + (hadCash - Account.cash) + " cash and " + (hadGold - Account.point) + " gold");
             }
             Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null, 10), "no club main screen: " + Person.Shown());
         }
