@@ -236,10 +236,15 @@ namespace Game.Tests
             Assert.Equal(sp.pitcherPosition + " " + sp.pitcherIndex, placeA(sp));
             Assert.Equal((int)rp.pitcherPosition + " " + rp.pitcherIndex, placeB(sp));
             Assert.Equal((int)sp.pitcherPosition + " " + sp.pitcherIndex, placeB(rp));
-            // and the next login loads roster B with its own lineup: its first starter is the reliever
+            // and the next login loads roster B with its own lineup: its first starter is the reliever, who starts a versus match played with B
             shown = Person.Restart("roster-b", "wait 20;click LoginSceneUI.OnClick_EnterGame;wait 8;click MainMenuSceneUI.OnTeamManageMent;wait 3;"
-                + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 3;show TeamManageLineupGroupUI;quit", out _, false);
+                + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 3;show TeamManageLineupGroupUI;click QuickMenuUI.OnClickMainMenu;wait 3;click MainMenuSceneUI.OnPlayMode;wait 3;"
+                + "click GameModeItemUI.OnVersusSimul;wait 4;click VersusModeDetailInfoUI.OnClickRosterBoxOpen;wait 1;click RosterSelectBoxUI.OnClickRosterB;wait 1;click MessageBoxUI.OnOk;wait 2;"
+                + "click VersusModeSceneUI.OnClickInGameStart;wait 4;show VersusMatchingUI;quit", out _, false);
             Assert.Equal(rp.name, shown.Split('\n').First(l => l.Contains("uiLineupGroup/uiGrid/cardPrefab/goCardRoot/label_Name:")).Split(": ")[1].Trim());
+            string versus = shown.Substring(shown.IndexOf("> show VersusMatchingUI"));
+            Assert.True(versus.Contains("label_pitcherTitle: Starting pitcher"), "no versus start: " + versus);
+            Assert.Equal(rp.name, versus.Split('\n').First(l => l.Contains("VersusMatchingUI/goCardRoot/label_Name:")).Split(": ")[1].Trim());
         }
 
         /// <summary>Roster B (bought by a copy of the team) with two batters traded there plays a season
