@@ -71,9 +71,12 @@ public class Roster
 		player.rosterFlag.Active(rosterNo);
 	}
 
-	/// <summary>This roster's slots and positions go back on its players before they are read.</summary>
+	/// <summary>This roster's slots and positions go back on its players before they are read; the
+	/// team's cards outside it hold no place (another roster's would show on this one's spare list).</summary>
 	private void Stamp()
 	{
+		if (this == Singleton<RosterManager>.Inst.FindRoster(rosterNo))
+			foreach (PlayerBase p in Singleton<CardManager>.Inst.cards.GetPlayers(PlayerBaseList.IsPlayer, rosterNo, false)) { p.batterIndex = p.pitcherIndex = -1; p.batterPosition = p.pitcherPosition = PlayerPosition.None; }
 		foreach (var pair in batters) { pair.Value.batterIndex = pair.Key; pair.Value.batterPosition = positions[pair.Value]; }
 		foreach (var pair in pitchers) { pair.Value.pitcherIndex = pair.Key; pair.Value.pitcherPosition = positions[pair.Value]; }
 	}

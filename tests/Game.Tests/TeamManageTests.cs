@@ -289,14 +289,17 @@ namespace Game.Tests
             Lobby.ByMail(GameServer.ShopHandlers.ITEM_CASH, ManageRosterAddTBL.GetData(2).rosterAddCash + 1);
             PlayerBase rp = Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 5);
             PlayerBase target = Lobby.CardByMail(rp.playerID), material = Lobby.CardByMail(rp.playerID);
-            Person.Restart("roster-b-enchant", "wait 20;click LoginSceneUI.OnClick_EnterGame;wait 8;click MainMenuSceneUI.OnTeamManageMent;wait 3;"
+            string shown = Person.Restart("roster-b-enchant", "wait 20;click LoginSceneUI.OnClick_EnterGame;wait 8;click MainMenuSceneUI.OnTeamManageMent;wait 3;"
                 + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 2;click MessageBoxUI.OnOk;wait 3;click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 3;"
-                + "click TeamManageLineupGroupUI.OnClickCard " + rp.uniqueID + ";click TeamManageInvenGroupUI.OnClickCard " + material.uniqueID + ";click TeamManageLineupGroupUI.OnClickPlayerChange;wait 3;"
+                + "click TeamManageLineupGroupUI.OnClickCard " + rp.uniqueID + ";click TeamManageInvenGroupUI.OnClickCard " + material.uniqueID + ";click TeamManageLineupGroupUI.OnClickPlayerChange;wait 3;show TeamManageInvenGroupUI;"
                 + "click QuickMenuUI.OnClickMainMenu;wait 3;click MainMenuSceneUI.OnTeamManageMent;wait 3;click TeamManageLobbySceneUI.OnClickSceneType PlayerEnchant;wait 3;"
                 + "click PlayerEnchantMaterialListUI.OnClickCard " + target.uniqueID + ";wait 2;click PlayerEnchantMaterialListUI.OnClickCard " + material.uniqueID + ";click PlayerEnchantInfoUI.OnClick_Enchant;wait 5;quit", out _);
             string saved = System.IO.File.ReadAllText(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + System.Environment.ProcessId, "roster-b-enchant", "server", "accounts.json"));
             System.Text.Json.JsonElement team = System.Text.Json.JsonDocument.Parse(saved).RootElement.EnumerateArray().First(t => t.GetProperty("teamName").GetString() == Lobby.TeamName);
             Assert.DoesNotContain(team.GetProperty("cards").EnumerateArray(), c => c.GetProperty("uniqueID").GetInt32() == material.uniqueID);
+            // roster B's spare list, which now holds the reliever, shows no spare at a place (not his place in roster A)
+            string[] spares = shown.Substring(shown.IndexOf("> show TeamManageInvenGroupUI")).Split('\n').Skip(1).TakeWhile(l => !l.StartsWith(">")).Where(l => l.Contains("uiInvenGroup/uiGrid/cardPrefab/label_LineupPosition:")).ToArray();
+            Assert.True(spares.Length > 1 && spares.All(l => l.EndsWith("label_LineupPosition: " + TeamManage.Utility.GetLineupItemPitcherName(-1))), "a spare shows a place: " + string.Join("\n", spares));
             System.Text.Json.JsonElement places = team.GetProperty("extraRosters")[0].GetProperty("places");
             Assert.True(places.TryGetProperty(target.uniqueID.ToString(), out System.Text.Json.JsonElement place), "roster B's place is left empty: " + places);
             Assert.Equal((int)rp.pitcherPosition + " " + rp.pitcherIndex, string.Join(" ", place.EnumerateArray().Select(v => v.GetInt32())));
