@@ -199,6 +199,7 @@ namespace GameServer
             byte position = r.ReadByte();
             Account a = s.account;
             Staff st = LoggedIn(s) ? a.FindStaff(uid) : null;
+            using IDisposable view = st != null ? a.View(rosterNo) : null; // the roster's own staff lineup
             if (st == null)
             {
                 Fail(s, PROTOCOL_TYPE.A_STAFF_LINEUP_REGIST);
@@ -219,6 +220,7 @@ namespace GameServer
         {
             byte rosterNo = r.ReadByte();
             byte position = r.ReadByte();
+            using IDisposable view = LoggedIn(s) ? s.account.View(rosterNo) : null;
             Staff st = LoggedIn(s) ? s.account.staffs.Find(x => x.position == position) : null;
             if (st == null)
             {

@@ -32,6 +32,7 @@ namespace GameServer
             }
             List<Card> lineup = new List<Card>();  // the cards of each roster's lineup, once
             List<int[]> places = new List<int[]>(); // each roster's own: roster, position, slot, card
+            List<int[]> staffPlaces = new List<int[]>(); // each roster's own: roster, position, staff
             w.Serialize(a.userKey);
             w.Serialize(division);
             w.Serialize(a.teamName);
@@ -52,6 +53,7 @@ namespace GameServer
                     places.Add(new[] { roster, c.position, c.slot >= 0 ? c.slot : IsPitcherPosition(c.position) ? pitching++ : batting++, c.uniqueID });
                 }
                 w.Serialize(price);
+                foreach (Staff st in a.staffs) if (st.position >= 0) staffPlaces.Add(new[] { roster, st.position, st.uniqueID });
             }
             w.Serialize((byte)lineup.Count);
             foreach (Card c in lineup)
@@ -85,7 +87,7 @@ namespace GameServer
                 w.Serialize(p[3]);
                 w.Serialize((byte)0);
             }
-            List<Staff> staffs = a.staffs.FindAll(x => x.position >= 0);
+            List<Staff> staffs = a.staffs.FindAll(x => staffPlaces.Exists(p => p[2] == x.uniqueID)); // the staff of each roster's lineup, once
             w.Serialize((byte)staffs.Count);
             foreach (Staff st in staffs)
             {
@@ -97,12 +99,12 @@ namespace GameServer
                 w.Serialize(0);
                 for (int i = 1; i < 14; ++i) w.Serialize((byte)0);
             }
-            w.Serialize((byte)staffs.Count);
-            foreach (Staff st in staffs)
+            w.Serialize((byte)staffPlaces.Count);
+            foreach (int[] p in staffPlaces)
             {
-                w.Serialize((byte)1);
-                w.Serialize((byte)st.position);
-                w.Serialize(st.uniqueID);
+                w.Serialize((byte)p[0]);
+                w.Serialize((byte)p[1]);
+                w.Serialize(p[2]);
             }
             for (int mode = 0; mode < 2; ++mode)
             {

@@ -423,13 +423,18 @@ namespace GameServer
                 w.Serialize(st.breakPoint);
                 w.Serialize((byte)(st.locked ? 1 : 0));
             }
-            System.Collections.Generic.List<Staff> placed = a.staffs.FindAll(st => st.position >= 0);
-            w.Serialize((byte)placed.Count); // positions
-            foreach (Staff st in placed)
+            System.Collections.Generic.List<int[]> placed = new System.Collections.Generic.List<int[]>(); // each roster's: roster, position, staff
+            for (byte roster = 1; roster <= a.rosterCount; ++roster)
             {
-                w.Serialize((byte)1);
-                w.Serialize((byte)st.position);
-                w.Serialize(st.uniqueID);
+                using IDisposable view = a.View(roster);
+                foreach (Staff st in a.staffs) if (st.position >= 0) placed.Add(new[] { roster, st.position, st.uniqueID });
+            }
+            w.Serialize((byte)placed.Count); // positions
+            foreach (int[] p in placed)
+            {
+                w.Serialize((byte)p[0]);
+                w.Serialize((byte)p[1]);
+                w.Serialize(p[2]);
             }
             int skills = 0;
             foreach (Staff st in a.staffs) skills += st.skills.Count;

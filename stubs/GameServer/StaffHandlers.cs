@@ -387,7 +387,7 @@ namespace GameServer
             s.Answer(w);
         }
 
-        /// <summary>Stores the staff lineup the client optimized (roster 1): each staff at its position.</summary>
+        /// <summary>Stores the staff lineup the client optimized (of the roster it names): each staff at its position.</summary>
         static void OnLineupOptimize(ClientSession s, PacketRead r)
         {
             byte rosterNo = r.ReadByte();
@@ -396,7 +396,8 @@ namespace GameServer
             for (int i = 0; i < n; ++i) rows.Add(new[] { r.ReadInt32(), r.ReadByte() });
             Account a = s.account;
             Result.Code code = Result.Code.OK;
-            if (!LoggedIn(s) || rosterNo != 1) code = Result.Code.STAFF_LINEUP_OPTIMIZE_FAIL_ROSTER_NO;
+            using IDisposable view = LoggedIn(s) ? a.View(rosterNo) : null;
+            if (!LoggedIn(s) || rosterNo < 1 || rosterNo > a.rosterCount) code = Result.Code.STAFF_LINEUP_OPTIMIZE_FAIL_ROSTER_NO;
             else if (rows.Count == 0) code = Result.Code.STAFF_LINEUP_OPTIMIZE_FAIL_LINEUP_COUNT;
             else if (rows.Exists(x => a.FindStaff(x[0]) == null || rows.FindAll(y => y[0] == x[0] || y[1] == x[1]).Count > 1)) code = Result.Code.STAFF_LINEUP_OPTIMIZE_FAIL_UNIQUE_CARD;
             if (code != Result.Code.OK)

@@ -219,7 +219,13 @@ namespace Game.Tests
             string shown = Person.Restart("roster-b", "wait 20;click LoginSceneUI.OnClick_EnterGame;wait 8;click MainMenuSceneUI.OnTeamManageMent;wait 3;"
                 + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 2;show MessageBoxUI;click MessageBoxUI.OnOk;wait 3;show MessageUI;show MainTopUI;"
                 + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 3;click TeamManageLineupGroupUI.OnClickCard " + sp.uniqueID + ";click TeamManageLineupGroupUI.OnClickCard " + rp.uniqueID
-                + ";click TeamManageLineupGroupUI.OnClickPlayerChange;wait 3;quit", out _);
+                + ";click TeamManageLineupGroupUI.OnClickPlayerChange;wait 3;"
+                // and roster B's staff lineup (bought empty) takes one staff
+                + "click TeamManageRosterSceneUI.OnClickStaff;wait 2;click StaffRosterEmptySlotUI.OnClickCard;wait 1;click StaffRosterCardItem@uiGrid.OnClickCard;wait 1;click StaffRosterCardItem@uiGrid.OnClickEquipCard;wait 2;"
+                + "show StaffLineupGroupUI;click TeamManageRosterSceneUI.OnClickPitcher;wait 1;quit", out _);   // the roster is left on its pitchers
+            string[] staffB = shown.Substring(shown.IndexOf("> show StaffLineupGroupUI")).Split('\n').Skip(1).TakeWhile(l => !l.StartsWith(">"))
+                .Where(l => l.Contains("uiLineupGroup/card/prefab_Card/label_Name: ")).Select(l => "label_Name: " + l.Split(": ")[1].Trim() + " |").ToArray();
+            Assert.True(staffB.Length == 1, "roster B's staff lineup takes no staff: " + shown);
             // the confirm box asks with the roster's price
             Assert.True(shown.Contains("MessageBox/Grid_Cost/Group_Cost(Clone)/Label_Cost: " + Manage.Utility.GetMoneyText(price.rosterAddCash)), "the confirm box shows no price: " + shown);
             Assert.Contains("label_Message: " + Manage.Utility.GetString(925250), shown);
@@ -245,6 +251,34 @@ namespace Game.Tests
             string versus = shown.Substring(shown.IndexOf("> show VersusMatchingUI"));
             Assert.True(versus.Contains("label_pitcherTitle: Starting pitcher"), "no versus start: " + versus);
             Assert.Equal(rp.name, versus.Split('\n').First(l => l.Contains("VersusMatchingUI/goCardRoot/label_Name:")).Split(": ")[1].Trim());
+            // another team's view of it (a copy on this server, the Twins, taken off the lists after) shows each roster's own staff: A's four, B's one
+            GameServer.Account twin;
+            lock (Lobby.Server.gate)
+            {
+                GameServer.Account copy = System.Text.Json.JsonSerializer.Deserialize<GameServer.Account>(team.GetRawText(), new System.Text.Json.JsonSerializerOptions { IncludeFields = true });
+                twin = Lobby.Server.store.Create("roster-b-twin");
+                foreach (System.Reflection.FieldInfo f in typeof(GameServer.Account).GetFields())
+                    if (!f.IsStatic && !f.IsInitOnly && f.Name != "pid" && f.Name != "userKey" && f.Name != "ticket") f.SetValue(twin, f.GetValue(copy));
+                twin.teamName = "Twins";
+                twin.clubKey = 0;
+            }
+            try
+            {
+                string[] staffNames;
+                lock (Lobby.Server.gate) staffNames = twin.staffs.Where(st => st.position >= 0).Select(st => "label_Name: " + StaffTBL.GetData(st.staffID).name + " |").ToArray();
+                string[] staffAOnly = staffNames.Except(staffB).ToArray();
+                UnityEngine.Internal.Host.Post(() => Singleton<DataGlobalProtocol>.Inst.OnSend_R_USER_LINEUP(twin.userKey, 0));
+                Assert.True(Person.WaitFor(() => Person.Screen<UserLineupViewBoxUI>() != null, 5), "no lineup of the Twins: " + Person.Shown());
+                Person.Tap("LineupSelectTapUI@UserLineupViewBoxUI/root_object", nameof(LineupSelectTapUI.OnClickStaff));
+                Assert.True(staffNames.Length == 4 && Person.WaitFor(() => staffNames.All(Person.Labels<UserLineupViewBoxUI>().Contains), 2), "roster A shows no staff: " + Person.Labels<UserLineupViewBoxUI>());
+                Person.Tap("LineupSelectTapUI@UserLineupViewBoxUI/root_object", nameof(LineupSelectTapUI.OnClickRoster));
+                Person.Tap("RosterSelectBoxUI@UserLineupViewBoxUI/root_object", nameof(RosterSelectBoxUI.OnClickRosterB));
+                Person.Tap("LineupSelectTapUI@UserLineupViewBoxUI/root_object", nameof(LineupSelectTapUI.OnClickStaff));
+                Assert.True(Person.WaitFor(() => staffB.All(Person.Labels<UserLineupViewBoxUI>().Contains) && !staffAOnly.Any(Person.Labels<UserLineupViewBoxUI>().Contains), 2),
+                    "roster B does not show its own staff: " + Person.Labels<UserLineupViewBoxUI>());
+                Person.Tap<UserLineupViewBoxUI>(nameof(UserLineupViewBoxUI.OnClose));
+            }
+            finally { lock (Lobby.Server.gate) twin.teamCreated = false; }
         }
 
         /// <summary>Roster B (bought by a copy of the team) with two batters traded there plays a season
