@@ -219,7 +219,13 @@ namespace Game.Tests
             string shown = Person.Restart("roster-b", "wait 20;click LoginSceneUI.OnClick_EnterGame;wait 8;click MainMenuSceneUI.OnTeamManageMent;wait 3;"
                 + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 2;show MessageBoxUI;click MessageBoxUI.OnOk;wait 3;show MessageUI;show MainTopUI;"
                 + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 3;click TeamManageLineupGroupUI.OnClickCard " + sp.uniqueID + ";click TeamManageLineupGroupUI.OnClickCard " + rp.uniqueID
-                + ";click TeamManageLineupGroupUI.OnClickPlayerChange;wait 3;quit", out _);
+                + ";click TeamManageLineupGroupUI.OnClickPlayerChange;wait 3;"
+                // and roster B's staff lineup (bought empty) takes one staff
+                + "click TeamManageRosterSceneUI.OnClickStaff;wait 2;click StaffRosterEmptySlotUI.OnClickCard;wait 1;click StaffRosterCardItem@uiGrid.OnClickCard;wait 1;click StaffRosterCardItem@uiGrid.OnClickEquipCard;wait 2;"
+                + "show StaffLineupGroupUI;click TeamManageRosterSceneUI.OnClickPitcher;wait 1;quit", out _);   // the roster is left on its pitchers
+            string[] staffB = shown.Substring(shown.IndexOf("> show StaffLineupGroupUI")).Split('\n').Skip(1).TakeWhile(l => !l.StartsWith(">"))
+                .Where(l => l.Contains("uiLineupGroup/card/prefab_Card/label_Name: ")).Select(l => "label_Name: " + l.Split(": ")[1].Trim() + " |").ToArray();
+            Assert.True(staffB.Length == 1, "roster B's staff lineup takes no staff: " + shown);
             // the confirm box asks with the roster's price
             Assert.True(shown.Contains("MessageBox/Grid_Cost/Group_Cost(Clone)/Label_Cost: " + Manage.Utility.GetMoneyText(price.rosterAddCash)), "the confirm box shows no price: " + shown);
             Assert.Contains("label_Message: " + Manage.Utility.GetString(925250), shown);
@@ -236,10 +242,43 @@ namespace Game.Tests
             Assert.Equal(sp.pitcherPosition + " " + sp.pitcherIndex, placeA(sp));
             Assert.Equal((int)rp.pitcherPosition + " " + rp.pitcherIndex, placeB(sp));
             Assert.Equal((int)sp.pitcherPosition + " " + sp.pitcherIndex, placeB(rp));
-            // and the next login loads roster B with its own lineup: its first starter is the reliever
+            // and the next login loads roster B with its own lineup: its first starter is the reliever, who starts a versus match played with B
             shown = Person.Restart("roster-b", "wait 20;click LoginSceneUI.OnClick_EnterGame;wait 8;click MainMenuSceneUI.OnTeamManageMent;wait 3;"
-                + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 3;show TeamManageLineupGroupUI;quit", out _, false);
+                + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 3;show TeamManageLineupGroupUI;click QuickMenuUI.OnClickMainMenu;wait 3;click MainMenuSceneUI.OnPlayMode;wait 3;"
+                + "click GameModeItemUI.OnVersusSimul;wait 4;click VersusModeDetailInfoUI.OnClickRosterBoxOpen;wait 1;click RosterSelectBoxUI.OnClickRosterB;wait 1;click MessageBoxUI.OnOk;wait 2;"
+                + "click VersusModeSceneUI.OnClickInGameStart;wait 4;show VersusMatchingUI;quit", out _, false);
             Assert.Equal(rp.name, shown.Split('\n').First(l => l.Contains("uiLineupGroup/uiGrid/cardPrefab/goCardRoot/label_Name:")).Split(": ")[1].Trim());
+            string versus = shown.Substring(shown.IndexOf("> show VersusMatchingUI"));
+            Assert.True(versus.Contains("label_pitcherTitle: Starting pitcher"), "no versus start: " + versus);
+            Assert.Equal(rp.name, versus.Split('\n').First(l => l.Contains("VersusMatchingUI/goCardRoot/label_Name:")).Split(": ")[1].Trim());
+            // another team's view of it (a copy on this server, the Twins, taken off the lists after) shows each roster's own staff: A's four, B's one
+            GameServer.Account twin;
+            lock (Lobby.Server.gate)
+            {
+                GameServer.Account copy = System.Text.Json.JsonSerializer.Deserialize<GameServer.Account>(team.GetRawText(), new System.Text.Json.JsonSerializerOptions { IncludeFields = true });
+                twin = Lobby.Server.store.Create("roster-b-twin");
+                foreach (System.Reflection.FieldInfo f in typeof(GameServer.Account).GetFields())
+                    if (!f.IsStatic && !f.IsInitOnly && f.Name != "pid" && f.Name != "userKey" && f.Name != "ticket") f.SetValue(twin, f.GetValue(copy));
+                twin.teamName = "Twins";
+                twin.clubKey = 0;
+            }
+            try
+            {
+                string[] staffNames;
+                lock (Lobby.Server.gate) staffNames = twin.staffs.Where(st => st.position >= 0).Select(st => "label_Name: " + StaffTBL.GetData(st.staffID).name + " |").ToArray();
+                string[] staffAOnly = staffNames.Except(staffB).ToArray();
+                UnityEngine.Internal.Host.Post(() => Singleton<DataGlobalProtocol>.Inst.OnSend_R_USER_LINEUP(twin.userKey, 0));
+                Assert.True(Person.WaitFor(() => Person.Screen<UserLineupViewBoxUI>() != null, 5), "no lineup of the Twins: " + Person.Shown());
+                Person.Tap("LineupSelectTapUI@UserLineupViewBoxUI/root_object", nameof(LineupSelectTapUI.OnClickStaff));
+                Assert.True(staffNames.Length == 4 && Person.WaitFor(() => staffNames.All(Person.Labels<UserLineupViewBoxUI>().Contains), 2), "roster A shows no staff: " + Person.Labels<UserLineupViewBoxUI>());
+                Person.Tap("LineupSelectTapUI@UserLineupViewBoxUI/root_object", nameof(LineupSelectTapUI.OnClickRoster));
+                Person.Tap("RosterSelectBoxUI@UserLineupViewBoxUI/root_object", nameof(RosterSelectBoxUI.OnClickRosterB));
+                Person.Tap("LineupSelectTapUI@UserLineupViewBoxUI/root_object", nameof(LineupSelectTapUI.OnClickStaff));
+                Assert.True(Person.WaitFor(() => staffB.All(Person.Labels<UserLineupViewBoxUI>().Contains) && !staffAOnly.Any(Person.Labels<UserLineupViewBoxUI>().Contains), 2),
+                    "roster B does not show its own staff: " + Person.Labels<UserLineupViewBoxUI>());
+                Person.Tap<UserLineupViewBoxUI>(nameof(UserLineupViewBoxUI.OnClose));
+            }
+            finally { lock (Lobby.Server.gate) twin.teamCreated = false; }
         }
 
         /// <summary>Roster B (bought by a copy of the team) with two batters traded there plays a season
@@ -284,14 +323,17 @@ namespace Game.Tests
             Lobby.ByMail(GameServer.ShopHandlers.ITEM_CASH, ManageRosterAddTBL.GetData(2).rosterAddCash + 1);
             PlayerBase rp = Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 5);
             PlayerBase target = Lobby.CardByMail(rp.playerID), material = Lobby.CardByMail(rp.playerID);
-            Person.Restart("roster-b-enchant", "wait 20;click LoginSceneUI.OnClick_EnterGame;wait 8;click MainMenuSceneUI.OnTeamManageMent;wait 3;"
+            string shown = Person.Restart("roster-b-enchant", "wait 20;click LoginSceneUI.OnClick_EnterGame;wait 8;click MainMenuSceneUI.OnTeamManageMent;wait 3;"
                 + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 2;click MessageBoxUI.OnOk;wait 3;click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 3;"
-                + "click TeamManageLineupGroupUI.OnClickCard " + rp.uniqueID + ";click TeamManageInvenGroupUI.OnClickCard " + material.uniqueID + ";click TeamManageLineupGroupUI.OnClickPlayerChange;wait 3;"
+                + "click TeamManageLineupGroupUI.OnClickCard " + rp.uniqueID + ";click TeamManageInvenGroupUI.OnClickCard " + material.uniqueID + ";click TeamManageLineupGroupUI.OnClickPlayerChange;wait 3;show TeamManageInvenGroupUI;"
                 + "click QuickMenuUI.OnClickMainMenu;wait 3;click MainMenuSceneUI.OnTeamManageMent;wait 3;click TeamManageLobbySceneUI.OnClickSceneType PlayerEnchant;wait 3;"
                 + "click PlayerEnchantMaterialListUI.OnClickCard " + target.uniqueID + ";wait 2;click PlayerEnchantMaterialListUI.OnClickCard " + material.uniqueID + ";click PlayerEnchantInfoUI.OnClick_Enchant;wait 5;quit", out _);
             string saved = System.IO.File.ReadAllText(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + System.Environment.ProcessId, "roster-b-enchant", "server", "accounts.json"));
             System.Text.Json.JsonElement team = System.Text.Json.JsonDocument.Parse(saved).RootElement.EnumerateArray().First(t => t.GetProperty("teamName").GetString() == Lobby.TeamName);
             Assert.DoesNotContain(team.GetProperty("cards").EnumerateArray(), c => c.GetProperty("uniqueID").GetInt32() == material.uniqueID);
+            // roster B's spare list, which now holds the reliever, shows no spare at a place (not his place in roster A)
+            string[] spares = shown.Substring(shown.IndexOf("> show TeamManageInvenGroupUI")).Split('\n').Skip(1).TakeWhile(l => !l.StartsWith(">")).Where(l => l.Contains("uiInvenGroup/uiGrid/cardPrefab/label_LineupPosition:")).ToArray();
+            Assert.True(spares.Length > 1 && spares.All(l => l.EndsWith("label_LineupPosition: " + TeamManage.Utility.GetLineupItemPitcherName(-1))), "a spare shows a place: " + string.Join("\n", spares));
             System.Text.Json.JsonElement places = team.GetProperty("extraRosters")[0].GetProperty("places");
             Assert.True(places.TryGetProperty(target.uniqueID.ToString(), out System.Text.Json.JsonElement place), "roster B's place is left empty: " + places);
             Assert.Equal((int)rp.pitcherPosition + " " + rp.pitcherIndex, string.Join(" ", place.EnumerateArray().Select(v => v.GetInt32())));
