@@ -177,6 +177,33 @@ namespace Game.Tests
             Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
         }
 
+        /// <summary>Job: a season game of the Play tab switched to View from the match menu at the first
+        /// pitch plays on by itself as a live game, both sides on the AI, with no tap of the person's, to
+        /// its result; the AI's swings meet the ball, so the game's record holds hits.</summary>
+        [Fact]
+        public void SeasonGameSwitchedToViewPlaysOnToItsResultWithHits()
+        {
+            using var random = Person.FixedRandom(20);
+            SeasonTests.EnterNewSeason();
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+            Person.Wait(1);
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickPlayAllTab));
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "no match: " + Person.Shown());
+            Match.GameManager game = Match.Instance.gameMgr;
+            int frames = 0; // the person taps the screen past the line-up and player views to the first pitch
+            Assert.True(Person.WaitFor(() => { if (++frames % 30 == 0) Host.Post(UnityEngine.Input.Tap); return game.GetGameState() == Match.StateType.PitchAndSteal && Person.Screen<MatchGameMenuUI>() != null; }, 60),
+                "no first pitch: " + game.GetGameState() + " " + Person.Shown());
+            Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnClickView));
+            Assert.True(Person.WaitFor(() => game.curModuleType == Match.PlayModuleType.SingleView, 5), "not View: " + game.curModuleType);
+            // from here the person only watches
+            Assert.True(Person.WaitFor(() => Person.Screen<GameResultUI>() != null, 1800), "no result: " + game.GetGameState() + " " + Person.Shown());
+            Match.GameScore score = game.gameInfo.gameScore;
+            Assert.True(score.awayRecord.hits + score.homeRecord.hits > 0, "a game with no hits: " + score.awayScore + ":" + score.homeScore + " in " + game.gameInfo.inning);
+            Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
+            Lobby.Enter();
+        }
+
         /// <summary>Job: a season game of the Play tab played by hand: the person throws each pitch of
         /// his pitcher and swings when the AI's pitch comes into the batting zone; the runs that
         /// cross the plate, his side's or the AI's, go up on the score board. Left in play, the match
