@@ -10,7 +10,8 @@ namespace Game.Tests
     /// The club and the friends (issues 13 and 34), each from the lobby as a person goes: a club is
     /// made (or entered), its main screen shows, a line is posted in its chat, gold is donated (the
     /// top bar shows what is left), its buffs, the occupy war's stadiums and its missions are shown;
-    /// a friend is taken on and sent a gift; a team that takes on this team's request (told as sent, and asked again as waiting) sees it on line.
+    /// a friend is taken on and sent a gift; a team that takes on this team's request (told as sent, and asked again as waiting) sees it on line;
+    /// the gifts sent to all friends at once are told in a sentence.
     /// </summary>
     public class ClubFriendTests
     {
@@ -164,6 +165,20 @@ namespace Game.Tests
                 + "click FriendSceneUI.OnClickListTab;wait 1;show FriendListItem;quit", device);
             Assert.Contains("label_name: " + Lobby.TeamName, shown);
             Assert.Contains("label_onoff: " + Manage.Utility.GetString(910061), shown);
+
+            // The next day this team sends all its friends their gifts at once (Expos, and Bears when
+            // FriendIsTakenOnAndSentAGift ran first): the word counts them in a sentence.
+            lock (Lobby.Server.gate) Lobby.Account.friendGiftDay = DateTime.Now.AddDays(-1);
+            Lobby.Open(nameof(MainMenuSceneUI.OnFriend), "FriendScene");
+            Person.Tap<FriendSceneUI>(nameof(FriendSceneUI.OnClickListTab));
+            Assert.True(Person.WaitFor(() => Person.Screen<FriendListItem>() != null, 3), "no friend list: " + Person.Shown());
+            int friends = Singleton<FriendManager>.Inst.GetFriends(FriendType.Accept).friendCount;
+            Person.Tap<FriendListSceneUI>(nameof(FriendListSceneUI.OnSendAll));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 5), "no word of the gifts: " + Person.Shown());
+            string said = Person.Labels<MessageBoxUI>();
+            Assert.True(said.Contains(friends > 1 ? friends + " friends got " + friends + " mileage gifts." : "Expos got your mileage."), "the send-all's word: " + said);
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Lobby.Home();
         }
     }
 }
