@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Player inventory screen: the cards kept out of the roster (count against the inventory size),
+/// Player inventory screen: the cards kept out of the roster (the team's every card counts against the inventory size),
 /// the cards picked, and the lock, release and extend buttons. Each card is shown (a tap picks
 /// it or takes the pick back), picked ones and locked ones marked.
 /// </summary>
@@ -24,7 +24,7 @@ public class PlayerInvenSceneUI : UIBase
 	{
 		players = (list != null) ? list : new List<PlayerBase>();
 		selected = picked;
-		UIUtil.SetLabel(label_Count, string.Format("{0}/{1}", players.Count, invenCount));
+		UIUtil.SetLabel(label_Count, string.Format("{0}/{1}", Singleton<CardManager>.Inst.cardCount, invenCount));
 		if (null == lstCard) return;
 		lstCard.Apply(players, null, OnClickCard);
 		lstCard.SetMarks(picked, true);

@@ -541,10 +541,10 @@ namespace GameServer
             s.Send(w);
         }
 
-        /// <summary>The player card bag (the cards out of the roster) cannot take that many more.</summary>
+        /// <summary>The player card bag (every card of the team counts against it) cannot take that many more.</summary>
         internal static bool BagFull(Account a, int adding)
         {
-            return a.cards.FindAll(c => c.position < 0).Count + adding > a.cardInvenCount;
+            return a.cards.Count + adding > a.cardInvenCount;
         }
 
         /// <summary>The goods bought: a player pack opened (its players by mail), else the goods by mail.</summary>

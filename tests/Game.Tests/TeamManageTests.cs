@@ -117,6 +117,8 @@ namespace Game.Tests
             PlayerBase card = Lobby.CardByMail(Singleton<RosterManager>.Inst.GetLineupPitcherByIndex(Roster.defRosterNo, 10).playerID);
             OpenScreen(TeamManageSubScene.Type.PlayerInven);
             Assert.Contains(card, Person.Screen<PlayerInvenSceneUI>().players);
+            // every card of the team counts against the inventory size, as the team manage tile counts
+            lock (Lobby.Server.gate) Assert.Contains("label_Count: " + Lobby.Account.cards.Count + "/" + Lobby.Account.cardInvenCount, Person.Labels<PlayerInvenSceneUI>());
             long gold = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT);
             // each card of the inventory is shown, the card picked with its tap (marked)
             SmallCardItem shown = InvenCards().FirstOrDefault(c => c.uniqueID == card.uniqueID);
