@@ -170,6 +170,8 @@ namespace Game.Tests
             Lobby.ByMail(GameServer.ShopHandlers.ITEM_CASH, 100);
             Lobby.Home();
             StaffBase head = Singleton<StaffManager>.Inst.FindRoster(Roster.defRosterNo)[StaffPosition.Head];
+            string[] Skills() => Enumerable.Range(0, 3).Select(i => head.skill.FindToSlot(i)?.tblData).Where(x => x != null).Select(x => Manage.Utility.GetString(x.nameID)).ToArray();
+            string[] before = Skills();
             Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
             Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), TeamManageSubScene.Type.StaffTraining);
             Lobby.Settle();
@@ -187,9 +189,10 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Screen<StaffTrainingCompleteUI>() != null, 10), "no training result: " + Person.Shown());
             StaffSkillListData skill = head.skill.FindToSlot(0)?.tblData;
             Assert.True(skill != null, "the head staff has no skill");
-            // the result shows the head staff's skills before and after (the gained one named after only), no stat rows
+            // the result shows the head staff's skills before and after (one gained named after only), no stat rows
             string result = Person.Labels<StaffTrainingCompleteUI>();
-            Assert.True(result.Split("label_SkillName: " + Manage.Utility.GetString(skill.nameID) + " |").Length == 2, "the result does not name the gained skill once: " + result);
+            foreach (string held in Skills())
+                Assert.True(result.Split("label_SkillName: " + held + " |").Length == (before.Contains(held) ? 3 : 2), held + " is not shown before and after as held: " + result);
             Assert.True(Person.Screen<StaffTrainingCompleteUI>().GetComponentsInChildren<Unit.StaffStatUI>().Length == 0, "the head staff's result shows stat rows: " + result);
             Person.Tap<StaffTrainingCompleteUI>(nameof(StaffTrainingCompleteUI.OnClose));
 
