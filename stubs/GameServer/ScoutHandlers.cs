@@ -183,7 +183,7 @@ namespace GameServer
             Account a = s.account;
             ScoutTrip t = LoggedIn(s) ? Out(a).Find(x => x.kind == kind) : null;
             int[] found = t != null && index < t.players.Count ? t.players[index] : null;
-            bool full = a != null && a.cards.Count >= a.cardInvenCount;
+            bool full = a != null && ShopHandlers.BagFull(a, 1);
             byte result = found == null ? (byte)1 : full ? (byte)2 : !a.Pay(found[2]) ? (byte)3 : (byte)0;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SCOUT_RECRUIT);
             w.Serialize(result);
