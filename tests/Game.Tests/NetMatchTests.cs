@@ -110,6 +110,8 @@ namespace Game.Tests
         [Fact]
         public void VersusSimulationMatchReachesItsResult()
         {
+            // the team at the foot of the second class (its demotion zone): the result plays the grade steps
+            lock (Lobby.Server.gate) Lobby.Account.progress.simulRankPoint = VersusUserGroupPointTBL.GetDataByClassID(Versus.eModeType.Simulation, 2).pointMin;
             Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
             Person.Tap<GameModeSceneUI>(nameof(GameModeSceneUI.OnClickAction), GameModeSelectUI.BTN.VersusSimul, null);
             Assert.True(Person.WaitFor(() => Person.Scene == "VersusScene", 10), "not opened: " + Person.Shown());

@@ -211,6 +211,7 @@ namespace Game.Tests
                     Assert.Equal(expected, rec[4]);
                 }
 
+                Assert.DoesNotContain("label_NoneRank", Person.Labels<ClubOccupyMatchResultViewUI>());   // no versus grade part on the occupy result
                 Person.Tap<ClubOccupyMatchResultViewUI>(nameof(ClubOccupyMatchResultViewUI.OnClickNext));
                 Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null || Person.Screen<ClubOccupyFieldSceneUI>() != null, 5), "not back in the club: " + Person.Shown());
 

@@ -36,8 +36,8 @@ namespace Game.Tests
             Assert.Single(Host.ActiveBehaviours().OfType<VersusModeDetailInfoUI>());
             Person.Tap<VersusModeDetailInfoUI>(nameof(VersusModeDetailInfoUI.OnClick_ChangeRule_Inn1));
             Lobby.Settle();
-            // the team in the middle of its class (no promotion or demotion near): the result shows the point panel
-            lock (Lobby.Server.gate) account.progress.simulRankPoint = 500;
+            // the team at 0 points, in the lowest class (no class below to be demoted to): a rank match, whose result shows the point panel
+            lock (Lobby.Server.gate) account.progress.simulRankPoint = 0;
             Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickInGameStart));
             Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 40), "no match: " + Person.Shown());
             Assert.True(Person.WaitFor(() => Person.Scene == "VersusScene" && Person.Screen<VersusMatchResultSceneUI>() != null, 240), "no result: " + Person.Shown());

@@ -233,6 +233,7 @@ namespace Game.Tests
             Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
             Assert.True(Person.WaitFor(() => Person.Screen<SeasonMatchResultViewUI>() != null, 60), "no result: " + Person.Shown());
             Lobby.Settle();
+            Assert.DoesNotContain("label_NoneRank", Person.Labels<SeasonMatchResultViewUI>());   // no versus grade part on a season result
             Person.Tap<SeasonMatchResultViewUI>(nameof(SeasonMatchResultViewUI.OnClickNext));
             if (Person.Screen<SeasonMatchResultMVPBoxUI>() != null) Person.Tap<SeasonMatchResultMVPBoxUI>(nameof(SeasonMatchResultMVPBoxUI.OnClickOk)); // the user's MVP first
             Assert.True(Person.WaitFor(() => Person.Screen<SeasonMatchRewardPickUI>()?.uiRewardPick.isPicking == true, 10), "no reward pick: " + Person.Shown());
