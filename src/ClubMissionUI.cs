@@ -37,6 +37,7 @@ public class ClubMissionUI : UIBase
             {
                 ClubMissionItem item = unit_ScrollView.AddItem<ClubMissionItem>();
                 if (item == null) continue;
+                item.Init();
                 if (m is Club.MissionDailyData daily) item.Apply(daily);
                 else if (m is Club.MissionWeeklyData weekly) item.Apply(weekly);
                 item.onClickRecieve = OnClickItemReward;

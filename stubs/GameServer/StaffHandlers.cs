@@ -126,9 +126,13 @@ namespace GameServer
                 if (protect != null) cost[Tables.Int(protect, 3)] += Tables.Int(protect, 4);
             }
             int minutes = train == null ? TRAINING_MINUTES : Tables.Int(train, 2);
-            if (st == null || slot < 1 || slot > a.staffTrainingSlots || a.trainings.Exists(t => t.staff && (t.slotNo == slot || t.cardUID == uid)) || a.cash < cost[1] || !a.Pay(cost[0]))
+            Result.Code refused = st == null ? Result.Code.STAFF_TRAINING_SLOT_EMPTY
+                : slot < 1 || slot > a.staffTrainingSlots ? Result.Code.STAFF_TRAINING_SLOT_CLOSED
+                : a.trainings.Exists(t => t.staff && (t.slotNo == slot || t.cardUID == uid)) ? Result.Code.STAFF_IN_TRAINING
+                : a.cash < cost[1] || !a.Pay(cost[0]) ? Result.Code.STAFF_NOT_ENOUGH_MONEY : Result.Code.OK;
+            if (refused != Result.Code.OK)
             {
-                Fail(s, PROTOCOL_TYPE.A_STAFF_TRAINING_START);
+                Fail(s, PROTOCOL_TYPE.A_STAFF_TRAINING_START, (byte)refused);
                 return;
             }
             a.cash -= cost[1];

@@ -42,6 +42,7 @@ namespace Game.Tests
             foreach (MonoBehaviour mb in Host.ActiveBehaviours())
                 if (mb is ClubMissionItem i && (int)typeof(ClubMissionItem).GetField("uID", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(i) == row.uID) item = i;
             Assert.True(item != null, "no attendance mission row: " + Person.Shown());
+            Assert.Contains(item.GetComponentsInChildren<UILabel>(true), l => l.name == "label_Receive" && l.text == Manage.Utility.GetString(951005));
             Host.Post(item.OnClickReceive);
             Assert.True(Person.WaitFor(() => Person.Screen<MessageItemBoxUI>() != null, 5), "no reward box: " + Person.Shown());
             // The mission's exp goes to the club: the box names it the club's exp (960007), not an item of the team's.

@@ -417,6 +417,10 @@ namespace Game.Tests
             Lobby.ByMail(GameServer.ShopHandlers.ITEM_CASH, 100);
             Lobby.Home();
             OpenScreen(TeamManageSubScene.Type.StaffTraining);
+            // Start with no staff in the slot is refused for that cause (929548)
+            Person.Tap<StaffTrainingListItemUI>(nameof(StaffTrainingListItemUI.OnClickStart));
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.True(Person.WaitFor(() => Person.Says(929548), 5), "the empty slot's start: " + Person.Shown());
             StaffBase staff = Singleton<StaffManager>.Inst.GetStaffs().First(s => !s.isSkill && !s.isTraining && s.bLock == 0);
             Person.Tap<StaffTrainingListItemUI>(nameof(StaffTrainingListItemUI.OnClickSelect));
             Person.Wait(1);
