@@ -42,7 +42,8 @@ namespace Game.Tests
             foreach (MonoBehaviour mb in Host.ActiveBehaviours())
                 if (mb is ClubMissionItem i && (int)typeof(ClubMissionItem).GetField("uID", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(i) == row.uID) item = i;
             Assert.True(item != null, "no attendance mission row: " + Person.Shown());
-            Assert.Contains(item.GetComponentsInChildren<UILabel>(true), l => l.name == "label_Receive" && l.text == Manage.Utility.GetString(951005));
+            // the row's state's button alone shows, with its text
+            Assert.Equal(new[] { Manage.Utility.GetString(951005) }, item.GetComponentsInChildren<UILabel>().Where(l => l.name is "label_Receive" or "label_Move" or "label_Complete").Select(l => l.text));
             Host.Post(item.OnClickReceive);
             Assert.True(Person.WaitFor(() => Person.Screen<MessageItemBoxUI>() != null, 5), "no reward box: " + Person.Shown());
             // The mission's exp goes to the club: the box names it the club's exp (960007), not an item of the team's.
