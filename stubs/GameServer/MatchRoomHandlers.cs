@@ -757,8 +757,8 @@ namespace GameServer
             w.Serialize((byte)1); // a stadium the friends chose
             w.Serialize(p.stadium);
             w.Serialize((byte)0); // the enemy is a user
-            ModeHandlers.WriteJoinTeam(w, p.away.userKey, p.away.teamName, SeasonHandlers.TeamID(p.away.teamNo), p.away.nation, p.awayStarter, (byte)room.userStatus, ModeHandlers.Price(p.away, room.away.members));
-            ModeHandlers.WriteJoinTeam(w, p.home.userKey, p.home.teamName, SeasonHandlers.TeamID(p.home.teamNo), p.home.nation, p.homeStarter, (byte)room.homeStatus, ModeHandlers.Price(p.home, room.home.members));
+            ModeHandlers.WriteJoinTeam(w, p.away.userKey, p.away.teamName, SeasonHandlers.TeamID(p.away.teamNo), p.away.nation, p.awayStarter, (byte)room.userStatus, ModeHandlers.Price(p.away, room.away.members), s, p.away, FRIENDLY);
+            ModeHandlers.WriteJoinTeam(w, p.home.userKey, p.home.teamName, SeasonHandlers.TeamID(p.home.teamNo), p.home.nation, p.homeStarter, (byte)room.homeStatus, ModeHandlers.Price(p.home, room.home.members), s, p.home, FRIENDLY);
             SeasonHandlers.WriteStaffs(w, p.away, 0);
             SeasonHandlers.WriteStaffs(w, p.home, 0);
             for (int i = 0; i < 2; ++i) w.Serialize((byte)0); // staff operations
@@ -802,7 +802,7 @@ namespace GameServer
                 Side side = home ? room.home : room.away;
                 string[] row = t == null ? Tables.Row("SeasonTeamLineupTBL", side.userID) : null;
                 ModeHandlers.WriteJoinTeam(w, side.userID, t != null ? t.teamName : row[2], t != null ? SeasonHandlers.TeamID(t.teamNo) : side.userID, t != null ? t.nation : (byte)0,
-                    side.pitcher.pitcherIdx, (byte)(home ? room.homeStatus : room.userStatus), ModeHandlers.Price(!home && room.matchType == ModeHandlers.SURVIVAL ? null : t, side.members));
+                    side.pitcher.pitcherIdx, (byte)(home ? room.homeStatus : room.userStatus), ModeHandlers.Price(!home && room.matchType == ModeHandlers.SURVIVAL ? null : t, side.members), s, t, room.mode);
             }
             SeasonHandlers.WriteStaffs(w, room.matchType == ModeHandlers.SURVIVAL ? null : SideAccount(room, false), 0);
             SeasonHandlers.WriteStaffs(w, SideAccount(room, true), 0);

@@ -95,7 +95,8 @@ namespace GameServer
             w.Serialize((byte)1); // the enemy is AI
             List<MatchRoomHandlers.Member> mine = survival ? MatchRoomHandlers.SurvivalMembers(SurvivalHandlers.Lineup(a.progress)) : MatchRoomHandlers.Members(a);
             List<MatchRoomHandlers.Member> theirs = MatchRoomHandlers.Members(ai);
-            WriteJoinTeam(w, a.userKey, a.teamName, SeasonHandlers.TeamID(a.teamNo), a.nation, myStarter, (byte)Match.MatchPlayerStatus.Init, Price(survival ? null : a, mine));
+            string mode = survival ? "survival" : "versus" + (m.versusType - 1);
+            WriteJoinTeam(w, a.userKey, a.teamName, SeasonHandlers.TeamID(a.teamNo), a.nation, myStarter, (byte)Match.MatchPlayerStatus.Init, Price(survival ? null : a, mine), s, a, mode);
             string[] row = Tables.Row("SeasonTeamLineupTBL", m.aiTeam);
             WriteJoinTeam(w, m.aiTeam, row[2], m.aiTeam, 0, aiStarter, (byte)Match.MatchPlayerStatus.Init, Price(null, theirs));
             SeasonHandlers.WriteStaffs(w, survival ? null : a, 0);
@@ -114,7 +115,7 @@ namespace GameServer
             s.Send(w);
             string[] define = Tables.Rows("SurvivalDefineTBL")[0];
             int first = survival ? Tables.Int(define, 0) : 10 - MatchRoomHandlers.Innings(m.inning);
-            MatchRoomHandlers.Open(s, survival ? "survival" : "versus" + (m.versusType - 1), m.versusType, m.rule, first, survival ? Tables.Int(define, 1) : 9,
+            MatchRoomHandlers.Open(s, mode, m.versusType, m.rule, first, survival ? Tables.Int(define, 1) : 9,
                 mine, myStarter, m.aiTeam, theirs, aiStarter);
             // both sides are in (the AI always is): the buffs are chosen next
             PacketWriter status = new PacketWriter((ushort)PROTOCOL_TYPE_AX.E_MATCH_STATUS);
@@ -134,19 +135,20 @@ namespace GameServer
             return price;
         }
 
-        internal static void WriteJoinTeam(PacketWriter w, int userID, string name, int teamID, byte nation, byte starter, byte status, long price)
+        internal static void WriteJoinTeam(PacketWriter w, int userID, string name, int teamID, byte nation, byte starter, byte status, long price, ClientSession s = null, Account a = null, string mode = null)
         {
+            ClubData club = a != null ? s.server.store.FindClub(a.clubKey) : null;
             w.Serialize(userID);
             w.Serialize(name);
             w.Serialize(teamID);
             w.Serialize(0); // uniform pack
             w.Serialize(nation);
             w.Serialize(starter);
-            w.Serialize(0); // ranking, rank point, successive wins
-            w.Serialize(0);
-            w.Serialize(0);
-            w.Serialize(string.Empty); // club
-            w.Serialize((byte)0);
+            w.Serialize(a != null ? LobbyInfoHandlers.Ranking(s, x => MatchHandlers.RankPoint(x, mode), mode).IndexOf(a) + 1 : 0); // ranking, rank point, successive wins
+            w.Serialize(a != null ? MatchHandlers.RankPoint(a, mode) : 0);
+            w.Serialize(a != null ? a.Record(mode)[3] : 0);
+            w.Serialize(club != null ? club.name : string.Empty); // club
+            w.Serialize(club != null ? club.Level(a.userKey) : (byte)0);
             w.Serialize(price);
             w.Serialize(status);
         }

@@ -145,6 +145,9 @@ namespace Game.Tests
             // both teams' overalls count up and their prices show
             Assert.True(Person.WaitFor(() => Person.Screen<VersusMatchingUI>() != null && !new[] { "label_pitcherOVR: 0 |", "label_batterOVR: 0 |", "label_Overall: 0 |", "label_price: 0 |" }.Any((start = Person.Labels<VersusMatchingUI>()).Contains), 5)
                 && System.Text.RegularExpressions.Regex.Matches(start, "label_price: [1-9]").Count == 2, "the start screen reads: " + start);
+            // the team's rank and rank point as the mode page shows them
+            Assert.True(versus.vsCurrent.rateInfo.currRankUser > 0 && start.Contains("label_ranking: " + Manage.Utility.GetStringFormat(EString.ui_fun_191, Manage.Utility.GetMoneyText(versus.vsCurrent.rateInfo.currRankUser))
+                + " | label_point: " + Manage.Utility.GetStringFormat(EString.ui_fun_183, Manage.Utility.GetMoneyText(versus.vsCurrent.rateInfo.currSeasonCurrPoint)) + " |"), "the start screen reads: " + start);
             // the walk-off ceremony of the batting side (the batters not on the field yet among them)
             Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Instance.gameMgr != null && Instance.gameMgr.playerMgr != null
                 && Instance.gameMgr.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_BATTER) != null, 60), "no batter: " + Person.Shown());
