@@ -1161,16 +1161,20 @@ namespace GameServer
             }
         }
 
+        /// <summary>The training exp a match gives each player of the team who played.</summary>
+        const int MATCH_EXP = 100;
+
         /// <summary>Keeps what the match leaves on the team's account: the lines of its players who
-        /// played (a survival player on the card of the same player, if the team has one) and, in
-        /// versus, the game for the history.</summary>
-        static void Keep(Account a, Room room, bool home, int mine, int other)
+        /// played (a survival player on the card of the same player, if the team has one) and their
+        /// MATCH_EXP (the cards grown), and, in versus, the game for the history.</summary>
+        static void Keep(Account a, Room room, bool home, int mine, int other, List<Card> grown)
         {
             Side side = home ? room.home : room.away, opp = home ? room.away : room.home;
             foreach (Member m in side.members)
             {
                 Card card = room.matchType == ModeHandlers.SURVIVAL ? a.cards.Find(c => c.playerID == m.pid) : a.FindCard(m.uid);
                 if (card == null) continue;
+                if ((side.order.Contains(m) || m == side.pitcher) && TeamManageHandlers.AddExp(card, MATCH_EXP)) grown.Add(card);
                 if (side.order.Contains(m))
                 {
                     int[] bat = (int[])m.bat.Clone();
@@ -1260,10 +1264,11 @@ namespace GameServer
             bool survival = room.matchType == ModeHandlers.SURVIVAL;
             List<int[]> others = new List<int[]>();
             int[] paid = new int[7];
+            List<Card> grown = new List<Card>();
             if (!watcher)
             {
                 MatchHandlers.RecordResult(a, room.mode, mine, other);
-                Keep(a, room, home, mine, other);
+                Keep(a, room, home, mine, other, grown);
                 if (survival) SurvivalHandlers.Finish(a.progress, mine, other);
                 paid = Pay(a, room, home, mine, other, others);
                 s.Save();
@@ -1300,7 +1305,14 @@ namespace GameServer
             w.Serialize(win != null ? win.pitcher.pid : 0);
             w.Serialize(lose != null ? lose.pitcher.pid : 0);
             w.Serialize(0); // no save: starters pitch the whole simulated match
-            w.Serialize((byte)0); // experience: none in this mode
+            w.Serialize((byte)grown.Count); // the cards' exp now (the client shows the gain)
+            foreach (Card c in grown)
+            {
+                w.Serialize(c.uniqueID);
+                w.Serialize(c.enchant);
+                w.Serialize(c.trainingExp);
+                w.Serialize(c.trainingPoint);
+            }
             // the plays name their batter by the id of the result's players (his player id)
             List<int[]> plays = room.situations.ConvertAll(e => (int[])e.Clone());
             foreach (int[] e in plays)

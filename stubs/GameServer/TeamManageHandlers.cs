@@ -754,9 +754,38 @@ namespace GameServer
             return row == null ? 1 : Tables.Int(row, 1) + Tables.Int(row, 2) * trained;
         }
 
+        /// <summary>Raises the card's exp by gain up to its top level (ManageLevelupExpTBL); each level
+        /// reached gives the training points of ManageLevelupGivePointTBL. False when the card is at
+        /// its top level already.</summary>
+        public static bool AddExp(Card c, int gain)
+        {
+            string[] player = Tables.Row("PlayerTBL", c.playerID);
+            int kind = player == null ? 0 : Tables.Int(player, 5);
+            // the kind's levels in order with the exp total that reaches each, up to the card's top level
+            List<int[]> levels = new List<int[]>();
+            int top = 0, total = 0;
+            List<string[]> rows = Tables.Rows("ManageLevelupExpTBL").FindAll(x => Tables.Int(x, 0) == kind);
+            rows.Sort((x, y) => Tables.Int(x, 2).CompareTo(Tables.Int(y, 2)));
+            foreach (string[] x in rows)
+            {
+                levels.Add(new int[] { Tables.Int(x, 2), total += Tables.Int(x, 3) });
+                if (Tables.Int(x, 1) == c.breakValue) top = Math.Max(top, Tables.Int(x, 2));
+            }
+            if (top == 0) top = 20;
+            Func<int, int> level = exp => Math.Min(top, levels.FindLast(l => l[1] <= exp)?[0] ?? 1);
+            int before = level(c.trainingExp);
+            if (before >= top) return false;
+            int cap = levels.Find(l => l[0] == top)?[1] ?? int.MaxValue;
+            c.trainingExp = (int)Math.Min(cap, (long)c.trainingExp + gain);
+            for (int l = before + 1; l <= level(c.trainingExp); ++l)
+            {
+                c.trainingPoint += Tables.Int(Tables.Rows("ManageLevelupGivePointTBL").Find(x => Tables.Int(x, 0) == kind && Tables.Int(x, 1) == l) ?? new string[0], 2);
+            }
+            return true;
+        }
+
         /// <summary>Experience items (ItemTBL category ItemEffType.Exp, the value the exp each gives)
-        /// raise the card's exp up to its top level (ManageLevelupExpTBL); each level reached gives the
-        /// training points of ManageLevelupGivePointTBL.</summary>
+        /// raise the card's exp (AddExp).</summary>
         static void OnUseExpItem(ClientSession s, PacketRead r)
         {
             int uid = r.ReadInt32();
@@ -768,20 +797,6 @@ namespace GameServer
             }
             Account a = s.account;
             Card c = LoggedIn(s) ? a.FindCard(uid) : null;
-            string[] player = c == null ? null : Tables.Row("PlayerTBL", c.playerID);
-            int kind = player == null ? 0 : Tables.Int(player, 5);
-            // the kind's levels in order with the exp total that reaches each, up to the card's top level
-            List<int[]> levels = new List<int[]>();
-            int top = 0, total = 0;
-            List<string[]> rows = Tables.Rows("ManageLevelupExpTBL").FindAll(x => Tables.Int(x, 0) == kind);
-            rows.Sort((x, y) => Tables.Int(x, 2).CompareTo(Tables.Int(y, 2)));
-            foreach (string[] x in rows)
-            {
-                levels.Add(new int[] { Tables.Int(x, 2), total += Tables.Int(x, 3) });
-                if (Tables.Int(x, 1) == (c == null ? 0 : c.breakValue)) top = Math.Max(top, Tables.Int(x, 2));
-            }
-            if (top == 0) top = 20;
-            Func<int, int> level = exp => Math.Min(top, levels.FindLast(l => l[1] <= exp)?[0] ?? 1);
             int gain = 0;
             foreach (int[] x in uses)
             {
@@ -794,17 +809,11 @@ namespace GameServer
                 }
                 gain += Tables.Int(row, 5) * x[1];
             }
-            int before = c == null ? 0 : level(c.trainingExp);
-            if (c == null || gain <= 0 || before >= top)
+            bool below = c != null && AddExp(c, Math.Max(0, gain));
+            if (!below || gain <= 0)
             {
-                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_USE_EXPITEM, (byte)(c == null ? 3 : before >= top ? 1 : 2));
+                Fail(s, PROTOCOL_TYPE.A_TEAMCARD_USE_EXPITEM, (byte)(c == null ? 3 : !below ? 1 : 2));
                 return;
-            }
-            int cap = levels.Find(l => l[0] == top)?[1] ?? int.MaxValue;
-            c.trainingExp = (int)Math.Min(cap, (long)c.trainingExp + gain);
-            for (int l = before + 1; l <= level(c.trainingExp); ++l)
-            {
-                c.trainingPoint += Tables.Int(Tables.Rows("ManageLevelupGivePointTBL").Find(x => Tables.Int(x, 0) == kind && Tables.Int(x, 1) == l) ?? new string[0], 2);
             }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_USE_EXPITEM);
             w.Serialize((byte)0);

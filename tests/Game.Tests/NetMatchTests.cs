@@ -110,6 +110,7 @@ namespace Game.Tests
         [Fact]
         public void VersusSimulationMatchReachesItsResult()
         {
+            Lobby.Enter();
             // the team at the foot of the second class (its demotion zone): the result plays the grade steps
             lock (Lobby.Server.gate) Lobby.Account.progress.simulRankPoint = VersusUserGroupPointTBL.GetDataByClassID(Versus.eModeType.Simulation, 2).pointMin;
             Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
@@ -181,7 +182,19 @@ namespace Game.Tests
             CheckBoxScore(result);
             Host.Post(() => AppMaster.OnBack());
             Assert.True(Person.WaitFor(() => Person.Screen<VersusMatchRecordBoxUI>() == null, 5), "the box score does not close");
-            string rewards = PageThroughResult(() => Person.Screen<VersusModeSceneUI>() != null);
+            string rewards = PageThroughResult(() => Person.Screen<MatchResultGrowthUI>() != null);
+            // the players who played gained exp, kept on their cards: the growth page lists the
+            // pitchers and the batters, and a row's button opens its player
+            lock (Lobby.Server.gate)
+                Assert.True(reward.addExpList.Count > 9 && reward.addExpList.All(e => e.addExp > 0 && e.totalExp == account.FindCard(e.uID).trainingExp), "exp gained: " + reward.addExpList.Count);
+            string[] grown = Person.Screen<MatchResultGrowthUI>().GetComponentsInChildren<MatchPlayerGrowthListItemUI>().Select(r => Host.PathOf(r.gameObject)).Where(r => r.EndsWith("/grid/prefab")).ToArray();
+            Assert.True(grown.Length == reward.addExpList.Count && grown.Any(r => r.Contains("/uiPitchers/")) && grown.Any(r => r.Contains("/uiBatters/")), "growth rows: " + string.Join(", ", grown));
+            string name = ((MatchPlayerGrowthListItemUI)Host.FindActive("MatchPlayerGrowthListItemUI@grid#2")).GetComponentsInChildren<UILabel>().First(l => l.name == "label_Name").text;
+            Person.Tap("MatchPlayerGrowthListItemUI@grid#2", nameof(MatchPlayerGrowthListItemUI.OnClickGrow));
+            Assert.True(Person.WaitFor(() => Person.Screen<PlayerDetailBoxUI>() != null, 5), "no player detail: " + Person.Shown());
+            Assert.Contains("label_Name: " + name + " |", Person.Labels<PlayerDetailBoxUI>());
+            Person.Tap<PlayerDetailBoxUI>(nameof(PlayerDetailBoxUI.OnClose));
+            PageThroughResult(() => Person.Screen<VersusModeSceneUI>() != null);
             Assert.Contains("label_Value: " + Manage.Utility.GetStringFormat(911319, Manage.Utility.GetMoneyText(reward.matchPoint)), rewards);
             Lobby.Settle();
             // the top bar holds the gold the server holds after paying
