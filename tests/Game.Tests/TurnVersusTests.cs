@@ -225,7 +225,8 @@ namespace Game.Tests
         /// seen and closed (the top half's with its hit gold when he hit), back to the lobby; the batting order goes on from turn to turn; a batter walked (the first the person
         /// pitches to) has one plate appearance more and no hit; the match's record box shows its plays
         /// and lines; the last turn ends the game, the server records it and the result screen shows,
-        /// with the game record.</summary>
+        /// with the game record. The match menu holds only what keeps the turn (pause, camera, the staff
+        /// skills and the switch between them): no Simulation, View or Manual, and their taps leave the turn as it is.</summary>
         [Fact]
         public void ATurnReachesItsResult()
         {
@@ -244,6 +245,7 @@ namespace Game.Tests
             Player walked = null;           // the first batter the team pitches to: the person walks him
             int[] before = null, after = null;
             int hitTurns = 0;               // turns whose top half had a hit, and its reward showed hit gold
+            string menu = null;             // the buttons of the turn's main and skill menus
             for (int turn = 0; ; ++turn)
             {
                 Assert.True(turn < 12, "the match does not end");
@@ -288,9 +290,16 @@ namespace Game.Tests
                         else Person.Tap<MatchPitcherUI>(nameof(MatchPitcherUI.OnReleasePitching));                     // the pitch button
                     }
                     if (walked != null && after == null && game.attackTeam.curBatter != walked) after = Line(walked);  // his plate appearance is over
+                    if (menu == null && state == StateType.PitchAndSteal && Person.Screen<MatchGameMenuUI>() is MatchGameMenuUI menuUI)
+                    {
+                        menu = string.Join(" ", menuUI.GetComponentsInChildren<MatchGameMenuItemUI>(true).Where(m => m.menuType == GameMenuType.TurnVersus).SelectMany(m => m.buttonItems).Select(b => b.type));
+                        Host.Post(() => { menuUI.OnClickSimulation(); menuUI.OnClickView(); menuUI.OnClickManual(); });   // the taps: no button, no switch
+                    }
                     return turnUI.resultUI.isOpen && game.GetGameState() != StateType.ChangeInningEnd || turnUI.resultUI.isOpen && game.gameInfo.inning > inning;
                 }, 900), "the turn does not end: " + game.GetGameState() + " " + game.gameInfo.inning + game.gameInfo.inningType + " " + Person.Shown());
                 Assert.True(Person.Thrown() == "", "the match threw: " + Person.Thrown());
+                Assert.Equal(PlayModuleType.TurnVersus, game.curModuleType);
+                Assert.Equal("Time ChangeCam ModeChange StaffSkill0 StaffSkill1 ModeChange", menu);
                 Assert.True(top != null || game.GetGameState() == StateType.GameEnd && game.gameInfo.inningType == InningType.Top, "the top half's reward was not seen");
                 bool end = turnUI.resultUI.reward.isMatchEnd;
                 Person.Tap<GameTurnVersusPlayUI>(nameof(GameTurnVersusPlayUI.OnClickResultOK));

@@ -17,6 +17,11 @@ namespace UnityEngine.Internal
         /// <summary>The owner's field a component is being made for: its layout values ("frame_BoxUI
         /// titleStringID 970348") are set before the new component's Awake reads them, as a prefab's are.</summary>
         [ThreadStatic] static Tuple<Type, string> s_For;
+        /// <summary>The owner's array entry a component is being made for ("mainMenues6"): a line
+        /// "mainMenues6.buttonItems 3" of the owner's layout gives that entry's own array in place of its
+        /// class's ("mainMenues6.buttonItems0 type Time" its entries' values), as a prefab overrides the
+        /// nested prefab its entry is.</summary>
+        [ThreadStatic] static Tuple<Type, string> s_Entry;
         const int MaxDepth = 10;   // as Unity's own limit on nested serialized data
 
         /// <summary>A blank object standing for a prefab asset (not in the scene).</summary>
@@ -70,9 +75,9 @@ namespace UnityEngine.Internal
             // A component made for a field is already on the chain (MakeValue): counted once.
             bool own = chain.Count == 0 || chain[chain.Count - 1] != c.GetType();
             if (own) chain.Add(c.GetType());
-            Tuple<Type, string> made = s_For;
-            s_For = null;
-            try { FillFields(c, c.GetType(), c.m_GameObject, chain); NamedChildren(c); SharedFields(c); Parents(c); Wire(c); Clips(c); if (made != null) SetMembers(made.Item1, made.Item2, c); }
+            Tuple<Type, string> made = s_For, entry = s_Entry;
+            s_For = s_Entry = null;
+            try { FillFields(c, c.GetType(), c.m_GameObject, chain, entry); NamedChildren(c); SharedFields(c); Parents(c); Wire(c); Clips(c); if (made != null) SetMembers(made.Item1, made.Item2, c); }
             finally { if (own) chain.RemoveAt(chain.Count - 1); }
         }
 
@@ -216,7 +221,7 @@ namespace UnityEngine.Internal
             }
         }
 
-        static void FillFields(object target, Type type, GameObject owner, List<Type> chain)
+        static void FillFields(object target, Type type, GameObject owner, List<Type> chain, Tuple<Type, string> over = null)
         {
             foreach (FieldInfo f in SerializedFields(type))
             {
@@ -250,7 +255,7 @@ namespace UnityEngine.Internal
                 // The prefab's array (its layout file gives the length) replaces one the script made.
                 if (v != null && !(v is Array && ArraySize(target.GetType(), f.Name) != null)) continue;
                 object nv;
-                if (f.FieldType.IsArray && ArraySize(target.GetType(), f.Name) is int n && n > 0) nv = MakeArray(f.FieldType.GetElementType(), f.Name, n, owner, chain);
+                if (f.FieldType.IsArray && ((over != null ? ArraySize(over.Item1, over.Item2 + "." + f.Name) : null) ?? ArraySize(target.GetType(), f.Name)) is int n && n > 0) nv = MakeArray(f.FieldType.GetElementType(), f.Name, n, owner, chain, target.GetType());
                 else
                 {
                     s_For = Tuple.Create(target.GetType(), f.Name);
@@ -268,7 +273,7 @@ namespace UnityEngine.Internal
                 // "uiGold type Gold": a value the prefab set on a widget, or on a [Serializable] class's field
                 if (nv is Object || nv != null && IsSerializableClass(nv.GetType())) SetMembers(target.GetType(), f.Name, nv);
                 // "items0 member value": a value the prefab set on an entry of the array
-                if (nv is Array entries) for (int i = 0; i < entries.Length; i++) if (entries.GetValue(i) is object entry && !entry.GetType().IsValueType) SetMembers(target.GetType(), f.Name + i, entry);
+                if (nv is Array entries) for (int i = 0; i < entries.Length; i++) if (entries.GetValue(i) is object entry && !entry.GetType().IsValueType) { SetMembers(target.GetType(), f.Name + i, entry); if (over != null) SetMembers(over.Item1, over.Item2 + "." + f.Name + i, entry); }
                 if (nv != null) { try { f.SetValue(target, nv); } catch { } }
             }
         }
@@ -386,12 +391,15 @@ namespace UnityEngine.Internal
             return keys != null;
         }
 
-        static Array MakeArray(Type et, string field, int n, GameObject owner, List<Type> chain)
+        static Array MakeArray(Type et, string field, int n, GameObject owner, List<Type> chain, Type ownerType = null)
         {
             Array a = Array.CreateInstance(et, n);
             for (int i = 0; i < n; i++)
             {
-                object v = et.IsValueType ? Activator.CreateInstance(et) : MakeValue(et, field + i, owner, chain);
+                if (ownerType != null && typeof(Component).IsAssignableFrom(et)) s_Entry = Tuple.Create(ownerType, field + i);
+                object v;
+                try { v = et.IsValueType ? Activator.CreateInstance(et) : MakeValue(et, field + i, owner, chain); }
+                finally { s_Entry = null; }
                 if (IsSerializableStruct(et) && !chain.Contains(et))
                 {
                     chain.Add(et);
