@@ -279,6 +279,14 @@ namespace Game.Tests
             string box = Person.Labels<StaffDetailBoxUI>();
             Assert.Contains("label_Name: " + staff.name, box);
             Assert.Contains("label_Exp: " + Manage.Utility.GetStringFormat(929612, staff.exp.current, staff.exp.max, string.Format("{0:0.##}", staff.exp.expPercent)), box);
+            // the list holds the team's cards: the empty list's text is hidden with its group, and the
+            // card's skill point shows only for a skill staff
+            Assert.DoesNotContain("label_emptyDesc", box);
+            Assert.Equal(staff.isSkill, box.Contains("label_CurrPoint: " + Manage.Utility.GetStringFormat(929402, staff.skillPoint)));
+            // a position no card of the list plays: the list is empty and says so
+            Person.Tap<StaffDetailInfoUI>(nameof(StaffDetailInfoUI.OnClickOpenFilterBox));
+            Person.Tap<PositionFilterBoxUI>(nameof(PositionFilterBoxUI.OnClick_PosC));
+            Assert.Contains("label_emptyDesc: " + Manage.Utility.GetString(925255), Person.Labels<StaffDetailBoxUI>());
             Person.Tap<StaffDetailBoxUI>(nameof(StaffDetailBoxUI.OnClickSwitch));
             Lobby.Settle();
             Assert.NotEqual(before, staff.staffID);
