@@ -248,11 +248,11 @@ namespace Game.Tests
             shown = Person.Restart("roster-b", "wait 20;click LoginSceneUI.OnClick_EnterGame;wait 8;click MainMenuSceneUI.OnTeamManageMent;wait 3;"
                 + "click TeamManageLobbySceneUI.OnClickSceneType Roster_B;wait 3;show TeamManageLineupGroupUI;click QuickMenuUI.OnClickMainMenu;wait 3;click MainMenuSceneUI.OnPlayMode;wait 3;"
                 + "click GameModeItemUI.OnVersusSimul;wait 4;click VersusModeDetailInfoUI.OnClickRosterBoxOpen;wait 1;click RosterSelectBoxUI.OnClickRosterB;wait 1;click MessageBoxUI.OnOk;wait 2;"
-                + "click VersusModeSceneUI.OnClickInGameStart;wait 4;show VersusMatchingUI;quit", out _, false);
+                + "click VersusModeSceneUI.OnClickInGameStart;wait 4;show VersusMatchingUI;wait 4;show VersusMatchingUI;quit", out _, false);
             Assert.Equal(rp.name, shown.Split('\n').First(l => l.Contains("uiLineupGroup/uiGrid/cardPrefab/goCardRoot/label_Name:")).Split(": ")[1].Trim());
             string versus = shown.Substring(shown.IndexOf("> show VersusMatchingUI"));
             Assert.True(versus.Contains("label_pitcherTitle: Starting pitcher"), "no versus start: " + versus);
-            Assert.Equal(rp.name, versus.Split('\n').First(l => l.Contains("VersusMatchingUI/goCardRoot/label_Name:")).Split(": ")[1].Trim());
+            Assert.Equal(rp.name, versus.Split('\n').First(l => l.Contains("VersusMatchingUI/goThis/goCardRoot/label_Name:")).Split(": ")[1].Trim());
             // another team's view of it (a copy on this server, the Twins, taken off the lists after) shows each roster's own staff: A's four, B's one
             GameServer.Account twin;
             lock (Lobby.Server.gate)
