@@ -165,6 +165,9 @@ namespace Game.Tests
             // The equip button of the candidate's side of the compare panel (the worn side comes first).
             EquipChangeSlotUI candidate = UnityEngine.Object.FindObjectsOfType<EquipChangeSlotUI>().First(u => u.isActiveAndEnabled && !u.isDest && u.equipBase != null);
             EquipBase piece = candidate.equipBase;
+            // the worn side holds no piece: it reads the empty slot's text, none of the piece group's
+            EquipChangeSlotUI worn = UnityEngine.Object.FindObjectsOfType<EquipChangeSlotUI>().First(u => u.isActiveAndEnabled && u.isDest);
+            Assert.Equal(new[] { Manage.Utility.GetString(930412) }, worn.GetComponentsInChildren<UILabel>().Select(l => l.text).Where(t => t != ""));
             UnityEngine.Internal.Host.Post(() => candidate.OnClickEquip());
             Person.Wait(1);
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
