@@ -141,8 +141,8 @@ namespace Game.Tests
             Assert.True(seen, "the sale has no row: " + record);
             Person.Tap<AuctionRecordUI>(nameof(AuctionRecordUI.OnClickAllRecive));
             PlayerRecruitCommonPopupUI collect = Person.Screen<PlayerRecruitCommonPopupUI>();
-            Assert.Equal(Manage.Utility.GetMoneyText(fee), Label(collect, "uiDealOnlyGroup", "label_OrigialValue"));
-            Assert.Equal(Manage.Utility.GetMoneyText(typed - fee), Label(collect, "uiDealOnlyGroup", "label_CostValue"));
+            Assert.Equal(Manage.Utility.GetMoneyText(fee), Label(collect, "go_Root", "label_OrigialValue"));
+            Assert.Equal(Manage.Utility.GetMoneyText(typed - fee), Label(collect, "go_Root", "label_CostValue"));
             Person.Tap<PlayerRecruitCommonPopupUI>(nameof(PlayerRecruitCommonPopupUI.OnClick1stBtn));
             Lobby.Settle();
             Assert.Equal(gold + typed - fee, Money(E_GAME_MONEY.eGM_POINT));
