@@ -52,9 +52,9 @@ namespace GameServer
             return list;
         }
 
-        public static int RankOf(ClientSession s, Func<Account, int> value, string mode = null)
+        public static int RankOf(ClientSession s, Func<Account, int> value, string mode = null, Account a = null)
         {
-            return Ranking(s, value, mode).IndexOf(s.account) + 1;
+            return Ranking(s, value, mode).IndexOf(a ?? s.account) + 1;
         }
 
         /// <summary>A team played a mode: a result of it recorded, or a player's line in it.</summary>

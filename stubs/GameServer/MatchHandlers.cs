@@ -30,10 +30,10 @@ namespace GameServer
             return mode == "versus0" ? a.progress.actionRankPoint : mode == "versus1" ? a.progress.simulRankPoint : 0;
         }
 
-        /// <summary>The team's place in the mode's rank points (0 when unranked or not a ranked mode).</summary>
-        public static int Rank(ClientSession s, string mode)
+        /// <summary>The team's (the session's, or a's) place in the mode's rank points (0 when unranked or not a ranked mode).</summary>
+        public static int Rank(ClientSession s, string mode, Account a = null)
         {
-            return LobbyInfoHandlers.RankOf(s, x => RankPoint(x, mode), mode);
+            return LobbyInfoHandlers.RankOf(s, x => RankPoint(x, mode), mode, a);
         }
 
         /// <summary>Records a finished match of a mode: win/loss/draw, streaks and the daily missions.</summary>

@@ -144,7 +144,7 @@ namespace GameServer
             w.Serialize(0); // uniform pack
             w.Serialize(nation);
             w.Serialize(starter);
-            w.Serialize(a != null ? LobbyInfoHandlers.Ranking(s, x => MatchHandlers.RankPoint(x, mode), mode).IndexOf(a) + 1 : 0); // ranking, rank point, successive wins
+            w.Serialize(a != null ? MatchHandlers.Rank(s, mode, a) : 0); // ranking, rank point, successive wins
             w.Serialize(a != null ? MatchHandlers.RankPoint(a, mode) : 0);
             w.Serialize(a != null ? a.Record(mode)[3] : 0);
             w.Serialize(club != null ? club.name : string.Empty); // club
