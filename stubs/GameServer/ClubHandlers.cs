@@ -1374,7 +1374,7 @@ namespace GameServer
             GoodsCategory category = (GoodsCategory)r.ReadByte();
             ShopHandlers.Goods[] list = Array.FindAll(clubGoods, g => g.category == category);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SHOP_CLUB_LIST);
-            w.Serialize(Clamp((DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds));
+            w.Serialize(LobbyInfoHandlers.SecondsToNextMonday()); // mileage reset, weekly as at login
             w.Serialize((byte)list.Length);
             foreach (ShopHandlers.Goods g in list)
             {

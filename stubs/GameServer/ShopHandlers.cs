@@ -102,7 +102,7 @@ namespace GameServer
             server.On(PROTOCOL_TYPE.R_IAP_VERIFY, OnIapVerify);
         }
 
-        /// <summary>Seconds to the next midnight, when the mileage shop resets.</summary>
+        /// <summary>Seconds to the next midnight, when the day's sales and the chain end.</summary>
         static int SecondsToMidnight()
         {
             return Clamp((DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds);
@@ -129,7 +129,7 @@ namespace GameServer
             GoodsCategory category = (GoodsCategory)r.ReadByte();
             List<Goods> list = new List<Goods>(Array.FindAll(catalogue, g => g.category == category));
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SHOP_LIST);
-            w.Serialize(SecondsToMidnight());
+            w.Serialize(LobbyInfoHandlers.SecondsToNextMonday()); // mileage reset, weekly as at login
             w.Serialize((byte)list.Count);
             foreach (Goods g in list)
             {
