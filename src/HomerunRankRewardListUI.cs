@@ -20,7 +20,7 @@ public class HomerunRankRewardListUI : MonoBehaviour
 	public void Apply(HomerunManager mgr)
 	{
 		Homerun.BaseInfo info = mgr.GetBaseInfo();
-		UIUtil.SetLabel(label_Week, (info != null) ? info.weeklyIndex.ToString() : string.Empty);
+		UIUtil.SetLabel(label_Week, (info != null) ? Manage.Utility.GetStringFormat(EString.ui_fun_158, info.weeklyIndex) : string.Empty);
 		StringBuilder lines = new StringBuilder();
 		foreach (HomerunWeeklyResultRewardData row in HomerunWeeklyResultRewardTBL.GetRewardItemDataList())
 		{

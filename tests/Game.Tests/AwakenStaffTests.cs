@@ -166,7 +166,7 @@ namespace Game.Tests
             string cost = ((UILabel)Field(Field(panel, "cost"), "label_Cash")).text;
             object fail = Field(panel, "failPointGroup");
             float next = ((Unit.SliderSelectUI)Field(fail, "nextUnit_Slider")).value - ((Unit.SliderSelectUI)Field(fail, "currUnit_Slider")).value;
-            return (float.Parse(chance, System.Globalization.CultureInfo.InvariantCulture), long.Parse(cost, System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture),
+            return (float.Parse(chance.TrimEnd('%'), System.Globalization.CultureInfo.InvariantCulture), long.Parse(cost, System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture),
                 (int)System.Math.Round(next * PlayerBase.LimitBreak.LimitMaxPoint / 1000000f));
         }
 
