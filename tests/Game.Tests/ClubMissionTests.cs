@@ -59,6 +59,32 @@ namespace Game.Tests
             Lobby.Home();
         }
 
+        /// <summary>The mission row of that uID on the missions screen.</summary>
+        static ClubMissionItem MissionRow(int uID)
+        {
+            ClubMissionItem item = null;
+            Person.WaitFor(() => (item = Host.ActiveBehaviours().OfType<ClubMissionItem>().FirstOrDefault(i => (int)typeof(ClubMissionItem).GetField("uID", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(i) == uID)) != null, 5);
+            Assert.True(item != null, "no mission row " + uID + ": " + Person.Shown());
+            return item;
+        }
+
+        /// <summary>Move goes where the mission is done: the donation to the club lobby, the week's matches to the mode select.</summary>
+        [Fact]
+        public void MissionMoveGoesWhereTheMissionIsDone()
+        {
+            Lobby.EnterClub();
+            Lobby.TapClubActivity(2);
+            Assert.True(Person.WaitFor(() => Person.Scene == "MissionScene", 10), "no mission screen: " + Person.Shown());
+            Host.Post(MissionRow(2).OnClickMove);   // donate to the club once today
+            Assert.True(Person.WaitFor(() => Person.Screen<ClubMainSceneUI>() != null, 10), "the donation's Move stays: " + Person.Shown());
+            Lobby.TapClubActivity(2);
+            Assert.True(Person.WaitFor(() => Person.Scene == "MissionScene", 10), "no mission screen: " + Person.Shown());
+            Person.Tap<ClubMissionUI>(nameof(ClubMissionUI.OnClickWeeklyTap));
+            Host.Post(MissionRow(101).OnClickMove);   // play 10 games this week
+            Assert.True(Person.WaitFor(() => Person.Scene == "GameModeScene", 10), "the matches' Move stays: " + Person.Shown());
+            Lobby.Home();
+        }
+
         [Fact]
         public void ChatLineLoadedAgainShowsTheTimeItWasSaid()
         {
