@@ -46,13 +46,13 @@ public class ChainGoodsBoxUI : UIBase
         return true;
     }
 
-    /// <summary>Shows the chain good to buy now (the one after those already bought).</summary>
+    /// <summary>Shows the chain good to buy now (the one after those already bought), or the last one once all are bought.</summary>
     public void Apply()
     {
         GoodsManager goodsMgr = Singleton<GoodsManager>.Inst;
         List<GoodsData> list = goodsMgr.GetGoodsList(GoodsCategory.Chain);
-        int idx = goodsMgr.chainGoodsPurchaseCount;
-        curGoods = (list != null && 0 <= idx && idx < list.Count) ? list[idx] : null;
+        int idx = list != null ? Math.Min(goodsMgr.chainGoodsPurchaseCount, list.Count - 1) : -1;
+        curGoods = 0 <= idx ? list[idx] : null;
         if (curGoods == null)
         {
             OnClose();
@@ -61,7 +61,7 @@ public class ChainGoodsBoxUI : UIBase
         ItemTBLData item = ItemTBL.GetData(curGoods.itemUID);
         long count = curGoods.slotData.Count > 0 ? curGoods.slotData[0].saleCount : 1;
         UIUtil.SetLabel(label_Name, item != null ? Manage.Utility.GetItemName(item.uID, count) : string.Empty);
-        UIUtil.SetLabel(label_Order, string.Format("{0}/{1}", goodsMgr.chainGoodsPurchaseOrger, list.Count));
+        UIUtil.SetLabel(label_Order, string.Format("{0}/{1}", idx + 1, list.Count));
         TimeSpan remain = goodsMgr.chainGoodsRemainTime;
         UIUtil.SetLabel(label_Time, string.Format("{0:00}:{1:00}:{2:00}", (int)remain.TotalHours, remain.Minutes, remain.Seconds));
         if (null != priceUI) priceUI.Apply(curGoods, curGoods.slotData.Count > 0 ? curGoods.slotData[0] : null);

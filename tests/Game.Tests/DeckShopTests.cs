@@ -40,6 +40,33 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Screen<ShopPopUpUI>() == null, 5), "the shop stays open: " + Person.Shown());
         }
 
+        /// <summary>The chain box asked for once the day's chain is all bought shows the last goods, as the last of the chain.</summary>
+        [Fact]
+        public void ChainAllBoughtShowsItsLastGoods()
+        {
+            Lobby.Enter();
+            GameServer.Account a = ServerAccount();
+            int bought;
+            System.DateTime day;
+            lock (Lobby.Server.gate) { bought = a.chainBought; day = a.chainDay; a.chainBought = 3; a.chainDay = System.DateTime.Today; }   // the shop's three chain goods
+            try
+            {
+                Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnShop));
+                Assert.True(Person.WaitFor(() => Person.Screen<ShopPopUpUI>() != null, 5), "no shop: " + Person.Shown());
+                Lobby.Settle();
+                if (Person.Screen<ChainGoodsBoxUI>() == null) Person.Tap<ShopPopUpUI>(nameof(ShopPopUpUI.OnClick_ChainGoods));
+                Assert.True(Person.WaitFor(() => Person.Screen<ChainGoodsBoxUI>() != null, 5), "no chain goods box: " + Person.Shown());
+                var chain = Singleton<GoodsManager>.Inst.GetGoodsList(GoodsCategory.Chain);
+                Assert.Same(chain.Last(), Person.Screen<ChainGoodsBoxUI>().curGoods);
+                Assert.Contains("label_Order: 3/3", Person.Labels<ChainGoodsBoxUI>());
+                CloseShop();
+            }
+            finally
+            {
+                lock (Lobby.Server.gate) { a.chainBought = bought; a.chainDay = day; }
+            }
+        }
+
         [Fact]
         public void PlayerPackBoughtWithGoldGivesACardOfItsList()
         {
