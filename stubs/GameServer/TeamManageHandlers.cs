@@ -297,12 +297,13 @@ namespace GameServer
 
         static void OnEnchantCardPrice(ClientSession s, PacketRead r)
         {
-            r.ReadByte(); // manage type
+            byte manageType = r.ReadByte(); // 1: the limit break, the same enchant at the next break
             int playerID = r.ReadInt32();
             byte enchant = r.ReadByte();
             byte breakValue = r.ReadByte();
-            byte nextEnchant = (byte)Math.Min(10, enchant + 1);
-            s.Send(PROTOCOL_TYPE.A_TEAMCARD_ENCHANT_CARD_PRICE, playerID, enchant, breakValue, CardPrice(enchant, breakValue), nextEnchant, breakValue, CardPrice(nextEnchant, breakValue));
+            byte nextEnchant = manageType == 1 ? enchant : (byte)Math.Min(10, enchant + 1);
+            byte nextBreak = (byte)(breakValue + (manageType == 1 ? 1 : 0));
+            s.Send(PROTOCOL_TYPE.A_TEAMCARD_ENCHANT_CARD_PRICE, playerID, enchant, breakValue, CardPrice(enchant, breakValue), nextEnchant, nextBreak, CardPrice(nextEnchant, nextBreak));
         }
 
         /// <summary>Releases unlocked cards outside the lineup; each pays back a share of its price in points.</summary>

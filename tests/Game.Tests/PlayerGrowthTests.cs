@@ -183,6 +183,34 @@ namespace Game.Tests
             Lobby.Home();
         }
 
+        /// <summary>The limit break's next price is the card's at the next break, the enchant the same.</summary>
+        [Fact]
+        public void LimitBreakShowsThePriceAtTheNextBreak()
+        {
+            Lobby.Enter();
+            var before = Singleton<CardManager>.Inst.GetPlayers().ToList();
+            GameServer.Mail sent;
+            lock (Lobby.Server.gate) sent = GameServer.MailHandlers.SendCard(Lobby.Account, GameServer.ShopHandlers.MAIL_SHOP, 1002, "", 10);   // a +10 card, as a reward mails one
+            Lobby.Open(nameof(MainMenuSceneUI.OnMail), "MailBoxScene");
+            MailListItem mail = Lobby.MailRow(sent.uid);
+            UnityEngine.Internal.Host.Post(() => mail.OnReceive());
+            PlayerBase card = null;
+            Assert.True(Person.WaitFor(() => (card = Singleton<CardManager>.Inst.GetPlayers().Find(p => !before.Contains(p))) != null, 30), "no card by mail: " + Person.Shown());
+            Lobby.Home();
+            OpenFromTeamLobby(TeamManageSubScene.Type.PlayerLimitBreak);
+            Person.Tap<PlayerLimitBreakSceneUI>(nameof(PlayerLimitBreakSceneUI.OnClickTargetSlot));
+            SmallCardItem item = UnityEngine.Internal.Host.ActiveBehaviours().OfType<SmallCardItem>().FirstOrDefault(c => c.playerBase == card);
+            Assert.True(item != null, "the card is not listed: " + Person.Shown());
+            UnityEngine.Internal.Host.Post(() => item.OnCardClick());
+            Person.Tap<PlayerLimitBreakListUI>(nameof(PlayerLimitBreakListUI.OnClickSelect));
+            Lobby.Settle();
+            Assert.Contains("label_CurrPrice: " + Manage.Utility.GetMoneyText(card.price) + " | label_NextPrice: " + Manage.Utility.GetMoneyText(GameServer.Reply.CardPrice(10, 1)), Person.Labels<PlayerLimitBreakSceneUI>());
+            // released, as the inventory's release does, so no other job's sale picks this dear card
+            UnityEngine.Internal.Host.Post(() => Net.GProtocol.OnSend_R_TEAMCARD_RELEASE(new List<int> { card.uniqueID }));
+            Assert.True(Person.WaitFor(() => Singleton<CardManager>.Inst.FindCard(card.uniqueID) == null, 5), "the card is not released: " + Person.Shown());
+            Lobby.Home();
+        }
+
         [Theory]
         [InlineData(TeamManageSubScene.Type.PlayerAwaken)]
         [InlineData(TeamManageSubScene.Type.PlayerLimitBreak)]
