@@ -33,7 +33,7 @@ namespace GameServer
         /// <summary>The team's (the session's, or a's) place in the mode's rank points (0 when unranked or not a ranked mode).</summary>
         public static int Rank(ClientSession s, string mode, Account a = null)
         {
-            return LobbyInfoHandlers.RankOf(s, x => RankPoint(x, mode), mode, a);
+            return mode == "versus0" || mode == "versus1" ? LobbyInfoHandlers.RankOf(s, x => RankPoint(x, mode), mode, a) : 0;
         }
 
         /// <summary>Records a finished match of a mode: win/loss/draw, streaks and the daily missions.</summary>

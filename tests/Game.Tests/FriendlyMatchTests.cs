@@ -57,6 +57,8 @@ namespace Game.Tests
         {
             Lobby.Enter();
             LionsBecomeFriends();
+            // This team has won a friendly before: a friendly has no rank points, so neither side is ranked.
+            lock (Lobby.Server.gate) Lobby.Account.Record(GameServer.MatchRoomHandlers.FRIENDLY)[0]++;
 
             // Lions come on line and invite this team from their friend list; they stay on line
             // (their standard input kept open) while this team answers.
@@ -123,6 +125,9 @@ namespace Game.Tests
                         return lionsShown().Substring(from).Contains(text);
                     }, 30, true);
                 };
+                // The matching screen reads both teams unranked.
+                string unranked = "label_ranking: " + Manage.Utility.GetString((int)EString.ui_fun_195) + " |", matching = "";
+                Assert.True(WaitReal(() => lionsPlay() && Person.Screen<VersusMatchingUI>() != null && (matching = Person.Labels<VersusMatchingUI>()).Split(unranked).Length == 3, 60), "the matching screen reads: " + matching + Person.Shown());
                 Assert.True(WaitReal(() => lionsPlay() && Person.Scene == "GamePlayScene", 60), "no match: " + Person.Shown());
                 // This team's person keeps touching the screen of this match until the closer has
                 // pitched, so the match does not hand the side to the AI: its pitches wait for him.
