@@ -449,15 +449,15 @@ namespace GameServer
             w.Serialize(0);
             w.Serialize(0);
             w.Serialize(0);
-            w.Serialize(0);
+            w.Serialize(gold);    // mission point: the bonus, as the reward page shows it for an all-star game
             w.Serialize(0);
             w.Serialize(a.point);
             w.Serialize(0);       // action point
             w.Serialize((byte)0); // players
-            w.Serialize((byte)1); // items: the bonus as the picked reward
+            w.Serialize((byte)1); // items: the pick, none
             w.Serialize((byte)0);
-            w.Serialize(bonus != null ? Tables.Int(bonus, 1) : 0);
-            w.Serialize(bonus != null ? Tables.Int(bonus, 2) : 0);
+            w.Serialize(0);
+            w.Serialize(0);
             w.Serialize(0.0);
             w.Serialize(0.0);
             w.Serialize((byte)0); // deco items
