@@ -113,5 +113,25 @@ namespace Game.Tests
             Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
             Lobby.Home();
         }
+
+        /// <summary>An environment option's toggle tapped changes its setting and its ON/OFF text (its
+        /// onChange calls the screen's handler, issue 103).</summary>
+        [Fact]
+        public void OptionToggleTappedChangesItsSetting()
+        {
+            Lobby.Enter();
+            Person.Tap<MainMenuScene>(nameof(MainMenuScene.OnOption));
+            Assert.True(Person.WaitFor(() => Person.Scene == "OptionScene" && Person.Screen<OptionSceneUI>() != null, 5), "no options: " + Person.Shown());
+            Lobby.Settle();
+            Person.Tap<OptionSceneUI>(nameof(OptionSceneUI.OnChangeEnvironmentTab));
+            Lobby.Settle();
+            bool shadow = GameSetting.IsRealTimeShadowDrawing;
+            UIToggleEx toggle = (UIToggleEx)Host.FindActive("UIToggleEx@Toggle_shadow");
+            Host.Post(() => toggle.Set(!shadow));
+            Host.Step();
+            Assert.Equal(!shadow, GameSetting.IsRealTimeShadowDrawing);
+            Assert.Equal(Manage.Utility.GetString(shadow ? 991024 : 991023), toggle.textLabel.text);
+            Lobby.Home();
+        }
     }
 }

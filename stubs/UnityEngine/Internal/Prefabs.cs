@@ -152,7 +152,7 @@ namespace UnityEngine.Internal
 
         /// <summary>A widget's event list that the prefab wired to a method of the script (an input's
         /// onChange calling OnInputName): a line "wire PATH.event Method" of the layout file, PATH the
-        /// fields down to the widget; a parameter of the method
+        /// fields down to the widget (a number an array's entry: "Toggle_Graphic.0"); a parameter of the method
         /// gets the widget, as the prefab's EventDelegate parameter does.</summary>
         static void Wire(Component c)
         {
@@ -160,9 +160,7 @@ namespace UnityEngine.Internal
             foreach (string key in keys)
             {
                 string[] path = key.Substring("wire ".Length).Split('.');
-                object widget = c;
-                for (int i = 0; i < path.Length - 1 && widget != null; i++)
-                    widget = FieldOf(widget, path[i])?.GetValue(widget);
+                object widget = ValueAt(c, string.Join(".", path, 0, path.Length - 1));
                 if (!(widget is Component w) || !(c is MonoBehaviour mb)) continue;
                 if (!(FieldOf(w, path[path.Length - 1])?.GetValue(w) is IList list) || !list.GetType().IsGenericType) continue;
                 Type del = list.GetType().GetGenericArguments()[0];   // EventDelegate
