@@ -98,5 +98,50 @@ namespace Game.Tests
             Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
             Lobby.Enter();
         }
+
+        /// <summary>Job (issue 103): in a season game played by hand the match menu opens on the staff skill menu;
+        /// its switch swaps in the main menu, whose switch swaps the skill menu back (each menu's tween slides its
+        /// buttons and its end swaps them); the main menu's View plays the game on by itself. The menu's Exit
+        /// opens the leave box, and its OK leaves the match for the season.</summary>
+        [Fact]
+        public void TheMenuSwitchSwapsMenusAndExitLeavesTheMatch()
+        {
+            SeasonTests.EnterNewSeason();
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+            Person.Wait(1);
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickPlayAllTab));
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "no match: " + Person.Shown());
+            Match.GameManager game = Match.Instance.gameMgr;
+            int frames = 0;
+            // the person's pitcher waits for his pitch: the menu stands still
+            bool ready = Person.WaitFor(() =>
+            {
+                if (++frames % 30 == 0) Host.Post(UnityEngine.Input.Tap);
+                MatchPitcherUI pitcher = Person.Screen<MatchPitcherUI>();
+                return game.GetGameState() == Match.StateType.PitchAndSteal && game.defenseTeam.isControl && pitcher != null && pitcher.button_Pitch.gameObject.activeInHierarchy;
+            }, 300);
+            Assert.True(ready, "the person's pitcher never pitched: " + game.GetGameState() + " " + Person.Shown());
+            MatchGameMenuItemUI[] menus = Person.Screen<MatchGameMenuUI>().GetComponentsInChildren<MatchGameMenuItemUI>(true);
+            MatchGameMenuItemUI skill = menus.First(m => m.name == "staffSkills0"), main = menus.First(m => m.name == "mainMenues0");
+            Assert.True(skill.gameObject.activeInHierarchy && !main.gameObject.activeSelf, "not on the skill menu: " + Person.Shown());
+            Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnCloseStaffSkillMenu));
+            Assert.True(Person.WaitFor(() => main.gameObject.activeInHierarchy && !skill.gameObject.activeSelf, 2), "the switch left the skill menu");
+            Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnCloseMainMenu));
+            Assert.True(Person.WaitFor(() => skill.gameObject.activeInHierarchy && !main.gameObject.activeSelf, 2), "the switch left the main menu");
+            Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnCloseStaffSkillMenu));
+            Assert.True(Person.WaitFor(() => main.gameObject.activeInHierarchy, 2), "the switch left the skill menu");
+            Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnClickView));
+            Assert.True(Person.WaitFor(() => game.curModuleType == Match.PlayModuleType.SingleView && game.GetGameState() != Match.StateType.PitchAndSteal, 10),
+                "View does not play on: " + game.curModuleType + " " + game.GetGameState());
+
+            Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnClickWatchExit));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 2), "no leave box: " + Person.Shown());
+            Assert.Contains(Manage.Utility.GetString(910331), Person.Labels<MessageBoxUI>());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.True(Person.WaitFor(() => Person.Scene == "SeasonScene", 10), "the match was not left: " + Person.Shown());
+            Assert.True(Person.Thrown() == "", "the match threw: " + Person.Thrown());
+            Lobby.Enter();
+        }
     }
 }

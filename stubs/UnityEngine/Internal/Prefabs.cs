@@ -89,6 +89,8 @@ namespace UnityEngine.Internal
         /// line "child.field same field" of the layout file makes the field of a filled child hold
         /// the object of the owner's field (a field of another component type: that component on the
         /// object, as a script beside an effect's Animation); the blank the child got instead is dropped.
+        /// A field of an array ("tweenMenu.itemList same buttonItems.gameObject"): the widget of each entry
+        /// of the owner's array, as a tween lists the buttons it slides.
         /// A widget the prefab's copy of a shared part does not have (a card with no price label on that
         /// screen): a line "child.field none" leaves the field empty, as the prefab did (a step named for a
         /// class takes that component of a GameObject field: "go_Card.PlayerBaseUI.cardData.label_AuctionPrice none").</summary>
@@ -100,16 +102,26 @@ namespace UnityEngine.Internal
                 {
                     bool none = kv.Value == "none" && kv.Key.Contains('.');
                     if (!none && !kv.Key.EndsWith(" same", StringComparison.Ordinal)) continue;
-                    object shared = none ? null : FieldOf(c, kv.Value)?.GetValue(c), target = c;
+                    object shared = none ? null : FieldOf(c, kv.Value)?.GetValue(c) ?? Each(c, kv.Value), target = c;
                     string[] path = (none ? kv.Key : kv.Key.Substring(0, kv.Key.Length - 5)).Split('.');
                     for (int i = 0; i < path.Length - 1 && target != null; i++) target = FieldOf(target, path[i]) is FieldInfo pf ? pf.GetValue(target) : (target as GameObject)?.GetComponent(path[i]);
                     FieldInfo f = target == null ? null : FieldOf(target, path[path.Length - 1]);
+                    if (f != null && shared is object[] each && f.FieldType.IsArray) { Array r = Array.CreateInstance(f.FieldType.GetElementType(), each.Length); Array.Copy(each, r, each.Length); shared = r; }
                     if (f != null && shared is Component sc && !f.FieldType.IsInstanceOfType(shared) && typeof(Component).IsAssignableFrom(f.FieldType))
                         shared = sc.m_GameObject.TryGetComponentOfType(f.FieldType) ?? Host.AddComponent(sc.m_GameObject, f.FieldType);
                     if (f == null || !none && (shared == null || !f.FieldType.IsInstanceOfType(shared))) continue;
                     if (f.GetValue(target) is Component blank && !ReferenceEquals(blank, shared)) Object.DestroyImmediate(blank.gameObject);
                     f.SetValue(target, shared);
                 }
+        }
+        // "buttonItems.gameObject": the widget of each entry of an array field, in the entries' order
+        static object[] Each(object o, string path)
+        {
+            int dot = path.IndexOf('.');
+            if (dot < 0 || !(FieldOf(o, path.Substring(0, dot))?.GetValue(o) is Array a)) return null;
+            object[] r = new object[a.Length];
+            for (int i = 0; i < a.Length; i++) r[i] = ValueAt(a.GetValue(i), path.Substring(dot + 1));
+            return r;
         }
         /// <summary>A widget the prefab holds under another one of the script's (a result's label in
         /// the group that shows it): a line "parent PATH PATH2" of the layout file moves the object
@@ -177,18 +189,19 @@ namespace UnityEngine.Internal
         /// <summary>A widget's animation whose clip calls a method of the widget's scripts at its end (an
         /// animation event, as a check mark's stamp ends): a line "clip FIELD Method" of the layout file
         /// gives the widget an Animation playing automatically a clip of a second with that event
-        /// ("clip . Method": the script's own object, as a screen's opening animation calls it).</summary>
+        /// ("clip . Method": the script's own object, as a screen's opening animation calls it; FIELD a
+        /// named child's name: that child, "child BoxArea Animation"; Method "-": a clip with no event).</summary>
         static void Clips(Component c)
         {
             if (!HasMemberLines(c.GetType(), "clip", out List<string> keys)) return;
             foreach (string key in keys)
             {
                 string field = key.Substring("clip ".Length);
-                GameObject g = TransformOf(field == "." ? c : ValueAt(c, field))?.m_GameObject;
+                GameObject g = (TransformOf(field == "." ? c : ValueAt(c, field)) ?? c.m_GameObject.m_Transform.Find(field))?.m_GameObject;
                 if (g == null) continue;
                 Animation an = (Animation)(g.TryGetComponentOfType(typeof(Animation)) ?? Host.AddComponent(g, typeof(Animation)));
                 an.clip = new AnimationClip { length = 1f };
-                an.clip.AddEvent(new AnimationEvent { functionName = Layout(c.GetType(), key), time = an.clip.length });
+                if (Layout(c.GetType(), key) != "-") an.clip.AddEvent(new AnimationEvent { functionName = Layout(c.GetType(), key), time = an.clip.length });
                 // a script added to an object already on the screen (GetComponent on a made object): its clip starts now
                 if (!g.m_IsAsset && g.activeInHierarchy) an.OnLive(true);
             }
