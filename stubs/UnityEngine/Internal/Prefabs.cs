@@ -15,7 +15,8 @@ namespace UnityEngine.Internal
         static readonly ConcurrentDictionary<Type, FieldInfo[]> s_Fields = new ConcurrentDictionary<Type, FieldInfo[]>();
         [ThreadStatic] static List<Type> s_Chain;
         /// <summary>The owner's field a component is being made for: its layout values ("frame_BoxUI
-        /// titleStringID 970348") are set before the new component's Awake reads them, as a prefab's are.</summary>
+        /// titleStringID 970348") are set before the new component's Awake reads them, as a prefab's are;
+        /// a line "unit_Record.records 1" gives the widget's own array in place of its class's, as for an entry.</summary>
         [ThreadStatic] static Tuple<Type, string> s_For;
         /// <summary>The owner's array entry a component is being made for ("mainMenues6"): a line
         /// "mainMenues6.buttonItems 3" of the owner's layout gives that entry's own array in place of its
@@ -77,7 +78,7 @@ namespace UnityEngine.Internal
             if (own) chain.Add(c.GetType());
             Tuple<Type, string> made = s_For, entry = s_Entry;
             s_For = s_Entry = null;
-            try { FillFields(c, c.GetType(), c.m_GameObject, chain, entry); NamedChildren(c); SharedFields(c); Parents(c); Wire(c); Clips(c); if (made != null) SetMembers(made.Item1, made.Item2, c); }
+            try { FillFields(c, c.GetType(), c.m_GameObject, chain, entry ?? made); NamedChildren(c); SharedFields(c); Parents(c); Wire(c); Clips(c); if (made != null) SetMembers(made.Item1, made.Item2, c); }
             finally { if (own) chain.RemoveAt(chain.Count - 1); }
         }
 
