@@ -11,7 +11,7 @@ namespace Unit
 		{
 			for (int i = 0; i < label_Position.Length; ++i)
 			{
-				int value = null != player ? player.GetPositionStat((PlayerPosition)i) : 0;
+				int value = null != player && PlayerPosition.DH != (PlayerPosition)i ? player.GetPositionStat((PlayerPosition)i) : 0;
 				UIUtil.SetLabel(label_Position[i], 0 < value ? value.ToString() : "-");
 			}
 		}
