@@ -106,13 +106,7 @@ namespace Game.Tests
         [Fact]
         public void TheMenuSwitchSwapsMenusAndExitLeavesTheMatch()
         {
-            SeasonTests.EnterNewSeason();
-            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
-            Person.Wait(1);
-            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickPlayAllTab));
-            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
-            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "no match: " + Person.Shown());
-            Match.GameManager game = Match.Instance.gameMgr;
+            Match.GameManager game = MatchDataTests.HandPlayedMatch();
             int frames = 0;
             // the person's pitcher waits for his pitch: the menu stands still
             bool ready = Person.WaitFor(() =>
