@@ -30,10 +30,16 @@ namespace GameServer
             return mode == "versus0" ? a.progress.actionRankPoint : mode == "versus1" ? a.progress.simulRankPoint : 0;
         }
 
+        /// <summary>Whether a mode keeps rank points (the versus modes).</summary>
+        public static bool Ranked(string mode)
+        {
+            return mode == "versus0" || mode == "versus1";
+        }
+
         /// <summary>The team's (the session's, or a's) place in the mode's rank points (0 when unranked or not a ranked mode).</summary>
         public static int Rank(ClientSession s, string mode, Account a = null)
         {
-            return mode == "versus0" || mode == "versus1" ? LobbyInfoHandlers.RankOf(s, x => RankPoint(x, mode), mode, a) : 0;
+            return Ranked(mode) ? LobbyInfoHandlers.RankOf(s, x => RankPoint(x, mode), mode, a) : 0;
         }
 
         /// <summary>Records a finished match of a mode: win/loss/draw, streaks and the daily missions.</summary>
@@ -57,7 +63,7 @@ namespace GameServer
             {
                 rec[2]++;
             }
-            if (mode == "versus0" || mode == "versus1")
+            if (Ranked(mode))
             {
                 // the rank point an AI team's match wins or loses (VersusDefineTBL), never below zero
                 int step = Tables.Int(Tables.Rows("VersusDefineTBL")[0], 21);

@@ -1192,7 +1192,7 @@ namespace GameServer
                     a.AddLine(true, room.mode, card.uniqueID, pit);
                 }
             }
-            if (room.mode != "versus0" && room.mode != "versus1") return;
+            if (!MatchHandlers.Ranked(room.mode)) return;
             Account rival = (home ? room.awaySession : room.homeSession)?.account;
             string[] row = rival == null ? Tables.Row("SeasonTeamLineupTBL", opp.userID) : null;
             a.versusGames.Add(new VersusGame
