@@ -366,6 +366,56 @@ namespace Game.Tests
             Lobby.Home();
         }
 
+        /// <summary>A grade 1 piece brought to full exp with oils and upgraded: the server's dice fail it, then (oiled up
+        /// again) pass it. Each result box shows its own result's piece and stats alone.</summary>
+        [Fact]
+        public void UpgradeResultBoxShowsOnlyItsOwnResult()
+        {
+            Lobby.ByMail(EQUIP_OIL, 11);
+            Lobby.Home();
+            OpenScreen(TeamManageSubScene.Type.EquipUpgrade);
+            System.Reflection.FieldInfo piece = typeof(EquipUpgradeItemListUI).GetField("equipBase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            EquipBase target = UnityEngine.Internal.Host.ActiveBehaviours().OfType<EquipUpgradeItemListUI>().Where(u => u.isActiveAndEnabled)
+                .Select(u => piece.GetValue(u) as EquipBase).FirstOrDefault(e => e != null && e.grade == 1 && e.exp == 0);
+            Assert.True(target != null, "no grade 1 piece without exp listed: " + Person.Shown());
+            void TapPiece()
+            {
+                EquipUpgradeItemListUI row = UnityEngine.Internal.Host.ActiveBehaviours().OfType<EquipUpgradeItemListUI>().First(u => u.isActiveAndEnabled && piece.GetValue(u) == target);
+                UnityEngine.Internal.Host.Post(() => row.OnClickItem());
+                Person.Wait(1);
+            }
+            // oils up to full exp, then the upgrade with the dice of the seed: its result box's labels
+            string Upgrade(int oils, int seed)
+            {
+                TapPiece();
+                for (int i = 0; i < oils; i++) Person.Tap<EquipExpUpItemSelectUI>(nameof(EquipExpUpItemSelectUI.OnClickPlus), EQUIP_OIL);
+                Person.Tap<PlayerEquipExpupBoxUI>(nameof(PlayerEquipExpupBoxUI.OnClickExpupOK));
+                Lobby.Settle();
+                Person.Tap<PlayerEquipExpupBoxUI>(nameof(PlayerEquipExpupBoxUI.OnClose));
+                TapPiece();
+                System.Random dice = GameServer.Reply.random;
+                GameServer.Reply.random = new System.Random(seed);
+                try
+                {
+                    Person.Tap<EquipTranscendInfoUI>(nameof(EquipTranscendInfoUI.OnClickTranscend));
+                    Assert.True(Person.WaitFor(() => Person.Screen<EquipUpgradeResultBoxUI>() != null, 10), "no result box: " + Person.Shown());
+                }
+                finally
+                {
+                    GameServer.Reply.random = dice;
+                }
+                string shown = Person.Labels<EquipUpgradeResultBoxUI>();
+                Person.Tap<EquipUpgradeResultBoxUI>(nameof(EquipUpgradeResultBoxUI.OnClose));
+                return shown;
+            }
+            // EquipPartsGradeTBL passes a grade 1 piece below 80,000,000 of 1e8: seed 4 rolls 81,594,452, seed 1 24,866,858
+            string failed = Upgrade(10, 4);
+            Assert.True(failed.Contains("label_FailCurrStat") && !failed.Contains("label_Suc"), "the fail box shows: " + failed);
+            string passed = Upgrade(1, 1);   // the fail took 5 exp
+            Assert.True(passed.Contains("label_SucCurrStat") && !passed.Contains("label_Fail"), "the success box shows: " + passed);
+            Lobby.Home();
+        }
+
         /// <summary>A piece from the shop deleted from a player's equipment list: the server drops it
         /// and the list no longer shows it.</summary>
         [Fact]
