@@ -84,9 +84,10 @@ public class HomerunSceneProtocol : IProtocol
 	void OnRecv_A_HOMERUNMODE_START(PacketRead reader)
 	{
 		Result result = GProtocol.OnRecv_A_HOMERUNMODE_START(reader);
-		// 1: not enough point, 2: not enough cash.
+		// 1: not enough point, 2: not enough cash: the shop's question for that money, as a short balance has it.
+		E_GAME_MONEY money = (result.server == 1) ? E_GAME_MONEY.eGM_POINT : E_GAME_MONEY.eGM_CASH;
 		if (result.server == 0) { if (scene != null) scene.OnMatchStart(); }
-		else Debug.LogWarningFormat("[HOMERUN] start refused ({0})", result.server);
+		else if (Manage.App.Utility.OpenMoveShopMessageBox(money, homerunMgr.GetBuffItemCost(money))) Debug.LogWarningFormat("[HOMERUN] start refused ({0})", result.server);
 	}
 
 	/// <summary>The run's totals (the manager's result) and the batter who played it.</summary>

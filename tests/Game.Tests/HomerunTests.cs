@@ -93,11 +93,15 @@ public class HomerunTests
 		Assert.Contains(powerLine + Manage.Utility.GetString(STRING.ACTIVE_OFF) + ")\n", Buffs());
 		GameServer.Account account = Lobby.Account;
 		int games;
+		long cash;
 		lock (Lobby.Server.gate)
 		{
 			// the team's best run so far was hit with its first card, for more points than this run makes
 			account.homerunPlayer = first;
 			account.progress.homerunPoint = 100000;
+			// 5 diamonds, which the start's answer tells the client (put back after)
+			cash = account.cash;
+			account.cash = 5;
 			games = account.LineOf(false, batter, "homerun")[(int)BatterRecord.Type.Game];
 		}
 		Person.Tap<HomerunStartSceneUI>(nameof(HomerunStartSceneUI.OnClickStartGame));
@@ -174,6 +178,14 @@ public class HomerunTests
 			Assert.True(tiers.Contains((tier.rankingMIN == tier.rankingMAX ? Manage.Utility.GetStringFormat(900414, tier.rankingMIN) : Manage.Utility.GetStringFormat(917105, tier.rankingMIN, tier.rankingMAX))
 				+ "  " + Manage.Utility.GetStringFormat(901062, Manage.Utility.GetMoneyText(tier.rewardMoney)) + ", " + Manage.Utility.GetItemName(tier.rewardItem) + " x" + Manage.Utility.GetMoneyText(tier.rewardItem_Value)), "the rank rewards: " + tiers);
 		Person.Tap<HomerunRankRewardBoxUI>(nameof(HomerunRankRewardBoxUI.OnClickClose));
+		// a start with Combo Shield (10 diamonds) is refused: the shop's question for diamonds shows
+		Person.Tap<HomerunMainSceneUI>(nameof(HomerunMainSceneUI.OnClickSelectPlayer));
+		Person.Tap<HomerunBuffItemInfoUI>(nameof(HomerunBuffItemInfoUI.OnClickBuff), (int)BuffItemEffectType.Buff_Combo_Shield);
+		Person.Tap<HomerunStartSceneUI>(nameof(HomerunStartSceneUI.OnClickStartGame));
+		bool asked = Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 5);
+		lock (Lobby.Server.gate) account.cash = cash;
+		Assert.True(asked && Person.Labels<MessageBoxUI>().Contains("Message: [00deff]" + Manage.Utility.GetString(900084) + "[-] " + Manage.Utility.GetString(900601)), "no refusal shown: " + Person.Shown());
+		Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnCancel));
 		Lobby.Home();
 	}
 
