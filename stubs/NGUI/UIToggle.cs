@@ -1,6 +1,7 @@
 // Small working replacement for the NGUI widget kit: UIToggle, a checkbox or a radio button of a group.
 // It keeps its value, turns the other toggles of its group off, shows or hides its active sprite and
-// runs onChange while UIToggle.current is this toggle.
+// runs onChange while UIToggle.current is this toggle when its value changes (a tap or code setting it),
+// not at its Start, which only shows the state it was given.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -62,7 +63,7 @@ public class UIToggle : UIWidgetContainer
 		mStarted = true;
 		bool instant = instantTween;
 		instantTween = true;
-		Set(startsActive, true);
+		Set(startsActive, false);
 		instantTween = instant;
 	}
 

@@ -133,5 +133,45 @@ namespace Game.Tests
             Assert.Equal(Manage.Utility.GetString(shadow ? 991024 : 991023), toggle.textLabel.text);
             Lobby.Home();
         }
+
+        /// <summary>Settings turned on by their toggles, and a volume dragged to a quarter, are kept through a
+        /// versus simulation's match screen, which loads its own option rows, and through the environment
+        /// tab opened again: a toggle's start shows its state and stores none (issue 107).</summary>
+        [Fact]
+        public void OptionsSetByTapsAreKeptThroughASimulatedMatch()
+        {
+            void EnvironmentTab()
+            {
+                Lobby.Enter();
+                Person.Tap<MainMenuScene>(nameof(MainMenuScene.OnOption));
+                Assert.True(Person.WaitFor(() => Person.Scene == "OptionScene" && Person.Screen<OptionSceneUI>() != null, 5), "no options: " + Person.Shown());
+                Lobby.Settle();
+                Person.Tap<OptionSceneUI>(nameof(OptionSceneUI.OnChangeEnvironmentTab));
+                Lobby.Settle();
+            }
+            EnvironmentTab();
+            foreach (string name in new[] { "Toggle_vibrate", "Toggle_TrailPitcher", "Toggle_TrailBatter", "Toggle_volume3" })
+            {
+                UIToggleEx toggle = (UIToggleEx)Host.FindActive("UIToggleEx@" + name);
+                Host.Post(() => toggle.Set(true));
+            }
+            UISlider bgm = (UISlider)Host.FindActive("UISlider@Slider_volume0");
+            Host.Post(() => bgm.Set(0.25f));
+            Host.Step();
+            Assert.True(GameSetting.IsVibrate && GameSetting.IsPlayOptionPitchTrail && GameSetting.IsPlayOptionBattingTrail && GameSetting.fVolume_CHEERSONG > 0f, "the taps did not turn the settings on");
+            Assert.Equal(0.25f, GameSetting.fVolume_BGM);
+            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+            Person.Tap<GameModeSceneUI>(nameof(GameModeSceneUI.OnClickAction), GameModeSelectUI.BTN.VersusSimul, null);
+            Assert.True(Person.WaitFor(() => Person.Scene == "VersusScene", 10), "not opened: " + Person.Shown());
+            Lobby.Settle();
+            Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickInGameStart));
+            Assert.True(Person.WaitFor(() => Person.Screen<MatchSimulPlayUI>() != null, 30), "no simulated match: " + Person.Shown());
+            Lobby.Settle();
+            Assert.True(GameSetting.IsVibrate && GameSetting.IsPlayOptionPitchTrail && GameSetting.IsPlayOptionBattingTrail && GameSetting.fVolume_CHEERSONG > 0f, "the match screen turned settings off");
+            Assert.Equal(0.25f, GameSetting.fVolume_BGM);
+            EnvironmentTab();
+            Assert.Equal(0.25f, GameSetting.fVolume_BGM);
+            Lobby.Home();
+        }
     }
 }
