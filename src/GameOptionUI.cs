@@ -531,7 +531,8 @@ public class GameOptionUI : UIBase, IGameStateUI
 		{
 			if ( toggle_Object != null )
 			{
-				toggle_Object.value = value;
+				// Shown without the toggle's handler, which would store 0.5 over a dragged volume.
+				toggle_Object.Set(value, false);
 				// The label shows text 910061 when the value is true and 910062 when it is false.
 				toggle_Object.textLabel.text = Utility.GetString( (value == true ? 910061 : 910062) );
 			}

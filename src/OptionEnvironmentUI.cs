@@ -443,8 +443,8 @@ public class OptionEnvironmentUI : UIBase
         if (bSlider == true)
         {
             // Only the slider path needs this; dragging to exactly 0 unchecks the toggle, any
-            // other value checks it.
-            Toggle_volume[(int)type].value = Slider_volume[(int)type].value == 0f ? false : true;
+            // other value checks it (without its handler, which would store 0.5 over the drag).
+            Toggle_volume[(int)type].Set(Slider_volume[(int)type].value == 0f ? false : true, false);
         }
 
         RefreshVolume();
