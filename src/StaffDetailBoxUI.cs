@@ -14,7 +14,6 @@ public class StaffDetailBoxUI : UIBase
 	public StaffBase compareStaff { get; private set; }
 	public int rosterNo { get; private set; }
 	private Action<StaffBase> onChange;
-	private Action<int> onSwitch;
 
 	private static StaffDetailBoxUI Active()
 	{
@@ -31,7 +30,7 @@ public class StaffDetailBoxUI : UIBase
 		StaffDetailBoxUI ui = Active();
 		if (null == ui) return null;
 		ui.onChange = onChange;
-		ui.onSwitch = onSwitch;
+		if (null != ui.uiDetail) ui.uiDetail.onClickSwitch = onSwitch;
 		ui.rosterNo = rosterNo;
 		ui.compareStaff = compare;
 		ui.Apply(staff);
@@ -67,6 +66,5 @@ public class StaffDetailBoxUI : UIBase
 	}
 
 	public void OnClickChange() { if (null != onChange) onChange(compareStaff); Close(); }
-	public void OnClickSwitch() { if (null != onSwitch && null != staff) onSwitch(staff.uniqueID); }
 	public void OnClickClose() { Close(); }
 }

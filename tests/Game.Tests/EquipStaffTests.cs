@@ -287,7 +287,11 @@ namespace Game.Tests
             Person.Tap<StaffDetailInfoUI>(nameof(StaffDetailInfoUI.OnClickOpenFilterBox));
             Person.Tap<PositionFilterBoxUI>(nameof(PositionFilterBoxUI.OnClick_PosC));
             Assert.Contains("label_emptyDesc: " + Manage.Utility.GetString(925255), Person.Labels<StaffDetailBoxUI>());
-            Person.Tap<StaffDetailBoxUI>(nameof(StaffDetailBoxUI.OnClickSwitch));
+            // the detail's switch button (its StaffSwitchTBL row) opens the switch box with the row's cost; its OK switches
+            Assert.Contains("labels5: " + Manage.Utility.GetString(974004), Person.Labels<StaffDetailBoxUI>());
+            Person.Tap<StaffDetailInfoUI>(nameof(StaffDetailInfoUI.OnClickSwitchOpen));
+            Assert.Contains("label_cost: 100", Person.Labels<StaffSwitchBoxUI>());
+            Person.Tap<StaffSwitchBoxUI>(nameof(StaffSwitchBoxUI.OnClickOK));
             Lobby.Settle();
             Assert.NotEqual(before, staff.staffID);
             Assert.Equal(StaffTBL.GetData(before).position, StaffTBL.GetData(staff.staffID).position);
