@@ -44,6 +44,12 @@ public class StaffDetailBoxUI : UIBase
 
 	public static void Close() { MainUI.InactiveUI<StaffDetailBoxUI>(UI.StaffDetailBoxUI); }
 
+	public override bool Shuts()
+	{
+		Close();
+		return true;
+	}
+
 	public override void Init()
 	{
 		base.Init();
