@@ -35,6 +35,8 @@ public class EffectPlayerLimitBreakResultBoxUI : UIBase {
         }
 
         if (null != uiLimitBreak2D) {
+            // The clone copies the prefab's disabled flag (Resources/Prefabs): the live view runs.
+            uiLimitBreak2D.enabled = true;
             uiLimitBreak2D.Init();
             // Only the 2D view takes touches; closing goes through the delay check below.
             uiLimitBreak2D.onClickClose = OnClickClose;
