@@ -142,9 +142,10 @@ namespace Match
         public void SetPassInning(int inning) { setInfo.passInning = Mathf.Clamp(inning, 0, 9); }
 
         /// <summary>
-        /// Switches Play to Simul when the start inning is before passInning, or when the starting
-        /// half does not match the chosen style for the user's side. Any other play type is left as
-        /// it is.
+        /// Switches Play to Simul when the start inning is before passInning (the All style then
+        /// becomes AllAuto, which the inning change hands back to the person at passInning), or when
+        /// the starting half does not match the chosen style for the user's side. Any other play
+        /// type is left as it is.
         /// </summary>
         public void AdjustPlayType()
         {
@@ -153,7 +154,7 @@ namespace Match
             {
                 #region # check type
                 // E.g. gameInning 3 gives startInning 7, so a passInning of 8 or more simulates.
-                if (setInfo.startInning < passInning) { r = PlayType.Simul; }
+                if (setInfo.startInning < passInning) { r = PlayType.Simul; if (playStyle == PlayStyle.All) SetPlayStyle(PlayStyle.AllAuto); }
                 else
                 {
                     switch (playStyle)

@@ -883,7 +883,7 @@ namespace Net
                 data.SetPassInning(seasonMgr.passInning);
                 data.AdjustPlayType();
 
-                data.SetModuleType(Season.Utility.GetModuleType(seasonMgr.playType));
+                data.SetModuleType(Season.Utility.GetModuleType(data.playType));
 
                 int itemUID = reader.ReadInt32();
                 // A buff item is used only when the server returns a positive unique ID that
@@ -927,7 +927,7 @@ namespace Net
                 loader.gameRule = Match.GameRule.Normal;
                 loader.gameLevel = Season.Utility.GetSeasonDifficultAISensitive(seasonMgr.seasonLevel);
                 loader.gameInning = Season.Utility.gamePlayInning;
-                loader.playStyle = seasonMgr.playStyle;
+                loader.playStyle = data.playStyle;
                 loader.passInning = seasonMgr.passInning;
                 loader.stadiumID = Season.Utility.GetSeasonMatchStadiumID(homeTeamInfo.teamID, null);
                 loader.isWithDH = Manage.Utility.IsWithDHFromTeamID(homeTeamInfo.teamID);

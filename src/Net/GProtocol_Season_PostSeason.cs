@@ -318,7 +318,7 @@ namespace Net
                 dataMgr.SetPlayStyle(seasonMgr.playStyle);
                 dataMgr.SetPassInning(seasonMgr.passInning);
                 dataMgr.AdjustPlayType();
-                dataMgr.SetModuleType(Season.Utility.GetModuleType(seasonMgr.playType));
+                dataMgr.SetModuleType(Season.Utility.GetModuleType(dataMgr.playType));
 
                 int itemID = reader.ReadInt32();
                 // Zero or below means no item was used; usedItemID is only set when the item is
@@ -358,7 +358,7 @@ namespace Net
                 dataLoader.gameRule = Match.GameRule.Normal;
                 dataLoader.gameLevel = Season.Utility.GetSeasonDifficultAISensitive(seasonMgr.seasonLevel);
                 dataLoader.gameInning = Season.Utility.gamePlayInning;
-                dataLoader.playStyle = seasonMgr.playStyle;
+                dataLoader.playStyle = dataMgr.playStyle;
                 dataLoader.passInning = seasonMgr.passInning;
                 dataLoader.stadiumID = Season.Utility.GetSeasonMatchStadiumID(tiHome.teamID, null);
                 dataLoader.isWithDH = Manage.Utility.IsWithDHFromTeamID(tiHome.teamID);
@@ -1006,7 +1006,7 @@ namespace Net
                 dataMgr.SetPlayStyle(seasonMgr.playStyle);
                 dataMgr.SetPassInning(seasonMgr.passInning);
                 dataMgr.AdjustPlayType();
-                dataMgr.SetModuleType(Season.Utility.GetModuleType(seasonMgr.playType));
+                dataMgr.SetModuleType(Season.Utility.GetModuleType(dataMgr.playType));
 
                 if (!dataMgr.isQuickPlay)
                 {

@@ -177,6 +177,34 @@ namespace Game.Tests
             Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
         }
 
+        /// <summary>Job: Play all with the inning slider at 2 (play from inning 2): the first inning runs
+        /// simulated, both sides on the AI, and the person takes his side over at the second inning.</summary>
+        [Fact]
+        public void PlayFromInningTwoSimulatesTheFirstAndHandsOverAtTheSecond()
+        {
+            SeasonTests.EnterNewSeason();
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+            Person.Wait(1);
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickPlayAllTab));
+            Person.Tap<Unit.SliderSelectUI>(nameof(Unit.SliderSelectUI.OnDragFinish), 1f / 8); // the inning slider (1 to 9) at 2
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "no match: " + Person.Shown());
+            Match.GameManager game = Match.Instance.gameMgr;
+            Assert.True(Person.WaitFor(() => game.curModuleType != Match.PlayModuleType.Max, 10), "no module");
+            Assert.Equal(Match.PlayModuleType.SingleAI, game.curModuleType);
+            int frames = 0; // the person taps the screen past the views of his half; the first pitch of his is at the second inning
+            bool mine = Person.WaitFor(() =>
+            {
+                if (++frames % 30 == 0 && game.curModuleType == Match.PlayModuleType.Single) Host.Post(UnityEngine.Input.Tap);
+                return (game.attackTeam.isControl || game.defenseTeam.isControl) && game.GetGameState() == Match.StateType.PitchAndSteal;
+            }, 900);
+            Assert.True(mine, "the person never takes over: " + game.curModuleType + " in " + game.gameInfo.inning + " " + Person.Shown());
+            Assert.Equal(2, game.gameInfo.inning);
+            Assert.Equal(Match.InningType.Top, game.gameInfo.inningType);
+            Assert.Equal(Match.PlayModuleType.Single, game.curModuleType);
+            Lobby.Enter();
+        }
+
         /// <summary>Job: a season game of the Play tab switched to View from the match menu at the first
         /// pitch plays on by itself as a live game, both sides on the AI, with no tap of the person's, to
         /// its result; the AI's swings meet the ball, so the game's record holds hits.</summary>
