@@ -1,9 +1,7 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// The all-star game of the season's break: the round's match is the game of the two all-star teams
 /// (SeasonManager.asFactory), the user playing his. The play options are chosen (the all-star game
-/// is played through, or simulated with a quick ticket) and the server starts it with both lineups.
+/// is played through: the box's auto tabs say so) and the server starts it with both lineups.
 /// </summary>
 public class SeasonAllStarGameScene : SeasonSubScene
 {
@@ -30,8 +28,8 @@ public class SeasonAllStarGameScene : SeasonSubScene
 	}
 
 	/// <summary>
-	/// A quick play takes the first quick ticket owned, as a pennant match does; without the choice
-	/// the main screen comes back.
+	/// An auto tab (Simulation, Quick) plays all innings, as the box says, and takes no ticket;
+	/// without the choice the main screen comes back.
 	/// </summary>
 	void OnPlaySelect(MsgID id)
 	{
@@ -40,9 +38,7 @@ public class SeasonAllStarGameScene : SeasonSubScene
 			sceneMgr.ChangeState(Type.SeasonMain, true);
 			return;
 		}
-		int ticket = 0;
-		List<ItemData> tickets = Manage.Utility.GetMyItemList(ITEM_EFFECT_CATEGORY.QuickTicket);
-		if (seasonMgr.playQuick && seasonMgr.playType == Match.PlayType.Simul && 0 < tickets.Count) ticket = tickets[0].nUniqueID;
-		sceneProtocol.OnSend_R_SEASON_ALLSTAR_START(seasonMgr.playType, seasonMgr.playStyle, seasonMgr.passInning, ticket);
+		if (seasonMgr.playType == Match.PlayType.Simul) seasonMgr.ApplyPlayType(Match.PlayType.Play, Match.PlayStyle.All, false);
+		sceneProtocol.OnSend_R_SEASON_ALLSTAR_START(seasonMgr.playType, seasonMgr.playStyle, seasonMgr.passInning, 0);
 	}
 }

@@ -1,4 +1,5 @@
 using System.Linq;
+using UnityEngine.Internal;
 using Xunit;
 
 namespace Game.Tests
@@ -125,13 +126,36 @@ namespace Game.Tests
             Person.Tap<SeasonProgressBoxUI>(nameof(SeasonProgressBoxUI.OnClickClose));
         }
 
+        /// <summary>The all-star game started from the season main screen with the play box's tab given: an auto tab
+        /// says the game is played through, so it starts as a hand game (its start logging no error) and takes no
+        /// quick ticket; switched to View at the first pitch it plays on to its result screen.</summary>
+        internal static void PlayAllStar(string tab)
+        {
+            int tickets = Singleton<ItemManager>.Inst.GetItemCountByEffCategory((int)ITEM_EFFECT_CATEGORY.QuickTicket);
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+            Person.Wait(1);
+            Person.ClearLog();
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(tab);
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 20), "no match: " + Person.Shown());
+            Assert.DoesNotContain("!!!--ERROR--!!!", Person.Shown());
+            Match.GameManager play = Match.Instance.gameMgr;
+            int frames = 0; // the person taps the screen past the line-up and player views to the first pitch
+            Assert.True(Person.WaitFor(() => { if (++frames % 30 == 0) Host.Post(UnityEngine.Input.Tap); return play.GetGameState() == Match.StateType.PitchAndSteal && Person.Screen<MatchGameMenuUI>() != null; }, 60),
+                "no first pitch: " + play.GetGameState() + " " + Person.Shown());
+            Assert.Equal(Match.PlayModuleType.Single, play.curModuleType);
+            Assert.Equal(tickets, Singleton<ItemManager>.Inst.GetItemCountByEffCategory((int)ITEM_EFFECT_CATEGORY.QuickTicket));
+            Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnClickView));
+            Assert.True(Person.WaitFor(() => Person.Screen<SeasonMatchResultSceneUI>() != null, 1800), "no result: " + Person.Shown());
+        }
+
         /// <summary>Job: before round 4 the all-star game is up: the user's all-star team (his own lineup)
-        /// plays the all-stars of the other teams (auto play: its start logs no error), the server records it as done and pays
+        /// plays the all-stars of the other teams (the Quick tab: played through, no ticket taken), the server records it as done and pays
         /// the level's all-star bonus; the pennant race goes on with its round.</summary>
         [Fact]
         public void AllStarGameIsPlayedAndTheSeasonGoesOn()
         {
-            SeasonTests.GetTickets(5);
+            SeasonTests.GetTickets(6); // one left after the quick plays to the all-star
             SeasonTests.EnterNewSeason();
             for (int i = 0; i < 6 && !Season.isPlayAllStar; i++)
             {
@@ -141,15 +165,8 @@ namespace Game.Tests
             }
             Assert.True(Season.isPlayAllStar && Server.progress.seasonAllStar == 1, "no all-star game: round " + Season.roundNumber);
             long gold = Server.point;
-            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
-            Person.Wait(1);
-            // auto play: the match starts in the play scene, its start logging no error, and is simulated to its result
-            Person.ClearLog();
-            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickAutoSimulTab));
-            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
-            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 20), "no match: " + Person.Shown());
-            Assert.DoesNotContain("!!!--ERROR--!!!", Person.Shown());
-            Assert.True(Person.WaitFor(() => Person.Screen<SeasonMatchResultSceneUI>() != null, 1500), "no result: " + Person.Shown());
+            Assert.True(Singleton<ItemManager>.Inst.GetItemCountByEffCategory((int)ITEM_EFFECT_CATEGORY.QuickTicket) > 0, "no ticket left");
+            PlayAllStar(nameof(SeasonMatchPlaySelectBoxUI.OnClickTeamAutoQuickTab));
             Season.MatchPlay game = Season.GetUserMatchPlay();
             Assert.True(game.isAllStar && game.IsExitsResult());
             Assert.Equal(new[] { SeasonAllStarDefine.aTeamID, SeasonAllStarDefine.bTeamID }, new[] { game.awayTeamID, game.homeTeamID });

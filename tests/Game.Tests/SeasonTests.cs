@@ -56,9 +56,11 @@ namespace Game.Tests
             Assert.True(Person.Screen<SeasonMainInfoUI>() != null && round == 0, "no new season: round " + Season.roundNumber + " " + Season.seriesType + " " + Person.Shown());
         }
 
-        /// <summary>The round's match played quick with one ticket, to its result screen; then home.</summary>
+        /// <summary>The round's match played quick with one ticket, to its result screen; then home. The all-star
+        /// game is played through, so it is watched to its result instead.</summary>
         internal static void QuickPlay()
         {
+            if (Season.isPlayAllStar) { PostSeasonTests.PlayAllStar(nameof(SeasonMatchPlaySelectBoxUI.OnClickAutoSimulTab)); Lobby.Enter(); return; }
             Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
             Person.Wait(1);
             Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickTeamAutoQuickTab));
