@@ -293,8 +293,8 @@ namespace GameServer
             }
         }
 
-        /// <summary>A card's lines: this season's season games and those of every mode, then each
-        /// split by game type (0 the regular season: the season mode).</summary>
+        /// <summary>A card's lines: this season's season games and those of every mode, then the
+        /// versus lines by game type (0 action, 1 simulation: "versus0", "versus1"), 16-bit, then 32-bit.</summary>
         static void OnCardRecord(ClientSession s, PacketRead r)
         {
             int uid = r.ReadInt32();
@@ -306,12 +306,16 @@ namespace GameServer
             w.Serialize(uid);
             foreach (int v in season) w.Serialize((short)Math.Min(short.MaxValue, v));
             foreach (int v in total) w.Serialize(v);
-            w.Serialize((byte)1);
-            w.Serialize((byte)0);
-            foreach (int v in season) w.Serialize((short)Math.Min(short.MaxValue, v));
-            w.Serialize((byte)1);
-            w.Serialize((byte)0);
-            foreach (int v in season) w.Serialize(v);
+            foreach (bool wide in new[] { false, true })
+            {
+                w.Serialize((byte)2);
+                for (byte type = 0; type < 2; ++type)
+                {
+                    w.Serialize(type);
+                    foreach (int v in a.LineOf(pitcher, uid, "versus" + type))
+                        if (wide) w.Serialize(v); else w.Serialize((short)Math.Min(short.MaxValue, v));
+                }
+            }
             s.Send(w);
         }
     }
