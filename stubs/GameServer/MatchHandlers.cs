@@ -292,7 +292,7 @@ namespace GameServer
                 w.Serialize(a.userKey);
                 w.Serialize(a.teamName);
                 w.Serialize(SeasonHandlers.TeamID(a.teamNo));
-                w.Serialize(LobbyInfoHandlers.Ranking(s, x => RankPoint(x, room.mode), room.mode).IndexOf(a) + 1);
+                w.Serialize(Rank(s, room.mode, a));
                 w.Serialize(RankPoint(a, room.mode));
                 return;
             }
@@ -337,7 +337,7 @@ namespace GameServer
                 w.Serialize(a != null ? s.server.store.FindClub(a.clubKey)?.name ?? "" : "");
                 w.Serialize(a != null ? SeasonHandlers.TeamID(a.teamNo) : team);
                 w.Serialize((byte)MatchRoomHandlers.Overall(home ? room.home : room.away));
-                w.Serialize(a != null ? LobbyInfoHandlers.Ranking(s, x => RankPoint(x, room.mode), room.mode).IndexOf(a) + 1 : 0);
+                w.Serialize(a != null ? Rank(s, room.mode, a) : 0);
                 w.Serialize(a != null ? RankPoint(a, room.mode) : 0);
                 long price = 0;
                 if (a != null) foreach (Card c in a.cards) if (c.position >= 0) price += c.price;
