@@ -153,6 +153,64 @@ namespace Game.Tests
             Lobby.Home();
         }
 
+        /// <summary>Job: a batter's detail, records: each tab shows the line the server keeps for its mode
+        /// (the season's, the action versus', the simulation versus'), the Action tab not the season's.</summary>
+        [Fact]
+        public void APlayersRecordTabsShowEachModesLine()
+        {
+            Lobby.Enter();
+            PlayerBase batter = Singleton<RosterManager>.Inst.GetLineupBatters(Roster.defRosterNo)[0];
+            Func<int[], int> hits = line => line[(int)BatterRecord.Type.Hit1] + line[(int)BatterRecord.Type.Hit2] + line[(int)BatterRecord.Type.Hit3] + line[(int)BatterRecord.Type.Homerun];
+            int season, action, simul;
+            lock (Lobby.Server.gate)
+            {
+                // more season hits than action ones, and a simulation hit
+                GameServer.Account a = Lobby.Account;
+                action = hits(a.LineOf(false, batter.uniqueID, "versus0"));
+                a.AddLine(false, "season", batter.uniqueID, new[] { 1, action + 1, 0, action + 1 });
+                a.AddLine(false, "versus1", batter.uniqueID, new[] { 1, 1, 0, 1 });
+                season = hits(a.LineOf(false, batter.uniqueID, "season", "seasonGame"));
+                simul = hits(a.LineOf(false, batter.uniqueID, "versus1"));
+            }
+            Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
+            Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), TeamManageSubScene.Type.Roster_A);
+            Lobby.Settle();
+            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnPressCard), batter.uniqueID);
+            foreach ((string tab, int h) in new[] { (nameof(PlayerDefaultInfoUI.OnSeason), season), (nameof(PlayerDefaultInfoUI.OnVersusAction), action), (nameof(PlayerDefaultInfoUI.OnVersus), simul) })
+            {
+                Person.Tap<PlayerDefaultInfoUI>(tab);
+                Assert.True(Person.WaitFor(() => Person.Labels<PlayerDefaultInfoUI>().Contains("label_Value: " + h + " | label_Name: H |"), 5), tab + " shows not H " + h + ": " + Person.Labels<PlayerDefaultInfoUI>());
+            }
+            Person.Tap<PlayerDetailBoxUI>(nameof(PlayerDetailBoxUI.OnClose));
+            Lobby.Home();
+        }
+
+        /// <summary>Job: the records' tabs one after another: each best-record panel shows the players the
+        /// tab's mode ranks, and a rank with no player shows none (not the last tab's).</summary>
+        [Fact]
+        public void ARecordsTabKeepsNoRankersOfTheLastTab()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+            Person.Tap<GameModeSelectUI>(nameof(GameModeSelectUI.OnClickIntegrationRecord));
+            Assert.True(Person.WaitFor(() => Person.Scene == "IntegrationRecordScene", 10), "not opened: " + Person.Shown());
+            Lobby.Settle();
+            foreach ((string tab, IntegrationRecordSubScene.Type type) in new[] { (nameof(IntegrationRecordSceneUI.OnClickSeason), IntegrationRecordSubScene.Type.Season),
+                (nameof(IntegrationRecordSceneUI.OnClickAction), IntegrationRecordSubScene.Type.VersusAction), (nameof(IntegrationRecordSceneUI.OnClickSimul), IntegrationRecordSubScene.Type.VersusSimul) })
+            {
+                Person.Tap<IntegrationRecordSceneUI>(tab);
+                Lobby.Settle();
+                Season.RecordTopRankers ranks = Singleton<IntegrationRecordManager>.Inst.Get((int)type).recRanking.recTopRankers;
+                foreach (BestRecordRankPlayerInfoItemUI panel in Person.Screen<IntegrationRecordMainStepUI>().GetComponentsInChildren<BestRecordRankPlayerInfoItemUI>())
+                {
+                    var top = (panel.recType.ToString().StartsWith("B_") ? ranks.GetTopRankBattersOfType(panel.recType, 5) : ranks.GetTopRankPitchersOfType(panel.recType, 5)) ?? new System.Collections.Generic.List<Season.TopRankerInfo>();
+                    string ranked = string.Join(", ", top.Select(r => Manage.Utility.FindPlayerCard(r.uniqueID)?.name).Where(n => n != null));
+                    string shown = string.Join(", ", panel.GetComponentsInChildren<Unit.PlayerBaseUI>(false).SelectMany(p => p.GetComponentsInChildren<UILabel>(false)).Where(l => l.name == "label_Name").Select(l => l.text));
+                    Assert.True(ranked == shown, tab + ": the " + panel.recType + " panel shows " + shown + " for " + ranked);
+                }
+            }
+            Lobby.Home();
+        }
+
         /// <summary>Job: the homerun mode's start screen picks the first batter of the lineup, and the
         /// homerun records show the team's best run (its points, longest ball, homeruns and combo,
         /// kept by the server) with its batter in their four panels.</summary>
