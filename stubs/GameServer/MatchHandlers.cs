@@ -194,7 +194,7 @@ namespace GameServer
             RefillTickets(a);
             if (a.homerunTicket <= 0 || pointCost < 0 || cashCost < 0 || a.point < pointCost || a.cash < cashCost)
             {
-                Fail(s, PROTOCOL_TYPE.A_HOMERUNMODE_START, 2);
+                Fail(s, PROTOCOL_TYPE.A_HOMERUNMODE_START, (byte)(a.point < pointCost ? 1 : 2));
                 return;
             }
             a.homerunTicket--;
