@@ -119,12 +119,7 @@ namespace Game.Tests
         [Fact]
         public void OptionToggleTappedChangesItsSetting()
         {
-            Lobby.Enter();
-            Person.Tap<MainMenuScene>(nameof(MainMenuScene.OnOption));
-            Assert.True(Person.WaitFor(() => Person.Scene == "OptionScene" && Person.Screen<OptionSceneUI>() != null, 5), "no options: " + Person.Shown());
-            Lobby.Settle();
-            Person.Tap<OptionSceneUI>(nameof(OptionSceneUI.OnChangeEnvironmentTab));
-            Lobby.Settle();
+            EnvironmentTab();
             bool shadow = GameSetting.IsRealTimeShadowDrawing;
             UIToggleEx toggle = (UIToggleEx)Host.FindActive("UIToggleEx@Toggle_shadow");
             Host.Post(() => toggle.Set(!shadow));
@@ -140,15 +135,6 @@ namespace Game.Tests
         [Fact]
         public void OptionsSetByTapsAreKeptThroughASimulatedMatch()
         {
-            void EnvironmentTab()
-            {
-                Lobby.Enter();
-                Person.Tap<MainMenuScene>(nameof(MainMenuScene.OnOption));
-                Assert.True(Person.WaitFor(() => Person.Scene == "OptionScene" && Person.Screen<OptionSceneUI>() != null, 5), "no options: " + Person.Shown());
-                Lobby.Settle();
-                Person.Tap<OptionSceneUI>(nameof(OptionSceneUI.OnChangeEnvironmentTab));
-                Lobby.Settle();
-            }
             EnvironmentTab();
             foreach (string name in new[] { "Toggle_vibrate", "Toggle_TrailPitcher", "Toggle_TrailBatter", "Toggle_volume3" })
             {
@@ -172,6 +158,16 @@ namespace Game.Tests
             EnvironmentTab();
             Assert.Equal(0.25f, GameSetting.fVolume_BGM);
             Lobby.Home();
+        }
+
+        static void EnvironmentTab()
+        {
+            Lobby.Enter();
+            Person.Tap<MainMenuScene>(nameof(MainMenuScene.OnOption));
+            Assert.True(Person.WaitFor(() => Person.Scene == "OptionScene" && Person.Screen<OptionSceneUI>() != null, 5), "no options: " + Person.Shown());
+            Lobby.Settle();
+            Person.Tap<OptionSceneUI>(nameof(OptionSceneUI.OnChangeEnvironmentTab));
+            Lobby.Settle();
         }
     }
 }
