@@ -340,7 +340,9 @@ namespace Game.Tests
                     Person.Tap<VersusModeSceneUI>(nameof(VersusModeSceneUI.OnClickWatch));
                     Assert.True(Person.WaitFor(() => Person.Screen<WatchingRankUserItemUI>() != null, 10), "no match in the watch list: " + Person.Shown());
                     Assert.Contains("label_TeamName: Herons", Person.Labels<WatchingRankListBoxUI>());
-                    Person.Tap<WatchingRankUserItemUI>(nameof(WatchingRankUserItemUI.OnClickEnterWatch));
+                    // matches that other tests left in play are listed too: the Herons' row is the one tapped
+                    int herons = Host.ActiveBehaviours().OfType<WatchingRankUserItemUI>().ToList().FindIndex(i => i.GetComponentsInChildren<UILabel>(false).Any(l => l.text == "Herons")) + 1;
+                    Person.Tap("WatchingRankUserItemUI#" + herons, nameof(WatchingRankUserItemUI.OnClickEnterWatch));
                     Assert.True(Person.WaitFor(() => Person.Screen<WatchingVersusDetailBoxUI>() != null, 10), "no detail box: " + Person.Shown());
                     string detail = Person.Labels<WatchingVersusDetailBoxUI>();
                     Assert.Contains("label_GameType: " + Manage.Utility.GetString(880003) + " " + Manage.Utility.GetString(900823), detail);

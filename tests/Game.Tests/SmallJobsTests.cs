@@ -155,8 +155,6 @@ namespace Game.Tests
             Lobby.Settle();
             Assert.True(GameSetting.IsVibrate && GameSetting.IsPlayOptionPitchTrail && GameSetting.IsPlayOptionBattingTrail && GameSetting.fVolume_CHEERSONG > 0f, "the match screen turned settings off");
             Assert.Equal(0.25f, GameSetting.fVolume_BGM);
-            // the match is left unplayed: its room ends here, so no other test finds it in the watch list
-            lock (Lobby.Server.gate) GameServer.MatchRoomHandlers.Playing(Lobby.Account.userKey, 0).ended = true;
             EnvironmentTab();
             Assert.Equal(0.25f, GameSetting.fVolume_BGM);
             Lobby.Home();
