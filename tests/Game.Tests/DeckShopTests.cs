@@ -195,6 +195,23 @@ namespace Game.Tests
             Lobby.Settle();
         }
 
+        /// <summary>The new-user package's player list: its players are in no lineup, so each card
+        /// shows the player's main position (the front card's).</summary>
+        [Fact]
+        public void NewUserPackageListShowsThePlayersMainPositions()
+        {
+            Lobby.Enter();
+            Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnNewUser));
+            Assert.True(Person.WaitFor(() => Person.Screen<NewUserPackage_Element>() != null, 10), "no package: " + Person.Shown());
+            Person.Tap<NewUserPackage_Element>(nameof(NewUserPackage_Element.OnClick_PlayerList));
+            PackagePlayerCardItemUI[] cards = null;
+            Assert.True(Person.WaitFor(() => (cards = Host.ActiveBehaviours().OfType<PackagePlayerCardItemUI>().Where(c => c.PLAYER_BASE != null).ToArray()).Length > 0, 10), "no player list: " + Person.Shown());
+            foreach (PackagePlayerCardItemUI card in cards)
+                Assert.Equal(Manage.Utility.GetPositionNameENG(card.PLAYER_BASE.mainPosition), card.GetComponentsInChildren<UILabel>().First(l => l.name == "label_Position").text);
+            Person.Tap<PackagePlayerListBoxUI>(nameof(PackagePlayerListBoxUI.OnCancel));
+            Lobby.Settle();
+        }
+
         /// <summary>The lobby's monthly pass box buys it through its store product (ChargeTBL 5, a
         /// monthly pass): the store unpaid, nothing is taken or given; paid (the test's hook), the
         /// verify gives the pass and its time, the lobby shows it, the next login sends it and a

@@ -368,11 +368,12 @@ namespace UnityEngine.Internal
                 string member = key.Substring(field.Length + 1);
                 int dot = member.IndexOf('.');
                 object on = target;
-                if (dot > 0 && !(target is Object))
+                // "playerBaseUI position.enum_PosType MainPos": a field's member of a [Serializable] class field of the widget
+                while (dot > 0 && on != null && (!(on is Object) || FieldOf(on, member.Substring(0, dot)) != null))
                 {
-                    on = FieldOf(target, member.Substring(0, dot))?.GetValue(target);
+                    on = FieldOf(on, member.Substring(0, dot))?.GetValue(on);
                     member = member.Substring(dot + 1);
-                    dot = on is Object ? member.IndexOf('.') : -1;
+                    dot = on is Object || on != null && IsSerializableClass(on.GetType()) ? member.IndexOf('.') : -1;
                 }
                 if (dot > 0) SetMember((on as GameObject ?? (on as Component)?.gameObject)?.GetComponent(member.Substring(0, dot)), member.Substring(dot + 1), Layout(owner, key));
                 else SetMember(on, member, Layout(owner, key));
