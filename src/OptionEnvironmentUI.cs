@@ -65,6 +65,8 @@ public class OptionEnvironmentUI : UIBase
     {
         SetString();
         Toggle_Graphic[(int)GameSetting.gQuality].value = true;
+        // The toggle's start shows its state without its onChange: the CPU/RAM hints of the stored quality.
+        OnGraphicQuality();
         // A frame rate other than 60, 50 or 30 leaves every frame toggle unchecked.
         if (GameSetting.framerate == 60)
         {

@@ -23,6 +23,10 @@ namespace UILib
 		/// </summary>
 		internal bool opening;
 
+		/// <summary>When this UI was last shown (a count of shows): the one shown last is on top.</summary>
+		internal int shown;
+		static int shows;
+
 		public virtual void Init()
 		{
 			isInit = true;
@@ -53,6 +57,8 @@ namespace UILib
 				opening = false;
 				isActive = true;
 			}
+			if (null != this && isActive && (0 == shown || !gameObject.activeSelf))
+				shown = ++shows;
 			if (null != this && gameObject.activeSelf != isActive)
 				gameObject.SetActive(isActive);
 		}

@@ -41,15 +41,13 @@ namespace UILib
 		}
 
 		/// <summary>
-		/// The back key goes to the active children from the first slot on: UI lists the popups and
-		/// boxes before the screens, so the box on top is asked before the screen under it; true
-		/// when one of them closed.
+		/// The back key goes to the active children from the one shown last (on top) down, those
+		/// never shown through SetActive last, in slot order; true when one of them closed.
 		/// </summary>
 		public override bool Shuts()
 		{
-			for (int i = 0; i < uiBases.Length; ++i)
+			foreach (UIBase ui in System.Linq.Enumerable.OrderByDescending(uiBases, b => null != b ? b.shown : 0))
 			{
-				UIBase ui = uiBases[i];
 				if (null != ui && ui.isActive && ui.Shuts())
 					return true;
 			}

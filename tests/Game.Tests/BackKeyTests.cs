@@ -67,5 +67,24 @@ namespace Game.Tests
             Escape();
             Assert.True(Person.WaitFor(() => Person.Screen<ShopPopUpUI>() == null, 5), "the shop stays: " + Person.Shown());
         }
+
+        /// <summary>With the staff switch box opened over the staff's detail box (listed before it in
+        /// UI, issue 111), back closes the switch box on top, then the detail box.</summary>
+        [Fact]
+        public void EscapeClosesTheBoxOpenedLastFirst()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
+            Person.Tap<TeamManageLobbySceneUI>(nameof(TeamManageLobbySceneUI.OnClickSceneType), TeamManageSubScene.Type.StaffInven);
+            Lobby.Settle();
+            Person.Tap<StaffInvenSceneUI>(nameof(StaffInvenSceneUI.OnClickStaffInfo), Singleton<StaffManager>.Inst.GetStaffs()[0].uniqueID);
+            Person.Tap<StaffDetailInfoUI>(nameof(StaffDetailInfoUI.OnClickSwitchOpen));
+            Assert.True(Person.Screen<StaffSwitchBoxUI>() != null && Person.Screen<StaffDetailBoxUI>() != null, "no switch box over the detail: " + Person.Shown());
+
+            Escape();
+            Assert.True(Person.Screen<StaffSwitchBoxUI>() == null && Person.Screen<StaffDetailBoxUI>() != null, "not the box on top closed: " + Person.Shown());
+            Escape();
+            Assert.True(Person.Screen<StaffDetailBoxUI>() == null && Person.Screen<StaffInvenSceneUI>() != null, "the detail box stays: " + Person.Shown());
+            Lobby.Home();
+        }
     }
 }

@@ -291,6 +291,7 @@ namespace Game.Tests
             Assert.Contains("labels5: " + Manage.Utility.GetString(974004), Person.Labels<StaffDetailBoxUI>());
             Person.Tap<StaffDetailInfoUI>(nameof(StaffDetailInfoUI.OnClickSwitchOpen));
             Assert.Contains("label_cost: 100", Person.Labels<StaffSwitchBoxUI>());
+            Assert.DoesNotContain("label_UnUsedInfo", Person.Labels<StaffSwitchBoxUI>());   // its group hidden for a switch that costs (issue 112)
             Person.Tap<StaffSwitchBoxUI>(nameof(StaffSwitchBoxUI.OnClickOK));
             Lobby.Settle();
             Assert.NotEqual(before, staff.staffID);

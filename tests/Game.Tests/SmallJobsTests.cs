@@ -120,6 +120,7 @@ namespace Game.Tests
         public void OptionToggleTappedChangesItsSetting()
         {
             EnvironmentTab();
+            Assert.Contains("label_cpu: " + Manage.Utility.GetStringFormat(991033, Manage.Utility.GetString(991035 + (int)GameSetting.gQuality)), Person.Labels<OptionEnvironmentUI>());   // the hints show at open (issue 111)
             bool shadow = GameSetting.IsRealTimeShadowDrawing;
             UIToggleEx toggle = (UIToggleEx)Host.FindActive("UIToggleEx@Toggle_shadow");
             Host.Post(() => toggle.Set(!shadow));
