@@ -490,16 +490,18 @@ namespace Net
 				gLoader.playInning						= reader.ReadByte();
 				Match.PlayType fieldPlayType			= seasonMgr.playType;
 
-				// In Interact mode the user only plays certain half-innings. Before passInning the
-				// whole game is simulated. With Attack style, half-innings where the user's team
-				// is fielding are simulated. With Defense style, half-innings where the user's
-				// team is batting are simulated. Top means the away team bats, so a home user with
-				// Attack is simulated in the Top half.
-				if (seasonMgr.playType == Match.PlayType.Interact)
+				// In Play mode, as at the start (DataManager.AdjustPlayType), the user only plays
+				// certain half-innings. Before passInning the whole game is simulated, the All style
+				// as AllAuto, which hands the user his side at passInning. With Attack style,
+				// half-innings where the user's team is fielding are simulated. With Defense style,
+				// half-innings where the user's team is batting are simulated. Top means the away
+				// team bats, so a home user with Attack is simulated in the Top half.
+				if (seasonMgr.playType == Match.PlayType.Play)
 				{
 					if (gLoader.playInning < seasonMgr.passInning)
 					{
 						fieldPlayType = Match.PlayType.Simul;
+						if (dLoader.playStyle == Match.PlayStyle.All) dLoader.playStyle = Match.PlayStyle.AllAuto;
 					}
 					else
 					{
@@ -519,6 +521,7 @@ namespace Net
 				}
 
 				gLoader.playType						= fieldPlayType;
+				seasonMgr.matchDataMgr.SetModuleType(Season.Utility.GetModuleType(fieldPlayType));
 				gLoader.outCount						= reader.ReadByte();
 				gLoader.strikeCount						= reader.ReadByte();
 				gLoader.ballCount						= reader.ReadByte();

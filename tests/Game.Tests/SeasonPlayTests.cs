@@ -205,6 +205,42 @@ namespace Game.Tests
             Lobby.Enter();
         }
 
+        /// <summary>Job: Play all with the inning slider at 3, left from the match menu in the simulated second
+        /// inning and continued from the season screen: the rest of the game before the third inning runs
+        /// simulated, and the person takes his side over at the third inning, as in the started game.</summary>
+        [Fact]
+        public void ContinuedGameFromInningNHandsOverAtN()
+        {
+            SeasonTests.EnterNewSeason();
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+            Person.Wait(1);
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickPlayAllTab));
+            Person.Tap<Unit.SliderSelectUI>(nameof(Unit.SliderSelectUI.OnDragFinish), 2f / 8); // the inning slider (1 to 9) at 3
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "no match: " + Person.Shown());
+            Match.GameManager game = Match.Instance.gameMgr;
+            Assert.True(Person.WaitFor(() => game.gameInfo.inning == 2 && Person.Screen<MatchGameMenuUI>() != null, 600), "no second inning: " + game.gameInfo.inning + " " + Person.Shown());
+            Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnClickWatchExit));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 2), "no leave box: " + Person.Shown());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.True(Person.WaitFor(() => Person.Screen<SeasonMainInfoUI>() != null, 10), "the match was not left: " + Person.Shown());
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart)); // the continue box
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 2), "no continue box: " + Person.Shown());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Match.Instance.gameMgr.curModuleType != Match.PlayModuleType.Max, 10), "not continued: " + Person.Shown());
+            game = Match.Instance.gameMgr;
+            int frames = 0;
+            bool mine = Person.WaitFor(() =>
+            {
+                if (++frames % 30 == 0 && game.curModuleType == Match.PlayModuleType.Single) Host.Post(UnityEngine.Input.Tap);
+                return (game.attackTeam.isControl || game.defenseTeam.isControl) && game.GetGameState() == Match.StateType.PitchAndSteal || game.GetGameState() == Match.StateType.GameEnd;
+            }, 900);
+            Assert.True(mine && game.GetGameState() == Match.StateType.PitchAndSteal, "the person never takes over: " + game.curModuleType + " in " + game.gameInfo.inning + " " + Person.Shown());
+            Assert.Equal(3, game.gameInfo.inning);
+            Assert.Equal(Match.InningType.Top, game.gameInfo.inningType);
+            Lobby.Enter();
+        }
+
         /// <summary>Job: a season game of the Play tab switched to View from the match menu at the first
         /// pitch plays on by itself as a live game, both sides on the AI, with no tap of the person's, to
         /// its result; the AI's swings meet the ball, so the game's record holds hits.</summary>
