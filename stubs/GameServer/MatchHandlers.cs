@@ -339,9 +339,7 @@ namespace GameServer
                 w.Serialize((byte)MatchRoomHandlers.Overall(home ? room.home : room.away));
                 w.Serialize(a != null ? Rank(s, room.mode, a) : 0);
                 w.Serialize(a != null ? RankPoint(a, room.mode) : 0);
-                long price = 0;
-                if (a != null) foreach (Card c in a.cards) if (c.position >= 0) price += c.price;
-                w.Serialize(price);
+                w.Serialize(ModeHandlers.Price(a, (home ? room.home : room.away).members));
                 w.Serialize(rec[0]);
                 w.Serialize(rec[1]);
                 w.Serialize(rec[2]);

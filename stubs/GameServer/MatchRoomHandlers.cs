@@ -815,14 +815,14 @@ namespace GameServer
             return true;
         }
 
-        /// <summary>A side's overall as the client counts a lineup's (Manage.Utility.GetLineupTotalOverall):
-        /// the average of its players with a place.</summary>
+        /// <summary>A side's overall as the matching screen counts it (Match.TeamInfo.GetLineupTotalOverall):
+        /// the average of all the players the side was sent with, each built as the client builds a sent player's card
+        /// (at its PlayerTBL overall, RecruitHandlers.Overall, where the client's tables are not loaded: a server on its own).</summary>
         public static int Overall(Side side)
         {
-            List<Member> lineup = side.members.FindAll(m => m.pitcherPos != 255 || m.batterPos != 255);
             int sum = 0;
-            foreach (Member m in lineup) sum += m.player.playerBase.overall;
-            return lineup.Count > 0 ? sum / lineup.Count : 0;
+            foreach (Member m in side.members) sum += PlayerFactory.BuildNewCard(m.pid, m.enchant, m.breakValue)?.overall ?? RecruitHandlers.Overall(m.pid);
+            return side.members.Count > 0 ? sum / side.members.Count : 0;
         }
 
         /// <summary>A side chose its buffs (N_MATCH_BUFFITEM); false outside an action match. Once

@@ -269,10 +269,11 @@ namespace Game.Tests
 
         /// <summary>Another person (a second device, the team "Herons") plays a four-inning versus
         /// simulation; this team, on line, finds it in the versus screen's watch list, sees its
-        /// detail box under its kind with both teams' overalls, and watches it: the play screen
-        /// follows the match as a watcher to the result the player sees, and the result pages lead
-        /// back to the versus screen, with nothing of the match kept or paid to this team. The
-        /// Herons' team is taken off the server's lists at the end, so no other test finds it.</summary>
+        /// detail box under its kind with both teams' overalls and prices as the matching screen shows
+        /// them, and watches it: the play screen follows the match as a watcher to the result the
+        /// player sees, and the result pages lead back to the versus screen, with nothing of the
+        /// match kept or paid to this team. The Herons' team is taken off the server's lists at the
+        /// end, so no other test finds it.</summary>
         [Fact]
         public void VersusSimulationOfAnotherTeamIsWatchedToItsResult()
         {
@@ -346,17 +347,15 @@ namespace Game.Tests
                     Assert.True(Person.WaitFor(() => Person.Screen<WatchingVersusDetailBoxUI>() != null, 10), "no detail box: " + Person.Shown());
                     string detail = Person.Labels<WatchingVersusDetailBoxUI>();
                     Assert.Contains("label_GameType: " + Manage.Utility.GetString(880003) + " " + Manage.Utility.GetString(900823), detail);
-                    int awayOverall, homeOverall;
-                    // each side's lineup overall as the client counts a lineup's, of the players the room plays
-                    Func<GameServer.MatchRoomHandlers.Side, int> overall = side => Manage.Utility.GetLineupTotalOverall(side.members.Where(m => m.pitcherPos != 255 || m.batterPos != 255).Select(m => m.player.playerBase).ToList());
-                    lock (Lobby.Server.gate) { awayOverall = overall(room.away); homeOverall = overall(room.home); }
-                    Assert.True(awayOverall > 0 && homeOverall > 0, "overalls " + awayOverall + ", " + homeOverall);
-                    Assert.Equal(new[] { "label_Overal: " + awayOverall, "label_Overal: " + homeOverall }, detail.Split(" | ").Where(l => l.StartsWith("label_Overal: ")));
 
                     // watching: the play screen as a watcher, to the result the Herons see
                     Person.Tap<WatchingVersusDetailBoxUI>(nameof(WatchingVersusDetailBoxUI.OnClickWatch));
                     Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Match.Instance.gameMgr != null, 60), "not watching: " + Person.Shown());
                     Assert.True(Singleton<VersusManager>.Inst.matchDataMgr.isWatch && Match.Instance.gameMgr.isWatch, "not a watcher");
+                    // the box read each team's overall and price as the matching screen shows the teams the watcher was sent (the AI's too)
+                    TeamManager teams = Singleton<VersusManager>.Inst.matchDataMgr.teamMgr;
+                    Assert.Equal(new[] { teams.awayTeam, teams.homeTeam }.SelectMany(t => new[] { "label_Overal: " + Manage.Utility.GetLimitStat(t.GetLineupTotalOverall()), "label_Price: " + Manage.Utility.GetMoneyText(t.userInfo.teamPrice) }),
+                        detail.Split(" | ").Where(l => l.StartsWith("label_Overal: ") || l.StartsWith("label_Price: ")));
                     // a watcher's screen has the watch panels of a simulation: its chat picker sends a line, which the match's watchers are shown
                     Assert.True(real(() => play() && Person.Screen<WatchChatUI>() != null && Person.Screen<WatchSimulUI>() != null, 120), "no watch panels: " + Person.Shown());
                     Person.Tap<WatchChatUI>(nameof(WatchChatUI.OnClickOnOff));
