@@ -28,8 +28,8 @@ public class SeasonAllStarGameScene : SeasonSubScene
 	}
 
 	/// <summary>
-	/// An auto tab (Simulation, Quick) plays all innings, as the box says, and takes no ticket;
-	/// without the choice the main screen comes back.
+	/// An auto tab (Simulation, Quick) plays all innings, as the box says, and takes no ticket; the
+	/// person's stored tab stays for his next games. Without the choice the main screen comes back.
 	/// </summary>
 	void OnPlaySelect(MsgID id)
 	{
@@ -38,7 +38,7 @@ public class SeasonAllStarGameScene : SeasonSubScene
 			sceneMgr.ChangeState(Type.SeasonMain, true);
 			return;
 		}
-		if (seasonMgr.playType == Match.PlayType.Simul) seasonMgr.ApplyPlayType(Match.PlayType.Play, Match.PlayStyle.All, false);
+		if (seasonMgr.playType == Match.PlayType.Simul) seasonMgr.ApplyPlayType(Match.PlayType.Play, Match.PlayStyle.All, false, false);
 		sceneProtocol.OnSend_R_SEASON_ALLSTAR_START(seasonMgr.playType, seasonMgr.playStyle, seasonMgr.passInning, 0);
 	}
 }

@@ -240,12 +240,12 @@ public class SeasonManager : Singleton<SeasonManager>
 	// play options
 	public void ApplyPlayRoster(int roster) { playRoster = roster; RegSave(); }
 
-	public void ApplyPlayType(Match.PlayType type, Match.PlayStyle style, bool quick)
+	public void ApplyPlayType(Match.PlayType type, Match.PlayStyle style, bool quick, bool save = true)
 	{
 		playType = type;
 		playStyle = style;
 		playQuick = quick;
-		RegSave();
+		if (save) RegSave();
 	}
 
 	public void ApplyPassInning(int inning) { passInning = Mathf.Max(1, inning); RegSave(); }

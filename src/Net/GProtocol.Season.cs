@@ -451,6 +451,13 @@ namespace Net
 				// value is kept.
 				if (0 < allStarTeamIDSelected)
 					seasonMgr.SetUserAllStarTeamID(allStarTeamIDSelected);
+				// The round's match is the all-star game, as its start made it; its teams are reset
+				// to the ids read below (OnCorrectAllStarTeamInfo).
+				if (dLoader.isAllStar)
+				{
+					seasonMgr.pennantRace.matchPlaying.Clear();
+					seasonMgr.pennantRace.matchPlaying.Add(new Season.MatchPlay(new Season.MatchInfo(seasonMgr.roundNumber, seasonMgr.userAllStarTeamID, 0), true, true));
+				}
 
 
 				dLoader.gameNo					= (int)seasonMgr.GetMatchPlayNo();
@@ -475,7 +482,7 @@ namespace Net
 				gLoader.awayTeamInfo.teamID				= awayTeamID;
 				dLoader.awayTeamData.userID				= awayTeamID;
 				dLoader.awayTeamData.teamID				= awayTeamID;
-				dLoader.awayTeamData.isUserTeam			= seasonMgr.IsUserTeam(awayTeamID);
+				dLoader.awayTeamData.isUserTeam			= seasonMgr.IsUserTeam(awayTeamID) || (dLoader.isAllStar && awayTeamID == seasonMgr.userAllStarTeamID);
 
 				int		homeTeamID						= reader.ReadInt32();
 				homeTeamID								= seasonMgr.ConvertToUserTeamID(homeTeamID);
@@ -484,7 +491,7 @@ namespace Net
 				gLoader.homeTeamInfo.teamID				= homeTeamID;
 				dLoader.homeTeamData.userID				= homeTeamID;
 				dLoader.homeTeamData.teamID				= homeTeamID;
-				dLoader.homeTeamData.isUserTeam			= seasonMgr.IsUserTeam(homeTeamID);
+				dLoader.homeTeamData.isUserTeam			= seasonMgr.IsUserTeam(homeTeamID) || (dLoader.isAllStar && homeTeamID == seasonMgr.userAllStarTeamID);
 
 				gLoader.playInningType					= (Match.InningType)reader.ReadByte();
 				gLoader.playInning						= reader.ReadByte();

@@ -1007,6 +1007,7 @@ namespace Net
                 dataMgr.SetPassInning(seasonMgr.passInning);
                 dataMgr.AdjustPlayType();
                 dataMgr.SetModuleType(Season.Utility.GetModuleType(dataMgr.playType));
+                seasonMgr.RegLoad(); // the person's stored play options again for his next games
 
                 if (!dataMgr.isQuickPlay)
                 {

@@ -548,6 +548,8 @@ namespace GameServer
             /// the batter up next (batting order) of each, and the count (out, strike, ball).</summary>
             public int[] pitches = new int[2];
             public byte[] batters = new byte[2], count = new byte[3];
+            /// <summary>The all-star game's lineups (away, home) as it started; null for a season game.</summary>
+            public List<int[]>[] allStars;
         }
 
         static SeasonMatch Playing(Account a)
@@ -687,11 +689,12 @@ namespace GameServer
         /// <summary>Both lineups (P_LIST away, home) then their added stats (P_STAT away, home).</summary>
         static void WriteLineups(PacketWriter w, Account a, SeasonMatch m, bool withStats = true, bool withChanges = false)
         {
-            bool meAway = m.away == MyTeamID(a);
+            bool meAway = m.away == MyTeamID(a) || m.allStars != null;
             List<int[]> ai = AIPlayers(Other(a, m));
             for (int side = 0; side < 2; ++side)
             {
-                if ((side == 0) == meAway) TurnVersusHandlers.WritePlayers(w, a);
+                if (m.allStars != null) SeasonPostHandlers.WriteAllStars(w, a, m.allStars[side], AIEnchant(a));
+                else if ((side == 0) == meAway) TurnVersusHandlers.WritePlayers(w, a);
                 else WriteAIPlayers(w, ai, AIEnchant(a));
             }
             if (withChanges)
@@ -723,8 +726,8 @@ namespace GameServer
             w.Serialize(m.playStyle);
             w.Serialize(m.passInning);
             w.Serialize((byte)(m.quick ? 1 : 0));
-            w.Serialize((byte)0); // not the all-star game
-            w.Serialize(0);
+            w.Serialize((byte)(m.allStars != null ? 1 : 0)); // the all-star game, the user's all-star team (away)
+            w.Serialize(m.allStars != null ? m.away : 0);
             w.Serialize(m.awayStarter);
             w.Serialize(m.homeStarter);
             w.Serialize(m.awayHold);

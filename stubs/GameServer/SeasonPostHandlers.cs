@@ -382,6 +382,7 @@ namespace GameServer
             m.away = userTeam;
             foreach (int t in teams.Keys) if (t != userTeam) m.home = t;
             m.quick = itemUID > 0;
+            m.allStars = new[] { teams[m.away], teams[m.home] };
             a.seasonMatch = m;
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_ALLSTAR_START);
             w.Serialize((byte)0);
@@ -397,7 +398,7 @@ namespace GameServer
         }
 
         /// <summary>An all-star lineup as the match readers take it (P_LIST): the user's cards, table players by id.</summary>
-        static void WriteAllStars(PacketWriter w, Account a, List<int[]> players, byte enchant)
+        internal static void WriteAllStars(PacketWriter w, Account a, List<int[]> players, byte enchant)
         {
             w.Serialize((byte)players.Count);
             foreach (int[] p in players)

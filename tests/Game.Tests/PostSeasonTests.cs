@@ -155,20 +155,14 @@ namespace Game.Tests
         [Fact]
         public void AllStarGameIsPlayedAndTheSeasonGoesOn()
         {
-            SeasonTests.GetTickets(6); // one left after the quick plays to the all-star
-            SeasonTests.EnterNewSeason();
-            for (int i = 0; i < 6 && !Season.isPlayAllStar; i++)
-            {
-                if (Season.isPlayHRDerby) HRDerbyTests.PlayDerby();
-                else SeasonTests.QuickPlay();
-                Lobby.EnterSeason();
-            }
-            Assert.True(Season.isPlayAllStar && Server.progress.seasonAllStar == 1, "no all-star game: round " + Season.roundNumber);
+            ToTheAllStar();
             long gold = Server.point;
             Assert.True(Singleton<ItemManager>.Inst.GetItemCountByEffCategory((int)ITEM_EFFECT_CATEGORY.QuickTicket) > 0, "no ticket left");
+            var tab = (Season.playType, Season.playStyle, Season.isQuickPlay); // the Quick tab the person chose for his games
             PlayAllStar(nameof(SeasonMatchPlaySelectBoxUI.OnClickTeamAutoQuickTab));
             Season.MatchPlay game = Season.GetUserMatchPlay();
             Assert.True(game.isAllStar && game.IsExitsResult());
+            Assert.Equal(tab, (Season.playType, Season.playStyle, Season.isQuickPlay)); // the all-star played as Play all keeps the person's tab
             Assert.Equal(new[] { SeasonAllStarDefine.aTeamID, SeasonAllStarDefine.bTeamID }, new[] { game.awayTeamID, game.homeTeamID });
             Assert.Contains(game.awayTeam.players, p => p != null && Singleton<CardManager>.Inst.FindCard(p.uniqueID) != null); // the user's cards
             Assert.Equal(0, Server.progress.seasonAllStar);
@@ -178,6 +172,61 @@ namespace Game.Tests
             Assert.False(Season.isPlayAllStar);
             Assert.Equal(round + 1, Season.roundNumber);
             Assert.NotNull(Season.GetUserMatchPlay());
+            Lobby.Enter();
+        }
+
+        /// <summary>A new season's quick plays (and derby) up to the all-star game.</summary>
+        static void ToTheAllStar()
+        {
+            SeasonTests.GetTickets(6); // one left after the quick plays to the all-star
+            SeasonTests.EnterNewSeason();
+            for (int i = 0; i < 6 && !Season.isPlayAllStar; i++)
+            {
+                if (Season.isPlayHRDerby) HRDerbyTests.PlayDerby();
+                else SeasonTests.QuickPlay();
+                Lobby.EnterSeason();
+            }
+            Assert.True(Season.isPlayAllStar && Server.progress.seasonAllStar == 1, "no all-star game: round " + Season.roundNumber);
+        }
+
+        /// <summary>Rule: an all-star game left mid-way is taken up by "Continue game" as the all-star game (the
+        /// user's all-star team against the other's), plays on to its result, and the season goes on with its round.</summary>
+        [Fact]
+        public void ALeftAllStarGameIsContinuedToItsEndAndTheSeasonGoesOn()
+        {
+            ToTheAllStar();
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+            Person.Wait(1);
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickAutoSimulTab));
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
+            bool FirstPitch() // the person taps the screen past the line-up and player views to a pitch
+            {
+                int frames = 0;
+                return Person.WaitFor(() => { if (++frames % 30 == 0) Host.Post(UnityEngine.Input.Tap);
+                    return Person.Scene == "GamePlayScene" && Match.Instance.gameMgr.GetGameState() == Match.StateType.PitchAndSteal && Person.Screen<MatchGameMenuUI>() != null; }, 60);
+            }
+            Assert.True(FirstPitch(), "no match: " + Person.Shown());
+            Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnClickWatchExit));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 2), "no leave box: " + Person.Shown());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.True(Person.WaitFor(() => Person.Scene == "SeasonScene", 10), "the match was not left: " + Person.Shown());
+            Lobby.Enter();
+            Lobby.EnterSeason();
+            Person.ClearLog();
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart)); // Continue game
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 5), "no continue box: " + Person.Shown());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.True(FirstPitch(), "not continued: " + Person.Thrown() + " " + Person.Shown());
+            Match.GameManager play = Match.Instance.gameMgr;
+            Assert.Equal(new[] { SeasonAllStarDefine.aTeamID, SeasonAllStarDefine.bTeamID }, new[] { play.awayTeam.teamInfo.teamID, play.homeTeam.teamInfo.teamID });
+            Assert.True(play.awayTeam.isMyTeam, "the user's all-star team is not his side");
+            Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnClickView));
+            Assert.True(Person.WaitFor(() => Person.Screen<SeasonMatchResultSceneUI>() != null, 1800), "no result: " + Person.Shown());
+            Assert.True(Season.GetUserMatchPlay().isAllStar && Server.progress.seasonAllStar == 0 && Server.seasonMatch == null, "the all-star game not ended");
+            int round = Server.progress.seasonRound;
+            Lobby.EnterSeason();
+            Assert.False(Season.isPlayAllStar);
+            Assert.Equal(round + 1, Season.roundNumber);
             Lobby.Enter();
         }
 
