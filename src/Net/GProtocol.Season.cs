@@ -441,10 +441,11 @@ namespace Net
 				// The AI difficulty comes from the season level, not from the packet.
 				dLoader.gameLevel				= Season.Utility.GetSeasonDifficultAISensitive(seasonMgr.seasonLevel);
 
-				seasonMgr.ApplyPlayType(playType, dLoader.playStyle, gLoader.playQuick);
-				seasonMgr.ApplyPassInning(dLoader.passInning);
-
 				dLoader.isAllStar				= 0 < reader.ReadByte() ? true : false;
+
+				// The all-star game's options are its own: the person's stored ones stay.
+				seasonMgr.ApplyPlayType(playType, dLoader.playStyle, gLoader.playQuick, !dLoader.isAllStar);
+				if (!dLoader.isAllStar) seasonMgr.ApplyPassInning(dLoader.passInning);
 
 				int allStarTeamIDSelected		= reader.ReadInt32();
 				// Zero or negative values mean no All-Star team has been chosen, so the stored

@@ -212,6 +212,7 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => Person.Scene == "SeasonScene", 10), "the match was not left: " + Person.Shown());
             Lobby.Enter();
             Lobby.EnterSeason();
+            var tab = (Season.playType, Season.playStyle, Season.isQuickPlay); // the tab the person chose for his games
             Person.ClearLog();
             Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart)); // Continue game
             Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 5), "no continue box: " + Person.Shown());
@@ -223,6 +224,7 @@ namespace Game.Tests
             Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnClickView));
             Assert.True(Person.WaitFor(() => Person.Screen<SeasonMatchResultSceneUI>() != null, 1800), "no result: " + Person.Shown());
             Assert.True(Season.GetUserMatchPlay().isAllStar && Server.progress.seasonAllStar == 0 && Server.seasonMatch == null, "the all-star game not ended");
+            Assert.Equal(tab, (Season.playType, Season.playStyle, Season.isQuickPlay)); // the continued all-star keeps it too
             int round = Server.progress.seasonRound;
             Lobby.EnterSeason();
             Assert.False(Season.isPlayAllStar);
