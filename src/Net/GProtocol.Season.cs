@@ -443,7 +443,7 @@ namespace Net
 
 				dLoader.isAllStar				= 0 < reader.ReadByte() ? true : false;
 
-				// The all-star game's options are its own: the person's stored ones stay.
+				// The all-star game's options are its own: the person's stored ones stay (read again below).
 				seasonMgr.ApplyPlayType(playType, dLoader.playStyle, gLoader.playQuick, !dLoader.isAllStar);
 				if (!dLoader.isAllStar) seasonMgr.ApplyPassInning(dLoader.passInning);
 
@@ -530,6 +530,7 @@ namespace Net
 
 				gLoader.playType						= fieldPlayType;
 				seasonMgr.matchDataMgr.SetModuleType(Season.Utility.GetModuleType(fieldPlayType));
+				if (dLoader.isAllStar) seasonMgr.RegLoad(); // the person's stored play options again for his next games
 				gLoader.outCount						= reader.ReadByte();
 				gLoader.strikeCount						= reader.ReadByte();
 				gLoader.ballCount						= reader.ReadByte();
