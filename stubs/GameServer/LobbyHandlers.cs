@@ -259,7 +259,8 @@ namespace GameServer
                 w.Serialize(m.uid);
                 w.Serialize(m.mailType);
                 MailHandlers.WriteItem(w, m);
-                w.Serialize(m.enchant); // condition: a player card's enchant
+                // condition: a player card's enchant; a staff pack's staff grade (a new staff's)
+                w.Serialize(Tables.Row("ItemTBL", m.itemID) is string[] item && Tables.Int(item, 4) == (int)ITEM_EFFECT_CATEGORY.UserStaffPack ? new Staff().grade : m.enchant);
                 w.Serialize((short)Math.Max(0, 24 * 30 - (DateTime.Now - m.sent).TotalHours)); // hours left of 30 days
                 w.Serialize(m.breakValue);
                 w.Serialize(m.teamName);
