@@ -177,19 +177,25 @@ namespace Game.Tests
             Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
         }
 
-        /// <summary>Job: Play all with the inning slider at 2 (play from inning 2): the first inning runs
-        /// simulated, both sides on the AI, and the person takes his side over at the second inning.</summary>
-        [Fact]
-        public void PlayFromInningTwoSimulatesTheFirstAndHandsOverAtTheSecond()
+        /// <summary>A new season's first game started with Play all, the inning slider (1 to 9) at the inning given.</summary>
+        static Match.GameManager PlayAllFrom(int inning)
         {
             SeasonTests.EnterNewSeason();
             Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
             Person.Wait(1);
             Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickPlayAllTab));
-            Person.Tap<Unit.SliderSelectUI>(nameof(Unit.SliderSelectUI.OnDragFinish), 1f / 8); // the inning slider (1 to 9) at 2
+            Person.Tap<Unit.SliderSelectUI>(nameof(Unit.SliderSelectUI.OnDragFinish), (inning - 1) / 8f);
             Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
             Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "no match: " + Person.Shown());
-            Match.GameManager game = Match.Instance.gameMgr;
+            return Match.Instance.gameMgr;
+        }
+
+        /// <summary>Job: Play all with the inning slider at 2 (play from inning 2): the first inning runs
+        /// simulated, both sides on the AI, and the person takes his side over at the second inning.</summary>
+        [Fact]
+        public void PlayFromInningTwoSimulatesTheFirstAndHandsOverAtTheSecond()
+        {
+            Match.GameManager game = PlayAllFrom(2);
             Assert.True(Person.WaitFor(() => game.curModuleType != Match.PlayModuleType.Max, 10), "no module");
             Assert.Equal(Match.PlayModuleType.SingleAI, game.curModuleType);
             int frames = 0; // the person taps the screen past the views of his half; the first pitch of his is at the second inning
@@ -211,14 +217,7 @@ namespace Game.Tests
         [Fact]
         public void ContinuedGameFromInningNHandsOverAtN()
         {
-            SeasonTests.EnterNewSeason();
-            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
-            Person.Wait(1);
-            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickPlayAllTab));
-            Person.Tap<Unit.SliderSelectUI>(nameof(Unit.SliderSelectUI.OnDragFinish), 2f / 8); // the inning slider (1 to 9) at 3
-            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
-            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "no match: " + Person.Shown());
-            Match.GameManager game = Match.Instance.gameMgr;
+            Match.GameManager game = PlayAllFrom(3);
             Assert.True(Person.WaitFor(() => game.gameInfo.inning == 2 && Person.Screen<MatchGameMenuUI>() != null, 600), "no second inning: " + game.gameInfo.inning + " " + Person.Shown());
             Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnClickWatchExit));
             Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 2), "no leave box: " + Person.Shown());
