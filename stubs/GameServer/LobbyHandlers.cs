@@ -260,7 +260,7 @@ namespace GameServer
                 w.Serialize(m.mailType);
                 MailHandlers.WriteItem(w, m);
                 // condition: a player card's enchant; a staff pack's staff grade (a new staff's)
-                w.Serialize(Tables.Row("ItemTBL", m.itemID) is string[] item && Tables.Int(item, 4) == (int)ITEM_EFFECT_CATEGORY.UserStaffPack ? new Staff().grade : m.enchant);
+                w.Serialize(MailHandlers.StaffPack(m.itemID) != null ? new Staff().grade : m.enchant);
                 w.Serialize((short)Math.Max(0, 24 * 30 - (DateTime.Now - m.sent).TotalHours)); // hours left of 30 days
                 w.Serialize(m.breakValue);
                 w.Serialize(m.teamName);

@@ -54,10 +54,12 @@ namespace GameServer
         /// staff pack's count is the staff it gives (ItemTBL's value); others as they are.</summary>
         public static void WriteItem(PacketWriter w, Mail m)
         {
-            string[] item = Tables.Row("ItemTBL", m.itemID);
             w.Serialize(m.itemID);
-            w.Serialize(item != null && Tables.Int(item, 4) == (int)ITEM_EFFECT_CATEGORY.UserStaffPack ? Tables.Int(item, 5) : m.count);
+            w.Serialize(StaffPack(m.itemID) is string[] pack ? Tables.Int(pack, 5) : m.count);
         }
+
+        /// <summary>The ItemTBL row of a staff pack item; null for any other item.</summary>
+        public static string[] StaffPack(int itemID) => Tables.Row("ItemTBL", itemID) is string[] item && Tables.Int(item, 4) == (int)ITEM_EFFECT_CATEGORY.UserStaffPack ? item : null;
 
         static void OnMailRecv(ClientSession s, PacketRead r)
         {
@@ -110,7 +112,7 @@ namespace GameServer
                         cards.Add(c);
                     }
                 }
-                else if (Tables.Row("ItemTBL", m.itemID) is string[] pack && Tables.Int(pack, 4) == (int)ITEM_EFFECT_CATEGORY.UserStaffPack)
+                else if (StaffPack(m.itemID) is string[] pack)
                 {
                     // a staff pack: the StaffTBL staff of the item's value, one a pack
                     for (int i = 0; i < Math.Max(1, m.count); ++i)
