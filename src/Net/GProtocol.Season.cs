@@ -516,13 +516,13 @@ namespace Net
 						switch (seasonMgr.playStyle)
 						{
 							case Match.PlayStyle.Attack:
-								if (seasonMgr.IsUserTeam(homeTeamID)		&&	gLoader.playInningType == Match.InningType.Top)		fieldPlayType = Match.PlayType.Simul;
-								if (seasonMgr.IsUserTeam(awayTeamID)		&&	gLoader.playInningType != Match.InningType.Top)		fieldPlayType = Match.PlayType.Simul;
+								if (dLoader.homeTeamData.isUserTeam	&&	gLoader.playInningType == Match.InningType.Top)		fieldPlayType = Match.PlayType.Simul;
+								if (dLoader.awayTeamData.isUserTeam	&&	gLoader.playInningType != Match.InningType.Top)		fieldPlayType = Match.PlayType.Simul;
 								break;
 
 							case Match.PlayStyle.Defense:
-								if (seasonMgr.IsUserTeam(homeTeamID)		&&	gLoader.playInningType != Match.InningType.Top)		fieldPlayType = Match.PlayType.Simul;
-								if (seasonMgr.IsUserTeam(awayTeamID)		&&	gLoader.playInningType == Match.InningType.Top)		fieldPlayType = Match.PlayType.Simul;
+								if (dLoader.homeTeamData.isUserTeam	&&	gLoader.playInningType != Match.InningType.Top)		fieldPlayType = Match.PlayType.Simul;
+								if (dLoader.awayTeamData.isUserTeam	&&	gLoader.playInningType == Match.InningType.Top)		fieldPlayType = Match.PlayType.Simul;
 								break;
 						}
 					}

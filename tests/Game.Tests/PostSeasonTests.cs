@@ -232,6 +232,41 @@ namespace Game.Tests
             Lobby.Enter();
         }
 
+        /// <summary>Rule: an all-star game of the Attack tab (from inning 1) left in its simulated bottom of 1 and
+        /// continued keeps its Attack halves: the person's all-star team is away, so the first control he gets is
+        /// at bat in a top half, not the pitch in the bottom.</summary>
+        [Fact]
+        public void AContinuedAllStarGameOfTheAttackTabHandsThePersonHisBattingHalves()
+        {
+            ToTheAllStar();
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
+            Person.Wait(1);
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickPlayAttackTab));
+            Person.Tap<Unit.SliderSelectUI>(nameof(Unit.SliderSelectUI.OnDragFinish), 0f);
+            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "no match: " + Person.Shown());
+            Match.GameManager game = Match.Instance.gameMgr;
+            int frames = 0; // the person taps through his top of 1 (at bat) to the simulated bottom of 1
+            Assert.True(Person.WaitFor(() => { if (++frames % 30 == 0 && game.curModuleType == Match.PlayModuleType.Single) Host.Post(UnityEngine.Input.Tap);
+                return game.gameInfo.inningType != Match.InningType.Top && game.curModuleType == Match.PlayModuleType.SingleAI && Person.Screen<MatchGameMenuUI>() != null; }, 900),
+                "no simulated bottom of 1: " + game.curModuleType + " in " + game.gameInfo.inning + " " + Person.Shown());
+            Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnClickWatchExit));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 2), "no leave box: " + Person.Shown());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.True(Person.WaitFor(() => Person.Screen<SeasonMainInfoUI>() != null, 10), "the match was not left: " + Person.Shown());
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart)); // Continue game
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 5), "no continue box: " + Person.Shown());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Match.Instance.gameMgr.curModuleType != Match.PlayModuleType.Max, 10), "not continued: " + Person.Shown());
+            game = Match.Instance.gameMgr;
+            Assert.True(Person.WaitFor(() => { if (++frames % 30 == 0 && game.curModuleType == Match.PlayModuleType.Single) Host.Post(UnityEngine.Input.Tap);
+                return (game.attackTeam.isControl || game.defenseTeam.isControl) && game.GetGameState() == Match.StateType.PitchAndSteal || game.GetGameState() == Match.StateType.GameEnd; }, 900),
+                "the person never takes over: " + game.curModuleType + " in " + game.gameInfo.inning + " " + Person.Shown());
+            Assert.True(game.attackTeam.isControl && game.gameInfo.inningType == Match.InningType.Top,
+                "the first control is " + (game.attackTeam.isControl ? "at bat" : game.defenseTeam.isControl ? "the pitch" : "none") + " in the " + game.gameInfo.inningType + " of " + game.gameInfo.inning);
+            Lobby.Enter();
+        }
+
         /// <summary>Rule: the bracket of the table. The first series is seed 3 against seed 4 (seed 3 at home
         /// first); it ends as soon as one side has the wins it needs; its winner takes seed 3's place
         /// against seed 2, and even wins after the last round send the better pennant seed on.</summary>
