@@ -250,15 +250,7 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => { if (++frames % 30 == 0 && game.curModuleType == Match.PlayModuleType.Single) Host.Post(UnityEngine.Input.Tap);
                 return game.gameInfo.inningType != Match.InningType.Top && game.curModuleType == Match.PlayModuleType.SingleAI && Person.Screen<MatchGameMenuUI>() != null; }, 900),
                 "no simulated bottom of 1: " + game.curModuleType + " in " + game.gameInfo.inning + " " + Person.Shown());
-            Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnClickWatchExit));
-            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 2), "no leave box: " + Person.Shown());
-            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
-            Assert.True(Person.WaitFor(() => Person.Screen<SeasonMainInfoUI>() != null, 10), "the match was not left: " + Person.Shown());
-            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart)); // Continue game
-            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 5), "no continue box: " + Person.Shown());
-            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
-            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Match.Instance.gameMgr.curModuleType != Match.PlayModuleType.Max, 10), "not continued: " + Person.Shown());
-            game = Match.Instance.gameMgr;
+            game = SeasonPlayTests.LeaveAndContinue();
             Assert.True(Person.WaitFor(() => { if (++frames % 30 == 0 && game.curModuleType == Match.PlayModuleType.Single) Host.Post(UnityEngine.Input.Tap);
                 return (game.attackTeam.isControl || game.defenseTeam.isControl) && game.GetGameState() == Match.StateType.PitchAndSteal || game.GetGameState() == Match.StateType.GameEnd; }, 900),
                 "the person never takes over: " + game.curModuleType + " in " + game.gameInfo.inning + " " + Person.Shown());

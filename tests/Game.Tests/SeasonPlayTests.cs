@@ -190,6 +190,21 @@ namespace Game.Tests
             return Match.Instance.gameMgr;
         }
 
+        /// <summary>The season game on the screen left from the match menu (its leave box's OK) and taken up again
+        /// from the season screen (the continue box's OK): the continued game, its module set.</summary>
+        internal static Match.GameManager LeaveAndContinue()
+        {
+            Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnClickWatchExit));
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 2), "no leave box: " + Person.Shown());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.True(Person.WaitFor(() => Person.Screen<SeasonMainInfoUI>() != null, 10), "the match was not left: " + Person.Shown());
+            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart)); // the continue box
+            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 2), "no continue box: " + Person.Shown());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Match.Instance.gameMgr.curModuleType != Match.PlayModuleType.Max, 10), "not continued: " + Person.Shown());
+            return Match.Instance.gameMgr;
+        }
+
         /// <summary>Job: Play all with the inning slider at 2 (play from inning 2): the first inning runs
         /// simulated, both sides on the AI, and the person takes his side over at the second inning.</summary>
         [Fact]
@@ -219,15 +234,7 @@ namespace Game.Tests
         {
             Match.GameManager game = PlayAllFrom(3);
             Assert.True(Person.WaitFor(() => game.gameInfo.inning == 2 && Person.Screen<MatchGameMenuUI>() != null, 600), "no second inning: " + game.gameInfo.inning + " " + Person.Shown());
-            Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnClickWatchExit));
-            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 2), "no leave box: " + Person.Shown());
-            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
-            Assert.True(Person.WaitFor(() => Person.Screen<SeasonMainInfoUI>() != null, 10), "the match was not left: " + Person.Shown());
-            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart)); // the continue box
-            Assert.True(Person.WaitFor(() => Person.Screen<MessageBoxUI>() != null, 2), "no continue box: " + Person.Shown());
-            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
-            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene" && Match.Instance.gameMgr.curModuleType != Match.PlayModuleType.Max, 10), "not continued: " + Person.Shown());
-            game = Match.Instance.gameMgr;
+            game = LeaveAndContinue();
             int frames = 0;
             bool mine = Person.WaitFor(() =>
             {
