@@ -89,6 +89,43 @@ namespace Game.Tests
             Lobby.Home();
         }
 
+        /// <summary>Roster swaps from the inventory (issue 118): another team's batter whose old number (each team 1-25) was another lineup player's goes in; a second card of a lineup player is refused for another's slot.</summary>
+        [Fact]
+        public void RosterSwapTakesAnotherTeamsBatterButNoSecondCardOfTheLineup()
+        {
+            Lobby.Enter();
+            List<PlayerBase> lineup = Singleton<RosterManager>.Inst.FindRoster(Roster.defRosterNo).GetLineupPlayers();
+            PlayerBase dest = Singleton<RosterManager>.Inst.GetLineupBatterByIndex(Roster.defRosterNo, 13), other = Singleton<RosterManager>.Inst.GetLineupBatterByIndex(Roster.defRosterNo, 12);
+            int id = PlayerTBL.GetPlayerDataList().Values.First(d => d.teamID != dest.teamID && !d.IsPitcher() && d.playerID % 1000 != dest.playerID % 1000 && lineup.Exists(p => p.playerID % 1000 == d.playerID % 1000)).playerID;
+            PlayerBase card = Lobby.CardByMail(id), second = Lobby.CardByMail(Singleton<RosterManager>.Inst.GetLineupBatterByIndex(Roster.defRosterNo, 11).playerID);
+            GameServer.Card held;
+            lock (Lobby.Server.gate) held = Lobby.Account.cards.Single(c => c.uniqueID == dest.uniqueID);
+            int position = held.position, slot = held.slot;
+            OpenScreen(TeamManageSubScene.Type.Roster_A);
+            Person.Tap<TeamManageRosterSceneUI>(nameof(TeamManageRosterSceneUI.OnClickBatter));
+            void Swap(int lineupUID, int invenUID)
+            {
+                Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), lineupUID);
+                Person.Tap<TeamManageInvenGroupUI>(nameof(TeamManageInvenGroupUI.OnClickCard), invenUID);
+                Person.Tap<TeamManageInvenGroupUI>(nameof(TeamManageInvenGroupUI.OnClickPlayerChange));
+                Lobby.Settle();
+            }
+            Swap(dest.uniqueID, card.uniqueID);
+            Assert.Equal(card.uniqueID, Singleton<RosterManager>.Inst.GetLineupBatterByIndex(Roster.defRosterNo, 13)?.uniqueID);
+            lock (Lobby.Server.gate) Assert.Equal(position + " " + slot, Lobby.Account.cards.Where(c => c.uniqueID == card.uniqueID).Select(c => c.position + " " + c.slot).Single());
+            Swap(other.uniqueID, second.uniqueID);
+            Assert.Contains(Manage.Utility.GetString(925235), Person.Labels<MessageBoxUI>());
+            Person.Tap<MessageBoxUI>(nameof(MessageBoxUI.OnOk));
+            Assert.Equal(other.uniqueID, Singleton<RosterManager>.Inst.GetLineupBatterByIndex(Roster.defRosterNo, 12)?.uniqueID);
+            lock (Lobby.Server.gate) Assert.True(Lobby.Account.cards.Single(c => c.uniqueID == second.uniqueID).position < 0, "the second card went in");
+            // the cards tapped again are let go; dest takes his place back (other tests pick by slot)
+            Person.Tap<TeamManageInvenGroupUI>(nameof(TeamManageInvenGroupUI.OnClickCard), second.uniqueID);
+            Person.Tap<TeamManageLineupGroupUI>(nameof(TeamManageLineupGroupUI.OnClickCard), other.uniqueID);
+            Swap(card.uniqueID, dest.uniqueID);
+            Assert.Equal(dest.uniqueID, Singleton<RosterManager>.Inst.GetLineupBatterByIndex(Roster.defRosterNo, 13)?.uniqueID);
+            Lobby.Home();
+        }
+
         static IEnumerable<string> PreviewNames() => Person.Screen<TeamManagePreviewBoxUI>().GetComponentsInChildren<UILabel>()
             .Where(l => l.name == "label_Name" && l.GetComponentInParent<TeamManagePreviewCardItem>() != null).Select(l => l.text).OrderBy(n => n);
 
