@@ -33,8 +33,8 @@ public class PlayerInfoBoxUI : UIBase
         if (null != uiPlayerBase)
         {
             uiPlayerBase.Apply( player );
-            // a player outside the lineup has no lineup position: his card shows his main position
-            if (PlayerPosition.None == player.position) uiPlayerBase.SetPlayerPosition( player.mainPosition, true );
+            // a player outside the lineup (None) or on the bench (Max) has no field position: his card shows his main position
+            if (PlayerPosition.None == player.position || PlayerPosition.Max == player.position) uiPlayerBase.SetPlayerPosition( player.mainPosition, true );
         }
     }
 
