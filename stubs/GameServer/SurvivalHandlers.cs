@@ -231,16 +231,18 @@ namespace GameServer
             return list;
         }
 
-        /// <summary>Writes lineup entries: position, index, player id, enchant, skill.</summary>
+        /// <summary>Writes lineup entries: position, index, player id, enchant, skill. A pitcher's
+        /// index is his place by his position, as a team's own lineup has it: starters from 0,
+        /// relievers from 5, the closer 10.</summary>
         static void WriteLineup(PacketWriter w, List<int[]> entries)
         {
             w.Serialize((byte)entries.Count);
-            int pitchers = 0;
+            int[] places = { 0, 5, 10 };
             foreach (int[] e in entries)
             {
                 bool pitcher = e[0] == POS_P;
                 w.Serialize((byte)e[4]);
-                w.Serialize((byte)(pitcher ? pitchers++ : e[1]));
+                w.Serialize((byte)(pitcher ? places[e[4] == POS_RP ? 1 : e[4] == POS_CP ? 2 : 0]++ : e[1]));
                 w.Serialize(e[2]);
                 w.Serialize((byte)0);
                 w.Serialize(e[3]);
