@@ -260,17 +260,10 @@ namespace GameServer
         public static List<Member> SurvivalMembers(List<int[]> survival)
         {
             List<Member> list = new List<Member>();
-            Dictionary<int, int> pitchers = new Dictionary<int, int>();
             foreach (int[] e in survival)
             {
                 Member m = new Member { uid = list.Count + 1, pid = e[2], skill = e[3] };
-                if (e[0] == Reply.POS_P)
-                {
-                    int n;
-                    pitchers.TryGetValue(e[4], out n);
-                    pitchers[e[4]] = n + 1;
-                    m.pitcherPos = (byte)e[4]; m.pitcherIdx = (byte)n;
-                }
+                if (e[0] == Reply.POS_P) { m.pitcherPos = (byte)e[4]; m.pitcherIdx = (byte)e[1]; }
                 else if (e[1] >= 0) { m.batterPos = (byte)e[4]; m.batterIdx = (byte)e[1]; }
                 else m.batterPos = (byte)e[4];
                 list.Add(m);

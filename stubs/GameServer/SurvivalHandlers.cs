@@ -200,8 +200,9 @@ namespace GameServer
 
         /// <summary>The team's lineup (SurvivalTeamLineupTBL) with the picked players in the places
         /// of their position (a picked pitcher starts): entries of position group (1 for pitchers),
-        /// batting index (-1 for the bench), player id, skill, position; batters in the stored
-        /// batting order once it is set. The survival match plays with it.</summary>
+        /// batting index (-1 for the bench; a pitcher's place by his position, as a team's own lineup has
+        /// it: starters from 0, relievers from 5, the closer 10), player id, skill, position; batters in
+        /// the stored batting order once it is set. The survival match plays with it.</summary>
         public static List<int[]> Lineup(ModeProgress p)
         {
             List<int[]> list = new List<int[]>();
@@ -223,26 +224,23 @@ namespace GameServer
                 place[2] = Tables.Int(roster[pick], 2);
                 place[3] = Tables.Int(roster[pick], 3);
             }
+            int[] places = { 0, 5, 10 };
             foreach (int[] e in list)
             {
-                int order = e[0] == POS_P ? -1 : p.survivalOrder.IndexOf(e[2]);
+                int order = e[0] == POS_P ? places[e[4] == POS_RP ? 1 : e[4] == POS_CP ? 2 : 0]++ : p.survivalOrder.IndexOf(e[2]);
                 if (order >= 0) e[1] = order;
             }
             return list;
         }
 
-        /// <summary>Writes lineup entries: position, index, player id, enchant, skill. A pitcher's
-        /// index is his place by his position, as a team's own lineup has it: starters from 0,
-        /// relievers from 5, the closer 10.</summary>
+        /// <summary>Writes lineup entries: position, index, player id, enchant, skill.</summary>
         static void WriteLineup(PacketWriter w, List<int[]> entries)
         {
             w.Serialize((byte)entries.Count);
-            int[] places = { 0, 5, 10 };
             foreach (int[] e in entries)
             {
-                bool pitcher = e[0] == POS_P;
                 w.Serialize((byte)e[4]);
-                w.Serialize((byte)(pitcher ? places[e[4] == POS_RP ? 1 : e[4] == POS_CP ? 2 : 0]++ : e[1]));
+                w.Serialize((byte)e[1]);
                 w.Serialize(e[2]);
                 w.Serialize((byte)0);
                 w.Serialize(e[3]);
