@@ -19,8 +19,9 @@ public class GameHRModePlayUI : UIBase, IGameStateUI
 		if (type == StateType.HomeRun) ++homerunCount;
 		if (type == StateType.TurnEnd || type == StateType.HomeRun)
 		{
-			// a pitch not put in play leaves the last ball's distance shown (its TurnEnd reads 0)
-			if (gameMgr.gameInfo.isHit) SetLabel(label_Distance, string.Format("{0:0}m", gameMgr.gameInfo.impactDistance));
+			// a pitch not put in play leaves the last ball's distance shown (its TurnEnd reads 0); whole
+			// metres cut, as the ball is told to the server and the run's result has it (HomerunModeModule)
+			if (gameMgr.gameInfo.isHit) SetLabel(label_Distance, string.Format("{0}m", (int)gameMgr.gameInfo.impactDistance));
 			SetLabel(label_Homerun, homerunCount.ToString());
 		}
 		Refresh();
