@@ -287,7 +287,7 @@ namespace Game.Tests
                 Person.WaitFor(() => Instance.gameMgr.GetGameState() != StateType.Throw && Instance.gameMgr.GetGameState() != StateType.Hit, 10);
             }
             Assert.True(distance > 0f, "no ball put in play");
-            string shown = string.Format("{0:0}m", distance);
+            string shown = string.Format("{0}m", (int)distance);
             Assert.Equal(shown, label.text);
             // the next pitch is taken
             Assert.True(Person.WaitFor(() => Instance.gameMgr.GetGameState() == StateType.Throw, 20), "no next pitch");
