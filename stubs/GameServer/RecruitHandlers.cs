@@ -376,7 +376,7 @@ namespace GameServer
                 w.Serialize((byte)i);
                 w.Serialize(players[i]);
                 w.Serialize((byte)0);
-                w.Serialize(CardPrice(0, 0));
+                w.Serialize(MarketPrice(players[i], 0, 0));
                 w.Serialize((ushort)(a.pieceCount / PIECE_COST));
                 w.Serialize(PIECE_GOLD);
                 w.Serialize((ushort)PIECE_COST);

@@ -34,7 +34,7 @@ namespace GameServer
             s.Answer(w);
         }
 
-        /// <summary>A card's price: grows with its enchant and limit break.</summary>
+        /// <summary>The price of a card of overall 50 (RecruitHandlers.BasePrice scales it by the player's overall): grows with its enchant and limit break.</summary>
         public static long CardPrice(int enchant, int breakValue)
         {
             return 1000L * (1 + enchant) * (1 + enchant) + 5000L * breakValue;

@@ -255,7 +255,7 @@ namespace GameServer
                 }
             }
             a.cards.Remove(src);
-            dest.price = CardPrice(dest.enchant, dest.breakValue);
+            dest.price = RecruitHandlers.MarketPrice(dest.playerID, dest.enchant, dest.breakValue);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_ENCHANT);
             w.Serialize((byte)0);
             w.Serialize((byte)(success ? 1 : 0));
@@ -303,7 +303,7 @@ namespace GameServer
             byte breakValue = r.ReadByte();
             byte nextEnchant = manageType == 1 ? enchant : (byte)Math.Min(10, enchant + 1);
             byte nextBreak = (byte)(breakValue + (manageType == 1 ? 1 : 0));
-            s.Send(PROTOCOL_TYPE.A_TEAMCARD_ENCHANT_CARD_PRICE, playerID, enchant, breakValue, CardPrice(enchant, breakValue), nextEnchant, nextBreak, CardPrice(nextEnchant, nextBreak));
+            s.Send(PROTOCOL_TYPE.A_TEAMCARD_ENCHANT_CARD_PRICE, playerID, enchant, breakValue, RecruitHandlers.MarketPrice(playerID, enchant, breakValue), nextEnchant, nextBreak, RecruitHandlers.MarketPrice(playerID, nextEnchant, nextBreak));
         }
 
         /// <summary>Releases unlocked cards outside the lineup; each pays back a share of its price in points.</summary>
@@ -385,7 +385,7 @@ namespace GameServer
             }
             int trainPoint = success ? 0 : 1;
             c.trainingPoint += trainPoint;
-            c.price = CardPrice(c.enchant, c.breakValue);
+            c.price = RecruitHandlers.MarketPrice(c.playerID, c.enchant, c.breakValue);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_AWAKEN);
             w.Serialize((byte)0);
             w.Serialize(c.uniqueID);
@@ -472,7 +472,7 @@ namespace GameServer
             {
                 a.cards.Remove(a.FindCard(x));
             }
-            c.price = CardPrice(c.enchant, c.breakValue);
+            c.price = RecruitHandlers.MarketPrice(c.playerID, c.enchant, c.breakValue);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_TEAMCARD_LIMITBREAK);
             w.Serialize((byte)0);
             w.Serialize((byte)(success ? 1 : 0));
@@ -646,7 +646,7 @@ namespace GameServer
             {
                 a.trainings.Remove(t);
                 c.enchant++;
-                c.price = CardPrice(c.enchant, c.breakValue);
+                c.price = RecruitHandlers.MarketPrice(c.playerID, c.enchant, c.breakValue);
             }
             s.Answer(PROTOCOL_TYPE.A_TRAINING_END, (byte)0, c.uniqueID, c.price, (byte)(finish ? 1 : 0), slotNo, enchantStep, t.trainStep);
         }
@@ -970,7 +970,7 @@ namespace GameServer
             int playerID = r.ReadInt32();
             byte enchant = r.ReadByte();
             byte breakValue = r.ReadByte();
-            s.Send(PROTOCOL_TYPE.A_CARD_PRICE, playerID, enchant, breakValue, CardPrice(enchant, breakValue));
+            s.Send(PROTOCOL_TYPE.A_CARD_PRICE, playerID, enchant, breakValue, RecruitHandlers.MarketPrice(playerID, enchant, breakValue));
         }
     }
 }

@@ -39,7 +39,7 @@ namespace GameServer
                 w.Serialize((byte)o[0]);
                 w.Serialize(o[1]);
                 w.Serialize(o[2]);
-                w.Serialize(o[2] != 0 ? CardPrice(0, 0) : 0L);
+                w.Serialize(o[2] != 0 ? RecruitHandlers.MarketPrice(o[2], 1, 0) : 0L);   // the offered card comes as a new card, +1
             }
         }
 
@@ -82,7 +82,7 @@ namespace GameServer
             long value = 0;
             foreach (Card c in given)
             {
-                value += Math.Max(c.price, CardPrice(c.enchant, c.breakValue));
+                value += Math.Max(c.price, RecruitHandlers.MarketPrice(c.playerID, c.enchant, c.breakValue));
                 a.cards.Remove(c);
             }
             MakeOffers(a, value * (100 + 10 * up) / 100);
@@ -112,7 +112,7 @@ namespace GameServer
             a.tradeOffers.Clear();
             a.point += o[1];
             Card c = o[2] != 0 ? a.AddCard(o[2]) : null;
-            if (c != null) c.price = CardPrice(0, 0);
+            if (c != null) c.price = RecruitHandlers.MarketPrice(c.playerID, c.enchant, c.breakValue);
             w.Serialize((byte)0);
             w.Serialize((byte)o[0]);
             w.Serialize(o[1]);

@@ -204,7 +204,9 @@ namespace Game.Tests
             UnityEngine.Internal.Host.Post(() => item.OnCardClick());
             Person.Tap<PlayerLimitBreakListUI>(nameof(PlayerLimitBreakListUI.OnClickSelect));
             Lobby.Settle();
-            Assert.Contains("label_CurrPrice: " + Manage.Utility.GetMoneyText(card.price) + " | label_NextPrice: " + Manage.Utility.GetMoneyText(GameServer.Reply.CardPrice(10, 1)), Person.Labels<PlayerLimitBreakSceneUI>());
+            long next;
+            lock (Lobby.Server.gate) next = GameServer.RecruitHandlers.MarketPrice(card.playerID, 10, 1);
+            Assert.Contains("label_CurrPrice: " + Manage.Utility.GetMoneyText(card.price) + " | label_NextPrice: " + Manage.Utility.GetMoneyText(next), Person.Labels<PlayerLimitBreakSceneUI>());
             // released, as the inventory's release does, so no other job's sale picks this dear card
             UnityEngine.Internal.Host.Post(() => Net.GProtocol.OnSend_R_TEAMCARD_RELEASE(new List<int> { card.uniqueID }));
             Assert.True(Person.WaitFor(() => Singleton<CardManager>.Inst.FindCard(card.uniqueID) == null, 5), "the card is not released: " + Person.Shown());
