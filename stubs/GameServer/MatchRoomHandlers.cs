@@ -256,7 +256,7 @@ namespace GameServer
         }
 
         /// <summary>Lineup members of a survival lineup (SurvivalHandlers.Lineup entries: position
-        /// group, batting index, player id, skill, position); pitchers count from 0 by position.</summary>
+        /// group, batting index or a pitcher's place, player id, skill, position).</summary>
         public static List<Member> SurvivalMembers(List<int[]> survival)
         {
             List<Member> list = new List<Member>();
