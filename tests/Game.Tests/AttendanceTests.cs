@@ -225,7 +225,7 @@ namespace Game.Tests
                 day = a.attendanceCount + 1;
             }
             Lobby.OpenAndHome(nameof(MainMenuSceneUI.OnMission), "MissionScene");   // today's lobby
-            Assert.True(Mark(Manage.NoticeType.Attendance), "no check-in due today");
+            Assert.True(Person.WaitFor(() => Mark(Manage.NoticeType.Attendance), 10), "no check-in due today");   // the daily update's notice comes when it comes
             Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnAttendanceCheck));
             Assert.Equal(Manage.Utility.GetStringFormat(936018, day), RewardBox());
             FieldInfo count = typeof(ContinueDailyCheckUI).GetField("label_AttendCount", BindingFlags.NonPublic | BindingFlags.Instance);
