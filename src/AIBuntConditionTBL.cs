@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 public class AIBuntConditionData
 {
@@ -55,14 +56,14 @@ public class AIBuntConditionTBL : Singleton<AIBuntConditionTBL>, ITable
 
 			int cursor = 0;
 
-			// float.Parse uses the current culture, so a decimal comma or point depends on the
+			// float.Parse uses the invariant culture, so a decimal point is expected whatever the
 			// device locale.
-			data.contectMax = float.Parse(strRead[cursor++]);
-			data.contectMin = float.Parse(strRead[cursor++]);
-			data.power = float.Parse(strRead[cursor++]);
-			data.speed = float.Parse(strRead[cursor++]);
-			data.tryMin = float.Parse(strRead[cursor++]);
-			data.tryMax = float.Parse(strRead[cursor++]);
+			data.contectMax = float.Parse(strRead[cursor++], CultureInfo.InvariantCulture);
+			data.contectMin = float.Parse(strRead[cursor++], CultureInfo.InvariantCulture);
+			data.power = float.Parse(strRead[cursor++], CultureInfo.InvariantCulture);
+			data.speed = float.Parse(strRead[cursor++], CultureInfo.InvariantCulture);
+			data.tryMin = float.Parse(strRead[cursor++], CultureInfo.InvariantCulture);
+			data.tryMax = float.Parse(strRead[cursor++], CultureInfo.InvariantCulture);
 			data.inning = int.Parse(strRead[cursor++]);
 			data.situationID = int.Parse(strRead[cursor++]);
 

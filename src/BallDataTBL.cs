@@ -40,7 +40,7 @@ public class BallDataTBL : Singleton<BallDataTBL>, ITable
 		for (int i = 0; i < entries.Length; ++i)
 		{
 			string[] v = entries[i].Split(':');
-			points[i] = new Vector3(float.Parse(v[0]), float.Parse(v[1]), float.Parse(v[2]));
+			points[i] = new Vector3(float.Parse(v[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[2], System.Globalization.CultureInfo.InvariantCulture));
 		}
 		return points;
 	}
@@ -63,9 +63,9 @@ public class BallDataTBL : Singleton<BallDataTBL>, ITable
 			int i = 0;
 			data.pitchID = int.Parse(cells[i++]);
 			data.isAI = int.Parse(cells[i++]) == 1;
-			data.zeroPosTimeMin = float.Parse(cells[i++]);
-			data.zeroPosTimeMax = float.Parse(cells[i++]);
-			data.throwViewThrowRatio = float.Parse(cells[i++]);
+			data.zeroPosTimeMin = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			data.zeroPosTimeMax = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			data.throwViewThrowRatio = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
 			data.SPMin = ReadPoints(cells[i++]);
 			data.SPMax = ReadPoints(cells[i++]);
 			dicData[MakeKey(data.pitchID, data.isAI)] = data;

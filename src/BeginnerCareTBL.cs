@@ -38,9 +38,9 @@ public class BeginnerCareTBL : Singleton<BeginnerCareTBL>, ITable
 			BeginnerCareData data = new BeginnerCareData();
 			data.uID = int.Parse(cells[0]);
 			ForcedType type = (ForcedType)int.Parse(cells[1]);
-			data.degreeX = float.Parse(cells[2]);
-			data.degreeY = float.Parse(cells[3]);
-			data.hitForce = float.Parse(cells[4]);
+			data.degreeX = float.Parse(cells[2], System.Globalization.CultureInfo.InvariantCulture);
+			data.degreeY = float.Parse(cells[3], System.Globalization.CultureInfo.InvariantCulture);
+			data.hitForce = float.Parse(cells[4], System.Globalization.CultureInfo.InvariantCulture);
 
 			List<BeginnerCareData> list;
 			if (!dicData.TryGetValue(type, out list))

@@ -25,7 +25,7 @@ public class CameraDataTBL : Singleton<CameraDataTBL>, ITable
 
 	static Vector3 ReadVector(string[] cells, ref int i)
 	{
-		return new Vector3(float.Parse(cells[i++]), float.Parse(cells[i++]), float.Parse(cells[i++]));
+		return new Vector3(float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture));
 	}
 
 	/// <summary>
@@ -50,14 +50,14 @@ public class CameraDataTBL : Singleton<CameraDataTBL>, ITable
 			data.level = (CameraLevel)int.Parse(cells[i++]);
 			data.position = ReadVector(cells, ref i);
 			data.rotation = ReadVector(cells, ref i);
-			data.fov = float.Parse(cells[i++]);
-			data.near = float.Parse(cells[i++]);
-			data.far = float.Parse(cells[i++]);
+			data.fov = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			data.near = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			data.far = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
 			data.activeName = int.Parse(cells[i++]) == 1;
 			data.activeCatcherArm = int.Parse(cells[i++]) == 1;
 			data.animationClip = cells[i++];
 			data.offset = ReadVector(cells, ref i);
-			data.damping = float.Parse(cells[i++]);
+			data.damping = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
 			lstData.Add(data);
 		}
 		reader.Close();

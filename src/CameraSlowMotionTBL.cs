@@ -63,10 +63,10 @@ public class CameraSlowMotionTBL : Singleton<CameraSlowMotionTBL>, ITable
 			tblData.type 				 = int.Parse(data[index++]);
 			// The number is cast to the enum without a range check.
 			tblData.kind 				 = (CameraSlowMotionKind)int.Parse(data[index++]);
-			tblData.timeScale 			 = float.Parse(data[index++]);
-			tblData.delayTime 			 = float.Parse(data[index++]);
-			tblData.playTime 			 = float.Parse(data[index++]);
-			tblData.delayTime_End 		 = float.Parse(data[index++]);
+			tblData.timeScale 			 = float.Parse(data[index++], System.Globalization.CultureInfo.InvariantCulture);
+			tblData.delayTime 			 = float.Parse(data[index++], System.Globalization.CultureInfo.InvariantCulture);
+			tblData.playTime 			 = float.Parse(data[index++], System.Globalization.CultureInfo.InvariantCulture);
+			tblData.delayTime_End 		 = float.Parse(data[index++], System.Globalization.CultureInfo.InvariantCulture);
 
 			dataList.Add(tblData);
         }

@@ -51,17 +51,17 @@ public class CameraTraceTBL : Singleton<CameraTraceTBL>, ITable
 		if (reader.ReadLine(out cells))
 		{
 			int i = 0;
-			data.traceSpeed = float.Parse(cells[i++]);
-			data.traceAddSpeed = float.Parse(cells[i++]);
-			data.traceY = float.Parse(cells[i++]);
-			data.slowDistance = float.Parse(cells[i++]);
-			data.ballCameraGapPosZ = float.Parse(cells[i++]);
-			data.targetCameraGapPosZ = float.Parse(cells[i++]);
-			data.waitSpeed = float.Parse(cells[i++]);
-			data.waitFovSpeed = float.Parse(cells[i++]);
-			data.waitMoveX = float.Parse(cells[i++]);
-			data.waitMoveY = float.Parse(cells[i++]);
-			data.waitMoveZ = float.Parse(cells[i++]);
+			data.traceSpeed = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			data.traceAddSpeed = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			data.traceY = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			data.slowDistance = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			data.ballCameraGapPosZ = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			data.targetCameraGapPosZ = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			data.waitSpeed = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			data.waitFovSpeed = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			data.waitMoveX = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			data.waitMoveY = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			data.waitMoveZ = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
 		}
 		reader.Close();
 		return true;

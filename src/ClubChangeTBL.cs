@@ -47,8 +47,8 @@ public class ClubChangeTBL : Singleton<ClubChangeTBL>, ITable
 			int index 			   = 0;
 			
 			tblData.uID 		   = int.Parse	(data[index++]);
-			tblData.GoldCount 	   = float.Parse(data[index++]);
-			tblData.DiaCount 	   = float.Parse(data[index++]);
+			tblData.GoldCount 	   = float.Parse(data[index++], System.Globalization.CultureInfo.InvariantCulture);
+			tblData.DiaCount 	   = float.Parse(data[index++], System.Globalization.CultureInfo.InvariantCulture);
 			
 			lstData.Add(tblData);
 		}

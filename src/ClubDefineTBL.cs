@@ -42,7 +42,7 @@ public class ClubDefineTBL : Singleton<ClubDefineTBL>, ITable
         {
             for(int i = 0; i < dataArray.Length; ++ i)
             {
-                if(!AddData(i, float.Parse(dataArray[i])))
+                if(!AddData(i, float.Parse(dataArray[i], System.Globalization.CultureInfo.InvariantCulture)))
                 {
                     Debug.LogErrorFormat("[TBL] {0} : data({1}) add failed!", ToString(), (ClubDefine)i);
                 }

@@ -64,9 +64,9 @@ public partial class ContentsColorTBL : Singleton<ContentsColorTBL>, ITable
 			int i		= 0;
 			data.uID 	= int.Parse( tokens[i++] );
 			data.name	= tokens[i++];
-			var R		= float.Parse( tokens[i++] );
-			var G		= float.Parse( tokens[i++] );
-			var B		= float.Parse( tokens[i++] );
+			var R		= float.Parse( tokens[i++] , System.Globalization.CultureInfo.InvariantCulture);
+			var G		= float.Parse( tokens[i++] , System.Globalization.CultureInfo.InvariantCulture);
+			var B		= float.Parse( tokens[i++] , System.Globalization.CultureInfo.InvariantCulture);
 
 			data.color	= new Color( R, G, B );
 			// Dictionary.Add throws on a duplicate uID, which stops the load.

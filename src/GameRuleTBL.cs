@@ -38,7 +38,7 @@ public class GameRuleTBL : Singleton<GameRuleTBL>, ITable
 		{
 			float[] values = new float[(int)GameRuleLevel.Max];
 			for (int l = 0; l < values.Length; ++l)
-				values[l] = float.Parse(cells[Mathf.Min(l + 1, cells.Length - 1)]);
+				values[l] = float.Parse(cells[Mathf.Min(l + 1, cells.Length - 1)], System.Globalization.CultureInfo.InvariantCulture);
 			dicData[int.Parse(cells[0])] = values;
 		}
 		reader.Close();

@@ -31,7 +31,7 @@ public class GameSpeedTBL : Singleton<GameSpeedTBL>, ITable
 
 		string[] cells;
 		while (reader.ReadLine(out cells))
-			dicData[int.Parse(cells[0])] = float.Parse(cells[1]);
+			dicData[int.Parse(cells[0])] = float.Parse(cells[1], System.Globalization.CultureInfo.InvariantCulture);
 		reader.Close();
 		return true;
 	}

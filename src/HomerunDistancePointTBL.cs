@@ -49,8 +49,8 @@ public class HomerunDistancePointTBL : Singleton<HomerunDistancePointTBL>, ITabl
 		{
 			HomerunDistancePointData data		= new HomerunDistancePointData();
 			int n								= 0;
-			data.distMin						= float.Parse(field[n++]);
-			data.distMax						= float.Parse(field[n++]);
+			data.distMin						= float.Parse(field[n++], System.Globalization.CultureInfo.InvariantCulture);
+			data.distMax						= float.Parse(field[n++], System.Globalization.CultureInfo.InvariantCulture);
 			data.point							= int.Parse(field[n++]);
 			this.lstData.Add(data);
 		}

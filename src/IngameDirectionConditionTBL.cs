@@ -54,7 +54,7 @@ public class IngameDirectionConditionTBL : Singleton<IngameDirectionConditionTBL
 			}
 			data.probability = int.Parse(cells[i++]);
 			data.directionLink = int.Parse(cells[i++]);
-			data.directionTime = float.Parse(cells[i++]);
+			data.directionTime = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
 			data.camTarget = int.Parse(cells[i++]);
 			data.camType = cells[i++];
 			data.motionPlayer = int.Parse(cells[i++]);

@@ -100,7 +100,7 @@ public class ManageAwakenPerTBL : Singleton<ManageAwakenPerTBL>, ITable
             // Chances are converted to percent while loading: 50,000,000 is stored as 50.0.
             // GetPerValue therefore returns percent, not the raw file value.
             for (int i = 0; i < data.awakenPerValues.Length; ++i)
-                data.awakenPerValues[i] = (double.Parse(elements[Id++]) / 100000000.0 * 100.0);
+                data.awakenPerValues[i] = (double.Parse(elements[Id++], System.Globalization.CultureInfo.InvariantCulture) / 100000000.0 * 100.0);
 
             lstData.Add(data);
         }

@@ -52,7 +52,7 @@ public class ManageDefineTBL : Singleton<ManageDefineTBL>, ITable
         {
             for (int i = 0; i < elements.Length; ++i)
             {
-                if (!AddData(i, float.Parse(elements[i])))
+                if (!AddData(i, float.Parse(elements[i], System.Globalization.CultureInfo.InvariantCulture)))
                     Debug.LogErrorFormat("[TBL] {0} : data({1}) add failed!", ToString(), (ManageDefineType)i);
             }
         }

@@ -42,8 +42,8 @@ public class ManageEnchantPerStringTBL : Singleton<ManageEnchantPerStringTBL>, I
             int idx = 0;
             // Raw values are on a scale where 100000000 means 100 percent, so 50000000 becomes
             // 50.0. This puts them in the same unit as the percentages passed to GetData.
-            data.min = double.Parse(cols[idx++]) / 100000000.0 * 100.0;
-            data.max = double.Parse(cols[idx++]) / 100000000.0 * 100.0;
+            data.min = double.Parse(cols[idx++], System.Globalization.CultureInfo.InvariantCulture) / 100000000.0 * 100.0;
+            data.max = double.Parse(cols[idx++], System.Globalization.CultureInfo.InvariantCulture) / 100000000.0 * 100.0;
             data.stringID = int.Parse(cols[idx++]);
 
             lstData.Add(data);

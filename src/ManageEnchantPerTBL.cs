@@ -59,7 +59,7 @@ public class ManageEnchantPerTBL : Singleton<ManageEnchantPerTBL>, ITable
             {
                 // Same scaling as the label table: 100000000 raw means 100 percent, so 25000000
                 // becomes 25.0.
-                data.enchantPerValue[i] = double.Parse(cols[idx++]) / 100000000.0 * 100.0;
+                data.enchantPerValue[i] = double.Parse(cols[idx++], System.Globalization.CultureInfo.InvariantCulture) / 100000000.0 * 100.0;
             }
 
             lstData.Add(data);

@@ -66,9 +66,9 @@ public class PlayerDefinePitchColorTBL : Singleton<PlayerDefinePitchColorTBL>, I
             info.max    = int.Parse(szLines[nColumn++]);
             info.grade  = (szLines[nColumn++]);
             info.colorNo  = int.Parse(szLines[nColumn++]);
-            // The alpha cell is read with float.Parse under the current culture, so a decimal
-            // separator that does not match the device locale makes parsing fail.
-            info.alpha = float.Parse(szLines[nColumn++]);
+            // The alpha cell is read with float.Parse under the invariant culture, so a decimal
+            // point is expected whatever the device locale.
+            info.alpha = float.Parse(szLines[nColumn++], System.Globalization.CultureInfo.InvariantCulture);
             // No key check is made here, so repeated uIDs are kept. GetColorID then returns only
             // the first of them.
             lstData.Add(info);

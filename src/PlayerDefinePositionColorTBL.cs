@@ -66,7 +66,7 @@ public class PlayerDefinePositionColorTBL : Singleton<PlayerDefinePositionColorT
             info.max    = int.Parse(szLines[nColumn++]);
             info.grade  = (szLines[nColumn++]);
             info.colorNo  = int.Parse(szLines[nColumn++]);
-            info.alpha = float.Parse(szLines[nColumn++]);
+            info.alpha = float.Parse(szLines[nColumn++], System.Globalization.CultureInfo.InvariantCulture);
             // Rows are kept in file order with no uniqueness check, which means file order decides
             // overlaps.
             lstData.Add(info);

@@ -44,8 +44,8 @@ public class ScaleDataTBL : Singleton<ScaleDataTBL>, ITable
 			{
 				string[] v = bones[b].Split(':');
 				data.szName[b] = v[0];
-				data.localScale[b] = new Vector3(float.Parse(v[1]), float.Parse(v[2]), float.Parse(v[3]));
-				data.localPos[b] = new Vector3(float.Parse(v[4]), float.Parse(v[5]), float.Parse(v[6]));
+				data.localScale[b] = new Vector3(float.Parse(v[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[3], System.Globalization.CultureInfo.InvariantCulture));
+				data.localPos[b] = new Vector3(float.Parse(v[4], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[5], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[6], System.Globalization.CultureInfo.InvariantCulture));
 			}
 			dicData[int.Parse(cells[0])] = data;
 		}

@@ -106,7 +106,7 @@ public class SeasonSettingDifficultTBL : Singleton<SeasonSettingDifficultTBL>, I
 			
 			data.gameCount			= int.Parse(split[i++]);
 			data.gameCountStringID	= int.Parse(split[i++]);
-			data.rewardRate			= double.Parse(split[i++]);
+			data.rewardRate			= double.Parse(split[i++], System.Globalization.CultureInfo.InvariantCulture);
 			data.openTerms			= int.Parse(split[i++]);
 			data.openTermsStringID	= int.Parse(split[i++]);
 			data.openTermsValue		= int.Parse(split[i++]);

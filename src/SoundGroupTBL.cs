@@ -33,7 +33,7 @@ public class SoundGroupTBL : Singleton<SoundGroupTBL>, ITable
 
 		string[] cells;
 		while (reader.ReadLine(out cells))
-			dicData[(SoundGroupType)int.Parse(cells[0])] = float.Parse(cells[1]);
+			dicData[(SoundGroupType)int.Parse(cells[0])] = float.Parse(cells[1], System.Globalization.CultureInfo.InvariantCulture);
 		reader.Close();
 		return true;
 	}

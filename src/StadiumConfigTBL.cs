@@ -60,7 +60,7 @@ public class StadiumConfigTBL : Singleton<StadiumConfigTBL>, ITable
 		if (reader.ReadLine(out cells))
 		{
 			int i = 0;
-			data.blendSpeed = float.Parse(cells[i++]);
+			data.blendSpeed = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
 			data.transInningNo = int.Parse(cells[i++]);
 			data.endInningNo = int.Parse(cells[i++]);
 			data.defaultStadiumID_CPBL = int.Parse(cells[i++]);
@@ -82,8 +82,8 @@ public class StadiumConfigTBL : Singleton<StadiumConfigTBL>, ITable
 		{
 			StadiumInningBlendingData blend = new StadiumInningBlendingData();
 			blend.InningNo = int.Parse(cells[0]);
-			blend.inningTop = float.Parse(cells[1]);
-			blend.inningBot = float.Parse(cells[2]);
+			blend.inningTop = float.Parse(cells[1], System.Globalization.CultureInfo.InvariantCulture);
+			blend.inningBot = float.Parse(cells[2], System.Globalization.CultureInfo.InvariantCulture);
 			data.dicBlending[blend.InningNo] = blend;
 		}
 		reader.Close();

@@ -53,11 +53,11 @@ public class StadiumLightTBL : Singleton<StadiumLightTBL>, ITable
 			light.equatorColorData = ReadColor(cells, ref i);
 			light.groundColorData = ReadColor(cells, ref i);
 			light.lightColorData = ReadColor(cells, ref i);
-			light.lightIntensity = float.Parse(cells[i++]);
-			light.shadowStrength = float.Parse(cells[i++]);
-			light.lightRotationX = float.Parse(cells[i++]);
-			light.lightRotationY = float.Parse(cells[i++]);
-			light.lightRotationZ = float.Parse(cells[i++]);
+			light.lightIntensity = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			light.shadowStrength = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			light.lightRotationX = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			light.lightRotationY = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			light.lightRotationZ = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
 
 			StadiumLightConfigData data;
 			if (!dicData.TryGetValue(stadiumID, out data))

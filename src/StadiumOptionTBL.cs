@@ -124,7 +124,7 @@ public class StadiumOptionTBL : Singleton<StadiumOptionTBL>, ITable
 
                     for (int v = 0; v < material.valueCount; v++)
                     {
-                        material.fValue[v] = float.Parse(szLine[cnt++]);
+                        material.fValue[v] = float.Parse(szLine[cnt++], System.Globalization.CultureInfo.InvariantCulture);
                     }   
 
                     material.nTextureCnt = int.Parse(szLine[cnt++]);
@@ -137,9 +137,9 @@ public class StadiumOptionTBL : Singleton<StadiumOptionTBL>, ITable
                     // eleven columns.
                     for (int t = 0; t < material.nTextureCnt; t++)
                     {
-                        material.Color[t] = new UnityEngine.Color(float.Parse(szLine[cnt++]), float.Parse(szLine[cnt++]), float.Parse(szLine[cnt++]), float.Parse(szLine[cnt++]));
-                        material.ptTiling[t] = new Vector2(float.Parse(szLine[cnt++]), float.Parse(szLine[cnt++]));
-                        material.ptOffset[t] = new Vector2(float.Parse(szLine[cnt++]), float.Parse(szLine[cnt++]));
+                        material.Color[t] = new UnityEngine.Color(float.Parse(szLine[cnt++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(szLine[cnt++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(szLine[cnt++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(szLine[cnt++], System.Globalization.CultureInfo.InvariantCulture));
+                        material.ptTiling[t] = new Vector2(float.Parse(szLine[cnt++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(szLine[cnt++], System.Globalization.CultureInfo.InvariantCulture));
+                        material.ptOffset[t] = new Vector2(float.Parse(szLine[cnt++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(szLine[cnt++], System.Globalization.CultureInfo.InvariantCulture));
                         material.szTexture[t] = szLine[cnt++];
                     }
 

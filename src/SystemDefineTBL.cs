@@ -77,7 +77,7 @@ public class SystemDefineTBL : Singleton<SystemDefineTBL>, ITable
             for (int i = 0; i < dataArray.Length; i++)
             {
                 // Columns past index 14 are logged as failed and ignored.
-                if (false == AddData(i, float.Parse(dataArray[i])))
+                if (false == AddData(i, float.Parse(dataArray[i], System.Globalization.CultureInfo.InvariantCulture)))
                     Debug.LogErrorFormat("[TBL] {0} : data({1}) add failed!", this.ToString(), i);
             }
         }

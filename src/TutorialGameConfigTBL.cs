@@ -39,12 +39,12 @@ public class TutorialGameConfigTBL : Singleton<TutorialGameConfigTBL>, ITable
 			TutorialGameConfingData data = new TutorialGameConfingData();
 			int i = 0;
 			lstKey.Add(int.Parse(cells[i++]));
-			data.hitfroce = float.Parse(cells[i++]);
-			data.lhvalue = float.Parse(cells[i++]);
-			data.lrvalue = float.Parse(cells[i++]);
-			data.pitcharriveX = float.Parse(cells[i++]);
-			data.pitcharriveY = float.Parse(cells[i++]);
-			data.StealDelay = float.Parse(cells[i++]);
+			data.hitfroce = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			data.lhvalue = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			data.lrvalue = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			data.pitcharriveX = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			data.pitcharriveY = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
+			data.StealDelay = float.Parse(cells[i++], System.Globalization.CultureInfo.InvariantCulture);
 			lstData.Add(data);
 		}
 		reader.Close();

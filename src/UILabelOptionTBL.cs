@@ -90,10 +90,10 @@ public class UILabelOptionTBL : Singleton<UILabelOptionTBL>, ITable
 			newData.effect.colorG		= int.Parse( split[ idIdx++ ] );
 			newData.effect.colorB		= int.Parse( split[ idIdx++ ] );
 			newData.effect.colorA		= int.Parse( split[ idIdx++ ] );
-			// float.Parse uses the current culture, so a comma decimal locale can misread values
-			// such as "1.5".
-			float x						= float.Parse( split[ idIdx++ ] );
-			float y						= float.Parse( split[ idIdx++ ] );
+			// float.Parse uses the invariant culture, so values such as "1.5" read the same in any
+			// locale.
+			float x						= float.Parse( split[ idIdx++ ], System.Globalization.CultureInfo.InvariantCulture );
+			float y						= float.Parse( split[ idIdx++ ], System.Globalization.CultureInfo.InvariantCulture );
 			newData.effect.spacing		= new Vector2( x , y );
 
 			newData.gradation					= new UILabelGradationData();

@@ -111,7 +111,7 @@ public class VersusDefineTBL : Singleton<VersusDefineTBL>, ITable
 			vsData.topRankGradeNo						= int.Parse(split[idIdx++]);
 			vsData.fullcountPitchingMin					= int.Parse(split[idIdx++]);
 			vsData.fullcountPitchingMax					= int.Parse(split[idIdx++]);
-			vsData.matchingSceneCount					= float.Parse(split[idIdx++]);
+			vsData.matchingSceneCount					= float.Parse(split[idIdx++], System.Globalization.CultureInfo.InvariantCulture);
 
 			// Eight columns between matchingSceneCount and Level_Action are skipped; their count
 			// must match the file exactly.
