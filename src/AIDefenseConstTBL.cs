@@ -38,7 +38,7 @@ public class AIDefenseConstTBL : Singleton<AIDefenseConstTBL>, ITable
 			for( int i=0; i<strRead.Length; ++i )
 			{
 				// Columns past 128 are logged and dropped; missing columns stay 0.
-				if( false == this.AddData( i, float.Parse(strRead[i]) ) )
+				if( false == this.AddData( i, float.Parse(strRead[i], System.Globalization.CultureInfo.InvariantCulture) ) )
 				{
 					Debug.LogErrorFormat( "[TBL] {0} : data({1}) add failed!", this.ToString(), (AIDefenseConstantsType)i );
 				}

@@ -50,5 +50,25 @@ public class TableTests
 		Assert.True(AppTables.isValid);
 		Assert.Equal(4, TeamCreateListTBL.GetDataList().Count);
 	}
+
+	[Fact]
+	public void TablesReadDecimalPointsOnACommaDecimalDevice()
+	{
+		var culture = System.Globalization.CultureInfo.CurrentCulture;
+		try
+		{
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			AppTables.Destroy();
+			Assert.True(AppTables.Initialize());
+			Assert.Equal(0.15f, AIDefenseConstTBL.GetData(AIDefenseConstantsType.Best_Reaction_Time_Infielder));
+			Assert.Equal(1.0f, GameSpeedTBL.GetData(GameSpeedType.Versus_Speed));
+		}
+		finally
+		{
+			System.Globalization.CultureInfo.CurrentCulture = culture;
+			AppTables.Destroy();
+			AppTables.Initialize();
+		}
+	}
 }
 }
