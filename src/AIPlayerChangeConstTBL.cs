@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Each row holds a game-state condition for a pitcher change and six pitcherType values.
@@ -82,7 +83,7 @@ public class AIPlayerChangeConstTBL : Singleton<AIPlayerChangeConstTBL>, ITable
 			data.homerun = int.Parse(strRead[cursor++]);
 			data.BSD = int.Parse(strRead[cursor++]);
 			// Stamina is the only fractional column, so it is parsed as a float.
-			data.stamina = float.Parse(strRead[cursor++]);
+			data.stamina = float.Parse(strRead[cursor++], CultureInfo.InvariantCulture);
 			data.inningRuns = int.Parse(strRead[cursor++]);
 			data.runs = int.Parse(strRead[cursor++]);
 			data.outs = int.Parse(strRead[cursor++]);
