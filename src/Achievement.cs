@@ -66,9 +66,9 @@ public class Achievement : MissionSubScene
                 if (kvp.Value.missionAchieveData.nMission_Condition[i] <= kvp.Value.nProgress)
                 {
                     lstUID.Add(kvp.Value.UID);
-                    // Every entry records the current nClearLevel rather than i, so an achievement
-                    // with several reached levels is sent repeatedly with the same level.
-                    lstClrearLevel.Add(kvp.Value.nClearLevel);
+                    // Every entry records the level i being claimed, so an achievement with several
+                    // reached levels sends each of those levels once.
+                    lstClrearLevel.Add(i);
                 }
                 else
                     break;
