@@ -209,8 +209,8 @@ public class AchievementManager : Singleton<AchievementManager>
 	}
 
 	/// <summary>
-	/// Large checks only the representative's own state for each Middle; Middle is Complete only
-	/// when every Small is.
+	/// Large checks each Middle representative's own state and its Small entries; Middle is
+	/// Complete only when every Small is.
 	/// </summary>
 	public AchievementState CheckStateAllComplete(ELEMENT_ACHIEVEMENT_TYPE type, AchievementData data)
 	{
@@ -222,7 +222,7 @@ public class AchievementManager : Singleton<AchievementManager>
 			for (int i = 0; i < dataList.Count; ++i)
 			{
 				toNextLevel = CheckStateAllComplete(ELEMENT_ACHIEVEMENT_TYPE.Middle, dataList[i]);
-				if (dataList[i].state != AchievementState.Complete)
+				if (toNextLevel != AchievementState.Complete || dataList[i].state != AchievementState.Complete)
 					return AchievementState.Progress;
 			}
 		}
