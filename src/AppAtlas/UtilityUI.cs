@@ -222,8 +222,7 @@ namespace AppAtlas
 
         public static UIAtlas GetPatchAtlas(AtlasType type)
         {
-            // Type names missing from both switches give empty path or name; PlayerCardFrontBG has
-            // a name but no path.
+            // Type names missing from both switches give empty path or name.
             GameObject go = AssetLoader.LoadAsset<GameObject>(GetResourcePath(type), GetResorceName(type));
             return null == go ? null : go.GetComponent<UIAtlas>();
         }
@@ -261,6 +260,7 @@ namespace AppAtlas
             {
                 case AtlasType.TeamSymbol: return "UIAtlas";
                 case AtlasType.PlayerCardIcon: return "UIPlayerCard/CardAtlas";
+                case AtlasType.PlayerCardFrontBG: return "UIPlayerCard/CardAtlas";
                 case AtlasType.PlayerCardBackBG: return "UIPlayerCard/CardAtlas";
                 case AtlasType.BannerMain: return "UIBanner";
                 case AtlasType.BannerEvent: return "UIBanner";
