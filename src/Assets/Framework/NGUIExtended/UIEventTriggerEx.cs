@@ -19,11 +19,15 @@ namespace Assets.Framework.NGUIExtended
         float PressCurrentTime = 0f;
 
         /// <summary>
-        /// A busy dispatcher or a disabled collider also skips the timer reset below, so a release
-        /// missed here leaves the long-press timer running.
+        /// A busy dispatcher or a disabled collider also skips the timer reset below, but a release
+        /// always stops the long-press timer.
         /// </summary>
         void OnPress(bool pressed)
         {
+            if (!pressed)
+            {
+                bPress = false;
+            }
             if (UIEventTrigger.current != null || !isColliderEnabled)
             {
                 return;
