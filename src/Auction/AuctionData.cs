@@ -966,10 +966,10 @@ namespace Auction
                 if (recordInfo.recordType == inData.recordType && recordInfo.defInfo.tradeNo == oldTradeNo)
                 {
                     this.lstTradeRecord.Remove(recordInfo);
-                    this.lstTradeRecord.Add(inData);
                     break;
                 }
             }
+            this.lstTradeRecord.Add(inData);
             this.lstTradeRecord.Sort(TradeRecordInfo.CompareByAuctionRegist);
         }
 
@@ -1138,6 +1138,7 @@ namespace Auction
         {
             this.totalGold = reward.totalGold;
             this.commissionGold = reward.commissionGold;
+            this.commissionPercent = reward.commissionPercent;
             this.discountGold = reward.discountGold;
             this.discountPercent = reward.discountPercent;
             this.rewardGold = reward.rewardGold;
