@@ -5,6 +5,7 @@ using UnityEngine;
 /// 경매 컨텐츠들의 기본이되는 클래스.
 /// AuctionContentsBaseUI.cs
 /// </summary>
+[System.Serializable]
 public class AuctionContentsBaseUI
 {
 	/// <summary>
