@@ -255,8 +255,8 @@ public class AuctionDetailSearchBoxUI : UIBase
 			ui.Apply(onCheckBlindKind);
 			ui.onClickSearch = onSearch;
 		}
-		// Always returns null, even when the popup opened.
-		return null;
+		// Returns the opened popup, or null when it could not be opened.
+		return ui;
 	}
 
 	public static void Close()
