@@ -42,6 +42,7 @@ public class AuctionPlayerPriceListUI : UIBase
             return;
         
         uiPlayerEnchantList.RemoveAll();
+        int removedCount = 0;
 
         // Throws if lstInfo is null; an empty list just clears the view.
         for (int i = 0; i < lstInfo.Count; i++)
@@ -61,9 +62,9 @@ public class AuctionPlayerPriceListUI : UIBase
 
             if (!item.ApplyRecruitPriceListItem(info, i))
             {
-                // RemoveItem uses the loop index i, which matches the item's position only while
-                // no earlier item has been removed.
-                uiPlayerEnchantList.RemoveItem(i);
+                // The item's position is the loop index less the rows already removed.
+                uiPlayerEnchantList.RemoveItem(i - removedCount);
+                removedCount++;
             }
 
             // Repositions after every row, so the cost grows with the list length.
