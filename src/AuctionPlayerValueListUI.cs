@@ -34,6 +34,7 @@ public class AuctionPlayerValueListUI : UIBase
 
         uiPlayerValueList.RemoveAll();
         // info must not be null, and a null item from the pool ends the build early.
+        int removed = 0;
         for (int i = 0; i < info.lstPlayerID.Count; i++)
         {
             AuctionListItemUI item = uiPlayerValueList.AddItem<AuctionListItemUI>();
@@ -44,8 +45,8 @@ public class AuctionPlayerValueListUI : UIBase
             
             if (!item.ApplyRecruitValueListItem(info.lstPlayerID[i], i, false))
             {
-                // Removal by i assumes earlier rows were kept, as in the price list.
-                uiPlayerValueList.RemoveItem(i);
+                // Removal index counts only the rows kept so far.
+                uiPlayerValueList.RemoveItem(i - removed++);
             }
 
             uiPlayerValueList.Reposition();
@@ -62,6 +63,7 @@ public class AuctionPlayerValueListUI : UIBase
             return;
 
         uiPlayerValueList.RemoveAll();
+        int removed = 0;
         for (int i = 0; i < info.lstSortByPrice.Count; i++)
         {
             AuctionListItemUI item = uiPlayerValueList.AddItem<AuctionListItemUI>();
@@ -72,7 +74,7 @@ public class AuctionPlayerValueListUI : UIBase
 
             if (!item.ApplyRecruitValueListItem(info.lstSortByPrice[i].playerID, i, info.IsNew(info.lstSortByPrice[i].playerID)))
             {                                
-                uiPlayerValueList.RemoveItem(i);
+                uiPlayerValueList.RemoveItem(i - removed++);
             }
 
             uiPlayerValueList.Reposition();
@@ -90,6 +92,7 @@ public class AuctionPlayerValueListUI : UIBase
             return;
 
         uiPlayerValueList.RemoveAll();
+        int removed = 0;
         for (int i = 0; i < pbList.Count; i++)
         {
             AuctionListItemUI item = uiPlayerValueList.AddItem<AuctionListItemUI>();
@@ -100,7 +103,7 @@ public class AuctionPlayerValueListUI : UIBase
 
             if (!item.ApplyRecruitValueListItem(pbList[i], i))
             {                                
-                uiPlayerValueList.RemoveItem(i);
+                uiPlayerValueList.RemoveItem(i - removed++);
             }
 
             uiPlayerValueList.Reposition();
