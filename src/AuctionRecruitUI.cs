@@ -141,7 +141,16 @@ public class AuctionRecruitUI : UIBase
 
         // 검색 결과
         if (recruitInfo.lstSortByPrice.Count <= 0)
+        {
+            uiPlayerValueList.Clear();
+            uiPlayerPriceList.Clear();
+
+            uiPlayer.Reset();
+            uiPlayer.SetActionButton1Name(933150);
+            uiPlayer.SetActionButton2Name(933152);
+            uiPlayer.SetActivePlayerAndButton(false);
             return;
+        }
 
         uiPlayerValueList.Apply(recruitInfo);
 
