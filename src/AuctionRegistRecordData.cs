@@ -32,22 +32,22 @@ public class AuctionRegistRecordData
     {
         // 낙찰된거 중 아직 확인 안한거
         if (left.btState == 1 && left.btIsSend == 0)
-            return 1;
-        // Won but unsent rows sort after everything else; when both sides are such rows, the left
-        // one always wins, so the order between them is not consistent.
+            return (right.btState == 1 && right.btIsSend == 0) ? 0 : 1;
+        // Won but unsent rows sort after everything else; when both sides are such rows, they
+        // compare as equal.
         if (right.btState == 1 && right.btIsSend == 0)
             return -1;
         
         // 유찰된거 중 아직 확인 안한거
-        if (left.btState == 0 && left.btIsSend == 0)
-            return 1;
-        // Open and unsent rows come next, checked only after the won-and-unsent case.
-        if (right.btState == 0 && right.btIsSend == 0)
+        if (left.btState == 2 && left.btIsSend == 0)
+            return (right.btState == 2 && right.btIsSend == 0) ? 0 : 1;
+        // Failed and unsent rows come next, checked only after the won-and-unsent case.
+        if (right.btState == 2 && right.btIsSend == 0)
             return -1;
 
         // 이미 정보를 받은 경매 완료된 경매
         if (left.btState == 3)
-            return 1;
+            return (right.btState == 3) ? 0 : 1;
         // Sold rows (state 3) come before those groups; any remaining rows are ordered by plain
         // state value.
         if (right.btState == 3)
