@@ -168,14 +168,17 @@ public class AuctionRosterUI : UIBase
     }
 
     /// <summary>
-    /// An empty roster returns early and leaves the previous list on screen. Otherwise it sorts in
+    /// An empty roster clears the lists, shows the empty label and returns. Otherwise it sorts in
     /// place by price, then selects the first row through its click handler so the price list loads
     /// without user input.
     /// </summary>
     public void ApplyValueList(List<PlayerBase> roster)
     {
         if (roster.Count <= 0)
+        {
+            ClearList();
             return;
+        }
 
         roster.Sort(Manage.Utility.CompareByPrice);
         uiPlayerValueList.Apply(roster);
