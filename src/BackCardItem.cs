@@ -496,6 +496,7 @@ public class BackCardItem : PlayerCardUI
 
     public void OnLongPressRelease()
     {
+        isPress = false;
         if (null != onReleaseEvent) { onReleaseEvent(uniqueID); }
         SetSelected(isSelected, selectType);
     }
