@@ -142,7 +142,8 @@ public class CameraSlowMotionManager
         Debug.LogError("slow end!!!!!!!!!!!");
         elapsedTime = 0f;
         curData = null;
-        // EndData leaves bUpdatePlay and bUpdateEnd untouched, but Update_Play returns early on
+        bUpdateEnd = false;
+        // EndData leaves bUpdatePlay untouched, but Update_Play returns early on
         // null data.
         Time.timeScale = oriTimeScale;
     }

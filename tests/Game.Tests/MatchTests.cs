@@ -301,6 +301,19 @@ public class MatchTests
 	}
 
 	[Fact]
+	public void SlowMotionStoppedAgainDuringItsEndDelayDoesNotThrow()
+	{
+		if (!AppTables.isValid) Assert.True(AppTables.Initialize());
+		float scale = Time.timeScale;
+		var slow = new CameraSlowMotionManager();
+		slow.StartSlowMotion(CameraSlowMotionKind.Contend_1B);
+		slow.StopSlowMotion(CameraSlowMotionKind.Contend_1B);   // a held clip: its end delay starts
+		slow.StopSlowMotion();                                  // the camera stops it at once
+		slow.Update();
+		Assert.Equal(scale, Time.timeScale);
+	}
+
+	[Fact]
 	public void BallFlightLandsWhereProjectileMotionSays()
 	{
 		var item = new BallBounceItem();
