@@ -85,8 +85,8 @@ public class CardPackSelectTeamBoxUI : UIBase
     Selector<RuleTeamItemData> teamSelector = new Selector<RuleTeamItemData>(IndexUtil.Type.curcle);
 
     /// <summary>
-    /// The instance is configured here but never handed back: callers always receive null and must
-    /// use the callback instead.
+    /// The instance is configured here and returned to the caller, or null if the box could not be
+    /// opened.
     /// </summary>
     public static CardPackSelectTeamBoxUI Open(int itemID, int teamNO, System.Action<int> onOK)
     {
@@ -103,7 +103,7 @@ public class CardPackSelectTeamBoxUI : UIBase
             ui.onClickOK = onOK;
         }
             
-        return null;
+        return ui;
     }
         
     public static void Close()
