@@ -69,6 +69,7 @@ namespace Club
         {
             month = 0;
             day = 0;
+            expUID = 0;
             expCount = 0;
             rewardUID = 0;
             rewardCount = 0;
