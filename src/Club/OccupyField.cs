@@ -64,6 +64,7 @@ namespace Club
             this.fieldPoint = 0;
             this.memberCount = 0;
             this.isJoin = false;
+            this.changeCount = 0;
         }
 
         public string GetFieldName()
