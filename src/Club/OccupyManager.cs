@@ -126,12 +126,13 @@ public class OccupyManager {
 	//! 자기 ID와 일치하는 User 정보 반환
 	OccupyUser Find() {
 		if (myClub != null) {
-			// Parties are looked up by 1-based number (i + 1). The first non-null party decides
-			// the result, even when the user is not in it.
+			// Parties are looked up by 1-based number (i + 1). The first party that contains the
+			// user decides the result.
 			for (int i = 0; i < myClub.parties.Count; ++i) {
 				OccupyParty party = myClub.At_Party (i+1);
-				if (party != null) {
-					return party.At(Singleton<UserBase>.Inst.nUserKey);
+				OccupyUser user = (party != null) ? party.At(Singleton<UserBase>.Inst.nUserKey) : null;
+				if (user != null) {
+					return user;
 				}
 			}
 		}
