@@ -220,7 +220,7 @@ namespace Club
         }
 
         /// <summary>
-        /// Swaps the user's slot for a blank OccupyUser, which loses its field and slot indices.
+        /// Swaps the user's slot for a blank OccupyUser, which keeps its field and slot indices.
         /// </summary>
         public void Reset_UserInfo(int _userKey)
         {
@@ -234,6 +234,7 @@ namespace Club
                 if (users[i].IsFindUser(_userKey) == false)
                     continue;
 
+                user = new OccupyUser(this.users[i].fieldIdx, this.users[i].slotIdx);
                 this.users[i] = user;
                 break;
             }
