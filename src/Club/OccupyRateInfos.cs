@@ -30,8 +30,8 @@ namespace Club
 		//! 정리
 		public void Clear()
 		{
-			// Empties the list entirely. After this, Find returns null for normal fields because
-			// of its Count check, while Reset keeps the slots.
+			// Empties the list entirely. After this, Find adds slots back on demand for valid
+			// fields, while Reset keeps the slots.
 			if (rateInfos != null)
 			{
 				rateInfos.Clear();
@@ -67,7 +67,7 @@ namespace Club
 			{
 				return totalRate;
 			}
-			else if (rateInfos != null && 0 < rateInfos.Count)
+			else if (rateInfos != null)
 			{
 				foreach (OccupyRateInfo info in rateInfos)
 				{
