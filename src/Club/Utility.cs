@@ -218,8 +218,7 @@ namespace Club
 		{
 			ClubAuthData data = ClubAuthorityTBL.GetData( (int)auth );
 			if(data == null) {
-				// Returns "-" instead of null for an unknown level, so the empty check in
-				// SetAuthImage does not catch it.
+				// Returns "-" instead of null for an unknown level; SetAuthImage checks for it.
 				return "-";
 			}
 			return data.iconName;
@@ -237,7 +236,7 @@ namespace Club
 				return false;
 			}
 			string imageName = GetAuthImage( auth );
-			if(string.IsNullOrEmpty( imageName )) {
+			if(string.IsNullOrEmpty( imageName ) || imageName == "-") {
 				return false;
 			}
 
@@ -248,9 +247,8 @@ namespace Club
 				sprite.MakePixelPerfect();
 			}
 
-			// Returns false on every path, including after the sprite is set, so callers cannot
-			// tell from the result whether the image was applied.
-			return false;
+			// Returns true once the sprite is set.
+			return true;
 		}
 
 		/// <summary>
@@ -694,11 +692,10 @@ namespace Club
 		#region 클럽 미션 정렬
 		public static int CompareClubMission(IMission left, IMission right)
 		{
-			// Completed missions always sort last. If both are complete, left still reports 1, so
-			// two complete missions do not compare as equal.
-			if( left.state == MissionState.Complete )
+			// Completed missions always sort last. If both are complete, they are ordered by uID.
+			if( left.state == MissionState.Complete && right.state != MissionState.Complete )
 				return 1;
-			if( right.state == MissionState.Complete )
+			if( right.state == MissionState.Complete && left.state != MissionState.Complete )
 				return -1;
 
 			if( left.state < right.state )
