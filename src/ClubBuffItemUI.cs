@@ -205,7 +205,7 @@ public class ClubBuffItemUI : UIBase
 		{
 			UIUtil.SetLabel(label_Time, Manage.Utility.GetStringFormat(970084, h));
 		}
-		else if (h < 1 && m >= 1)
+		else if (d < 1 && h < 1 && m >= 1)
 		{
 			UIUtil.SetLabel(label_Time, Manage.Utility.GetStringFormat(901021, m));
 		}
