@@ -56,6 +56,7 @@ public class ClubBuffTBL : Singleton<ClubBuffTBL>, ITable
     public void Destroy()
     {
         dicData.Clear();
+        maxLevel = 0;
     }
 
     bool LoadData(string path, string file)
@@ -82,7 +83,7 @@ public class ClubBuffTBL : Singleton<ClubBuffTBL>, ITable
             tblData.scene 	     = int.Parse(data[index++]);
             tblData.subScene 	 = int.Parse(data[index++]);
 
-            // maxLevel is not reset before loading, so a reload keeps the earlier maximum.
+            // maxLevel is reset in Destroy, so a reload starts from zero.
             if(maxLevel < tblData.needLevel)
             {
                 maxLevel = tblData.needLevel;
