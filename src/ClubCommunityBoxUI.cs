@@ -34,7 +34,7 @@ public class ClubCommunityBoxUI : UIBase
         {
             get
             {
-                return community.newsfeed.pageNo;
+                return (community.newsfeed != null) ? community.newsfeed.pageNo : 0;
             }
 
             set
@@ -95,6 +95,7 @@ public class ClubCommunityBoxUI : UIBase
 
             if (setInfo.community.notice == null)
             {
+                ApplyAuth();
                 return;
             }
 
@@ -543,7 +544,7 @@ public class ClubCommunityBoxUI : UIBase
 
         // Line breaks become spaces before the length check, so the limit counts the flattened
         // text.
-        notice = notice.Replace(System.Environment.NewLine, " ");
+        notice = notice.Replace("\r\n", " ").Replace('\r', ' ').Replace('\n', ' ');
 
         // Notices must be 1 to 60 characters; longer ones show a message and are not sent.
         if (notice.Length > 60 || notice.Length < 1)
