@@ -49,8 +49,9 @@ public class ClubCreateNationUI : UIBase, ClubCreateBoxUI.IState
         ApplyBox(ref boxUI);
         // Order matters: selecting the continent rebuilds the list and selects its first nation,
         // so the saved nation must be reselected afterwards to win.
+        int _savedNationNO = nationNO;
         OnSelectContinent(_data.eContinent);
-        OnSelectNation(nationNO);
+        OnSelectNation(_savedNationNO);
     }
 
     // ClubCreateBoxUI.IState
