@@ -79,8 +79,8 @@ public class ClubEnterBoxUI : UIBase
         if (ApplyUserDesc() == false)
             return false;
 
-        // The method returns false even when every step succeeds.
-        return false;
+        // The method returns true once every step succeeds.
+        return true;
 	}
 
 	bool ApplyBox()
