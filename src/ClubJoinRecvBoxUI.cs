@@ -306,7 +306,7 @@ public class ClubJoinRecvBoxUI : UIBase
         List<int> userKeys = new List<int>();
         for(int i = 0; i < setInfo.waitingUsers.length; i++)
         {
-            userKeys.Add(setInfo.waitingUsers[i].userKey);
+            if (setInfo.waitingUsers[i] != null) { userKeys.Add(setInfo.waitingUsers[i].userKey); }
         }
         OnReject(userKeys);
     }
@@ -368,7 +368,7 @@ public class ClubJoinRecvBoxUI : UIBase
     {
         for(int i = 0; i < setInfo.waitingUsers.length; i++)
         {
-            if (setInfo.waitingUsers[i].userKey == userKey)
+            if (setInfo.waitingUsers[i] != null && setInfo.waitingUsers[i].userKey == userKey)
             {
                 isOpened[i] = !isOpened[i];
                 item.ActiveButtonGroup(isOpened[i]);
