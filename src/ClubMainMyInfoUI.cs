@@ -200,9 +200,11 @@ public class ClubMainMyInfoUI : UIBase {
 
 	public void RefreshCommunity()
 	{
-		// Not null-checked, unlike the other refreshers, so an unassigned community panel throws
-		// here.
-		uiCommunity.Apply();
+		// Skipped when the community panel is unassigned, like the other refreshers.
+		if(null != uiCommunity)
+		{
+			uiCommunity.Apply();
+		}
 	}
 
 	public void RefreshBuffInfo()
