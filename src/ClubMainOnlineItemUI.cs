@@ -44,7 +44,7 @@ public class ClubMainOnlineItemUI : UIBase, ClubMyInfoListUI.IMenu
 
     private void ApplyScrollView()
     {
-        if(unit_ScrollView == null)
+        if(unit_ScrollView == null || clubMgr.online == null)
             return;
 
         unit_ScrollView.RemoveAll();
@@ -80,9 +80,11 @@ public class ClubMainOnlineItemUI : UIBase, ClubMyInfoListUI.IMenu
 
         if(label_Count != null)
         {
-            // The label shows the full online list length, not the number of logged-in members
-            // listed.
-            UIUtil.SetLabel(label_Count, clubMgr.online.length.ToString());
+            // The label shows the number of logged-in members listed.
+            int count = 0;
+            for(int ii = 0; ii < clubMgr.online.length; ++ii)
+                if(Filtering(clubMgr.online[ii])) ++count;
+            UIUtil.SetLabel(label_Count, count.ToString());
         }
     }
 
