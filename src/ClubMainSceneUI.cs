@@ -68,7 +68,7 @@ public class ClubMainSceneUI : UIManager
 
         this.uiMembers  = this.Active<ClubMainMemberUI>((int)UIType.Member, new UIResc("MemberUI"));
 
-        // Three keys are registered but Clear removes only two.
+        // Three keys are registered; Clear removes all three.
         RefreshUI.Register("Club_ClubPoint", RefreshType.Club_ClubPoint, this.uiSimpleInfo.Refresh);
         RefreshUI.Register("Club_Notice", RefreshType.Club_Notice, this.uiNotice.Apply);
         RefreshUI.Register("Club_Newsfeed", RefreshType.Club_NewsFeed, this.uiMyInfo.RefreshCommunity);
@@ -80,6 +80,7 @@ public class ClubMainSceneUI : UIManager
     }
     public override void Clear()
     {
+        RefreshUI.Remove("Club_ClubPoint");
         RefreshUI.Remove("Club_Notice");
         RefreshUI.Remove("Club_Newsfeed");
 
@@ -220,7 +221,7 @@ public class ClubMainSceneUI : UIManager
     {
         // A second click on the open Member tab does nothing; the Info tab has no such check and
         // always rebuilds.
-        if (this.curTab == UIType.Member)
+        if (this.curTab == UIType.Member && null != this.uiMembers && this.uiMembers.isActive)
         {
             return false;
         }
