@@ -164,6 +164,7 @@ public class ClubMainWarInfoUI : UIBase
     {
         if(item_None != null)
         {
+            item_None.SetActive(true);
             item_None.ApplyNone(occupyInfo.totalClubCount);
         }
 
@@ -565,10 +566,10 @@ public class ClubMainWarInfoUI : UIBase
                         SetLabelToBot(Manage.Utility.GetString(970299));
                     }
                     break;
-                // This case does not change the block's visibility. It relies on an earlier layout
-                // having shown it, and only the bottom line holds the end countdown.
+                // This case shows the block, and only the bottom line holds the end countdown.
                 case State.Playing:
                     {
+                        SetActive(true);
                         SetLabelToMain(null);
                         SetLabelToSub(null);
 
