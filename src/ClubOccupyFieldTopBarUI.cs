@@ -38,10 +38,11 @@ public class ClubOccupyFieldTopBarUI :  UIBase
 		if( ingTimer != null )
 		{
 			SetTimer();
-			// ingTimer is not cleared here, so this branch can repeat on later frames until the
-			// scene change takes effect.
+			// ingTimer is cleared on expiry, so this branch runs once per timer.
 			if( ingTimer.isExpire == true )
 			{
+				ingTimer = null;
+
 				MessageUI.Active( 970853, 3.0f, true );
 
 				ClubInterface.OnMoveSubScene( ClubSceneState.Main );
