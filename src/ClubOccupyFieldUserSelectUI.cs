@@ -209,7 +209,7 @@ public class ClubOccupyFieldUserSelectUI :  UIBase
 		
 		if(roster == _roster) return;
 		
-		if(!rosterMgr.IsValidRoster(roster)) return;
+		if(!rosterMgr.IsValidRoster(_roster)) return;
 
 		MessageBoxUI.Open( MsgType.OkCancel, 911151, delegate(MsgID id)
 		                  {
