@@ -75,6 +75,7 @@ public class ClubOccupyMainSceneUI : UIManager
     {
         // This polls every frame. Once any occupy data exists, onMoveClubMain fires on every
         // Update, not only once.
+        SetRemainTime();
         OnCheckTimer();
     }
 
