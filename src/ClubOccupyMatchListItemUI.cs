@@ -66,7 +66,7 @@ public class ClubOccupyMatchListItemUI : UIBase
     }
     private string GetPoint(Club.OccupyMatchRecord record)
     {
-        string moneyText = Manage.Utility.GetMoneyText(record.resultPoint);
+        string moneyText = Manage.Utility.GetMoneyText(System.Math.Abs(record.resultPoint));
         // Zero counts as a gain and shows "+0"; the minus branch adds its own sign to moneyText.
         string pointString = 0L <= record.resultPoint ? $"+{moneyText}" : $"-{moneyText}";
 
