@@ -113,8 +113,8 @@ public class ClubOccupyMatchStartMainUI : UIBase
 
         if (null != label_StadiumName)
         {
-            // This dereferences myClub without the null check used above.
-            UIUtil.SetLabel(label_StadiumName, (Manage.Utility.GetStringFormat(970366, Club.Utility.GetStadiumName(occupyMgr.myClub.submitStadiumID))));
+            // Shows "-" when the user has no club, like the timer and round number.
+            UIUtil.SetLabel(label_StadiumName, (null == occupyMgr.myClub ? "-" : Manage.Utility.GetStringFormat(970366, Club.Utility.GetStadiumName(occupyMgr.myClub.submitStadiumID))));
         }
 
         if (null != label_WinnerPoint)
