@@ -345,12 +345,12 @@ public class ClubOccupyFieldClubInfoUI : UIBase
 
     private void SetList(List<Club.OccupyUser> users, bool isHome)
     {
-        // A null user stops the loop, so no later users in the list are shown.
+        // A null user is skipped, and later users in the list are still shown.
         for (int i = 0; i < users.Count; ++i)
         {
             if (null == users[i])
             {
-                return;
+                continue;
             }
 
             AddItem(users[i], isHome);
