@@ -45,7 +45,7 @@ public class ClubOccupyPitcherInfoUI : VersusHistoryRecordGroupUI, IState
 
         // With no team record, only the column headers are refreshed and the rows from the last
         // Apply stay as they are.
-        if (teamRecord == null || null == teamRecord.batterRecords)
+        if (teamRecord == null || null == teamRecord.pitcherRecords)
         {
             RefreshRecordTitle();
             return;

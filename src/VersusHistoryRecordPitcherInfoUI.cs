@@ -13,13 +13,13 @@ public class VersusHistoryRecordPitcherInfoUI : VersusHistoryRecordGroupUI
 
     /// <summary>
     /// Sets the title, then the column headers. The list is rebuilt only when the team record and
-    /// its batter records exist.
+    /// its pitcher records exist.
     /// </summary>
     public void Apply(TeamRecord teamRecord)
     {
         SetTitle(912101);
 
-        if (teamRecord == null || null == teamRecord.batterRecords)
+        if (teamRecord == null || null == teamRecord.pitcherRecords)
         {
             RefreshRecordTitle();
             return;
