@@ -219,6 +219,8 @@ public class ClubOccupySituationUserListItemUI : UIBase
             if( null != uiMember ) uiMember.SetActive( isActive );
             UIUtil.SetActive( sprite_Change, isActive );
             UIUtil.SetActive( label_Join, isActive );
+            UIUtil.SetActive( label_Point, isActive );
+            UIUtil.SetActive( label_Rate, isActive );
         }
 
         /// <summary>
