@@ -142,8 +142,8 @@ public class ClubOccupyStadiumUI : UIBase
         {
             if (null != clubBase)
             {
-                // A clubKey of zero or less means there is no winning club. The club widget is
-                // hidden and the "no winner" text is shown in its place.
+                // A clubKey of zero or less means there is no winning club. The club widget
+                // shows the "no winner" text in place of a club name.
                 if(0 < clubBase.clubKey)
                 {
                     UIUtil.SetActive(uiClubBase, true);
@@ -152,7 +152,7 @@ public class ClubOccupyStadiumUI : UIBase
                 }
                 else
                 {
-                    UIUtil.SetActive(uiClubBase, false);
+                    UIUtil.SetActive(uiClubBase, true);
                     UIUtil.SetLabel(label_Title, 970677);
                     uiClubBase.SetClubName(Manage.Utility.GetString(970856));// no winner
                 }
