@@ -58,17 +58,19 @@ public class ClubTodayCheckUI : UIBase
         if (memberList == null) { return; }
         
         // Old rows go back to the pool before rebuilding; a member key not found yields a null
-        // user and a blank-applied row.
+        // user and no row.
         memberInfoList.Clear();
         goPool.Remove(uiGrid.gameObject);
         
         for (int inputIdx = 0; inputIdx < memberList.Count; ++inputIdx)
         {
+            Club.User userinfo = Singleton<ClubManager>.Inst.members.Find(memberList[inputIdx]);
+            if (null == userinfo) { continue; }
+
             GameObject listObject = goPool.AddChild(uiGrid.gameObject);
             if (null != listObject)
             {
                 ClubSmallMemberItemUI listInfo = listObject.GetComponent<ClubSmallMemberItemUI>();
-                Club.User userinfo = Singleton<ClubManager>.Inst.members.Find(memberList[inputIdx]);
                 listInfo.Apply(userinfo);
 
                 memberInfoList.Add(listInfo);
