@@ -21,6 +21,10 @@ public class CollectionData
 		UniqueID		= collectionID;
 		basicData		= CollectionTBL.GetDataFromCollectionID(UniqueID);
 		componentList	= CollectionListTBL.GetDataFromCollectionID(UniqueID);
+		if (basicData == null)
+		{
+			return;
+		}
 		
 		if(isComplete == true)
 		{
@@ -70,7 +74,7 @@ public class CollectionData
 			}
 		}
 
-		if (cnt == componentList.Count)
+		if (cnt == componentList.Count && State != CollectionSeriesData.State.Complete)
 		{
 			OnState(CollectionSeriesData.State.NeedReward);
 		}
