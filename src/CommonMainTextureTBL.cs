@@ -151,7 +151,7 @@ public class CommonMainTextureTBL : Singleton<CommonMainTextureTBL>, ITable
 		CommonMainTextureList textureList = null;
 		if( false == Inst.dicDatas.TryGetValue( teamNo, out textureList ) )
 		{
-			Debug.LogErrorFormat( "[TBL] {0} : data({1}) is not exists!", CommonLoadingImgTBL.Inst.ToString(), teamNo );
+			Debug.LogErrorFormat( "[TBL] {0} : data({1}) is not exists!", Inst.ToString(), teamNo );
 			return null;
 		}
 		return textureList;
