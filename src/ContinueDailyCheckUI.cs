@@ -153,9 +153,9 @@ public class ContinueDailyCheckUI : UIBase
 
 	private void SetUIPosition(int val, Transform uiTrasform)
 	{
-		// Integer division happens before the cast: width 500 with maxCount 30 gives 16 per step,
-		// not 16.67, so the last positions fall short of the bar's end.
-		float x	= (float)(uiSlider.backgroundWidget.width/maxCount) * (float)val ;
+		// The step is computed in floating point: width 500 with maxCount 30 gives 16.67 per step,
+		// so the last positions reach the bar's end.
+		float x	= ((float)uiSlider.backgroundWidget.width/(float)maxCount) * (float)val ;
 		uiTrasform.localPosition = new Vector3( uiSlider.transform.localPosition.x + x,  uiTrasform.localPosition.y );
 	}
 
@@ -169,9 +169,9 @@ public class ContinueDailyCheckUI : UIBase
 			var itemUI = GetItemUI( lstTBLData[i].attendCount );
 			if( null != itemUI )
 			{
-				// isValid is already true at this point, so the animation plays for every item
-				// that was not yet complete, including ones that stay incomplete.
-				bool isPlayAni = !itemUI.isComplete && lstTBLData[i].isValid;
+				// The animation plays only for items that were not yet complete and whose
+				// milestone has now been reached.
+				bool isPlayAni = !itemUI.isComplete && lstTBLData[i].attendCount <= attendCount;
 				itemUI.Adjust( lstTBLData[i].attendCount <= attendCount, maxCount - 1 <= i, isPlayAni );
 			}
 		}

@@ -64,6 +64,24 @@ namespace Game.Tests
             CloseCheckIn();
         }
 
+        /// <summary>The streak bar's last milestone stands at the bar's end, whatever the bar's width
+        /// against the number of milestones.</summary>
+        [Fact]
+        public void StreakBarsLastGiftStandsAtTheBarsEnd()
+        {
+            Lobby.Enter();
+            Person.Tap<MainMenuSceneUI>(nameof(MainMenuSceneUI.OnAttendanceCheck));
+            Lobby.Settle();
+            while (Person.Screen<MessageItemBoxExUI>() != null) RewardBox();
+            ContinueDailyCheckUI check = Person.Screen<ContinueDailyCheckUI>();
+            UISlider bar = (UISlider)typeof(ContinueDailyCheckUI).GetField("uiSlider", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(check);
+            var items = (List<ContinueDailyCheckItemUI>)typeof(ContinueDailyCheckUI).GetField("lstItemUI", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(check);
+            ContinueDailyCheckItemUI last = items.OrderBy(i => i.attendCount).Last();
+            Assert.Equal(Singleton<UserBase>.Inst.continueDailyData.maxCount, last.attendCount);
+            Assert.Equal(bar.transform.localPosition.x + bar.backgroundWidget.width, last.transform.localPosition.x, 3);
+            CloseCheckIn();
+        }
+
         /// <summary>The monthly check-in's extra check-in buys a day of the month logged in but not
         /// checked in: the next DailyGiftTBL day at its cost in diamonds, paying its gift; with every
         /// login day checked in it says so and sends nothing.</summary>
