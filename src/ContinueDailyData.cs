@@ -32,12 +32,16 @@ public class ContinueDailyData
 
         if (lstData != null)
         {
-            // If the table returns null, maxCount keeps its old value, so GetGiftItem could index
+            // If the table returns null, maxCount is reset to 0, so GetGiftItem does not index
             // a null list.
             maxCount = lstData.Count;
 
             if (maxCount < attendCount)
                 attendCount = maxCount;
+        }
+        else
+        {
+            maxCount = 0;
         }
     }
 
