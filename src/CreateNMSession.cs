@@ -19,10 +19,20 @@ public class CreateNMSession : LoginState
             Configuration.SetZone(LoginStateCDNCheck.serverConfig.zone);
             Configuration.SetUseLog(LoginStateCDNCheck.serverConfig.useLog);
 
-            // If session creation fails, the flow stops here with no message and no state change.
+            // If session creation fails, an alert is shown and the app quits on confirm.
             if (false == Session.CreateSession())
             {
                 Debug.LogError("[DraveLio]CreateSession Failed.");
+                MessageBoxUI.Open
+                (
+                    MsgType.Ok,
+                    AppMaster.OnForceQuit,
+                    NotiType.Alert,
+                    Manage.Utility.GetString(900961),
+                    "CreateSession Failed.",
+                    Manage.Utility.GetString(900951),
+                    Manage.Utility.GetString(900952)
+                );
                 return;
             }
         }
