@@ -388,7 +388,7 @@ public class UserRosterList
 		}
 
 		// next pos
-		if (isRotation)
+		if (isRotation && this.rosters.Count > 0)
 			pos %= this.rosters.Count;
 
 		// Without rotation, asking for the next roster after the last one returns null.
