@@ -62,14 +62,14 @@ public static class Debug
 	public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color), float duration = 0.0f, bool depthTest = true)
 	{
 #if DEBUG_LOG
-		UnityEngine.Debug.DrawLine(start, end, color, duration, depthTest);
+		UnityEngine.Debug.DrawLine(start, end, color == default(Color) ? Color.white : color, duration, depthTest);
 #endif
 	}
 
 	public static void DrawRay(Vector3 start, Vector3 dir, Color color = default(Color), float duration = 0.0f, bool depthTest = true)
 	{
 #if DEBUG_LOG
-		UnityEngine.Debug.DrawRay(start, dir, color, duration, depthTest);
+		UnityEngine.Debug.DrawRay(start, dir, color == default(Color) ? Color.white : color, duration, depthTest);
 #endif
 	}
 
