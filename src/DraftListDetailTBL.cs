@@ -131,11 +131,12 @@ public class DraftListDetailTBL : Singleton<DraftListDetailTBL>, ITable
 
 	private void AddData( DraftDetailData data, ref int lstKeyNo, ref int lstKeyType, ref DraftDetailNoList lstNoData, ref DraftDetailDataList lstTypeData )
 	{
-		// When the draft number changes, the type cache is left alone; the type key check below
+		// When the draft number changes, the type cache is cleared; the type key check below
 		// then finds or creates the list inside the new draft.
 		if( null == lstNoData || lstKeyNo != data.draftNo )
 		{
 			lstKeyNo = data.draftNo;
+			lstTypeData = null;
 			if( false == noData.TryGetValue( lstKeyNo, out lstNoData ) )
 			{
 				lstNoData = new DraftDetailNoList( lstKeyNo );
@@ -169,7 +170,7 @@ public class DraftListDetailTBL : Singleton<DraftListDetailTBL>, ITable
 	public static DraftDetailDataList GetDataList( int draftNo, int typeID )
 	{
 		DraftDetailNoList noList = null;
-		// With an empty table noList stays null, and the private overload then throws on noList.
+		// With an empty table noList stays null, and the private overload then returns null.
 		if( null != Inst.noData && 0 < Inst.noData.Count )
 		{
 			if( false == Inst.noData.TryGetValue( draftNo, out noList ) )
@@ -185,7 +186,7 @@ public class DraftListDetailTBL : Singleton<DraftListDetailTBL>, ITable
 	private static DraftDetailDataList GetDataList( ref DraftDetailNoList noList, int draftType )
 	{
 		DraftDetailDataList detailList = null;
-		if( false == noList.TryGetValue( draftType, out detailList ) )
+		if( null == noList || false == noList.TryGetValue( draftType, out detailList ) )
 		{
 			Debug.LogErrorFormat( "[TBL] {0} : data({1}) is not exists!", Inst.ToString(), draftType );
 		}
