@@ -95,7 +95,7 @@ namespace DraveLio
                 return "[ControllerBarConfiguration] UseBack(" + UseBack + 
                     "), useForward(" + useForward + 
                     "), useRefresh(" + useRefresh +
-                    "), useBrowser" + useBrowser +
+                    "), useBrowser(" + useBrowser +
                     "), useShare(" + useShare + ")";
             }
         }
@@ -159,6 +159,7 @@ namespace DraveLio
             // Fetched before the default values and whether or not they are empty, so the rotation
             // lock applies to both branches below.
             gmc2Rotation = cls.CallStatic<bool>("lorbevex_cs_getGmc2Rotation");
+            cls.Dispose ();
 
             Log.Debug ("[CustomerSupportViewConfiguration] DefaultValuie : " + value);        
 
@@ -234,7 +235,7 @@ namespace DraveLio
                 "), strokeColor(" + strokeColor + 
                 "), useDim(" + useDim + 
                 "), useFloatingBackButton(" + useFloatingBackButton +
-                "), useControllerBar" + useControllerBar + 
+                "), useControllerBar(" + useControllerBar + 
                 "), ControllerBarConfiguration(" + controllerBarConfiguration.ToString () + 
                 "), useRotation(" + useRotation +
                 "), useProgressBar(" + useProgressBar +
