@@ -17,8 +17,9 @@ namespace DraveLio {
             Log.Debug("[ReviewViewConfiguration] GetDefaultValue");
             // A new Java class handle is made on every construction, so each instance asks the
             // native side for its defaults again.
-            AndroidJavaClass reviewClass = new AndroidJavaClass("com.fenreto.unity.LORBEVEXReviewUnity");
-            jsonValue = reviewClass.CallStatic<string>("lorbevex_review_getDefaultValue");
+            using (AndroidJavaClass reviewClass = new AndroidJavaClass("com.fenreto.unity.LORBEVEXReviewUnity")) {
+                jsonValue = reviewClass.CallStatic<string>("lorbevex_review_getDefaultValue");
+            }
             Log.Debug("[ReviewViewConfiguration] DefaultValuie : " + jsonValue);
 
             // Null or empty JSON falls back to the local defaults in the else branch instead of
