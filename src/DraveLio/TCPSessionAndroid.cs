@@ -12,6 +12,8 @@ namespace DraveLio
     public class TCPSessionAndroid : ITCPSession
     {
         private AndroidJavaClass tcpSessionAndroidClass;
+        private object tcpSessionCallbackId;
+        private object tcpSessionExecuteCallbackId;
 
         public TCPSessionAndroid()
         {
@@ -26,14 +28,15 @@ namespace DraveLio
         {
             var tcpSessionCallback = new TCPSessionCallback();
             var callbackid = tcpSessionCallback.SetTCPSessionCallback();
+            tcpSessionCallbackId = callbackid;
             return tcpSessionAndroidClass.CallStatic<bool>("lorbevex_tcpsession_setTCPSessionListener", callbackid);
         }
 
         public bool RemoveTCPSessionListener()
         {
-            var tcpSessionCallback = new TCPSessionCallback();
-            var callbackid = tcpSessionCallback.SetTCPSessionCallback();
-            return tcpSessionAndroidClass.CallStatic<bool>("lorbevex_tcpsession_removeTCPSessionListener", callbackid);
+            if (tcpSessionCallbackId == null)
+                return false;
+            return tcpSessionAndroidClass.CallStatic<bool>("lorbevex_tcpsession_removeTCPSessionListener", tcpSessionCallbackId);
         }
 
         /// <summary>
@@ -59,14 +62,15 @@ namespace DraveLio
         {
             var tcpSessionCallback = new TCPSessionCallback();
             var callbackid = tcpSessionCallback.SetTCPSessionExecuteCallback();
+            tcpSessionExecuteCallbackId = callbackid;
             return tcpSessionAndroidClass.CallStatic<bool>("lorbevex_tcpsession_setTCPSessionExecuteListener", callbackid);
         }
 
         public bool RemoveTCPSessionExecuteListener()
         {
-            var tcpSessionCallback = new TCPSessionCallback();
-            var callbackid = tcpSessionCallback.SetTCPSessionExecuteCallback();
-            return tcpSessionAndroidClass.CallStatic<bool>("lorbevex_tcpsession_removeTCPSessionExecuteListener", callbackid);
+            if (tcpSessionExecuteCallbackId == null)
+                return false;
+            return tcpSessionAndroidClass.CallStatic<bool>("lorbevex_tcpsession_removeTCPSessionExecuteListener", tcpSessionExecuteCallbackId);
         }
 
         /// <summary>
