@@ -130,13 +130,13 @@ public class DualCardItem : PlayerCardUI
     {
         if (null != frontCard)
         {
-            frontCard.SetSelected(isActive);
+            frontCard.SetSelected(isActive, type);
         }
 
         if (null != backCard)
         {
-            // The type is dropped, so both faces use the default Dest selection.
-            backCard.SetSelected(isActive);
+            // The type is passed on, so both faces use the same selection style.
+            backCard.SetSelected(isActive, type);
         }
     }
 
