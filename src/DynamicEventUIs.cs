@@ -43,9 +43,9 @@ public class DynamicEventUIs
             {
                 DynamicEvent data = m_Mgr.GetEventData(m_eventUIList[i].eventType);
 
-                // data is null when no event of that type is registered, and this line would then
-                // throw.
-                if(!data.IsActive())
+                // data is null when no event of that type is registered, and the panel is then
+                // treated as inactive.
+                if(data == null || !data.IsActive())
                 {
                     m_eventUIList[i].Refresh();
                 }
