@@ -93,10 +93,10 @@ public class EffectPlayerEnchant : UIBase
             
             UIUtil.SetLabel(this.label_EnchantResult, 925541, CustomColor.Color_11);
 
-            // On failure the "old" unit shows pb_new's values and the current unit shows pb's,
-            // which is the reverse of the success branch.
-            effect3D.unit_FailEnchant_old.Apply(pb_new.playerEnchant, pb_new.breakValue);
-            effect3D.unit_FailEnchant.Apply(pb.playerEnchant, pb.breakValue);
+            // On failure the "old" unit shows pb's values and the current unit shows pb_new's,
+            // matching the success branch.
+            effect3D.unit_FailEnchant_old.Apply(pb.playerEnchant, pb.breakValue);
+            effect3D.unit_FailEnchant.Apply(pb_new.playerEnchant, pb_new.breakValue);
 
         }
         else
