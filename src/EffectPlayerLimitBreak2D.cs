@@ -493,6 +493,7 @@ public class EffectPlayerLimitBreak2D : UIBase
             #endregion
 
             #region calc currValue
+            allAddConditionCurr = allAddConditionPrev;
             var currLbpData = LimitBreakPropertyTBL.GetData(currBase.cardKind, currBase.breakValue);
             if (currLbpData != null)
             {
