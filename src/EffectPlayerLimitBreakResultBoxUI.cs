@@ -56,6 +56,7 @@ public class EffectPlayerLimitBreakResultBoxUI : UIBase {
     }
 
     public override bool Shuts() {
+        UIUtil.SetActive(uiLimitBreak3D, false);
         base.Shuts();
         return true;
     }
