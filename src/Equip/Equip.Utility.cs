@@ -272,9 +272,13 @@ namespace Equip
         /// <returns></returns>
         public static bool IsPossibleTranscend(int equipGrade, int equipType)
         {
-            // Throws if no grade row exists, because GetUpgradeMaterialItems then returns null. An
+            // Returns false if no grade row exists, because GetUpgradeMaterialItems then returns null. An
             // empty material list counts as possible.
             List<EquipPartsTranscendData> transcends = GetUpgradeMaterialItems(equipGrade, equipType);
+            if (null == transcends)
+            {
+                return false;
+            }
             foreach (EquipPartsTranscendData transcendData in transcends)
             {
                 ItemData itemData = Singleton<ItemManager>.Inst.GetItemByItemID(transcendData.itemID);
