@@ -64,7 +64,7 @@ public class EquipChangeSlotUI : UIBase
 
 	/// <summary>
 	/// Items with no experience cap, shown as MAX, ignore the click. A full gauge fires
-	/// onEquipExpUp. Any other state fires onEquipTranscend.
+	/// onEquipTranscend. Any other state fires onEquipExpUp.
 	/// </summary>
 	public void OnClickEnchant()
 	{
@@ -73,11 +73,11 @@ public class EquipChangeSlotUI : UIBase
 
 		if( this.isFullExp )
 		{
-			if( this.onEquipExpUp != null )
-				this.onEquipExpUp( this.equipBase );
+			if( this.onEquipTranscend != null )
+				this.onEquipTranscend( this.equipBase );
 		}
-		else if (this.onEquipTranscend != null) 
-			this.onEquipTranscend (this.equipBase);
+		else if (this.onEquipExpUp != null) 
+			this.onEquipExpUp (this.equipBase);
 	}
 
 	/// <summary>
