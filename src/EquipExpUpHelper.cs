@@ -80,8 +80,7 @@ public class EquipExpUpHelper
 	}
 
 	/// <summary>
-	/// When an entry with the same item id exists, the list is left unchanged, because only the
-	/// local variable is reassigned.
+	/// When an entry with the same item id exists, that entry is replaced by the new item.
 	/// </summary>
 	public void Add(HelpItem hpItem)
 	{
@@ -90,7 +89,7 @@ public class EquipExpUpHelper
 			HelpItem inItem = Find(hpItem.itemID);
 			if ( null != inItem)
 			{
-				inItem = hpItem;
+				items[items.IndexOf(inItem)] = hpItem;
 			}
 			else
 			{
@@ -231,6 +230,7 @@ public class EquipExpUpHelper
 			itemTBLData = _itemTBLData;
 			if ( null != _itemTBLData )
 			{
+				expData = PackExpTBL.GetData( _itemTBLData.itemFilter, _itemTBLData.expGrade );
 				// Uses the held item if one exists; otherwise builds a placeholder with stack 0,
 				// so nothing can be added.
 				itemData = Singleton<ItemManager>.Inst.GetItemByItemID(_itemTBLData.uID );
@@ -248,8 +248,7 @@ public class EquipExpUpHelper
 		{
 			itemData = _itData;
 			itemTBLData = (null != itemData)? Manage.Utility.GetItemData ( itemData.nItemID ) : null;
-			// expData is set only on this path and throws when the table row is null; table-built
-			// items keep expData null, so totalUsedExp is 0 for them.
+			// Throws when the table row is null.
 			expData = PackExpTBL.GetData( itemTBLData.itemFilter, itemTBLData.expGrade );
 		}
 
