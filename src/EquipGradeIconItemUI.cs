@@ -167,6 +167,8 @@ public class EquipGradeIconItemUI : UIBase
 	{
 		if( null != equipUnit && null != equipUnit.equipData )
 			UIUtil.SetLabel(label_Grade, GetGradeName(equipUnit.equipData.grade));
+		else
+			UIUtil.SetLabel(label_Grade, string.Empty);
 	}
 
 	/// <summary>
