@@ -179,7 +179,7 @@ public class EquipItemUpgradeBoxUI : UIBase
         // Refresh runs after a successful upgrade, so the effect object is shown and its animation
         // end calls OnEndUpgradeEffect.
         UIUtil.SetActive(ani_EffUpgrade.gameObject, true);
-        isTranscend = false;
+        isTranscend = transcendUI.gameObject.activeSelf;
         // At 100 percent or more the item is ready to transcend, so the panel refresh is skipped
         // and the title and button switch to transcend; OnEndUpgradeEffect then closes the popup.
         if (100 <= data.expPrecent)
