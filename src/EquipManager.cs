@@ -165,8 +165,7 @@ public class EquipManager : Singleton<EquipManager>
     public EquipBase RemoveEquip(int uID)
     {
         EquipBase eqBase = null;
-        // Removes at most the first match; if nothing matches, the last entry looked at is still
-        // returned.
+        // Removes at most the first match; if nothing matches, null is returned.
         for (int idx = 0; idx < equips.Count; ++idx)
         {
             eqBase = equips[idx];
@@ -174,11 +173,11 @@ public class EquipManager : Singleton<EquipManager>
             if (eqBase.uniqueID == uID)
             {
                 equips.Remove(eqBase);
-                break;
+                return eqBase;
             }
         }
 
-        return eqBase;
+        return null;
     }
 
     // Equip by PlayerUID
@@ -218,12 +217,12 @@ public class EquipManager : Singleton<EquipManager>
         // A null eqBase, including an unknown eqUID, is returned unchanged with no side effects.
         if (eqBase != null)
         {
-            // Only one equip per type per player: the one already in that slot is deleted from the
-            // list, not just unequipped.
+            // Only one equip per type per player: the one already in that slot is unequipped and
+            // stays in the list.
             var orgEquips = FindPlayerEquipByType(eqBase.equipType, pbUID);
             if (orgEquips != null)
             {
-                RemoveEquip(orgEquips.uniqueID);
+                UnEquip(orgEquips);
             }
 
             eqBase.playerUniqueID = pbUID;

@@ -183,6 +183,31 @@ namespace Game.Tests
             Lobby.Home();
         }
 
+        /// <summary>A second piece of a type put on a player who wears one: the worn one comes off and
+        /// stays among the pieces held, as the server keeps it.</summary>
+        [Fact]
+        public void ASwappedPieceStaysInTheList()
+        {
+            Lobby.ByMail(GameServer.ShopHandlers.ITEM_EQUIP_PIECE, 1);   // a second goggles piece
+            Lobby.Home();
+            OpenFromTeamLobby(TeamManageSubScene.Type.EquipManage);
+            PlayerBase player = Singleton<CardManager>.Inst.GetRosterPlayers().Last(p => !p.isPitcher);
+            int got;
+            lock (Lobby.Server.gate) got = Lobby.Account.equipment.OrderBy(e => e.uniqueID).Last().uniqueID;
+            int type = Singleton<EquipManager>.Inst.FindEquip(got).equipType;
+            List<EquipBase> pieces = Singleton<EquipManager>.Inst.equips.Where(e => e.equipType == type && !e.isEquip).Take(2).ToList();
+            Assert.True(pieces.Count == 2, "no two free pieces of type " + type);
+            foreach (EquipBase piece in pieces)
+            {
+                UnityEngine.Internal.Host.Post(() => Net.GProtocol.OnSend_R_TEAMCARD_EQUIP_ITEM(player.uniqueID, piece.uniqueID));
+                Lobby.Settle();
+            }
+            Assert.Equal(player.uniqueID, pieces[1].playerUniqueID);
+            Assert.Same(pieces[0], Singleton<EquipManager>.Inst.FindEquip(pieces[0].uniqueID));
+            Assert.False(pieces[0].isEquip);
+            Lobby.Home();
+        }
+
         /// <summary>The limit break's next price is the card's at the next break, the enchant the same.</summary>
         [Fact]
         public void LimitBreakShowsThePriceAtTheNextBreak()
