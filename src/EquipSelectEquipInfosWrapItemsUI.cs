@@ -51,7 +51,7 @@ public class EquipSelectEquipInfosWrapItemsUI : UIBase
 	public void Apply(List<EquipBase> lstData)
 	{
 		Reset();
-		// The empty marker is turned on for every call, including when items are shown.
+		// The empty marker is turned on first and hidden again below when items are shown.
 		UIUtil.SetActive(goEmpty, true);
 		// nill check of 'lstData'
 		if (null == lstData)
@@ -65,6 +65,7 @@ public class EquipSelectEquipInfosWrapItemsUI : UIBase
 		// The grid is repositioned only when at least one slot is filled.
 		if (0 < loopCount)
 		{
+			UIUtil.SetActive(goEmpty, false);
 			for (int i = 0; i < loopCount; i++)
 			{
 				itemEquipInfos[i].SetActive(true);
