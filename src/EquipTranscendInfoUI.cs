@@ -114,6 +114,11 @@ public class EquipTranscendInfoUI : UIBase
             SetItemInfo(index, itemData.itemID, itemData.itemCount);
             index++;
         }
+
+        for (; index < materialItemList.Length; index++)
+        {
+            materialItemList[index].SetActive(false);
+        }
     }
 
     private void SetItemInfo(int index, int itemID, int itemCount)
