@@ -84,7 +84,7 @@ namespace EquipUpgrade
         {
             // This getter has side effects: it overwrites the addExps field and calls
             // expupHelper.OnPlusBreak, so reading it twice recomputes and re-notifies the helper.
-            // It throws if targetEquip is unset, because isMaxExp dereferences it.
+            // Without targetEquip, isMaxExp is false.
             get
             {
                 addExps = 0;
@@ -131,7 +131,7 @@ namespace EquipUpgrade
         /// <summary>
         /// 경험치 100%
         /// </summary>
-        public bool isMaxExp { get { return targetEquip.maxExpPoint <= targetEquip.exp + addExps ? true : false; } }
+        public bool isMaxExp { get { return targetEquip != null && targetEquip.maxExpPoint <= targetEquip.exp + addExps ? true : false; } }
         #endregion
 
         public void InitSetInfo()

@@ -193,9 +193,9 @@ namespace EquipUpgrade.Expup
         {
             get
 			{
-                // Requires a target; calling this with targetEquip null throws. addExps is
+                // Without a target this is false. addExps is
                 // whatever the last customExp read left there.
-                return (targetEquip.maxExpPoint <= targetEquip.exp + addExps)
+                return (targetEquip != null && targetEquip.maxExpPoint <= targetEquip.exp + addExps)
                      ? true : false;
             }
         }
