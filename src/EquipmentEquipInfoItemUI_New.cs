@@ -266,10 +266,10 @@ public class EquipmentEquipInfoItemUI_New : UIBase, ItemUnitUI.ToolTip
             switch (eqType)
             {
                 case EquipType.Bat: return "TM_ICON_004"; //배트 
-                case EquipType.BatterGlove: return "TM_ICON_001"; //안경
+                case EquipType.BatterGoggles: return "TM_ICON_001"; //안경
                 case EquipType.ElbowGuard: return "TM_ICON_006";// 보호구
                 case EquipType.AnkleGuard: return "TM_ICON_006";// 보호구
-                case EquipType.BatterGoggles: return "TM_ICON_009"; //껌
+                case EquipType.BatterGlove: return "TM_ICON_002"; //글러브
                 case EquipType.BatterDefGlove: return "TM_ICON_002"; //글러브
                 case EquipType.BatterSpikes: return "TM_ICON_007"; //스파이크
                 case EquipType.BatterNecklace: return "TM_ICON_010"; //목걸이

@@ -225,7 +225,7 @@ public static class Utility
 		case EquipType.Bat :
 			return "TM_ICON_004";
 			
-		case EquipType.BatterGlove :
+		case EquipType.BatterGoggles :
 		case EquipType.PitcherGoggles :
 			return "TM_ICON_001";
 			
@@ -234,10 +234,10 @@ public static class Utility
 		case EquipType.BatterGuard :
 			return "TM_ICON_006";
 			
-		case EquipType.BatterGoggles :
 		case EquipType.PitcherBubblegum :
 			return "TM_ICON_009";
 			
+		case EquipType.BatterGlove :
 		case EquipType.BatterDefGlove :
 			return "TM_ICON_002";
 			
