@@ -221,10 +221,11 @@ public class EquipmentPlayerSelectPlayerListUI : UIBase
                 case TeamManage.Equip.PlayerFilterType.PosSP: SetActiveByCards(setInfo, PlayerPosition.SP); break;
                 case TeamManage.Equip.PlayerFilterType.PosRP: SetActiveByCards(setInfo, PlayerPosition.RP); break;
                 case TeamManage.Equip.PlayerFilterType.PosCP: SetActiveByCards(setInfo, PlayerPosition.CP); break;
-                // PosAll shows every row that has a player and always selects the first one
-                // through OnClickPlayer, whether or not something was already selected.
+                // PosAll shows every row that has a player and selects the first one through
+                // OnClickPlayer unless the selected player is among the rows.
                 case TeamManage.Equip.PlayerFilterType.PosAll:
                     {
+                        bool findSelPlayer = false;
                         PlayerBase activePlayer = null;
                         foreach (var pbBase in playerInfoItems)
                         {
@@ -232,11 +233,12 @@ public class EquipmentPlayerSelectPlayerListUI : UIBase
                             {
                                 pbBase.SetActive(true);
                                 if (activePlayer == null) activePlayer = pbBase.playerBase;
+                                if (setInfo.isSelPlayer && setInfo.selPlayer.uniqueID == pbBase.playerBase.uniqueID) findSelPlayer = true;
                             }
                             uiGrid.Reposition();
                         }
 
-                        if (activePlayer != null)
+                        if (false == findSelPlayer && activePlayer != null)
                         {
                             OnClickPlayer(activePlayer.uniqueID);
                         }
