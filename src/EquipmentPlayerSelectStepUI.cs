@@ -372,7 +372,8 @@ public class EquipSetOnOffUI
         color_SpriteOff = ContentsColorTBL.GetColor(8);
         color_LabelOn = ContentsColorTBL.GetColor(7);
         color_LabelOff = ContentsColorTBL.GetColor(10);
-        uiSetDetailView.Init();
+        if (null != uiSetDetailView)
+            uiSetDetailView.Init();
     }
 
     /// <summary>
