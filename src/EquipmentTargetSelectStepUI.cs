@@ -208,6 +208,10 @@ public class EquipmentTargetSelectStepUI : UIBase, IState
             {
                 foreach (var ui in uiEquipInfoItems)
                 {
+                    if (null == ui)
+                    {
+                        continue;
+                    }
                     ui.onClickExpUp = OnEquipExpUp;
                     ui.onClickTranscend = OnEquipTranscend;
                     ui.onClickTuning = OnEquipTuning;
