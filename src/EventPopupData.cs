@@ -73,8 +73,8 @@
                                 if (!this.expireTimer.isExpire)
                                 {
                                     // A count above the total still counts as complete; for
-                                    // example, 5 of 3 gives 1.
-                                    bool isComplete = this.currentCount >= this.totalCount;
+                                    // example, 5 of 3 gives 1. A total of zero is never complete.
+                                    bool isComplete = this.totalCount > 0 && this.currentCount >= this.totalCount;
                                     return (isComplete ? 1 : 0);
                                 }
                             }

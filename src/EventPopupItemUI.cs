@@ -394,7 +394,7 @@ public class EventPopupItemUI : MonoBehaviour
 			UIUtil.SetLabel(this.label_Category, 975106, null);
 		}
 		// Fill ratio; for example, 3 of 5 gives 0.6.
-		this.uiProgress.value = (float)this.data.currentCount / (float)this.data.totalCount;
+		this.uiProgress.value = (this.data.totalCount > 0) ? ((float)this.data.currentCount / (float)this.data.totalCount) : 0f;
 		UIUtil.SetLabel(this.label_Count, Utility.GetStringFormat(975113, new object[]
 		{
 			this.data.currentCount,
@@ -413,7 +413,7 @@ public class EventPopupItemUI : MonoBehaviour
 			UIUtil.SetLabel(this.label_Reward, 975102, null);
 		}
 		// Claiming is allowed only in state 0 and only once currentCount has reached totalCount.
-		UIUtil.SetButtonEnable(this.btn_Reward, this.data.state == 0 && this.data.currentCount >= this.data.totalCount);
+		UIUtil.SetButtonEnable(this.btn_Reward, this.data.state == 0 && this.data.totalCount > 0 && this.data.currentCount >= this.data.totalCount);
 	}
 
 	private void ApplyHotTimeBonus()
