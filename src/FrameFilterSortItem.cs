@@ -103,10 +103,9 @@ public class FrameFilterSortItem : UIBase
     /// </summary>
     public virtual void OnReleaseItem()
     {
-        // Restores the label for the current state, while the background always goes back to
-        // default, even when selected.
+        // Restores the label and the background for the current state.
         UIUtil.SetColor(label_Name, GetColorByLabel(currSelType));
-        UIUtil.SetColor(sprite_BG, color_DefaultBG);
+        UIUtil.SetColor(sprite_BG, GetColorBySpriteBG(currSelType));
     }
 
     /// <summary>
