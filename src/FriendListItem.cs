@@ -62,6 +62,7 @@ public class FriendListItem : UIDragScrollView
 
 				if (friendData.isOnline == true)
 				{
+					button_Match.isEnabled = true;
 					UIUtil.SetActive(button_Match, ((friendData.isVersusPlay == false) ? true : false));
 				}
 				else
