@@ -41,6 +41,7 @@ public class FriendRewardTBL : Singleton<FriendRewardTBL>, ITable
 	public	virtual void		Destroy()
 	{
 		this.lstData.Clear();
+		this.maxRelationshipPoint = 0;
 	}
 
 	virtual protected bool		LoadData(string path, string file)
@@ -50,6 +51,7 @@ public class FriendRewardTBL : Singleton<FriendRewardTBL>, ITable
 			return false;
 
 		this.lstData.Clear();
+		this.maxRelationshipPoint = 0;
 
 		string[] field;
 		while (tb.ReadLine(out field))
@@ -66,7 +68,7 @@ public class FriendRewardTBL : Singleton<FriendRewardTBL>, ITable
 
 			this.lstData.Add(data);
 
-			// Never reset on reload or Destroy, so a smaller table loaded later keeps the old
+			// Reset on reload and Destroy, so only the currently loaded table sets the
 			// maximum.
 			if (this.maxRelationshipPoint <= data.maxPoint)
 			{
