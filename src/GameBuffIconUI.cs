@@ -116,8 +116,8 @@ public class GameBuffIconUI : UIBase, Match.IGameStateUI
 
             if (iconItem == null)
             {
-                // Once the slots run out, the method returns before grid.Reposition.
-                return;
+                // Once the slots run out, the loop stops.
+                break;
             }
 
             iconItem.SetActive(true);
@@ -161,7 +161,7 @@ public class GameBuffIconUI : UIBase, Match.IGameStateUI
 
             if (iconItem == null)
             {
-                return;
+                break;
             }
 
             iconItem.SetActive(true);
