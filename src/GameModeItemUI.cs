@@ -283,11 +283,12 @@ public class GameModeItemUI : UIBase
         else
             SetDescInfo(0, 901009, info.btTurnCount.ToString());
 
-        // Reads grade.GradeName without a null check, unlike the icon lines above.
+        // Falls back to the "none" string when no grade matches, like the icon lines above.
+        string strGradeName = (grade != null) ? Manage.Utility.GetString(grade.GradeName) : Manage.Utility.GetString(901038);
         if (Config.isCYVERA)
-            SetDescInfo(1, Manage.Utility.GetStringFormat(913073, Manage.Utility.GetString(901010), Manage.Utility.GetString(grade.GradeName)), string.Empty);
+            SetDescInfo(1, Manage.Utility.GetStringFormat(913073, Manage.Utility.GetString(901010), strGradeName), string.Empty);
         else
-            SetDescInfo(1, 901010, Manage.Utility.GetString(grade.GradeName));
+            SetDescInfo(1, 901010, strGradeName);
 
         SetDescInfo(2, string.Empty, string.Empty);
 
