@@ -205,8 +205,8 @@ public class GamePlayScene : MonoBehaviour, IScene
 			MainUI.InactiveUI<MessageBoxUI>(UI.MessageBox);
 		}
 
-		for(int idx = 0; idx < UICamera.activeTouches.Count; ++idx) {
-			UICamera.RemoveTouch(idx);
+		for(int idx = 0; idx < Input.touchCount; ++idx) {
+			UICamera.RemoveTouch(Input.GetTouch(idx).fingerId);
 		}
 
 		// Reset / Clear Match Instance
