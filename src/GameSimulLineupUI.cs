@@ -63,12 +63,12 @@ public class GameSimulLineupUI : UIBase , Match.IGameStateUI {
                 tween_Pos.enabled = true;
             }
             // The row animates only when the selection actually changes, and the check reads
-            // isSelected before it is updated below. Calling this twice with the same value
-            // therefore never replays the tween.
+            // isSelected before it is updated below. A row that stays selected is played
+            // forward again so the reverse begun in Apply cannot carry it back.
             if(null != tween_Pos && false == bSelect && item_lineup.isSelected ) {
                 tween_Pos.PlayReverse();
             }
-            if(null != tween_Pos && bSelect && false == item_lineup.isSelected ) {
+            if(null != tween_Pos && bSelect ) {
                 tween_Pos.PlayForward();
             }
 
