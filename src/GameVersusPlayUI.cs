@@ -143,8 +143,7 @@ public class GameVersusPlayUI : UIManager, Match.IGameStateUI
 
 	public void SetActive( Match.StateType state )
     {
-		// Inactive by default; PlayerStatusView is missing from the list, so the whole container
-		// is hidden during that state.
+		// Inactive by default; only the states listed below show the container.
 		bool	bActive	= false;
 
         switch ( state )
@@ -172,6 +171,7 @@ public class GameVersusPlayUI : UIManager, Match.IGameStateUI
 			case Match.StateType.ChangeInning:
 			case Match.StateType.ChangeInningEnd:
 			case Match.StateType.ChangePlayer:
+			case Match.StateType.PlayerStatusView:
 			case Match.StateType.Pause:
 			case Match.StateType.GameEnd:
 			case Match.StateType.GameExit:
