@@ -66,6 +66,7 @@ namespace Garlania {
 					Analytics.mClientIP = (string)jsonData["ip"];
 					Debug.LogWarningFormat("[HiveManager - Analytics] Client IP : {0}", ClientIP);
 				}
+				w.Dispose();
 			}
 		}
 		#endregion
