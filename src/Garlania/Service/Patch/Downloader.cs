@@ -51,7 +51,6 @@ namespace Garlania.Service.Patch {
                 for (int i = 0; i < requests.Length; i++) {
                     if (requests[i] == null) {
                         if (patchURL.Count > downloadIdx) {
-                            requests[i] = new UnityWebRequest();
                             requests[i] = UnityWebRequest.Get(patchURL[downloadIdx++]);
 
                             if (requests[i] == null) {
@@ -74,23 +73,19 @@ namespace Garlania.Service.Patch {
                         this.OnError(requests[i].error);
                         yield break;
                     } else if (requests[i].isDone) {
+                        string[] urlSplit = requests[i].url.Split('/');
+                        // A URL with no '/' gives a null file name. Any query string stays in
+                        // the name, so "a/b.bundle?v=1" gives "b.bundle?v=1".
+                        string fileName = urlSplit.Length > 1 ? urlSplit[urlSplit.Length - 1] : null;
+
                         if (onComplete != null) {
-                            string[] urlSplit = requests[i].url.Split('/');
-                            // A URL with no '/' gives a null file name. Any query string stays in
-                            // the name, so "a/b.bundle?v=1" gives "b.bundle?v=1".
-                            string fileName = urlSplit.Length > 1 ? urlSplit[urlSplit.Length - 1] : null;
-
-                            if (onComplete != null) {
-                                onComplete(fileName, requests[i].downloadHandler.data);
-                            }
-
-                            requests[i].Dispose();
-                            requests[i] = null;
-
-                            downloadComplete++;
+                            onComplete(fileName, requests[i].downloadHandler.data);
                         }
 
+                        requests[i].Dispose();
                         requests[i] = null;
+
+                        downloadComplete++;
                     } else {
                         if (onUpdateProgress != null) {
                             // Reports the byte count of this one request, not a total across
