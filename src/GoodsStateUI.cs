@@ -34,9 +34,9 @@ public class GoodsStateUI : MonoBehaviour
     {
         get
         {
-            // This is still true at exactly zero seconds, when the notice in GoodsPriceUI already
+            // This is false at exactly zero seconds, matching the notice in GoodsPriceUI, which
             // treats the timer as expired.
-            return (type == GoodsEventType.FreeNormal || type == GoodsEventType.FreeLuxury) && (0 <= goods.expireTimer.totalSeconds);
+            return (type == GoodsEventType.FreeNormal || type == GoodsEventType.FreeLuxury) && (0 < goods.expireTimer.totalSeconds);
         }
     }
 
@@ -50,6 +50,7 @@ public class GoodsStateUI : MonoBehaviour
             return false;
 
         this.goods = goods;
+        StopAllCoroutines();
 
         // 남은 상태에 맞게 Ani 진행
         if (CheckEventState(eventType) == false)
@@ -112,9 +113,11 @@ public class GoodsStateUI : MonoBehaviour
                 return false;
 
             case GoodsEventType.TotalCount:
+                // TotalCount also needs a remainder under limitCount2 when that limit is set, as
+                // GoodsPriceUI checks; it shows that remainder.
+                return goods.limitNowCount < goods.limitCount && (goods.enableLimitCount2 == false || goods.limitNowCount2 < goods.limitCount2);
+
             case GoodsEventType.PersonalCount:
-                // Both count types are checked against the first limit here, even though
-                // TotalCount shows limitCount2 - limitNowCount2 as its remainder.
                 return goods.limitNowCount < goods.limitCount ? true : false;
 
             case GoodsEventType.Period:
@@ -172,7 +175,8 @@ public class GoodsStateUI : MonoBehaviour
 
         UIUtil.SetLabel(label_FreeTitle, Utility.GetString(936324), CustomColor.Color_05);
 
-        StartCoroutine(SetTimer(label_FreeVal));
+        if (isActiveAndEnabled == true)
+            StartCoroutine(SetTimer(label_FreeVal));
 
         labelColor = CustomColor.Color_16;
     }
