@@ -21,7 +21,7 @@ public class GraphTest2 : MonoBehaviour
     {
         // Waits until the radar graph has created its data series. UpdateSeries reads indices 0
         // and 1, so at least two must exist.
-        if (rader.dataSeries.Count > 0 && !bLoad)
+        if (rader.dataSeries.Count > 1 && !bLoad)
         {
             rader.dataSeriesLineWidth = 0.5f;
             bLoad = true;
