@@ -388,9 +388,8 @@ namespace Homerun
             combo = 0;
             hrCount = 0;
             distance = 0;
-            // Array.Initialize does not zero an int array, so the special-ball IDs keep their
-            // values.
-            lstSpecialBallUID.Initialize();
+            // Zeroes the special-ball IDs; the array keeps its length.
+            System.Array.Clear(lstSpecialBallUID, 0, lstSpecialBallUID.Length);
         }
     }
 }
