@@ -45,15 +45,16 @@ public class HomerunRankRewardBoxUI : UIBase
         if (null != uiList)
             uiList.Apply(hMgr);
 
-        // GetRankInfo is not null-checked here, unlike in HomerunRankInfoUI.
-        if (null != uiInfo)
+        // GetRankInfo is null-checked here, as in HomerunRankInfoUI.
+        if (null != uiInfo && null != hMgr.GetRankInfo())
             uiInfo.Apply(hMgr.GetRankInfo().myRankInfo);
     }
 
     public void Refresh()
     {
         uiList.Apply(homerunMgr);
-        uiInfo.Apply(homerunMgr.GetRankInfo().myRankInfo);
+        if (null != homerunMgr.GetRankInfo())
+            uiInfo.Apply(homerunMgr.GetRankInfo().myRankInfo);
     }
 
     private void SetChangeTap()
