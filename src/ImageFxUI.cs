@@ -41,8 +41,14 @@ public class ImageFxUI : UIBase
     //*-------------------------------------------------------------------------
     public bool SetImageFx(UIResc rcImageFx)
     {
-        // Each call builds a new object and overwrites the reference, so a second call before
-        // OnBreak leaves the earlier object attached.
+        // Each call detaches any earlier object before building a new one, so a second call before
+        // OnBreak leaves no earlier object attached.
+        if (null != goImageFx)
+        {
+            goImageFx.transform.parent = null;
+            goImageFx.SetActive(false);
+            goImageFx = null;
+        }
         goImageFx = UIManager.MakeOBJ(rcImageFx);
         if (null == goImageFx)
         {
@@ -52,6 +58,9 @@ public class ImageFxUI : UIBase
         // was.
         if(false == GameObjectUtil.AttachObjectEx(gameObject, goImageFx, true))
         {
+            goImageFx.transform.parent = null;
+            goImageFx.SetActive(false);
+            goImageFx = null;
             return false;
         }
         SetActive(true);
