@@ -46,8 +46,8 @@ public class ImageGuideBoxUI : UIBase
             return;
         }
 
-        // An ID of 0 still replaces the frame title; Open passes 0 when no title is given.
-        if (null != baseFrameUI)
+        // An ID of 0 keeps the frame title; Open passes 0 when no title is given.
+        if (null != baseFrameUI && 0 != titleStringID)
             baseFrameUI.SetTitleString(titleStringID);
 
         currentIdx = 0;
