@@ -382,5 +382,20 @@ namespace Game.Tests
             Assert.True(Person.Screen<MainBottomUI>() != null, "no back button after the turn: " + Person.Shown());
             Lobby.Enter();
         }
+
+        /// <summary>Job: the records' RBI leaders (issue 124): a batter with at-bats but no run batted in
+        /// is not ranked, as a batter with no homerun is not in the homerun leaders.</summary>
+        [Fact]
+        public void TheRbiLeadersListNoBatterWithoutAnRbi()
+        {
+            var info = new Integration.Record.ModeRecordInfo((int)IntegrationRecordSubScene.Type.VersusSimul, 1, 1, true);
+            BatterRecord hitter = info.MakeBatterRecord(1, 101, 1), none = info.MakeBatterRecord(2, 102, 1);
+            foreach (BatterRecord b in new[] { hitter, none }) { b.SetRecord(BatterRecord.Type.Game, 1); b.SetRecord(BatterRecord.Type.Bat, 4); }
+            hitter.SetRecord(BatterRecord.Type.RBI, 2);
+            var ranking = new IntegrationRecRanking(info.mode);
+            ranking.Init(info, 5);
+            ranking.RefreshPlayerRecRanking(1, true);
+            Assert.Equal(new[] { 1 }, ranking.recTopRankers.GetTopRankBattersOfType(UnitEnum.PlayerRecord.B_RBI, 5).Select(r => r.uniqueID).ToArray());
+        }
     }
 }

@@ -381,8 +381,8 @@ namespace Integration.Record
         }
 
         /// <summary>
-        /// A batter qualifies only with at least one game. RBI and the rate stats (AVG, OBP, SLG,
-        /// OPS) need plate appearances, not a nonzero value of the stat itself. AB and HIT read the
+        /// A batter qualifies only with at least one game. The rate stats (AVG, OBP, SLG, OPS)
+        /// need plate appearances, not a nonzero value of the stat itself. AB and HIT read the
         /// computed properties. Any other type returns false.
         /// </summary>
         bool IsValidBatterRecord(UnitEnum.PlayerRecord type, BatterRecord record)
@@ -406,7 +406,7 @@ namespace Integration.Record
                     case UnitEnum.PlayerRecord.B_Homerun:    // 홈런
                         return record.GetRecord(BatterRecord.Type.Homerun) > 0;
                     case UnitEnum.PlayerRecord.B_RBI:        // 타점
-                        return record.GetRecord(BatterRecord.Type.Bat) > 0;
+                        return record.GetRecord(BatterRecord.Type.RBI) > 0;
                     case UnitEnum.PlayerRecord.B_Runs:       // 득점
                         return record.GetRecord(BatterRecord.Type.Runs) > 0;
                     case UnitEnum.PlayerRecord.B_StrikeOut:     // 삼진

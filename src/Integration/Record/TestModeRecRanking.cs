@@ -122,7 +122,7 @@ public class IntegrationRecRanking {
             case UnitEnum.PlayerRecord.B_Homerun:
                 return 0 < record.GetRecord( BatterRecord.Type.Homerun );
             case UnitEnum.PlayerRecord.B_RBI:
-                return 0 < record.GetRecord( BatterRecord.Type.Bat );
+                return 0 < record.GetRecord( BatterRecord.Type.RBI );
             case UnitEnum.PlayerRecord.B_Runs:
                 return 0 < record.GetRecord( BatterRecord.Type.Runs );
             case UnitEnum.PlayerRecord.B_StrikeOut:
