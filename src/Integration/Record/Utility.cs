@@ -874,7 +874,7 @@ namespace Integration.Record {
 					case UnitEnum.PlayerRecord.B_Hit2: return 0 < (record as BatterRecord).GetRecord(BatterRecord.Type.Hit2);
 					case UnitEnum.PlayerRecord.B_Hit3: return 0 < (record as BatterRecord).GetRecord(BatterRecord.Type.Hit3);
 					case UnitEnum.PlayerRecord.B_Homerun: return 0 <(record as BatterRecord).GetRecord(BatterRecord.Type.Homerun);
-					case UnitEnum.PlayerRecord.B_RBI: return 0 < (record as BatterRecord).GetRecord(BatterRecord.Type.Bat);
+					case UnitEnum.PlayerRecord.B_RBI: return 0 < (record as BatterRecord).GetRecord(BatterRecord.Type.RBI);
 					case UnitEnum.PlayerRecord.B_Runs: return 0 <( record as BatterRecord).GetRecord(BatterRecord.Type.Runs);
 					case UnitEnum.PlayerRecord.B_StrikeOut: return 0 <(record as BatterRecord).GetRecord(BatterRecord.Type.StrikeOut);
 					case UnitEnum.PlayerRecord.B_Balls: return 0 <(record as BatterRecord).GetRecord(BatterRecord.Type.Balls);
