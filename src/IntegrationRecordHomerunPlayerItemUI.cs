@@ -188,7 +188,7 @@ public class IntegrationRecordHomerunPlayerItemUI : UIBase
             System.Text.StringBuilder recordText = new System.Text.StringBuilder();
             recordText.Length = 0;
 
-            recordText.Append(GetRecName(recType));
+            UIUtil.SetLabel(label_RecName, GetRecName(recType));
             recordText.Append(GetSimpleCount(recVal));
 
             UIUtil.SetLabel(label_RecValue, recordText.ToString());
