@@ -108,10 +108,10 @@ public class IntegrationTeamRecordItemUI : UIBase
             var pRecords = recordInfo.totalRecord.pitcherRecords;
 
             int gameCount = otherRecord.gameCount;
-            // The guard tests gameCount but divides by rateCount, so with games played and a
-            // rateCount of 0 the float division gives Infinity or NaN instead of throwing.
+            // The guard tests both gameCount and rateCount, so a rateCount of 0 gives a rate of 0
+            // rather than a division by zero.
             // Example: 6 wins over a rateCount of 10 shows "0.600".
-            float winRate = (0 < gameCount) ? (float)otherRecord.winCount / (float)otherRecord.rateCount : 0.0f;
+            float winRate = (0 < gameCount && 0 < otherRecord.rateCount) ? (float)otherRecord.winCount / (float)otherRecord.rateCount : 0.0f;
 
             switch (this.recType)
             {

@@ -315,10 +315,10 @@ using UnityEngine;
 			BatterRecord b = team.totalRecord.batterRecords;
 			PitcherRecord p = team.totalRecord.pitcherRecords;
 
-			// Win rate divides by rateCount but is guarded on gameCount. A zero rateCount with
-			// games played gives a float infinity or NaN rather than an exception.
+			// Win rate divides by rateCount and is guarded on it, so games that were all draws
+			// give a rate of 0.
 			int totalCount = team.totalResult.gameCount;
-			float winRate = (totalCount > 0) ? ((float)team.totalResult.winCount) / (team.totalResult.rateCount) : 0.0f;
+			float winRate = (team.totalResult.rateCount > 0) ? ((float)team.totalResult.winCount) / (team.totalResult.rateCount) : 0.0f;
 			// Totals use plain ToString, unlike the GetMoneyText formatting used in the season
 			// column.
 			UIUtil.SetLabel(Label_TotalValueArray[0], totalCount.ToString(), null);

@@ -211,6 +211,41 @@ namespace Game.Tests
             Lobby.Home();
         }
 
+        /// <summary>Job: the records' team tab of a mode whose games were all drawn: the win rate row
+        /// shows 0.000, not a rate of no decided game.</summary>
+        [Fact]
+        public void AllDrawnGamesShowAWinRateOfZero()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+            GameServer.Account account = Lobby.Account;
+            int[] kept;
+            lock (Lobby.Server.gate)
+            {
+                kept = (int[])account.Record("versus1").Clone();
+                account.Record("versus1")[0] = 0; account.Record("versus1")[1] = 0; account.Record("versus1")[2] = 2;
+            }
+            try
+            {
+                Person.Tap<GameModeSelectUI>(nameof(GameModeSelectUI.OnClickIntegrationRecord));
+                Assert.True(Person.WaitFor(() => Person.Scene == "IntegrationRecordScene", 10), "not opened: " + Person.Shown());
+                Lobby.Settle();
+                Person.Tap<IntegrationRecordSceneUI>(nameof(IntegrationRecordSceneUI.OnClickSimul));
+                Lobby.Settle();
+                Person.Tap<IntegrationRecordInningModeSceneUI>(nameof(IntegrationRecordInningModeSceneUI.OnClickTeamTab));
+                Lobby.Settle();
+                var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                IntegrationTeamRecordItemUI row = Host.ActiveBehaviours().OfType<IntegrationTeamRecordItemUI>()
+                    .FirstOrDefault(r => (Integration.Record.TeamRecordType)typeof(IntegrationTeamRecordItemUI).GetField("recType", flags).GetValue(r) == Integration.Record.TeamRecordType.WinRate);
+                Assert.True(row != null, "no win rate row: " + Person.Shown());
+                Assert.Equal("0.000", ((UILabel)typeof(IntegrationTeamRecordItemUI).GetField("label_RecordValue", flags).GetValue(row)).text);
+                Lobby.Home();
+            }
+            finally
+            {
+                lock (Lobby.Server.gate) Array.Copy(kept, account.Record("versus1"), kept.Length);
+            }
+        }
+
         /// <summary>Job: the homerun mode's start screen picks the first batter of the lineup, and the
         /// homerun records show the team's best run (its points, longest ball, homeruns and combo,
         /// kept by the server) with its batter in their four panels.</summary>
