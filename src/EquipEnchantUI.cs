@@ -221,7 +221,7 @@ public class EquipEnchantUI : UIBase
 	{
 		if (IsVilidWrapItem(realIndex))
 		{
-			wrapItems[wrapIndex].Apply(lstGroupDatas[-realIndex]);
+			go.GetComponent<EquipUpgradeItemInfoWrapItemsUI>().Apply(lstGroupDatas[-realIndex]);
 		}
 	}
 

@@ -219,7 +219,7 @@ public class EquipTuningUI : UIBase
 	{
 		if (IsVilidWrapItem(realIndex))
 		{
-			wrapItems[wrapIndex].Apply(lstGroupDatas[-realIndex]);
+			go.GetComponent<EquipTuningItemInfoWrapItemsUI>().Apply(lstGroupDatas[-realIndex]);
 		}
 	}
 	

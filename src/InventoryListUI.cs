@@ -135,7 +135,7 @@ public class InventoryListUI : UIBase
 		if (IsVilidWrapItem(realIndex) == true) 
 		{
 			// realIndex is zero or negative, so negating it gives the group index.
-			wrapItems[wrapIndex].Apply(lstGroupDatas[-realIndex]);
+			go.GetComponent<InventoryWrapItemsUI>().Apply(lstGroupDatas[-realIndex]);
 		}
 		
 		// Runs on every recycle, including for indices past the last row.

@@ -338,7 +338,7 @@ public class PlayerEquipExpupEquipItemGroupUI : UIBase
 		int nRealIndex = realIndex == 0 ? 0 : Mathf.Abs(realIndex);
 		if (IsVilidWrapItem(realIndex) == true)
 		{
-			wrapItems[wrapIndex].Apply(lstGroupDatas[nRealIndex]);
+			go.GetComponent<EquipSelectEquipInfosWrapItemsUI>().Apply(lstGroupDatas[nRealIndex]);
 			// Selection for every row is reapplied on each wrap update, not just for this row.
 			SetSelected(setInfo);
 		}
