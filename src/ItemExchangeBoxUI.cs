@@ -61,15 +61,14 @@ public class ItemExchangeBoxUI : UIBase
     {
         ItemExchangeBoxUI instance = MainUI
             .ActiveUI<ItemExchangeBoxUI>(UI.ItemExchangeBoxUI, new UIResc("MailBox/ItemExchangeBoxUI"));
-        // When ActiveUI returns null, the SetActive call after this block still dereferences the
-        // instance.
+        // When ActiveUI returns null, nothing is applied or shown and null is returned.
         if (instance != null)
         {
             instance.Apply(data);
             instance.onExchangeAction = onExchange;
+            instance.SetActive(true);
         }
 
-        instance.SetActive(true);
         return instance;
     }
 
@@ -158,6 +157,7 @@ public class ItemExchangeBoxUI : UIBase
     /// </summary>
     private void  SetItemInfo()
     {
+        bool isMaxSet = false;
         for (int i = 0; i < uiSrcItem.Length; ++i)
         {
             bool active = itemExchangeData.MaterialUID[i] > 0 && itemExchangeData.MaterailCount[i] > 0;
@@ -212,11 +212,11 @@ public class ItemExchangeBoxUI : UIBase
 
                 progress_SrcItemCount[i].value      = itemCount;
 
-                // A zero here is taken as "not yet set", so a material that allows zero exchanges
-                // is followed by the next slot's quotient rather than keeping the zero.
-                if (maxExchangeCount == 0)
+                // The first shown material sets the count; later materials can only lower it.
+                if (isMaxSet == false)
                 {
                     maxExchangeCount                = ownItemCount[i] / itemExchangeData.MaterailCount[i];
+                    isMaxSet                        = true;
                 }
                 else
                 {
