@@ -16,6 +16,8 @@ public class ItemExchangeManager : Singleton<ItemExchangeManager>
 		foreach (var item in ItemExchangeTBL.GetData())
 		{
 			ItemExchangeData data = new ItemExchangeData(item.Value);
+			if (data.ExchangeUID == 0)
+				continue;
 			datalist.Add(data.ExchangeUID, data);
 		}
 	}
