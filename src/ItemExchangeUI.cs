@@ -10,6 +10,9 @@ public class ItemExchangeUI : UIBase
     public Action<ItemExchangeData.Type>        onFilterAction;
     public Action<ItemExchangeData, int>        onExchangeAction;
     public dgOnUIEvent                          onRefresh;
+
+    private Coroutine                           timerCoroutine                  = null;
+    private bool                                isUpdatingOneSec                = false;
     #endregion
 
     #region UI
@@ -90,8 +93,9 @@ public class ItemExchangeUI : UIBase
 
         UIUtil.SetActive(label_EmptyList, datalist.Count <= 0);
 
-        // Starts the one-second countdown chain; each tick schedules the next.
-        UpdateOneSec();
+        // Restarts the one-second countdown chain; each tick schedules the next.
+        if (timerCoroutine != null) { StopCoroutine(timerCoroutine); timerCoroutine = null; }
+        if (!isUpdatingOneSec) { UpdateOneSec(); }
     }
 
     public void  Refresh()
@@ -131,14 +135,17 @@ public class ItemExchangeUI : UIBase
             if (uiScrollView.grid.GetChild(i).GetComponent<ItemExchangeItemUI>().UpdateOneSec() == true)
             {
                 // 목록 갱신 가능 요청
-                onRefresh();
+                isUpdatingOneSec = true;
+                try { onRefresh(); }
+                finally { isUpdatingOneSec = false; }
 
-                StartCoroutine(doUpdateTimer(1.0f));
+                if (timerCoroutine != null) { StopCoroutine(timerCoroutine); }
+                timerCoroutine = StartCoroutine(doUpdateTimer(1.0f));
                 return;
             }
         }
 
-        StartCoroutine(doUpdateTimer(1.0f));
+        timerCoroutine = StartCoroutine(doUpdateTimer(1.0f));
     }
     #endregion
 }
