@@ -49,6 +49,9 @@ public class ItemToolTipUI : UIBase
 		UIUtil.SetLabel(label_tooltip, GetItemToolTip(item));
 		CalcFrame();
 		Update();
+
+		CancelInvoke("Hide");
+		Invoke("Hide", showTime);
 	}
 
 	public void Hide()
