@@ -16,15 +16,14 @@ public class FailEnchantPointData
 
     #region 함수
     /// <summary>
-    /// Only the last decimal digit of materialEnchant picks the slot, so 15 reads slot 5 and 10
-    /// reads slot 0. Only slots 0 to 9 can be reached this way, and zero or negative input returns
-    /// -1.
+    /// materialEnchant n reads slot n-1, as GetRateByEnchant does, so 13 reads slot 12. Values past
+    /// the last slot, and zero or negative input, return -1.
     /// </summary>
     public int GetEnchantValue(int materialEnchant)
     {
         if (0 < materialEnchant)
         {
-            int index = materialEnchant % 10;
+            int index = materialEnchant - 1;
 
             if (0 <= index && index < matEnchantValue.Length)
                 return matEnchantValue[index];
