@@ -102,7 +102,7 @@ public class LimitBreakOVRPointTBL : Singleton<LimitBreakOVRPointTBL>, ITable
         {
             LimitBreakOVRPointData temp = Singleton<LimitBreakOVRPointTBL>.Inst.lstData[i];
 
-            if (temp.ovrMin <= ovrValue && ovrValue <= temp.ovrMax)
+            if (temp.materialKind == materialKind && temp.ovrMin <= ovrValue && ovrValue <= temp.ovrMax)
             {
                 return temp;
             }
