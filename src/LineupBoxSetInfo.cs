@@ -214,9 +214,12 @@ public class LineupBoxSetInfo
 
 	private void OnSelectOnlyToggle(int id)
 	{
-		// Always replaces the selection with this single id.
+		// Selecting the already chosen id clears the selection; any other id replaces it.
+		bool wasSelected = selPlayers.Contains(id);
 		SelPlayersClear();
-		AddPlayer(id);
+		if (!wasSelected) {
+			AddPlayer(id);
+		}
 	}
 
 	private void OnSelectMulty(int id)
