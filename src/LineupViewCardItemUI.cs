@@ -90,9 +90,9 @@ public class LineupViewCardItemUI : UIBase
     //선택했는지 유무
     public void SetSelected(LineupBoxSetInfo setInfo)
     {
-        // This assumes SetCard has already run. uiCard is null until a prefab is found, and that
-        // would throw here.
-        uiCard.SetSelected(false, Card.SelectType.Dest);
+        // uiCard is null until SetCard finds a prefab, and then there is nothing to clear or
+        // select.
+        if (null != uiCard) uiCard.SetSelected(false, Card.SelectType.Dest);
 
         // The highlight is cleared first, so cards with no unique ID (0 when no card exists)
         // always end up unselected.
