@@ -163,6 +163,9 @@ public class PatchResources : LoginState
                 request.Send();
                 while (!request.isDone) { }
 
+                if (request.isError || request.responseCode >= 400 || request.downloadHandler.data == null)
+                    return null;
+
                 string strData;
                 using (System.IO.MemoryStream stream = new System.IO.MemoryStream(request.downloadHandler.data))
                 {
@@ -331,9 +334,9 @@ public class PatchResources : LoginState
                             else
                             {
                                 UnityEngine.Debug.LogErrorFormat("[PATCH - DownloadStart] Download failed. URL : {0}", requests[i].url);
-                                ChangeState(LoginSceneSeq.Error, true);
-                                // The other in-flight requests are left open on this path.
-                                yield break;
+                                bError = true;
+                                // Cleanup of all requests happens after the slot loop, in the bError block.
+                                break;
                             }
                         }
                         else
@@ -369,6 +372,15 @@ public class PatchResources : LoginState
             {
                 if (prevDownloadBytes == ulCurDownloadBytes)
                 {
+                    for (int i = 0; i < requests.Length; ++i)
+                    {
+                        if (requests[i] != null)
+                        {
+                            requests[i].Abort();
+                            requests[i].Dispose();
+                        }
+                    }
+
                     ChangeState(LoginSceneSeq.Error, true);
                     yield break;
                 }
