@@ -33,6 +33,7 @@ public class LoginSceneProtocol : IProtocol
         scene = null;
 
         // 네트워크 - 접속 결과 콜백 해제
+        netMgr.CallBackRecv(GlobalProtocol.OnRecvMessage);
         netMgr.CallBackRecvCx(GlobalProtocol.OnRecvMessageCX);
     }
 
@@ -228,6 +229,13 @@ public class LoginSceneProtocol : IProtocol
             // A club-server connection failure is not fatal; a message is shown and the main menu
             // still loads.
             MessageUI.Active(912104, -1, true, false, null, true);
+
+            Singleton<UserBase>.Inst.InitPrevExchange();
+
+            Log.LogSystem.OnSend_Login_Log();
+
+            Singleton<ClubManager>.Inst.isFieldNotify = false;
+
             AppScene.Load(SceneType.MainMenuScene);
         }
         else
