@@ -300,9 +300,8 @@ public class MailBoxSceneProtocol : IProtocol
                 }
                 InventoryGroupScene inventoryGroupScene = (InventoryGroupScene)this.scene.sceneMgr.Find(MailBoxSubScene.Type.Inventory);
                 inventoryGroupScene.RefreshInven();
-                // Uses data without the null check made above, so an item missing from ItemTBL
-                // reaches this line with data null.
-                MessageItemBoxExUI.OpenDialog(MessageItemBoxExUI.TYPE.Item, iteminfo.useItemID, (long)iteminfo.useCount, MsgType.Ok, null, NotiType.Notification, null, string.Format("{0} {1}", Manage.Utility.GetString(data.itemName), Manage.Utility.GetString(981019)), null, null);
+                // An item missing from ItemTBL is shown without its name.
+                MessageItemBoxExUI.OpenDialog(MessageItemBoxExUI.TYPE.Item, iteminfo.useItemID, (long)iteminfo.useCount, MsgType.Ok, null, NotiType.Notification, null, string.Format("{0} {1}", data != null ? Manage.Utility.GetString(data.itemName) : string.Empty, Manage.Utility.GetString(981019)), null, null);
             }
         }
         else
