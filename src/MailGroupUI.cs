@@ -352,6 +352,7 @@ public class MailListItem : UIDragScrollView
         // notice, which hides them.
         UIUtil.SetActive(go_Time, true);
         UIUtil.SetActive(go_Delete, true);
+        UIUtil.SetLabel(label[3], 981008, null);
 
         UIUtil.SetLabel(label[0], CommonMailTypeTBL.GetMailTypeName(maildata.nMailType), CustomColor.Color_12);
         switch ((ITEM_EFFECT_CATEGORY) data.itemEffectCategory)
