@@ -233,8 +233,8 @@ public class MainMenuScene : MonoBehaviour, IScene
     }
 
     /// <summary>
-    /// Every listed button and the default case map to Ok, so any button plays the Ok sound. Max
-    /// means silence, but no case picks it.
+    /// Every listed button except Shop, and the default case, map to Ok. Max means silence; Shop
+    /// picks it because its click case plays Ok itself.
     /// </summary>
     public void OnPlaySoundByClickButton(MainMenuSceneUI.BTN btnType)
     {
@@ -248,7 +248,7 @@ public class MainMenuScene : MonoBehaviour, IScene
             case MainMenuSceneUI.BTN.Mission:               sndType = UIEffectSound.Ok;  break;
             case MainMenuSceneUI.BTN.TeamManagement:        sndType = UIEffectSound.Ok;  break;
             case MainMenuSceneUI.BTN.Inventory:             sndType = UIEffectSound.Ok;  break;
-            case MainMenuSceneUI.BTN.Shop:                  sndType = UIEffectSound.Ok;  break;
+            case MainMenuSceneUI.BTN.Shop:                  sndType = UIEffectSound.Max;  break;
             case MainMenuSceneUI.BTN.Banner:                sndType = UIEffectSound.Ok;  break;
             case MainMenuSceneUI.BTN.Mail:                  sndType = UIEffectSound.Ok;  break;
             case MainMenuSceneUI.BTN.Friend:                sndType = UIEffectSound.Ok;  break;
@@ -269,8 +269,8 @@ public class MainMenuScene : MonoBehaviour, IScene
     }
 
 	/// <summary>
-	/// Click sound plays after the switch, for every button including ones with no case, so Shop
-	/// plays Ok twice.
+	/// Click sound plays after the switch, for every button including ones with no case; Shop
+	/// plays Ok once, in its own case.
 	/// </summary>
 	public void OnClickAction(MainMenuSceneUI.BTN btn, object data)
 	{
