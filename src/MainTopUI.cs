@@ -62,8 +62,8 @@ public class MainTopUI : UIBase
 			}
 		}
 
-		// Runs even when main is null, so showing the bar before it exists throws here.
-		if (bActive)
+		// Runs only once the bar exists, so showing it earlier does not refresh anything.
+		if (bActive && main != null)
 		{
 			MainTopUI.ApplyMyTeamInfo(Singleton<UserBase>.Inst);
 			MainTopUI.ApplyQuickMenu(main.GetComponent<UIPanel>().depth);
