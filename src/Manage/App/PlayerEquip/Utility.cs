@@ -30,8 +30,8 @@ public static class Utility
 		if(curSetID != newSetID)
 		{
 			// With a different set, the old set loses a piece, so this term becomes the bonus at
-			// count-1 minus the bonus at count.
-			curSetOption = GetSetOption(curSetID, curSetCount - 1) - GetSetOption(curSetID, curSetCount);
+			// count minus the bonus at count-1, plus the new set's bonus before it gains a piece.
+			curSetOption = GetSetOption(curSetID, curSetCount) - GetSetOption(curSetID, curSetCount - 1) + GetSetOption(newSetID, newSetCount - 1);
 		}
 		
 		int newSetOption = GetSetOption(newSetID, newSetCount);
@@ -137,6 +137,7 @@ public static class Utility
 				str.Append("/");
 			
 			str.Append(Manage.Utility.GetStringFormat(932127, Manage.Utility.GetAddStatName(unit.statType), unit.statValue.ToString()));
+			cnt++;
 		}
 		
 		if(equipBase.isTuning)
