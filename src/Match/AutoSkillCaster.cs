@@ -90,7 +90,7 @@ namespace Match
             }
 
             int result = UnityEngine.Random.Range(0, 100000000);
-            bool isRateApply = skill.data.activeRate <= result;
+            bool isRateApply = result < skill.data.activeRate;
             if (isRateApply == true)
             {
                 Debug.LogFormat("[ INGAME :: OPERATION ] USED SKILL AUTO !!! ");
