@@ -23,37 +23,44 @@ namespace Match
 
         
         /// <summary>
-        /// Comparer for List.Sort. It looks only at the left argument and never returns 0, so
+        /// Comparer for List.Sort. It returns 0 for entries of equal rank, so
         /// entries involving a pitcher or a player change sort ahead. The order among equal entries
         /// is not stable.
         /// </summary>
         public static int SortDefense(ChangeViewData left, ChangeViewData right)
         {
+			bool rightFront = IsDefenseFront(right);
 			if( left.inPlayer.playerRole == E_PLAYER_POSITION.ePP_P )
 			{
-				return -1;
+				return rightFront ? 0 : -1;
 			}
 			
 			if( left.changeType == ChangeType.PlayerChange )
 			{
-				return -1;
+				return rightFront ? 0 : -1;
 			}
 			
-            return 1;
+            return rightFront ? 1 : 0;
+        }
+
+        private static bool IsDefenseFront(ChangeViewData data)
+        {
+            return data.inPlayer.playerRole == E_PLAYER_POSITION.ePP_P || data.changeType == ChangeType.PlayerChange;
         }
 
         /// <summary>
         /// Comparer that moves entries whose incoming player bats to the front. Like SortDefense,
-        /// it ignores the right argument.
+        /// it returns 0 for entries of equal rank.
         /// </summary>
         public static int SortAttack(ChangeViewData left, ChangeViewData right)
         {
+            bool rightBatter = right.inPlayer.playerRole == E_PLAYER_POSITION.ePP_BATTER;
             if (left.inPlayer.playerRole == E_PLAYER_POSITION.ePP_BATTER)
             {
-                return -1;
+                return rightBatter ? 0 : -1;
             }
 
-            return 1;
+            return rightBatter ? 1 : 0;
         }
 
         public enum ChangeType
