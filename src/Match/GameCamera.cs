@@ -404,8 +404,8 @@ namespace Match
 
             this.WatchCamSetInfo.cameraSetter.ApplyCamera2(this.WatchCam, type, routine, mirror);
             
-            // The preset is written to the watch camera, then the object is switched off.
-            goWatchCam.SetActive(false);
+            // The preset is written to the watch camera, then the object is switched on.
+            goWatchCam.SetActive(true);
         }
 
         /// <summary>
