@@ -653,10 +653,10 @@ namespace Match
             }
             else
             {
-                // Network simulation returns to the Network module, and only when no penalty is
+                // Network simulation switches to the NetworkAI module, and only when no penalty is
                 // active.
                 if (!gameMgr.gameInterface.isPanelty)
-                    gameMgr.ChangeModule(PlayModuleType.Network, false);
+                    gameMgr.ChangeModule(PlayModuleType.NetworkAI, false);
             }
         }
 
