@@ -488,8 +488,9 @@ public class GameLoader
 
         // 타격기록
         BatterRecord    preBatter = null;
-        // batterRecords and pitcherRecords are used here without a null check, unlike in the
+        // batterRecords and pitcherRecords are skipped when null, as in the
         // in-game ApplyTeamRecord.
+        if (teamData.batterRecords != null)
         foreach(xPlayerRecord record in teamData.batterRecords) {
             if (preBatter == null || preBatter.playerUID != record.playerID)
                 preBatter = teamRecord.FindBatterRecord(0, record.playerID);
@@ -501,6 +502,7 @@ public class GameLoader
 
         // 투구기록
         PitcherRecord   prePitcher = null;
+        if (teamData.pitcherRecords != null)
         foreach(xPlayerRecord record in teamData.pitcherRecords) {
             if (prePitcher == null || prePitcher.playerUID != record.playerID)
                 prePitcher = teamRecord.FindPitcherRecord(0, record.playerID);
