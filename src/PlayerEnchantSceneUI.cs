@@ -28,6 +28,7 @@ public class PlayerEnchantSceneUI : UIBase
     public dgOnUIEventArg1 onDetail = null;
     public dgOnUIEvent onClickReset = null;
     public Action<ItemData, bool> onSelectedItem = null;
+    Coroutine refreshEvent = null;
 
     public SetInfo setInfo { get; private set; }
     /// <summary>
@@ -127,10 +128,9 @@ public class PlayerEnchantSceneUI : UIBase
         if (Singleton<TutorialManager>.Inst.IsTutorial())
             return;
 
-        // StopCoroutine with a new enumerator does not stop the running one, so repeated calls can
-        // leave several loops running.
-        StopCoroutine(RefreshEvent());
-        StartCoroutine(RefreshEvent());
+        // The running loop is stopped by its handle, so repeated calls leave one loop running.
+        if (refreshEvent != null) StopCoroutine(refreshEvent);
+        refreshEvent = StartCoroutine(RefreshEvent());
     }
 
     public void CheckEmpty(List<PlayerBase> lst)

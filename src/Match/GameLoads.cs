@@ -13,6 +13,7 @@ namespace Match
     {
         public RescAsyncLoader(MonoBehaviour gc)    { gcLoad = gc; }
         public MonoBehaviour gcLoad                 { get; private set; }
+        private Coroutine loadRoutine;
 
         /// <summary>
         /// 등록된 게임 리소스에 대한 일괄 로드 수행
@@ -20,15 +21,15 @@ namespace Match
         public override bool Loading()
         {
             // Returns at once. Callers must poll isDone for completion.
-            gcLoad.StartCoroutine(LoadAsync());
+            loadRoutine = gcLoad.StartCoroutine(LoadAsync());
             return true;
         }
 
         /// <summary> 중단 호출 함수 </summary>
         public override void Break()
         {
-            // A fresh iterator is passed here, not the one that was started.
-            gcLoad.StopCoroutine(LoadAsync());
+            // Stops the coroutine that was started by Loading.
+            if (loadRoutine != null) { gcLoad.StopCoroutine(loadRoutine); loadRoutine = null; }
             base.Break();
         }
 
