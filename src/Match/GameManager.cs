@@ -2117,6 +2117,7 @@ namespace Match
                                     posCnt++;
                                     SplineT += 0.001f;
                                 }
+                                break;
                             }
 
                             cnt++;
