@@ -262,8 +262,14 @@ namespace Match
 
         public void Destroy()
         {
-            // References are only dropped here; the managers' own Destroy, which unloads cached
-            // clips, is not called.
+            // Each manager's own Destroy, which unloads cached clips, runs before its reference
+            // is dropped.
+            if (sndPlayer != null)
+                sndPlayer.Destroy();
+            if (sndCheer != null)
+                sndCheer.Destroy();
+            if (sndCommentary != null)
+                sndCommentary.Destroy();
             sndPlayer = null;
             sndCheer = null;
             sndCommentary = null;
