@@ -117,9 +117,9 @@ namespace Match
 
 		//	플레이어와 라인업의 Idx 스왑
 			Swap(ref inData.player, ref outData.player);
-			// Exchanging whole lineup objects moves every slot field. The following batter_idx
-			// swap returns the batting order to where it was.
-			Swap(ref inData.lineupData, ref outData.lineupData);
+			// This resolves to the by-value overload, so the lineup objects stay with their slots.
+			// The following batter_idx swap carries each player's batting order along.
+			Swap(inData.lineupData, outData.lineupData);
 
 		//	보정
         	Swap(ref inData.lineupData.batter_idx, ref outData.lineupData.batter_idx );

@@ -99,6 +99,33 @@ namespace Game.Tests
             Lobby.Enter();
         }
 
+        /// <summary>Job: fielding in a season game played by hand, the person calls time, picks the
+        /// first and the second baseman in the player change and swaps them: each is listed at the
+        /// other's position.</summary>
+        [Fact]
+        public void FieldersSwappedInThePlayerChangeTakeEachOthersPosition()
+        {
+            using var random = Person.FixedRandom(7);
+            Match.GameManager game = MatchDataTests.HandPlayedMatch();
+            int frames = 0;
+            Assert.True(Person.WaitFor(() => { if (++frames % 30 == 0) Host.Post(UnityEngine.Input.Tap); return game.GetGameState() == Match.StateType.PitchAndSteal && game.defenseTeam.isControl && Person.Screen<MatchGameMenuUI>() != null; }, 600),
+                "the person's team never fielded: " + game.GetGameState() + " " + Person.Shown());
+            Match.Player first = game.defenseTeam.defender[PlayerPosition.FB], second = game.defenseTeam.defender[PlayerPosition.SB];
+            Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnTime));
+            Person.Tap<MatchPausePopupUI>(nameof(MatchPausePopupUI.OnClickChange));
+            Assert.True(Person.WaitFor(() => Person.Screen<MatchPlayerChangeUI>() != null, 3), "no player change: " + Person.Shown());
+            MatchPlayerChangeUI change = Person.Screen<MatchPlayerChangeUI>();
+            var bench = change.GetComponentsInChildren<MatchPlayerChange.MatchChangePlayerSubPlayer>(false);
+            Assert.NotEmpty(bench);
+            Host.Post(() => { change.OnSelectMain(2); change.OnSelectMain(3); bench[0].OnChange(); });
+            Person.Wait(0.1f);
+            string shown = Person.Labels<MatchPlayerChangeUI>();
+            Assert.Contains("2 " + Manage.Utility.GetPositionNameENG(PlayerPosition.FB) + " " + second.playerBase.name, shown);
+            Assert.Contains("3 " + Manage.Utility.GetPositionNameENG(PlayerPosition.SB) + " " + first.playerBase.name, shown);
+            Assert.True(Person.Thrown() == "", "the screen threw: " + Person.Thrown());
+            Lobby.Enter();
+        }
+
         /// <summary>Job (issue 103): in a season game played by hand the match menu opens on the staff skill menu;
         /// its switch swaps in the main menu, whose switch swaps the skill menu back (each menu's tween slides its
         /// buttons and its end swaps them); the main menu's View plays the game on by itself. The menu's Exit
