@@ -91,7 +91,7 @@ namespace Match
 
             if (GetModuleType() == PlayModuleType.Single)
             {
-                if (Season.Utility.GetSeasonDifficultAISensitive(Singleton<SeasonManager>.Inst.seasonLevel).Equals(AISensitive.Infantile) && GlobalConstTBL.level.Equals(GlobalConstLevel.CakeWalk))
+                if (Season.Utility.GetSeasonDifficultAISensitive(Singleton<SeasonManager>.Inst.seasonLevel).Equals(AISensitive.Infantile) && !GlobalConstTBL.level.Equals(GlobalConstLevel.CakeWalk))
                     GlobalConstTBL.SetLevel(GlobalConstLevel.CakeWalk);
 
                 if (gameInfo.playStyle.Equals(PlayStyle.AllAuto))
