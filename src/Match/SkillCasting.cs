@@ -320,8 +320,8 @@ namespace Match
 
         private bool IsSatisfy_PitchingUPCountCheck(int termsValue, Player player) { return (player.isPitcher ? termsValue <= player.playerBase.pitchCount ? true : false : false); }
 
-        private bool IsSatisfy_VsRightBatter(Player player) { return (player.isPitcher ? (gMgr.attackTeam.curBatter.isLeftHand ? true : false) : false); }
-        private bool IsSatisfy_VsLeftBatter(Player player) { return (player.isPitcher ? (gMgr.attackTeam.curBatter.isLeftHand ? false : true) : false); }
+        private bool IsSatisfy_VsRightBatter(Player player) { return (player.isPitcher ? (gMgr.attackTeam.curBatter.isLeftHand ? false : true) : false); }
+        private bool IsSatisfy_VsLeftBatter(Player player) { return (player.isPitcher ? (gMgr.attackTeam.curBatter.isLeftHand ? true : false) : false); }
 
         private bool IsSatisfy_VsSubBatter(Player player) { return false; }
         private bool IsSatisfy_BattingOrderNumberCheck(int termsValue, Player player) { return (player.batterIdx + 1 == termsValue ? true : false); }
