@@ -348,6 +348,9 @@ namespace Match
 		/// </summary>
 		public void Clear()
 		{
+			if (cmds == null)
+				return;
+
 			for (int i = 0; i < cmds.Count; ++i)
 			{
 				cmds[i].Clear();
