@@ -159,7 +159,8 @@ public class MatchBatterSituationItem : UIBase
 			Boolean bExit = false;
 
 			if(player != null
-			&& player.skillCaster != null)
+			&& player.skillCaster != null
+			&& player.skillCaster.skills != null)
 			{
 				String strUID = String.Empty;
 
@@ -175,14 +176,14 @@ public class MatchBatterSituationItem : UIBase
 					{
 						Match.SkillInfo info = player.skillCaster.skills[j];
 
-						if(info == null)
+						if(info == null || info.skillData == null)
 						{
 							continue;
 						}
 
 						SynergyData data = PlayerSynergyTBL.GetData(_IDs[i]);
 
-						if(info.skillData.uniqueID == data.skillUID)
+						if(data != null && info.skillData.uniqueID == data.skillUID)
 						{
 							bExit = true;
 
