@@ -58,6 +58,8 @@ public class MatchDetailViewPlayerUI : UIBase
 		}
 
 		base.Init();
+
+		isInit = true;
 	}
 
 	/// <summary>
