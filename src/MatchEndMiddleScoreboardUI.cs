@@ -44,10 +44,10 @@ public class MatchEndMiddleScoreboardUI : MonoBehaviour {
                 sprite_result.spriteName = "ICON_LOSE";
         }
 
-        // Only a home win greys out the away side; a tie counts as a win for the away team and a
-        // loss for the home team here.
+        // Only a home win greys out the away side; a tie leaves both sides shown in their team
+        // colours.
         Set(0, gameResult.awayScore, awayTeam.teamNo, gameResult.homeScore > gameResult.awayScore ? false : true, awayTeam.teamName);
-        Set(1, gameResult.homeScore, homeTeam.teamNo, gameResult.homeScore > gameResult.awayScore ? true : false, homeTeam.teamName);
+        Set(1, gameResult.homeScore, homeTeam.teamNo, gameResult.homeScore >= gameResult.awayScore ? true : false, homeTeam.teamName);
     }
 
     /// <summary>
