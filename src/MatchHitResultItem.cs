@@ -64,6 +64,7 @@ public class MatchHitResultItem : UIBase
 		if( _res == Match.TurnResult.Max )
 		{
 			SetActive(false);
+			return;
 		}
 
 		if( enum_Result != Match.TurnResult.InFieldFly )
