@@ -43,8 +43,8 @@ public class MatchOffenceLineupUI : UIBase, IGameStateUI
     FrontCardItem frontCard { get; set; }
 
     /// <summary>
-    /// selectedIDx is never reset, so if this screen is entered a second time the highlight
-    /// continues from where it stopped, or does nothing once the end is reached.
+    /// selectedIDx is reset each time this screen is entered, so the highlight starts again
+    /// from the first batter.
     /// </summary>
     int selectedIDx { get; set; }
 
@@ -157,6 +157,16 @@ public class MatchOffenceLineupUI : UIBase, IGameStateUI
 
         if (!isActive)
             return;
+
+        selectedIDx = 0;
+        if (item_lineupPlayers != null)
+        {
+            for (int i = 0; i < item_lineupPlayers.Length; i++)
+            {
+                if (item_lineupPlayers[i] != null)
+                    item_lineupPlayers[i].SetSelected(false);
+            }
+        }
 
         Apply();
     }
