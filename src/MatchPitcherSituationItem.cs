@@ -35,6 +35,7 @@ public class MatchPitcherSituationItem : UIBase
 
 		if(progress_Stamina != null)
 		{
+			UIUtil.SetActive(progress_Stamina, true);
 			UIUtil.SetProgressBar(progress_Stamina, player.StaminaRate, true);
 		}
 
@@ -53,7 +54,7 @@ public class MatchPitcherSituationItem : UIBase
 
 		if(progress_Stamina != null)
 		{
-			// The stamina bar is hidden here and Apply does not re-show it.
+			// The stamina bar is hidden here until Apply shows it again.
 			UIUtil.SetActive(progress_Stamina, false);
 		}
 
