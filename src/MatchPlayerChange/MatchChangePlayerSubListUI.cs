@@ -79,7 +79,10 @@ namespace MatchPlayerChange
                 // leaves the trailing slots inactive.
                 if (item_SubPlayers[i] == null || subPlayers.Count <= 0 || subPlayers.Count <= i || subPlayers[i] == null || changeMgr.IsChangedPlayer(subPlayers[i].playerID) == true)
                 {
-                    item_SubPlayers[i].Apply(null);
+                    if (item_SubPlayers[i] != null)
+                    {
+                        item_SubPlayers[i].Apply(null);
+                    }
                     continue;
                 }
 
