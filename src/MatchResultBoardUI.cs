@@ -133,8 +133,8 @@ public class MatchResultBoardUI : UIBase {
             }
             else
             {
-                // Integer division runs before the cast, so 2500 shows as 2, not 2.5.
-                float thousand = money / 1000;
+                // The amount is cast before dividing, so 2500 shows as 2.5.
+                float thousand = (float)money / 1000;
                 return Manage.Utility.GetStringFormat(975008, thousand);
             }
         }
