@@ -250,8 +250,8 @@ public class MatchResultTeamRecUI : UIBase
 
 		int leftCount = 0;
 
-		// Index 0 is read without a count check, so an empty but non-null list fails here.
-		if (record.batterRecords[0].GetRecord(type) != 0)
+		// Index 0 is read only when the list holds at least one entry.
+		if (0 < record.batterRecords.Count && record.batterRecords[0].GetRecord(type) != 0)
 		{
 			desc += GetBatterRecordTitle(type);
 
@@ -319,7 +319,7 @@ public class MatchResultTeamRecUI : UIBase
 
 		int leftCount = 0;
 
-		if (record.pitcherRecords[0].GetRecord(type) != 0)
+		if (0 < record.pitcherRecords.Count && record.pitcherRecords[0].GetRecord(type) != 0)
 		{
 			desc += GetPitcherRecordTitle(type);
 			
