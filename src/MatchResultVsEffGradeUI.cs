@@ -283,9 +283,9 @@ public class MatchResultVsEffGradeUI : UIBase {
 
         bool isNoneRank
         {
-            // Unranked only when there was no rank both before and after; a first ranking still
+            // Unranked whenever there is no rank after the match; a first ranking still
             // plays the count animation.
-            get { return currRank <= 0 && currRank == prevRank ? true : false; }
+            get { return currRank <= 0 ? true : false; }
         }
 
         public void Init()
@@ -451,9 +451,9 @@ public class MatchResultVsEffGradeUI : UIBase {
             }
             else
             {
-                // Shows previous minus current, so climbing from 15 to 10 shows 5 alongside the up
+                // Shows the absolute gap, so climbing from 15 to 10 shows 5 alongside the up
                 // arrow.
-                UIUtil.SetLabel(label_GapRanking, (prevRank - currRank), null);
+                UIUtil.SetLabel(label_GapRanking, gapRank, null);
             }
         }
 
