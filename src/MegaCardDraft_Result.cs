@@ -40,6 +40,7 @@ public class MegaCardDraft_Result : UIBase
 
     DraftAgentInfo info;
     GoodsData goods;
+    Coroutine timerRoutine;
 
     string countryCode
     {
@@ -136,11 +137,16 @@ public class MegaCardDraft_Result : UIBase
     }
 
     /// <summary>
-    /// Re-runs itself every second through doUpdateTimer for as long as this component stays
-    /// active.
+    /// Re-runs itself every second through doUpdateTimer until the timer expires, for as long as
+    /// this component stays active.
     /// </summary>
     void ApplyTimer(DraftAgentInfo info)
     {
+        if (timerRoutine != null)
+        {
+            StopCoroutine(timerRoutine);
+            timerRoutine = null;
+        }
         UIUtil.SetLabel(label_ExpireTime, Manage.Utility.GetStringFormat(938030, info.timer.ToString()));
         // On expiry the goods entry goes into cooldown for nStartMinute minutes, for example 30
         // minutes = 1800 seconds, and the screen closes.
@@ -160,13 +166,17 @@ public class MegaCardDraft_Result : UIBase
             goods.nEndSaleTime = (int)info.timer.totalSeconds;
         }
 
-        StartCoroutine(doUpdateTimer(1.0f));
+        if (!info.timer.isExpire && gameObject.activeInHierarchy)
+        {
+            timerRoutine = StartCoroutine(doUpdateTimer(1.0f));
+        }
     }
 
     IEnumerator doUpdateTimer(float fSecond)
     {
         yield return new WaitForSeconds(fSecond);
 
+        timerRoutine = null;
         ApplyTimer(info);
     }
 
