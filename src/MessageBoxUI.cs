@@ -34,6 +34,9 @@ public class MessageBoxUI : UIBase
 	private GameObject goTwoBtn { get; set; }
 
 	Animation animation { get; set; }
+
+	// Counts Apply calls, so a box opened from inside a closing callback can be noticed.
+	private int applySerial;
 	#endregion
 
 	#region [m] Component Function
@@ -94,8 +97,13 @@ public class MessageBoxUI : UIBase
 	{
 		// Fires the previous box's callback (Ok for a one-button box, Cancel for a two-button box)
 		// and clears its cost rows. This must run before onMsg is stored, or the old callback
-		// would be lost or the new one fired at once.
-		OnBreak();
+		// would be lost or the new one fired at once. A box opened from that callback is closed the same way.
+		int serial;
+		do
+		{
+			serial = ++applySerial;
+			OnBreak();
+		} while (serial != applySerial);
 		SetActive(true);
 
 		// 메시지 박스의 경우 Type만을 체크하기에 동시에 여러개의 박스를 출력하진 못함을 감안해서 작업.
