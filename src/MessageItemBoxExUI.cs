@@ -168,8 +168,9 @@ public class MessageItemBoxExUI : UIBase
 
 		if (onMessage != null)
 		{
-			onMessage(msgID);
+			dgMsgInvoke callback = onMessage;
 			onMessage = null;
+			callback(msgID);
 		}
 	}
 
