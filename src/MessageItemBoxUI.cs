@@ -111,12 +111,11 @@ public class MessageItemBoxUI : UIBase
 		List<GameObject> ItemList = new List<GameObject>();
 		GameObject textObj = null;
 
-		// When arg3 is zero or negative, the four-argument overload does the work, but its result
-		// is not returned. Control falls through with textObj still null, and this call returns
-		// null.
+		// When arg3 is zero or negative, the four-argument overload does the work, and its result
+		// is returned.
 		if(0 >= arg3)
 		{
-			OpenDialog(type, arg1, arg2, msgType, onMsg, notiType, title, msg, ok, cancel);
+			return OpenDialog(type, arg1, arg2, msgType, onMsg, notiType, title, msg, ok, cancel);
 		}
 		else
 		{
@@ -315,10 +314,11 @@ public class MessageItemBoxUI : UIBase
 
 		if (null != onMessage)
 		{
-			onMessage(msgID);
-			// onMessage is cleared after the call. If the callback reopened this box, the newly
-			// set callback is cleared too.
+			dgMsgInvoke callback = onMessage;
+			// onMessage is cleared before the call. If the callback reopens this box, the newly
+			// set callback is kept.
 			onMessage = null;
+			callback(msgID);
 		}
 	}
 

@@ -179,8 +179,9 @@ public class MessageItemCostBoxUI : UIBase
 
 		if (null != onMessage)
 		{
-			onMessage(msgID);
+			dgMsgInvoke callback = onMessage;
 			onMessage = null;
+			callback(msgID);
 		}
 	}
 
