@@ -220,6 +220,8 @@ public class MessageItemCostBoxUI : UIBase
 	/// </summary>
 	private void SetCostInfo(long cash, long gold, long mileage)
 	{
+		UIUtil.SetActive(go_CostGroup, (-1 != cash || -1 != gold || -1 != mileage));
+
 		if(-1 != cash)
 		{
 			UILabel go_Label = null;
@@ -254,7 +256,7 @@ public class MessageItemCostBoxUI : UIBase
 			UIUtil.SetLabel(go_CostGroup, "Label_CostTitle", 900415);
 		}
 
-		// Mileage sets no cost title. The title left from earlier settings stays in place.
+		// Mileage uses the same cost title as cash and gold.
 		if(-1 != mileage)
 		{
 			UILabel go_Label = null;
@@ -268,6 +270,8 @@ public class MessageItemCostBoxUI : UIBase
 			{
 				go_Sprite.spriteName = "MILEAGE";
 			}
+
+			UIUtil.SetLabel(go_CostGroup, "Label_CostTitle", 900415);
 		}
 	}
 }
