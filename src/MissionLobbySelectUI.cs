@@ -41,8 +41,8 @@ public class MissionLobbySelectUI : UIBase
 
     public void Apply(int daily, int achievement, int collection)
     {
-        // achieveCount carries over between iterations. ClubMission has no case, so it receives
-        // the value left by the previous slot, 0 from HallofFame when that slot exists.
+        // achieveCount carries over between iterations, so every slot sets it in the switch.
+        // HallofFame and ClubMission receive 0.
         int achieveCount = 0;
         for (int i = 0; i < (int)BTN.Max; ++i)
         {
@@ -60,6 +60,7 @@ public class MissionLobbySelectUI : UIBase
                         achieveCount = collection;
                         break;
                     case BTN.HallofFame:
+                    case BTN.ClubMission:
                         achieveCount = 0;
                         break;
                 }
