@@ -208,12 +208,12 @@ public class MonthlyPassBoxUI : UIBase
         Vector3 panelCenter = new Vector3();
         Vector3 offsetPosition = new Vector3();
         
-        if (lstMonthlyItem[0].tag == item.tag && objPosition.x <= corners[0].x + itemWidth)
+        if (lstMonthlyItem[0].tag == item.tag && objPosition.x <= transPanel.InverseTransformPoint(corners[0]).x + itemWidth)
         {
             panelCenter = transPanel.InverseTransformPoint(corners[0]);
             offsetPosition = objPosition - panelCenter - new Vector3((itemWidth / 2), 0);
         }
-        else if (lstMonthlyItem[lstMonthlyItem.Count - 1].tag == item.tag && corners[2].x - itemWidth <= objPosition.x)
+        else if (lstMonthlyItem[lstMonthlyItem.Count - 1].tag == item.tag && transPanel.InverseTransformPoint(corners[2]).x - itemWidth <= objPosition.x)
         {
             panelCenter = transPanel.InverseTransformPoint(corners[2]);
             offsetPosition = objPosition - panelCenter + new Vector3((itemWidth / 2), 0);
