@@ -51,15 +51,14 @@ public class MonthlypassDescUI : UIBase {
 		ItemTBLData itemTbl = ItemTBL.GetData( data.itemUID );
 		if( itemTbl.effectCategory == ITEM_EFFECT_CATEGORY.Package ){
 			RulePackageData package = RulePackageTBL.GetData( itemTbl.itemEffectValue );
-			// Package contents fill the item slots by index, so a package with fewer than two
-			// entries is skipped and the labels from the last Apply stay.
-			if( package.lstDetailsItem.Count < 2 ){
-				return;
-			}
+			// Package contents fill the item slots by index.
 			int index = 0;
-			// Reads one detail entry per UI slot; a package with fewer entries than slots would
-			// index past the end.
+			// Reads one detail entry per UI slot; slots beyond the package's entries are hidden.
 			foreach( MonthlyPassItemInfoUI itemInfo in itemInfoList ) {
+				if( index >= package.lstDetailsItem.Count ){
+					itemInfo.SetActive( false );
+					continue;
+				}
 				itemInfo.SetActive( true );
 				itemInfo.Init();
 				itemInfo.Apply( package.lstDetailsItem[index].uID , package.lstDetailsItem[index].itemCount);
