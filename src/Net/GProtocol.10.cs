@@ -640,8 +640,8 @@ namespace Net
                             if (tuningValue[k] != 0)
                             {
                                 equip.tuningAddStat.SetStat((PlayerAddStat)tuningType[k], tuningValue[k]);
-                                player.OnEquip(equip);
                             }
+                            player.OnEquip(equip);
                         }
                     }
                     sHRDerbyMgr.ApplyRanker(player, round, realTeamID, (seasonMgr.userTeamID == realTeamID) ? true : false);
@@ -754,6 +754,8 @@ namespace Net
             {
                 Debug.LogError("!!!--ERROR--!!!");
                 Debug.Break();
+                Packet.Unlock(PROTOCOL_TYPE.R_SEASON_HRDERBY_START);
+                WaitingUI.Active(false, true, null);
                 return new Result((ushort)0, (ushort)1002);
             }
             pw.Serialize(record.uniqueID);
@@ -767,6 +769,8 @@ namespace Net
                 {
                     Debug.LogError("!!!--ERROR--!!!");
                     Debug.Break();
+                    Packet.Unlock(PROTOCOL_TYPE.R_SEASON_HRDERBY_START);
+                    WaitingUI.Active(false, true, null);
                     return new Result((ushort)0, (ushort)1003);
                 }
                 pw.Serialize((byte)(i + 1));
@@ -837,16 +841,13 @@ namespace Net
                     int playerID = reader.ReadInt32();
                     int statIndex = reader.ReadByte();
                     int statLevel = reader.ReadByte();
-                    // The cache is updated only on a successful lookup. A missing player ends
+                    // The cache is updated on every lookup. A missing player ends
                     // parsing with 1002 and leaves the remaining rows unread.
                     if (playerUID2 != playerID || player2 == null)
                     {
                         var derbyPlayer = hrDerbyPlayers.GetPlayer(playerID);
-                        if (derbyPlayer != null)
-                        {
-                            playerUID2 = playerID;
-                            player2 = derbyPlayer.player;
-                        }
+                        playerUID2 = playerID;
+                        player2 = (derbyPlayer != null) ? derbyPlayer.player : null;
                     }
                     if (player2 == null)
                     {

@@ -163,5 +163,27 @@ public class HRDerbyTests
 		mgr.ApplyInfo(2, 2, 8, 101);   // the server: the user's derby ended in round 2
 		Assert.True(mgr.info.isEnding);
 	}
+
+	/// <summary>Rule: the derby's info equips each entrant's card with the gear the server names, untuned
+	/// gear (tuning value 0) too.</summary>
+	[Fact]
+	public void TheDerbyInfoEquipsAnEntrantsUntunedGear()
+	{
+		Lobby.Enter();
+		int itemID = GameServer.Tables.Int(GameServer.Tables.Rows("ItemTBL").First(row => GameServer.Tables.Int(row, 4) == (int)ITEM_EFFECT_CATEGORY.PlayerEquip), 0);
+		PacketWriter w = new PacketWriter((ushort)PROTOCOL_TYPE.A_SEASON_HRDERBY_INFO);
+		w.Serialize((byte)0); w.Serialize((byte)0); w.Serialize((byte)1); w.Serialize(101); w.Serialize((byte)1);
+		w.Serialize((byte)1);   // one entrant: seed 1, his card and its six equipment slots
+		w.Serialize((byte)1); w.Serialize(101); w.Serialize(9001); w.Serialize(GameServer.Tables.PlayerIDs()[1]); w.Serialize((byte)0); w.Serialize(0);
+		for (int k = 0; k < 6; ++k) { w.Serialize(k == 0 ? itemID : 0); w.Serialize((byte)0); w.Serialize((byte)0); }
+		w.Serialize(0); w.Serialize((byte)0); w.Serialize(string.Empty);
+		w.Serialize((byte)0); w.Serialize((byte)0);   // no training stats, no round results
+		try
+		{
+			Net.GProtocol.OnRecv_A_SEASON_HRDERBY_INFO(new Net.PacketRead(w.id, w.ToArray()));
+			Assert.Single(Season.hrDerbyMgr.players.GetPlayer(1).player.GetEquipList());
+		}
+		finally { Season.hrDerbyMgr.Clear(); }
+	}
 }
 }
