@@ -362,7 +362,9 @@ namespace Net
 
 					data = new TraningData();
 					data.slotNo			= slotData.slotIndex;
-					data.playerID		= slotData.player.playerID;
+					PlayerBase slotPlayer = slotData.player ?? cardMgr.FindCard(cardUID);
+					if (slotPlayer != null)
+						data.playerID	= slotPlayer.playerID;
 					data.enchatStep		= slotData.enchantStep;
 					data.trainingStep	= slotData.trainingStep;
 
@@ -370,9 +372,6 @@ namespace Net
 					{
 						// 완료
 						PlayerBase prev = slotData.player;
-
-						prev.SetTrainingState(false);
-						prev.price = price;
 
 						if (prev == null)
 						{
@@ -387,6 +386,9 @@ namespace Net
 						{
 							if(prev != null)
 							{
+								prev.SetTrainingState(false);
+								prev.price = price;
+
 								// Clones are taken on both sides of Finish, so pbs[0] holds the
 								// card before the training result and pbs[1] the card after it.
 								pbs[0] = prev.Clone();
@@ -772,8 +774,10 @@ namespace Net
 				for (int i = 0; i < useCardCount; ++i)
 				{
 					int cardUniqueID = reader.ReadInt32();
-					// A material card that is not found adds a null entry to the list.
-					lstFindUseCards.Add(Manage.Utility.FindPlayerCard(cardUniqueID));
+					// A material card that is not found locally is left out of the list.
+					PlayerBase useCard = Manage.Utility.FindPlayerCard(cardUniqueID);
+					if (useCard != null)
+						lstFindUseCards.Add(useCard);
 				}
 
 				int usedItemUID = reader.ReadInt32();
