@@ -134,10 +134,8 @@ namespace Net
                 serializer.Serialize((byte)lstReq[i].enchant);
                 serializer.Serialize(lstReq[i].breakValue);
             }
-            // The send result is ignored, so this always returns OK. When a send fails, the lock
-            // stays held until a reply arrives.
-            serializer.SendPacketEx();
-            return Result.OK;
+            // The send result is returned, so a failed send reports Failed as the other requests do.
+            return serializer.SendPacketEx() ? Result.OK : Result.Failed;
         }
 
         /// <summary>
