@@ -139,7 +139,6 @@ public class ItemExchangeUI : UIBase
                 try { onRefresh(); }
                 finally { isUpdatingOneSec = false; }
 
-                if (timerCoroutine != null) { StopCoroutine(timerCoroutine); }
                 timerCoroutine = StartCoroutine(doUpdateTimer(1.0f));
                 return;
             }
