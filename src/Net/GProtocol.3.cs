@@ -275,6 +275,7 @@ namespace Net
                 // reuse it without a rescan. On a rescan the last list element with that id wins.
                 if (data == null || data.uniqueID != id)
                 {
+                    data = null;
                     foreach (var e in list)
                     {
                         if (e.uniqueID != id) continue;
