@@ -815,8 +815,9 @@ namespace Net
 					{
 						// The value sent is the new stack count, not a delta. Items the client
 						// doesn't hold are skipped but still read.
+						int usedCount = itemData.nStackCount - stack;
 						GProtocol.itemMgr.ChangeItemCount(invenUid, stack);
-						tuningInfo.AddUseItemInfo(itemData.nItemID, stack);
+						tuningInfo.AddUseItemInfo(itemData.nItemID, usedCount);
 					}
 				}
 				byte moneyType = reader.ReadByte();
@@ -842,9 +843,9 @@ namespace Net
 
 		public static Result OnSend_R_EQUIP_EXPUP(int eqUID, List<int> srcEquipUIDs, List<ItemData> itemDatas, List<ItemData> packDatas)
 		{
-			// Returns Failed only when the list is null and item data is empty. A null list with
-			// items continues into the Count access below.
-			if ((srcEquipUIDs == null && srcEquipUIDs.Count <= 0) && itemDatas.Count <= 0)
+			// Returns Failed when the list is null. An empty list still goes out: items or card
+			// packs alone may give the exp.
+			if (srcEquipUIDs == null)
 			{
 				return Result.Failed;
 			}
