@@ -336,7 +336,16 @@ namespace Net
 			
 			// The layout is the MatchEnd layout, prefixed by the roster byte.
 			writer.Serialize((byte)seasonMgr.playRoster);
-			writer.Serialize((byte)match.roundMatches.Count);
+
+			// Only the entries written by the loop below are counted, up to the first invalid result.
+			int validCount = 0;
+			foreach (Season.MatchPlay matchPlay in match.roundMatches)
+			{
+				if (!matchPlay.matchResult.isValid)
+					break;
+				validCount++;
+			}
+			writer.Serialize((byte)validCount);
 
 			foreach (Season.MatchPlay matchPlay in match.roundMatches)
 			{
