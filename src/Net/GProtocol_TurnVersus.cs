@@ -568,9 +568,13 @@ namespace Net
             pw.Serialize((byte)fieldType);
             pw.Serialize(staffID);
             pw.Serialize(skillID);
-            // The send result is ignored and OK is returned even if sending fails. The protocol
+            // If sending fails the lock is released and Failed is returned. Otherwise the protocol
             // lock stays held until the reply unlocks it.
-            pw.SendPacketEx(false);
+            if (pw.SendPacketEx(false) == false)
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_TURNVERSUS_MATCH_STAFF_OPERATION);
+                return Result.Failed;
+            }
 
             return Result.OK;
         }
@@ -594,7 +598,11 @@ namespace Net
                 pw.Serialize(lstSkills[i].staffID);
                 pw.Serialize(lstSkills[i].skillID);
             }
-            pw.SendPacketEx(false);
+            if (pw.SendPacketEx(false) == false)
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_TURNVERSUS_MATCH_STAFF_OPERATION);
+                return Result.Failed;
+            }
 
             return Result.OK;
         }
