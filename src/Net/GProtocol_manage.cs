@@ -130,9 +130,9 @@ namespace Net
                     enchantStepEvent.Add(infoData);
                 }
 
-                // The step event is activated with nEnchantValue, the same value the Enchant
-                // period event uses.
-                enchantStepEvent.Active(nEnchantValue);
+                // The step event is activated with nEnchantRemainSec, the same remaining seconds
+                // the Enchant period event uses.
+                enchantStepEvent.Active(nEnchantRemainSec);
             }
 
             var nStaffExpupValue = reader.ReadInt32();
@@ -215,8 +215,9 @@ namespace Net
                 dyncEventMgr.AddEvent(DynamicEvent.Type.LimitBreakMultiple, multipleEvent = new LimitBreakAccrueEvent());
 
             var btLimitBreakMultipleEventCount = reader.ReadByte();
-            // Incremented unconditionally, so the lobby always sees at least one event as running.
-            btCountinueYN++;
+            // Incremented only when the multiple list has entries.
+            if (0 < btLimitBreakMultipleEventCount)
+                btCountinueYN++;
             for (int i = 0; i < btLimitBreakMultipleEventCount; i++)
             {
                 var infoData = new LimitBreakAccrueEvent.Info();
