@@ -67,6 +67,7 @@ public class NewDailyMissionUI : UIBase
         Apply_GuideText(userCase);
         if (null != goPool_NewDailyMission)
             goPool_NewDailyMission.Remove(grid_List.gameObject);
+        missionObjList.Clear();
 
         for (int i = 0; i < list.Count; i++)
         {
