@@ -13,6 +13,7 @@ public class PRCardComboGroupUI : UIBase
     /// Base for the nested panels: each wraps one root object so the owner can show or hide it as a
     /// unit.
     /// </summary>
+    [System.Serializable]
     public class GroupUI
 	{
         #region property references
