@@ -107,7 +107,9 @@ public class PlayerBatterStateSwing : PlayerStateMachineBase
 		}
 		else if(Array.IndexOf(mHutSwing, fullPathHash) != -1
 				||
-				Array.IndexOf(m_nMotionHRDerbySwing, fullPathHash) != -1)
+				Array.IndexOf(m_nMotionHRDerbySwing, fullPathHash) != -1
+				||
+				Array.IndexOf(mHutSwingOut, fullPathHash) != -1)
 		{
 			m_Player.parameter.SetParameterBOOL(E_PARAMETER_ATTACKER.bReady.ToString(), false);
 			m_Player.parameter.SetParameterBOOL(E_PARAMETER_ATTACKER.bSwing.ToString(), false);
