@@ -206,14 +206,14 @@ public class PlayerBuffStatUI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Unlike the preview path, statUnit must not be null here.
+	/// As on the preview path, statUnit may be null here; the bonus is then treated as 0.
 	/// </summary>
 	void SetBuffStat(int index, StatUnit statUnit ,PlayerAddStat statType)
 	{
 		UIUtil.SetActive(stateColor[index],true);
 		UIUtil.SetActive(itemValue[index],true);
 
-		int statVal = statUnit.Get(statType);
+		int statVal = (statUnit != null) ? statUnit.Get(statType) : 0;
 		int playerVal = (player != null) ? player.GetStat(statType) : 0;
 		int Value = Mathf.Min(statVal + playerVal,(int)GameGlobal.Inst.maxStatusLimit);
 
