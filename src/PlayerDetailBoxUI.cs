@@ -185,9 +185,8 @@ public class PlayerDetailBoxUI : UIBase
         PlayerBase playerBase = PlayerFactory.BuildNewCard( playerID, enchant, 0, exp );
         if ( playerBase != null )
         {
-            // The exp value is passed in the button-type slot, so with the default exp of 0 the
-            // button type becomes 0 rather than 63.
-            return OpenDetail( playerBase, Type.DefaltOnly, exp );
+            // The exp value is used only to build the card; the button type keeps its default.
+            return OpenDetail( playerBase, Type.DefaltOnly );
         }
         return null;
     }
