@@ -163,6 +163,7 @@ public class PlayerDetailStateUI : MonoBehaviour {
 		SkillData	data		= null;
 		// Resets to "-" first, so a missing skill or table row shows a dash.
 		UIUtil.SetLabel( this.label_value[1], "-" );
+		if( null != tooltip ) tooltip.gameObject.SetActive( false );
 		
 		if( 0 < player.skillUID)
 		{
