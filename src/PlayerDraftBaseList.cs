@@ -334,9 +334,8 @@ public class PlayerDraftBaseList
 			PlayerDraftBase base_tmp			= FindBySlotNo(pbBase.slotNo);
 			if (base_tmp != null)
 			{
-				// This only reassigns the local variable; the stored slot stays unchanged, yet the
-				// method still returns true.
-				base_tmp						= pbBase;
+				// The stored slot with the same number is replaced by the given one.
+				lstDraftBases[lstDraftBases.IndexOf(base_tmp)]	= pbBase;
 				return true;
 			}
 		}
