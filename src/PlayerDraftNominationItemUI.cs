@@ -163,7 +163,7 @@ public class PlayerDraftNominationItemUI : UIBase {
 			// The slot number label is written before the slot check, so it is refreshed even when
 			// the panel ends up hidden.
 			UIUtil.SetLabel(label_SlotNo, Manage.Utility.GetStringFormat(934043, pdBase.slotNo));
-			if ((pdBase != null) && (pdBase.slotNo == setInfo.nextPickSlotNo)) {
+			if ((pdBase != null) && (pdBase.slotNo == setInfo.nextPickSlotNo) && (setInfo.isProgressMode == true || setInfo.isResultMode == true)) {
 				return IsHaveNomination() == false && IsOpenSlot(pdBase);
 			}
 			return false;
@@ -503,7 +503,7 @@ public class PlayerDraftNominationItemUI : UIBase {
 
 		private string GetCostValue(PlayerDraftBase pdBase)
 		{
-			return Manage.Utility.GetString(pdBase.costValue);
+			return pdBase.costValue.ToString();
 		}
 
 		private string GetCostIcon(PlayerDraftBase pdBase)
