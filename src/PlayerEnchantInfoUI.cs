@@ -467,9 +467,9 @@ public class PlayerEnchantInfoUI :
 
 		isProtecPlayer = !isProtecPlayer;
 
-		// The cost is recomputed on every toggle. targetPlayer must not be null here, and
-		// enableProtect being true implies that only when the enchant table row was found.
-		starCost = Club.Utility.Calcurate_EnchantCost( targetPlayer );
+		// The cost is recomputed on every toggle. targetPlayer is null when the enchant table
+		// row was not found, and the cost then stays at 0.
+		starCost = isTargetPlayer ? Club.Utility.Calcurate_EnchantCost( targetPlayer ) : 0;
 
 		Refresh_ProtectPlayer();
 		Refresh_StarCost();
