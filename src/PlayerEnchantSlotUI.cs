@@ -356,6 +356,10 @@ public class PlayerEnchantSlotUI : UIBase
                 // 위치 초기화
                 targetPlayerCardUI.transform.localPosition = Vector3.zero;
                 targetPlayerCardUI.transform.localScale = Vector3.one;
+
+                // 이벤트 등록
+                targetPlayerCardUI.onClickUID    = onClickTargetCard;
+                targetPlayerCardUI.onPressEvent  = OnDetail;
             }
         }
     }
