@@ -84,7 +84,7 @@ public class PlayerEquipExpupCardPackGroupUI : UIBase
 			// Count is never below zero, so only a null list shows the empty group here; Refresh
 			// repeats the check with an empty list included.
 			SetActiveEmptyGroup(lstData == null || lstData.Count < 0 ? true : false);
-			// Reads lstCardPacks.Count directly, so a null list passed to Apply throws here.
+			// Shows a count of zero when the list passed to Apply is null.
 			SetCardPackMaterialCount();
 			Refresh();
 		}
@@ -198,7 +198,7 @@ public class PlayerEquipExpupCardPackGroupUI : UIBase
 
 		private void SetCardPackMaterialCount()
 		{
-			UIUtil.SetLabel(label_CardPackTotalCount, Manage.Utility.GetStringFormat(929161, lstCardPacks.Count));
+			UIUtil.SetLabel(label_CardPackTotalCount, Manage.Utility.GetStringFormat(929161, lstCardPacks != null ? lstCardPacks.Count : 0));
 		}
 
 		/// <summary>
