@@ -26,9 +26,9 @@ public class PlayerEquipSlotListItemUI : UIBase
 
     public EquipUnit equipUnit { get; private set; }
     /// <summary>
-    /// Gear counts as full once exp reaches 100, which switches the enchant action to evolve.
+    /// Gear counts as full once exp percentage reaches 100, which switches the enchant action to evolve.
     /// </summary>
-    public bool isExpFull { get { return (equipUnit != null) && (100 <= equipUnit.equipBase.exp); } }
+    public bool isExpFull { get { return (equipUnit != null) && (100 <= equipUnit.equipBase.expPrecent); } }
     public EquipType equipType { get; private set; }
 
     /// <summary>
