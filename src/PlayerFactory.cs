@@ -299,7 +299,7 @@ public class AddStatData
         return false;
     }
     //------------------------------------------------------------------------------
-    public string ToString()
+    public override string ToString()
     {
         // An invalid bonus prints "-" instead of its type and value.
         return isValid ? string.Format("[{0}] +{1}", statType.ToString(), statValue) : "-";        
