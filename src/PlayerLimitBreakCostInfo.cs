@@ -55,7 +55,7 @@ public class PlayerLimitBreakCostInfo : UIBase
 
                 // Only an event whose value is 0 scales the bonus, as a percentage. Example: a
                 // bonus of 10 with valueLimit 150 gives 10 * 150 * 0.01 = 15.
-                if (eventInfo != null && eventInfo.value == 0)
+                if (eventInfo != null && eventInfo.IsActive() && eventInfo.value == 0)
                 {
                     bonusPer = bonusPer * eventInfo.valueLimit * 0.01f;
                 }
@@ -373,7 +373,7 @@ public class PlayerLimitBreakCostInfo : UIBase
                 // breakCostType above 0 shows the money group, and otherwise the cash group. Only
                 // activation is set here; neither group is hidden.
                 UIUtil.SetActive(setInfo.breakCostType > 0 ? monyGroup : cash_Group, true);                
-                UIUtil.SetLabel(label_Cash, Manage.Utility.GetMoneyText(money));
+                UIUtil.SetLabel(setInfo.breakCostType > 0 ? label_Money : label_Cash, Manage.Utility.GetMoneyText(money));
             }
         }
     }
@@ -486,7 +486,7 @@ public class PlayerLimitBreakCostInfo : UIBase
         }
 
         UIUtil.SetButtonEnable(button_Break, setInfo.isTarget && setInfo.isMaterial);
-        UIUtil.SetColor(label_BreakOK, (setInfo.isMaterial && setInfo.isMaterial) ? ContentsColorTBL.GetColor(8) : ContentsColorTBL.GetColor(3));
+        UIUtil.SetColor(label_BreakOK, (setInfo.isTarget && setInfo.isMaterial) ? ContentsColorTBL.GetColor(8) : ContentsColorTBL.GetColor(3));
     }
     #endregion    
 
