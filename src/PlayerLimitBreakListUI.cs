@@ -28,7 +28,6 @@ public class PlayerLimitBreakListUI : UIBase
     #endregion
 
     #region = public/protected variable =
-    public bool isActive { get; private set; }    
 
     // info
     public TeamManage.Limit.SetInfo info;
