@@ -465,7 +465,7 @@ public class PlayerLimitBreakSceneUI : UIBase
 				// nextData.breakBase.
 				var nextData = LimitBreakPropertyTBL.GetData(setInfo.targetBase.cardKind, (int)(setInfo.targetBase.breakValue + 1));
 				
-				if(null != calData)
+				if(null != calData && null != nextData)
 				{
 					SetLevel(calData, nextData, label_NextProperty[0]);
 					SetCondition(calData, nextData, label_NextProperty[1]);
