@@ -2425,14 +2425,15 @@ public class PlayerManager
 			if (attackTeam.curBatter.parts.alwaysActive == false && bEnd && !attackTeam.curBatter.parts.playSetEffect)
 			{
 				// 이펙트가 없는 세트구성에서 아이템 동기화 시도
-				return;
 			}
-
-			attackTeam.curBatter.parts.playSetEffect = bActive;
-
-			if (bPlay)
+			else
 			{
-				attackTeam.curBatter.parts.ActiveSetItemEffectEnd(bEnd);
+				attackTeam.curBatter.parts.playSetEffect = bActive;
+
+				if (bPlay)
+				{
+					attackTeam.curBatter.parts.ActiveSetItemEffectEnd(bEnd);
+				}
 			}
 		}
 
