@@ -83,6 +83,8 @@ public class PlayerParts
 				}
 			}
 		}
+		ResetPants();
+		equipSetPartsList.Clear();
 		//기존 파츠 삭제 및 바이패트 로직 추가
 		LoadBiped();
 
@@ -269,6 +271,7 @@ public class PlayerParts
 			listParts[k].Clear();
 		}
 		ResetPants();
+		equipSetPartsList.Clear();
 
 	}
 
@@ -619,7 +622,6 @@ public class PlayerParts
 
 	/// <summary>
 	/// stParts가 같은 장비 정보를 가지고 있는지 확인하여 장비한 파츠 리스트에 정보를 삭제 한다
-	/// 파라메타로 받은 파츠가 없어질 수 있으므로 정상적인 삭제 로직이 아님. 차후 수정 필요함.
 	/// </summary>
 	/// <param name="stParts"></param>
 	/// <returns></returns>
@@ -628,9 +630,11 @@ public class PlayerParts
 		for(int k = 0; k < listParts.Length; k++) {
 			for(int i = 0 ; i < listParts[k].Count ; i++) {
 				if(listParts[k][i].nPartsUID == nPartsUID) {
-					// Removing by slot type can delete a different entry than index i. The list
-					// also shrinks while this loop is still walking it.
-					DeleteParts((PartsType)k, listParts[k][i].eParts);
+					// The matching entry is destroyed and removed at index i, and the index steps
+					// back so the next entry is not skipped.
+					UnityEngine.Object.Destroy(listParts[k][i].goParts);
+					listParts[k].RemoveAt(i);
+					i--;
 				}
 			}
 		}
@@ -1307,7 +1311,7 @@ public class PlayerParts
 			Material[] materials = smr.materials;
 			// Slots 1 to 3 are overwritten by index, so the body mesh must carry at least four
 			// materials. Slots 4 and 5 are replaced only for front numbers and only when the array
-			// is longer than 4.
+			// is longer than 5.
 			materials[1] = partsMgr.GetMaterial("SHD_00_NAME","NAME");
 
 			//유니폼에 번호 뒷면 매터리얼 추가
@@ -1315,7 +1319,7 @@ public class PlayerParts
 			materials[3] = partsMgr.GetMaterial("SHD_00_NUMBER", "NOBR");
 
 			//앞면 등번호 사용
-			if (uniformData != null && uniformData.useFrontFont && materials.Length > 4) {
+			if (uniformData != null && uniformData.useFrontFont && materials.Length > 5) {
 				materials[4] = partsMgr.GetMaterial("SHD_00_NUMBER", "NOFL");
 				materials[5] = partsMgr.GetMaterial("SHD_00_NUMBER", "NOFR");
 			}
