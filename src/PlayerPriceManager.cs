@@ -177,7 +177,7 @@ public class PlayerPriceManager : Singleton<PlayerPriceManager>
 		{
 			for (int i = lstReq.Count - 1; i >= 0; --i)
 			{
-				if (dicPrices.ContainsKey(lstReq[i]))
+				if (dicPrices.ContainsKey(lstReq[i]) && false == dicPrices[lstReq[i]].expireTimer.isExpire)
 				{
 					lstReq.RemoveAt(i);
 				}
