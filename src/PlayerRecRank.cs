@@ -74,7 +74,7 @@ public struct PlayerRecRank
 		return -1;
 	}
 
-	public string ToString()
+	public override string ToString()
 	{
 		string str = string.Empty;
 		int ranking = 0;
