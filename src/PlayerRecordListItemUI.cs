@@ -42,7 +42,7 @@ public class PlayerRecordListItemUI : UIBase
 			{
 				name	= string.Format("B[{0:000}.{1:00}]", batterRecord.lineup, batterRecord.order);
 
-				SetPlayerInfo(batterRecord.playerUID, index, 1, batterRecord.position, batterRecord.enchant, batterRecord.breakValue);
+				SetPlayerInfo(batterRecord.playerUID, index, batterRecord.order, batterRecord.position, batterRecord.enchant, batterRecord.breakValue);
 				SetTeamInfo(batterRecord.teamID);
 				if(null != uiRecord)
 				{
