@@ -15,6 +15,7 @@ using static Auction.App.Utility;
 public class PlayerRecruitAuctionScene : PlayerRecruitSubScene
 {
     private PlayerRecruitAuctionSceneUI auctionSceneUI;
+    private long eventSellTradeNo;
 
     public PlayerRecruitAuctionScene(PlayerRecruitScene root, bool bRootScene, bool bBackScene)
     : base(root, PlayerRecruitSubScene.Type.Auction, bRootScene, bBackScene)
@@ -217,7 +218,7 @@ public class PlayerRecruitAuctionScene : PlayerRecruitSubScene
         // Search keeps its own selection, separate from the shared recruit selection, so switching
         // tabs does not overwrite it.
         case PlayerRecruit.AuctionState.Search: auctionMgr.searchInfo.lastSelectInfo = info; break;
-        default: auctionMgr.recruitInfo.selectInfo.Clear(); auctionMgr.recruitInfo.selectInfo = info; break;
+        default: auctionMgr.recruitInfo.selectInfo = info; break;
         }
 
         sceneProtocol.OnSend_R_AUCTION_WEEKLY_PRICE(info.playerID, info.enchant, (byte)info.breakValue);
@@ -786,10 +787,8 @@ public class PlayerRecruitAuctionScene : PlayerRecruitSubScene
     {
         PlayerRecruitCommonPopupUI.Open(PlayerRecruitCommonPopupUI.Type.Auction_EventSell, OnMsgEventSell);
 
-        TradeRecordInfo record = auctionMgr.registInfo.selectInfo;
-        // The trade number is written into the shared selection so that OnMsgEventSell sends the
-        // same trade after confirmation.
-        record.defInfo.tradeNo = tradeNo;
+        // The trade number is kept so that OnMsgEventSell sends the same trade after confirmation.
+        eventSellTradeNo = tradeNo;
 
         sceneProtocol.OnSend_R_AUCTION_EVENT_SELL_INFO(tradeNo);
     }
@@ -797,8 +796,7 @@ public class PlayerRecruitAuctionScene : PlayerRecruitSubScene
     private void OnMsgEventSell(MsgID id)
     {
         if (id == MsgID.Ok) {
-            TradeRecordInfo record = auctionMgr.registInfo.selectInfo;
-            sceneProtocol.OnSend_R_AUCTION_EVENT_SELL(record.defInfo.tradeNo);
+            sceneProtocol.OnSend_R_AUCTION_EVENT_SELL(eventSellTradeNo);
         }        
     }
 
