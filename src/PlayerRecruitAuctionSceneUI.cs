@@ -252,6 +252,7 @@ public class PlayerRecruitAuctionSceneUI : UIManager
 			if(null != onClickPageChange) onClickPageChange(AuctionState.Roster);
 			break;		
 		case AuctionState.Record:
+			uiTap[4].Set(true, true);
 			uiRecord.SetActive(true);
 
             uiSearchName.SetActive(true);
