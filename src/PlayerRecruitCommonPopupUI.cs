@@ -132,6 +132,7 @@ public class PlayerRecruitCommonPopupUI : UIBase
 
         AppSound.PlayUISound(UIEffectSound.Cancel);
         this.isEffectPopup = false;
+        this.onMessage = null;
         this.SetActive(false);
     }
     /// <summary>
@@ -213,8 +214,8 @@ public class PlayerRecruitCommonPopupUI : UIBase
     // 설정 요청.
     void Apply(Type type, string btn1Text = "", string btn2Text = "")
     {
-        // isEffectPopup is not reset here; only OnClose clears it, so a popup closed through
-        // OnMessage keeps the flag into its next Apply.
+        // isEffectPopup is reset here and set again only for effect types.
+        this.isEffectPopup = false;
         this.currType = type;
         this.ResetGroupUI();
         this.SetButtonText(btn1Text, btn2Text);
