@@ -263,6 +263,7 @@ public class PlayerSelectPopupUI : UIBase
 			UIUtil.SetActive(frontCardPos, false);
 			UIUtil.SetActive(backCardPos, false);
 			UIUtil.SetActive(empty, true);
+			SetEnableOkBtn();
 		}
 		
 		if(bCheck == true)
@@ -461,8 +462,8 @@ public class PlayerSelectPopupUI : UIBase
 	{
 		if(null != btn_Ok && null != frontCard)
 		{
-			// OK is enabled only while the front card holds a player.
-			btn_Ok.isEnabled = frontCard.playerBase != null ? true : false;
+			// OK is enabled only while a player is picked and the front card holds a player.
+			btn_Ok.isEnabled = (selectPlayerUID != 0 && frontCard.playerBase != null) ? true : false;
 		}
 	}
 	
