@@ -227,10 +227,10 @@ public class PlayerSetEquipInfoUI : UIBase
                     }
 
                     // 세트 효과는 토탈 스탯을 넘겨준다.
-                    setTexts[i].Apply(setEquip, totalStat, count);
+                    if (i < setTexts.Length) setTexts[i].Apply(setEquip, totalStat, count);
 
-                    // A row is written and counted even when i has already passed setTexts.Length,
-                    // because the guard above covers only the summing.
+                    // A row is written only while i is within setTexts.Length, but i is still
+                    // counted for every such set.
                     ++i;
                 }
 
