@@ -129,8 +129,8 @@ public class PlayerTradeSuggestUI : UIBase
 
 		Apply_Pool(this.lstData);
 
-		// With one offer or none, index 1 is preselected so the player can confirm straight away.
-		if(lstData.Count <= 1)
+		// With one offer, index 1 is preselected so the player can confirm straight away.
+		if(lstData.Count == 1)
 		{
 			SelectPlayer(1);
 		}
