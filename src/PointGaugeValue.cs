@@ -77,6 +77,10 @@ public class PointGaugeValue
             {
                 this.point_b = new_b;
             }
+            else
+            {
+                this.point_b = point_max;
+            }
         }
     }
     //--------------------------------------------------
