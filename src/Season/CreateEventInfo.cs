@@ -52,9 +52,8 @@ namespace Season
 
 		public override bool isPlayCountOver
 		{
-			// This does not treat a playLimitCount of 0 as unlimited, so an unlimited event with
-			// no plays yet (0 <= 0) already reports over.
-			get { return (this.playLimitCount <= this.playCount); }
+			// A playLimitCount of 0 means unlimited plays, so such an event never reports over.
+			get { return (0 != this.playLimitCount && this.playLimitCount <= this.playCount); }
 		}
 
 		public override int evtIndex
