@@ -70,9 +70,9 @@ public class SeasonHRDerbyFinishScene : SeasonSubScene
         round = hrDerbyMgr.rounds.GetRound(i + 1, playIndex++);
         if(round != null && !round.isResult)
         {
-          // isReady starts true and is combined with OR, so it stays true even when OnResult
+          // isReady starts true and is combined with AND, so it becomes false when any OnResult
           // fails.
-          isReady |= OnResult(round);
+          isReady &= OnResult(round);
         }
       } while(round != null);
     }
