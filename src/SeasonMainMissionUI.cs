@@ -43,6 +43,7 @@ public class SeasonMainMissionUI : UIBase
         uiMissionTab.Init();
         uiMissionList.Clear();
         uiMissionReward.Clear();
+        currentType = TabType.None;
         
         base.Clear();
     }
