@@ -59,7 +59,7 @@ public class SeasonMatchMissionItemSlotUI : UIBase
 		if (mission.comboCount == currData.missionCombo) {
 			// 마지막에 달성하였을때.
 			SetAchieveUIs("S_ICON_002", CustomColor.Color_20);
-		} else if (currData.missionCombo < mission.prevMission.comboCount) {
+		} else if (currData.missionCombo < mission.prevMission.comboCount || (currData.missionCombo == mission.prevMission.comboCount && currData.missionCombo < mission.comboCount)) {
 			// 이미 달성한 슬롯.
 			SetAchieveUIs(string.Empty, CustomColor.Color_20);
 		} else if (mission.comboCount < currData.missionCombo && mission.prevMission.comboCount < mission.comboCount) {
