@@ -294,6 +294,8 @@ public class SeasonMatchPlaySelectBoxUI : UIBase
 		UIUtil.SetActive( slider_ticket, false );
 		UIUtil.SetActive( label_TypeDesc, false );
 		UIUtil.SetActive( slider_ticket, true );
+
+		if( selSimulCount <= 0 ) selSimulCount = 1;
 		
 		if( null != slider_ticket )
 		{
