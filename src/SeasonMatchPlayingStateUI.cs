@@ -96,6 +96,7 @@ public class SeasonMatchPlayingStateUI : UIBase, SeasonStateInfoUI.IAction
 		{
 			// 팀색상
 			TeamGroupData teamGroupData = TeamGroupTBL.GetData(teamNo);
+			if(null == teamGroupData) return;
 			TeamColorData teamColorData = TeamColorTBL.GetData(teamGroupData.teamMainColorId);
 			if(null != teamColorData)
 			{
