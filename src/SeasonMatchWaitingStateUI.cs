@@ -35,6 +35,7 @@ public class SeasonMatchWaitingStateUI : UIBase, SeasonStateInfoUI.IAction
     private int homeTeamLeague = 0;
 
     private int expireCount = 0;
+    private Coroutine timerCoroutine = null;
 
 
     SeasonManager seasonMgr
@@ -129,6 +130,12 @@ public class SeasonMatchWaitingStateUI : UIBase, SeasonStateInfoUI.IAction
     /// </summary>
     private void ApplyEvent()
     {
+        if (timerCoroutine != null)
+        {
+            StopCoroutine(timerCoroutine);
+            timerCoroutine = null;
+        }
+
         UIUtil.SetActive(goEventTimer, seasonMgr.seasonInfo.isEventSeason);
         if (seasonMgr.seasonInfo.isEventSeason == false)
             return;
@@ -136,7 +143,7 @@ public class SeasonMatchWaitingStateUI : UIBase, SeasonStateInfoUI.IAction
         if (seasonMgr.seasonInfo.isExpireSeason == false)
         {
             UIUtil.SetLabel(lable_EventTimer, Manage.Utility.GetStringFormat(911228, seasonMgr.seasonInfo.remainTime));
-            StartCoroutine(doUpdateTimer(1f));
+            timerCoroutine = StartCoroutine(doUpdateTimer(1f));
         }
         else
         {
@@ -156,7 +163,7 @@ public class SeasonMatchWaitingStateUI : UIBase, SeasonStateInfoUI.IAction
             }
             else
             {
-                StartCoroutine(doUpdateTimer(1f));
+                timerCoroutine = StartCoroutine(doUpdateTimer(1f));
             }
         }
     }
