@@ -108,13 +108,16 @@ public class SeasonPlayerRecordListGroupUI : UIBase
     }
 
     /// <summary>
-    /// Every tag is marked, so exactly one shows as active. This loop does not skip null tags,
-    /// unlike the ones in Init and ApplyRecord.
+    /// Every tag is marked, so exactly one shows as active. This loop skips null tags,
+    /// like the ones in Init and ApplyRecord.
     /// </summary>
     protected void SortList(UnitEnum.PlayerRecord type, bool bSortLesser)
     {
         foreach(var uiTag in uiSortTag)
         {
+            if (uiTag == null)
+                continue;
+
             if (uiTag.recType != type)
             {
                 uiTag.Apply(false, false);
