@@ -111,9 +111,12 @@ public class IntegrationPlayerRecordListGroupUI : UIBase
 
 	protected void SortList( UnitEnum.PlayerRecord type, bool bSortLesser )
 	{
-		// Unlike Init, this loop has no null check, so every slot of uiSortTag must be filled.
+		// Like Init, this loop skips empty slots of uiSortTag.
 		foreach ( Unit.SortRecordTagUI tag in uiSortTag )
 		{
+			if ( null == tag )
+				continue;
+
 			// Sort Setting.
 			if ( tag.recType != type )
 			{
