@@ -440,7 +440,6 @@ public class SeasonSceneProtocol : IProtocol
 						}
 					}
 				}
-				PlayerRecharterBoxUI.Open(limitOverCharge);
 			}
 			break;
 
