@@ -193,9 +193,9 @@ public class SelectOptionProductItemUI : UIBase {
 			float salePrce = slotData[ selectedIndex ].salePrice;
 			float realPrice = slotData[ selectedIndex ].realPrice;
 			if( 0 < realPrice ) {
-				// For example a sale price of 80 and a real price of 100 give a rate of 80; with a
+				// For example a sale price of 80 and a real price of 100 give a rate of 20; with a
 				// real price of 0 the rate stays 0 and the group is hidden.
-				saleRate = ( byte )( ( salePrce / realPrice ) * 100 );
+				saleRate = ( byte )( ( ( realPrice - salePrce ) / realPrice ) * 100 );
 			}
 			UIUtil.SetActive( go_EventGroup, ( 0 < saleRate ) ? true : false );
 		} else {
