@@ -205,14 +205,14 @@ public class SpacialProductUI : UIBase
 
     /// <summary>
     /// This flattens the item name to one line so it fits in the confirm sentence. For example,
-    /// "Pack\nA" becomes "Pack A". Once "\n" is replaced, any "\r\n" has already become "\r ".
+    /// "Pack\nA" becomes "Pack A". A "\r\n" pair also becomes a single space.
     /// </summary>
     private string SetNotUseNewLineText(ItemTBLData itemData)
     {
         string txt = Manage.Utility.GetString(itemData.itemName);
         if (txt != null && txt.Contains("\n"))
         {
-            return txt.Replace("\n", " ");
+            return txt.Replace("\r\n", " ").Replace("\n", " ");
         }
         else if (txt != null && txt.Contains("\r\n"))
         {
@@ -294,6 +294,7 @@ public class SpacialProductUI : UIBase
         // is hidden, and label_Mileage keeps its previous text.
         if(goods.slotData[0].bonusMileage > 0)
         {
+            UIUtil.SetActive(bonusGroup, true);
             // 스페셜 상품 구매: 구매 금액의 20% 뷰티니 추가 지급
 			UIUtil.SetLabel(label_Mileage, string.Format(Manage.Utility.GetString(936505), Manage.Utility.GetMoneyText(goods.slotData[0].bonusMileage, false)), null);
 		}
