@@ -463,7 +463,7 @@ public class StadiumManager
 
             // Innings past endInningNo reuse the data for endInningNo. Example: with endInningNo
             // 9, inning 11 reads inning 9.
-            StadiumInningBlendingData data = configData.GetBlendingInningData(endInningNo <= nInning ? endInningNo : nInning);
+            StadiumInningBlendingData data = configData != null ? configData.GetBlendingInningData(endInningNo <= nInning ? endInningNo : nInning) : null;
             if (data != null)
             {
                 // isFix false resets the blend to 0 before the per-half value is applied.
@@ -751,6 +751,12 @@ public class StadiumManager
     public void LoadLensFlare()
     {
         // Lens flares exist only above low quality. ActiveLensFlare toggles them later by inning.
+        if (null != lensDay)
+            GameObject.Destroy(lensDay);
+        if (null != lensNight)
+            GameObject.Destroy(lensNight);
+        lensDay = null;
+        lensNight = null;
         if ( GameSetting.gQuality != GameSetting.GrapicQuality.Low)
         {
             GameObject go = GameObject.Find("[Stadium]");
@@ -1140,12 +1146,13 @@ public class StadiumManager
 
         string path = string.Empty;
         string bundle = string.Empty;
-        GetBundleName(mtrl.szMaterial, out path, out bundle);
 
         if( mtrl.szMaterial.Equals("Default-Material"))
         {
             return(null);
         }
+
+        GetBundleName(mtrl.szMaterial, out path, out bundle);
 
         Object _mtrl = AssetLoader.LoadAsset<Object>(path, bundle);
         if (null == _mtrl)
