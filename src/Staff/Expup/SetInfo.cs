@@ -348,7 +348,8 @@ namespace Staff.Expup
                     hpItem.OnPlus();
                 }
 
-                cardPackHelper.Add(hpItem);
+                if (0 < hpItem.usedCount)
+                    cardPackHelper.Add(hpItem);
             }
         }
 
@@ -644,7 +645,7 @@ namespace Staff.Expup
 
                 int addExp = 0;
                 int patExp = targetCurExp;
-                float maxValue = targetBase.maxExp;
+                float maxValue = targetMaxExp;
 
                 double amount = 1d;
                 PeriodEvent evt = Singleton<DynamicEventManager>.Inst.GetEventData<PeriodEvent>(DynamicEvent.Type.StaffExpup);
