@@ -661,9 +661,7 @@ namespace Staff
 			}
 			foreach(StaffBase staff in staffList)
 			{
-				// This calls ApplyStaffStat, so each staff overwrites rather than adds despite the
-				// method name.
-				ApplyStaffStat(staff, playerList);
+				AppendStaffStat(staff, playerList);
 			}
 			return true;
 		}
@@ -677,7 +675,7 @@ namespace Staff
 			}
 			foreach(PlayerBase player in playerList)
 			{
-				ApplyStaffStat(staff, player);
+				AppendStaffStat(staff, player);
 			}
 			return true;
 		}
