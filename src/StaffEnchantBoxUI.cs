@@ -15,8 +15,8 @@ public class StaffEnchantBoxUI : UIBase
 	{
 		StaffEnchantBoxUI enchantBox = MainUI.ActiveUI<StaffEnchantBoxUI> (UI.StaffEnchantBoxUI, new UIResc ("TeamManage/StaffEnchantBoxUI"));
 
-		// Always returns null, even though enchantBox holds the opened UI.
-		return null;
+		// Returns the opened UI.
+		return enchantBox;
 	}
 
 	/// <summary>
