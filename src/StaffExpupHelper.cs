@@ -188,8 +188,7 @@ public class StaffExpupHelper
 
 		public	PackExpData			expData { get; private set; }
 		/// <summary>
-		/// Zero until expData is set, and only the ItemData constructor sets it, so items built
-		/// from an ID or table row add no exp.
+		/// Zero until expData is set, which happens whenever table data is found.
 		/// </summary>
 		public	int					totalUsedExp { get { return null != expData ? expData.exp * usedCount : 0; } }
 
@@ -225,6 +224,7 @@ public class StaffExpupHelper
 			itemTBLData			= _itemTBLData;
 			if (null != _itemTBLData)
 			{
+				expData				= PackExpTBL.GetData(_itemTBLData.itemFilter, _itemTBLData.expGrade);
 				itemData			= Singleton<ItemManager>.Inst.GetItemByItemID(_itemTBLData.uID);
 				if (null == itemData)
 					itemData		= new ItemData(0, _itemTBLData.uID, 0, (int)_itemTBLData.effectCategory, _itemTBLData.itemEffectValue, _itemTBLData.itemFilter, false, 0, 0, 0);
