@@ -18,7 +18,6 @@ public class StaffExpupInvenListUI : UIBase
 	public		StaffInvenFilterBoxUI												uiFilterBox;
 	public		StaffInvenSortBoxUI													uiSortBox;
 
-	[SerializeField]
 	private BetterList<GameObject> lstCardUIs { get { return null != uiSmallCardList ? uiSmallCardList.lstCardUIs : null; } }
 
 	public	override	void							Init						()
