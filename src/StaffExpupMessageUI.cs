@@ -167,6 +167,11 @@ public class StaffExpupMessageUI : UIBase
 
 			OnExpupCheckBox();
 		}
+
+		var callback										= onEvent;
+		onEvent												= null;
+		if (null != callback)
+			callback();
 	}
 
 	public	static	StaffExpupMessageUI				Open(StaffBase prev, StaffBase curr, List<StaffBase> lstMaterials, float activeTime = -1.0f, System.Action onEvent = null)
