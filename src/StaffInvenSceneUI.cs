@@ -166,6 +166,7 @@ public class StaffInvenSceneUI : UIBase
     uiInvenInfo.Clear();
 
     staffItems      = null;
+    onExtendRoster  = null;
     onExtendInven   = null;
     onRelease       = null;
     onLock          = null;
