@@ -138,8 +138,8 @@ public class StaffItemUseBoxUI : UIBase
 			ui.Apply(itemID);
 			ui.onClickOK = onOK;
 		}
-		// Always returns null even when the dialog opened.
-		return null;
+		// Returns null when the dialog could not be opened.
+		return ui;
 	}
 	
 	public static void Close()
