@@ -354,7 +354,7 @@ public class StaffSlot {
 	}
 
 	public bool IsEquip(int slotType) {
-		return dic.ContainsKey(slotType) ? dic[slotType].isEmpty : false;
+		return dic.ContainsKey(slotType) ? !dic[slotType].isEmpty : false;
 	}
 
 	public bool IsEquip(StaffBase card) {
