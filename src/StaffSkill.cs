@@ -57,16 +57,15 @@ public class StaffSkill
 	{
 		StaffSkillListData skill_data = StaffSkillListTBL.GetData(uniqueID);
 		if(skill_data == null) return false;
-		Add(slotNum, skill_data);
-		return true;
+		return Add(slotNum, skill_data);
 	}
 
 	public bool Add(int slotNum, StaffSkillListData data)
 	{
 		if(data == null) return false;
-		// Refuses when the dictionary is full, even if slotNum already exists and would only be
+		// Refuses when the dictionary is full, unless slotNum already exists and would only be
 		// replaced.
-		if(maxSlot <= dic.Count) return false;
+		if(maxSlot <= dic.Count && !dic.ContainsKey(slotNum)) return false;
 
 		Remove(slotNum);
 
@@ -86,9 +85,9 @@ public class StaffSkill
 
 		StaffSkillUnit unit		= FindToSlot(slotNum);
 		if(unit == null) return false;
-		// Change swaps table data in place and does not reset the cached order, so order can show
-		// the old level.
+		// Change swaps table data in place and resets the cached order.
 		unit.tblData			= data;
+		order_value				= -1;
 
 		return true;
 	}
