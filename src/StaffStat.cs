@@ -31,9 +31,8 @@ public class StaffStat
 	/// </summary>
 	public StaffStat(int[] stat)
 	{
-		// With null input no Base entry is added, so the indexer and other readers throw
-		// KeyNotFoundException.
-		if(stat == null) return;
+		// With null input an all-zero Base entry is added, so readers return zero.
+		if(stat == null) { Reset(); return; }
 
 		// Copies only the first Max entries; a shorter source array throws out of range.
 		int[] s = new int[(int)PlayerAddStat.Max];
