@@ -43,6 +43,10 @@ public class StaffStatCompareUI : UIBase
 					destStat = dest.stat[statType];
 				}
 			}
+			else
+			{
+				destStat = -1;
+			}
 
 			if(src != null)
 			{
