@@ -110,8 +110,8 @@ public class StaffTrainingCompleteUI : UIBase
                 // A previous value of zero or less is drawn at half alpha to read as "not yet
                 // learned".
                 color.a = ( 0 >= prevValue ) ? 0.5f : 1f;
-                UIUtil.SetColor( prev_StaffStat.stats[i].label_StatName, color );
-                UIUtil.SetColor( prev_StaffStat.stats[i].label_StatValue, color );
+                UIUtil.SetColor( prevStat.label_StatName, color );
+                UIUtil.SetColor( prevStat.label_StatValue, color );
 
 
                 // Unchanged stats keep colour index 7; only a rise or drop switches to green or
