@@ -332,11 +332,15 @@ public class StaffTranscentSceneSetInfo
 	}
 
 	/// <summary>
-	/// Assumes a target card; destCard is dereferenced without a null check. Option 3 is used for
+	/// Returns 0 when no target card is set. Option 3 is used for
 	/// team ignore, 2 for year ignore, 1 otherwise.
 	/// </summary>
 	private int GetNextKind ()
 	{
+		if (null == this.destCard) {
+			return 0;
+		}
+
 		StaffTranscentKindData nextKindData = null;
 		if (this.isActiveTranscentOptionType) {
 			if (this.isEnableTeamIgnore) { // チームは無視
