@@ -394,7 +394,7 @@ public class StaffUpgradeSceneUI : UIBase
 
 	/// <summary>
 	/// Checks run in order: max exp first, then kind, then grade, and the first failing blocking
-	/// check shows its message. A failed kind check shows a message but does not return false. A
+	/// check shows its message. A failed kind check shows its message and returns false. A
 	/// null sBase returns false with no message.
 	/// </summary>
 	bool IsAbleUpgrade(StaffBase sBase)
@@ -410,6 +410,7 @@ public class StaffUpgradeSceneUI : UIBase
 			if(sBase.isUpgradeKind == false)
 			{
 				MessageUI.Active(929655, -1f, true, false, null, true);
+				return false;
 			}
 			
 			if(sBase.isUpgradeGrade == false)
@@ -601,7 +602,7 @@ public class StaffUpgradeSceneUI : UIBase
 				UIUtil.SetLabel(uiPrevGrade.label_Grade, StaffCard.Utility.GetGrade(cgData));
 				
 				UIUtil.SetActive(uiPrevGrade.sprite_Grade, cgData.isGradeSprite);
-				UIUtil.SetSprite(uiPrevGrade.sprite_Grade, StaffCard.Utility.GetGrade(cgData));			
+				UIUtil.SetSprite(uiPrevGrade.sprite_Grade, StaffCard.Utility.GetGradeSpriteName(cgData));			
 			}
 			
 			// The next grade is looked up as grade + 1. If that row is missing, the next-grade
@@ -613,7 +614,7 @@ public class StaffUpgradeSceneUI : UIBase
 				UIUtil.SetLabel(uiNextGrade.label_Grade, StaffCard.Utility.GetGrade(ngData));
 				
 				UIUtil.SetActive(uiNextGrade.sprite_Grade, ngData.isGradeSprite);
-				UIUtil.SetSprite(uiNextGrade.sprite_Grade, StaffCard.Utility.GetGrade(ngData));			
+				UIUtil.SetSprite(uiNextGrade.sprite_Grade, StaffCard.Utility.GetGradeSpriteName(ngData));			
 			}
 		}
 
