@@ -127,10 +127,10 @@ public class StepMissionItemUI : MonoBehaviour
         stepMissionMgr.CalcReward(currentIndex, isPitcher, equipData != null ? equipData.GetEquipSlot() : 99, ref curLevel, ref curLevelupRate, ref curEquipBase);
         stepMissionMgr.CalcReward(currentIndex+1, isPitcher, equipData != null ? equipData.GetEquipSlot() : 99, ref nextLevel, ref nextLevelupRate, ref nextEquipBase);
 
-        if (cInfo.isEnchantReward)
+        if (cInfo.isEnchantReward && playerData != null)
         {
-            // This looks up the player data again and does not null-check it, unlike the lookup
-            // above.
+            // This looks up the player data again; the row is only built when the lookup above
+            // found it.
             PlayerData data = PlayerTBL.GetData(stepMissionMgr.playerID);
 
             int curLevelupExpValue = 0;
@@ -205,7 +205,7 @@ public class StepMissionItemUI : MonoBehaviour
         // "완료"
         UIUtil.SetLabel(label_complete, 938042, null);
         // "-0. ItemName -\n 0/1" [아이템 이름 / 목표 진행도 / 최대 목표 ]
-        UIUtil.SetLabel(label_Title, Manage.Utility.GetStringFormat(938044, Manage.Utility.GetString(cInfo.nameID) , cInfo.nClearCount - (cInfo.nSumClearCount - stepMissionMgr.currentAchievementCount), cInfo.nClearCount), null);
+        UIUtil.SetLabel(label_Title, Manage.Utility.GetStringFormat(938044, Manage.Utility.GetString(cInfo.nameID) , Mathf.Min(cInfo.nClearCount, cInfo.nClearCount - (cInfo.nSumClearCount - stepMissionMgr.currentAchievementCount)), cInfo.nClearCount), null);
 
         UIUtil.SetActive(sprite_BG_Eff, false);
         UIUtil.SetActive(sprite_Bar, true);
@@ -280,6 +280,7 @@ public class StepMissionItemUI : MonoBehaviour
             if (!stepMissionMgr.nextTime.isExpire)
             {
                 // 타이머가 끝나지 않은 상황이면
+                StopAllCoroutines();
                 UpdateOneSec();
             }
         }
@@ -355,7 +356,7 @@ public class StepMissionItemUI : MonoBehaviour
 
     /// <summary>
     /// This reschedules itself every second until nextTime expires. Each Apply on the current step
-    /// starts another chain, because earlier coroutines are not stopped.
+    /// stops any earlier chain before starting a new one.
     /// </summary>
     private void UpdateOneSec()
     {
