@@ -209,7 +209,7 @@ public class StepMissionPopupUI : UIBase
 		stepMissionMgr.CalcReward(currentIndex+1, isPitcher, ((pItem != null)? pItem.GetEquipSlot() : 99), ref pEValue, ref pLValue, ref pEquipItem);
 
 		// 보상 카드 정보
-		if( cInfo.isEnchantReward )
+		if( cInfo.isEnchantReward && pd != null )
 		{
 			PlayerData pd2 = PlayerTBL.GetData(stepMissionMgr.playerID);
 			int expInfo = 0;
@@ -262,6 +262,8 @@ public class StepMissionPopupUI : UIBase
 
 	public void OnClick_Enable()
 	{
+		if( IsInvoking("OnReward") ) return;
+
 		AppSound.PlayUISound(UIEffectSound.Ok);
 
 		// Rewards can only be claimed once the achievement total reaches this step's cumulative
