@@ -95,7 +95,7 @@ public class SurvivalRankRewardItemUI : UIBase
         private void SetRank(int rankNo)
         {
             // Rank zero or below shows "-" instead of looking up a string.
-            string rankDesc = (rankNo <= 0) ? "-" : Manage.Utility.GetString(rankNo);
+            string rankDesc = (rankNo <= 0) ? "-" : rankNo.ToString();
             UIUtil.SetLabel(label_Rank, rankDesc);
         }
 
