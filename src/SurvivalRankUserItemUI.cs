@@ -131,8 +131,8 @@ public class SurvivalRankUserItemUI : UIBase
         private void SetRank(int rankNo)
         {
             // Unlike the reward row, there is no "-" fallback here, so a rank of zero or below is
-            // looked up as a string ID.
-            UIUtil.SetLabel(label_Rank, Manage.Utility.GetString(rankNo));
+            // shown as its number.
+            UIUtil.SetLabel(label_Rank, rankNo.ToString());
         }
 
         private void SetRankGroup(int minRank, int maxRank)
