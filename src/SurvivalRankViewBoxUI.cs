@@ -99,7 +99,7 @@ public class SurvivalRankViewBoxUI : UIBase
 
     public void Apply(Survival.RankInfo svRankInfo) 
     {
-        if (null != uiMyRank)
+        if (null != uiMyRank && null != svRankInfo)
         {
             uiMyRank.Apply(svRankInfo);
         }
@@ -173,7 +173,7 @@ public class SurvivalRankViewBoxUI : UIBase
         }
 
         /// <summary>
-        /// svRankInfo must not be null here; the caller checks only the outer popup's copy after
+        /// svRankInfo must not be null here; the caller checks it before
         /// this call.
         /// </summary>
         public void Apply(Survival.RankInfo svRankInfo) 
