@@ -104,8 +104,7 @@ public class TeamDeckSynergyBoxUI : UIBase
 					uiTeamDeck.onTeamDeckApply	= OnClickDeckApply;
 				}
 
-				// This passes rosterNo, which is 0 when roster is null, while the synergy branch
-				// reads roster.rosterNo directly and needs a roster to be set.
+				// This passes rosterNo, which is 0 when roster is null, as the synergy branch does.
 				uiTeamDeck.Apply( rosterNo );
 			}
 			break;
@@ -119,9 +118,8 @@ public class TeamDeckSynergyBoxUI : UIBase
 					uiSynergy.Init();
 				}
 
-				// roster must be set before this runs; Open sets it just before it calls
-				// ChangeToggle.
-				uiSynergy.Apply( roster.rosterNo );
+				// Open sets roster just before it calls ChangeToggle; rosterNo is 0 when it is null.
+				uiSynergy.Apply( rosterNo );
 			}
 			break;
 		}
