@@ -99,7 +99,7 @@ namespace TeamManage.Limit
 			}
 
 			targetBase = IsValidByTargetlBase(player) ? player : null;
-			SetItem(false);
+			ResetMaterialBase();
 		}
 
 		/// <summary>
@@ -308,11 +308,8 @@ namespace TeamManage.Limit
 		public void SetItem(bool active)
 		{
 			bool active2 = active;
-			if (active2 && null != itemData)
-			{
-				if (0 < itemData.nStackCount)
-					isPersentItem = true;
-			}
+			if (active2 && null != itemData && 0 < itemData.nStackCount)
+				isPersentItem = true;
 			else
 				isPersentItem = false;
 
@@ -340,9 +337,9 @@ namespace TeamManage.Limit
 				// 아이템 획득 상태
 				if (isPersentItem)
 				{
-					// addPersent builds up from its last value, so each call with the item on adds
-					// addSuccessPar again.
-					addPersent += item.addSuccessPar;
+					// addPersent is set to addSuccessPar, so each call with the item on applies it
+					// once.
+					addPersent = item.addSuccessPar;
 					return addPersent;
 				}
 
