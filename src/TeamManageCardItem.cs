@@ -117,7 +117,7 @@ public class TeamManageCardItem : UIBase
                                 if(selPlayer.isPitcher)
                                 {                                   
                                     // 투수와 타자는 타선 변경 불가
-                                    if (player.batterPosition == PlayerPosition.Max)
+                                    if (player.batterPosition != PlayerPosition.Max)
                                     {
                                         bBlind = true;
                                     }
@@ -233,7 +233,10 @@ public class TeamManageCardItem : UIBase
     {
         // Selection and both buttons are reset first, so a card that is neither source nor
         // destination ends up plain.
-        uiCard.SetSelected( false );
+        if (null != uiCard)
+        {
+            uiCard.SetSelected( false );
+        }
 
         UIUtil.SetActive( button_PlayerChange, false );
         UIUtil.SetActive( button_PositionChange, false );
@@ -288,7 +291,10 @@ public class TeamManageCardItem : UIBase
         UIUtil.SetActive( button_PlayerChange, false );
         UIUtil.SetActive( button_PositionChange, false );
 
-        uiCard.SetSelected( false );
+        if (null != uiCard)
+        {
+            uiCard.SetSelected( false );
+        }
     }
 
     //===========
