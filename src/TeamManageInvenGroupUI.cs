@@ -293,9 +293,9 @@ public class TeamManageInvenGroupUI : UIBase
 							// 타입이 투수라면 pitcherPoisition으로
 							if(setInfo.isPitcherType)
 							{
-								// For pitchers the test is inverted: a card stays visible only
-								// when its stat for the target pitcher position is zero or below.
-								bool bActive = (card.playerBase.GetPositionStat(setInfo.destPlayer.pitcherPosition) <= 0);
+								// For pitchers a card stays visible only when its stat for
+								// the target pitcher position is above zero.
+								bool bActive = (card.playerBase.GetPositionStat(setInfo.destPlayer.pitcherPosition) > 0);
 								card.SetActive(bActive);
 							}
 							else if( (setInfo.destPlayer.batterPosition != PlayerPosition.DH) &&
