@@ -319,8 +319,8 @@ public class TeamManagePreviewBoxUI : UIBase {
     }
 
     /// <summary>
-    /// Only bonus stats and icons depend on the toggle, so base stats are not redrawn. A player
-    /// must already be selected for SetBuffStat.
+    /// Only bonus stats and icons depend on the toggle, so base stats are not redrawn. With no
+    /// player selected yet, SetBuffStat leaves the bonus stats as they are.
     /// </summary>
     public void OnClickTeamDeck () {
         AppSound.PlayUISound ( UIEffectSound.MenuSelect );
@@ -359,6 +359,8 @@ public class TeamManagePreviewBoxUI : UIBase {
     }
 
     void SetBuffStat () {
+        if ( null == addStat_TeamDeck || null == selPlayer )
+            return;
         // Reset first, so turning the toggle off removes the bonus from the last call.
         addStat_TeamDeck.Reset ();
         if ( isTeamDeck ) {
