@@ -1214,31 +1214,33 @@ public class TeamManageRosterScene : TeamManageSubScene
 					}
 
 					// 판별 체크.
-					if (IsEqaulsByBatterLineup(listDHo, listDHx) == true)
+					List<OptimizerData> temp = new List<OptimizerData>();
+					foreach (OptimizerData data in listDHo)
 					{
-						List<OptimizerData> temp = new List<OptimizerData>();
-						foreach (OptimizerData data in listDHo)
+						data.isDH = true;
+						temp.Add(data);
+					}
+
+					if (Config.isWithoutDH == true)
+					{
+						foreach (OptimizerData data in listDHx)
 						{
-							data.isDH = true;
+							data.isDH = false;
 							temp.Add(data);
 						}
+					}
 
-						if (Config.isWithoutDH == true)
-						{
-							foreach (OptimizerData data in listDHx)
-							{
-								data.isDH = false;
-								temp.Add(data);
-							}
-						}
-
+					if (IsEqaulsByBatterLineup(listDHo, listDHx) == true)
+					{
 						sceneProtocol.OnSend_R_LINEUP_OPTIMIZE(setInfo.rosterNo, setInfo.lineupType, temp);
 					}
 					else
 					{
 						// When the DH and non-DH results use different players, the user is asked
-						// to confirm; the confirm handler sends tempRosterNo and tempOptiList
-						// rather than the lists built here.
+						// to confirm; the confirm handler sends tempRosterNo and tempOptiList,
+						// which are stored here.
+						tempRosterNo = setInfo.rosterNo;
+						tempOptiList = temp;
 						MessageBoxUI.Open(MsgType.OkCancel, OnMsgAutoLineup, NotiType.Question,  0, 925228);
 					}
 				}
