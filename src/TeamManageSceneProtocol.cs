@@ -620,9 +620,11 @@ public class TeamManageSceneProtocol : IProtocol
         if (ret.isOK)
         {
             userBase.InitPrevExchange();
-            // teamDeckRoster is dereferenced here, before the null check below. A null roster on
-            // success would throw before the dialog and before the scene refresh at the end.
-            Log.LogSystem.OnSend_TeamDeck_Change_Log(teamDeckRoster.teamDeckIDs.yearID, prevTeamDeckIDs.yearID, teamDeckRoster.teamDeckIDs.teamID, prevTeamDeckIDs.teamID, teamDeckRoster.teamDeckIDs.kindID, prevTeamDeckIDs.kindID, teamDeckRoster.teamDeckIDs.enchantID, prevTeamDeckIDs.enchantID, teamDeckRoster.rosterNo);
+            // The change log reads teamDeckRoster, so it is written only when a roster came back.
+            if (teamDeckRoster != null)
+            {
+                Log.LogSystem.OnSend_TeamDeck_Change_Log(teamDeckRoster.teamDeckIDs.yearID, prevTeamDeckIDs.yearID, teamDeckRoster.teamDeckIDs.teamID, prevTeamDeckIDs.teamID, teamDeckRoster.teamDeckIDs.kindID, prevTeamDeckIDs.kindID, teamDeckRoster.teamDeckIDs.enchantID, prevTeamDeckIDs.enchantID, teamDeckRoster.rosterNo);
+            }
             if (rosterScene != null)
             {
                 rosterScene.OnClickTeamDeck();
@@ -1141,9 +1143,11 @@ public class TeamManageSceneProtocol : IProtocol
             Manage.Utility.RefreshPlayerPrice(nPlayerID, btEnchantValue, btPlayerRareType, currentPlayerPrice);
             RefreshUI.Action(RefreshType.PlayerEnchant_PlayerPrice);
             PlayerUpgradeScene subScene = sceneMgr.currentObject as PlayerUpgradeScene;
-            // The cast is not checked, so a different current subscene would throw here, after the
-            // price is already refreshed.
-            subScene.Apply_NextPlayerPrice(nextPlayerPrice);
+            // The next price is applied only while the upgrade subscene is current.
+            if (subScene != null)
+            {
+                subScene.Apply_NextPlayerPrice(nextPlayerPrice);
+            }
         }
     }
     #endregion
