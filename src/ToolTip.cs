@@ -43,7 +43,7 @@ public class ToolTip : MonoBehaviour
 	private ToolTipRC Load()
 	{
 		// An existing child clone is reused so a second Load does not attach a duplicate tooltip.
-		Transform child = transform.Find("ToolTipRC(Clone)");
+		Transform child = transform.Find("ToolTipUI(Clone)");
 		ToolTipRC newCollection = null;
 		if(child != null)
 			newCollection = child.GetComponent<ToolTipRC>();
