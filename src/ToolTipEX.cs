@@ -47,7 +47,7 @@ public class ToolTipEX
 		if(null != tooltip)
 		{
 			tooltip.transform.parent = null;
-			GameObject.DestroyObject(tooltip);
+			GameObject.DestroyObject(tooltip.gameObject);
 			tooltip = null;
 		}
 
@@ -87,6 +87,6 @@ public class ToolTipEX
 		{
 			tooltip.OnRelease();
 		}
-		attach = null;
+		this.attach = null;
 	}
 }
