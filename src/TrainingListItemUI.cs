@@ -279,6 +279,7 @@ public class TrainingListItemUI : UIBase
 	private void Apply_SlotState(TrainingSlotData data)
 	{
 		this.Setup_State();
+		base.StopCoroutine("CheckTrainingState");
 		this.activeSlot.Clear();
 		if (data == null)
 		{
