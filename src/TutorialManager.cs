@@ -31,8 +31,8 @@ public partial class TutorialManager : Singleton<TutorialManager>
     public Match.DataManager matchDataMgr = null;
 
     /// <summary>
-    /// True when the user already has a valid base, and that is what sends the in-game tutorial's
-    /// end back to team creation.
+    /// True while the user has no team yet (UserBase.isValid holds for a team number of 0 or less),
+    /// and that is what sends the in-game tutorial's end back to team creation.
     /// </summary>
     public bool isEnterTeamCreate {
         get
@@ -181,8 +181,9 @@ public partial class TutorialManager : Singleton<TutorialManager>
                 PlayerPrefs.SetInt( "iosTutorialComplete", 1 );
                 AppScene.Load(SceneType.LoginScene, true );
 
+                if (!dicDatas[contents].bComplete)
+                    ++CompleteCount;
                 dicDatas[contents].bComplete = true;
-                ++CompleteCount;
 
                 return;
             }
@@ -197,8 +198,9 @@ public partial class TutorialManager : Singleton<TutorialManager>
 				else
 					AppScene.Load(SceneType.TeamCreateScene, 0, false);
 	
+				if (!dicDatas[contents].bComplete)
+					++CompleteCount;
 				dicDatas[contents].bComplete = true;
-				++CompleteCount;
 	
 				return;
 			}
