@@ -721,27 +721,27 @@ public class MatchGameMenuUI : UIBase, IGameStateUI
     {
         // 예상보기 체크
         MatchGameMenuItemUI.ButtonItem viewItem = uiMainMenu[GameMenuButtonType.View];
-        // The View and Manual items are marked reserved whenever the current module differs from
-        // the module queued as next, that is, while a mode switch is pending and has not yet taken
-        // effect.
+        // The View and Manual items keep their own reservation mark only while the current module
+        // differs from the module queued as next, that is, while a mode switch is pending and has
+        // not yet taken effect.
         if (viewItem != null)
         {
             // 모듈 타입 체크
             bool bReserv = gameMgr.curModuleType == gameMgr.gameModule.nextModuleType ? false : true;
             // 예약 설정
-            viewItem.SetReservation(bReserv);
+            viewItem.SetReservation(bReserv && viewItem.isReservation);
         }
 
         // 수동 플레이 체크
         viewItem = uiMainMenu[GameMenuButtonType.Manual];
-        // The same pending-switch test is applied to Manual, so both items show the reservation
-        // mark together until the module change completes.
+        // The same pending-switch test is applied to Manual, so each item keeps its own
+        // reservation mark until the module change completes.
         if (viewItem != null)
         {
             // 모듈 타입 체크
             bool bReserv = gameMgr.curModuleType == gameMgr.gameModule.nextModuleType ? false : true;
             // 예약 설정
-            viewItem.SetReservation(bReserv);
+            viewItem.SetReservation(bReserv && viewItem.isReservation);
         }
     }
 
@@ -1051,7 +1051,7 @@ public class MatchGameMenuUI : UIBase, IGameStateUI
     public void OnFinishMainMenu(bool bOpen)
     {        
         // 닫힘 확인 메소드
-        if (uiStaffSkill.tweenMenu.onFinish == null)
+        if (uiStaffSkill != null && uiStaffSkill.tweenMenu.onFinish == null)
         {
             // 닫힘 이벤트 추가
             uiStaffSkill.tweenMenu.onFinish = OnFinishStaffSkillMenu;
