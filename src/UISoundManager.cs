@@ -197,15 +197,15 @@ public class TSoundManager<ESound>
         if(isValid==false) 		    return;
 
         GameObject goSound = null;
-        // A key already present makes sounds.Add throw after an extra AudioSource was added to the
-        // existing object.
+        // A key already present reuses its object and AudioSource, and its entry is replaced.
         if (sounds.ContainsKey(eSound)) {
             goSound = sounds[eSound].sound;
         } else {
             goSound = new GameObject(eSound.ToString());
         }
         if (null != goSound) {
-            AudioSource audioSource = goSound.AddComponent<AudioSource>();
+            AudioSource audioSource = goSound.GetComponent<AudioSource>();
+            if (null == audioSource) { audioSource = goSound.AddComponent<AudioSource>(); }
             audioSource.playOnAwake = false;
             if (null != clip) {
                 audioSource.clip = clip;
@@ -213,13 +213,19 @@ public class TSoundManager<ESound>
             }
             Attach(goSound, goRoot);
         }
-        sounds.Add(eSound, new SoundInfo(goSound, volume));
+        sounds[eSound] = new SoundInfo(goSound, volume);
     }
     public void Remove(ESound eSound) {
         if(isValid==false) 		    return;
 
         if (sounds.ContainsKey(eSound)) {
+            SoundInfo info = sounds[eSound];
             sounds.Remove(eSound);
+            if (null != info) {
+                fading.Remove(info.audio);
+                info.audio.Stop();
+                Object.Destroy(info.sound);
+            }
         }
     }
 
@@ -296,7 +302,12 @@ public class TSoundManager<ESound>
             }
             // The rate is target volume divided by fadeTime, so from zero the fade lasts fadeTime
             // seconds; for example target 0.8 over 2s gives 0.4 per second.
-            fading.FadeIn(info.audio, volume * info.volume, volume * info.volume / fadeTime);
+            if (0f < delayTime) {
+                fading.Remove(info.audio);
+                fading.StartCoroutine(FadeInAfterDelay(fading, info.audio, volume * info.volume, volume * info.volume / fadeTime, delayTime));
+            } else {
+                fading.FadeIn(info.audio, volume * info.volume, volume * info.volume / fadeTime);
+            }
         } else {
             info.audio.volume = volume * info.volume;
             if (0f < delayTime) {
@@ -321,7 +332,12 @@ public class TSoundManager<ESound>
             } else {
                 info.audio.Play();
             }
-            fading.FadeIn(info.audio, volume * info.volume, volume * info.volume / fadeTime);
+            if (0f < delayTime) {
+                fading.Remove(info.audio);
+                fading.StartCoroutine(FadeInAfterDelay(fading, info.audio, volume * info.volume, volume * info.volume / fadeTime, delayTime));
+            } else {
+                fading.FadeIn(info.audio, volume * info.volume, volume * info.volume / fadeTime);
+            }
         } else {
             info.audio.volume = volume * info.volume;
             if (0f < delayTime) {
@@ -332,6 +348,11 @@ public class TSoundManager<ESound>
         }
     }
 
+    private static IEnumerator FadeInAfterDelay(SoundFading fader, AudioSource audio, float target, float speed, float delay) {
+        yield return new WaitForSeconds(delay);
+        if (null != fader) { fader.FadeIn(audio, target, speed); }
+    }
+
     public void Stop(ESound eSound, float fadeTime = 0f) {
         if (isActive == false)          return;
 
@@ -339,9 +360,9 @@ public class TSoundManager<ESound>
         SoundInfo info = sounds[eSound];
         if (null == info) { return; }
         if (0f < fadeTime) {
-            // The fadeTime is passed as the speed, so a larger value fades faster; it is a rate,
-            // not a duration.
-            fading.FadeOut(info.audio, 0f, fadeTime);
+            // The speed is the current volume divided by fadeTime, so the fade lasts fadeTime
+            // seconds.
+            fading.FadeOut(info.audio, 0f, info.audio.volume / fadeTime);
         } else {
             info.audio.Stop();
         }
@@ -350,10 +371,11 @@ public class TSoundManager<ESound>
         if (isActive == false)          return;
 
         foreach (var sound in sounds) {
-            sound.Value.audio.Stop();
-            // Stop comes before FadeOut, and IsValid rejects a stopped source, so no fade is added
-            // here.
-            fading.FadeOut(sound.Value.audio, 0f, fadeTime);
+            // With a positive fadeTime the sound fades to zero over fadeTime seconds; otherwise, or
+            // when the fade is rejected, it stops at once.
+            if (!(0f < fadeTime && fading.FadeOut(sound.Value.audio, 0f, sound.Value.audio.volume / fadeTime))) {
+                sound.Value.audio.Stop();
+            }
         }
     }
 
@@ -370,7 +392,8 @@ public class TSoundManager<ESound>
 
         if (!sounds.ContainsKey(eSound)) return;
 
-		// Despite the key check, this pauses every other sound and leaves the named one playing.
+		// Every sound but the named one is paused; the named one goes on playing (GameSound.Pause
+		// keeps its time call sounding this way).
 		foreach (var sound in sounds) {
 			if (eSound.Equals(sound.Key))
 				continue;
