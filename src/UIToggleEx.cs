@@ -43,14 +43,17 @@ public class UIToggleEx : UIToggle
                 if (sprite != null)
                     sprite.color = CheckSpriteColor;
 
-                // This unchecks every other toggle in the same non-zero group. Each of them must
-                // be a UIToggleEx, or the cast throws.
+                // This unchecks every other toggle in the same non-zero group, whatever its type.
                 for (int i = 0, imax = UIToggle.list.size; i < imax; ++i)
                 {
                     UIToggle cb = list[i];
                     if (cb != this && cb.group == group && group != 0)
                     {
-                        ((UIToggleEx)cb).value = false;
+                        UIToggleEx ex = cb as UIToggleEx;
+                        if (ex != null)
+                            ex.value = false;
+                        else
+                            cb.value = false;
                     }
                 }
             }
@@ -148,9 +151,11 @@ public class UIToggleEx : UIToggle
 
     public void Set(bool state, bool notify = true)
     {
-        // Only the label is recoloured here; the sprite keeps its colour.
+        // The label and the sprite are both recoloured here.
         base.Set(state, notify);
         if (textLabel != null)
             textLabel.color = state ? CheckColor : NormalColor;
+        if (sprite != null)
+            sprite.color = state ? CheckSpriteColor : NormalSpriteColor;
     }
 }
