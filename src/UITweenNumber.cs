@@ -61,7 +61,7 @@ public class UITweenNumber : MonoBehaviour
 		if (!gameObject.activeInHierarchy)
 		{
 			current		= _next;
-			UIUtil.SetLabel(label, Utility.GetMoneyText( _next ));
+			UIUtil.SetLabel(label, string.Format( "{0} {1} {2}", head, Utility.GetMoneyText( _next ), tail));
 		}
 		else
 		{
@@ -82,10 +82,9 @@ public class UITweenNumber : MonoBehaviour
 		deltaTime += Time.deltaTime; 
 		float validTime = Mathf.Clamp (deltaTime, 0.0f, playTime);		
 		float t = Mathf.Lerp (0.0f, 1.0f, validTime / playTime);
-		long visualValue = current + (long)(increase * t);
-		// Only an upward count is cut off at next; when next is below current this test holds on
-		// the first frame and the label jumps straight to next.
-		if ( visualValue >= next)
+		long visualValue = current + (long)(increase * (double)t);
+		// The count is cut off at next in the direction it is moving.
+		if ( (increase >= 0 && visualValue >= next) || (increase < 0 && visualValue <= next))
 		{
 			current = next;
 			visualValue = next;
