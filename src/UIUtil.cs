@@ -407,9 +407,11 @@ public class UIUtil
 			UIScrollView os = target.GetComponent<UIScrollView>();
 			if (os == null) return;
 
-			// Negating the child's position in panel space gives the panel offset that brings the
-			// child to the panel origin.
-			Vector3 after = -target.cachedTransform.InverseTransformPoint(gameObject.transform.position);
+			// Subtracting the child's offset from the clip centre, in panel space, from the panel's
+			// current position gives the panel offset that brings the child to the clip centre.
+			Vector3[] corners = target.worldCorners;
+			Vector3 cc = target.cachedTransform.InverseTransformPoint((corners[2] + corners[0]) * 0.5f);
+			Vector3 after = target.cachedTransform.localPosition - (target.cachedTransform.InverseTransformPoint(gameObject.transform.position) - cc);
 
 			if (!os.canMoveHorizontally)
 			{
@@ -518,6 +520,9 @@ public class UIUtil
 				goObject.transform.localScale		= Vector3.one			;
 				goObject.transform.localRotation	= Quaternion.Euler( Vector3.zero );
 				
+			}
+			if (null != goObject)
+			{
 				item = GameObjectUtil.FindChildInComponent<T>(goObject.transform);
 				// Init runs only on newly made UIBase instances, never on one found among existing
 				// children.
