@@ -127,5 +127,27 @@ namespace Unit
                 noneAnimSign.SetActive(!bAnim);
             }
         }
+
+        void OnDestroy()
+        {
+            DestroyMaterials(signUnits);
+            DestroyMaterials(noneAnimSign);
+        }
+
+        private static void DestroyMaterials(SignUnit unit)
+        {
+            if(null == unit)
+            {
+                return;
+            }
+            if(null != unit.mat_Mark)
+            {
+                Object.Destroy(unit.mat_Mark);
+            }
+            if(null != unit.mat_Loop)
+            {
+                Object.Destroy(unit.mat_Loop);
+            }
+        }
     }
 }
