@@ -252,7 +252,7 @@ namespace Unit
 
         private bool IsClick(GameObject hoveredObject)
         {
-            if (hoveredObject == this)
+            if (hoveredObject != null && hoveredObject.transform.IsChildOf(transform))
                 return true;
 
             for (int i = 0; i < mList.size; ++i)
