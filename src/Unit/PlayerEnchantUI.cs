@@ -83,6 +83,7 @@ namespace Unit
 				// Gets or creates the effect prefab under the icon widget; the prefab name depends
 				// on the card kind.
 				EffectPlayerEnchantMarkUI effect = UIUtil.GetPrefab<EffectPlayerEnchantMarkUI>(root.gameObject, Card.Utility.GetEffectEnchantBG(kindType));
+				effect_EnchantIcon = effect;
 				if(null != effect) {
 					effect.Apply(enchantNo);
 				}
