@@ -305,6 +305,7 @@ namespace Unit
 				// The text label is hidden when the grade is drawn as a sprite.
 				// SetStaffGradeSprite does the opposite, so the two stay mutually exclusive.
 				UIUtil.SetActive(grades.label_Grade, !gradeData.isGradeSprite);
+				grades.isGradeSprite = gradeData.isGradeSprite;
 				UIUtil.SetLabel(grades.label_Grade, StaffCard.Utility.GetGrade(gradeData));
 			}
 		}
@@ -332,6 +333,7 @@ namespace Unit
 			if(null != gradeData)
 			{
 				UIUtil.SetActive(grades.sprite_Grade, gradeData.isGradeSprite);
+				grades.isGradeSprite = gradeData.isGradeSprite;
 				StaffCard.Utility.SetCardIcon(grades.sprite_Grade, StaffCard.Utility.GetGradeSpriteName(gradeData));
 			}
 		}
@@ -628,16 +630,18 @@ namespace Unit.UnitSub
 		public UISprite	sprite_Grade		= null;
 		public UISprite	sprite_GradeIcon	= null;
 		public UISprite	sprite_GradeDeco	= null;
+		[System.NonSerialized]
+		internal bool?	isGradeSprite		= null;
 
 		/// <summary>
-		/// Toggles all four grade widgets together, both the text label and the sprite version, so
-		/// the isGradeSprite choice made in SetStaffGradeName and SetStaffGradeSprite is lost until
-		/// the grade is applied again.
+		/// Toggles the four grade widgets together. When showing, only the text label or the sprite
+		/// version is shown, following the isGradeSprite choice made in SetStaffGradeName and
+		/// SetStaffGradeSprite.
 		/// </summary>
 		public void SetActive(bool bActive)
 		{
-			UIUtil.SetActive(label_Grade, bActive);
-			UIUtil.SetActive(sprite_Grade, bActive);
+			UIUtil.SetActive(label_Grade, bActive && true != isGradeSprite);
+			UIUtil.SetActive(sprite_Grade, bActive && false != isGradeSprite);
 			UIUtil.SetActive(sprite_GradeIcon, bActive);
 			UIUtil.SetActive(sprite_GradeDeco, bActive);
 		}
