@@ -33,11 +33,11 @@ namespace Unit
             // Dividing by timeScale makes progress ignore slow motion. With a timeScale of 0 the
             // step becomes infinite and finishes at once.
             deltaValue += Time.deltaTime / Time.timeScale * timeValue;
-            // Progress is clamped to 1, so the last Lerp returns exactly endValue and the equality
-            // check below can end the tween.
+            // Progress is clamped to 1, and at 1 the value is set to exactly endValue so the
+            // equality check below can end the tween.
             deltaValue = Mathf.Min(deltaValue, 1f);
 
-            float curValue = Mathf.Lerp(startValue, endValue, deltaValue);
+            float curValue = (deltaValue >= 1f) ? endValue : Mathf.Lerp(startValue, endValue, deltaValue);
             bool isEnd = (curValue == endValue) ? true : false;
             if (isEnd)
             {
