@@ -82,6 +82,8 @@ public class VersusDefineTBL : Singleton<VersusDefineTBL>, ITable
 			vsData.maxRefillTicketCount					= int.Parse( split[ idIdx++ ] );
 			vsData.ticketRefillTime						= int.Parse( split[ idIdx++ ] );
 
+			vsData.weeklyGoalClearReward.Clear();
+
 			// Three item id and value pairs are always consumed to keep column positions fixed,
 			// even when a pair is invalid.
 			for(int i = 0; i < 3; ++i)
