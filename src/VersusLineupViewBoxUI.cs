@@ -288,7 +288,13 @@ public class VersusLineupViewBoxUI : LineupViewGroupUI
     public static VersusLineupViewBoxUI Open( Versus.eModeType mode, int _rosterNo )
     {
         // Converts the versus mode into the matching contents type before opening.
-        return Open(LineupView.Utility.GetConvertByVersusMode(mode), _rosterNo);
+        VersusLineupViewBoxUI ui = Open(LineupView.Utility.GetConvertByVersusMode(mode), _rosterNo);
+        if (ui != null)
+        {
+            ui.curMode = mode;
+            ui.RefreshUI();
+        }
+        return ui;
     }
 
     public static VersusLineupViewBoxUI Open( LineupView.ContentsType type, int _rosterNo )
