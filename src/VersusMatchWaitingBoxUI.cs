@@ -494,7 +494,10 @@ public class VersusMatchWaitingBoxUI : UIBase
 	//--------------------------------------------------
 	public override bool Shuts()
 	{
-        AppSound.PlayUISound(UIEffectSound.Cancel);
+        if (!delayTimer.Active)
+        {
+            AppSound.PlayUISound(UIEffectSound.Cancel);
+        }
         OnCancelEvent();
         return true;
 	}
