@@ -257,14 +257,14 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 		}
 		// Class IDs run from 1, so a class ID of 1 or lower has no previous grade and the previous
 		// icon is hidden by passing null.
-		int num = data.classID - 1;
+		int num = (data == null ? 0 : data.classID - 1);
 		VersusUserGroupPointData dataByClassID = (0 >= num ? null : VersusUserGroupPointTBL.GetDataByClassID(vsInfo.modeType, num));
 		if (this.uiPrevRankGrade != null)
 		{
 			this.uiPrevRankGrade.Apply(dataByClassID, 0);
 		}
 		// A top class has no next entry; a null result hides the next icon.
-		VersusUserGroupPointData versusUserGroupPointDatum = VersusUserGroupPointTBL.GetDataByClassID(vsInfo.modeType, data.classID + 1);
+		VersusUserGroupPointData versusUserGroupPointDatum = (data == null ? null : VersusUserGroupPointTBL.GetDataByClassID(vsInfo.modeType, data.classID + 1));
 		this.uiNextRankGrade.Apply(versusUserGroupPointDatum, 0);
 	}
 
