@@ -126,11 +126,12 @@ public class VersusModeRankListUI : UIBase
 			// The compare arrows need a previous and a current rank above zero. A lower rank
 			// number is higher, so now < prev shows the up arrow.
 			bool flag = (0 >= vsInfo.prevRank ? false : 0 < vsInfo.nowRank);
-			// Only a current rank of exactly zero shows "-"; negative ranks still format as a
-			// number.
-			bool flag1 = (vsInfo.nowRank == 0 ? true : false);
-			UIUtil.SetActive((MonoBehaviour)this.label_CompareRank, true);
-			UIUtil.SetLabel(this.label_CompareRank, (flag1 ? "-" : Manage.Utility.GetStringFormat(913059, new object[] { Manage.Utility.GetMoneyText(vsInfo.nowRank, false) })), (UIColor)null);
+			// Only a rank change of exactly zero shows "-"; any other change shows as a plain
+			// number (not the "#" rank format), as VersusModeWeeklyRankItemUI does.
+			int num = Math.Abs(vsInfo.prevRank - vsInfo.nowRank);
+			bool flag1 = (num == 0 ? true : false);
+			UIUtil.SetActive((MonoBehaviour)this.label_CompareRank, flag);
+			UIUtil.SetLabel(this.label_CompareRank, (flag1 ? "-" : Manage.Utility.GetMoneyText(num, false)), (UIColor)null);
 			UIUtil.SetActive(this.goUpArrow, (vsInfo.nowRank >= vsInfo.prevRank || 0 >= vsInfo.prevRank ? false : flag));
 			UIUtil.SetActive(this.goDownArrow, (vsInfo.nowRank <= vsInfo.prevRank || 0 >= vsInfo.prevRank ? false : flag));
 		}
