@@ -71,9 +71,9 @@ public class VersusModeSceneUI : UIManager
 		}
 
 
-		// Uses the ModeDetailInfo slot, not ModeRankList, so this call targets the same slot as
+		// Uses the ModeRankList slot, separate from the slot of
 		// the detail info panel.
-		Active<VersusModeRankListUI>( ( int )UI.ModeDetailInfo, new UIResc( "VersusModeRankListUI" ), null, true, false );
+		Active<VersusModeRankListUI>( ( int )UI.ModeRankList, new UIResc( "VersusModeRankListUI" ), null, true, false );
 		// RankList
 		if( null != uiModeRankList )
 		{
