@@ -249,8 +249,7 @@ public class VersusSceneProtocol : IProtocol
     {
         Debug.LogWarning("A_VERSUS_RANKING_USER");
 
-        // Only result.server 0 is handled. Other codes are silently ignored, so no box opens and
-        // no log is written.
+        // Only result.server 0 is handled. Other codes are only logged, so no box opens.
         Versus.UserRankList pInfo = null;
         Net.Result result = Net.GProtocol.OnRecv_A_VERSUS_RANKING_USER(reader, out pInfo);
         switch (result.server)
@@ -267,6 +266,9 @@ public class VersusSceneProtocol : IProtocol
                         ui.onLineupView = OnSend_R_USER_LINEUP;
                     }
                 }
+                break;
+            default:
+                Debug.LogWarningFormat("#Network : OnRecv_A_VERSUS_RANKING_USER Error {0}", result.ToString());
                 break;
         }
     }
@@ -425,8 +427,11 @@ public class VersusSceneProtocol : IProtocol
                 break;
             case 2:                
                 // Uses mainScene, which is null unless the VersusMain sub-scene is current. Error
-                // code 2 arriving elsewhere would throw here.
-                MessageBoxUI.Open(MsgType.Ok, mainScene.OnMsgItemShop, NotiType.Notification, 912011, 912042);// 구매, 입장권이 부족합니다.
+                // code 2 arriving elsewhere opens the box without the shop callback.
+                if (null != mainScene)
+                    MessageBoxUI.Open(MsgType.Ok, mainScene.OnMsgItemShop, NotiType.Notification, 912011, 912042);// 구매, 입장권이 부족합니다.
+                else
+                    MessageBoxUI.Open(MsgType.Ok, null, NotiType.Notification, 912011, 912042);// 구매, 입장권이 부족합니다.
                 break;
             case 3:
                 MessageBoxUI.Open(MsgType.Ok, null, NotiType.Notification, 0, 912043);// 출전 가능한 사령탑이 부족합니다.
