@@ -131,7 +131,10 @@ public class WaitingUI : UIBase
     {
 		if (null != main)
 		{
-			main.SetText(text);
+			if (true == value)
+			{
+				main.SetText(text);
+			}
 			main.SetActive(value, false, isBG);
 		}
     }
