@@ -121,7 +121,7 @@ public class WatchChatUI : UIBase, Match.IGameStateUI
 	public void OnMyChatFinish()
 	{		
 		isEnableSend = true;
-		UIUtil.SetActive( button_OnOff, true );
+		UIUtil.SetActive( button_OnOff, isSituationUI );
 	}
 
 	//==============================================================================================
