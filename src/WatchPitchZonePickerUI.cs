@@ -49,6 +49,7 @@ public class WatchPitchZonePickerUI : UIBase, IGameStateUI
         // Needs gameCam, so must follow its assignment; sets the title and sprite for the starting
         // view.
         OnWatchSwitch();
+        SetSprite(isPitcher);
     }
 
     public override void Clear()
