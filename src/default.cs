@@ -271,6 +271,7 @@ public class StepMissionSceneUI : UIBase
 			// Returns every pooled slider marker under sliderRoot, because this method may run
 			// again for the same screen.
 			goSliderItemPool.Remove(sliderRoot);
+			m_EnchantList.Clear();
 			
 			for (int i = 0; i < cInfo.rewards.Count; ++i)
 			{
@@ -291,12 +292,11 @@ public class StepMissionSceneUI : UIBase
 				if (cInfo.rewards[i].isEnchantReward)
 				{
 					GameObject goSlider	= goSliderItemPool.AddChild(sliderRoot);
-					// m_EnchantList is never cleared, so a repeated Apply keeps entries for
-					// markers returned to the pool above.
-					m_EnchantList.Add(goSlider);
 					
 					if (null != goSlider)
 					{
+						// m_EnchantList is cleared above, so it holds only the markers of this Apply.
+						m_EnchantList.Add(goSlider);
 						StepMissionSliderUI cPlayer	= goSlider.GetComponent<StepMissionSliderUI>();
 						cPlayer.SetActive();
 						cPlayer.Apply(i, stepMissionMgr, cInfo.rewards[i]);
