@@ -374,11 +374,10 @@ namespace Net
                 int statIndex = reader.ReadByte();
                 int addStatValue = reader.ReadByte();
 
-                // When the scan finds no match, pData keeps the previous player. An unknown
-                // uniqueID can therefore add stats to the last matched player; it is skipped only
-                // if nothing has matched yet.
+                // Stats for a uniqueID not in the list are read and dropped.
                 if (pData == null || pData.uniqueID != uniqueID)
                 {
+                    pData = null;
                     // The scan does not break, so if a uniqueID appears twice the last match wins.
                     foreach (Match.xPlayerData data in list)
                     {
