@@ -750,11 +750,10 @@ namespace Net
 				int value	= reader.ReadByte();
 
 				// Consecutive stat rows usually target the same player, so the list is searched
-				// only when the uniqueID changes. If the ID is not in the list, addData keeps its
-				// previous value, whose uniqueID differs, so the next row searches again. The
-				// current row is still applied to that previous player.
+				// only when the uniqueID changes. Rows for an ID not in the list are dropped.
 				if (addData == null || addData.uniqueID != uniqueID)
 				{
+					addData = null;
 					foreach (Match.xPlayerData data in list)
 					{
 						if (data.uniqueID == uniqueID)
