@@ -523,9 +523,13 @@ namespace Net
             pw.Serialize((byte)fieldType);
             pw.Serialize(staffID);
             pw.Serialize(skillID);
-            // The send result is not checked here, and the lock stays held until the reply
-            // arrives.
-            pw.SendPacketEx(false);
+            // If sending fails the lock is released and Failed is returned. Otherwise the lock
+            // stays held until the reply arrives.
+            if (pw.SendPacketEx(false) == false)
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_SEASON_INGAME_STAFF_OPERATION);
+                return Result.Failed;
+            }
             return Result.OK;
         }
 
@@ -542,7 +546,11 @@ namespace Net
                 pw.Serialize(lstSkills[i].staffID);
                 pw.Serialize(lstSkills[i].skillID);
             }
-            pw.SendPacketEx(false);
+            if (pw.SendPacketEx(false) == false)
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_SEASON_INGAME_STAFF_OPERATION);
+                return Result.Failed;
+            }
             return Result.OK;
         }
 
