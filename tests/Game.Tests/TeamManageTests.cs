@@ -398,6 +398,19 @@ namespace Game.Tests
             Lobby.Home();
         }
 
+        /// <summary>The lobby's event banner shows only while the server's lobby answer names an event: the
+        /// stand-in runs none, so it stays hidden.</summary>
+        [Fact]
+        public void TeamLobbyShowsNoEventBannerWithoutAnEvent()
+        {
+            Lobby.Open(nameof(MainMenuSceneUI.OnTeamManageMent), "TeamManageScene");
+            TeamManageLobbySelectUI select = Person.Screen<TeamManageLobbySelectUI>();
+            Assert.NotNull(select);
+            UnityEngine.GameObject banner = (UnityEngine.GameObject)typeof(TeamManageLobbySelectUI).GetField("go_EventGroup", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(select);
+            Assert.False(banner.activeSelf, "the event banner shows with no event running");
+            Lobby.Home();
+        }
+
         /// <summary>The offers' New offer button asks the server for other offers, paid in cash: the
         /// panel shows the server's new offers, after which one is taken (no trade is left waiting).</summary>
         [Fact]
