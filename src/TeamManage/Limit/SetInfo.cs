@@ -56,7 +56,7 @@ namespace TeamManage.Limit
 				// valueLimit percent; a valueLimit of 150 turns 40 into 60.
 				PeriodEvent breakEvent = Singleton<DynamicEventManager>.Inst.GetEventData<PeriodEvent>(DynamicEvent.Type.LimitBreak);
 				float value = resultbasicPer;
-				if (null != breakEvent && 0 == breakEvent.value)
+				if (null != breakEvent && breakEvent.IsActive() && 0 == breakEvent.value)
 					value *= breakEvent.valueLimit * 0.01f;
 				return value;
 			}
