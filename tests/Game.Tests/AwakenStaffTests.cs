@@ -163,7 +163,7 @@ namespace Game.Tests
             Assert.True(panel != null, "no limit break panel: " + Person.Shown());
             object Field(object o, string name) => o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).GetValue(o);
             string chance = ((UILabel)Field(Field(panel, "upGradeGroup"), "label_Value")).text;
-            string cost = ((UILabel)Field(Field(panel, "cost"), "label_Cash")).text;
+            string cost = ((UILabel)Field(Field(panel, "cost"), "label_Money")).text;   // LimitBreakPerTBL's cost is gold (costType 1)
             object fail = Field(panel, "failPointGroup");
             float next = ((Unit.SliderSelectUI)Field(fail, "nextUnit_Slider")).value - ((Unit.SliderSelectUI)Field(fail, "currUnit_Slider")).value;
             return (float.Parse(chance.TrimEnd('%'), System.Globalization.CultureInfo.InvariantCulture), long.Parse(cost, System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture),
