@@ -238,6 +238,19 @@ namespace Game.Tests
             Lobby.Home();
         }
 
+        /// <summary>The limit break's target list, cancelled, leaves the target slot able to open it again.</summary>
+        [Fact]
+        public void LimitBreakTargetListOpensAgainAfterACancel()
+        {
+            OpenFromTeamLobby(TeamManageSubScene.Type.PlayerLimitBreak);
+            Person.Tap<PlayerLimitBreakSceneUI>(nameof(PlayerLimitBreakSceneUI.OnClickTargetSlot));
+            Person.Tap<PlayerLimitBreakListUI>(nameof(PlayerLimitBreakListUI.OnClickCancel));
+            Assert.True(Person.Screen<PlayerLimitBreakListUI>() == null, "the cancelled list stays: " + Person.Shown());
+            Person.Tap<PlayerLimitBreakSceneUI>(nameof(PlayerLimitBreakSceneUI.OnClickTargetSlot));
+            Assert.True(Person.Screen<PlayerLimitBreakListUI>() != null, "the target slot opens no list after a cancel: " + Person.Shown());
+            Lobby.Home();
+        }
+
         [Theory]
         [InlineData(TeamManageSubScene.Type.PlayerAwaken)]
         [InlineData(TeamManageSubScene.Type.PlayerLimitBreak)]
