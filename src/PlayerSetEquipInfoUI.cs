@@ -320,14 +320,11 @@ public class PlayerSetEquipInfoUI : UIBase
         if (null != player.equipment.setEquips && 0 < player.equipment.setEquips.Count)
         {
             SetEquip eqSet = player.equipment.GetSetEquip(_eqSet.uID);
-            for( int i = 0; i < player.equipment.setEquips.Count; ++i)
+            foreach (var setUnit in _eqSet.setDatas)
             {
-                foreach (var setUnit in _eqSet.setDatas)
+                if (setUnit.setCount <= eqSet.setUnitData.setCount)
                 {
-                    if (setUnit.setCount <= eqSet.setUnitData.setCount)
-                    {
-                        eqSetUnits.Add(setUnit);
-                    }
+                    eqSetUnits.Add(setUnit);
                 }
             }
         }
