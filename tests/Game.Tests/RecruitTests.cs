@@ -320,6 +320,23 @@ namespace Game.Tests
             Lobby.Home();
         }
 
+        /// <summary>The recruit popup after a scout's confirm (an effect popup, its Ok told after the card
+        /// effect) is a plain one again: an auction popup's Ok is told at the tap.</summary>
+        [Fact]
+        public void AuctionPopupAfterAScoutConfirmTellsItsOkAtOnce()
+        {
+            Lobby.Enter();
+            OpenRecruit(nameof(PlayerRecruitLobbyItemUI.OnScout));
+            Host.Post(() => PlayerRecruitCommonPopupUI.Open(PlayerRecruitCommonPopupUI.Type.Scout_Confirm, id => { }));
+            Person.Tap<PlayerRecruitCommonPopupUI>(nameof(PlayerRecruitCommonPopupUI.OnClick1stBtn));
+            Assert.True(Person.WaitFor(() => Person.Screen<PlayerRecruitCommonPopupUI>() == null, 5), "the scout confirm stays: " + Person.Shown());
+            MsgID? told = null;
+            Host.Post(() => PlayerRecruitCommonPopupUI.Open(PlayerRecruitCommonPopupUI.Type.Auction_EventSell, id => told = id));
+            Person.Tap<PlayerRecruitCommonPopupUI>(nameof(PlayerRecruitCommonPopupUI.OnClick1stBtn));
+            Assert.Equal(MsgID.Ok, told);
+            Lobby.Home();
+        }
+
         /// <summary>The exchange of ItemExchangeTBL row uid in the mailbox's exchange tab.</summary>
         static void Exchange(int uid, bool more)
         {
