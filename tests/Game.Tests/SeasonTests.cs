@@ -337,6 +337,23 @@ namespace Game.Tests
             Lobby.Enter();
         }
 
+        /// <summary>Job: the match missions' combo on the result: after a second mission done in a row, the
+        /// combo's step reached the match before shows as reached, not as a step still to go.</summary>
+        [Fact]
+        public void AComboStepReachedTheMatchBeforeShowsReached()
+        {
+            Assert.True(AppTables.Initialize());
+            var mission = new Season.MatchMission();
+            for (int i = 0; i < 3; i++) mission.ApplyMission(1, 1, 0, 0, 0, 1);   // a mission, then two done in a row: combo 1, then 2
+            var steps = new System.Collections.Generic.List<SeasonGameMissionComboRewardData>
+                { new SeasonGameMissionComboRewardData { missionCombo = 1 }, new SeasonGameMissionComboRewardData { missionCombo = 2 } };
+            SeasonMatchMissionItemSlotUI slot = new UnityEngine.GameObject("step").AddComponent<SeasonMatchMissionItemSlotUI>();
+            slot.ApplyResult(0, mission, steps, UnityEngine.Vector3.zero);
+            UILabel round = (UILabel)typeof(SeasonMatchMissionItemSlotUI).GetField("label_Round", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(slot);
+            UnityEngine.Object.Destroy(slot.gameObject);
+            Assert.Equal((UnityEngine.Color)CustomColor.Color_20, round.color);
+        }
+
         /// <summary>The texts of the labels shown under a screen.</summary>
         internal static string Labels(UnityEngine.Component screen) => string.Join(" | ", screen.GetComponentsInChildren<UILabel>(false).Select(l => l.text));
 
