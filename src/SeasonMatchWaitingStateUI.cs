@@ -488,12 +488,14 @@ public class SeasonMatchWaitingStateUI : UIBase, SeasonStateInfoUI.IAction
         }
 
         /// <summary>
-        /// TeamGroupTBL's result is used without a null check. Only a missing colour entry is
-        /// tolerated, and in that case the previous colour is kept.
+        /// A missing team group or colour entry is tolerated, and in that case the previous colour
+        /// is kept.
         /// </summary>
         void SetTeamColor(int teamNo)
         {
             TeamGroupData teamGroup = TeamGroupTBL.GetData(teamNo);
+            if (teamGroup == null)
+                return;
             TeamColorData colorData = TeamColorTBL.GetData(teamGroup.teamMainColorId);
             
             if(colorData != null)
