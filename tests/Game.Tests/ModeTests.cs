@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -77,6 +78,47 @@ namespace Game.Tests
                 Lobby.Settle();
             }
             Assert.NotNull(Person.Screen<SeasonMainInfoUI>());
+        }
+
+        /// <summary>The versus screen's rank box compares the team's rank with last week's: the
+        /// compare label reads how many places the rank moved, not the rank itself.</summary>
+        [Fact]
+        public void VersusScreenShowsTheRankChangeSinceLastWeek()
+        {
+            Lobby.Enter();
+            GameServer.Account account = Lobby.Account;
+            // the team has played the mode (a rank needs a match), and last week it was 1000th
+            int kept, week, weekPlays;
+            int[] record;
+            lock (Lobby.Server.gate)
+            {
+                kept = account.versusPrevRank[1]; week = account.versusWeek[1]; weekPlays = account.versusWeekPlays[1];
+                record = (int[])account.Record("versus1").Clone();
+                if (record[0] + record[1] + record[2] == 0) account.Record("versus1")[0] = 1;
+                account.versusPrevRank[1] = 1000;
+            }
+            try
+            {
+                Lobby.Open(nameof(MainMenuSceneUI.OnPlayMode), "GameModeScene");
+                Person.Tap<GameModeSceneUI>(nameof(GameModeSceneUI.OnClickAction), GameModeSelectUI.BTN.VersusSimul, null);
+                Assert.True(Person.WaitFor(() => Person.Scene == "VersusScene" && Person.Screen<VersusModeRankListUI>() != null, 10), "not opened: " + Person.Shown());
+                Lobby.Settle();
+                VersusInfo info = Singleton<VersusManager>.Inst.vsSimulation;
+                Assert.True(info.prevRank == 1000 && 0 < info.nowRank && info.nowRank < 1000, "ranks " + info.nowRank + ", last week " + info.prevRank);
+                // the team's own rank box (not a row of the ranker list) reads the places moved
+                string[] shown = Person.Screen<VersusModeRankListUI>().GetComponentsInChildren<UILabel>(false)
+                    .Where(l => l.name == "label_CompareRank" && l.GetComponentInParent<VersusModeWeeklyRankItemUI>() == null).Select(l => l.text).ToArray();
+                Assert.True(shown.Length == 1 && shown[0] == Manage.Utility.GetMoneyText(1000 - info.nowRank), "rank " + info.nowRank + ", compare label: " + string.Join(", ", shown));
+            }
+            finally
+            {
+                lock (Lobby.Server.gate)
+                {
+                    account.versusPrevRank[1] = kept; account.versusWeek[1] = week; account.versusWeekPlays[1] = weekPlays;
+                    account.records["versus1"] = record;
+                }
+                Lobby.Enter();
+            }
         }
 
         /// <summary>A versus simulation match is made: the team joins, is matched with an AI team,
