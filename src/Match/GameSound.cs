@@ -287,8 +287,8 @@ namespace Match
 
         public void Pause()
         {
-            // Of the effect sounds, only CallTime is paused, while cheer and commentary pause
-            // entirely.
+            // Of the effect sounds, all but CallTime are paused, so the time call goes on sounding,
+            // while cheer and commentary pause entirely.
             sndPlayer.Pause(EffectSoundType.CallTime);
             sndCheer.Pause();
             sndCommentary.Pause();
