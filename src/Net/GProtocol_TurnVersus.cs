@@ -374,11 +374,10 @@ namespace Net
                 int statIndex = reader.ReadByte();
                 int addStatValue = reader.ReadByte();
 
-                // When the scan finds no match, pData keeps the previous player. An unknown
-                // uniqueID can therefore add stats to the last matched player; it is skipped only
-                // if nothing has matched yet.
+                // Stats for a uniqueID not in the list are read and dropped.
                 if (pData == null || pData.uniqueID != uniqueID)
                 {
+                    pData = null;
                     // The scan does not break, so if a uniqueID appears twice the last match wins.
                     foreach (Match.xPlayerData data in list)
                     {
@@ -568,9 +567,13 @@ namespace Net
             pw.Serialize((byte)fieldType);
             pw.Serialize(staffID);
             pw.Serialize(skillID);
-            // The send result is ignored and OK is returned even if sending fails. The protocol
+            // If sending fails the lock is released and Failed is returned. Otherwise the protocol
             // lock stays held until the reply unlocks it.
-            pw.SendPacketEx(false);
+            if (pw.SendPacketEx(false) == false)
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_TURNVERSUS_MATCH_STAFF_OPERATION);
+                return Result.Failed;
+            }
 
             return Result.OK;
         }
@@ -594,7 +597,11 @@ namespace Net
                 pw.Serialize(lstSkills[i].staffID);
                 pw.Serialize(lstSkills[i].skillID);
             }
-            pw.SendPacketEx(false);
+            if (pw.SendPacketEx(false) == false)
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_TURNVERSUS_MATCH_STAFF_OPERATION);
+                return Result.Failed;
+            }
 
             return Result.OK;
         }
