@@ -302,12 +302,7 @@ public class TSoundManager<ESound>
             }
             // The rate is target volume divided by fadeTime, so from zero the fade lasts fadeTime
             // seconds; for example target 0.8 over 2s gives 0.4 per second.
-            if (0f < delayTime) {
-                fading.Remove(info.audio);
-                fading.StartCoroutine(FadeInAfterDelay(fading, info.audio, volume * info.volume, volume * info.volume / fadeTime, delayTime));
-            } else {
-                fading.FadeIn(info.audio, volume * info.volume, volume * info.volume / fadeTime);
-            }
+            StartFadeIn(info.audio, volume * info.volume, fadeTime, delayTime);
         } else {
             info.audio.volume = volume * info.volume;
             if (0f < delayTime) {
@@ -332,12 +327,7 @@ public class TSoundManager<ESound>
             } else {
                 info.audio.Play();
             }
-            if (0f < delayTime) {
-                fading.Remove(info.audio);
-                fading.StartCoroutine(FadeInAfterDelay(fading, info.audio, volume * info.volume, volume * info.volume / fadeTime, delayTime));
-            } else {
-                fading.FadeIn(info.audio, volume * info.volume, volume * info.volume / fadeTime);
-            }
+            StartFadeIn(info.audio, volume * info.volume, fadeTime, delayTime);
         } else {
             info.audio.volume = volume * info.volume;
             if (0f < delayTime) {
@@ -345,6 +335,19 @@ public class TSoundManager<ESound>
             } else {
                 info.audio.Play();
             }
+        }
+    }
+
+    /// <summary>
+    /// Fades the sound in from zero to target over fadeTime seconds; a delayed sound starts its
+    /// fade when it starts playing.
+    /// </summary>
+    private void StartFadeIn(AudioSource audio, float target, float fadeTime, float delayTime) {
+        if (0f < delayTime) {
+            fading.Remove(audio);
+            fading.StartCoroutine(FadeInAfterDelay(fading, audio, target, target / fadeTime, delayTime));
+        } else {
+            fading.FadeIn(audio, target, target / fadeTime);
         }
     }
 
