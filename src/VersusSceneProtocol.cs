@@ -428,10 +428,7 @@ public class VersusSceneProtocol : IProtocol
             case 2:                
                 // Uses mainScene, which is null unless the VersusMain sub-scene is current. Error
                 // code 2 arriving elsewhere opens the box without the shop callback.
-                if (null != mainScene)
-                    MessageBoxUI.Open(MsgType.Ok, mainScene.OnMsgItemShop, NotiType.Notification, 912011, 912042);// 구매, 입장권이 부족합니다.
-                else
-                    MessageBoxUI.Open(MsgType.Ok, null, NotiType.Notification, 912011, 912042);// 구매, 입장권이 부족합니다.
+                MessageBoxUI.Open(MsgType.Ok, null != mainScene ? mainScene.OnMsgItemShop : (dgMsgInvoke)null, NotiType.Notification, 912011, 912042);// 구매, 입장권이 부족합니다.
                 break;
             case 3:
                 MessageBoxUI.Open(MsgType.Ok, null, NotiType.Notification, 0, 912043);// 출전 가능한 사령탑이 부족합니다.
