@@ -73,7 +73,7 @@ namespace Net
 
             // The server address fields are only present on success. On any other result the
             // packet ends after the result byte.
-            if (result == (byte)0)
+            if (result == 0)
             {
                 string ip = reader.ReadStringA();
                 ushort port = reader.ReadUInt16();
@@ -125,7 +125,7 @@ namespace Net
             byte result = reader.ReadByte();
 
             // The key, money and cash fields follow only on success.
-            if (result == (byte)0)
+            if (result == 0)
             {
                 clubMgr.userClub.clubBase.clubKey = reader.ReadInt32();
                 // SetDefault runs after clubKey is assigned. Whether it keeps that key depends on
@@ -201,7 +201,7 @@ namespace Net
 
             // Result 1 still carries a full list and means it was the last page. Both 0 and 1 are
             // parsed the same way.
-            if (result == (byte)0 || result == (byte)1)
+            if (result == 0 || result == 1)
             {
 
                 resultInfo = new SearchResultInfo();
@@ -222,7 +222,7 @@ namespace Net
                     // This fails with sub-code 1001 and drops the partial list. The rest of the
                     // packet is left unread.
                     if (search == null || search.clubBase == null)
-                        return new Result((ushort)result, (ushort)1001);
+                        return new Result(result, 1001);
 
                     search.buffs.Initialize(search.clubBase.level);
                     // Every club record is followed by exactly five 32-bit buff card keys. Buff
@@ -250,13 +250,13 @@ namespace Net
                 }
             }
 
-            if (result == (byte)1)
+            if (result == 1)
             {
                 // This flag is set only here and is not cleared on result 0 by this handler.
                 clubMgr.searchInfo.isLastPage = true;
             }
 
-            return new Result((int)result);
+            return new Result(result);
         }
         /// <summary>
         /// 34014 : N_CLUB_JOIN_SEND : 클럽 자동 가입 요청
@@ -289,7 +289,7 @@ namespace Net
             /// 0 : 클럽 일반가입 서버 수락 : 즉시 가입
             /// 10 : 클럽 즉시가입 완료       : 즉시가입, 일반가입 리턴
             /// 4 : 클럽 일반가입 서버 거절
-            if (result == (byte)0 || result == (byte)10)
+            if (result == 0 || result == 10)
             {
                 // On acceptance the user's club key is set here, and the user's local rank becomes
                 // Athlete.
@@ -299,14 +299,14 @@ namespace Net
                     clubMgr.myMemberInfo.authLevel = ClubMemberLevel.Athlete;
                 }
             }
-            else if (result == (byte)4)
+            else if (result == 4)
             {
                 // On rejection the club key is only reported back to the caller. The local club
                 // state is not touched.
                 clubKey = reader.ReadInt32();                   // 관리자에게 반려받은 요청 클럽키
             }
 
-            return new Result((int)result);
+            return new Result(result);
         }
         /// <summary>
         /// 34016 : PROTOCOL_TYPE.R_CLUB_MYCLUB_INFO : 클럽화면 들어오기전 클럽정보 요청(0923 개편 패킷)
@@ -333,7 +333,7 @@ namespace Net
             WaitingUI.Active(false, true);
 
             byte result = reader.ReadByte();
-            if (result == (byte)0)
+            if (result == 0)
             {
                 // 클럽 기본정보
                 OnRead_ClubDetail(reader, ref clubMgr.userClub.clubBase);
@@ -341,7 +341,7 @@ namespace Net
                 // 클럽 활성정보
                 clubMgr.clubBase.clubPoint = reader.ReadInt64();            // 클럽 포인트
                 // Any nonzero byte counts as checked in.
-                clubMgr.dailyCheck.isCheck = reader.ReadByte() == (byte)0 ? false : true;             // 클럽 출석체크 상태
+                clubMgr.dailyCheck.isCheck = reader.ReadByte() == 0 ? false : true;             // 클럽 출석체크 상태
                 clubMgr.joinRecvCount = reader.ReadByte();                  // 가입신청인원 숫자
 
                 // 클럽 버프정보
@@ -472,7 +472,7 @@ namespace Net
             byte result = reader.ReadByte();
             switch (result)
             {
-                case (byte)0:
+                case 0:
                     {
                         int weeks = reader.ReadInt32();
                         byte btFriend = reader.ReadByte();
@@ -512,7 +512,7 @@ namespace Net
                     }
                 // Result 2 means the user is no longer a member. The user is removed and the
                 // member count is taken again from the local list.
-                case (byte)2:
+                case 2:
                     {
                         int userKey = reader.ReadInt32();
                         clubMgr.members.Remove(userKey);
@@ -549,7 +549,7 @@ namespace Net
             WaitingUI.Active(false, true);
 
             byte result = reader.ReadByte();
-            if (result == (byte)0)
+            if (result == 0)
             {
                 // Each entry is a user key followed by a rank byte.
                 int count = reader.ReadByte();
@@ -605,7 +605,7 @@ namespace Net
 
             byte result = reader.ReadByte();
             resultInfo = null;
-            if (result == (byte)0)
+            if (result == 0)
             {
                 resultInfo = new SearchResultInfo();
 
@@ -621,7 +621,7 @@ namespace Net
                     Club.ClubSearch search = new Club.ClubSearch(null);
                     OnRead_ClubDetail(reader, ref search.clubBase);
                     if (search == null || search.clubBase == null)
-                        return new Result((ushort)result, (ushort)1001);
+                        return new Result(result, 1001);
 
                     // Every club in this list is one the user has applied to, so all of them are
                     // marked as waiting.
@@ -633,7 +633,7 @@ namespace Net
                     resultInfo.lstSearch.Add(search);
                 }
             }
-            return new Result((int)result);
+            return new Result(result);
         }
         /// <summary>
         /// 34034 : PROTOCOL_TYPE.R_CLUB_JOIN_SEND_CANCEL : 가입 신청 철회 요청
@@ -667,7 +667,7 @@ namespace Net
             // send it, even on failure.
             clubKey = reader.ReadInt32();
 
-            return new Result((int)result);
+            return new Result(result);
         }
         #endregion
         #region [34050 ~ 34059] C.JoinRecv
@@ -704,7 +704,7 @@ namespace Net
             byte result = reader.ReadByte();
             // Result 4 still carries a page of applicants, and it is parsed the same way as
             // success.
-            if (result == (byte)0 || result == (byte)4)
+            if (result == 0 || result == 4)
             {
                 pageNO = reader.ReadByte();
 
@@ -732,7 +732,7 @@ namespace Net
                 // page.
                 clubMgr.joinRecvCount = reader.ReadByte();
             }
-            return new Result((int)result);
+            return new Result(result);
         }
         /// <summary>
         /// 34052 : PROTOCOL_TYPE.R_CLUB_JOIN_RECV_CONFIRM : 참가신청 승인 요청
@@ -767,7 +767,7 @@ namespace Net
             int userKey = reader.ReadInt32();
             switch (result)
             {
-                case (byte)0:
+                case 0:
                     {
                         clubMgr.waitingUsers.Remove(userKey);
 
@@ -841,13 +841,13 @@ namespace Net
             byte result = reader.ReadByte();
             switch (result)
             {
-                case (byte)0:
-                case (byte)2:
-                case (byte)6:
+                case 0:
+                case 2:
+                case 6:
                     {
                         // The server returns the denied keys even for results 2 and 6, so only the
                         // keys listed here are removed.
-                        int count = (byte)reader.ReadByte();
+                        int count = reader.ReadByte();
                         for (int i = 0; i < count; ++i)
                         {
                             int userKey = reader.ReadInt32();
@@ -894,7 +894,7 @@ namespace Net
             friendName = null;
 
             byte result = reader.ReadByte();
-            if (result == (byte)0)
+            if (result == 0)
             {
                 friendName = reader.ReadString();
             }
@@ -929,7 +929,7 @@ namespace Net
             byte result = reader.ReadByte();
             resultInfo = null;
 
-            if (result == (byte)0)
+            if (result == 0)
             {
                 resultInfo = new SearchResultInfo();
 
@@ -942,7 +942,7 @@ namespace Net
                     Club.ClubSearch search = new Club.ClubSearch(null);
                     OnRead_ClubDetail(reader, ref search.clubBase);
                     if (search == null || search.clubBase == null)
-                        return new Result((ushort)result, (ushort)1001);
+                        return new Result(result, 1001);
 
                     search.buffs.Initialize(search.clubBase.level);
                     for (int j = 0; j < 5; ++j)
@@ -952,7 +952,7 @@ namespace Net
                 }
             }
 
-            return new Result((int)result);
+            return new Result(result);
         }
 
         /// <summary>
@@ -981,7 +981,7 @@ namespace Net
             QuitClubIndex = 0;
 
             byte result = reader.ReadByte();
-            if (result == (byte)0)
+            if (result == 0)
             {
                 // The key is captured before OnLeaveClub, because leaving the club resets the club
                 // state it is read from.
@@ -1023,7 +1023,7 @@ namespace Net
             ExpelUserIndex = 0;
 
             byte result = reader.ReadByte();
-            if (result == (byte)0)
+            if (result == 0)
             {
                 int userKey = reader.ReadInt32();
                 Club.User user = clubMgr.userClub.members.Find(userKey);
@@ -1044,7 +1044,7 @@ namespace Net
                 }
             }
 
-            return new Result((ushort)result, (ushort)0);
+            return new Result(result, (ushort)0);
         }
         /// <summary>
         /// 34082 : PROTOCOL_TYPE.E_CLUB_EXPELLED : 클럽에서 추방되었음을 알림
@@ -1095,7 +1095,7 @@ namespace Net
             byte result = reader.ReadByte();
             switch (result)
             {
-                case (byte)0:           // 정상적으로 계급이 바뀌었음
+                case 0:           // 정상적으로 계급이 바뀌었음
                     {
                         int userKey = reader.ReadInt32();
                         byte preLevel = reader.ReadByte();
@@ -1117,7 +1117,7 @@ namespace Net
                         }
                     }
                     break;
-                case (byte)2:
+                case 2:
                     {
                         // Result 2 means the target is no longer a member, so the user is removed
                         // and the member count is recalculated.

@@ -46,7 +46,7 @@ namespace Net
 			uID = reader.ReadInt32();
 			clearValue = reader.ReadInt32();
 
-			if (uID <= 0) return new Result((ushort)0, (ushort)1001);
+			if (uID <= 0) return new Result(0, 1001);
 
 			return Result.OK;
 		}

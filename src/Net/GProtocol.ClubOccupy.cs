@@ -377,10 +377,10 @@ namespace Net
             BatterRecord batter = null;
             // Batters come first on the wire, then pitchers. Each record is an id followed by 18
             // shorts.
-            byte batterCount = (byte)reader.ReadByte();
+            byte batterCount = reader.ReadByte();
             for (int i = 0; i < batterCount; ++i)
             {
-                int id = (int)reader.ReadInt32();
+                int id = reader.ReadInt32();
                 // The same id is passed for both id arguments.
                 batter = new BatterRecord(id, id, team.teamID);
                 for (int j = 0; j < 18; j++)
@@ -391,10 +391,10 @@ namespace Net
             }
 
             PitcherRecord pitcher = null;
-            byte pitcherCount = (byte)reader.ReadByte();
+            byte pitcherCount = reader.ReadByte();
             for (int i = 0; i < pitcherCount; ++i)
             {
-                int id = (int)reader.ReadInt32();
+                int id = reader.ReadInt32();
                 pitcher = new PitcherRecord(id, id, team.teamID);
                 for (int j = 0; j < 18; j++)
                 {

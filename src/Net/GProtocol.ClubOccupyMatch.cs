@@ -15,17 +15,17 @@ namespace Net
 			if (gKeeper == null)
 			{
 				Debug.LogError("[INGAME] OnSend_N_CLUB_OCCUPY_MATCH_TURNEND: no game keeper");
-				return new Result((ushort)0, (ushort)1001);
+				return new Result(0, 1001);
 			}
 			var pw = netMgr.PacketEx(PROTOCOL_TYPE.N_CLUB_OCCUPY_MATCH_TURNEND, PACKET_ENCRYPT_TYPE.pET_AES);
 			pw.Serialize((byte)gKeeper.gameMgr.playType);
-			pw.Serialize((byte)gKeeper.playInningScore);
-			pw.Serialize((byte)gKeeper.pitcherStamina);
+			pw.Serialize(gKeeper.playInningScore);
+			pw.Serialize(gKeeper.pitcherStamina);
 			pw.Serialize(gKeeper.pitchCount);
-			pw.Serialize((byte)gKeeper.batterIndex);
-			pw.Serialize((byte)gKeeper.outCount);
-			pw.Serialize((byte)gKeeper.strikeCount);
-			pw.Serialize((byte)gKeeper.ballCount);
+			pw.Serialize(gKeeper.batterIndex);
+			pw.Serialize(gKeeper.outCount);
+			pw.Serialize(gKeeper.strikeCount);
+			pw.Serialize(gKeeper.ballCount);
 
 			OnPack_N_SEASON_INGAME_RECORD(pw, gKeeper.homeTeamData.pitcherRecords);
 			OnPack_N_SEASON_INGAME_RECORD(pw, gKeeper.homeTeamData.batterRecords);
@@ -66,14 +66,14 @@ namespace Net
 		{
 			if (gKeeper == null)
 			{
-				return new Result((ushort)0, (ushort)1001);
+				return new Result(0, 1001);
 			}
 			if (!Packet.Lock(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_INNING_CHANGE))
 				return Result.Locked;
 
 			var pw = netMgr.PacketEx(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_INNING_CHANGE, PACKET_ENCRYPT_TYPE.pET_NONE);
 			pw.Serialize((byte)gKeeper.playInningType);
-			pw.Serialize((byte)gKeeper.playInning);
+			pw.Serialize(gKeeper.playInning);
 			if (!pw.SendPacketEx(false))
 			{
 				Packet.Unlock(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_INNING_CHANGE);
@@ -161,7 +161,7 @@ namespace Net
 			loader.stadiumID = Manage.Utility.GetStadiumIDFromTeamID(loader.homeTeamData.teamID);
 			loader.isWithDH = Manage.Utility.IsWithDHFromTeamID(loader.homeTeamData.teamID);
 			DataManager dataMgr = occupyMgr.matchDataMgr;
-			if (!loader.ApplyMatchData(dataMgr, 0)) return new Result((ushort)0, (ushort)1002);
+			if (!loader.ApplyMatchData(dataMgr, 0)) return new Result(0, 1002);
 			dataMgr.ApplyGameModeInfo(ClubOccupyModeInfo.MakeModeInfo(occupyMgr));
 			occupyMgr.RegLoad();
 			return Result.OK;

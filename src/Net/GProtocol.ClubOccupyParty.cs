@@ -222,7 +222,7 @@ namespace Net
 
 			// A non-positive mission id is reported as result code 1001. The out values have still
 			// been set from the packet.
-			if(uID <= 0) return new Result((ushort)0, (ushort)1001);
+			if(uID <= 0) return new Result(0, 1001);
 
 			return Result.OK;
 		}
@@ -368,7 +368,7 @@ namespace Net
 
 				// Buff unlocks are driven by the new club level and only run for the player's own
 				// club.
-				clubMgr.buffs.UnLock((ushort)clubMgr.clubBase.level);
+				clubMgr.buffs.UnLock(clubMgr.clubBase.level);
 			}
 
 			return Result.OK;
@@ -534,7 +534,7 @@ namespace Net
                     {
                         var member = clubMgr.members.Find(user.userKey);
                         if (member != null) user.CopyTo(member);
-                        else return new Result((ushort)0, (ushort)1001);
+                        else return new Result(0, 1001);
                         party.Add(user);
                     }
 

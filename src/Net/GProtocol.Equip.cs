@@ -23,7 +23,7 @@ namespace Net
 			WaitingUI.Active(false, true, null);
 			byte b = reader.ReadByte();//IResult
 			Club.OccupyMatch occupyMatch = new Club.OccupyMatch();
-			fieldIdx = (int)reader.ReadByte();//点
+			fieldIdx = reader.ReadByte();//点
 			stadiumID = reader.ReadInt32();
 			if (b == 0)//IResult OK
 			{
@@ -42,7 +42,7 @@ namespace Net
 				}
 				occupyMatchClub.field.stadiumID = stadiumID;
 				occupyMatchClub.field.fieldIdx = fieldIdx;
-				occupyMatchClub.field.rank = (int)reader.ReadByte();//排名
+				occupyMatchClub.field.rank = reader.ReadByte();//排名
 				occupyMatchClub.party.fieldIdx = fieldIdx;
 				occupyMatchClub.party.matchIdx = reader.ReadInt32();//matchID
 				long num = reader.ReadInt64();//份额
@@ -110,7 +110,7 @@ namespace Net
 				occupyMatchClub2.clubBase.emblem.winCount = reader.ReadByte();//获胜数
 				occupyMatchClub2.clubBase.nationNO = reader.ReadByte();//国家NO
 				occupyMatchClub2.clubBase.level = reader.ReadByte();//Lvel
-				occupyMatchClub2.field.rank = (int)reader.ReadByte();//排名
+				occupyMatchClub2.field.rank = reader.ReadByte();//排名
 				long num3 = reader.ReadInt64();//份额
 				occupyMatch.SetOccupyPoint(num3, occupyMatchClub2.isMyClub);
 				occupyMatchClub2.party.partyPoint.win = reader.ReadInt32();//胜
@@ -138,7 +138,7 @@ namespace Net
 					occupyUser2.rewardPoint.draw = reader.ReadInt32();//平
 					occupyUser2.rewardPoint.lose = reader.ReadInt32();//负
 					// Read only to advance the stream. The value is not stored.
-					int num4 = (int)reader.ReadInt32();
+					int num4 = reader.ReadInt32();
 					occupyUser2.point.point = reader.ReadInt64();//份额
 					occupyUser2.point.win = reader.ReadInt32();//胜
 					occupyUser2.point.draw = reader.ReadInt32();//平
@@ -152,7 +152,7 @@ namespace Net
 				// Hands both sides to the manager in home/away order, whichever side is ours.
 				GProtocol.clubMgr.occupyMgr.matchInfo.Setting(occupyMatch.homeClub, occupyMatch.awayClub);
 			}
-			return new Result((int)b);
+			return new Result(b);
 		}
 
 		public static Result OnSend_R_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH(int stadiumID, int fieldIdx, int level, int matchCount)
@@ -190,9 +190,9 @@ namespace Net
 			byte b = reader.ReadByte();//IResult
             if (b == 0)//IResult OK
 			{
-				long num = (long)reader.ReadInt64();//份额
+				long num = reader.ReadInt64();//份额
 				int num2 = reader.ReadInt32();//Round
-				int num3 = (int)reader.ReadInt32();//对手俱乐部UID
+				int num3 = reader.ReadInt32();//对手俱乐部UID
 				// A negative share value means the club balance is left unchanged. Zero and above
 				// overwrite it.
 				if (-1L < num)
@@ -209,7 +209,7 @@ namespace Net
 				// match was paid for.
 				partyMatchInfo.remainClubMoney = GProtocol.clubMgr.clubBase.clubPoint;
 			}
-			return new Result((int)b);
+			return new Result(b);
 		}
 
 		/// <summary>
@@ -218,8 +218,8 @@ namespace Net
 		/// </summary>
 		public static Result OnRecv_E_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH(PacketRead reader, out int stadiumID, out int fieldIdx)
 		{
-            stadiumID = (int)reader.ReadInt32();
-			fieldIdx = (int)reader.ReadByte();//点
+            stadiumID = reader.ReadInt32();
+			fieldIdx = reader.ReadByte();//点
 			
 			return Result.OK;
 		}
@@ -232,8 +232,8 @@ namespace Net
 		{
 			int num = reader.ReadInt32();
 			int num2 = reader.ReadInt32();
-			fieldIdx = (int)reader.ReadByte();//点
-			slotIdx = (int)reader.ReadByte();//位置ID
+			fieldIdx = reader.ReadByte();//点
+			slotIdx = reader.ReadByte();//位置ID
 			bool flag = GProtocol.clubMgr.occupyMgr.matchInfo.IsHomeTeam();
 			OccupyMatchClub occupyMatchClub = (flag ? GProtocol.clubMgr.occupyMgr.matchInfo.homeClub : GProtocol.clubMgr.occupyMgr.matchInfo.awayClub);
 			if (GProtocol.occupyMgr.matchInfo.userClub != null && GProtocol.occupyMgr.matchInfo.userClub.party.matchIdx == num2)
@@ -340,7 +340,7 @@ namespace Net
 				GProtocol.collectionMgr.SettingRewardCollection(collectionUID);
 				Utility.CheckNoticeMark_Collection();
 			}
-			return new Result((int)b);
+			return new Result(b);
 		}
 
 		public static Result OnSend_R_COMEBACK_USER_INFO()
@@ -376,7 +376,7 @@ namespace Net
 				GProtocol.newDailyData.Apply(missionOpenVal, GProtocol.newDailyData.loginCnt,
 				                        left_tick, shutterCnt, winCnt, missionClearCount, boosterItemCnt);
 			}
-			return new Result((int)b);
+			return new Result(b);
 		}
 
 		public static Result OnRecv_E_COMEBACK_MISSION_CHECK(PacketRead reader)
@@ -427,7 +427,7 @@ namespace Net
                 GProtocol.userBase.Cash_Change(num4);
                 GProtocol.userBase.Mileage_Change(num5);
             } 
-            return new Result((int)b);
+            return new Result(b);
 		}
         
         #region 日常任务
@@ -469,7 +469,7 @@ namespace Net
 			byte btComplete = reader.ReadByte();
 			int num = reader.ReadInt32();
 			int unknownTime = reader.ReadInt32();
-			GProtocol.missionDailyMgr.ApplyEventMissionData(b3, (int)btComplete, (int)dailyMissionCount, num, unknownTime);
+			GProtocol.missionDailyMgr.ApplyEventMissionData(b3, btComplete, dailyMissionCount, num, unknownTime);
 			return Result.OK;
 		}
 
@@ -503,7 +503,7 @@ namespace Net
 			if (b == 0)
 			{
 				byte receiveCount = reader.ReadByte();
-				for (int i = 0; i < (int)receiveCount; i++)
+				for (int i = 0; i < receiveCount; i++)
 				{
 					int num = reader.ReadInt32();
 					// Only missions the manager accepts as completed go into the returned list.
@@ -517,14 +517,14 @@ namespace Net
 				GProtocol.missionDailyMgr.CheckFinishMission();
 				receiveCount = reader.ReadByte();
 				// Entries of two ints each are read only to advance the stream.
-				for (int j = 0; j < (int)receiveCount; j++)
+				for (int j = 0; j < receiveCount; j++)
 				{
 					int num2 = reader.ReadInt32();
 					int num3 = reader.ReadInt32();
 				}
 				byte btEventMissionAccept = reader.ReadByte();
 				byte btEventMissionComplete = reader.ReadByte();
-				GProtocol.missionDailyMgr.ApplyEventMissionData(btEventMissionAccept, (int)btEventMissionComplete);
+				GProtocol.missionDailyMgr.ApplyEventMissionData(btEventMissionAccept, btEventMissionComplete);
 				long point = reader.ReadInt64();
 				long cash = reader.ReadInt64();
 				long mileage = reader.ReadInt64();
@@ -533,7 +533,7 @@ namespace Net
 				GProtocol.userBase.Cash_Change(cash);
 				GProtocol.userBase.Mileage_Change(mileage);
 			}
-			return new Result((int)b);
+			return new Result(b);
 		}
 
 		public static Result OnSend_R_DAILY_MISSION_EVENT_REWARD()
@@ -570,7 +570,7 @@ namespace Net
 				GProtocol.userBase.Cash_Change(cash);
 				GProtocol.userBase.Mileage_Change(mileage);
 			}
-			return new Result((int)b);
+			return new Result(b);
 		}
 
 		public static Result OnRecv_E_DAILY_MISSION_CHECK(PacketRead reader, ref int nMissionUID, ref byte btNeedClearCount)
@@ -636,7 +636,7 @@ namespace Net
 				// the equip state from before this change.
 				GProtocol.equipMgr.OnEquip(EqUID, pBaseUID);
 			}
-			return new Result((int)b);
+			return new Result(b);
 		}
 
 		public static Result OnSend_R_TEAMCARD_UNEQUIP_ITEM(int pBaseUID, int[] eqUIDs)
@@ -697,7 +697,7 @@ namespace Net
 					GProtocol.equipMgr.UnEquip(equipBase);
 				}
 			}
-			return new Result((int)b);
+			return new Result(b);
 		}
 
 		public static Result OnSend_R_EQUIP_ITEM_MIX(int[] eqUID)
@@ -760,7 +760,7 @@ namespace Net
 					b
 				});
 			}
-			return new Result((int)b);
+			return new Result(b);
 		}
 
 		public static Result OnSend_R_EQUIP_TUNING(int eqUID, int tuningID)
@@ -789,9 +789,9 @@ namespace Net
 			if (b == 0)
 			{
 				byte tuningType = reader.ReadByte();
-				int eqUID = (int)reader.ReadInt32();
-				int stat = (int)reader.ReadByte();
-				int grade = (int)reader.ReadByte();
+				int eqUID = reader.ReadInt32();
+				int stat = reader.ReadByte();
+				int grade = reader.ReadByte();
 				EquipBase equipBase = GProtocol.equipMgr.FindEquip(eqUID);
 				if (equipBase == null)
 				{
@@ -805,7 +805,7 @@ namespace Net
                 tuningInfo.SetStat(stat, grade);
 
 				byte consumeCount = reader.ReadByte();
-				for (int i = 0; i < (int)consumeCount; i++)
+				for (int i = 0; i < consumeCount; i++)
 				{
 					int invenUid = reader.ReadInt32();
 					int stack = reader.ReadInt32();
@@ -838,7 +838,7 @@ namespace Net
 					b
 				});
 			}
-			return new Result((int)b);
+			return new Result(b);
 		}
 
 		public static Result OnSend_R_EQUIP_EXPUP(int eqUID, List<int> srcEquipUIDs, List<ItemData> itemDatas, List<ItemData> packDatas)
@@ -902,7 +902,7 @@ namespace Net
 				int num = reader.ReadInt32();
 				EquipBase equipBase = GProtocol.equipMgr.FindEquip(num);
 				byte b2 = reader.ReadByte();
-				for (int i = 0; i < (int)b2; i++)
+				for (int i = 0; i < b2; i++)
 				{
 					int num2 = reader.ReadInt32();
 					EquipBase equipBase2 = GProtocol.equipMgr.FindEquip(num2);
@@ -913,7 +913,7 @@ namespace Net
 					GProtocol.equipMgr.RemoveEquip(num2);
 				}
 				byte b3 = reader.ReadByte();
-				for (int j = 0; j < (int)b3; j++)
+				for (int j = 0; j < b3; j++)
 				{
 					int num3 = reader.ReadInt32();
 					int num4 = reader.ReadInt32();
@@ -932,7 +932,7 @@ namespace Net
 					GProtocol.itemMgr.ChangeItemCount(num3, num4);
 				}
 				byte b4 = reader.ReadByte();
-				for (int l = 0; l < (int)b4; l++)
+				for (int l = 0; l < b4; l++)
 				{
 					int num6 = reader.ReadInt32();
 					int num7 = reader.ReadInt32();
@@ -972,7 +972,7 @@ namespace Net
 				});
 				break;
 			}
-			return new Result((int)b);
+			return new Result(b);
 		}
 
 		public static Result OnSend_R_EQUIP_ENCHANT(int eqUID, List<TranscendItemInfo> srcItems)

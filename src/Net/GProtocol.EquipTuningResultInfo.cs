@@ -30,7 +30,7 @@ namespace Net
 
 			public int prevStatValue
 			{
-				get { return HasTuning(prevBase) ? (int)prevBase.tuningAddStat.listStat[0].statValue : 0; }
+				get { return HasTuning(prevBase) ? prevBase.tuningAddStat.listStat[0].statValue : 0; }
 			}
 
 			static bool HasTuning(EquipBase equip)

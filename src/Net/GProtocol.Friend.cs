@@ -93,7 +93,7 @@ public static partial class GProtocol
             // and operation 0 and must check the returned Result.
             _result = btEquipOP;
         }
-        return new Result((int)btResult);
+        return new Result(btResult);
     }
 
     /// <summary>
@@ -163,7 +163,7 @@ public static partial class GProtocol
             resultInfo.SetEquipBase(eqBase);
             resultInfo.enchantResult = btEquipOP;
 		}
-		return new Net.Result((int)btResult);
+		return new Net.Result(btResult);
 	}
 
     /// <param name="eqUID">장비 인덱스</param>
@@ -232,7 +232,7 @@ public static partial class GProtocol
                 break;
         }
 
-        return new Result((int)btResult);
+        return new Result(btResult);
     }
     /// <param name="eqUID">장비 인덱스</param>
     public static Net.Result OnSend_R_EQUIP_DELETE(int[] eqUID)
@@ -291,7 +291,7 @@ public static partial class GProtocol
             Debug.LogErrorFormat("#Network : OnRecv_A_EQUIP_ITEM_MIX Error {0}", btResult);
         }
 
-        return new Result((int)btResult);
+        return new Result(btResult);
     }
 	#endregion
 

@@ -167,7 +167,7 @@ namespace Net
             // With zero rewards it returns HOF_REWARD_FAIL_NONE, and the caller's ranks list is
             // left unchanged.
             if(rwdCnt == 0)
-                return new Result((ushort)0, (ushort)PROTOCOL_RESULT_CODE.HOF_REWARD_FAIL_NONE);
+                return new Result(0, (ushort)PROTOCOL_RESULT_CODE.HOF_REWARD_FAIL_NONE);
 
             ranks = new List<HallofFameRankingData>(rwdCnt);
             for(int i = 0; i < rwdCnt; i++)
@@ -331,7 +331,7 @@ namespace Net
                 {
                     Debug.LogError("!!!--ERROR--!!!");
                     Debug.Break();
-                    return new Result((ushort)0, (ushort)PROTOCOL_RESULT_CODE.RESULT_CODE_HOMERUN_RECORD_FAIL_NONE);
+                    return new Result(0, (ushort)PROTOCOL_RESULT_CODE.RESULT_CODE_HOMERUN_RECORD_FAIL_NONE);
                 }
 
                 // The server sends one state byte for every BuffItemEffectType value below Max.
@@ -357,7 +357,7 @@ namespace Net
 
             // The result byte goes back unchanged: 0 means OK, 1 means not enough Point, 2 means
             // not enough Cash.
-            return new Result((int)result);
+            return new Result(result);
         }
 
 
@@ -403,7 +403,7 @@ namespace Net
                 {
                     Debug.LogError("!!!--ERROR--!!!");                    
                     Debug.Break();
-                    return new Result((ushort)0, (ushort)PROTOCOL_RESULT_CODE.RESULT_CODE_HOMERUN_RECORD_FAIL_NONE);
+                    return new Result(0, (ushort)PROTOCOL_RESULT_CODE.RESULT_CODE_HOMERUN_RECORD_FAIL_NONE);
                 }
                 
                 int recordMedal = reader.ReadInt32();
@@ -422,7 +422,7 @@ namespace Net
                     Debug.Break();
                     // This uses a bare 2002 as the result code rather than a named
                     // PROTOCOL_RESULT_CODE.
-                    return new Result((ushort)0, (ushort)2002);
+                    return new Result(0, 2002);
                 }
                 rewardInfo.Clear();                            // 보상 정보 초기화.
 
@@ -475,7 +475,7 @@ namespace Net
 
             // When recordError is 1, only that byte has been read, and the ref arguments keep
             // whatever values they had before.
-            return new Result((int)recordError);
+            return new Result(recordError);
         }
 
         public static Result OnRecv_E_HOMERUNMODE_REWARD(PacketRead reader)
@@ -485,7 +485,7 @@ namespace Net
             {
                 Debug.LogError("!!!--ERROR--!!!");
                 Debug.Break();
-                return new Result((ushort)0, (ushort)PROTOCOL_RESULT_CODE.RESULT_CODE_HOMERUN_RECORD_FAIL_NONE);
+                return new Result(0, (ushort)PROTOCOL_RESULT_CODE.RESULT_CODE_HOMERUN_RECORD_FAIL_NONE);
             }
             // The weekly info object is reused and cleared on every event, so only the latest
             // weekly reward is kept.
@@ -605,7 +605,7 @@ namespace Net
                 integRecordMgr.Set(mode, record);
             }
 
-            return new Result((int)result);
+            return new Result(result);
         }
 
         private static void OnRead_A_RECORD_LOAD_BATTER(PacketRead reader, int count, ref Integration.Record.ModeRecordInfo recordInfo)
@@ -763,7 +763,7 @@ namespace Net
                 integRecordMgr.homerunInfo.Sort();
             }
 
-            return new Result((int)result);
+            return new Result(result);
         }
 
         //
@@ -815,7 +815,7 @@ namespace Net
                         if(!itemMgr.GetItemByUniqueID(itemUID, out item))
                         {
                             Debug.LogErrorFormat("Item unique id({0}) find failed!", itemUID);
-                            return new Result((ushort)result, (ushort)PROTOCOL_RESULT_CODE.RESULT_CODE_ITEM_USE_FAIL_NONE);
+                            return new Result(result, (ushort)PROTOCOL_RESULT_CODE.RESULT_CODE_ITEM_USE_FAIL_NONE);
                         }
 
                         useInfo = new ItemUseInfo();
@@ -830,7 +830,7 @@ namespace Net
                     break;
             }
 
-            return new Result((int)result);
+            return new Result(result);
         }
 
         ////////////////////////////////////////////////////  아이템 이벤트    //////////////////////////////////////////////
@@ -866,7 +866,7 @@ namespace Net
                 if(!itemMgr.GetItemByUniqueID(nItemUID, out item))
                 {
                     Debug.LogErrorFormat("Item unique id({0}) find failed!", nItemUID);
-                    return new Result((ushort)0, (ushort)PROTOCOL_RESULT_CODE.RESULT_CODE_ITEM_USE_FAIL_NONE);
+                    return new Result(0, (ushort)PROTOCOL_RESULT_CODE.RESULT_CODE_ITEM_USE_FAIL_NONE);
                 }
 
                 useInfo = new ItemUseInfo();
@@ -876,7 +876,7 @@ namespace Net
                 itemMgr.ChangeItemCount(nItemUID, remainStack);
             }
 
-            return new Result((int)result);
+            return new Result(result);
         }
 
         ////////////////////////////////////////////////////  드래프트 선발    //////////////////////////////////////////////
@@ -922,13 +922,13 @@ namespace Net
                 // The training point is now a single byte on the wire. Reading an Int32 here would
                 // misalign every field after it.
                 int trainingPt = reader.ReadByte();     // 행사의 여파로 32 -> byte로 변경
-                byte pickup_num = (byte)0;
+                byte pickup_num = 0;
                 int skillUID = reader.ReadInt32();
                 byte contractRemain = reader.ReadByte();
                 int extraTime = reader.ReadByte();
                 long playerPrice = reader.ReadInt64();
                 byte starLv = reader.ReadByte();
-                PlayerBase playerCard = PlayerFactory.BuildNewCard(nPlayerID, trainingPt, (byte)pickup_num,(byte)0);
+                PlayerBase playerCard = PlayerFactory.BuildNewCard(nPlayerID, trainingPt, pickup_num,0);
                 if(playerCard != null)
                 {
                     playerCard.remainRecharter = extraTime;
@@ -947,7 +947,7 @@ namespace Net
                 int nOutID = reader.ReadInt32();
                 int nPlayerID = reader.ReadInt32();
                 int pickup_num = reader.ReadByte();
-                byte posIndex = (byte)0;
+                byte posIndex = 0;
                 int extraTime = reader.ReadByte();
                 int skillUID = reader.ReadInt32();
                 long playerPrice = reader.ReadInt64();
@@ -983,7 +983,7 @@ namespace Net
 
             // Whether the reply counts as a success depends on selectInfo.isValid, not on a result
             // byte from the server.
-            return selectInfo.isValid ? Result.OK : new Result((ushort)0, (ushort)PROTOCOL_RESULT_CODE.RESULT_CODE_CARD_SELECT_FAIL_NONE);
+            return selectInfo.isValid ? Result.OK : new Result(0, (ushort)PROTOCOL_RESULT_CODE.RESULT_CODE_CARD_SELECT_FAIL_NONE);
         }
 
         ////////////////////////////////////////////////////  드래프트 선발 결과 카드 오픈    //////////////////////////////////////////////
@@ -1003,7 +1003,7 @@ namespace Net
                 int nOutID = reader.ReadInt32();
                 int nPlayerID = reader.ReadInt32();
                 int pickup_num = reader.ReadByte();
-                byte posIndex = (byte)0;
+                byte posIndex = 0;
                 // The second byte-sized field is the recharge time. contractRemain, read later,
                 // holds the rental state.
                 int cardRentalRemain = reader.ReadByte();
@@ -1024,7 +1024,7 @@ namespace Net
                     collectionMgr.CheckingCard(playerCard);
                 }
             }
-            return openInfo.isValid ? Result.OK : new Result((ushort)0, (ushort)PROTOCOL_RESULT_CODE.RESULT_CODE_CARD_SELECT_FAIL_NONE);
+            return openInfo.isValid ? Result.OK : new Result(0, (ushort)PROTOCOL_RESULT_CODE.RESULT_CODE_CARD_SELECT_FAIL_NONE);
         }
 
         //
@@ -1103,7 +1103,7 @@ namespace Net
             openInfo.openItemID = selectItemID;
             openInfo.packageType = packageType;
 
-            return openInfo.isValid ? Result.OK : new Result((ushort)0, (ushort)PROTOCOL_RESULT_CODE.RESULT_CODE_DRAFT_PACKAGE_FAIL_NONE);
+            return openInfo.isValid ? Result.OK : new Result(0, (ushort)PROTOCOL_RESULT_CODE.RESULT_CODE_DRAFT_PACKAGE_FAIL_NONE);
         }
 
 

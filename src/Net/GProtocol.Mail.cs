@@ -43,7 +43,7 @@ namespace Net
 			openInfo = new ItemOpenInfo(ItemOpenInfo.OpenType.Piece);
 			openInfo.openItemID = reader.ReadInt32();
 			// The entry count is a single byte, so at most 255 pairs.
-			int num = (int)reader.ReadByte();
+			int num = reader.ReadByte();
 			for (int i = 0; i < num; i++)
 			{
 				int num2 = reader.ReadInt32();
@@ -57,7 +57,7 @@ namespace Net
 						// Each piece is added as its own ItemUnitEx with a count equal to the
 						// player id. For example, an amount of 3 for player 120 adds three units,
 						// each (pieceItemID, 120).
-						for (int j = 0; j < (int)num3; j++)
+						for (int j = 0; j < num3; j++)
 						{
 							ItemUnitEx itemUnitEx = new ItemUnitEx(pieceItemID, num2);
 							if (itemUnitEx.isValid)
@@ -116,14 +116,14 @@ namespace Net
 				int value2 = reader.ReadInt32();
 				// The old team number is captured before userBase.TeamNo is overwritten. Swapping
 				// these two steps would report the new team as the old one.
-				OldTeam = (int)userBase.TeamNo;
+				OldTeam = userBase.TeamNo;
 				userBase.TeamNo = b2;
 				// Previous money values are reset before the item count changes, matching how the
 				// other money-changing replies in this file are handled.
 				userBase.InitPrevExchange();
 				itemMgr.ChangeItemCount(value, value2);
 			}
-			return new Net.Result((int)b);
+			return new Net.Result(b);
 		}
 
 		public static Net.Result OnSend_R_ITEM_EXCHANGE_INFO()
@@ -143,15 +143,15 @@ namespace Net
 			// Existing exchange entries are cleared before the list is applied. The reply replaces
 			// the whole list rather than merging into it.
 			Singleton<ItemExchangeManager>.Inst.Initilize();
-			int num = (int)reader.ReadByte();
+			int num = reader.ReadByte();
 			for (int i = 0; i < num; i++) {
 				ExchangeEventItemInfo exchangeEventItemInfo = new ExchangeEventItemInfo();
 				exchangeEventItemInfo.nSeq = reader.ReadInt32();
 				exchangeEventItemInfo.nRemainSecond = reader.ReadInt32();
 				exchangeEventItemInfo.nRewardItem = reader.ReadInt32();
-				exchangeEventItemInfo.nExchangeCount = (int)reader.ReadInt16();
-				exchangeEventItemInfo.nMaxCount = (int)reader.ReadInt16();
-				exchangeEventItemInfo.nCostType = (int)reader.ReadByte();
+				exchangeEventItemInfo.nExchangeCount = reader.ReadInt16();
+				exchangeEventItemInfo.nMaxCount = reader.ReadInt16();
+				exchangeEventItemInfo.nCostType = reader.ReadByte();
 				exchangeEventItemInfo.nCost = reader.ReadInt32();
 				// Every entry always carries exactly three material slots, whatever the materials
 				// actually used. This loop must read all three to stay aligned with the next
@@ -193,13 +193,13 @@ namespace Net
 			byte b = reader.ReadByte();
 			if (b == 0) {
 				exchangeinfo.nExchangeUID = reader.ReadInt32();
-				exchangeinfo.nExchangeCount = (int)reader.ReadInt16();
+				exchangeinfo.nExchangeCount = reader.ReadInt16();
 				exchangeinfo.nRewardItemUID = reader.ReadInt32();
 				exchangeinfo.nRemainGold = reader.ReadInt64();
 				exchangeinfo.nRemainDiamond = reader.ReadInt64();
 				// The material count comes from the server and indexes the fixed arrays in
 				// ExchangeResultInfo. A count larger than those arrays would throw.
-				int num = (int)reader.ReadByte();
+				int num = reader.ReadByte();
 				for (int i = 0; i < num; i++) {
 					exchangeinfo.nMatItemUID[i] = reader.ReadInt32();
 					exchangeinfo.nMatItemCount[i] = reader.ReadInt32();
@@ -221,7 +221,7 @@ namespace Net
 					Singleton<ItemExchangeManager>.Inst.Refresh();
 				}
 			}
-			return new Net.Result((int)b);
+			return new Net.Result(b);
 		}
 
 		public static Net.Result OnSend_R_MAIL_LIST(int page)
@@ -244,7 +244,7 @@ namespace Net
 			byte b = reader.ReadByte();
 			int num = reader.ReadInt32();
 			byte b2 = reader.ReadByte();
-			recvInfo = new MailRecvInfo(num, (int)b2);
+			recvInfo = new MailRecvInfo(num, b2);
 			// The loop counter is a byte compared against a byte count, so it always ends, because
 			// the count is at most 255.
 			for (byte b3 = 0; b3 < b2; b3 += 1) {
@@ -299,7 +299,7 @@ namespace Net
 			if (b == 0) {
 				mailUID = reader.ReadInt32();
 			}
-			return new Net.Result((int)b);
+			return new Net.Result(b);
 		}
 
 		/// <summary>
@@ -346,7 +346,7 @@ namespace Net
 				Net.GProtocol.OnRead_A_MAIL_RECV_EQUIPs(reader, openInfo);
 				Net.GProtocol.OnRead_A_MAIL_RECV_STAFFCARDs(reader, openInfo);
 			}
-			return new Net.Result((int)b);
+			return new Net.Result(b);
 		}
 
 		/// <summary>
@@ -395,12 +395,12 @@ namespace Net
 		/// </summary>
 		private static void OnRead_A_MAIL_RECV_UIDs(PacketRead reader, MailOpenInfo openInfo)
 		{
-			int num = (int)reader.ReadByte();
+			int num = reader.ReadByte();
 			for (int i = 0; i < num; i++) {
 				openInfo.AddOpenMailUID(reader.ReadInt32());
 				int num2 = reader.ReadInt32();
 				int num3 = reader.ReadInt32();
-				int num4 = (int)reader.ReadByte();
+				int num4 = reader.ReadByte();
 				// An item id with no table data is dropped from the shown list.
 				ItemTBLData itemData = Manage.Utility.GetItemData(num2);
 				if (itemData != null) {
@@ -422,13 +422,13 @@ namespace Net
 			int num = 0;
 			int num2 = 0;
 			bool flag = false;
-			int num3 = (int)reader.ReadByte();
+			int num3 = reader.ReadByte();
 			for (int i = 0; i < num3; i++) {
 				int num4 = reader.ReadInt32();
 				int num5 = reader.ReadInt32();
 				int num6 = reader.ReadInt32();
 				byte b = reader.ReadByte();
-				if ((int)b == 0) {
+				if (b == 0) {
 					ItemTBLData itemData = Manage.Utility.GetItemData(num5);
 					if (itemData != null && 0 < num4) {
 						if (itemData.effectCategory != ITEM_EFFECT_CATEGORY.Uniform) {
@@ -475,7 +475,7 @@ namespace Net
 		{
 			int num = 0;
 			int num2 = 0;
-			int num3 = (int)reader.ReadByte();
+			int num3 = reader.ReadByte();
 			for (int i = 0; i < num3; i++) {
 				int num4 = reader.ReadInt32();
 				int num5 = reader.ReadInt32();
@@ -486,7 +486,7 @@ namespace Net
 				// inventory. They are still reported as obtained.
 				if (itemData != null && 0 < num4) {
 					bool flag = itemData.effectCategory == ITEM_EFFECT_CATEGORY.Uniform;
-					if ((int)b == 2) {
+					if (b == 2) {
 						TimeSpan timeSpan = new TimeSpan(count, 0, 0, 0);
 						itemMgr.AddItem(num4, num5, 1, false, (int)timeSpan.TotalSeconds, 0);
 					}
@@ -517,12 +517,12 @@ namespace Net
 		/// </summary>
 		private static void OnRead_A_MAIL_RECV_PLAYERs(PacketRead reader, MailOpenInfo openInfo)
 		{
-			int num = (int)reader.ReadByte();
+			int num = reader.ReadByte();
 			for (int i = 0; i < num; i++) {
 				int playerID = reader.ReadInt32();
 				int skillID = reader.ReadInt32();
-				int playerGrade = (int)reader.ReadByte();
-				int remainRecharter = (int)reader.ReadByte();
+				int playerGrade = reader.ReadByte();
+				int remainRecharter = reader.ReadByte();
 				int enchantID = reader.ReadInt32();
 				long price = reader.ReadInt64();
 				byte nValue = reader.ReadByte();
@@ -530,7 +530,7 @@ namespace Net
 				string text = reader.ReadString();
 				// When BuildCard returns null, the card is skipped after its fields are read, so
 				// the reader stays aligned.
-				PlayerBase playerBase = cardMgr.BuildCard(playerID, skillID, playerGrade, (int)bBreakValue);
+				PlayerBase playerBase = cardMgr.BuildCard(playerID, skillID, playerGrade, bBreakValue);
 				if (playerBase != null) {
 					playerBase.trainingEXP = 0;
 					playerBase.trainingPoint = 0;
@@ -554,7 +554,7 @@ namespace Net
 
 		private static void OnRead_A_MAIL_RECV_EQUIPs(PacketRead reader, MailOpenInfo openInfo)
 		{
-			int num = (int)reader.ReadByte();
+			int num = reader.ReadByte();
 			for (int i = 0; i < num; i++) {
 				int shape = reader.ReadInt32();
 				int upgradeLevel = reader.ReadInt32();
@@ -575,13 +575,13 @@ namespace Net
 		/// </summary>
 		private static void OnRead_A_MAIL_RECV_STAFFCARDs(PacketRead reader, MailOpenInfo openInfo)
 		{
-			int num = (int)reader.ReadByte();
+			int num = reader.ReadByte();
 			for (int i = 0; i < num; i++) {
 				int uID = reader.ReadInt32();
 				int cardIndex = reader.ReadInt32();
 				byte grade = reader.ReadByte();
 				int enchantID = reader.ReadInt32();
-				StaffBase staffBase = Singleton<StaffManager>.Inst.BuildCard(uID, cardIndex, (int)grade);
+				StaffBase staffBase = Singleton<StaffManager>.Inst.BuildCard(uID, cardIndex, grade);
 				if (staffBase != null) {
 					staffBase.bLock = 0;
 					staffBase.exp.current = 0;
@@ -589,7 +589,7 @@ namespace Net
 					openInfo.AddObtainStaff(staffBase);
 				}
 			}
-			num = (int)reader.ReadByte();
+			num = reader.ReadByte();
 			for (int j = 0; j < num; j++) {
 				int uID2 = reader.ReadInt32();
 				byte key = reader.ReadByte();
@@ -600,14 +600,14 @@ namespace Net
 					staffBase2.stat[(PlayerAddStat)key] = b;
 				}
 			}
-			num = (int)reader.ReadByte();
+			num = reader.ReadByte();
 			for (int k = 0; k < num; k++) {
 				int uID3 = reader.ReadInt32();
 				byte key2 = reader.ReadByte();
 				int value = reader.ReadInt32();
 				StaffBase staffBase3 = Singleton<StaffManager>.Inst.cards.GetStaff(uID3);
 				if (staffBase3 != null) {
-					staffBase3.skill.Add((int)key2, value);
+					staffBase3.skill.Add(key2, value);
 				}
 			}
 		}
@@ -655,7 +655,7 @@ namespace Net
 			long costMoney = reader.ReadInt64();
 			// Error 1001 means no format matched the type and state. Error 1002 means the player
 			// id is unknown.
-			string msgFormat = CommonBroadCastTBL.GetMsgFormat(b, (int)composeState);
+			string msgFormat = CommonBroadCastTBL.GetMsgFormat(b, composeState);
 			if (string.IsNullOrEmpty(msgFormat)) {
 				return new Net.Result(0, 1001);
 			}
@@ -730,25 +730,25 @@ namespace Net
 				// The pick number and slot lock are set both before and after the slot loop.
 				// Applying slot data may change pick state, and the second call restores the
 				// values from the server.
-				draftMgr.SetPickNo((int)b3);
-				draftMgr.SetPickSlotLock((int)b3, (int)pickSlotLock);
+				draftMgr.SetPickNo(b3);
+				draftMgr.SetPickSlotLock(b3, pickSlotLock);
 				byte b4 = reader.ReadByte();
-				for (int i = 0; i < (int)b4; i++) {
+				for (int i = 0; i < b4; i++) {
 					byte slotNo = reader.ReadByte();
 					int playerID = reader.ReadInt32();
 					byte nomType = reader.ReadByte();
 					long auctionPrice = reader.ReadInt64();
 					// Slots with no local draft base are skipped after their fields are read.
-					PlayerDraftBase draftBase = draftMgr.GetDraftBase((int)slotNo);
+					PlayerDraftBase draftBase = draftMgr.GetDraftBase(slotNo);
 					if (draftBase != null) {
-						draftBase.SetData(playerID, (int)nomType, auctionPrice);
+						draftBase.SetData(playerID, nomType, auctionPrice);
 					}
 				}
-				draftMgr.SetPickNo((int)b3);
-				draftMgr.SetPickSlotLock((int)b3, (int)pickSlotLock);
+				draftMgr.SetPickNo(b3);
+				draftMgr.SetPickSlotLock(b3, pickSlotLock);
 				Manage.Utility.CheckNoticeMark_PlayerDraft();
 			}
-			return new Net.Result((int)b);
+			return new Net.Result(b);
 		}
 
 		public static Net.Result OnSend_R_DRAFT_PICK(int slotNo, int playerID, int useInvenUID, int useInvenCount)
@@ -772,7 +772,7 @@ namespace Net
 			Net.WaitingUI.Active(false, true, null);
 			byte b = reader.ReadByte();
 			if (b == 0) {
-				int num = (int)reader.ReadByte();
+				int num = reader.ReadByte();
 				byte b2 = reader.ReadByte();
 				byte pickSlotLock = reader.ReadByte();
 				int num2 = reader.ReadInt32();
@@ -788,8 +788,8 @@ namespace Net
 					draftBase.nominationType = nomType;
 					draftBase.auctionPrice = nomPrice;
 					draftMgr.SetPrevPickNo(num);
-					draftMgr.SetPickNo((int)b2);
-					draftMgr.SetPickSlotLock((int)b2, (int)pickSlotLock);
+					draftMgr.SetPickNo(b2);
+					draftMgr.SetPickSlotLock(b2, pickSlotLock);
 				}
 				ItemData itemData = null;
 				// If the used item cannot be found, 1001 is returned, pickInfo is left unchanged,
@@ -799,7 +799,7 @@ namespace Net
 					{
 						uniqueid
 					});
-					return new Net.Result((ushort)b, 1001);
+					return new Net.Result(b, 1001);
 				}
 				pickInfo = new PlayerDraftPickInfo();
 				pickInfo.Add(num2);
@@ -812,7 +812,7 @@ namespace Net
 				pickInfo.useItemCount = itemData.nStackCount - remainCount;
 				itemMgr.ChangeItemCount(uniqueid, remainCount);
 			}
-			return new Net.Result((int)b);
+			return new Net.Result(b);
 		}
 
 		public static Net.Result OnSend_R_DRAFT_RESULT()
@@ -843,7 +843,7 @@ namespace Net
 				draftMgr.resultInfo.draftNo = draftMgr.draftNo;
 				draftMgr.resultInfo.draftType = draftMgr.draftType;
 				byte b2 = reader.ReadByte();
-				for (int i = 0; i < (int)b2; i++) {
+				for (int i = 0; i < b2; i++) {
 					int playerID = reader.ReadInt32();
 					long auctionPrice = reader.ReadInt64();
 					draftMgr.resultInfo.Add(playerID, auctionPrice);
@@ -863,7 +863,7 @@ namespace Net
 				// the caller.
 				draftMgr.Cleanup();
 			}
-			return new Net.Result((int)b);
+			return new Net.Result(b);
 		}
 
 		public static Net.Result OnSend_R_DRAFT_SLOT_OPEN(int slotNo)
@@ -886,20 +886,20 @@ namespace Net
 				byte slotNo = reader.ReadByte();
 				byte costType = reader.ReadByte();
 				long nRemain = reader.ReadInt64();
-				PlayerDraftBase draftBase = draftMgr.GetDraftBase((int)slotNo);
+				PlayerDraftBase draftBase = draftMgr.GetDraftBase(slotNo);
 				if (draftBase != null) {
 					draftBase.isOpen = true;
 				}
 				// A cost type of 0 means the slot opened without a charge, so the money stays the
 				// same. Otherwise the remaining amount sent by the server replaces the balance for
 				// that money type.
-				if (0 < (int)costType) {
-					E_GAME_MONEY type = Manage.Utility.GetMoneyCostType((int)costType);
+				if (0 < costType) {
+					E_GAME_MONEY type = Manage.Utility.GetMoneyCostType(costType);
 					userBase.InitPrevExchange();
 					userBase.SetMoney(type, nRemain);
 				}
 			}
-			return new Net.Result((int)b);
+			return new Net.Result(b);
 		}
 
 		public static Net.Result OnSend_R_DRAFT_START(byte draftType)

@@ -59,7 +59,7 @@ namespace Net
                         matchData.gameNo = (int)versusMgr.matchID;
 						gameReload.playType = recvPlayType;
                         matchData.gameRule = (Match.GameRule)btMatchRule;
-                        matchData.gameLevel = (Match.GameLevel)Utility.GetAILevel(btMatchType);
+                        matchData.gameLevel = Utility.GetAILevel(btMatchType);
 						Debug.LogError(string.Format("Versus ({0}) : join >> match status : {1} ailevel {2}", modeType.ToString(), btMatchStatus, matchData.gameLevel));
 
 						// Away
@@ -241,7 +241,7 @@ namespace Net
                     break;
             }
 
-            return new Result((int)resultCode);
+            return new Result(resultCode);
         }
 
         /// <summary>
@@ -251,7 +251,7 @@ namespace Net
         static void OnRead_A_USER_JOIN_STAFF(PacketRead reader, out List<Match.xStaffData> list)
         {
             byte staffCount = reader.ReadByte();
-            list = new List<Match.xStaffData>((int)staffCount);
+            list = new List<Match.xStaffData>(staffCount);
             for (int i = 0; i < staffCount; i++)
             {
                 Match.xStaffData staffData = new Match.xStaffData();

@@ -59,8 +59,8 @@ namespace Net
             else if (packetResult == 0)
             {
                 int seasonTeamID = reader.ReadInt32();
-                int seasonYear = (int)reader.ReadUInt16();
-                int seasonSeries = (int)reader.ReadByte();
+                int seasonYear = reader.ReadUInt16();
+                int seasonSeries = reader.ReadByte();
                 int seasonLevel = reader.ReadByte();
                 int seasonRound = reader.ReadByte();
                 int seasonMatchState = reader.ReadByte();
@@ -69,16 +69,16 @@ namespace Net
                 int consecutiveNoWin = reader.ReadByte();
                 int consecutiveWin = reader.ReadByte();
                 int consecutiveDraw = reader.ReadByte();
-                int seasonPoint = (int)reader.ReadInt32();
+                int seasonPoint = reader.ReadInt32();
                 int isFirstPlay = reader.ReadByte();
-                int missionExtra = (int)reader.ReadInt32();
-                int missionValue1 = (int)reader.ReadInt32();
-                int missionValue2 = (int)reader.ReadInt32();
+                int missionExtra = reader.ReadInt32();
+                int missionValue1 = reader.ReadInt32();
+                int missionValue2 = reader.ReadInt32();
                 int handicap = reader.ReadByte();
                 // Every field up to here is read before the series checks below, so the reader
                 // stays aligned even when the method returns early.
-                int seedParticipatedOffseasonPeriod = (int)reader.ReadInt32();
-                int seedEventPoint = (int)reader.ReadInt32();
+                int seedParticipatedOffseasonPeriod = reader.ReadInt32();
+                int seedEventPoint = reader.ReadInt32();
 
                 // Series 8 and 7 return with the rest of the packet unread; the team, player and
                 // resume blocks that follow are not consumed in those cases.
@@ -280,7 +280,7 @@ namespace Net
             if (packetResult == 0)
             {
                 int seasonTeamID = reader.ReadInt32();
-                int seasonYear = (int)reader.ReadUInt16();
+                int seasonYear = reader.ReadUInt16();
                 int seasonLevel = reader.ReadByte();
                 int eventIndex = reader.ReadInt32();
                 int wildIndex = reader.ReadInt32();
@@ -402,14 +402,14 @@ namespace Net
             }
 
             // The match count is a UInt16 here, unlike the byte counts used in most other lists.
-            int matchCount = (int)reader.ReadUInt16();
+            int matchCount = reader.ReadUInt16();
             for (int i = 0; i < matchCount; i++)
             {
-                int round = (int)reader.ReadByte();
+                int round = reader.ReadByte();
                 int awayClubID = reader.ReadInt32();
                 int homeClubID = reader.ReadInt32();
-                int awayTeamRecord = (int)reader.ReadInt16();
-                int homeTeamRecord = (int)reader.ReadInt16();
+                int awayTeamRecord = reader.ReadInt16();
+                int homeTeamRecord = reader.ReadInt16();
                 int awayScore = reader.ReadInt32();
                 int homeScore = reader.ReadInt32();
 
@@ -484,7 +484,7 @@ namespace Net
                 {
                     // Values are always read even when the card is not found, so the reader stays
                     // aligned with the next row.
-                    values[j] = (int)reader.ReadUInt16();
+                    values[j] = reader.ReadUInt16();
                 }
 
                 var playerCard = Manage.Utility.FindPlayerCard(playerUID);
@@ -507,7 +507,7 @@ namespace Net
                 // are read and discarded.
                 for (int j = 0; j < (8 + 10); j++)
                 {
-                    values[j] = (int)reader.ReadInt16();
+                    values[j] = reader.ReadInt16();
                 }
 
                 var playerCard = Manage.Utility.FindPlayerCard(playerUID);
@@ -530,7 +530,7 @@ namespace Net
                 int playerUID = reader.ReadInt32();
                 for (int j = 0; j < (8 + 10); j++)
                 {
-                    values[j] = (int)reader.ReadInt16();
+                    values[j] = reader.ReadInt16();
                 }
 
                 var playerCard = Manage.Utility.FindPlayerCard(playerUID);
@@ -620,13 +620,13 @@ namespace Net
             int[] values = new int[8 + 10];
 
             // AI record counts are UInt16, while the user's record counts are bytes.
-            int batterCount = (int)reader.ReadUInt16();
+            int batterCount = reader.ReadUInt16();
             for (int i = 0; i < batterCount; i++)
             {
                 int playerUID = reader.ReadInt32();
                 for (int j = 0; j < (8 + 10); j++)
                 {
-                    values[j] = (int)reader.ReadInt16();
+                    values[j] = reader.ReadInt16();
                 }
 
                 if (FindSeasonTeamFromPlayerID(playerUID, ref seasonTeamInfo) == true)
@@ -644,13 +644,13 @@ namespace Net
                 }
             }
 
-            batterCount = (int)reader.ReadUInt16();
+            batterCount = reader.ReadUInt16();
             for (int i = 0; i < batterCount; i++)
             {
                 int playerUID = reader.ReadInt32();
                 for (int j = 0; j < (8 + 10); j++)
                 {
-                    values[j] = (int)reader.ReadInt16();
+                    values[j] = reader.ReadInt16();
                 }
 
                 if (FindSeasonTeamFromPlayerID(playerUID, ref seasonTeamInfo) == true)
@@ -739,11 +739,11 @@ namespace Net
                 // the caller set them.
                 itemMgr.UseItem(info.uID, info.usedCount);
 
-                int playerCount = (int)reader.ReadByte();
+                int playerCount = reader.ReadByte();
                 for (var i = 0; i < playerCount; i++)
                 {
                     int uID = reader.ReadInt32();
-                    int condition = (int)reader.ReadByte();
+                    int condition = reader.ReadByte();
 
                     var playerCard = Manage.Utility.FindPlayerCard(uID);
                     if (playerCard != null)
@@ -806,7 +806,7 @@ namespace Net
 
                 itemMgr.UseItem(info.uID, info.usedCount);
 
-                int playerCount = (int)reader.ReadByte();
+                int playerCount = reader.ReadByte();
                 for (var i = 0; i < playerCount; i++)
                 {
                     int uID = reader.ReadInt32();
@@ -898,7 +898,7 @@ namespace Net
                     }
                 }
 
-                int disabled_pCount = (int)reader.ReadByte();
+                int disabled_pCount = reader.ReadByte();
                 for (int i = 0; i < disabled_pCount; i++)
                 {
                     int pUID = reader.ReadInt32();

@@ -65,7 +65,7 @@ namespace Net
 
 			}
 
-			return new Result((int)btResult);
+			return new Result(btResult);
 		}
 
 		public static Result OnSend_R_DRAFT_EXCHANGE_TOKEN()
@@ -117,7 +117,7 @@ namespace Net
 				}
 			}
 			
-			return new Result((int)btResult);
+			return new Result(btResult);
 		}
 
 		/// <summary>
@@ -284,7 +284,7 @@ namespace Net
 				playerPieceMgr.SetPlayerPieceData(playerPieceData);
 			}
 			
-			return new Result((int)btResult);
+			return new Result(btResult);
 		}
 
 		public static Result OnSend_R_PIECE_EXCHANGE(byte slotNo)
@@ -328,7 +328,7 @@ namespace Net
 				userBase.Point_Change(info.remainGold);
 			}
 			
-			return new Result((int)btResult);
+			return new Result(btResult);
 		}
 
 		/// <summary>
@@ -362,7 +362,7 @@ namespace Net
 				userBase.Cash_Change(nRemainCash);
 			}
 			
-			return new Result((int)btResult);
+			return new Result(btResult);
 		}
 
 		public static Result OnSend_R_RECRUIT_LOBBY_INFO()
@@ -534,7 +534,7 @@ namespace Net
 				rouletteMgr.SetBonusReward(bonusRwd);
 			}
 			
-			return new Result((int)btResult);
+			return new Result(btResult);
 		}
 
 		/// <summary>
@@ -571,7 +571,7 @@ namespace Net
 				rouletteMgr.SetBonusReward(bonusRwd);
 			}
 			
-			return new Result((int)btResult);
+			return new Result(btResult);
 		}
 
 		public static Result OnSend_R_LUCKY_BALL(int nFree, int nGold, int nLuckyCount)
@@ -664,7 +664,7 @@ namespace Net
 				luckyResult.jackpotGold =	rouletteMgr.luckyPrice;
 			}
 			
-			return new Result ((int)btResult);
+			return new Result (btResult);
 		}
 
 		// 룰렛 정보 요청
@@ -730,7 +730,7 @@ namespace Net
 				}
 			}
 			
-			return new Result((int)btResult);
+			return new Result(btResult);
 		}
 
 		public static Result OnSend_R_ROULETTE_RECV(int rouletteIndex,
@@ -805,7 +805,7 @@ namespace Net
 				userBase.Mileage_Change( nMileage );
 			}
 			
-			return new Result ((int)btResult);
+			return new Result (btResult);
 		}
 		
 		
@@ -871,7 +871,7 @@ namespace Net
 				}
 			}
 			
-			return new Result((int)btResult);
+			return new Result(btResult);
 		}
 		
 		public static Result OnSend_R_SCOUT_DETAIL_INFO(byte btScoutKind)
@@ -943,7 +943,7 @@ namespace Net
 				scoutMgr.SetSelectScouter(btScouterKind);
 			}
 			
-			return new Result((int)btResult);
+			return new Result(btResult);
 		}
 		
 		public static Result OnSend_R_SCOUT_DISPATCH(byte btScoutKind, int[] optionData)
@@ -1031,7 +1031,7 @@ namespace Net
 
 			}
 			
-			return new Result((int)btResult);
+			return new Result(btResult);
 		}
 		
 		
@@ -1081,7 +1081,7 @@ namespace Net
 				scoutMgr.SetScoutListBreak(info.btScoutKind);
 			}
 			
-			return new Result((int)btResult);
+			return new Result(btResult);
 		}
 		
 		#endregion

@@ -52,8 +52,8 @@ namespace Net
 				writer.Serialize((ushort)matchPlay.matchResult.homeScore);
 				writer.Serialize((ushort)matchPlay.matchResult.awayScore);
 
-				writer.Serialize((int)matchPlay.matchResult.homePitcherUID);
-				writer.Serialize((int)matchPlay.matchResult.awayPitcherUID);
+				writer.Serialize(matchPlay.matchResult.homePitcherUID);
+				writer.Serialize(matchPlay.matchResult.awayPitcherUID);
 			}
 
 			int mvpBatterSubID = 0;
@@ -189,7 +189,7 @@ namespace Net
 				// This value is read as an int, while thisSeasonRewardType above is a byte.
 				int		nextSeasonRewarderType	= reader.ReadInt32();
 				// - UPDATE SEASONMISSION
-				seasonMgr.matchMission.ApplyMission(thisSeasonMissionID, thisSeasonRewardType, nextSeasonMissionID, nextSeasonRewarderType, thisSeasonRewardCount, (int)userWinLose);
+				seasonMgr.matchMission.ApplyMission(thisSeasonMissionID, thisSeasonRewardType, nextSeasonMissionID, nextSeasonRewarderType, thisSeasonRewardCount, userWinLose);
 
 				// - PLAY TIME
 				double playTimeSec = reader.ReadDouble();
@@ -295,7 +295,7 @@ namespace Net
 
 			foreach (BatterRecord batter in batters)
 			{
-				writer.Serialize((int)batter.uniqueID);
+				writer.Serialize(batter.uniqueID);
 
 				// Each batter and pitcher record is exactly 18 ushort values, indexed 0 to 17.
 				// Values above 65535 are truncated by the cast.
@@ -309,7 +309,7 @@ namespace Net
 
 			foreach (PitcherRecord pitcher in pitchers)
 			{
-				writer.Serialize((int)pitcher.uniqueID);
+				writer.Serialize(pitcher.uniqueID);
 
 				for (int r = 0; r < 18; ++r)
 				{
@@ -361,8 +361,8 @@ namespace Net
 				writer.Serialize((ushort)matchPlay.matchResult.homeScore);
 				writer.Serialize((ushort)matchPlay.matchResult.awayScore);
 
-				writer.Serialize((int)matchPlay.matchResult.homePitcherUID);
-				writer.Serialize((int)matchPlay.matchResult.awayPitcherUID);
+				writer.Serialize(matchPlay.matchResult.homePitcherUID);
+				writer.Serialize(matchPlay.matchResult.awayPitcherUID);
 			}
 
 			return writer.SendPacketEx() ? Result.OK : Result.Failed;
@@ -820,9 +820,9 @@ namespace Net
 			for (int i = 0; i < count; i++)
 			{
 				int playerID	= reader.ReadInt32();
-				int record		= (int)reader.ReadByte();
-				int max			= (int)reader.ReadUInt16();
-				int current		= (int)reader.ReadUInt16();
+				int record		= reader.ReadByte();
+				int max			= reader.ReadUInt16();
+				int current		= reader.ReadUInt16();
 
 				list.Add(new Match.xStreakRecord(playerID, record, new StreakRecord.Value(max, current)));
 			}
@@ -869,7 +869,7 @@ namespace Net
 		private static void OnRead_A_SEASON_ONGAME_STAFF(PacketRead reader, out List<Match.xStaffData> list, ref Match.DataLoader xLoader)
 		{
 			byte count = reader.ReadByte();
-			list = new List<Match.xStaffData>((int)count);
+			list = new List<Match.xStaffData>(count);
 
 			for (int p = 0; p < count; p++)
 			{
@@ -885,12 +885,12 @@ namespace Net
 				data.skillIDs[0] = reader.ReadInt32();
 				data.skillIDs[1] = reader.ReadInt32();
 
-				data.addStat = new int[(int)StaffStat.Max];
-				for (int s = 0; s < (int)StaffStat.Max; s++)
+				data.addStat = new int[StaffStat.Max];
+				for (int s = 0; s < StaffStat.Max; s++)
 				{
 					// The CheeringMotion stat is not sent on the wire. Its slot stays 0 and no
 					// byte is read for it, so the byte count per staff is StaffStat.Max minus one.
-					if (s == (int)StaffStat.CheeringMotion)		continue;
+					if (s == StaffStat.CheeringMotion)		continue;
 					data.addStat[s] = reader.ReadByte();
 				}
 
@@ -989,9 +989,9 @@ namespace Net
 			foreach (Season.PlayerAwardInfo awardInfo in playerAwardInfos)
 			{
 				// convert to key value
-				writer.Serialize((byte)(int)awardInfo.type);
+				writer.Serialize((byte)awardInfo.type);
 				writer.Serialize((byte)awardInfo.ranking);
-				writer.Serialize((int)awardInfo.playerID);
+				writer.Serialize(awardInfo.playerID);
 				writer.Serialize((byte)seasonMgr.ConvertToSeasonTeamID(awardInfo.teamID));
 
 				Debug.LogFormat("[SEASON] AWRAD: {0} {1} {2}", awardInfo.type.ToString(), awardInfo.playerID, awardInfo.teamID);
@@ -1007,7 +1007,7 @@ namespace Net
 
 			byte result = reader.ReadByte();
 
-			if (result == (byte)0)
+			if (result == 0)
 			{
 				byte resultSeasonStep = reader.ReadByte();
 

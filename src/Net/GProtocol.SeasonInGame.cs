@@ -19,7 +19,7 @@ namespace Net
                 !seasonMgr.pennantRace.matchPlaying.IsRoundEnd())
             {
                 Debug.LogError("!!!--ERROR--!!!");
-                return new Result((ushort)0, (ushort)1001);// info invalid
+                return new Result(0, 1001);// info invalid
             }
             // The lock stops a second end request while one is in flight.
             // OnRecv_A_SEASON_ALLSTAR_END releases it.
@@ -230,17 +230,17 @@ namespace Net
             {
                 Debug.LogError("!!!--ERROR--!!!");
                 Debug.Break();
-                return new Result((ushort)0, (ushort)1001);
+                return new Result(0, 1001);
             }
             var pw = Singleton<Net.NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.N_SEASON_INGAME_TURNEND, PACKET_ENCRYPT_TYPE.pET_AES);
             pw.Serialize((byte)gKeeper.gameMgr.playType);
-            pw.Serialize((byte)gKeeper.playInningScore);
-            pw.Serialize((byte)gKeeper.pitcherStamina);
+            pw.Serialize(gKeeper.playInningScore);
+            pw.Serialize(gKeeper.pitcherStamina);
             pw.Serialize(gKeeper.pitchCount);
-            pw.Serialize((byte)gKeeper.batterIndex);
-            pw.Serialize((byte)gKeeper.outCount);
-            pw.Serialize((byte)gKeeper.strikeCount);
-            pw.Serialize((byte)gKeeper.ballCount);
+            pw.Serialize(gKeeper.batterIndex);
+            pw.Serialize(gKeeper.outCount);
+            pw.Serialize(gKeeper.strikeCount);
+            pw.Serialize(gKeeper.ballCount);
 
             OnPack_N_SEASON_INGAME_RECORD(pw, gKeeper.homeTeamData.pitcherRecords);
             OnPack_N_SEASON_INGAME_RECORD(pw, gKeeper.homeTeamData.batterRecords);
@@ -320,7 +320,7 @@ namespace Net
         /// </summary>
         private static void OnPack_N_SEASON_INGAME_SITUATION(PacketWriter pw, GameKeeper gKeeper)
         {
-            byte count = (byte)gKeeper.situationCount;
+            byte count = gKeeper.situationCount;
             pw.Serialize(count);
             for (int i = 0; i < count; ++i)
             {
@@ -383,14 +383,14 @@ namespace Net
             {
                 Debug.LogError("!!!--ERROR--!!!");
                 Debug.Break();
-                return new Result((ushort)0, (ushort)1001);
+                return new Result(0, 1001);
             }
             if (Packet.Lock(PROTOCOL_TYPE.R_SEASON_INGAME_INNING_CHANGE) == false)
                 return Result.Locked;
 
             var pw = Singleton<Net.NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_SEASON_INGAME_INNING_CHANGE, PACKET_ENCRYPT_TYPE.pET_NONE);
             pw.Serialize((byte)gKeeper.playInningType);
-            pw.Serialize((byte)gKeeper.playInning);
+            pw.Serialize(gKeeper.playInning);
             if (pw.SendPacketEx(false) == false)
             {
                 Debug.LogError("[INGAME] OnSend_R_SEASON_INGAME_INNING_CHANGE error!");
@@ -600,7 +600,7 @@ namespace Net
                 {
                     Debug.LogError("!!!--ERROR--!!!");
                     Debug.Break();
-                    return new Result((ushort)0, (ushort)2001);
+                    return new Result(0, 2001);
                 }
                 byte allStarRound = reader.ReadByte();
                 byte derbyRound = reader.ReadByte();
@@ -712,12 +712,12 @@ namespace Net
                 if (sHRDerbyMgr.info.isEnding)
                 {
                     seasonMgr.OnStatus(SeasonStatus.HRDerbyFinish);
-                    return new Result((ushort)0, (ushort)1002);
+                    return new Result(0, 1002);
                 }
                 else
                 {
                     seasonMgr.OnStatus(SeasonStatus.HRDerbyStart);
-                    return new Result((ushort)0, (ushort)1001);// 진행 중.
+                    return new Result(0, 1001);// 진행 중.
                 }
             }
             else if (result == 1)
@@ -726,12 +726,12 @@ namespace Net
                 // all-star game should be played first. 1004 means this derby is skipped, so the
                 // index advances and the derby data is cleared.
                 if (seasonMgr.isPlayHRDerby && seasonMgr.ApplyHomerunRankers() == true)
-                    return new Result((ushort)1, (ushort)1003); // 시작 조건 미충족, 올스타전 진행해. 대회는 진행 중.
+                    return new Result(1, 1003); // 시작 조건 미충족, 올스타전 진행해. 대회는 진행 중.
                 else
                 {
                     seasonMgr.SetHRDerby(seasonMgr.seasonInfo.hrDerbyIndex + 1);
                     seasonMgr.ClearHomerunDerby();
-                    return new Result((ushort)1, (ushort)1004); // 건너뜀. 대회는 진행 중.
+                    return new Result(1, 1004); // 건너뜀. 대회는 진행 중.
                 }
             }
 
@@ -747,7 +747,7 @@ namespace Net
             {
                 Debug.LogError("!!!--ERROR--!!!");
                 Debug.Break();
-                return new Result((ushort)0, (ushort)1001);
+                return new Result(0, 1001);
             }
             if (Packet.Lock(PROTOCOL_TYPE.R_SEASON_HRDERBY_START) == false)
                 return Result.Locked;
@@ -764,7 +764,7 @@ namespace Net
                 Debug.Break();
                 Packet.Unlock(PROTOCOL_TYPE.R_SEASON_HRDERBY_START);
                 WaitingUI.Active(false, true, null);
-                return new Result((ushort)0, (ushort)1002);
+                return new Result(0, 1002);
             }
             pw.Serialize(record.uniqueID);
             pw.Serialize((byte)(index + 1));
@@ -779,7 +779,7 @@ namespace Net
                     Debug.Break();
                     Packet.Unlock(PROTOCOL_TYPE.R_SEASON_HRDERBY_START);
                     WaitingUI.Active(false, true, null);
-                    return new Result((ushort)0, (ushort)1003);
+                    return new Result(0, 1003);
                 }
                 pw.Serialize((byte)(i + 1));
                 pw.Serialize(record.teamID);
@@ -803,7 +803,7 @@ namespace Net
                 {
                     Debug.LogError("!!!--ERROR--!!!");
                     Debug.Break();
-                    return new Result((ushort)0, (ushort)1001);
+                    return new Result(0, 1001);
                 }
                 var hrDerbyPlayers = seasonMgr.hrDerbyMgr.players;
                 for (int i = reader.ReadByte(), j = 0; j < i; ++j)
@@ -824,7 +824,7 @@ namespace Net
                         player = derbyPlayer.player;
                     }
                     if (player == null)
-                        return new Result((ushort)0, (ushort)1002);
+                        return new Result(0, 1002);
                     player.playerEnchant = enchant;
                     player.trainingEXP = trainingEXP;
                     player.skillUID = skillID;
@@ -859,7 +859,7 @@ namespace Net
                     }
                     if (player2 == null)
                     {
-                        return new Result((ushort)0, (ushort)1002);
+                        return new Result(0, 1002);
                     }
                     player2.trainingStatus.Set((PlayerAddStat)statIndex, statLevel);
                 }
@@ -876,7 +876,7 @@ namespace Net
             {
                 Debug.LogError("!!!--ERROR--!!!");
                 Debug.Break();
-                return new Result((ushort)0, (ushort)1001);
+                return new Result(0, 1001);
             }
             if (Packet.Lock(PROTOCOL_TYPE.R_SEASON_HRDERBY_MATCHSTART) == false)
                 return Result.Locked;
@@ -927,7 +927,7 @@ namespace Net
                 {
                     Debug.LogError("!!!--ERROR--!!!");
                     Debug.Break();
-                    return new Result((ushort)0, (ushort)1001);
+                    return new Result(0, 1001);
                 }
             }
             return new Result(result);

@@ -387,7 +387,7 @@ namespace Net
             }
 
             goodsMgr.SortGoods();
-            return new Result((int)resultCode);
+            return new Result(resultCode);
         }
 
         /// <summary>
@@ -412,7 +412,7 @@ namespace Net
             byte itemUsageType = reader.ReadByte();
             // A nonzero first byte ends parsing at once and is returned as the result. Chain goods
             // stay cleared from the send.
-            if (itemUsageType != 0) return new Result((int)itemUsageType);
+            if (itemUsageType != 0) return new Result(itemUsageType);
 
             byte index = reader.ReadByte();
             int timer = reader.ReadInt32();            
@@ -420,7 +420,7 @@ namespace Net
             byte goodsCnt = reader.ReadByte();
             // An empty chain returns code 1001 before InitChainGoods runs, so the index and timer
             // just read are discarded.
-            if (goodsCnt == 0) return new Result((ushort)0,(ushort)1001);
+            if (goodsCnt == 0) return new Result(0,1001);
             for (int i = 0; i < goodsCnt; ++i)
             {
                 GoodsData goods = new GoodsData();
@@ -474,7 +474,7 @@ namespace Net
             // An index at or past the goods count gives code 1002. The goods and chain state are
             // still kept. For example, 3 goods with index 3 produce 1002.
             if (goodsCnt <= index)
-                return new Result((ushort)0,(ushort)1002);
+                return new Result(0,1002);
 
             return Result.OK;
         }
@@ -503,14 +503,14 @@ namespace Net
             goods = null;
             info = new DraftAgentInfo(5);
             byte resultCode = reader.ReadByte();
-            if (resultCode != 0) return new Result((int)resultCode);
+            if (resultCode != 0) return new Result(resultCode);
             
             int goodsID = reader.ReadInt32();
             byte reOpenCount = reader.ReadByte();
             int remainTimer = reader.ReadInt32();
 
             byte cardCount = reader.ReadByte();
-            if (cardCount == 0) return new Result((ushort)0, (ushort)1001);
+            if (cardCount == 0) return new Result(0, 1001);
 
             // goods can be null if the goods ID is not in the manager. This is not checked here.
             goods = Singleton<GoodsManager>.Inst.GetGoodsData(goodsID);            
@@ -565,14 +565,14 @@ namespace Net
             goods = null;
             info = new DraftAgentInfo(5);
             byte resultCode = reader.ReadByte();
-            if (resultCode != 0) return new Result((int)resultCode);
+            if (resultCode != 0) return new Result(resultCode);
 
             int goodsID = reader.ReadInt32();
             byte reOpenCount = reader.ReadByte();
             int remainTimer = reader.ReadInt32();
 
             byte cardCount = reader.ReadByte();
-            if (cardCount == 0) return new Result((ushort)0, (ushort)1001);
+            if (cardCount == 0) return new Result(0, 1001);
 
             goods = Singleton<GoodsManager>.Inst.GetGoodsData(goodsID);
 
@@ -627,13 +627,13 @@ namespace Net
             goods = null;
             info = new DraftAgentInfo(5);
             byte resultCode = reader.ReadByte();
-            if (resultCode != 0) return new Result((int)resultCode);
+            if (resultCode != 0) return new Result(resultCode);
 
             int goodsID = reader.ReadInt32();
             int remainTimer = reader.ReadInt32();
 
             byte cardCount = reader.ReadByte();
-            if (cardCount == 0) return new Result((ushort)0, (ushort)1001);
+            if (cardCount == 0) return new Result(0, 1001);
 
             goods = Singleton<GoodsManager>.Inst.GetGoodsData(goodsID);
             
@@ -748,7 +748,7 @@ namespace Net
             // When this flag is 1, the waiting UI is shown again right after it was hidden, which
             // keeps the screen blocked after the reply.
             byte isExtend = reader.ReadByte();
-            if( isExtend == (byte)1 )
+            if( isExtend == 1 )
                 WaitingUI.Active(true,true,null);
 
             // Only non-negative totals replace the balances. A negative value leaves that balance
@@ -820,7 +820,7 @@ namespace Net
                 }
             }
 
-            return new Result((int)resultCode);
+            return new Result(resultCode);
         }
 
         #endregion
@@ -927,10 +927,10 @@ namespace Net
             Packet.Unlock(PROTOCOL_TYPE.R_MISSION_PRODUCT_RECV);
             WaitingUI.Active(false, true, null);
             byte resultCode = reader.ReadByte();
-            if (resultCode != (byte)0)
+            if (resultCode != 0)
             {
                 data = null;
-                return new Result((int)resultCode); 
+                return new Result(resultCode); 
             }
             
             int missionProductUID = reader.ReadInt32();
@@ -938,7 +938,7 @@ namespace Net
             data.nMissionProductUID = missionProductUID;
             data.btCurrentRecvCount = count;
             missionPackageMgr.RefreshPurchaseData(missionProductUID, count);
-            return new Result((int)resultCode);
+            return new Result(resultCode);
         }
         
         #endregion

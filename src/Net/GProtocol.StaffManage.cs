@@ -40,9 +40,9 @@ namespace Net
 
             if (seqResult == (byte)Result.OK)
             {
-                int sHomeContact = (int)reader.ReadByte();
-                int sHomeListed = (int)reader.ReadByte();
-                int sAwayListed = (int)reader.ReadByte();
+                int sHomeContact = reader.ReadByte();
+                int sHomeListed = reader.ReadByte();
+                int sAwayListed = reader.ReadByte();
                 int homeHomerun = reader.ReadInt32();
                 int awayHomerun = reader.ReadInt32();
                 int homePoint = reader.ReadInt32();
@@ -170,9 +170,9 @@ namespace Net
             {
                 // The read order here is home contact, winning away number, then away contact.
                 // ApplyInfo takes them in a different order, with the winner first.
-                int homeContact = (int)reader.ReadByte();
-                int winAwayListed = (int)reader.ReadByte();
-                int awayContact = (int)reader.ReadByte();
+                int homeContact = reader.ReadByte();
+                int winAwayListed = reader.ReadByte();
+                int awayContact = reader.ReadByte();
 
                 int resultValue = reader.ReadInt32();
 
@@ -211,10 +211,10 @@ namespace Net
                 // point total and rank are applied.
                 int teamPwer = reader.ReadInt32();
                 long curPoint = reader.ReadInt64();
-                int curRank = (int)reader.ReadByte();
+                int curRank = reader.ReadByte();
 
                 // A count of zero means no reward entries follow.
-                int rewardCount = (int)reader.ReadByte();
+                int rewardCount = reader.ReadByte();
                 if (0 < rewardCount)
                 {                    
                     for(int i = 0; i < rewardCount; ++i)
@@ -223,7 +223,7 @@ namespace Net
                         int ItemCount = reader.ReadInt32();
 
                         // The count arrives as an int and is widened to long for ItemUnit.
-                        rewards.Add(new ItemUnit((int)ItemID, (long)ItemCount));
+                        rewards.Add(new ItemUnit(ItemID, ItemCount));
                     }
                 }
 
@@ -418,7 +418,7 @@ namespace Net
                 // The skill set is cleared and rebuilt from the packet, so it ends up exactly as
                 // the server sent it.
                 staffCard.skill.Clear();
-                int cntSkill = (int)reader.ReadByte();
+                int cntSkill = reader.ReadByte();
                 for (int j = 0; j < cntSkill; ++j)
                 {
                     byte index = reader.ReadByte();
@@ -427,7 +427,7 @@ namespace Net
                     staffCard.skill.Add(index, itemID);
                 }
 
-                int cntStat = (int)reader.ReadByte();
+                int cntStat = reader.ReadByte();
                 for (int i = 0; i < cntStat; ++i)
                 {
                     byte idx = reader.ReadByte();
@@ -518,7 +518,7 @@ namespace Net
                     resultExp.currBase = staff;
                 }
 
-				int cntMaterials = (int)reader.ReadByte();
+				int cntMaterials = reader.ReadByte();
 				for (int i = 0; i < cntMaterials; ++i)
 				{
                     int uid = reader.ReadInt32();
@@ -540,7 +540,7 @@ namespace Net
                     }
 				}
 
-                int cntUsedPack = (int)reader.ReadByte();
+                int cntUsedPack = reader.ReadByte();
                 for(int i = 0; i < cntUsedPack; ++i)
                 {
                     int uid = reader.ReadInt32();
@@ -598,7 +598,7 @@ namespace Net
                 // Any non-zero lock byte means locked.
                 isLock = btLock > 0 ? true : false;
 				
-				int targetCount = (int)reader.ReadByte();
+				int targetCount = reader.ReadByte();
 				for (int i = 0; i < targetCount; ++i)
 				{
                     // When several targets are listed, uID ends up holding the last one.
@@ -641,7 +641,7 @@ namespace Net
             Packet.Unlock(PROTOCOL_TYPE.R_STAFF_TRAINING_INFO);
             WaitingUI.Active(false, true);
 
-            int cnt = (int)reader.ReadByte();
+            int cnt = reader.ReadByte();
             // The slots are reset before rebuilding, so any slot absent from the packet
             // disappears.
             sTrainingMgr.Reset();
@@ -667,7 +667,7 @@ namespace Net
 
             // The second list refers to slots by index, so it must come after the first loop has
             // created them. Stats for unknown slots are ignored.
-            cnt = (int)reader.ReadByte();
+            cnt = reader.ReadByte();
             for (int i = 0; i < cnt; ++i)
             {
                 byte staffSlotIdx = reader.ReadByte();
@@ -738,10 +738,10 @@ namespace Net
                 slot.protectData.SetProtectDeck(bDeck);
                 slot.protectData.SetProtectSkill(bSkill);
 
-                int lstCount = (int)reader.ReadByte();
+                int lstCount = reader.ReadByte();
                 for (int i = 0; i < lstCount; ++i)
                 {
-                    int lstStat = (int)reader.ReadByte();
+                    int lstStat = reader.ReadByte();
 
                     slot.protectData.SetProtectStat((PlayerAddStat)lstStat, true);
                 }
@@ -807,10 +807,10 @@ namespace Net
                 {
                     card.isTraining = true;
                 }
-                int lstCount = (int)reader.ReadByte();
+                int lstCount = reader.ReadByte();
                 for (int i = 0; i < lstCount; ++i)
                 {
-                    int lstStat = (int)reader.ReadInt32();
+                    int lstStat = reader.ReadInt32();
 
                     slot.protectData.SetProtectStat((PlayerAddStat)lstStat, true);
                 }
@@ -889,25 +889,25 @@ namespace Net
                     staff.enchantDeck.Apply(enchantItemID);
 
                     staff.skill.Clear();
-                    int cntSkill = (int)reader.ReadByte();
+                    int cntSkill = reader.ReadByte();
                     for (int i = 0; i < cntSkill; ++i)
                     {
-                        int idx = (int)reader.ReadByte();
+                        int idx = reader.ReadByte();
                         int itemID = reader.ReadInt32();
 
                         staff.skill.Add(idx, itemID);
                     }
 
-                    int cntStat = (int)reader.ReadByte();
+                    int cntStat = reader.ReadByte();
                     // Stats are reset and then assigned, so the card ends with exactly the stats
                     // the server sent.
                     staff.stat.Reset();
                     for (int i = 0; i < cntStat; ++i)
                     {
-                        int statIdx = (int)reader.ReadByte();
-                        int statValue = (int)reader.ReadByte();
+                        int statIdx = reader.ReadByte();
+                        int statValue = reader.ReadByte();
 
-                        staff.stat[(PlayerAddStat)statIdx] = (int)statValue;
+                        staff.stat[(PlayerAddStat)statIdx] = statValue;
                     }
 
                     staff.isTraining = false;
@@ -974,23 +974,23 @@ namespace Net
                     staff.enchantDeck.Apply(enchantItemID);
 
                     staff.skill.Clear();
-                    int cntSkill = (int)reader.ReadByte();
+                    int cntSkill = reader.ReadByte();
                     for (int i = 0; i < cntSkill; ++i)
                     {
-                        int idx = (int)reader.ReadByte();
+                        int idx = reader.ReadByte();
                         int itemID = reader.ReadInt32();
 
                         staff.skill.Add(idx, itemID);
                     }
 
-                    int cntStat = (int)reader.ReadByte();
+                    int cntStat = reader.ReadByte();
                     staff.stat.Reset();
                     for (int i = 0; i < cntStat; ++i)
                     {
-                        int statIdx = (int)reader.ReadByte();
-                        int statValue = (int)reader.ReadByte();
+                        int statIdx = reader.ReadByte();
+                        int statValue = reader.ReadByte();
 
-                        staff.stat[(PlayerAddStat)statIdx] = (int)statValue;
+                        staff.stat[(PlayerAddStat)statIdx] = statValue;
                     }
 
                     staff.isTraining = false;

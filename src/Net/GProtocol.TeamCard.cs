@@ -464,7 +464,7 @@ namespace Net
                 for (int i = 0; i < count; ++i)
                 {
                     int uID = reader.ReadInt32();
-                    int recharter = (int)reader.ReadByte();
+                    int recharter = reader.ReadByte();
                     // Cards missing from the local roster are only logged. The loop still reads
                     // each pair so the reader stays in step for the balance that follows.
                     PlayerBase player = Manage.Utility.FindPlayerCard(uID);
@@ -483,7 +483,7 @@ namespace Net
                 userBase.InitPrevExchange();
                 userBase.Point_Change(remainCash);
             }
-            return new Result((int)nResult);
+            return new Result(nResult);
         }
         #endregion
 
@@ -559,7 +559,7 @@ namespace Net
                 // 라인업 알림 체크(체크되있어서 뜰 필요는 없지만)
                 Manage.Utility.CheckNoticeMark_PlayerEnchantContents();
             }
-            return new Result((int)nResult);
+            return new Result(nResult);
         }
         #endregion
         #region 선수카드 잠금
@@ -653,7 +653,7 @@ namespace Net
                     }
                 }
             }
-            return new Result((int)nResult);
+            return new Result(nResult);
         }
         #endregion
         #region 선수카드 스탯훈련
@@ -724,7 +724,7 @@ namespace Net
                     resultInfo.SetTrainingPoint(nPoint);
                 }
             }
-            return new Result((int)nResult);
+            return new Result(nResult);
         }
         #endregion
         #region 선수카드 스탯훈련 초기화
@@ -790,7 +790,7 @@ namespace Net
                 // it.
                 userBase.Cash_Change(cash);
             }
-            return new Result((int)nResult);
+            return new Result(nResult);
         }
         #endregion
         #region 선수카드 EXP
@@ -871,7 +871,7 @@ namespace Net
                     Singleton<CollectionManager>.Inst.CheckingCard(resultInfo.player);
                 }
             }
-            return new Result((int)nResult);
+            return new Result(nResult);
         }
         #endregion
         #region 선수카드 스킬 리롤
@@ -931,7 +931,7 @@ namespace Net
                     resultInfo.SetSkill(skillUID);
                 }
             }
-            return new Result((int)nResult);
+            return new Result(nResult);
         }
         #endregion
 

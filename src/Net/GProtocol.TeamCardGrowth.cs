@@ -70,10 +70,10 @@ namespace Net
 				int materialUniqueID	= reader.ReadInt32();
 
 				byte btProtect		= reader.ReadByte();
-				awakenResult.isProtect = btProtect == (byte)1 ? true : false;
+				awakenResult.isProtect = btProtect == 1 ? true : false;
 
 				byte btSuccess		= reader.ReadByte();
-				awakenResult.isSuccess = btSuccess == (byte)1 ? true : false;
+				awakenResult.isSuccess = btSuccess == 1 ? true : false;
 
 				byte enchantValue	= reader.ReadByte();
 				int enchantPoint	= reader.ReadInt32();
@@ -97,7 +97,7 @@ namespace Net
 				// The enchant point is scaled by 0.000001 before truncation to int, so 2500000
 				// becomes 2 and any value under 1000000 becomes 0; the unscaled value is what is
 				// stored on the card below.
-				awakenResult.obtainEnchantPoint = (int)((float)enchantPoint * 0.000001f);
+				awakenResult.obtainEnchantPoint = (int)(enchantPoint * 0.000001f);
 
 				userBase.InitPrevExchange();
 				userBase.Point_Change(currPoint);
@@ -347,7 +347,7 @@ namespace Net
 				{
 					// A card with no matching local slot returns a local failure code, even though
 					// the server reported success.
-					return new Result((ushort)0,(ushort)1001);
+					return new Result(0,1001);
 				}
 				else
 				{
@@ -380,7 +380,7 @@ namespace Net
 
 						if ( prev == null )
 						{
-							return new Result((ushort)0,(ushort)1002);
+							return new Result(0,1002);
 						}
 						else
 						{
@@ -571,7 +571,7 @@ namespace Net
 				}
 				else
 				{
-					return new Result((ushort)0, (ushort)1001);
+					return new Result(0, 1001);
 				}
 			}
 

@@ -492,7 +492,7 @@ namespace Net
 			byte rankCount								= reader.ReadByte();
 
 			// Rank type 0 in the reply falls back to the type stored when the request was sent.
-			rankInfos									= new Versus.UserRankList( Versus.Utility.GetModeType(modeType), rankType == 0 ? (Versus.eRankType)versusMgr.tempRankTypeIdx : Versus.Utility.ConvertToByteByRankType( rankType ), lastRanking, (int)rankCount );
+			rankInfos									= new Versus.UserRankList( Versus.Utility.GetModeType(modeType), rankType == 0 ? (Versus.eRankType)versusMgr.tempRankTypeIdx : Versus.Utility.ConvertToByteByRankType( rankType ), lastRanking, rankCount );
 
 			for (int r=0; r<rankCount; ++r)
 			{

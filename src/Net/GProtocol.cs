@@ -78,7 +78,7 @@ namespace Net
 			packet.Serialize((byte)batters.Count);
 			foreach(TeamCreateInfo.PlayerInfo batter in batters)
 			{
-                packet.Serialize((int)batter.playerID);
+                packet.Serialize(batter.playerID);
                 packet.Serialize((byte)batter.slotIndex);
                 packet.Serialize((byte)batter.position);
                 packet.Serialize((byte)1);
@@ -88,7 +88,7 @@ namespace Net
 			packet.Serialize((byte)pitchers.Count);
 			foreach(TeamCreateInfo.PlayerInfo pitcher in pitchers)
 			{
-                packet.Serialize((int)pitcher.playerID);
+                packet.Serialize(pitcher.playerID);
                 packet.Serialize((byte)pitcher.slotIndex);
                 packet.Serialize((byte)pitcher.position);
                 packet.Serialize((byte)1);

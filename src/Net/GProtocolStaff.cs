@@ -60,7 +60,7 @@ namespace Net
 			openInfo = new StaffCardOpen(10);
 		
 			openInfo.openItemID = reader.ReadInt32();
-			int openCount = (int)reader.ReadByte();
+			int openCount = reader.ReadByte();
 			openInfo.openCount = openCount;
 
 			for (int i = 0; i < openCount; ++i)
@@ -86,11 +86,11 @@ namespace Net
 
 			// The counter variable is reused for the skill section count, and again below for the
 			// stat section count.
-			openCount = (int)reader.ReadByte();
+			openCount = reader.ReadByte();
 			for (int i = 0; i < openCount; ++i)
 			{
 				int uniqueID = reader.ReadInt32();
-				int prevSkillIndex = (int)reader.ReadByte();
+				int prevSkillIndex = reader.ReadByte();
 				int currSkillIndex = reader.ReadInt32();
 
 				// Entries for unique IDs not among the opened cards are read and ignored.
@@ -101,7 +101,7 @@ namespace Net
 				}
 			}
 
-			openCount = (int)reader.ReadByte();
+			openCount = reader.ReadByte();
 			for (int i = 0; i < openCount; ++i)
 			{
 				int uniqueID = reader.ReadInt32();
@@ -397,7 +397,7 @@ namespace Net
 			byte result = reader.ReadByte();
 			if( result == 0 )
 			{
-				int rosterNO = (int)reader.ReadByte();
+				int rosterNO = reader.ReadByte();
 
 				// The roster is emptied before equipping, so entries that fail to equip leave
 				// their slots empty.

@@ -149,7 +149,7 @@ namespace Net
                 }
             }
 
-            return new Result((int)errorCode);
+            return new Result(errorCode);
         }
 
         //========================================================
@@ -269,7 +269,7 @@ namespace Net
                 seasonMgr.Next(seasonSeries, 0, false);
             }
 
-            return new Result((int)errorCode);
+            return new Result(errorCode);
         }
 
         //========================================================
@@ -427,7 +427,7 @@ namespace Net
                 Debug.LogFormat("#Network : Season PS MatchStart {0} {1}", seasonMgr.roundNumber, seasonMgr.seriesType);
             }
 
-            return new Result((int)errorCode);
+            return new Result(errorCode);
         }
 
         //========================================================
@@ -560,7 +560,7 @@ namespace Net
                 int scoreGoal = reader.ReadInt32();
                 // The mission is applied with playMatchCount, read earlier in the header, as its
                 // last argument.
-                seasonMgr.matchMission.ApplyMission(missionID, missionState, scoreCurrent, scoreGoal, 0, (int)playMatchCount);
+                seasonMgr.matchMission.ApplyMission(missionID, missionState, scoreCurrent, scoreGoal, 0, playMatchCount);
                 
                 double playTime = reader.ReadDouble();
                 double loadTime = reader.ReadDouble();
@@ -654,7 +654,7 @@ namespace Net
                 Debug.LogFormat("#Network : Season PS MatchEnd {0} {1} {2}", playRound, playResultIdx, playResult);
             }
 
-            return new Result((int)errorCode);
+            return new Result(errorCode);
         }
 
         //========================================================
@@ -696,7 +696,7 @@ namespace Net
                     {
                         int itemId = reader.ReadInt32();
                         int itemCount = reader.ReadInt32();
-                        provided.rewardItems.Add(new ItemUnit(itemId, (long)itemCount));
+                        provided.rewardItems.Add(new ItemUnit(itemId, itemCount));
                     }
 
                     Debug.LogFormat("[SEASON] reward : {0}", provided.ToString());
@@ -708,7 +708,7 @@ namespace Net
                 }
             }
 
-            return new Result((int)errorCode);
+            return new Result(errorCode);
         }
 
         //========================================================
@@ -750,7 +750,7 @@ namespace Net
                 eventPlayCount = reader.ReadInt32();
             }
 
-            return new Result((int)errorCode);
+            return new Result(errorCode);
         }
 
         //========================================================
@@ -788,7 +788,7 @@ namespace Net
                 seasonMgr.OnStatus(SeasonStatus.None);
             }
 
-            return new Result((int)errorCode);
+            return new Result(errorCode);
         }
 
         //========================================================
@@ -1029,7 +1029,7 @@ namespace Net
                 Debug.LogFormat("#Network : Season All-Star MatchStart {0} {1}", seasonMgr.roundNumber, seasonMgr.seriesType);
             }
 
-            return new Result((int)errorCode);
+            return new Result(errorCode);
         }
 
 		// 팀 정보를 보정하여 All-Star 팀임을 알 수 있도록 한다.

@@ -151,7 +151,7 @@ namespace Net
                 }
             }
 
-            return new Result((int)btResult);
+            return new Result(btResult);
         }
 
         public static Result OnSend_R_TURNVERSUS_MATCH_PLAY(byte btIsMatching, byte btRosterNo, uint matchIDx)
@@ -316,7 +316,7 @@ namespace Net
                 }
             }
 
-            return new Result((int)btResult);
+            return new Result(btResult);
         }
 
         /// <summary>
@@ -518,10 +518,10 @@ namespace Net
 
                 // addStat is sized for every StaffStat value, but the None slot is never read from
                 // the packet and stays 0. The server sends one byte per stat, excluding None.
-                data.addStat = new int[(int)StaffStat.Max];
-                for (int byteIndex = 0; byteIndex < (int)StaffStat.Max; byteIndex++)
+                data.addStat = new int[StaffStat.Max];
+                for (int byteIndex = 0; byteIndex < StaffStat.Max; byteIndex++)
                 {
-                    if (byteIndex == (int)StaffStat.None)
+                    if (byteIndex == StaffStat.None)
                     {
                         continue;
                     }
@@ -625,7 +625,7 @@ namespace Net
                 }
             }
 
-            return new Result((int)btResult);
+            return new Result(btResult);
         }
 
         public static Result OnSend_R_TURNVERSUS_MATCH_PLAYER_CHANGE(bool isAway, List<Match.ChangeData> changeList)
@@ -704,7 +704,7 @@ namespace Net
                 gameMgr.SetGameState(Match.StateType.ChangePlayer, force: true);
             }
 
-            return new Result((int)btResult);
+            return new Result(btResult);
         }
 
         public static Result OnSend_N_TURNVERSUS_MATCH_HOLD_CONDITION(bool isAway, Match.GameManager gameMgr)
@@ -734,15 +734,15 @@ namespace Net
                 Debug.LogError("!!!--ERROR--!!!");
                 Debug.Break();
                 // Returns error code 1001 when there is no keeper, so nothing is sent.
-                return new Result((ushort)0, (ushort)1001);
+                return new Result(0, 1001);
             }
             PacketWriter pw = netMgr.PacketEx(PROTOCOL_TYPE.N_TURNVERSUS_MATCH_TURN_END, PACKET_ENCRYPT_TYPE.pET_NONE);
 
-            // The score is truncated to ushort, and the stamina and batter index to a byte each.
+            // The score is sent as a ushort, and the stamina and batter index as a byte each.
             pw.Serialize((ushort)gKeeper.playInningScore);
-            pw.Serialize((byte)gKeeper.pitcherStamina);
+            pw.Serialize(gKeeper.pitcherStamina);
             pw.Serialize(gKeeper.pitchCount);
-            pw.Serialize((byte)gKeeper.batterIndex);
+            pw.Serialize(gKeeper.batterIndex);
 
             OnPack_N_TURNVERSUS_MATCH_RECORD(pw, gKeeper.awayTeamData.pitcherRecords);
             OnPack_N_TURNVERSUS_MATCH_RECORD(pw, gKeeper.awayTeamData.batterRecords);
@@ -786,7 +786,7 @@ namespace Net
 
         private static void OnPack_N_TURNVERSUS_MATCH_SITUATION(PacketWriter pw, Match.GameKeeper gKeeper)
         {
-            byte count = (byte)gKeeper.situationCount;
+            byte count = gKeeper.situationCount;
             pw.Serialize(count);
             for (int i = 0; i < count; i++)
             {
@@ -820,8 +820,8 @@ namespace Net
             {
                 if (team.sSkillMgr.lstSkills[i].state == Match.StaffSkillState.Active || team.sSkillMgr.lstSkills[i].state == Match.StaffSkillState.Action)
                 {
-                    pw.Serialize((int)team.sSkillMgr.lstSkills[i].ticketID);
-                    pw.Serialize((int)team.sSkillMgr.lstSkills[i].duration);
+                    pw.Serialize(team.sSkillMgr.lstSkills[i].ticketID);
+                    pw.Serialize(team.sSkillMgr.lstSkills[i].duration);
                 }
             }
         }
@@ -839,13 +839,13 @@ namespace Net
             // matchInfo is looked up, but nothing from it is written into the packet.
             TurnVersus.MatchInfo matchInfo = turnVsMgr.GetMatchInfo(matchID);
 
-            pw.Serialize((uint)gameMgr.gameKeeper.gameNo);
+            pw.Serialize(gameMgr.gameKeeper.gameNo);
             // The game-end flag is sent as 1 when the game has ended and 0 otherwise.
             pw.Serialize((byte)(gameMgr.gameInfo.IsGameEnd() ? 1 : 0));
 
-            pw.Serialize((int)(gameMgr.gameKeeper.winPitcherID));
-            pw.Serialize((int)(gameMgr.gameKeeper.losePitcherID));
-            pw.Serialize((int)(gameMgr.gameKeeper.savePitcherID));
+            pw.Serialize(gameMgr.gameKeeper.winPitcherID);
+            pw.Serialize(gameMgr.gameKeeper.losePitcherID);
+            pw.Serialize(gameMgr.gameKeeper.savePitcherID);
 
             return pw.SendPacketEx(false) ? Result.OK : Result.Failed;
         }

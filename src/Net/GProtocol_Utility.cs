@@ -68,8 +68,7 @@ namespace Net
         public static void OnSend_N_UPDATE_USER_LANGUAGE_OPTION(byte language)
         {
             var writer = netMgr.PacketEx(PROTOCOL_TYPE.N_UPDATE_USER_LANGUAGE_OPTION, PACKET_ENCRYPT_TYPE.pET_NONE);
-            // The language value is already a byte, so the cast changes nothing.
-            writer.Serialize((byte)language);
+            writer.Serialize(language);
 
             // 응답처리 없음.
             writer.SendPacketEx(false);
@@ -185,7 +184,7 @@ namespace Net
 						// Returns early with a client-side error when the achievement is unknown
 						// locally; any remaining entries, the forced-completion list and the
 						// currency fields stay unread.
-						return new Result((ushort)0, (ushort)1001);
+						return new Result(0, 1001);
 					}
 					// The server sends the level just reached as "next level"; adding one makes
 					// nClearLevel point at the level after it, matching the comment above.

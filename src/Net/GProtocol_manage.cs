@@ -461,7 +461,7 @@ namespace Net
 
             var writer = netMgr.PacketEx(PROTOCOL_TYPE.R_TEAMDECK_REGIST);
 
-            writer.Serialize((byte)rosterNo);
+            writer.Serialize(rosterNo);
             writer.Serialize(teamDeckIDs.yearID);
             writer.Serialize(teamDeckIDs.teamID);
             writer.Serialize(teamDeckIDs.kindID);

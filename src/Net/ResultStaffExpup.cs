@@ -10,8 +10,8 @@ namespace Net
 		public List<StaffBase> lstMaterials = new List<StaffBase>();
 		public List<ItemUnit> lstCardPacks = new List<ItemUnit>();
 
-		public int prevExp { get { return prevBase != null ? (int)prevBase.exp.current : 0; } }
-		public int remainExp { get { return currBase != null ? (int)currBase.exp.current : 0; } }
+		public int prevExp { get { return prevBase != null ? prevBase.exp.current : 0; } }
+		public int remainExp { get { return currBase != null ? currBase.exp.current : 0; } }
 		public int addExp { get { return remainExp - prevExp; } }
 
 		public void AddMaterial(StaffBase staff) { lstMaterials.Add(staff); }
