@@ -631,8 +631,7 @@ namespace Net
 				}
 
 				// 이번에 지급된 결과값
-				int nBonusItem			=	reader.ReadInt32();
-				bonusItemID				=	nBonusItem;
+				bonusItemID				=	reader.ReadInt32();
 
 				// 행운의 보상 
 				Roulette.BonusReward bonusRwd	=	new Roulette.BonusReward();

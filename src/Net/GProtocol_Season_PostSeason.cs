@@ -742,8 +742,7 @@ namespace Net
             eventPlayMaxCount = 0;
             if (errorCode == 0)
             {
-                byte seasonSeries = reader.ReadByte();
-                seriesType = seasonSeries;
+                seriesType = reader.ReadByte();
                 // The maximum count comes before the current count on the wire, the reverse of the
                 // parameter order.
                 eventPlayMaxCount = reader.ReadInt32();
