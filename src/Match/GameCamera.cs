@@ -1016,7 +1016,7 @@ namespace Match
                         }
                         else
                         {
-                            this.autoCamData.Add((ICameraData)datList[0]);
+                            this.autoCamData.Add(datList[0]);
                         }
                         break;
 
@@ -1037,7 +1037,7 @@ namespace Match
                         }
                         else
                         {
-                            this.observerData.Add((ICameraData)datList[0]);
+                            this.observerData.Add(datList[0]);
                         }
                         break;
 

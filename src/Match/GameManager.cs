@@ -1960,7 +1960,7 @@ namespace Match
                 CalcAIPitchIndicatorPos();
 
                 BallData data = BallDataTBL.GetBallData(gameInfo.pitchID);
-                ballMgr.BuildSplinePoint(data, gameInfo.ballMovement, (Vector3)GameUtil.aiSimulPitchStart, gameInfo.pitchPos);
+                ballMgr.BuildSplinePoint(data, gameInfo.ballMovement, GameUtil.aiSimulPitchStart, gameInfo.pitchPos);
 
                 // A hit batter returns before steal and swing decisions, so the caller sees no
                 // steal set for this pitch.

@@ -163,7 +163,7 @@ public class GameReward
     public void AddDecoItem(int iID, int count)
     {
         if (0 < iID && 0 < count) {
-            decoItems.Add(new ItemUnit(iID, (long)count));
+            decoItems.Add(new ItemUnit(iID, count));
         }
     }
 

@@ -114,8 +114,8 @@ namespace Match
 		/// </summary>
 		public override bool Initialize()
 		{
-			this.hrBonusTime = (float)SeasonHomerunDefineTBL.GetData(SeasonHomerunDefine.BonusTime);
-			this.hrBonusDistance = (float)SeasonHomerunDefineTBL.GetData(SeasonHomerunDefine.BonusTime_Distance);
+			this.hrBonusTime = SeasonHomerunDefineTBL.GetData(SeasonHomerunDefine.BonusTime);
+			this.hrBonusDistance = SeasonHomerunDefineTBL.GetData(SeasonHomerunDefine.BonusTime_Distance);
 
 			this.gameMgr.awayTeam.controlType = ControlType.Player;
 			this.gameMgr.homeTeam.controlType = ControlType.AI;
@@ -164,7 +164,7 @@ namespace Match
 					// aiRemainTime drops below 10 * 3 = 30.
 					if( (this.aiPlayer != null) && (this.hrRound != null) && (this.aiPlayer.totalCount < this.aiPlayer.simulCount) )
 					{
-						float playTime = this.hrDerby.info.isDrawRound ? (float)SeasonHomerunDefineTBL.GetData(SeasonHomerunDefine.PlayTime_Rematch) : (float)SeasonHomerunDefineTBL.GetData(SeasonHomerunDefine.PlayTime);
+						float playTime = this.hrDerby.info.isDrawRound ? SeasonHomerunDefineTBL.GetData(SeasonHomerunDefine.PlayTime_Rematch) : SeasonHomerunDefineTBL.GetData(SeasonHomerunDefine.PlayTime);
 						if( this.aiRemainTime < ((playTime / (this.aiPlayer.simulCount + 1)) * (this.aiPlayer.simulCount - this.aiPlayer.totalCount)) )		// aiRemainTime에 따라 점수가 다르게 계산되도록했음
 						{
 							this.aiPlayer.AddHomerun( 1, 0f, 0, 0 );
@@ -228,7 +228,7 @@ namespace Match
 					// compares like with like.
 					this.aiRemainTime = this.remainTime = this.userPlayer.remainTime;
 					this.nextThrowTime = this.remainTime - this.throwTime;
-					this.concentrate = ( int )this.userPlayer.concentrate;
+					this.concentrate = this.userPlayer.concentrate;
 				}
 
 				// 콤보 보너스가 있는 경우 콤보의 수치를 가져옴				
@@ -322,7 +322,7 @@ namespace Match
 			// Aims at the strike-zone centre, off by up to 0.1 in a random direction, so pitches
 			// stay easy to hit.
 			this.gameInfo.pitchIndicatorPos = gameInfo.pitchPos =
-				(Vector2)Utility.strikeZoneCenter + UnityEngine.Random.insideUnitCircle * 0.1f;
+				Utility.strikeZoneCenter + UnityEngine.Random.insideUnitCircle * 0.1f;
 			// The table holds speed scaled by 1000.
 			this.gameInfo.ballSpeed = SeasonHomerunDefineTBL.GetData( SeasonHomerunDefine.BallSpeed ) * 0.001f;
 		}

@@ -571,7 +571,7 @@ namespace Match
                 player = gameMgr.homeTeam.FindPitcher(index);
                 if (player != null && player.recorder != null)
                 {
-                    player.recorder.SetRecord((PitcherRecord.Type)type, (int)value, false);
+                    player.recorder.SetRecord((PitcherRecord.Type)type, value, false);
                 }
             }
             #endregion
@@ -587,7 +587,7 @@ namespace Match
                 player = gameMgr.homeTeam.FindBatter(index);
                 if (player != null && player.recorder != null)
                 {
-                    player.recorder.SetRecord((BatterRecord.Type)type, (int)value);
+                    player.recorder.SetRecord((BatterRecord.Type)type, value);
                 }
             }
             #endregion
@@ -603,7 +603,7 @@ namespace Match
                 player = gameMgr.awayTeam.FindPitcher(index);
                 if (player != null && player.recorder != null)
                 {
-                    player.recorder.SetRecord((PitcherRecord.Type)type, (int)value, false);
+                    player.recorder.SetRecord((PitcherRecord.Type)type, value, false);
                 }
             } 
             #endregion
@@ -619,7 +619,7 @@ namespace Match
                 player = gameMgr.awayTeam.FindBatter(index);
                 if (player != null && player.recorder != null)
                 {
-                    player.recorder.SetRecord((BatterRecord.Type)type, (int)value);
+                    player.recorder.SetRecord((BatterRecord.Type)type, value);
                 }
             }
             #endregion
@@ -866,12 +866,12 @@ namespace Match
             // new numbers.
             defenseTeam.pitcher.playerStatus.RefreshStatus();
 
-            defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.Outs, (int)reader.ReadByte(), false);
-            defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.PRuns, (int)reader.ReadByte(), false);
-            defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.PHit, (int)reader.ReadByte(), false);
-            defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.PHomerun, (int)reader.ReadByte(), false);
-            defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.Balls, (int)reader.ReadByte(), false);
-            defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.BallD, (int)reader.ReadByte(), false);
+            defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.Outs, reader.ReadByte(), false);
+            defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.PRuns, reader.ReadByte(), false);
+            defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.PHit, reader.ReadByte(), false);
+            defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.PHomerun, reader.ReadByte(), false);
+            defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.Balls, reader.ReadByte(), false);
+            defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.BallD, reader.ReadByte(), false);
         }
 
         /// <summary>
@@ -1569,7 +1569,7 @@ namespace Match
 
             // Runner roles go over the wire with 10 subtracted. The receiver adds the 10 back. For
             // example, role value 11 is sent as 1.
-            writer.Serialize((byte)((int)player.playerRole - (int)10));
+            writer.Serialize((byte)((int)player.playerRole - 10));
             writer.Serialize((byte)player.runState);
             writer.Serialize((byte)player.aiAttack.currentBase);
              
@@ -1858,7 +1858,7 @@ namespace Match
 
             PacketWriter writer = netMgr.PacketEx( PROTOCOL_TYPE_AX.N_MATCH_DEFENDER_BASE_REACH, PACKET_ENCRYPT_TYPE.pET_NONE);
 
-            writer.Serialize( (byte)( (int)role - (int)10) );
+            writer.Serialize( (byte)( (int)role - 10) );
             writer.Serialize( (byte)throwErrorPlayer);
             writer.Serialize(bOut);
             writer.SendPacketAx(false);
@@ -1917,7 +1917,7 @@ namespace Match
 
             PacketWriter writer = netMgr.PacketEx( PROTOCOL_TYPE_AX.N_MATCH_DEFENDER_BASE_TAG, PACKET_ENCRYPT_TYPE.pET_NONE);
 
-            writer.Serialize( (byte)((int)role - (int)10) );
+            writer.Serialize( (byte)((int)role - 10) );
             writer.Serialize( (byte)throwErrorPlayer);
             writer.Serialize(bOut);
             writer.SendPacketAx(false);
@@ -2206,7 +2206,7 @@ namespace Match
                 }
 
                 byte count = reader.ReadByte();
-                List<ChangeData> datas = new List<ChangeData>((int)count);
+                List<ChangeData> datas = new List<ChangeData>(count);
                 for (int i = 0; i < count; ++i)
                 {
                     int outPlayerID = reader.ReadInt32();
@@ -2336,10 +2336,10 @@ namespace Match
 
             // After AddScore, both stored totals are expected to equal the server's. Any
             // difference is only logged.
-            if (gameInfo.awayScore != (int)awayScore)
+            if (gameInfo.awayScore != awayScore)
                 Debug.LogError("diff away score");
 
-            if (gameInfo.homeScore != (int)homeScore)
+            if (gameInfo.homeScore != homeScore)
                 Debug.LogError("diff home score");
 
             gameMgr.SetGameState(StateType.Score);

@@ -159,12 +159,11 @@ namespace Match
         }
 
         /// <summary>
-        /// effectValue is truncated to int, e.g. 2.7 adds 2. Undo negates the same value, so data
-        /// must not change between Execute and Undo.
+        /// Undo negates the same value, so data must not change between Execute and Undo.
         /// </summary>
         protected void AddStat(StatUnit statUnit, bool bUndo)
         {
-            int adder = (int)data.effectValue;
+            int adder = data.effectValue;
 
             if (bUndo) adder *= -1; 
 

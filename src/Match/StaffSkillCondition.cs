@@ -28,7 +28,7 @@ namespace Match
             for (int i = 0; i < lstTargetPlayers.Count; i++)
             {
                 var playerBase = lstTargetPlayers[i].playerBase;
-                playerBase.condition += (int)data.effectValue;
+                playerBase.condition += data.effectValue;
                 lstTargetPlayers[i].playerBase.SetConditionStatus();
                 lstTargetPlayers[i].playerStatus.RefreshStatus();
             }
@@ -55,7 +55,7 @@ namespace Match
                 if(0 < pushCount)
                 {
                     var playerBase = lstTargetPlayers[i].playerBase;
-                    playerBase.condition -= (int)data.effectValue;
+                    playerBase.condition -= data.effectValue;
                 }
                 else
                 {                    
