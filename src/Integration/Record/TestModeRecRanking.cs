@@ -95,7 +95,7 @@ public class IntegrationRecRanking {
 
         // Team order is the base order. List.Sort is not stable, so ties in a later statistic sort
         // are not guaranteed to keep it.
-        batterRecords.Sort( (Comparison<BatterRecord>)BatterRecord.CompareByTeam );
+        batterRecords.Sort( BatterRecord.CompareByTeam );
     }
 
 
@@ -170,45 +170,45 @@ public class IntegrationRecRanking {
         // RefreshBatterRecords.
         switch( type ) {
             case UnitEnum.PlayerRecord.B_Game:
-                records.Sort( (Comparison<BatterRecord>)BatterRecord.CompareByGame ); break;
+                records.Sort( BatterRecord.CompareByGame ); break;
             case UnitEnum.PlayerRecord.B_Bat:
-                records.Sort( (Comparison<BatterRecord>)BatterRecord.CompareByBat ); break;
+                records.Sort( BatterRecord.CompareByBat ); break;
             case UnitEnum.PlayerRecord.B_SacrificeHit:
-                records.Sort( (Comparison<BatterRecord>)BatterRecord.CompareBySacrificeHit ); break;
+                records.Sort( BatterRecord.CompareBySacrificeHit ); break;
             case UnitEnum.PlayerRecord.B_Hit1:
-                records.Sort( (Comparison<BatterRecord>)BatterRecord.CompareByHit1 ); break;
+                records.Sort( BatterRecord.CompareByHit1 ); break;
             case UnitEnum.PlayerRecord.B_Hit2:
-                records.Sort( (Comparison<BatterRecord>)BatterRecord.CompareByHit2 ); break;
+                records.Sort( BatterRecord.CompareByHit2 ); break;
             case UnitEnum.PlayerRecord.B_Hit3:
-                records.Sort( (Comparison<BatterRecord>)BatterRecord.CompareByHit3 ); break;
+                records.Sort( BatterRecord.CompareByHit3 ); break;
             case UnitEnum.PlayerRecord.B_Homerun:
-                records.Sort( (Comparison<BatterRecord>)BatterRecord.CompareByHomerun ); break;
+                records.Sort( BatterRecord.CompareByHomerun ); break;
             case UnitEnum.PlayerRecord.B_RBI:
-                records.Sort( (Comparison<BatterRecord>)BatterRecord.CompareByRBI ); break;
+                records.Sort( BatterRecord.CompareByRBI ); break;
             case UnitEnum.PlayerRecord.B_Runs:
-                records.Sort( (Comparison<BatterRecord>)BatterRecord.CompareByRuns ); break;
+                records.Sort( BatterRecord.CompareByRuns ); break;
             case UnitEnum.PlayerRecord.B_StrikeOut:
-                records.Sort( (Comparison<BatterRecord>)BatterRecord.CompareByStrikeOut ); break;
+                records.Sort( BatterRecord.CompareByStrikeOut ); break;
             case UnitEnum.PlayerRecord.B_Balls:
-                records.Sort( (Comparison<BatterRecord>)BatterRecord.CompareByBalls ); break;
+                records.Sort( BatterRecord.CompareByBalls ); break;
             case UnitEnum.PlayerRecord.B_BallD:
-                records.Sort( (Comparison<BatterRecord>)BatterRecord.CompareByBallD ); break;
+                records.Sort( BatterRecord.CompareByBallD ); break;
             case UnitEnum.PlayerRecord.B_StealTry:
-                records.Sort( (Comparison<BatterRecord>)BatterRecord.CompareByStealTry ); break;
+                records.Sort( BatterRecord.CompareByStealTry ); break;
             case UnitEnum.PlayerRecord.B_StealSuccess:
-                records.Sort( (Comparison<BatterRecord>)BatterRecord.CompareByStealSuccess ); break;
+                records.Sort( BatterRecord.CompareByStealSuccess ); break;
             case UnitEnum.PlayerRecord.B_AB:
-                records.Sort( (Comparison<BatterRecord>)BatterRecord.CompareByAB ); break;
+                records.Sort( BatterRecord.CompareByAB ); break;
             case UnitEnum.PlayerRecord.B_HIT:
-                records.Sort( (Comparison<BatterRecord>)BatterRecord.CompareByHIT ); break;
+                records.Sort( BatterRecord.CompareByHIT ); break;
             case UnitEnum.PlayerRecord.B_AVG:
-                records.Sort( (Comparison<BatterRecord>)BatterRecord.CompareByAVG ); break;
+                records.Sort( BatterRecord.CompareByAVG ); break;
             case UnitEnum.PlayerRecord.B_OBP:
-                records.Sort( (Comparison<BatterRecord>)BatterRecord.CompareByOBP ); break;
+                records.Sort( BatterRecord.CompareByOBP ); break;
             case UnitEnum.PlayerRecord.B_SLG:
-                records.Sort( (Comparison<BatterRecord>)BatterRecord.CompareBySLG ); break;
+                records.Sort( BatterRecord.CompareBySLG ); break;
             case UnitEnum.PlayerRecord.B_OPS:
-                records.Sort( (Comparison<BatterRecord>)BatterRecord.CompareByOPS ); break;
+                records.Sort( BatterRecord.CompareByOPS ); break;
         }
 
         // False means no player qualified. The out list is still a new, non-null, empty list in
@@ -246,7 +246,7 @@ public class IntegrationRecRanking {
 
         // Team order is the base order. List.Sort is not stable, so ties in a later statistic sort
         // are not guaranteed to keep it.
-        pitcherRecords.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareByTeam );
+        pitcherRecords.Sort( PitcherRecord.CompareByTeam );
     }
 
 
@@ -323,49 +323,49 @@ public class IntegrationRecRanking {
         // RefreshPitcherRecords.
         switch( type ) {
             case UnitEnum.PlayerRecord.P_Game:
-                records.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareByGame ); break;
+                records.Sort( PitcherRecord.CompareByGame ); break;
             case UnitEnum.PlayerRecord.P_Outs:
-                records.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareByOuts ); break;
+                records.Sort( PitcherRecord.CompareByOuts ); break;
             case UnitEnum.PlayerRecord.P_Win:
-                records.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareByWin ); break;
+                records.Sort( PitcherRecord.CompareByWin ); break;
             case UnitEnum.PlayerRecord.P_Lose:
-                records.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareByLose ); break;
+                records.Sort( PitcherRecord.CompareByLose ); break;
             case UnitEnum.PlayerRecord.P_Hold:
-                records.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareByHold ); break;
+                records.Sort( PitcherRecord.CompareByHold ); break;
             case UnitEnum.PlayerRecord.P_Save:
-                records.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareBySave ); break;
+                records.Sort( PitcherRecord.CompareBySave ); break;
             case UnitEnum.PlayerRecord.P_OpponentBat:
-                records.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareByOpponentBat ); break;
+                records.Sort( PitcherRecord.CompareByOpponentBat ); break;
             case UnitEnum.PlayerRecord.P_SacrificeHit:
-                records.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareBySacrificeHit ); break;
+                records.Sort( PitcherRecord.CompareBySacrificeHit ); break;
             case UnitEnum.PlayerRecord.P_PHit:
-                records.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareByPHit ); break;
+                records.Sort( PitcherRecord.CompareByPHit ); break;
             case UnitEnum.PlayerRecord.P_PHomerun:
-                records.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareByPHomerun ); break;
+                records.Sort( PitcherRecord.CompareByPHomerun ); break;
             case UnitEnum.PlayerRecord.P_PRuns:
-                records.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareByPRuns ); break;
+                records.Sort( PitcherRecord.CompareByPRuns ); break;
             case UnitEnum.PlayerRecord.P_PStrikeOut:
-                records.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareByPStrikeOut ); break;
+                records.Sort( PitcherRecord.CompareByPStrikeOut ); break;
             case UnitEnum.PlayerRecord.P_Balls:
-                records.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareByBalls ); break;
+                records.Sort( PitcherRecord.CompareByBalls ); break;
             case UnitEnum.PlayerRecord.P_BallD:
-                records.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareByBallD ); break;
+                records.Sort( PitcherRecord.CompareByBallD ); break;
             case UnitEnum.PlayerRecord.P_QS:
-                records.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareByQS ); break;
+                records.Sort( PitcherRecord.CompareByQS ); break;
             case UnitEnum.PlayerRecord.P_CG:
-                records.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareByCG ); break;
+                records.Sort( PitcherRecord.CompareByCG ); break;
             case UnitEnum.PlayerRecord.P_SHO:
-                records.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareBySHO ); break;
+                records.Sort( PitcherRecord.CompareBySHO ); break;
             case UnitEnum.PlayerRecord.P_Inning:
-                records.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareByInning ); break;
+                records.Sort( PitcherRecord.CompareByInning ); break;
             case UnitEnum.PlayerRecord.P_BSD:
-                records.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareByBSD ); break;
+                records.Sort( PitcherRecord.CompareByBSD ); break;
             case UnitEnum.PlayerRecord.P_ERA:
-                records.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareByERA ); break;
+                records.Sort( PitcherRecord.CompareByERA ); break;
             case UnitEnum.PlayerRecord.P_OBA:
-                records.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareByOBA ); break;
+                records.Sort( PitcherRecord.CompareByOBA ); break;
             case UnitEnum.PlayerRecord.P_WHIP:
-                records.Sort( (Comparison<PitcherRecord>)PitcherRecord.CompareByWHIP ); break;
+                records.Sort( PitcherRecord.CompareByWHIP ); break;
         }
 
         // False means no player qualified. The out list is still a new, non-null, empty list in
