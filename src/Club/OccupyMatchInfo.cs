@@ -277,7 +277,7 @@ namespace Club {
 		public int GetWinCount() {
 			int winCnt = 0;
 			for (int i = 0; i < records.Count; ++i) {
-				if (records[i].result == (int)BallGame.ResultType.Win) {
+				if (records[i].result == BallGame.ResultType.Win) {
 					winCnt++;
 				}
 			}
@@ -287,7 +287,7 @@ namespace Club {
 		public int GetDrawCount() {
 			int drawCnt = 0;
 			for (int i = 0; i < records.Count; ++i) {
-				if (records[i].result == (int)BallGame.ResultType.Draw) {
+				if (records[i].result == BallGame.ResultType.Draw) {
 					drawCnt++;
 				}
 			}
@@ -297,7 +297,7 @@ namespace Club {
 		public int GetLoseCount() {
 			int loseCnt = 0;
 			for (int i = 0; i < records.Count; ++i) {
-				if (records[i].result == (int)BallGame.ResultType.Lose) {
+				if (records[i].result == BallGame.ResultType.Lose) {
 					loseCnt++;
 				}
 			}

@@ -41,7 +41,7 @@ namespace Club
         /// <summary>Average overall of the members, 0 with none.</summary>
         public byte CalcAvgOveall()
         {
-            return Count == 0 ? (byte)0 : (byte)this.Average(x => (int)x.overall);
+            return Count == 0 ? (byte)0 : (byte)this.Average(x => x.overall);
         }
 
         /// <summary>Removes the users whose key is not in the server's list.</summary>

@@ -18,7 +18,7 @@ namespace Club
 			// Packs four bytes into one int, lowest byte first: icon, design, design colour, skin.
 			// For example icon 3, design 1, colour 2, skin 4 gives 0x04020103. A skin ID of 128 or
 			// more sets the sign bit, so the key comes out negative.
-			return (int)(iconID | (designID << 8) | (designColorID << 16) | (skinID << 24));
+			return iconID | (designID << 8) | (designColorID << 16) | (skinID << 24);
 		}
 
 		public static byte MakeEmblemIconID(int emblemKey)

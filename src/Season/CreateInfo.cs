@@ -40,12 +40,12 @@ namespace Season
 		/// </summary>
 		public void AddCreateInfo(CreateBaseInfo info)
 		{
-			if (this.lstCreateInfo.ContainsKey((int)info.difficult))
+			if (this.lstCreateInfo.ContainsKey(info.difficult))
 			{
-				this.lstCreateInfo.Remove((int)info.difficult);
+				this.lstCreateInfo.Remove(info.difficult);
 			}
 
-			this.lstCreateInfo.Add((int)info.difficult, info);
+			this.lstCreateInfo.Add(info.difficult, info);
 		}
 
 		/// <summary>
@@ -70,7 +70,7 @@ namespace Season
 		//##################################################################################
 		private int MakeHash(CreateEventInfo info)
 		{
-			return MakeHash((int)info.difficult, info.evtIndex);
+			return MakeHash(info.difficult, info.evtIndex);
 		}
 
 		/// <summary>

@@ -169,7 +169,7 @@ namespace Season
 			// Half the sum of win gap and loss gap; leader 10-5 against 8-6 gives
 			// ((10-8)+(6-5))*0.5 = 1.5. Draws do not count, and a team ahead of the given top team
 			// gets a negative value.
-			this.gameBehind = (float)(topRankTeam.winCount - this.winCount + (this.loseCount - topRankTeam.loseCount)) * 0.5f;
+			this.gameBehind = (topRankTeam.winCount - this.winCount + (this.loseCount - topRankTeam.loseCount)) * 0.5f;
 		}
 
 		/// <summary> 팀 전적으로 비교

@@ -23,7 +23,7 @@ namespace Versus
 		/// </summary>
 		public byte btRoster
 		{
-			set {roster = (int)value;}
+			set {roster = value;}
 		}
 	}
 

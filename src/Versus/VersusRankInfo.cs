@@ -305,7 +305,7 @@ namespace Versus
 			public RewardItemEx(Type rType, int iID, int iCount)
 			{
 				// The count is widened to long for ItemUnit.
-				item = new ItemUnit(iID, (long)iCount);
+				item = new ItemUnit(iID, iCount);
 				type = rType;
 			}
 
