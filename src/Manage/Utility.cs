@@ -315,8 +315,8 @@ namespace Manage
 		{
 			// Both bounds come from the common table on every call, so changing the table changes
 			// the clamp without a code change.
-			int statMin = (int)GameCommonTBL.GetData(GameCommonData.DefaultStatMin);
-			int statMax = (int)GameCommonTBL.GetData(GameCommonData.DefaultStatMax);
+			int statMin = GameCommonTBL.GetData(GameCommonData.DefaultStatMin);
+			int statMax = GameCommonTBL.GetData(GameCommonData.DefaultStatMax);
 			return Mathf.Clamp(nStat, statMin, statMax);
 		}
 
@@ -1354,7 +1354,7 @@ namespace Manage
 
 			if (pb.playerEnchant.Equals(10))
 			{
-				if (pb.breakValue.Equals((byte)1))
+				if (pb.breakValue.Equals(1))
 				{
 					return false;
 				}
@@ -1362,7 +1362,7 @@ namespace Manage
 
 			if (pb.playerEnchant.Equals(11))
 			{
-				if (pb.breakValue.Equals((byte)2))
+				if (pb.breakValue.Equals(2))
 				{
 					return false;
 				}

@@ -119,7 +119,7 @@ namespace PlayerDraft
         {
             searchInfo.Clear();
 
-            SetSelectSearchPlayer((SearchPlayerInfo)null);
+            SetSelectSearchPlayer(null);
         }
 
         public void SetSelectSearchPlayer(int playerID)

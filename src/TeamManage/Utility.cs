@@ -280,14 +280,14 @@ namespace TeamManage
                         if (1 < uIDs.Count)
                         {
                             MessageBoxUI.Open(MsgType.Ok
-                                , (int)995005
+                                , 995005
                                 , null
                                 , NotiType.Notification);
                         }
                         else
                         {
                             MessageBoxUI.Open(MsgType.Ok
-                                , (int)995004
+                                , 995004
                                 , null
                                 , NotiType.Notification);
                         }

@@ -260,7 +260,7 @@ namespace UILib
 			if (null == prefab)
 				return null;
 
-			GameObject go = Object.Instantiate(prefab) as GameObject;
+			GameObject go = Object.Instantiate(prefab);
 			if (null == go)
 				return null;
 

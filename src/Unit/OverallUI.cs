@@ -79,7 +79,7 @@ namespace Unit
 		{
 			// The bar fills by 150, e.g. 75 gives 0.5, so values above 150 pass a fill over 1 to
 			// UIUtil.
-			UIUtil.SetProgressBar(progress_bar, (float)ovr / 150.0f, true);
+			UIUtil.SetProgressBar(progress_bar, ovr / 150.0f, true);
 		}
 		//--------------------------------------------------------------------
 	}

@@ -231,7 +231,7 @@ namespace Unit
 		/// </summary>
 		public void SetPlayerEnchantEx(PlayerBase player, UnitEnum.CardKind kindType) {
 			if(player != null && enchant != null) {
-				SetPlayerEnchantEx(player.playerEnchant, (int)player.breakValue);
+				SetPlayerEnchantEx(player.playerEnchant, player.breakValue);
 				SetPlayerLimitBreakTeamName(player.breakTeamName);
 			}
 			// Runs even when player or enchant is null, outside the guard above.

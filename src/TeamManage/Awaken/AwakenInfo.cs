@@ -121,7 +121,7 @@ namespace TeamManage.Awaken
                                 protectData      { get { return costInfo != null ? costInfo.protectData : null; } }
 
         public double           awakenProbability
-                                 { get { return ( perData != null ) ? perData.GetPerValue(targetEnchant) : (double)(0); } }
+                                 { get { return ( perData != null ) ? perData.GetPerValue(targetEnchant) : 0; } }
         public long             awakenGoldCost { get { return ( perData != null ) ? perData.glodCost : 0; } }
         public long             awakenCashCost { get { return ( perData != null ) ? perData.cashCost : 0; } }
         public long             protectGlodCost { get { return ( protectData != null ) ? protectData.glodCost : 0; } }

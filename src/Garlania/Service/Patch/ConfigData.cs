@@ -19,7 +19,7 @@ namespace Garlania.Service.Patch {
                     throw new Exception("[ConfigData] jsonClass is Null!");
                 }
 
-                m_dicJson[type.ToString()] = (ConfigJson)jsonClass;
+                m_dicJson[type.ToString()] = jsonClass;
             } catch (Exception e) {
                 throw e;
             }
