@@ -222,8 +222,7 @@ namespace Match
         /// <summary> 카메라 추적 시 속도(이동량)를 리턴합니다. </summary>
         private float CalcTraceSpeed()
         {
-            float speedVal = Time.fixedDeltaTime * traceData.traceSpeed;
-            return speedVal;
+            return Time.fixedDeltaTime * traceData.traceSpeed;
         }
 
         /// <summary> 카메라 제한 설정에 맞는 LookAt target 위치를 리턴합니다. </summary>

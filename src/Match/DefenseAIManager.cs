@@ -398,8 +398,7 @@ namespace Match
 		public PlayerAIAttack GetBaseAheadRunner(DEFENSE_ACTION_BASE b, bool liveOnly)
 		{
 			int baseNo = b == DEFENSE_ACTION_BASE.BaseH ? 4 : (int)b;
-			PlayerAIAttack r = gameMgr.playerMgr.runnerMgr.GetRunnerByCurrentTargetBase(baseNo, !liveOnly);
-			return r;
+			return gameMgr.playerMgr.runnerMgr.GetRunnerByCurrentTargetBase(baseNo, !liveOnly);
 		}
 
 		/// <summary>

@@ -138,8 +138,7 @@ namespace Match
 			// distance.
 			position.z = gameCam.WorldToScreenPoint(Vector3.zero).z;
 			Vector3 ngui = uiCam.WorldToScreenPoint(position);
-			Vector3 temp = ScreenToGameWorld(ngui);
-			return temp;
+			return ScreenToGameWorld(ngui);
 		}
 		#endregion
 

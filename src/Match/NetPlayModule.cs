@@ -116,8 +116,7 @@ namespace Match
         {
             // The countdown shown is set to the full limit before the base entry runs, so the
             // first frame never shows a stale value.
-            var limitTime = GameCommonTBL.GetData(GameCommonData.PVPActionLimitTime);
-            gameInfo.pitchAndStealTime = limitTime;
+            gameInfo.pitchAndStealTime = GameCommonTBL.GetData(GameCommonData.PVPActionLimitTime);
             base.OnEnterPitchAndSteal();
             matchProtocol.OnSend_N_MATCH_SWITCH_DEFFORM();
         }

@@ -221,10 +221,8 @@ namespace Match
 			float xEnd = xStart + unitWidth;
 			float yStart2 = yEnd + unitHeight;
 			
-			Vector2 randomPos = new Vector2( UnityEngine.Random.Range( xStart, xEnd ),
-			                                UnityEngine.Random.Range( yEnd, yStart2 ) );
-
-			return randomPos;
+			return new Vector2( UnityEngine.Random.Range( xStart, xEnd ),
+			                   UnityEngine.Random.Range( yEnd, yStart2 ) );
 		}
 
 		public PlayerPitchStat GetPitch( int pitchID )
