@@ -283,8 +283,7 @@ namespace Auction
                 if (exponent <= 2)
                     exponent = 4;
 
-                long result = (long)Math.Pow(10, exponent - 2);
-                return result;
+                return (long)Math.Pow(10, exponent - 2);
             }
 
             public static int Compare(DayInfo left, DayInfo right)

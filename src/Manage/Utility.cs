@@ -620,8 +620,7 @@ namespace Manage
 			int startLevelTotalExp = GetTotalExpByLevel(kind, level, breakValue);
 			int endLevelTotalExp = GetTotalExpByLevel(kind, level + 1, breakValue);
 
-			float percent = Mathf.Clamp01((float)(exp - startLevelTotalExp) / (float)(endLevelTotalExp - startLevelTotalExp));
-			return percent;
+			return Mathf.Clamp01((float)(exp - startLevelTotalExp) / (float)(endLevelTotalExp - startLevelTotalExp));
 		}
 		// Stadium ----------------------------
 		public static StadiumData GetStadiumData(int stadiumID)

@@ -20,9 +20,7 @@ namespace Garlania.Helper
                 TypeConverter converter = TypeDescriptor.GetConverter(typeof(T));
                 if (converter != null && converter.IsValid(str))
                 {
-                    T value = (T)converter.ConvertFromString(str);
-
-                    return value;
+                    return (T)converter.ConvertFromString(str);
                 }
                 else
                 {

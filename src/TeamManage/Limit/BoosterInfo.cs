@@ -79,8 +79,7 @@ namespace TeamManage.Limit
 		/// </summary>
 		private int CalcBoosterValue(int basic, float ovrPoint, float enchant)
 		{
-			var val = (int)(basic * (1 + ovrPoint + enchant));
-			return val;
+			return (int)(basic * (1 + ovrPoint + enchant));
 		}
 
 		public class PointGroupInfo

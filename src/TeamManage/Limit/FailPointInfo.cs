@@ -40,8 +40,7 @@ namespace TeamManage.Limit
 			var ovrData = LimitBreakFailOVRPointTBL.GetData(mat.cardKind, target.overall, mat.overall);
 			var levelData = LimitBreakFailLevelPointTBL.GetData(mat.cardKind, mat.playerLevel);
 
-			var val = enchantData.GetEnchant(mat.playerEnchant) + ovrData.failPoint + levelData.failPoint;
-			return val;
+			return enchantData.GetEnchant(mat.playerEnchant) + ovrData.failPoint + levelData.failPoint;
 		}
 	}	
 }
