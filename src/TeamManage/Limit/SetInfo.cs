@@ -307,8 +307,7 @@ namespace TeamManage.Limit
 		/// </summary>
 		public void SetItem(bool active)
 		{
-			bool active2 = active;
-			if (active2 && null != itemData && 0 < itemData.nStackCount)
+			if (active && null != itemData && 0 < itemData.nStackCount)
 				isPersentItem = true;
 			else
 				isPersentItem = false;
