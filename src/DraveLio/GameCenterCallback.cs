@@ -62,34 +62,34 @@ namespace DraveLio {
                 // Each list stays null when its key is absent but becomes an empty list when the
                 // key holds an empty array, so callers must handle both.
                 IList appFriendProfileList = message.GetList ("appFriendProfileList");
-                List<GameCenterProfile> array1 = null;
+                List<GameCenterProfile> appFriends = null;
                 if (appFriendProfileList != null) {
-                    array1 = new List<GameCenterProfile>();
+                    appFriends = new List<GameCenterProfile>();
                     // foreach casts each element to IDictionary; an element of any other type
                     // throws InvalidCastException inside the handler.
                     foreach (IDictionary item in appFriendProfileList) {
                         string playerId = item.GetString ("playerId");
                         string gameCenterId = item.GetString ("gameCenterId");
                         string nickname = item.GetString ("nickname");
-                        array1.Add (new GameCenterProfile(playerId, gameCenterId, nickname));
+                        appFriends.Add (new GameCenterProfile(playerId, gameCenterId, nickname));
                     }
                 }
 
                 IList nonAppFriendProfileList = message.GetList ("nonAppFriendProfileList");
-                List<GameCenterProfile> array2 = null;
+                List<GameCenterProfile> nonAppFriends = null;
                 if (nonAppFriendProfileList != null) {
-                    array2 = new List<GameCenterProfile>();
+                    nonAppFriends = new List<GameCenterProfile>();
                     foreach (IDictionary item in nonAppFriendProfileList) {
                         string playerId = item.GetString ("playerId");
                         string gameCenterId = item.GetString ("gameCenterId");
                         string nickname = item.GetString ("nickname");
-                        array2.Add (new GameCenterProfile(playerId, gameCenterId, nickname));
+                        nonAppFriends.Add (new GameCenterProfile(playerId, gameCenterId, nickname));
                     }
 
                 }
 
                 if (callback != null) {
-                    callback (result, array1, array2);
+                    callback (result, appFriends, nonAppFriends);
                 }
             });
             return callbackID;

@@ -65,10 +65,10 @@ namespace Log
             // GetChangeMoney is signed: negative means currency was spent, positive means it was
             // gained. This keeps only the spent part, as a positive amount. Example: -300 gives
             // 300, +500 gives 0, 0 gives 0.
-            var a = userBase.GetChangeMoney(money);
+            var change = userBase.GetChangeMoney(money);
             // Together with GetMoney, at most one of the two is non-zero for a currency, so gained
             // and spent are never both reported for the same change.
-            return a < 0 ? -a : 0;
+            return change < 0 ? -change : 0;
         }
 
 
@@ -77,8 +77,8 @@ namespace Log
         {
             // The mirror of UseMoney, keeping only the gained part. Example: +500 gives 500, -300
             // gives 0, 0 gives 0.
-            var a = userBase.GetChangeMoney(money);
-            return a > 0 ? a : 0;
+            var change = userBase.GetChangeMoney(money);
+            return change > 0 ? change : 0;
         }
 
 

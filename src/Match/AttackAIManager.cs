@@ -81,21 +81,21 @@ namespace Match
 
 		public BaseRunnerState GetBaseRunnerState()
 		{
-			bool b1 = false, b2 = false, b3 = false;
+			bool on1B = false, on2B = false, on3B = false;
 			foreach (PlayerAIAttack r in All())
 			{
 				if (r.isOut || r.isScore) continue;
-				if (r.safeBase == 1) b1 = true;
-				else if (r.safeBase == 2) b2 = true;
-				else if (r.safeBase == 3) b3 = true;
+				if (r.safeBase == 1) on1B = true;
+				else if (r.safeBase == 2) on2B = true;
+				else if (r.safeBase == 3) on3B = true;
 			}
-			if (b1 && b2 && b3) return BaseRunnerState.BaseFull;
-			if (b1 && b2) return BaseRunnerState.Base1B2B;
-			if (b1 && b3) return BaseRunnerState.Base1B3B;
-			if (b2 && b3) return BaseRunnerState.Base2B3B;
-			if (b1) return BaseRunnerState.Base1B;
-			if (b2) return BaseRunnerState.Base2B;
-			if (b3) return BaseRunnerState.Base3B;
+			if (on1B && on2B && on3B) return BaseRunnerState.BaseFull;
+			if (on1B && on2B) return BaseRunnerState.Base1B2B;
+			if (on1B && on3B) return BaseRunnerState.Base1B3B;
+			if (on2B && on3B) return BaseRunnerState.Base2B3B;
+			if (on1B) return BaseRunnerState.Base1B;
+			if (on2B) return BaseRunnerState.Base2B;
+			if (on3B) return BaseRunnerState.Base3B;
 			return BaseRunnerState.None;
 		}
 

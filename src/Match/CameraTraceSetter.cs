@@ -189,10 +189,10 @@ namespace Match
                     if (target.x < -47.0f)
                         target.x = -47.0f;
 
-                    float dist2 = Vector3.Distance(camera.transform.position, target);
-                    if (dist2 > 0.0f)
+                    float distance = Vector3.Distance(camera.transform.position, target);
+                    if (distance > 0.0f)
                     {
-                        bool bfix = dist2 <= traceData.slowDistance;
+                        bool bfix = distance <= traceData.slowDistance;
                         float speedVal = CalcTraceSpeed();
                         target.y = this.cameraSetter.curCameraData.position.y;
                         target.z -= traceData.targetCameraGapPosZ;
@@ -210,10 +210,10 @@ namespace Match
             // Mirrors the wait position in x according to the sign of LRValue.
             float x = gameInfo.LRValue > 0.0f ? traceData.waitMoveX * -1.0f : traceData.waitMoveX;
             Vector3 target = new Vector3(x, traceData.waitMoveY, traceData.waitMoveZ);
-            float dist2 = Vector3.Distance(camera.transform.position, target);
+            float distance = Vector3.Distance(camera.transform.position, target);
             // The step is proportional to the remaining distance, so the camera slows as it
             // arrives.
-            float speedVal = Time.fixedDeltaTime * dist2 * traceData.waitSpeed;
+            float speedVal = Time.fixedDeltaTime * distance * traceData.waitSpeed;
             camera.transform.position = Vector3.MoveTowards(camera.transform.position, target, speedVal);
             goCamera.transform.LookAt(this.CalcLimitLookAt());
             return true;

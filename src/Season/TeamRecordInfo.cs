@@ -99,25 +99,25 @@ namespace Season
 				if (totalRecord != null)
 					totalRecord.Add(batter);
 
-				BatterRecord record2 = batter;
+				BatterRecord batterRecord = batter;
 				if (isUserTeam)
 				{
-					var card = CardManager.Inst.FindCard(record2.uID);
+					var card = CardManager.Inst.FindCard(batterRecord.uID);
 					// For the user team a record is kept only if its card still exists and holds
 					// the same player; otherwise it is dropped from this record but stays in the
 					// totals above.
-					if (null == card || card.playerID != record2.subID)
+					if (null == card || card.playerID != batterRecord.subID)
 						continue;
 
-					if (card.playerEnchant != record2.enchant)
+					if (card.playerEnchant != batterRecord.enchant)
 					{
 						// Copied before changing enchant and break value, so the game record
 						// passed in stays as it was.
-						record2 = record2.Clone();
-						record2.SetBaseInfo(card.playerEnchant, record2.position, card.breakValue);
+						batterRecord = batterRecord.Clone();
+						batterRecord.SetBaseInfo(card.playerEnchant, batterRecord.position, card.breakValue);
 					}
 				}
-				this.AddBatterRecord(record2);
+				this.AddBatterRecord(batterRecord);
 			}
 
 			// 투수
@@ -126,20 +126,20 @@ namespace Season
 				if (totalRecord != null)
 					totalRecord.Add(pitcher);
 
-				PitcherRecord record2 = pitcher;
+				PitcherRecord pitcherRecord = pitcher;
 				if (isUserTeam)
 				{
-					var card = CardManager.Inst.FindCard(record2.uID);
-					if (null == card || card.playerID != record2.subID)
+					var card = CardManager.Inst.FindCard(pitcherRecord.uID);
+					if (null == card || card.playerID != pitcherRecord.subID)
 						continue;
 
-					if (card.playerEnchant != record2.enchant)
+					if (card.playerEnchant != pitcherRecord.enchant)
 					{
-						record2 = record2.Clone();
-						record2.SetBaseInfo(card.playerEnchant, record2.position, card.breakValue);
+						pitcherRecord = pitcherRecord.Clone();
+						pitcherRecord.SetBaseInfo(card.playerEnchant, pitcherRecord.position, card.breakValue);
 					}
 				}
-				this.AddPitcherRecord(record2);
+				this.AddPitcherRecord(pitcherRecord);
 			}
 
 			// 연속

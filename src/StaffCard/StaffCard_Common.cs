@@ -295,8 +295,8 @@ namespace StaffCard
 				// be null.
 				if (null == pTexture && false == string.IsNullOrEmpty(textureNameShiholette))
 				{	// なかった場合、シルエットを参照
-					string path2 = System.IO.Path.Combine (pathStaffphoto, textureNameShiholette);
-					pTexture = AssetLoader.LoadAsset<Texture2D> (path2);
+					string silhouettePath = System.IO.Path.Combine (pathStaffphoto, textureNameShiholette);
+					pTexture = AssetLoader.LoadAsset<Texture2D> (silhouettePath);
 				}
 			}
 			return pTexture;
