@@ -64,13 +64,13 @@ public static class AssetLoader
 	public static T LoadAssetWithInstantiate<T>(string path) where T : Object
 	{
 		T asset = LoadAsset<T>(path);
-		return (null != asset) ? Object.Instantiate(asset) as T : null;
+		return (null != asset) ? Object.Instantiate(asset) : null;
 	}
 
 	public static T LoadAssetWithInstantiate<T>(string bundle, string name) where T : Object
 	{
 		T asset = LoadAsset<T>(bundle, name);
-		return (null != asset) ? Object.Instantiate(asset) as T : null;
+		return (null != asset) ? Object.Instantiate(asset) : null;
 	}
 
 	public static void UnloadUnstaticBundle()

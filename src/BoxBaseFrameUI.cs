@@ -29,7 +29,7 @@ public class BoxBaseFrameUI : MonoBehaviour
 		if( BaseFrameRC == null )
 		{
 			GameObject loadRC = (GameObject)Resources.Load( "BoxUI/BoxBaseFrameRC" );
-			BaseFrameRC = ( Instantiate( loadRC ) as GameObject ).GetComponent< BoxBaseFrameRC >();
+			BaseFrameRC = Instantiate( loadRC ).GetComponent< BoxBaseFrameRC >();
 			GameObjectUtil.AttachObject( gameObject, BaseFrameRC.gameObject );
 			BaseFrameRC.onClose.Add( CloseEvent );
 			// Applies the inspector title; SetTitleStringID afterwards sets the label again.

@@ -44,7 +44,7 @@ public class ClubBoxBaseFrameUI : MonoBehaviour
 		if (null == boxRC)
 		{
 			GameObject loadRC = (GameObject)Resources.Load("BoxUI/ClubBoxBaseFrameRC");
-			boxRC	=	(Instantiate(loadRC) as GameObject).GetComponent<ClubBoxBaseFrameRC>();
+			boxRC	=	Instantiate(loadRC).GetComponent<ClubBoxBaseFrameRC>();
 			GameObjectUtil.AttachObject(gameObject, boxRC.gameObject);
 			boxRC.Load();
 
@@ -61,7 +61,7 @@ public class ClubBoxBaseFrameUI : MonoBehaviour
 		if (isUseTab && null == tabRC)
 		{
 			GameObject loadRC		=	( GameObject)Resources.Load("BoxUI/ClubBoxTabFrameRC");
-			tabRC					=	( Instantiate(loadRC) as GameObject).GetComponent< ClubBoxTabFrameRC >();
+			tabRC					=	Instantiate(loadRC).GetComponent< ClubBoxTabFrameRC >();
 			GameObjectUtil.AttachObject(gameObject, tabRC.gameObject);
 			// Tabs are created from tabCount, while events and names are applied by their own
 			// array lengths, so those arrays should not be longer than tabCount.

@@ -25,7 +25,7 @@ public class ClubBoxBaseLargeFrameUI : MonoBehaviour
 		if( null == boxRC )
 		{
 			GameObject loadRC = (GameObject)Resources.Load("BoxUI/ClubBoxBaseLargeFrameRC");
-			boxRC = (Instantiate(loadRC) as GameObject).GetComponent<ClubBoxBaseLargeFrameRC>();
+			boxRC = Instantiate(loadRC).GetComponent<ClubBoxBaseLargeFrameRC>();
 			GameObjectUtil.AttachObject(gameObject, boxRC.gameObject);
 			boxRC.Load();
 

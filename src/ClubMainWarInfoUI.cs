@@ -422,7 +422,7 @@ public class ClubMainWarInfoUI : UIBase
         /// </summary>
         public void SetDefault()
         {
-            UIUtil.SetTexture(texture_Stadium, (Texture2D)null, false);
+            UIUtil.SetTexture(texture_Stadium, null, false);
             UIUtil.SetTexture(texture_TeamMark, Manage.Utility.GetTeamEmblemTexture("SYVIZO_256x256"), false);
             UIUtil.SetColor(sprite_TeamColor, (Color)new UIColor(10, 47, 88));
             UIUtil.SetActive(label_StadiumName, false);

@@ -40,7 +40,7 @@ public class ClubSlideBoxBaseFrameUI : MonoBehaviour
 		if( null == boxRC )
 		{
 			GameObject box = Resources.Load( "BoxUI/ClubSlideBoxBaseFrameRC" ) as GameObject;
-			boxRC = (Instantiate( box ) as GameObject).GetComponent<ClubSlideBoxBaseFrameRC>();
+			boxRC = Instantiate( box ).GetComponent<ClubSlideBoxBaseFrameRC>();
 			// The frame is attached before boxRC.Load so that SetDepth can find the parent panel.
 			GameObjectUtil.AttachObject( gameObject, boxRC.gameObject );
 			boxRC.Load();

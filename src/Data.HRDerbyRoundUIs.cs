@@ -157,7 +157,7 @@ public class HRDerbyRoundUIs : UIBase
 		HRDerbyRoundUIs HRDRoundUIs = GameObjectUtil.FindChildInComponent<HRDerbyRoundUIs> (goRootObj.transform);
 		if(null == HRDRoundUIs)
 		{
-			GameObject goInst = GameObject.Instantiate(uiPrefab) as GameObject;
+			GameObject goInst = GameObject.Instantiate(uiPrefab);
 			goInst.transform.parent = goRootObj.transform;
 			goInst.transform.localPosition = Vector3.zero;
 			goInst.transform.localScale = Vector3.one;

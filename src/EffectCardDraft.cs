@@ -77,7 +77,7 @@ public class EffectCardDraft : UIBase
 			cardObjList = new DualCardItem[cardList.Length];
 			for(int i=0; i<cardObjList.Length; i++)
 			{
-				cardObjList[i] = Instantiate(dualCard) as DualCardItem;
+				cardObjList[i] = Instantiate(dualCard);
 				
 				GameObject content = GameObjectUtil.FindChildByName(cardList[i], "CardPos");
 				if(null != content)

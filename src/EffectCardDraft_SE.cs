@@ -205,7 +205,7 @@ public class EffectCardDraft_SE : UIBase
 			cardObjList = new DualCardItem[cardList.Length];
 			for(int i=0; i<cardObjList.Length; i++)
 			{
-				cardObjList[i] = Instantiate(dualCard) as DualCardItem;
+				cardObjList[i] = Instantiate(dualCard);
 				cardObjList[i].ApplyClickEvent(OnClick_Select, i);
 
 				GameObject content = GameObjectUtil.FindChildByName(cardList[i], "CardPos");

@@ -71,7 +71,7 @@ public class EffectCardDraft_Staff : UIBase
 			for (int i = 0; i < cardObjList.Length; i++) {
 				// One StaffDualCardUI is created per slot. If a slot has no "CardPos" child, the
 				// card stays unparented and gets no click callback.
-				cardObjList[i] = Object.Instantiate(prefab_Card) as StaffDualCardUI;
+				cardObjList[i] = Object.Instantiate(prefab_Card);
 
 				GameObject parent = GameObjectUtil.FindChildByName(cardList[i], "CardPos");
 				if (null != parent) {

@@ -23,7 +23,7 @@ public class EffectManager : MonoBehaviour
 			return go;
 		string path;
 		GameObject prefab = paths.TryGetValue(type, out path) ? Resources.Load<GameObject>(path) : null;
-		go = prefab != null ? (GameObject)Instantiate(prefab) : new GameObject("Effect_" + type);
+		go = prefab != null ? Instantiate(prefab) : new GameObject("Effect_" + type);
 		go.transform.parent = transform;
 		go.SetActive(false);
 		effects[type] = go;

@@ -32,7 +32,7 @@ public class EffectPlayerAwakenResultBoxUI : UIBase
         // The 3D half is instantiated at the scene root, not under this object, so it has to be
         // hidden on its own when closing.
         if (uiAwaken3D == null)
-            uiAwaken3D = GameObject.Instantiate(prefab_Awaken3D) as EffectPlayerAwaken3D;
+            uiAwaken3D = GameObject.Instantiate(prefab_Awaken3D);
 
         if (null != uiAwaken3D)
         {

@@ -152,7 +152,7 @@ public class EquipmentEquipSelectEquipListUI : UIBase
             {
                 for (int i = 0; i < wrapItemMaxCount - groupItemCount; i++)
                 {
-                    lstGroupDatas.Add(null as List<EquipBase>);
+                    lstGroupDatas.Add(null);
                 }
             }
 

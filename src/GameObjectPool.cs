@@ -34,7 +34,7 @@ public class GameObjectPool : MonoBehaviour
 
 		for (int i = 0; i < count; ++i)
 		{
-			GameObject go = Object.Instantiate(prefab) as GameObject;
+			GameObject go = Object.Instantiate(prefab);
 			go.name = prefab.name;
 			GameObjectUtil.AttachObject(gameObject, go);
 			go.SetActive(false);

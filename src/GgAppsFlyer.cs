@@ -42,7 +42,7 @@ public class GgAppsFlyer
         // The Java method names and argument order must match the main activity's static methods.
         if (getJavaClass() != null)
         {
-            ((AndroidJavaObject)getJavaClass()).CallStatic("_AFSendEvent", evtName);
+            getJavaClass().CallStatic("_AFSendEvent", evtName);
         }
     }
 
@@ -53,7 +53,7 @@ public class GgAppsFlyer
         // Revenue is sent as a float, together with the currency code.
         if (getJavaClass() != null)
         {
-            ((AndroidJavaObject)getJavaClass()).CallStatic("_AFSendPurchaseEvent", revenue, currency);
+            getJavaClass().CallStatic("_AFSendPurchaseEvent", revenue, currency);
         }
     }
 }

@@ -14,7 +14,7 @@ public class GraphTest : MonoBehaviour
 
     void Start()
     {
-        GameObject g = GameObject.Instantiate(graphobj) as GameObject;
+        GameObject g = GameObject.Instantiate(graphobj);
         g.transform.SetParent(transform, false);
 
         graph = g.GetComponent<WMG_Axis_Graph>();

@@ -12,7 +12,7 @@ public class GraphTest2 : MonoBehaviour
 
     void Start()
     {
-        GameObject g = GameObject.Instantiate(graphobj) as GameObject;
+        GameObject g = GameObject.Instantiate(graphobj);
         g.transform.SetParent(transform, false);
         rader = g.GetComponent<WMG_Radar_Graph>();
     }

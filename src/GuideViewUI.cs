@@ -106,7 +106,7 @@ public class GuideViewUI : UIBase
 		// Place the guide above every panel now in the scene, snapping to 90, 140 or 190; for
 		// example a highest depth of 120 gives 140.
 		int depth = 0;
-		UIPanel[] panels = FindObjectsOfType<UIPanel>() as UIPanel[];
+		UIPanel[] panels = FindObjectsOfType<UIPanel>();
 		foreach(UIPanel panel in panels) {
 			depth = Mathf.Max(depth, panel.depth);
 		}

@@ -35,7 +35,7 @@ public class IntegrationRecordInningModeScene : IntegrationRecordSubScene
         AppScene.Change((int)sceneType);
 
         // UIの探索
-        this.uiInningMode = sceneUI.ActiveRecordInningModeSceneUI() as IntegrationRecordInningModeSceneUI;
+        this.uiInningMode = sceneUI.ActiveRecordInningModeSceneUI();
         if (null != this.uiInningMode)
         {
             // Each step group calls back into this scene when its state is entered, so its content

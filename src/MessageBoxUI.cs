@@ -241,7 +241,7 @@ public class MessageBoxUI : UIBase
 		{
 			// Each cost row is a clone of the Group_Cost template. The rows are removed again by
 			// ClearGridList in OnMessage.
-			GameObject goCostCash = GameObject.Instantiate(grupCost) as GameObject;
+			GameObject goCostCash = GameObject.Instantiate(grupCost);
 
 			// Set cost
 			UILabel uiCostLabel = null;
@@ -272,7 +272,7 @@ public class MessageBoxUI : UIBase
 		if (nGold != -1)
 		{
 
-			GameObject goCostGold = GameObject.Instantiate(grupCost) as GameObject;
+			GameObject goCostGold = GameObject.Instantiate(grupCost);
 
 			// Set cost
 			UILabel uiCostLabel = null;
@@ -299,7 +299,7 @@ public class MessageBoxUI : UIBase
 		if (nMileage != -1)
 		{
 
-			GameObject goCostMil = GameObject.Instantiate(grupCost) as GameObject;
+			GameObject goCostMil = GameObject.Instantiate(grupCost);
 
 			// Set cost
 			UILabel uiCostLabel = null;
@@ -327,7 +327,7 @@ public class MessageBoxUI : UIBase
 
 		if (nCP != -1)
 		{
-			GameObject goCostCP = GameObject.Instantiate(grupCost) as GameObject;
+			GameObject goCostCP = GameObject.Instantiate(grupCost);
 
 			// Set cost
 			UILabel uiCostLabel = null;
