@@ -52,7 +52,7 @@ public class AuctionRecruitRegistListItem : UIBase
 
         switch (info.recordType)
         {
-            case (byte)Auction.TradeRecordInfo.RECORDTYPE_RECRUIT:
+            case Auction.TradeRecordInfo.RECORDTYPE_RECRUIT:
                 {
                     // A positive oldTradeNo uses the recruit layout. Zero or below uses the
                     // completed layout.
@@ -62,7 +62,7 @@ public class AuctionRecruitRegistListItem : UIBase
                         ApplyComplete(info.defInfo);
                 }
                 break;
-            case (byte)Auction.TradeRecordInfo.RECORDTYPE_REGIST:
+            case Auction.TradeRecordInfo.RECORDTYPE_REGIST:
                 ApplyRegist(info);
                 break;
         }

@@ -259,10 +259,10 @@ public class AuctionRegistBoxUI : UIBase
     {
         switch (enchant)
         {
-            case 10: return enchant + (int)breakValue;
-            case 11: return enchant + (int)breakValue + 1;
-            case 12: return enchant + (int)breakValue + 3;
-            case 13: return enchant + (int)breakValue + 6;
+            case 10: return enchant + breakValue;
+            case 11: return enchant + breakValue + 1;
+            case 12: return enchant + breakValue + 3;
+            case 13: return enchant + breakValue + 6;
             default: return enchant;
         }
     }

@@ -272,7 +272,7 @@ public class ClubMainSceneUI : UIManager
     {
         if (null != this.onClickTap)
         {
-            this.onClickTap((int)type);
+            this.onClickTap(type);
         }
     }
     private void OnCommunity(ClubCommunityBoxUI.TabType tab)

@@ -54,7 +54,7 @@ public class ClubMainTapUI : UIBase
 
             // The UIType value is the button id, which comes back through OnClick and onClick as
             // the tab id.
-            UIActionButton.Active(tap, (int)type, this.OnClick, Manage.Utility.GetString(stringID));
+            UIActionButton.Active(tap, type, this.OnClick, Manage.Utility.GetString(stringID));
         }
     }
 
@@ -63,7 +63,7 @@ public class ClubMainTapUI : UIBase
     {
         if (null != this.onClick)
         {
-            this.onClick((int)type);
+            this.onClick(type);
         }
     }
     // for ngui event.

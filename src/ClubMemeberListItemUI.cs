@@ -122,7 +122,7 @@ public class ClubMemeberListItemUI : UIBase
 
     void SetOverall(Club.User user)
     {
-        SetLabel(label_Overall, (int)user.overall);
+        SetLabel(label_Overall, user.overall);
 	}
 
     void SetPoint(Club.User user)

@@ -35,13 +35,13 @@ public class DailyCheckBoxUI : UIBase
         public void Initialize(UserType type)
         {
             if (type == UserType.NEW)
-                UIUtil.SetLabel(label_NewDailyTitle, (int)eTEXTID.STR_DAILY_24);
+                UIUtil.SetLabel(label_NewDailyTitle, eTEXTID.STR_DAILY_24);
             else if (type == UserType.RETURN)
-                UIUtil.SetLabel(label_NewDailyTitle, (int)eTEXTID.STR_DAILY_55);
+                UIUtil.SetLabel(label_NewDailyTitle, eTEXTID.STR_DAILY_55);
 
-            UIUtil.SetLabel(label_DailyTitle, (int)eTEXTID.STR_DAILY_21);
+            UIUtil.SetLabel(label_DailyTitle, eTEXTID.STR_DAILY_21);
             
-            UIUtil.SetLabel(label_DailyValue, string.Format(Manage.Utility.GetString((int)eTEXTID.STR_TIME), "00", "00"));
+            UIUtil.SetLabel(label_DailyValue, string.Format(Manage.Utility.GetString(eTEXTID.STR_TIME), "00", "00"));
         }
 
         // 통합 - 위치 통일
@@ -69,9 +69,9 @@ public class DailyCheckBoxUI : UIBase
             // From one day up the text shows days and hours, below that hours and minutes. For
             // example, 1d 5h 30m shows 1 and 5, and 0d 5h 30m shows 5 and 30.
             if (1 <= remainTime.Days)
-                return string.Format(Manage.Utility.GetString((int)eTEXTID.STR_DAILY_37), remainTime.Days, remainTime.Hours);
+                return string.Format(Manage.Utility.GetString(eTEXTID.STR_DAILY_37), remainTime.Days, remainTime.Hours);
 
-            return string.Format(Manage.Utility.GetString((int)eTEXTID.STR_DAILY_25), remainTime.Hours, remainTime.Minutes);
+            return string.Format(Manage.Utility.GetString(eTEXTID.STR_DAILY_25), remainTime.Hours, remainTime.Minutes);
         }
         #endregion
 
@@ -139,17 +139,17 @@ public class DailyCheckBoxUI : UIBase
 
     private void Init_TapName()
     {
-        UIUtil.SetLabel(label_DailyCheck, (int)eTEXTID.STR_DAILY_00);
+        UIUtil.SetLabel(label_DailyCheck, eTEXTID.STR_DAILY_00);
 
         if (userCase == (int)RemainTime.UserType.NEW)
         {
-            UIUtil.SetLabel(label_NewDailyCheck, (int)eTEXTID.STR_DAILY_23);
-            UIUtil.SetLabel(label_NewDailyMission, (int)eTEXTID.STR_DAILY_22);
+            UIUtil.SetLabel(label_NewDailyCheck, eTEXTID.STR_DAILY_23);
+            UIUtil.SetLabel(label_NewDailyMission, eTEXTID.STR_DAILY_22);
         }
         else if (userCase == (int)RemainTime.UserType.RETURN)
         {
-            UIUtil.SetLabel(label_NewDailyCheck, (int)eTEXTID.STR_DAILY_56);
-            UIUtil.SetLabel(label_NewDailyMission, (int)eTEXTID.STR_DAILY_57);
+            UIUtil.SetLabel(label_NewDailyCheck, eTEXTID.STR_DAILY_56);
+            UIUtil.SetLabel(label_NewDailyMission, eTEXTID.STR_DAILY_57);
         }
     }
         
@@ -244,7 +244,7 @@ public class DailyCheckBoxUI : UIBase
     /// </summary>
     public void AdjustCheck(int day, int contCount)
     {
-        switch((DailyCheckBoxTapType)tapType)
+        switch(tapType)
         {
             case DailyCheckBoxTapType.DailyCheck:
                 dailyCheckGroup.AdjustCheck(day, contCount);

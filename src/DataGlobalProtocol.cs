@@ -1875,7 +1875,7 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
 
                     if(isUpdated)
                     {
-                        Net.GProtocol.OnSend_R_EVENT_POPUP_INFO((byte)1);
+                        Net.GProtocol.OnSend_R_EVENT_POPUP_INFO(1);
                     }
 				}
             }

@@ -176,7 +176,7 @@ public class EquipBase
         float v1 = value * (float)Math.Pow(10, 0) * 100;
         int v2 = (int)v1;
         double v3 = Math.Pow(10, 0);
-        double v4 = (double)v2 * v3;
+        double v4 = v2 * v3;
         return (int)v4;
     }
 

@@ -91,7 +91,7 @@ public class EquipUpgradeTabUI : UIBase
 
     if (onChangeTab != null)
     {
-      onChangeTab((int)tab);
+      onChangeTab(tab);
     }
   }
   #endregion

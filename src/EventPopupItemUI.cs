@@ -404,11 +404,11 @@ public class EventPopupItemUI : MonoBehaviour
 		UIUtil.SetLabel(this.label_CountTitle, (this.data.eventExtraValue != 1) ? 975132 : 975114, null);
 		// The reward icon is built only when destID and srcID are both positive; they are passed
 		// to ItemUnit unchanged.
-		if (this.rewardItem != null && this.data.destID > 0 && (long)this.data.srcID > 0L)
+		if (this.rewardItem != null && this.data.destID > 0 && this.data.srcID > 0L)
 		{
 			this.rewardItem.SetViewer(new ItemUnitUI.Viewer(true, true, 0f));
 			this.rewardItem.SetItemIconPrefab(new UIResc(AppResc.uiItemIconCMK128), false);
-			this.rewardItem.Apply(new ItemUnit(this.data.destID, (long)this.data.srcID), true);
+			this.rewardItem.Apply(new ItemUnit(this.data.destID, this.data.srcID), true);
 			this.rewardItem.SetToolTip(Singleton<ItemToolTip>.Inst, false);
 			UIUtil.SetLabel(this.label_Reward, 975102, null);
 		}
@@ -490,11 +490,11 @@ public class EventPopupItemUI : MonoBehaviour
 			if (state == EventPopupData.EventState.E_COMPLETE)
 			{
 				UIUtil.SetButtonEnable(this.btn_Reward, false);
-				if (this.rewardItem != null && this.data.destID > 0 && (long)this.data.srcID > 0L)
+				if (this.rewardItem != null && this.data.destID > 0 && this.data.srcID > 0L)
 				{
 					this.rewardItem.SetViewer(new ItemUnitUI.Viewer(true, true, 0f));
 					this.rewardItem.SetItemIconPrefab(new UIResc(AppResc.uiItemIconCMK128), false);
-					this.rewardItem.Apply(new ItemUnit(this.data.destID, (long)this.data.srcID), true);
+					this.rewardItem.Apply(new ItemUnit(this.data.destID, this.data.srcID), true);
 					this.rewardItem.SetToolTip(Singleton<ItemToolTip>.Inst, false);
 					UIUtil.SetLabel(this.label_Reward, 975102, null);
 				}
@@ -503,11 +503,11 @@ public class EventPopupItemUI : MonoBehaviour
 		else
 		{
 			UIUtil.SetButtonEnable(this.btn_Reward, true);
-			if (this.rewardItem != null && this.data.destID > 0 && (long)this.data.srcID > 0L)
+			if (this.rewardItem != null && this.data.destID > 0 && this.data.srcID > 0L)
 			{
 				this.rewardItem.SetViewer(new ItemUnitUI.Viewer(true, true, 0f));
 				this.rewardItem.SetItemIconPrefab(new UIResc(AppResc.uiItemIconCMK128), false);
-				this.rewardItem.Apply(new ItemUnit(this.data.destID, (long)this.data.srcID), true);
+				this.rewardItem.Apply(new ItemUnit(this.data.destID, this.data.srcID), true);
 				this.rewardItem.SetToolTip(Singleton<ItemToolTip>.Inst, false);
 				UIUtil.SetLabel(this.label_Reward, 975102, null);
 			}

@@ -70,17 +70,17 @@ public class EventPopupList
             this.events = new System.Collections.Generic.List<EventPopupData>();
         }
         EventPopupData eventPopupData = new EventPopupData();
-        eventPopupData.eventID = (int)reader.ReadInt32();
+        eventPopupData.eventID = reader.ReadInt32();
         eventPopupData.eventType = reader.ReadByte();
         eventPopupData.eventCategory = reader.ReadByte();
         eventPopupData.eventCategorySub = reader.ReadByte();
         eventPopupData.eventExtraValue = reader.ReadByte();
-        eventPopupData.eventValue = (int)reader.ReadInt32();
-        eventPopupData.destID = (int)reader.ReadInt32();
-        eventPopupData.srcID = (int)reader.ReadInt32();
-        eventPopupData.currentCount = (int)reader.ReadInt32();
-        eventPopupData.totalCount = (int)reader.ReadInt32();
-        eventPopupData.expireSecond = (int)reader.ReadInt32();
+        eventPopupData.eventValue = reader.ReadInt32();
+        eventPopupData.destID = reader.ReadInt32();
+        eventPopupData.srcID = reader.ReadInt32();
+        eventPopupData.currentCount = reader.ReadInt32();
+        eventPopupData.totalCount = reader.ReadInt32();
+        eventPopupData.expireSecond = reader.ReadInt32();
         eventPopupData.state = reader.ReadByte();
         // The countdown starts when the packet is read, so later displays count down from this
         // moment.

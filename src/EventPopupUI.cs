@@ -112,13 +112,13 @@ public class EventPopupUI : UIBase
 				EventPopupItemUI eventPopupItemUI = null;
 				if (e.events[i].eventType == 1)
 				{
-					eventPopupItemUI = this.prefab_Enchant[(int)e.events[i].eventCategory].GetComponent<EventPopupItemUI>();
-					UIUtil.SetActive(this.prefab_Enchant[(int)e.events[i].eventCategory], true);
+					eventPopupItemUI = this.prefab_Enchant[e.events[i].eventCategory].GetComponent<EventPopupItemUI>();
+					UIUtil.SetActive(this.prefab_Enchant[e.events[i].eventCategory], true);
 					acitveEnchant = true;
 				}
 				else
 				{
-					GameObject gameObject = UIUtil.GetPrefab(this.eventGrid.gameObject, this.prefab_Event[(int)e.events[i].eventType], false);
+					GameObject gameObject = UIUtil.GetPrefab(this.eventGrid.gameObject, this.prefab_Event[e.events[i].eventType], false);
 					eventPopupItemUI = gameObject.GetComponent<EventPopupItemUI>();
 					num++;
 				}
@@ -155,7 +155,7 @@ public class EventPopupUI : UIBase
 			UIUtil.SetActive(this.prefab_Enchant[0], true);
 			EventPopupData data = new EventPopupData();
 			data.eventType = 1;
-			EventPopupItemUI component = this.prefab_Enchant[(int)data.eventCategory].GetComponent<EventPopupItemUI>();
+			EventPopupItemUI component = this.prefab_Enchant[data.eventCategory].GetComponent<EventPopupItemUI>();
 			component.Adjust(data, false);
 		}
 		UIUtil.SetActive(this.goAttendence, Singleton<NoticeMarkManager>.Inst.GetActiveNoticeState(NoticeType.Attendance));

@@ -76,7 +76,7 @@ public class FrontCardItem : PlayerCardUI
         SetConditionActive(false);
         SetCardEffectBG(playerBase);
         SetPlayerSign(playerBase);
-        SetLimitBreak((int)playerBase.breakValue, playerBase.breakTeamName);
+        SetLimitBreak(playerBase.breakValue, playerBase.breakTeamName);
     }
 
     public override bool Adjust(PlayerBase player)
@@ -106,7 +106,7 @@ public class FrontCardItem : PlayerCardUI
         SetConditionActive(false);
         SetCardEffectBG(playerBase);
         SetPlayerSign(playerBase);
-        SetLimitBreak((int)playerBase.breakValue, playerBase.breakTeamName);
+        SetLimitBreak(playerBase.breakValue, playerBase.breakTeamName);
     }
 
     public override bool Adjust(Match.Player player)
@@ -182,7 +182,7 @@ public class FrontCardItem : PlayerCardUI
     public override void SetLimitBreak()
     {
         if (playerBase == null) return;
-        SetLimitBreak((int)playerBase.breakValue, playerBase.breakTeamName);
+        SetLimitBreak(playerBase.breakValue, playerBase.breakTeamName);
     }
 
     public void SetPlayerBaseUI(PlayerBase player)

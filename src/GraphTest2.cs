@@ -55,7 +55,7 @@ public class GraphTest2 : MonoBehaviour
                 // With int arguments, Range excludes 150, so random values run from 40 to 149.
                 nValue = UnityEngine.Random.Range(40, 150);
             }
-            stats.Add((float)nValue);
+            stats.Add(nValue);
         }
 
         // Generate the list of points for the series
@@ -72,7 +72,7 @@ public class GraphTest2 : MonoBehaviour
             {
                 nValue = UnityEngine.Random.Range(40, 150);
             }
-            stats.Add((float)nValue);
+            stats.Add(nValue);
         }
 
         // The second series is drawn with the same offsets and angle, so both outlines share one

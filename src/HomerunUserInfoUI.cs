@@ -80,9 +80,9 @@ public class HomerunUserInfoUI : UIBase
                     //일단 보상이 없으니 비어있는 아이템 처리
                     ItemUnit emptyItemUnit = new ItemUnit();
 
-                    ItemUnit rewardMoney = new ItemUnit(Manage.App.Utility.GetDefaultGoldItemID(), (long)item.rewardMoney);
-                    ItemUnit rewardItem_0 = new ItemUnit(item.rewardItem, (long)item.rewardItem_Value);
-                    ItemUnit rewardItem_1 = new ItemUnit(item.rewardItem2, (long)item.rewardItem2_Value);
+                    ItemUnit rewardMoney = new ItemUnit(Manage.App.Utility.GetDefaultGoldItemID(), item.rewardMoney);
+                    ItemUnit rewardItem_0 = new ItemUnit(item.rewardItem, item.rewardItem_Value);
+                    ItemUnit rewardItem_1 = new ItemUnit(item.rewardItem2, item.rewardItem2_Value);
 
 
                     // Slots are filled in the order gold, item 1, item 2, then an empty unit, each

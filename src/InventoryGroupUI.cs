@@ -359,7 +359,7 @@ public class InventoryGroupUI : UIBase
                 // confirmation. Otherwise the price is the count times PieceExchangeGold.
                 if (e != null && e.value == itemData.itemEffectValue)
                 {
-                    useAction(SelectedItemData.nUniqueID, UseItemCount, (int)0, (int)0);
+                    useAction(SelectedItemData.nUniqueID, UseItemCount, 0, 0);
                 }
                 else
                 {
@@ -387,7 +387,7 @@ public class InventoryGroupUI : UIBase
     {
         if( MsgID.Ok == id )
         {
-            useAction(SelectedItemData.nUniqueID, UseItemCount, (int)0, (int)0);
+            useAction(SelectedItemData.nUniqueID, UseItemCount, 0, 0);
             // Cleared after use so that a later refresh falls back to the first item.
             SelectedItemData = null;
         }        
@@ -406,7 +406,7 @@ public class InventoryGroupUI : UIBase
     {
         // The team is sent in the fourth slot, matching how the staff option dialog passes its
         // team.
-        useAction( SelectedItemData.nUniqueID, UseItemCount, (int)0, (int)team );
+        useAction( SelectedItemData.nUniqueID, UseItemCount, 0, team );
     }
 
 

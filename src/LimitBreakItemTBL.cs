@@ -21,7 +21,7 @@ public class LimitBreakItemData
     public float GetPersent()
     {
         // Same 100,000,000 scale as the other tables: 2,500,000 gives 2.5 percent.
-        return (float)addSuccessPar / 100000000f * 100.0f;
+        return addSuccessPar / 100000000f * 100.0f;
     }
     #endregion // 반환
 }

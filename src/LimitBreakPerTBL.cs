@@ -25,7 +25,7 @@ public class LimitBreakPerData
     public float GetPersent()
     {
         // par uses the 100,000,000 scale: 30,000,000 gives 30.0 percent.
-        return (float)par / 100000000f * 100.0f;
+        return par / 100000000f * 100.0f;
     }
     #endregion // 반환
 }

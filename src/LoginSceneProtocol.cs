@@ -85,7 +85,7 @@ public class LoginSceneProtocol : IProtocol
             Singleton<ServiceModule>.Inst.GetJoinedCountryCode(),
             Singleton<ServiceModule>.Inst.GetLanguageCode(),
             Garlania.Analytics.DeviceModel,
-            (byte)0,
+            0,
             GameSetting.IsPushGame,
             GameSetting.IsPushNight,
             System.DateTime.Now.ToOADate()

@@ -301,7 +301,7 @@ public class MailBoxSceneProtocol : IProtocol
                 InventoryGroupScene inventoryGroupScene = (InventoryGroupScene)this.scene.sceneMgr.Find(MailBoxSubScene.Type.Inventory);
                 inventoryGroupScene.RefreshInven();
                 // An item missing from ItemTBL is shown without its name.
-                MessageItemBoxExUI.OpenDialog(MessageItemBoxExUI.TYPE.Item, iteminfo.useItemID, (long)iteminfo.useCount, MsgType.Ok, null, NotiType.Notification, null, string.Format("{0} {1}", data != null ? Manage.Utility.GetString(data.itemName) : string.Empty, Manage.Utility.GetString(981019)), null, null);
+                MessageItemBoxExUI.OpenDialog(MessageItemBoxExUI.TYPE.Item, iteminfo.useItemID, iteminfo.useCount, MsgType.Ok, null, NotiType.Notification, null, string.Format("{0} {1}", data != null ? Manage.Utility.GetString(data.itemName) : string.Empty, Manage.Utility.GetString(981019)), null, null);
             }
         }
         else
@@ -330,7 +330,7 @@ public class MailBoxSceneProtocol : IProtocol
                         {
                             if (itemUnitEx.itemData.effectCategory != ITEM_EFFECT_CATEGORY.Mileage)
                             {
-                                logStringUtility.Add("PiecePlayerUID", (long)itemUnitEx.itemID);
+                                logStringUtility.Add("PiecePlayerUID", itemUnitEx.itemID);
                             }
                         }
                     }

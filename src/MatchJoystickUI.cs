@@ -171,7 +171,7 @@ public class MatchJoystickUI : UIBase, IGameStateUI
         Vector3 centerPos = GameUtil.NGUIWorldToScreen(widget_InputArea.transform.position);
         // 인식 영역 재조절
         inputArea = new Rect(centerPos.x - (widget_InputArea.width * 0.5f * GameUtil.resolutionToNGUI),
-                             centerPos.y - ((float)widget_InputArea.height * 0.5f * GameUtil.resolutionToNGUI),
+                             centerPos.y - (widget_InputArea.height * 0.5f * GameUtil.resolutionToNGUI),
                              widget_InputArea.width * GameUtil.resolutionToNGUI,
                              widget_InputArea.height * GameUtil.resolutionToNGUI);
 

@@ -128,7 +128,7 @@ public class MatchResultBoardUI : UIBase {
             if (money >= limitMoney)
             {
                 // For example 25000 becomes 2.5 in ten-thousand units.
-                float divide = ((float)money / limitMoney);
+                float divide = (money / limitMoney);
                 return Manage.Utility.GetStringFormat(970220, divide);
             }
             else

@@ -465,7 +465,7 @@ public class MatchResultVsEffGradeUI : UIBase {
 
                 if (data != null)
                 {
-                    UIUtil.SetLabel(label_NoneRankDesc, Manage.Utility.GetStringFormat(913064, (int)matchCount, data.playCountForDefaultReward), null);
+                    UIUtil.SetLabel(label_NoneRankDesc, Manage.Utility.GetStringFormat(913064, matchCount, data.playCountForDefaultReward), null);
                 }
             }
         }

@@ -80,7 +80,7 @@ public class MatchTeamBoxItemUI : UIDragScrollView
 		int pitcherID = (index == (int)Match.TeamOrder.AWAY) ? match.awayPitcherUID : match.homePitcherUID;
 
 		TeamListData teamData = TeamListTBL.GetData(teamID);
-		TeamGroupData group = TeamGroupTBL.GetData((int)Manage.Utility.GetTeamNoFromTeamID(teamID));
+		TeamGroupData group = TeamGroupTBL.GetData(Manage.Utility.GetTeamNoFromTeamID(teamID));
 
 		// 팀로고 탑재.
 		UIUtil.SetSprite(Manage.Utility.GetTeamSymbolAtlas_64(sprite_logo[index]), teamData.teamLogo_Temp01);

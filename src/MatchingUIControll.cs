@@ -386,7 +386,7 @@ public class VersusMatchingTeamMiddleUI
 
             // The fill is divided by 150 and is not clamped. For example, a total OVR of 90 fills
             // 0.6, and anything at 150 or above fills completely.
-            sprite_Overall.fillAmount = (float)((float)totalOVR / 150.0f);
+            sprite_Overall.fillAmount = totalOVR / 150.0f;
 
             // This maps OVR onto the table's default stat range, so stronger teams count up for
             // longer. For example, with min 40, max 140 and OVR 90, the ratio is 0.5 and the play

@@ -45,7 +45,7 @@ public class MessageItemBoxExUI : UIBase
 				result.reward_Player.SetActive(true);
 				// Both values are narrowed to int. For a player, the count is passed on as the
 				// enchant value.
-				result.reward_Player.Apply((int)itemId, (int)itemcount, breakVal );
+				result.reward_Player.Apply(itemId, (int)itemcount, breakVal );
 			}
 			
 			result.Apply(msgType, onMsg, notiType, title, msg, ok, cancel);
@@ -65,7 +65,7 @@ public class MessageItemBoxExUI : UIBase
 				result.reward_Player.SetActive(false);
 				result.reward_Staff.SetActive(true);
 				// The count is narrowed to int and shown as the staff grade.
-				result.reward_Staff.Apply((int)itemId, (int)itemcount );
+				result.reward_Staff.Apply(itemId, (int)itemcount );
 			}
 			else
 			{

@@ -59,7 +59,7 @@ public class MessageLogoBoxUI : UIBase
 
 		TeamListData teamdata = TeamListTBL.GetData(teamID);
 
-		TeamGroupData tmData = TeamGroupTBL.GetData((int)Manage.Utility.GetTeamNoFromTeamID(teamID));
+		TeamGroupData tmData = TeamGroupTBL.GetData(Manage.Utility.GetTeamNoFromTeamID(teamID));
 
 		// tmData is used without a null check. Only the team-list entry is checked.
 		if(null != teamdata)

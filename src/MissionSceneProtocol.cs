@@ -295,7 +295,7 @@ public class MissionSceneProtocol : IProtocol
             MissionAchievementData _missionAchieveData = mAchievementDatas[0].missionAchieveData;
             int rewardLevel_ = mAchievementDatas[0].nClearLevel - 1; // 클리어 레벨 - 1 => 보상 레벨
             // The condition is read at the unclamped level-1 index, unlike the reward above.
-            string infoString = string.Format("{0}\n{1}", Manage.Utility.GetString(_missionAchieveData.szMission_Small_Name), Manage.Utility.GetStringFormat((int)_missionAchieveData.szMission_Text, _missionAchieveData.nMission_Condition[rewardLevel_].ToString()));
+            string infoString = string.Format("{0}\n{1}", Manage.Utility.GetString(_missionAchieveData.szMission_Small_Name), Manage.Utility.GetStringFormat(_missionAchieveData.szMission_Text, _missionAchieveData.nMission_Condition[rewardLevel_].ToString()));
             MessageItemBoxExUI.OpenDialog(MessageItemBoxExUI.TYPE.Item, rewardInfos[0].itemID, rewardInfos[0].itemCount, MsgType.Ok, null, NotiType.Notification, Manage.Utility.GetString(952003), infoString, Manage.Utility.GetString(991060));
             MainTopUI.RefreshMyMoney();
         }
@@ -445,8 +445,8 @@ public class MissionSceneProtocol : IProtocol
                         continue;
 
                     // Each claim adds two dialog rows: the refund first, then the reward.
-                    itemList2.Add(new ItemUnitEx(refund.item.uID, (int)refund.count));
-                    itemList2.Add(new ItemUnitEx(reward.item.uID, (int)reward.count));
+                    itemList2.Add(new ItemUnitEx(refund.item.uID, refund.count));
+                    itemList2.Add(new ItemUnitEx(reward.item.uID, reward.count));
                 }
                 MessageItemBoxUI.OpenDialog(itemList2, null, null, MsgType.Ok, null, NotiType.Notification, Manage.Utility.GetString(955001));
                 MainTopUI.RefreshMyMoney();
@@ -509,8 +509,8 @@ public class MissionSceneProtocol : IProtocol
                     if (refund == null || reward == null)
                         continue;
 
-                    itemList2.Add(new ItemUnitEx(refund.item.uID, (int)refund.count));
-                    itemList2.Add(new ItemUnitEx(reward.item.uID, (int)reward.count));
+                    itemList2.Add(new ItemUnitEx(refund.item.uID, refund.count));
+                    itemList2.Add(new ItemUnitEx(reward.item.uID, reward.count));
                 }
                 MessageItemBoxUI.OpenDialog(itemList2, null, null, MsgType.Ok, null, NotiType.Notification, Manage.Utility.GetString(955001));
                 MainTopUI.RefreshMyMoney();

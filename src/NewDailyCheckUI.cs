@@ -47,8 +47,8 @@ public class NewDailyCheckUI : UIBase
             goPool_Daily = GameObjectPool.MakeComponent(gameObject, element_Daily, 30, 1);
         }
 
-        UIUtil.SetLabel(label_Guide, (int)eTEXTID.STR_DAILY_19, CustomColor.Color_10);
-        UIUtil.SetLabel(label_OKTitle, (int)eTEXTID.STR_CONFIRM);
+        UIUtil.SetLabel(label_Guide, eTEXTID.STR_DAILY_19, CustomColor.Color_10);
+        UIUtil.SetLabel(label_OKTitle, eTEXTID.STR_CONFIRM);
     }
 
     public override void Clear()
@@ -97,9 +97,9 @@ public class NewDailyCheckUI : UIBase
     private void Apply_GuideText(int userCase)
     {
         if(userCase == (int)DailyCheckBoxUI.RemainTime.UserType.NEW)
-            UIUtil.SetLabel(label_Guide, (int)eTEXTID.STR_DAILY_19, CustomColor.Color_10);
+            UIUtil.SetLabel(label_Guide, eTEXTID.STR_DAILY_19, CustomColor.Color_10);
         else if (userCase == (int)DailyCheckBoxUI.RemainTime.UserType.RETURN)
-            UIUtil.SetLabel(label_Guide, (int)eTEXTID.STR_DAILY_58, CustomColor.Color_10);
+            UIUtil.SetLabel(label_Guide, eTEXTID.STR_DAILY_58, CustomColor.Color_10);
     }
 
     /** 출석부 리스트 정보 적용 */
@@ -162,7 +162,7 @@ public class NewDailyCheckUI : UIBase
             eleDaliy.ActiveCheck_Effect(false);
             eleDaliy.endCheckAnimation = EndCheckEffect;
 
-            UIUtil.SetLabel(eleDaliy.label, string.Format(Manage.Utility.GetString((int)eTEXTID.STR_DAY), data.nDay));
+            UIUtil.SetLabel(eleDaliy.label, string.Format(Manage.Utility.GetString(eTEXTID.STR_DAY), data.nDay));
             // Every seventh day is highlighted.
             UIUtil.SetColor(eleDaliy.label, data.nDay % 7 == 0 ? CustomColor.Color_07 : CustomColor.Color_04);
             
@@ -244,9 +244,9 @@ public class NewDailyCheckUI : UIBase
         // The reward dialog is shown only for new or returning users. For basic users only the
         // close lock is released.
         if (Singleton<UserBase>.Inst.newDailyData.userCase == (int)DailyCheckBoxUI.RemainTime.UserType.NEW)
-            MessageItemBoxExUI.OpenDialog(MessageItemBoxExUI.TYPE.Item, data.nItemUID, data.nItemValue, MsgType.Ok, null, NotiType.Notification, null, string.Format(Manage.Utility.GetString((int)eTEXTID.STR_DAILY_20), loginCount));
+            MessageItemBoxExUI.OpenDialog(MessageItemBoxExUI.TYPE.Item, data.nItemUID, data.nItemValue, MsgType.Ok, null, NotiType.Notification, null, string.Format(Manage.Utility.GetString(eTEXTID.STR_DAILY_20), loginCount));
         else if (Singleton<UserBase>.Inst.newDailyData.userCase == (int)DailyCheckBoxUI.RemainTime.UserType.RETURN)
-            MessageItemBoxExUI.OpenDialog(MessageItemBoxExUI.TYPE.Item, data.nItemUID, data.nItemValue, MsgType.Ok, null, NotiType.Notification, null, string.Format(Manage.Utility.GetString((int)eTEXTID.STR_DAILY_59), loginCount));
+            MessageItemBoxExUI.OpenDialog(MessageItemBoxExUI.TYPE.Item, data.nItemUID, data.nItemValue, MsgType.Ok, null, NotiType.Notification, null, string.Format(Manage.Utility.GetString(eTEXTID.STR_DAILY_59), loginCount));
     }
 
     public bool ActiveEffectCheck()
