@@ -42,7 +42,6 @@ public class AppString : Singleton<AppString>
     static public string GetPlayerString(int stringID, int contryType = 0)
     {
         // Player strings have no local fallback.
-        string retStr = StringPlayerTBL.GetString(stringID, contryType);
-        return retStr;
+        return StringPlayerTBL.GetString(stringID, contryType);
     }
 }

@@ -26,7 +26,6 @@ public class ClubOccupyModeInfo : Match.GameModeInfo
 	public static ClubOccupyModeInfo MakeModeInfo (Club.OccupyManager occupyMgr)
 	{
 		// occupyMgr is not read; the mode info carries no state.
-		ClubOccupyModeInfo newModeInfo = new ClubOccupyModeInfo();
-		return newModeInfo;
+		return new ClubOccupyModeInfo();
 	}
 }

@@ -19,8 +19,7 @@ public class DraftNominationTBL : Singleton<DraftNominationTBL>, ITable
 
 	public	override string		ToString()
     {
-        string ret	= string.Format("DraftNominationTBL({0})", this.dicData.Count);
-        return ret;
+        return string.Format("DraftNominationTBL({0})", this.dicData.Count);
     }
 
 	public	virtual bool		Initialize()

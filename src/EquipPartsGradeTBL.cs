@@ -71,8 +71,7 @@ public class EquipPartsGradeTBL : Singleton<EquipPartsGradeTBL>, ITable
 
 	public	override string ToString()
     {
-        string ret = string.Format("EquipPartsGradeTBL({0})", this.dicData.Count);
-        return ret;
+        return string.Format("EquipPartsGradeTBL({0})", this.dicData.Count);
     }
 
     public virtual bool Initialize()

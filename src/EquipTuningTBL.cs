@@ -97,8 +97,7 @@ public class EquipTuningTBL : Singleton<EquipTuningTBL>, ITable
 
 	public	override string			ToString()
     {
-        string ret		= string.Format("EquipTuningTBL({0})", this.dicDatas.Count);
-        return ret;
+        return string.Format("EquipTuningTBL({0})", this.dicDatas.Count);
     }
 
 	public	virtual bool			Initialize()

@@ -43,8 +43,7 @@ public class EquipTuningValueTBL : Singleton<EquipTuningValueTBL>, ITable
 
 	public	override string			ToString()
     {
-        string ret		= string.Format("EquipTuningValueTBL({0})", this.dicData.Count);
-        return ret;
+        return string.Format("EquipTuningValueTBL({0})", this.dicData.Count);
     }
 
 	public	virtual bool			Initialize()

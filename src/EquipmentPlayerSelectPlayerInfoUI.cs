@@ -97,8 +97,7 @@ public class EquipmentPlayerSelectPlayerInfoUI : UIBase
 	public void SetSelected(PlayerEquipManage.SetInfo setInfo)
 	{
 		// Has no null check, unlike SetEquipInfos, so every array entry must be assigned.
-		EquipmentEquipInfoItemUI[] array = uiEquipInfoItems;
-		foreach (EquipmentEquipInfoItemUI equipmentEquipInfoItemUI in array)
+		foreach (EquipmentEquipInfoItemUI equipmentEquipInfoItemUI in uiEquipInfoItems)
 		{
 			equipmentEquipInfoItemUI.SetSelected(setInfo.playerModeEQBase);
 		}
@@ -232,8 +231,7 @@ public class EquipmentPlayerSelectPlayerInfoUI : UIBase
 			// Slot i shows the item at index i of the list, so the array needs six entries, and
 			// the index stays aligned only while no entries are null.
 			EquipUnit[] equipUnitList = GetEquipUnitList(setInfo.selPlayer);
-			EquipmentEquipInfoItemUI[] array = uiEquipInfoItems;
-			foreach (EquipmentEquipInfoItemUI equipmentEquipInfoItemUI in array)
+			foreach (EquipmentEquipInfoItemUI equipmentEquipInfoItemUI in uiEquipInfoItems)
 			{
 				if (null != equipmentEquipInfoItemUI)
 				{

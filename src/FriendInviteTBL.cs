@@ -24,8 +24,7 @@ public class FriendInviteTBL : Singleton<FriendInviteTBL>, ITable
 
 	public	override string		ToString()
 	{
-		string ret	= string.Format("FriendInviteTBL({0})", this.lstData.Count);
-		return ret;
+		return string.Format("FriendInviteTBL({0})", this.lstData.Count);
 	}
 
 	public	virtual bool		Initialize()

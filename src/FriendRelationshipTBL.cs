@@ -36,8 +36,7 @@ public class FriendRelationshipTBL : Singleton<FriendRelationshipTBL>, ITable
 
 	public	override string ToString()
 	{
-		string ret = string.Format("FriendRelationshipTBL({0})", this.lstData.Count);
-		return ret;
+		return string.Format("FriendRelationshipTBL({0})", this.lstData.Count);
 	}
 
 	public	virtual bool		Initialize()

@@ -27,8 +27,7 @@ public class FriendRewardTBL : Singleton<FriendRewardTBL>, ITable
 
 	public override string ToString()
 	{
-		string ret = string.Format("FriendRewardTBL({0})", this.lstData.Count);
-		return ret;
+		return string.Format("FriendRewardTBL({0})", this.lstData.Count);
 	}
 
 	public	virtual bool		Initialize()

@@ -42,8 +42,7 @@ public class GameMoney
 		/// </summary>
 		public long GetChangedValue()
 		{
-			long value = current - previous;
-			return value;
+			return current - previous;
         }
 	}
 

@@ -17,8 +17,7 @@ public class HOFTypeDefineTBL : Singleton<HOFTypeDefineTBL>, ITable
 
     public override string ToString()
     {
-        string ret = string.Format("HOFTypeDefineTBL({0})", this.dicData.Count);
-        return ret;
+        return string.Format("HOFTypeDefineTBL({0})", this.dicData.Count);
     }
 
     public virtual bool	Initialize()

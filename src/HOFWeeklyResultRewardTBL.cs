@@ -19,8 +19,7 @@ public class HOFWeeklyResultRewardTBL : Singleton<HOFWeeklyResultRewardTBL>, ITa
 
     public override string ToString()
     {
-        string ret = string.Format("HOFWeeklyResultRewardTBL({0})", this.lstData.Count);
-        return ret;
+        return string.Format("HOFWeeklyResultRewardTBL({0})", this.lstData.Count);
     }
 
     public virtual bool Initialize()

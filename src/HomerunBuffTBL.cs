@@ -31,8 +31,7 @@ public class HomerunBuffItemTBL : Singleton<HomerunBuffItemTBL>, ITable
 
 	public	override	string			ToString()
 	{
-		string ret		= string.Format("HomerunBuffItemTBL({0})", this.dicData.Count);
-		return ret;
+		return string.Format("HomerunBuffItemTBL({0})", this.dicData.Count);
 	}
 
 	public	virtual		bool			Initialize()

@@ -21,8 +21,7 @@ public class HomerunCrashPointTBL : Singleton<HomerunCrashPointTBL>, ITable
 
 	public	override	string				ToString()
 	{
-		string ret		= string.Format("HomerunCrashPointTBL({0})", this.dicData.Count);
-		return ret;
+		return string.Format("HomerunCrashPointTBL({0})", this.dicData.Count);
 	}
 
 	public	virtual		bool				Initialize()

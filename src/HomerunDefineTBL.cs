@@ -14,8 +14,7 @@ public class HomerunDefineTBL : Singleton<HomerunDefineTBL>, ITable
 
 	public	override	string				ToString()
 	{
-		string ret		= string.Format("HomerunDefineTBL({0})", this.data.Length);
-		return ret;
+		return string.Format("HomerunDefineTBL({0})", this.data.Length);
 	}
 
 	public	virtual		bool				Initialize()

@@ -22,8 +22,7 @@ public class HomerunDistancePointTBL : Singleton<HomerunDistancePointTBL>, ITabl
 
 	public	override	string			ToString()
 	{
-		string ret		= string.Format("HomerunDistancePointTBL({0})", this.lstData.Count);
-		return ret;
+		return string.Format("HomerunDistancePointTBL({0})", this.lstData.Count);
 	}
 
 	public	virtual		bool			Initialize()

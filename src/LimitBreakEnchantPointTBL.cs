@@ -33,8 +33,7 @@ public class LimitBreakEnchantPointData
         // addPoint is stored on a 100,000,000 scale, so 5,000,000 gives 5,000,000 / 100,000,000 *
         // 100 = 5.0 percent. A float keeps only about seven significant digits, so very fine
         // values round.
-        float value = addPoint / 100000000f * 100;
-        return value;
+        return addPoint / 100000000f * 100;
     }
     #endregion // 반환
 }

@@ -53,8 +53,7 @@ public class FailEnchantPointData
 
     public int GetEnchant(int enchant)
     {
-        int getcost = GetRateByEnchant(enchant);
-        return getcost;
+        return GetRateByEnchant(enchant);
     }
     #endregion // 함수
 

@@ -21,8 +21,7 @@ public class LimitBreakOVRPointData
     public float GetPerent()
     {
         // 10,000,000 gives 10,000,000 / 100,000,000 * 100 = 10.0 percent.
-        float value = addPoint / 100000000f * 100;
-        return value;
+        return addPoint / 100000000f * 100;
     }
     #endregion // 반환
 }

@@ -673,8 +673,7 @@ public class MatchLogger : Singleton<MatchLogger>
 
 		// Example: team "Tigers" at season level 4 gives
 		// "[ExportFiles]/[MatchLog]/Tigers_season_프로.csv".
-		string fullPath = string.Format("{0}/{1}_{2}.csv", filePath, userTeamName, fileName);
-		return fullPath;
+		return string.Format("{0}/{1}_{2}.csv", filePath, userTeamName, fileName);
 	}
 
 	bool OutputFile(IMatchLogData data, string filePath = null)

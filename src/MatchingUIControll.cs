@@ -447,9 +447,7 @@ public class VersusMatchingTeamMiddleUI
     float Ratio(float min, float max, float pos)
     {
         float dist = max - min;
-        float ratio = (pos - min) / dist;
-
-        return ratio;
+        return (pos - min) / dist;
     }
 
     #endregion
