@@ -99,10 +99,10 @@ public class ClubOccupyBatterInfoUI : VersusHistoryRecordGroupUI, IState
 		{
 			this.records.Reverse();
 		}
-		int num = 0;
+		int row = 0;
 		foreach (BatterRecord record in this.records)
 		{
-			this.ApplyRecord(++num, record);
+			this.ApplyRecord(++row, record);
 		}
 		this.RefreshUI();
 		// Scrolling is only enabled once there are more than seven rows; seven or fewer fit

@@ -183,15 +183,15 @@ public class ClubOccupyClubHistoryUI : UIBase, IState
 		this.goPool = GameObjectPool.MakeComponent(base.gameObject, UIManager.LoadOBJ(new UIResc(this.goPrefab)), 5, 5);
 		if (this.uiOccupyFieldDescs != null)
 		{
-			int num = 0;
+			int slot = 0;
 			// Slot 0 is the stadium header and slots 1 to 5 are the fields in order; the inspector
 			// array needs at least six entries or this throws.
-			this.uiOccupyFieldDescs[num++].SetType(ClubOccupyField.Max);
-			this.uiOccupyFieldDescs[num++].SetType(ClubOccupyField.Field_First);
-			this.uiOccupyFieldDescs[num++].SetType(ClubOccupyField.Field_Second);
-			this.uiOccupyFieldDescs[num++].SetType(ClubOccupyField.Field_Third);
-			this.uiOccupyFieldDescs[num++].SetType(ClubOccupyField.Field_Fourth);
-			this.uiOccupyFieldDescs[num++].SetType(ClubOccupyField.Field_Fifth);
+			this.uiOccupyFieldDescs[slot++].SetType(ClubOccupyField.Max);
+			this.uiOccupyFieldDescs[slot++].SetType(ClubOccupyField.Field_First);
+			this.uiOccupyFieldDescs[slot++].SetType(ClubOccupyField.Field_Second);
+			this.uiOccupyFieldDescs[slot++].SetType(ClubOccupyField.Field_Third);
+			this.uiOccupyFieldDescs[slot++].SetType(ClubOccupyField.Field_Fourth);
+			this.uiOccupyFieldDescs[slot++].SetType(ClubOccupyField.Field_Fifth);
 		}
 	}
 

@@ -173,11 +173,11 @@ public class EquipBase
     /// </summary>
     int GetExpPercent(float value)
     {
-        float v1 = value * (float)Math.Pow(10, 0) * 100;
-        int v2 = (int)v1;
-        double v3 = Math.Pow(10, 0);
-        double v4 = v2 * v3;
-        return (int)v4;
+        float shifted = value * (float)Math.Pow(10, 0) * 100;
+        int truncated = (int)shifted;
+        double scale = Math.Pow(10, 0);
+        double unshifted = truncated * scale;
+        return (int)unshifted;
     }
 
 

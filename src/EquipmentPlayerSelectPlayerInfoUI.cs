@@ -118,26 +118,26 @@ public class EquipmentPlayerSelectPlayerInfoUI : UIBase
 		{
 			// The stat row order must match SetAddPlayerStat so that each gain row sits beside its
 			// base stat.
-			int num = 0;
+			int row = 0;
 			if (player.isPitcher)
 			{
-				uiPlayerStat.SetType(num++, UnitEnum.PlayerStat.P_Control);
-				uiPlayerStat.SetType(num++, UnitEnum.PlayerStat.P_Movement);
-				uiPlayerStat.SetType(num++, UnitEnum.PlayerStat.P_Power);
-				uiPlayerStat.SetType(num++, UnitEnum.PlayerStat.P_Speed);
-				uiPlayerStat.SetType(num++, UnitEnum.PlayerStat.P_Stamina);
-				uiPlayerStat.SetType(num++, UnitEnum.PlayerStat.P_Spirits);
-				uiPlayerStat.SetType(num++, UnitEnum.PlayerStat.P_Recovery);
+				uiPlayerStat.SetType(row++, UnitEnum.PlayerStat.P_Control);
+				uiPlayerStat.SetType(row++, UnitEnum.PlayerStat.P_Movement);
+				uiPlayerStat.SetType(row++, UnitEnum.PlayerStat.P_Power);
+				uiPlayerStat.SetType(row++, UnitEnum.PlayerStat.P_Speed);
+				uiPlayerStat.SetType(row++, UnitEnum.PlayerStat.P_Stamina);
+				uiPlayerStat.SetType(row++, UnitEnum.PlayerStat.P_Spirits);
+				uiPlayerStat.SetType(row++, UnitEnum.PlayerStat.P_Recovery);
 			}
 			else
 			{
-				uiPlayerStat.SetType(num++, UnitEnum.PlayerStat.B_LContact);
-				uiPlayerStat.SetType(num++, UnitEnum.PlayerStat.B_RContact);
-				uiPlayerStat.SetType(num++, UnitEnum.PlayerStat.B_Power);
-				uiPlayerStat.SetType(num++, UnitEnum.PlayerStat.B_Eye);
-				uiPlayerStat.SetType(num++, UnitEnum.PlayerStat.B_Speed);
-				uiPlayerStat.SetType(num++, UnitEnum.PlayerStat.B_Defense);
-				uiPlayerStat.SetType(num++, UnitEnum.PlayerStat.B_Throw);
+				uiPlayerStat.SetType(row++, UnitEnum.PlayerStat.B_LContact);
+				uiPlayerStat.SetType(row++, UnitEnum.PlayerStat.B_RContact);
+				uiPlayerStat.SetType(row++, UnitEnum.PlayerStat.B_Power);
+				uiPlayerStat.SetType(row++, UnitEnum.PlayerStat.B_Eye);
+				uiPlayerStat.SetType(row++, UnitEnum.PlayerStat.B_Speed);
+				uiPlayerStat.SetType(row++, UnitEnum.PlayerStat.B_Defense);
+				uiPlayerStat.SetType(row++, UnitEnum.PlayerStat.B_Throw);
 			}
 			uiPlayerStat.Apply(player, noneEquipFlag);
 		}
@@ -147,26 +147,26 @@ public class EquipmentPlayerSelectPlayerInfoUI : UIBase
 	{
 		if (player != null && null != uiAddStat)
 		{
-			int num = 0;
+			int row = 0;
 			if (player.isPitcher)
 			{
-				SetAddStatActive(num++, player, UnitEnum.PlayerStat.P_Control);
-				SetAddStatActive(num++, player, UnitEnum.PlayerStat.P_Movement);
-				SetAddStatActive(num++, player, UnitEnum.PlayerStat.P_Power);
-				SetAddStatActive(num++, player, UnitEnum.PlayerStat.P_Speed);
-				SetAddStatActive(num++, player, UnitEnum.PlayerStat.P_Stamina);
-				SetAddStatActive(num++, player, UnitEnum.PlayerStat.P_Spirits);
-				SetAddStatActive(num++, player, UnitEnum.PlayerStat.P_Recovery);
+				SetAddStatActive(row++, player, UnitEnum.PlayerStat.P_Control);
+				SetAddStatActive(row++, player, UnitEnum.PlayerStat.P_Movement);
+				SetAddStatActive(row++, player, UnitEnum.PlayerStat.P_Power);
+				SetAddStatActive(row++, player, UnitEnum.PlayerStat.P_Speed);
+				SetAddStatActive(row++, player, UnitEnum.PlayerStat.P_Stamina);
+				SetAddStatActive(row++, player, UnitEnum.PlayerStat.P_Spirits);
+				SetAddStatActive(row++, player, UnitEnum.PlayerStat.P_Recovery);
 			}
 			else
 			{
-				SetAddStatActive(num++, player, UnitEnum.PlayerStat.B_LContact);
-				SetAddStatActive(num++, player, UnitEnum.PlayerStat.B_RContact);
-				SetAddStatActive(num++, player, UnitEnum.PlayerStat.B_Power);
-				SetAddStatActive(num++, player, UnitEnum.PlayerStat.B_Eye);
-				SetAddStatActive(num++, player, UnitEnum.PlayerStat.B_Speed);
-				SetAddStatActive(num++, player, UnitEnum.PlayerStat.B_Defense);
-				SetAddStatActive(num++, player, UnitEnum.PlayerStat.B_Throw);
+				SetAddStatActive(row++, player, UnitEnum.PlayerStat.B_LContact);
+				SetAddStatActive(row++, player, UnitEnum.PlayerStat.B_RContact);
+				SetAddStatActive(row++, player, UnitEnum.PlayerStat.B_Power);
+				SetAddStatActive(row++, player, UnitEnum.PlayerStat.B_Eye);
+				SetAddStatActive(row++, player, UnitEnum.PlayerStat.B_Speed);
+				SetAddStatActive(row++, player, UnitEnum.PlayerStat.B_Defense);
+				SetAddStatActive(row++, player, UnitEnum.PlayerStat.B_Throw);
 			}
 			uiAddStat.Apply(player, addEquipFlag);
 		}
@@ -227,7 +227,7 @@ public class EquipmentPlayerSelectPlayerInfoUI : UIBase
 	{
 		if (uiEquipInfoItems != null && 0 < uiEquipInfoItems.Length)
 		{
-			int num = 0;
+			int slotIdx = 0;
 			// Slot i shows the item at index i of the list, so the array needs six entries, and
 			// the index stays aligned only while no entries are null.
 			EquipUnit[] equipUnitList = GetEquipUnitList(setInfo.selPlayer);
@@ -236,10 +236,10 @@ public class EquipmentPlayerSelectPlayerInfoUI : UIBase
 				if (null != equipmentEquipInfoItemUI)
 				{
 					// The slot index moves forward only for assigned entries.
-					equipmentEquipInfoItemUI.Initialize(num, setInfo.selPlayer.isPitcher);
-					equipmentEquipInfoItemUI.Apply(equipUnitList[num], false);
+					equipmentEquipInfoItemUI.Initialize(slotIdx, setInfo.selPlayer.isPitcher);
+					equipmentEquipInfoItemUI.Apply(equipUnitList[slotIdx], false);
 					equipmentEquipInfoItemUI.SetSelected(setInfo.playerModeEQBase);
-					num++;
+					slotIdx++;
 				}
 			}
 		}

@@ -185,38 +185,38 @@ public class EventPopupItemUI : MonoBehaviour
 	/// </summary>
 	public void AdjustTimer()
 	{
-		bool flag = false;
+		bool keepTicking = false;
 		switch ((EventPopupData.EventType)this.data.eventType)
 		{
 		case EventPopupData.EventType.E_ENCHANT:
-			flag = this.ApplyTimer();
+			keepTicking = this.ApplyTimer();
 			break;
 		case EventPopupData.EventType.E_LOGINEVENT:
-			flag = this.ApplyLoginEventTimer();
+			keepTicking = this.ApplyLoginEventTimer();
 			break;
 		case EventPopupData.EventType.E_HOTTIME_BONUS:
-			flag = this.ApplyTimer();
+			keepTicking = this.ApplyTimer();
 			break;
 		case EventPopupData.EventType.E_HOTTIME_COUNT:
-			flag = this.ApplyPlayCountEventTimer();
+			keepTicking = this.ApplyPlayCountEventTimer();
 			break;
 		case EventPopupData.EventType.E_EQUIP:
-			flag = this.ApplyTimer();
+			keepTicking = this.ApplyTimer();
 			break;
 		case EventPopupData.EventType.E_STAFF_EXPUP:
-			flag = this.ApplyTimer();
+			keepTicking = this.ApplyTimer();
 			break;
 		case EventPopupData.EventType.E_STAFF_TRANSCENT:
-			flag = this.ApplyTimer();
+			keepTicking = this.ApplyTimer();
 			break;
 		case EventPopupData.EventType.E_AWAKEN:
-			flag = this.ApplyTimer();
+			keepTicking = this.ApplyTimer();
 			break;
 		case EventPopupData.EventType.E_LIMITBREAK:
-			flag = this.ApplyTimer();
+			keepTicking = this.ApplyTimer();
 			break;
 		}
-		if (flag)
+		if (keepTicking)
 		{
 			// The coroutine belongs to this MonoBehaviour, so the chain ends when the item is
 			// destroyed or deactivated.

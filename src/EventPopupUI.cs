@@ -102,7 +102,7 @@ public class EventPopupUI : UIBase
 		UIUtil.SetActive(this.prefab_Enchant[2], false);
 		this.elist = e;
 		bool acitveEnchant = false;
-		int num = 0;
+		int gridCount = 0;
 		if (e.events != null)
 		{
 			// Sort before building, so grid order follows CompareByEvent.
@@ -120,7 +120,7 @@ public class EventPopupUI : UIBase
 				{
 					GameObject gameObject = UIUtil.GetPrefab(this.eventGrid.gameObject, this.prefab_Event[e.events[i].eventType], false);
 					eventPopupItemUI = gameObject.GetComponent<EventPopupItemUI>();
-					num++;
+					gridCount++;
 				}
 				if (eventPopupItemUI != null)
 				{
@@ -131,9 +131,9 @@ public class EventPopupUI : UIBase
 					this.listEvents.Add(eventPopupItemUI);
 				}
 			}
-			// num counts grid items only, so a list holding only enchant events still shows the
+			// gridCount counts grid items only, so a list holding only enchant events still shows the
 			// empty message.
-			if (num > 0)
+			if (gridCount > 0)
 			{
 				UIUtil.SetActive(this.goNone, false);
 				this.eventSV.ResetPosition();

@@ -103,17 +103,17 @@ public class GameActionInningChangeUI : UIBase, Match.IGameStateUI
 
     public void SetActive(Match.StateType state)
     {
-        bool flag = false;
+        bool show = false;
 
         switch (state)
         {
             case Match.StateType.ChangeInning:
                 // Hidden in turn-versus games.
-                flag = !gameMgr.isTurnVersus;
+                show = !gameMgr.isTurnVersus;
                 break;
         }
 
-        base.SetActive(flag);
+        base.SetActive(show);
     }
 
     #endregion

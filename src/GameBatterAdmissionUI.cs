@@ -165,21 +165,21 @@ public class GameBatterAdmissionUI : UIBase, Match.IGameStateUI
 
     public void SetActive(Match.StateType state)
     {
-        bool flag = false;
+        bool show = false;
 
         switch (state)
         {
             case Match.StateType.BatterAdmission:
-                flag = true;
+                show = true;
                 break;
             case Match.StateType.ChangePlayer:
                 // During a substitution this shows only when the batting side is changing a
                 // batter.
-                flag = gameMgr.attackTeam.changePlayerRole == E_PLAYER_POSITION.ePP_BATTER;
+                show = gameMgr.attackTeam.changePlayerRole == E_PLAYER_POSITION.ePP_BATTER;
                 break;
         }
 
-        base.SetActive(flag);
+        base.SetActive(show);
     }
 
     #endregion

@@ -274,7 +274,7 @@ public class GameBuffIconUI : UIBase, Match.IGameStateUI
 
     public void SetActive(Match.StateType state)
     {
-        bool flag = false;
+        bool show = false;
 
         if (gameMgr.isAIGame == true)
         {
@@ -292,11 +292,11 @@ public class GameBuffIconUI : UIBase, Match.IGameStateUI
                 case Match.StateType.Control:
                 case Match.StateType.ControlEnd:
                 case Match.StateType.ChangePlayer:
-                    flag = true;
+                    show = true;
                     break;
                 case Match.StateType.TurnEnd:
                     // At TurnEnd the current visibility is kept.
-                    flag = isActive;
+                    show = isActive;
                     break;
             }
         }
@@ -310,18 +310,18 @@ public class GameBuffIconUI : UIBase, Match.IGameStateUI
                 case Match.StateType.Throw:
                     // Online, the pitching states are hidden for network-AI modules, and the
                     // play-result states show only outside network games.
-                    flag = (currModule != PlayModuleType.NetworkAI) ? true : false;
+                    show = (currModule != PlayModuleType.NetworkAI) ? true : false;
                     break;
                 case Match.StateType.Hit:
                 case Match.StateType.Hold:
                 case Match.StateType.Control:
                 case Match.StateType.ControlEnd:
-                    flag = !gameMgr.isNetworkGame;
+                    show = !gameMgr.isNetworkGame;
                     break;
             }
         }
 
-        base.SetActive(flag);
+        base.SetActive(show);
     }
 
     #endregion
