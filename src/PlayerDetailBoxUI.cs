@@ -523,7 +523,7 @@ public class PlayerDetailBoxUI : UIBase
         if ( player != null )
         {
             // Reopens this same box in Exp mode for that player, keeping the button type.
-            Open( player, null, Type.Exp, (int)setInfo.buttonTypeNo);
+            Open( player, null, Type.Exp, setInfo.buttonTypeNo);
         }
     }
 

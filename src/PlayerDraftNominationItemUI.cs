@@ -419,7 +419,7 @@ public class PlayerDraftNominationItemUI : UIBase {
 		/// </summary>
 		private void SetNominationType(PlayerDraft.SetInfo setInfo, PlayerDraftBase pdBase)
 		{
-			Color color = ContentsColorTBL.GetColor((int)ContentsColorTBL.ID.NominationLow);
+			Color color = ContentsColorTBL.GetColor(ContentsColorTBL.ID.NominationLow);
 			
 			List<ItemTBLData> lstItem;	
 
@@ -428,8 +428,8 @@ public class PlayerDraftNominationItemUI : UIBase {
 				foreach (ItemTBLData itemTblData in lstItem) {
 					if(itemTblData.itemEffectValue == pdBase.nominationType)
 					{
-						if(itemTblData.uID == setInfo.basicItemID)	color = ContentsColorTBL.GetColor((int)ContentsColorTBL.ID.NominationLow);
-						if(itemTblData.uID == setInfo.premiumItemID)	color = ContentsColorTBL.GetColor((int)ContentsColorTBL.ID.NominationMiddle);
+						if(itemTblData.uID == setInfo.basicItemID)	color = ContentsColorTBL.GetColor(ContentsColorTBL.ID.NominationLow);
+						if(itemTblData.uID == setInfo.premiumItemID)	color = ContentsColorTBL.GetColor(ContentsColorTBL.ID.NominationMiddle);
 
 						break;
 					}

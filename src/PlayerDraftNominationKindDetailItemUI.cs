@@ -19,10 +19,10 @@ public class PlayerDraftNominationKindDetailItemUI : UIBase
 		{
 			UIUtil.SetLabel(label_TitleName, titleStringID);
 
-			string normalcolor = ContentsColorTBL.GetHaxColor((int)ContentsColorTBL.ID.NormalTextColor);
+			string normalcolor = ContentsColorTBL.GetHaxColor(ContentsColorTBL.ID.NormalTextColor);
 
-			string valueColor = ContentsColorTBL.GetHaxColor((maxValue <= value) ? (int)ContentsColorTBL.ID.NominationLimit
-																					: (int)ContentsColorTBL.ID.NormalTextColor);
+			string valueColor = ContentsColorTBL.GetHaxColor((maxValue <= value) ? ContentsColorTBL.ID.NominationLimit
+																					: ContentsColorTBL.ID.NormalTextColor);
 
 			if (maxValue == 0) {
 				UIUtil.SetLabel(label_Value, string.Format("[{0}]{1}[-] [{2}]/ {3}[-]", normalcolor, '-', normalcolor, '-'));
@@ -69,7 +69,7 @@ public class PlayerDraftNominationKindDetailItemUI : UIBase
 		basicNominationCount = 0;
 		premiumItemID = setInfo.premiumTBLData.itemEffectValue;
 		premiumNominationCount = 0;
-		draftNominationKindData = DraftNominationTBL.GetData((int)setInfo.draftMgr.draftType, kind);
+		draftNominationKindData = DraftNominationTBL.GetData(setInfo.draftMgr.draftType, kind);
 
 		//지명 횟수 체크
 		for (int i = 0; i < setInfo.lstDrafts.lstDraftBases.Count; i++) {

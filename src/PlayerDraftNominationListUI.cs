@@ -90,7 +90,7 @@ public class PlayerDraftNominationListUI : UIBase
 	public void OnCenterTop()
 	{
 		AppSound.PlayUISound(UIEffectSound.MenuSelect);
-		OnCenterNomination((int)min);
+		OnCenterNomination(min);
 	}
 
 	public void OnCenterBottom()

@@ -63,7 +63,7 @@ public class PlayerDraftPickStepUI : UIBase, IState, IPlayerDraftRefresh
         void SetRemainInfo(PlayerDraftTokenInfo tokenInfo)
         {
             // Blue once the remaining count reaches its maximum, yellow below it.
-            int color = tokenInfo.remainMax <= tokenInfo.remainToken ? (int)ContentsColorTBL.eType.ToonBlue : (int)ContentsColorTBL.eType.TextYellow;
+            int color = tokenInfo.remainMax <= tokenInfo.remainToken ? ContentsColorTBL.eType.ToonBlue : ContentsColorTBL.eType.TextYellow;
 
             // The bracketed hex code and the closing [-] are NGUI color markup around the current
             // count only.
@@ -293,9 +293,9 @@ public class PlayerDraftPickStepUI : UIBase, IState, IPlayerDraftRefresh
         {
             var basic = setInfo.basicItemData;
             // A missing item counts as 0 instead of skipping the label.
-            UIUtil.SetLabel(this.label_BasicCount, Manage.Utility.GetStringFormat(GameTextManager.messageIdPlayerDraft.mid_934024, basic != null ? basic.nStackCount : (int)0));
+            UIUtil.SetLabel(this.label_BasicCount, Manage.Utility.GetStringFormat(GameTextManager.messageIdPlayerDraft.mid_934024, basic != null ? basic.nStackCount : 0));
             var premium = setInfo.premiumItemData;
-            UIUtil.SetLabel(this.label_PremiumCount, Manage.Utility.GetStringFormat(GameTextManager.messageIdPlayerDraft.mid_934024, premium != null ? premium.nStackCount : (int)0));
+            UIUtil.SetLabel(this.label_PremiumCount, Manage.Utility.GetStringFormat(GameTextManager.messageIdPlayerDraft.mid_934024, premium != null ? premium.nStackCount : 0));
         }
     }
     #endregion

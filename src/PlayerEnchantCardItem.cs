@@ -104,13 +104,13 @@ public class PlayerEnchantCardItem : UIBase
 	private void OnClickLineupCard( int nUniqueID )
 	{
 		if ( onClickLineupCard != null )
-			onClickLineupCard( (int)nUniqueID );
+			onClickLineupCard( nUniqueID );
 	}
 
 	private void OnDetail( int id )
 	{
 		if ( onDetail != null )
-			onDetail( (int)id );
+			onDetail( id );
 	}
 
 	#endregion

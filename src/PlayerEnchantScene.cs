@@ -618,7 +618,7 @@ public class PlayerEnchantScene : TeamManageSubScene
 
         if (pb != null)
         {
-            PlayerDetailBoxUI ui = PlayerDetailBoxUI.Open(uID, true, (byte)1, PlayerDetailBoxUI.Type.Defalut, 63);
+            PlayerDetailBoxUI ui = PlayerDetailBoxUI.Open(uID, true, 1, PlayerDetailBoxUI.Type.Defalut, 63);
 
             if (null != ui) { }
         }

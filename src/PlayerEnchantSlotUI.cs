@@ -219,7 +219,7 @@ public class PlayerEnchantSlotUI : UIBase
         // 카드 객체를 생성, 부모를 부여, 초기엔 Off
         if ( null == targetCard && null != targetCardPrefab )
         {
-            targetCard = Instantiate( targetCardPrefab ) as GameObject;
+            targetCard = Instantiate( targetCardPrefab );
             // Parenting changes the local transform, so Refresh_TargetCard puts the local position
             // and scale back to zero and one.
             targetCard.transform.parent = goTargetCardRoot.transform;
@@ -228,7 +228,7 @@ public class PlayerEnchantSlotUI : UIBase
 
         if (null == materialCard && null != materialCardPrefab)
         {
-            materialCard = Instantiate( materialCardPrefab ) as GameObject;
+            materialCard = Instantiate( materialCardPrefab );
             materialCard.transform.parent = goMaterialCardRoot.transform;
             UIUtil.SetActive( materialCard, false );
         }

@@ -463,7 +463,7 @@ public class PlayerLimitBreakSceneUI : UIBase
 				// The next level is breakValue + 1; LimitBreakPropertyTBL.GetData may return null
 				// here if the table has no such row, and SetLevel/SetCondition read
 				// nextData.breakBase.
-				var nextData = LimitBreakPropertyTBL.GetData(setInfo.targetBase.cardKind, (int)(setInfo.targetBase.breakValue + 1));
+				var nextData = LimitBreakPropertyTBL.GetData(setInfo.targetBase.cardKind, setInfo.targetBase.breakValue + 1);
 				
 				if(null != calData && null != nextData)
 				{
@@ -536,7 +536,7 @@ public class PlayerLimitBreakSceneUI : UIBase
 		{
 			if(null != setInfo && null != setInfo.targetBase)
 			{
-				var nextData = LimitBreakPropertyTBL.GetData(setInfo.targetBase.cardKind, (int)(setInfo.targetBase.breakValue + 1)); 
+				var nextData = LimitBreakPropertyTBL.GetData(setInfo.targetBase.cardKind, setInfo.targetBase.breakValue + 1); 
 				if(null != nextData && null != uiGrid && null != uiGrid[1])
 				{
 					SetProperty(nextData, label_NextProperty, uiGrid[1]); //누적되지 않은 한계돌파 증가분
@@ -555,7 +555,7 @@ public class PlayerLimitBreakSceneUI : UIBase
 				{ uiCurrEnchantIcon.Apply(setInfo.targetBase.playerEnchant, setInfo.targetBase.breakValue, setInfo.targetBase.breakTeamName);	}
 				
 				if(null != uiNextEnchantIcon)
-				{ uiNextEnchantIcon.Apply(setInfo.targetBase.playerEnchant, (int)(setInfo.targetBase.breakValue + 1), setInfo.targetBase.breakTeamName);}
+				{ uiNextEnchantIcon.Apply(setInfo.targetBase.playerEnchant, setInfo.targetBase.breakValue + 1, setInfo.targetBase.breakTeamName);}
 			}
 		}
 

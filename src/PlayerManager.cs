@@ -194,7 +194,7 @@ public class PlayerManager
 			GameObject goPlayer = null;
 			// The four judges are consecutive enum values starting at home plate, in the same
 			// order as the array.
-			switch ((E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_JUDGE_H + i))
+			switch (E_PLAYER_POSITION.ePP_JUDGE_H + i)
 			{
 				case E_PLAYER_POSITION.ePP_JUDGE_H:
 					goPlayer = GameObject.Instantiate(m_LoadGameObjectJudge_H);
@@ -212,7 +212,7 @@ public class PlayerManager
 			// 부모노드 지정
 			if (null != goPlayer)
 			{
-				Transform trans = GetPlayerParents((E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_JUDGE_H + i));
+				Transform trans = GetPlayerParents(E_PLAYER_POSITION.ePP_JUDGE_H + i);
 				if (null != trans)
 				{
 					goPlayer.transform.parent = trans;
@@ -220,9 +220,9 @@ public class PlayerManager
 			}
 
 			// 애니메이터 가져오기
-			SetAnimator(goPlayer, (E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_JUDGE_H + i), true);
+			SetAnimator(goPlayer, E_PLAYER_POSITION.ePP_JUDGE_H + i, true);
 
-			judge.Initialize((E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_JUDGE_H + i), goPlayer, false);
+			judge.Initialize(E_PLAYER_POSITION.ePP_JUDGE_H + i, goPlayer, false);
 
 			m_PlayerJudge[i] = judge;
 		}
@@ -732,7 +732,7 @@ public class PlayerManager
 	/// </summary>
 	public Player GetNextBasePlayer(int nextBase)
 	{
-		for (int i = 0; i < (int)m_PlayerRunner.Length; i++)
+		for (int i = 0; i < m_PlayerRunner.Length; i++)
 		{
 			if (m_PlayerRunner[i] != null && nextBase.Equals(m_PlayerRunner[i].aiAttack.nextBase))
 			{

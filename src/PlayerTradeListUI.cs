@@ -54,7 +54,7 @@ public class PlayerTradeListUI : MonoBehaviour
 		players.Add(pb);
 		if (prefab_Card == null) return;
 		prefab_Card.SetActive(false);	// the template stays hidden; each card is a copy of it
-		GameObject go = (GameObject)Instantiate(prefab_Card);
+		GameObject go = Instantiate(prefab_Card);
 		go.transform.parent = (goGrid != null ? goGrid : gameObject).transform;
 		go.transform.localScale = cardScale;
 		go.SetActive(true);

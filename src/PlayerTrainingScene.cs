@@ -57,7 +57,7 @@ public class PlayerTrainingScene : TeamManageSubScene
 		base.Enter();
 		
 		AppScene.Change((int)sceneType);
-		uiScene = sceneUI.ActivePlayerTrainingUI() as TrainingSceneUI;
+		uiScene = sceneUI.ActivePlayerTrainingUI();
 		
 		if(null != uiScene)
 		{
@@ -313,7 +313,7 @@ public class PlayerTrainingScene : TeamManageSubScene
 
 	private void OnClick_TrainingComplete(byte slotIndex)
 	{
-		sceneProtocol.OnSend_R_TRAINING_END((byte)slotIndex);
+		sceneProtocol.OnSend_R_TRAINING_END(slotIndex);
 	}
 	
 	private void OnClick_OpenItemSlot(byte slotIndex)
@@ -328,7 +328,7 @@ public class PlayerTrainingScene : TeamManageSubScene
 		if(lstItem.Count <= 0)
 			return;
 		
-		sceneProtocol.OnSend_R_TRAINING_USE_ITEM((byte)slotIndex, lstItem);
+		sceneProtocol.OnSend_R_TRAINING_USE_ITEM(slotIndex, lstItem);
 	}
 	
 	private void OnClick_TrainingCancel(byte slotIndex)
@@ -381,6 +381,6 @@ public class PlayerTrainingScene : TeamManageSubScene
 		
 	private void OnClick_PlayerDetail(int uID)
 	{
-		PlayerDetailBoxUI ui = PlayerDetailBoxUI.Open(uID, true, (byte)1, PlayerDetailBoxUI.Type.Defalut, 63);
+		PlayerDetailBoxUI ui = PlayerDetailBoxUI.Open(uID, true, 1, PlayerDetailBoxUI.Type.Defalut, 63);
 	}
 }

@@ -41,7 +41,7 @@ public class RankGradeIconUI
 			this.modeType = this.GetGameModeType(pointData.modeType);
 			if (!Manage.Utility.SetGradeEmblemAtlas(this.sprite_Icon, pointData.classIcon, UnitEnum.IconSize.IconSize_64))
 			{
-				UIUtil.SetActive((MonoBehaviour)this.sprite_Icon, false);
+				UIUtil.SetActive(this.sprite_Icon, false);
 			}
 			// Sizing runs even when the emblem failed to load and the sprite was hidden.
 			this.sprite_Icon.MakePixelPerfect();
@@ -51,13 +51,13 @@ public class RankGradeIconUI
 			// inclusive.
 			if ((!pointData.isTopRank || rank > pointData.topCutRank || 0 >= rank ? false : true))
 			{
-				UIUtil.SetLabel(this.label_TopRank, rank, (UIColor)null);
+				UIUtil.SetLabel(this.label_TopRank, rank, null);
 			}
 			else
 			{
-				UIUtil.SetLabel(this.label_TopRank, string.Empty, (UIColor)null);
+				UIUtil.SetLabel(this.label_TopRank, string.Empty, null);
 			}
-			UIUtil.SetLabel(this.label_Name, pointData.classNameStringID, (UIColor)null);
+			UIUtil.SetLabel(this.label_Name, pointData.classNameStringID, null);
 		}
 	}
 
@@ -84,10 +84,10 @@ public class RankGradeIconUI
 
 	public void SetActive(bool bActive)
 	{
-		UIUtil.SetActive((MonoBehaviour)this.sprite_Icon, bActive);
-		UIUtil.SetActive((MonoBehaviour)this.spriet_Mark, bActive);
-		UIUtil.SetActive((MonoBehaviour)this.label_TopRank, bActive);
-		UIUtil.SetActive((MonoBehaviour)this.label_Name, bActive);
+		UIUtil.SetActive(this.sprite_Icon, bActive);
+		UIUtil.SetActive(this.spriet_Mark, bActive);
+		UIUtil.SetActive(this.label_TopRank, bActive);
+		UIUtil.SetActive(this.label_Name, bActive);
 	}
 
 	public void SetGameModeType(RankGradeIconUI.GameModeType type)

@@ -67,7 +67,7 @@ public class ResourceCacheManager
 			prefab = Resources.Load<GameObject>(itemData.szMesh);
 			if (prefab != null && bLoadCachePartsData) parts[itemData.szMesh] = prefab;
 		}
-		GameObject go = prefab != null ? (GameObject)Object.Instantiate(prefab) : new GameObject(itemData.szMesh);
+		GameObject go = prefab != null ? Object.Instantiate(prefab) : new GameObject(itemData.szMesh);
 		if (playerObject != null) go.transform.parent = playerObject.transform;
 		return go;
 	}

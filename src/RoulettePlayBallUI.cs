@@ -81,8 +81,8 @@ public class RoulettePlayBallUI : UIBase
 
 	void SetAccGold(RouletteManager rouletteMgr)
 	{
-		string formatString = (string)Manage.Utility.GetString(936157);
-		string unit = (string)Manage.Utility.GetString(936158);
+		string formatString = Manage.Utility.GetString(936157);
+		string unit = Manage.Utility.GetString(936158);
 
 		tweenNumber.Set(rouletteMgr.luckyPrice, formatString, unit);
 	}

@@ -177,10 +177,10 @@ public class RoulettePlaySelectUI : UIBase
 	{
 		System.Text.StringBuilder sb = new System.Text.StringBuilder();
 		
-		if(3600f < timer.totalSeconds)	sb.Append((string)Manage.Utility.GetStringFormat(936145, timer.hours)).Append(" ");
-		if(60f < timer.totalSeconds)	sb.Append((string)Manage.Utility.GetStringFormat(936146, timer.minutes)).Append(" ");
-		if(0f < timer.totalSeconds)		sb.Append((string)Manage.Utility.GetStringFormat(936147, timer.seconds)).Append(" ");
-		else 							sb.Append((string)Manage.Utility.GetStringFormat(970685, 0)).Append(" ");		
+		if(3600f < timer.totalSeconds)	sb.Append(Manage.Utility.GetStringFormat(936145, timer.hours)).Append(" ");
+		if(60f < timer.totalSeconds)	sb.Append(Manage.Utility.GetStringFormat(936146, timer.minutes)).Append(" ");
+		if(0f < timer.totalSeconds)		sb.Append(Manage.Utility.GetStringFormat(936147, timer.seconds)).Append(" ");
+		else 							sb.Append(Manage.Utility.GetStringFormat(970685, 0)).Append(" ");		
 
 		// The else branch always appends, so the result is never null in practice.
 		return (0 < sb.Length)? sb.ToString(): null;

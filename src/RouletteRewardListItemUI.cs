@@ -45,20 +45,20 @@ public class RouletteRewardListItemUI : UIBase
 		case RewardType.Hit_1:
 		case RewardType.Hit_2:
 		case RewardType.Hit_3:
-			UIUtil.SetColor(sprite_Bg, ContentsColorTBL.GetColor((int)UIContentsColor.Red_B));
-			UIUtil.SetColor(sprite_Bg_Type, ContentsColorTBL.GetColor((int)UIContentsColor.Red_D));
-			UIUtil.SetColor(label_Type, ContentsColorTBL.GetColor((int)UIContentsColor.White_NB));
+			UIUtil.SetColor(sprite_Bg, ContentsColorTBL.GetColor(UIContentsColor.Red_B));
+			UIUtil.SetColor(sprite_Bg_Type, ContentsColorTBL.GetColor(UIContentsColor.Red_D));
+			UIUtil.SetColor(label_Type, ContentsColorTBL.GetColor(UIContentsColor.White_NB));
 			break;
 		case RewardType.Homerun:
-			UIUtil.SetColor(sprite_Bg, ContentsColorTBL.GetColor((int)UIContentsColor.Orange_A));
-			UIUtil.SetColor(sprite_Bg_Type, ContentsColorTBL.GetColor((int)UIContentsColor.Orange_D));
-			UIUtil.SetColor(label_Type, ContentsColorTBL.GetColor((int)UIContentsColor.Red_D));
+			UIUtil.SetColor(sprite_Bg, ContentsColorTBL.GetColor(UIContentsColor.Orange_A));
+			UIUtil.SetColor(sprite_Bg_Type, ContentsColorTBL.GetColor(UIContentsColor.Orange_D));
+			UIUtil.SetColor(label_Type, ContentsColorTBL.GetColor(UIContentsColor.Red_D));
 			break;
 		case RewardType.CyclingHit:
 			// This background uses a fixed colour instead of a table colour.
 			UIUtil.SetColor(sprite_Bg, new UIColor(219, 245, 134));
-			UIUtil.SetColor(sprite_Bg_Type, ContentsColorTBL.GetColor((int)UIContentsColor.Skyblue_A));
-			UIUtil.SetColor(label_Type, ContentsColorTBL.GetColor((int)UIContentsColor.Blue_C));
+			UIUtil.SetColor(sprite_Bg_Type, ContentsColorTBL.GetColor(UIContentsColor.Skyblue_A));
+			UIUtil.SetColor(label_Type, ContentsColorTBL.GetColor(UIContentsColor.Blue_C));
 			break;
 		}
 	}

@@ -19,6 +19,6 @@ public class SeasonHomerunNumberRewards
 	{
 		if (items == null) items = new List<ItemUnit>();
 		foreach (RewardStep step in rewards)
-			if (step.number <= homerunCount) items.Add(new ItemUnit(step.itemID, (long)step.itemValue));
+			if (step.number <= homerunCount) items.Add(new ItemUnit(step.itemID, step.itemValue));
 	}
 }

@@ -96,7 +96,7 @@ public class SeasonLevelSelectUI : UIBase
         //리소스 추가
         for(int i=0; i< lstEvent.Count; i++)
         {
-            AddItem(lstEvent[i] as Season.CreateBaseInfo);
+            AddItem(lstEvent[i]);
         }
 
         //일반 시즌 추가

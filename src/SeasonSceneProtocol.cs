@@ -402,7 +402,7 @@ public class SeasonSceneProtocol : IProtocol
 				{
 					for (int i = 0; i < awayTeam.synergyIDs.Count; i++)
 					{
-						logStr.Add("SeasonSynergyList", (long)awayTeam.synergyIDs[i]);
+						logStr.Add("SeasonSynergyList", awayTeam.synergyIDs[i]);
 					}
 				}
 
@@ -552,9 +552,9 @@ public class SeasonSceneProtocol : IProtocol
 			}
 
 			// The draft token counts before, gained and remaining are reported with the match end.
-			PlayerDraftTokenInfo currentTokenInfo = Singleton<PlayerDraftManager>.Inst.tokenInfo as PlayerDraftTokenInfo;
+			PlayerDraftTokenInfo currentTokenInfo = Singleton<PlayerDraftManager>.Inst.tokenInfo;
 			Log.LogSystem.OnSend_SeasonMatchEnd_Log(logStr.ToString("SeasonUseItem", Log.LogStringUtility.StringFormat.Hyphen),
-                (int)seasonMatchResult.playTime.TotalMinutes, seasonMgr.playType, seasonMgr.playQuick, (byte)seasonMatchResult.result, seasonMgr.userTeam.rankInfo.winContinue,
+                (int)seasonMatchResult.playTime.TotalMinutes, seasonMgr.playType, seasonMgr.playQuick, seasonMatchResult.result, seasonMgr.userTeam.rankInfo.winContinue,
 				seasonMgr.playRoster, seasonMgr.seasonInfo.seasonLevel, seasonMgr.seasonInfo.roundNumber, Manage.Utility.GetTeamNoFromTeamID(targetTeamID), 
                 seasonMgr.seasonInfo.seasonYear, seasonMatchResult.rewardInfo.actionPoint, seasonMgr.playStyle, targetOccupyStadiumID, 
 				currentTokenInfo.prevToken, currentTokenInfo.getToken, currentTokenInfo.remainToken, seasonMgr.seasonSetInfo.eventIndex);
@@ -684,7 +684,7 @@ public class SeasonSceneProtocol : IProtocol
 				{
 					for (int i = 0; i < awayTeam.synergyIDs.Count; i++)
 					{
-						logStr.Add("SeasonSynergyList", (long)awayTeam.synergyIDs[i]);
+						logStr.Add("SeasonSynergyList", awayTeam.synergyIDs[i]);
 					}
 				}
 
@@ -734,9 +734,9 @@ public class SeasonSceneProtocol : IProtocol
 				else targetTeamID = matchPlay.awayTeamID;
 			}
 
-			PlayerDraftTokenInfo currentTokenInfo = Singleton<PlayerDraftManager>.Inst.tokenInfo as PlayerDraftTokenInfo;
+			PlayerDraftTokenInfo currentTokenInfo = Singleton<PlayerDraftManager>.Inst.tokenInfo;
 			Log.LogSystem.OnSend_SeasonMatchEnd_Log(logStr.ToString("SeasonUseItem", Log.LogStringUtility.StringFormat.Hyphen),
-                (int)seasonMatchResult.playTime.TotalMinutes, seasonMgr.playType, seasonMgr.playQuick, (byte)seasonMatchResult.result, seasonMgr.userTeam.rankInfo.winContinue,
+                (int)seasonMatchResult.playTime.TotalMinutes, seasonMgr.playType, seasonMgr.playQuick, seasonMatchResult.result, seasonMgr.userTeam.rankInfo.winContinue,
 				seasonMgr.playRoster, seasonMgr.seasonInfo.seasonLevel, seasonMgr.seasonInfo.roundNumber, Manage.Utility.GetTeamNoFromTeamID(targetTeamID),
                 seasonMgr.seasonInfo.seasonYear, seasonMatchResult.rewardInfo.actionPoint, seasonMgr.playStyle, 
                 targetOccupyStadiumID, currentTokenInfo.prevToken, currentTokenInfo.getToken, currentTokenInfo.remainToken, seasonMgr.seasonSetInfo.eventIndex);
@@ -976,7 +976,7 @@ public class SeasonSceneProtocol : IProtocol
 				for (int i = 0; i < rewardItems.Count; i++)
 				{
 					// itemCount is narrowed to int before being widened to long for the log.
-					logStr.Add("hrderbyReward", rewardItems[i].itemID, (long)(int)rewardItems[i].itemCount);
+					logStr.Add("hrderbyReward", rewardItems[i].itemID, (int)rewardItems[i].itemCount);
 				}
 
 				Log.LogSystem.OnSend_SeasonHRDerbyEnd_Log(userHRDerbyPlayer.playerID, userHRDerbyPlayer.player.overall, userHRDerbyPlayer.player.playerEnchant, hrDerbyMgr.info.roundNumber, logStr.ToString("hrderbyReward", Log.LogStringUtility.StringFormat.Hyphen));
@@ -1019,7 +1019,7 @@ public class SeasonSceneProtocol : IProtocol
 			{
 				for (int i = 0; i < awayTeam.synergyIDs.Count; i++)
 				{
-					logStr.Add("SeasonSynergyList", (long)awayTeam.synergyIDs[i]);
+					logStr.Add("SeasonSynergyList", awayTeam.synergyIDs[i]);
 				}
 			}
 
@@ -1082,10 +1082,10 @@ public class SeasonSceneProtocol : IProtocol
                 }
 			}
 
-			PlayerDraftTokenInfo currentTokenInfo = Singleton<PlayerDraftManager>.Inst.tokenInfo as PlayerDraftTokenInfo;
+			PlayerDraftTokenInfo currentTokenInfo = Singleton<PlayerDraftManager>.Inst.tokenInfo;
 			Log.LogSystem.OnSend_SeasonAllStarMatchEnd_Log(logStr.ToString("SeasonUseItem", Log.LogStringUtility.StringFormat.Hyphen),
                 (int)seasonMatchResult.playTime.TotalMinutes, seasonMgr.playType, seasonMgr.playQuick, 
-                (byte)seasonMatchResult.result, seasonMgr.userTeam.rankInfo.winContinue,
+                seasonMatchResult.result, seasonMgr.userTeam.rankInfo.winContinue,
 				seasonMgr.playRoster, seasonMgr.seasonInfo.seasonLevel, seasonMgr.seasonInfo.roundNumber, 
                 Manage.Utility.GetTeamNoFromTeamID(targetTeamID), seasonMgr.seasonInfo.seasonYear, seasonMatchResult.rewardInfo.actionPoint, 
                 seasonMgr.playStyle, userTeamID, 0, currentTokenInfo.prevToken, currentTokenInfo.getToken, currentTokenInfo.remainToken, seasonMgr.seasonSetInfo.eventIndex);

@@ -488,10 +488,10 @@ public class ShopOptionProductBoxUI : UIBase
 			return;
 		}
 
-		string leagueOption = GetOptionItemFilterName( optionData.optionType, ShopOptionFilterType.League, (byte)m_goodsData.selOption[0] );
-		string divisionOption = GetOptionItemFilterName( optionData.optionType, ShopOptionFilterType.Division, (byte)m_goodsData.selOption[1] );
-		string posOption = GetOptionItemFilterName( optionData.optionType, ShopOptionFilterType.Position, (byte)m_goodsData.selOption[2] );
-		string overallOption = GetOptionItemFilterName( optionData.optionType, ShopOptionFilterType.Overall, (byte)m_goodsData.selOption[3] );
+		string leagueOption = GetOptionItemFilterName( optionData.optionType, ShopOptionFilterType.League, m_goodsData.selOption[0] );
+		string divisionOption = GetOptionItemFilterName( optionData.optionType, ShopOptionFilterType.Division, m_goodsData.selOption[1] );
+		string posOption = GetOptionItemFilterName( optionData.optionType, ShopOptionFilterType.Position, m_goodsData.selOption[2] );
+		string overallOption = GetOptionItemFilterName( optionData.optionType, ShopOptionFilterType.Overall, m_goodsData.selOption[3] );
 
 		UIUtil.SetLabel( label_OptionItemName, Manage.Utility.GetStringFormat( 936449, leagueOption, divisionOption, posOption, overallOption ) );
 	}

@@ -183,7 +183,7 @@ public class StaffExpupMessageUI : UIBase
 			ui.Apply(prev, curr, lstMaterials);
 			// A negative activeTime means the shared close time from GameCommonTBL, stored in
 			// milliseconds, so 3000 becomes 3 seconds.
-			ui.SetActiveTime(activeTime < 0f ? (float)GameCommonTBL.GetData(GameCommonData.POPUP_CLOSE_MAX) / 1000f : activeTime, onEvent);
+			ui.SetActiveTime(activeTime < 0f ? GameCommonTBL.GetData(GameCommonData.POPUP_CLOSE_MAX) / 1000f : activeTime, onEvent);
 			ui.SetActiveBlock(true);
 		}
 

@@ -105,9 +105,9 @@ public class StaffSkillUI : UIBase
     private void NullSetting()
     {
         SetActiveSkill(false);
-        SetSkillLevel((string)"-");
-        SetSkillName((string)"-");
-        SetPoint((string)"-");
+        SetSkillLevel("-");
+        SetSkillName("-");
+        SetPoint("-");
     }
 
     public void OnClickEvent()

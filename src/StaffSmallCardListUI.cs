@@ -179,7 +179,7 @@ public class StaffSmallCardListUI : UIBase
 
             // Fires even when the card lookup failed, so the callback can receive null.
             if (null != onWrapUpdate)
-                onWrapUpdate((StaffCardUI)cardUI);
+                onWrapUpdate(cardUI);
         }
     }
 

@@ -263,7 +263,7 @@ public class StaffItem
 	{
 		if(lst == null)	return false;
 
-		switch((StaffSortType)type)
+		switch(type)
 		{
 		  case StaffSortType.Type: 		lst.Sort(CompareByStaffPosition);	break;
 		  case StaffSortType.Team:		lst.Sort(CompareByStaffTeam); 		break;

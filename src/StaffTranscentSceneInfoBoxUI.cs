@@ -27,7 +27,7 @@ public class StaffTranscentSceneInfoBoxUI : UIBase
 				SetActive (true);
 				// The format gets the raw event value and the same value as a multiplier, e.g. 150
 				// gives 150 and 1.5.
-				UIUtil.SetLabel (this.label_eventTitle, string.Format (Manage.Utility.GetString (929753), eventData.value, (double)eventData.value * 0.01));
+				UIUtil.SetLabel (this.label_eventTitle, string.Format (Manage.Utility.GetString (929753), eventData.value, eventData.value * 0.01));
 			} else {
 				SetActive (false);
 			}

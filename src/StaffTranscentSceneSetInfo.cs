@@ -135,7 +135,7 @@ public class StaffTranscentSceneSetInfo
 			// The event bonus applies only above 100, as a percent multiplier: base 40 with value
 			// 150 gives 60, capped by valueLimit when that is positive.
 			if (null != eventData && eventData.IsActive () && 100 < eventData.value) { // イベント発生中
-				prob *= (double)eventData.value * 0.01;
+				prob *= eventData.value * 0.01;
 				if (0 < eventData.valueLimit && eventData.valueLimit < prob) {
 					prob = eventData.valueLimit;
 				}

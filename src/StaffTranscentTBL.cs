@@ -31,7 +31,7 @@ public class StaffTranscentData
 	/// </summary>
 	public double percentagy
 	{
-		get { return (float)((double)probability * 0.000001); }
+		get { return (float)(probability * 0.000001); }
 	}
 
 	public static int MakeKey(int position, int kind, int mtrlCount)

@@ -40,11 +40,11 @@ public class StepMissionPlayerListUI : UIBase
 	{
 		base.Init();
 
-		UIUtil.SetLabel(label_OK, (int)938052);
-		UIUtil.SetLabel(label_Message, (int)938053);
-		UIUtil.SetLabel(label_desc, (int)938054);
-		UIUtil.SetLabel(label_confirmOK, (int)900081);
-		UIUtil.SetLabel(label_confirmCancel, (int)900082);
+		UIUtil.SetLabel(label_OK, 938052);
+		UIUtil.SetLabel(label_Message, 938053);
+		UIUtil.SetLabel(label_desc, 938054);
+		UIUtil.SetLabel(label_confirmOK, 900081);
+		UIUtil.SetLabel(label_confirmCancel, 900082);
 
 		goConfirm.SetActive(false);
 
@@ -110,7 +110,7 @@ public class StepMissionPlayerListUI : UIBase
 	{
 		for(int i=0; i<uiScrollView.grid.transform.childCount; ++i)
 		{
-			PackagePlayerCardItemUI childUI = ((Transform)uiScrollView.grid.GetChild(i)).GetComponent<PackagePlayerCardItemUI>();
+			PackagePlayerCardItemUI childUI = uiScrollView.grid.GetChild(i).GetComponent<PackagePlayerCardItemUI>();
 		
 			if( childUI != null ) {
 
@@ -221,7 +221,7 @@ public class StepMissionPlayerListUI : UIBase
 	{
 		for(int i=0; i<uiScrollView.grid.transform.childCount; ++i)
 		{
-			PackagePlayerCardItemUI childUI = ((Transform)uiScrollView.grid.GetChild(i)).GetComponent<PackagePlayerCardItemUI>();
+			PackagePlayerCardItemUI childUI = uiScrollView.grid.GetChild(i).GetComponent<PackagePlayerCardItemUI>();
 			if( childUI != null )
 			{
 				long price = Singleton<PlayerPriceManager>.Inst.Get( new PriceKey(childUI.PLAYER_ID, childUI.PLAYER_BASE.playerEnchant, childUI.PLAYER_BASE.breakValue) );

@@ -58,9 +58,9 @@ public class StepMissionPopupUI : UIBase
 	{
 		base.Init();
 
-		UIUtil.SetLabel(label_StepName, (int)938043);
+		UIUtil.SetLabel(label_StepName, 938043);
 
-		UIUtil.SetLabel(label_complete, (int)938042);
+		UIUtil.SetLabel(label_complete, 938042);
 		UIUtil.SetLabel(label_cardEmpty, 938051);
 		UIUtil.SetLabel(label_equipItem, 938074);
 		

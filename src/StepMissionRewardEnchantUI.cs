@@ -17,7 +17,7 @@ public class StepMissionRewardEnchantUI : UIBase
 	{
 		UIUtil.SetActive(this, true);
 
-		UIUtil.SetLabel(label_Title, (int)938063);
+		UIUtil.SetLabel(label_Title, 938063);
 
 		prev_Enchant.Apply( prev );
 		next_Enchant.Apply( next );

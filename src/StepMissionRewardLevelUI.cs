@@ -28,6 +28,6 @@ public class StepMissionRewardLevelUI : UIBase
 			rewardItem.SetToolTip( Singleton<ItemToolTip>.Inst );
 		}
 		
-		UIUtil.SetLabel(label_Title, (int)938066);
+		UIUtil.SetLabel(label_Title, 938066);
 	}
 }

@@ -195,7 +195,7 @@ public class TeamCreateSceneProtocol : IProtocol
 		case 1:
 		case 2:
 		case 3:
-			szResult = 920015 + (int)result.server;
+			szResult = 920015 + result.server;
 			break;
 		default:
 			szResult = 920019;

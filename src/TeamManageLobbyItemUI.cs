@@ -273,7 +273,7 @@ public class TeamManageLobbyItemUI : UIBase
             UIUtil.SetLabel(label_Overall, Manage.Utility.GetString(900912));
             // The bar fills against 150, so an overall of 75 fills half; values above 150 go past
             // full.
-            sprite_Overall.fillAmount = (float)ovr / 150f;
+            sprite_Overall.fillAmount = ovr / 150f;
         }
     }
 

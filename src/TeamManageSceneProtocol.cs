@@ -1005,7 +1005,7 @@ public class TeamManageSceneProtocol : IProtocol
                 }
                 // The event fields fall back to 0 when no enchant step event is present. The
                 // enchant pair is logged as "dest+src" and the points as "current-future".
-                Log.LogSystem.OnSend_PlayerEnchant_Log(playerBases[0].playerID, playerBases[0].playerEnchant, playerBases[1].playerEnchant, bProtect, playerBases[2].playerEnchant, bConsume, prevEnchantPoint, playerBases[2].playerEnchantPoint, playerBases[1].playerID, eventEnchantStep != null ? eventEnchantStep.IsActive() : false, string.Format("{0}+{1}", (eventEnchantStepInfo != null) ? eventEnchantStepInfo.destEnchant : (byte)0, (eventEnchantStepInfo != null) ? eventEnchantStepInfo.srcEnchant : (byte)0), (eventEnchantStep != null) ? eventEnchantStep.useCount : 0, (eventEnchantStep != null) ? eventEnchantStep.limitCount : 0, string.Format("{0}-{1}", currEnchatPoint, futureEnchantPoint), playerBases[2].limitBreak.breakTeamName, playerBases[0].limitBreak.breakValue, playerBases[0].limitBreak.breakPoint, playerBases[2].limitBreak.breakValue, playerBases[2].limitBreak.breakPoint);
+                Log.LogSystem.OnSend_PlayerEnchant_Log(playerBases[0].playerID, playerBases[0].playerEnchant, playerBases[1].playerEnchant, bProtect, playerBases[2].playerEnchant, bConsume, prevEnchantPoint, playerBases[2].playerEnchantPoint, playerBases[1].playerID, eventEnchantStep != null ? eventEnchantStep.IsActive() : false, string.Format("{0}+{1}", (eventEnchantStepInfo != null) ? eventEnchantStepInfo.destEnchant : 0, (eventEnchantStepInfo != null) ? eventEnchantStepInfo.srcEnchant : 0), (eventEnchantStep != null) ? eventEnchantStep.useCount : 0, (eventEnchantStep != null) ? eventEnchantStep.limitCount : 0, string.Format("{0}-{1}", currEnchatPoint, futureEnchantPoint), playerBases[2].limitBreak.breakTeamName, playerBases[0].limitBreak.breakValue, playerBases[0].limitBreak.breakPoint, playerBases[2].limitBreak.breakValue, playerBases[2].limitBreak.breakPoint);
                 MainTopUI.RefreshMyMoney();
                 break;
             case (ushort)Defines.ResEnchantPlayerInfo.RES_FAIL_ENOUGH_POINT:
@@ -1204,7 +1204,7 @@ public class TeamManageSceneProtocol : IProtocol
                 Log.LogStringUtility szLogCard = new Log.LogStringUtility();
                 for (int i = 0; i < info.lstMaterial.Count; i++)
                 {
-                    szLogCard.Add("PlayerLimitBreak_Materials", info.lstMaterial[i].playerID , (long)info.lstMaterial[i].playerEnchant);
+                    szLogCard.Add("PlayerLimitBreak_Materials", info.lstMaterial[i].playerID , info.lstMaterial[i].playerEnchant);
                 }
 
                 bool isActivePeriodEvent = false;
@@ -1231,7 +1231,7 @@ public class TeamManageSceneProtocol : IProtocol
                 // The breakpoint gain is logged as current minus previous. The event flag is set
                 // if either event is active. The booster and leader limits are logged only when
                 // the period event's value matches that type; otherwise they are 0.
-                Log.LogSystem.OnSend_PlayerLimitBreak_Log(info.currBase.playerID, info.currBase.playerEnchant, info.isSuccess, info.prevBase.limitBreak.breakValue, info.currBase.limitBreak.breakValue, szLogCard.ToString("PlayerLimitBreak_Materials", Log.LogStringUtility.StringFormat.Hyphen), info.prevBase.limitBreak.breakPoint, (info.currBase.limitBreak.breakPoint - info.prevBase.limitBreak.breakPoint), info.currBase.limitBreak.breakPoint, info.boosterPoint, info.useItemID, info.useItemCount.ToString(), info.totalPersent, info.currBase.limitBreak.breakTeamName, ((isActivePeriodEvent || isActiveLimitBreakMultipleEvent) ? true : false), ((isActivePeriodEvent == true) && (eventData.value == (byte)PeriodEvent.Type.BoosterItem)) ? eventData.valueLimit : (short)0, ((isActivePeriodEvent == true) && (eventData.value == (byte)PeriodEvent.Type.Leader)) ? eventData.valueLimit : (short)0, (isActiveLimitBreakMultipleEvent == true) ? eventLimitBreakAccrueInfo.multiple : (byte)0);
+                Log.LogSystem.OnSend_PlayerLimitBreak_Log(info.currBase.playerID, info.currBase.playerEnchant, info.isSuccess, info.prevBase.limitBreak.breakValue, info.currBase.limitBreak.breakValue, szLogCard.ToString("PlayerLimitBreak_Materials", Log.LogStringUtility.StringFormat.Hyphen), info.prevBase.limitBreak.breakPoint, (info.currBase.limitBreak.breakPoint - info.prevBase.limitBreak.breakPoint), info.currBase.limitBreak.breakPoint, info.boosterPoint, info.useItemID, info.useItemCount.ToString(), info.totalPersent, info.currBase.limitBreak.breakTeamName, ((isActivePeriodEvent || isActiveLimitBreakMultipleEvent) ? true : false), ((isActivePeriodEvent == true) && (eventData.value == (byte)PeriodEvent.Type.BoosterItem)) ? eventData.valueLimit : 0, ((isActivePeriodEvent == true) && (eventData.value == (byte)PeriodEvent.Type.Leader)) ? eventData.valueLimit : 0, (isActiveLimitBreakMultipleEvent == true) ? eventLimitBreakAccrueInfo.multiple : 0);
 
                 MainTopUI.RefreshMyMoney();
             }
@@ -1415,7 +1415,7 @@ public class TeamManageSceneProtocol : IProtocol
             else
             {
                // bResult false is still a valid answer. The message is formatted with resValue.
-               MessageUI.Active(string.Format(Manage.Utility.GetString(925624), (int)resValue), -1f);               
+               MessageUI.Active(string.Format(Manage.Utility.GetString(925624), resValue), -1f);               
             }
             
             scene.Refresh();
@@ -1454,7 +1454,7 @@ public class TeamManageSceneProtocol : IProtocol
 			Log.LogStringUtility szLog = new Log.LogStringUtility();
 			for (int i = 0; i < data.hourCurtailment.Count; i++)
 			{
-				szLog.Add("TraningHourCurtailment", data.hourCurtailment[i].itemID , (long)data.hourCurtailment[i].itemCount);
+				szLog.Add("TraningHourCurtailment", data.hourCurtailment[i].itemID , data.hourCurtailment[i].itemCount);
 			}
 			Log.LogSystem.OnSend_TraningHourCurtailment_Log(data.slotNo, data.playerID, data.enchatStep, data.trainingStep, szLog.ToString("TraningHourCurtailment", Log.LogStringUtility.StringFormat.Hyphen));
 		}
@@ -1790,7 +1790,7 @@ public class TeamManageSceneProtocol : IProtocol
 				Log.LogStringUtility szLogEquipCardIndex = new Log.LogStringUtility();
 				for (int i = 0; i < info.delItemInfos.Count; i++)
 				{
-					szLogEquipCardIndex.Add("EquipTranscendSrcItemIDs", info.delItemInfos[i].itemID , (long)info.delItemInfos[i].count);
+					szLogEquipCardIndex.Add("EquipTranscendSrcItemIDs", info.delItemInfos[i].itemID , info.delItemInfos[i].count);
 				}
 				
 				Log.LogSystem.OnSend_EquipItemTransce_Log(info.orgItemID, szLogEquipCardIndex.ToString("EquipTranscendSrcItemIDs", Log.LogStringUtility.StringFormat.Comma), info.enchantResult.ToString(), info.eqBase.itemID);
@@ -2757,7 +2757,7 @@ public class TeamManageSceneProtocol : IProtocol
         Log.LogStringUtility szLogCardEnchant = new Log.LogStringUtility();
         for (int i = 0; i < 14; ++i)
         {
-            szLogCardEnchant.Add("StaffStat", (long)(stBase.stat[(PlayerAddStat)i]));
+            szLogCardEnchant.Add("StaffStat", stBase.stat[(PlayerAddStat)i]);
         }
         return szLogCardEnchant.ToString("StaffStat", Log.LogStringUtility.StringFormat.Comma);
     }
@@ -2772,7 +2772,7 @@ public class TeamManageSceneProtocol : IProtocol
         for (int i = 0; i < stBase.skill.maxSlot; ++i)
         {
             StaffSkillUnit skill = stBase.skill.FindToSlot(i);
-            szLogCardEnchant.Add("StaffSkill", (long)(skill != null ? skill.tblData.uniqueID : 0));
+            szLogCardEnchant.Add("StaffSkill", skill != null ? skill.tblData.uniqueID : 0);
         }
         return szLogCardEnchant.ToString("StaffSkill", Log.LogStringUtility.StringFormat.Comma);
     }

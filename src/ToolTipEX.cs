@@ -18,7 +18,7 @@ public class ToolTipEX
 				return null;
 		}
 
-		GameObject go = GameObject.Instantiate(goPrefab) as GameObject;
+		GameObject go = GameObject.Instantiate(goPrefab);
 		if(null == go)
 			return null;
 

@@ -80,7 +80,7 @@ public class ToolTipRC : MonoBehaviour
 				return null;
 		}
 
-		GameObject go = GameObject.Instantiate(goPrefab) as GameObject;
+		GameObject go = GameObject.Instantiate(goPrefab);
 		if (null == go)
 			return null;
 

@@ -94,8 +94,8 @@ public class TrainingHelpItemUI : UIDragScrollView
 		}
 		UIUtil.SetLabel(this.label_Amount, string.Format("X{0}", this.helpItem.remainCount), null);
 		UIUtil.SetLabel(this.label_UseCnt, this.helpItem.usedCount.ToString(), null);
-		UIUtil.SetButton(this.btn_Up, this.helpItem.isPlusEnable, (string)null, null);
-		UIUtil.SetButton(this.btn_Down, this.helpItem.isMinusEnable, (string)null, null);
+		UIUtil.SetButton(this.btn_Up, this.helpItem.isPlusEnable, null, null);
+		UIUtil.SetButton(this.btn_Down, this.helpItem.isMinusEnable, null, null);
 	}
 
 	/// <summary>

@@ -214,14 +214,14 @@ public class TutorialAction_Roaster : TutorialAction
                 // The table's batting order starts at 1, so subtracting one gives the zero-based
                 // index.
                 player.pitcherIndex = rosterlist[i].DHBattingOrder - 1;
-                player.pitcherPosition = (PlayerPosition)rosterlist[i].DHPosition;
+                player.pitcherPosition = rosterlist[i].DHPosition;
                 lineuplist.Add(player);
             }
             else
             {
 
                 player.batterIndex = rosterlist[i].DHBattingOrder - 1;
-                player.batterPosition = (PlayerPosition)rosterlist[i].DHPosition;
+                player.batterPosition = rosterlist[i].DHPosition;
                 lineupBatterlist.Add(player);
             }
         }

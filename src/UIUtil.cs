@@ -467,7 +467,7 @@ public class UIUtil
 		// effect.
 		if (null == goObject && null != goPrefab)
 		{
-			goObject = GameObject.Instantiate( goPrefab ) as GameObject;
+			goObject = GameObject.Instantiate( goPrefab );
 			if (null != goObject && null != goRootObj)
 			{
 				// The instance is reset to the parent's origin at unit scale and no rotation; with
@@ -512,7 +512,7 @@ public class UIUtil
 
 		if (null == item && null != goPrefab)
 		{
-			GameObject goObject = GameObject.Instantiate( goPrefab ) as GameObject;
+			GameObject goObject = GameObject.Instantiate( goPrefab );
 			if (null != goObject && null != goRootObj)
 			{
 				goObject.transform.parent			= goRootObj.transform	;

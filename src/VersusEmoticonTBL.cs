@@ -38,10 +38,10 @@ public class VersusEmoticonTBL : Singleton<VersusEmoticonTBL>, ITable
 			int idIdx = 0;
 			newData.ID						= int.Parse( split[ idIdx++ ] );
 			// Turns a literal backslash n in the table text into a real line break.
-			newData.name					= ((string) split[ idIdx++ ]).Replace( "\\n", System.Environment.NewLine );
-			newData.spriteThumbNailName		= ((string) split[ idIdx++ ]).Replace( "\\n", System.Environment.NewLine );
-			newData.atlasEmoticonName		= ((string) split[ idIdx++ ]).Replace( "\\n", System.Environment.NewLine );
-			newData.spriteEmoticonBG		= ((string) split[ idIdx++ ]).Replace( "\\n", System.Environment.NewLine );
+			newData.name					= split[ idIdx++ ].Replace( "\\n", System.Environment.NewLine );
+			newData.spriteThumbNailName		= split[ idIdx++ ].Replace( "\\n", System.Environment.NewLine );
+			newData.atlasEmoticonName		= split[ idIdx++ ].Replace( "\\n", System.Environment.NewLine );
+			newData.spriteEmoticonBG		= split[ idIdx++ ].Replace( "\\n", System.Environment.NewLine );
 			
 			lstData.Add( newData );
 		}

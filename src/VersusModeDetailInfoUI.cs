@@ -220,12 +220,12 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 		{
 			case Versus.eModeType.Action:
 			{
-				UIUtil.SetLabel(this.label_ModeName, 912013, (UIColor)null);
+				UIUtil.SetLabel(this.label_ModeName, 912013, null);
 				break;
 			}
 			case Versus.eModeType.Simulation:
 			{
-				UIUtil.SetLabel(this.label_ModeName, 912012, (UIColor)null);
+				UIUtil.SetLabel(this.label_ModeName, 912012, null);
 				break;
 			}
 			default:
@@ -237,7 +237,7 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 
 	private void SetPlayRecord(VersusRateInfo rate)
 	{
-		UIUtil.SetLabel(this.label_PlayRecord, Manage.Utility.GetStringFormat(912009, new object[] { rate.nWinCount, rate.nDrawCount, rate.nLoseCount }), (UIColor)null);
+		UIUtil.SetLabel(this.label_PlayRecord, Manage.Utility.GetStringFormat(912009, new object[] { rate.nWinCount, rate.nDrawCount, rate.nLoseCount }), null);
 	}
 
 	private void SetPointGauge(VersusInfo vsInfo)
@@ -281,7 +281,7 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 		string empty = string.Empty;
 		// Roster 1 shows as "A" and every other value as "B".
 		empty = (roster != 1 ? "B" : "A");
-		UIUtil.SetButton(this.button_Roster, true, Manage.Utility.GetStringFormat(912017, new object[] { empty }), (UIColor)null);
+		UIUtil.SetButton(this.button_Roster, true, Manage.Utility.GetStringFormat(912017, new object[] { empty }), null);
 	}
 
 	private void SetRosterSelectBox(bool bActive)
@@ -292,11 +292,11 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 
 	private void SetStaticUI()
 	{
-		UIUtil.SetLabel(base.transform, "Label_InningDesc", 913046, (UIColor)null);
-		UIUtil.SetLabel(base.transform, "Label_Inn1Title", 913047, (UIColor)null);
-		UIUtil.SetLabel(base.transform, "Label_Inn4Title", 913048, (UIColor)null);
-		UIUtil.SetLabel(base.transform, "Label_Inn9Title", 913049, (UIColor)null);
-		UIUtil.SetLabel(base.transform, "Label_FullcountTitle", 912016, (UIColor)null);
+		UIUtil.SetLabel(base.transform, "Label_InningDesc", 913046, null);
+		UIUtil.SetLabel(base.transform, "Label_Inn1Title", 913047, null);
+		UIUtil.SetLabel(base.transform, "Label_Inn4Title", 913048, null);
+		UIUtil.SetLabel(base.transform, "Label_Inn9Title", 913049, null);
+		UIUtil.SetLabel(base.transform, "Label_FullcountTitle", 912016, null);
 	}
 
 	private void Update()
@@ -378,7 +378,7 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 
 		public void Init()
 		{
-			UIUtil.SetLabel(this.label_SimulDesc, 912014, (UIColor)null);
+			UIUtil.SetLabel(this.label_SimulDesc, 912014, null);
 		}
 	}
 
@@ -426,8 +426,8 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 
 		public void Init()
 		{
-			UIUtil.SetLabel(this.label_Degrade, 912034, (UIColor)null);
-			UIUtil.SetLabel(this.label_Upgrade, 912033, (UIColor)null);
+			UIUtil.SetLabel(this.label_Degrade, 912034, null);
+			UIUtil.SetLabel(this.label_Upgrade, 912033, null);
 			this.gaugeValue = new PointGaugeValue();
 		}
 
@@ -466,7 +466,7 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 				float single = this.NormalizeAngle(degradePoint);
 				this.goRootArrowDown.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, single));
 				UIUtil.SetActive(this.goRootArrowDown, (0f < degradePoint));
-				UIUtil.SetActive((MonoBehaviour)this.label_Degrade, (0f < degradePoint));
+				UIUtil.SetActive(this.label_Degrade, (0f < degradePoint));
 			}
 		}
 
@@ -480,7 +480,7 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 				float single = this.NormalizeAngle(upgradePoint);
 				this.goRootArrowUp.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, single));
 				UIUtil.SetActive(this.goRootArrowUp, (data.UpgradePoint != data.pointMax));
-				UIUtil.SetActive((MonoBehaviour)this.label_Upgrade, (data.UpgradePoint != data.pointMax));
+				UIUtil.SetActive(this.label_Upgrade, (data.UpgradePoint != data.pointMax));
 			}
 		}
 
@@ -514,21 +514,21 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 				{
 					this.sprite_Gauge.fillAmount = this.Normalize(this.gaugeValue.GetValue(vsInfo.nowRankPoint));
 				}
-				UIUtil.SetLabel(this.label_Grade, data.classNameStringID, (UIColor)null);
+				UIUtil.SetLabel(this.label_Grade, data.classNameStringID, null);
 				float value = this.NormalizeAngle(this.gaugeValue.GetValue(data.DegradePoint));
 				this.goRootArrowDown.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, value));
 				UIUtil.SetActive(this.goRootArrowDown, !this.gaugeValue.point_a_none);
-				UIUtil.SetActive((MonoBehaviour)this.label_Degrade, !this.gaugeValue.point_a_none);
-				UIUtil.SetLabel(this.label_Degrade, Manage.Utility.GetString(913075), (UIColor)null);
-				UIUtil.SetActive((MonoBehaviour)this.label_DegradePoint, !this.gaugeValue.point_a_none);
-				UIUtil.SetLabel(this.label_DegradePoint, Manage.Utility.GetStringFormat(913051, new object[] { data.DegradePoint }), (UIColor)null);
+				UIUtil.SetActive(this.label_Degrade, !this.gaugeValue.point_a_none);
+				UIUtil.SetLabel(this.label_Degrade, Manage.Utility.GetString(913075), null);
+				UIUtil.SetActive(this.label_DegradePoint, !this.gaugeValue.point_a_none);
+				UIUtil.SetLabel(this.label_DegradePoint, Manage.Utility.GetStringFormat(913051, new object[] { data.DegradePoint }), null);
 				float value1 = this.NormalizeAngle(this.gaugeValue.GetValue(data.UpgradePoint));
 				this.goRootArrowUp.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, value1));
 				UIUtil.SetActive(this.goRootArrowUp, !this.gaugeValue.point_b_none);
-				UIUtil.SetActive((MonoBehaviour)this.label_Upgrade, !this.gaugeValue.point_b_none);
-				UIUtil.SetLabel(this.label_Upgrade, Manage.Utility.GetString(913076), (UIColor)null);
-				UIUtil.SetActive((MonoBehaviour)this.label_UpgradePoint, !this.gaugeValue.point_b_none);
-				UIUtil.SetLabel(this.label_UpgradePoint, Manage.Utility.GetStringFormat(913051, new object[] { data.UpgradePoint }), (UIColor)null);
+				UIUtil.SetActive(this.label_Upgrade, !this.gaugeValue.point_b_none);
+				UIUtil.SetLabel(this.label_Upgrade, Manage.Utility.GetString(913076), null);
+				UIUtil.SetActive(this.label_UpgradePoint, !this.gaugeValue.point_b_none);
+				UIUtil.SetLabel(this.label_UpgradePoint, Manage.Utility.GetStringFormat(913051, new object[] { data.UpgradePoint }), null);
 			}
 		}
 
@@ -569,14 +569,14 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 			if (rateInfo != null)
 			{
 				this.SetRankNo(this.label_NowRank, rateInfo.currRankUser);
-				UIUtil.SetLabel(this.label_NowRankPoint, Manage.Utility.GetStringFormat(913051, new object[] { Manage.Utility.GetMoneyText(rateInfo.currSeasonCurrPoint, false) }), (UIColor)null);
+				UIUtil.SetLabel(this.label_NowRankPoint, Manage.Utility.GetStringFormat(913051, new object[] { Manage.Utility.GetMoneyText(rateInfo.currSeasonCurrPoint, false) }), null);
 			}
 		}
 
 		private void SetRankNo(UILabel uiLabel, int rankNo)
 		{
 			// A rank of zero or less means unranked and shows the placeholder string.
-			UIUtil.SetLabel(uiLabel, (0 >= rankNo ? Manage.Utility.GetString(913077) : Manage.Utility.GetStringFormat(913050, new object[] { Manage.Utility.GetMoneyText(rankNo, false) })), (UIColor)null);
+			UIUtil.SetLabel(uiLabel, (0 >= rankNo ? Manage.Utility.GetString(913077) : Manage.Utility.GetStringFormat(913050, new object[] { Manage.Utility.GetMoneyText(rankNo, false) })), null);
 		}
 	}
 }

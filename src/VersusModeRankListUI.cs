@@ -87,14 +87,14 @@ public class VersusModeRankListUI : UIBase
 
 	private void SetStaticUI()
 	{
-		UIUtil.SetLabel(base.transform, "Label_MyCurrRankDesc", 913057, (UIColor)null);
-		UIUtil.SetLabel(base.transform, "Label_MyPrevRankDesc", 913058, (UIColor)null);
-		UIUtil.SetLabel(base.transform, "LabelGx_ CompareRankDesc", 970328, (UIColor)null);
+		UIUtil.SetLabel(base.transform, "Label_MyCurrRankDesc", 913057, null);
+		UIUtil.SetLabel(base.transform, "Label_MyPrevRankDesc", 913058, null);
+		UIUtil.SetLabel(base.transform, "LabelGx_ CompareRankDesc", 970328, null);
 	}
 
 	public void Apply(VersusMode.SetInfo setInfo)
 	{
-		UIUtil.SetLabel(this.label_SeasonDesc, Manage.Utility.GetStringFormat(913056, new object[] { setInfo.versusMgr.seasonNo }), (UIColor)null);
+		UIUtil.SetLabel(this.label_SeasonDesc, Manage.Utility.GetStringFormat(913056, new object[] { setInfo.versusMgr.seasonNo }), null);
 		this.SetMyRankDesc(setInfo);
 		this.SetRankerList(setInfo);
 	}
@@ -121,7 +121,7 @@ public class VersusModeRankListUI : UIBase
 		public void Apply(VersusInfo vsInfo)
 		{
 			this.SetRankNo(this.label_CurrRank, vsInfo.nowRank);
-			UIUtil.SetLabel(this.label_CurrRankPoint, Manage.Utility.GetStringFormat(913060, new object[] { Manage.Utility.GetMoneyText(vsInfo.nowRankPoint, false) }), (UIColor)null);
+			UIUtil.SetLabel(this.label_CurrRankPoint, Manage.Utility.GetStringFormat(913060, new object[] { Manage.Utility.GetMoneyText(vsInfo.nowRankPoint, false) }), null);
 			this.SetRankNo(this.label_PrevRank, vsInfo.prevRank);
 			// The compare arrows need a previous and a current rank above zero. A lower rank
 			// number is higher, so now < prev shows the up arrow.
@@ -130,15 +130,15 @@ public class VersusModeRankListUI : UIBase
 			// number (not the "#" rank format), as VersusModeWeeklyRankItemUI does.
 			int num = Math.Abs(vsInfo.prevRank - vsInfo.nowRank);
 			bool flag1 = (num == 0 ? true : false);
-			UIUtil.SetActive((MonoBehaviour)this.label_CompareRank, flag);
-			UIUtil.SetLabel(this.label_CompareRank, (flag1 ? "-" : Manage.Utility.GetMoneyText(num, false)), (UIColor)null);
+			UIUtil.SetActive(this.label_CompareRank, flag);
+			UIUtil.SetLabel(this.label_CompareRank, (flag1 ? "-" : Manage.Utility.GetMoneyText(num, false)), null);
 			UIUtil.SetActive(this.goUpArrow, (vsInfo.nowRank >= vsInfo.prevRank || 0 >= vsInfo.prevRank ? false : flag));
 			UIUtil.SetActive(this.goDownArrow, (vsInfo.nowRank <= vsInfo.prevRank || 0 >= vsInfo.prevRank ? false : flag));
 		}
 
 		private void SetRankNo(UILabel uiLabel, int rankNo)
 		{
-			UIUtil.SetLabel(uiLabel, (0 >= rankNo ? Manage.Utility.GetString(912079) : Manage.Utility.GetStringFormat(913059, new object[] { Manage.Utility.GetMoneyText(rankNo, false) })), (UIColor)null);
+			UIUtil.SetLabel(uiLabel, (0 >= rankNo ? Manage.Utility.GetString(912079) : Manage.Utility.GetStringFormat(913059, new object[] { Manage.Utility.GetMoneyText(rankNo, false) })), null);
 		}
 	}
 }

@@ -618,13 +618,13 @@ public class VersusSceneProtocol : IProtocol
                             {
                                 occupyID = HomeTeam.occupyStadiumID;
                                 for (int i = 0; i < HomeTeam.synergyIDs.Count; i++)
-                                    SynergyList.Add("VersusSynergyList", (long)HomeTeam.synergyIDs[i]);
+                                    SynergyList.Add("VersusSynergyList", HomeTeam.synergyIDs[i]);
                             }
                             else
                             {
                                 occupyID = AwayTeam.occupyStadiumID;
                                 for (int i = 0; i < AwayTeam.synergyIDs.Count; i++)
-                                    SynergyList.Add("VersusSynergyList", (long)AwayTeam.synergyIDs[i]);
+                                    SynergyList.Add("VersusSynergyList", AwayTeam.synergyIDs[i]);
                             }
                         }
 
@@ -817,7 +817,7 @@ public class VersusSceneProtocol : IProtocol
                         userBase.InitPrevExchange();
 
                         Log.LogStringUtility PiecePlayerUID = new Log.LogStringUtility();
-                        PiecePlayerUID.Add("PiecePlayerUID", (long)(int)matchReward.pickItem.itemCount);
+                        PiecePlayerUID.Add("PiecePlayerUID", (int)matchReward.pickItem.itemCount);
 
                         Log.LogSystem.OnSend_PlayerPiece_Get_Log(PiecePlayerUID.ToString("PiecePlayerUID", Log.LogStringUtility.StringFormat.Comma),
                                                                         wayType);

@@ -60,7 +60,7 @@ public class VersusSetInfo
 	public byte btRosterNum
 	{
 		get {return (byte)playRoster;}
-		set {playRoster = (int)value;}
+		set {playRoster = value;}
 	}
 
 	public int nStadiumID

@@ -227,7 +227,7 @@ public class WatchPitchZoneGroupUI : UIBase, IGameStateUI
 
 
     GameManager gameMgr { get { return Match.Instance.gameMgr; } }
-    GameInfo gameInfo { get { return gameMgr.gameInfo as GameInfo; } }
+    GameInfo gameInfo { get { return gameMgr.gameInfo; } }
 
     public void OnEnter(Match.StateType state)
     {

@@ -27,7 +27,7 @@ public class WatchPitchZonePickerUI : UIBase, IGameStateUI
     public Match.GameManager gameMgr { get { return Match.Instance.gameMgr; } }
     public BallManager ballMgr { get { return gameMgr.ballMgr; } }
     public Match.DataManager dataMgr { get { return Match.Instance.dataMgr; } }
-    public GameInfo gameInfo { get { return gameMgr.gameInfo as GameInfo; } }
+    public GameInfo gameInfo { get { return gameMgr.gameInfo; } }
 
     private List<GameObject> ballPos;
     private int prvBall = 0;

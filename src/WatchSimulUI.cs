@@ -53,7 +53,7 @@ public class WatchSimulUI : UILib.UIManager, IGameStateUI
 
     private DataManager dataMgr { get { return Match.Instance.dataMgr; } }
     private GameManager gameMgr { get { return Match.Instance.gameMgr; } }
-    private GameInfo gameInfo { get { return gameMgr.gameInfo as GameInfo; } }
+    private GameInfo gameInfo { get { return gameMgr.gameInfo; } }
     private GameInterface gameInterface { get { return gameMgr.gameInterface; } }
     private PlayModuleType playModule { get { return gameMgr.curModuleType; } }
 

@@ -137,7 +137,7 @@ public class WatchingVersusDetailBoxUI : UIBase
 		private void SetOVR( bool isSurvival )
 		{
 			// OVR is cut to an int for the label, but the full value is used to look up the color.
-			UIUtil.SetLabel( label_Overal, (int)team.teamOVR );
+			UIUtil.SetLabel( label_Overal, team.teamOVR );
 			TeamOVRShowData data = TeamOVRShowTBL.GetData( team.teamOVR );
 			if( data != null ) UIUtil.SetColor( label_Overal, ContentsColorTBL.GetColor( data.colorID ) );
 
