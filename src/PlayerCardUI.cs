@@ -28,8 +28,7 @@ public class PlayerCardUI : UIBase
     {
         // Builds a new card from table data each call; the result is not tied to any owned card
         // instance.
-        PlayerBase player = PlayerFactory.BuildNewCard(_playerUID, _enchant, breakValue, exp);
-        return player;
+        return PlayerFactory.BuildNewCard(_playerUID, _enchant, breakValue, exp);
     }
 
     public virtual void Apply(int _playerUID, byte breakValue, int _enchant = 1, int exp = 0)

@@ -520,9 +520,7 @@ public class PlayerEquipmentScene : TeamManageSubScene, EquipManageScene.IRefres
 
 	List<EquipBase>	GetEquipItemList()
 	{
-		List<EquipBase> eqBases = equipMgr.GetNoneEquips();
-
-		return eqBases;
+		return equipMgr.GetNoneEquips();
 	}
 
 	private void	ApplySelectEquipTargetUI()

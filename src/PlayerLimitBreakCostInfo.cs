@@ -221,8 +221,7 @@ public class PlayerLimitBreakCostInfo : UIBase
         /// </summary>
         float SetRate(int max, int min, int value)
         {
-            var ret = (max == min) ? 1.0f : ((float)(value - min) / (float)(max - min));
-            return ret;
+            return (max == min) ? 1.0f : ((float)(value - min) / (float)(max - min));
         }
 
         void SetPointValue(TeamManage.Limit.SetInfo setInfo)

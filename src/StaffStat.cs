@@ -65,9 +65,7 @@ public class StaffStat
 		int right = dic[Type.Base][(int)PlayerAddStat.B_RContact];
 
 		// Rounded average of left and right contact, e.g. 3 and 4 give 3.5, rounded to 4.
-		int result = Mathf.RoundToInt((left + right) / 2.0f);
-
-		return result;
+		return Mathf.RoundToInt((left + right) / 2.0f);
 	}
 
 	public int	GetStatCount()
@@ -124,8 +122,7 @@ public class StaffItem
 	/// </summary>
 	public static int CompareByStaffKind(StaffItem left, StaffItem right)
 	{
-		int result = Staff.Utility.CompareByStaffKind(left.staff, right.staff);
-		return result;
+		return Staff.Utility.CompareByStaffKind(left.staff, right.staff);
 	}
 
 	/// <summary>

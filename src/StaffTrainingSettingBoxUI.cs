@@ -399,8 +399,7 @@ public class StaffTrainingSettingBoxUI : UIBase
 
         // The other protect option (skill) counts as one paid item when IsProtectDeckOrSkill
         // checks whether deck can be added.
-        int temp = protectData != null && protectData.isSkill ? 1 : 0;
-        int paidConut = temp;
+        int paidConut = protectData != null && protectData.isSkill ? 1 : 0;
 
         // If the check fails, deck alone is forced on and skill off, so at most one of the two
         // stays selected.
@@ -435,8 +434,7 @@ public class StaffTrainingSettingBoxUI : UIBase
 
         // Mirror of OnClickTeamDeck: deck counts as the paid item while skill is checked, and
         // skill wins if they cannot both be kept.
-        int temp = protectData != null && protectData.isDeck ? 1 : 0;
-        int paidConut = temp;
+        int paidConut = protectData != null && protectData.isDeck ? 1 : 0;
 
         if (!Staff.Utility.IsProtectDeckOrSkill(selStaffBase, StaffTrainingType.Skill, paidConut))
         {

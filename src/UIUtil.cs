@@ -104,8 +104,7 @@ public class UIUtil
 		if (null == goRoot)
 			return null;
 
-		UILabel uiLabel = SetLabel(goRoot.transform, gameObjectName, text, color);
-		return uiLabel;
+		return SetLabel(goRoot.transform, gameObjectName, text, color);
 	}
 
 	public static UILabel SetLabel(GameObject goRoot, string gameObjectName, int stringID, UIColor color = null)

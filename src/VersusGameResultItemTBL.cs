@@ -103,8 +103,7 @@ public class VersusGameResultItemTBL : Singleton<VersusGameResultItemTBL>, ITabl
 
 		// The inning enum's numeric value must equal the inning column in the table for keys to
 		// match.
-		int key = MakeKey(mode, (int)inningType, result);
-		return key;
+		return MakeKey(mode, (int)inningType, result);
 	}
 
 	public static List<ItemUnit> GetRewardItems( Versus.eModeType modeType, Versus.eInningType inningType, Match.PlayType playType, bool isWinGame )
