@@ -286,26 +286,26 @@ public class SeasonLineupViewBoxUI : LineupViewGroupUI
 	{
 		if (lstPlayers != null)
 		{
-			int num = 0;
-			int num2 = 0;
+			int lowConditionCount = 0;
+			int lowStaminaCount = 0;
 			foreach (PlayerBase current in lstPlayers)
 			{
 				if (current.condition < ConditionState.Normal)
 				{
-					num++;
+					lowConditionCount++;
 				}
 				if (current.staminaRate <= 0.5f)
 				{
-					num2++;
+					lowStaminaCount++;
 				}
 			}
 			UIUtil.SetLabel(this.label_MinCondition, Manage.Utility.GetStringFormat(911181, new object[]
 			{
-				num
+				lowConditionCount
 			}), null);
 			UIUtil.SetLabel(this.label_MinStamina, Manage.Utility.GetStringFormat(911182, new object[]
 			{
-				num2
+				lowStaminaCount
 			}), null);
 		}
 	}

@@ -51,9 +51,9 @@ public class SynergyFilterBoxUI : UIBase
 	{
 		this.OpenUI();
 		this.ClearPool();
-		// Entry 0 is added first as the "all" filter, ahead of the years from the table. num is
-		// counted but never read.
-		int num = 0;
+		// Entry 0 is added first as the "all" filter, ahead of the years from the table.
+		// itemCount is counted but never read.
+		int itemCount = 0;
 		GameObject gameObject = this.goPool.AddChild(this.uiGrid.gameObject);
 		if (null != gameObject)
 		{
@@ -63,7 +63,7 @@ public class SynergyFilterBoxUI : UIBase
 				component.Init();
 				component.Apply(0, curfilter);
 				component.onFilter = new dgOnUIEventArg1(this.OnFilter);
-				num++;
+				itemCount++;
 			}
 		}
 		List<int> yearList = Singleton<PlayerSynergyTBL>.Inst.yearList;
@@ -80,7 +80,7 @@ public class SynergyFilterBoxUI : UIBase
 						component2.Init();
 						component2.Apply(current, curfilter);
 						component2.onFilter = new dgOnUIEventArg1(this.OnFilter);
-						num++;
+						itemCount++;
 					}
 				}
 				// The grid is repositioned after each year entry, and the scroll view is reset

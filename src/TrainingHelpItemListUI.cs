@@ -102,13 +102,13 @@ public class TrainingHelpItemListUI : UIBase
 		this.helper = new TrainingHelper(this.itemTBLlist);
 		// Rows and helper items are paired by position; both follow the order of itemTBLlist,
 		// highest effect first.
-		int num = 0;
+		int helperIndex = 0;
 		foreach (TrainingHelpItemUI current in this.helpItemUIs)
 		{
 			if (null != current)
 			{
 				current.Init();
-				current.Apply(this.helper.At(num++));
+				current.Apply(this.helper.At(helperIndex++));
 				current.onClickRefresh = new TrainingHelpItemUI.dgOnClick(this.OnClick_Refresh);
 			}
 		}

@@ -257,8 +257,8 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 		}
 		// Class IDs run from 1, so a class ID of 1 or lower has no previous grade and the previous
 		// icon is hidden by passing null.
-		int num = (data == null ? 0 : data.classID - 1);
-		VersusUserGroupPointData dataByClassID = (0 >= num ? null : VersusUserGroupPointTBL.GetDataByClassID(vsInfo.modeType, num));
+		int prevClassID = (data == null ? 0 : data.classID - 1);
+		VersusUserGroupPointData dataByClassID = (0 >= prevClassID ? null : VersusUserGroupPointTBL.GetDataByClassID(vsInfo.modeType, prevClassID));
 		if (this.uiPrevRankGrade != null)
 		{
 			this.uiPrevRankGrade.Apply(dataByClassID, 0);
@@ -340,12 +340,12 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 
 		public void Apply(VersusInfo vsInfo)
 		{
-			bool flag = vsInfo.modeType == Versus.eModeType.Action;
-			UIUtil.SetActive(this.goActionGroup, flag);
-			UIUtil.SetActive(this.goSimulGroup, !flag);
+			bool isAction = vsInfo.modeType == Versus.eModeType.Action;
+			UIUtil.SetActive(this.goActionGroup, isAction);
+			UIUtil.SetActive(this.goSimulGroup, !isAction);
 			// The four toggles are always in the order 1 inning, 4 innings, 9 innings, full count.
 			// The array must hold at least four entries.
-			if (this.toggle_Innings != null && flag)
+			if (this.toggle_Innings != null && isAction)
 			{
 				int num = 0;
 				int num1 = num;

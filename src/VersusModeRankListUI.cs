@@ -125,15 +125,15 @@ public class VersusModeRankListUI : UIBase
 			this.SetRankNo(this.label_PrevRank, vsInfo.prevRank);
 			// The compare arrows need a previous and a current rank above zero. A lower rank
 			// number is higher, so now < prev shows the up arrow.
-			bool flag = (0 >= vsInfo.prevRank ? false : 0 < vsInfo.nowRank);
+			bool hasBothRanks = (0 >= vsInfo.prevRank ? false : 0 < vsInfo.nowRank);
 			// Only a rank change of exactly zero shows "-"; any other change shows as a plain
 			// number (not the "#" rank format), as VersusModeWeeklyRankItemUI does.
-			int num = Math.Abs(vsInfo.prevRank - vsInfo.nowRank);
-			bool flag1 = (num == 0 ? true : false);
-			UIUtil.SetActive(this.label_CompareRank, flag);
-			UIUtil.SetLabel(this.label_CompareRank, (flag1 ? "-" : Manage.Utility.GetMoneyText(num, false)), null);
-			UIUtil.SetActive(this.goUpArrow, (vsInfo.nowRank >= vsInfo.prevRank || 0 >= vsInfo.prevRank ? false : flag));
-			UIUtil.SetActive(this.goDownArrow, (vsInfo.nowRank <= vsInfo.prevRank || 0 >= vsInfo.prevRank ? false : flag));
+			int rankChange = Math.Abs(vsInfo.prevRank - vsInfo.nowRank);
+			bool isUnchanged = (rankChange == 0 ? true : false);
+			UIUtil.SetActive(this.label_CompareRank, hasBothRanks);
+			UIUtil.SetLabel(this.label_CompareRank, (isUnchanged ? "-" : Manage.Utility.GetMoneyText(rankChange, false)), null);
+			UIUtil.SetActive(this.goUpArrow, (vsInfo.nowRank >= vsInfo.prevRank || 0 >= vsInfo.prevRank ? false : hasBothRanks));
+			UIUtil.SetActive(this.goDownArrow, (vsInfo.nowRank <= vsInfo.prevRank || 0 >= vsInfo.prevRank ? false : hasBothRanks));
 		}
 
 		private void SetRankNo(UILabel uiLabel, int rankNo)
