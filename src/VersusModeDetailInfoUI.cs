@@ -347,22 +347,14 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 			// The array must hold at least four entries.
 			if (this.toggle_Innings != null && isAction)
 			{
-				int num = 0;
-				int num1 = num;
-				num = num1 + 1;
-				this.toggle_Innings[num1].Set((vsInfo.setInfo.ruleType == GameRule.Normal && vsInfo.setInfo.inningType == Versus.eInningType.Inning1), true);
-				int num2 = num;
-				num = num2 + 1;
-				this.toggle_Innings[num2].Set((vsInfo.setInfo.ruleType == GameRule.Normal && vsInfo.setInfo.inningType == Versus.eInningType.Inning4), true);
-				int num3 = num;
-				num = num3 + 1;
-				this.toggle_Innings[num3].Set((vsInfo.setInfo.ruleType == GameRule.Normal && vsInfo.setInfo.inningType == Versus.eInningType.Inning9), true);
-				int num4 = num;
-				num = num4 + 1;
-				this.toggle_Innings[num4].Set((vsInfo.setInfo.ruleType == GameRule.FullCount ? true : false), true);
+				int toggleCount = 0;
+				this.toggle_Innings[toggleCount++].Set((vsInfo.setInfo.ruleType == GameRule.Normal && vsInfo.setInfo.inningType == Versus.eInningType.Inning1), true);
+				this.toggle_Innings[toggleCount++].Set((vsInfo.setInfo.ruleType == GameRule.Normal && vsInfo.setInfo.inningType == Versus.eInningType.Inning4), true);
+				this.toggle_Innings[toggleCount++].Set((vsInfo.setInfo.ruleType == GameRule.Normal && vsInfo.setInfo.inningType == Versus.eInningType.Inning9), true);
+				this.toggle_Innings[toggleCount++].Set((vsInfo.setInfo.ruleType == GameRule.FullCount ? true : false), true);
 				// Toggle i pairs with inning table ID i + 1, so the table IDs 1 to 4 follow the
 				// toggle order above. Rows missing from the table leave their toggle as it was.
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < toggleCount; i++)
 				{
 					VersusActionInningData data = VersusActionInningTBL.GetData(i + 1);
 					if (data != null)
