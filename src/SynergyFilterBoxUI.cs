@@ -54,32 +54,32 @@ public class SynergyFilterBoxUI : UIBase
 		// Entry 0 is added first as the "all" filter, ahead of the years from the table.
 		// itemCount is counted but never read.
 		int itemCount = 0;
-		GameObject gameObject = this.goPool.AddChild(this.uiGrid.gameObject);
-		if (null != gameObject)
+		GameObject goAllItem = this.goPool.AddChild(this.uiGrid.gameObject);
+		if (null != goAllItem)
 		{
-			SynergyFilterItemUI component = gameObject.GetComponent<SynergyFilterItemUI>();
-			if (null != component)
+			SynergyFilterItemUI allItemUI = goAllItem.GetComponent<SynergyFilterItemUI>();
+			if (null != allItemUI)
 			{
-				component.Init();
-				component.Apply(0, curfilter);
-				component.onFilter = new dgOnUIEventArg1(this.OnFilter);
+				allItemUI.Init();
+				allItemUI.Apply(0, curfilter);
+				allItemUI.onFilter = new dgOnUIEventArg1(this.OnFilter);
 				itemCount++;
 			}
 		}
 		List<int> yearList = Singleton<PlayerSynergyTBL>.Inst.yearList;
 		if (yearList != null && 0 < yearList.Count)
 		{
-			foreach (int current in yearList)
+			foreach (int year in yearList)
 			{
-				GameObject gameObject2 = this.goPool.AddChild(this.uiGrid.gameObject);
-				if (null != gameObject2)
+				GameObject goYearItem = this.goPool.AddChild(this.uiGrid.gameObject);
+				if (null != goYearItem)
 				{
-					SynergyFilterItemUI component2 = gameObject2.GetComponent<SynergyFilterItemUI>();
-					if (null != component2)
+					SynergyFilterItemUI yearItemUI = goYearItem.GetComponent<SynergyFilterItemUI>();
+					if (null != yearItemUI)
 					{
-						component2.Init();
-						component2.Apply(current, curfilter);
-						component2.onFilter = new dgOnUIEventArg1(this.OnFilter);
+						yearItemUI.Init();
+						yearItemUI.Apply(year, curfilter);
+						yearItemUI.onFilter = new dgOnUIEventArg1(this.OnFilter);
 						itemCount++;
 					}
 				}
