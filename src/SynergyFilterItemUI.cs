@@ -68,8 +68,7 @@ public class SynergyFilterItemUI : FrameFilterSortItem
 	/// </summary>
 	private string GetFilterName()
 	{
-		int num = this.yearNo;
-		if (num != 0)
+		if (this.yearNo != 0)
 		{
 			return this.yearNo.ToString();
 		}
