@@ -126,7 +126,7 @@ namespace Game.Tests
                     }, 30, true);
                 };
                 // The matching screen reads both teams unranked.
-                string unranked = "label_ranking: " + Manage.Utility.GetString((int)EString.ui_fun_195) + " |", matching = "";
+                string unranked = "label_ranking: " + Manage.Utility.GetString(EString.ui_fun_195) + " |", matching = "";
                 Assert.True(WaitReal(() => lionsPlay() && Person.Screen<VersusMatchingUI>() != null && (matching = Person.Labels<VersusMatchingUI>()).Split(unranked).Length == 3, 60), "the matching screen reads: " + matching + Person.Shown());
                 Assert.True(WaitReal(() => lionsPlay() && Person.Scene == "GamePlayScene", 60), "no match: " + Person.Shown());
                 // This team's person keeps touching the screen of this match until the closer has

@@ -81,7 +81,7 @@ namespace Game.Tests
             Person.Tap<StaffInvenSceneUI>(nameof(StaffInvenSceneUI.OnClickLock));
             Lobby.Settle();
 
-            Assert.Equal(1, (int)Singleton<StaffManager>.Inst.FindCard(staff.uniqueID).bLock);
+            Assert.Equal(1, Singleton<StaffManager>.Inst.FindCard(staff.uniqueID).bLock);
 
             // The sort bar: each tap changes what the list shows, and the bar names its sort.
             string bar() => Person.Labels<StaffInvenSortUI>();
