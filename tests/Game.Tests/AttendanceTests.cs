@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The lobby's days (issue 35): the day's check-in and its streak, the new user's gift (taken on
+    /// The lobby's days: the day's check-in and its streak, the new user's gift (taken on
     /// the first lobby) and mission stages, the daily event mission, and the lobby's guide.
     /// </summary>
     public class AttendanceTests

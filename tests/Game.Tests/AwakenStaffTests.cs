@@ -4,7 +4,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Team management (issue 10), the growth actions that need grown cards: a training step cut
+    /// Team management, the growth actions that need grown cards: a training step cut
     /// short with help items and finished, awaken and limit break of cards trained up, and the staff
     /// actions. What a person gets from the shop or a reward comes by mail and is taken with the
     /// mail's take button.

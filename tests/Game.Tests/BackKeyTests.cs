@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The device's back key (issues 18 and 35): Escape pressed for a frame (the player's "key
+    /// The device's back key: Escape pressed for a frame (the player's "key
     /// Escape"), which g_AppManager.Update turns into AppMaster.OnBack.
     /// </summary>
     public class BackKeyTests
@@ -50,7 +50,7 @@ namespace Game.Tests
             Assert.True(Person.Screen<MessageBoxUI>() == null && Person.Scene == "MainMenuScene", "the box stays: " + Person.Shown());
         }
 
-        /// <summary>With the chain goods box over the shop (issue 63), back closes the box on top,
+        /// <summary>With the chain goods box over the shop, back closes the box on top,
         /// then the shop under it.</summary>
         [Fact]
         public void EscapeClosesTheBoxOnTopBeforeTheScreenUnderIt()
@@ -69,7 +69,7 @@ namespace Game.Tests
         }
 
         /// <summary>With the staff switch box opened over the staff's detail box (listed before it in
-        /// UI, issue 111), back closes the switch box on top, then the detail box.</summary>
+        /// UI), back closes the switch box on top, then the detail box.</summary>
         [Fact]
         public void EscapeClosesTheBoxOpenedLastFirst()
         {

@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The club and the friends (issues 13 and 34), each from the lobby as a person goes: a club is
+    /// The club and the friends, each from the lobby as a person goes: a club is
     /// made (or entered), its main screen shows, a line is posted in its chat, gold is donated (the
     /// top bar shows what is left), its buffs, the occupy war's stadiums and its missions are shown;
     /// a friend is taken on and sent a gift; a team that takes on this team's request (told as sent, and asked again as waiting) sees it on line;

@@ -9,7 +9,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Club missions, a club refusal, chat times and a friend found by name (issue 24), each from the
+    /// Club missions, a club refusal, chat times and a friend found by name, each from the
     /// lobby as a person goes: the day's check-in reaches the attendance mission and its reward is
     /// received; a chat line loaded again shows when it was said; a club name past the most is
     /// refused with a message; the leader changes another person's level (Jays) and expels them through

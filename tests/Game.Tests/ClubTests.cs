@@ -10,7 +10,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The club's activities past its main screen (issues 13 and 34), each from the lobby as a person
+    /// The club's activities past its main screen, each from the lobby as a person
     /// goes: attendance, the donation day's sums, the buff shop, the club shop's tabs, the club's
     /// settings, the occupy war's stadium detail, sign-up and stadium list, the top club ranking, a
     /// second team joining the club, and what that member sees of the other's notice, of the news

@@ -6,8 +6,8 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The shop's player pack (issue 13), the team deck and the player level up with experience
-    /// items (issue 10): each from the lobby with the taps a person makes.
+    /// The shop's player pack, the team deck and the player level up with experience
+    /// items: each from the lobby with the taps a person makes.
     /// </summary>
     public class DeckShopTests
     {
@@ -104,7 +104,7 @@ namespace Game.Tests
             Host.Step();
         }
 
-        /// <summary>The hot tab's player pack draft (issue 53): each card's protect marks that card,
+        /// <summary>The hot tab's player pack draft: each card's protect marks that card,
         /// the first too; the screen's line tells the protect limit in words; a reopen keeps the
         /// protected cards, marked; the protect limit and the last reopen are told.</summary>
         [Fact]

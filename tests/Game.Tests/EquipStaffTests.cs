@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Team management (issue 23): equipment combine, staff switch and skill regrant, each from the
+    /// Team management: equipment combine, staff switch and skill regrant, each from the
     /// team management lobby with its result on the server's account, and the refusals when the
     /// server finds too little gold.
     /// </summary>
@@ -291,7 +291,7 @@ namespace Game.Tests
             Assert.Contains("labels5: " + Manage.Utility.GetString(974004), Person.Labels<StaffDetailBoxUI>());
             Person.Tap<StaffDetailInfoUI>(nameof(StaffDetailInfoUI.OnClickSwitchOpen));
             Assert.Contains("label_cost: 100", Person.Labels<StaffSwitchBoxUI>());
-            Assert.DoesNotContain("label_UnUsedInfo", Person.Labels<StaffSwitchBoxUI>());   // its group hidden for a switch that costs (issue 112)
+            Assert.DoesNotContain("label_UnUsedInfo", Person.Labels<StaffSwitchBoxUI>());   // its group hidden for a switch that costs
             Person.Tap<StaffSwitchBoxUI>(nameof(StaffSwitchBoxUI.OnClickOK));
             Lobby.Settle();
             Assert.NotEqual(before, staff.staffID);

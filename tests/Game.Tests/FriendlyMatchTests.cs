@@ -10,7 +10,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The friendly match (issue 12): a friend on another device invites this team, the invite
+    /// The friendly match: a friend on another device invites this team, the invite
     /// reaches this team's lobby, it is accepted, the friendly match screen opens on both devices
     /// with the teams the server sent, and the match the host starts is played on both devices
     /// (the server's room relaying each side's play) to the friendly result.

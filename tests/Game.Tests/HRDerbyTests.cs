@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using Match;
 using Xunit;
 
-// The season's homerun derby (issue 11): its bracket from the season's homerun leaders, the user's
+// The season's homerun derby: its bracket from the season's homerun leaders, the user's
 // matches played in the play scene, its end and rewards.
 namespace Game.Tests
 {

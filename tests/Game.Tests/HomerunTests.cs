@@ -3,7 +3,7 @@ using System.Reflection;
 using Match;
 using Xunit;
 
-// The homerun mode (issue 12): a run played in the play scene, its balls told to the server and
+// The homerun mode: a run played in the play scene, its balls told to the server and
 // its result recorded by it.
 namespace Game.Tests
 {

@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The lobby's event job (issue 19): the events the server runs (Resources/server_events.txt)
+    /// The lobby's event job: the events the server runs (Resources/server_events.txt)
     /// shown in the event popup with the hot time, and a login event's reward received once.
     /// </summary>
     public class LobbySweepTests : IDisposable

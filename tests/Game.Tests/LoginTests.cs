@@ -3,7 +3,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The login job (issue 8): a new account goes through team creation to the lobby, which shows
+    /// The login job: a new account goes through team creation to the lobby, which shows
     /// the team the server keeps; the next start of the same account (the player program again, on
     /// the same device) waits for a touch (the state message gone with its panel) and goes straight
     /// to the lobby.

@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Logo to login (issue 7): the logo sequence runs and loads LoginScene, whose login states
+    /// Logo to login: the logo sequence runs and loads LoginScene, whose login states
     /// then reach the game server connection.
     /// </summary>
     public class LogoLoginTests

@@ -2,7 +2,7 @@ using Match;
 using UnityEngine.Internal;
 using Xunit;
 
-// The match's own data (issue 19): the in-game directions and the AI situations they test, the
+// The match's own data: the in-game directions and the AI situations they test, the
 // in-match menu the prefab holds.
 namespace Game.Tests
 {

@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The match popups (issue 20): the pause popup's player change in a season game played by hand.
+    /// The match popups: the pause popup's player change in a season game played by hand.
     /// </summary>
     public class MatchPopupTests
     {
@@ -126,7 +126,7 @@ namespace Game.Tests
             Lobby.Enter();
         }
 
-        /// <summary>Job (issue 103): in a season game played by hand the match menu opens on the staff skill menu;
+        /// <summary>Job: in a season game played by hand the match menu opens on the staff skill menu;
         /// its switch swaps in the main menu, whose switch swaps the skill menu back (each menu's tween slides its
         /// buttons and its end swaps them); the main menu's View plays the game on by itself. The menu's Exit
         /// opens the leave box, and its OK leaves the match for the season.</summary>

@@ -3,7 +3,7 @@ using Match;
 using UnityEngine;
 using Xunit;
 
-// The rules the match rests on (issue 11): count, outs, innings and game end, scoring, the
+// The rules the match rests on: count, outs, innings and game end, scoring, the
 // records a play writes, the simulated plate appearance and the ball flight.
 namespace Game.Tests
 {

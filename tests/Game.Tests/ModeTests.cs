@@ -4,7 +4,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Game modes (issue 12): each mode scene opens from the mode select (or the lobby) with a tap
+    /// Game modes: each mode scene opens from the mode select (or the lobby) with a tap
     /// and shows its lobby once the server stand-in has answered.
     /// </summary>
     public class ModeTests

@@ -11,7 +11,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Network matches (issue 12): the match room of the server stand-in plays a versus simulation
+    /// Network matches: the match room of the server stand-in plays a versus simulation
     /// and a survival match through to the result the client shows, and leads a versus action
     /// match played on the client (its play relayed and counted by the room), from the lobby with
     /// the taps a person makes.

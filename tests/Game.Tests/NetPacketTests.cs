@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The packet format (issue 8): a request written by the game's PacketWriter crosses a real
+    /// The packet format: a request written by the game's PacketWriter crosses a real
     /// loopback connection, key exchange and AES included, and reads back through PacketRead.
     /// </summary>
     public class NetPacketTests

@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The club occupy war's match (issues 11, 13 and 34), from the lobby as a person goes: the club
+    /// The club occupy war's match, from the lobby as a person goes: the club
     /// signs up, the member registers in a field's party from the situation box, the war week comes
     /// (the club main and the war screen show it with the server's times), the member enters the
     /// field, picks the stadium's team and plays the match on auto in GamePlayScene to the occupy

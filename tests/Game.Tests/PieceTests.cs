@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Player pieces (issue 13): bought in the shop, taken from the mail, exchanged for gold in the
+    /// Player pieces: bought in the shop, taken from the mail, exchanged for gold in the
     /// mailbox's inventory, with the taps a person makes.
     /// </summary>
     public class PieceTests

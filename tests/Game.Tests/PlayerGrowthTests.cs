@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Team management (issue 10), the jobs that grow a team: training, awaken, limit break,
+    /// Team management, the jobs that grow a team: training, awaken, limit break,
     /// equipment, uniform and staff. Each opens from the team management lobby and acts on the
     /// user's data that the login pushes filled (a new team's players, default staff, starting
     /// equipment and uniform).

@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The season past its pennant race (issue 12): the post-season series of the seeded teams played
+    /// The season past its pennant race: the post-season series of the seeded teams played
     /// (quick play) or simulated to the champion and the season's end, and the all-star game.
     /// </summary>
     public class PostSeasonTests

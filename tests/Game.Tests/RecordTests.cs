@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// What the games leave behind (issue 21): a versus game's score, result and rank point in the
+    /// What the games leave behind: a versus game's score, result and rank point in the
     /// versus history and rank screens, its players' lines in the integrated records, the rank point
     /// rule, and a turn versus turn's reward computed from the inning played.
     /// </summary>
@@ -418,7 +418,7 @@ namespace Game.Tests
             Lobby.Enter();
         }
 
-        /// <summary>Job: the records' RBI leaders (issue 124): a batter with at-bats but no run batted in
+        /// <summary>Job: in the records' RBI leaders a batter with at-bats but no run batted in
         /// is not ranked, as a batter with no homerun is not in the homerun leaders.</summary>
         [Fact]
         public void TheRbiLeadersListNoBatterWithoutAnRbi()

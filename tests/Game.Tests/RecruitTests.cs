@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Recruit and items (issue 22), each from the lobby as a person goes: a card listed on the
+    /// Recruit and items, each from the lobby as a person goes: a card listed on the
     /// auction is bought by another team and its seller collects the price; the draft is played to
     /// its result; a scouter is sent out and a player it found recruited; an item exchange; the
     /// shop's tabs.

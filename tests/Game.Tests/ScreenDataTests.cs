@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-// Screens that need their prefab data or table rows (issue 19): each opens from the lobby as a
+// Screens that need their prefab data or table rows: each opens from the lobby as a
 // person taps, shows its items and throws nothing.
 namespace Game.Tests
 {

@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The season played (issue 20): a quick play of several games run one after another to their
+    /// The season played: a quick play of several games run one after another to their
     /// results, the standings box of the season the server keeps, and the person's own pitch.
     /// </summary>
     public class SeasonPlayTests

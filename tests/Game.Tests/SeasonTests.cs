@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The season (issue 12) past its first match: quick play with the quick tickets of the shop, the
+    /// The season past its first match: quick play with the quick tickets of the shop, the
     /// result recorded by the server and shown in the standings, and the season going on over its
     /// rounds to the homerun derby, the all-star game and the pennant race's result.
     /// </summary>

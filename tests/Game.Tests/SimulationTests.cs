@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Match;
 using Xunit;
 
-// The simulated match (issue 11): the match that the season's quick play (SeasonMatchSimulScene)
+// The simulated match: the match that the season's quick play (SeasonMatchSimulScene)
 // and the club occupy quick play run at once without the field, started as those scenes start
 // it, and the rules its result rests on.
 namespace Game.Tests

@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Rewards and slots that had no server answer (issues 12 and 13): the survival win reward, a
+    /// Rewards and slots that had no server answer: the survival win reward, a
     /// club buff put in its slot, a card collection's reward and mailed player packs, from the lobby as a person goes.
     /// </summary>
     [Collection("Survival run")]
@@ -115,12 +115,12 @@ namespace Game.Tests
         }
 
         /// <summary>An environment option's toggle tapped changes its setting and its ON/OFF text (its
-        /// onChange calls the screen's handler, issue 103).</summary>
+        /// onChange calls the screen's handler).</summary>
         [Fact]
         public void OptionToggleTappedChangesItsSetting()
         {
             EnvironmentTab();
-            Assert.Contains("label_cpu: " + Manage.Utility.GetStringFormat(991033, Manage.Utility.GetString(991035 + (int)GameSetting.gQuality)), Person.Labels<OptionEnvironmentUI>());   // the hints show at open (issue 111)
+            Assert.Contains("label_cpu: " + Manage.Utility.GetStringFormat(991033, Manage.Utility.GetString(991035 + (int)GameSetting.gQuality)), Person.Labels<OptionEnvironmentUI>());   // the hints show at open
             bool shadow = GameSetting.IsRealTimeShadowDrawing;
             UIToggleEx toggle = (UIToggleEx)Host.FindActive("UIToggleEx@Toggle_shadow");
             Host.Post(() => toggle.Set(!shadow));
@@ -132,7 +132,7 @@ namespace Game.Tests
 
         /// <summary>Settings turned on by their toggles, and a volume dragged to a quarter, are kept through a
         /// versus simulation's match screen, which loads its own option rows, and through the environment
-        /// tab opened again: a toggle's start shows its state and stores none (issue 107).</summary>
+        /// tab opened again: a toggle's start shows its state and stores none.</summary>
         [Fact]
         public void OptionsSetByTapsAreKeptThroughASimulatedMatch()
         {

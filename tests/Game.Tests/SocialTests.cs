@@ -5,8 +5,8 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Club, friends, mail, missions (with the step mission and the collection page, issue 34), recruit
-    /// market, lucky ball, the shop and the options (issue 13):
+    /// Club, friends, mail, missions (with the step mission and the collection page), recruit
+    /// market, lucky ball, the shop and the options:
     /// each opens from the lobby with a tap and does its main action against the server stand-in.
     /// </summary>
     public class SocialTests

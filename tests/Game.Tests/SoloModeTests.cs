@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Game modes played alone (issue 12): turn versus, homerun, survival, integrated records and
+    /// Game modes played alone: turn versus, homerun, survival, integrated records and
     /// the hall of fame, the recruit and player scenes, each from the lobby with the taps a
     /// person makes, against the server stand-in.
     /// </summary>

@@ -264,7 +264,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>The start (issue 2): the player loads the first scene and prints it.</summary>
+    /// <summary>The start: the player loads the first scene and prints it.</summary>
     public class StartTests
     {
         [Fact]

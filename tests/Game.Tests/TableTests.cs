@@ -1,7 +1,7 @@
 using Xunit;
 
 // The game's tables: every registered table loads from Resources/TBL through AppTables, and the
-// lookups team creation rests on find their rows (issue 9).
+// lookups team creation rests on find their rows.
 namespace Game.Tests
 {
 public class TableTests

@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Team management (issue 10): after login the pushes have filled the user's cards and roster,
+    /// Team management: after login the pushes have filled the user's cards and roster,
     /// and each management screen opens from the team management lobby with its data answered.
     /// </summary>
     public class TeamManageTests
@@ -89,7 +89,7 @@ namespace Game.Tests
             Lobby.Home();
         }
 
-        /// <summary>Roster swaps from the inventory (issue 118): another team's batter whose old number (each team 1-25) was another lineup player's goes in; a second card of a lineup player is refused for another's slot.</summary>
+        /// <summary>Roster swaps from the inventory: another team's batter whose old number (each team 1-25) was another lineup player's goes in; a second card of a lineup player is refused for another's slot.</summary>
         [Fact]
         public void RosterSwapTakesAnotherTeamsBatterButNoSecondCardOfTheLineup()
         {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Texts and messages (issues 17 and 46): a message stays up for its time, and a checked
+    /// <summary>Texts and messages: a message stays up for its time, and a checked
     /// mistake or refusal shows its own text.</summary>
     public class TextTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Turn versus (issue 12): the turns of a match played by hand in the match scene.</summary>
+    /// <summary>Turn versus: the turns of a match played by hand in the match scene.</summary>
     public class TurnVersusTests
     {
         /// <summary>The hits of a side's lines (card to BatterRecord values).</summary>
@@ -293,7 +293,7 @@ namespace Game.Tests
                     if (menu == null && state == StateType.PitchAndSteal && Person.Screen<MatchGameMenuUI>() is MatchGameMenuUI menuUI)
                     {
                         menu = string.Join(" ", menuUI.GetComponentsInChildren<MatchGameMenuItemUI>(true).Where(m => m.menuType == GameMenuType.TurnVersus).SelectMany(m => m.buttonItems).Select(b => b.type));
-                        Host.Post(() => { menuUI.OnClickSimulation(); menuUI.OnClickView(); menuUI.OnClickManual(); });   // the issue's taps: no button, no switch
+                        Host.Post(() => { menuUI.OnClickSimulation(); menuUI.OnClickView(); menuUI.OnClickManual(); });   // the taps of Simulation, View and Manual: no button, no switch
                     }
                     return turnUI.resultUI.isOpen && game.GetGameState() != StateType.ChangeInningEnd || turnUI.resultUI.isOpen && game.gameInfo.inning > inning;
                 }, 900), "the turn does not end: " + game.GetGameState() + " " + game.gameInfo.inning + game.gameInfo.inningType + " " + Person.Shown());

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine.Internal;
 using Xunit;
 
-// The tutorial (issue 11): a new account takes the tutorial match offered at team creation; its steps
+// The tutorial: a new account takes the tutorial match offered at team creation; its steps
 // (TutorialStepTBL, TutorialUI, TutorialAction_InGame) run in GamePlayScene on Match.TutorialModule.
 // The options' tutorial tab replays them and runs the others (TutorialAction_Roaster, _Enchant, _Training).
 namespace Game.Tests
