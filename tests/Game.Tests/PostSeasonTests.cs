@@ -11,7 +11,7 @@ namespace Game.Tests
     public class PostSeasonTests
     {
         static SeasonManager Season => Singleton<SeasonManager>.Inst;
-        static GameServer.Account Server => SeasonTests.ServerAccount();
+        static GameServer.Account Account => SeasonTests.ServerAccount();
 
         /// <summary>A new season's pennant race played quick to its result (the homerun derby and the
         /// all-star game on the way).</summary>
@@ -46,10 +46,10 @@ namespace Game.Tests
             bool seeded;
             lock (Lobby.Server.gate)
             {
-                me = GameServer.SeasonHandlers.TeamID(Server.teamNo);
-                seeded = Server.progress.seasonSeriesType != 7;
+                me = GameServer.SeasonHandlers.TeamID(Account.teamNo);
+                seeded = Account.progress.seasonSeriesType != 7;
             }
-            bool Started() { lock (Lobby.Server.gate) return Server.seasonStarted; }
+            bool Started() { lock (Lobby.Server.gate) return Account.seasonStarted; }
             int played = 0;
             for (int i = 0; i < 12 && Started() && Person.Screen<SeasonMainInfoUI>() != null; i++)
             {
@@ -67,14 +67,14 @@ namespace Game.Tests
             long point;
             lock (Lobby.Server.gate)
             {
-                Assert.Equal(7, Server.progress.seasonSeriesType); // the post-season reward took it to its result
-                var last = Server.postSeasonGames.FindAll(g => g[2] == me || g[3] == me).Last();
-                var decided = Server.postSeasonGames.FindAll(g => g[0] == last[0] && g[4] != g[5]);
+                Assert.Equal(7, Account.progress.seasonSeriesType); // the post-season reward took it to its result
+                var last = Account.postSeasonGames.FindAll(g => g[2] == me || g[3] == me).Last();
+                var decided = Account.postSeasonGames.FindAll(g => g[0] == last[0] && g[4] != g[5]);
                 int won = decided.Count(g => (g[4] > g[5] ? g[2] : g[3]) == me), lost = decided.Count - won;
                 // out in the series last played, or in the final (5) the champion: more wins, or with
                 // even wins the better seed, which the server decides
                 Assert.Equal(last[0] != 5 || won < lost ? 2 + 5 - last[0] : won > lost ? 1 : rank, rank);
-                point = Server.point;
+                point = Account.point;
             }
             Assert.Contains(Manage.Utility.GetStringFormat(911248, rank), SeasonTests.Labels(Person.Screen<MessageItemBoxUI>()));
             Assert.True(Person.WaitFor(() => SeasonTests.TopBarGold() == point, 5), "top bar: " + SeasonTests.TopBarGold() + ", server: " + point);
@@ -86,7 +86,7 @@ namespace Game.Tests
 
             lock (Lobby.Server.gate)
             {
-                var games = Server.postSeasonGames;
+                var games = Account.postSeasonGames;
                 Assert.Equal(played, games.Count(g => g[2] == me || g[3] == me));
                 // every series on the server has two teams and was played to a winner with the wins it needs
                 foreach (PostSeasonMatchData d in SeasonPostSeasonTBL.GetMatchDataList(1).Where(d => games.Any(g => g[0] == d.seriesType)))
@@ -113,8 +113,8 @@ namespace Game.Tests
             System.Collections.Generic.List<int[]> games;
             lock (Lobby.Server.gate)
             {
-                me = GameServer.SeasonHandlers.TeamID(Server.teamNo);
-                games = Server.postSeasonGames.FindAll(g => g[0] == (int)Season.seriesType);
+                me = GameServer.SeasonHandlers.TeamID(Account.teamNo);
+                games = Account.postSeasonGames.FindAll(g => g[0] == (int)Season.seriesType);
             }
             int won = games.Count(g => g[4] != g[5] && (g[4] > g[5] ? g[2] : g[3]) == me), lost = games.Count(g => g[4] != g[5]) - won;
             string series = Manage.Utility.GetString(900416 + (Season.seriesType - SeasonSeries.PostSeason_C)); // the series' short name
@@ -156,7 +156,7 @@ namespace Game.Tests
         public void AllStarGameIsPlayedAndTheSeasonGoesOn()
         {
             ToTheAllStar();
-            long gold = Server.point;
+            long gold = Account.point;
             Assert.True(Singleton<ItemManager>.Inst.GetItemCountByEffCategory((int)ITEM_EFFECT_CATEGORY.QuickTicket) > 0, "no ticket left");
             var tab = (Season.playType, Season.playStyle, Season.isQuickPlay); // the Quick tab the person chose for his games
             PlayAllStar(nameof(SeasonMatchPlaySelectBoxUI.OnClickTeamAutoQuickTab));
@@ -165,9 +165,9 @@ namespace Game.Tests
             Assert.Equal(tab, (Season.playType, Season.playStyle, Season.isQuickPlay)); // the all-star played as Play all keeps the person's tab
             Assert.Equal(new[] { SeasonAllStarDefine.aTeamID, SeasonAllStarDefine.bTeamID }, new[] { game.awayTeamID, game.homeTeamID });
             Assert.Contains(game.awayTeam.players, p => p != null && Singleton<CardManager>.Inst.FindCard(p.uniqueID) != null); // the user's cards
-            Assert.Equal(0, Server.progress.seasonAllStar);
-            Assert.True(Server.point > gold, "no all-star bonus");
-            int round = Server.progress.seasonRound;
+            Assert.Equal(0, Account.progress.seasonAllStar);
+            Assert.True(Account.point > gold, "no all-star bonus");
+            int round = Account.progress.seasonRound;
             Lobby.EnterSeason();
             Assert.False(Season.isPlayAllStar);
             Assert.Equal(round + 1, Season.roundNumber);
@@ -186,7 +186,7 @@ namespace Game.Tests
                 else SeasonTests.QuickPlay();
                 Lobby.EnterSeason();
             }
-            Assert.True(Season.isPlayAllStar && Server.progress.seasonAllStar == 1, "no all-star game: round " + Season.roundNumber);
+            Assert.True(Season.isPlayAllStar && Account.progress.seasonAllStar == 1, "no all-star game: round " + Season.roundNumber);
         }
 
         /// <summary>Rule: an all-star game left mid-way is taken up by "Continue game" as the all-star game (the
@@ -223,9 +223,9 @@ namespace Game.Tests
             Assert.True(play.awayTeam.isMyTeam, "the user's all-star team is not his side");
             Person.Tap<MatchGameMenuUI>(nameof(MatchGameMenuUI.OnClickView));
             Assert.True(Person.WaitFor(() => Person.Screen<SeasonMatchResultSceneUI>() != null, 1800), "no result: " + Person.Shown());
-            Assert.True(Season.GetUserMatchPlay().isAllStar && Server.progress.seasonAllStar == 0 && Server.seasonMatch == null, "the all-star game not ended");
+            Assert.True(Season.GetUserMatchPlay().isAllStar && Account.progress.seasonAllStar == 0 && Account.seasonMatch == null, "the all-star game not ended");
             Assert.Equal(tab, (Season.playType, Season.playStyle, Season.isQuickPlay)); // the continued all-star keeps it too
-            int round = Server.progress.seasonRound;
+            int round = Account.progress.seasonRound;
             Lobby.EnterSeason();
             Assert.False(Season.isPlayAllStar);
             Assert.Equal(round + 1, Season.roundNumber);

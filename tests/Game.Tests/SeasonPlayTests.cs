@@ -93,18 +93,18 @@ namespace Game.Tests
             SeasonProgressBoxUI box = Person.Screen<SeasonProgressBoxUI>();
             Assert.NotNull(box);
             var rows = box.GetComponentsInChildren<SeasonPennantRaceProgressRankUI>(false);
-            GameServer.Account server = SeasonTests.ServerAccount();
+            GameServer.Account account = SeasonTests.ServerAccount();
             var records = rows.Select(row => row.GetComponentsInChildren<UILabel>(false).Select(l => l.text).ToList()).ToList();
             int[] first;
             lock (Lobby.Server.gate)
             {
-                Assert.Equal(server.seasonStandings.Count, rows.Length);
-                foreach (int team in server.seasonStandings.Keys)
+                Assert.Equal(account.seasonStandings.Count, rows.Length);
+                foreach (int team in account.seasonStandings.Keys)
                 {
-                    int[] st = server.seasonStandings[team];
-                    Assert.Contains(records, texts => texts.Contains(st[0] + "-" + st[1] + "-" + st[2]) && texts.Contains(Manage.Utility.GetTeamNameFromID(team == GameServer.SeasonHandlers.TeamID(server.teamNo) ? Season.userTeamID : team, Config.isCYVERA ? UnitEnum.Language.English : UnitEnum.Language.Korean, UnitEnum.Length.Full)));
+                    int[] st = account.seasonStandings[team];
+                    Assert.Contains(records, texts => texts.Contains(st[0] + "-" + st[1] + "-" + st[2]) && texts.Contains(Manage.Utility.GetTeamNameFromID(team == GameServer.SeasonHandlers.TeamID(account.teamNo) ? Season.userTeamID : team, Config.isCYVERA ? UnitEnum.Language.English : UnitEnum.Language.Korean, UnitEnum.Length.Full)));
                 }
-                first = server.seasonGames.First(g => g[0] == 1);
+                first = account.seasonGames.First(g => g[0] == 1);
             }
             string shown = string.Join(" | ", box.GetComponentsInChildren<UILabel>(false).Select(l => l.text));
             Assert.True(shown.Contains(first[3] + " : " + first[4]), first[3] + " : " + first[4] + " not in " + shown);
@@ -122,12 +122,12 @@ namespace Game.Tests
             SeasonTests.EnterNewSeason();
             SeasonTests.QuickPlay();
             Lobby.EnterSeason();
-            GameServer.Account server = SeasonTests.ServerAccount();
+            GameServer.Account account = SeasonTests.ServerAccount();
             System.Collections.Generic.List<int> winners;
             lock (Lobby.Server.gate)
             {
-                int me = GameServer.SeasonHandlers.TeamID(server.teamNo);
-                winners = server.seasonGames.Select(g => g[3] > g[4] ? (g[1], g[5]) : g[4] > g[3] ? (g[2], g[6]) : (me, 0)).Where(w => w.Item1 != me).Select(w => w.Item2).OrderBy(u => u).ToList();
+                int me = GameServer.SeasonHandlers.TeamID(account.teamNo);
+                winners = account.seasonGames.Select(g => g[3] > g[4] ? (g[1], g[5]) : g[4] > g[3] ? (g[2], g[6]) : (me, 0)).Where(w => w.Item1 != me).Select(w => w.Item2).OrderBy(u => u).ToList();
             }
             Assert.Equal(winners, Season.playerRecRanking.GetTopPlayers(UnitEnum.PlayerRecord.P_Win, false, 5).Where(t => !t.isUserTeam).Select(t => t.record.subID).OrderBy(u => u));
             var hits = Season.playerRecRanking.GetTopPlayers(UnitEnum.PlayerRecord.B_HIT, true, 5);
