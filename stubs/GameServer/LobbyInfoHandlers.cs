@@ -152,8 +152,8 @@ namespace GameServer
                 w.Serialize(WeekHomerunPoint(x));
                 w.Serialize(i + 1);
                 w.Serialize(best == null ? 0 : best.playerID);
-                w.Serialize(best == null ? (byte)0 : (byte)best.enchant);
-                w.Serialize(best == null ? (byte)0 : (byte)best.breakValue);
+                w.Serialize(best == null ? (byte)0 : best.enchant);
+                w.Serialize(best == null ? (byte)0 : best.breakValue);
                 w.Serialize(x.userKey);
                 w.Serialize((byte)0); // division
                 w.Serialize(x.teamName);

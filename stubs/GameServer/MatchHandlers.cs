@@ -243,7 +243,7 @@ namespace GameServer
             byte versusType = r.ReadByte(), rankType = r.ReadByte();
             if (!LoggedIn(s)) return;
             string mode = "versus" + (versusType == 1 ? 0 : 1);
-            Func<Account, int> value = rankType == 1 ? x => x.Record(mode)[0] : rankType == 2 ? x => x.Record(mode)[4] : (Func<Account, int>)(x => RankPoint(x, mode));
+            Func<Account, int> value = rankType == 1 ? x => x.Record(mode)[0] : rankType == 2 ? x => x.Record(mode)[4] : x => RankPoint(x, mode);
             List<Account> rank = LobbyInfoHandlers.Ranking(s, value, mode);
             int n = Math.Min(50, rank.Count);
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_VERSUS_RANKING_USER);

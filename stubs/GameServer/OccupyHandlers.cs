@@ -461,7 +461,7 @@ namespace GameServer
             w.Serialize(stadiums.Count);
             w.Serialize((byte)field);
             w.Serialize(field > 0 ? c.members.FindAll(k => FieldOf(c, k) == field).Count : 0);
-            w.Serialize(field > 0 ? (long)Record(c, s.account.userKey)[POINT] : 0L);
+            w.Serialize(field > 0 ? Record(c, s.account.userKey)[POINT] : 0L);
             w.Serialize((byte)(field > 0 ? 1 : 0)); // the field's rank: the only club of the field
             w.Serialize(0);             // no club holds the stadium
             w.Serialize(string.Empty);
@@ -866,7 +866,7 @@ namespace GameServer
             w.Serialize((byte)0);
             w.Serialize(prev);
             w.Serialize(Turning(c));
-            w.Serialize(prev != 0 ? 0L : (long)Record(c, a.userKey)[POINT]);
+            w.Serialize(prev != 0 ? 0L : Record(c, a.userKey)[POINT]);
             w.Serialize((byte)mine.Count);
             foreach (int[] m in mine)
             {

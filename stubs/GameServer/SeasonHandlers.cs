@@ -823,7 +823,7 @@ namespace GameServer
             m.count = r.ReadBytes(3);                    // outs, strikes, balls
             RecordHandlers.KeepSeasonTurn(s.account, m.home == MyTeamID(s.account), r);
             int[] half = m.halves.Find(h => h[0] == m.inning && h[1] == m.inningType);
-            if (half == null) m.halves.Add(half = new[] { (int)m.inning, (int)m.inningType, 0 });
+            if (half == null) m.halves.Add(half = new[] { m.inning, m.inningType, 0 });
             if (m.inningType == 0) m.awayScore += runs - half[2];
             else m.homeScore += runs - half[2];
             half[2] = runs;
@@ -946,7 +946,7 @@ namespace GameServer
             w.Serialize(m[0]);
             w.Serialize(m[1]);
             w.Serialize(c != null ? c.playerID : 0);
-            w.Serialize((byte)Math.Max(1, c != null ? (int)c.enchant : 0));
+            w.Serialize((byte)Math.Max(1, c != null ? c.enchant : 0));
             w.Serialize((byte)0);
         }
 

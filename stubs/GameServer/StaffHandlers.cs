@@ -120,7 +120,7 @@ namespace GameServer
             string[] train = row == null ? null : Tables.Rows("StaffTrainingTBL").Find(x => Tables.Int(x, 0) == Tables.Int(row, 3) && Tables.Int(x, 1) == Tables.Int(row, 2));
             long[] cost = new long[3];
             if (train != null) cost[Tables.Int(train, 3)] += Tables.Int(train, 4);
-            foreach (var (type, count) in new[] { (StaffTrainingType.Stat, stats.Count), (StaffTrainingType.Deck, deck), (StaffTrainingType.Skill, (int)skill) })
+            foreach (var (type, count) in new[] { (StaffTrainingType.Stat, stats.Count), (StaffTrainingType.Deck, deck), (StaffTrainingType.Skill, skill) })
             {
                 string[] protect = count == 0 || row == null ? null : Tables.Rows("StaffTrainingProtectCostTBL").Find(x => Tables.Int(x, 0) == Tables.Int(row, 2) && Tables.Int(x, 1) == (int)type && Tables.Int(x, 2) == count);
                 if (protect != null) cost[Tables.Int(protect, 3)] += Tables.Int(protect, 4);
