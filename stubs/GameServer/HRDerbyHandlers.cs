@@ -77,8 +77,8 @@ namespace GameServer
         static void AddUp(Dictionary<int, int[]> d, int id, Func<int, int> value)
         {
             int[] v;
-            if (!d.TryGetValue(id, out v)) d[id] = v = new int[18];
-            for (int k = 0; k < 18; ++k) v[k] += value(k);
+            if (!d.TryGetValue(id, out v)) d[id] = v = new int[Account.RECORD_SIZE];
+            for (int k = 0; k < Account.RECORD_SIZE; ++k) v[k] += value(k);
         }
 
         /// <summary>The lines of the other teams' players in the round's matches: batters, then pitchers.</summary>
@@ -102,7 +102,7 @@ namespace GameServer
                 int[] v;
                 d.TryGetValue(c.uniqueID, out v);
                 w.Serialize(c.uniqueID);
-                for (int k = 0; k < 18; ++k) w.Serialize((short)(v != null ? v[k] : 0));
+                for (int k = 0; k < Account.RECORD_SIZE; ++k) w.Serialize((short)(v != null ? v[k] : 0));
             }
         }
 
@@ -114,7 +114,7 @@ namespace GameServer
             foreach (int id in ids)
             {
                 w.Serialize(id);
-                for (int k = 0; k < 18; ++k) w.Serialize((short)Lines(a)[id][k]);
+                for (int k = 0; k < Account.RECORD_SIZE; ++k) w.Serialize((short)Lines(a)[id][k]);
             }
         }
 

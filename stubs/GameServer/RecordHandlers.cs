@@ -9,7 +9,6 @@ namespace GameServer
 {
     public static class RecordHandlers
     {
-        const int RECORD_SIZE = 18;
         static readonly string[] loadModes = { "versus0", "versus1", "season" };
         static readonly string[] allModes = { "versus0", "versus1", "season", "turnversus", "survival", "friendly" };
 
@@ -85,7 +84,7 @@ namespace GameServer
             int[] rec = a.Record(mode);
             w.Serialize((byte)0);
             w.Serialize(type);
-            int[][] totals = { new int[RECORD_SIZE], new int[RECORD_SIZE] };
+            int[][] totals = { new int[Account.RECORD_SIZE], new int[Account.RECORD_SIZE] };
             foreach (bool pitcher in new[] { false, true })
             {
                 List<KeyValuePair<int, int[]>> lines = new List<KeyValuePair<int, int[]>>();
@@ -105,7 +104,7 @@ namespace GameServer
                 foreach (KeyValuePair<int, int[]> e in lines)
                 {
                     w.Serialize(e.Key);
-                    for (int i = 0; i < RECORD_SIZE; ++i)
+                    for (int i = 0; i < Account.RECORD_SIZE; ++i)
                     {
                         w.Serialize(e.Value[i]);
                         totals[pitcher ? 1 : 0][i] += e.Value[i];

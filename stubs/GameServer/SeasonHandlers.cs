@@ -182,7 +182,7 @@ namespace GameServer
             Account a = s.account;
             int me = MyTeamID(a);
             List<int[]> games = a.seasonGames.FindAll(g => g[1] == me || g[2] == me);
-            int[] batting = new int[18], pitching = new int[18];
+            int[] batting = new int[Account.RECORD_SIZE], pitching = new int[Account.RECORD_SIZE];
             foreach (int[] g in games)
             {
                 int mine = g[1] == me ? g[3] : g[4], other = g[1] == me ? g[4] : g[3];
@@ -199,7 +199,7 @@ namespace GameServer
             {
                 if (a.FindCard(kept.Key) == null) continue;
                 pitchers[kept.Key] = kept.Value;
-                for (int k = 0; k < 18; ++k)
+                for (int k = 0; k < Account.RECORD_SIZE; ++k)
                     if (k != (int)PitcherRecord.Type.Game && k != (int)PitcherRecord.Type.Win && k != (int)PitcherRecord.Type.Lose && k != (int)PitcherRecord.Type.PRuns) pitching[k] += kept.Value[k];
             }
             Dictionary<int, int[]> batterLines = HRDerbyHandlers.Lines(a);
@@ -207,7 +207,7 @@ namespace GameServer
             {
                 int[] v;
                 if (!batterLines.TryGetValue(c.uniqueID, out v)) continue;
-                for (int k = 0; k < 18; ++k) if (k != (int)BatterRecord.Type.Game && k != (int)BatterRecord.Type.Runs) batting[k] += v[k];
+                for (int k = 0; k < Account.RECORD_SIZE; ++k) if (k != (int)BatterRecord.Type.Game && k != (int)BatterRecord.Type.Runs) batting[k] += v[k];
             }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_RECORD_I);
             w.Serialize((byte)0); // streak rows
@@ -216,7 +216,7 @@ namespace GameServer
             foreach (KeyValuePair<int, int[]> p in pitchers)
             {
                 w.Serialize(p.Key);
-                for (int k = 0; k < 18; ++k) w.Serialize((short)p.Value[k]);
+                for (int k = 0; k < Account.RECORD_SIZE; ++k) w.Serialize((short)p.Value[k]);
             }
             foreach (int v in batting) w.Serialize(v);  // team batting totals
             foreach (int v in pitching) w.Serialize(v); // team pitching totals
@@ -238,7 +238,7 @@ namespace GameServer
                     int uid = g.Length > 6 ? g[5 + side] : 0, mine = g[3 + side], other = g[4 - side];
                     if (g[1 + side] == me || uid <= 0) continue;
                     int[] v;
-                    if (!pitchers.TryGetValue(uid, out v)) pitchers[uid] = v = new int[18];
+                    if (!pitchers.TryGetValue(uid, out v)) pitchers[uid] = v = new int[Account.RECORD_SIZE];
                     v[(int)PitcherRecord.Type.Game]++;
                     v[(int)PitcherRecord.Type.PRuns] += other;
                     if (mine > other) v[(int)PitcherRecord.Type.Win]++;
@@ -250,8 +250,8 @@ namespace GameServer
                 if (a.FindCard(kept.Key) != null) continue; // the user's pitchers
                 bool starter = pitchers.ContainsKey(kept.Key);
                 int[] v;
-                if (!pitchers.TryGetValue(kept.Key, out v)) pitchers[kept.Key] = v = new int[18];
-                for (int k = 0; k < 18; ++k)
+                if (!pitchers.TryGetValue(kept.Key, out v)) pitchers[kept.Key] = v = new int[Account.RECORD_SIZE];
+                for (int k = 0; k < Account.RECORD_SIZE; ++k)
                     if (!starter || (k != (int)PitcherRecord.Type.Game && k != (int)PitcherRecord.Type.Win && k != (int)PitcherRecord.Type.Lose && k != (int)PitcherRecord.Type.PRuns)) v[k] += kept.Value[k];
             }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_RECORD_AI);
@@ -261,7 +261,7 @@ namespace GameServer
             foreach (KeyValuePair<int, int[]> p in pitchers)
             {
                 w.Serialize(p.Key);
-                for (int k = 0; k < 18; ++k) w.Serialize((short)p.Value[k]);
+                for (int k = 0; k < Account.RECORD_SIZE; ++k) w.Serialize((short)p.Value[k]);
             }
             s.Send(w);
         }
