@@ -170,7 +170,7 @@ namespace GameServer
                 w.Serialize((byte)0);
                 w.Serialize(m.breakValue);
                 w.Serialize(string.Empty);
-                w.Serialize((ushort)1000);
+                w.Serialize(SeasonHandlers.FULL_STAMINA);
                 w.Serialize((byte)2);
                 w.Serialize(m.pitcherPos);
                 w.Serialize(m.pitcherIdx);

@@ -591,7 +591,7 @@ namespace GameServer
                 w.Serialize((byte)0);
                 w.Serialize((byte)0);
                 w.Serialize(string.Empty);
-                w.Serialize((ushort)1000);
+                w.Serialize(FULL_STAMINA);
                 w.Serialize((byte)2);
                 for (int e = 0; e < 6; ++e) { w.Serialize(0); w.Serialize((byte)0); w.Serialize((byte)0); }
                 for (int k = 1; k < 5; ++k) w.Serialize((byte)p[k]);
@@ -877,7 +877,7 @@ namespace GameServer
             s.Answer(PROTOCOL_TYPE.A_SEASON_END, (byte)0, (byte)SeasonStatus.Ending, 0, 0); // the season is closed
         }
 
-        const ushort FULL_STAMINA = 1000;
+        public const ushort FULL_STAMINA = 1000;
         const byte BEST_CONDITION = 4;
 
         /// <summary>An item (one a player) brings players back to full stamina or best condition.</summary>

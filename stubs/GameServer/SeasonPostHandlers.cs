@@ -413,7 +413,7 @@ namespace GameServer
                 w.Serialize((byte)0);
                 w.Serialize(c != null ? c.breakValue : (byte)0);
                 w.Serialize(string.Empty);
-                w.Serialize((ushort)1000);
+                w.Serialize(SeasonHandlers.FULL_STAMINA);
                 w.Serialize((byte)2);
                 for (int e = 0; e < 6; ++e) { w.Serialize(0); w.Serialize((byte)0); w.Serialize((byte)0); }
                 w.Serialize(pitcher ? (byte)p[2] : NONE);

@@ -76,7 +76,7 @@ namespace GameServer
                 w.Serialize((byte)0);
                 w.Serialize(c.breakValue);
                 w.Serialize(c.breakPoint > 0 ? a.teamName : string.Empty);
-                w.Serialize((ushort)1000); // full stamina
+                w.Serialize(SeasonHandlers.FULL_STAMINA);
                 w.Serialize((byte)2);      // normal condition
                 for (int e = 0; e < 6; ++e)
                 {
