@@ -188,9 +188,9 @@ namespace GameServer
             a.attendanceCount++;
             string[] gift = DayGift(a.attendanceCount);
             int item = gift != null ? Tables.Int(gift, 2) : 0, value = gift != null ? Tables.Int(gift, 3) : 0;
-            if (item == 1) a.point += value;
-            else if (item == 2) a.cash += value;
-            else if (item == 3) a.mileage += value;
+            if (item == ShopHandlers.ITEM_GOLD) a.point += value;
+            else if (item == ShopHandlers.ITEM_CASH) a.cash += value;
+            else if (item == ShopHandlers.ITEM_MILEAGE) a.mileage += value;
             string[] streakGift = streakDays.Find(x => Tables.Int(x, 1) == a.attendanceStreak && Tables.Int(x, 2) > 0);
             if (streakGift != null)
             {
