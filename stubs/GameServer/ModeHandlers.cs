@@ -79,10 +79,10 @@ namespace GameServer
             bool survival = m.versusType == SURVIVAL;
             List<int[]> ai = SeasonHandlers.AIPlayers(m.aiTeam);
             byte aiStarter = 0;
-            foreach (int[] p in ai) if (p[1] == 10) { aiStarter = (byte)p[2]; break; }
+            foreach (int[] p in ai) if (p[1] == Reply.POS_SP) { aiStarter = (byte)p[2]; break; }
             byte myStarter = 0;
             Card sp = null; // the roster's first starter (its lowest starter slot)
-            foreach (Card c in a.cards) if (c.position == 10 && c.slot >= 0 && (sp == null || c.slot < sp.slot)) sp = c;
+            foreach (Card c in a.cards) if (c.position == Reply.POS_SP && c.slot >= 0 && (sp == null || c.slot < sp.slot)) sp = c;
             if (sp != null && !survival) myStarter = (byte)sp.slot;
             w.Serialize((byte)0);
             w.Serialize((byte)0); // the host: away

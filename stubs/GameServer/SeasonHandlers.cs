@@ -572,7 +572,7 @@ namespace GameServer
             if (row == null) return players;
             for (int i = 0; i < 9; ++i) players.Add(new[] { Tables.Int(row, 3 + 2 * i), NONE, NONE, Tables.Int(row, 4 + 2 * i), i });
             for (int i = 0; i < 6; ++i) players.Add(new[] { Tables.Int(row, 21 + i), NONE, NONE, (int)PlayerPosition.Reserve, 9 + i });
-            for (int i = 0; i < 11; ++i) players.Add(new[] { Tables.Int(row, 27 + i), i < 5 ? 10 : i < 10 ? 11 : 12, i, NONE, NONE }); // SP, RP, CP
+            for (int i = 0; i < 11; ++i) players.Add(new[] { Tables.Int(row, 27 + i), i < 5 ? POS_SP : i < 10 ? POS_RP : POS_CP, i, NONE, NONE });
             players.RemoveAll(p => p[0] <= 0);
             return players;
         }
@@ -625,8 +625,8 @@ namespace GameServer
             m.quick = itemUID > 0;
             int[] mine = Standing(a, me), theirs = Standing(a, Other(a, m));
             List<int> myStarters = new List<int>(), aiStarters = new List<int>();
-            foreach (Card c in a.cards) if (c.position == 10 && c.slot >= 0 && c.slot < 5) myStarters.Add(c.slot);
-            foreach (int[] p in AIPlayers(Other(a, m))) if (p[1] == 10) aiStarters.Add(p[2]);
+            foreach (Card c in a.cards) if (c.position == POS_SP && c.slot >= 0 && c.slot < 5) myStarters.Add(c.slot);
+            foreach (int[] p in AIPlayers(Other(a, m))) if (p[1] == POS_SP) aiStarters.Add(p[2]);
             myStarters.Sort();
             byte myStarter = Starter(myStarters, mine[0] + mine[1] + mine[2]), aiStarter = Starter(aiStarters, theirs[0] + theirs[1] + theirs[2]);
             m.awayStarter = m.away == me ? myStarter : aiStarter;

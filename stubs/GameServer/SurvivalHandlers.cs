@@ -16,7 +16,6 @@ namespace GameServer
         const int MAX_PLAYS = 3;
         const int RESTART_POINT = 1000;
         const int LINEUP_SIZE = 25;
-        const int POS_P = 1;
 
         public static void Register(Server server)
         {
