@@ -148,13 +148,13 @@ namespace GameServer
             }
             a.cash -= Tables.Int(mix, 8);
             string[] pick = made[random.Next(made.Count)];
-            Equip e2 = new Equip { uniqueID = a.NewUniqueID(), itemID = ItemOf(Tables.Int(pick, 0)), slot = (byte)Tables.Int(pick, 1) };
-            a.equipment.Add(e2);
+            Equip mixed = new Equip { uniqueID = a.NewUniqueID(), itemID = ItemOf(Tables.Int(pick, 0)), slot = (byte)Tables.Int(pick, 1) };
+            a.equipment.Add(mixed);
             mats.ForEach(e => Remove(a, e));
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_EQUIP_ITEM_MIX);
             w.Serialize((byte)0);
-            w.Serialize(e2.uniqueID);
-            w.Serialize(e2.itemID);
+            w.Serialize(mixed.uniqueID);
+            w.Serialize(mixed.itemID);
             w.Serialize(a.userKey);
             w.Serialize(a.point);
             w.Serialize((int)a.cash);

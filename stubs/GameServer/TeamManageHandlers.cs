@@ -101,13 +101,13 @@ namespace GameServer
                 return;
             }
             bool positionOnly = answer == PROTOCOL_TYPE.A_TEAMCARD_SWAPLINEUP_POSITION;
-            int p = dest.position, i = dest.slot;
+            int destPosition = dest.position, destSlot = dest.slot;
             dest.position = src.position;
-            src.position = p;
+            src.position = destPosition;
             if (!positionOnly)
             {
                 dest.slot = src.slot;
-                src.slot = i;
+                src.slot = destSlot;
             }
             PacketWriter w = s.Packet(answer);
             w.Serialize((byte)0);
