@@ -202,9 +202,9 @@ namespace GameServer
             w.Serialize(RankOf(s, x => x.Record("survival")[0], "survival"));
             w.Serialize(SmallHandlers.PremiumRewardType()); // special reward
             w.Serialize((byte)0); // league
-            w.Serialize(3);
+            w.Serialize(SurvivalHandlers.MAX_PLAYS);
             w.Serialize((byte)1); // restart paid in gold
-            w.Serialize(1000);
+            w.Serialize(SurvivalHandlers.RESTART_POINT);
             int week = SecondsToNextMonday();
             w.Serialize(Math.Max(0, week - 2 * 86400));
             w.Serialize(week);

@@ -13,8 +13,8 @@ namespace GameServer
         /// <summary>Survival states (Survival.eStatus): none, team, player, order, lineup, ready, playing, end.</summary>
         const byte NONE = 0, TEAM = 11, PLAYER = 12, ORDER = 13, LINEUP = 14, ENABLE_PLAY = 21, PLAYING = 22, END = 31;
         const int CANDIDATES = 3;
-        const int MAX_PLAYS = 3;
-        const int RESTART_POINT = 1000;
+        public const int MAX_PLAYS = 3;
+        public const int RESTART_POINT = 1000;
         const int LINEUP_SIZE = 25;
 
         public static void Register(Server server)
