@@ -1,6 +1,7 @@
 // Stand-in for the game server: login, team creation and the E_LOAD_* pushes that follow them.
 // Each reply is written in exactly the order the client's Net.GProtocol.OnRecv_* reads it.
 using System;
+using System.Collections.Generic;
 using Net;
 
 namespace GameServer
@@ -365,7 +366,7 @@ namespace GameServer
             w.Serialize((ushort)statRows); // training stats, grouped by card
             foreach (Card c in a.cards)
             {
-                foreach (System.Collections.Generic.KeyValuePair<byte, byte> st in c.stats)
+                foreach (KeyValuePair<byte, byte> st in c.stats)
                 {
                     w.Serialize(c.uniqueID);
                     w.Serialize(st.Key);
@@ -382,7 +383,7 @@ namespace GameServer
             for (byte roster = 1; roster <= a.rosterCount; ++roster)
             {
                 using IDisposable view = a.View(roster);
-                System.Collections.Generic.List<Card> lineup = a.cards.FindAll(c => c.position >= 0);
+                List<Card> lineup = a.cards.FindAll(c => c.position >= 0);
                 int batting = 0, pitching = 0;
                 foreach (Card c in lineup)
                 {
@@ -394,7 +395,7 @@ namespace GameServer
                     w.Serialize((byte)1);                // default position
                 }
             }
-            System.Collections.Generic.List<TrainingSlot> training = a.trainings.FindAll(t => !t.staff);
+            List<TrainingSlot> training = a.trainings.FindAll(t => !t.staff);
             w.Serialize((byte)training.Count); // in training
             foreach (TrainingSlot t in training)
             {
@@ -423,7 +424,7 @@ namespace GameServer
                 w.Serialize(st.breakPoint);
                 w.Serialize((byte)(st.locked ? 1 : 0));
             }
-            System.Collections.Generic.List<int[]> placed = new System.Collections.Generic.List<int[]>(); // each roster's: roster, position, staff
+            List<int[]> placed = new List<int[]>(); // each roster's: roster, position, staff
             for (byte roster = 1; roster <= a.rosterCount; ++roster)
             {
                 using IDisposable view = a.View(roster);
@@ -453,14 +454,14 @@ namespace GameServer
             w.Serialize((ushort)staffStats); // stats
             foreach (Staff st in a.staffs)
             {
-                foreach (System.Collections.Generic.KeyValuePair<byte, byte> kv in st.stats)
+                foreach (KeyValuePair<byte, byte> kv in st.stats)
                 {
                     w.Serialize(st.uniqueID);
                     w.Serialize(kv.Key);
                     w.Serialize(kv.Value);
                 }
             }
-            System.Collections.Generic.List<TrainingSlot> training = a.trainings.FindAll(t => t.staff);
+            List<TrainingSlot> training = a.trainings.FindAll(t => t.staff);
             w.Serialize((byte)training.Count); // in training
             foreach (TrainingSlot t in training)
             {
@@ -498,7 +499,7 @@ namespace GameServer
                 w.Serialize((byte)(tuning == null ? 0 : tuning[0])); // tuning type
                 w.Serialize((byte)(tuning == null ? 0 : tuning[1])); // tuning value
             }
-            System.Collections.Generic.List<Equip> worn = a.equipment.FindAll(e => e.cardUID != 0);
+            List<Equip> worn = a.equipment.FindAll(e => e.cardUID != 0);
             w.Serialize((short)worn.Count); // equipment worn
             foreach (Equip e in worn)
             {
