@@ -83,7 +83,7 @@ static public class NGUITools
 	static public GameObject AddChild(GameObject parent, GameObject prefab)
 	{
 		// Made under the parent, so its Awake/OnEnable already see the hierarchy they belong to.
-		GameObject go = (parent != null ? Object.Instantiate(prefab, parent.transform, false) : Object.Instantiate(prefab)) as GameObject;
+		GameObject go = parent != null ? Object.Instantiate(prefab, parent.transform, false) : Object.Instantiate(prefab);
 		if (go != null)
 		{
 			go.name = prefab.name;

@@ -355,7 +355,7 @@ namespace UnityEngine.Internal
         }
         // "prefab_object StaffSmallCardUI": the widget a prefab gave a Component field is a script of a class derived from the field's.
         static Type DerivedType(Type owner, FieldInfo f) => typeof(Component).IsAssignableFrom(f.FieldType) && Host.FindType(Layout(owner, f.Name)) is Type d && f.FieldType.IsAssignableFrom(d) ? d : null;
-        static int? ArraySize(Type type, string field) => int.TryParse(Layout(type, field), out int n) ? n : (int?)null;
+        static int? ArraySize(Type type, string field) => int.TryParse(Layout(type, field), out int n) ? n : null;
 
         static void SetMembers(Type owner, string field, object target)
         {
