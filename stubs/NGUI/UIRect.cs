@@ -160,7 +160,7 @@ public class UIRect : MonoBehaviour
 
 	public UIRoot root { get { return NGUITools.FindInParents<UIRoot>(cachedTransform); } }
 
-	public virtual Vector3[] localCorners { get { Vector3[] c = new Vector3[4]; return c; } }
+	public virtual Vector3[] localCorners { get { return new Vector3[4]; } }
 
 	public virtual Vector3[] worldCorners
 	{
