@@ -12,8 +12,7 @@ namespace DraveLio.Internal
         public static string ToJson(object value)
         {
             StringBuilder sb = new StringBuilder();
-            JsonWriter writer = new JsonWriter(sb);
-            Write(writer, value);
+            Write(new JsonWriter(sb), value);
             return sb.ToString();
         }
 
