@@ -29,12 +29,12 @@ namespace UnityEngine
             set => s_TimeScale = value < 0f ? 0f : value;
         }
 
-        internal static void Advance(float frame)
+        internal static void Advance(float frameSeconds)
         {
             frameCount++;
-            unscaledDeltaTime = frame;
-            unscaledTime += frame;
-            deltaTime = frame * s_TimeScale;
+            unscaledDeltaTime = frameSeconds;
+            unscaledTime += frameSeconds;
+            deltaTime = frameSeconds * s_TimeScale;
             time += deltaTime;
         }
 

@@ -20,7 +20,7 @@ namespace UnityEngine.Internal
         static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
         static readonly List<Object> s_DestroyQueue = new List<Object>();
         static readonly List<(Object obj, float time)> s_TimedDestroy = new List<(Object, float)>();
-        static readonly ConcurrentQueue<Action> s_MainThread = new ConcurrentQueue<Action>();
+        static readonly ConcurrentQueue<Action> s_MainThreadQueue = new ConcurrentQueue<Action>();
         static bool s_ObjectsDirty, s_BehavioursDirty;
         static int s_MainThreadId = Thread.CurrentThread.ManagedThreadId;
         [ThreadStatic] internal static GameObject s_Constructing;
@@ -40,7 +40,7 @@ namespace UnityEngine.Internal
         public static void Post(Action action)
         {
             if (action == null) return;
-            s_MainThread.Enqueue(action);
+            s_MainThreadQueue.Enqueue(action);
             s_Posted.Set();
         }
         public static bool IsMainThread => Thread.CurrentThread.ManagedThreadId == s_MainThreadId;
@@ -72,7 +72,7 @@ namespace UnityEngine.Internal
         {
             if (BusyWaitMs <= 0 || !Busy()) return;
             DateTime end = DateTime.UtcNow.AddMilliseconds(BusyWaitMs);
-            while (s_MainThread.IsEmpty && Busy())
+            while (s_MainThreadQueue.IsEmpty && Busy())
             {
                 int left = (int)(end - DateTime.UtcNow).TotalMilliseconds;
                 if (left <= 0) break;
@@ -386,7 +386,7 @@ namespace UnityEngine.Internal
             {
                 Time.Advance(FrameTime);
                 WaitWhileBusy();
-                while (s_MainThread.TryDequeue(out Action a))
+                while (s_MainThreadQueue.TryDequeue(out Action a))
                 {
                     try { a(); } catch (Exception e) { Debug.LogException(e); }
                 }
