@@ -13,7 +13,7 @@ public class StaffStat
 		Base,
 	}
 
-	// Slots of a staff's addStat row in packets (PlayerAddStat order): slot 0 is not sent (see GProtocol.3).
+	// Slots of a staff's addStat row in packets (PlayerAddStat order): slot 0 is not sent (see GProtocol.ClubOccupy.cs).
 	public const int None = 0, CheeringMotion = 0, Max = (int)PlayerAddStat.Max;
 
 	public Dictionary<Type, int[]> dic = new Dictionary<Type, int[]>();

@@ -11,7 +11,7 @@ namespace Net
     public static partial class GProtocol
     {
         #region [class]
-        // netMgr, friendMgr and versusMgr are declared with the others in GProtocol.13.cs.
+        // netMgr, friendMgr and versusMgr are declared with the others in GProtocol.Versus.cs.
         #endregion
 
         #region [public] 야구장 정보 요청
