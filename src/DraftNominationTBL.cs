@@ -2,92 +2,131 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Keyed by effectValue inside its kind, so each effect appears at most once per kind.
+/// Table of draft nominations grouped by draftType; each group holds one entry per playerKind with
+/// two item rows.
 /// </summary>
-public class DraftNominationItemData
+public class DraftNominationTBL : Singleton<DraftNominationTBL>, ITable
 {
-	public int						effectValue;
-	public int						pickCount;
+	Dictionary<int, DraftNominationDataList>	dicData = null;
 
-	#region Constructor
+	List<int>									lstItemCategory = null;
 
-	public DraftNominationItemData( int _effectValue, int _pickCount )
+
+	public						DraftNominationTBL()
+    {
+        this.dicData	= new Dictionary<int, DraftNominationDataList>();
+    }
+
+	public	override string		ToString()
+    {
+        return string.Format("DraftNominationTBL({0})", this.dicData.Count);
+    }
+
+	public	virtual bool		Initialize()
+    {
+        string		path		= "TBL";
+        string		file		= "DraftNominationTBL";
+        return this.LoadData(path, file);
+    }
+
+	public	virtual void		Destroy()
 	{
-		effectValue = _effectValue;
-		pickCount = _pickCount;
-	}
+        this.dicData.Clear();
+    }
 
-	#endregion
-}
-
-public class DraftNominationKindData
-{
-	public int						draftType;
-	public int						playerKind;
-	public int						limitMaxCount;
-	public Dictionary<int, DraftNominationItemData>	lstItem;
-
-	#region Constructor
-
-	public DraftNominationKindData()
-	{
-		lstItem = new Dictionary<int, DraftNominationItemData>();
-	}
-
-	#endregion
-
-	#region Public Method
-
-	public void Add( DraftNominationItemData data )
-	{
-		// Dictionary.Add throws when an effectValue is added twice.
-		lstItem.Add( data.effectValue, data );
-	}
-	public DraftNominationItemData GetData( ITEM_EFFECT_CATEGORY itemEffectCategory )
-	{
-		return GetData( (int)itemEffectCategory );
-	}
 	/// <summary>
-	/// Logs and returns null when the effect value has no entry.
+	/// Row layout: draftType, playerKind, limitMaxCount, then two itemId/value pairs. A non-numeric
+	/// or short row throws from int.Parse or the index and stops the load.
 	/// </summary>
-	public DraftNominationItemData GetData( int itemEffectValue )
+	virtual protected bool		LoadData(string path, string file)
+    {
+        TableReader tb = new TableReader();
+        if (!tb.Open(path, file, false))
+            return false;
+
+        int lstKey							= 0;
+        DraftNominationDataList lstData		= null;
+        string[] field;
+        while (tb.ReadLine(out field))
+        {
+            DraftNominationKindData data = new DraftNominationKindData();
+            int n = 0;
+			data.draftType			= int.Parse(field[n++]);
+			data.playerKind			= int.Parse(field[n++]);
+			data.limitMaxCount		= int.Parse(field[n++]);
+
+			// Both pairs are always added, even when a pair is zero, so every kind carries exactly
+			// two items.
+			for(int i=0; i<2; ++i)
+			{
+				// Argument order matters: the first parsed value is evaluated before the second,
+				// left to right.
+				DraftNominationItemData item	= new DraftNominationItemData(int.Parse(field[n++]), int.Parse(field[n++]));
+				data.Add(item);
+			}
+
+			AddData(data, ref lstKey, ref lstData);
+        }
+        tb.Close();
+        return true;
+    }
+
+    /// <summary>
+    /// Caches the last group so consecutive rows of the same draftType skip the dictionary lookup;
+    /// non-consecutive rows still land in the existing group through TryGetValue.
+    /// </summary>
+    void		AddData(DraftNominationKindData data, ref int lstKey, ref DraftNominationDataList lstData)
+    {
+		if (lstData == null || lstKey != data.draftType)
+        {
+			lstKey	= data.draftType;
+            if (!this.dicData.TryGetValue(lstKey, out lstData))
+            {
+				lstData			= new DraftNominationDataList(lstKey);
+                this.dicData.Add(lstKey, lstData);
+            }
+        }
+        lstData.Add(data);
+    }
+
+    static public DraftNominationDataList   GetDataList(int typeID)
+    {
+        DraftNominationDataList data = null;
+		if (!Singleton<DraftNominationTBL>.Inst.dicData.TryGetValue(typeID, out data))
+			Debug.LogErrorFormat("[TBL] {0} : data({1}) is not exists!", Singleton<DraftNominationTBL>.Inst.ToString(), typeID);
+        return data;
+    }
+
+    /// <summary>
+    /// Returns the first entry matching playerKind; a duplicate later in the same group is never
+    /// reached. Logs an error twice when the whole draftType is absent.
+    /// </summary>
+    static public DraftNominationKindData	GetData(int draftType, int playerKind)
+    {
+        DraftNominationDataList lstData = GetDataList(draftType);
+        if (lstData != null)
+        {
+            foreach (DraftNominationKindData data in lstData.lstKindDatas)
+            {
+                if (data.playerKind == playerKind)
+                    return data;
+            }
+        }
+
+		Debug.LogErrorFormat("[TBL] {0} : data({1},{2}) is not exists!", Singleton<DraftNominationTBL>.Inst.ToString(), draftType, playerKind);
+        return null;
+    }
+
+	/// <summary>
+	/// Returns null when the kind is missing; otherwise the item lookup is delegated to the kind
+	/// data.
+	/// </summary>
+	static public DraftNominationItemData	GetData(int draftType, int playerKind, int itemEffectValue)
 	{
-		DraftNominationItemData data = null;
-		if( false == lstItem.TryGetValue( itemEffectValue, out data ) )
-		{
-			Debug.LogErrorFormat( "[TBL] {0} : data({1}) is not exists!", DraftNominationTBL.Inst.ToString(), itemEffectValue );
-		}
-		return data;
-	}
+		DraftNominationKindData data = GetData(draftType, playerKind);
+		if (data != null)
+			return data.GetData(itemEffectValue);
 
-	#endregion
-}
-
-/// <summary>
-/// Kinds are kept in a list in insertion order; duplicates are not checked.
-/// </summary>
-public class DraftNominationDataList
-{
-	#region Constructor
-
-	public DraftNominationDataList(  int _draftType )
-	{
-		draftType = _draftType;
-		lstKindDatas = new List<DraftNominationKindData>();
-	}
-
-	#endregion
-
-	#region Public Property
-
-	public int draftType			{ get; private set; }
-	public List<DraftNominationKindData> lstKindDatas
-									{ get; private set; }
-
-	#endregion
-
-	public void Add( DraftNominationKindData data )
-	{
-		lstKindDatas.Add( data );
+		return null;
 	}
 }
