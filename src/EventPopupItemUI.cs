@@ -185,38 +185,38 @@ public class EventPopupItemUI : MonoBehaviour
 	/// </summary>
 	public void AdjustTimer()
 	{
-		bool flag = false;
+		bool keepTicking = false;
 		switch ((EventPopupData.EventType)this.data.eventType)
 		{
 		case EventPopupData.EventType.E_ENCHANT:
-			flag = this.ApplyTimer();
+			keepTicking = this.ApplyTimer();
 			break;
 		case EventPopupData.EventType.E_LOGINEVENT:
-			flag = this.ApplyLoginEventTimer();
+			keepTicking = this.ApplyLoginEventTimer();
 			break;
 		case EventPopupData.EventType.E_HOTTIME_BONUS:
-			flag = this.ApplyTimer();
+			keepTicking = this.ApplyTimer();
 			break;
 		case EventPopupData.EventType.E_HOTTIME_COUNT:
-			flag = this.ApplyPlayCountEventTimer();
+			keepTicking = this.ApplyPlayCountEventTimer();
 			break;
 		case EventPopupData.EventType.E_EQUIP:
-			flag = this.ApplyTimer();
+			keepTicking = this.ApplyTimer();
 			break;
 		case EventPopupData.EventType.E_STAFF_EXPUP:
-			flag = this.ApplyTimer();
+			keepTicking = this.ApplyTimer();
 			break;
 		case EventPopupData.EventType.E_STAFF_TRANSCENT:
-			flag = this.ApplyTimer();
+			keepTicking = this.ApplyTimer();
 			break;
 		case EventPopupData.EventType.E_AWAKEN:
-			flag = this.ApplyTimer();
+			keepTicking = this.ApplyTimer();
 			break;
 		case EventPopupData.EventType.E_LIMITBREAK:
-			flag = this.ApplyTimer();
+			keepTicking = this.ApplyTimer();
 			break;
 		}
-		if (flag)
+		if (keepTicking)
 		{
 			// The coroutine belongs to this MonoBehaviour, so the chain ends when the item is
 			// destroyed or deactivated.
@@ -404,11 +404,11 @@ public class EventPopupItemUI : MonoBehaviour
 		UIUtil.SetLabel(this.label_CountTitle, (this.data.eventExtraValue != 1) ? 975132 : 975114, null);
 		// The reward icon is built only when destID and srcID are both positive; they are passed
 		// to ItemUnit unchanged.
-		if (this.rewardItem != null && this.data.destID > 0 && (long)this.data.srcID > 0L)
+		if (this.rewardItem != null && this.data.destID > 0 && this.data.srcID > 0L)
 		{
 			this.rewardItem.SetViewer(new ItemUnitUI.Viewer(true, true, 0f));
 			this.rewardItem.SetItemIconPrefab(new UIResc(AppResc.uiItemIconCMK128), false);
-			this.rewardItem.Apply(new ItemUnit(this.data.destID, (long)this.data.srcID), true);
+			this.rewardItem.Apply(new ItemUnit(this.data.destID, this.data.srcID), true);
 			this.rewardItem.SetToolTip(Singleton<ItemToolTip>.Inst, false);
 			UIUtil.SetLabel(this.label_Reward, 975102, null);
 		}
@@ -490,11 +490,11 @@ public class EventPopupItemUI : MonoBehaviour
 			if (state == EventPopupData.EventState.E_COMPLETE)
 			{
 				UIUtil.SetButtonEnable(this.btn_Reward, false);
-				if (this.rewardItem != null && this.data.destID > 0 && (long)this.data.srcID > 0L)
+				if (this.rewardItem != null && this.data.destID > 0 && this.data.srcID > 0L)
 				{
 					this.rewardItem.SetViewer(new ItemUnitUI.Viewer(true, true, 0f));
 					this.rewardItem.SetItemIconPrefab(new UIResc(AppResc.uiItemIconCMK128), false);
-					this.rewardItem.Apply(new ItemUnit(this.data.destID, (long)this.data.srcID), true);
+					this.rewardItem.Apply(new ItemUnit(this.data.destID, this.data.srcID), true);
 					this.rewardItem.SetToolTip(Singleton<ItemToolTip>.Inst, false);
 					UIUtil.SetLabel(this.label_Reward, 975102, null);
 				}
@@ -503,11 +503,11 @@ public class EventPopupItemUI : MonoBehaviour
 		else
 		{
 			UIUtil.SetButtonEnable(this.btn_Reward, true);
-			if (this.rewardItem != null && this.data.destID > 0 && (long)this.data.srcID > 0L)
+			if (this.rewardItem != null && this.data.destID > 0 && this.data.srcID > 0L)
 			{
 				this.rewardItem.SetViewer(new ItemUnitUI.Viewer(true, true, 0f));
 				this.rewardItem.SetItemIconPrefab(new UIResc(AppResc.uiItemIconCMK128), false);
-				this.rewardItem.Apply(new ItemUnit(this.data.destID, (long)this.data.srcID), true);
+				this.rewardItem.Apply(new ItemUnit(this.data.destID, this.data.srcID), true);
 				this.rewardItem.SetToolTip(Singleton<ItemToolTip>.Inst, false);
 				UIUtil.SetLabel(this.label_Reward, 975102, null);
 			}

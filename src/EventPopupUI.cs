@@ -102,7 +102,7 @@ public class EventPopupUI : UIBase
 		UIUtil.SetActive(this.prefab_Enchant[2], false);
 		this.elist = e;
 		bool acitveEnchant = false;
-		int num = 0;
+		int gridCount = 0;
 		if (e.events != null)
 		{
 			// Sort before building, so grid order follows CompareByEvent.
@@ -112,15 +112,15 @@ public class EventPopupUI : UIBase
 				EventPopupItemUI eventPopupItemUI = null;
 				if (e.events[i].eventType == 1)
 				{
-					eventPopupItemUI = this.prefab_Enchant[(int)e.events[i].eventCategory].GetComponent<EventPopupItemUI>();
-					UIUtil.SetActive(this.prefab_Enchant[(int)e.events[i].eventCategory], true);
+					eventPopupItemUI = this.prefab_Enchant[e.events[i].eventCategory].GetComponent<EventPopupItemUI>();
+					UIUtil.SetActive(this.prefab_Enchant[e.events[i].eventCategory], true);
 					acitveEnchant = true;
 				}
 				else
 				{
-					GameObject gameObject = UIUtil.GetPrefab(this.eventGrid.gameObject, this.prefab_Event[(int)e.events[i].eventType], false);
+					GameObject gameObject = UIUtil.GetPrefab(this.eventGrid.gameObject, this.prefab_Event[e.events[i].eventType], false);
 					eventPopupItemUI = gameObject.GetComponent<EventPopupItemUI>();
-					num++;
+					gridCount++;
 				}
 				if (eventPopupItemUI != null)
 				{
@@ -131,9 +131,9 @@ public class EventPopupUI : UIBase
 					this.listEvents.Add(eventPopupItemUI);
 				}
 			}
-			// num counts grid items only, so a list holding only enchant events still shows the
+			// gridCount counts grid items only, so a list holding only enchant events still shows the
 			// empty message.
-			if (num > 0)
+			if (gridCount > 0)
 			{
 				UIUtil.SetActive(this.goNone, false);
 				this.eventSV.ResetPosition();
@@ -155,7 +155,7 @@ public class EventPopupUI : UIBase
 			UIUtil.SetActive(this.prefab_Enchant[0], true);
 			EventPopupData data = new EventPopupData();
 			data.eventType = 1;
-			EventPopupItemUI component = this.prefab_Enchant[(int)data.eventCategory].GetComponent<EventPopupItemUI>();
+			EventPopupItemUI component = this.prefab_Enchant[data.eventCategory].GetComponent<EventPopupItemUI>();
 			component.Adjust(data, false);
 		}
 		UIUtil.SetActive(this.goAttendence, Singleton<NoticeMarkManager>.Inst.GetActiveNoticeState(NoticeType.Attendance));

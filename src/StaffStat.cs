@@ -13,7 +13,7 @@ public class StaffStat
 		Base,
 	}
 
-	// Slots of a staff's addStat row in packets (PlayerAddStat order): slot 0 is not sent (see GProtocol.3).
+	// Slots of a staff's addStat row in packets (PlayerAddStat order): slot 0 is not sent (see GProtocol.ClubOccupy.cs).
 	public const int None = 0, CheeringMotion = 0, Max = (int)PlayerAddStat.Max;
 
 	public Dictionary<Type, int[]> dic = new Dictionary<Type, int[]>();
@@ -65,9 +65,7 @@ public class StaffStat
 		int right = dic[Type.Base][(int)PlayerAddStat.B_RContact];
 
 		// Rounded average of left and right contact, e.g. 3 and 4 give 3.5, rounded to 4.
-		int result = Mathf.RoundToInt((left + right) / 2.0f);
-
-		return result;
+		return Mathf.RoundToInt((left + right) / 2.0f);
 	}
 
 	public int	GetStatCount()
@@ -124,8 +122,7 @@ public class StaffItem
 	/// </summary>
 	public static int CompareByStaffKind(StaffItem left, StaffItem right)
 	{
-		int result = Staff.Utility.CompareByStaffKind(left.staff, right.staff);
-		return result;
+		return Staff.Utility.CompareByStaffKind(left.staff, right.staff);
 	}
 
 	/// <summary>
@@ -263,7 +260,7 @@ public class StaffItem
 	{
 		if(lst == null)	return false;
 
-		switch((StaffSortType)type)
+		switch(type)
 		{
 		  case StaffSortType.Type: 		lst.Sort(CompareByStaffPosition);	break;
 		  case StaffSortType.Team:		lst.Sort(CompareByStaffTeam); 		break;

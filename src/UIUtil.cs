@@ -104,8 +104,7 @@ public class UIUtil
 		if (null == goRoot)
 			return null;
 
-		UILabel uiLabel = SetLabel(goRoot.transform, gameObjectName, text, color);
-		return uiLabel;
+		return SetLabel(goRoot.transform, gameObjectName, text, color);
 	}
 
 	public static UILabel SetLabel(GameObject goRoot, string gameObjectName, int stringID, UIColor color = null)
@@ -467,7 +466,7 @@ public class UIUtil
 		// effect.
 		if (null == goObject && null != goPrefab)
 		{
-			goObject = GameObject.Instantiate( goPrefab ) as GameObject;
+			goObject = GameObject.Instantiate( goPrefab );
 			if (null != goObject && null != goRootObj)
 			{
 				// The instance is reset to the parent's origin at unit scale and no rotation; with
@@ -512,7 +511,7 @@ public class UIUtil
 
 		if (null == item && null != goPrefab)
 		{
-			GameObject goObject = GameObject.Instantiate( goPrefab ) as GameObject;
+			GameObject goObject = GameObject.Instantiate( goPrefab );
 			if (null != goObject && null != goRootObj)
 			{
 				goObject.transform.parent			= goRootObj.transform	;

@@ -220,12 +220,12 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 		{
 			case Versus.eModeType.Action:
 			{
-				UIUtil.SetLabel(this.label_ModeName, 912013, (UIColor)null);
+				UIUtil.SetLabel(this.label_ModeName, 912013, null);
 				break;
 			}
 			case Versus.eModeType.Simulation:
 			{
-				UIUtil.SetLabel(this.label_ModeName, 912012, (UIColor)null);
+				UIUtil.SetLabel(this.label_ModeName, 912012, null);
 				break;
 			}
 			default:
@@ -237,7 +237,7 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 
 	private void SetPlayRecord(VersusRateInfo rate)
 	{
-		UIUtil.SetLabel(this.label_PlayRecord, Manage.Utility.GetStringFormat(912009, new object[] { rate.nWinCount, rate.nDrawCount, rate.nLoseCount }), (UIColor)null);
+		UIUtil.SetLabel(this.label_PlayRecord, Manage.Utility.GetStringFormat(912009, new object[] { rate.nWinCount, rate.nDrawCount, rate.nLoseCount }), null);
 	}
 
 	private void SetPointGauge(VersusInfo vsInfo)
@@ -257,8 +257,8 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 		}
 		// Class IDs run from 1, so a class ID of 1 or lower has no previous grade and the previous
 		// icon is hidden by passing null.
-		int num = (data == null ? 0 : data.classID - 1);
-		VersusUserGroupPointData dataByClassID = (0 >= num ? null : VersusUserGroupPointTBL.GetDataByClassID(vsInfo.modeType, num));
+		int prevClassID = (data == null ? 0 : data.classID - 1);
+		VersusUserGroupPointData dataByClassID = (0 >= prevClassID ? null : VersusUserGroupPointTBL.GetDataByClassID(vsInfo.modeType, prevClassID));
 		if (this.uiPrevRankGrade != null)
 		{
 			this.uiPrevRankGrade.Apply(dataByClassID, 0);
@@ -281,7 +281,7 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 		string empty = string.Empty;
 		// Roster 1 shows as "A" and every other value as "B".
 		empty = (roster != 1 ? "B" : "A");
-		UIUtil.SetButton(this.button_Roster, true, Manage.Utility.GetStringFormat(912017, new object[] { empty }), (UIColor)null);
+		UIUtil.SetButton(this.button_Roster, true, Manage.Utility.GetStringFormat(912017, new object[] { empty }), null);
 	}
 
 	private void SetRosterSelectBox(bool bActive)
@@ -292,11 +292,11 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 
 	private void SetStaticUI()
 	{
-		UIUtil.SetLabel(base.transform, "Label_InningDesc", 913046, (UIColor)null);
-		UIUtil.SetLabel(base.transform, "Label_Inn1Title", 913047, (UIColor)null);
-		UIUtil.SetLabel(base.transform, "Label_Inn4Title", 913048, (UIColor)null);
-		UIUtil.SetLabel(base.transform, "Label_Inn9Title", 913049, (UIColor)null);
-		UIUtil.SetLabel(base.transform, "Label_FullcountTitle", 912016, (UIColor)null);
+		UIUtil.SetLabel(base.transform, "Label_InningDesc", 913046, null);
+		UIUtil.SetLabel(base.transform, "Label_Inn1Title", 913047, null);
+		UIUtil.SetLabel(base.transform, "Label_Inn4Title", 913048, null);
+		UIUtil.SetLabel(base.transform, "Label_Inn9Title", 913049, null);
+		UIUtil.SetLabel(base.transform, "Label_FullcountTitle", 912016, null);
 	}
 
 	private void Update()
@@ -340,29 +340,21 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 
 		public void Apply(VersusInfo vsInfo)
 		{
-			bool flag = vsInfo.modeType == Versus.eModeType.Action;
-			UIUtil.SetActive(this.goActionGroup, flag);
-			UIUtil.SetActive(this.goSimulGroup, !flag);
+			bool isAction = vsInfo.modeType == Versus.eModeType.Action;
+			UIUtil.SetActive(this.goActionGroup, isAction);
+			UIUtil.SetActive(this.goSimulGroup, !isAction);
 			// The four toggles are always in the order 1 inning, 4 innings, 9 innings, full count.
 			// The array must hold at least four entries.
-			if (this.toggle_Innings != null && flag)
+			if (this.toggle_Innings != null && isAction)
 			{
-				int num = 0;
-				int num1 = num;
-				num = num1 + 1;
-				this.toggle_Innings[num1].Set((vsInfo.setInfo.ruleType == GameRule.Normal && vsInfo.setInfo.inningType == Versus.eInningType.Inning1), true);
-				int num2 = num;
-				num = num2 + 1;
-				this.toggle_Innings[num2].Set((vsInfo.setInfo.ruleType == GameRule.Normal && vsInfo.setInfo.inningType == Versus.eInningType.Inning4), true);
-				int num3 = num;
-				num = num3 + 1;
-				this.toggle_Innings[num3].Set((vsInfo.setInfo.ruleType == GameRule.Normal && vsInfo.setInfo.inningType == Versus.eInningType.Inning9), true);
-				int num4 = num;
-				num = num4 + 1;
-				this.toggle_Innings[num4].Set((vsInfo.setInfo.ruleType == GameRule.FullCount ? true : false), true);
+				int toggleCount = 0;
+				this.toggle_Innings[toggleCount++].Set((vsInfo.setInfo.ruleType == GameRule.Normal && vsInfo.setInfo.inningType == Versus.eInningType.Inning1), true);
+				this.toggle_Innings[toggleCount++].Set((vsInfo.setInfo.ruleType == GameRule.Normal && vsInfo.setInfo.inningType == Versus.eInningType.Inning4), true);
+				this.toggle_Innings[toggleCount++].Set((vsInfo.setInfo.ruleType == GameRule.Normal && vsInfo.setInfo.inningType == Versus.eInningType.Inning9), true);
+				this.toggle_Innings[toggleCount++].Set((vsInfo.setInfo.ruleType == GameRule.FullCount ? true : false), true);
 				// Toggle i pairs with inning table ID i + 1, so the table IDs 1 to 4 follow the
 				// toggle order above. Rows missing from the table leave their toggle as it was.
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < toggleCount; i++)
 				{
 					VersusActionInningData data = VersusActionInningTBL.GetData(i + 1);
 					if (data != null)
@@ -378,7 +370,7 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 
 		public void Init()
 		{
-			UIUtil.SetLabel(this.label_SimulDesc, 912014, (UIColor)null);
+			UIUtil.SetLabel(this.label_SimulDesc, 912014, null);
 		}
 	}
 
@@ -426,8 +418,8 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 
 		public void Init()
 		{
-			UIUtil.SetLabel(this.label_Degrade, 912034, (UIColor)null);
-			UIUtil.SetLabel(this.label_Upgrade, 912033, (UIColor)null);
+			UIUtil.SetLabel(this.label_Degrade, 912034, null);
+			UIUtil.SetLabel(this.label_Upgrade, 912033, null);
 			this.gaugeValue = new PointGaugeValue();
 		}
 
@@ -466,7 +458,7 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 				float single = this.NormalizeAngle(degradePoint);
 				this.goRootArrowDown.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, single));
 				UIUtil.SetActive(this.goRootArrowDown, (0f < degradePoint));
-				UIUtil.SetActive((MonoBehaviour)this.label_Degrade, (0f < degradePoint));
+				UIUtil.SetActive(this.label_Degrade, (0f < degradePoint));
 			}
 		}
 
@@ -480,7 +472,7 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 				float single = this.NormalizeAngle(upgradePoint);
 				this.goRootArrowUp.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, single));
 				UIUtil.SetActive(this.goRootArrowUp, (data.UpgradePoint != data.pointMax));
-				UIUtil.SetActive((MonoBehaviour)this.label_Upgrade, (data.UpgradePoint != data.pointMax));
+				UIUtil.SetActive(this.label_Upgrade, (data.UpgradePoint != data.pointMax));
 			}
 		}
 
@@ -514,21 +506,21 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 				{
 					this.sprite_Gauge.fillAmount = this.Normalize(this.gaugeValue.GetValue(vsInfo.nowRankPoint));
 				}
-				UIUtil.SetLabel(this.label_Grade, data.classNameStringID, (UIColor)null);
+				UIUtil.SetLabel(this.label_Grade, data.classNameStringID, null);
 				float value = this.NormalizeAngle(this.gaugeValue.GetValue(data.DegradePoint));
 				this.goRootArrowDown.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, value));
 				UIUtil.SetActive(this.goRootArrowDown, !this.gaugeValue.point_a_none);
-				UIUtil.SetActive((MonoBehaviour)this.label_Degrade, !this.gaugeValue.point_a_none);
-				UIUtil.SetLabel(this.label_Degrade, Manage.Utility.GetString(913075), (UIColor)null);
-				UIUtil.SetActive((MonoBehaviour)this.label_DegradePoint, !this.gaugeValue.point_a_none);
-				UIUtil.SetLabel(this.label_DegradePoint, Manage.Utility.GetStringFormat(913051, new object[] { data.DegradePoint }), (UIColor)null);
+				UIUtil.SetActive(this.label_Degrade, !this.gaugeValue.point_a_none);
+				UIUtil.SetLabel(this.label_Degrade, Manage.Utility.GetString(913075), null);
+				UIUtil.SetActive(this.label_DegradePoint, !this.gaugeValue.point_a_none);
+				UIUtil.SetLabel(this.label_DegradePoint, Manage.Utility.GetStringFormat(913051, new object[] { data.DegradePoint }), null);
 				float value1 = this.NormalizeAngle(this.gaugeValue.GetValue(data.UpgradePoint));
 				this.goRootArrowUp.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, value1));
 				UIUtil.SetActive(this.goRootArrowUp, !this.gaugeValue.point_b_none);
-				UIUtil.SetActive((MonoBehaviour)this.label_Upgrade, !this.gaugeValue.point_b_none);
-				UIUtil.SetLabel(this.label_Upgrade, Manage.Utility.GetString(913076), (UIColor)null);
-				UIUtil.SetActive((MonoBehaviour)this.label_UpgradePoint, !this.gaugeValue.point_b_none);
-				UIUtil.SetLabel(this.label_UpgradePoint, Manage.Utility.GetStringFormat(913051, new object[] { data.UpgradePoint }), (UIColor)null);
+				UIUtil.SetActive(this.label_Upgrade, !this.gaugeValue.point_b_none);
+				UIUtil.SetLabel(this.label_Upgrade, Manage.Utility.GetString(913076), null);
+				UIUtil.SetActive(this.label_UpgradePoint, !this.gaugeValue.point_b_none);
+				UIUtil.SetLabel(this.label_UpgradePoint, Manage.Utility.GetStringFormat(913051, new object[] { data.UpgradePoint }), null);
 			}
 		}
 
@@ -569,14 +561,14 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 			if (rateInfo != null)
 			{
 				this.SetRankNo(this.label_NowRank, rateInfo.currRankUser);
-				UIUtil.SetLabel(this.label_NowRankPoint, Manage.Utility.GetStringFormat(913051, new object[] { Manage.Utility.GetMoneyText(rateInfo.currSeasonCurrPoint, false) }), (UIColor)null);
+				UIUtil.SetLabel(this.label_NowRankPoint, Manage.Utility.GetStringFormat(913051, new object[] { Manage.Utility.GetMoneyText(rateInfo.currSeasonCurrPoint, false) }), null);
 			}
 		}
 
 		private void SetRankNo(UILabel uiLabel, int rankNo)
 		{
 			// A rank of zero or less means unranked and shows the placeholder string.
-			UIUtil.SetLabel(uiLabel, (0 >= rankNo ? Manage.Utility.GetString(913077) : Manage.Utility.GetStringFormat(913050, new object[] { Manage.Utility.GetMoneyText(rankNo, false) })), (UIColor)null);
+			UIUtil.SetLabel(uiLabel, (0 >= rankNo ? Manage.Utility.GetString(913077) : Manage.Utility.GetStringFormat(913050, new object[] { Manage.Utility.GetMoneyText(rankNo, false) })), null);
 		}
 	}
 }

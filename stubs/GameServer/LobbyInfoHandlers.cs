@@ -152,8 +152,8 @@ namespace GameServer
                 w.Serialize(WeekHomerunPoint(x));
                 w.Serialize(i + 1);
                 w.Serialize(best == null ? 0 : best.playerID);
-                w.Serialize(best == null ? (byte)0 : (byte)best.enchant);
-                w.Serialize(best == null ? (byte)0 : (byte)best.breakValue);
+                w.Serialize(best == null ? (byte)0 : best.enchant);
+                w.Serialize(best == null ? (byte)0 : best.breakValue);
                 w.Serialize(x.userKey);
                 w.Serialize((byte)0); // division
                 w.Serialize(x.teamName);
@@ -202,9 +202,9 @@ namespace GameServer
             w.Serialize(RankOf(s, x => x.Record("survival")[0], "survival"));
             w.Serialize(SmallHandlers.PremiumRewardType()); // special reward
             w.Serialize((byte)0); // league
-            w.Serialize(3);
+            w.Serialize(SurvivalHandlers.MAX_PLAYS);
             w.Serialize((byte)1); // restart paid in gold
-            w.Serialize(1000);
+            w.Serialize(SurvivalHandlers.RESTART_POINT);
             int week = SecondsToNextMonday();
             w.Serialize(Math.Max(0, week - 2 * 86400));
             w.Serialize(week);

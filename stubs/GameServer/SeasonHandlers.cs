@@ -182,7 +182,7 @@ namespace GameServer
             Account a = s.account;
             int me = MyTeamID(a);
             List<int[]> games = a.seasonGames.FindAll(g => g[1] == me || g[2] == me);
-            int[] batting = new int[18], pitching = new int[18];
+            int[] batting = new int[Account.RECORD_SIZE], pitching = new int[Account.RECORD_SIZE];
             foreach (int[] g in games)
             {
                 int mine = g[1] == me ? g[3] : g[4], other = g[1] == me ? g[4] : g[3];
@@ -199,7 +199,7 @@ namespace GameServer
             {
                 if (a.FindCard(kept.Key) == null) continue;
                 pitchers[kept.Key] = kept.Value;
-                for (int k = 0; k < 18; ++k)
+                for (int k = 0; k < Account.RECORD_SIZE; ++k)
                     if (k != (int)PitcherRecord.Type.Game && k != (int)PitcherRecord.Type.Win && k != (int)PitcherRecord.Type.Lose && k != (int)PitcherRecord.Type.PRuns) pitching[k] += kept.Value[k];
             }
             Dictionary<int, int[]> batterLines = HRDerbyHandlers.Lines(a);
@@ -207,7 +207,7 @@ namespace GameServer
             {
                 int[] v;
                 if (!batterLines.TryGetValue(c.uniqueID, out v)) continue;
-                for (int k = 0; k < 18; ++k) if (k != (int)BatterRecord.Type.Game && k != (int)BatterRecord.Type.Runs) batting[k] += v[k];
+                for (int k = 0; k < Account.RECORD_SIZE; ++k) if (k != (int)BatterRecord.Type.Game && k != (int)BatterRecord.Type.Runs) batting[k] += v[k];
             }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_RECORD_I);
             w.Serialize((byte)0); // streak rows
@@ -216,7 +216,7 @@ namespace GameServer
             foreach (KeyValuePair<int, int[]> p in pitchers)
             {
                 w.Serialize(p.Key);
-                for (int k = 0; k < 18; ++k) w.Serialize((short)p.Value[k]);
+                for (int k = 0; k < Account.RECORD_SIZE; ++k) w.Serialize((short)p.Value[k]);
             }
             foreach (int v in batting) w.Serialize(v);  // team batting totals
             foreach (int v in pitching) w.Serialize(v); // team pitching totals
@@ -238,7 +238,7 @@ namespace GameServer
                     int uid = g.Length > 6 ? g[5 + side] : 0, mine = g[3 + side], other = g[4 - side];
                     if (g[1 + side] == me || uid <= 0) continue;
                     int[] v;
-                    if (!pitchers.TryGetValue(uid, out v)) pitchers[uid] = v = new int[18];
+                    if (!pitchers.TryGetValue(uid, out v)) pitchers[uid] = v = new int[Account.RECORD_SIZE];
                     v[(int)PitcherRecord.Type.Game]++;
                     v[(int)PitcherRecord.Type.PRuns] += other;
                     if (mine > other) v[(int)PitcherRecord.Type.Win]++;
@@ -250,8 +250,8 @@ namespace GameServer
                 if (a.FindCard(kept.Key) != null) continue; // the user's pitchers
                 bool starter = pitchers.ContainsKey(kept.Key);
                 int[] v;
-                if (!pitchers.TryGetValue(kept.Key, out v)) pitchers[kept.Key] = v = new int[18];
-                for (int k = 0; k < 18; ++k)
+                if (!pitchers.TryGetValue(kept.Key, out v)) pitchers[kept.Key] = v = new int[Account.RECORD_SIZE];
+                for (int k = 0; k < Account.RECORD_SIZE; ++k)
                     if (!starter || (k != (int)PitcherRecord.Type.Game && k != (int)PitcherRecord.Type.Win && k != (int)PitcherRecord.Type.Lose && k != (int)PitcherRecord.Type.PRuns)) v[k] += kept.Value[k];
             }
             PacketWriter w = s.Packet(PROTOCOL_TYPE.A_SEASON_RECORD_AI);
@@ -261,7 +261,7 @@ namespace GameServer
             foreach (KeyValuePair<int, int[]> p in pitchers)
             {
                 w.Serialize(p.Key);
-                for (int k = 0; k < 18; ++k) w.Serialize((short)p.Value[k]);
+                for (int k = 0; k < Account.RECORD_SIZE; ++k) w.Serialize((short)p.Value[k]);
             }
             s.Send(w);
         }
@@ -572,7 +572,7 @@ namespace GameServer
             if (row == null) return players;
             for (int i = 0; i < 9; ++i) players.Add(new[] { Tables.Int(row, 3 + 2 * i), NONE, NONE, Tables.Int(row, 4 + 2 * i), i });
             for (int i = 0; i < 6; ++i) players.Add(new[] { Tables.Int(row, 21 + i), NONE, NONE, (int)PlayerPosition.Reserve, 9 + i });
-            for (int i = 0; i < 11; ++i) players.Add(new[] { Tables.Int(row, 27 + i), i < 5 ? 10 : i < 10 ? 11 : 12, i, NONE, NONE }); // SP, RP, CP
+            for (int i = 0; i < 11; ++i) players.Add(new[] { Tables.Int(row, 27 + i), i < 5 ? POS_SP : i < 10 ? POS_RP : POS_CP, i, NONE, NONE });
             players.RemoveAll(p => p[0] <= 0);
             return players;
         }
@@ -591,7 +591,7 @@ namespace GameServer
                 w.Serialize((byte)0);
                 w.Serialize((byte)0);
                 w.Serialize(string.Empty);
-                w.Serialize((ushort)1000);
+                w.Serialize(FULL_STAMINA);
                 w.Serialize((byte)2);
                 for (int e = 0; e < 6; ++e) { w.Serialize(0); w.Serialize((byte)0); w.Serialize((byte)0); }
                 for (int k = 1; k < 5; ++k) w.Serialize((byte)p[k]);
@@ -625,8 +625,8 @@ namespace GameServer
             m.quick = itemUID > 0;
             int[] mine = Standing(a, me), theirs = Standing(a, Other(a, m));
             List<int> myStarters = new List<int>(), aiStarters = new List<int>();
-            foreach (Card c in a.cards) if (c.position == 10 && c.slot >= 0 && c.slot < 5) myStarters.Add(c.slot);
-            foreach (int[] p in AIPlayers(Other(a, m))) if (p[1] == 10) aiStarters.Add(p[2]);
+            foreach (Card c in a.cards) if (c.position == POS_SP && c.slot >= 0 && c.slot < 5) myStarters.Add(c.slot);
+            foreach (int[] p in AIPlayers(Other(a, m))) if (p[1] == POS_SP) aiStarters.Add(p[2]);
             myStarters.Sort();
             byte myStarter = Starter(myStarters, mine[0] + mine[1] + mine[2]), aiStarter = Starter(aiStarters, theirs[0] + theirs[1] + theirs[2]);
             m.awayStarter = m.away == me ? myStarter : aiStarter;
@@ -823,7 +823,7 @@ namespace GameServer
             m.count = r.ReadBytes(3);                    // outs, strikes, balls
             RecordHandlers.KeepSeasonTurn(s.account, m.home == MyTeamID(s.account), r);
             int[] half = m.halves.Find(h => h[0] == m.inning && h[1] == m.inningType);
-            if (half == null) m.halves.Add(half = new[] { (int)m.inning, (int)m.inningType, 0 });
+            if (half == null) m.halves.Add(half = new[] { m.inning, m.inningType, 0 });
             if (m.inningType == 0) m.awayScore += runs - half[2];
             else m.homeScore += runs - half[2];
             half[2] = runs;
@@ -877,7 +877,7 @@ namespace GameServer
             s.Answer(PROTOCOL_TYPE.A_SEASON_END, (byte)0, (byte)SeasonStatus.Ending, 0, 0); // the season is closed
         }
 
-        const ushort FULL_STAMINA = 1000;
+        public const ushort FULL_STAMINA = 1000;
         const byte BEST_CONDITION = 4;
 
         /// <summary>An item (one a player) brings players back to full stamina or best condition.</summary>
@@ -946,7 +946,7 @@ namespace GameServer
             w.Serialize(m[0]);
             w.Serialize(m[1]);
             w.Serialize(c != null ? c.playerID : 0);
-            w.Serialize((byte)Math.Max(1, c != null ? (int)c.enchant : 0));
+            w.Serialize((byte)Math.Max(1, c != null ? c.enchant : 0));
             w.Serialize((byte)0);
         }
 

@@ -10,7 +10,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The friendly match (issue 12): a friend on another device invites this team, the invite
+    /// The friendly match: a friend on another device invites this team, the invite
     /// reaches this team's lobby, it is accepted, the friendly match screen opens on both devices
     /// with the teams the server sent, and the match the host starts is played on both devices
     /// (the server's room relaying each side's play) to the friendly result.
@@ -126,7 +126,7 @@ namespace Game.Tests
                     }, 30, true);
                 };
                 // The matching screen reads both teams unranked.
-                string unranked = "label_ranking: " + Manage.Utility.GetString((int)EString.ui_fun_195) + " |", matching = "";
+                string unranked = "label_ranking: " + Manage.Utility.GetString(EString.ui_fun_195) + " |", matching = "";
                 Assert.True(WaitReal(() => lionsPlay() && Person.Screen<VersusMatchingUI>() != null && (matching = Person.Labels<VersusMatchingUI>()).Split(unranked).Length == 3, 60), "the matching screen reads: " + matching + Person.Shown());
                 Assert.True(WaitReal(() => lionsPlay() && Person.Scene == "GamePlayScene", 60), "no match: " + Person.Shown());
                 // This team's person keeps touching the screen of this match until the closer has
