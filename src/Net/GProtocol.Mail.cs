@@ -15,17 +15,17 @@ namespace Net
 		{
 			Net.WaitingUI.Active(false, true, null);
 			openInfo = new ItemOpenInfo(ItemOpenInfo.OpenType.GameMoney);
-			int num = reader.ReadInt32();
+			int gainedMoney = reader.ReadInt32();
 			openInfo.remainPoint = reader.ReadInt64();
 			openInfo.openItemID = reader.ReadInt32();
 			// A gained amount of zero or less adds no obtained item. The game-money entry is added
 			// only if the item table has a GameMoney row.
-			if (0 < num)
+			if (0 < gainedMoney)
 			{
 				ItemTBLData dataByCategory = ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.GameMoney);
 				if (dataByCategory != null)
 				{
-					openInfo.obtainItems.Add(new ItemUnitEx(dataByCategory.uID, num));
+					openInfo.obtainItems.Add(new ItemUnitEx(dataByCategory.uID, gainedMoney));
 				}
 			}
 			return (!openInfo.isValid) ? new Net.Result(0, 1001) : Net.Result.OK;
@@ -43,12 +43,12 @@ namespace Net
 			openInfo = new ItemOpenInfo(ItemOpenInfo.OpenType.Piece);
 			openInfo.openItemID = reader.ReadInt32();
 			// The entry count is a single byte, so at most 255 pairs.
-			int num = reader.ReadByte();
-			for (int i = 0; i < num; i++)
+			int entryCount = reader.ReadByte();
+			for (int i = 0; i < entryCount; i++)
 			{
-				int num2 = reader.ReadInt32();
-				ushort num3 = reader.ReadUInt16();
-				PlayerData data = PlayerTBL.GetData(num2);
+				int playerID = reader.ReadInt32();
+				ushort pieceAmount = reader.ReadUInt16();
+				PlayerData data = PlayerTBL.GetData(playerID);
 				if (data != null)
 				{
 					int pieceItemID = PlayerDefineKindTBL.GetPieceItemID(data.kind);
@@ -57,9 +57,9 @@ namespace Net
 						// Each piece is added as its own ItemUnitEx with a count equal to the
 						// player id. For example, an amount of 3 for player 120 adds three units,
 						// each (pieceItemID, 120).
-						for (int j = 0; j < num3; j++)
+						for (int j = 0; j < pieceAmount; j++)
 						{
-							ItemUnitEx itemUnitEx = new ItemUnitEx(pieceItemID, num2);
+							ItemUnitEx itemUnitEx = new ItemUnitEx(pieceItemID, playerID);
 							if (itemUnitEx.isValid)
 							{
 								openInfo.obtainItems.Add(itemUnitEx);
@@ -70,14 +70,14 @@ namespace Net
 			}
 			// The money fields come after the piece list. Reading them any earlier would misread
 			// the pairs.
-			int num4 = reader.ReadInt32();
+			int gainedMoney = reader.ReadInt32();
 			openInfo.remainPoint = reader.ReadInt64();
-			if (0 < num4)
+			if (0 < gainedMoney)
 			{
 				ItemTBLData dataByCategory = ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.GameMoney);
 				if (dataByCategory != null)
 				{
-					openInfo.obtainItems.Add(new ItemUnitEx(dataByCategory.uID, num4));
+					openInfo.obtainItems.Add(new ItemUnitEx(dataByCategory.uID, gainedMoney));
 				}
 			}
 			return (!openInfo.isValid) ? new Net.Result(0, 1001) : Net.Result.OK;
