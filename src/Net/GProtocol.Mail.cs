@@ -109,21 +109,21 @@ namespace Net
 			Net.WaitingUI.Active(false, true, null);
 			// OldTeam stays 0 whenever the status is non-zero.
 			OldTeam = 0;
-			byte b = reader.ReadByte();
-			if (b == 0) {
-				byte b2 = reader.ReadByte();
-				int value = reader.ReadInt32();
-				int value2 = reader.ReadInt32();
+			byte result = reader.ReadByte();
+			if (result == 0) {
+				byte teamNo = reader.ReadByte();
+				int itemUniqueID = reader.ReadInt32();
+				int itemCount = reader.ReadInt32();
 				// The old team number is captured before userBase.TeamNo is overwritten. Swapping
 				// these two steps would report the new team as the old one.
 				OldTeam = userBase.TeamNo;
-				userBase.TeamNo = b2;
+				userBase.TeamNo = teamNo;
 				// Previous money values are reset before the item count changes, matching how the
 				// other money-changing replies in this file are handled.
 				userBase.InitPrevExchange();
-				itemMgr.ChangeItemCount(value, value2);
+				itemMgr.ChangeItemCount(itemUniqueID, itemCount);
 			}
-			return new Net.Result(b);
+			return new Net.Result(result);
 		}
 
 		public static Net.Result OnSend_R_ITEM_EXCHANGE_INFO()
@@ -143,8 +143,8 @@ namespace Net
 			// Existing exchange entries are cleared before the list is applied. The reply replaces
 			// the whole list rather than merging into it.
 			Singleton<ItemExchangeManager>.Inst.Initilize();
-			int num = reader.ReadByte();
-			for (int i = 0; i < num; i++) {
+			int entryCount = reader.ReadByte();
+			for (int i = 0; i < entryCount; i++) {
 				ExchangeEventItemInfo exchangeEventItemInfo = new ExchangeEventItemInfo();
 				exchangeEventItemInfo.nSeq = reader.ReadInt32();
 				exchangeEventItemInfo.nRemainSecond = reader.ReadInt32();
@@ -190,8 +190,8 @@ namespace Net
 			Packet.Unlock(PROTOCOL_TYPE.R_ITEM_EXCHANGE);
 			Net.WaitingUI.Active(false, true, null);
 			exchangeinfo = new ExchangeResultInfo();
-			byte b = reader.ReadByte();
-			if (b == 0) {
+			byte result = reader.ReadByte();
+			if (result == 0) {
 				exchangeinfo.nExchangeUID = reader.ReadInt32();
 				exchangeinfo.nExchangeCount = reader.ReadInt16();
 				exchangeinfo.nRewardItemUID = reader.ReadInt32();
@@ -199,8 +199,8 @@ namespace Net
 				exchangeinfo.nRemainDiamond = reader.ReadInt64();
 				// The material count comes from the server and indexes the fixed arrays in
 				// ExchangeResultInfo. A count larger than those arrays would throw.
-				int num = reader.ReadByte();
-				for (int i = 0; i < num; i++) {
+				int materialCount = reader.ReadByte();
+				for (int i = 0; i < materialCount; i++) {
 					exchangeinfo.nMatItemUID[i] = reader.ReadInt32();
 					exchangeinfo.nMatItemCount[i] = reader.ReadInt32();
 					exchangeinfo.nMatItemInvenID[i] = reader.ReadInt32();
@@ -210,7 +210,7 @@ namespace Net
 				userBase.InitPrevExchange();
 				userBase.Point_Change(exchangeinfo.nRemainGold);
 				userBase.Cash_Change(exchangeinfo.nRemainDiamond);
-				for (int j = 0; j < num; j++) {
+				for (int j = 0; j < materialCount; j++) {
 					itemMgr.UseItem(exchangeinfo.nMatItemInvenID[j], exchangeinfo.nMatItemCount[j]);
 				}
 				// If the exchange id is not known locally, the count and refresh steps are
@@ -221,7 +221,7 @@ namespace Net
 					Singleton<ItemExchangeManager>.Inst.Refresh();
 				}
 			}
-			return new Net.Result(b);
+			return new Net.Result(result);
 		}
 
 		public static Net.Result OnSend_R_MAIL_LIST(int page)
