@@ -241,13 +241,13 @@ namespace Net
 			Packet.Unlock(PROTOCOL_TYPE.R_MAIL_LIST);
 			Net.WaitingUI.Active(false, true, null);
 			// The first byte is read only to advance the reader, and its value is not used.
-			byte b = reader.ReadByte();
-			int num = reader.ReadInt32();
-			byte b2 = reader.ReadByte();
-			recvInfo = new MailRecvInfo(num, b2);
+			byte result = reader.ReadByte();
+			int totalCount = reader.ReadInt32();
+			byte mailCount = reader.ReadByte();
+			recvInfo = new MailRecvInfo(totalCount, mailCount);
 			// The loop counter is a byte compared against a byte count, so it always ends, because
 			// the count is at most 255.
-			for (byte b3 = 0; b3 < b2; b3 += 1) {
+			for (byte i = 0; i < mailCount; i += 1) {
 				MailData mailData = new MailData();
 				mailData.nMailUID = reader.ReadInt32();
 				mailData.nMailType = reader.ReadInt32();
@@ -266,9 +266,9 @@ namespace Net
 			}
 			// A positive value replaces any existing PlayerPiece dynamic event. Removing the old
 			// one first keeps AddEvent from meeting an existing entry of that type.
-			int num2 = reader.ReadInt32();
-			if (0 < num2) {
-				SpecialEvent specialEvent = new SpecialEvent(DynamicEvent.Type.PlayerPiece, num2);
+			int pieceEventValue = reader.ReadInt32();
+			if (0 < pieceEventValue) {
+				SpecialEvent specialEvent = new SpecialEvent(DynamicEvent.Type.PlayerPiece, pieceEventValue);
 				if (dyncEventMgr.GetEventData(DynamicEvent.Type.PlayerPiece) != null) {
 					dyncEventMgr.RemoveEventData(DynamicEvent.Type.PlayerPiece);
 				}
@@ -295,11 +295,11 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_MAIL_DELETE);
 			Net.WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0) {
+			byte result = reader.ReadByte();
+			if (result == 0) {
 				mailUID = reader.ReadInt32();
 			}
-			return new Net.Result(b);
+			return new Net.Result(result);
 		}
 
 		/// <summary>
@@ -336,8 +336,8 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_MAIL_RECV);
 			Net.WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0) {
+			byte result = reader.ReadByte();
+			if (result == 0) {
 				openInfo = new MailOpenInfo();
 				Net.GProtocol.OnRead_A_MAIL_RECV_MONEY(reader, openInfo);
 				Net.GProtocol.OnRead_A_MAIL_RECV_UIDs(reader, openInfo);
@@ -346,7 +346,7 @@ namespace Net
 				Net.GProtocol.OnRead_A_MAIL_RECV_EQUIPs(reader, openInfo);
 				Net.GProtocol.OnRead_A_MAIL_RECV_STAFFCARDs(reader, openInfo);
 			}
-			return new Net.Result(b);
+			return new Net.Result(result);
 		}
 
 		/// <summary>
@@ -355,9 +355,9 @@ namespace Net
 		/// </summary>
 		private static void OnRead_A_MAIL_RECV_MONEY(PacketRead reader, MailOpenInfo openInfo)
 		{
-			int num = reader.ReadInt32();
-			int num2 = reader.ReadInt32();
-			int num3 = reader.ReadInt32();
+			int gainedGold = reader.ReadInt32();
+			int gainedDiamond = reader.ReadInt32();
+			int gainedMileage = reader.ReadInt32();
 			long nRemainGold = reader.ReadInt64();
 			long nRemainDiamond = reader.ReadInt64();
 			long nRemainMileage = reader.ReadInt64();
@@ -366,24 +366,24 @@ namespace Net
 			userBase.Point_Change(nRemainGold);
 			userBase.Cash_Change(nRemainDiamond);
 			userBase.Mileage_Change(nRemainMileage);
-			openInfo.SetObtainMoney(num, num2, num3);
+			openInfo.SetObtainMoney(gainedGold, gainedDiamond, gainedMileage);
 			openInfo.SetRamainMoney(nRemainGold, nRemainDiamond, nRemainMileage);
-			if (0 < num) {
+			if (0 < gainedGold) {
 				ItemTBLData dataByCategory = ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.GameMoney);
 				if (dataByCategory != null) {
-					openInfo.AddObtainItem(dataByCategory.uID, num);
+					openInfo.AddObtainItem(dataByCategory.uID, gainedGold);
 				}
 			}
-			if (0 < num2) {
+			if (0 < gainedDiamond) {
 				ItemTBLData dataByCategory2 = ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.Cash);
 				if (dataByCategory2 != null) {
-					openInfo.AddObtainItem(dataByCategory2.uID, num2);
+					openInfo.AddObtainItem(dataByCategory2.uID, gainedDiamond);
 				}
 			}
-			if (0 < num3) {
+			if (0 < gainedMileage) {
 				ItemTBLData dataByCategory3 = ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.Mileage);
 				if (dataByCategory3 != null) {
-					openInfo.AddObtainItem(dataByCategory3.uID, num3);
+					openInfo.AddObtainItem(dataByCategory3.uID, gainedMileage);
 				}
 			}
 		}
@@ -395,14 +395,14 @@ namespace Net
 		/// </summary>
 		private static void OnRead_A_MAIL_RECV_UIDs(PacketRead reader, MailOpenInfo openInfo)
 		{
-			int num = reader.ReadByte();
-			for (int i = 0; i < num; i++) {
+			int mailCount = reader.ReadByte();
+			for (int i = 0; i < mailCount; i++) {
 				openInfo.AddOpenMailUID(reader.ReadInt32());
-				int num2 = reader.ReadInt32();
-				int num3 = reader.ReadInt32();
+				int itemID = reader.ReadInt32();
+				int itemCount = reader.ReadInt32();
 				int num4 = reader.ReadByte();
 				// An item id with no table data is dropped from the shown list.
-				ItemTBLData itemData = Manage.Utility.GetItemData(num2);
+				ItemTBLData itemData = Manage.Utility.GetItemData(itemID);
 				if (itemData != null) {
 					if (itemData.effectCategory == ITEM_EFFECT_CATEGORY.UserPack || itemData.effectCategory == ITEM_EFFECT_CATEGORY.UserPack2) {
 						continue;
@@ -411,7 +411,7 @@ namespace Net
 						continue;
 					}
 					if (itemData.effectCategory != ITEM_EFFECT_CATEGORY.Notice) {
-						openInfo.ShowobtainItems.Add(new ItemUnitEx(num2, num3));
+						openInfo.ShowobtainItems.Add(new ItemUnitEx(itemID, itemCount));
 					}
 				}
 			}
