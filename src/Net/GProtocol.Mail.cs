@@ -419,49 +419,49 @@ namespace Net
 
 		private static void OnRead_A_MAIL_RECV_ITEMs_Old(PacketRead reader, MailOpenInfo openInfo)
 		{
-			int num = 0;
-			int num2 = 0;
+			int invenItemCount = 0;
+			int noticeItemCount = 0;
 			bool flag = false;
-			int num3 = reader.ReadByte();
-			for (int i = 0; i < num3; i++) {
-				int num4 = reader.ReadInt32();
-				int num5 = reader.ReadInt32();
-				int num6 = reader.ReadInt32();
-				byte b = reader.ReadByte();
-				if (b == 0) {
-					ItemTBLData itemData = Manage.Utility.GetItemData(num5);
-					if (itemData != null && 0 < num4) {
+			int entryCount = reader.ReadByte();
+			for (int i = 0; i < entryCount; i++) {
+				int itemUniqueID = reader.ReadInt32();
+				int itemID = reader.ReadInt32();
+				int count = reader.ReadInt32();
+				byte periodType = reader.ReadByte();
+				if (periodType == 0) {
+					ItemTBLData itemData = Manage.Utility.GetItemData(itemID);
+					if (itemData != null && 0 < itemUniqueID) {
 						if (itemData.effectCategory != ITEM_EFFECT_CATEGORY.Uniform) {
-							num++;
+							invenItemCount++;
 						}
 						else {
 							flag = true;
 						}
-						itemMgr.AddItem(num4, num5, num6, false, 0, 0);
+						itemMgr.AddItem(itemUniqueID, itemID, count, false, 0, 0);
 						if (!Net.GProtocol.IsCancelInvenNotice(itemData)) {
-							num2++;
+							noticeItemCount++;
 						}
 					}
 				}
 				else {
-					TimeSpan timeSpan = new TimeSpan(num6, 0, 0, 0);
+					TimeSpan timeSpan = new TimeSpan(count, 0, 0, 0);
 					DateTime expireDate = DateTime.Now + timeSpan;
-					itemMgr.AddItem(num4, num5, 1, false, (int)expireDate.ToOADate(), 0);
-					ItemTBLData itemData2 = Manage.Utility.GetItemData(num5);
+					itemMgr.AddItem(itemUniqueID, itemID, 1, false, (int)expireDate.ToOADate(), 0);
+					ItemTBLData itemData2 = Manage.Utility.GetItemData(itemID);
 					if (itemData2 != null && itemData2.effectCategory != ITEM_EFFECT_CATEGORY.Uniform) {
-						num++;
+						invenItemCount++;
 					}
 					else {
 						flag = true;
 					}
 					if (!Net.GProtocol.IsCancelInvenNotice(itemData2)) {
-						num2++;
+						noticeItemCount++;
 					}
 				}
-				openInfo.AddObtainItem(num5, num6);
+				openInfo.AddObtainItem(itemID, count);
 			}
-			openInfo.SetInvenItemCount(num);
-			if (0 < num2) {
+			openInfo.SetInvenItemCount(invenItemCount);
+			if (0 < noticeItemCount) {
 				Manage.Utility.CheckNoticeMark_Inventory(true);
 			}
 		}
@@ -473,40 +473,40 @@ namespace Net
 		/// </summary>
 		private static void OnRead_A_MAIL_RECV_ITEMs(PacketRead reader, MailOpenInfo openInfo)
 		{
-			int num = 0;
-			int num2 = 0;
-			int num3 = reader.ReadByte();
-			for (int i = 0; i < num3; i++) {
-				int num4 = reader.ReadInt32();
-				int num5 = reader.ReadInt32();
+			int invenItemCount = 0;
+			int noticeItemCount = 0;
+			int entryCount = reader.ReadByte();
+			for (int i = 0; i < entryCount; i++) {
+				int itemUniqueID = reader.ReadInt32();
+				int itemID = reader.ReadInt32();
 				int count = reader.ReadInt32();
-				byte b = reader.ReadByte();
-				ItemTBLData itemData = Manage.Utility.GetItemData(num5);
+				byte periodType = reader.ReadByte();
+				ItemTBLData itemData = Manage.Utility.GetItemData(itemID);
 				// Entries with a uid of zero or less, or with no table data, are not added to the
 				// inventory. They are still reported as obtained.
-				if (itemData != null && 0 < num4) {
-					bool flag = itemData.effectCategory == ITEM_EFFECT_CATEGORY.Uniform;
-					if (b == 2) {
+				if (itemData != null && 0 < itemUniqueID) {
+					bool isUniform = itemData.effectCategory == ITEM_EFFECT_CATEGORY.Uniform;
+					if (periodType == 2) {
 						TimeSpan timeSpan = new TimeSpan(count, 0, 0, 0);
-						itemMgr.AddItem(num4, num5, 1, false, (int)timeSpan.TotalSeconds, 0);
+						itemMgr.AddItem(itemUniqueID, itemID, 1, false, (int)timeSpan.TotalSeconds, 0);
 					}
 					else {
-						itemMgr.AddItem(num4, num5, count, false, 0, 0);
+						itemMgr.AddItem(itemUniqueID, itemID, count, false, 0, 0);
 					}
 					// Uniforms are left out of the inventory count shown to the player.
-					if (!flag) {
-						num++;
+					if (!isUniform) {
+						invenItemCount++;
 					}
 					// Only categories not listed in IsCancelInvenNotice turn on the inventory
 					// notice mark.
 					if (!Net.GProtocol.IsCancelInvenNotice(itemData)) {
-						num2++;
+						noticeItemCount++;
 					}
 				}
-				openInfo.AddObtainItem(num5, count);
+				openInfo.AddObtainItem(itemID, count);
 			}
-			openInfo.SetInvenItemCount(num);
-			if (0 < num2) {
+			openInfo.SetInvenItemCount(invenItemCount);
+			if (0 < noticeItemCount) {
 				Manage.Utility.CheckNoticeMark_Inventory(true);
 			}
 		}
