@@ -517,17 +517,17 @@ namespace Net
 		/// </summary>
 		private static void OnRead_A_MAIL_RECV_PLAYERs(PacketRead reader, MailOpenInfo openInfo)
 		{
-			int num = reader.ReadByte();
-			for (int i = 0; i < num; i++) {
+			int playerCount = reader.ReadByte();
+			for (int i = 0; i < playerCount; i++) {
 				int playerID = reader.ReadInt32();
 				int skillID = reader.ReadInt32();
 				int playerGrade = reader.ReadByte();
 				int remainRecharter = reader.ReadByte();
 				int enchantID = reader.ReadInt32();
 				long price = reader.ReadInt64();
-				byte nValue = reader.ReadByte();
+				byte rentalState = reader.ReadByte();
 				byte bBreakValue = reader.ReadByte();
-				string text = reader.ReadString();
+				string breakTeamName = reader.ReadString();
 				// When BuildCard returns null, the card is skipped after its fields are read, so
 				// the reader stays aligned.
 				PlayerBase playerBase = cardMgr.BuildCard(playerID, skillID, playerGrade, bBreakValue);
@@ -535,32 +535,32 @@ namespace Net
 					playerBase.trainingEXP = 0;
 					playerBase.trainingPoint = 0;
 					playerBase.remainRecharter = remainRecharter;
-					playerBase.SetRentalState(nValue);
+					playerBase.SetRentalState(rentalState);
 					playerBase.isLock = false;
 					playerBase.skillUID = enchantID;
 					playerBase.price = price;
 					playerBase.breakValue = bBreakValue;
-					playerBase.breakTeamName = text;
+					playerBase.breakTeamName = breakTeamName;
 					openInfo.AddObtainPlayer(playerBase);
 					collectionMgr.CheckingCard(playerBase);
 				}
 			}
 			// The enchant notice check runs whenever any player entry was in the packet, even if
 			// every build failed.
-			if (0 < num) {
+			if (0 < playerCount) {
 				Manage.Utility.CheckNoticeMark_PlayerEnchantContents();
 			}
 		}
 
 		private static void OnRead_A_MAIL_RECV_EQUIPs(PacketRead reader, MailOpenInfo openInfo)
 		{
-			int num = reader.ReadByte();
-			for (int i = 0; i < num; i++) {
+			int equipCount = reader.ReadByte();
+			for (int i = 0; i < equipCount; i++) {
 				int shape = reader.ReadInt32();
 				int upgradeLevel = reader.ReadInt32();
 				int durability = reader.ReadInt32();
-				byte b = reader.ReadByte();
-				EquipBase equipBase = new EquipBase(shape, upgradeLevel, durability, b);
+				byte transcendCount = reader.ReadByte();
+				EquipBase equipBase = new EquipBase(shape, upgradeLevel, durability, transcendCount);
 				if (equipBase != null) {
 					Singleton<EquipManager>.Inst.AddEquip(equipBase);
 					openInfo.AddObtainEquip(equipBase);
@@ -575,8 +575,8 @@ namespace Net
 		/// </summary>
 		private static void OnRead_A_MAIL_RECV_STAFFCARDs(PacketRead reader, MailOpenInfo openInfo)
 		{
-			int num = reader.ReadByte();
-			for (int i = 0; i < num; i++) {
+			int entryCount = reader.ReadByte();
+			for (int i = 0; i < entryCount; i++) {
 				int uID = reader.ReadInt32();
 				int cardIndex = reader.ReadInt32();
 				byte grade = reader.ReadByte();
@@ -589,19 +589,19 @@ namespace Net
 					openInfo.AddObtainStaff(staffBase);
 				}
 			}
-			num = reader.ReadByte();
-			for (int j = 0; j < num; j++) {
+			entryCount = reader.ReadByte();
+			for (int j = 0; j < entryCount; j++) {
 				int uID2 = reader.ReadInt32();
 				byte key = reader.ReadByte();
-				byte b = reader.ReadByte();
+				byte statValue = reader.ReadByte();
 				// A uid with no matching staff card drops that stat entry quietly.
 				StaffBase staffBase2 = Singleton<StaffManager>.Inst.cards.GetStaff(uID2);
 				if (staffBase2 != null) {
-					staffBase2.stat[(PlayerAddStat)key] = b;
+					staffBase2.stat[(PlayerAddStat)key] = statValue;
 				}
 			}
-			num = reader.ReadByte();
-			for (int k = 0; k < num; k++) {
+			entryCount = reader.ReadByte();
+			for (int k = 0; k < entryCount; k++) {
 				int uID3 = reader.ReadInt32();
 				byte key2 = reader.ReadByte();
 				int value = reader.ReadInt32();
