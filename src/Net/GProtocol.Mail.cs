@@ -647,7 +647,7 @@ namespace Net
 		{
 			// Reads the message type, text, player id, compose count, compose state and cost. All
 			// of these are read before any validation, though failures return early.
-			byte b = reader.ReadByte();
+			byte msgType = reader.ReadByte();
 			string text = reader.ReadString();
 			int playerId = reader.ReadInt32();
 			byte composeCount = reader.ReadByte();
@@ -655,7 +655,7 @@ namespace Net
 			long costMoney = reader.ReadInt64();
 			// Error 1001 means no format matched the type and state. Error 1002 means the player
 			// id is unknown.
-			string msgFormat = CommonBroadCastTBL.GetMsgFormat(b, composeState);
+			string msgFormat = CommonBroadCastTBL.GetMsgFormat(msgType, composeState);
 			if (string.IsNullOrEmpty(msgFormat)) {
 				return new Net.Result(0, 1001);
 			}
@@ -663,12 +663,12 @@ namespace Net
 			if (data == null) {
 				return new Net.Result(0, 1002);
 			}
-			string str;
+			string message;
 			// A compose state of 0 uses a six-argument format without the state. Any other state
 			// uses seven, with the state placed before the cost. The table format has to use
 			// matching placeholders, or string.Format throws.
 			if (composeState == 0) {
-				str = string.Format(msgFormat, new object[]
+				message = string.Format(msgFormat, new object[]
 				{
 					text,
 					Manage.Utility.GetKindNameKor(data.kind),
@@ -679,7 +679,7 @@ namespace Net
 				});
 			}
 			else {
-				str = string.Format(msgFormat, new object[]
+				message = string.Format(msgFormat, new object[]
 				{
 					text,
 					Manage.Utility.GetKindNameKor(data.kind),
@@ -690,7 +690,7 @@ namespace Net
 					Manage.Utility.GetMoneyText(costMoney, false)
 				});
 			}
-			broadCastMgr.AddBroadCast(str, false);
+			broadCastMgr.AddBroadCast(message, false);
 			return Net.Result.OK;
 		}
 
