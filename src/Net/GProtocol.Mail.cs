@@ -708,12 +708,12 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_DRAFT_INFO);
 			Net.WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0) {
-				int draftType = reader.ReadInt32();
-				byte b2 = reader.ReadByte();
+			byte result = reader.ReadByte();
+			if (result == 0) {
+				int draftNo = reader.ReadInt32();
+				byte draftType = reader.ReadByte();
 				int remainToken = reader.ReadInt32();
-				byte b3 = reader.ReadByte();
+				byte pickSlotNo = reader.ReadByte();
 				byte pickSlotLock = reader.ReadByte();
 				int beingTime = reader.ReadInt32();
 				int endTime = reader.ReadInt32();
@@ -721,7 +721,7 @@ namespace Net
 				int tokenTime = reader.ReadInt32();
 				// The draft type has to be set before the slot data, on the assumption that it
 				// shapes the slots GetDraftBase returns.
-				draftMgr.SetDraftType(draftType, b2);
+				draftMgr.SetDraftType(draftNo, draftType);
 				draftMgr.SetBeingTime(beingTime);
 				draftMgr.SetEndTime(endTime);
 				draftMgr.SetRemainToken(remainToken);
@@ -730,10 +730,10 @@ namespace Net
 				// The pick number and slot lock are set both before and after the slot loop.
 				// Applying slot data may change pick state, and the second call restores the
 				// values from the server.
-				draftMgr.SetPickNo(b3);
-				draftMgr.SetPickSlotLock(b3, pickSlotLock);
-				byte b4 = reader.ReadByte();
-				for (int i = 0; i < b4; i++) {
+				draftMgr.SetPickNo(pickSlotNo);
+				draftMgr.SetPickSlotLock(pickSlotNo, pickSlotLock);
+				byte slotCount = reader.ReadByte();
+				for (int i = 0; i < slotCount; i++) {
 					byte slotNo = reader.ReadByte();
 					int playerID = reader.ReadInt32();
 					byte nomType = reader.ReadByte();
@@ -744,11 +744,11 @@ namespace Net
 						draftBase.SetData(playerID, nomType, auctionPrice);
 					}
 				}
-				draftMgr.SetPickNo(b3);
-				draftMgr.SetPickSlotLock(b3, pickSlotLock);
+				draftMgr.SetPickNo(pickSlotNo);
+				draftMgr.SetPickSlotLock(pickSlotNo, pickSlotLock);
 				Manage.Utility.CheckNoticeMark_PlayerDraft();
 			}
-			return new Net.Result(b);
+			return new Net.Result(result);
 		}
 
 		public static Net.Result OnSend_R_DRAFT_PICK(int slotNo, int playerID, int useInvenUID, int useInvenCount)
@@ -770,26 +770,26 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_DRAFT_PICK);
 			Net.WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0) {
-				int num = reader.ReadByte();
-				byte b2 = reader.ReadByte();
+			byte result = reader.ReadByte();
+			if (result == 0) {
+				int slotNo = reader.ReadByte();
+				byte pickSlotNo = reader.ReadByte();
 				byte pickSlotLock = reader.ReadByte();
-				int num2 = reader.ReadInt32();
+				int playerID = reader.ReadInt32();
 				long nomPrice = reader.ReadInt64();
 				byte nomType = reader.ReadByte();
 				int uniqueid = reader.ReadInt32();
 				int remainCount = reader.ReadInt32();
 				// If the slot is unknown, the local pick state is not updated, but the item count
 				// is still processed.
-				PlayerDraftBase draftBase = draftMgr.GetDraftBase(num);
+				PlayerDraftBase draftBase = draftMgr.GetDraftBase(slotNo);
 				if (draftBase != null) {
-					draftBase.playerID = num2;
+					draftBase.playerID = playerID;
 					draftBase.nominationType = nomType;
 					draftBase.auctionPrice = nomPrice;
-					draftMgr.SetPrevPickNo(num);
-					draftMgr.SetPickNo(b2);
-					draftMgr.SetPickSlotLock(b2, pickSlotLock);
+					draftMgr.SetPrevPickNo(slotNo);
+					draftMgr.SetPickNo(pickSlotNo);
+					draftMgr.SetPickSlotLock(pickSlotNo, pickSlotLock);
 				}
 				ItemData itemData = null;
 				// If the used item cannot be found, 1001 is returned, pickInfo is left unchanged,
@@ -799,12 +799,12 @@ namespace Net
 					{
 						uniqueid
 					});
-					return new Net.Result(b, 1001);
+					return new Net.Result(result, 1001);
 				}
 				pickInfo = new PlayerDraftPickInfo();
-				pickInfo.Add(num2);
+				pickInfo.Add(playerID);
 				pickInfo.draftType = draftMgr.draftType;
-				pickInfo.slotNo = num;
+				pickInfo.slotNo = slotNo;
 				pickInfo.useItemID = itemData.nItemID;
 				// The amount used is the local stack minus the remaining count from the server.
 				// For example, a stack of 5 with 3 remaining means 2 were used. It is computed
@@ -812,7 +812,7 @@ namespace Net
 				pickInfo.useItemCount = itemData.nStackCount - remainCount;
 				itemMgr.ChangeItemCount(uniqueid, remainCount);
 			}
-			return new Net.Result(b);
+			return new Net.Result(result);
 		}
 
 		public static Net.Result OnSend_R_DRAFT_RESULT()
@@ -829,11 +829,11 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_DRAFT_RESULT);
 			Net.WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0) {
-				int num = reader.ReadInt32();
+			byte result = reader.ReadByte();
+			if (result == 0) {
+				int beingTime = reader.ReadInt32();
 				int endTime = reader.ReadInt32();
-				draftMgr.SetBeingTime(num);
+				draftMgr.SetBeingTime(beingTime);
 				draftMgr.SetEndTime(endTime);
 				Manage.Utility.CheckNoticeMark_PlayerDraft();
 				// The stored result is cleared and stamped with the current draft number and type
@@ -842,14 +842,14 @@ namespace Net
 				draftMgr.resultInfo.Clear();
 				draftMgr.resultInfo.draftNo = draftMgr.draftNo;
 				draftMgr.resultInfo.draftType = draftMgr.draftType;
-				byte b2 = reader.ReadByte();
-				for (int i = 0; i < b2; i++) {
+				byte playerCount = reader.ReadByte();
+				for (int i = 0; i < playerCount; i++) {
 					int playerID = reader.ReadInt32();
 					long auctionPrice = reader.ReadInt64();
 					draftMgr.resultInfo.Add(playerID, auctionPrice);
 					// The push calls sit inside the loop, so they run once per result player, and
 					// they do not run at all when the list is empty.
-					Singleton<Garlania.Wrapper.LocalPush>.Inst.SendDraftPush(num, Garlania.Wrapper.LocalPush.LocalPushID.Draft_Ready);
+					Singleton<Garlania.Wrapper.LocalPush>.Inst.SendDraftPush(beingTime, Garlania.Wrapper.LocalPush.LocalPushID.Draft_Ready);
 					Singleton<Garlania.Wrapper.LocalPush>.Inst.CancelDraftPush(Garlania.Wrapper.LocalPush.LocalPushID.Draft_ObtainMax);
 				}
 				resultInfo = new PlayerDraftPickInfo();
@@ -863,7 +863,7 @@ namespace Net
 				// the caller.
 				draftMgr.Cleanup();
 			}
-			return new Net.Result(b);
+			return new Net.Result(result);
 		}
 
 		public static Net.Result OnSend_R_DRAFT_SLOT_OPEN(int slotNo)
@@ -881,8 +881,8 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_DRAFT_SLOT_OPEN);
 			Net.WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0) {
+			byte result = reader.ReadByte();
+			if (result == 0) {
 				byte slotNo = reader.ReadByte();
 				byte costType = reader.ReadByte();
 				long nRemain = reader.ReadInt64();
@@ -899,7 +899,7 @@ namespace Net
 					userBase.SetMoney(type, nRemain);
 				}
 			}
-			return new Net.Result(b);
+			return new Net.Result(result);
 		}
 
 		public static Net.Result OnSend_R_DRAFT_START(byte draftType)
