@@ -556,11 +556,11 @@ namespace Net
 		{
 			int equipCount = reader.ReadByte();
 			for (int i = 0; i < equipCount; i++) {
-				int shape = reader.ReadInt32();
-				int upgradeLevel = reader.ReadInt32();
-				int durability = reader.ReadInt32();
+				int uniqueID = reader.ReadInt32();
+				int itemID = reader.ReadInt32();
+				int exp = reader.ReadInt32();
 				byte transcendCount = reader.ReadByte();
-				EquipBase equipBase = new EquipBase(shape, upgradeLevel, durability, transcendCount);
+				EquipBase equipBase = new EquipBase(uniqueID, itemID, exp, transcendCount);
 				if (equipBase != null) {
 					Singleton<EquipManager>.Inst.AddEquip(equipBase);
 					openInfo.AddObtainEquip(equipBase);
