@@ -21,49 +21,49 @@ namespace Net
 			// request lock.
 			Packet.Unlock(PROTOCOL_TYPE_CX.R_CLUB_OCCUPY_PARTYMATCH_INFO);
 			WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();//IResult
+			byte result = reader.ReadByte();//IResult
 			Club.OccupyMatch occupyMatch = new Club.OccupyMatch();
 			fieldIdx = reader.ReadByte();//点
 			stadiumID = reader.ReadInt32();
-			if (b == 0)//IResult OK
+			if (result == 0)//IResult OK
 			{
 				
-				byte b2 = reader.ReadByte();//是否队伍类型
+				byte sideFlag = reader.ReadByte();//是否队伍类型
 				// A zero side flag puts our club on the away side and the opponent on the home
 				// side; any other value puts our club at home.
-				Club.OccupyMatchClub occupyMatchClub = ((b2 == 0) ? occupyMatch.awayClub : occupyMatch.homeClub);//自己
-				Club.OccupyMatchClub occupyMatchClub2 = ((b2 == 0) ? occupyMatch.homeClub : occupyMatch.awayClub);//对手
+				Club.OccupyMatchClub myClub = ((sideFlag == 0) ? occupyMatch.awayClub : occupyMatch.homeClub);//自己
+				Club.OccupyMatchClub opponentClub = ((sideFlag == 0) ? occupyMatch.homeClub : occupyMatch.awayClub);//对手
 				if (GProtocol.clubMgr.clubBase != null)
 				{
 					// Our own club data comes from the local club manager, not the packet. If
 					// clubBase is null here, the division write below has no local object to land
 					// on.
-					occupyMatchClub.clubBase = GProtocol.clubMgr.clubBase.Clone();
+					myClub.clubBase = GProtocol.clubMgr.clubBase.Clone();
 				}
-				occupyMatchClub.field.stadiumID = stadiumID;
-				occupyMatchClub.field.fieldIdx = fieldIdx;
-				occupyMatchClub.field.rank = reader.ReadByte();//排名
-				occupyMatchClub.party.fieldIdx = fieldIdx;
-				occupyMatchClub.party.matchIdx = reader.ReadInt32();//matchID
-				long num = reader.ReadInt64();//份额
+				myClub.field.stadiumID = stadiumID;
+				myClub.field.fieldIdx = fieldIdx;
+				myClub.field.rank = reader.ReadByte();//排名
+				myClub.party.fieldIdx = fieldIdx;
+				myClub.party.matchIdx = reader.ReadInt32();//matchID
+				long myOccupyPoint = reader.ReadInt64();//份额
 				// Share points go through SetOccupyPoint with the isMyClub flag rather than onto
 				// the club directly, so the match object can tell which side each total belongs
 				// to.
-				occupyMatch.SetOccupyPoint(num, occupyMatchClub.isMyClub);
-				occupyMatchClub.party.partyPoint.win = reader.ReadInt32();//胜
-				occupyMatchClub.party.partyPoint.draw = reader.ReadInt32();//平
-				occupyMatchClub.party.partyPoint.lose = reader.ReadInt32();//败
-				int num2 = reader.ReadInt32();//下次比赛时间
+				occupyMatch.SetOccupyPoint(myOccupyPoint, myClub.isMyClub);
+				myClub.party.partyPoint.win = reader.ReadInt32();//胜
+				myClub.party.partyPoint.draw = reader.ReadInt32();//平
+				myClub.party.partyPoint.lose = reader.ReadInt32();//败
+				int nextMatchTime = reader.ReadInt32();//下次比赛时间
 				
 				// A value of zero is what OnRecv_E_CLUB_OCCUPY_MATCH_END writes once every member
 				// has played, so zero here means no pending match.
-				occupyMatchClub.field.newMatchTime = num2;
-				occupyMatchClub.clubBase.division = reader.ReadByte();//联赛
+				myClub.field.newMatchTime = nextMatchTime;
+				myClub.clubBase.division = reader.ReadByte();//联赛
 				
-				byte b3 = reader.ReadByte();//成员数量
+				byte memberCount = reader.ReadByte();//成员数量
 				
 				// A byte counter matches the byte count field, so the loop runs at most 255 times.
-				for (byte b4 = 0; b4 < b3; b4 += 1)
+				for (byte i = 0; i < memberCount; i += 1)
 				{
 					OccupyUser occupyUser = new OccupyUser();
 					// Own members always start with blind info 0. Only opponent entries carry a
@@ -88,7 +88,7 @@ namespace Net
 						if (user != null)
 						{
 							occupyUser.CopyTo(user);
-							occupyMatchClub.party.users.Add(occupyUser);
+							myClub.party.users.Add(occupyUser);
 						}
 						else
 						{
@@ -100,59 +100,59 @@ namespace Net
 						}
 					}
 				}
-				occupyMatchClub2.field.stadiumID = stadiumID;
-				occupyMatchClub2.field.fieldIdx = fieldIdx;
-				occupyMatchClub2.clubBase.clubKey = reader.ReadInt32();//俱乐部UID
-				occupyMatchClub2.clubBase.division = reader.ReadByte();//联赛
-				occupyMatchClub2.clubBase.clubName = reader.ReadString();//名称
-				occupyMatchClub2.clubBase.emblemKey = reader.ReadInt32();//徽章UID
-				occupyMatchClub2.clubBase.emblem.stadiumID = reader.ReadInt32();//徽章体育场ID
-				occupyMatchClub2.clubBase.emblem.winCount = reader.ReadByte();//获胜数
-				occupyMatchClub2.clubBase.nationNO = reader.ReadByte();//国家NO
-				occupyMatchClub2.clubBase.level = reader.ReadByte();//Lvel
-				occupyMatchClub2.field.rank = reader.ReadByte();//排名
-				long num3 = reader.ReadInt64();//份额
-				occupyMatch.SetOccupyPoint(num3, occupyMatchClub2.isMyClub);
-				occupyMatchClub2.party.partyPoint.win = reader.ReadInt32();//胜
-				occupyMatchClub2.party.partyPoint.draw = reader.ReadInt32();//平
-				occupyMatchClub2.party.partyPoint.lose = reader.ReadInt32();//负
+				opponentClub.field.stadiumID = stadiumID;
+				opponentClub.field.fieldIdx = fieldIdx;
+				opponentClub.clubBase.clubKey = reader.ReadInt32();//俱乐部UID
+				opponentClub.clubBase.division = reader.ReadByte();//联赛
+				opponentClub.clubBase.clubName = reader.ReadString();//名称
+				opponentClub.clubBase.emblemKey = reader.ReadInt32();//徽章UID
+				opponentClub.clubBase.emblem.stadiumID = reader.ReadInt32();//徽章体育场ID
+				opponentClub.clubBase.emblem.winCount = reader.ReadByte();//获胜数
+				opponentClub.clubBase.nationNO = reader.ReadByte();//国家NO
+				opponentClub.clubBase.level = reader.ReadByte();//Lvel
+				opponentClub.field.rank = reader.ReadByte();//排名
+				long opponentOccupyPoint = reader.ReadInt64();//份额
+				occupyMatch.SetOccupyPoint(opponentOccupyPoint, opponentClub.isMyClub);
+				opponentClub.party.partyPoint.win = reader.ReadInt32();//胜
+				opponentClub.party.partyPoint.draw = reader.ReadInt32();//平
+				opponentClub.party.partyPoint.lose = reader.ReadInt32();//负
 				// Number of blind-off matches already spent against this club.
-				occupyMatchClub2.blindOpenCtn = reader.ReadByte();//消耗的解除比赛数
+				opponentClub.blindOpenCtn = reader.ReadByte();//消耗的解除比赛数
 				
-				byte b5 = reader.ReadByte();//成员数量
+				byte opponentMemberCount = reader.ReadByte();//成员数量
 				
-				for (byte b6 = 0; b6 < b5; b6 += 1)
+				for (byte i = 0; i < opponentMemberCount; i += 1)
 				{
-					OccupyUser occupyUser2 = new OccupyUser();
-					occupyUser2.fieldIdx = fieldIdx;
-					occupyUser2.slotIdx = reader.ReadByte();//位置ID
-					occupyUser2.userKey = reader.ReadInt32();//用户UID
-					occupyUser2.divisionNo = reader.ReadByte();//联赛
-					occupyUser2.userName = reader.ReadString();//用户名
-					occupyUser2.authLevel = (ClubMemberLevel)reader.ReadByte();//Level
-					occupyUser2.teamNO = reader.ReadByte();//模式ID
-					occupyUser2.nationNO = reader.ReadByte();//国家ID
-					occupyUser2.overall = reader.ReadByte();//etcLevel
-					occupyUser2.btBlindInfo = reader.ReadByte();//解除状态
-					occupyUser2.rewardPoint.win = reader.ReadInt32();//胜
-					occupyUser2.rewardPoint.draw = reader.ReadInt32();//平
-					occupyUser2.rewardPoint.lose = reader.ReadInt32();//负
+					OccupyUser opponentUser = new OccupyUser();
+					opponentUser.fieldIdx = fieldIdx;
+					opponentUser.slotIdx = reader.ReadByte();//位置ID
+					opponentUser.userKey = reader.ReadInt32();//用户UID
+					opponentUser.divisionNo = reader.ReadByte();//联赛
+					opponentUser.userName = reader.ReadString();//用户名
+					opponentUser.authLevel = (ClubMemberLevel)reader.ReadByte();//Level
+					opponentUser.teamNO = reader.ReadByte();//模式ID
+					opponentUser.nationNO = reader.ReadByte();//国家ID
+					opponentUser.overall = reader.ReadByte();//etcLevel
+					opponentUser.btBlindInfo = reader.ReadByte();//解除状态
+					opponentUser.rewardPoint.win = reader.ReadInt32();//胜
+					opponentUser.rewardPoint.draw = reader.ReadInt32();//平
+					opponentUser.rewardPoint.lose = reader.ReadInt32();//负
 					// Read only to advance the stream. The value is not stored.
 					int num4 = reader.ReadInt32();
-					occupyUser2.point.point = reader.ReadInt64();//份额
-					occupyUser2.point.win = reader.ReadInt32();//胜
-					occupyUser2.point.draw = reader.ReadInt32();//平
-					occupyUser2.point.lose = reader.ReadInt32();//败
-					occupyUser2.isMyUser = false;
+					opponentUser.point.point = reader.ReadInt64();//份额
+					opponentUser.point.win = reader.ReadInt32();//胜
+					opponentUser.point.draw = reader.ReadInt32();//平
+					opponentUser.point.lose = reader.ReadInt32();//败
+					opponentUser.isMyUser = false;
 					// Each opponent entry is tagged with the opponent club key read above, so that
 					// key must be read before this loop.
-					occupyUser2.clubKey = occupyMatchClub2.clubBase.clubKey;
-					occupyMatchClub2.party.users.Add(occupyUser2);
+					opponentUser.clubKey = opponentClub.clubBase.clubKey;
+					opponentClub.party.users.Add(opponentUser);
 				}
 				// Hands both sides to the manager in home/away order, whichever side is ours.
 				GProtocol.clubMgr.occupyMgr.matchInfo.Setting(occupyMatch.homeClub, occupyMatch.awayClub);
 			}
-			return new Result(b);
+			return new Result(result);
 		}
 
 		public static Result OnSend_R_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH(int stadiumID, int fieldIdx, int level, int matchCount)
@@ -187,29 +187,29 @@ namespace Net
 			Packet.Unlock(PROTOCOL_TYPE_CX.R_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH);
 			WaitingUI.Active(false, true, null);
 			partyMatchInfo = new GProtocol.LogOccupyPartyMatchInfo();
-			byte b = reader.ReadByte();//IResult
-            if (b == 0)//IResult OK
+			byte result = reader.ReadByte();//IResult
+            if (result == 0)//IResult OK
 			{
-				long num = reader.ReadInt64();//份额
-				int num2 = reader.ReadInt32();//Round
-				int num3 = reader.ReadInt32();//对手俱乐部UID
+				long clubPoint = reader.ReadInt64();//份额
+				int matchRound = reader.ReadInt32();//Round
+				int matchClubKey = reader.ReadInt32();//对手俱乐部UID
 				// A negative share value means the club balance is left unchanged. Zero and above
 				// overwrite it.
-				if (-1L < num)
+				if (-1L < clubPoint)
 				{
-					GProtocol.clubMgr.userClub.clubBase.SetClubPoint(num);
+					GProtocol.clubMgr.userClub.clubBase.SetClubPoint(clubPoint);
 				}
 				partyMatchInfo.stadiumAreaNo = GProtocol.clubMgr.mainInfo.currOccupy.fieldID;
 				partyMatchInfo.submitStadiumID = GProtocol.clubMgr.occupyMgr.submitStadiumID;
 				partyMatchInfo.clubKey = GProtocol.clubMgr.clubKey;
 				partyMatchInfo.submitTurnCount = GProtocol.occupyMgr.submitTurnCount;
-				partyMatchInfo.matchClubKey = num3;
-				partyMatchInfo.matchRound = num2;
+				partyMatchInfo.matchClubKey = matchClubKey;
+				partyMatchInfo.matchRound = matchRound;
 				// Taken after the SetClubPoint call above, so it shows the balance after this
 				// match was paid for.
 				partyMatchInfo.remainClubMoney = GProtocol.clubMgr.clubBase.clubPoint;
 			}
-			return new Result(b);
+			return new Result(result);
 		}
 
 		/// <summary>
@@ -231,16 +231,16 @@ namespace Net
 		public static Result OnRecv_E_CLUB_OCCUPY_BLIND_OFF(PacketRead reader, out int fieldIdx, out int slotIdx)
 		{
 			int num = reader.ReadInt32();
-			int num2 = reader.ReadInt32();
+			int matchIdx = reader.ReadInt32();
 			fieldIdx = reader.ReadByte();//点
 			slotIdx = reader.ReadByte();//位置ID
-			bool flag = GProtocol.clubMgr.occupyMgr.matchInfo.IsHomeTeam();
-			OccupyMatchClub occupyMatchClub = (flag ? GProtocol.clubMgr.occupyMgr.matchInfo.homeClub : GProtocol.clubMgr.occupyMgr.matchInfo.awayClub);
-			if (GProtocol.occupyMgr.matchInfo.userClub != null && GProtocol.occupyMgr.matchInfo.userClub.party.matchIdx == num2)
+			bool isHomeTeam = GProtocol.clubMgr.occupyMgr.matchInfo.IsHomeTeam();
+			OccupyMatchClub occupyMatchClub = (isHomeTeam ? GProtocol.clubMgr.occupyMgr.matchInfo.homeClub : GProtocol.clubMgr.occupyMgr.matchInfo.awayClub);
+			if (GProtocol.occupyMgr.matchInfo.userClub != null && GProtocol.occupyMgr.matchInfo.userClub.party.matchIdx == matchIdx)
 			{
 				// The refresh targets the side opposite our own club, meaning the opponent's slot
 				// is revealed, with state 0.
-				GProtocol.clubMgr.occupyMgr.matchInfo.Refresh_UserInfo(flag ? GProtocol.clubMgr.occupyMgr.matchInfo.awayClub : GProtocol.clubMgr.occupyMgr.matchInfo.homeClub, fieldIdx, slotIdx, 0);
+				GProtocol.clubMgr.occupyMgr.matchInfo.Refresh_UserInfo(isHomeTeam ? GProtocol.clubMgr.occupyMgr.matchInfo.awayClub : GProtocol.clubMgr.occupyMgr.matchInfo.homeClub, fieldIdx, slotIdx, 0);
 			}
 
             return Result.OK;
@@ -252,7 +252,7 @@ namespace Net
 		public static Result OnRecv_E_CLUB_OCCUPY_MATCH_END(PacketRead reader)
 		{
 			int userKey = reader.ReadInt32();
-			int num = reader.ReadInt32();
+			int matchIdx = reader.ReadInt32();
 			reader.ReadByte();
 			reader.ReadByte();
 			// Our own match end is not counted here. It returns error code 1001 instead of bumping
@@ -262,7 +262,7 @@ namespace Net
 				return new Result(0, 1001);
 			}
 			Club.OccupyMatchClub userClub = GProtocol.occupyMgr.matchInfo.userClub;
-			if (userClub != null && userClub.party != null && userClub.party.matchIdx == num)
+			if (userClub != null && userClub.party != null && userClub.party.matchIdx == matchIdx)
 			{
 				Club.OccupyUser occupyUser = userClub.party.At(userKey);
 				if (occupyUser != null)
@@ -281,13 +281,13 @@ namespace Net
 
         public static Result OnRecv_E_CLUB_MONEY(PacketRead reader)
         {
-            long num = reader.ReadInt64();//份额
+            long clubPoint = reader.ReadInt64();//份额
            
             // The balance is ignored when the player is not in a club, because clubBase holds no
             // live club then.
             if (GProtocol.clubMgr.isJoin)
             {
-                GProtocol.clubMgr.clubBase.clubPoint = num;
+                GProtocol.clubMgr.clubBase.clubPoint = clubPoint;
             }
             return Result.OK;
         }
