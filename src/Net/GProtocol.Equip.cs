@@ -318,9 +318,9 @@ namespace Net
 			// The card count goes out as one byte, so more than 255 cards would make the count
 			// disagree with the UIDs that follow.
 			packetWriter.Serialize((byte)cardInfo.Count);
-			for (int num = 0; num < cardInfo.Count; num++)
+			for (int i = 0; i < cardInfo.Count; i++)
 			{
-				packetWriter.Serialize(cardInfo[num].InvenCardUID);
+				packetWriter.Serialize(cardInfo[i].InvenCardUID);
 			}
 			if (!packetWriter.SendPacketEx(false))
 			{
@@ -333,14 +333,14 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_COLLECTION_REWARD);
 			WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0)
+			byte result = reader.ReadByte();
+			if (result == 0)
 			{
 				collectionUID = reader.ReadInt32();
 				GProtocol.collectionMgr.SettingRewardCollection(collectionUID);
 				Utility.CheckNoticeMark_Collection();
 			}
-			return new Result(b);
+			return new Result(result);
 		}
 
 		public static Result OnSend_R_COMEBACK_USER_INFO()
@@ -362,8 +362,8 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_COMEBACK_USER_INFO);
 			WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0)
+			byte result = reader.ReadByte();
+			if (result == 0)
 			{
 				byte missionOpenVal = reader.ReadByte();
 				byte shutterCnt = reader.ReadByte();
@@ -376,14 +376,14 @@ namespace Net
 				GProtocol.newDailyData.Apply(missionOpenVal, GProtocol.newDailyData.loginCnt,
 				                        left_tick, shutterCnt, winCnt, missionClearCount, boosterItemCnt);
 			}
-			return new Result(b);
+			return new Result(result);
 		}
 
 		public static Result OnRecv_E_COMEBACK_MISSION_CHECK(PacketRead reader)
 		{
-			byte b = reader.ReadByte();
-			GProtocol.userBase.newDailyData.mission_ClearCount = b;
-			Utility.CheckNoticeMark_NewDailyMission(b);
+			byte missionClearCount = reader.ReadByte();
+			GProtocol.userBase.newDailyData.mission_ClearCount = missionClearCount;
+			Utility.CheckNoticeMark_NewDailyMission(missionClearCount);
 			return Result.OK;
 		}
 		public static Result OnSend_R_COMEBACK_MISSION_REWARD()
@@ -407,27 +407,27 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_COMEBACK_MISSION_REWARD);
 			WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-            if (b == 0)
+			byte result = reader.ReadByte();
+            if (result == 0)
             {
-                int num = reader.ReadInt32();
-                int num2 = reader.ReadInt32();
-                rewardItem = new ItemUnitEx(num, num2);
+                int itemID = reader.ReadInt32();
+                int itemCount = reader.ReadInt32();
+                rewardItem = new ItemUnitEx(itemID, itemCount);
                 // The reward item is read first, and then the three currency totals follow in the
                 // order point, cash, mileage.
                 GProtocol.newDailyData.RefeshMissionRecvCnt();
                 Utility.CheckNoticeMark_NewDailyMission(0);
-                long num3 = reader.ReadInt64();
-                long num4 = reader.ReadInt64();
-                long num5 = reader.ReadInt64();
+                long point = reader.ReadInt64();
+                long cash = reader.ReadInt64();
+                long mileage = reader.ReadInt64();
                 // InitPrevExchange runs before the changes, presumably so the UI can show the
                 // difference between old and new values.
                 GProtocol.userBase.InitPrevExchange();
-                GProtocol.userBase.Point_Change(num3);
-                GProtocol.userBase.Cash_Change(num4);
-                GProtocol.userBase.Mileage_Change(num5);
+                GProtocol.userBase.Point_Change(point);
+                GProtocol.userBase.Cash_Change(cash);
+                GProtocol.userBase.Mileage_Change(mileage);
             } 
-            return new Result(b);
+            return new Result(result);
 		}
         
         #region 日常任务
@@ -454,8 +454,8 @@ namespace Net
 			// list is always reset.
 			reader.ReadByte();
 			GProtocol.missionDailyMgr.ResetMissionDaily();
-			byte b = reader.ReadByte();
-			for (byte b2 = 0; b2 < b; b2 += 1)
+			byte missionCount = reader.ReadByte();
+			for (byte i = 0; i < missionCount; i += 1)
 			{
 				int missionUID = reader.ReadInt32();
 				byte clearCountIndex = reader.ReadByte();
@@ -464,12 +464,12 @@ namespace Net
 			}
             // Sort after all missions are applied, so the order reflects the whole list.
             GProtocol.missionDailyMgr.SortDailyMission();
-			byte b3 = reader.ReadByte();
+			byte eventMissionAccept = reader.ReadByte();
 			byte dailyMissionCount = reader.ReadByte();
 			byte btComplete = reader.ReadByte();
-			int num = reader.ReadInt32();
-			int unknownTime = reader.ReadInt32();
-			GProtocol.missionDailyMgr.ApplyEventMissionData(b3, btComplete, dailyMissionCount, num, unknownTime);
+			int eventItemUID = reader.ReadInt32();
+			int eventItemCount = reader.ReadInt32();
+			GProtocol.missionDailyMgr.ApplyEventMissionData(eventMissionAccept, btComplete, dailyMissionCount, eventItemUID, eventItemCount);
 			return Result.OK;
 		}
 
@@ -483,9 +483,9 @@ namespace Net
 			PacketWriter packetWriter = GProtocol.netMgr.PacketEx(PROTOCOL_TYPE.R_DAILY_MISSION_REWARD, PACKET_ENCRYPT_TYPE.pET_NONE);
 			// The count is a byte, so lists longer than 255 wrap.
 			packetWriter.Serialize((byte)nMissionUID.Count);
-			for (int num = 0; num < nMissionUID.Count; num++)
+			for (int i = 0; i < nMissionUID.Count; i++)
 			{
-				packetWriter.Serialize(nMissionUID[num]);
+				packetWriter.Serialize(nMissionUID[i]);
 			}
 			if (!packetWriter.SendPacketEx(false))
 			{
@@ -499,18 +499,18 @@ namespace Net
 			Packet.Unlock(PROTOCOL_TYPE.R_DAILY_MISSION_REWARD);
 			WaitingUI.Active(false, true, null);
 			dailyMission = new List<MissionDailyData>();
-            byte b = reader.ReadByte();
-			if (b == 0)
+            byte result = reader.ReadByte();
+			if (result == 0)
 			{
 				byte receiveCount = reader.ReadByte();
 				for (int i = 0; i < receiveCount; i++)
 				{
-					int num = reader.ReadInt32();
+					int missionUID = reader.ReadInt32();
 					// Only missions the manager accepts as completed go into the returned list.
 					// Unknown UIDs are skipped silently.
-					if (GProtocol.missionDailyMgr.CompleteDailyMission(num))
+					if (GProtocol.missionDailyMgr.CompleteDailyMission(missionUID))
 					{
-						dailyMission.Add(GProtocol.missionDailyMgr.GetMissionDailyData(num));
+						dailyMission.Add(GProtocol.missionDailyMgr.GetMissionDailyData(missionUID));
 					}
 				}
 				GProtocol.missionDailyMgr.SortDailyMission();
@@ -533,7 +533,7 @@ namespace Net
 				GProtocol.userBase.Cash_Change(cash);
 				GProtocol.userBase.Mileage_Change(mileage);
 			}
-			return new Result(b);
+			return new Result(result);
 		}
 
 		public static Result OnSend_R_DAILY_MISSION_EVENT_REWARD()
@@ -555,12 +555,12 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_DAILY_MISSION_EVENT_REWARD);
 			WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0)
+			byte result = reader.ReadByte();
+			if (result == 0)
 			{
-				int num = reader.ReadInt32();
-				int num2 = reader.ReadInt32();
-				item = new ItemUnitEx(num, num2);
+				int itemID = reader.ReadInt32();
+				int itemCount = reader.ReadInt32();
+				item = new ItemUnitEx(itemID, itemCount);
 				GProtocol.missionDailyMgr.CompleteEventMission();
 				long point = reader.ReadInt64();
 				long cash = reader.ReadInt64();
@@ -570,7 +570,7 @@ namespace Net
 				GProtocol.userBase.Cash_Change(cash);
 				GProtocol.userBase.Mileage_Change(mileage);
 			}
-			return new Result(b);
+			return new Result(result);
 		}
 
 		public static Result OnRecv_E_DAILY_MISSION_CHECK(PacketRead reader, ref int nMissionUID, ref byte btNeedClearCount)
