@@ -611,8 +611,8 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_TEAMCARD_EQUIP_ITEM);
 			WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0)
+			byte result = reader.ReadByte();
+			if (result == 0)
 			{
 				int pBaseUID = reader.ReadInt32();
 				int EqUID = reader.ReadInt32();
@@ -636,7 +636,7 @@ namespace Net
 				// the equip state from before this change.
 				GProtocol.equipMgr.OnEquip(EqUID, pBaseUID);
 			}
-			return new Result(b);
+			return new Result(result);
 		}
 
 		public static Result OnSend_R_TEAMCARD_UNEQUIP_ITEM(int pBaseUID, int[] eqUIDs)
@@ -664,8 +664,8 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_TEAMCARD_UNEQUIP_ITEM);
 			WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0)
+			byte result = reader.ReadByte();
+			if (result == 0)
 			{
 				// The currency totals come before the player UID in this reply, unlike the equip
 				// reply.
@@ -683,10 +683,10 @@ namespace Net
 				PlayerEquipData pEquipData = new PlayerEquipData();
 				resultInfo = new PlayerEquipResultInfo(pBase);
 				byte equipCount = reader.ReadByte();
-				for (byte b2 = 0; b2 < equipCount; b2 += 1)
+				for (byte i = 0; i < equipCount; i += 1)
 				{
-					int num = reader.ReadInt32();
-					EquipBase equipBase = GProtocol.equipMgr.FindEquip(num);
+					int eqUID = reader.ReadInt32();
+					EquipBase equipBase = GProtocol.equipMgr.FindEquip(eqUID);
 					if (equipBase == null)
 					{
 						// A missing equip aborts partway, so earlier entries are already
@@ -697,7 +697,7 @@ namespace Net
 					GProtocol.equipMgr.UnEquip(equipBase);
 				}
 			}
-			return new Result(b);
+			return new Result(result);
 		}
 
 		public static Result OnSend_R_EQUIP_ITEM_MIX(int[] eqUID)
@@ -726,8 +726,8 @@ namespace Net
 			WaitingUI.Active(false, true, null);
 			nMatrialList = new List<int>();
             NewUid = -1;
-            byte b = reader.ReadByte();
-			if (b == 0)
+            byte result = reader.ReadByte();
+			if (result == 0)
 			{
                 int eqUID = reader.ReadInt32();
 				int nItemID = reader.ReadInt32();
@@ -745,9 +745,9 @@ namespace Net
 				byte consumeCount = reader.ReadByte();
 				for (byte i = 0; i < consumeCount; i++)
 				{
-					int num11 = reader.ReadInt32();
-					GProtocol.equipMgr.RemoveEquip(num11);
-					nMatrialList.Add(num11);
+					int materialUID = reader.ReadInt32();
+					GProtocol.equipMgr.RemoveEquip(materialUID);
+					nMatrialList.Add(materialUID);
 				}
 				GProtocol.userBase.InitPrevExchange();
 				GProtocol.userBase.Point_Change(point);
@@ -757,10 +757,10 @@ namespace Net
 			{
 				Debug.LogErrorFormat("#Network : OnRecv_A_EQUIP_ITEM_MIX Error {0}", new object[]
 				{
-					b
+					result
 				});
 			}
-			return new Result(b);
+			return new Result(result);
 		}
 
 		public static Result OnSend_R_EQUIP_TUNING(int eqUID, int tuningID)
@@ -785,8 +785,8 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_EQUIP_TUNING);
 			WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0)
+			byte result = reader.ReadByte();
+			if (result == 0)
 			{
 				byte tuningType = reader.ReadByte();
 				int eqUID = reader.ReadInt32();
@@ -835,10 +835,10 @@ namespace Net
 			{
 				Debug.LogErrorFormat("#Network : OnRecv_A_EQUIP_TUNING Error {0}", new object[]
 				{
-					b
+					result
 				});
 			}
-			return new Result(b);
+			return new Result(result);
 		}
 
 		public static Result OnSend_R_EQUIP_EXPUP(int eqUID, List<int> srcEquipUIDs, List<ItemData> itemDatas, List<ItemData> packDatas)
@@ -849,12 +849,12 @@ namespace Net
 			{
 				return Result.Failed;
 			}
-			int[] array = new int[srcEquipUIDs.Count];
+			int[] srcEquipUIDArray = new int[srcEquipUIDs.Count];
 			for (int i = 0; i < srcEquipUIDs.Count; i++)
 			{
-				array[i] = srcEquipUIDs[i];
+				srcEquipUIDArray[i] = srcEquipUIDs[i];
 			}
-			return GProtocol.OnSend_R_EQUIP_EXPUP(eqUID, array, itemDatas, packDatas);
+			return GProtocol.OnSend_R_EQUIP_EXPUP(eqUID, srcEquipUIDArray, itemDatas, packDatas);
 		}
 
 		public static Result OnSend_R_EQUIP_EXPUP(int eqUID, int[] srcEquipUIDs, List<ItemData> itemDatas, List<ItemData> packDatas)
@@ -894,65 +894,65 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_EQUIP_EXPUP);
 			WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			switch (b)
+			byte result = reader.ReadByte();
+			switch (result)
 			{
 			case 0:
 			{
-				int num = reader.ReadInt32();
-				EquipBase equipBase = GProtocol.equipMgr.FindEquip(num);
-				byte b2 = reader.ReadByte();
-				for (int i = 0; i < b2; i++)
+				int eqUID = reader.ReadInt32();
+				EquipBase equipBase = GProtocol.equipMgr.FindEquip(eqUID);
+				byte srcEquipCount = reader.ReadByte();
+				for (int i = 0; i < srcEquipCount; i++)
 				{
-					int num2 = reader.ReadInt32();
-					EquipBase equipBase2 = GProtocol.equipMgr.FindEquip(num2);
-					if (equipBase2 != null)
+					int srcEquipUID = reader.ReadInt32();
+					EquipBase srcEquipBase = GProtocol.equipMgr.FindEquip(srcEquipUID);
+					if (srcEquipBase != null)
 					{
-						_eqInfo.AddDelItemID(equipBase2.itemID);
+						_eqInfo.AddDelItemID(srcEquipBase.itemID);
 					}
-					GProtocol.equipMgr.RemoveEquip(num2);
+					GProtocol.equipMgr.RemoveEquip(srcEquipUID);
 				}
-				byte b3 = reader.ReadByte();
-				for (int j = 0; j < b3; j++)
+				byte itemCount = reader.ReadByte();
+				for (int j = 0; j < itemCount; j++)
 				{
-					int num3 = reader.ReadInt32();
-					int num4 = reader.ReadInt32();
+					int invenUid = reader.ReadInt32();
+					int stack = reader.ReadInt32();
 					ItemData itemData;
-					if (GProtocol.itemMgr.GetItemByUniqueID(num3, out itemData))
+					if (GProtocol.itemMgr.GetItemByUniqueID(invenUid, out itemData))
 					{
 						// The number of units consumed is the old stack minus the new stack. For
 						// example, 10 held and 7 remaining records 3 deleted IDs, and this must
 						// happen before ChangeItemCount overwrites the stack.
-						int num5 = itemData.nStackCount - num4;
-						for (int k = 0; k < num5; k++)
+						int usedCount = itemData.nStackCount - stack;
+						for (int k = 0; k < usedCount; k++)
 						{
 							_eqInfo.AddDelItemID(itemData.nItemID);
 						}
 					}
-					GProtocol.itemMgr.ChangeItemCount(num3, num4);
+					GProtocol.itemMgr.ChangeItemCount(invenUid, stack);
 				}
-				byte b4 = reader.ReadByte();
-				for (int l = 0; l < b4; l++)
+				byte packCount = reader.ReadByte();
+				for (int l = 0; l < packCount; l++)
 				{
-					int num6 = reader.ReadInt32();
-					int num7 = reader.ReadInt32();
+					int invenUid = reader.ReadInt32();
+					int stack = reader.ReadInt32();
 					ItemData itemData = null;
-					if (GProtocol.itemMgr.GetItemByUniqueID(num6, out itemData))
+					if (GProtocol.itemMgr.GetItemByUniqueID(invenUid, out itemData))
 					{
 						// The pack count consumed is computed the same way, before the stack is
 						// updated.
-						int stackCount = itemData.nStackCount - num7;
+						int stackCount = itemData.nStackCount - stack;
 						_eqInfo.AddCardPack(itemData.nItemID, stackCount);
 					}
-					GProtocol.itemMgr.ChangeItemCount(num6, num7);
+					GProtocol.itemMgr.ChangeItemCount(invenUid, stack);
 				}
-				int num8 = reader.ReadInt32();
+				int newExp = reader.ReadInt32();
 				if (equipBase != null)
 				{
 					// The gained exp is the new total minus the old. For example, 1200 received
 					// over 900 held reports 300.
-					_eqInfo.rewardExp = num8 - equipBase.exp;
-					equipBase.SetExp(num8);
+					_eqInfo.rewardExp = newExp - equipBase.exp;
+					equipBase.SetExp(newExp);
 					_eqInfo.SetEquipBase(equipBase);
 				}
 				break;
@@ -968,11 +968,11 @@ namespace Net
 			default:
 				Debug.LogErrorFormat("#Network : OnRecv_A_EQUIP_EXPUP Error {0}", new object[]
 				{
-					b
+					result
 				});
 				break;
 			}
-			return new Result(b);
+			return new Result(result);
 		}
 
 		public static Result OnSend_R_EQUIP_ENCHANT(int eqUID, List<TranscendItemInfo> srcItems)
