@@ -144,10 +144,10 @@ namespace Net
                             case 1: reward.SetComboItem(itemNo, itemCnt); break;
                         }
                     }
-                    double playTime1 = reader.ReadDouble();
-                    double playTime2 = reader.ReadDouble();
+                    double playSeconds = reader.ReadDouble();
+                    double loadSeconds = reader.ReadDouble();
                     info.result = matchResult;
-                    info.SetPlayTime(playTime1, playTime2);
+                    info.SetPlayTime(playSeconds, loadSeconds);
                     Debug.LogWarningFormat("Reguler Season : playTime minute {0}", info.playTime.TotalMinutes);
 
                     byte decoCount = reader.ReadByte();
@@ -657,16 +657,16 @@ namespace Net
                 // Stat rows are expected to be grouped by player. The last lookup is cached, and
                 // -1 forces a lookup on the first row. `player` still holds the final ranker from
                 // the loop above, so the ID check is what triggers the first lookup.
-                int playerUID2 = -1;
+                int cachedPlayerUID = -1;
                 for (int i = reader.ReadByte(), j = 0; j < i; ++j)
                 {
                     int playerID = reader.ReadInt32();
                     int statIndex = reader.ReadByte();
                     int statLevel = reader.ReadByte();
-                    if (player == null || playerUID2 != playerID)
+                    if (player == null || cachedPlayerUID != playerID)
                     {
                         var derbyPlayer = sHRDerbyMgr.players.GetPlayer(playerID);
-                        playerUID2 = playerID;
+                        cachedPlayerUID = playerID;
                         player = (derbyPlayer != null) ? derbyPlayer.player : null;
                     }
                     if (player != null)
@@ -842,8 +842,8 @@ namespace Net
                         }
                     }
                 }
-                int playerUID2 = -1;
-                PlayerBase player2 = null;
+                int cachedPlayerUID = -1;
+                PlayerBase cachedPlayer = null;
                 for (int i = reader.ReadByte(), j = 0; j < i; ++j)
                 {
                     int playerID = reader.ReadInt32();
@@ -851,17 +851,17 @@ namespace Net
                     int statLevel = reader.ReadByte();
                     // The cache is updated on every lookup. A missing player ends
                     // parsing with 1002 and leaves the remaining rows unread.
-                    if (playerUID2 != playerID || player2 == null)
+                    if (cachedPlayerUID != playerID || cachedPlayer == null)
                     {
                         var derbyPlayer = hrDerbyPlayers.GetPlayer(playerID);
-                        playerUID2 = playerID;
-                        player2 = (derbyPlayer != null) ? derbyPlayer.player : null;
+                        cachedPlayerUID = playerID;
+                        cachedPlayer = (derbyPlayer != null) ? derbyPlayer.player : null;
                     }
-                    if (player2 == null)
+                    if (cachedPlayer == null)
                     {
                         return new Result(0, 1002);
                     }
-                    player2.trainingStatus.Set((PlayerAddStat)statIndex, statLevel);
+                    cachedPlayer.trainingStatus.Set((PlayerAddStat)statIndex, statLevel);
                 }
                 seasonMgr.OnStatus(SeasonStatus.HRDerbyStart);
             }
