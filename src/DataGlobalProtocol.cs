@@ -658,14 +658,14 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
                 nTotalReleaseReturn += releaseData.releaseReturn;
             }
 
-            PlayerBase player0 = Singleton<CardManager>.Inst.FindCard(uIDs[0]);
+            PlayerBase firstPlayer = Singleton<CardManager>.Inst.FindCard(uIDs[0]);
             string strMsg = string.Empty;
             // With several cards, the first card is named and the rest are counted. Selecting 3
             // shows the first name plus 2 more.
             if (1 < uIDs.Count)
-                strMsg = string.Format(Manage.Utility.GetString(929225), Card.Utility.GetYearText(player0.playerData), player0.name, uIDs.Count - 1);
+                strMsg = string.Format(Manage.Utility.GetString(929225), Card.Utility.GetYearText(firstPlayer.playerData), firstPlayer.name, uIDs.Count - 1);
             else
-                strMsg = string.Format(Manage.Utility.GetString(929224), Card.Utility.GetYearText(player0.playerData), player0.name);
+                strMsg = string.Format(Manage.Utility.GetString(929224), Card.Utility.GetYearText(firstPlayer.playerData), firstPlayer.name);
 
             MessageBoxUI.Open(MsgType.OkCancel, OnMsgPlayerRelease, NotiType.Notification, string.Empty, strMsg, string.Empty, string.Empty,
                               -1, nTotalReleaseReturn, -1, -1);
@@ -685,12 +685,12 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
         {
             if (null != players && 0 < players.Count)
             {
-                PlayerBase player0 = players[0];
+                PlayerBase firstPlayer = players[0];
                 string strMsg = string.Empty;
                 if (1 < players.Count)
-                    strMsg = Manage.Utility.GetStringFormat(929228, Card.Utility.GetYearText(player0.playerData), player0.name, players.Count - 1);
+                    strMsg = Manage.Utility.GetStringFormat(929228, Card.Utility.GetYearText(firstPlayer.playerData), firstPlayer.name, players.Count - 1);
                 else
-                    strMsg = Manage.Utility.GetStringFormat(929229, Card.Utility.GetYearText(player0.playerData), player0.name);
+                    strMsg = Manage.Utility.GetStringFormat(929229, Card.Utility.GetYearText(firstPlayer.playerData), firstPlayer.name);
 
                 MessageUI.Active(strMsg);
             }
@@ -859,13 +859,13 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
         if(res.isOK == true)
         {
             int firstDay = userBase.newDailyData.term;
-            int currentTime = userBase.newDailyData.mission_Current;
+            int currentStage = userBase.newDailyData.mission_Current;
             int userCase = userBase.newDailyData.userCase;
             // A notice is added only when the daily table has a row for the current term, user
             // case and mission step.
-            NewDailyMissionTBLData commebackMissionData = Singleton<NewDailyMissionTBL>.Inst.GetData(firstDay, userCase, currentTime);
+            NewDailyMissionTBLData commebackMissionData = Singleton<NewDailyMissionTBL>.Inst.GetData(firstDay, userCase, currentStage);
             if (commebackMissionData != null)
-                Singleton<MissionNoticeManager>.Inst.AddNewReturn(MissionNoticeType.eNewReturnMission, firstDay, userCase, currentTime);
+                Singleton<MissionNoticeManager>.Inst.AddNewReturn(MissionNoticeType.eNewReturnMission, firstDay, userCase, currentStage);
         }
     }
     //------------------------------------------------------------
