@@ -38,20 +38,20 @@ public class AuctionRegistUserPriceUI : UIBase
     /// </summary>
     public void SetPriceColor(long price, long unit)
     {
-        string str1 = Manage.Utility.GetMoneyText(price, false);
-        string str2 = Manage.Utility.GetMoneyText(unit, false);
+        string priceText = Manage.Utility.GetMoneyText(price, false);
+        string unitText = Manage.Utility.GetMoneyText(unit, false);
 
-        int strLength_1 = str1.Length;
-        int strLength_2 = str2.Length - 1;
+        int strLength_1 = priceText.Length;
+        int strLength_2 = unitText.Length - 1;
 
         int index = strLength_1 - strLength_2;
 
-        str1 = str1.Insert(index, string.Format("[{0}]", CustomColor.Color_07.ToString()));
+        priceText = priceText.Insert(index, string.Format("[{0}]", CustomColor.Color_07.ToString()));
         // This tag goes in at 0 after the first one, so the first index stays valid.
-        str1 = str1.Insert(0, string.Format("[{0}]", CustomColor.Color_12.ToString()));
+        priceText = priceText.Insert(0, string.Format("[{0}]", CustomColor.Color_12.ToString()));
 
-        UIUtil.SetLabel(label_Price, str1);
-        UIUtil.SetLabel(label_RePrice, str1);
+        UIUtil.SetLabel(label_Price, priceText);
+        UIUtil.SetLabel(label_RePrice, priceText);
     }
 
     void SetPrevPrice(long prevPrice)
