@@ -63,15 +63,15 @@ public class EventPopupUI : UIBase
 	private void ClearUI()
 	{
 		// Children are gathered first, so the destroy loop runs over a fixed set.
-		Transform[] array = new Transform[this.eventGrid.transform.childCount];
-		for (int i = 0; i < array.Length; i++)
+		Transform[] children = new Transform[this.eventGrid.transform.childCount];
+		for (int i = 0; i < children.Length; i++)
 		{
-			array[i] = this.eventGrid.transform.GetChild(i);
+			children[i] = this.eventGrid.transform.GetChild(i);
 		}
-		Transform[] array2 = array;
-		for (int j = 0; j < array2.Length; j++)
+		Transform[] childrenToDestroy = children;
+		for (int j = 0; j < childrenToDestroy.Length; j++)
 		{
-			Transform transform = array2[j];
+			Transform transform = childrenToDestroy[j];
 			UnityEngine.Object.DestroyObject(transform.gameObject);
 		}
 		// Clearing also hides this UI.
@@ -118,8 +118,8 @@ public class EventPopupUI : UIBase
 				}
 				else
 				{
-					GameObject gameObject = UIUtil.GetPrefab(this.eventGrid.gameObject, this.prefab_Event[e.events[i].eventType], false);
-					eventPopupItemUI = gameObject.GetComponent<EventPopupItemUI>();
+					GameObject eventItemObject = UIUtil.GetPrefab(this.eventGrid.gameObject, this.prefab_Event[e.events[i].eventType], false);
+					eventPopupItemUI = eventItemObject.GetComponent<EventPopupItemUI>();
 					gridCount++;
 				}
 				if (eventPopupItemUI != null)
@@ -155,8 +155,8 @@ public class EventPopupUI : UIBase
 			UIUtil.SetActive(this.prefab_Enchant[0], true);
 			EventPopupData data = new EventPopupData();
 			data.eventType = 1;
-			EventPopupItemUI component = this.prefab_Enchant[data.eventCategory].GetComponent<EventPopupItemUI>();
-			component.Adjust(data, false);
+			EventPopupItemUI enchantItemUI = this.prefab_Enchant[data.eventCategory].GetComponent<EventPopupItemUI>();
+			enchantItemUI.Adjust(data, false);
 		}
 		UIUtil.SetActive(this.goAttendence, Singleton<NoticeMarkManager>.Inst.GetActiveNoticeState(NoticeType.Attendance));
 		// ShowEvent fires at most once per opening, and only when bAuto is 0. OnClose resets this.
