@@ -69,8 +69,8 @@ public class SynergyListItemUI : UIBase
 	/// </summary>
 	private void SetSynergyInfo(SynergyData data, bool bActive = false)
 	{
-		string str = string.Format(Manage.Utility.GetString((!bActive) ? 925416 : 925417), data.playerCount, data.lstCount);
-		UIUtil.SetLabel(this.label_CurInfo, str, null);
+		string countText = string.Format(Manage.Utility.GetString((!bActive) ? 925416 : 925417), data.playerCount, data.lstCount);
+		UIUtil.SetLabel(this.label_CurInfo, countText, null);
 	}
 
 	/// <summary>
