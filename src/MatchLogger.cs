@@ -79,19 +79,19 @@ public class SeasonMatchLogData : MatchLogUtil, IMatchLogData
 	{
 		get
 		{
-			string str = string.Empty;
+			string levelName = string.Empty;
 			switch (seasonLevel)
 			{
-			case 1: str = "스프링 캠프"; break;
-			case 2: str = "비기너"; break;
-			case 3: str = "아마추어"; break;
-			case 4: str = "프로"; break;
-			case 5: str = "올스타"; break;
-			case 6: str = "월드 클래스"; break;
-			case 7: str = "스페셜"; break;
-			case 8: str = "마스터"; break;
+			case 1: levelName = "스프링 캠프"; break;
+			case 2: levelName = "비기너"; break;
+			case 3: levelName = "아마추어"; break;
+			case 4: levelName = "프로"; break;
+			case 5: levelName = "올스타"; break;
+			case 6: levelName = "월드 클래스"; break;
+			case 7: levelName = "스페셜"; break;
+			case 8: levelName = "마스터"; break;
 			}
-			return str;
+			return levelName;
 		}
 	}
 	/// <summary>
