@@ -120,8 +120,8 @@ public class ClubOccupyClubHistoryUI : UIBase, IState
 			string stringFormat = Manage.Utility.GetStringFormat(970608, Manage.Utility.GetMoneyText(_point));
 			// A rank of zero or below means the club is unranked on that field and shows a
 			// placeholder string instead of a number.
-			string text = (0 >= _rank) ? Manage.Utility.GetString(970616) : Manage.Utility.GetStringFormat(970610, _rank);
-			return string.Format("{0}/{1}", stringFormat, text);
+			string rankText = (0 >= _rank) ? Manage.Utility.GetString(970616) : Manage.Utility.GetStringFormat(970610, _rank);
+			return string.Format("{0}/{1}", stringFormat, rankText);
 		}
 	}
 
@@ -301,14 +301,14 @@ public class ClubOccupyClubHistoryUI : UIBase, IState
 		// Users with a key of zero or below are skipped, so the shown rank index may leave gaps.
 		if (user.userKey > 0)
 		{
-			GameObject gameObject = this.goPool.AddChild(this.uiGrid.gameObject);
-			if (null != gameObject)
+			GameObject itemObject = this.goPool.AddChild(this.uiGrid.gameObject);
+			if (null != itemObject)
 			{
-				ClubHistoryRankItemUI component = gameObject.GetComponent<ClubHistoryRankItemUI>();
-				if (null != component)
+				ClubHistoryRankItemUI rankItemUI = itemObject.GetComponent<ClubHistoryRankItemUI>();
+				if (null != rankItemUI)
 				{
-					component.Init();
-					component.Apply(user, idx);
+					rankItemUI.Init();
+					rankItemUI.Apply(user, idx);
 				}
 			}
 		}
@@ -319,14 +319,14 @@ public class ClubOccupyClubHistoryUI : UIBase, IState
 		// Records with no club key are skipped, which also covers an unset winner record.
 		if (record.clubBase.clubKey > 0)
 		{
-			GameObject gameObject = this.goPool.AddChild(this.uiGrid.gameObject);
-			if (null != gameObject)
+			GameObject itemObject = this.goPool.AddChild(this.uiGrid.gameObject);
+			if (null != itemObject)
 			{
-				ClubHistoryRankItemUI component = gameObject.GetComponent<ClubHistoryRankItemUI>();
-				if (null != component)
+				ClubHistoryRankItemUI rankItemUI = itemObject.GetComponent<ClubHistoryRankItemUI>();
+				if (null != rankItemUI)
 				{
-					component.Init();
-					component.Apply(record);
+					rankItemUI.Init();
+					rankItemUI.Apply(record);
 				}
 			}
 		}
