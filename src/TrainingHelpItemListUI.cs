@@ -198,10 +198,10 @@ public class TrainingHelpItemListUI : UIBase
 		this.helpItemUIs = new List<TrainingHelpItemUI>();
 		for (int i = 0; i < count; i++)
 		{
-			GameObject gameObject = this.goPool.AddChild(this.uiGrid.gameObject);
-			if (null != gameObject)
+			GameObject itemObject = this.goPool.AddChild(this.uiGrid.gameObject);
+			if (null != itemObject)
 			{
-				this.helpItemUIs.Add(gameObject.GetComponent<TrainingHelpItemUI>());
+				this.helpItemUIs.Add(itemObject.GetComponent<TrainingHelpItemUI>());
 			}
 		}
 		this.uiScroll.ResetPosition();
