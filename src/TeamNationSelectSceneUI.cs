@@ -76,9 +76,9 @@ public class TeamNationSelectSceneUI : UIBase
 		this.pool.Remove(this.Grid.gameObject);
 		for (int i = 0; i < teamNationBycontinent.Count; i++)
 		{
-			GameObject gameObject = this.pool.AddChild(this.Grid.gameObject);
-			gameObject.GetComponent<NationItemUI>().Apply(teamNationBycontinent[i]);
-			gameObject.GetComponent<NationItemUI>().onclick = new System.Action<int>(this.OnSelectNation);
+			GameObject nationItem = this.pool.AddChild(this.Grid.gameObject);
+			nationItem.GetComponent<NationItemUI>().Apply(teamNationBycontinent[i]);
+			nationItem.GetComponent<NationItemUI>().onclick = new System.Action<int>(this.OnSelectNation);
 		}
 		this.scroll.ResetPosition();
 		this.Grid.Reposition();
