@@ -192,13 +192,13 @@ public class TrainingListItemUI : UIBase
 	{
 		if (null == this.selectedPlayer)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.cardPrefab);
-			gameObject.transform.parent = this.cardPos.transform;
-			gameObject.transform.localPosition = Vector3.zero;
-			gameObject.transform.localScale = Vector3.one;
-			if (null != gameObject)
+			GameObject cardObject = UnityEngine.Object.Instantiate<GameObject>(this.cardPrefab);
+			cardObject.transform.parent = this.cardPos.transform;
+			cardObject.transform.localPosition = Vector3.zero;
+			cardObject.transform.localScale = Vector3.one;
+			if (null != cardObject)
 			{
-				this.selectedPlayer = gameObject.GetComponent<PlayerCardUI>();
+				this.selectedPlayer = cardObject.GetComponent<PlayerCardUI>();
 				if (null != this.selectedPlayer)
 				{
 					this.selectedPlayer.onPressEvent = new PlayerCardUI.dgOnClickCard(this.OnPlayerDetail);
