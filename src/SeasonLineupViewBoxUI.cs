@@ -122,10 +122,10 @@ public class SeasonLineupViewBoxUI : LineupViewGroupUI
 		{
 			this.groupPlayerList.uiObject.onClickCard = new dgOnUIEventArg1(this.OnClickPlayer);
 		}
-		BoxBaseFrameUI component = base.GetComponent<BoxBaseFrameUI>();
-		if (null != component)
+		BoxBaseFrameUI frameUI = base.GetComponent<BoxBaseFrameUI>();
+		if (null != frameUI)
 		{
-			component.SetTitleString(900169);
+			frameUI.SetTitleString(900169);
 		}
 		// Static labels are set once here; Apply and the refreshes only touch the data-driven
 		// labels.
