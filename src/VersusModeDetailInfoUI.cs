@@ -362,9 +362,9 @@ public class VersusModeDetailInfoUI : UIBase, IVersusMode
 						UIUtil.SetActive(this.toggle_Innings[i].gameObject, (data.isShow == 0 ? false : true));
 					}
 				}
-				UIGrid component = GameObjectUtil.FindChildByName(this.goActionGroup, "RuleTypeGroup").GetComponent<UIGrid>();
+				UIGrid ruleTypeGrid = GameObjectUtil.FindChildByName(this.goActionGroup, "RuleTypeGroup").GetComponent<UIGrid>();
 				// Hiding toggles leaves holes, so the grid is re-laid out on its next update.
-				component.repositionNow = true;
+				ruleTypeGrid.repositionNow = true;
 			}
 		}
 
