@@ -71,10 +71,10 @@ public class VersusModeRankListUI : UIBase
 			GameObject _goSelf = this.goPool.AddChild(this.uiGrid.gameObject);
 			if (_goSelf != null)
 			{
-				VersusModeWeeklyRankItemUI component = _goSelf.GetComponent<VersusModeWeeklyRankItemUI>();
-				if (null != component)
+				VersusModeWeeklyRankItemUI rankItemUI = _goSelf.GetComponent<VersusModeWeeklyRankItemUI>();
+				if (null != rankItemUI)
 				{
-					component.Apply(userRank);
+					rankItemUI.Apply(userRank);
 				}
 			}
 			// Runs after each row is added, so the grid is laid out once per row rather than once
