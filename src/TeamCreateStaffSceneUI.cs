@@ -77,10 +77,10 @@ public class TeamCreateStaffSceneUI : UIBase
 		StringUIs.SetLabel(this.unit_strings, 2, 920052, null);
 		StringUIs.SetLabel(this.unit_strings, 3, 920026, null);
 		StringUIs.SetLabel(this.unit_strings, 4, 920013, null);
-		TeamCreateStaffSceneUI.StaffSlotUI[] array = this.unit_staffs;
-		for (int i = 0; i < array.Length; i++)
+		TeamCreateStaffSceneUI.StaffSlotUI[] staffSlots = this.unit_staffs;
+		for (int i = 0; i < staffSlots.Length; i++)
 		{
-			TeamCreateStaffSceneUI.StaffSlotUI staffSlotUI = array[i];
+			TeamCreateStaffSceneUI.StaffSlotUI staffSlotUI = staffSlots[i];
 			if (staffSlotUI != null)
 			{
 				staffSlotUI.Init();
@@ -90,10 +90,10 @@ public class TeamCreateStaffSceneUI : UIBase
 
 	public override void Clear()
 	{
-		TeamCreateStaffSceneUI.StaffSlotUI[] array = this.unit_staffs;
-		for (int i = 0; i < array.Length; i++)
+		TeamCreateStaffSceneUI.StaffSlotUI[] staffSlots = this.unit_staffs;
+		for (int i = 0; i < staffSlots.Length; i++)
 		{
-			TeamCreateStaffSceneUI.StaffSlotUI staffSlotUI = array[i];
+			TeamCreateStaffSceneUI.StaffSlotUI staffSlotUI = staffSlots[i];
 			if (staffSlotUI != null)
 			{
 				staffSlotUI.Clear();
@@ -112,10 +112,10 @@ public class TeamCreateStaffSceneUI : UIBase
 	{
 		this.onBack = onBack;
 		this.onNext = onNext;
-		TeamCreateStaffSceneUI.StaffSlotUI[] array = this.unit_staffs;
-		for (int i = 0; i < array.Length; i++)
+		TeamCreateStaffSceneUI.StaffSlotUI[] staffSlots = this.unit_staffs;
+		for (int i = 0; i < staffSlots.Length; i++)
 		{
-			TeamCreateStaffSceneUI.StaffSlotUI staffSlotUI = array[i];
+			TeamCreateStaffSceneUI.StaffSlotUI staffSlotUI = staffSlots[i];
 			if (staffSlotUI != null)
 			{
 				// A slot with no created card is left as it is and is not hidden, because Apply is
