@@ -268,25 +268,25 @@ public class EquipmentPlayerSelectPlayerInfoUI : UIBase
 	private ItemUnitEx[] GetItemUnitList(PlayerBase playerBase)
 	{
 		List<EquipUnit> equipList = playerBase.GetEquipList();
-		ItemUnitEx[] array = new ItemUnitEx[6];
-		Array.Clear(array, 0, 6);
+		ItemUnitEx[] itemUnits = new ItemUnitEx[6];
+		Array.Clear(itemUnits, 0, 6);
 		if (0 >= equipList.Count)
 		{
-			return array;
+			return itemUnits;
 		}
 		for (int i = 0; i < 6; i++)
 		{
 			for (int j = 0; j < equipList.Count; j++)
 			{
-				// The array[i] == null check keeps the first match in list order, so if two items
+				// The itemUnits[i] == null check keeps the first match in list order, so if two items
 				// share a type the later one is ignored.
-				if (EquipListTBL.IsMatchType(i, equipList[j].equipData.uniqueID) && array[i] == null)
+				if (EquipListTBL.IsMatchType(i, equipList[j].equipData.uniqueID) && itemUnits[i] == null)
 				{
-					array[i] = equipList[j].itemUnit;
+					itemUnits[i] = equipList[j].itemUnit;
 				}
 			}
 		}
-		return array;
+		return itemUnits;
 	}
 
 	private EquipUnit[] GetEquipUnitList(PlayerBase playerBase)
@@ -294,23 +294,23 @@ public class EquipmentPlayerSelectPlayerInfoUI : UIBase
 		List<EquipUnit> equipList = playerBase.GetEquipList();
 		// Has one fixed position for each of the six types; a slot with no item stays null, and an
 		// empty list gives all six as null.
-		EquipUnit[] array = new EquipUnit[6];
-		Array.Clear(array, 0, 6);
+		EquipUnit[] equipUnits = new EquipUnit[6];
+		Array.Clear(equipUnits, 0, 6);
 		if (0 >= equipList.Count)
 		{
-			return array;
+			return equipUnits;
 		}
 		for (int i = 0; i < 6; i++)
 		{
 			for (int j = 0; j < equipList.Count; j++)
 			{
-				if (EquipListTBL.IsMatchType(i, equipList[j].equipData.uniqueID) && array[i] == null)
+				if (EquipListTBL.IsMatchType(i, equipList[j].equipData.uniqueID) && equipUnits[i] == null)
 				{
-					array[i] = equipList[j];
+					equipUnits[i] = equipList[j];
 				}
 			}
 		}
-		return array;
+		return equipUnits;
 	}
 
 	private void OnEquipExpUp(EquipBase equipBase)
