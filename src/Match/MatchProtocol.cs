@@ -1593,24 +1593,24 @@ namespace Match
             E_PLAYER_POSITION player = (E_PLAYER_POSITION)(10 + uiPosition);
             E_RUN_STATE runState = (E_RUN_STATE)reader.ReadByte();
 
-            Player array = gameMgr.playerMgr.GetPlayer(player);
-            if (array != null && array.aiAttack != null)
+            Player runner = gameMgr.playerMgr.GetPlayer(player);
+            if (runner != null && runner.aiAttack != null)
             {
                 // Returning to a base and running to a base both set the same safe base. Home
                 // counts as base 4.
                 switch (runState)
                 {
-                    case E_RUN_STATE.Return1B: array.aiAttack.safeBase = 1; break;
-                    case E_RUN_STATE.Return2B: array.aiAttack.safeBase = 2; break;
-                    case E_RUN_STATE.Return3B: array.aiAttack.safeBase = 3; break;
-                    case E_RUN_STATE.RunTo1B: array.aiAttack.safeBase = 1; break;
-                    case E_RUN_STATE.RunTo2B: array.aiAttack.safeBase = 2; break;
-                    case E_RUN_STATE.RunTo3B: array.aiAttack.safeBase = 3; break;
-                    case E_RUN_STATE.RunToH: array.aiAttack.safeBase = 4; break;
+                    case E_RUN_STATE.Return1B: runner.aiAttack.safeBase = 1; break;
+                    case E_RUN_STATE.Return2B: runner.aiAttack.safeBase = 2; break;
+                    case E_RUN_STATE.Return3B: runner.aiAttack.safeBase = 3; break;
+                    case E_RUN_STATE.RunTo1B: runner.aiAttack.safeBase = 1; break;
+                    case E_RUN_STATE.RunTo2B: runner.aiAttack.safeBase = 2; break;
+                    case E_RUN_STATE.RunTo3B: runner.aiAttack.safeBase = 3; break;
+                    case E_RUN_STATE.RunToH: runner.aiAttack.safeBase = 4; break;
                 }
 
                 // The runner is snapped straight to the safe base, with no run animation.
-                array.SetPosition(Utility.GetBasePos(array.aiAttack.safeBase));
+                runner.SetPosition(Utility.GetBasePos(runner.aiAttack.safeBase));
             }
         }
 
