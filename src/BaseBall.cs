@@ -190,7 +190,7 @@ public class BaseBall : MonoBehaviour
 		// Trail
 		if (isTrail)
 		{
-            bool b = true;
+            bool canSwitchTrail = true;
 
             // Ptl End
             if (fTimePtlEnd > 0f)
@@ -203,13 +203,13 @@ public class BaseBall : MonoBehaviour
                 }
                 else
                 {
-                    b = false;
+                    canSwitchTrail = false;
                 }
             }
 
             // Trails are switched only after the particle window ends, so the trail and the hit
             // particles never start in the same frame.
-            if( b )
+            if( canSwitchTrail )
             { 
 			    GameObject goHit = GetHitTrail();
 			    GameObject goPitch = GetPitchTrail();
