@@ -346,8 +346,8 @@ public class MatchActionScoreBoardUI : UIBase, IGameStateUI
 
         if (item_Innings != null)
         {
-            bool b = gameScore.inningType == InningType.Top ? true : false;
-            item_Innings.Apply(gameScore.inning, b, gameInfo.ballCount, gameInfo.strikeCount, gameInfo.outCount);
+            bool isTop = gameScore.inningType == InningType.Top ? true : false;
+            item_Innings.Apply(gameScore.inning, isTop, gameInfo.ballCount, gameInfo.strikeCount, gameInfo.outCount);
         }
 
         if (item_Bases != null)
@@ -365,8 +365,8 @@ public class MatchActionScoreBoardUI : UIBase, IGameStateUI
     {
         if (item_Innings != null)
         {
-            bool b = gameScore.inningType == InningType.Top ? true : false;
-            item_Innings.Apply(gameScore.inning, b, gameInfo.ballCount, gameInfo.strikeCount, gameInfo.outCount);
+            bool isTop = gameScore.inningType == InningType.Top ? true : false;
+            item_Innings.Apply(gameScore.inning, isTop, gameInfo.ballCount, gameInfo.strikeCount, gameInfo.outCount);
         }
 
         if (item_Bases != null)
