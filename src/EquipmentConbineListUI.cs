@@ -379,20 +379,20 @@ public class EquipmentConbineListUI : UIBase
     /// </summary>
     void SetEmptyDesc(EquipUpgrade.SetInfo setInfo)
     {
-        bool b = true;
+        bool isEmpty = true;
         if (null != itemListDatas && 0 < itemListDatas.Count)
         {
             foreach (var item in itemListDatas)
             {
                 if (Equip.Utility.IsFilter(setInfo, item))
                 {
-                    b = false;
+                    isEmpty = false;
                     break;
                 }
             }
         }
 
-        UIUtil.SetActive(label_EmptyDesc, b);
+        UIUtil.SetActive(label_EmptyDesc, isEmpty);
         UIUtil.SetLabel(label_EmptyDesc, 932151);
     }
 
