@@ -561,9 +561,9 @@ namespace Net
 						int slotidx		=reader.ReadByte();
 						int uniqueID	= reader.ReadInt32();
 						byte btFlag		= reader.ReadByte();
-						bool flag		= btFlag <= 0 ? false : true;
+						bool isDefault		= btFlag <= 0 ? false : true;
 
-						roster.ApplyLineup(slotidx, (PlayerPosition)pos, cardMgr.FindCard(uniqueID), flag);
+						roster.ApplyLineup(slotidx, (PlayerPosition)pos, cardMgr.FindCard(uniqueID), isDefault);
                     }
 					userBase.InitPrevExchange();
 					// The value read into currPoint is applied as cash.
