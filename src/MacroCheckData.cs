@@ -86,8 +86,8 @@ public class MacroCheckData
             string label = listPrevName[rand];
             listSelectName.Add(label);
 
-            int num = listPrevNo[rand];
-            listSelectNo.Add(num);
+            int padNo = listPrevNo[rand];
+            listSelectNo.Add(padNo);
 
             // Values are removed rather than indexes; the pool entries are unique, so this removes
             // the drawn item.
