@@ -64,12 +64,12 @@ public class RealRecord : IRecord
             // Adds 0.01 before truncating so that float error does not push a third down, e.g.
             // 6.6666 * 3 = 19.9998 becomes 20, not 19.
             int result = (int)(Inning * 3 + 0.01); // 오차범위로 0.01
-            int a = result / 3;
-            int b = result % 3;
+            int wholeInnings = result / 3;
+            int thirds = result % 3;
             // Example: 20 thirds gives "6 2/3", 18 gives "6", and 2 gives "2/3".
-            if (b == 0) { return a.ToString(); }
-            if (0 < a) { return string.Format("{0} {1}/3", a.ToString(), b.ToString()); }
-            return string.Format("{0}/3", b.ToString());
+            if (thirds == 0) { return wholeInnings.ToString(); }
+            if (0 < wholeInnings) { return string.Format("{0} {1}/3", wholeInnings.ToString(), thirds.ToString()); }
+            return string.Format("{0}/3", thirds.ToString());
         }
     }
 
