@@ -184,17 +184,17 @@ public class UITweenMenuGx : MonoBehaviour
         if (go == null || list == null)
             return;
 
-        UITweenMenuGx component = go.GetComponent<UITweenMenuGx>();
-        if (component == null)
+        UITweenMenuGx tweenMenu = go.GetComponent<UITweenMenuGx>();
+        if (tweenMenu == null)
         {
-            component = go.AddComponent<UITweenMenuGx>();
+            tweenMenu = go.AddComponent<UITweenMenuGx>();
         }
-        if (component != null)
+        if (tweenMenu != null)
         {
-            component.itemList = list;
-            component.onFinish = onFinish;
-            component.Initialize(bSpace);
-            component.Play(bOpen);
+            tweenMenu.itemList = list;
+            tweenMenu.onFinish = onFinish;
+            tweenMenu.Initialize(bSpace);
+            tweenMenu.Play(bOpen);
         }
     }
 
