@@ -110,11 +110,11 @@ public class ClubCreateBoxEmblemUI : UIBase, ClubCreateBoxUI.IState
 
         unit_IconList.RemoveAll();
 
-        List<EmblemDesignData> list = ClubEmblemDesignTBL.GetList();
+        List<EmblemDesignData> designs = ClubEmblemDesignTBL.GetList();
 
-        for (int i = 0; i < list.Count; ++i)
+        for (int i = 0; i < designs.Count; ++i)
         {
-            EmblemDesignData data = list[i];
+            EmblemDesignData data = designs[i];
             if (data == null) continue;
 
             ClubCreateBoxEmblemListItemUI item = unit_IconList.AddItem<ClubCreateBoxEmblemListItemUI>();
@@ -139,20 +139,20 @@ public class ClubCreateBoxEmblemUI : UIBase, ClubCreateBoxUI.IState
 
         // Each icon has its own list of allowed colour IDs; without a list the colour list stays
         // empty.
-        ClubEmblemColorListData list = ClubEmblemColorListTBL.GetList(iconID);
-        if (list == null) return;
+        ClubEmblemColorListData colorIDs = ClubEmblemColorListTBL.GetList(iconID);
+        if (colorIDs == null) return;
 
-        for (int i = 0; i < list.Count; ++i)
+        for (int i = 0; i < colorIDs.Count; ++i)
         {
             ClubCreateBoxEmblemListItemUI item = unit_ColorList.AddItem<ClubCreateBoxEmblemListItemUI>();
             if (item != null)
             {
-                EmblemBackColorData data = ClubEmblemBackColorTBL.GetData(list[i]);
+                EmblemBackColorData data = ClubEmblemBackColorTBL.GetData(colorIDs[i]);
                 item.Apply(data);
                 item.onClickAction = OnColorAction;
                 // Colours are matched by list entry, so a colour ID the new icon does not offer
                 // leaves nothing selected.
-                item.SetValue((list[i] == colorID) ? true : false);
+                item.SetValue((colorIDs[i] == colorID) ? true : false);
             }
         }
     }
