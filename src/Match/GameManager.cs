@@ -2907,13 +2907,13 @@ namespace Match
             // Walks the candidates in dictionary order, subtracting each weight. The first
             // candidate that takes the roll below zero is chosen. With weights 20 and 40 and a
             // roll of 35, the first leaves 15, the second leaves -25, so the second is played.
-            foreach (KeyValuePair<int, List<IngameDirectionConditionData>> array in temp)
+            foreach (KeyValuePair<int, List<IngameDirectionConditionData>> candidate in temp)
             {
-                direction_Total_Probability -= array.Value[0].probability;
+                direction_Total_Probability -= candidate.Value[0].probability;
                 if (0 <= direction_Total_Probability)
                     continue;
 
-                targetList = array.Value;
+                targetList = candidate.Value;
                 break;
             }
 
