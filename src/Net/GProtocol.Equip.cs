@@ -21,49 +21,49 @@ namespace Net
 			// request lock.
 			Packet.Unlock(PROTOCOL_TYPE_CX.R_CLUB_OCCUPY_PARTYMATCH_INFO);
 			WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();//IResult
+			byte result = reader.ReadByte();//IResult
 			Club.OccupyMatch occupyMatch = new Club.OccupyMatch();
 			fieldIdx = reader.ReadByte();//点
 			stadiumID = reader.ReadInt32();
-			if (b == 0)//IResult OK
+			if (result == 0)//IResult OK
 			{
 				
-				byte b2 = reader.ReadByte();//是否队伍类型
+				byte sideFlag = reader.ReadByte();//是否队伍类型
 				// A zero side flag puts our club on the away side and the opponent on the home
 				// side; any other value puts our club at home.
-				Club.OccupyMatchClub occupyMatchClub = ((b2 == 0) ? occupyMatch.awayClub : occupyMatch.homeClub);//自己
-				Club.OccupyMatchClub occupyMatchClub2 = ((b2 == 0) ? occupyMatch.homeClub : occupyMatch.awayClub);//对手
+				Club.OccupyMatchClub myClub = ((sideFlag == 0) ? occupyMatch.awayClub : occupyMatch.homeClub);//自己
+				Club.OccupyMatchClub opponentClub = ((sideFlag == 0) ? occupyMatch.homeClub : occupyMatch.awayClub);//对手
 				if (GProtocol.clubMgr.clubBase != null)
 				{
 					// Our own club data comes from the local club manager, not the packet. If
 					// clubBase is null here, the division write below has no local object to land
 					// on.
-					occupyMatchClub.clubBase = GProtocol.clubMgr.clubBase.Clone();
+					myClub.clubBase = GProtocol.clubMgr.clubBase.Clone();
 				}
-				occupyMatchClub.field.stadiumID = stadiumID;
-				occupyMatchClub.field.fieldIdx = fieldIdx;
-				occupyMatchClub.field.rank = reader.ReadByte();//排名
-				occupyMatchClub.party.fieldIdx = fieldIdx;
-				occupyMatchClub.party.matchIdx = reader.ReadInt32();//matchID
-				long num = reader.ReadInt64();//份额
+				myClub.field.stadiumID = stadiumID;
+				myClub.field.fieldIdx = fieldIdx;
+				myClub.field.rank = reader.ReadByte();//排名
+				myClub.party.fieldIdx = fieldIdx;
+				myClub.party.matchIdx = reader.ReadInt32();//matchID
+				long myOccupyPoint = reader.ReadInt64();//份额
 				// Share points go through SetOccupyPoint with the isMyClub flag rather than onto
 				// the club directly, so the match object can tell which side each total belongs
 				// to.
-				occupyMatch.SetOccupyPoint(num, occupyMatchClub.isMyClub);
-				occupyMatchClub.party.partyPoint.win = reader.ReadInt32();//胜
-				occupyMatchClub.party.partyPoint.draw = reader.ReadInt32();//平
-				occupyMatchClub.party.partyPoint.lose = reader.ReadInt32();//败
-				int num2 = reader.ReadInt32();//下次比赛时间
+				occupyMatch.SetOccupyPoint(myOccupyPoint, myClub.isMyClub);
+				myClub.party.partyPoint.win = reader.ReadInt32();//胜
+				myClub.party.partyPoint.draw = reader.ReadInt32();//平
+				myClub.party.partyPoint.lose = reader.ReadInt32();//败
+				int nextMatchTime = reader.ReadInt32();//下次比赛时间
 				
 				// A value of zero is what OnRecv_E_CLUB_OCCUPY_MATCH_END writes once every member
 				// has played, so zero here means no pending match.
-				occupyMatchClub.field.newMatchTime = num2;
-				occupyMatchClub.clubBase.division = reader.ReadByte();//联赛
+				myClub.field.newMatchTime = nextMatchTime;
+				myClub.clubBase.division = reader.ReadByte();//联赛
 				
-				byte b3 = reader.ReadByte();//成员数量
+				byte memberCount = reader.ReadByte();//成员数量
 				
 				// A byte counter matches the byte count field, so the loop runs at most 255 times.
-				for (byte b4 = 0; b4 < b3; b4 += 1)
+				for (byte i = 0; i < memberCount; i += 1)
 				{
 					OccupyUser occupyUser = new OccupyUser();
 					// Own members always start with blind info 0. Only opponent entries carry a
@@ -88,7 +88,7 @@ namespace Net
 						if (user != null)
 						{
 							occupyUser.CopyTo(user);
-							occupyMatchClub.party.users.Add(occupyUser);
+							myClub.party.users.Add(occupyUser);
 						}
 						else
 						{
@@ -100,59 +100,59 @@ namespace Net
 						}
 					}
 				}
-				occupyMatchClub2.field.stadiumID = stadiumID;
-				occupyMatchClub2.field.fieldIdx = fieldIdx;
-				occupyMatchClub2.clubBase.clubKey = reader.ReadInt32();//俱乐部UID
-				occupyMatchClub2.clubBase.division = reader.ReadByte();//联赛
-				occupyMatchClub2.clubBase.clubName = reader.ReadString();//名称
-				occupyMatchClub2.clubBase.emblemKey = reader.ReadInt32();//徽章UID
-				occupyMatchClub2.clubBase.emblem.stadiumID = reader.ReadInt32();//徽章体育场ID
-				occupyMatchClub2.clubBase.emblem.winCount = reader.ReadByte();//获胜数
-				occupyMatchClub2.clubBase.nationNO = reader.ReadByte();//国家NO
-				occupyMatchClub2.clubBase.level = reader.ReadByte();//Lvel
-				occupyMatchClub2.field.rank = reader.ReadByte();//排名
-				long num3 = reader.ReadInt64();//份额
-				occupyMatch.SetOccupyPoint(num3, occupyMatchClub2.isMyClub);
-				occupyMatchClub2.party.partyPoint.win = reader.ReadInt32();//胜
-				occupyMatchClub2.party.partyPoint.draw = reader.ReadInt32();//平
-				occupyMatchClub2.party.partyPoint.lose = reader.ReadInt32();//负
+				opponentClub.field.stadiumID = stadiumID;
+				opponentClub.field.fieldIdx = fieldIdx;
+				opponentClub.clubBase.clubKey = reader.ReadInt32();//俱乐部UID
+				opponentClub.clubBase.division = reader.ReadByte();//联赛
+				opponentClub.clubBase.clubName = reader.ReadString();//名称
+				opponentClub.clubBase.emblemKey = reader.ReadInt32();//徽章UID
+				opponentClub.clubBase.emblem.stadiumID = reader.ReadInt32();//徽章体育场ID
+				opponentClub.clubBase.emblem.winCount = reader.ReadByte();//获胜数
+				opponentClub.clubBase.nationNO = reader.ReadByte();//国家NO
+				opponentClub.clubBase.level = reader.ReadByte();//Lvel
+				opponentClub.field.rank = reader.ReadByte();//排名
+				long opponentOccupyPoint = reader.ReadInt64();//份额
+				occupyMatch.SetOccupyPoint(opponentOccupyPoint, opponentClub.isMyClub);
+				opponentClub.party.partyPoint.win = reader.ReadInt32();//胜
+				opponentClub.party.partyPoint.draw = reader.ReadInt32();//平
+				opponentClub.party.partyPoint.lose = reader.ReadInt32();//负
 				// Number of blind-off matches already spent against this club.
-				occupyMatchClub2.blindOpenCtn = reader.ReadByte();//消耗的解除比赛数
+				opponentClub.blindOpenCtn = reader.ReadByte();//消耗的解除比赛数
 				
-				byte b5 = reader.ReadByte();//成员数量
+				byte opponentMemberCount = reader.ReadByte();//成员数量
 				
-				for (byte b6 = 0; b6 < b5; b6 += 1)
+				for (byte i = 0; i < opponentMemberCount; i += 1)
 				{
-					OccupyUser occupyUser2 = new OccupyUser();
-					occupyUser2.fieldIdx = fieldIdx;
-					occupyUser2.slotIdx = reader.ReadByte();//位置ID
-					occupyUser2.userKey = reader.ReadInt32();//用户UID
-					occupyUser2.divisionNo = reader.ReadByte();//联赛
-					occupyUser2.userName = reader.ReadString();//用户名
-					occupyUser2.authLevel = (ClubMemberLevel)reader.ReadByte();//Level
-					occupyUser2.teamNO = reader.ReadByte();//模式ID
-					occupyUser2.nationNO = reader.ReadByte();//国家ID
-					occupyUser2.overall = reader.ReadByte();//etcLevel
-					occupyUser2.btBlindInfo = reader.ReadByte();//解除状态
-					occupyUser2.rewardPoint.win = reader.ReadInt32();//胜
-					occupyUser2.rewardPoint.draw = reader.ReadInt32();//平
-					occupyUser2.rewardPoint.lose = reader.ReadInt32();//负
+					OccupyUser opponentUser = new OccupyUser();
+					opponentUser.fieldIdx = fieldIdx;
+					opponentUser.slotIdx = reader.ReadByte();//位置ID
+					opponentUser.userKey = reader.ReadInt32();//用户UID
+					opponentUser.divisionNo = reader.ReadByte();//联赛
+					opponentUser.userName = reader.ReadString();//用户名
+					opponentUser.authLevel = (ClubMemberLevel)reader.ReadByte();//Level
+					opponentUser.teamNO = reader.ReadByte();//模式ID
+					opponentUser.nationNO = reader.ReadByte();//国家ID
+					opponentUser.overall = reader.ReadByte();//etcLevel
+					opponentUser.btBlindInfo = reader.ReadByte();//解除状态
+					opponentUser.rewardPoint.win = reader.ReadInt32();//胜
+					opponentUser.rewardPoint.draw = reader.ReadInt32();//平
+					opponentUser.rewardPoint.lose = reader.ReadInt32();//负
 					// Read only to advance the stream. The value is not stored.
 					int num4 = reader.ReadInt32();
-					occupyUser2.point.point = reader.ReadInt64();//份额
-					occupyUser2.point.win = reader.ReadInt32();//胜
-					occupyUser2.point.draw = reader.ReadInt32();//平
-					occupyUser2.point.lose = reader.ReadInt32();//败
-					occupyUser2.isMyUser = false;
+					opponentUser.point.point = reader.ReadInt64();//份额
+					opponentUser.point.win = reader.ReadInt32();//胜
+					opponentUser.point.draw = reader.ReadInt32();//平
+					opponentUser.point.lose = reader.ReadInt32();//败
+					opponentUser.isMyUser = false;
 					// Each opponent entry is tagged with the opponent club key read above, so that
 					// key must be read before this loop.
-					occupyUser2.clubKey = occupyMatchClub2.clubBase.clubKey;
-					occupyMatchClub2.party.users.Add(occupyUser2);
+					opponentUser.clubKey = opponentClub.clubBase.clubKey;
+					opponentClub.party.users.Add(opponentUser);
 				}
 				// Hands both sides to the manager in home/away order, whichever side is ours.
 				GProtocol.clubMgr.occupyMgr.matchInfo.Setting(occupyMatch.homeClub, occupyMatch.awayClub);
 			}
-			return new Result(b);
+			return new Result(result);
 		}
 
 		public static Result OnSend_R_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH(int stadiumID, int fieldIdx, int level, int matchCount)
@@ -187,29 +187,29 @@ namespace Net
 			Packet.Unlock(PROTOCOL_TYPE_CX.R_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH);
 			WaitingUI.Active(false, true, null);
 			partyMatchInfo = new GProtocol.LogOccupyPartyMatchInfo();
-			byte b = reader.ReadByte();//IResult
-            if (b == 0)//IResult OK
+			byte result = reader.ReadByte();//IResult
+            if (result == 0)//IResult OK
 			{
-				long num = reader.ReadInt64();//份额
-				int num2 = reader.ReadInt32();//Round
-				int num3 = reader.ReadInt32();//对手俱乐部UID
+				long clubPoint = reader.ReadInt64();//份额
+				int matchRound = reader.ReadInt32();//Round
+				int matchClubKey = reader.ReadInt32();//对手俱乐部UID
 				// A negative share value means the club balance is left unchanged. Zero and above
 				// overwrite it.
-				if (-1L < num)
+				if (-1L < clubPoint)
 				{
-					GProtocol.clubMgr.userClub.clubBase.SetClubPoint(num);
+					GProtocol.clubMgr.userClub.clubBase.SetClubPoint(clubPoint);
 				}
 				partyMatchInfo.stadiumAreaNo = GProtocol.clubMgr.mainInfo.currOccupy.fieldID;
 				partyMatchInfo.submitStadiumID = GProtocol.clubMgr.occupyMgr.submitStadiumID;
 				partyMatchInfo.clubKey = GProtocol.clubMgr.clubKey;
 				partyMatchInfo.submitTurnCount = GProtocol.occupyMgr.submitTurnCount;
-				partyMatchInfo.matchClubKey = num3;
-				partyMatchInfo.matchRound = num2;
+				partyMatchInfo.matchClubKey = matchClubKey;
+				partyMatchInfo.matchRound = matchRound;
 				// Taken after the SetClubPoint call above, so it shows the balance after this
 				// match was paid for.
 				partyMatchInfo.remainClubMoney = GProtocol.clubMgr.clubBase.clubPoint;
 			}
-			return new Result(b);
+			return new Result(result);
 		}
 
 		/// <summary>
@@ -231,16 +231,16 @@ namespace Net
 		public static Result OnRecv_E_CLUB_OCCUPY_BLIND_OFF(PacketRead reader, out int fieldIdx, out int slotIdx)
 		{
 			int num = reader.ReadInt32();
-			int num2 = reader.ReadInt32();
+			int matchIdx = reader.ReadInt32();
 			fieldIdx = reader.ReadByte();//点
 			slotIdx = reader.ReadByte();//位置ID
-			bool flag = GProtocol.clubMgr.occupyMgr.matchInfo.IsHomeTeam();
-			OccupyMatchClub occupyMatchClub = (flag ? GProtocol.clubMgr.occupyMgr.matchInfo.homeClub : GProtocol.clubMgr.occupyMgr.matchInfo.awayClub);
-			if (GProtocol.occupyMgr.matchInfo.userClub != null && GProtocol.occupyMgr.matchInfo.userClub.party.matchIdx == num2)
+			bool isHomeTeam = GProtocol.clubMgr.occupyMgr.matchInfo.IsHomeTeam();
+			OccupyMatchClub occupyMatchClub = (isHomeTeam ? GProtocol.clubMgr.occupyMgr.matchInfo.homeClub : GProtocol.clubMgr.occupyMgr.matchInfo.awayClub);
+			if (GProtocol.occupyMgr.matchInfo.userClub != null && GProtocol.occupyMgr.matchInfo.userClub.party.matchIdx == matchIdx)
 			{
 				// The refresh targets the side opposite our own club, meaning the opponent's slot
 				// is revealed, with state 0.
-				GProtocol.clubMgr.occupyMgr.matchInfo.Refresh_UserInfo(flag ? GProtocol.clubMgr.occupyMgr.matchInfo.awayClub : GProtocol.clubMgr.occupyMgr.matchInfo.homeClub, fieldIdx, slotIdx, 0);
+				GProtocol.clubMgr.occupyMgr.matchInfo.Refresh_UserInfo(isHomeTeam ? GProtocol.clubMgr.occupyMgr.matchInfo.awayClub : GProtocol.clubMgr.occupyMgr.matchInfo.homeClub, fieldIdx, slotIdx, 0);
 			}
 
             return Result.OK;
@@ -252,7 +252,7 @@ namespace Net
 		public static Result OnRecv_E_CLUB_OCCUPY_MATCH_END(PacketRead reader)
 		{
 			int userKey = reader.ReadInt32();
-			int num = reader.ReadInt32();
+			int matchIdx = reader.ReadInt32();
 			reader.ReadByte();
 			reader.ReadByte();
 			// Our own match end is not counted here. It returns error code 1001 instead of bumping
@@ -262,7 +262,7 @@ namespace Net
 				return new Result(0, 1001);
 			}
 			Club.OccupyMatchClub userClub = GProtocol.occupyMgr.matchInfo.userClub;
-			if (userClub != null && userClub.party != null && userClub.party.matchIdx == num)
+			if (userClub != null && userClub.party != null && userClub.party.matchIdx == matchIdx)
 			{
 				Club.OccupyUser occupyUser = userClub.party.At(userKey);
 				if (occupyUser != null)
@@ -281,13 +281,13 @@ namespace Net
 
         public static Result OnRecv_E_CLUB_MONEY(PacketRead reader)
         {
-            long num = reader.ReadInt64();//份额
+            long clubPoint = reader.ReadInt64();//份额
            
             // The balance is ignored when the player is not in a club, because clubBase holds no
             // live club then.
             if (GProtocol.clubMgr.isJoin)
             {
-                GProtocol.clubMgr.clubBase.clubPoint = num;
+                GProtocol.clubMgr.clubBase.clubPoint = clubPoint;
             }
             return Result.OK;
         }
@@ -318,9 +318,9 @@ namespace Net
 			// The card count goes out as one byte, so more than 255 cards would make the count
 			// disagree with the UIDs that follow.
 			packetWriter.Serialize((byte)cardInfo.Count);
-			for (int num = 0; num < cardInfo.Count; num++)
+			for (int i = 0; i < cardInfo.Count; i++)
 			{
-				packetWriter.Serialize(cardInfo[num].InvenCardUID);
+				packetWriter.Serialize(cardInfo[i].InvenCardUID);
 			}
 			if (!packetWriter.SendPacketEx(false))
 			{
@@ -333,14 +333,14 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_COLLECTION_REWARD);
 			WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0)
+			byte result = reader.ReadByte();
+			if (result == 0)
 			{
 				collectionUID = reader.ReadInt32();
 				GProtocol.collectionMgr.SettingRewardCollection(collectionUID);
 				Utility.CheckNoticeMark_Collection();
 			}
-			return new Result(b);
+			return new Result(result);
 		}
 
 		public static Result OnSend_R_COMEBACK_USER_INFO()
@@ -362,8 +362,8 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_COMEBACK_USER_INFO);
 			WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0)
+			byte result = reader.ReadByte();
+			if (result == 0)
 			{
 				byte missionOpenVal = reader.ReadByte();
 				byte shutterCnt = reader.ReadByte();
@@ -376,14 +376,14 @@ namespace Net
 				GProtocol.newDailyData.Apply(missionOpenVal, GProtocol.newDailyData.loginCnt,
 				                        left_tick, shutterCnt, winCnt, missionClearCount, boosterItemCnt);
 			}
-			return new Result(b);
+			return new Result(result);
 		}
 
 		public static Result OnRecv_E_COMEBACK_MISSION_CHECK(PacketRead reader)
 		{
-			byte b = reader.ReadByte();
-			GProtocol.userBase.newDailyData.mission_ClearCount = b;
-			Utility.CheckNoticeMark_NewDailyMission(b);
+			byte missionClearCount = reader.ReadByte();
+			GProtocol.userBase.newDailyData.mission_ClearCount = missionClearCount;
+			Utility.CheckNoticeMark_NewDailyMission(missionClearCount);
 			return Result.OK;
 		}
 		public static Result OnSend_R_COMEBACK_MISSION_REWARD()
@@ -407,27 +407,27 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_COMEBACK_MISSION_REWARD);
 			WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-            if (b == 0)
+			byte result = reader.ReadByte();
+            if (result == 0)
             {
-                int num = reader.ReadInt32();
-                int num2 = reader.ReadInt32();
-                rewardItem = new ItemUnitEx(num, num2);
+                int itemID = reader.ReadInt32();
+                int itemCount = reader.ReadInt32();
+                rewardItem = new ItemUnitEx(itemID, itemCount);
                 // The reward item is read first, and then the three currency totals follow in the
                 // order point, cash, mileage.
                 GProtocol.newDailyData.RefeshMissionRecvCnt();
                 Utility.CheckNoticeMark_NewDailyMission(0);
-                long num3 = reader.ReadInt64();
-                long num4 = reader.ReadInt64();
-                long num5 = reader.ReadInt64();
+                long point = reader.ReadInt64();
+                long cash = reader.ReadInt64();
+                long mileage = reader.ReadInt64();
                 // InitPrevExchange runs before the changes, presumably so the UI can show the
                 // difference between old and new values.
                 GProtocol.userBase.InitPrevExchange();
-                GProtocol.userBase.Point_Change(num3);
-                GProtocol.userBase.Cash_Change(num4);
-                GProtocol.userBase.Mileage_Change(num5);
+                GProtocol.userBase.Point_Change(point);
+                GProtocol.userBase.Cash_Change(cash);
+                GProtocol.userBase.Mileage_Change(mileage);
             } 
-            return new Result(b);
+            return new Result(result);
 		}
         
         #region 日常任务
@@ -454,8 +454,8 @@ namespace Net
 			// list is always reset.
 			reader.ReadByte();
 			GProtocol.missionDailyMgr.ResetMissionDaily();
-			byte b = reader.ReadByte();
-			for (byte b2 = 0; b2 < b; b2 += 1)
+			byte missionCount = reader.ReadByte();
+			for (byte i = 0; i < missionCount; i += 1)
 			{
 				int missionUID = reader.ReadInt32();
 				byte clearCountIndex = reader.ReadByte();
@@ -464,12 +464,12 @@ namespace Net
 			}
             // Sort after all missions are applied, so the order reflects the whole list.
             GProtocol.missionDailyMgr.SortDailyMission();
-			byte b3 = reader.ReadByte();
+			byte eventMissionAccept = reader.ReadByte();
 			byte dailyMissionCount = reader.ReadByte();
 			byte btComplete = reader.ReadByte();
-			int num = reader.ReadInt32();
-			int unknownTime = reader.ReadInt32();
-			GProtocol.missionDailyMgr.ApplyEventMissionData(b3, btComplete, dailyMissionCount, num, unknownTime);
+			int eventItemUID = reader.ReadInt32();
+			int eventItemCount = reader.ReadInt32();
+			GProtocol.missionDailyMgr.ApplyEventMissionData(eventMissionAccept, btComplete, dailyMissionCount, eventItemUID, eventItemCount);
 			return Result.OK;
 		}
 
@@ -483,9 +483,9 @@ namespace Net
 			PacketWriter packetWriter = GProtocol.netMgr.PacketEx(PROTOCOL_TYPE.R_DAILY_MISSION_REWARD, PACKET_ENCRYPT_TYPE.pET_NONE);
 			// The count is a byte, so lists longer than 255 wrap.
 			packetWriter.Serialize((byte)nMissionUID.Count);
-			for (int num = 0; num < nMissionUID.Count; num++)
+			for (int i = 0; i < nMissionUID.Count; i++)
 			{
-				packetWriter.Serialize(nMissionUID[num]);
+				packetWriter.Serialize(nMissionUID[i]);
 			}
 			if (!packetWriter.SendPacketEx(false))
 			{
@@ -499,18 +499,18 @@ namespace Net
 			Packet.Unlock(PROTOCOL_TYPE.R_DAILY_MISSION_REWARD);
 			WaitingUI.Active(false, true, null);
 			dailyMission = new List<MissionDailyData>();
-            byte b = reader.ReadByte();
-			if (b == 0)
+            byte result = reader.ReadByte();
+			if (result == 0)
 			{
 				byte receiveCount = reader.ReadByte();
 				for (int i = 0; i < receiveCount; i++)
 				{
-					int num = reader.ReadInt32();
+					int missionUID = reader.ReadInt32();
 					// Only missions the manager accepts as completed go into the returned list.
 					// Unknown UIDs are skipped silently.
-					if (GProtocol.missionDailyMgr.CompleteDailyMission(num))
+					if (GProtocol.missionDailyMgr.CompleteDailyMission(missionUID))
 					{
-						dailyMission.Add(GProtocol.missionDailyMgr.GetMissionDailyData(num));
+						dailyMission.Add(GProtocol.missionDailyMgr.GetMissionDailyData(missionUID));
 					}
 				}
 				GProtocol.missionDailyMgr.SortDailyMission();
@@ -533,7 +533,7 @@ namespace Net
 				GProtocol.userBase.Cash_Change(cash);
 				GProtocol.userBase.Mileage_Change(mileage);
 			}
-			return new Result(b);
+			return new Result(result);
 		}
 
 		public static Result OnSend_R_DAILY_MISSION_EVENT_REWARD()
@@ -555,12 +555,12 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_DAILY_MISSION_EVENT_REWARD);
 			WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0)
+			byte result = reader.ReadByte();
+			if (result == 0)
 			{
-				int num = reader.ReadInt32();
-				int num2 = reader.ReadInt32();
-				item = new ItemUnitEx(num, num2);
+				int itemID = reader.ReadInt32();
+				int itemCount = reader.ReadInt32();
+				item = new ItemUnitEx(itemID, itemCount);
 				GProtocol.missionDailyMgr.CompleteEventMission();
 				long point = reader.ReadInt64();
 				long cash = reader.ReadInt64();
@@ -570,7 +570,7 @@ namespace Net
 				GProtocol.userBase.Cash_Change(cash);
 				GProtocol.userBase.Mileage_Change(mileage);
 			}
-			return new Result(b);
+			return new Result(result);
 		}
 
 		public static Result OnRecv_E_DAILY_MISSION_CHECK(PacketRead reader, ref int nMissionUID, ref byte btNeedClearCount)
@@ -611,8 +611,8 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_TEAMCARD_EQUIP_ITEM);
 			WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0)
+			byte result = reader.ReadByte();
+			if (result == 0)
 			{
 				int pBaseUID = reader.ReadInt32();
 				int EqUID = reader.ReadInt32();
@@ -636,7 +636,7 @@ namespace Net
 				// the equip state from before this change.
 				GProtocol.equipMgr.OnEquip(EqUID, pBaseUID);
 			}
-			return new Result(b);
+			return new Result(result);
 		}
 
 		public static Result OnSend_R_TEAMCARD_UNEQUIP_ITEM(int pBaseUID, int[] eqUIDs)
@@ -664,8 +664,8 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_TEAMCARD_UNEQUIP_ITEM);
 			WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0)
+			byte result = reader.ReadByte();
+			if (result == 0)
 			{
 				// The currency totals come before the player UID in this reply, unlike the equip
 				// reply.
@@ -683,10 +683,10 @@ namespace Net
 				PlayerEquipData pEquipData = new PlayerEquipData();
 				resultInfo = new PlayerEquipResultInfo(pBase);
 				byte equipCount = reader.ReadByte();
-				for (byte b2 = 0; b2 < equipCount; b2 += 1)
+				for (byte i = 0; i < equipCount; i += 1)
 				{
-					int num = reader.ReadInt32();
-					EquipBase equipBase = GProtocol.equipMgr.FindEquip(num);
+					int eqUID = reader.ReadInt32();
+					EquipBase equipBase = GProtocol.equipMgr.FindEquip(eqUID);
 					if (equipBase == null)
 					{
 						// A missing equip aborts partway, so earlier entries are already
@@ -697,7 +697,7 @@ namespace Net
 					GProtocol.equipMgr.UnEquip(equipBase);
 				}
 			}
-			return new Result(b);
+			return new Result(result);
 		}
 
 		public static Result OnSend_R_EQUIP_ITEM_MIX(int[] eqUID)
@@ -726,8 +726,8 @@ namespace Net
 			WaitingUI.Active(false, true, null);
 			nMatrialList = new List<int>();
             NewUid = -1;
-            byte b = reader.ReadByte();
-			if (b == 0)
+            byte result = reader.ReadByte();
+			if (result == 0)
 			{
                 int eqUID = reader.ReadInt32();
 				int nItemID = reader.ReadInt32();
@@ -745,9 +745,9 @@ namespace Net
 				byte consumeCount = reader.ReadByte();
 				for (byte i = 0; i < consumeCount; i++)
 				{
-					int num11 = reader.ReadInt32();
-					GProtocol.equipMgr.RemoveEquip(num11);
-					nMatrialList.Add(num11);
+					int materialUID = reader.ReadInt32();
+					GProtocol.equipMgr.RemoveEquip(materialUID);
+					nMatrialList.Add(materialUID);
 				}
 				GProtocol.userBase.InitPrevExchange();
 				GProtocol.userBase.Point_Change(point);
@@ -757,10 +757,10 @@ namespace Net
 			{
 				Debug.LogErrorFormat("#Network : OnRecv_A_EQUIP_ITEM_MIX Error {0}", new object[]
 				{
-					b
+					result
 				});
 			}
-			return new Result(b);
+			return new Result(result);
 		}
 
 		public static Result OnSend_R_EQUIP_TUNING(int eqUID, int tuningID)
@@ -785,8 +785,8 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_EQUIP_TUNING);
 			WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0)
+			byte result = reader.ReadByte();
+			if (result == 0)
 			{
 				byte tuningType = reader.ReadByte();
 				int eqUID = reader.ReadInt32();
@@ -835,10 +835,10 @@ namespace Net
 			{
 				Debug.LogErrorFormat("#Network : OnRecv_A_EQUIP_TUNING Error {0}", new object[]
 				{
-					b
+					result
 				});
 			}
-			return new Result(b);
+			return new Result(result);
 		}
 
 		public static Result OnSend_R_EQUIP_EXPUP(int eqUID, List<int> srcEquipUIDs, List<ItemData> itemDatas, List<ItemData> packDatas)
@@ -849,12 +849,12 @@ namespace Net
 			{
 				return Result.Failed;
 			}
-			int[] array = new int[srcEquipUIDs.Count];
+			int[] srcEquipUIDArray = new int[srcEquipUIDs.Count];
 			for (int i = 0; i < srcEquipUIDs.Count; i++)
 			{
-				array[i] = srcEquipUIDs[i];
+				srcEquipUIDArray[i] = srcEquipUIDs[i];
 			}
-			return GProtocol.OnSend_R_EQUIP_EXPUP(eqUID, array, itemDatas, packDatas);
+			return GProtocol.OnSend_R_EQUIP_EXPUP(eqUID, srcEquipUIDArray, itemDatas, packDatas);
 		}
 
 		public static Result OnSend_R_EQUIP_EXPUP(int eqUID, int[] srcEquipUIDs, List<ItemData> itemDatas, List<ItemData> packDatas)
@@ -894,65 +894,65 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_EQUIP_EXPUP);
 			WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			switch (b)
+			byte result = reader.ReadByte();
+			switch (result)
 			{
 			case 0:
 			{
-				int num = reader.ReadInt32();
-				EquipBase equipBase = GProtocol.equipMgr.FindEquip(num);
-				byte b2 = reader.ReadByte();
-				for (int i = 0; i < b2; i++)
+				int eqUID = reader.ReadInt32();
+				EquipBase equipBase = GProtocol.equipMgr.FindEquip(eqUID);
+				byte srcEquipCount = reader.ReadByte();
+				for (int i = 0; i < srcEquipCount; i++)
 				{
-					int num2 = reader.ReadInt32();
-					EquipBase equipBase2 = GProtocol.equipMgr.FindEquip(num2);
-					if (equipBase2 != null)
+					int srcEquipUID = reader.ReadInt32();
+					EquipBase srcEquipBase = GProtocol.equipMgr.FindEquip(srcEquipUID);
+					if (srcEquipBase != null)
 					{
-						_eqInfo.AddDelItemID(equipBase2.itemID);
+						_eqInfo.AddDelItemID(srcEquipBase.itemID);
 					}
-					GProtocol.equipMgr.RemoveEquip(num2);
+					GProtocol.equipMgr.RemoveEquip(srcEquipUID);
 				}
-				byte b3 = reader.ReadByte();
-				for (int j = 0; j < b3; j++)
+				byte itemCount = reader.ReadByte();
+				for (int j = 0; j < itemCount; j++)
 				{
-					int num3 = reader.ReadInt32();
-					int num4 = reader.ReadInt32();
+					int invenUid = reader.ReadInt32();
+					int stack = reader.ReadInt32();
 					ItemData itemData;
-					if (GProtocol.itemMgr.GetItemByUniqueID(num3, out itemData))
+					if (GProtocol.itemMgr.GetItemByUniqueID(invenUid, out itemData))
 					{
 						// The number of units consumed is the old stack minus the new stack. For
 						// example, 10 held and 7 remaining records 3 deleted IDs, and this must
 						// happen before ChangeItemCount overwrites the stack.
-						int num5 = itemData.nStackCount - num4;
-						for (int k = 0; k < num5; k++)
+						int usedCount = itemData.nStackCount - stack;
+						for (int k = 0; k < usedCount; k++)
 						{
 							_eqInfo.AddDelItemID(itemData.nItemID);
 						}
 					}
-					GProtocol.itemMgr.ChangeItemCount(num3, num4);
+					GProtocol.itemMgr.ChangeItemCount(invenUid, stack);
 				}
-				byte b4 = reader.ReadByte();
-				for (int l = 0; l < b4; l++)
+				byte packCount = reader.ReadByte();
+				for (int l = 0; l < packCount; l++)
 				{
-					int num6 = reader.ReadInt32();
-					int num7 = reader.ReadInt32();
+					int invenUid = reader.ReadInt32();
+					int stack = reader.ReadInt32();
 					ItemData itemData = null;
-					if (GProtocol.itemMgr.GetItemByUniqueID(num6, out itemData))
+					if (GProtocol.itemMgr.GetItemByUniqueID(invenUid, out itemData))
 					{
 						// The pack count consumed is computed the same way, before the stack is
 						// updated.
-						int stackCount = itemData.nStackCount - num7;
+						int stackCount = itemData.nStackCount - stack;
 						_eqInfo.AddCardPack(itemData.nItemID, stackCount);
 					}
-					GProtocol.itemMgr.ChangeItemCount(num6, num7);
+					GProtocol.itemMgr.ChangeItemCount(invenUid, stack);
 				}
-				int num8 = reader.ReadInt32();
+				int newExp = reader.ReadInt32();
 				if (equipBase != null)
 				{
 					// The gained exp is the new total minus the old. For example, 1200 received
 					// over 900 held reports 300.
-					_eqInfo.rewardExp = num8 - equipBase.exp;
-					equipBase.SetExp(num8);
+					_eqInfo.rewardExp = newExp - equipBase.exp;
+					equipBase.SetExp(newExp);
 					_eqInfo.SetEquipBase(equipBase);
 				}
 				break;
@@ -968,11 +968,11 @@ namespace Net
 			default:
 				Debug.LogErrorFormat("#Network : OnRecv_A_EQUIP_EXPUP Error {0}", new object[]
 				{
-					b
+					result
 				});
 				break;
 			}
-			return new Result(b);
+			return new Result(result);
 		}
 
 		public static Result OnSend_R_EQUIP_ENCHANT(int eqUID, List<TranscendItemInfo> srcItems)

@@ -15,17 +15,17 @@ namespace Net
 		{
 			Net.WaitingUI.Active(false, true, null);
 			openInfo = new ItemOpenInfo(ItemOpenInfo.OpenType.GameMoney);
-			int num = reader.ReadInt32();
+			int gainedMoney = reader.ReadInt32();
 			openInfo.remainPoint = reader.ReadInt64();
 			openInfo.openItemID = reader.ReadInt32();
 			// A gained amount of zero or less adds no obtained item. The game-money entry is added
 			// only if the item table has a GameMoney row.
-			if (0 < num)
+			if (0 < gainedMoney)
 			{
 				ItemTBLData dataByCategory = ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.GameMoney);
 				if (dataByCategory != null)
 				{
-					openInfo.obtainItems.Add(new ItemUnitEx(dataByCategory.uID, num));
+					openInfo.obtainItems.Add(new ItemUnitEx(dataByCategory.uID, gainedMoney));
 				}
 			}
 			return (!openInfo.isValid) ? new Net.Result(0, 1001) : Net.Result.OK;
@@ -43,12 +43,12 @@ namespace Net
 			openInfo = new ItemOpenInfo(ItemOpenInfo.OpenType.Piece);
 			openInfo.openItemID = reader.ReadInt32();
 			// The entry count is a single byte, so at most 255 pairs.
-			int num = reader.ReadByte();
-			for (int i = 0; i < num; i++)
+			int entryCount = reader.ReadByte();
+			for (int i = 0; i < entryCount; i++)
 			{
-				int num2 = reader.ReadInt32();
-				ushort num3 = reader.ReadUInt16();
-				PlayerData data = PlayerTBL.GetData(num2);
+				int playerID = reader.ReadInt32();
+				ushort pieceAmount = reader.ReadUInt16();
+				PlayerData data = PlayerTBL.GetData(playerID);
 				if (data != null)
 				{
 					int pieceItemID = PlayerDefineKindTBL.GetPieceItemID(data.kind);
@@ -57,9 +57,9 @@ namespace Net
 						// Each piece is added as its own ItemUnitEx with a count equal to the
 						// player id. For example, an amount of 3 for player 120 adds three units,
 						// each (pieceItemID, 120).
-						for (int j = 0; j < num3; j++)
+						for (int j = 0; j < pieceAmount; j++)
 						{
-							ItemUnitEx itemUnitEx = new ItemUnitEx(pieceItemID, num2);
+							ItemUnitEx itemUnitEx = new ItemUnitEx(pieceItemID, playerID);
 							if (itemUnitEx.isValid)
 							{
 								openInfo.obtainItems.Add(itemUnitEx);
@@ -70,14 +70,14 @@ namespace Net
 			}
 			// The money fields come after the piece list. Reading them any earlier would misread
 			// the pairs.
-			int num4 = reader.ReadInt32();
+			int gainedMoney = reader.ReadInt32();
 			openInfo.remainPoint = reader.ReadInt64();
-			if (0 < num4)
+			if (0 < gainedMoney)
 			{
 				ItemTBLData dataByCategory = ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.GameMoney);
 				if (dataByCategory != null)
 				{
-					openInfo.obtainItems.Add(new ItemUnitEx(dataByCategory.uID, num4));
+					openInfo.obtainItems.Add(new ItemUnitEx(dataByCategory.uID, gainedMoney));
 				}
 			}
 			return (!openInfo.isValid) ? new Net.Result(0, 1001) : Net.Result.OK;
@@ -109,21 +109,21 @@ namespace Net
 			Net.WaitingUI.Active(false, true, null);
 			// OldTeam stays 0 whenever the status is non-zero.
 			OldTeam = 0;
-			byte b = reader.ReadByte();
-			if (b == 0) {
-				byte b2 = reader.ReadByte();
-				int value = reader.ReadInt32();
-				int value2 = reader.ReadInt32();
+			byte result = reader.ReadByte();
+			if (result == 0) {
+				byte teamNo = reader.ReadByte();
+				int itemUniqueID = reader.ReadInt32();
+				int itemCount = reader.ReadInt32();
 				// The old team number is captured before userBase.TeamNo is overwritten. Swapping
 				// these two steps would report the new team as the old one.
 				OldTeam = userBase.TeamNo;
-				userBase.TeamNo = b2;
+				userBase.TeamNo = teamNo;
 				// Previous money values are reset before the item count changes, matching how the
 				// other money-changing replies in this file are handled.
 				userBase.InitPrevExchange();
-				itemMgr.ChangeItemCount(value, value2);
+				itemMgr.ChangeItemCount(itemUniqueID, itemCount);
 			}
-			return new Net.Result(b);
+			return new Net.Result(result);
 		}
 
 		public static Net.Result OnSend_R_ITEM_EXCHANGE_INFO()
@@ -143,8 +143,8 @@ namespace Net
 			// Existing exchange entries are cleared before the list is applied. The reply replaces
 			// the whole list rather than merging into it.
 			Singleton<ItemExchangeManager>.Inst.Initilize();
-			int num = reader.ReadByte();
-			for (int i = 0; i < num; i++) {
+			int entryCount = reader.ReadByte();
+			for (int i = 0; i < entryCount; i++) {
 				ExchangeEventItemInfo exchangeEventItemInfo = new ExchangeEventItemInfo();
 				exchangeEventItemInfo.nSeq = reader.ReadInt32();
 				exchangeEventItemInfo.nRemainSecond = reader.ReadInt32();
@@ -190,8 +190,8 @@ namespace Net
 			Packet.Unlock(PROTOCOL_TYPE.R_ITEM_EXCHANGE);
 			Net.WaitingUI.Active(false, true, null);
 			exchangeinfo = new ExchangeResultInfo();
-			byte b = reader.ReadByte();
-			if (b == 0) {
+			byte result = reader.ReadByte();
+			if (result == 0) {
 				exchangeinfo.nExchangeUID = reader.ReadInt32();
 				exchangeinfo.nExchangeCount = reader.ReadInt16();
 				exchangeinfo.nRewardItemUID = reader.ReadInt32();
@@ -199,8 +199,8 @@ namespace Net
 				exchangeinfo.nRemainDiamond = reader.ReadInt64();
 				// The material count comes from the server and indexes the fixed arrays in
 				// ExchangeResultInfo. A count larger than those arrays would throw.
-				int num = reader.ReadByte();
-				for (int i = 0; i < num; i++) {
+				int materialCount = reader.ReadByte();
+				for (int i = 0; i < materialCount; i++) {
 					exchangeinfo.nMatItemUID[i] = reader.ReadInt32();
 					exchangeinfo.nMatItemCount[i] = reader.ReadInt32();
 					exchangeinfo.nMatItemInvenID[i] = reader.ReadInt32();
@@ -210,7 +210,7 @@ namespace Net
 				userBase.InitPrevExchange();
 				userBase.Point_Change(exchangeinfo.nRemainGold);
 				userBase.Cash_Change(exchangeinfo.nRemainDiamond);
-				for (int j = 0; j < num; j++) {
+				for (int j = 0; j < materialCount; j++) {
 					itemMgr.UseItem(exchangeinfo.nMatItemInvenID[j], exchangeinfo.nMatItemCount[j]);
 				}
 				// If the exchange id is not known locally, the count and refresh steps are
@@ -221,7 +221,7 @@ namespace Net
 					Singleton<ItemExchangeManager>.Inst.Refresh();
 				}
 			}
-			return new Net.Result(b);
+			return new Net.Result(result);
 		}
 
 		public static Net.Result OnSend_R_MAIL_LIST(int page)
@@ -241,13 +241,13 @@ namespace Net
 			Packet.Unlock(PROTOCOL_TYPE.R_MAIL_LIST);
 			Net.WaitingUI.Active(false, true, null);
 			// The first byte is read only to advance the reader, and its value is not used.
-			byte b = reader.ReadByte();
-			int num = reader.ReadInt32();
-			byte b2 = reader.ReadByte();
-			recvInfo = new MailRecvInfo(num, b2);
+			byte result = reader.ReadByte();
+			int totalCount = reader.ReadInt32();
+			byte mailCount = reader.ReadByte();
+			recvInfo = new MailRecvInfo(totalCount, mailCount);
 			// The loop counter is a byte compared against a byte count, so it always ends, because
 			// the count is at most 255.
-			for (byte b3 = 0; b3 < b2; b3 += 1) {
+			for (byte i = 0; i < mailCount; i += 1) {
 				MailData mailData = new MailData();
 				mailData.nMailUID = reader.ReadInt32();
 				mailData.nMailType = reader.ReadInt32();
@@ -266,9 +266,9 @@ namespace Net
 			}
 			// A positive value replaces any existing PlayerPiece dynamic event. Removing the old
 			// one first keeps AddEvent from meeting an existing entry of that type.
-			int num2 = reader.ReadInt32();
-			if (0 < num2) {
-				SpecialEvent specialEvent = new SpecialEvent(DynamicEvent.Type.PlayerPiece, num2);
+			int pieceEventValue = reader.ReadInt32();
+			if (0 < pieceEventValue) {
+				SpecialEvent specialEvent = new SpecialEvent(DynamicEvent.Type.PlayerPiece, pieceEventValue);
 				if (dyncEventMgr.GetEventData(DynamicEvent.Type.PlayerPiece) != null) {
 					dyncEventMgr.RemoveEventData(DynamicEvent.Type.PlayerPiece);
 				}
@@ -295,11 +295,11 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_MAIL_DELETE);
 			Net.WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0) {
+			byte result = reader.ReadByte();
+			if (result == 0) {
 				mailUID = reader.ReadInt32();
 			}
-			return new Net.Result(b);
+			return new Net.Result(result);
 		}
 
 		/// <summary>
@@ -336,8 +336,8 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_MAIL_RECV);
 			Net.WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0) {
+			byte result = reader.ReadByte();
+			if (result == 0) {
 				openInfo = new MailOpenInfo();
 				Net.GProtocol.OnRead_A_MAIL_RECV_MONEY(reader, openInfo);
 				Net.GProtocol.OnRead_A_MAIL_RECV_UIDs(reader, openInfo);
@@ -346,7 +346,7 @@ namespace Net
 				Net.GProtocol.OnRead_A_MAIL_RECV_EQUIPs(reader, openInfo);
 				Net.GProtocol.OnRead_A_MAIL_RECV_STAFFCARDs(reader, openInfo);
 			}
-			return new Net.Result(b);
+			return new Net.Result(result);
 		}
 
 		/// <summary>
@@ -355,9 +355,9 @@ namespace Net
 		/// </summary>
 		private static void OnRead_A_MAIL_RECV_MONEY(PacketRead reader, MailOpenInfo openInfo)
 		{
-			int num = reader.ReadInt32();
-			int num2 = reader.ReadInt32();
-			int num3 = reader.ReadInt32();
+			int gainedGold = reader.ReadInt32();
+			int gainedDiamond = reader.ReadInt32();
+			int gainedMileage = reader.ReadInt32();
 			long nRemainGold = reader.ReadInt64();
 			long nRemainDiamond = reader.ReadInt64();
 			long nRemainMileage = reader.ReadInt64();
@@ -366,24 +366,24 @@ namespace Net
 			userBase.Point_Change(nRemainGold);
 			userBase.Cash_Change(nRemainDiamond);
 			userBase.Mileage_Change(nRemainMileage);
-			openInfo.SetObtainMoney(num, num2, num3);
+			openInfo.SetObtainMoney(gainedGold, gainedDiamond, gainedMileage);
 			openInfo.SetRamainMoney(nRemainGold, nRemainDiamond, nRemainMileage);
-			if (0 < num) {
+			if (0 < gainedGold) {
 				ItemTBLData dataByCategory = ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.GameMoney);
 				if (dataByCategory != null) {
-					openInfo.AddObtainItem(dataByCategory.uID, num);
+					openInfo.AddObtainItem(dataByCategory.uID, gainedGold);
 				}
 			}
-			if (0 < num2) {
+			if (0 < gainedDiamond) {
 				ItemTBLData dataByCategory2 = ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.Cash);
 				if (dataByCategory2 != null) {
-					openInfo.AddObtainItem(dataByCategory2.uID, num2);
+					openInfo.AddObtainItem(dataByCategory2.uID, gainedDiamond);
 				}
 			}
-			if (0 < num3) {
+			if (0 < gainedMileage) {
 				ItemTBLData dataByCategory3 = ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.Mileage);
 				if (dataByCategory3 != null) {
-					openInfo.AddObtainItem(dataByCategory3.uID, num3);
+					openInfo.AddObtainItem(dataByCategory3.uID, gainedMileage);
 				}
 			}
 		}
@@ -395,14 +395,14 @@ namespace Net
 		/// </summary>
 		private static void OnRead_A_MAIL_RECV_UIDs(PacketRead reader, MailOpenInfo openInfo)
 		{
-			int num = reader.ReadByte();
-			for (int i = 0; i < num; i++) {
+			int mailCount = reader.ReadByte();
+			for (int i = 0; i < mailCount; i++) {
 				openInfo.AddOpenMailUID(reader.ReadInt32());
-				int num2 = reader.ReadInt32();
-				int num3 = reader.ReadInt32();
+				int itemID = reader.ReadInt32();
+				int itemCount = reader.ReadInt32();
 				int num4 = reader.ReadByte();
 				// An item id with no table data is dropped from the shown list.
-				ItemTBLData itemData = Manage.Utility.GetItemData(num2);
+				ItemTBLData itemData = Manage.Utility.GetItemData(itemID);
 				if (itemData != null) {
 					if (itemData.effectCategory == ITEM_EFFECT_CATEGORY.UserPack || itemData.effectCategory == ITEM_EFFECT_CATEGORY.UserPack2) {
 						continue;
@@ -411,7 +411,7 @@ namespace Net
 						continue;
 					}
 					if (itemData.effectCategory != ITEM_EFFECT_CATEGORY.Notice) {
-						openInfo.ShowobtainItems.Add(new ItemUnitEx(num2, num3));
+						openInfo.ShowobtainItems.Add(new ItemUnitEx(itemID, itemCount));
 					}
 				}
 			}
@@ -419,49 +419,49 @@ namespace Net
 
 		private static void OnRead_A_MAIL_RECV_ITEMs_Old(PacketRead reader, MailOpenInfo openInfo)
 		{
-			int num = 0;
-			int num2 = 0;
+			int invenItemCount = 0;
+			int noticeItemCount = 0;
 			bool flag = false;
-			int num3 = reader.ReadByte();
-			for (int i = 0; i < num3; i++) {
-				int num4 = reader.ReadInt32();
-				int num5 = reader.ReadInt32();
-				int num6 = reader.ReadInt32();
-				byte b = reader.ReadByte();
-				if (b == 0) {
-					ItemTBLData itemData = Manage.Utility.GetItemData(num5);
-					if (itemData != null && 0 < num4) {
+			int entryCount = reader.ReadByte();
+			for (int i = 0; i < entryCount; i++) {
+				int itemUniqueID = reader.ReadInt32();
+				int itemID = reader.ReadInt32();
+				int count = reader.ReadInt32();
+				byte periodType = reader.ReadByte();
+				if (periodType == 0) {
+					ItemTBLData itemData = Manage.Utility.GetItemData(itemID);
+					if (itemData != null && 0 < itemUniqueID) {
 						if (itemData.effectCategory != ITEM_EFFECT_CATEGORY.Uniform) {
-							num++;
+							invenItemCount++;
 						}
 						else {
 							flag = true;
 						}
-						itemMgr.AddItem(num4, num5, num6, false, 0, 0);
+						itemMgr.AddItem(itemUniqueID, itemID, count, false, 0, 0);
 						if (!Net.GProtocol.IsCancelInvenNotice(itemData)) {
-							num2++;
+							noticeItemCount++;
 						}
 					}
 				}
 				else {
-					TimeSpan timeSpan = new TimeSpan(num6, 0, 0, 0);
+					TimeSpan timeSpan = new TimeSpan(count, 0, 0, 0);
 					DateTime expireDate = DateTime.Now + timeSpan;
-					itemMgr.AddItem(num4, num5, 1, false, (int)expireDate.ToOADate(), 0);
-					ItemTBLData itemData2 = Manage.Utility.GetItemData(num5);
+					itemMgr.AddItem(itemUniqueID, itemID, 1, false, (int)expireDate.ToOADate(), 0);
+					ItemTBLData itemData2 = Manage.Utility.GetItemData(itemID);
 					if (itemData2 != null && itemData2.effectCategory != ITEM_EFFECT_CATEGORY.Uniform) {
-						num++;
+						invenItemCount++;
 					}
 					else {
 						flag = true;
 					}
 					if (!Net.GProtocol.IsCancelInvenNotice(itemData2)) {
-						num2++;
+						noticeItemCount++;
 					}
 				}
-				openInfo.AddObtainItem(num5, num6);
+				openInfo.AddObtainItem(itemID, count);
 			}
-			openInfo.SetInvenItemCount(num);
-			if (0 < num2) {
+			openInfo.SetInvenItemCount(invenItemCount);
+			if (0 < noticeItemCount) {
 				Manage.Utility.CheckNoticeMark_Inventory(true);
 			}
 		}
@@ -473,40 +473,40 @@ namespace Net
 		/// </summary>
 		private static void OnRead_A_MAIL_RECV_ITEMs(PacketRead reader, MailOpenInfo openInfo)
 		{
-			int num = 0;
-			int num2 = 0;
-			int num3 = reader.ReadByte();
-			for (int i = 0; i < num3; i++) {
-				int num4 = reader.ReadInt32();
-				int num5 = reader.ReadInt32();
+			int invenItemCount = 0;
+			int noticeItemCount = 0;
+			int entryCount = reader.ReadByte();
+			for (int i = 0; i < entryCount; i++) {
+				int itemUniqueID = reader.ReadInt32();
+				int itemID = reader.ReadInt32();
 				int count = reader.ReadInt32();
-				byte b = reader.ReadByte();
-				ItemTBLData itemData = Manage.Utility.GetItemData(num5);
+				byte periodType = reader.ReadByte();
+				ItemTBLData itemData = Manage.Utility.GetItemData(itemID);
 				// Entries with a uid of zero or less, or with no table data, are not added to the
 				// inventory. They are still reported as obtained.
-				if (itemData != null && 0 < num4) {
-					bool flag = itemData.effectCategory == ITEM_EFFECT_CATEGORY.Uniform;
-					if (b == 2) {
+				if (itemData != null && 0 < itemUniqueID) {
+					bool isUniform = itemData.effectCategory == ITEM_EFFECT_CATEGORY.Uniform;
+					if (periodType == 2) {
 						TimeSpan timeSpan = new TimeSpan(count, 0, 0, 0);
-						itemMgr.AddItem(num4, num5, 1, false, (int)timeSpan.TotalSeconds, 0);
+						itemMgr.AddItem(itemUniqueID, itemID, 1, false, (int)timeSpan.TotalSeconds, 0);
 					}
 					else {
-						itemMgr.AddItem(num4, num5, count, false, 0, 0);
+						itemMgr.AddItem(itemUniqueID, itemID, count, false, 0, 0);
 					}
 					// Uniforms are left out of the inventory count shown to the player.
-					if (!flag) {
-						num++;
+					if (!isUniform) {
+						invenItemCount++;
 					}
 					// Only categories not listed in IsCancelInvenNotice turn on the inventory
 					// notice mark.
 					if (!Net.GProtocol.IsCancelInvenNotice(itemData)) {
-						num2++;
+						noticeItemCount++;
 					}
 				}
-				openInfo.AddObtainItem(num5, count);
+				openInfo.AddObtainItem(itemID, count);
 			}
-			openInfo.SetInvenItemCount(num);
-			if (0 < num2) {
+			openInfo.SetInvenItemCount(invenItemCount);
+			if (0 < noticeItemCount) {
 				Manage.Utility.CheckNoticeMark_Inventory(true);
 			}
 		}
@@ -517,17 +517,17 @@ namespace Net
 		/// </summary>
 		private static void OnRead_A_MAIL_RECV_PLAYERs(PacketRead reader, MailOpenInfo openInfo)
 		{
-			int num = reader.ReadByte();
-			for (int i = 0; i < num; i++) {
+			int playerCount = reader.ReadByte();
+			for (int i = 0; i < playerCount; i++) {
 				int playerID = reader.ReadInt32();
 				int skillID = reader.ReadInt32();
 				int playerGrade = reader.ReadByte();
 				int remainRecharter = reader.ReadByte();
 				int enchantID = reader.ReadInt32();
 				long price = reader.ReadInt64();
-				byte nValue = reader.ReadByte();
+				byte rentalState = reader.ReadByte();
 				byte bBreakValue = reader.ReadByte();
-				string text = reader.ReadString();
+				string breakTeamName = reader.ReadString();
 				// When BuildCard returns null, the card is skipped after its fields are read, so
 				// the reader stays aligned.
 				PlayerBase playerBase = cardMgr.BuildCard(playerID, skillID, playerGrade, bBreakValue);
@@ -535,32 +535,32 @@ namespace Net
 					playerBase.trainingEXP = 0;
 					playerBase.trainingPoint = 0;
 					playerBase.remainRecharter = remainRecharter;
-					playerBase.SetRentalState(nValue);
+					playerBase.SetRentalState(rentalState);
 					playerBase.isLock = false;
 					playerBase.skillUID = enchantID;
 					playerBase.price = price;
 					playerBase.breakValue = bBreakValue;
-					playerBase.breakTeamName = text;
+					playerBase.breakTeamName = breakTeamName;
 					openInfo.AddObtainPlayer(playerBase);
 					collectionMgr.CheckingCard(playerBase);
 				}
 			}
 			// The enchant notice check runs whenever any player entry was in the packet, even if
 			// every build failed.
-			if (0 < num) {
+			if (0 < playerCount) {
 				Manage.Utility.CheckNoticeMark_PlayerEnchantContents();
 			}
 		}
 
 		private static void OnRead_A_MAIL_RECV_EQUIPs(PacketRead reader, MailOpenInfo openInfo)
 		{
-			int num = reader.ReadByte();
-			for (int i = 0; i < num; i++) {
-				int shape = reader.ReadInt32();
-				int upgradeLevel = reader.ReadInt32();
-				int durability = reader.ReadInt32();
-				byte b = reader.ReadByte();
-				EquipBase equipBase = new EquipBase(shape, upgradeLevel, durability, b);
+			int equipCount = reader.ReadByte();
+			for (int i = 0; i < equipCount; i++) {
+				int uniqueID = reader.ReadInt32();
+				int itemID = reader.ReadInt32();
+				int exp = reader.ReadInt32();
+				byte transcendCount = reader.ReadByte();
+				EquipBase equipBase = new EquipBase(uniqueID, itemID, exp, transcendCount);
 				if (equipBase != null) {
 					Singleton<EquipManager>.Inst.AddEquip(equipBase);
 					openInfo.AddObtainEquip(equipBase);
@@ -575,8 +575,8 @@ namespace Net
 		/// </summary>
 		private static void OnRead_A_MAIL_RECV_STAFFCARDs(PacketRead reader, MailOpenInfo openInfo)
 		{
-			int num = reader.ReadByte();
-			for (int i = 0; i < num; i++) {
+			int entryCount = reader.ReadByte();
+			for (int i = 0; i < entryCount; i++) {
 				int uID = reader.ReadInt32();
 				int cardIndex = reader.ReadInt32();
 				byte grade = reader.ReadByte();
@@ -589,19 +589,19 @@ namespace Net
 					openInfo.AddObtainStaff(staffBase);
 				}
 			}
-			num = reader.ReadByte();
-			for (int j = 0; j < num; j++) {
+			entryCount = reader.ReadByte();
+			for (int j = 0; j < entryCount; j++) {
 				int uID2 = reader.ReadInt32();
 				byte key = reader.ReadByte();
-				byte b = reader.ReadByte();
+				byte statValue = reader.ReadByte();
 				// A uid with no matching staff card drops that stat entry quietly.
 				StaffBase staffBase2 = Singleton<StaffManager>.Inst.cards.GetStaff(uID2);
 				if (staffBase2 != null) {
-					staffBase2.stat[(PlayerAddStat)key] = b;
+					staffBase2.stat[(PlayerAddStat)key] = statValue;
 				}
 			}
-			num = reader.ReadByte();
-			for (int k = 0; k < num; k++) {
+			entryCount = reader.ReadByte();
+			for (int k = 0; k < entryCount; k++) {
 				int uID3 = reader.ReadInt32();
 				byte key2 = reader.ReadByte();
 				int value = reader.ReadInt32();
@@ -647,7 +647,7 @@ namespace Net
 		{
 			// Reads the message type, text, player id, compose count, compose state and cost. All
 			// of these are read before any validation, though failures return early.
-			byte b = reader.ReadByte();
+			byte msgType = reader.ReadByte();
 			string text = reader.ReadString();
 			int playerId = reader.ReadInt32();
 			byte composeCount = reader.ReadByte();
@@ -655,7 +655,7 @@ namespace Net
 			long costMoney = reader.ReadInt64();
 			// Error 1001 means no format matched the type and state. Error 1002 means the player
 			// id is unknown.
-			string msgFormat = CommonBroadCastTBL.GetMsgFormat(b, composeState);
+			string msgFormat = CommonBroadCastTBL.GetMsgFormat(msgType, composeState);
 			if (string.IsNullOrEmpty(msgFormat)) {
 				return new Net.Result(0, 1001);
 			}
@@ -663,12 +663,12 @@ namespace Net
 			if (data == null) {
 				return new Net.Result(0, 1002);
 			}
-			string str;
+			string message;
 			// A compose state of 0 uses a six-argument format without the state. Any other state
 			// uses seven, with the state placed before the cost. The table format has to use
 			// matching placeholders, or string.Format throws.
 			if (composeState == 0) {
-				str = string.Format(msgFormat, new object[]
+				message = string.Format(msgFormat, new object[]
 				{
 					text,
 					Manage.Utility.GetKindNameKor(data.kind),
@@ -679,7 +679,7 @@ namespace Net
 				});
 			}
 			else {
-				str = string.Format(msgFormat, new object[]
+				message = string.Format(msgFormat, new object[]
 				{
 					text,
 					Manage.Utility.GetKindNameKor(data.kind),
@@ -690,7 +690,7 @@ namespace Net
 					Manage.Utility.GetMoneyText(costMoney, false)
 				});
 			}
-			broadCastMgr.AddBroadCast(str, false);
+			broadCastMgr.AddBroadCast(message, false);
 			return Net.Result.OK;
 		}
 
@@ -708,12 +708,12 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_DRAFT_INFO);
 			Net.WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0) {
-				int draftType = reader.ReadInt32();
-				byte b2 = reader.ReadByte();
+			byte result = reader.ReadByte();
+			if (result == 0) {
+				int draftNo = reader.ReadInt32();
+				byte draftType = reader.ReadByte();
 				int remainToken = reader.ReadInt32();
-				byte b3 = reader.ReadByte();
+				byte pickSlotNo = reader.ReadByte();
 				byte pickSlotLock = reader.ReadByte();
 				int beingTime = reader.ReadInt32();
 				int endTime = reader.ReadInt32();
@@ -721,7 +721,7 @@ namespace Net
 				int tokenTime = reader.ReadInt32();
 				// The draft type has to be set before the slot data, on the assumption that it
 				// shapes the slots GetDraftBase returns.
-				draftMgr.SetDraftType(draftType, b2);
+				draftMgr.SetDraftType(draftNo, draftType);
 				draftMgr.SetBeingTime(beingTime);
 				draftMgr.SetEndTime(endTime);
 				draftMgr.SetRemainToken(remainToken);
@@ -730,10 +730,10 @@ namespace Net
 				// The pick number and slot lock are set both before and after the slot loop.
 				// Applying slot data may change pick state, and the second call restores the
 				// values from the server.
-				draftMgr.SetPickNo(b3);
-				draftMgr.SetPickSlotLock(b3, pickSlotLock);
-				byte b4 = reader.ReadByte();
-				for (int i = 0; i < b4; i++) {
+				draftMgr.SetPickNo(pickSlotNo);
+				draftMgr.SetPickSlotLock(pickSlotNo, pickSlotLock);
+				byte slotCount = reader.ReadByte();
+				for (int i = 0; i < slotCount; i++) {
 					byte slotNo = reader.ReadByte();
 					int playerID = reader.ReadInt32();
 					byte nomType = reader.ReadByte();
@@ -744,11 +744,11 @@ namespace Net
 						draftBase.SetData(playerID, nomType, auctionPrice);
 					}
 				}
-				draftMgr.SetPickNo(b3);
-				draftMgr.SetPickSlotLock(b3, pickSlotLock);
+				draftMgr.SetPickNo(pickSlotNo);
+				draftMgr.SetPickSlotLock(pickSlotNo, pickSlotLock);
 				Manage.Utility.CheckNoticeMark_PlayerDraft();
 			}
-			return new Net.Result(b);
+			return new Net.Result(result);
 		}
 
 		public static Net.Result OnSend_R_DRAFT_PICK(int slotNo, int playerID, int useInvenUID, int useInvenCount)
@@ -770,26 +770,26 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_DRAFT_PICK);
 			Net.WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0) {
-				int num = reader.ReadByte();
-				byte b2 = reader.ReadByte();
+			byte result = reader.ReadByte();
+			if (result == 0) {
+				int slotNo = reader.ReadByte();
+				byte pickSlotNo = reader.ReadByte();
 				byte pickSlotLock = reader.ReadByte();
-				int num2 = reader.ReadInt32();
+				int playerID = reader.ReadInt32();
 				long nomPrice = reader.ReadInt64();
 				byte nomType = reader.ReadByte();
 				int uniqueid = reader.ReadInt32();
 				int remainCount = reader.ReadInt32();
 				// If the slot is unknown, the local pick state is not updated, but the item count
 				// is still processed.
-				PlayerDraftBase draftBase = draftMgr.GetDraftBase(num);
+				PlayerDraftBase draftBase = draftMgr.GetDraftBase(slotNo);
 				if (draftBase != null) {
-					draftBase.playerID = num2;
+					draftBase.playerID = playerID;
 					draftBase.nominationType = nomType;
 					draftBase.auctionPrice = nomPrice;
-					draftMgr.SetPrevPickNo(num);
-					draftMgr.SetPickNo(b2);
-					draftMgr.SetPickSlotLock(b2, pickSlotLock);
+					draftMgr.SetPrevPickNo(slotNo);
+					draftMgr.SetPickNo(pickSlotNo);
+					draftMgr.SetPickSlotLock(pickSlotNo, pickSlotLock);
 				}
 				ItemData itemData = null;
 				// If the used item cannot be found, 1001 is returned, pickInfo is left unchanged,
@@ -799,12 +799,12 @@ namespace Net
 					{
 						uniqueid
 					});
-					return new Net.Result(b, 1001);
+					return new Net.Result(result, 1001);
 				}
 				pickInfo = new PlayerDraftPickInfo();
-				pickInfo.Add(num2);
+				pickInfo.Add(playerID);
 				pickInfo.draftType = draftMgr.draftType;
-				pickInfo.slotNo = num;
+				pickInfo.slotNo = slotNo;
 				pickInfo.useItemID = itemData.nItemID;
 				// The amount used is the local stack minus the remaining count from the server.
 				// For example, a stack of 5 with 3 remaining means 2 were used. It is computed
@@ -812,7 +812,7 @@ namespace Net
 				pickInfo.useItemCount = itemData.nStackCount - remainCount;
 				itemMgr.ChangeItemCount(uniqueid, remainCount);
 			}
-			return new Net.Result(b);
+			return new Net.Result(result);
 		}
 
 		public static Net.Result OnSend_R_DRAFT_RESULT()
@@ -829,11 +829,11 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_DRAFT_RESULT);
 			Net.WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0) {
-				int num = reader.ReadInt32();
+			byte result = reader.ReadByte();
+			if (result == 0) {
+				int beingTime = reader.ReadInt32();
 				int endTime = reader.ReadInt32();
-				draftMgr.SetBeingTime(num);
+				draftMgr.SetBeingTime(beingTime);
 				draftMgr.SetEndTime(endTime);
 				Manage.Utility.CheckNoticeMark_PlayerDraft();
 				// The stored result is cleared and stamped with the current draft number and type
@@ -842,14 +842,14 @@ namespace Net
 				draftMgr.resultInfo.Clear();
 				draftMgr.resultInfo.draftNo = draftMgr.draftNo;
 				draftMgr.resultInfo.draftType = draftMgr.draftType;
-				byte b2 = reader.ReadByte();
-				for (int i = 0; i < b2; i++) {
+				byte playerCount = reader.ReadByte();
+				for (int i = 0; i < playerCount; i++) {
 					int playerID = reader.ReadInt32();
 					long auctionPrice = reader.ReadInt64();
 					draftMgr.resultInfo.Add(playerID, auctionPrice);
 					// The push calls sit inside the loop, so they run once per result player, and
 					// they do not run at all when the list is empty.
-					Singleton<Garlania.Wrapper.LocalPush>.Inst.SendDraftPush(num, Garlania.Wrapper.LocalPush.LocalPushID.Draft_Ready);
+					Singleton<Garlania.Wrapper.LocalPush>.Inst.SendDraftPush(beingTime, Garlania.Wrapper.LocalPush.LocalPushID.Draft_Ready);
 					Singleton<Garlania.Wrapper.LocalPush>.Inst.CancelDraftPush(Garlania.Wrapper.LocalPush.LocalPushID.Draft_ObtainMax);
 				}
 				resultInfo = new PlayerDraftPickInfo();
@@ -863,7 +863,7 @@ namespace Net
 				// the caller.
 				draftMgr.Cleanup();
 			}
-			return new Net.Result(b);
+			return new Net.Result(result);
 		}
 
 		public static Net.Result OnSend_R_DRAFT_SLOT_OPEN(int slotNo)
@@ -881,8 +881,8 @@ namespace Net
 		{
 			Packet.Unlock(PROTOCOL_TYPE.R_DRAFT_SLOT_OPEN);
 			Net.WaitingUI.Active(false, true, null);
-			byte b = reader.ReadByte();
-			if (b == 0) {
+			byte result = reader.ReadByte();
+			if (result == 0) {
 				byte slotNo = reader.ReadByte();
 				byte costType = reader.ReadByte();
 				long nRemain = reader.ReadInt64();
@@ -899,7 +899,7 @@ namespace Net
 					userBase.SetMoney(type, nRemain);
 				}
 			}
-			return new Net.Result(b);
+			return new Net.Result(result);
 		}
 
 		public static Net.Result OnSend_R_DRAFT_START(byte draftType)
