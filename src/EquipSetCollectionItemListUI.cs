@@ -259,9 +259,8 @@ public class EquipSetCollectionItemListUI : UIBase
 				{
 					itemInfo.Init();
 
-                    // The fetched unit is not applied to the icon, so each row is only
-                    // initialized.
                     ItemUnitEx itemData = itemUnits.At(i);
+                    itemInfo.Apply(new EquipBase(0, itemData.itemID));
 
                     equipInfoItems.Add(itemInfo);
                 }

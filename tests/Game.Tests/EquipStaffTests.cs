@@ -565,5 +565,20 @@ namespace Game.Tests
             }
             Lobby.Home();
         }
+
+        /// <summary>The set collection box of the equipment screen: each set's icons show that set's pieces.</summary>
+        [Fact]
+        public void SetCollectionShowsEachSetsPieces()
+        {
+            OpenScreen(TeamManageSubScene.Type.EquipManage);
+            Person.Tap<EquipmentPlayerSelectStepUI>(nameof(EquipmentPlayerSelectStepUI.OnSetCollection));
+            Lobby.Settle();
+            EquipSetCollectionItemListUI set = Person.Screen<EquipSetCollectionItemListUI>();
+            Assert.True(set != null && set.equipInfoItems.Count > 0, "no set with its pieces: " + Person.Shown());
+            int setID = EquipSetTBL.GetSetDatas()[0].uID;
+            Assert.All(set.equipInfoItems, icon => Assert.True(icon.equipBase != null && icon.equipBase.setID == setID, "an icon shows no piece of the set"));
+            Person.Tap<EquipSetCollectionBoxUI>(nameof(EquipSetCollectionBoxUI.OnClose));
+            Lobby.Home();
+        }
     }
 }
