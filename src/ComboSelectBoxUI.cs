@@ -59,9 +59,7 @@ public class ComboSelectBoxUI : UIBase
 	void RefreshUI()
 	{
 		if( uiGrid != null ) uiGrid.repositionNow = true;
-		// Refreshing closes the box straight away, so Apply hides the list until something
-		// activates it again.
-		OnClose();
+		SetActive( true );
 	}
 	
 	public void OnClick_SelectComboItem( byte index )
