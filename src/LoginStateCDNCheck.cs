@@ -77,7 +77,7 @@ public class LoginStateCDNCheck : LoginState
 		yield return AsyncLoadJson(E_CONFIG_JSON.ServerConfigJson, URL.serverConfigURL);
 		yield return AsyncLoadJson(E_CONFIG_JSON.AppConfigJson, URL.appConfigURL);
 
-		if (ConfigrationSetting() == false)
+		if (loadComplete == true && ConfigrationSetting() == false)
 		{
 			// Stops without any state change, leaving the forced-update dialog or the current
 			// state on screen.
