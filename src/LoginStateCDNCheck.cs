@@ -59,9 +59,11 @@ public class LoginStateCDNCheck : LoginState
 			LoadMarketConfig();
 			LoadServerConfig();
 			LoadAppConfig();
-			// Its false result is ignored here, so the state still advances to CreateNMSession
-			// even when a forced update dialog is shown.
-			ConfigrationSetting();
+			// As in patch mode, a false result (a forced update dialog) stops here without a state change.
+			if (ConfigrationSetting() == false)
+			{
+				return;
+			}
 
 			ChangeState(LoginSceneSeq.CreateNMSession
 			            , false);
@@ -171,8 +173,8 @@ public class LoginStateCDNCheck : LoginState
 			ChangeState(LoginSceneSeq.Error
 			            , true);
 			
-			// Returns after changing to Error, but Enter still calls the next loaders and then
-			// changes to CreateNMSession.
+			// Returns after changing to Error, but Enter still calls the next loaders, and it
+			// changes to CreateNMSession if settings of an earlier load are left.
 			return;
 		}
 		

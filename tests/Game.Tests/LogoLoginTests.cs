@@ -53,5 +53,19 @@ namespace Game.Tests
             Assert.Contains("scene: BreakScene", shown);
             Assert.Contains("MessageBox/Message: " + config.GetConfig(config.selected_config).maintenanceMessage + "\n", shown);
         }
+
+        /// <summary>With an update required (the market config's mustUpdate at the app's version), a
+        /// start shows the update box and stays on the login screen: it goes on to no server login.</summary>
+        [Fact]
+        public void AMandatoryUpdateStopsTheStartAtItsBox()
+        {
+            string market = System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources", "market_config.json"), text = System.IO.File.ReadAllText(market);
+            System.IO.File.WriteAllText(market, text.Replace("\"mustUpdate\": \"\", \"mustUpdateMessage\": \"\"", "\"mustUpdate\": \"" + UnityEngine.Application.version + "\", \"mustUpdateMessage\": \"Update the app\""));
+            string shown;
+            try { shown = Person.Restart("update", "wait 20;show MessageBoxUI;click LoginSceneUI.OnClick_EnterGame;wait 5;scene;quit", out _, false); }
+            finally { System.IO.File.WriteAllText(market, text); }
+            Assert.Contains("MessageBox/Message: Update the app\n", shown);
+            Assert.DoesNotContain("scene: TeamCreateScene", shown);
+        }
     }
 }
