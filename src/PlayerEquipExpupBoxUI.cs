@@ -24,8 +24,7 @@ public class PlayerEquipExpupBoxUI : UIBase
 #region Static Methods
 
 	/// <summary>
-	/// Unlike the result box, there is no null guard before SetActive, so a failed load throws
-	/// here.
+	/// As with the result box, a failed load returns null.
 	/// </summary>
 	public static PlayerEquipExpupBoxUI Open(EquipBase data)
 	{
@@ -33,8 +32,8 @@ public class PlayerEquipExpupBoxUI : UIBase
 		if (ui != null)
         {
             ui.Apply(data);
+            ui.SetActive(true);
         }
-        ui.SetActive(true);
 
         return ui;
 	}
