@@ -404,11 +404,10 @@ public class DailyCheckUI : UIBase
 
 	public void OnClick_OkAndEffPlay( MsgID id )
 	{
-		// Checks that m_LoginCount - 1 is a valid key. The keys start at 1, so key 0 is never
-		// found.
-		if( m_LoginCount == 0 || dailyObjList.Count <= m_LoginCount ) return;
+		// Checks that m_LoginCount is a valid key: the keys are the days, 1 to the list's count.
+		if( m_LoginCount == 0 || dailyObjList.Count < m_LoginCount ) return;
 
-		GameObject effect = GameObjectUtil.FindChildByName(dailyObjList[m_LoginCount-1], "Eff_Check" );
+		GameObject effect = GameObjectUtil.FindChildByName(dailyObjList[m_LoginCount], "Eff_Check" );
 
 		if(effect != null)
 		{
