@@ -176,7 +176,7 @@ public class DailyCheckUI : UIBase
 			return;
 
 
-		// The scroll view is turned off while the grid is rebuilt and turned back on at the end.
+		// The scroll view is on while the grid is rebuilt and turned off at the end, as in NewDailyCheckUI.
 		SetScrollViewState(true);
 
 		// Pooled elements go back to the pool before the rebuild, so old days are not left behind.
