@@ -28,7 +28,7 @@ namespace Match
 
                 for (int j = 0; j < currentSkill.cmds.Count; j++)
                 {
-                    if (currentSkill.cmds[j].isDebuff == false)
+                    if (currentSkill.cmds[j].isDebuff == false && currentSkill.cmds[j].isLock == false)
                     {
                         currentSkill.cmds[j].SetLock(true);
                         if (currentSkill.state == StaffSkillState.Active) currentSkill.cmds[j].Undo(skill);

@@ -160,5 +160,44 @@ public class SimulationTests
 			}
 		});
 	}
+
+	/// <summary>A skill that releases the other side's buffs takes back a running buff once: a second
+	/// release, or one that finds the buff already held off before it ran, leaves the stats at base.</summary>
+	[Fact]
+	public void BuffReleaseTakesBackARunningBuffOnce()
+	{
+		try
+		{
+			Simulate(1);
+			GameManager gm = Instance.gameMgr;
+			gm.homeTeam.sSkillMgr = new StaffSkillManager();
+			string Stats()
+			{
+				var text = new System.Text.StringBuilder();
+				foreach (Team t in new[] { gm.awayTeam, gm.homeTeam })
+					foreach (Player p in t.batters) if (p != null) text.Append(string.Join(" ", p.playerBase.staffSkillStatus.stats)).Append('|');
+				return text.ToString();
+			}
+			var release = new StaffSkillBuffRelease();
+			release.Init(FieldType.Home, new StaffSkillEffectData { effectType = StaffSkillEffectType.Ignore_OPTeamBuff, buffType = StaffSkillBuffType.Buff });
+			var releaser = new StaffSkillInfo { ticketID = 1 };
+			string at = Stats();
+			foreach (bool ranFirst in new[] { true, false })
+			{
+				var buff = new StaffSkillInfo();
+				buff.Initialize(FieldType.Home, 0, new StaffSkillListData { effectIDs = new List<int> { 1 } }, true);   // StaffSkillEffectTBL 1: a batters' buff
+				gm.homeTeam.sSkillMgr.lstSkills.Add(buff);
+				buff.SetState(ranFirst ? StaffSkillState.Active : StaffSkillState.Action);
+				if (ranFirst) { buff.Execute(); Assert.NotEqual(at, Stats()); }
+				release.Execute(releaser);
+				buff.SetState(StaffSkillState.Active);
+				buff.Execute();
+				release.Execute(releaser);
+				Assert.Equal(at, Stats());
+				gm.homeTeam.sSkillMgr.lstSkills.Clear();
+			}
+		}
+		finally { Instance.Destroy(); }
+	}
 }
 }
