@@ -101,13 +101,13 @@ namespace Match
         }
 
         /// <summary>
-        /// True while the MY side bats with two or more runners on base.
+        /// True while the MY side bats with one or more runners on base.
         /// </summary>
         protected virtual bool IsApply_OneRunner_MY(StaffSkillInfo skill)
         {
             var team = skill.fieldType == FieldType.Home ? gameMgr.awayTeam : gameMgr.homeTeam;
 
-            if (gameMgr.attackTeam == team && 2 <= gameMgr.playerMgr.GetRunnerCount())
+            if (gameMgr.attackTeam == team && 1 <= gameMgr.playerMgr.GetRunnerCount())
             {
                 return true;
             }
@@ -131,7 +131,7 @@ namespace Match
         }
 
         /// <summary>
-        /// Uses the same two-runner threshold as the one-runner check.
+        /// True while the MY side bats with two or more runners on base.
         /// </summary>
         protected virtual bool IsApply_TwoRunner_MY(StaffSkillInfo skill)
         {

@@ -199,5 +199,37 @@ public class SimulationTests
 		}
 		finally { Instance.Destroy(); }
 	}
+
+	/// <summary>A staff skill of a runner situation fires for the side at bat by the runners on base:
+	/// one runner is enough for the one-runner skill, two for the two-runner skill.</summary>
+	[Fact]
+	public void RunnerSituationSkillsFireByTheRunnersOnBase()
+	{
+		try
+		{
+			Simulate(1);
+			GameManager gm = Instance.gameMgr;
+			gm.ChangeInning(InningType.Top, true);
+			var bases = new[] { E_PLAYER_POSITION.ePP_RUNNER_1B, E_PLAYER_POSITION.ePP_RUNNER_2B, E_PLAYER_POSITION.ePP_RUNNER_3B };
+			foreach (var b in bases) gm.playerMgr.RegistPlayer(false, b);
+			var caster = new ManualSkillCaster();
+			int Firing(StaffSkillSituation situation)
+			{
+				int n = 0;
+				foreach (FieldType side in new[] { FieldType.Away, FieldType.Home })
+				{
+					var skill = new StaffSkillInfo();
+					skill.Initialize(side, 0, new StaffSkillListData { situation = situation }, true);
+					if (caster.IsActive(skill)) ++n;
+				}
+				return n;
+			}
+			gm.playerMgr.RegistPlayer(true, bases[0], gm.awayTeam.batters[0]);
+			Assert.Equal(1, Firing(StaffSkillSituation.MYOneRunner));
+			gm.playerMgr.RegistPlayer(true, bases[1], gm.awayTeam.batters[1]);
+			Assert.Equal(1, Firing(StaffSkillSituation.MYTwoRunner));
+		}
+		finally { Instance.Destroy(); }
+	}
 }
 }
