@@ -116,13 +116,13 @@ namespace Match
         }
 
         /// <summary>
-        /// True while the opposing side bats with two or more runners on base.
+        /// True while the opposing side bats with one or more runners on base.
         /// </summary>
         protected virtual bool isApply_OneRunner_OP(StaffSkillInfo skill)
         {
             var team = skill.fieldType == FieldType.Home ? gameMgr.homeTeam : gameMgr.awayTeam;
 
-            if (gameMgr.attackTeam == team && 2 <= gameMgr.playerMgr.GetRunnerCount())
+            if (gameMgr.attackTeam == team && 1 <= gameMgr.playerMgr.GetRunnerCount())
             {
                 return true;
             }

@@ -201,7 +201,8 @@ public class SimulationTests
 	}
 
 	/// <summary>A staff skill of a runner situation fires for the side at bat by the runners on base:
-	/// one runner is enough for the one-runner skill, two for the two-runner skill.</summary>
+	/// one runner is enough for the one-runner skills (of the own side and of the other), two for
+	/// the two-runner skill.</summary>
 	[Fact]
 	public void RunnerSituationSkillsFireByTheRunnersOnBase()
 	{
@@ -226,6 +227,7 @@ public class SimulationTests
 			}
 			gm.playerMgr.RegistPlayer(true, bases[0], gm.awayTeam.batters[0]);
 			Assert.Equal(1, Firing(StaffSkillSituation.MYOneRunner));
+			Assert.Equal(1, Firing(StaffSkillSituation.OPOneRunner));
 			gm.playerMgr.RegistPlayer(true, bases[1], gm.awayTeam.batters[1]);
 			Assert.Equal(1, Firing(StaffSkillSituation.MYTwoRunner));
 		}
