@@ -158,14 +158,13 @@ namespace Match
         }
 
         /// <summary>
-        /// Also uses the two-runner threshold, so this check passes exactly when the two-runner
-        /// check passes.
+        /// True while the MY side bats with the bases full.
         /// </summary>
         protected virtual bool IsApply_ThreeRunner_MY(StaffSkillInfo skill)
         {
             var team = skill.fieldType == FieldType.Home ? gameMgr.awayTeam : gameMgr.homeTeam;
 
-            if (gameMgr.attackTeam == team && 2 <= gameMgr.playerMgr.GetRunnerCount())
+            if (gameMgr.attackTeam == team && 3 <= gameMgr.playerMgr.GetRunnerCount())
             {
                 return true;
             }
@@ -177,7 +176,7 @@ namespace Match
         {
             var team = skill.fieldType == FieldType.Home ? gameMgr.homeTeam : gameMgr.awayTeam;
 
-            if (gameMgr.attackTeam == team && 2 <= gameMgr.playerMgr.GetRunnerCount())
+            if (gameMgr.attackTeam == team && 3 <= gameMgr.playerMgr.GetRunnerCount())
             {
                 return true;
             }

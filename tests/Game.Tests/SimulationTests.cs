@@ -202,7 +202,7 @@ public class SimulationTests
 
 	/// <summary>A staff skill of a runner situation fires for the side at bat by the runners on base:
 	/// one runner is enough for the one-runner skills (of the own side and of the other), two for
-	/// the two-runner skill.</summary>
+	/// the two-runner skill, and the three-runner skills wait for the bases full.</summary>
 	[Fact]
 	public void RunnerSituationSkillsFireByTheRunnersOnBase()
 	{
@@ -230,6 +230,11 @@ public class SimulationTests
 			Assert.Equal(1, Firing(StaffSkillSituation.OPOneRunner));
 			gm.playerMgr.RegistPlayer(true, bases[1], gm.awayTeam.batters[1]);
 			Assert.Equal(1, Firing(StaffSkillSituation.MYTwoRunner));
+			Assert.Equal(0, Firing(StaffSkillSituation.MYThreeRunner));
+			Assert.Equal(0, Firing(StaffSkillSituation.OPThreeRunner));
+			gm.playerMgr.RegistPlayer(true, bases[2], gm.awayTeam.batters[2]);
+			Assert.Equal(1, Firing(StaffSkillSituation.MYThreeRunner));
+			Assert.Equal(1, Firing(StaffSkillSituation.OPThreeRunner));
 		}
 		finally { Instance.Destroy(); }
 	}
