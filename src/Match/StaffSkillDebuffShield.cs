@@ -28,7 +28,7 @@ namespace Match
 
                 for (int j = 0; j < currentSkill.cmds.Count; j++)
                 {
-                    if (currentSkill.cmds[j].isDebuff == true)
+                    if (currentSkill.cmds[j].isDebuff == true && currentSkill.cmds[j].isLock == false)
                     {
                         currentSkill.cmds[j].SetLock(true);
                         // Only Active skills are reverted. Locked commands in Action state just

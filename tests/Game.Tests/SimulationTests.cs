@@ -161,14 +161,19 @@ public class SimulationTests
 		});
 	}
 
-	/// <summary>A skill that releases the other side's buffs takes back a running buff once: a second
-	/// release, or one that finds the buff already held off before it ran, leaves the stats at base.</summary>
-	[Fact]
-	public void BuffReleaseTakesBackARunningBuffOnce()
+	/// <summary>A skill that releases the other side's buffs (or shields its own side from debuffs) takes
+	/// back a running buff (debuff) once: a second release, or one that finds the buff already held off
+	/// before it ran, leaves the stats at base.</summary>
+	[Theory]
+	[InlineData(StaffSkillBuffType.Buff)]
+	[InlineData(StaffSkillBuffType.Debuff)]
+	public void BuffReleaseTakesBackARunningBuffOnce(StaffSkillBuffType kind)
 	{
+		StaffSkillEffectData effect = null;
 		try
 		{
 			Simulate(1);
+			(effect = StaffSkillEffectTBL.GetData(1)).buffType = kind;
 			GameManager gm = Instance.gameMgr;
 			gm.homeTeam.sSkillMgr = new StaffSkillManager();
 			string Stats()
@@ -178,8 +183,8 @@ public class SimulationTests
 					foreach (Player p in t.batters) if (p != null) text.Append(string.Join(" ", p.playerBase.staffSkillStatus.stats)).Append('|');
 				return text.ToString();
 			}
-			var release = new StaffSkillBuffRelease();
-			release.Init(FieldType.Home, new StaffSkillEffectData { effectType = StaffSkillEffectType.Ignore_OPTeamBuff, buffType = StaffSkillBuffType.Buff });
+			StaffSkillCommand release = kind == StaffSkillBuffType.Buff ? new StaffSkillBuffRelease() : new StaffSkillDebuffShield();
+			release.Init(FieldType.Home, new StaffSkillEffectData { effectType = kind == StaffSkillBuffType.Buff ? StaffSkillEffectType.Ignore_OPTeamBuff : StaffSkillEffectType.Ignore_MyTeamDebuff, buffType = kind });
 			var releaser = new StaffSkillInfo { ticketID = 1 };
 			string at = Stats();
 			foreach (bool ranFirst in new[] { true, false })
@@ -197,7 +202,7 @@ public class SimulationTests
 				gm.homeTeam.sSkillMgr.lstSkills.Clear();
 			}
 		}
-		finally { Instance.Destroy(); }
+		finally { if (effect != null) effect.buffType = StaffSkillBuffType.Buff; Instance.Destroy(); }
 	}
 
 	/// <summary>A staff skill of a runner situation fires for the side at bat by the runners on base:
