@@ -138,9 +138,6 @@ namespace Integration.Record
         {
             if (pitcherRecords != null && pitcherRecords.Count > 0)
             {
-                // records collects only pitchers who pass IsValidPitcherRecord, but the sort and
-                // the return below use the full pitcherRecords list. Callers therefore get every
-                // pitcher, reordered in place.
                 List<PitcherRecord> records = new List<PitcherRecord>();
                 foreach (PitcherRecord record in pitcherRecords)
                 {
@@ -150,81 +147,80 @@ namespace Integration.Record
                     }
                 }
 
-                // Sorting pitcherRecords reorders the stored season list itself. An unlisted
-                // recType leaves the order unchanged.
+                // An unlisted recType leaves the order unchanged.
                 switch (recType)
                 {
                     case UnitEnum.PlayerRecord.P_Game:        // 등판
-                        pitcherRecords.Sort(PitcherRecord.CompareByGame);
+                        records.Sort(PitcherRecord.CompareByGame);
                         break;
                     case UnitEnum.PlayerRecord.P_Outs:        // 투구회
-                        pitcherRecords.Sort(PitcherRecord.CompareByOuts);
+                        records.Sort(PitcherRecord.CompareByOuts);
                         break;
                     case UnitEnum.PlayerRecord.P_Win:         // 승리
-                        pitcherRecords.Sort(PitcherRecord.CompareByWin);
+                        records.Sort(PitcherRecord.CompareByWin);
                         break;
                     case UnitEnum.PlayerRecord.P_Lose:        // 패배
-                        pitcherRecords.Sort(PitcherRecord.CompareByLose);
+                        records.Sort(PitcherRecord.CompareByLose);
                         break;
                     case UnitEnum.PlayerRecord.P_Hold:        // 홀드
-                        pitcherRecords.Sort(PitcherRecord.CompareByHold);
+                        records.Sort(PitcherRecord.CompareByHold);
                         break;
                     case UnitEnum.PlayerRecord.P_Save:        // 세이브
-                        pitcherRecords.Sort(PitcherRecord.CompareBySave);
+                        records.Sort(PitcherRecord.CompareBySave);
                         break;
 
                     case UnitEnum.PlayerRecord.P_OpponentBat: // 상대 타석수
-                        pitcherRecords.Sort(PitcherRecord.CompareByOpponentBat);
+                        records.Sort(PitcherRecord.CompareByOpponentBat);
                         break;
                     case UnitEnum.PlayerRecord.P_SacrificeHit:// 희생번트
-                        pitcherRecords.Sort(PitcherRecord.CompareBySacrificeHit);
+                        records.Sort(PitcherRecord.CompareBySacrificeHit);
                         break;
                     case UnitEnum.PlayerRecord.P_PHit:        // 피안타
-                        pitcherRecords.Sort(PitcherRecord.CompareByPHit);
+                        records.Sort(PitcherRecord.CompareByPHit);
                         break;
                     case UnitEnum.PlayerRecord.P_PHomerun:    // 피홈런
-                        pitcherRecords.Sort(PitcherRecord.CompareByPHomerun);
+                        records.Sort(PitcherRecord.CompareByPHomerun);
                         break;
                     case UnitEnum.PlayerRecord.P_PRuns:       // 실점
-                        pitcherRecords.Sort(PitcherRecord.CompareByPRuns);
+                        records.Sort(PitcherRecord.CompareByPRuns);
                         break;
                     case UnitEnum.PlayerRecord.P_PStrikeOut:     // 탈삼진
-                        pitcherRecords.Sort(PitcherRecord.CompareByPStrikeOut);
+                        records.Sort(PitcherRecord.CompareByPStrikeOut);
                         break;
                     case UnitEnum.PlayerRecord.P_Balls:       // 사사구
-                        pitcherRecords.Sort(PitcherRecord.CompareByBalls);
+                        records.Sort(PitcherRecord.CompareByBalls);
                         break;
                     case UnitEnum.PlayerRecord.P_BallD:       // 사구
-                        pitcherRecords.Sort(PitcherRecord.CompareByBallD);
+                        records.Sort(PitcherRecord.CompareByBallD);
                         break;
                     case UnitEnum.PlayerRecord.P_QS:          // QS
-                        pitcherRecords.Sort(PitcherRecord.CompareByQS);
+                        records.Sort(PitcherRecord.CompareByQS);
                         break;
                     case UnitEnum.PlayerRecord.P_CG:          // CG
-                        pitcherRecords.Sort(PitcherRecord.CompareByCG);
+                        records.Sort(PitcherRecord.CompareByCG);
                         break;
                     case UnitEnum.PlayerRecord.P_SHO:         // SHO
-                        pitcherRecords.Sort(PitcherRecord.CompareBySHO);
+                        records.Sort(PitcherRecord.CompareBySHO);
                         break;
                     case UnitEnum.PlayerRecord.P_Inning:      // 이닝
-                        pitcherRecords.Sort(PitcherRecord.CompareByInning);
+                        records.Sort(PitcherRecord.CompareByInning);
                         break;
                     case UnitEnum.PlayerRecord.P_BSD:         // BS
-                        pitcherRecords.Sort(PitcherRecord.CompareByBSD);
+                        records.Sort(PitcherRecord.CompareByBSD);
                         break;
 
                     case UnitEnum.PlayerRecord.P_ERA:         // 방어율
-                        pitcherRecords.Sort(PitcherRecord.CompareByERA);
+                        records.Sort(PitcherRecord.CompareByERA);
                         break;
                     case UnitEnum.PlayerRecord.P_OBA:         // 피안타율
-                        pitcherRecords.Sort(PitcherRecord.CompareByOBA);
+                        records.Sort(PitcherRecord.CompareByOBA);
                         break;
                     case UnitEnum.PlayerRecord.P_WHIP:        // WHIP
-                        pitcherRecords.Sort(PitcherRecord.CompareByWHIP);
+                        records.Sort(PitcherRecord.CompareByWHIP);
                         break;
                 }
 
-                return pitcherRecords;
+                return records;
             }
             return null;
         }
