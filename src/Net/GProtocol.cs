@@ -589,16 +589,14 @@ namespace Net
 			for(int i = 0; i < nTotalPosition; i++)
 			{
 				byte rosterIndex = reader.ReadByte();
-				// Continue here skips the position and UID bytes without reading them. Any later
-				// row would then be read from the wrong offset.
+				// position
+				byte reservPPos = reader.ReadByte();
+				int staffUniqueID = reader.ReadInt32();
 				if(staffMgr.BuildRoster(rosterIndex) == null)
 				{
 					continue;
 				}
 
-				// position
-				byte reservPPos = reader.ReadByte();
-				int staffUniqueID = reader.ReadInt32();
 				staffMgr.Equip(rosterIndex, staffUniqueID);
 			}
 
