@@ -33,7 +33,7 @@ namespace Club
 		public byte			btVersusType		{ set {versusType = (value == 1) ? FriendVersusType.Action : FriendVersusType.Simul;}}
 		
 		//! 접속 예약 정보
-		public int			lastLoginTime		{ get { return lastExpireTime.seconds; } set { lastExpireTime.Active(value); } }
+		public int			lastLoginTime		{ get { return (int)lastExpireTime.totalSeconds; } set { lastExpireTime.Active(value); } }
 		//! 종합 능력치
 		public byte			overall;
 		//! 후원금

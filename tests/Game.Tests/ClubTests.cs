@@ -368,5 +368,16 @@ namespace Game.Tests
             Assert.True(Person.WaitFor(() => label.text == Manage.Utility.GetMoneyText(raised, false), 5), "the club's points shown stay " + label.text);
             Lobby.Home();
         }
+
+        /// <summary>A member copied (as an occupy party takes a member's row) keeps the time to its
+        /// login timer's end, hours and minutes with the seconds.</summary>
+        [Fact]
+        public void CopiedMemberKeepsItsLoginTimer()
+        {
+            Club.User member = new Club.User { lastLoginTime = 2 * 3600 + 5 * 60 + 7 }, copy = new Club.User();
+            copy.CopyTo(member);
+            Assert.InRange(copy.lastLoginTime, 2 * 3600 + 5 * 60 + 5, 2 * 3600 + 5 * 60 + 7);
+            Assert.Equal(2, copy.lastExpireTime.hours);
+        }
     }
 }
