@@ -156,20 +156,20 @@ namespace Season
 			// 2. 이전 랭킹 설정
 			int count = 0;
 			int prevRanking = 0;
-			// Starts at 0, so a team whose previous rank is 0 is never rewritten in this pass.
+			// Starts at 0, so teams whose previous rank is 0 keep 0 in this pass.
 			int prevOrdinal = 0;
 
 			foreach (TeamRankInfo team in teamRanks)
 			{
 				++count;
-				// Only the first team of each group with the same old value is updated; the others
-				// keep their old number, so this renumbers gaps only for group leaders.
+				// Teams with the same old value share the position of the first of them, and the
+				// next distinct value skips ahead: 1, 2, 2, 4.
 				if (prevOrdinal != team.prevRanking)
 				{
 					prevRanking = count;
 					prevOrdinal = team.prevRanking;
-					team.ApplyPrevRanking(prevRanking);
 				}
+				team.ApplyPrevRanking(prevRanking);
 			}
 
 			// 2. 랭킹으로 정렬
