@@ -184,14 +184,14 @@ namespace Season
 			foreach (TeamRankInfo team in teamRanks)
 			{
 				++count;
-				// Same as above for the current rank: only the first team of each tied group gets
-				// the new rank, prev rank and games-behind; the rest are not touched.
+				// Same as above for the current rank: each team of a tied group gets the group's new
+				// rank, its old rank as prev rank, and its games-behind.
 				if (curOrdinal != team.ranking)
 				{
 					ranking = count;
 					curOrdinal = team.ranking;
-					team.ApplyTeamRanking(topRankTeam, ranking);
 				}
+				team.ApplyTeamRanking(topRankTeam, ranking);
 			}
 
 			return true;
