@@ -289,7 +289,7 @@ namespace Integration.Record
         }
 
         /// <summary>
-        /// Unlike the pitcher version, this sorts and returns a new filtered list, so the stored
+        /// Like the pitcher version, this sorts and returns a new filtered list, so the stored
         /// batterRecords order is never changed. It returns null when there are no batter records
         /// and an empty list when none qualify.
         /// </summary>
