@@ -266,7 +266,7 @@ public class StaffExpCardPackListUI : UIBase
 	{
 		for (int iCnt = 0; iCnt < unit_ScrollView.Count; ++iCnt)
 		{
-			StaffSmallCardUI cardUI	= unit_ScrollView.FindItem<StaffSmallCardUI>(iCnt);
+			StaffExpCardPackItemUI cardUI	= unit_ScrollView.FindItem<StaffExpCardPackItemUI>(iCnt);
 			if (null != cardUI && cardUI.uniqueID == uID)
 				cardUI.SetSelected(bSelect, type);
 		}
