@@ -250,13 +250,13 @@ public class StaffExpCardPackListUI : UIBase
 	}
 
 	/// <summary>
-	/// Looks rows up as StaffSmallCardUI, so rows of other component types are skipped.
+	/// Clears the selection of every pack row made so far.
 	/// </summary>
 	public	void		ResetCardSelect		()
 	{
 		for (int iCnt = 0; iCnt < unit_ScrollView.Count; ++iCnt)
 		{
-			StaffSmallCardUI cardUI	= unit_ScrollView.FindItem<StaffSmallCardUI>(iCnt);
+			StaffExpCardPackItemUI cardUI	= unit_ScrollView.FindItem<StaffExpCardPackItemUI>(iCnt);
 			if (null != cardUI)
 				cardUI.SetSelected(false, StaffCard.SelectType.Dest);
 		}
