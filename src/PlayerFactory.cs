@@ -397,8 +397,8 @@ public class EquipUnit
     {
         if(null != equipData)
         {
-            // This overload only creates itemUnit and leaves equipBase null. The unit therefore
-            // still reports isValid and isEquip as false, and uniqueID, equipID and setID as 0.
+            // No unique ID is given here, so the equipment is built with uniqueID 0.
+            equipBase = new EquipBase(0, itemID);
             itemUnit = new ItemUnitEx(itemID, 1);
             return;
         }
