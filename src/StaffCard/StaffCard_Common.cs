@@ -337,11 +337,11 @@ namespace StaffCard
 		}
 
 		/// <summary>
-		/// Unlike GetYear, this passes the year straight into the kind table lookup.
+		/// The year icon is a column of the kind table, so the lookup takes the staff's kind.
 		/// </summary>
 		public static string GetYearIcon(StaffData stData)
 		{
-			if ( null != stData ) { return GetYearIcon(stData.year); }
+			if ( null != stData ) { return GetYearIcon(stData.kind); }
 			return "-";
 		}
 
