@@ -152,10 +152,10 @@ public class UIScrollViewEx : UIScrollView
                     {
                         // Vertical Scroll
                         float value = firstLocalPos.y - transform.localPosition.y;
-                        // Within 3 units of the first recorded position the list counts as
-                        // unscrolled, so pulling past the top of a fresh list raises no end event.
+                        // Only a move of more than 3 units toward the bottom from the first recorded
+                        // position counts, so pulling past the top of a fresh list raises no end event.
                         // The vertical argument picks the axis, not the view's movement setting.
-                        if (3f >= value && -3f <= value) { }
+                        if (-3f <= value) { }
                         else
                         {
                             // 2. 触发物品列表到底事件
