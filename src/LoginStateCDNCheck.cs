@@ -59,9 +59,11 @@ public class LoginStateCDNCheck : LoginState
 			LoadMarketConfig();
 			LoadServerConfig();
 			LoadAppConfig();
-			// Its false result is ignored here, so the state still advances to CreateNMSession
-			// even when a forced update dialog is shown.
-			ConfigrationSetting();
+			// As in patch mode, a false result (a forced update dialog) stops here without a state change.
+			if (ConfigrationSetting() == false)
+			{
+				return;
+			}
 
 			ChangeState(LoginSceneSeq.CreateNMSession
 			            , false);
@@ -77,7 +79,7 @@ public class LoginStateCDNCheck : LoginState
 		yield return AsyncLoadJson(E_CONFIG_JSON.ServerConfigJson, URL.serverConfigURL);
 		yield return AsyncLoadJson(E_CONFIG_JSON.AppConfigJson, URL.appConfigURL);
 
-		if (ConfigrationSetting() == false)
+		if (loadComplete == true && ConfigrationSetting() == false)
 		{
 			// Stops without any state change, leaving the forced-update dialog or the current
 			// state on screen.
@@ -171,8 +173,8 @@ public class LoginStateCDNCheck : LoginState
 			ChangeState(LoginSceneSeq.Error
 			            , true);
 			
-			// Returns after changing to Error, but Enter still calls the next loaders and then
-			// changes to CreateNMSession.
+			// Returns after changing to Error, but Enter still calls the next loaders, and it
+			// changes to CreateNMSession if settings of an earlier load are left.
 			return;
 		}
 		

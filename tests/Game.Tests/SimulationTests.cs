@@ -160,5 +160,88 @@ public class SimulationTests
 			}
 		});
 	}
+
+	/// <summary>A skill that releases the other side's buffs (or shields its own side from debuffs) takes
+	/// back a running buff (debuff) once: a second release, or one that finds the buff already held off
+	/// before it ran, leaves the stats at base.</summary>
+	[Theory]
+	[InlineData(StaffSkillBuffType.Buff)]
+	[InlineData(StaffSkillBuffType.Debuff)]
+	public void BuffReleaseTakesBackARunningBuffOnce(StaffSkillBuffType kind)
+	{
+		StaffSkillEffectData effect = null;
+		try
+		{
+			Simulate(1);
+			(effect = StaffSkillEffectTBL.GetData(1)).buffType = kind;
+			GameManager gm = Instance.gameMgr;
+			gm.homeTeam.sSkillMgr = new StaffSkillManager();
+			string Stats()
+			{
+				var text = new System.Text.StringBuilder();
+				foreach (Team t in new[] { gm.awayTeam, gm.homeTeam })
+					foreach (Player p in t.batters) if (p != null) text.Append(string.Join(" ", p.playerBase.staffSkillStatus.stats)).Append('|');
+				return text.ToString();
+			}
+			StaffSkillCommand release = kind == StaffSkillBuffType.Buff ? new StaffSkillBuffRelease() : new StaffSkillDebuffShield();
+			release.Init(FieldType.Home, new StaffSkillEffectData { effectType = kind == StaffSkillBuffType.Buff ? StaffSkillEffectType.Ignore_OPTeamBuff : StaffSkillEffectType.Ignore_MyTeamDebuff, buffType = kind });
+			var releaser = new StaffSkillInfo { ticketID = 1 };
+			string at = Stats();
+			foreach (bool ranFirst in new[] { true, false })
+			{
+				var buff = new StaffSkillInfo();
+				buff.Initialize(FieldType.Home, 0, new StaffSkillListData { effectIDs = new List<int> { 1 } }, true);   // StaffSkillEffectTBL 1: a batters' buff
+				gm.homeTeam.sSkillMgr.lstSkills.Add(buff);
+				buff.SetState(ranFirst ? StaffSkillState.Active : StaffSkillState.Action);
+				if (ranFirst) { buff.Execute(); Assert.NotEqual(at, Stats()); }
+				release.Execute(releaser);
+				buff.SetState(StaffSkillState.Active);
+				buff.Execute();
+				release.Execute(releaser);
+				Assert.Equal(at, Stats());
+				gm.homeTeam.sSkillMgr.lstSkills.Clear();
+			}
+		}
+		finally { if (effect != null) effect.buffType = StaffSkillBuffType.Buff; Instance.Destroy(); }
+	}
+
+	/// <summary>A staff skill of a runner situation fires for the side at bat by the runners on base:
+	/// one runner is enough for the one-runner skills (of the own side and of the other), two for
+	/// the two-runner skill, and the three-runner skills wait for the bases full.</summary>
+	[Fact]
+	public void RunnerSituationSkillsFireByTheRunnersOnBase()
+	{
+		try
+		{
+			Simulate(1);
+			GameManager gm = Instance.gameMgr;
+			gm.ChangeInning(InningType.Top, true);
+			var bases = new[] { E_PLAYER_POSITION.ePP_RUNNER_1B, E_PLAYER_POSITION.ePP_RUNNER_2B, E_PLAYER_POSITION.ePP_RUNNER_3B };
+			foreach (var b in bases) gm.playerMgr.RegistPlayer(false, b);
+			var caster = new ManualSkillCaster();
+			int Firing(StaffSkillSituation situation)
+			{
+				int n = 0;
+				foreach (FieldType side in new[] { FieldType.Away, FieldType.Home })
+				{
+					var skill = new StaffSkillInfo();
+					skill.Initialize(side, 0, new StaffSkillListData { situation = situation }, true);
+					if (caster.IsActive(skill)) ++n;
+				}
+				return n;
+			}
+			gm.playerMgr.RegistPlayer(true, bases[0], gm.awayTeam.batters[0]);
+			Assert.Equal(1, Firing(StaffSkillSituation.MYOneRunner));
+			Assert.Equal(1, Firing(StaffSkillSituation.OPOneRunner));
+			gm.playerMgr.RegistPlayer(true, bases[1], gm.awayTeam.batters[1]);
+			Assert.Equal(1, Firing(StaffSkillSituation.MYTwoRunner));
+			Assert.Equal(0, Firing(StaffSkillSituation.MYThreeRunner));
+			Assert.Equal(0, Firing(StaffSkillSituation.OPThreeRunner));
+			gm.playerMgr.RegistPlayer(true, bases[2], gm.awayTeam.batters[2]);
+			Assert.Equal(1, Firing(StaffSkillSituation.MYThreeRunner));
+			Assert.Equal(1, Firing(StaffSkillSituation.OPThreeRunner));
+		}
+		finally { Instance.Destroy(); }
+	}
 }
 }
