@@ -24,12 +24,12 @@ public class StaffManageScene : TeamManageSubScene
 	{
 		base.Enter();
 
-		// SetStaticUI runs before the null check, so a null UI throws here.
+		// A null UI (its load failed) skips SetStaticUI and the tab handler; the tab still opens.
 		uiManageScene = sceneUI.ActiveStaffManageSceneUI();
-		uiManageScene.SetStaticUI();
 
 		if (null != uiManageScene)
 		{
+			uiManageScene.SetStaticUI();
 			uiManageScene.onClickTap = OnClickTapButton;
 		}
 
