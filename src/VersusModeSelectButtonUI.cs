@@ -56,8 +56,9 @@ public class VersusModeSelectButtonUI : FrameFilterSortItem
 		{
 		case	Versus.eModeType.Action: 	return VersusMode.ModeMoveType.Action;
 		case	Versus.eModeType.Simulation: 		return VersusMode.ModeMoveType.Simul;
-		// Friendly and any other mode fall back to Action, so such a button moves to the action
-		// tab.
+		case	Versus.eModeType.Friendly: 		return VersusMode.ModeMoveType.Friendly;
+		// Any other mode (no move type of its own) falls back to Action, so such a button moves to the
+		// action tab.
 		default: 									return VersusMode.ModeMoveType.Action;
 		}
 	}
