@@ -51,8 +51,8 @@ namespace Net
                 halloffameMgr.ApplyData(HallofFameManager.TYPE.WEEKLY, uid, weeklyRecord, rank, teamName, nation);
             }
 
-            // The third and fourth lists carry only uid, record and rank. They are applied with an
-            // empty team name and nation -1.
+            // The third and fourth lists are the user's own lines of each kind: only uid, record and
+            // rank. They are applied with an empty team name and nation -1.
             size = reader.ReadByte();
             for(byte i = 0; i < size; ++i)
             {
@@ -60,10 +60,10 @@ namespace Net
                 long totalRecord = reader.ReadInt64();
                 int rank = reader.ReadInt32();
                 halloffameMgr.ApplyData(HallofFameManager.TYPE.TOTAL, uid, totalRecord, rank, string.Empty, -1);
-                // A first-place entry is applied a second time with the local user's team name and
-                // number. If ApplyData overwrites, the local team is shown at rank 1.
+                // The user ranked first is applied a second time with the user's team name and
+                // nation, as the leader of the kind.
                 if(rank == 1)
-                    halloffameMgr.ApplyData(HallofFameManager.TYPE.TOTAL, uid, totalRecord, rank, userBase.TeamName, userBase.TeamNo);
+                    halloffameMgr.ApplyData(HallofFameManager.TYPE.TOTAL, uid, totalRecord, rank, userBase.TeamName, userBase.nNation);
             }
 
             size = reader.ReadByte();
@@ -74,7 +74,7 @@ namespace Net
                 int rank = reader.ReadInt32();
                 halloffameMgr.ApplyData(HallofFameManager.TYPE.WEEKLY, uid, weeklyRecord, rank, string.Empty, -1);
                 if(rank == 1)
-                    halloffameMgr.ApplyData(HallofFameManager.TYPE.WEEKLY, uid, weeklyRecord, rank, userBase.TeamName, userBase.TeamNo);
+                    halloffameMgr.ApplyData(HallofFameManager.TYPE.WEEKLY, uid, weeklyRecord, rank, userBase.TeamName, userBase.nNation);
             }
 
             return Result.OK;

@@ -179,6 +179,38 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The team leads this week's wins: its own line of the kind (rank 1) makes it the week's leader of
+        /// the wins, with its name and its nation.</summary>
+        [Fact]
+        public void TheTeamLeadingAKindIsItsLeaderWithItsNation()
+        {
+            Lobby.Enter();
+            GameServer.Account a = Lobby.Account;
+            int nation, teamNo;
+            lock (Lobby.Server.gate)
+            {
+                GameServer.RecordHandlers.NewWeek(a);
+                a.hofWeekBase[1] -= 1000000;
+                nation = a.nation;
+                teamNo = a.teamNo;
+            }
+            try
+            {
+                Lobby.Open(nameof(MainMenuSceneUI.OnMission), "MissionScene");
+                Person.Tap<MissionLobbyItemUI>(nameof(MissionLobbyItemUI.OnHallofFame));
+                Assert.True(Person.WaitFor(() => Person.Screen<HallofFameUI>() != null, 5), "no hall of fame: " + Person.Shown());
+                Lobby.Settle();
+                HallofFameManager.Leader leader = Singleton<HallofFameManager>.Inst.GetLeader(HallofFameManager.TYPE.WEEKLY, 1);
+                Assert.True(leader != null && leader.teamName == Lobby.TeamName && leader.rank == 1 && leader.nation == nation,
+                    "the week's leader of the wins: " + (leader == null ? "none" : leader.teamName + ", rank " + leader.rank + ", nation " + leader.nation) + "; the team's nation " + nation + ", team " + teamNo);
+                Lobby.Home();
+            }
+            finally
+            {
+                lock (Lobby.Server.gate) a.hofWeekBase[1] += 1000000;
+            }
+        }
+
         /// <summary>The hall of fame week of the team's records ends: the next visit to the hall of fame pays the ended
         /// week's rank in each record kind its HOFWeeklyResultRewardTBL row and shows their sum; the weekly box of the
         /// strikeouts shows the team's reward and each rank's.</summary>
