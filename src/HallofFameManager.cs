@@ -103,9 +103,8 @@ public class HallofFameManager : Singleton<HallofFameManager>
 		list.Clear();
 		if (rankData == null || rankData.Count == 0) return;
 		list.AddRange(rankData);
-		// the user's own line carries no rank: it is the rank of the user's team in the list
-		int mine = rankData.FindIndex(1, r => r.teamName == rankData[0].teamName);
-		data.myRank[slot] = mine > 0 ? rankData[mine].rank : 0;
+		// the user's own line carries the user's rank (0 when not ranked)
+		data.myRank[slot] = rankData[0].rank;
 		data.myRecord[slot] = rankData[0].record;
 		if (!isTotal) data.weekly = weekly;
 	}

@@ -113,12 +113,12 @@ namespace Net
             // host player
             int myRank = reader.ReadInt32();
             // The local player's rank, record and rank change come before the ranking list and
-            // must be read first. myRank itself is read and then dropped.
+            // must be read first.
             long myRecord = reader.ReadInt64();
             int myRankChange = reader.ReadInt32();
-            // The host entry uses rank -1 and gm count -1 and takes team and nation from userBase
-            // rather than from the packet.
-            HallofFameRankingData hostPlayerData = new HallofFameRankingData(typeInfo.subType, myRankChange, userBase.TeamNo, userBase.TeamName, myRecord, -1, -1, userBase.nNation);
+            // The host entry carries the received rank and gm count -1 and takes team and nation
+            // from userBase rather than from the packet.
+            HallofFameRankingData hostPlayerData = new HallofFameRankingData(typeInfo.subType, myRankChange, userBase.TeamNo, userBase.TeamName, myRecord, -1, myRank, userBase.nNation);
 
             // ranking
             byte size = reader.ReadByte();
