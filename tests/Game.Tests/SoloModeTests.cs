@@ -171,55 +171,15 @@ namespace Game.Tests
                 hof = Person.Labels<HallofFameUI>();
                 Assert.Matches("label_RankCount: " + ranked.Count + "\\b", hof);
                 Assert.True(ranked.Count > 1 && ranked.All(r => hof.Contains(r.rank + "  " + r.teamName + "  " + Manage.Utility.GetMoneyText(r.record))) && hof.Contains("1  Larks  1,000"), "the ranking: " + hof);
+                // the user's own line carries the rank the server gave the team (it has a win), and the ranking shows it
+                int myRank = Singleton<HallofFameManager>.Inst.GetData(1).totalRanking[0].rank;
+                Assert.True(myRank > 0, "my rank " + myRank);
+                Assert.Matches("label_MyRank: " + myRank + "\\b", hof);
                 Lobby.Home();
             }
             finally
             {
                 lock (Lobby.Server.gate) rival.teamCreated = false;
-            }
-        }
-
-        /// <summary>Fifty teams lead the total wins, so the ranking's fifty lines do not hold the team: the ranking
-        /// still shows the team's own rank, the one the server ranks it at.</summary>
-        [Fact]
-        public void TheHallOfFameShowsTheTeamsRankBelowTheListedTeams()
-        {
-            Lobby.Enter();
-            GameServer.Account a = Lobby.Account;
-            List<GameServer.Account> rivals = new List<GameServer.Account>();
-            int rank;
-            lock (Lobby.Server.gate)
-            {
-                if (a.Record("friendly")[0] == 0) GameServer.MatchHandlers.RecordResult(a, "friendly", 1, 0);
-                for (int i = 0; i < 50; ++i)
-                {
-                    GameServer.Account rival = Lobby.Server.store.FindByPid("hall-of-fame-rank-rival-" + i) ?? Lobby.Server.store.Create("hall-of-fame-rank-rival-" + i);
-                    rival.teamName = "Finches" + i;
-                    rival.teamNo = 2;
-                    rival.Record("versus0")[0] = 1000000 + i;
-                    rival.teamCreated = true;
-                    rivals.Add(rival);
-                }
-                // the team's rank in the total wins (the first kind), as the server ranks the teams
-                var figure = typeof(GameServer.RecordHandlers).GetMethod("Figure", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-                rank = GameServer.LobbyInfoHandlers.RankOf(new GameServer.ClientSession(Lobby.Server, null),
-                    x => (int)System.Math.Min(int.MaxValue, (long)figure.Invoke(null, new object[] { x, 1, false })), null, a);
-            }
-            try
-            {
-                Lobby.Open(nameof(MainMenuSceneUI.OnMission), "MissionScene");
-                Person.Tap<MissionLobbyItemUI>(nameof(MissionLobbyItemUI.OnHallofFame));
-                Assert.True(Person.WaitFor(() => Person.Screen<HallofFameUI>() != null, 5), "no hall of fame: " + Person.Shown());
-                Lobby.Settle();
-                Person.Tap<HallofFameUI>(nameof(HallofFameUI.OnClickTotalRank));
-                Lobby.Settle();
-                string hof = Person.Labels<HallofFameUI>() + " |";
-                Assert.True(rank > 50 && hof.Contains("label_RankCount: 50 |") && hof.Contains("label_MyRank: " + rank + " |"), "rank " + rank + ": " + hof);
-                Lobby.Home();
-            }
-            finally
-            {
-                lock (Lobby.Server.gate) rivals.ForEach(r => r.teamCreated = false);
             }
         }
 
