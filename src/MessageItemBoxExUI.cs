@@ -55,10 +55,14 @@ public class MessageItemBoxExUI : UIBase
 	}
 	public static MessageItemBoxExUI OpenDialog(TYPE type, int itemId, long itemcount, MsgType msgType, dgMsgInvoke onMsg, NotiType notiType = NotiType.Notification, string title = null, string msg = null, string ok = null, string cancel = null)
 	{
+		// A player is shown through the player panel above, unbroken (break value 0).
+		if (type == TYPE.Player)
+			return OpenDialog(type, itemId, itemcount, 0, msgType, onMsg, notiType, title, msg, ok, cancel);
+
 		MessageItemBoxExUI result = MainUI.ActiveUI<MessageItemBoxExUI>(UI.MessageItemBoxEx, new UIResc("BoxUI/MessageItemBoxEx"), true);
 		if (null != result)
 		{
-			// Any type other than Staff, including Player, is shown through the item panel.
+			// Staff is shown through the staff panel, any other type through the item panel.
 			if (type == TYPE.Staff)
 			{
 				result.reward_Item.SetActive(false);
