@@ -166,16 +166,52 @@ namespace Game.Tests
                 Assert.Contains(": " + Manage.Utility.GetString(901043) + " |", Person.Labels<MainBottomUI>() + " |");
                 Person.Tap<HallofFameUI>(nameof(HallofFameUI.OnClickTotalRank));
                 Lobby.Settle();
-                // the teams ranked: the lines with a rank, not the user's own line above them, each its rank, team and record
-                List<HallofFameRankingData> ranked = Singleton<HallofFameManager>.Inst.GetData(1).totalRanking.FindAll(r => 0 < r.rank);
+                // the teams ranked: the lines after the user's own line above them, each its rank, team and record
+                List<HallofFameRankingData> ranked = Singleton<HallofFameManager>.Inst.GetData(1).totalRanking.Skip(1).ToList();
                 hof = Person.Labels<HallofFameUI>();
                 Assert.Matches("label_RankCount: " + ranked.Count + "\\b", hof);
                 Assert.True(ranked.Count > 1 && ranked.All(r => hof.Contains(r.rank + "  " + r.teamName + "  " + Manage.Utility.GetMoneyText(r.record))) && hof.Contains("1  Larks  1,000"), "the ranking: " + hof);
+                // the user's own line carries the rank the server gave the team (it has a win), and the ranking shows it
+                int myRank = Singleton<HallofFameManager>.Inst.GetData(1).totalRanking[0].rank;
+                Assert.True(myRank > 0, "my rank " + myRank);
+                Assert.Matches("label_MyRank: " + myRank + "\\b", hof);
                 Lobby.Home();
             }
             finally
             {
                 lock (Lobby.Server.gate) rival.teamCreated = false;
+            }
+        }
+
+        /// <summary>The team leads this week's wins: its own line of the kind (rank 1) makes it the week's leader of
+        /// the wins, with its name and its nation.</summary>
+        [Fact]
+        public void TheTeamLeadingAKindIsItsLeaderWithItsNation()
+        {
+            Lobby.Enter();
+            GameServer.Account a = Lobby.Account;
+            int nation, teamNo;
+            lock (Lobby.Server.gate)
+            {
+                GameServer.RecordHandlers.NewWeek(a);
+                a.hofWeekBase[1] -= 1000000;
+                nation = a.nation;
+                teamNo = a.teamNo;
+            }
+            try
+            {
+                Lobby.Open(nameof(MainMenuSceneUI.OnMission), "MissionScene");
+                Person.Tap<MissionLobbyItemUI>(nameof(MissionLobbyItemUI.OnHallofFame));
+                Assert.True(Person.WaitFor(() => Person.Screen<HallofFameUI>() != null, 5), "no hall of fame: " + Person.Shown());
+                Lobby.Settle();
+                HallofFameManager.Leader leader = Singleton<HallofFameManager>.Inst.GetLeader(HallofFameManager.TYPE.WEEKLY, 1);
+                Assert.True(leader != null && leader.teamName == Lobby.TeamName && leader.rank == 1 && leader.nation == nation,
+                    "the week's leader of the wins: " + (leader == null ? "none" : leader.teamName + ", rank " + leader.rank + ", nation " + leader.nation) + "; the team's nation " + nation + ", team " + teamNo);
+                Lobby.Home();
+            }
+            finally
+            {
+                lock (Lobby.Server.gate) a.hofWeekBase[1] += 1000000;
             }
         }
 
