@@ -155,13 +155,8 @@ namespace Game.Tests
         [Fact]
         public void HandPlayedPitchLeavesThePitchersHandWithoutAThrow()
         {
-            SeasonTests.EnterNewSeason();
-            Person.Tap<SeasonMainInfoUI>(nameof(SeasonMainInfoUI.OnMatchStart));
-            Person.Wait(1);
-            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClickPlayAllTab));
-            Person.Tap<SeasonMatchPlaySelectBoxUI>(nameof(SeasonMatchPlaySelectBoxUI.OnClick1stBtn));
-            Assert.True(Person.WaitFor(() => Person.Scene == "GamePlayScene", 10), "no match: " + Person.Shown());
-            Match.GameManager game = Match.Instance.gameMgr;
+            // the slider at the first inning: the box keeps the inning an earlier game was played from
+            Match.GameManager game = PlayAllFrom(1);
             int frames = 0; // the person taps the screen past the line-up and player views
             Assert.True(Person.WaitFor(() => { if (++frames % 30 == 0) Host.Post(UnityEngine.Input.Tap); return game.GetGameState() == Match.StateType.PitchAndSteal && game.defenseTeam.isControl
                 && Person.Screen<MatchPitcherUI>() != null && Person.Screen<MatchPitcherUI>().button_Pitch.gameObject.activeInHierarchy; }, 60),
