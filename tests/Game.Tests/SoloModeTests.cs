@@ -137,12 +137,14 @@ namespace Game.Tests
             Assert.Matches(@"\d+W \d+L \d+D", Person.Labels<IntegrationRecordMainStepUI>());
             Lobby.Home();
 
-            // the user has a win, and another team leads the total wins (HOFTypeDefineTBL's first kind), a team
-            // the server makes for this check and takes off the lists after it
+            // the user has a win and leads this week's wins, and another team leads the total wins (HOFTypeDefineTBL's
+            // first kind), a team the server makes for this check and takes off the lists after it
             GameServer.Account rival, a = Lobby.Account;
             lock (Lobby.Server.gate)
             {
                 if (a.Record("friendly")[0] == 0) GameServer.MatchHandlers.RecordResult(a, "friendly", 1, 0);
+                GameServer.RecordHandlers.NewWeek(a);
+                a.hofWeekBase[1] -= 1000000;
                 rival = Lobby.Server.store.Create("hall-of-fame-rival");
                 rival.teamName = "Larks";
                 rival.teamNo = 2;
@@ -156,6 +158,10 @@ namespace Game.Tests
                 Assert.True(Person.WaitFor(() => Person.Screen<HallofFameUI>() != null, 5), "no hall of fame: " + Person.Shown());
                 Lobby.Settle();
                 Assert.True(Singleton<HallofFameManager>.Inst.Weekly > 0, "no week from the server");
+                // the user's own first-place line of the week makes the team the week's leader, with its nation
+                HallofFameManager.Leader leader = Singleton<HallofFameManager>.Inst.GetLeader(HallofFameManager.TYPE.WEEKLY, 1);
+                Assert.True(leader != null && leader.teamName == Lobby.TeamName && leader.rank == 1 && leader.nation == a.nation,
+                    "the week's leader of the wins: " + (leader == null ? "none" : leader.teamName + ", rank " + leader.rank + ", nation " + leader.nation) + "; the team's nation " + a.nation);
                 // the week with its text, and a line for each record kind: its name, the total and the weekly leader;
                 // the leader line is the leader's, its name and its record, not the user's own record beside it
                 string hof = Person.Labels<HallofFameUI>() + " |";
@@ -179,39 +185,7 @@ namespace Game.Tests
             }
             finally
             {
-                lock (Lobby.Server.gate) rival.teamCreated = false;
-            }
-        }
-
-        /// <summary>The team leads this week's wins: its own line of the kind (rank 1) makes it the week's leader of
-        /// the wins, with its name and its nation.</summary>
-        [Fact]
-        public void TheTeamLeadingAKindIsItsLeaderWithItsNation()
-        {
-            Lobby.Enter();
-            GameServer.Account a = Lobby.Account;
-            int nation, teamNo;
-            lock (Lobby.Server.gate)
-            {
-                GameServer.RecordHandlers.NewWeek(a);
-                a.hofWeekBase[1] -= 1000000;
-                nation = a.nation;
-                teamNo = a.teamNo;
-            }
-            try
-            {
-                Lobby.Open(nameof(MainMenuSceneUI.OnMission), "MissionScene");
-                Person.Tap<MissionLobbyItemUI>(nameof(MissionLobbyItemUI.OnHallofFame));
-                Assert.True(Person.WaitFor(() => Person.Screen<HallofFameUI>() != null, 5), "no hall of fame: " + Person.Shown());
-                Lobby.Settle();
-                HallofFameManager.Leader leader = Singleton<HallofFameManager>.Inst.GetLeader(HallofFameManager.TYPE.WEEKLY, 1);
-                Assert.True(leader != null && leader.teamName == Lobby.TeamName && leader.rank == 1 && leader.nation == nation,
-                    "the week's leader of the wins: " + (leader == null ? "none" : leader.teamName + ", rank " + leader.rank + ", nation " + leader.nation) + "; the team's nation " + nation + ", team " + teamNo);
-                Lobby.Home();
-            }
-            finally
-            {
-                lock (Lobby.Server.gate) a.hofWeekBase[1] += 1000000;
+                lock (Lobby.Server.gate) { rival.teamCreated = false; a.hofWeekBase[1] += 1000000; }
             }
         }
 
